@@ -1,0 +1,134 @@
+using System.Collections.Generic;
+using System.Linq;
+using GarveRel.Beidou.Entity;
+using GarveRel.SEMObjects;
+using GarveRel.SEMObjects.Design;
+
+namespace GarveRel.Beidou.Design.EditTool.AdvancedEditObject.ReplaceText
+{
+    /// <summary>
+    /// Offers the title, description and link fields of word ads for bulk replace; link choices
+    /// follow the device mode.
+    /// </summary>
+    internal class ReplaceTextWordAd : AdvancedReplaceTextObject<BeidouWordCreative>
+    {
+        private UIMode _mode;
+
+        public override bool IsReproducible()
+        {
+            return true;
+        }
+
+        public ReplaceTextWordAd(UIMode mode)
+        {
+            _mode = mode;
+        }
+        public override IEnumerable<EditPropertyObject> GetEditProperties()
+        {
+            #region 资源初始化
+
+            var comPros = new List<EditPropertyObject>();
+            // Left null in Common mode; FillEditProCollection reads them only in the device modes,
+            // where they are set.
+            List<EditPropertyObject> mPros = null;
+            EditPropertyObject allPro = null;
+
+            // Outside Common mode the desktop links are labelled as defaults, so they read apart
+            // from the mobile links listed beside them.
+            string strIndex = _mode != UIMode.Common?"默认点击链接":"点击链接";
+            string strShow = _mode != UIMode.Common ? "默认显示链接" : "显示链接";
+            string strAll = strIndex+"和"+strShow;
+
+            comPros = new List<EditPropertyObject> 
+            {
+                new EditPropertyObject(strIndex, BeidouCreativeProperty.CreativeIndexUrl.ToString()), 
+                new EditPropertyObject(strShow, BeidouCreativeProperty.CreativeShowUrl.ToString()),
+                new EditPropertyObject(strAll, new []{BeidouCreativeProperty.CreativeIndexUrl.ToString(),BeidouCreativeProperty.CreativeShowUrl.ToString()}),
+            };
+
+            if (_mode != UIMode.Common)
+            {
+                mPros = new List<EditPropertyObject> 
+                {
+                    new EditPropertyObject("移动点击链接",BeidouCreativeProperty.MobileCreativeIndexUrl.ToString()), 
+                    new EditPropertyObject("移动显示链接",BeidouCreativeProperty.MobileCreativeShowUrl.ToString()), 
+                    new EditPropertyObject("移动点击链接和移动显示链接",new []{BeidouCreativeProperty.MobileCreativeIndexUrl.ToString(),BeidouCreativeProperty.MobileCreativeShowUrl.ToString()}), 
+                };
+
+                allPro = new EditPropertyObject(
+                    "全部URL",
+                    new[]
+                    {
+                        BeidouCreativeProperty.CreativeIndexUrl.ToString(), BeidouCreativeProperty.CreativeShowUrl.ToString(),
+                        BeidouCreativeProperty.MobileCreativeIndexUrl.ToString(),BeidouCreativeProperty.MobileCreativeShowUrl.ToString(),
+                    });
+            }
+            #endregion
+
+            var pros = new List<EditPropertyObject> 
+            {
+                new EditPropertyObject("标题", BeidouWordCreativeProperty.Title.ToString()),
+                new EditPropertyObject("描述第一行", BeidouWordCreativeProperty.Description1.ToString()), 
+                new EditPropertyObject("描述第二行", BeidouWordCreativeProperty.Description2.ToString()),
+                new EditPropertyObject("标题和描述",new []{BeidouWordCreativeProperty.Title.ToString(), BeidouWordCreativeProperty.Description1.ToString(),BeidouWordCreativeProperty.Description2.ToString()}),
+            };
+
+            // The text fields stay first, with the link entries added after them.
+            FillEditProCollection(pros,comPros,mPros,allPro);
+
+            return pros;
+        }
+
+        private void FillEditProCollection(List<EditPropertyObject> pros, List<EditPropertyObject> comPros, List<EditPropertyObject> mPros, EditPropertyObject allPro)
+        {
+            // An unlisted mode adds no links, so only the title and description entries are
+            // offered.
+            switch (_mode)
+            {
+                case UIMode.Common:
+                    pros.AddRange(comPros);
+                    break;
+                // Only DeviceAll adds the entry that covers all four links.
+                case UIMode.DeviceAll:
+                    pros.AddRange(comPros);
+                    pros.AddRange(mPros);
+                    pros.Add(allPro);
+                    break;
+                case UIMode.DeviceM:
+                    pros.AddRange(mPros);
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// Only the click links are listed here; the show links are left out.
+        /// </summary>
+        protected override IEnumerable<string> GetNeedHttpPrefixUrlProperties()
+        {
+            return new List<string>()
+            {
+                BeidouCreativeProperty.CreativeIndexUrl.ToString(),
+                BeidouCreativeProperty.MobileCreativeIndexUrl.ToString()
+            };
+        }
+
+        /// <summary>
+        /// Desktop link edits skip ads whose CampDevice is MOBILE; other properties keep every ad
+        /// that can be updated. The query is lazy.
+        /// </summary>
+        protected override IEnumerable<SEMObjectBase> GetAvailableSemObjs(IEnumerable<SEMObjectBase> semObjs, string property, bool needCopy)
+        {
+            if (property == BeidouCreativeProperty.CreativeIndexUrl.ToString() ||
+                property == BeidouCreativeProperty.CreativeShowUrl.ToString())
+            {
+                return semObjs.Where(o => BeidouUtility.CanUpdateCreative(o as BeidouCreative) && (o as BeidouCreative).CampDevice != DeviceType.MOBILE);
+            }
+            return semObjs.Where(o => BeidouUtility.CanUpdateCreative(o as BeidouCreative));
+        }
+
+        protected override string GetAvailableProperty(string property)
+        {
+            return property;
+        }
+    }
+}

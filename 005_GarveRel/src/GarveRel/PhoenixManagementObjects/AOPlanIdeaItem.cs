@@ -1,0 +1,29 @@
+using System;
+
+using GarveRel.SEMObjects;
+
+namespace GarveRel.PhoenixManagementObjects
+{
+    /// <summary>
+    /// Plan-level idea item; both type overrides report Plan.
+    /// </summary>
+    [Serializable]
+    public class AOPlanIdeaItem : AOIdeaItemBase
+    {
+        public AOPlanIdeaItem(long id) : base(id) { }
+
+        #region Override Methods
+
+        public override SEMObjectDetailType ObjectDetailType
+        {
+            get { return SEMObjectDetailType.Plan; }
+        }
+
+        public override SEMObjectType ObjectType
+        {
+            get { return SEMObjectType.Plan; }
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,11 @@
+namespace GarveRel.PhoenixManagementObjects
+{
+    /// <summary>
+    /// Kind of recommended word: Expand or Template.
+    /// </summary>
+    public enum EosRecmWordType
+    {
+        Expand = 0,
+        Template = 1
+    }
+}

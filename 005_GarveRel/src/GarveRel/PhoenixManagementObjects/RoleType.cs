@@ -1,0 +1,12 @@
+namespace GarveRel.PhoenixManagementObjects
+{
+    /// <summary>
+    /// Role of the signed-in user.
+    /// </summary>
+    public enum RoleType
+    {
+        Inner = 0,
+        Outer = 1,
+        Agent = 2
+    }
+}

@@ -1,0 +1,288 @@
+using GarveRel.Beidou.Entity;
+using GarveRel.Beidou.Interface;
+using GarveRel.Search.AdManagement.Controls.Beidou;
+using GarveRel.Search.AdManagement.Forms.Beidou;
+using GarveRel.Search.Presentation.Controls;
+using GarveRel.SEMObjectManagement;
+using GarveRel.SEMObjects;
+using GarveRel.SEMObjects.Beidou_Constraints;
+using GarveRel.SEMObjects.Design;
+using GarveRel.SEMObjects.ObjectMethodProviders;
+using System;
+using System.Linq;
+using System.Windows.Forms;
+
+namespace GarveRel.Search.AdManagement
+{
+    public partial class BeidouEditorPanel : MainEditorPanel
+    {
+        /// <summary>
+        /// Makes obj the editor's current parent, then selects the tree node for that same object,
+        /// so the tree and the quick editor agree on the parent.
+        /// </summary>
+        public void JumpToCurrentParent(SEMObjectBase obj)
+        {
+            QuickEditorSourceObject.Instance.CurrentParent = obj;
+            beidouTreePanel.AdObjTree.SelectTreeNode(QuickEditorSourceObject.Instance.CurrentParent);
+        }
+
+        /// <summary>
+        /// Returns true when the current parent can take objects of targetPageType. When it can't,
+        /// it shows a message box and returns false. Any page type not listed here, and any parent
+        /// type other than account, campaign or ad group, always passes.
+        /// </summary>
+        bool Beidou_CheckCanAdd(SEMObjectType targetPageType)
+        {
+            if (targetPageType == SEMObjectType.BD_KeywordPage)
+            {
+                var res = true;
+                string text = null;
+                switch (sourceObject.CurrentParentType)
+                {
+                    case SEMObjectType.BD_Account:
+                        // An account passes if at least one of its campaigns holds an ad group
+                        // with Partial target range. An account with no campaigns, or only
+                        // campaigns with no ad groups, fails.
+                        res = sourceObject.CurrentParent.Children.Where((cam) =>
+                        {
+                            return cam.Children.Where((adgroup) =>
+                            {
+                                return (adgroup as BeidouAdGroup).TargetRangeType == AdgroupTargetRangeType.Partial;
+                            }).Count() > 0;
+                        }).Count() > 0;
+                        text = "账户下没有";
+                        break;
+                    case SEMObjectType.BD_Campaign:
+                        res = sourceObject.CurrentParent.Children.Where((adgroup) =>
+                        {
+                            return (adgroup as BeidouAdGroup).TargetRangeType == AdgroupTargetRangeType.Partial;
+                        }).Count() > 0;
+                        text = "推广计划下没有";
+                        break;
+                    case SEMObjectType.BD_Adgroup:
+                        // For an ad group the check runs on that group alone, and text stays null.
+                        // The message then starts with the bare phrase and has no account or
+                        // campaign prefix.
+                        res = (sourceObject.CurrentParent as BeidouAdGroup).TargetRangeType == AdgroupTargetRangeType.Partial;
+                        break;
+                    default:
+                        break;
+                }
+
+                if (!res)
+                {
+                    // text ends in a negative ("has no"), so the message reads as "there is no ad
+                    // group whose network is the whole network", which is the reverse of the
+                    // Partial condition tested above. Keep the wording in step with the predicate.
+                    SageMessageBox.Show(text + "投放网络为全网的推广组，无法设置" + SEMObjectUtils.GetObjectTypeText(targetPageType) + "。", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    return false;
+                }
+            }
+            else if (targetPageType == SEMObjectType.BD_PhrasePage)
+            {
+                var res = true;
+                string text = null;
+                switch (sourceObject.CurrentParentType)
+                {
+                    case SEMObjectType.BD_Account:
+                        res = sourceObject.CurrentParent.Children.Where((cam) =>
+                        {
+                            return cam.Children.Where((adgroup) =>
+                            {
+                                // Phrases need both conditions on the same ad group: Partial
+                                // target range and a display type other than Spot. One group that
+                                // is Partial and another that is non-Spot do not together pass.
+                                return (adgroup as BeidouAdGroup).TargetRangeType == AdgroupTargetRangeType.Partial &&
+                                    !((adgroup as BeidouAdGroup).DisplayType == AdgroupDisplayTypes.Spot);
+                            }).Count() > 0;
+                        }).Count() > 0;
+                        text = "账户下没有";
+                        break;
+                    case SEMObjectType.BD_Campaign:
+                        res = sourceObject.CurrentParent.Children.Where((adgroup) =>
+                        {
+                            return (adgroup as BeidouAdGroup).TargetRangeType == AdgroupTargetRangeType.Partial &&
+                                    !((adgroup as BeidouAdGroup).DisplayType == AdgroupDisplayTypes.Spot);
+                        }).Count() > 0;
+                        text = "推广计划下没有";
+                        break;
+                    case SEMObjectType.BD_Adgroup:
+                        var adgroup = sourceObject.CurrentParent as BeidouAdGroup;
+                        res = adgroup.TargetRangeType == AdgroupTargetRangeType.Partial
+                            && !(adgroup.DisplayType == AdgroupDisplayTypes.Spot);
+                        break;
+                    default:
+                        break;
+                }
+
+                if (!res)
+                {
+                    SageMessageBox.Show(text + "投放网络为全网或展现类型为贴片的推广组，无法设置" + SEMObjectUtils.GetObjectTypeText(targetPageType) + "。", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    return false;
+                }
+            }
+            else if (targetPageType == SEMObjectType.BD_TopicKeywordPage)
+            {
+                var res = true;
+                string text = null;
+                switch (sourceObject.CurrentParentType)
+                {
+                    case SEMObjectType.BD_Account:
+                        res = sourceObject.CurrentParent.Children.Where((cam) =>
+                        {
+                            return cam.Children.Where((adgroup) =>
+                            {
+                                // Topic keywords need an ad group whose target type is Special.
+                                // Target range and display type play no part here.
+                                return (adgroup as BeidouAdGroup).AdGroupTargetType == AdgroupTargetInfoType.Special;
+                            }).Count() > 0;
+                        }).Count() > 0;
+                        text = "账户下";
+                        break;
+                    case SEMObjectType.BD_Campaign:
+                        res = sourceObject.CurrentParent.Children.Where((adgroup) =>
+                        {
+                            return (adgroup as BeidouAdGroup).AdGroupTargetType == AdgroupTargetInfoType.Special;
+                        }).Count() > 0;
+                        text = "推广计划下";
+                        break;
+                    case SEMObjectType.BD_Adgroup:
+                        res = (sourceObject.CurrentParent as BeidouAdGroup).AdGroupTargetType == AdgroupTargetInfoType.Special;
+                        break;
+                    default:
+                        break;
+                }
+
+                if (!res)
+                {
+                    SageMessageBox.Show(text + "没有行为是关注指定关键词的推广组，无法添加关键词。", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    return false;
+                }
+            }
+            else if (targetPageType == SEMObjectType.BD_ImagePage)
+            {
+                var res = true;
+                string text = null;
+                switch (sourceObject.CurrentParentType)
+                {
+                    case SEMObjectType.BD_Account:
+                        res = sourceObject.CurrentParent.Children.Where((cam) =>
+                        {
+                            return cam.Children.Where((adgroup) =>
+                            {
+                                // Image creatives pass on any ad group whose display type isn't
+                                // Mobile. So an account or campaign passes with even one
+                                // non-Mobile group.
+                                return (adgroup as BeidouAdGroup).DisplayType != AdgroupDisplayTypes.Mobile;
+                            }).Count() > 0;
+                        }).Count() > 0;
+                        text = "账户下";
+                        break;
+                    case SEMObjectType.BD_Campaign:
+                        res = sourceObject.CurrentParent.Children.Where((adgroup) =>
+                        {
+                            return (adgroup as BeidouAdGroup).DisplayType != AdgroupDisplayTypes.Mobile;
+                        }).Count() > 0;
+                        text = "推广计划下";
+                        break;
+                    case SEMObjectType.BD_Adgroup:
+                        res = (sourceObject.CurrentParent as BeidouAdGroup).DisplayType != AdgroupDisplayTypes.Mobile;
+                        break;
+                    default:
+                        break;
+                }
+
+                if (!res)
+                {
+                    // The message only says there is no ad group. It shows the same way when ad
+                    // groups exist but all are Mobile.
+                    SageMessageBox.Show(text + "没有推广组，无法添加图片创意。", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    return false;
+                }
+            }
+            else if (targetPageType == SEMObjectType.BD_TxtPage)
+            {
+                var res = true;
+                string text = null;
+                switch (sourceObject.CurrentParentType)
+                {
+                    case SEMObjectType.BD_Account:
+                        res = sourceObject.CurrentParent.Children.Where((cam) =>
+                        {
+                            return cam.Children.Where((adgroup) =>
+                            {
+                                // Tests bit 0 of DisplayType, so any display type value with that
+                                // bit set passes, and not only one enum member. For example, a
+                                // value of 3 passes and a value of 2 fails.
+                                return (short)((int)(adgroup as BeidouAdGroup).DisplayType & 1) == 1;
+                            }).Count() > 0;
+                        }).Count() > 0;
+                        text = "账户下";
+                        break;
+                    case SEMObjectType.BD_Campaign:
+                        res = sourceObject.CurrentParent.Children.Where((adgroup) =>
+                        {
+                            return (short)((int)(adgroup as BeidouAdGroup).DisplayType & 1) == 1;
+                        }).Count() > 0;
+                        text = "推广计划下";
+                        break;
+                    case SEMObjectType.BD_Adgroup:
+                        res = (short)((int)(sourceObject.CurrentParent as BeidouAdGroup).DisplayType & 1) == 1;
+                        break;
+                    default:
+                        break;
+                }
+
+                if (!res)
+                {
+                    SageMessageBox.Show(text + "没有展现类型为固定的推广组，无法添加文字创意。", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    return false;
+                }
+            }
+            else if (targetPageType == SEMObjectType.BD_FilterSitePage
+                || targetPageType == SEMObjectType.BD_Word_ExcludePage)
+            {
+                var res = true;
+                string text = null;
+                // There is no ad-group case here. With an ad group as parent, res stays true, so
+                // filter sites and excluded keywords are always allowed.
+                switch (sourceObject.CurrentParentType)
+                {
+                    case SEMObjectType.BD_Account:
+                        res = sourceObject.CurrentParent.Children.Where((cam) =>
+                        {
+                            // Any ad group at all is enough for filter sites and excluded
+                            // keywords; none of its properties are checked.
+                            return cam.Children.Count() > 0;
+                        }).Count() > 0;
+                        text = "账户下";
+                        break;
+                    case SEMObjectType.BD_Campaign:
+                        res = sourceObject.CurrentParent.Children.Count() > 0;
+                        text = "推广计划下";
+                        break;
+                    default:
+                        break;
+                }
+
+                if (!res)
+                {
+                    // Both page types share one existence check and differ only in the message
+                    // text. If a new page type is added to the condition above, it must also get a
+                    // message here, or it returns false with nothing shown.
+                    if (targetPageType == SEMObjectType.BD_FilterSitePage)
+                    {
+                        SageMessageBox.Show(text + "没有推广组，无法添加过滤网站。", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    }
+                    else if (targetPageType == SEMObjectType.BD_Word_ExcludePage)
+                    {
+                        SageMessageBox.Show(text + "没有推广组，无法添加排除关键词。", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    }
+                    return false;
+                }
+            }
+
+            return true;
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using System.Windows.Forms;
+using GarveRel.Search.Presentation.UI.ObjectTree;
+using GarveRel.SEMObjects;
+using GarveRel.OptionConfig;
+using GarveRel.SEMObjectManagement;
+using GarveRel.Search.Presentation;
+
+namespace GarveRel.Search.AdManagement.Controls.ObjectTree
+{
+    public delegate void CloseContextmenuHandler();
+    public delegate void ShowContextMenuHandler(SEMObjectBase selectedObj, System.Drawing.Point showPoint);
+    public delegate void UpdateNodeHandler(SEMObjectBase semObj);
+}

@@ -1,0 +1,201 @@
+using GarveRel.SEMObjects;
+using GarveRel.SEMObjects.Design;
+using GarveRel.Search.AdManagement.Controls.Beidou;
+
+
+namespace GarveRel.Search.AdManagement.Controls {
+    /// <summary>
+    /// Every call builds new page instances; only the invalid page is shared. Array order is the
+    /// order the tabs are handed to the editor.
+    /// </summary>
+    public static class SEMObjectTabPageFactory {
+        #region Members
+
+        /// <summary>
+        /// Shared by every caller as one static instance, built once when the class is first used,
+        /// so whatever is done to this page is seen everywhere it is used.
+        /// </summary>
+        static SEMObjectGenericTabPage InvalidTabPage = new SEMObjectGenericTabPage()
+                                                            {
+                                                                Text = SR.QuickEdit_EditorPane_InvalidPage,
+                                                            };
+
+        #endregion
+
+        public static SEMObjectTabPageBase[] GetTabPages (QuickEditorSourceObject sourceObj)
+        {
+            // The Beidou view takes the display tabs; every other view mode falls through to the
+            // search tabs.
+            if (sourceObj.CurrentViewMode == SEMViewMode.Beidou)
+                return GetBediouTabPages (sourceObj);
+
+            return GetPhoenixTabPages (sourceObj);
+        }
+
+        private static SEMObjectTabPageBase[] GetPhoenixTabPages (QuickEditorSourceObject sourceObj)
+        {
+            // The Unified view gets keywords, a combined ad tab, units, campaigns and a dashboard;
+            // every other non-Beidou mode gets only sites and users.
+            if (sourceObj.CurrentViewMode == SEMViewMode.Unified)    // 统一视图
+                return new SEMObjectTabPageBase[] {
+                           new SEMObjectGenericTabPage (sourceObj, 
+                                                        SEMObjectType.KT_WORD,
+                                                        SEMObjectDetailType.KT_WORD),
+                           new SEMObjectGenericMultiTabPage (new SEMObjectTabPageBase[] {
+                                                                 new SEMObjectGenericTabPage (sourceObj,
+                                                                                              SEMObjectType.LINK,
+                                                                                              SEMObjectDetailType.LINK) {
+                                                                     // Nested pages turn off their top line, which none
+                                                                     // of the top-level pages here do.
+                                                                     HasTopLine = false
+                                                                 },
+
+                                                                 new SEMObjectGenericTabPage(sourceObj, 
+                                                                                             SEMObjectType.URL_LINK,
+                                                                                             SEMObjectDetailType.URL_LINK) {
+                                                                     HasTopLine = false
+                                                                 }
+                                                             },                                                        
+                                                        () => SR.ObjMultiTab_Ad),                        
+                           new SEMObjectGenericTabPage (sourceObj,
+                                                        SEMObjectType.UNIT,
+                                                        SEMObjectDetailType.UNIT),
+                           new SEMObjectGenericTabPage (sourceObj,
+                                                        SEMObjectType.CAMPAIGN,
+                                                        SEMObjectDetailType.CAMPAIGN),
+                           new DashboardTabPage (sourceObj),
+                       };
+
+            // This is the fallback for every mode except Unified and Beidou.
+            return new SEMObjectTabPageBase[] {
+                       new SEMObjectGenericTabPage (sourceObj, 
+                                                    SEMObjectType.SITE,
+                                                    SEMObjectDetailType.SITE),
+                       new SEMObjectGenericTabPage (sourceObj,
+                                                    SEMObjectType.USER,
+                                                    SEMObjectDetailType.USER),
+                   };
+        }
+
+        /// <summary>
+        /// Sub-tabs are looked up by object type. Each member of a group maps to the whole group,
+        /// so any of them brings back its siblings.
+        /// </summary>
+        public static SEMObjectTabPageBase[] GetBediouSubTabPages (QuickEditorSourceObject sourceObj, 
+                                                              SEMObjectType semObjectType)
+        {
+            switch (semObjectType) {
+                // Both mobile sub-types map to the same pair of sub-tabs, so whichever of the two
+                // is requested, both tabs come back, the preview pair always first.
+                case SEMObjectType.MOBILE_PREVIEW_PAIR:
+                case SEMObjectType.MOBILE_PISQ_TEXT:
+                    return new SEMObjectTabPageBase[] {
+                               new BeidouGenericTabPage(sourceObj, 
+                                                        SEMObjectType.MOBILE_PREVIEW_PAIR,
+                                                        SEMObjectDetailType.MOBILE_PREVIEW_PAIR) {
+                                   // Sub-tab pages turn off their top line, as nested pages do.
+                                   HasTopLine = false
+                               },
+ 
+                               new BeidouGenericTabPage(sourceObj, 
+                                                        SEMObjectType.MOBILE_PISQ_TEXT,
+                                                        SEMObjectDetailType.MOBILE_PISQ_TEXT) {
+                                   HasTopLine = false
+                               },
+                       };
+
+                // Any of the three picture, text or preview types yields the same three sub-tabs,
+                // always in the order picture, text, preview.
+                case SEMObjectType.PISQ_TEXT:
+                case SEMObjectType.PISQ_PIC:
+                case SEMObjectType.PREVIEW:
+                    return new SEMObjectTabPageBase[] {
+                               new BeidouGenericTabPage(sourceObj, 
+                                                        SEMObjectType.PISQ_PIC,
+                                                        SEMObjectDetailType.PISQ_PIC) {
+                                   HasTopLine = false
+                               },
+
+                               new BeidouGenericTabPage(sourceObj, 
+                                                        SEMObjectType.PISQ_TEXT,
+                                                        SEMObjectDetailType.PISQ_TEXT) {
+                                   HasTopLine = false
+                               },
+
+                               new BeidouGenericTabPage(sourceObj, 
+                                                        SEMObjectType.PREVIEW,
+                                                        SEMObjectDetailType.PREVIEW) {
+                                   HasTopLine = false
+                               },
+                       };
+            }
+
+            // Any other object type has no sub-tabs and gets null, not an empty array, so callers
+            // must check for null before iterating.
+            return null;
+        }
+
+        /// <summary>
+        /// Targeting, groups, the two multi-sub-tab pages, creatives, then campaigns. Links and
+        /// campaigns reuse the search object types, but pair them with Beidou-specific detail
+        /// types.
+        /// </summary>
+        static SEMObjectTabPageBase[] GetBediouTabPages (QuickEditorSourceObject sourceObj)
+        {
+            return new SEMObjectTabPageBase[] {
+                       new BeidouGenericTabPage(sourceObj, 
+                                                SEMObjectType.ETARGET,
+                                                SEMObjectDetailType.ETARGET),
+                       
+                       new BeidouGenericTabPage(sourceObj, 
+                                                SEMObjectType.ADGROUP,
+                                                SEMObjectDetailType.ADGROUP),
+                       
+                       new BeidouMultiSubTabPage (sourceObj, 
+                                                  SEMObjectType.MULTI_ADGROUP,
+                                                  SEMObjectDetailType.MULTI_ADGROUP),
+
+                       new BeidouMultiSubTabPage (sourceObj, 
+                                                  SEMObjectType.LINK,
+                                                  SEMObjectDetailType.BEIDOU_LINK),
+
+                       new BeidouGenericTabPage(sourceObj, 
+                                                SEMObjectType.CREATIVE,
+                                                SEMObjectDetailType.CREATIVE),
+
+                       new BeidouGenericTabPage(sourceObj, 
+                                                SEMObjectType.CAMPAIGN,
+                                                SEMObjectDetailType.BEIDOU_CAMPAIGN),
+                   };
+        }
+
+        /// <summary>
+        /// Unlike the other builders, this one ignores the view mode and always returns the same
+        /// five pages in a fixed order.
+        /// </summary>
+        public static SEMObjectTabPageBase[] GetBeidouExcludeTabPages (QuickEditorSourceObject sourceObj)
+        {
+            return new SEMObjectTabPageBase[] {
+                       new BeidouGenericTabPage(sourceObj, 
+                                                SEMObjectType.KEYWORD,
+                                                SEMObjectDetailType.KEYWORD),
+
+                       new BeidouGenericTabPage(sourceObj, 
+                                                SEMObjectType.INTEREST,
+                                                SEMObjectDetailType.INTEREST),
+
+                        new BeidouGenericTabPage(sourceObj, 
+                                                 SEMObjectType.AREA,
+                                                 SEMObjectDetailType.AREA),
+
+                        new BeidouGenericTabPage(sourceObj, 
+                                                 SEMObjectType.STRATEGY,
+                                                 SEMObjectDetailType.STRATEGY),
+
+                        new BeidouGenericTabPage(sourceObj, 
+                                                 SEMObjectType.AUDIENCE,
+                                                 SEMObjectDetailType.AUDIENCE),
+                   };
+        }     
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace GarveRel.Search.AdManagement.DataAnalysis
+{
+    [Serializable]
+    class NullPerformanceException : Exception
+    {
+        public NullPerformanceException()
+        {
+        }
+    }
+}

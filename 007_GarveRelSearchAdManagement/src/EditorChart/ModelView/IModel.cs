@@ -1,0 +1,9 @@
+namespace GarveRel.Search.AdManagement.EditorChart.ModelView
+{
+    public interface IModel
+    {
+        bool RegisterView(IView view);
+
+        bool UnregisterView(IView view);
+    }
+}

@@ -1,0 +1,131 @@
+using System;
+using System.Linq;
+using System.Text;
+using com.baidu.beidou.util;
+using com.baidu.beidou.exp.ws.service.container;
+using NetComb.Desktop.Tools;
+
+using GarveRel.PhoenixManagementObjects;
+using GarveRel.PhoenixManagementObjects.Design;
+using GarveRel.PhoenixManagementObjects.MaterialStatus;
+using GarveRel.SEMObjects;
+using GarveRel.Shared.Design.TypeConverter;
+
+namespace GarveRel.Search.AdManagement.Export
+{
+    /// <summary>
+    /// Exports one keyword as a tab-separated row. The property columns appear only with
+    /// HasProperty.
+    /// </summary>
+    public class ExportKeyword : ExportSEMObjectBase
+    {
+        public ExportKeyword(ExportOptions option)
+            : base(option)
+        {
+        }
+
+        public ExportKeyword(PhoenixOrderItem keyword, ExportOptions option)
+            : base(keyword, option)
+        {
+        }
+
+        protected override void BuildExportColumns()
+        {
+            ExportColumns.Clear();
+            ExportColumns.Add(PhoenixKeywordProperty.Keyword.ToString(), SR.ExportColumnName_Keyword);
+            if ((ExportType & ExportOptions.HasProperty) == ExportOptions.HasProperty) {
+                // The PC quality and PC link URL columns are added only when the export covers all
+                // devices.
+                bool hasQualityScore = ExportManagement.Instance.ExportDeviceStatus == DeviceStatus.All;
+
+                ExportColumns.Add(PhoenixKeywordProperty.KeywordPausedStatus.ToString(), SR.ExportColumnName_KeywordStatus);
+                ExportColumns.Add(PhoenixKeywordProperty.KeywordMonitorsCount.ToString(), SR.ExportColumnName_MonitorsCount);
+                ExportColumns.Add(PhoenixKeywordProperty.KeywordPause.ToString(), SR.ExportColumnName_KeywordPause);
+                ExportColumns.Add(PhoenixKeywordProperty.KeywordPrice.ToString(), SR.ExportColumnName_KeywordPrice);
+                if (hasQualityScore) {
+                    // This header contains a tab, so one entry spans two columns, quality and
+                    // optimisation level. GetExportValue writes two cells for it.
+                    ExportColumns.Add(PhoenixKeywordProperty.KeywordQuality.ToString(), SR.ExportColumnName_KeywordQuality + '\t' + SR.ExportColumnName_KeywordQualityOptLevel);
+                }
+                ExportColumns.Add(PhoenixKeywordProperty.KeywordMobileQuality.ToString(), SR.ExportColumnName_KeywordMobileQuality);
+                ExportColumns.Add(PhoenixKeywordProperty.KeywordMatchType.ToString(), SR.ExportColumnName_KeywordMatchType);
+                if (hasQualityScore) {
+                    ExportColumns.Add(PhoenixKeywordProperty.KeywordLinkUrl.ToString(), SR.ExportColumnName_KeywordLinkUrl);
+                }
+                ExportColumns.Add(PhoenixKeywordProperty.KeywordMobileLinkUrl.ToString(), SR.ExportColumnName_KeywordMobileLinkUrl);
+            }
+        }
+
+        protected override string GetExportValue()
+        {
+            PhoenixOrderItem keyword = ExportObject as PhoenixOrderItem;
+            StringBuilder columnValue = new StringBuilder(1024);
+            // Makes sure the extra cell for the two-column quality header is added once per row,
+            // not once per column.
+            bool hasQualityScoreSeperated = false;
+            foreach (string propertyValue in ExportColumns.Keys) {
+                if (keyword == null) {
+                    columnValue.Append('\t');
+                    // With no keyword, each column gets an empty cell, plus one more under
+                    // HasProperty to stand for the second column of the quality header.
+                    if (!hasQualityScoreSeperated && (ExportType & ExportOptions.HasProperty) == ExportOptions.HasProperty) {
+                        columnValue.Append('\t');
+                        hasQualityScoreSeperated = true;
+                    }
+                    continue;
+                }
+
+                // Each key must be a PhoenixKeywordProperty name, or Enum.Parse throws.
+                switch ((PhoenixKeywordProperty)Enum.Parse(typeof(PhoenixKeywordProperty), propertyValue)) {
+                    case PhoenixKeywordProperty.Keyword:
+                        columnValue.Append(keyword.Name).Append('\t');
+                        break;
+
+                    case PhoenixKeywordProperty.KeywordPausedStatus:
+                        columnValue.Append(MaterialStatusEngine.GetKeywordStatusText(keyword.Status)).Append('\t');
+                        break;
+
+                    case PhoenixKeywordProperty.KeywordPause:
+                        columnValue.Append(keyword.Pause.GetPaused()).Append('\t');
+                        break;
+
+                    case PhoenixKeywordProperty.KeywordQuality:
+                        columnValue.Append(QualityUtil.GetQuality(keyword.Quality)).Append('\t');
+                        columnValue.Append(QualityUtil.GetOptLevel(keyword.Quality)).Append('\t');
+                        break;
+
+                    case PhoenixKeywordProperty.KeywordMobileQuality:
+                        // A missing mobile quality leaves the cell empty but still writes the tab,
+                        // so later columns stay in place.
+                        if (keyword.MobileQuality != null)
+                            columnValue.Append(PhoenixKeywordQualityDefinition.GetMobileQualityValue(keyword.MobileQuality.Value));
+                        columnValue.Append('\t');
+                        break;
+
+                    case PhoenixKeywordProperty.KeywordMatchType:
+                        columnValue.Append(keyword.MatchType.GetKeywordType()).Append('\t');
+                        break;
+
+                    case PhoenixKeywordProperty.KeywordPrice:
+                        columnValue.Append(keyword.GetKeywordPrice()).Append('\t');
+                        break;
+
+                    case PhoenixKeywordProperty.KeywordMonitorsCount:
+                        columnValue.Append(keyword.MonitorsCount.GetValue<int>()).Append('\t');
+                        break;
+
+                    case PhoenixKeywordProperty.KeywordLinkUrl:
+                        // A null URL becomes an empty cell.
+                        columnValue.Append(keyword.PCLinkUrl ?? string.Empty).Append('\t');
+                        break;
+
+                    case PhoenixKeywordProperty.KeywordMobileLinkUrl:
+                        columnValue.Append(keyword.MobileLinkUrl ?? string.Empty).Append('\t');
+                        break;
+                }
+            }
+
+            return columnValue.ToString();
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using GarveRel.SEMObjects;
+
+namespace GarveRel.Search.AdManagement.Export
+{
+    public interface IExport
+    {
+        string ExportToString();
+    }
+}

@@ -1,0 +1,110 @@
+namespace GarveRel.Search.AdManagement.Filter.Beidou
+{
+    using System.Collections.Generic;
+    using System.Linq;
+    using GarveRel.SEMObjects;
+    using GarveRel.Search.AdManagement.Filter;
+    using GarveRel.Beidou.Design.FilterObjects;
+
+    /// <summary>
+    /// Quick text filter for Beidou objects. Only the first stored filter is ever read, and it
+    /// becomes one Like condition per object type.
+    /// </summary>
+    public class QuickFilterService : FilterServiceBase
+    {
+        public QuickFilterService() : base(FilterType.QuickFilter) { }
+
+        public override void Set(Filter filter)
+        {
+            // This adds rather than replaces. The readers below use only the first filter in the
+            // collection, so later additions are not searched.
+            _collection.Add(filter);
+            this.OnFilterSet(false);
+        }
+
+        public override Dictionary<string, Filter> GetFilterName(SEMObjectType objectType)
+        {
+            var filter = _collection.GetAllFilters().FirstOrDefault();
+            // Returns null, not an empty dictionary, when no filter is stored.
+            if (filter == null)
+                return null;
+            var name = SR.FilterItem_QuickSearch + filter.Name;
+            return new Dictionary<string, Filter>() { { name, filter } };
+        }
+
+        public override void BuildDlg(object[] args) { }
+
+        public override void Search(object[] args) { }
+
+        protected override List<ConditionObject> GetAllConditonObject(SEMObjectType type)
+        {
+            var conds = new List<ConditionObject>();
+            // A first filter that is not a QuickFilter gives no conditions, the same as having no
+            // filter at all.
+            var query = _collection.GetAllFilters().FirstOrDefault() as QuickFilter;
+            if (query == null)
+                return conds;
+            conds.Add(GetQueryFilter(type, query.QueryString));
+            return conds;
+        }
+
+        private ConditionObject GetQueryFilter(SEMObjectType filterType, string queryString)
+        {
+            string queryField = null;
+            switch (filterType)
+            {
+                case SEMObjectType.BeidouCampaign:
+                    queryField = BeidouFieldObject.CampaignName.Value; break;
+                case SEMObjectType.BeidouAdGroup:
+                    queryField = BeidouFieldObject.AdGroupName.Value; break;
+                // Ads and keywords share one condition on the BeidouAd value object type instead
+                // of on a named Beidou field.
+                case SEMObjectType.BeidouAd:
+                case SEMObjectType.BeidouKeyword:
+                    return new ConditionObject()
+                    {
+                        ValueObjectType = ValueObjectType.BeidouAd,
+                        PropertyName = "BeidouAd",
+                        Operator = FilterComparer.Like,
+                        Value = queryString
+                    };
+                case SEMObjectType.BeidouSite:
+                    queryField = BeidouFieldObject.SiteURL.Value; break;
+                case SEMObjectType.BeidouExcludeSite:
+                    queryField = BeidouFieldObject.ExcludeSiteURL.Value; break;
+                case SEMObjectType.BeidouTrade:
+                    queryField = BeidouFieldObject.TradeName.Value; break;
+                case SEMObjectType.BeidouQTWord:
+                    queryField = BeidouFieldObject.QTWordName.Value; break;
+                case SEMObjectType.BeidouDisplaySite:
+                    queryField = BeidouFieldObject.DisplaySiteName.Value; break;
+                case SEMObjectType.BeidouExcludeQT:
+                    queryField = BeidouFieldObject.ExcludeQTName.Value; break;
+                case SEMObjectType.BeidouExcludeIp:
+                    queryField = BeidouFieldObject.ExcludeIP.Value; break;
+                case SEMObjectType.BeidouInterest:
+                    queryField = BeidouFieldObject.InterestName.Value; break;
+                case SEMObjectType.BeidouExcludeInterest:
+                    queryField = BeidouFieldObject.ExcludeInterestName.Value; break;
+                case SEMObjectType.BeidouExcludePeople:
+                    queryField = BeidouFieldObject.ExcludePeopleName.Value; break;
+            }
+            // An object type not listed above leaves queryField null, and the condition is still
+            // returned with that null property name.
+            return new ConditionObject()
+            {
+                ValueObjectType = ValueObjectType.Beidou,
+                PropertyName = queryField,
+                Operator = FilterComparer.Like,
+                Value = queryString
+            };
+        }
+
+        public override void RemoveFilter(SEMObjectType type, bool isNotify)
+        {
+            // The type is ignored, so removing clears the quick filter for every object type at
+            // once.
+            this.ClearFilter(isNotify);
+        }
+    }
+}

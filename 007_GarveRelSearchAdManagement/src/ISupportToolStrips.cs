@@ -1,0 +1,9 @@
+using System.Windows.Forms;
+
+namespace GarveRel.Search.AdManagement
+{
+    internal interface ISupportToolStrips
+    {
+        ToolStripButton[] GetToolStrip();
+    }
+}

@@ -1,0 +1,7 @@
+namespace GarveRel.Search.AdManagement.Performance
+{
+    public interface IViewState
+    {
+        void Reste();
+    }
+}

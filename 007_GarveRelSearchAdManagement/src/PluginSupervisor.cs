@@ -1,0 +1,37 @@
+using System;
+using System.Windows.Forms;
+using GarveRel.PluginManagement;
+
+namespace GarveRel.Search.AdManagement
+{
+    public partial class PluginSupervisor : Form
+    {
+        private PluginGridView pluginGridView;
+
+        public PluginSupervisor()
+        {
+            InitializeComponent();
+            InitControl();
+        }
+
+        private void InitControl()
+        {
+            pluginGridView = new PluginGridView();
+            pluginGridView.Dock = DockStyle.Fill;
+            pluginGridView.PluginInfos = PluginConfig.Instance.PluginInfos;
+            pnlPlugin.Controls.Add(pluginGridView);
+        }
+        
+        private void btnOpen_Click(object sender, EventArgs e)
+        {
+            string path = txtPluginPath.Text;
+            // An empty path installs nothing and leaves the grid as it is.
+            if (!string.IsNullOrEmpty(path))
+            {                
+                PluginManager.Instance.InstallPluginFromFolder(path);
+                // Reread the list after installing so the grid shows the newly installed add-ons.
+                pluginGridView.PluginInfos = PluginConfig.Instance.PluginInfos;
+            }
+        }
+    }
+}

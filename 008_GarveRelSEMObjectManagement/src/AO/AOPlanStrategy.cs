@@ -1,0 +1,92 @@
+using GarveRel.SEMObjects;
+using GarveRel.PhoenixManagementObjects;
+using System.Linq;
+namespace GarveRel.SEMObjectManagement.AO
+{
+    /// <summary>
+    /// Applies campaign-level suggestions. Budget and Schedule act on the first data item only;
+    /// FinishPlan acts on every item.
+    /// </summary>
+    public  class AOPlanStrategy : IOptimizeStrategy
+    {
+        #region IOptimizeStrategy Members
+
+        public void Optimize(AOIdeaBase idea)
+        {
+            AOIdeaItemBase item = null;
+            switch (idea.SuggestType)
+            {
+                case SuggestType.Budget:
+                    item = idea.DataItems[0];                    
+                     BudgetType type=BudgetType.Finite;
+                    // A missing "bgttype" entry leaves the budget type as Finite.
+                    if (item.Properties.ContainsKey("bgttype"))
+                    {
+                       type = (BudgetType)item.Properties["bgttype"];
+                    }
+
+                    if (type == BudgetType.Infinite)//无限预算
+                    {
+                        // An unlimited budget is written as null rather than as a number.
+                        SEMObjectManagementManager.Manager.UpdateObject(item.Target, PhoenixCampaignProperty.Budget.ToString(), null);
+                    }
+                    else if(type == BudgetType.Finite)//有限预算
+                    {
+                      // The cast unboxes, so "suggestbudget" must hold a boxed double; any other
+                      // boxed numeric type throws InvalidCastException.
+                      SEMObjectManagementManager.Manager.UpdateObject(item.Target, PhoenixCampaignProperty.Budget.ToString(), (double)item.Properties["suggestbudget"]);
+                    }
+                     item.Status = OptimizeStatus.Succeel; 
+                    break;
+                case SuggestType.Schedule:
+                    item = idea.DataItems[0];
+                    var o = item.Target as PhoenixCampaign;
+                    // A target that is not a PhoenixCampaign returns before any update is made.
+                    if (o == null)
+                    {
+                        return;
+                    }
+                    SEMObjectManagementManager.Manager.UpdateObject(item.Target
+                        , PhoenixCampaignProperty.Schedule.ToString()
+                        , ScheduleUtil.GetScheduleAfterRecommend(o.Schedule,(com.phoenix.v2.ScheduleTypeSchedule[])item.Properties["suggestcyc"]));
+                    break;
+                case SuggestType.FinishPlan:
+                    // Status false is written to all targets in one batch call, and only then are
+                    // the items marked.
+                    SEMObjectManagementManager.Manager.UpdateObjects(idea.DataItems.Select(x => x.Target), PhoenixCampaignProperty.Status.ToString(), false);
+                    idea.DataItems.ForEach(x => { x.Status = OptimizeStatus.Succeel; });
+                    break;
+                default:
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// Counts as done when the budget is unlimited (null) or already at least the suggested
+        /// value.
+        /// </summary>
+        private void CheckPlanBudget(AOIdeaItemBase item)
+        {
+            var p = item.Target as PhoenixCampaign;
+            if (p.Budget==null||p.Budget.Value >= (double)item.Properties["suggestbudget"])
+            {
+                item.Status = OptimizeStatus.Succeel;
+            }
+        }
+
+        /// <summary>
+        /// Counts as done when there is no schedule or it shares no period with the suggested
+        /// cycles.
+        /// </summary>
+        private void CheckPlanSchedule(AOIdeaItemBase item)
+        {
+            var p = item.Target as PhoenixCampaign;
+            if (p.Schedule == null ||!ScheduleUtil.HasIntersectCollection(p.Schedule,(com.phoenix.v2.ScheduleTypeSchedule[])item.Properties["suggestcyc"]))
+            {
+                item.Status = OptimizeStatus.Succeel;
+            }
+        }
+
+        #endregion
+    }
+}

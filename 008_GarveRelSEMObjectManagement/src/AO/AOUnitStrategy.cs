@@ -1,0 +1,19 @@
+using GarveRel.SEMObjects;
+using System.Linq;
+using GarveRel.PhoenixManagementObjects;
+
+namespace GarveRel.SEMObjectManagement.AO
+{
+    public class AOUnitStrategy : IOptimizeStrategy
+    {
+        public void Optimize(AOIdeaBase idea)
+        {
+            // MaxPrice is set to false on all targets in one batch. The trace call below then runs
+            // once per item, with the same idea ID each time.
+            SEMObjectManagementManager.Manager.UpdateObjects(idea.DataItems.Select(x => x.Target), PhoenixAdGroupProperty.MaxPrice.ToString(), false);
+            idea.DataItems.ForEach(x => { x.Status = OptimizeStatus.Succeel;
+            GarveRel.Shared.TraceManage.TraceUtils.GetInstance().TraceAccountOptimization(idea.ID);
+            });
+        }
+    }
+}

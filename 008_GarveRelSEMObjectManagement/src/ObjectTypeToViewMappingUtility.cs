@@ -1,0 +1,64 @@
+using System;
+using GarveRel.SEMObjects;
+
+namespace GarveRel.SEMObjectManagement
+{
+   /// <summary>
+   /// Maps each object level to its default child level and to the name of its status field.
+   /// </summary>
+   public static class ObjectTypeToViewMappingUtility
+    {
+        /// <summary>
+        /// Throws NotImplementedException for any level without a listed child, such as Keyword or
+        /// Ad.
+        /// </summary>
+        public static SEMObjectDetailType GetDefaultChildType(SEMObjectDetailType parentType)
+        {
+            switch (parentType)
+            {
+                // Container accounts open onto their own account level; Beidou accounts open onto
+                // plans rather than campaigns.
+                case SEMObjectDetailType.Account_Container:
+                    return SEMObjectDetailType.Account_SEM;
+                case SEMObjectDetailType.Account_SEM:
+                    return SEMObjectDetailType.Campaign;
+                case SEMObjectDetailType.Campaign:
+                    return SEMObjectDetailType.AdGroup;
+                case SEMObjectDetailType.AdGroup:
+                    return SEMObjectDetailType.Ad;
+                case SEMObjectDetailType.Account_Beidou:
+                    return SEMObjectDetailType.BeidouPlan;
+                default:
+                    throw new NotImplementedException(parentType.ToString());
+            }
+        }
+
+        /// <summary>
+        /// Returns the status field name as a string, so it must stay in step with the property
+        /// names on the objects.
+        /// </summary>
+        public static string GetStatusNameByObjectType(SEMObjectDetailType objType)
+        {
+            switch (objType)
+            {
+
+                // Both account levels share the same status field.
+                case SEMObjectDetailType.Account_Container:
+                    return "AccountStatus";
+                case SEMObjectDetailType.Account_SEM:
+                    return "AccountStatus";
+                case SEMObjectDetailType.Campaign:
+                    return "CampaignStatus";
+                case SEMObjectDetailType.AdGroup:
+                    return "AdGroupStatus";
+                case SEMObjectDetailType.Keyword:
+                    return "KeywordStatus";
+                case SEMObjectDetailType.Ad:
+                    return "AdStatus";
+                // Beidou levels fall through here and throw.
+                default:
+                    throw new NotImplementedException(objType.ToString());
+            }
+        }
+    }
+}

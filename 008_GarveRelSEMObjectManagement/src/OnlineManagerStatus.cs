@@ -1,0 +1,24 @@
+using System.IO.Compression;
+
+using GarveRel.Beidou;
+using GarveRel.DataAccess;
+using GarveRel.OptionConfig;
+using GarveRel.SEMObjects;
+using GarveRel.Shared.Objects;
+
+namespace GarveRel.SEMObjectManagement
+{
+    /// <summary>
+    /// CancelPending sits between Working and Canceled, a cancel that has been requested but not
+    /// yet finished.
+    /// </summary>
+    public enum OnlineManagerStatus
+    {
+        Idle,
+        Working,
+        WorkCompleted,
+        CancelPending,
+        Canceled,
+        NotNeedWork
+    }
+}

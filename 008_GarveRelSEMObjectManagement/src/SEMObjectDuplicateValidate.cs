@@ -1,0 +1,269 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+
+using GarveRel.Beidou.Entity;
+using GarveRel.SEMObjects;
+
+namespace GarveRel.SEMObjectManagement
+{
+    /// <summary>
+    /// 这是真正的业务逻辑
+    /// </summary>
+    internal class SEMObjectDuplicateValidate : ISEMObjectValidation
+    {
+        #region 构造函数
+
+        public SEMObjectDuplicateValidate()
+        {
+        }
+
+        #endregion
+
+        #region 接口方法
+
+        /// <summary>
+        /// 验证
+        /// </summary>
+        /// <param name="semComponent"></param>
+        public void Validate(SEMObjectComponent semComponent)
+        {
+            IEnumerable<SEMObjectValidationResult> resultList;
+            if (!TryValidate(semComponent, out resultList))
+                throw new SEMObjectValidationException(resultList);
+        }
+
+        /// <summary>
+        /// 验证特定的属性
+        /// </summary>
+        /// <param name="semComponent"></param>
+        /// <param name="propertyName"></param>
+        /// <param name="propertyValue"></param>
+        public void Validate(SEMObjectComponent semComponent, string propertyName, object propertyValue)
+        {
+            IEnumerable<SEMObjectValidationResult> resultList;
+            if (!TryValidate(semComponent, propertyName, propertyValue, out resultList))
+                throw new SEMObjectValidationException(resultList);
+        }
+
+        /// <summary>
+        /// 尝试验证
+        /// </summary>
+        /// <param name="semComponent"></param>
+        /// <returns></returns>
+        public bool TryValidate(SEMObjectComponent semComponent, out IEnumerable<SEMObjectValidationResult> result)
+        {
+            result = null;
+
+            var resultList = new List<SEMObjectValidationResult>();
+
+            // 验证名称不能为空
+            var sO = semComponent as SEMObjectBase;
+
+            // Outside the Phoenix editor an object with an empty name fails here, but result stays
+            // null and no error entry is produced, so Validate then throws with a null list.
+            if ((!SEMObjectServicesContainer.IsPhoenixEditor && sO != null && string.IsNullOrEmpty(sO.Name)))
+                return false;
+
+            // Only edited objects are checked: unchanged ones, those whose removal is complete and
+            // those marked for server removal pass without any duplicate check.
+            if (sO != null && sO.LocalStatus != SEMObjectStatus.Unchanged && sO.LocalStatus != SEMObjectStatus.RemoveComplete && sO.ServerStatus != SEMObjectServerStatus.Remove)
+            {
+                // 获取父物件
+                var parent = sO.Parent;
+                // An object with no parent has no siblings to compare with and is reported as
+                // invalid, again with a null result.
+                if (parent == null)
+                {
+                    return false;
+                }
+                var name = sO.Name;
+
+                // A parent-supplied helper takes precedence over the name comparison below, so the
+                // sibling loop never runs when one is present.
+                var validateHelper = parent.ChildrenDuplicateHelper;
+                if (validateHelper != null)
+                {
+                    if (validateHelper.HasDuplicate(sO))
+                    {
+                        resultList.Add(new SEMObjectValidationError(GetErrorMessage(sO.ObjectDetailType), semComponent, GetPropertyName(sO.ObjectDetailType)));
+                    }
+                }
+                else
+                {
+                    // Siblings are drawn from the collection that matches the object's type, not
+                    // always from Children, so the type decides which list counts as "the same
+                    // parent".
+                    foreach (var son in GetChildrenByType(parent, sO.ObjectType))
+                    {
+                        // The object itself is skipped by ID, and siblings that are removed or
+                        // have no name are ignored. Names match regardless of case under the
+                        // current culture, so "Shoe" and "shoe" count as duplicates.
+                        if (son.LocalStatus != SEMObjectStatus.RemoveComplete && son.ServerStatus != SEMObjectServerStatus.Remove && son.ID != sO.ID && son.Name != null &&
+                            son.Name.Equals(name, StringComparison.CurrentCultureIgnoreCase))
+                        {
+                            resultList.Add(new SEMObjectValidationError(GetErrorMessage(sO.ObjectDetailType), semComponent, GetPropertyName(sO.ObjectDetailType)));
+                            // One duplicate is enough, so at most one error is added per object.
+                            break;
+                        }
+                    }
+                }
+            }
+
+            // An empty list means no duplicate was found; result is left null on success.
+            if (resultList.Count > 0)
+            {
+                result = resultList;
+                return false;
+            }
+
+            return true;
+        }
+    
+        /// <summary>
+        /// Each case casts the parent to the type that owns the collection, so a parent of another
+        /// type throws InvalidCastException. Any type not listed falls back to parent.Children.
+        /// </summary>
+        private IEnumerable<SEMObjectBase> GetChildrenByType(SEMObjectBase parent, SEMObjectType objType)
+        {
+            switch (objType)
+            {
+                case SEMObjectType.Keyword:
+                    return ((SEMAdGroupBase)parent).Keywords.Cast<SEMObjectBase>();
+                case SEMObjectType.SEMPhoenixAd:
+                    return ((SEMAdGroupBase)parent).Ads.Cast<SEMObjectBase>();
+                case SEMObjectType.Folder:
+                    return ((SEMAccountBase)parent).Folders.Cast<SEMObjectBase>();
+
+                // 以下是星图的类型
+                case SEMObjectType.AdGroupExWordTarget:
+                    return ((BeidouAdGroup)parent).AdGroupExWordTarget.Cast<SEMObjectBase>();
+                case SEMObjectType.AdGroupExcludeIp:
+                    return ((BeidouAdGroup)parent).AdGroupExcludeIp.Cast<SEMObjectBase>();
+                case SEMObjectType.AdGroupExcludePeople:
+                    return ((BeidouAdGroup)parent).AdgroupExcludePeople.Cast<SEMObjectBase>();
+                case SEMObjectType.AdGroupTargetQT:
+                    // QT targets are only compared when the ad group's target type is Peole;
+                    // otherwise the empty list means they are never flagged.
+                    if (((BeidouAdGroup)parent).AdGroupTargetType == AdgroupTargetInfoType.Peole)
+                    {
+                        return ((BeidouAdGroup)parent).AdGroupQTTarget.Cast<SEMObjectBase>();
+                    }
+                    else
+                    {
+                        return new List<SEMObjectBase>();
+                    }
+                case SEMObjectType.AdGroupTargetSite:
+                    // Site targets are only compared for a Preference range on a PC campaign;
+                    // under any other setting there are no siblings to compare with.
+                    if (((BeidouAdGroup)parent).TargetRangeType == AdgroupTargetRangeType.Preference && ((BeidouAdGroup)parent).CampDevice == DeviceType.Pc)
+                    {
+                        return ((BeidouAdGroup)parent).AdgroupSite.Cast<SEMObjectBase>();
+                    }
+                    else
+                    {
+                        return new List<SEMObjectBase>();
+                    }
+                case SEMObjectType.AdGroupSite:
+                    return ((BeidouAdGroup)parent).AdgroupExcludeSite.Cast<SEMObjectBase>();
+                case SEMObjectType.AdgroupRegion:
+                    return ((BeidouAdGroup)parent).Children.Cast<SEMObjectBase>();
+            }
+
+            return parent.Children;
+        }
+        #endregion
+
+        #region 尚未实现的方法
+
+        /// <summary>
+        /// 验证特定的属性
+        /// </summary>
+        /// <param name="semComponent"></param>
+        /// <param name="propertyName"></param>
+        /// <param name="propertyValue"></param>
+        public bool TryValidate(SEMObjectComponent semComponent, string propertyName, object propertyValue, out IEnumerable<SEMObjectValidationResult> result)
+        {
+            result = null;
+
+            return true;
+        }
+        #endregion
+
+        /// <summary>
+        /// 根据类型获得错误信息
+        /// </summary>
+        /// <param name="objectType"></param>
+        /// <returns></returns>
+        private string GetErrorMessage(SEMObjectDetailType objectType)
+        {
+            // Detail types without a case return an empty message, while the error is still added.
+            string errorMessage = string.Empty;
+            switch (objectType)
+            {
+                case SEMObjectDetailType.PhoenixCampaign:
+                case SEMObjectDetailType.PhoenixSEMSCampaign:
+                    errorMessage = SR.PhoenixCampaignDuplicateValidationError;
+                    break;
+                case SEMObjectDetailType.PhoenixAdGroup:
+                    errorMessage = SR.PhoenixAdGroupDuplicateValidationError;
+                    break;
+                case SEMObjectDetailType.BeidouAdGroup:
+                    errorMessage = SR.BeidouAdGroupDuplicateValidationError;
+                    break;
+                case SEMObjectDetailType.PhoenixKeyword:
+                    errorMessage = SR.PhoenixKeyowrdDuplicateValidationError;
+                    break;
+                case SEMObjectDetailType.PhoenixFolder:
+                    errorMessage = SR.PhoenixFolderDuplicateValidationError;
+                    break;
+                case SEMObjectDetailType.BeidouAdGroupExcludeWord:
+                    errorMessage = "单个添加时不能添加该推广组内本地已有的排除关键词";
+                    break;
+                case SEMObjectDetailType.BeidouAdGroupQTTarget:
+                    errorMessage = SR.BeidouQTDuplicateValidationError;
+                    break;
+                case SEMObjectDetailType.BeidouAdGroupSiteTarget:
+                    errorMessage = "此网站同该推广组另一网站完全相同";
+                    break;
+                // This type reuses the site-target wording.
+                case SEMObjectDetailType.BeidouAdGroupRecommendWord:
+                    errorMessage = "此网站同该推广组另一网站完全相同";
+                    break;
+                case SEMObjectDetailType.BeidouAdGroupGeneralCreative:
+                    errorMessage = "此创意同该推广组另一创意完全相同";
+                    break;
+                case SEMObjectDetailType.BeidouAdGroupExcludeIp:
+                    errorMessage = "单个添加时不能添加该推广组内本地已有的IP地址";
+                    break;
+                case SEMObjectDetailType.BeidouAdGroupExcludePeople:
+                    errorMessage = "单个添加时不能添加该推广组内本地已有的人群";
+                    break;
+            }
+            return errorMessage;
+        }
+
+        /// <summary>
+        /// Names the property that the error is attached to; every type not listed uses "Name".
+        /// </summary>
+        private string GetPropertyName(SEMObjectDetailType objectType)
+        {
+            string propertyName = string.Empty;
+            switch (objectType)
+            {
+                case SEMObjectDetailType.PhoenixKeyword:
+                    propertyName = "Keyword";
+                    break;
+                case SEMObjectDetailType.BeidouAdGroupSiteTarget:
+                    propertyName = "URL";
+                    break;
+                default:
+                    propertyName = "Name";
+                    break;
+            }
+
+            return propertyName;
+        }
+    }
+}

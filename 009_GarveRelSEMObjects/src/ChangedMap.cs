@@ -1,0 +1,123 @@
+using System.Collections.Generic;
+using System.Linq;
+
+namespace GarveRel.SEMObjects
+{
+    /// <summary>
+    /// Process-wide record of changed objects, keyed by object ID only. Each ID keeps its first
+    /// recorded action; later adds for that ID are ignored.
+    /// </summary>
+    public class ChangedMap
+    {
+
+        public static ChangedMap Instance
+        {
+            get
+            {
+                return queue;
+            }
+        }
+
+        /// <summary>
+        /// This switches recording off for all threads. ChangedMapDisabler affects only the current
+        /// thread.
+        /// </summary>
+        public bool Enable = true;
+
+
+        private ChangedMap()
+        {
+
+        }
+        static ChangedMap queue = new ChangedMap();
+        Dictionary<long, SEMObjectCacheChanged> list = new Dictionary<long, SEMObjectCacheChanged>();
+
+        public object SynRoot = new object();
+
+        SEMObjectBase lastObject = null;
+
+        public void Add(SEMObjectCacheChanged obj)
+        {
+            // Skips a repeat of the last added object. The dictionary key ignores detail type, so
+            // an object of another type with the same ID is still dropped below.
+            if (lastObject != null && obj.ChangeObject.ID == lastObject.ID && obj.ChangeObject.ObjectDetailType == lastObject.ObjectDetailType)
+            {
+                return;
+            }
+            if (list.ContainsKey(obj.ChangeObject.ID))
+            {
+                return;
+            }
+
+            lock (SynRoot)
+            {
+                list.Add(obj.ChangeObject.ID, obj);
+                lastObject = obj.ChangeObject;
+            }
+        }
+
+        public void Add(SEMObjectBase obj)
+        {
+            if (lastObject != null && obj.ID == lastObject.ID)
+            {
+                return;
+            }
+            if (list.ContainsKey(obj.ID))
+            {
+                return;
+            }
+
+            lock (SynRoot)
+            {
+                list.Add(obj.ID, new SEMObjectCacheChanged(SEMObjectChangedAction.Update, obj));
+                lastObject = obj;
+            }
+        }
+
+        public void Clear()
+        {
+            if (list.Count > 0)
+            {
+                lock (SynRoot)
+                {
+                    list.Clear();
+                    lastObject = null;
+                }
+            }
+        }
+
+        /// <summary>
+        /// 获取全部索引
+        /// </summary>
+        public SEMObjectCacheChanged[] Values
+        {
+            get
+            {
+                if (list.Count > 0)
+                {
+                    return list.Values.ToArray();
+                }
+                // Returns null, not an empty array, when nothing has been recorded.
+                return null;
+            }
+        }
+
+    }
+
+    public class SEMObjectCacheChanged
+    {
+        public SEMObjectCacheChanged(SEMObjectChangedAction action, SEMObjectBase obj)
+        {
+            ChangeAction = action;
+            ChangeObject = obj;
+
+        }
+
+        public SEMObjectChangedAction ChangeAction;
+        public SEMObjectBase ChangeObject;
+        /// <summary>
+        /// Not set by the constructor, so it stays null unless assigned.
+        /// </summary>
+        public SEMObjectBase[] ChangeObjectArray;
+    }
+}

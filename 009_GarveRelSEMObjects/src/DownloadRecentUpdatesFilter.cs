@@ -1,0 +1,16 @@
+namespace GarveRel.SEMObjects
+{
+    /// <summary>
+    /// 最近修改的筛选条件
+    /// </summary>
+    public enum DownloadRecentUpdatesFilter
+    {
+        /// <summary>
+        /// Implicit values from 0. Inserting a member renumbers the ones after it.
+        /// </summary>
+        Nothing,
+        Downloaded_From_Baidu,
+        NoConflict,
+        Conflict
+    }
+}

@@ -1,0 +1,12 @@
+namespace GarveRel.SEMObjects
+{
+    /// <summary>
+    /// Values rise with progress, from None to Finished.
+    /// </summary>
+    public enum OptimizeStatus
+    {
+        None = 0,
+        Partial = 1,
+        Finished = 2
+    }
+}

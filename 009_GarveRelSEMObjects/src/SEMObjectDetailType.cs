@@ -1,0 +1,56 @@
+namespace GarveRel.SEMObjects
+{
+    /// <summary>
+    /// Values are grouped by engine: the Phoenix types are 40100 to 42100, the Beidou types 50100
+    /// to 56400, and the KT types 44000 to 44300.
+    /// </summary>
+    public enum SEMObjectDetailType
+    {
+        /// <summary>
+        /// 0 is the default for an unset detail type.
+        /// </summary>
+        Unknown = 0x00,
+
+        PhoenixUser = 40100,
+        PhoenixAccount = 40200,
+        PhoenixCampaign = 40300,
+        PhoenixAdGroup = 40400,
+        PhoenixAd = 40500,
+        PhoenixKeyword = 40600,
+        PhoenixFolder = 41000,
+        PhoenixMonitor = 41100,
+        PhoenixSublinkAd = 41200,
+
+        PhoenixNews = 42100,
+
+        BeidouUser = 50100,
+        BeidouAccount = 50200,
+        BeidouCampaign = 50300,
+        BeidouAdGroup = 50400,
+        BeidouAd = 50500,
+        BeidouGroupMarket = 53000,
+        BeidouSiteAdd = 53100,
+        BeidouExcludeSite = 53200,
+        BeidouQTWord = 53300,
+        BeidouTrade = 53400,
+        BeidouExcludeWord = 53500,
+        BeidouImageAd = 53600,
+        BeidouWordAd = 53700,
+        BeidouGroupPeople = 53800,
+        BeidouRTRelation = 53900,
+        BeidouInterest = 55000,
+        BeidouExcludeInterest = 55100,
+        BeidouInterestTab = 55200,
+        BeidouDisplaySite= 56200,
+        BeidouExcludeIp = 56300,
+        BeidouExcludePeople = 56400,
+
+        /// <summary>
+        /// These sit between the Phoenix and Beidou blocks by value, although they are listed last.
+        /// </summary>
+        KTCategory = 44000,
+        KTSecondCategory = 44100,
+        KTLocalKeyword = 44200,
+        KTAllCategory = 44300,
+    }
+}

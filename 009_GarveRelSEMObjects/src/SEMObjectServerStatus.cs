@@ -1,0 +1,13 @@
+namespace GarveRel.SEMObjects
+{
+    /// <summary>
+    /// Stored in one byte. Nothing is 0, the default.
+    /// </summary>
+    public enum SEMObjectServerStatus : byte
+    {
+        Nothing = 0x00,
+        Added = 0x01,
+        Modified = 0x02,
+        Deleted = 0x03
+    }
+}

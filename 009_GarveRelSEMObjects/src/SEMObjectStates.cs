@@ -1,0 +1,57 @@
+namespace GarveRel.SEMObjects
+{
+    using System;
+
+    /// <summary>
+    /// Bit flags stored in a short. The highest flag is 0x200, so the combinations fit. Descendent
+    /// bits mark problems below the object and are separate from its own bits.
+    /// </summary>
+    [Flags]
+    public enum SEMObjectStates : short
+    {
+        /// <summary>
+        /// 普通状态
+        /// </summary>
+        Normal = 0x00,
+        /// <summary>
+        /// 自身错误
+        /// </summary>
+        Error = 0x01,
+        /// <summary>
+        /// Lock state flag.
+        /// </summary>
+        Locked = 0x02,
+        /// <summary>
+        /// 自身警告
+        /// </summary>
+        ValidationWarning = 0x04,
+        /// <summary>
+        /// 自身校验错误
+        /// </summary>
+        ValidationError = 0x08,
+        /// <summary>
+        /// 自身下载错误
+        /// </summary>
+        DownloadError = 0x10,
+        /// <summary>
+        /// 自身上传错误
+        /// </summary>
+        UploadError = 0x20,
+        /// <summary>
+        /// 下级对象有错误
+        /// </summary>
+        DescendentError = 0x40,
+        /// <summary>
+        /// 下级对象有警告
+        /// </summary>
+        DescendentWarning = 0x80,
+        /// <summary>
+        /// 下级对象有下载错误
+        /// </summary>
+        DescendentDownloadError = 0x100,
+        /// <summary>
+        /// 下级对象有上传错误
+        /// </summary>
+        DescendentUploadError = 0x200
+    }
+}

@@ -1,0 +1,82 @@
+namespace GarveRel.SEMObjects
+{
+    /// <summary>
+    /// Values are not in declaration order. SiteAdd to Trade are 31 to 34 but are listed after
+    /// ImageAd and WordAd, which are 36 and 37.
+    /// </summary>
+    public enum SEMObjectType
+    {
+        #region 推新中的几种对象
+        User = 1,
+        Account = 2,
+        Campaign = 3,
+        AdGroup = 4,
+        Ad = 5,
+
+        OrderItem = 6,
+        NegativeOrderItem = 7,
+        Website = 8,
+        NagativeWebsite = 9,
+
+        /// <summary>
+        /// 存放计划和推广组
+        /// </summary>
+        Folder = 10,
+        Monitor = 11,
+        SublinkAd = 12,
+
+        News = 21,
+        #endregion
+
+        #region 北斗中的几种对象
+        /// <summary>
+        /// The Beidou values run from 30 to 39 and 50 to 52, and continue at 60 to 64 below.
+        /// </summary>
+        GroupMarket = 30,
+        ImageAd = 36,
+        WordAd = 37,
+        SiteAdd = 31,
+        SiteDel = 32,
+        QTWord = 33,
+        Trade = 34,
+        People = 38,
+        RT = 39,
+        Interest = 50,
+        ExcludeInterest = 51,
+        InterestTab = 52,
+        #endregion
+
+        #region 词库中的几种对象
+        /// <summary>
+        /// 40 to 43 lie between the Beidou ranges.
+        /// </summary>
+        Category = 40,
+        SecondCategory = 41,
+        LocalKeyword = 42,
+        AllCategory = 43,
+        #endregion
+
+        //北斗关键词
+        BeidouKeyword = 60,
+
+        /// <summary>
+        /// Continues the numbering after BeidouKeyword, which is 60.
+        /// </summary>
+        QtWordDel = 61,
+
+        /// <summary>
+        /// 北斗网站定向
+        /// </summary>
+        DisplaySite=62,
+
+        /// <summary>
+        /// 北斗规定ip
+        /// </summary>
+        ExcludeIp=63,
+
+        /// <summary>
+        /// 北斗规定人群
+        /// </summary>
+        ExcludePeople=64,
+    }
+}

@@ -1,0 +1,9 @@
+using System.Data;
+
+namespace GarveRel.SEMObjects
+{
+    /// <summary>
+    /// Builds one simple object from the current row of reader.
+    /// </summary>
+    public delegate SEMSimpleObject SEMSimpleObjectBuilder(IDataReader reader);
+}

@@ -1,0 +1,109 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+
+namespace GarveRel.SEMObjects
+{
+    /// <summary>
+    /// exceptions dealing with invalid parameters. Each error message that generates this exception is identified by a unique
+    /// error code of type SearchEngineError.
+    /// </summary>
+    [Serializable]
+    public class SearchEngineException : ApplicationException
+    {
+        public SearchEngineException()
+        {
+            this.errors = new Dictionary<SearchEngineError, List<SearchEngineErrorObject>>();
+        }
+
+        // This constructor is used to deserialize values.
+        public SearchEngineException(SerializationInfo info, StreamingContext context) : base(info,context) {
+            
+        }
+
+        // dictionary of SearchEngineError and error objects
+        private Dictionary<SearchEngineError, List<SearchEngineErrorObject>> errors;
+        public Dictionary<SearchEngineError, List<SearchEngineErrorObject>> Errors
+        {
+            get { return errors; }
+            // Replacing the dictionary makes later AddError and AddErrors calls write into the new
+            // one.
+            set { errors = value; }
+        }
+
+        public void AddError(SearchEngineError error, SearchEngineErrorObject obj)
+        {
+            List<SearchEngineErrorObject> objects;
+            // Check once without the lock so the common case, where the code is already present,
+            // avoids taking it.
+            if (!errors.TryGetValue(error, out objects))
+            {
+                lock (this)
+                {
+                    // Check again under the lock, because another caller may have added the code
+                    // meanwhile, and Dictionary.Add throws on a duplicate key.
+                    if (!errors.TryGetValue(error, out objects))
+                    {
+                        objects = new List<SearchEngineErrorObject>();
+                        errors.Add(error, objects);
+                    }
+                }
+            }
+
+            // A null object still registers the error code with an empty list, so IsEmpty turns
+            // false.
+            if (obj != null)
+            {
+                objects.Add(obj);
+            }
+        }
+
+        /// <summary>
+        /// Merges the given codes into this exception and appends their objects to any list already
+        /// held for the same code.
+        /// </summary>
+        public void AddErrors(Dictionary<SearchEngineError, List<SearchEngineErrorObject>> errorsDict)
+        {
+            List<SearchEngineErrorObject> eObjects;
+            foreach (var error in errorsDict.Keys)
+            {
+
+                // Uses the same check, lock and check again as AddError, so a code is added at
+                // most once.
+                if (!errors.TryGetValue(error, out eObjects))
+                {
+                    lock (this)
+                    {
+                        if (!errors.TryGetValue(error, out eObjects))
+                        {
+                            eObjects = new List<SearchEngineErrorObject>();
+                            errors.Add(error, eObjects);
+                        }
+                    }
+                }
+
+                foreach (SearchEngineErrorObject o in errorsDict[error])
+                {
+                    // Null objects are skipped, but their code is still registered even if its
+                    // list ends up empty.
+                    if (o != null)
+                    {
+                        eObjects.Add(o);
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Counts error codes, not objects, so a code with no objects still makes this non-empty.
+        /// </summary>
+        public bool IsEmpty
+        {
+            get { return errors.Count == 0; }
+        }
+        public override void GetObjectData(SerializationInfo serInfo, StreamingContext streamContext)
+        {
+            base.GetObjectData(serInfo, streamContext);
+        }
+    }
+}

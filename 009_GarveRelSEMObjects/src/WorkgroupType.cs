@@ -1,0 +1,12 @@
+namespace GarveRel.SEMObjects
+{
+    /// <summary>
+    /// Implicit values from 0 in declaration order.
+    /// </summary>
+    public enum WorkgroupType
+    {
+        PhoenixReport,
+        BeidouReport,
+        BeidouUnionSite
+    }
+}

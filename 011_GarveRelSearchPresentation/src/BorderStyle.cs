@@ -1,0 +1,8 @@
+namespace GarveRel.Search.Presentation
+{
+    public enum BorderStyle
+    {
+        Single,
+        Double,
+    }
+}

@@ -1,0 +1,9 @@
+namespace GarveRel.Search.Presentation.Controls
+{
+    public enum EditGridViewRowSelectionMode
+    {
+        Single,
+        Multiple,
+        None,
+    }
+}

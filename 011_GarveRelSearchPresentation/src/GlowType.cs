@@ -1,0 +1,10 @@
+namespace GarveRel.Search.Presentation
+{
+    public enum GlowType
+    {
+        NoBright,
+        Glossy,
+        Shiny,
+        Liner,
+    }
+}

@@ -1,0 +1,8 @@
+namespace GarveRel.Search.Presentation.Ribbon
+{
+	internal enum RibbonContorlType
+	{
+		LargeButton,
+		SmallButton,
+	}
+}

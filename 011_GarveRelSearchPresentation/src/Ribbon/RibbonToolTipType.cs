@@ -1,0 +1,9 @@
+namespace GarveRel.Search.Presentation.Ribbon
+{
+	// toolTip类型
+	public enum RibbonToolTipType
+	{
+		NormalToolTip,
+		RibbonToolTip,
+	}
+}

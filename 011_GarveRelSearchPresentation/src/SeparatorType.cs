@@ -1,0 +1,8 @@
+namespace GarveRel.Search.Presentation
+{
+    public enum SeparatorType
+    {
+        Single,
+        Double,
+    }
+}

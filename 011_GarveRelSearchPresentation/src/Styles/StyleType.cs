@@ -1,0 +1,14 @@
+namespace GarveRel.Search.Presentation.Styles
+{
+    public enum StyleType
+    {
+        Button,
+        GridView,
+        Menu,
+        TabControl,
+        ToolStrip,
+        TreeView,
+        Control,
+        Form,
+    }
+}
