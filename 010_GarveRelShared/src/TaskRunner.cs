@@ -269,12 +269,13 @@ namespace GarveRel.Shared
                             if (this.proFrm == null)
                             {
                                 this.proFrm = new ProgressForm();
+                                this.proFrm.Cancel += this.CancelTask;
                             }
                         }
                     }
                     lock (this.proFrm)
                     {
-                        this.proFrm.ChangeCancelButtonVisible(supportCancel);
+                        this.proFrm.SetCancelButtonVisible(supportCancel);
                         this.proFrm.AutoEvent = autoEvent;
                     }
                 }
@@ -318,13 +319,14 @@ namespace GarveRel.Shared
                             if (this.proFrm == null)
                             {
                                 this.proFrm = new ProgressForm();
+                                this.proFrm.Cancel += this.CancelTask;
                             }
                         }
                     }
 
                     lock (this.proFrm)
                     {
-                        this.proFrm.ChangeCancelButtonVisible(supportCancel);
+                        this.proFrm.SetCancelButtonVisible(supportCancel);
                         this.proFrm.AutoEvent = autoEvent;
                     }
                 }
@@ -374,13 +376,14 @@ namespace GarveRel.Shared
                             if (this.proFrm == null)
                             {
                                 this.proFrm = new ProgressForm();
+                                this.proFrm.Cancel += this.CancelTask;
                             }
                         }
                     }
 
                     lock (this.proFrm)
                     {
-                        this.proFrm.ChangeCancelButtonVisible(supportCancel);
+                        this.proFrm.SetCancelButtonVisible(supportCancel);
                         this.proFrm.AutoEvent = autoEvent;
                     }
                 }
@@ -430,6 +433,7 @@ namespace GarveRel.Shared
                             if (this.proFrm == null)
                             {
                                 this.proFrm = new ProgressForm();
+                                this.proFrm.Cancel += this.CancelTask;
                             }
                         }
                     }
@@ -437,7 +441,7 @@ namespace GarveRel.Shared
                     {
                         this.proFrm.Text = progressTitle;
                     }
-                    this.proFrm.ChangeCancelButtonVisible(supportCancel);
+                    this.proFrm.SetCancelButtonVisible(supportCancel);
                     this.proFrm.AutoEvent = autoEvent;
                 }
                 // Reset the bar to zero so the virtual timer counts up from the start rather than
@@ -495,10 +499,11 @@ namespace GarveRel.Shared
                             if (this.proFrm == null)
                             {
                                 this.proFrm = new ProgressForm(progressMsg);
+                                this.proFrm.Cancel += this.CancelTask;
                             }
                         }
                     }
-                    this.proFrm.ChangeCancelButtonVisible(supportCancel);
+                    this.proFrm.SetCancelButtonVisible(supportCancel);
                     this.proFrm.AutoEvent = autoEvent;
                 }
 
@@ -600,6 +605,7 @@ namespace GarveRel.Shared
                             if (this.proFrm == null)
                             {
                                 this.proFrm = new ProgressForm();
+                                this.proFrm.Cancel += this.CancelTask;
                             }
                         }
                     }
@@ -654,6 +660,7 @@ namespace GarveRel.Shared
                         if (this.proFrm == null)
                         {
                             this.proFrm = new ProgressForm();
+                            this.proFrm.Cancel += this.CancelTask;
                         }
                     }
                 }
@@ -695,6 +702,7 @@ namespace GarveRel.Shared
                         if (this.proFrm == null)
                         {
                             this.proFrm = new ProgressForm();
+                            this.proFrm.Cancel += this.CancelTask;
                         }
                     }
                 }

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Threading;
-using GarveRel.CoreControl;
-using GarveRel.RuntimeSetting;
 
 
 
