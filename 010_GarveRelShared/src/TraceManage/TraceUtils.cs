@@ -839,6 +839,12 @@ namespace GarveRel.Shared.TraceManage
         /// <returns></returns>
         public string GetDotNetVersion()
         {
+            // Outside Windows (Mono) there is no system directory and no framework folder under
+            // it; the running runtime's version is reported instead.
+            if (string.IsNullOrEmpty(Environment.SystemDirectory))
+            {
+                return Environment.Version.ToString();
+            }
             DirectoryInfo winDir = new DirectoryInfo(Environment.SystemDirectory).Parent;
             string path = winDir.FullName + @"\Microsoft.NET\Framework";
             DirectoryInfo dotNetFxDir = new DirectoryInfo(path);

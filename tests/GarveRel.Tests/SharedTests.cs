@@ -1,0 +1,240 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel.Design;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Threading;
+using GarveRel.Shared;
+using GarveRel.Shared.MenuManage;
+using GarveRel.Shared.ProgressTask;
+using GarveRel.Shared.TraceManage;
+using GarveRel.Shared.Util;
+using GarveRel.Shared.Util.Text;
+using Xunit;
+
+namespace GarveRel.Tests
+{
+    public class SharedTests
+    {
+        [Theory]
+        [InlineData("中文abc", 3, "中")]
+        [InlineData("中文abc", 4, "中文")]
+        [InlineData("a中文", 2, "a")]
+        [InlineData("a中文", 3, "a中")]
+        [InlineData("中文abc", 7, "中文abc")]
+        [InlineData("abc", -1, "")]
+        public void GetString_GB2312NeverCutsAChineseCharacterInHalf(string text, int maxBytes, string expected)
+        {
+            Assert.Equal(expected, StringUtil.GetString_GB2312(text, maxBytes));
+        }
+
+        [Fact]
+        public void StringLengthsCountBytesOfTheirEncoding()
+        {
+            Assert.Equal(5, StringUtil.GetStringLength_GB2312("中文a"));
+            Assert.Equal(7, StringUtil.GetStringLength_UTF8("中文a"));
+            Assert.Equal(0, StringUtil.GetStringLength_UTF8(null));
+        }
+
+        [Fact]
+        public void JoinStringPutsTheSplitOnlyBetweenItems()
+        {
+            Assert.Equal("a,b,c", StringUtil.JoinString(new[] { "a", "b", "c" }, ','));
+            Assert.Equal(string.Empty, StringUtil.JoinString(null, ','));
+        }
+
+        [Fact]
+        public void GetMD5IsTheBase64DigestOfTheFile()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "md5-" + Guid.NewGuid().ToString("N"));
+            File.WriteAllText(path, "abc");
+            try
+            {
+                Assert.Equal("kAFQmDzST7DWlj99KOF/cg==", FileUtil.GetMD5(path));
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
+        public void TamplateFormatKeepsOtherBracesLiteral()
+        {
+            var format = new TamplateFormat("{a} {0} and {1}");
+            Assert.Equal("{a} x and y", format.Format("x", "y"));
+            Assert.Throws<ArgumentException>(() => format.Format("x"));
+        }
+
+        [Fact]
+        public void NamedArgsTemplateFormatReplacesEveryUseAndNeedsEveryName()
+        {
+            var format = new NamedArgsTemplateFormat("{#name} is {#age}; {#name}");
+            var args = new Dictionary<string, string> { { "name", "Li" }, { "age", "3" }, { "extra", "x" } };
+            Assert.Equal("Li is 3; Li", format.Format(args));
+            Assert.Throws<ArgumentException>(() => format.Format(new Dictionary<string, string> { { "name", "Li" }, { "other", "" } }));
+            Assert.Throws<ArgumentException>(() => new NamedArgsTemplateFormat("no arguments"));
+        }
+
+        [Fact]
+        public void CommandHandlerMapRunsTheHandlerOfTheCommand()
+        {
+            var copy = new CommandID(Guid.NewGuid(), 2001);
+            var paste = new CommandID(copy.Guid, 2002);
+            var ran = new List<string>();
+            var map = new CommandHandlerMap(
+                new CommandHandlerInfo(copy, c => { ran.Add("copy"); return true; }, null),
+                new CommandHandlerInfo(paste, c => false, c => true));
+
+            Assert.True(map.Invoke(new MenuCommand(null, new CommandID(copy.Guid, 2001))));
+            Assert.False(map.Invoke(new MenuCommand(null, paste)));
+            Assert.False(map.Invoke(new MenuCommand(null, new CommandID(copy.Guid, 9999))));
+            Assert.False(map.UpdateCommand(new MenuCommand(null, copy)));
+            Assert.True(map.UpdateCommand(new MenuCommand(null, paste)));
+
+            map.AddHandler(new CommandHandlerInfo(copy, c => { ran.Add("copy2"); return false; }, null));
+            Assert.False(map.Invoke(new MenuCommand(null, copy)));
+            map.RemoveHandler(new CommandHandlerInfo(paste, null, null));
+            Assert.False(map.UpdateCommand(new MenuCommand(null, paste)));
+            Assert.Equal(new[] { "copy", "copy2" }, ran);
+        }
+
+        private class Work : SubThreadTaskBase
+        {
+            private readonly Func<bool> work;
+            public Work(Func<bool> work) { this.work = work; }
+            protected override bool TryDoWork(TaskProgressState state) { return work(); }
+        }
+
+        [Fact]
+        public void RunTaskWaitsForEveryTaskAndMarksOnlyTheSuccessfulOnes()
+        {
+            var tasks = new[]
+            {
+                new Work(() => true),
+                new Work(() => false),
+                new Work(() => { throw new InvalidOperationException(); }),
+                new Work(() => { Thread.Sleep(100); return true; }),
+            };
+            Assert.True(TaskProcesser.RunTask(tasks, "working", Timeout.Infinite));
+            Assert.Equal(new[] { true, false, false, true }, tasks.Select(t => t.IsOK).ToArray());
+            Assert.False(TaskProcesser.RunTask(new Work[0], "nothing", Timeout.Infinite));
+        }
+
+        [Fact]
+        public void RunTaskGivesUpAtTheTimeout()
+        {
+            var release = new ManualResetEvent(false);
+            var slow = new Work(() => { release.WaitOne(5000); return true; });
+            try
+            {
+                Assert.False(TaskProcesser.RunTask(new[] { slow }, "slow", 200, false));
+            }
+            finally
+            {
+                release.Set();
+            }
+            Thread.Sleep(100);
+            Assert.False(slow.IsOK);
+        }
+
+        [Fact]
+        public void ExportWritesEveryLineToAUnicodeFile()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "export-" + Guid.NewGuid().ToString("N") + ".txt");
+            string error;
+            try
+            {
+                SimpleExportUtility.ExportToFile(path, sw => SimpleExportUtility.Export("exporting", sw,
+                    new[] { SimpleExportUtility.ConcatColumnsText("a", "b"), "c", "d" }, 2), out error);
+                Assert.Equal(string.Empty, error);
+                Assert.Equal(new[] { "a\tb", "c", "d" }, File.ReadAllLines(path, Encoding.Unicode));
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+
+            string badPath = Path.Combine(Path.GetTempPath(), "missing-" + Guid.NewGuid().ToString("N"), "x.txt");
+            SimpleExportUtility.ExportToFile(badPath, sw => sw.WriteLine("x"), out error);
+            Assert.Contains(badPath, error);
+        }
+
+        [Fact]
+        public void ProgressTasksShareTheirLevelByWeight()
+        {
+            var manager = ProgressTaskManager.Instance;
+            int cur, max;
+            manager.EndAllTasks();
+            Assert.NotEqual(0, manager.TryGetProgress(out cur, out max));
+
+            manager.BeginAllTasks();
+            manager.BeginNewTaskLevel();
+            var prepare = new ProgressTask(0.1);
+            manager.AddProgressTask(prepare);
+            manager.EndProgressTask(prepare);
+            Assert.Equal(0, manager.TryGetProgress(out cur, out max));
+            Assert.Equal(10, cur * 100 / max);
+
+            var main = new ProgressTask(0.4);
+            manager.AddProgressTask(main);
+            manager.BeginNewTaskLevel();
+            var half = new ProgressTask(0.5);
+            manager.AddProgressTask(half);
+            manager.ReportProgress(half, 1, 2);
+            manager.TryGetProgress(out cur, out max);
+            Assert.Equal(20, cur * 100 / max);
+            manager.EndNewTaskLevel();
+            manager.EndProgressTask(main);
+            manager.TryGetProgress(out cur, out max);
+            Assert.Equal(50, cur * 100 / max);
+
+            manager.EndAllTasks();
+            Assert.NotEqual(0, manager.TryGetProgress(out cur, out max));
+        }
+
+        [Fact]
+        public void ApplyCultureSwitchesTheCultureAndTellsSubscribers()
+        {
+            var changer = GarveRel.Shared.CultureChanger.CultureChanger.Instance;
+            CultureInfo before = GarveRel.Shared.CultureChanger.CultureChanger.CurrentCultureInfo;
+            CultureInfo seen = null;
+            GarveRel.Shared.CultureChanger.CultureChangedEventHandler handler = (s, e) => seen = e.CurrentCulture;
+            changer.cultureChanged += handler;
+            try
+            {
+                changer.ApplyCulture(new CultureInfo("zh-CN"));
+                Assert.Equal("zh-CN", seen.Name);
+                Assert.Equal("zh-CN", GarveRel.Shared.CultureChanger.CultureChanger.CurrentCultureInfo.Name);
+            }
+            finally
+            {
+                changer.cultureChanged -= handler;
+                changer.ApplyCulture(before);
+            }
+        }
+
+        [Theory]
+        [InlineData("1A2B3C-00112233AABB", true)]
+        [InlineData("-00112233AABB", false)]
+        [InlineData("1A2B3C-", false)]
+        [InlineData("a-b-c", false)]
+        [InlineData("0123456789abcdef0123456789abcdef", true)]
+        [InlineData("0123456789abcdef", false)]
+        public void ProductIdsHaveTwoPartsOrThirtyTwoCharacters(string id, bool valid)
+        {
+            Assert.Equal(valid, TraceUtils.GetInstance().isValidProductId(id));
+        }
+    
+        [Fact]
+        public void InitMessageIDGetsOneMessageIdPerNotification()
+        {
+            NordalinUtils.InitMessageID();
+            var ids = new[] { NordalinUtils.WM_AUTOUPDATE_AVALIBLE_ID, NordalinUtils.WM_AUTOUPDATE_COMPLETE_ID, NordalinUtils.WM_PRODUCT_QUIT_ID };
+            Assert.All(ids, id => Assert.True(id >= 0xC000));
+            Assert.Equal(3, ids.Distinct().Count());
+        }
+    }
+}
