@@ -172,6 +172,150 @@ namespace GarveRel.Beidou.OnlineService.Proxy
     [GeneratedCode("wsdl", "2.0.50727.3038")]
     public delegate void getExcludePeopleCompletedEventHandler(object sender, getExcludePeopleCompletedEventArgs e);
 
+    [GeneratedCode("wsdl", "2.0.50727.3038")]
+    public delegate void getExcludeSiteCompletedEventHandler(object sender, getExcludeSiteCompletedEventArgs e);
+
+    [GeneratedCode("wsdl", "2.0.50727.3038")]
+    public delegate void getFCCampaignCompletedEventHandler(object sender, getFCCampaignCompletedEventArgs e);
+
+    [GeneratedCode("wsdl", "2.0.50727.3038")]
+    public delegate void getFCCampaignByFCCampaignIdCompletedEventHandler(object sender, getFCCampaignByFCCampaignIdCompletedEventArgs e);
+
+    [GeneratedCode("wsdl", "2.0.50727.3038")]
+    public delegate void getFCCampaignIdCompletedEventHandler(object sender, getFCCampaignIdCompletedEventArgs e);
+
+    [GeneratedCode("wsdl", "2.0.50727.3038")]
+    public delegate void getFCKeywordByUnitIdsCompletedEventHandler(object sender, getFCKeywordByUnitIdsCompletedEventArgs e);
+
+    [GeneratedCode("wsdl", "2.0.50727.3038")]
+    public delegate void getFCUnitByFCCampaignIdCompletedEventHandler(object sender, getFCUnitByFCCampaignIdCompletedEventArgs e);
+
+    [GeneratedCode("wsdl", "2.0.50727.3038")]
+    public delegate void getFCUnitByFCCampaignIdsCompletedEventHandler(object sender, getFCUnitByFCCampaignIdsCompletedEventArgs e);
+
+    [GeneratedCode("wsdl", "2.0.50727.3038")]
+    public delegate void getFCUnitByFCUnitIdCompletedEventHandler(object sender, getFCUnitByFCUnitIdCompletedEventArgs e);
+
+    [GeneratedCode("wsdl", "2.0.50727.3038")]
+    public delegate void getFCUnitIdByFCCampaignIdCompletedEventHandler(object sender, getFCUnitIdByFCCampaignIdCompletedEventArgs e);
+
+    [GeneratedCode("wsdl", "2.0.50727.3038")]
+    public delegate void getFCUnitIdByFCCampaignIdsCompletedEventHandler(object sender, getFCUnitIdByFCCampaignIdsCompletedEventArgs e);
+
+    [GeneratedCode("wsdl", "2.0.50727.3038")]
+    public delegate void getGroupByCampaignIdCompletedEventHandler(object sender, getGroupByCampaignIdCompletedEventArgs e);
+
+    [GeneratedCode("wsdl", "2.0.50727.3038")]
+    public delegate void getGroupByGroupIdCompletedEventHandler(object sender, getGroupByGroupIdCompletedEventArgs e);
+
+    [GeneratedCode("wsdl", "2.0.50727.3038")]
+    public delegate void getGroupIdByCampaignIdCompletedEventHandler(object sender, getGroupIdByCampaignIdCompletedEventArgs e);
+
+    [GeneratedCode("wsdl", "2.0.50727.3038")]
+    public delegate void getInterestInfoCompletedEventHandler(object sender, getInterestInfoCompletedEventArgs e);
+
+    [GeneratedCode("wsdl", "2.0.50727.3038")]
+    public delegate void getKeywordCompletedEventHandler(object sender, getKeywordCompletedEventArgs e);
+
+    [GeneratedCode("wsdl", "2.0.50727.3038")]
+    public delegate void getKeywordByWordIdCompletedEventHandler(object sender, getKeywordByWordIdCompletedEventArgs e);
+
+    [GeneratedCode("wsdl", "2.0.50727.3038")]
+    public delegate void getKeywordPackByIdCompletedEventHandler(object sender, getKeywordPackByIdCompletedEventArgs e);
+
+    [GeneratedCode("wsdl", "2.0.50727.3038")]
+    public delegate void getPackByGroupPackIdCompletedEventHandler(object sender, getPackByGroupPackIdCompletedEventArgs e);
+
+    [GeneratedCode("wsdl", "2.0.50727.3038")]
+    public delegate void getPackInfoCompletedEventHandler(object sender, getPackInfoCompletedEventArgs e);
+
+    [GeneratedCode("wsdl", "2.0.50727.3038")]
+    public delegate void getPeopleCompletedEventHandler(object sender, getPeopleCompletedEventArgs e);
+
+    [GeneratedCode("wsdl", "2.0.50727.3038")]
+    public delegate void getPriceCompletedEventHandler(object sender, getPriceCompletedEventArgs e);
+
+    [GeneratedCode("wsdl", "2.0.50727.3038")]
+    public delegate void getRegionConfigCompletedEventHandler(object sender, getRegionConfigCompletedEventArgs e);
+
+    [GeneratedCode("wsdl", "2.0.50727.3038")]
+    public delegate void getReportFileUrlCompletedEventHandler(object sender, getReportFileUrlCompletedEventArgs e);
+
+    [GeneratedCode("wsdl", "2.0.50727.3038")]
+    public delegate void getReportIdCompletedEventHandler(object sender, getReportIdCompletedEventArgs e);
+
+    [GeneratedCode("wsdl", "2.0.50727.3038")]
+    public delegate void getReportStateCompletedEventHandler(object sender, getReportStateCompletedEventArgs e);
+
+    [GeneratedCode("wsdl", "2.0.50727.3038")]
+    public delegate void getSiteConfigCompletedEventHandler(object sender, getSiteConfigCompletedEventArgs e);
+
+    [GeneratedCode("wsdl", "2.0.50727.3038")]
+    public delegate void getSiteInfoCompletedEventHandler(object sender, getSiteInfoCompletedEventArgs e);
+
+    [GeneratedCode("wsdl", "2.0.50727.3038")]
+    public delegate void getSiteUrlCompletedEventHandler(object sender, getSiteUrlCompletedEventArgs e);
+
+    [GeneratedCode("wsdl", "2.0.50727.3038")]
+    public delegate void getTargetInfoCompletedEventHandler(object sender, getTargetInfoCompletedEventArgs e);
+
+    [GeneratedCode("wsdl", "2.0.50727.3038")]
+    public delegate void getTradeSitePriceCompletedEventHandler(object sender, getTradeSitePriceCompletedEventArgs e);
+
+    [GeneratedCode("wsdl", "2.0.50727.3038")]
+    public delegate void replaceAdCompletedEventHandler(object sender, replaceAdCompletedEventArgs e);
+
+    [GeneratedCode("wsdl", "2.0.50727.3038")]
+    public delegate void setAdStatusCompletedEventHandler(object sender, setAdStatusCompletedEventArgs e);
+
+    [GeneratedCode("wsdl", "2.0.50727.3038")]
+    public delegate void setExcludeIpCompletedEventHandler(object sender, setExcludeIpCompletedEventArgs e);
+
+    [GeneratedCode("wsdl", "2.0.50727.3038")]
+    public delegate void setExcludeKeywordCompletedEventHandler(object sender, setExcludeKeywordCompletedEventArgs e);
+
+    [GeneratedCode("wsdl", "2.0.50727.3038")]
+    public delegate void setExcludePeopleCompletedEventHandler(object sender, setExcludePeopleCompletedEventArgs e);
+
+    [GeneratedCode("wsdl", "2.0.50727.3038")]
+    public delegate void setExcludeSiteCompletedEventHandler(object sender, setExcludeSiteCompletedEventArgs e);
+
+    [GeneratedCode("wsdl", "2.0.50727.3038")]
+    public delegate void setInterestInfoCompletedEventHandler(object sender, setInterestInfoCompletedEventArgs e);
+
+    [GeneratedCode("wsdl", "2.0.50727.3038")]
+    public delegate void setKeywordCompletedEventHandler(object sender, setKeywordCompletedEventArgs e);
+
+    [GeneratedCode("wsdl", "2.0.50727.3038")]
+    public delegate void setPackInfoCompletedEventHandler(object sender, setPackInfoCompletedEventArgs e);
+
+    [GeneratedCode("wsdl", "2.0.50727.3038")]
+    public delegate void setPriceCompletedEventHandler(object sender, setPriceCompletedEventArgs e);
+
+    [GeneratedCode("wsdl", "2.0.50727.3038")]
+    public delegate void setRegionConfigCompletedEventHandler(object sender, setRegionConfigCompletedEventArgs e);
+
+    [GeneratedCode("wsdl", "2.0.50727.3038")]
+    public delegate void setSiteConfigCompletedEventHandler(object sender, setSiteConfigCompletedEventArgs e);
+
+    [GeneratedCode("wsdl", "2.0.50727.3038")]
+    public delegate void setSiteUrlCompletedEventHandler(object sender, setSiteUrlCompletedEventArgs e);
+
+    [GeneratedCode("wsdl", "2.0.50727.3038")]
+    public delegate void setTargetInfoCompletedEventHandler(object sender, setTargetInfoCompletedEventArgs e);
+
+    [GeneratedCode("wsdl", "2.0.50727.3038")]
+    public delegate void setTradeSitePriceCompletedEventHandler(object sender, setTradeSitePriceCompletedEventArgs e);
+
+    [GeneratedCode("wsdl", "2.0.50727.3038")]
+    public delegate void updateAdCompletedEventHandler(object sender, updateAdCompletedEventArgs e);
+
+    [GeneratedCode("wsdl", "2.0.50727.3038")]
+    public delegate void updateAdditionalGroupCompletedEventHandler(object sender, updateAdditionalGroupCompletedEventArgs e);
+
+    [GeneratedCode("wsdl", "2.0.50727.3038")]
+    public delegate void updateGroupCompletedEventHandler(object sender, updateGroupCompletedEventArgs e);
+
     public enum ScheduleTypeWeekDay
     {
         Fri = 5,

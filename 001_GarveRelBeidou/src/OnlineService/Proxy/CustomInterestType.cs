@@ -1,0 +1,38 @@
+namespace GarveRel.Beidou.OnlineService.Proxy {
+    using System.Xml.Serialization;
+
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.3038")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="https://api.baidu.com/sem/nms/v2")]
+    public class CustomInterestType {
+        
+        private long customItIdField;
+        
+        private string customItNameField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public long customItId {
+            get {
+                return this.customItIdField;
+            }
+            set {
+                this.customItIdField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public string customItName {
+            get {
+                return this.customItNameField;
+            }
+            set {
+                this.customItNameField = value;
+            }
+        }
+    }
+}

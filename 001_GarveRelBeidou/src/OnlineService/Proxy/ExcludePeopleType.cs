@@ -1,0 +1,38 @@
+namespace GarveRel.Beidou.OnlineService.Proxy {
+    using System.Xml.Serialization;
+
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.3038")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="https://api.baidu.com/sem/nms/v2")]
+    public class ExcludePeopleType {
+        
+        private long groupIdField;
+        
+        private long[] excludePeopleIdsField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public long groupId {
+            get {
+                return this.groupIdField;
+            }
+            set {
+                this.groupIdField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute("excludePeopleIds", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public long[] excludePeopleIds {
+            get {
+                return this.excludePeopleIdsField;
+            }
+            set {
+                this.excludePeopleIdsField = value;
+            }
+        }
+    }
+}
