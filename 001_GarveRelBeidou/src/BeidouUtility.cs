@@ -10,7 +10,6 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using System.Text;
 using GarveRel.LocationManagement;
-using GarveRel.Beidou.UpdateSource;
 using GarveRel.Beidou.GeoTarget;
 using GarveRel.Beidou.OnlineService.Proxy;
 using GarveRel.Beidou.OnlineService.Manager;

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Xml.Serialization;
 
 using GarveRel.Beidou.Resources;
-using GarveRel.Beidou.Service.Util;
 
 using GarveRel.SEMObjects;
 

@@ -5,7 +5,6 @@ namespace GarveRel.Beidou.Entity
     using System.Drawing;
     using System.IO;
     using System.Text.RegularExpressions;
-    using Baidu.Common;
     using GarveRel.Beidou.Manager;
     using GarveRel.SEMObjects;
 

@@ -4,7 +4,6 @@ namespace GarveRel.Beidou.Entity
     using System.ComponentModel;
     using System.Linq;
     using System.Xml.Serialization;
-    using Baidu.Common;
 
     using GarveRel.Beidou.Manager;
     using GarveRel.Beidou.OnlineService.Proxy;

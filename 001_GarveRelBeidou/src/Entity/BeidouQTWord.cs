@@ -5,7 +5,6 @@ namespace GarveRel.Beidou.Entity
     using System.ComponentModel;
     using System.Xml.Serialization;
     using System.Linq;
-    using Baidu.Common;
     using GarveRel.Beidou.OnlineService.Proxy;
     using GarveRel.SEMObjects;
 

@@ -2,7 +2,6 @@ namespace GarveRel.Beidou.Entity
 {
     using System;
     using System.Collections.Generic;
-    using Baidu.Common;
     using GarveRel.SEMObjects;
     using System.Text.RegularExpressions;
 

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using GarveRel.Beidou.Business;
-using GarveRel.Beidou.BeidouServices.Adapter;
 using GarveRel.Beidou.Resources;
 using GarveRel.Beidou.Manager;
 using GarveRel.Beidou.OnlineService.Proxy;
@@ -15,7 +13,6 @@ using GarveRel.Shared.APIStorage;
 using GarveRel.Shared.ConfigManage;
 using GarveRel.Shared.Trade;
 using GarveRel.Shared.UILib;
-using GarveRel.Beidou.Service;
 
 namespace GarveRel.Beidou.Entity
 {

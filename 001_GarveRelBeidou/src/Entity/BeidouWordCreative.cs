@@ -1,5 +1,4 @@
 using System;
-using GarveRel.Resources;
 using GarveRel.SEMObjects;
 using GarveRel.Shared;
 using GarveRel.Beidou.OnlineService.Proxy;

@@ -17,8 +17,8 @@ namespace GarveRel.Beidou.Entity
     }
 
     /// <summary>
-    /// None is 0 and Fix, Float and Patch are separate bits, so several display types can be set at
-    /// once.
+    /// None is 0 and Fix, Float, Patch and Text are separate bits, so several display types can be
+    /// set at once.
     /// </summary>
     [Flags]
     public enum AdgroupDisplayTypes : short
@@ -26,7 +26,8 @@ namespace GarveRel.Beidou.Entity
         Fix = 1,
         Float = 2,
         None = 0,
-        Patch = 4
+        Patch = 4,
+        Text = 8
     }
 
     /// <summary>

@@ -6,7 +6,6 @@ using System.Reflection;
 using GarveRel.Beidou.Entity;
 using GarveRel.PhoenixManagementObjects.OnlineService;
 
-using GarveRel.Beidou.Object;
 using GarveRel.SEMObjects;
 using GarveRel.SEMObjects.Response;
 using GarveRel.PhoenixManagementObjects.OnlineService.Error;
