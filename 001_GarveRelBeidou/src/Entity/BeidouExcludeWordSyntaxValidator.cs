@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 
-using GarveRel.Beidou.Resources;
 using GarveRel.Beidou.Manager;
 
-using GarveRel.Shared.UILib;
 using GarveRel.SEMObjects;
 
 namespace GarveRel.Beidou.Entity
@@ -51,7 +49,7 @@ namespace GarveRel.Beidou.Entity
             // A word with no parent ad group always passes.
             if (parentAdGroup != null)
             {
-                if (this.TryValidate(exEntity, ExcludeWordProperty.Name, exEntity.Name, out validationErrors))
+                if (this.TryValidate(exEntity, nameof(BeidouExcludeWordProperty.Name), exEntity.Name, out validationErrors))
                 {
                 }
                 else
@@ -89,7 +87,7 @@ namespace GarveRel.Beidou.Entity
 
             switch (propertyName)
             {
-                case ExcludeWordProperty.Name:
+                case nameof(BeidouExcludeWordProperty.Name):
                     {
                         // Length (1 to 40) is checked first; the character check runs only when it
                         // passes, so one error at most is reported.

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using GarveRel.Beidou.Resources;
 using GarveRel.Beidou.Manager;
 using GarveRel.Beidou.OnlineService.Proxy;
 using GarveRel.Beidou.OnlineService.Util;
@@ -9,10 +8,7 @@ using GarveRel.Beidou.OnlineService.Util;
 using GarveRel.LocationManagement;
 using GarveRel.SEMObjects;
 using GarveRel.Shared;
-using GarveRel.Shared.APIStorage;
 using GarveRel.Shared.ConfigManage;
-using GarveRel.Shared.Trade;
-using GarveRel.Shared.UILib;
 
 namespace GarveRel.Beidou.Entity
 {

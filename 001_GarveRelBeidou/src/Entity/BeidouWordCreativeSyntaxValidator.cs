@@ -4,7 +4,6 @@ using GarveRel.Beidou.Manager;
 using GarveRel.Beidou.OnlineService.Util;
 using GarveRel.SearchEngineObjects.Constants;
 using GarveRel.SEMObjects;
-using GarveRel.Shared.UILib.CustomControls;
 using System.Drawing.Imaging;
 
 using GarveRel.Shared;
@@ -62,21 +61,21 @@ namespace GarveRel.Beidou.Entity
             if (parentAdGroup != null && (DisplayTypes.OnlyWord == (parentAdGroup.DisplayType & DisplayTypes.OnlyWord)))
             {
                 //创意描述2不允许为空
-                if (this.TryValidate(entity, BeidouCreativeProperty.Title, entity.Title, out validationErrors))
+                if (this.TryValidate(entity, nameof(BeidouCreativeProperty.Title), entity.Title, out validationErrors))
                 {
                 }
                 else
                 {
                     validationResults.AddRange(validationErrors);
                 }
-                if (this.TryValidate(entity, BeidouCreativeProperty.Description1, entity.Description1, out validationErrors))
+                if (this.TryValidate(entity, nameof(BeidouCreativeProperty.Description1), entity.Description1, out validationErrors))
                 {
                 }
                 else
                 {
                     validationResults.AddRange(validationErrors);
                 }
-                if (this.TryValidate(entity, BeidouCreativeProperty.Description2, entity.Description2, out validationErrors))
+                if (this.TryValidate(entity, nameof(BeidouCreativeProperty.Description2), entity.Description2, out validationErrors))
                 {
                 }
                 else
@@ -90,7 +89,7 @@ namespace GarveRel.Beidou.Entity
 
                 if (camp != null && camp.Device == DeviceType.OnlyM)
                 {
-                    if (this.TryValidate(entity, BeidouCreativeProperty.MobileLinkUrl, entity.MobileLinkUrl, out validationErrors))
+                    if (this.TryValidate(entity, nameof(BeidouCreativeProperty.MobileLinkUrl), entity.MobileLinkUrl, out validationErrors))
                     {
 
                     }
@@ -99,7 +98,7 @@ namespace GarveRel.Beidou.Entity
                         validationResults.AddRange(validationErrors);
                     }
 
-                    if (this.TryValidate(entity, BeidouCreativeProperty.MobileShowUrl, entity.MobileShowUrl, out validationErrors))
+                    if (this.TryValidate(entity, nameof(BeidouCreativeProperty.MobileShowUrl), entity.MobileShowUrl, out validationErrors))
                     { 
                     
                     }
@@ -110,7 +109,7 @@ namespace GarveRel.Beidou.Entity
                 }
                 else
                 {
-                    if (this.TryValidate(entity, BeidouCreativeProperty.LinkUrl, entity.LinkUrl, out validationErrors))
+                    if (this.TryValidate(entity, nameof(BeidouCreativeProperty.LinkUrl), entity.LinkUrl, out validationErrors))
                     {
                         
                     }
@@ -119,7 +118,7 @@ namespace GarveRel.Beidou.Entity
                         validationResults.AddRange(validationErrors);
                     }
 
-                    if (this.TryValidate(entity, BeidouCreativeProperty.ShowUrl, entity.ShowUrl, out validationErrors))
+                    if (this.TryValidate(entity, nameof(BeidouCreativeProperty.ShowUrl), entity.ShowUrl, out validationErrors))
                     {
 
                     }
@@ -137,7 +136,7 @@ namespace GarveRel.Beidou.Entity
                         // is filled in both become required and length-checked.
                         if (!string.IsNullOrEmpty(entity.MobileLinkUrl) || !string.IsNullOrEmpty(entity.MobileShowUrl))
                         {
-                            if (this.TryValidate(entity, BeidouCreativeProperty.MobileLinkUrl, entity.MobileLinkUrl, out validationErrors))
+                            if (this.TryValidate(entity, nameof(BeidouCreativeProperty.MobileLinkUrl), entity.MobileLinkUrl, out validationErrors))
                             {
 
                             }
@@ -146,7 +145,7 @@ namespace GarveRel.Beidou.Entity
                                 validationResults.AddRange(validationErrors);
                             }
 
-                            if (this.TryValidate(entity, BeidouCreativeProperty.MobileShowUrl, entity.MobileShowUrl, out validationErrors))
+                            if (this.TryValidate(entity, nameof(BeidouCreativeProperty.MobileShowUrl), entity.MobileShowUrl, out validationErrors))
                             {
 
                             }
@@ -194,7 +193,7 @@ namespace GarveRel.Beidou.Entity
 
             switch (propertyName)
             {
-                case BeidouCreativeProperty.Title:
+                case nameof(BeidouCreativeProperty.Title):
                     {
                         // ToString on a null value throws here; only the two mobile cases below
                         // guard against null.
@@ -224,7 +223,7 @@ namespace GarveRel.Beidou.Entity
                     }
                     break;
 
-                case BeidouCreativeProperty.Description1:
+                case nameof(BeidouCreativeProperty.Description1):
                     {
                         string validationStr = propertyValue.ToString();
                         if (string.IsNullOrEmpty(validationStr))
@@ -258,7 +257,7 @@ namespace GarveRel.Beidou.Entity
                     }
                     break;
 
-                case BeidouCreativeProperty.Description2:
+                case nameof(BeidouCreativeProperty.Description2):
                     {
                         string validationStr = propertyValue.ToString();
                         if (string.IsNullOrEmpty(validationStr))
@@ -290,14 +289,14 @@ namespace GarveRel.Beidou.Entity
                     }
                     break;
 
-                case BeidouCreativeProperty.ShowUrl:
+                case nameof(BeidouCreativeProperty.ShowUrl):
                     {
                         string validationStr = propertyValue.ToString();
                         if (string.IsNullOrEmpty(validationStr))
                         {
                             result = new SEMObjectValidationResult[] 
                             {
-                                new SEMObjectValidationError("请输入" + this.GetPropertyText(BeidouCreativeProperty.ShowUrl) + "。", semComponent, propertyName)
+                                new SEMObjectValidationError("请输入" + this.GetPropertyText(nameof(BeidouCreativeProperty.ShowUrl)) + "。", semComponent, propertyName)
                             };
                             break;
                         }
@@ -310,20 +309,20 @@ namespace GarveRel.Beidou.Entity
                         {
                             result = new SEMObjectValidationResult[] 
                             {
-                                new SEMObjectValidationError(this.GetPropertyText(BeidouCreativeProperty.ShowUrl) + "应该小于等于35个字符（1个汉字为2个字符）。", semComponent, propertyName)
+                                new SEMObjectValidationError(this.GetPropertyText(nameof(BeidouCreativeProperty.ShowUrl)) + "应该小于等于35个字符（1个汉字为2个字符）。", semComponent, propertyName)
                             };
                         }                        
                     }
                     break;
 
-                case BeidouCreativeProperty.LinkUrl:
+                case nameof(BeidouCreativeProperty.LinkUrl):
                     {
                         string validationStr = propertyValue.ToString();
                         if (string.IsNullOrEmpty(validationStr))
                         {
                             result = new SEMObjectValidationResult[]
                             {
-                                new SEMObjectValidationError("请输入" + this.GetPropertyText(BeidouCreativeProperty.LinkUrl) + "。", semComponent, propertyName)
+                                new SEMObjectValidationError("请输入" + this.GetPropertyText(nameof(BeidouCreativeProperty.LinkUrl)) + "。", semComponent, propertyName)
                             };
                             break;
                         }
@@ -334,13 +333,13 @@ namespace GarveRel.Beidou.Entity
                         {
                             result = new SEMObjectValidationResult[] 
                             {
-                                new SEMObjectValidationError(this.GetPropertyText(BeidouCreativeProperty.LinkUrl) + "应该小于等于1024个字符（1个汉字为2个字符）。", semComponent, propertyName)
+                                new SEMObjectValidationError(this.GetPropertyText(nameof(BeidouCreativeProperty.LinkUrl)) + "应该小于等于1024个字符（1个汉字为2个字符）。", semComponent, propertyName)
                             };
                         }
                     }
                     break;
 
-                case BeidouCreativeProperty.MobileShowUrl:
+                case nameof(BeidouCreativeProperty.MobileShowUrl):
                     {
                         // Mobile links may be null because they are optional for whitelisted
                         // accounts; null is treated as empty and reported as missing.
@@ -372,7 +371,7 @@ namespace GarveRel.Beidou.Entity
                     }
                     break;
 
-                case BeidouCreativeProperty.MobileLinkUrl:
+                case nameof(BeidouCreativeProperty.MobileLinkUrl):
                     {
                         string validationStr = string.Empty;
 
@@ -416,22 +415,22 @@ namespace GarveRel.Beidou.Entity
             // from the mobile links; any other property gets an empty label.
             if (BeidouTradeEngine.Instance.IsMobileWhiteList())
             {
-                if (propertyName.Equals(BeidouCreativeProperty.LinkUrl))
+                if (propertyName.Equals(nameof(BeidouCreativeProperty.LinkUrl)))
                 {
                     return "默认点击链接";
                 }
-                else if (propertyName.Equals(BeidouCreativeProperty.ShowUrl))
+                else if (propertyName.Equals(nameof(BeidouCreativeProperty.ShowUrl)))
                 {
                     return "默认显示链接";
                 }
             }
             else
             {
-                if (propertyName.Equals(BeidouCreativeProperty.LinkUrl))
+                if (propertyName.Equals(nameof(BeidouCreativeProperty.LinkUrl)))
                 {
                     return "点击链接";
                 }
-                else if (propertyName.Equals(BeidouCreativeProperty.ShowUrl))
+                else if (propertyName.Equals(nameof(BeidouCreativeProperty.ShowUrl)))
                 {
                     return "显示链接";
                 }

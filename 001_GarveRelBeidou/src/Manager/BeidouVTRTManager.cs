@@ -8,7 +8,6 @@ using GarveRel.Beidou.OnlineService.Manager;
 using GarveRel.Beidou.OnlineService.Proxy;
 using GarveRel.SEMObjects;
 using GarveRel.Shared;
-using GarveRel.Shared.TaskRunner;
 
 #endregion
 

@@ -7,8 +7,6 @@ using GarveRel.Beidou.Entity;
 using GarveRel.PhoenixManagementObjects.OnlineService;
 
 using GarveRel.SEMObjects;
-using GarveRel.SEMObjects.Response;
-using GarveRel.PhoenixManagementObjects.OnlineService.Error;
 
 namespace GarveRel.Beidou.OnlineService.UploadError
 {    

@@ -1,8 +1,6 @@
 using GarveRel.Beidou.Entity;
 using GarveRel.Beidou.OnlineService.Proxy;
 using GarveRel.PhoenixManagementObjects.OnlineService;
-using GarveRel.PhoenixManagementObjects.OnlineService.Error;
-using GarveRel.SEMObjects.Response;
 
 namespace GarveRel.Beidou.OnlineService.Util
 {

@@ -1,15 +1,12 @@
 using console = com.phoenix.v2;
-using svr = com.baidu.beidou.editor.v2;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using GarveRel.SEMObjects;
-using GarveRel.PhoenixManagementObjects.Util;
 using GarveRel.Shared;
 using GarveRel.Beidou.OnlineService.Proxy;
 using GarveRel.Beidou.OnlineService.UploadError;
-using GarveRel.PhoenixManagementObjects.OnlineService.UploadReport;
 
 namespace GarveRel.Beidou.OnlineService.Util
 {
