@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using GarveRel.Beidou.Manager;
 using GarveRel.Beidou.OnlineService.Util;
-using GarveRel.SearchEngineObjects.Constants;
 using GarveRel.SEMObjects;
 using System.Drawing.Imaging;
 
@@ -58,7 +57,7 @@ namespace GarveRel.Beidou.Entity
 
             // Rules apply only when the parent ad group includes the word-only display flag;
             // creatives under other groups, or with no group, always pass.
-            if (parentAdGroup != null && (DisplayTypes.OnlyWord == (parentAdGroup.DisplayType & DisplayTypes.OnlyWord)))
+            if (parentAdGroup != null && (AdgroupDisplayTypes.Text == (parentAdGroup.DisplayType & AdgroupDisplayTypes.Text)))
             {
                 //创意描述2不允许为空
                 if (this.TryValidate(entity, nameof(BeidouCreativeProperty.Title), entity.Title, out validationErrors))
