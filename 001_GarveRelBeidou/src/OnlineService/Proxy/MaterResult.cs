@@ -6,7 +6,7 @@ namespace GarveRel.Beidou.OnlineService.Proxy {
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="https://api.baidu.com/sem/nms/v2")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="https://api.baidu.com/sem/admaker/v1")]
     public class MaterResult {
         
         private int widthField;
