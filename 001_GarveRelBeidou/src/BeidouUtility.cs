@@ -965,15 +965,15 @@ namespace GarveRel.Beidou
         public static AdgroupExcludeGenderTypes ToAdgroupExcludeGenderTypes(APIAdgroupGenderTypes genderType)
         {
             // Starts by excluding all three groups, then each group the API targets leaves the
-            // exclusion; Young on the API side clears Unknown. Example: API Female|Young leaves
-            // only Male excluded. API None means nothing is excluded.
+            // exclusion; Unknown on the API side clears Unknown. Example: API Female|Young leaves
+            // only Male excluded. API All means nothing is excluded.
             AdgroupExcludeGenderTypes gender = AdgroupExcludeGenderTypes.Female | AdgroupExcludeGenderTypes.Male |
                                                AdgroupExcludeGenderTypes.Unknown;
-            if (genderType == APIAdgroupGenderTypes.None)
+            if (genderType == APIAdgroupGenderTypes.All)
             {
                 return AdgroupExcludeGenderTypes.None;
             }
-            if ((genderType & APIAdgroupGenderTypes.Young) == APIAdgroupGenderTypes.Young)
+            if ((genderType & APIAdgroupGenderTypes.Unknown) == APIAdgroupGenderTypes.Unknown)
                 gender &= ~AdgroupExcludeGenderTypes.Unknown;
 
             if ((genderType & APIAdgroupGenderTypes.Female) == APIAdgroupGenderTypes.Female)
@@ -999,8 +999,8 @@ namespace GarveRel.Beidou
             {
                 return APIAdgroupGenderTypes.All;
             }
-            if ((excludeGender & AdgroupExcludeGenderTypes.Young) == AdgroupExcludeGenderTypes.Young)
-                gender &= ~APIAdgroupGenderTypes.Young;
+            if ((excludeGender & AdgroupExcludeGenderTypes.Unknown) == AdgroupExcludeGenderTypes.Unknown)
+                gender &= ~APIAdgroupGenderTypes.Unknown;
 
             if ((excludeGender & AdgroupExcludeGenderTypes.Female) == AdgroupExcludeGenderTypes.Female)
                 gender &= ~APIAdgroupGenderTypes.Female;

@@ -304,7 +304,7 @@ namespace GarveRel.Beidou.Entity
             }
 
             //自选行业不为空
-            if (adGroup.TargetRangeType == AdgroupSiteType.Self)
+            if (adGroup.TargetRangeType == AdgroupTargetRangeType.Custom)
             {
                 // Any of three cases counts as no range. Neither sites nor trades are present. The
                 // display type is exactly Patch and there are no sites. The campaign device is
@@ -330,7 +330,7 @@ namespace GarveRel.Beidou.Entity
                         fresult.Add(new SEMObjectValidationError(NO_RANGE_VALID, semComponent, null));
                     }
                         //推广组选择投放网址大于3000
-                    else if (siteCount > MaxSite && adGroup.CampDevice == DeviceType.Both)
+                    else if (siteCount > MaxSite && adGroup.CampDevice == DeviceType.All)
                     {
                         fresult.Add(new SEMObjectValidationError(TOO_MUCH_SITE, semComponent, null));
                     }

@@ -1822,7 +1822,7 @@ namespace GarveRel.Beidou.Entity
 
             // Sites and trades count only for a customized range. Sites require a campaign on all
             // devices, and trades are skipped when the display type is exactly Patch.
-            if (TargetRangeType == AdgroupTargetRangeType.Customized)
+            if (TargetRangeType == AdgroupTargetRangeType.Custom)
             {
                 if (CampDevice == DeviceType.All)
                 {
@@ -1836,7 +1836,7 @@ namespace GarveRel.Beidou.Entity
             }
             gac.Add(AdgroupExcludeSite.Cast<SEMObjectBase>());
 
-            if (this.AdGroupInterestType == AdgroupInterestInfoType.Interest)
+            if (this.AdGroupInterestType == AdgroupInterestInfoType.Custom)
             {
                 gac.Add(AdgroupInterest.Cast<SEMObjectBase>());
             }

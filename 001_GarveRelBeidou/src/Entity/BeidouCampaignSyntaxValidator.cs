@@ -164,7 +164,7 @@ namespace GarveRel.Beidou.Entity
                         // for Device Both campaigns.
                         if ((double)propertyValue < 0.1 || (double)propertyValue > 1.00)
                         {
-                            if (cam.Device == DeviceType.Both)
+                            if (cam.Device == DeviceType.All)
                             {
                                 result = new SEMObjectValidationResult[] { new SEMObjectValidationError("推广计划移动出价比例必须大于等于0.1，小于等于1", cam, propertyName) };
                             }
