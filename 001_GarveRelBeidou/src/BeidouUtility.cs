@@ -965,7 +965,7 @@ namespace GarveRel.Beidou
         public static AdgroupExcludeGenderTypes ToAdgroupExcludeGenderTypes(APIAdgroupGenderTypes genderType)
         {
             // Starts by excluding all three groups, then each group the API targets leaves the
-            // exclusion; Unknown on the API side clears Unknown. Example: API Female|Young leaves
+            // exclusion; Unknown on the API side clears Unknown. Example: API Female|Unknown leaves
             // only Male excluded. API All means nothing is excluded.
             AdgroupExcludeGenderTypes gender = AdgroupExcludeGenderTypes.Female | AdgroupExcludeGenderTypes.Male |
                                                AdgroupExcludeGenderTypes.Unknown;
