@@ -22,7 +22,7 @@ namespace GarveRel.InstallerHelper
             try
             {
                 string sDataFolder = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
-                string[] arrSubDirs = Directory.GetDirectories(Path.Combine(sDataFolder, @"Apps\2.0"));
+                string[] arrSubDirs = Directory.GetDirectories(Path.Combine(sDataFolder, @"Apps", @"2.0"));
                 foreach (string sDir in arrSubDirs)
                 {
                     try
@@ -69,7 +69,7 @@ namespace GarveRel.InstallerHelper
             try
             {
                 string sDataFolder = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
-                string[] arrSubDirs = Directory.GetDirectories(Path.Combine(sDataFolder, @"..\Apps\2.0"));
+                string[] arrSubDirs = Directory.GetDirectories(Path.Combine(sDataFolder, @"..", @"Apps", @"2.0"));
                 foreach (string sDir in arrSubDirs)
                 {
                     try
@@ -687,7 +687,7 @@ namespace GarveRel.InstallerHelper
                 }
 
                 Helper.WriteStepLog(sAppCacheFolder);
-                string sManifestsPath = Path.Combine(sAppCacheFolder, @"Apps\2.0\" + programRandomString + @"\manifests");
+                string sManifestsPath = Path.Combine(sAppCacheFolder, @"Apps", @"2.0", programRandomString, @"manifests");
                 Helper.WriteStepLog(sManifestsPath);
                                 
                 // Manifest files go before the component folders; an error mid-way leaves the rest
@@ -705,7 +705,7 @@ namespace GarveRel.InstallerHelper
                     }
                 }
                 
-                string sDeployRoot = Path.Combine(sAppCacheFolder, @"Apps\2.0\" + programRandomString);
+                string sDeployRoot = Path.Combine(sAppCacheFolder, @"Apps", @"2.0", programRandomString);
                 foreach (string sAppCacheFile in editorAppCacheFiles)
                 {
                     if (Directory.Exists(Path.Combine(sDeployRoot, sAppCacheFile)))
@@ -813,9 +813,9 @@ namespace GarveRel.InstallerHelper
                             programRandomString = appcacheRandomObj.ToString();
                             // Splits the 22-char store string into two dotted 8.3 folder names:
                             // chars 0-7 "." 8-10 "\" 11-18 "." 19-21, so an input of
-                            // "abcdefghijklmnopqrstuv" gives "abcdefgh.ijk\lmnopqrs.tuv". Shorter
+                            // "abcdefghijklmnopqrstuv" gives "abcdefgh.ijk\lmnopqrs.tuv" ("/" on Unix). Shorter
                             // values throw here and are caught below as -7.
-                            programRandomString = programRandomString.Substring(0,8) + @"." + programRandomString.Substring(8, 3) + @"\" + programRandomString.Substring(11, 8) + @"." + programRandomString.Substring(19, 3);
+                            programRandomString = programRandomString.Substring(0,8) + @"." + programRandomString.Substring(8, 3) + Path.DirectorySeparatorChar + programRandomString.Substring(11, 8) + @"." + programRandomString.Substring(19, 3);
 
                             Helper.WriteStepLog(@"Marks");
                             using (RegistryKey marksKey = sideBySide20Key.OpenSubKey(@"Marks", true))	//must exists. need key write permission.
