@@ -53,11 +53,11 @@ namespace GarveRel.Search.Presentation
         {
             Pixel16ImageList = new ImageList();
             Pixel16ImageList.ImageSize = new Size(16, 16);
-            Pixel16ImageList.ColorDepth = ColorDepth.Depth32Bit;
+            Pixel16ImageList.ColorDepth = System.Windows.Forms.ColorDepth.Depth32Bit;
 
             Pixel32ImageList = new ImageList();
             Pixel32ImageList.ImageSize = new Size(32, 32);
-            Pixel32ImageList.ColorDepth = ColorDepth.Depth32Bit;
+            Pixel32ImageList.ColorDepth = System.Windows.Forms.ColorDepth.Depth32Bit;
 
             NonstandardImages = new Dictionary<string, Image>(StringComparer.OrdinalIgnoreCase);
 

@@ -49,7 +49,7 @@ namespace GarveRel.Search.Presentation.EditorControl
             // 
             // labelClose
             // 
-            this.labelClose.Image = EditorControlLib.Properties.Resources.pop_default;
+            this.labelClose.Image = Properties.Resources.pop_default;
             this.labelClose.Location = new System.Drawing.Point(38, 0);
             this.labelClose.Margin = new System.Windows.Forms.Padding(3, 0, 0, 0);
             this.labelClose.Name = "labelClose";
