@@ -253,6 +253,13 @@ namespace GarveRel.Search.Presentation
 
         private void AddBitMap(ImageList imageList, Bitmap bitmap)
         {
+            // comctl32/gdi32 exist on Windows only; elsewhere the managed image list takes a copy
+            // of the bitmap, alpha included.
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+            {
+                imageList.Images.Add(new Bitmap(bitmap));
+                return;
+            }
             IntPtr pBmp;
             IntPtr pBits;
             BITMAPINFO bmi = new BITMAPINFO();
