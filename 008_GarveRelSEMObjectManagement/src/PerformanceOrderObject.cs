@@ -2,7 +2,7 @@ namespace GarveRel.SEMObjectManagement
 {
     using System;
 
-    internal class PerformanceOrderObject
+    public class PerformanceOrderObject
     {
         public bool Enabled
         {

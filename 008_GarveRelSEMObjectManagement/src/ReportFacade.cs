@@ -6,6 +6,7 @@ using GarveRel.Algorithms;
 using GarveRel.DataAccess;
 using GarveRel.SEMObjects;
 using GarveRel.SEMObjectManagement.Report.PerfOrder;
+using GarveRel.SEMObjectManagement.Dashboard.PerfOrder;
 using GarveRel.Beidou;
 
 namespace GarveRel.SEMObjectManagement

@@ -33,7 +33,7 @@ namespace GarveRel.SEMObjectManagement
         #endregion
 
         private Dictionary<SEMObjectDetailType, int> maxNumberCountDict;
-        private CountDownLatch uploadCountDownLatch;
+        private CountdownEvent uploadCountDownLatch;
 
         #region Constructors
 
@@ -518,7 +518,7 @@ namespace GarveRel.SEMObjectManagement
                 var threadCount = (uploadObjects.Count / maxNumberCount) + (uploadObjects.Count % maxNumberCount > 0 ? 1 : 0);
                 threadCount = threadCount <= maxWorkerCount ? threadCount : maxWorkerCount;
                 //获得处理的线程数量
-                uploadCountDownLatch = new CountDownLatch(threadCount);
+                uploadCountDownLatch = new CountdownEvent(threadCount);
                 while (threadCount-- > 0)
                 {
                     // Every worker receives the same list and drains it under a lock, so the batch

@@ -21,7 +21,7 @@ namespace GarveRel.SEMObjectManagement.Report
         /// <param name="type">报表类型</param>
         /// <param name="dateRange">时间区域</param>
         /// <returns>是否需要继续加载报表</returns>
-        public static Boolean LoadeDateRangeReport(SEMObjectPerformanceType type, PerfOrder.ReportDateRange dateRange,
+        public static Boolean LoadeDateRangeReport(SEMObjectPerformanceType type, Dashboard.PerfOrder.ReportDateRange dateRange,
             Action<List<PerfPhoenixBase>> pageDataLoadedAction, Boolean hasProgressBar)
         {
             var client = SEMObjectManagementManager.Manager.CurrentAccount;

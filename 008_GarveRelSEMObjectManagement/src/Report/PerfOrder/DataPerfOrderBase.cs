@@ -1,5 +1,6 @@
 using GarveRel.DataAccess.Entites;
 using GarveRel.SEMObjects;
+using GarveRel.SEMObjectManagement.Dashboard.PerfOrder;
 using System;
 using System.Collections.Generic;
 using System.Linq;
