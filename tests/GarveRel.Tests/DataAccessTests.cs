@@ -23,6 +23,10 @@ namespace GarveRel.Tests
             Directory.Delete(dir, true);
         }
 
+        // Like SEMObjectStatus and SEMObjectStates, which the mappings unbox from the reader.
+        private enum ByteStatus : byte { Original, New, Changed }
+        private enum ShortState : short { None, Error = 64 }
+
         [Fact]
         public void StoreWritesAndReadsBackRowsWithTheTypesTheMappingsCast()
         {
@@ -30,12 +34,13 @@ namespace GarveRel.Tests
             SQLiteConnectionPoolManager.RegisterSchema(connectionString, SQLiteSchema.Account);
             var updated = new DateTime(2026, 12, 1, 8, 30, 15);
             SQLiteHelper.ExecuteNonQuery(connectionString,
-                "INSERT INTO Campaign (Id, ParentId, Name, Budget, Pause, ShowProb, LocalStatus, LastUpdateTime) " +
-                "VALUES (@Id, @ParentId, @Name, @Budget, @Pause, @ShowProb, @LocalStatus, @LastUpdateTime)",
+                "INSERT INTO Campaign (Id, ParentId, Name, Budget, Pause, ShowProb, LocalStatus, LocalState, LastUpdateTime) " +
+                "VALUES (@Id, @ParentId, @Name, @Budget, @Pause, @ShowProb, @LocalStatus, @LocalState, @LastUpdateTime)",
                 new Dictionary<string, object>
                 {
                     { "Id", 9000000001L }, { "ParentId", 7L }, { "Name", "it's a plan" }, { "Budget", 12.5 },
-                    { "Pause", true }, { "ShowProb", null }, { "LocalStatus", DayOfWeek.Tuesday }, { "LastUpdateTime", updated },
+                    { "Pause", true }, { "ShowProb", null }, { "LocalStatus", ByteStatus.Changed }, { "LocalState", ShortState.Error },
+                    { "LastUpdateTime", updated },
                 });
 
             using (IDataReader reader = SQLiteHelper.ExecuteReader(connectionString,
@@ -47,7 +52,8 @@ namespace GarveRel.Tests
                 Assert.Equal(12.5, (double)reader["Budget"]);
                 Assert.True((bool)reader["Pause"]);
                 Assert.Equal(DBNull.Value, reader["ShowProb"]);
-                Assert.Equal(DayOfWeek.Tuesday, (DayOfWeek)reader["LocalStatus"]);
+                Assert.Equal(ByteStatus.Changed, (ByteStatus)reader["LocalStatus"]);
+                Assert.Equal(ShortState.Error, (ShortState)reader["LocalState"]);
                 Assert.Equal(updated, (DateTime)reader["LastUpdateTime"]);
                 Assert.False(reader.Read());
             }

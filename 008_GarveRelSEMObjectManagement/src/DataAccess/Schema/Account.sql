@@ -1,6 +1,7 @@
 -- Tables of an account's local store (one database file per user, see LocationInstance.PathUsedDB).
--- Columns and declared types are the ones the entity mappings (ConvertReaderTo...) read:
--- INT reads back as Int32 (the enum and int casts), INTEGER as Int64 (ids), BOOLEAN as Boolean,
+-- Columns and declared types are the ones the entity mappings (ConvertReaderTo...) read, typed
+-- so that their casts hold: TINYINT reads back as Byte (SEMObjectStatus, SEMObjectServerStatus),
+-- SMALLINT as Int16 (SEMObjectStates), INT as Int32, INTEGER as Int64 (ids), BOOLEAN as Boolean,
 -- DATETIME as DateTime, DOUBLE as Double, TEXT as String (lists and XML blobs as text).
 -- Every statement may run again on an existing database.
 
@@ -10,9 +11,9 @@ CREATE TABLE IF NOT EXISTS User (
     UserName TEXT,
     Password TEXT,
     UserRoles TEXT,
-    LocalStatus INT NOT NULL DEFAULT 0,
-    LocalState INT NOT NULL DEFAULT 0,
-    ServerStatus INT NOT NULL DEFAULT 0,
+    LocalStatus TINYINT NOT NULL DEFAULT 0,
+    LocalState SMALLINT NOT NULL DEFAULT 0,
+    ServerStatus TINYINT NOT NULL DEFAULT 0,
     HasChangedChild BOOLEAN NOT NULL DEFAULT 0,
     LastUpdateTime DATETIME NOT NULL
 );
@@ -31,9 +32,9 @@ CREATE TABLE IF NOT EXISTS Account (
     balance DOUBLE,
     ReviewedServerSideChange BOOLEAN NOT NULL DEFAULT 0,
     LastDownloadDate DATETIME,
-    LocalStatus INT NOT NULL DEFAULT 0,
-    LocalState INT NOT NULL DEFAULT 0,
-    ServerStatus INT NOT NULL DEFAULT 0,
+    LocalStatus TINYINT NOT NULL DEFAULT 0,
+    LocalState SMALLINT NOT NULL DEFAULT 0,
+    ServerStatus TINYINT NOT NULL DEFAULT 0,
     HasChangedChild BOOLEAN NOT NULL DEFAULT 0,
     LastUpdateTime DATETIME NOT NULL
 );
@@ -54,9 +55,9 @@ CREATE TABLE IF NOT EXISTS Campaign (
     CampaignStatus TEXT,
     BudgetOfflineTime TEXT,
     LastDownloadDate DATETIME,
-    LocalStatus INT NOT NULL DEFAULT 0,
-    LocalState INT NOT NULL DEFAULT 0,
-    ServerStatus INT NOT NULL DEFAULT 0,
+    LocalStatus TINYINT NOT NULL DEFAULT 0,
+    LocalState SMALLINT NOT NULL DEFAULT 0,
+    ServerStatus TINYINT NOT NULL DEFAULT 0,
     HasChangedChild BOOLEAN NOT NULL DEFAULT 0,
     LastUpdateTime DATETIME NOT NULL
 );
@@ -72,9 +73,9 @@ CREATE TABLE IF NOT EXISTS AdGroup (
     Pause BOOLEAN,
     AdGroupStatus TEXT,
     MaxPrice DOUBLE,
-    LocalStatus INT NOT NULL DEFAULT 0,
-    LocalState INT NOT NULL DEFAULT 0,
-    ServerStatus INT NOT NULL DEFAULT 0,
+    LocalStatus TINYINT NOT NULL DEFAULT 0,
+    LocalState SMALLINT NOT NULL DEFAULT 0,
+    ServerStatus TINYINT NOT NULL DEFAULT 0,
     HasChangedChild BOOLEAN NOT NULL DEFAULT 0,
     LastUpdateTime DATETIME NOT NULL
 );
@@ -94,9 +95,9 @@ CREATE TABLE IF NOT EXISTS Keyword (
     KeywordStatus TEXT,
     Quality INT,
     Blob TEXT,
-    LocalStatus INT NOT NULL DEFAULT 0,
-    LocalState INT NOT NULL DEFAULT 0,
-    ServerStatus INT NOT NULL DEFAULT 0,
+    LocalStatus TINYINT NOT NULL DEFAULT 0,
+    LocalState SMALLINT NOT NULL DEFAULT 0,
+    ServerStatus TINYINT NOT NULL DEFAULT 0,
     HasChangedChild BOOLEAN NOT NULL DEFAULT 0,
     LastUpdateTime DATETIME NOT NULL
 );
@@ -115,9 +116,9 @@ CREATE TABLE IF NOT EXISTS Creative (
     Pause BOOLEAN,
     AdStatus TEXT,
     Blob TEXT,
-    LocalStatus INT NOT NULL DEFAULT 0,
-    LocalState INT NOT NULL DEFAULT 0,
-    ServerStatus INT NOT NULL DEFAULT 0,
+    LocalStatus TINYINT NOT NULL DEFAULT 0,
+    LocalState SMALLINT NOT NULL DEFAULT 0,
+    ServerStatus TINYINT NOT NULL DEFAULT 0,
     HasChangedChild BOOLEAN NOT NULL DEFAULT 0,
     LastUpdateTime DATETIME NOT NULL
 );
@@ -134,9 +135,9 @@ CREATE TABLE IF NOT EXISTS SublinkAd (
     Pause BOOLEAN,
     SublinkAdStatus TEXT,
     Blob TEXT,
-    LocalStatus INT NOT NULL DEFAULT 0,
-    LocalState INT NOT NULL DEFAULT 0,
-    ServerStatus INT NOT NULL DEFAULT 0,
+    LocalStatus TINYINT NOT NULL DEFAULT 0,
+    LocalState SMALLINT NOT NULL DEFAULT 0,
+    ServerStatus TINYINT NOT NULL DEFAULT 0,
     HasChangedChild BOOLEAN NOT NULL DEFAULT 0,
     LastUpdateTime DATETIME NOT NULL
 );
@@ -150,9 +151,9 @@ CREATE TABLE IF NOT EXISTS Monitor (
     TrackingId INTEGER,
     AdGroupId INTEGER,
     CampaignId INTEGER,
-    LocalStatus INT NOT NULL DEFAULT 0,
-    LocalState INT NOT NULL DEFAULT 0,
-    ServerStatus INT NOT NULL DEFAULT 0,
+    LocalStatus TINYINT NOT NULL DEFAULT 0,
+    LocalState SMALLINT NOT NULL DEFAULT 0,
+    ServerStatus TINYINT NOT NULL DEFAULT 0,
     HasChangedChild BOOLEAN NOT NULL DEFAULT 0,
     LastUpdateTime DATETIME NOT NULL
 );
