@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using GarveRel.SEMObjectManagement.Util;
 using GarveRel.SEMObjects;
 using GarveRel.PhoenixManagementObjects;
 

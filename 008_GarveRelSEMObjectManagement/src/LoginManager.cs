@@ -9,7 +9,7 @@ using GarveRel.SEMObjects;
 using GarveRel.OptionConfig;
 using GarveRel.Shared.ConfigManage;
 using GarveRel.PhoenixManagementObjects;
-using GarveRel.PhoenixManagementObjects.PhoenixOnlineService;
+using static GarveRel.PhoenixManagementObjects.PhoenixOnlineService;
 using GarveRel.PhoenixManagementObjects.OnlineService;
 
 namespace GarveRel.SEMObjectManagement

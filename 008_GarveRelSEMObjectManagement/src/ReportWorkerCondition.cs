@@ -2,7 +2,6 @@ namespace GarveRel.SEMObjectManagement
 {
     using GarveRel.Beidou;
     using GarveRel.LocationManagement;
-    using GarveRel.PhoenixManagementObjects.PhoenixOnlineService;
     using GarveRel.SEMObjects;
     using System;
     using System.Collections.Generic;

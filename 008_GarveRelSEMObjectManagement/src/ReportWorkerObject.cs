@@ -190,6 +190,27 @@ namespace GarveRel.SEMObjectManagement
         }
 
         /// <summary>
+        /// Starts with the condition of the current run. With no run active there is none, and
+        /// the start fails as it does for a null condition.
+        /// </summary>
+        public override void Start()
+        {
+            Start(this.rwCondition);
+        }
+
+        /// <summary>
+        /// The run cannot produce its report: it fails with the ranges that failed.
+        /// </summary>
+        protected override void ThrowImpossibleException()
+        {
+            if (this.exception == null)
+            {
+                this.exception = new FailedException(GetFailedConditionText());
+            }
+            ThrowFailException();
+        }
+
+        /// <summary>
         /// 取消工作
         /// </summary>
         public override void Cancel()

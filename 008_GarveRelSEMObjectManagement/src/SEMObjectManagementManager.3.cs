@@ -12,16 +12,13 @@ using GarveRel.Beidou.Phoenix;
 using GarveRel.Beidou.Service;
 using GarveRel.Beidou.UI;
 using GarveRel.DataAccess;
-using GarveRel.DataAccess.DataAccessObjects;
 using GarveRel.LocationManagement;
 using GarveRel.OptionConfig;
 using GarveRel.PhoenixManagementObjects;
-using GarveRel.SEMObjectManagement.SQLInjection;
 using GarveRel.SEMObjects;
 using GarveRel.SEMObjects.Bhv;
 using GarveRel.Shared;
 using GarveRel.Shared.ProgressTask;
-using GarveRel.Util;
 using GarveRel.SEMObjectManagement.ObjectCopy;
 namespace GarveRel.SEMObjectManagement
 {

@@ -5,7 +5,6 @@ using GarveRel.Algorithms;
 using GarveRel.DataAccess;
 using GarveRel.Shared;
 using GarveRel.Shared.ProgressTask;
-using GarveRel.SEMObjectManagement.LocationObject;
 using GarveRel.OptionConfig;
 using GarveRel.SEMObjects;
 
@@ -597,5 +596,191 @@ namespace GarveRel.SEMObjectManagement
 
             TaskRunner.TaskRunnerInstance.EndNewLevelProgressTask();
         }
+
+        #region Create, delete and revert
+
+        public void CreateObject(SEMObjectBase parent, SEMObjectBase child)
+        {
+            if (child == null) return;
+            CreateObjects(parent, new SEMObjectBase[] { child });
+        }
+
+        /// <summary>
+        /// Adds new objects under parent, in the tree and in the store, then validates them and
+        /// re-validates their siblings.
+        /// </summary>
+        public void CreateObjects(SEMObjectBase parent, IEnumerable<SEMObjectBase> children)
+        {
+            CreateObjects(parent, children, true);
+        }
+
+        /// <summary>
+        /// Adds new objects under parent, in the tree and in the store, and validates them. Only
+        /// this level is saved: the children of the new objects are created by calls of their own.
+        /// needSiblingValidate re-validates the siblings of the new objects (duplicates) and, for
+        /// Phoenix, the data their parents derive from them.
+        /// </summary>
+        public void CreateObjects(SEMObjectBase parent, IEnumerable<SEMObjectBase> children, bool needSiblingValidate)
+        {
+            if (parent == null || children == null) return;
+            List<SEMObjectBase> newObjects = children.Where(x => x != null).ToList();
+            if (newObjects.Count == 0) return;
+
+            // The progress weights 0.6, 0.3 and 0.1 add up to 1 within this level.
+            TaskRunner.TaskRunnerInstance.BeginNewLevelProgressTask();
+
+            ProgressTask taskEnd = TaskRunner.TaskRunnerInstance.AddProgressTask(0.6);
+            CreateObjectTree(parent, newObjects, false, newObjects[0].ObjectType);
+            TaskRunner.TaskRunnerInstance.EndProgressTask(taskEnd);
+
+            taskEnd = TaskRunner.TaskRunnerInstance.AddProgressTask(0.3);
+            using (new ProgressTaskDisabler())
+            {
+                ValidateCopiedObjects(newObjects, false);
+            }
+            TaskRunner.TaskRunnerInstance.EndProgressTask(taskEnd);
+
+            taskEnd = TaskRunner.TaskRunnerInstance.AddProgressTask(0.1);
+            if (needSiblingValidate)
+            {
+                using (new ProgressTaskDisabler())
+                {
+                    ValidateRelatedObjects(newObjects);
+                    if (newObjects[0].SearchEngineID == SearchEngineType.Phoenix)
+                    {
+                        ValidateInMemoryParentObjects(newObjects);
+                    }
+                }
+            }
+            TaskRunner.TaskRunnerInstance.EndProgressTask(taskEnd);
+
+            TaskRunner.TaskRunnerInstance.EndNewLevelProgressTask();
+        }
+
+        /// <summary>
+        /// Creates new objects whose Parent is already set, parent by parent.
+        /// </summary>
+        public void CreateObjects(IEnumerable<SEMObjectBase> semObjects)
+        {
+            if (semObjects == null) return;
+            foreach (IGrouping<SEMObjectBase, SEMObjectBase> group in semObjects.Where(x => x != null && x.Parent != null).GroupBy(x => x.Parent))
+            {
+                CreateObjects(group.Key, group.ToList());
+            }
+        }
+
+        /// <summary>
+        /// Deletes the children of semObject of the given type that match filter.
+        /// </summary>
+        public void DeleteObjects(SEMObjectBase semObject, string filter, SEMObjectDetailType objectType)
+        {
+            if (semObject == null) return;
+            using (SEMObjectResultChunk<SEMObjectBase> chunk = GetObjects(semObject, 0, -1, new SEMObjectFilter(filter, objectType)))
+            {
+                if (chunk.Result != null)
+                {
+                    DeleteObjects(chunk.Result.ToList());
+                }
+            }
+        }
+
+        /// <summary>
+        /// Marks the objects Deleted (the deletion is uploaded later) and re-validates what
+        /// depends on them.
+        /// </summary>
+        public void DeleteObjects(IEnumerable<SEMObjectBase> semObjects)
+        {
+            if (semObjects == null) return;
+            List<SEMObjectBase> toDelete = semObjects.Where(x => x != null).ToList();
+            if (toDelete.Count == 0) return;
+            UpdateObjectsWithDiffParent(toDelete, "LocalStatus", SEMObjectStatus.Deleted);
+        }
+
+        /// <summary>
+        /// Undoes the local edits of the objects: new objects leave the tree and the store, the
+        /// others take back the values of their backup, which holds their downloaded state.
+        /// </summary>
+        public void RevertObjects(IEnumerable<SEMObjectBase> toRevertObjects)
+        {
+            if (toRevertObjects == null) return;
+            List<SEMObjectBase> objects = toRevertObjects.Where(x => x != null).ToList();
+            if (objects.Count == 0) return;
+            RevertObjects(objects[0].GetParentByParentType(SEMObjectType.Account) as SEMAccountBase, objects);
+        }
+
+        /// <summary>
+        /// Same as RevertObjects(toRevertObjects), for objects of the account that semObject
+        /// belongs to.
+        /// </summary>
+        public void RevertObjects(SEMObjectBase semObject, IEnumerable<SEMObjectBase> toRevertObjects)
+        {
+            if (semObject == null || toRevertObjects == null) return;
+            List<SEMObjectBase> objects = toRevertObjects.Where(x => x != null).ToList();
+            if (objects.Count == 0) return;
+            RevertObjects(semObject.GetParentByParentType(SEMObjectType.Account) as SEMAccountBase, objects);
+        }
+
+        private void RevertObjects(SEMAccountBase account, List<SEMObjectBase> objects)
+        {
+            if (account == null) return;
+            DataService dataService = DataServiceFactroy.CreateDataService(account, this.serviceProvider);
+
+            // New objects did not exist before the local edits.
+            List<SEMObjectBase> created = objects.Where(x => x.LocalStatus == SEMObjectStatus.New).ToList();
+            if (created.Count > 0)
+            {
+                ChangeService.OnComponentsRemoving(created);
+                using (new ChangeNotificationDisabler(ChangeService))
+                {
+                    foreach (SEMObjectBase obj in created)
+                    {
+                        SEMObjectBase parent = obj.Parent;
+                        if (parent == null) continue;
+                        lock (parent)
+                        {
+                            if (parent.HasChild(obj)) obj.RemoveFromParent();
+                        }
+                    }
+                }
+                dataService.Delete.DeleteAllData(created, false);
+                ChangeService.OnComponentsRemoved(created);
+            }
+
+            // The others get the values and status of their backup back.
+            List<SEMObjectBase> edited = objects.Where(x => x.LocalStatus != SEMObjectStatus.New).ToList();
+            foreach (IGrouping<SEMObjectDetailType, SEMObjectBase> group in edited.GroupBy(x => x.ObjectDetailType))
+            {
+                List<SEMObjectBase> groupObjects = group.ToList();
+                using (SEMObjectCommandResult<SEMObjectBase> baks = GetObjectsBak(account, groupObjects, group.Key, -1, -1))
+                {
+                    Dictionary<long, SEMObjectBase> bakById = new Dictionary<long, SEMObjectBase>();
+                    foreach (SEMObjectBase bak in baks.Result)
+                    {
+                        bakById[bak.ID] = bak;
+                    }
+                    using (new ChangedMapDisabler())
+                    {
+                        foreach (SEMObjectBase obj in groupObjects)
+                        {
+                            SEMObjectBase bak;
+                            if (bakById.TryGetValue(obj.ID, out bak))
+                            {
+                                bak.CopyValue(obj);
+                            }
+                        }
+                    }
+                }
+                dataService.Update.UpdateObjects(groupObjects);
+            }
+
+            if (edited.Count > 0)
+            {
+                UpdateParentsStatusByChildren(edited);
+                ValidateInMemoryObjects(edited, null, true);
+                ValidateRelatedObjects(edited);
+            }
+        }
+
+        #endregion
     }
 }

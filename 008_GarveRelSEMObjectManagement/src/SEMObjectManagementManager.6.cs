@@ -4,14 +4,11 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 
-using GarveRel.SEMObjectsControlsLib;
 using GarveRel;
 using GarveRel.DataAccess;
 using GarveRel.DataAccess.Entites;
 using GarveRel.SEMObjects;
 using GarveRel.SEMObjects.ValueFormatters;
-using GarveRel.ControlFramework;
-using GarveRel.DataValidationLib;
 using GarveRel.Shared;
 using GarveRel.PhoenixManagementObjects;
 using GarveRel.Beidou;
@@ -22,14 +19,11 @@ using Microsoft.Win32;
 using GarveRel.Algorithms;
 using System.Data;
 using System.Windows.Forms;
-using GarveRel.Algorithms.Constraints;
 using EditorControlLib;
-using GarveRel.Drawing2D;
 using GarveRel.OptionConfig;
 using GarveRel.LocationManagement;
 using GarveRel.SEMObjectManagement.Dashboard.PerfOrder;
 using GarveRel.SEMObjectManagement.Report.PerfOrder;
-using GarveRel.SEMObjectManagement.GlobalSearch;
 
 namespace GarveRel.SEMObjectManagement
 {

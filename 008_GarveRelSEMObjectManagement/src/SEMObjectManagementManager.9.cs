@@ -9,7 +9,6 @@ using GarveRel.OptionConfig;
 namespace GarveRel.SEMObjectManagement
 {
     using GarveRel.Algorithms;
-     using GarveRel.SEMObjectManagement.Util;
     using System.Collections.Generic;
 	using System.Linq;
     public sealed partial class SEMObjectManagementManager : SEMManagementManagerBase, ISEMObjectManagementExt, ISEMObjectManagement

@@ -5,7 +5,7 @@ using GarveRel.DataAccess;
 using System.Windows.Forms;
 using GarveRel.Shared.ConfigManage;
 using GarveRel.OptionConfig;
-using GarveRel.Beidou.OnlineService.Manager.BeidouOnlineService;
+using static GarveRel.Beidou.OnlineService.Manager.BeidouOnlineService;
 using GarveRel.SEMObjectManagement.OperationValidation;
 
 

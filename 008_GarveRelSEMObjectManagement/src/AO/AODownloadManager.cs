@@ -5,7 +5,6 @@ using System.Threading;
 using GarveRel.SEMObjects;
 using GarveRel.Shared;
 using GarveRel.PhoenixManagementObjects;
-using GarveRel.PhoenixManagementObjects.PhoenixOnlineService;
 
 namespace GarveRel.SEMObjectManagement.AO
 {

@@ -3,7 +3,7 @@ using System.Linq;
 using System.Threading;
 using GarveRel.SEMObjects;
 using GarveRel.Shared;
-using GarveRel.PhoenixManagementObjects.PhoenixOnlineService;
+using static GarveRel.PhoenixManagementObjects.PhoenixOnlineService;
 using GarveRel.PhoenixManagementObjects;
 
 namespace GarveRel.SEMObjectManagement.AO

@@ -1,7 +1,7 @@
 using System;
 using GarveRel.SEMObjects;
 using GarveRel.PhoenixManagementObjects.AO.Online;
-using GarveRel.PhoenixManagementObjects.PhoenixOnlineService;
+using static GarveRel.PhoenixManagementObjects.PhoenixOnlineService;
 
 namespace GarveRel.SEMObjectManagement.AO
 {

@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Linq;
-using GarveRel.SEMObjectManagement.Common;
 using GarveRel.SEMObjects;
 using GarveRel.SEMObjectManagement;
-using GarveRel.SEMObjectManagement.UI;
 using GarveRel.PhoenixManagementObjects;
 
 namespace GarveRel.SEMObjectManagement.AO

@@ -3,7 +3,7 @@ using GarveRel.SEMObjects;
 using GarveRel.PhoenixManagementObjects.AO.Online;
 using GarveRel.PhoenixManagementObjects;
 using GarveRel.PhoenixManagementObjects.AO.EOS;
-using GarveRel.PhoenixManagementObjects.PhoenixOnlineService;
+using static GarveRel.PhoenixManagementObjects.PhoenixOnlineService;
 using GarveRel.Shared;
 
 namespace GarveRel.SEMObjectManagement.AO

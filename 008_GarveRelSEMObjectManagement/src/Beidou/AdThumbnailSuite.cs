@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using GarveRel.SEMObjects;
 using GarveRel.SEMObjects.Beidou;
 using GarveRel.Shared;
-using GarveRel.Shared.TaskRunner;
 
 
 namespace GarveRel.SEMObjectManagement.Beidou

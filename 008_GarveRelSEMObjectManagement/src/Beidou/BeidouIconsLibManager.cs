@@ -7,7 +7,6 @@ using GarveRel.LocationManagement;
 using System.IO;
 using GarveRel.SEMObjects;
 using GarveRel.Shared;
-using GarveRel.Shared.TaskRunner;
 using System.Threading;
 using GarveRel.DataAccess.Beidou;
 using GarveRel.SEMObjectManagement.Beidou;

@@ -6,7 +6,6 @@ using System.Threading;
 using GarveRel.SEMObjects;
 using GarveRel.SEMObjects.Beidou;
 using GarveRel.Shared;
-using GarveRel.Shared.TaskRunner;
 
 using GarveRel.DataAccess.Beidou;
 namespace GarveRel.SEMObjectManagement.Beidou

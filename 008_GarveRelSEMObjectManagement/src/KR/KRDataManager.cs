@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using GarveRel.SEMObjects;
 using GarveRel.PhoenixManagementObjects.KR;
-using GarveRel.PhoenixManagementObjects.PhoenixOnlineService;
+using static GarveRel.PhoenixManagementObjects.PhoenixOnlineService;
 using GarveRel.Shared;
 
 namespace GarveRel.SEMObjectManagement.KR

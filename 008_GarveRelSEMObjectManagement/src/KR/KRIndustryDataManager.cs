@@ -11,7 +11,7 @@ using GarveRel.OptionConfig;
 using GarveRel.Shared;
 using GarveRel.Shared.ConfigManage;
 using GarveRel.PhoenixManagementObjects.KR;
-using GarveRel.PhoenixManagementObjects.PhoenixOnlineService;
+using static GarveRel.PhoenixManagementObjects.PhoenixOnlineService;
 using GarveRel.PhoenixManagementObjects;
 
 namespace GarveRel.SEMObjectManagement.KR

@@ -4,7 +4,7 @@ using GarveRel.SEMObjects;
 using GarveRel.OptionConfig;
 using GarveRel.PhoenixManagementObjects;
 using GarveRel.PhoenixManagementObjects.KR;
-using GarveRel.PhoenixManagementObjects.PhoenixOnlineService;
+using static GarveRel.PhoenixManagementObjects.PhoenixOnlineService;
 using GarveRel.Shared;
 
 namespace GarveRel.SEMObjectManagement.KR

@@ -6,7 +6,6 @@ using GarveRel.PhoenixManagementObjects.UserManagement;
 using GarveRel.LocationManagement;
 using GarveRel.Shared;
 using GarveRel.DataAccess;
-using GarveRel.SEMObjectManagement.UserManagement.Service;
 using GarveRel.SEMObjects;
 
 namespace GarveRel.SEMObjectManagement.KT
@@ -78,13 +77,13 @@ namespace GarveRel.SEMObjectManagement.KT
             }
             // Registers the path even when the file already existed, so later lookups by user
             // resolve.
-            ConnectionManager.AddDBFullName(user, DatabaseType.Keywordtool, userKTDBFullName);
+            ConnectionManager.AddDBFullName(user, DatabaseType.KT, userKTDBFullName);
         }
              
 
         public static string GetKTDBFullName(SEMUserBase user)
         {
-            return ConnectionManager.GetDBFullName(user, DatabaseType.Keywordtool);
+            return ConnectionManager.GetDBFullName(user, DatabaseType.KT);
         }
 
         public static void DeleteUser(SEMUserBase user)
@@ -93,7 +92,7 @@ namespace GarveRel.SEMObjectManagement.KT
             // The pooled connection is closed first because an open SQLite handle keeps the file
             // from being deleted.
             SQLiteConnectionPoolManager.CloseConnection("Data Source=" + userKTDBFullName);
-            ConnectionManager.RemoveDBFullName(user, DatabaseType.Keywordtool);
+            ConnectionManager.RemoveDBFullName(user, DatabaseType.KT);
             try
             {
                 // A failed delete is reported but not rethrown; the user's path is already

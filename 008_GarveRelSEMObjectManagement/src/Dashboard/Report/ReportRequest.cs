@@ -1,6 +1,6 @@
 using GarveRel.PhoenixManagementObjects;
 using GarveRel.PhoenixManagementObjects.OnlineService;
-using GarveRel.PhoenixManagementObjects.PhoenixOnlineService;
+using static GarveRel.PhoenixManagementObjects.PhoenixOnlineService;
 using GarveRel.SEMObjects;
 using com.phoenix.v2;
 using System;

@@ -7,7 +7,6 @@ using GarveRel.DataAccess.Core;
 using GarveRel.OptionConfig;
 using GarveRel.LocationManagement;
 using GarveRel.PhoenixManagementObjects;
-using Phoenix.EditorNetworkAccess;
 using GarveRel.SEMObjectManagement.KT.Monitor;
 
 namespace GarveRel.SEMObjectManagement.KT.Service

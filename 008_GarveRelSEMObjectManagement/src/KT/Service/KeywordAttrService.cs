@@ -1,7 +1,7 @@
 namespace GarveRel.SEMObjectManagement.KT.Service
 {
     using GarveRel.PhoenixManagementObjects.KT;
-    using GarveRel.PhoenixManagementObjects.PhoenixOnlineService;
+    using static GarveRel.PhoenixManagementObjects.PhoenixOnlineService;
     using GarveRel.SEMObjects;
     using System;
     using System.Collections.Generic;
