@@ -8,7 +8,6 @@ using System.Drawing.Imaging;
 using System.Windows.Forms;
 using GarveRel.LocationManagement;
 using GarveRel.Shared;
-using GarveRel.DataAccess.Beidou;
 using GarveRel.SEMObjectManagement.Beidou;
 using GarveRel.Shared.DDDManagement;
 

@@ -8,7 +8,6 @@ using System.IO;
 using GarveRel.SEMObjects;
 using GarveRel.Shared;
 using System.Threading;
-using GarveRel.DataAccess.Beidou;
 using GarveRel.SEMObjectManagement.Beidou;
 using System.Windows.Forms;
 using GarveRel.Search.Presentation.Controls;

@@ -7,7 +7,6 @@ using GarveRel.SEMObjects;
 using GarveRel.SEMObjects.Beidou;
 using GarveRel.Shared;
 
-using GarveRel.DataAccess.Beidou;
 namespace GarveRel.SEMObjectManagement.Beidou
 {
     /// <summary>
