@@ -1,7 +1,8 @@
 /*
  * Stand-in for bdaucommon.dll, the Windows-only native auto-update library that
  * GarveRel.Shared.NordalinUtils binds through DllImport. Mono loads this library in its place
- * (GarveRel.dll.config maps the DLL name and its C++ entry points to the names below).
+ * (the dllmap in App.config, i.e. GarveRel.dll.config / GarveRel.exe.config, maps the DLL name
+ * and its C++ entry points to the names below).
  * Only the entry points the program calls are here:
  *  - GetAutoUpdateMessageID: registers the window-message name of a notification type, the way
  *    RegisterWindowMessage does, and returns its id (0xC000 upwards, one id per name, stable for
