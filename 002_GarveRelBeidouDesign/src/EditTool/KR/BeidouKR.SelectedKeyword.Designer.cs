@@ -31,7 +31,7 @@ namespace GarveRel.Beidou.Design.EditTool.KR
             this.paneTitle = new System.Windows.Forms.Panel();
             this.lblTitle = new System.Windows.Forms.Label();
             this.paneSearch = new System.Windows.Forms.Panel();
-            this.txtSearch = new GarveRel.Beidou.Design.EditTool.KR.TextboxWithImage();
+            this.txtSearch = new GarveRel.Beidou.Design.TextboxWithImage();
             this.paneClearSearch = new System.Windows.Forms.Panel();
             this.pictureBoxDelete = new System.Windows.Forms.PictureBox();
             this.pictureBoxExport = new System.Windows.Forms.PictureBox();
@@ -208,7 +208,7 @@ namespace GarveRel.Beidou.Design.EditTool.KR
         private System.Windows.Forms.Panel paneSearch;
         private System.Windows.Forms.Panel paneClearSearch;
         private System.Windows.Forms.Panel paneSelectedKeyword;
-        private GarveRel.Beidou.Design.EditTool.KR.TextboxWithImage txtSearch;
+        private GarveRel.Beidou.Design.TextboxWithImage txtSearch;
         private GarveRel.Search.Presentation.Controls.SageGridView selectedKeywordGridView;
         private System.Windows.Forms.Label lblTitle;
         private System.Windows.Forms.Label lblClear;
