@@ -57,6 +57,11 @@ namespace GarveRel.Search.Presentation.Controls
             {
                 e.Node.StateImageIndex = e.Node.Checked ? CheckedIndex : UncheckedIndex;
                 SetChildrenChecked(e.Node, e.Node.Checked);
+                if (e.Node.Nodes.Count > 0)
+                {
+                    // Children whose BeforeCheck refused the change leave the node mixed.
+                    UpdateNodeFromChildren(e.Node);
+                }
                 UpdateParents(e.Node.Parent);
             }
             finally
@@ -179,7 +184,7 @@ namespace GarveRel.Search.Presentation.Controls
         private static ImageList CreateStateImages()
         {
             ImageList images = new ImageList();
-            images.ColorDepth = ColorDepth.Depth32Bit;
+            images.ColorDepth = System.Windows.Forms.ColorDepth.Depth32Bit;
             images.ImageSize = new Size(StateImageSize, StateImageSize);
             images.Images.Add(DrawCheckBox(CheckBoxState.UncheckedNormal));
             images.Images.Add(DrawCheckBox(CheckBoxState.CheckedNormal));
