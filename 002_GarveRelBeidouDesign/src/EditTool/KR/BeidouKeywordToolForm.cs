@@ -219,7 +219,7 @@ namespace GarveRel.Beidou.Design.EditTool.KR
             // Only a Beidou group parent is pre-checked in the account tree; any other parent type
             // leaves the tree unchecked.
             if (null != selectObj
-                && selectObj.ObjectDetailType == DetailObjectType.BEIDOU_GROUP)
+                && selectObj.ObjectDetailType == SEMObjectDetailType.BeidouAdGroup)
             {
                 editBody.SetAccountTreeCheckNode(new long[] { selectObj.ID });
             }
