@@ -19,8 +19,6 @@ using GarveRel.Beidou.Design.Component.Perf;
 using GarveRel.Beidou.GeoTarget;
 using GarveRel.PhoenixManagementObjects;
 using GarveRel.LocationManagement;
-using ZenreNex.BeidouEditor;
-using ZenreNex.BeidouEditor.LocalBLL;
 using GarveRel.SEMObjectManagement;
 using GarveRel.Beidou.OnlineService.Proxy;
 using GarveRel.Beidou.MaterialStatus;
