@@ -1,0 +1,69 @@
+using System;
+using System.Drawing;
+using System.Reflection;
+using System.Windows.Forms;
+using GarveRel.Beidou.Design.EditTool.KR;
+using Xunit;
+
+namespace GarveRel.Tests
+{
+    public class BeidouDesignTests
+    {
+        private static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        }
+
+        private static void Click(Control control)
+        {
+            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
+        }
+
+        // The gold-rush images come from the part's Properties.Resources (.resx embedded with
+        // preserialized bitmaps); picking the category greys its image and disables its link.
+        [Fact]
+        public void KeywordCategoryFilterReportsTheClickedCategoryAndMarksItCurrent()
+        {
+            var category = new BeidouKRCategory();
+            KRCategory? reported = null;
+            category.CategoryFilter = c => reported = c;
+            category.Cate = 1;
+
+            Click(Field<Label>(category, "lblGoldRush"));
+
+            Assert.Equal(KRCategory.GoldRush, reported);
+            Assert.Equal(KRCategory.GoldRush, category.CurrentCategory);
+            Assert.Same(Field<Image>(category, "GoldRush_Disable"), Field<PictureBox>(category, "picBoxGoldRush").Image);
+            Assert.NotNull(Field<Image>(category, "GoldRush_Disable"));
+            Assert.False(Field<Label>(category, "lblGoldRush").Enabled);
+        }
+
+        // Cate 0 offers only gold-rush and all; any value other than 0 or 1 hides the control.
+        [Theory]
+        [InlineData(0, true, false)]
+        [InlineData(1, true, true)]
+        [InlineData(2, false, false)]
+        public void KeywordCategoryStateShowsTheOffersOfTheCate(int cate, bool visible, bool othersShown)
+        {
+            var form = new Form();
+            var category = new BeidouKRCategory();
+            form.Controls.Add(category);
+            form.Show();
+            try
+            {
+                category.Cate = cate;
+
+                Assert.Equal(visible, category.Visible);
+                if (visible)
+                {
+                    Assert.Equal(othersShown, Field<Label>(category, "lblOthers").Visible);
+                    Assert.Equal(KRCategory.All, category.CurrentCategory);
+                }
+            }
+            finally
+            {
+                form.Close();
+            }
+        }
+    }
+}
