@@ -691,13 +691,13 @@ namespace GarveRel.Beidou.Design.TabPages
                         }
                         if (normalObjects.Count() > 0)
                         {
-                            SEMObjectManagementManager.Manager.UpdateObjects(normalObjects, SEMObjectProperty.LocalStatus.ToString(), SEMObjectStatus.NeedUpdate);
+                            SEMObjectManagementManager.Manager.UpdateObjects(normalObjects, BeidouInterestProperty.LocalStatus.ToString(), SEMObjectStatus.NeedUpdate);
                         }
                         if (forceNormalObjects.Count() > 0)
                         {
                             // The objects returned as forceNormalObjects are marked NeedDelete,
                             // not NeedUpdate.
-                            SEMObjectManagementManager.Manager.UpdateObjects(forceNormalObjects, SEMObjectProperty.LocalStatus.ToString(), SEMObjectStatus.NeedDelete);
+                            SEMObjectManagementManager.Manager.UpdateObjects(forceNormalObjects, BeidouInterestProperty.LocalStatus.ToString(), SEMObjectStatus.NeedDelete);
                         }
 
                         //User Defined interest
@@ -712,11 +712,11 @@ namespace GarveRel.Beidou.Design.TabPages
                         }
                         if (normalObjects.Count() > 0)
                         {
-                            SEMObjectManagementManager.Manager.UpdateObjects(normalObjects, SEMObjectProperty.LocalStatus.ToString(), SEMObjectStatus.NeedUpdate);
+                            SEMObjectManagementManager.Manager.UpdateObjects(normalObjects, BeidouInterestProperty.LocalStatus.ToString(), SEMObjectStatus.NeedUpdate);
                         }
                         if (forceNormalObjects.Count() > 0)
                         {
-                            SEMObjectManagementManager.Manager.UpdateObjects(forceNormalObjects, SEMObjectProperty.LocalStatus.ToString(), SEMObjectStatus.NeedDelete);
+                            SEMObjectManagementManager.Manager.UpdateObjects(forceNormalObjects, BeidouInterestProperty.LocalStatus.ToString(), SEMObjectStatus.NeedDelete);
                         }
 
                         GridView[columnIndex, rowIndex].Tag = behaviorType;
