@@ -17,7 +17,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
     /// Grid of sublink ads: one row per ad, with a name column and a URL column for each of the
     /// five links, then status and pause.
     /// </summary>
-    public class PhoenixSublinkAdGridView : PhoenixDataGridViewBase
+    public partial class PhoenixSublinkAdGridView : PhoenixDataGridViewBase
     {
         /// <summary>
         /// Number of name/URL column pairs. The property arrays and resource-text arrays below each

@@ -1,0 +1,70 @@
+using System.ComponentModel;
+using System.Windows.Forms;
+using GarveRel.Search.Presentation.Styles;
+
+namespace GarveRel.Search.Presentation.Controls
+{
+    /// <summary>
+    /// Tool strip painted by SageToolStripRenderer with the theme's tool strip style (StyleName).
+    /// </summary>
+    public class SageToolStrip : ToolStrip
+    {
+        private string styleName;
+        private ToolStripStyle toolStripStyle;
+
+        public SageToolStrip()
+        {
+            this.Renderer = new SageToolStripRenderer();
+            this.StyleName = null;
+        }
+
+        /// <summary>
+        /// Name of the tool strip style in the runtime theme; null or empty means "ToolStrip".
+        /// </summary>
+        [DefaultValue("ToolStrip")]
+        public string StyleName
+        {
+            get { return this.styleName; }
+            set
+            {
+                string name = string.IsNullOrEmpty(value) ? "ToolStrip" : value;
+                if (string.Compare(this.styleName, name) != 0)
+                {
+                    this.styleName = name;
+                    this.ToolStripStyle = PresentationServiceContainer.GetService<ThemeService>().RuntimeTheme.GetStyle<ToolStripStyle>(this.styleName);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The style in use; it is handed to the renderer when that is a SageToolStripRenderer.
+        /// </summary>
+        [Browsable(false)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public ToolStripStyle ToolStripStyle
+        {
+            get { return this.toolStripStyle; }
+            set
+            {
+                this.toolStripStyle = value;
+                SageToolStripRenderer renderer = this.Renderer as SageToolStripRenderer;
+                if (renderer != null)
+                {
+                    renderer.ToolStripStyle = value;
+                }
+                this.Invalidate();
+            }
+        }
+
+        protected override void OnRendererChanged(System.EventArgs e)
+        {
+            // A renderer set later (a derived strip's own) gets the current style as well.
+            SageToolStripRenderer renderer = this.Renderer as SageToolStripRenderer;
+            if (renderer != null && this.styleName != null)
+            {
+                renderer.ToolStripStyle = this.toolStripStyle;
+            }
+            base.OnRendererChanged(e);
+        }
+    }
+}
