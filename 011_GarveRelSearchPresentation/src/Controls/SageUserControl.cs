@@ -1,4 +1,5 @@
 using System.ComponentModel;
+using System.Drawing;
 using System.Windows.Forms;
 
 namespace GarveRel.Search.Presentation.Controls
@@ -9,6 +10,8 @@ namespace GarveRel.Search.Presentation.Controls
     public class SageUserControl : UserControl
     {
         private string styleName = "SageUserControl";
+        private EditorBorderAnchorStyles borderAnchor = EditorBorderAnchorStyles.None;
+        private readonly Color borderColor = Color.FromArgb(181, 196, 215);
 
         public SageUserControl()
         {
@@ -27,6 +30,51 @@ namespace GarveRel.Search.Presentation.Controls
             {
                 this.styleName = string.IsNullOrEmpty(value) ? "SageUserControl" : value;
                 this.Invalidate();
+            }
+        }
+
+        /// <summary>
+        /// Sides on which a one-pixel border line is drawn (None: no line).
+        /// </summary>
+        [DefaultValue(EditorBorderAnchorStyles.None)]
+        public EditorBorderAnchorStyles BorderAnchor
+        {
+            get { return this.borderAnchor; }
+            set
+            {
+                this.borderAnchor = value;
+                this.Invalidate();
+            }
+        }
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            Rectangle bounds = this.ClientRectangle;
+            if (bounds.Width <= 0 || bounds.Height <= 0)
+            {
+                return;
+            }
+            int right = bounds.Right - 1;
+            int bottom = bounds.Bottom - 1;
+            using (Pen pen = new Pen(this.borderColor))
+            {
+                if ((this.borderAnchor & EditorBorderAnchorStyles.Left) == EditorBorderAnchorStyles.Left)
+                {
+                    e.Graphics.DrawLine(pen, bounds.Left, bounds.Top, bounds.Left, bottom);
+                }
+                if ((this.borderAnchor & EditorBorderAnchorStyles.Top) == EditorBorderAnchorStyles.Top)
+                {
+                    e.Graphics.DrawLine(pen, bounds.Left, bounds.Top, right, bounds.Top);
+                }
+                if ((this.borderAnchor & EditorBorderAnchorStyles.Right) == EditorBorderAnchorStyles.Right)
+                {
+                    e.Graphics.DrawLine(pen, right, bounds.Top, right, bottom);
+                }
+                if ((this.borderAnchor & EditorBorderAnchorStyles.Bottom) == EditorBorderAnchorStyles.Bottom)
+                {
+                    e.Graphics.DrawLine(pen, bounds.Left, bottom, right, bottom);
+                }
             }
         }
     }
