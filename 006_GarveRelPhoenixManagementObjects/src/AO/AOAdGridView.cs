@@ -39,12 +39,12 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
             {
                 if (e.KeyCode == Keys.C && CanCopy())
                 {
-                    SetClipboardObjects(ClipboardType.COPY);
+                    SetClipboardObjects(ClipboardType.Copy);
                     return;
                 }
                 if (e.KeyCode == Keys.X && CanCut())
                 {
-                    SetClipboardObjects(ClipboardType.CUT);
+                    SetClipboardObjects(ClipboardType.Cut);
                     return;
                 }
                 if (e.KeyCode == Keys.V && CanPaste())

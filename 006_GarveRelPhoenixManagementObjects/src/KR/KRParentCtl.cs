@@ -386,7 +386,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR
 
             if (AdgroupItemsCount - 1 == cbAdgroup.SelectedIndex)
             {
-                result |= NewObjectType.NewAdgroup;
+                result |= NewObjectType.NewAdGroup;
             }
 
             return result;

@@ -125,9 +125,9 @@ namespace GarveRel.Shared.MenuManage
                 strip = ((ToolStripDropDown)strip).OwnerItem.Owner;
             }
             Control control = strip;
-            if (control is ToolStripDropDown && ((ToolStripDropDown)control).SourceControl != null)
+            if (control is ContextMenuStrip && ((ContextMenuStrip)control).SourceControl != null)
             {
-                control = ((ToolStripDropDown)control).SourceControl;
+                control = ((ContextMenuStrip)control).SourceControl;
             }
             if (control == null)
             {

@@ -291,7 +291,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KT.KRTool
                     {
                         this.LoadKRQueryInfoCtrl();
                     }
-                    else if (this.krQueryResultType == KRQueryResultType.Succeed)
+                    else if (this.krQueryResultType == KRQueryResultType.Successed)
                     {
                         this.LoadKRQuerySucceedCtrl();
                     }
@@ -367,7 +367,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KT.KRTool
         {
             // Only the success view depends on the category, so the other states are left as they
             // are.
-            if (this.krQueryResultType == KRQueryResultType.Succeed)
+            if (this.krQueryResultType == KRQueryResultType.Successed)
             {
                 KRQuerySucceed querySucceed = this.panelKRResult.Controls[0] as KRQuerySucceed;
                 querySucceed.SetKRResultSet(this.FilterKRResult(KRFinder.Instance.KeywordQueryResult));

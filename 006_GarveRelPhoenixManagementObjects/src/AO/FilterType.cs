@@ -1,0 +1,14 @@
+namespace GarveRel.PhoenixManagementObjects.Design.AO
+{
+    /// <summary>
+    /// Filters of the core-words list.
+    /// </summary>
+    public enum FilterType
+    {
+        All,
+        NotLeft,
+        NotLeftFirst,
+        QualityDump,
+        NotEffective,
+    }
+}

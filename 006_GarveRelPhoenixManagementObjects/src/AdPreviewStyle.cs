@@ -1,0 +1,16 @@
+namespace GarveRel.PhoenixManagementObjects.Design
+{
+    /// <summary>
+    /// Where an ad preview is shown: the search result page's main (PP) and image (PPIM) spots,
+    /// the right column, a mobile page; sublink previews use the phone and browser screens.
+    /// </summary>
+    public enum AdPreviewStyle
+    {
+        PP,
+        PPIM,
+        Right,
+        Mobile,
+        PhoneScreen,
+        BrowserScreen,
+    }
+}
