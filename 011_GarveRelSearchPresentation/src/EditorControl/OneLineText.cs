@@ -4,40 +4,33 @@ using System.Drawing;
 namespace GarveRel.Search.Presentation.EditorControl
 {
     /// <summary>
-    /// A single line of hand-drawn text: measured once per text change, laid out by a layout
-    /// container through ILayout, and drawn at the area it was given.
+    /// A text drawn on a single line; its hint size is the measured size of the text.
     /// </summary>
     public class OneLineText : ILineText, ILayout
     {
-        #region  数据成员
         private Size _size;
         private string _text;
         private bool _bTextChanged;
+        private StringFormat _strFmt;
         private Rectangle _area;
         private Color _textColor = Color.Black;
-        private StringFormat _strFmt;
-        #endregion  数据成员
 
         public OneLineText()
         {
             _strFmt = new StringFormat();
-            _strFmt.Alignment = StringAlignment.Near;
+            _strFmt.Alignment = StringAlignment.Center;
             _strFmt.LineAlignment = StringAlignment.Center;
             _strFmt.FormatFlags = StringFormatFlags.NoWrap;
         }
 
         public string Text
         {
-            get
-            {
-                return _text;
-            }
+            get { return _text; }
             set
             {
                 if (_text != value)
                 {
                     _text = value;
-                    // Measured again on the next UpdateTextSize or Draw.
                     _bTextChanged = true;
                 }
             }
@@ -53,7 +46,8 @@ namespace GarveRel.Search.Presentation.EditorControl
         }
 
         /// <summary>
-        /// Where the text is drawn; set by the layout container (AdjustPosition) or directly.
+        /// Where Draw(Graphics, Font) draws; set by the layout container (AdjustPosition) or
+        /// directly.
         /// </summary>
         public Rectangle Area
         {
@@ -61,13 +55,14 @@ namespace GarveRel.Search.Presentation.EditorControl
             set { _area = value; }
         }
 
-        #region ILineText
-
         public Size GetHintSize()
         {
             return _size;
         }
 
+        /// <summary>
+        /// Measures again only when the text changed since the last measure.
+        /// </summary>
         public void UpdateTextSize(Graphics g, Font font)
         {
             if (_bTextChanged)
@@ -79,7 +74,6 @@ namespace GarveRel.Search.Presentation.EditorControl
                 else
                 {
                     SizeF size = g.MeasureString(_text, font);
-                    // The +1 rounds truncated sizes up so the last glyph is not clipped.
                     _size = new Size((int)size.Width + 1, (int)size.Height + 1);
                 }
                 _bTextChanged = false;
@@ -93,11 +87,14 @@ namespace GarveRel.Search.Presentation.EditorControl
             {
                 return;
             }
-            g.DrawString(_text, font, brush, rect, _strFmt);
+            // The text is centred in rect.
+            int x = rect.Left + (rect.Width - _size.Width) / 2;
+            int y = rect.Top + (rect.Height - _size.Height) / 2;
+            g.DrawString(_text, font, brush, new Rectangle(x, y, _size.Width, _size.Height), _strFmt);
         }
 
         /// <summary>
-        /// Draws the text in its own colour at the area given by the last layout.
+        /// Draws the text in its own colour in the area given by the last layout.
         /// </summary>
         public void Draw(Graphics g, Font font)
         {
@@ -106,9 +103,6 @@ namespace GarveRel.Search.Presentation.EditorControl
                 Draw(g, font, brush, _area);
             }
         }
-        #endregion ILineText
-
-        #region ILayout
 
         void ILayout.AdjustSize()
         {
@@ -118,7 +112,5 @@ namespace GarveRel.Search.Presentation.EditorControl
         {
             _area = rectArea;
         }
-
-        #endregion
     }
 }
