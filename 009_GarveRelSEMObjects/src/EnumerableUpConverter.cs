@@ -10,8 +10,8 @@ namespace GarveRel.SEMObjects
     /// <typeparam name="From">原类型</typeparam>
     /// <typeparam name="To">目标类型</typeparam>
     public sealed class EnumerableUpConverter<From, To> : IEnumerable<To>, IEnumerator<To>
-        where From : class
-        where To : From
+        where From : class, To
+        where To : class
     {
         /// <summary>
         /// Wraps a single enumerator taken at construction, so the sequence can be walked only
@@ -55,8 +55,8 @@ namespace GarveRel.SEMObjects
 
         To IEnumerator<To>.Current
         {
-            // The cast goes through object because a generic From cannot be cast straight to To; a
-            // Current that is not a To throws InvalidCastException.
+            // The cast goes through object because a generic From cannot be cast straight to To;
+            // every From is a To, so the cast always succeeds.
             get { return (To)(object)from.Current; }
         }
         #endregion

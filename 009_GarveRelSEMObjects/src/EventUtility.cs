@@ -12,7 +12,7 @@ namespace GarveRel.SEMObjects
         /// Checks the handler for null before calling it, so raising an event with no subscribers
         /// does nothing.
         /// </summary>
-        public static void OnEvent<E>(EventHandler<E> eventMethod, object sender, E e) where E : EventArgs
+        public static void OnEvent<E>(this EventHandler<E> eventMethod, object sender, E e) where E : EventArgs
         {
             if (eventMethod != null)
             {

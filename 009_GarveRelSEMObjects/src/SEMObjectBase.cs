@@ -962,7 +962,7 @@ namespace GarveRel.SEMObjects
 						ChangeService.OnComponentsAdding(e.Elements);
 					}
 					if(ManagementService != null) {
-						ManagementService.CreateObjects(this, new EnumerableConverter<T, SEMObjectBase>((IEnumerable<T>)e.Elements));
+						ManagementService.CreateObjects(this, new EnumerableUpConverter<T, SEMObjectBase>((IEnumerable<T>)e.Elements));
 					}
 				} else if((e.Action == CollectionChangeAction.Remove) || (e.Action == CollectionChangeAction.Refresh)) {
 					if(ChangeService != null) {
@@ -970,7 +970,7 @@ namespace GarveRel.SEMObjects
 					}
 					if(ManagementService != null) {
 						using(new ChangeNotificationDisabler(ChangeService)) {
-							ManagementService.DeleteObjects(new EnumerableConverter<T, SEMObjectBase>((IEnumerable<T>)e.Elements));
+							ManagementService.DeleteObjects(new EnumerableUpConverter<T, SEMObjectBase>((IEnumerable<T>)e.Elements));
 						}
 					}
 				}

@@ -3,7 +3,6 @@ using System.Runtime.Serialization;
 using System.Security.Permissions;
 using System.Collections.Generic;
 
-using GarveRel.SharedBase;
 
 namespace GarveRel.SEMObjects
 {

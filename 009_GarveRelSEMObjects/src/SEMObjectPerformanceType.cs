@@ -4,28 +4,45 @@ namespace GarveRel.SEMObjects
 {
     /// <summary>
     /// 获取报告时的SEM对象具体类型
+    /// The named types are numbered from 1; Undefine is 0, the default value.
     /// </summary>
     public enum SEMObjectPerformanceType
     {
         /// <summary>
         /// Undefine is never returned by the mapping above.
         /// </summary>
-        Undefine,
-        PerfPhoenixAccount,
-        PerfPhoenixCampaign,
-        PerfPhoenixAdgroup,
-        PerfPhoenixKeyword,
-        PerfPhoenixAd,
-        PerfBeidouAccount,
-        PerfBeidouAdGroup,
-        PerfBeidouCampaign,
-        PerfBeidouDisplaySite,
-        PerfBeidouDisplayInterest,
-        PerfBeidouGroupMarket,
-        PerfBeidouAd,
-        PerfBeidouKeyword,
-        PerfBeidouUseProfile,
-        PerfBeidouTrade,
+        Undefine = 0,
+
+        #region 推新
+        PerfPhoenixAd = 1,//创意
+        PerfPhoenixKeyword = 2,//关键词
+        PerfPhoenixAccount = 3,//账户
+        PerfPhoenixCampaign = 4,//计划
+        PerfPhoenixAdgroup = 5,//推广组
+        PerfPhoenixArea = 6,//单元
+        #endregion
+
+        #region 北斗
+        /// <summary>
+        /// The Beidou values continue from 7 to 22, after the Phoenix ones.
+        /// </summary>
+        PerfBeidouAccount = 7,//账户
+        PerfBeidouCampaign = 8,//计划
+        PerfBeidouAdGroup = 9,//推广组
+        PerfBeidouAd = 10,//创意
+        PerfBeidouKeyword = 11,//关键词
+        PerfBeidouDisplaySite = 12,//网站定向
+        PerfBeidouDisplayInterest = 13,//兴趣定向
+        PerfBeidouGroupPack = 14,//通投人群
+        PerfBeidouKeywordPack = 15,//扩展服务人群
+        PerfBeidouRegion = 16,//地域定向
+        PerfBeidouGender = 17,//性别定向
+        PerfBeidouSite = 18,//十大网站
+        PerfBeidouInterest = 19,//十大兴趣
+        PerfBeidouTrade = 20,//十大行业
+        PerfBeidouGroupMarket = 21,//通投类目
+        PerfBeidouUseProfile = 22,
+        #endregion
     }
 
     public static class SEMObjectPerformanceTypeUtils

@@ -6,7 +6,7 @@ namespace GarveRel.SEMObjects
     public enum SEMObjectServerStatus : byte
     {
         Nothing = 0x00,
-        Added = 0x01,
+        New = 0x01,
         Modified = 0x02,
         Deleted = 0x03
     }

@@ -3,7 +3,7 @@ namespace GarveRel.SEMObjects
     using System;
 
     /// <summary>
-    /// Bit flags stored in a short. The highest flag is 0x200, so the combinations fit. Descendent
+    /// Bit flags stored in a short. The highest flag is 0x1000, so the combinations fit. Descendent
     /// bits mark problems below the object and are separate from its own bits.
     /// </summary>
     [Flags]
@@ -52,6 +52,26 @@ namespace GarveRel.SEMObjects
         /// <summary>
         /// 下级对象有上传错误
         /// </summary>
-        DescendentUploadError = 0x200
+        DescendentUploadError = 0x200,
+        /// <summary>
+        /// 操作无效
+        /// </summary>
+        InvalidOperationError = 0x400,
+        /// <summary>
+        /// 名称为空
+        /// </summary>
+        NameIsEmpty = 0x800,
+        /// <summary>
+        /// 创意域名重复，不能添加
+        /// </summary>
+        CanNotAddCreativeDuplicateDomain = 0x1000,
+        /// <summary>
+        /// 语法校验错误: the own validation error flag under the name the validation code uses.
+        /// </summary>
+        SyntaxValidationFail = ValidationError,
+        /// <summary>
+        /// 语法校验警告: the own warning flag under the name the validation code uses.
+        /// </summary>
+        SyntaxWarning = ValidationWarning
     }
 }

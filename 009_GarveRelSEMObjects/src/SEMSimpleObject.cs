@@ -5,5 +5,5 @@ namespace GarveRel.SEMObjects
     /// <summary>
     /// Builds one simple object from the current row of reader.
     /// </summary>
-    public delegate SEMSimpleObject SEMSimpleObjectBuilder(IDataReader reader);
+    public delegate SEMObjectSimplePerfBase SEMSimpleObjectBuilder(IDataReader reader);
 }

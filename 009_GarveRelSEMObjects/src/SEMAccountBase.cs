@@ -1,0 +1,142 @@
+using System;
+using System.ComponentModel;
+using System.Xml.Serialization;
+
+namespace GarveRel.SEMObjects
+{
+    /// <summary>
+    /// Base of the accounts of both platforms: its children are the campaigns; it also holds the
+    /// monitor folders and the date of the last download.
+    /// </summary>
+    [Serializable]
+    public abstract class SEMAccountBase : SEMObjectBase
+    {
+        private DateTime? lastDownloadDate;
+
+        [NonSerialized]
+        private SEMObjectCollection<SEMObjectBase> folders;
+
+        protected SEMAccountBase()
+            : base()
+        {
+        }
+
+        protected SEMAccountBase(long id)
+            : base(id)
+        {
+        }
+
+        public override SEMObjectType ObjectType
+        {
+            get { return SEMObjectType.Account; }
+        }
+
+        /// <summary>
+        /// When the account was last downloaded; null if never.
+        /// </summary>
+        public DateTime? LastDownloadDate
+        {
+            get { return lastDownloadDate; }
+            set
+            {
+                using (GetPropertyChanger("LastDownloadDate", lastDownloadDate, value))
+                {
+                    lastDownloadDate = value;
+                }
+            }
+        }
+
+        /// <summary>
+        /// The campaigns of the account, which are its children.
+        /// </summary>
+        [Browsable(false)]
+        [XmlIgnore]
+        public SEMObjectCollection<SEMObjectBase> Campaigns
+        {
+            get { return Children; }
+        }
+
+        /// <summary>
+        /// The monitor folders of the account, loaded on first read like the children; changes to
+        /// them reach the services as the children's do.
+        /// </summary>
+        [Browsable(false)]
+        [XmlIgnore]
+        public SEMObjectCollection<SEMObjectBase> Folders
+        {
+            get
+            {
+                EnsureFolders();
+                return folders;
+            }
+            set
+            {
+                if (folders != null)
+                {
+                    folders.CollectionChanging -= OnFoldersCollectionChanging;
+                    folders.CollectionChanged -= OnFoldersCollectionChanged;
+                    folders.CollectionBatchChanging -= OnFoldersCollectionBatchChanging;
+                    folders.CollectionBatchChanged -= OnFoldersCollectionBatchChanged;
+                }
+                folders = value;
+                OnNewFoldersCollection();
+            }
+        }
+
+        /// <summary>
+        /// Number of monitor folders.
+        /// </summary>
+        [Browsable(false)]
+        public int FoldersCount
+        {
+            get { return Folders.Count; }
+        }
+
+        protected virtual void EnsureFolders()
+        {
+            if (folders == null)
+            {
+                lock (this)
+                {
+                    if (folders == null)
+                    {
+                        folders = new SEMObjectCollection<SEMObjectBase>(this);
+                        OnNewFoldersCollection();
+                    }
+                }
+            }
+        }
+
+        protected virtual void OnNewFoldersCollection()
+        {
+            if (folders != null)
+            {
+                folders.ElementType = SEMObjectDetailType.PhoenixFolder;
+                folders.CollectionChanging += OnFoldersCollectionChanging;
+                folders.CollectionChanged += OnFoldersCollectionChanged;
+                folders.CollectionBatchChanging += OnFoldersCollectionBatchChanging;
+                folders.CollectionBatchChanged += OnFoldersCollectionBatchChanged;
+            }
+        }
+
+        private void OnFoldersCollectionChanging(object sender, CollectionChangeEventArgs e)
+        {
+            OnSEMObjectCollectionChanging<SEMObjectBase>(folders, e);
+        }
+
+        private void OnFoldersCollectionChanged(object sender, CollectionChangeEventArgs e)
+        {
+            OnSEMObjectCollectionChanged<SEMObjectBase>(folders, e);
+        }
+
+        private void OnFoldersCollectionBatchChanging(object sender, CollectionBatchChangeEventArgs e)
+        {
+            OnSEMObjectCollectionBatchChanging<SEMObjectBase>(folders, e);
+        }
+
+        private void OnFoldersCollectionBatchChanged(object sender, CollectionBatchChangeEventArgs e)
+        {
+            OnSEMObjectCollectionBatchChanged<SEMObjectBase>(folders, e);
+        }
+    }
+}
