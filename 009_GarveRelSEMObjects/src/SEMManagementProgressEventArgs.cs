@@ -17,6 +17,14 @@ namespace GarveRel.SEMObjects
         }
 
         /// <summary>
+        /// One object just handled, without a message.
+        /// </summary>
+        public SEMManagementProgressEventArgs(SEMObjectBase semObject)
+            : this(semObject, String.Empty)
+        {
+        }
+
+        /// <summary>
         /// One object; SEMObjects then holds just that object (or nothing for null).
         /// </summary>
         public SEMManagementProgressEventArgs(SEMObjectBase semObject, string message)
