@@ -246,11 +246,6 @@ namespace GarveRel.SEMObjects
 
         #region ISEMObjectList<T>
 
-        SEMObjectBase ISEMObjectList<T>.Parent
-        {
-            get { return parent; }
-        }
-
         /// <summary>
         /// Stops announcing changes until the matching EndUpdate; calls nest.
         /// </summary>
