@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using GarveRel.Beidou.Business;
-using GarveRel.Beidou.BeidouServices.Adapter;
-using GarveRel.Beidou.Resources;
 using GarveRel.Beidou.Manager;
 using GarveRel.Beidou.OnlineService.Proxy;
 using GarveRel.Beidou.OnlineService.Util;
@@ -11,11 +8,7 @@ using GarveRel.Beidou.OnlineService.Util;
 using GarveRel.LocationManagement;
 using GarveRel.SEMObjects;
 using GarveRel.Shared;
-using GarveRel.Shared.APIStorage;
 using GarveRel.Shared.ConfigManage;
-using GarveRel.Shared.Trade;
-using GarveRel.Shared.UILib;
-using GarveRel.Beidou.Service;
 
 namespace GarveRel.Beidou.Entity
 {

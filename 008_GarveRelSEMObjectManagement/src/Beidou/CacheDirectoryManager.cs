@@ -6,9 +6,7 @@ using System.Threading;
 using GarveRel.SEMObjects;
 using GarveRel.SEMObjects.Beidou;
 using GarveRel.Shared;
-using GarveRel.Shared.TaskRunner;
 
-using GarveRel.DataAccess.Beidou;
 namespace GarveRel.SEMObjectManagement.Beidou
 {
     /// <summary>
