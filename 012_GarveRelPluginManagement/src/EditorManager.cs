@@ -151,7 +151,7 @@ namespace GarveRel.PluginManagement
         {
             List<PhoenixOrderItem> keywords = null;
 
-            var objs = GetChildren(adGroupId, SEMObjectDetailType.PhoenixAdGroup, SEMObjectDetailType.PhoenixOrderItem, includePerf, startDate, endDate);
+            var objs = GetChildren(adGroupId, SEMObjectDetailType.PhoenixAdGroup, SEMObjectDetailType.PhoenixKeyword, includePerf, startDate, endDate);
             if (objs != null)
             {
                 keywords = objs.ConvertAll(item => item as PhoenixOrderItem);
@@ -202,7 +202,7 @@ namespace GarveRel.PluginManagement
                 }
                 else
                 {
-                    objs = SEMObjectManagementManager.Manager.GetChildObjects(container, childType);
+                    objs = SEMObjectManagementManager.Manager.GetChildObjects(container, childType, null);
                 }
 
                 return objs;
@@ -501,7 +501,7 @@ namespace GarveRel.PluginManagement
                             case SEMObjectDetailType.PhoenixAd:
                                 obj = PhoenixObjectUtils.CreateAd();
                                 break;
-                            case SEMObjectDetailType.PhoenixOrderItem:
+                            case SEMObjectDetailType.PhoenixKeyword:
                                 obj = PhoenixObjectUtils.CreateKeyword();
                                 break;
                             default:

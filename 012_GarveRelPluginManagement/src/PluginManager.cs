@@ -67,8 +67,7 @@ namespace GarveRel.PluginManagement
         /// </summary>
         private readonly List<string> FullTrustAssemblyNames = new List<string>()
         {
-            "GarveRel.PluginInterface.dll",
-            "GarveRel.PluginManagement.dll",
+            "GarveRel.dll",
         };
 
         /// <summary>
@@ -370,7 +369,7 @@ namespace GarveRel.PluginManagement
                     {
                         lstSelObjs = EditorManager.Instance.SelectedObjects.SEMObjects;
                     }
-                    SEMObjectDetailType type = SEMObjectDetailType.Undefined;
+                    SEMObjectDetailType type = SEMObjectDetailType.Unknown;
                     if (lstSelObjs != null && lstSelObjs.Count > 0)
                     {
                         type = lstSelObjs[0].ObjectDetailType;
@@ -400,7 +399,7 @@ namespace GarveRel.PluginManagement
             List<PluginError> pluginErrs = null;
 
             SEMObjectDetailType objType = PluginUtil.ConvertToEditorObjType(message.MessageCode);
-            if (objType == SEMObjectDetailType.Undefined)
+            if (objType == SEMObjectDetailType.Unknown)
             {
                 throw new NotImplementedException();
             }
@@ -423,30 +422,30 @@ namespace GarveRel.PluginManagement
 
             switch (objType)
             {
-                case SEMObjectDetailType.Campaign:
+                case SEMObjectDetailType.PhoenixCampaign:
                     if (lstPmb != null && lstPmb.Count > 0)
                     {
                         List<PluginError> conErrors = new List<PluginError>();
                         results = EditorManager.Instance.Update(
                             lstPmb.ConvertAll<SEMObjectBase>(item =>
                             {
-                                SEMObjectBase sma = PluginUtil.ConvertToPhoenixEntity(item, SEMObjectDetailType.Campaign, propertyNames);
+                                SEMObjectBase sma = PluginUtil.ConvertToPhoenixEntity(item, SEMObjectDetailType.PhoenixCampaign, propertyNames);
                                 if (sma == null)
                                 {
                                     conErrors.Add(new PluginError(item.ID, PluginErrorType.NotFound, item.ID.ToString()));
                                 }
                                 return sma;
                             })
-                            , SEMObjectDetailType.Campaign, propertyNames, out pluginErrs);
+                            , SEMObjectDetailType.PhoenixCampaign, propertyNames, out pluginErrs);
                         if (conErrors.Count > 0)
                         {
                             pluginErrs.AddRange(conErrors);
                         }
                     }
                     break;
-                case SEMObjectDetailType.AdGroup:
-                case SEMObjectDetailType.OrderItem:
-                case SEMObjectDetailType.Ad:
+                case SEMObjectDetailType.PhoenixAdGroup:
+                case SEMObjectDetailType.PhoenixKeyword:
+                case SEMObjectDetailType.PhoenixAd:
                     if (lstPmb != null && lstPmb.Count > 0)
                     {
                         results = EditorManager.Instance.Update(
@@ -482,25 +481,25 @@ namespace GarveRel.PluginManagement
             switch (message.MessageCode)
             {
                 case PluginMessageCode.Request_CreateCampaign:
-                    editorObjType = SEMObjectDetailType.Campaign;
-                    editorObjParentType = SEMObjectDetailType.Account;
+                    editorObjType = SEMObjectDetailType.PhoenixCampaign;
+                    editorObjParentType = SEMObjectDetailType.PhoenixAccount;
 
                     param.ParentId = EditorManager.Instance.CurrentAccount.ID;
 
                     break;
                 case PluginMessageCode.Request_CreateAdgroup:
-                    editorObjType = SEMObjectDetailType.AdGroup;
-                    editorObjParentType = SEMObjectDetailType.Campaign;
+                    editorObjType = SEMObjectDetailType.PhoenixAdGroup;
+                    editorObjParentType = SEMObjectDetailType.PhoenixCampaign;
 
                     break;
                 case PluginMessageCode.Request_CreateAd:
-                    editorObjType = SEMObjectDetailType.Ad;
-                    editorObjParentType = SEMObjectDetailType.AdGroup;
+                    editorObjType = SEMObjectDetailType.PhoenixAd;
+                    editorObjParentType = SEMObjectDetailType.PhoenixAdGroup;
 
                     break;
                 case PluginMessageCode.Request_CreateKeyword:
-                    editorObjType = SEMObjectDetailType.OrderItem;
-                    editorObjParentType = SEMObjectDetailType.AdGroup;
+                    editorObjType = SEMObjectDetailType.PhoenixKeyword;
+                    editorObjParentType = SEMObjectDetailType.PhoenixAdGroup;
 
                     break;
                 default:
@@ -533,13 +532,13 @@ namespace GarveRel.PluginManagement
             TraceUtils.GetInstance().TraceClickActionPlugIn(2081, 1);
             switch (editorObjType)
             {
-                case SEMObjectDetailType.Campaign:
+                case SEMObjectDetailType.PhoenixCampaign:
                     TraceUtils.GetInstance().TraceClickActionPlugIn(2082, Convert.ToUInt32(resultIds == null ? 0 : resultIds.Count));                    
                     break;
-                case SEMObjectDetailType.AdGroup:
+                case SEMObjectDetailType.PhoenixAdGroup:
                     TraceUtils.GetInstance().TraceClickActionPlugIn(2083, Convert.ToUInt32(resultIds == null ? 0 : resultIds.Count));
                     break;
-                case SEMObjectDetailType.OrderItem:
+                case SEMObjectDetailType.PhoenixKeyword:
                     TraceUtils.GetInstance().TraceClickActionPlugIn(2084, Convert.ToUInt32(resultIds == null ? 0 : resultIds.Count));                    
                     break;
             } 
@@ -560,7 +559,7 @@ namespace GarveRel.PluginManagement
             List<PluginError> pluginErrs = null;
             SEMObjectDetailType editorObjType = PluginUtil.ConvertToEditorObjType(message.MessageCode);
 
-            if (editorObjType != SEMObjectDetailType.Undefined)
+            if (editorObjType != SEMObjectDetailType.Unknown)
             {
                 List<long> objIds = param.Objects as List<long>;
                 if (objIds != null && objIds.Count > 0)
@@ -787,7 +786,7 @@ namespace GarveRel.PluginManagement
             List<string> fullTrustAssemblyPaths = this.FullTrustAssemblyNames.ConvertAll<string>(
                         item => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, item));
             this.remotePluginDomain = this.CreatePluginAppDomain(validFolderPaths, fullTrustAssemblyPaths);
-            this.remoteLoader = this.remotePluginDomain.CreateInstanceAndUnwrap("GarveRel.PluginManagement",
+            this.remoteLoader = this.remotePluginDomain.CreateInstanceAndUnwrap(typeof(RemoteLoader).Assembly.FullName,
                 "GarveRel.PluginManagement.RemoteLoader") as RemoteLoader;
             this.remoteLoader.SetManager(this);
             this.remoteLoader.SetValidMessageCodes(this.RemoteLoaderValidMsgCodes);
