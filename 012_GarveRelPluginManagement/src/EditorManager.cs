@@ -197,7 +197,7 @@ namespace GarveRel.PluginManagement
                 {
                     // Paging arguments 0 and -1 are passed to GetObjects; performance covers both
                     // search and content distribution between startDate and endDate.
-                    var result = SEMObjectManagementManager.Manager.GetObjects(container, 0, -1, new SEMObjectFilter(null, childType), DistributionTypes.SEARCH | DistributionTypes.CONTENT, startDate, endDate);
+                    var result = SEMObjectManagementManager.Manager.GetObjects(container, 0, -1, new SEMObjectFilter(null, childType), DistributionTypes.Search | DistributionTypes.Union, startDate, endDate);
                     objs = result.Result.ToList();
                 }
                 else
