@@ -1,0 +1,4 @@
+namespace GarveRel.Shared.CultureChanger
+{
+    public delegate void CultureChangedEventHandler(object sender, CultureChangeEvent e);
+}
