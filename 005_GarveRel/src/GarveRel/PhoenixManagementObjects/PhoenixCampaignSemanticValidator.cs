@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 
 using GarveRel.SEMObjects;
-using GarveRel.SEMObjects.Components;
-using GarveRel.SEMObjects.Validators;
-
 namespace GarveRel.PhoenixManagementObjects
 {
     /// <summary>

@@ -4,7 +4,6 @@ using System.Linq;
 
 using GarveRel.OptionConfig;
 using GarveRel.SEMObjects;
-using GarveRel.SEMObjects.Validators;
 using GarveRel.Shared;
 
 namespace GarveRel.PhoenixManagementObjects

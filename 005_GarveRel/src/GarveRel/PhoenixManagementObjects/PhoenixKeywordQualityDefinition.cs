@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using GarveRel.SEMObjects;
 using GarveRel.PhoenixManagementObjects.OnlineService;
 using com.phoenix.v3;
-using GarveRel.Algorithms.Tracking;
 using System.Web;
 
 namespace GarveRel.PhoenixManagementObjects

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Text;
-
-using GarveRel.Algorithms;
 using GarveRel.SEMObjects;
 using GarveRel.Shared;
 using com.phoenix.v2;

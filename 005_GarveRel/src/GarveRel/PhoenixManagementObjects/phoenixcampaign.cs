@@ -7,7 +7,6 @@ using System.Data;
 using GarveRel.SEMObjects;
 using com.phoenix.v2;
 using GarveRel.LocationManagement;
-using com.baidu.api;
 using GarveRel.Shared;
 using GarveRel.OptionConfig;
 using GarveRel.PhoenixManagementObjects.OnlineService;

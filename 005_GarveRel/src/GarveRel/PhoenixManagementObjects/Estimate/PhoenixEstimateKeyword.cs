@@ -1,12 +1,7 @@
 using System;
 
 using GarveRel.SEMObjects;
-using Microsoft.Practices.Unity;
 using com.phoenix.v2;
-using GarveRel.PhoenixManagementObjects.Forecast;
-using GarveRel.PhoenixManagementObjects.Interfaces;
-using GarveRel.Algorithms;
-
 namespace GarveRel.PhoenixManagementObjects.Estimate
 {
     /// <summary>

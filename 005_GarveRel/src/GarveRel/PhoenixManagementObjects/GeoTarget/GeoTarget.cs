@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using System.Xml.Serialization;
-using GarveRel.PhoenixManagementObjects.Interfaces;
-
 namespace GarveRel.PhoenixManagementObjects.GeoTarget
 {
     /// <summary>

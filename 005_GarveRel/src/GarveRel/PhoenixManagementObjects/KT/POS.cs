@@ -1,5 +1,4 @@
 using System.Linq;
-using GarveRel.Algorithms;
 using GarveRel.Shared;
 
 namespace GarveRel.PhoenixManagementObjects.KT

@@ -3,11 +3,8 @@ using GarveRel.SEMObjects;
 using System.ServiceModel;
 using com.phoenix.v2;
 using GarveRel.PhoenixManagementObjects.AO.Online;
-using GarveRel.Core.Log;
 using System.Threading;
 using com.phoenix.v3;
-using GarveRel.SEMObjects.Detail;
-using GarveRel.PhoenixManagementObjects.HCL;
 using System.Web.Services.Protocols;
 
 namespace GarveRel.PhoenixManagementObjects.OnlineService

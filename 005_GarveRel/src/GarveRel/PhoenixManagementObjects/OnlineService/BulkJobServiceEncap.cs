@@ -5,7 +5,6 @@ using GarveRel.SEMObjects;
 using com.phoenix.v3;
 using System.Collections;
 using System.Threading;
-using GarveRel.Core.Log;
 using System.Web.Services.Protocols;
 using System.ServiceModel;
 

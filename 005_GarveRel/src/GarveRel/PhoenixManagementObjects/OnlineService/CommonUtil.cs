@@ -13,7 +13,6 @@ using System.ServiceModel.Dispatcher;
 
 using GarveRel.PhoenixManagementObjects.MaterialStatus;
 using GarveRel.SEMObjects;
-using GarveRel.Algorithms;
 using GarveRel.Shared;
 using GarveRel.Shared.TraceManage;
 using GarveRel.LocationManagement;

@@ -5,12 +5,8 @@ using System.Text;
 
 using GarveRel.Shared;
 using GarveRel.Shared.TraceManage;
-using GarveRel.Shared.TaskRunner;
 using GarveRel.SEMObjects;
-
-using PhoenixOnlineService;
 using GarveRel.Shared.MessageManage;
-using GarveRel.Algorithms;
 using System.Runtime.Serialization.Json;
 using Newtonsoft.Json;
 

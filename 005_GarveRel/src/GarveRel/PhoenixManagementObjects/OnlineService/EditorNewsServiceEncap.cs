@@ -5,7 +5,6 @@ using System.Text;
 
 using GarveRel.Shared;
 using GarveRel.Shared.TraceManage;
-using GarveRel.Shared.TaskRunner;
 using GarveRel.SEMObjects;
 
 using com.baidu.editor;

@@ -4,15 +4,10 @@ using System.Linq;
 
 using GarveRel.Shared;
 using GarveRel.Shared.TraceManage;
-using GarveRel.Shared.TaskRunner;
 using GarveRel.SEMObjects;
 
 using GarveRel.PhoenixManagementObjects.Estimate;
-
-using Microsoft.Practices.Unity;
 using com.phoenix.v2;
-using com.phoenix.EventWrapper;
-
 namespace GarveRel.PhoenixManagementObjects.OnlineService {
     public class EditorServiceEncap {
         private const double Max_CproPrice = 999.99;

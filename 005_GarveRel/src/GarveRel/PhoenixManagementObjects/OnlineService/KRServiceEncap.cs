@@ -1,7 +1,6 @@
 using GarveRel.PhoenixManagementObjects.KR;
 using GarveRel.SEMObjects;
 using GarveRel.Shared;
-using Microsoft.Practices.Unity;
 using System;
 using System.Collections.Generic;
 using System.Linq;
