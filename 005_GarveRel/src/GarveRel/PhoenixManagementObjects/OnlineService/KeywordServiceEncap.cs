@@ -38,7 +38,7 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
             throw new NotSupportedException();
         }
 
-        public IEnumerable<SEMObjectBase> GetObjectsByParent(Common.ChangedItemsForAccount changedItems, SEMObjectBase parent)
+        public IEnumerable<SEMObjectBase> GetObjectsByParent(ChangedItemsForAccount changedItems, SEMObjectBase parent)
         {
             List<SEMObjectBase> failedObjects = new List<SEMObjectBase>();
             long[] keywordIds = null;
@@ -462,7 +462,7 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
             return objectIdStatus;
         }
 
-        public IEnumerable<SEMObjectBase> GetObjectsByIds(Common.ChangedItemsForAccount changedItems, SEMObjectBase parent, IEnumerable<long> ids)
+        public IEnumerable<SEMObjectBase> GetObjectsByIds(ChangedItemsForAccount changedItems, SEMObjectBase parent, IEnumerable<long> ids)
         {
             List<long> idsList = new List<long>();
             bool descendantOnlyFailed = false;

@@ -1,0 +1,23 @@
+namespace com.phoenix.v2 {
+    
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.3038")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    public class getKRByMultiSeedWordCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
+        
+        private object[] results;
+        
+        internal getKRByMultiSeedWordCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
+                base(exception, cancelled, userState) {
+            this.results = results;
+        }
+        
+        public KRResult[] Result {
+            get {
+                this.RaiseExceptionIfNecessary();
+                return ((KRResult[])(this.results[0]));
+            }
+        }
+    }
+}
