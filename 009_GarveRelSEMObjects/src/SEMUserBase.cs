@@ -41,7 +41,7 @@ namespace GarveRel.SEMObjects
 
     public abstract string HashedPsd { get; set; }
 
-    public abstract string Token { get; set; }
+    public abstract string Token { get; }
 
     /// <summary>
     /// The role levels the login returned.

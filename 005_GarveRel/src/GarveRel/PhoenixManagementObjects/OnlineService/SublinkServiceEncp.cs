@@ -292,6 +292,23 @@ public void DeleteObjects(IEnumerable<SEMObjectBase> objects)
 }
 
 /// <summary>
+/// Sublinks are not monitored.
+/// </summary>
+public IEnumerable<long> CreateNewMonitors(SEMObjectBase parent, IEnumerable<SEMObjectBase> objects)
+{
+    throw new NotSupportedException();
+}
+
+/// <summary>
+/// The service offers no activation of sublinks.
+/// </summary>
+public IEnumerable<SEMObjectBase> ActiveObjects(IEnumerable<SEMObjectBase> semObjects, out Dictionary<SEMObjectBase, string> failedObjects)
+{
+    failedObjects = new Dictionary<SEMObjectBase, string>();
+    throw new NotSupportedException();
+}
+
+/// <summary>
 /// 获取对象的状态
 /// </summary>
 /// <param name="allItems">所有对象</param>

@@ -12,8 +12,6 @@ namespace com.phoenix.v2 {
         
         private bool monitorIdFieldSpecified;
         private long folderIdField;
-        
-        private bool folderIdFieldSpecified;
         private long campaignIdField;
         
         private bool campaignIdFieldSpecified;
@@ -54,16 +52,6 @@ namespace com.phoenix.v2 {
             }
             set {
                 this.folderIdField = value;
-            }
-        }
-        
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool folderIdSpecified {
-            get {
-                return this.folderIdFieldSpecified;
-            }
-            set {
-                this.folderIdFieldSpecified = value;
             }
         }
         
