@@ -1,33 +1,34 @@
+#pragma warning disable 1591
+
 namespace com.phoenix.v2 {
+    using System.Xml.Serialization;
+    using System;
     
     
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.3038")]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="https://api.baidu.com/sem/sms/v2")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="https://api.baidu.com/sem/sms/v3")]
+    [System.Runtime.Serialization.DataContractAttribute()]
     public class AdgroupType {
         
         private long adgroupIdField;
-        
         private bool adgroupIdFieldSpecified;
         private long campaignIdField;
-        
         private bool campaignIdFieldSpecified;
         private string adgroupNameField;
         private double maxPriceField;
-        
         private bool maxPriceFieldSpecified;
         private string[] negativeWordsField;
         private string[] exactNegativeWordsField;
         private bool pauseField;
-        
         private bool pauseFieldSpecified;
         private int statusField;
-        
         private bool statusFieldSpecified;
         
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=0)]
+        [System.Runtime.Serialization.DataMemberAttribute(Order=0)]
         public long adgroupId {
             get {
                 return this.adgroupIdField;
@@ -38,6 +39,7 @@ namespace com.phoenix.v2 {
         }
         
         [System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Runtime.Serialization.IgnoreDataMemberAttribute()]
         public bool adgroupIdSpecified {
             get {
                 return this.adgroupIdFieldSpecified;
@@ -47,7 +49,8 @@ namespace com.phoenix.v2 {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=1)]
+        [System.Runtime.Serialization.DataMemberAttribute(Order=1)]
         public long campaignId {
             get {
                 return this.campaignIdField;
@@ -58,6 +61,7 @@ namespace com.phoenix.v2 {
         }
         
         [System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Runtime.Serialization.IgnoreDataMemberAttribute()]
         public bool campaignIdSpecified {
             get {
                 return this.campaignIdFieldSpecified;
@@ -67,7 +71,8 @@ namespace com.phoenix.v2 {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=2)]
+        [System.Runtime.Serialization.DataMemberAttribute(Order=2)]
         public string adgroupName {
             get {
                 return this.adgroupNameField;
@@ -77,7 +82,8 @@ namespace com.phoenix.v2 {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=3)]
+        [System.Runtime.Serialization.DataMemberAttribute(Order=3)]
         public double maxPrice {
             get {
                 return this.maxPriceField;
@@ -88,6 +94,7 @@ namespace com.phoenix.v2 {
         }
         
         [System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Runtime.Serialization.IgnoreDataMemberAttribute()]
         public bool maxPriceSpecified {
             get {
                 return this.maxPriceFieldSpecified;
@@ -97,7 +104,8 @@ namespace com.phoenix.v2 {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("negativeWords", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("negativeWords", Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=4)]
+        [System.Runtime.Serialization.DataMemberAttribute(Order=4)]
         public string[] negativeWords {
             get {
                 return this.negativeWordsField;
@@ -107,7 +115,8 @@ namespace com.phoenix.v2 {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("exactNegativeWords", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("exactNegativeWords", Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=5)]
+        [System.Runtime.Serialization.DataMemberAttribute(Order=5)]
         public string[] exactNegativeWords {
             get {
                 return this.exactNegativeWordsField;
@@ -117,7 +126,8 @@ namespace com.phoenix.v2 {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=6)]
+        [System.Runtime.Serialization.DataMemberAttribute(Order=6)]
         public bool pause {
             get {
                 return this.pauseField;
@@ -128,6 +138,7 @@ namespace com.phoenix.v2 {
         }
         
         [System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Runtime.Serialization.IgnoreDataMemberAttribute()]
         public bool pauseSpecified {
             get {
                 return this.pauseFieldSpecified;
@@ -137,7 +148,8 @@ namespace com.phoenix.v2 {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=7)]
+        [System.Runtime.Serialization.DataMemberAttribute(Order=7)]
         public int status {
             get {
                 return this.statusField;
@@ -148,6 +160,7 @@ namespace com.phoenix.v2 {
         }
         
         [System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Runtime.Serialization.IgnoreDataMemberAttribute()]
         public bool statusSpecified {
             get {
                 return this.statusFieldSpecified;
@@ -158,3 +171,5 @@ namespace com.phoenix.v2 {
         }
     }
 }
+
+#pragma warning restore 1591

@@ -1,19 +1,22 @@
+#pragma warning disable 1591
+
 namespace com.phoenix.v2 {
+    using System.Xml.Serialization;
+    using System;
     
     
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.3038")]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="https://api.baidu.com/sem/sms/v2")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="https://api.baidu.com/sem/sms/v3")]
+    [System.Runtime.Serialization.DataContractAttribute()]
     public class CampaignType {
         
         private long campaignIdField;
-        
         private bool campaignIdFieldSpecified;
         private string campaignNameField;
         private double budgetField;
-        
         private bool budgetFieldSpecified;
         private int[] regionTargetField;
         private string[] negativeWordsField;
@@ -22,22 +25,18 @@ namespace com.phoenix.v2 {
         private OfflineTimeType[] budgetOfflineTimeField;
         private string[] excludeIpField;
         private int showProbField;
-        
         private bool showProbFieldSpecified;
         private int deviceField;
-        
         private bool deviceFieldSpecified;
         private double priceRatioField;
-        
         private bool priceRatioFieldSpecified;
         private bool pauseField;
-        
         private bool pauseFieldSpecified;
         private int statusField;
-        
         private bool statusFieldSpecified;
         
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=0)]
+        [System.Runtime.Serialization.DataMemberAttribute(Order=0)]
         public long campaignId {
             get {
                 return this.campaignIdField;
@@ -48,6 +47,7 @@ namespace com.phoenix.v2 {
         }
         
         [System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Runtime.Serialization.IgnoreDataMemberAttribute()]
         public bool campaignIdSpecified {
             get {
                 return this.campaignIdFieldSpecified;
@@ -57,7 +57,8 @@ namespace com.phoenix.v2 {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=1)]
+        [System.Runtime.Serialization.DataMemberAttribute(Order=1)]
         public string campaignName {
             get {
                 return this.campaignNameField;
@@ -67,7 +68,8 @@ namespace com.phoenix.v2 {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=2)]
+        [System.Runtime.Serialization.DataMemberAttribute(Order=2)]
         public double budget {
             get {
                 return this.budgetField;
@@ -78,6 +80,7 @@ namespace com.phoenix.v2 {
         }
         
         [System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Runtime.Serialization.IgnoreDataMemberAttribute()]
         public bool budgetSpecified {
             get {
                 return this.budgetFieldSpecified;
@@ -87,7 +90,8 @@ namespace com.phoenix.v2 {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("regionTarget", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("regionTarget", Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=3)]
+        [System.Runtime.Serialization.DataMemberAttribute(Order=3)]
         public int[] regionTarget {
             get {
                 return this.regionTargetField;
@@ -97,7 +101,8 @@ namespace com.phoenix.v2 {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("negativeWords", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("negativeWords", Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=4)]
+        [System.Runtime.Serialization.DataMemberAttribute(Order=4)]
         public string[] negativeWords {
             get {
                 return this.negativeWordsField;
@@ -107,7 +112,8 @@ namespace com.phoenix.v2 {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("exactNegativeWords", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("exactNegativeWords", Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=5)]
+        [System.Runtime.Serialization.DataMemberAttribute(Order=5)]
         public string[] exactNegativeWords {
             get {
                 return this.exactNegativeWordsField;
@@ -117,7 +123,8 @@ namespace com.phoenix.v2 {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("schedule", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("schedule", Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=6)]
+        [System.Runtime.Serialization.DataMemberAttribute(Order=6)]
         public ScheduleType[] schedule {
             get {
                 return this.scheduleField;
@@ -127,7 +134,8 @@ namespace com.phoenix.v2 {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("budgetOfflineTime", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("budgetOfflineTime", Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=7)]
+        [System.Runtime.Serialization.DataMemberAttribute(Order=7)]
         public OfflineTimeType[] budgetOfflineTime {
             get {
                 return this.budgetOfflineTimeField;
@@ -137,7 +145,8 @@ namespace com.phoenix.v2 {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("excludeIp", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("excludeIp", Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=8)]
+        [System.Runtime.Serialization.DataMemberAttribute(Order=8)]
         public string[] excludeIp {
             get {
                 return this.excludeIpField;
@@ -147,7 +156,8 @@ namespace com.phoenix.v2 {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=9)]
+        [System.Runtime.Serialization.DataMemberAttribute(Order=9)]
         public int showProb {
             get {
                 return this.showProbField;
@@ -158,6 +168,7 @@ namespace com.phoenix.v2 {
         }
         
         [System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Runtime.Serialization.IgnoreDataMemberAttribute()]
         public bool showProbSpecified {
             get {
                 return this.showProbFieldSpecified;
@@ -167,7 +178,8 @@ namespace com.phoenix.v2 {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=10)]
+        [System.Runtime.Serialization.DataMemberAttribute(Order=10)]
         public int device {
             get {
                 return this.deviceField;
@@ -178,6 +190,7 @@ namespace com.phoenix.v2 {
         }
         
         [System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Runtime.Serialization.IgnoreDataMemberAttribute()]
         public bool deviceSpecified {
             get {
                 return this.deviceFieldSpecified;
@@ -187,7 +200,8 @@ namespace com.phoenix.v2 {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=11)]
+        [System.Runtime.Serialization.DataMemberAttribute(Order=11)]
         public double priceRatio {
             get {
                 return this.priceRatioField;
@@ -198,6 +212,7 @@ namespace com.phoenix.v2 {
         }
         
         [System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Runtime.Serialization.IgnoreDataMemberAttribute()]
         public bool priceRatioSpecified {
             get {
                 return this.priceRatioFieldSpecified;
@@ -207,7 +222,8 @@ namespace com.phoenix.v2 {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=12)]
+        [System.Runtime.Serialization.DataMemberAttribute(Order=12)]
         public bool pause {
             get {
                 return this.pauseField;
@@ -218,6 +234,7 @@ namespace com.phoenix.v2 {
         }
         
         [System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Runtime.Serialization.IgnoreDataMemberAttribute()]
         public bool pauseSpecified {
             get {
                 return this.pauseFieldSpecified;
@@ -227,7 +244,8 @@ namespace com.phoenix.v2 {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=13)]
+        [System.Runtime.Serialization.DataMemberAttribute(Order=13)]
         public int status {
             get {
                 return this.statusField;
@@ -238,6 +256,7 @@ namespace com.phoenix.v2 {
         }
         
         [System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Runtime.Serialization.IgnoreDataMemberAttribute()]
         public bool statusSpecified {
             get {
                 return this.statusFieldSpecified;
@@ -248,3 +267,5 @@ namespace com.phoenix.v2 {
         }
     }
 }
+
+#pragma warning restore 1591

@@ -1,18 +1,21 @@
+#pragma warning disable 1591
+
 namespace com.phoenix.v2 {
+    using System.Xml.Serialization;
+    using System;
     
     
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.3038")]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="https://api.baidu.com/sem/sms/v2")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="https://api.baidu.com/sem/sms/v3")]
+    [System.Runtime.Serialization.DataContractAttribute()]
     public class CreativeType {
         
         private long creativeIdField;
-        
         private bool creativeIdFieldSpecified;
         private long adgroupIdField;
-        
         private bool adgroupIdFieldSpecified;
         private string titleField;
         private string description1Field;
@@ -22,13 +25,12 @@ namespace com.phoenix.v2 {
         private string mobileDestinationUrlField;
         private string mobileDisplayUrlField;
         private bool pauseField;
-        
         private bool pauseFieldSpecified;
         private int statusField;
-        
         private bool statusFieldSpecified;
         
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=0)]
+        [System.Runtime.Serialization.DataMemberAttribute(Order=0)]
         public long creativeId {
             get {
                 return this.creativeIdField;
@@ -39,6 +41,7 @@ namespace com.phoenix.v2 {
         }
         
         [System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Runtime.Serialization.IgnoreDataMemberAttribute()]
         public bool creativeIdSpecified {
             get {
                 return this.creativeIdFieldSpecified;
@@ -48,7 +51,8 @@ namespace com.phoenix.v2 {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=1)]
+        [System.Runtime.Serialization.DataMemberAttribute(Order=1)]
         public long adgroupId {
             get {
                 return this.adgroupIdField;
@@ -59,6 +63,7 @@ namespace com.phoenix.v2 {
         }
         
         [System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Runtime.Serialization.IgnoreDataMemberAttribute()]
         public bool adgroupIdSpecified {
             get {
                 return this.adgroupIdFieldSpecified;
@@ -68,7 +73,8 @@ namespace com.phoenix.v2 {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=2)]
+        [System.Runtime.Serialization.DataMemberAttribute(Order=2)]
         public string title {
             get {
                 return this.titleField;
@@ -78,7 +84,8 @@ namespace com.phoenix.v2 {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=3)]
+        [System.Runtime.Serialization.DataMemberAttribute(Order=3)]
         public string description1 {
             get {
                 return this.description1Field;
@@ -88,7 +95,8 @@ namespace com.phoenix.v2 {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=4)]
+        [System.Runtime.Serialization.DataMemberAttribute(Order=4)]
         public string description2 {
             get {
                 return this.description2Field;
@@ -98,7 +106,8 @@ namespace com.phoenix.v2 {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=5)]
+        [System.Runtime.Serialization.DataMemberAttribute(Order=5)]
         public string pcDestinationUrl {
             get {
                 return this.pcDestinationUrlField;
@@ -108,7 +117,8 @@ namespace com.phoenix.v2 {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=6)]
+        [System.Runtime.Serialization.DataMemberAttribute(Order=6)]
         public string pcDisplayUrl {
             get {
                 return this.pcDisplayUrlField;
@@ -118,7 +128,8 @@ namespace com.phoenix.v2 {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=7)]
+        [System.Runtime.Serialization.DataMemberAttribute(Order=7)]
         public string mobileDestinationUrl {
             get {
                 return this.mobileDestinationUrlField;
@@ -128,7 +139,8 @@ namespace com.phoenix.v2 {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=8)]
+        [System.Runtime.Serialization.DataMemberAttribute(Order=8)]
         public string mobileDisplayUrl {
             get {
                 return this.mobileDisplayUrlField;
@@ -138,7 +150,8 @@ namespace com.phoenix.v2 {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=9)]
+        [System.Runtime.Serialization.DataMemberAttribute(Order=9)]
         public bool pause {
             get {
                 return this.pauseField;
@@ -149,6 +162,7 @@ namespace com.phoenix.v2 {
         }
         
         [System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Runtime.Serialization.IgnoreDataMemberAttribute()]
         public bool pauseSpecified {
             get {
                 return this.pauseFieldSpecified;
@@ -158,7 +172,8 @@ namespace com.phoenix.v2 {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=10)]
+        [System.Runtime.Serialization.DataMemberAttribute(Order=10)]
         public int status {
             get {
                 return this.statusField;
@@ -169,6 +184,7 @@ namespace com.phoenix.v2 {
         }
         
         [System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Runtime.Serialization.IgnoreDataMemberAttribute()]
         public bool statusSpecified {
             get {
                 return this.statusFieldSpecified;
@@ -179,3 +195,5 @@ namespace com.phoenix.v2 {
         }
     }
 }
+
+#pragma warning restore 1591

@@ -1,19 +1,24 @@
+#pragma warning disable 1591
+
 namespace com.phoenix.v2 {
+    using System.Xml.Serialization;
+    using System;
     
     
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.3038")]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="https://api.baidu.com/sem/sms/v2")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="https://api.baidu.com/sem/sms/v3")]
+    [System.Runtime.Serialization.DataContractAttribute()]
     public class Folder {
         
         private long folderIdField;
-        
         private bool folderIdFieldSpecified;
         private string folderNameField;
         
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=0)]
+        [System.Runtime.Serialization.DataMemberAttribute(Order=0)]
         public long folderId {
             get {
                 return this.folderIdField;
@@ -24,6 +29,7 @@ namespace com.phoenix.v2 {
         }
         
         [System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Runtime.Serialization.IgnoreDataMemberAttribute()]
         public bool folderIdSpecified {
             get {
                 return this.folderIdFieldSpecified;
@@ -33,7 +39,8 @@ namespace com.phoenix.v2 {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=1)]
+        [System.Runtime.Serialization.DataMemberAttribute(Order=1)]
         public string folderName {
             get {
                 return this.folderNameField;
@@ -44,3 +51,5 @@ namespace com.phoenix.v2 {
         }
     }
 }
+
+#pragma warning restore 1591

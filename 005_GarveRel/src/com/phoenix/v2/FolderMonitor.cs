@@ -1,19 +1,23 @@
+#pragma warning disable 1591
+
 namespace com.phoenix.v2 {
+    using System.Xml.Serialization;
+    using System;
     
     
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.3038")]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="https://api.baidu.com/sem/sms/v2")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="https://api.baidu.com/sem/sms/v3")]
+    [System.Runtime.Serialization.DataContractAttribute()]
     public class FolderMonitor {
         
         private long folderIdField;
-        
-        private bool folderIdFieldSpecified;
         private Monitor[] monitorsField;
         
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=0)]
+        [System.Runtime.Serialization.DataMemberAttribute(Order=0)]
         public long folderId {
             get {
                 return this.folderIdField;
@@ -23,17 +27,8 @@ namespace com.phoenix.v2 {
             }
         }
         
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool folderIdSpecified {
-            get {
-                return this.folderIdFieldSpecified;
-            }
-            set {
-                this.folderIdFieldSpecified = value;
-            }
-        }
-        
-        [System.Xml.Serialization.XmlElementAttribute("monitors", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("monitors", Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=1)]
+        [System.Runtime.Serialization.DataMemberAttribute(Order=1)]
         public Monitor[] monitors {
             get {
                 return this.monitorsField;
@@ -44,3 +39,5 @@ namespace com.phoenix.v2 {
         }
     }
 }
+
+#pragma warning restore 1591

@@ -13,6 +13,7 @@ namespace com.phoenix.v2 {
     [System.Xml.Serialization.XmlRootAttribute(Namespace="https://api.baidu.com/sem/sms/v3", IsNullable=false)]
     [System.Runtime.Serialization.DataContractAttribute()]
     public class GetAllCampaignIdRequest {
+        
     }
 }
 

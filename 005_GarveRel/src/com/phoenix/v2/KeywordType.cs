@@ -1,36 +1,36 @@
+#pragma warning disable 1591
+
 namespace com.phoenix.v2 {
+    using System.Xml.Serialization;
+    using System;
     
     
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.3038")]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="https://api.baidu.com/sem/sms/v2")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="https://api.baidu.com/sem/sms/v3")]
+    [System.Runtime.Serialization.DataContractAttribute()]
     public class KeywordType {
         
         private long keywordIdField;
-        
         private bool keywordIdFieldSpecified;
         private long adgroupIdField;
-        
         private bool adgroupIdFieldSpecified;
         private string keywordField;
         private double priceField;
-        
         private bool priceFieldSpecified;
         private string pcDestinationUrlField;
         private string mobileDestinationUrlField;
         private int matchTypeField;
-        
         private bool matchTypeFieldSpecified;
         private bool pauseField;
-        
         private bool pauseFieldSpecified;
         private int statusField;
-        
         private bool statusFieldSpecified;
         
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=0)]
+        [System.Runtime.Serialization.DataMemberAttribute(Order=0)]
         public long keywordId {
             get {
                 return this.keywordIdField;
@@ -41,6 +41,7 @@ namespace com.phoenix.v2 {
         }
         
         [System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Runtime.Serialization.IgnoreDataMemberAttribute()]
         public bool keywordIdSpecified {
             get {
                 return this.keywordIdFieldSpecified;
@@ -50,7 +51,8 @@ namespace com.phoenix.v2 {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=1)]
+        [System.Runtime.Serialization.DataMemberAttribute(Order=1)]
         public long adgroupId {
             get {
                 return this.adgroupIdField;
@@ -61,6 +63,7 @@ namespace com.phoenix.v2 {
         }
         
         [System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Runtime.Serialization.IgnoreDataMemberAttribute()]
         public bool adgroupIdSpecified {
             get {
                 return this.adgroupIdFieldSpecified;
@@ -70,7 +73,8 @@ namespace com.phoenix.v2 {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=2)]
+        [System.Runtime.Serialization.DataMemberAttribute(Order=2)]
         public string keyword {
             get {
                 return this.keywordField;
@@ -80,7 +84,8 @@ namespace com.phoenix.v2 {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=3)]
+        [System.Runtime.Serialization.DataMemberAttribute(Order=3)]
         public double price {
             get {
                 return this.priceField;
@@ -91,6 +96,7 @@ namespace com.phoenix.v2 {
         }
         
         [System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Runtime.Serialization.IgnoreDataMemberAttribute()]
         public bool priceSpecified {
             get {
                 return this.priceFieldSpecified;
@@ -100,7 +106,8 @@ namespace com.phoenix.v2 {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=4)]
+        [System.Runtime.Serialization.DataMemberAttribute(Order=4)]
         public string pcDestinationUrl {
             get {
                 return this.pcDestinationUrlField;
@@ -110,7 +117,8 @@ namespace com.phoenix.v2 {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=5)]
+        [System.Runtime.Serialization.DataMemberAttribute(Order=5)]
         public string mobileDestinationUrl {
             get {
                 return this.mobileDestinationUrlField;
@@ -120,7 +128,8 @@ namespace com.phoenix.v2 {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=6)]
+        [System.Runtime.Serialization.DataMemberAttribute(Order=6)]
         public int matchType {
             get {
                 return this.matchTypeField;
@@ -131,6 +140,7 @@ namespace com.phoenix.v2 {
         }
         
         [System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Runtime.Serialization.IgnoreDataMemberAttribute()]
         public bool matchTypeSpecified {
             get {
                 return this.matchTypeFieldSpecified;
@@ -140,7 +150,8 @@ namespace com.phoenix.v2 {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=7)]
+        [System.Runtime.Serialization.DataMemberAttribute(Order=7)]
         public bool pause {
             get {
                 return this.pauseField;
@@ -151,6 +162,7 @@ namespace com.phoenix.v2 {
         }
         
         [System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Runtime.Serialization.IgnoreDataMemberAttribute()]
         public bool pauseSpecified {
             get {
                 return this.pauseFieldSpecified;
@@ -160,7 +172,8 @@ namespace com.phoenix.v2 {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=8)]
+        [System.Runtime.Serialization.DataMemberAttribute(Order=8)]
         public int status {
             get {
                 return this.statusField;
@@ -171,6 +184,7 @@ namespace com.phoenix.v2 {
         }
         
         [System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Runtime.Serialization.IgnoreDataMemberAttribute()]
         public bool statusSpecified {
             get {
                 return this.statusFieldSpecified;
@@ -181,3 +195,5 @@ namespace com.phoenix.v2 {
         }
     }
 }
+
+#pragma warning restore 1591

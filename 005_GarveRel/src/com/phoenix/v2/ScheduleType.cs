@@ -1,24 +1,24 @@
+#pragma warning disable 1591
+
 namespace com.phoenix.v2 {
+    using System.Xml.Serialization;
+    using System;
     
     
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.3038")]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="https://api.baidu.com/sem/sms/v2")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="https://api.baidu.com/sem/sms/v3")]
+    [System.Runtime.Serialization.DataContractAttribute()]
     public class ScheduleType {
         
         private int weekDayField;
-        
-        private bool weekDayFieldSpecified;
         private int startHourField;
-        
-        private bool startHourFieldSpecified;
         private int endHourField;
         
-        private bool endHourFieldSpecified;
-        
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=0)]
+        [System.Runtime.Serialization.DataMemberAttribute(Order=0)]
         public int weekDay {
             get {
                 return this.weekDayField;
@@ -28,17 +28,8 @@ namespace com.phoenix.v2 {
             }
         }
         
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool weekDaySpecified {
-            get {
-                return this.weekDayFieldSpecified;
-            }
-            set {
-                this.weekDayFieldSpecified = value;
-            }
-        }
-        
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=1)]
+        [System.Runtime.Serialization.DataMemberAttribute(Order=1)]
         public int startHour {
             get {
                 return this.startHourField;
@@ -48,17 +39,8 @@ namespace com.phoenix.v2 {
             }
         }
         
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool startHourSpecified {
-            get {
-                return this.startHourFieldSpecified;
-            }
-            set {
-                this.startHourFieldSpecified = value;
-            }
-        }
-        
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=2)]
+        [System.Runtime.Serialization.DataMemberAttribute(Order=2)]
         public int endHour {
             get {
                 return this.endHourField;
@@ -67,15 +49,7 @@ namespace com.phoenix.v2 {
                 this.endHourField = value;
             }
         }
-        
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool endHourSpecified {
-            get {
-                return this.endHourFieldSpecified;
-            }
-            set {
-                this.endHourFieldSpecified = value;
-            }
-        }
     }
 }
+
+#pragma warning restore 1591

@@ -1,21 +1,23 @@
+#pragma warning disable 1591
+
 namespace com.phoenix.v3 {
+    using System.Xml.Serialization;
+    using System;
     
     
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.3038")]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="https://api.baidu.com/sem/sms/v3")]
+    [System.Runtime.Serialization.DataContractAttribute()]
     public class ChangedCampaignIdType {
         
         private long campaignIdField;
-        
-        private bool campaignIdFieldSpecified;
         private int operatorField;
         
-        private bool operatorFieldSpecified;
-        
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=0)]
+        [System.Runtime.Serialization.DataMemberAttribute(Order=0)]
         public long campaignId {
             get {
                 return this.campaignIdField;
@@ -25,17 +27,8 @@ namespace com.phoenix.v3 {
             }
         }
         
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool campaignIdSpecified {
-            get {
-                return this.campaignIdFieldSpecified;
-            }
-            set {
-                this.campaignIdFieldSpecified = value;
-            }
-        }
-        
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=1)]
+        [System.Runtime.Serialization.DataMemberAttribute(Order=1)]
         public int @operator {
             get {
                 return this.operatorField;
@@ -44,15 +37,7 @@ namespace com.phoenix.v3 {
                 this.operatorField = value;
             }
         }
-        
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool operatorSpecified {
-            get {
-                return this.operatorFieldSpecified;
-            }
-            set {
-                this.operatorFieldSpecified = value;
-            }
-        }
     }
 }
+
+#pragma warning restore 1591

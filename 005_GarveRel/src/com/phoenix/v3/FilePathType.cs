@@ -1,11 +1,16 @@
+#pragma warning disable 1591
+
 namespace com.phoenix.v3 {
+    using System.Xml.Serialization;
+    using System;
     
     
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.3038")]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="https://api.baidu.com/sem/sms/v3")]
+    [System.Runtime.Serialization.DataContractAttribute()]
     public class FilePathType {
         
         private string accountFilePathField;
@@ -21,7 +26,8 @@ namespace com.phoenix.v3 {
         private string[] newCreativeFilePathsField;
         private string[] newCreativeFileMd5sField;
         
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=0)]
+        [System.Runtime.Serialization.DataMemberAttribute(Order=0)]
         public string accountFilePath {
             get {
                 return this.accountFilePathField;
@@ -31,7 +37,8 @@ namespace com.phoenix.v3 {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=1)]
+        [System.Runtime.Serialization.DataMemberAttribute(Order=1)]
         public string accountFileMd5 {
             get {
                 return this.accountFileMd5Field;
@@ -41,7 +48,8 @@ namespace com.phoenix.v3 {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=2)]
+        [System.Runtime.Serialization.DataMemberAttribute(Order=2)]
         public string campaignFilePath {
             get {
                 return this.campaignFilePathField;
@@ -51,7 +59,8 @@ namespace com.phoenix.v3 {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=3)]
+        [System.Runtime.Serialization.DataMemberAttribute(Order=3)]
         public string campaignFileMd5 {
             get {
                 return this.campaignFileMd5Field;
@@ -61,7 +70,8 @@ namespace com.phoenix.v3 {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=4)]
+        [System.Runtime.Serialization.DataMemberAttribute(Order=4)]
         public string adgroupFilePath {
             get {
                 return this.adgroupFilePathField;
@@ -71,7 +81,8 @@ namespace com.phoenix.v3 {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=5)]
+        [System.Runtime.Serialization.DataMemberAttribute(Order=5)]
         public string adgroupFileMd5 {
             get {
                 return this.adgroupFileMd5Field;
@@ -81,7 +92,8 @@ namespace com.phoenix.v3 {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=6)]
+        [System.Runtime.Serialization.DataMemberAttribute(Order=6)]
         public string keywordFilePath {
             get {
                 return this.keywordFilePathField;
@@ -91,7 +103,8 @@ namespace com.phoenix.v3 {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=7)]
+        [System.Runtime.Serialization.DataMemberAttribute(Order=7)]
         public string keywordFileMd5 {
             get {
                 return this.keywordFileMd5Field;
@@ -101,7 +114,8 @@ namespace com.phoenix.v3 {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=8)]
+        [System.Runtime.Serialization.DataMemberAttribute(Order=8)]
         public string creativeFilePath {
             get {
                 return this.creativeFilePathField;
@@ -111,7 +125,8 @@ namespace com.phoenix.v3 {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=9)]
+        [System.Runtime.Serialization.DataMemberAttribute(Order=9)]
         public string creativeFileMd5 {
             get {
                 return this.creativeFileMd5Field;
@@ -121,7 +136,8 @@ namespace com.phoenix.v3 {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("newCreativeFilePaths", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("newCreativeFilePaths", Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=10)]
+        [System.Runtime.Serialization.DataMemberAttribute(Order=10)]
         public string[] newCreativeFilePaths {
             get {
                 return this.newCreativeFilePathsField;
@@ -131,7 +147,8 @@ namespace com.phoenix.v3 {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("newCreativeFileMd5s", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("newCreativeFileMd5s", Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=11)]
+        [System.Runtime.Serialization.DataMemberAttribute(Order=11)]
         public string[] newCreativeFileMd5s {
             get {
                 return this.newCreativeFileMd5sField;
@@ -142,3 +159,5 @@ namespace com.phoenix.v3 {
         }
     }
 }
+
+#pragma warning restore 1591

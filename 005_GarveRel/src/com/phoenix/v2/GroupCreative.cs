@@ -1,0 +1,43 @@
+#pragma warning disable 1591
+
+namespace com.phoenix.v2 {
+    using System.Xml.Serialization;
+    using System;
+    
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="https://api.baidu.com/sem/sms/v3")]
+    [System.Runtime.Serialization.DataContractAttribute()]
+    public class GroupCreative {
+        
+        private long adgroupIdField;
+        private CreativeType[] creativeTypesField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=0)]
+        [System.Runtime.Serialization.DataMemberAttribute(Order=0)]
+        public long adgroupId {
+            get {
+                return this.adgroupIdField;
+            }
+            set {
+                this.adgroupIdField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute("creativeTypes", Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=1)]
+        [System.Runtime.Serialization.DataMemberAttribute(Order=1)]
+        public CreativeType[] creativeTypes {
+            get {
+                return this.creativeTypesField;
+            }
+            set {
+                this.creativeTypesField = value;
+            }
+        }
+    }
+}
+
+#pragma warning restore 1591
