@@ -1039,7 +1039,7 @@ namespace GarveRel.PhoenixManagementObjects
 		{
 			get
             {
-                return PhoenixAdStatus.Removed == this.ServerStatus;
+                return SEMObjectServerStatus.Deleted == this.ServerStatus;
 			}
 		}
 

@@ -735,8 +735,8 @@ namespace GarveRel.PhoenixManagementObjects
         {
             get
             {
-                // A group counts as deleted on the server whenever its server status is Specified.
-                return ServerStatus == SEMObjectServerStatus.Specified;
+                // A group counts as deleted on the server when its server status is Deleted.
+                return ServerStatus == SEMObjectServerStatus.Deleted;
             }
         }
               

@@ -671,7 +671,7 @@ namespace GarveRel.PhoenixManagementObjects
             return base.GetPropertyName(property);
         }
 
-        public override bool IsServerDeleted { get { return SEMObjectServerStatus.ServerDeleted == this.ServerStatus; } }
+        public override bool IsServerDeleted { get { return SEMObjectServerStatus.Deleted == this.ServerStatus; } }
 
         public override SEMObjectStatus LocalStatus
         {

@@ -1145,7 +1145,7 @@ namespace GarveRel.PhoenixManagementObjects
         {
             get
             {
-                return SEMObjectServerStatus.ServerDeleted == this.ServerStatus;
+                return SEMObjectServerStatus.Deleted == this.ServerStatus;
             }
         }
 
