@@ -11,6 +11,22 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
     public static class NewDRAPIRequestUtil
     {
         /// <summary>
+        /// A failing call is tried again as CommonUtil.DoFunctionCall does by default.
+        /// </summary>
+        public static K DoRequest<T, K>(ProductService pService, PhoenixAccount account, string serviceName, string methodName, T request)
+        {
+            string parameterJSON = JSONUtil.Serialize(request);
+            string response = CommonUtil.DoFunctionCall(() =>
+            {
+                return pService.api(serviceName, methodName, parameterJSON);
+            });
+
+            ErrorUtil.CheckResHeaderAndThrow(new SEMObjectBase[] { account }, pService.ResHeaderValue);
+
+            return (K)JSONUtil.DeSerialize(response, typeof(K));
+        }
+
+        /// <summary>
         /// needRetry and retryTimes say how often a failing call is tried again
         /// (CommonUtil.DoFunctionCall).
         /// </summary>
