@@ -1,5 +1,6 @@
 using System;
 using System.Text;
+using System.Text.RegularExpressions;
 
 namespace GarveRel.PhoenixManagementObjects
 {
@@ -135,6 +136,40 @@ namespace GarveRel.PhoenixManagementObjects
                 length += charLength;
             }
             return result.ToString();
+        }
+        /// <summary>
+        /// Each keyword wildcard "{keyword:default}" replaced by prefix + default + suffix, e.g.
+        /// to underline the default text in a preview; ignoreCase lets the keyword mark match in
+        /// any case.
+        /// </summary>
+        public static string ReplaceWildcard(string value, string prefix, string suffix, bool ignoreCase)
+        {
+            if (string.IsNullOrEmpty(value))
+            {
+                return value;
+            }
+            string pattern = @"\{" + Regex.Escape(SR.DefaultKeyword) + @"\:(.*?)\}";
+            RegexOptions options = ignoreCase ? RegexOptions.IgnoreCase : RegexOptions.None;
+            return Regex.Replace(value, pattern, m => prefix + m.Groups[1].Value + suffix, options);
+        }
+
+        /// <summary>
+        /// Cuts the second line (after the line-break mark) to maxLength bytes; text without a
+        /// mark is returned as it is.
+        /// </summary>
+        public static string GetLimitSecondLineString(string value, int maxLength)
+        {
+            if (string.IsNullOrEmpty(value))
+            {
+                return value;
+            }
+            int mark = value.IndexOf(EnterMark, StringComparison.Ordinal);
+            if (mark < 0)
+            {
+                return value;
+            }
+            int second = mark + EnterMark.Length;
+            return value.Substring(0, second) + GetSuitSizeSubString(value.Substring(second), maxLength);
         }
     }
 }
