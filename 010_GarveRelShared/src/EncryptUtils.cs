@@ -5,11 +5,33 @@ namespace GarveRel.Shared
     using System.Text;
 
     /// <summary>
-    /// Symmetric encryption of text files the program keeps (for example the plugin config):
-    /// the UTF-8 bytes of the text go through the given algorithm's key and IV.
+    /// Hashing of passwords for local storage, and symmetric encryption of text files the program
+    /// keeps (for example the plugin config): the UTF-8 bytes of the text go through the given
+    /// algorithm's key and IV.
     /// </summary>
     public static class EncryptUtils
     {
+        /// <summary>
+        /// The MD5 hash of value (UTF-8) as lower-case hex; null for null.
+        /// </summary>
+        public static string GetHash(string value)
+        {
+            if (value == null)
+            {
+                return null;
+            }
+            using (MD5 md5 = MD5.Create())
+            {
+                byte[] hash = md5.ComputeHash(Encoding.UTF8.GetBytes(value));
+                StringBuilder text = new StringBuilder(hash.Length * 2);
+                foreach (byte b in hash)
+                {
+                    text.Append(b.ToString("x2"));
+                }
+                return text.ToString();
+            }
+        }
+
         /// <summary>
         /// Encrypts a text.
         /// </summary>
