@@ -2851,6 +2851,16 @@ namespace GarveRel.Search.AdManagement
             get { return Keys_SR.GetString("Offer_Suggestion_When_Version_Updated"); }
         }
 
+        internal static string ParentCreator_CreateParent(object arg0)
+        {
+            return Keys_SR.GetString("ParentCreator_CreateParent", arg0);
+        }
+
+        internal static string ParentCreator_NoParent(object arg0)
+        {
+            return Keys_SR.GetString("ParentCreator_NoParent", arg0);
+        }
+
         internal static string PerformanceDownload
         {
             get { return Keys_SR.GetString("PerformanceDownload"); }
