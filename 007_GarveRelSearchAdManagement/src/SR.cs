@@ -6,6 +6,21 @@ namespace GarveRel.Search.AdManagement
     /// </summary>
     internal partial class SR
     {
+        internal static string AboutBox_Copyright
+        {
+            get { return Keys_SR.GetString("AboutBox_Copyright"); }
+        }
+
+        internal static string AboutBox_ProductName
+        {
+            get { return Keys_SR.GetString("AboutBox_ProductName"); }
+        }
+
+        internal static string AboutBox_Version(object arg0, object arg1)
+        {
+            return Keys_SR.GetString("AboutBox_Version", arg0, arg1);
+        }
+
         internal static string AccountBackup
         {
             get { return Keys_SR.GetString("AccountBackup"); }
@@ -3561,6 +3576,31 @@ namespace GarveRel.Search.AdManagement
             return Keys_SR.GetString("ServerSyncingMessage2", arg0, arg1);
         }
 
+        internal static string SettingDialog_Common
+        {
+            get { return Keys_SR.GetString("SettingDialog_Common"); }
+        }
+
+        internal static string SettingDialog_LocalReport
+        {
+            get { return Keys_SR.GetString("SettingDialog_LocalReport"); }
+        }
+
+        internal static string SettingDialog_NeedRestart
+        {
+            get { return Keys_SR.GetString("SettingDialog_NeedRestart"); }
+        }
+
+        internal static string SettingDialog_NotifyOnClose
+        {
+            get { return Keys_SR.GetString("SettingDialog_NotifyOnClose"); }
+        }
+
+        internal static string SettingDialog_Title
+        {
+            get { return Keys_SR.GetString("SettingDialog_Title"); }
+        }
+
         internal static string StatisticsViewText(object arg0)
         {
             return Keys_SR.GetString("StatisticsViewText", arg0);
@@ -3619,6 +3659,36 @@ namespace GarveRel.Search.AdManagement
         internal static string TitleWarning
         {
             get { return Keys_SR.GetString("TitleWarning"); }
+        }
+
+        internal static string TrayDialog_Exit
+        {
+            get { return Keys_SR.GetString("TrayDialog_Exit"); }
+        }
+
+        internal static string TrayDialog_Message
+        {
+            get { return Keys_SR.GetString("TrayDialog_Message"); }
+        }
+
+        internal static string TrayDialog_MinimizeToTray
+        {
+            get { return Keys_SR.GetString("TrayDialog_MinimizeToTray"); }
+        }
+
+        internal static string TrayDialog_NeverNotify
+        {
+            get { return Keys_SR.GetString("TrayDialog_NeverNotify"); }
+        }
+
+        internal static string TrayDialog_OK
+        {
+            get { return Keys_SR.GetString("TrayDialog_OK"); }
+        }
+
+        internal static string TrayDialog_Title
+        {
+            get { return Keys_SR.GetString("TrayDialog_Title"); }
         }
 
         internal static string Tray_Editor_Exit
@@ -3941,6 +4011,21 @@ namespace GarveRel.Search.AdManagement
             get { return Keys_SR.GetString("Update"); }
         }
 
+        internal static string UpdateInfoDialog_Close
+        {
+            get { return Keys_SR.GetString("UpdateInfoDialog_Close"); }
+        }
+
+        internal static string UpdateInfoDialog_Later
+        {
+            get { return Keys_SR.GetString("UpdateInfoDialog_Later"); }
+        }
+
+        internal static string UpdateInfoDialog_UpdateNow
+        {
+            get { return Keys_SR.GetString("UpdateInfoDialog_UpdateNow"); }
+        }
+
         internal static string Update_AlreadyRun
         {
             get { return Keys_SR.GetString("Update_AlreadyRun"); }
@@ -4204,6 +4289,11 @@ namespace GarveRel.Search.AdManagement
         internal static string Uploading
         {
             get { return Keys_SR.GetString("Uploading"); }
+        }
+
+        internal static string UserAgreementDialog_Text
+        {
+            get { return Keys_SR.GetString("UserAgreementDialog_Text"); }
         }
 
         internal static string Validation_Lenth(object arg0)
