@@ -27,7 +27,7 @@ using System.Collections.Generic;
 
 namespace GarveRel.Search.AdManagement
 {
-    public class BeidouMainTabPanel : EditorControl.MainEditorPanel
+    public class BeidouMainTabPanel : MainEditorPanel
     {
         #region 测量常量
         private const int NEWS_HEIGHT = 28;
