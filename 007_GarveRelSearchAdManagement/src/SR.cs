@@ -726,6 +726,31 @@ namespace GarveRel.Search.AdManagement
             get { return Keys_SR.GetString("ColumnFilter_Signal_Comma"); }
         }
 
+        internal static string ConfirmChange_Confirm
+        {
+            get { return Keys_SR.GetString("ConfirmChange_Confirm"); }
+        }
+
+        internal static string ConfirmChange_Message
+        {
+            get { return Keys_SR.GetString("ConfirmChange_Message"); }
+        }
+
+        internal static string ConfirmChange_ShowDownloaded
+        {
+            get { return Keys_SR.GetString("ConfirmChange_ShowDownloaded"); }
+        }
+
+        internal static string ConfirmChange_ShowModified
+        {
+            get { return Keys_SR.GetString("ConfirmChange_ShowModified"); }
+        }
+
+        internal static string ConfirmChange_ShowNew
+        {
+            get { return Keys_SR.GetString("ConfirmChange_ShowNew"); }
+        }
+
         internal static string CreateFileError(object arg0)
         {
             return Keys_SR.GetString("CreateFileError", arg0);
