@@ -37,7 +37,7 @@ using GarveRel.Search.Presentation;
 using GarveRel.Shared;
 using GarveRel.Shared.ConfigManage;
 using GarveRel.Shared.CultureChanger;
-using GarveRel.Shared.TaskRunner;
+using static GarveRel.Shared.TaskRunner;
 using GarveRel.Shared.TraceManage;
 using GarveRel.Shared.TraceManage.Operations;
 using GarveRel.Shared.GlobalMessage;

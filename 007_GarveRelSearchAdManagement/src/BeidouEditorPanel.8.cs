@@ -26,7 +26,7 @@ using GarveRel.Search.Presentation.Controls;
 using GarveRel.Search.AdManagement.Controls.Beidou;
 using GarveRel.Search.AdManagement.Import.BeidouWizard;
 using GarveRel.Shared.Task;
-using GarveRel.Shared.TaskRunner;
+using static GarveRel.Shared.TaskRunner;
 using GarveRel.SEMObjects.Design.Costliness;
 
 namespace GarveRel.Search.AdManagement

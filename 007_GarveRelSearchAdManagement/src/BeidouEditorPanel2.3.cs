@@ -34,7 +34,7 @@ using GarveRel.SEMObjects.Design;
 using GarveRel.Shared;
 using GarveRel.Shared.CultureChanger;
 using GarveRel.Shared.HostAvlUtil;
-using GarveRel.Shared.TaskRunner;
+using static GarveRel.Shared.TaskRunner;
 using GarveRel.Shared.TraceManage;
 using System;
 using System.Collections.Generic;

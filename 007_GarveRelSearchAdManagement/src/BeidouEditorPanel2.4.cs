@@ -23,7 +23,6 @@ using GarveRel.Beidou;
 using GarveRel.Beidou.Design.BeidouRightPanel;
 using GarveRel.Beidou.Design;
 using GarveRel.Beidou.Design.BeidouUI;
-using ShellInteractive;
 namespace GarveRel.Search.AdManagement
 {
     /**

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using GarveRel.SEMObjectManagement.SEMOnlineManager;
+using static GarveRel.SEMObjectManagement.SEMOnlineManager;
 using GarveRel.Shared;
 using GarveRel.Search.Presentation.Controls;
 

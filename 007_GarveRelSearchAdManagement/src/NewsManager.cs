@@ -6,7 +6,7 @@ using GarveRel.Shared;
 using GarveRel.SEMObjectManagement;
 using GarveRel.SEMObjects;
 using GarveRel.DataAccess;
-using GarveRel.PhoenixManagementObjects.PhoenixOnlineService;
+using static GarveRel.PhoenixManagementObjects.PhoenixOnlineService;
 using GarveRel.Shared.SageInformationCenter;
 using System.ComponentModel;
 

@@ -16,7 +16,7 @@ using GarveRel.PhoenixManagementObjects.AO.Offline;
 using GarveRel.PhoenixManagementObjects.Design;
 using GarveRel.PhoenixManagementObjects.Design.AO;
 using GarveRel.PhoenixManagementObjects.Design.AO.EOS;
-using GarveRel.PhoenixManagementObjects.PhoenixOnlineService;
+using static GarveRel.PhoenixManagementObjects.PhoenixOnlineService;
 using GarveRel.SEMObjectManagement;
 using GarveRel.SEMObjectManagement.AO;
 using GarveRel.SEMObjectManagement.AO.Monitor;

@@ -2,19 +2,14 @@ namespace GarveRel.Search.AdManagement
 {
     using Controls;
     using Controls.ObjectTree;
-    using EditorControl;
     using EditorPanel;
     using Filter;
-    using Infrastructures;
     using Performance;
     using RibbonPhoenix;
     using SEMObjectManagement;
     using SEMObjectManagement.AO;
-    using SEMObjectManagement.Algorithms;
-    using SEMObjectManagement.CommandService;
     using SEMObjectManagement.Dashboard;
     using SEMObjectManagement.MobilePhoenix;
-    using SEMObjectManagement.PerformanceManagement;
     using SEMObjects;
     using SEMObjects.Design;
     using Shared;
@@ -24,7 +19,6 @@ namespace GarveRel.Search.AdManagement
     using System.Drawing;
     using System.Linq;
     using System.Windows.Forms;
-    using SEMObjects.DogFood.LocalLexiconManagement;
     using PhoenixManagementObjects;
     using PhoenixManagementObjects.Design;
     using PhoenixManagementObjects.GeoTarget;
@@ -32,7 +26,6 @@ namespace GarveRel.Search.AdManagement
     using Presentation.Controls;
     using Presentation.EditorControl;
     using PluginManagement;
-    using PluginInterface;
 
     public partial class PhoenixEditorPanel : MainEditorPanel
     {

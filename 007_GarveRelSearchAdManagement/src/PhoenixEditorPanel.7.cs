@@ -24,7 +24,7 @@ using GarveRel.SEMObjects.Design.Performance;
 using GarveRel.Shared;
 using GarveRel.Shared.ConfigManage;
 using GarveRel.Shared.CultureChanger;
-using GarveRel.Shared.TaskRunner;
+using static GarveRel.Shared.TaskRunner;
 using GarveRel.Shared.TraceManage;
 using System;
 using System.Collections.Generic;

@@ -17,7 +17,7 @@ using GarveRel.Search.Interface;
 using GarveRel.Beidou.Design;
 using GarveRel.Beidou.Entity;
 using GarveRel.Beidou.OnlineService.Manager;
-using GarveRel.Shared.TaskRunner;
+using static GarveRel.Shared.TaskRunner;
 using System.Threading;
 using GarveRel.Search.Presentation.Controls;
 using GarveRel.SEMObjectManagement.Dashboard;
@@ -27,7 +27,7 @@ using GarveRel.Shared;
 using GarveRel.Shared.ConfigManage;
 using GarveRel.Shared.LanguageManage;
 using GarveRel.Shared.TraceManage;
-using GarveRel.SEMObjectManagement.SEMOnlineManager;
+using static GarveRel.SEMObjectManagement.SEMOnlineManager;
 using System.Globalization;
 using System.Windows.Forms;
 
