@@ -1,25 +1,18 @@
-using System;
 using System.Windows.Forms;
 
 namespace GarveRel.Shared.TraceControl
 {
     /// <summary>
-    /// A drop-down tool strip button that records each click in the command sequence of TraceUtils
-    /// under its trace name ("Owner->button").
+    /// A drop-down tool strip button that carries a trace name, "class->field", by which click
+    /// tracing identifies it (as TraceToolStripButton does for buttons).
     /// </summary>
     public class TraceToolStripDropDownButton : ToolStripDropDownButton
     {
-        private readonly string _traceName;
-
         public TraceToolStripDropDownButton(string traceName)
         {
-            _traceName = traceName;
+            this.TraceName = traceName;
         }
 
-        protected override void OnClick(EventArgs e)
-        {
-            TraceClick.Trace(_traceName);
-            base.OnClick(e);
-        }
+        public string TraceName { get; private set; }
     }
 }

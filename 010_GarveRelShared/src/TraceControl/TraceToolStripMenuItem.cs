@@ -1,18 +1,15 @@
-using System;
 using System.Drawing;
 using System.Windows.Forms;
 
 namespace GarveRel.Shared.TraceControl
 {
     /// <summary>
-    /// A menu item that records each click in the command sequence of TraceUtils. Its trace name
-    /// reads "Owner->item" (e.g. "QuickEditor.Beidou->menuItemBeidouAddCampaign"): the part before
-    /// "->" is passed as the type name, the part after it as the property name.
+    /// A menu item that carries a trace name, "class->field", by which click tracing identifies
+    /// it (as TraceToolStripButton does for buttons). Created without a name, it carries an empty
+    /// one.
     /// </summary>
     public class TraceToolStripMenuItem : ToolStripMenuItem
     {
-        private readonly string _traceName;
-
         public TraceToolStripMenuItem()
             : this(string.Empty)
         {
@@ -20,25 +17,21 @@ namespace GarveRel.Shared.TraceControl
 
         public TraceToolStripMenuItem(string traceName)
         {
-            _traceName = traceName;
+            this.TraceName = traceName;
         }
 
         public TraceToolStripMenuItem(string traceName, string text)
             : base(text)
         {
-            _traceName = traceName;
+            this.TraceName = traceName;
         }
 
         public TraceToolStripMenuItem(string traceName, string text, Image image)
             : base(text, image)
         {
-            _traceName = traceName;
+            this.TraceName = traceName;
         }
 
-        protected override void OnClick(EventArgs e)
-        {
-            TraceClick.Trace(_traceName);
-            base.OnClick(e);
-        }
+        public string TraceName { get; private set; }
     }
 }
