@@ -2,9 +2,11 @@ using System;
 using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
+using GarveRel.Search.AdManagement;
 using GarveRel.Search.AdManagement.Controls;
 using GarveRel.Search.AdManagement.Startup.Idle;
 using GarveRel.Search.Presentation.Controls;
+using GarveRel.SEMObjects.Design.Performance;
 using Xunit;
 
 namespace GarveRel.Tests
@@ -135,6 +137,26 @@ namespace GarveRel.Tests
                 cell.Value = false;
                 Assert.Equal(false, cell.Value);
             }
+        }
+
+        [Fact]
+        public void ConfirmBarLinksFilterTheRecentDownloadAndConfirmTheChanges()
+        {
+            var bar = PhoenixConfirmChangeControl.Instance;
+            var kinds = new System.Collections.Generic.List<DownloadRecentType>();
+            int confirmed = 0;
+            bar.Filter += kinds.Add;
+            bar.ConfirmChanged += (s, e) => confirmed++;
+            MethodInfo click = typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.Instance | BindingFlags.NonPublic);
+            foreach (Control child in bar.Controls[0].Controls)
+            {
+                if (child is LinkLabel)
+                {
+                    click.Invoke(child, new object[] { new LinkLabelLinkClickedEventArgs(null) });
+                }
+            }
+            Assert.Equal(new[] { DownloadRecentType.New, DownloadRecentType.Success, DownloadRecentType.Modified }, kinds.ToArray());
+            Assert.Equal(1, confirmed);
         }
     }
 }
