@@ -58,5 +58,24 @@ namespace GarveRel.Search.Presentation.Ribbon
         /// Text colour for a group once it has been shrunk.
         /// </summary>
         GroupBottomTextShrunkenColor,
+
+        // Beidou ribbon: the hint bar border, menu commands and groups, buttons and the quick
+        // access bar (set by BeidouRibbonThemeUtility)
+        HintBarBkBorder,
+        MenuCommandMouseOverFill1,
+        MenuCommandMouseOverFill2,
+        MenuCommandMouseOverBorder,
+        MenuCommandTextNormal,
+        MenuGroupFill,
+        MenuGroupBorder,
+        ButtonMouseOverFill,
+        ButtonMouseDownFill,
+        ButtonCheckedFill,
+        ButtonEditChecked,
+        QuickAccessClickFill,
+        QuickAccessClickBorder,
+        QuickAccessMouseDownFill,
+        QuickAccessSplitFill,
+        QuickAccessSplitBorder,
 	}
 }

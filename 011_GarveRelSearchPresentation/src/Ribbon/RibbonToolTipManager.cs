@@ -50,9 +50,10 @@ namespace GarveRel.Search.Presentation.Ribbon
                 _toolTip = new ToolTip();
             }
             string text;
-            if (info.ToolTipType == RibbonToolTipType.RibbonToolTip)
+            if (info.ToolTipType != RibbonToolTipType.NormalToolTip)
             {
-                // The ribbon tooltip shows the title as a heading above the description.
+                // A ribbon tooltip (of any ribbon) shows the title as a heading above the
+                // description.
                 _toolTip.ToolTipTitle = info.Title ?? string.Empty;
                 text = info.Description ?? string.Empty;
             }

@@ -5,5 +5,13 @@ namespace GarveRel.Search.Presentation.Ribbon
 	{
 		NormalToolTip,
 		RibbonToolTip,
+		/// <summary>
+		/// Ribbon tooltips of the search editor's commands (Phoenix ribbon).
+		/// </summary>
+		Action,
+		/// <summary>
+		/// Ribbon tooltips of the Beidou ribbon's commands.
+		/// </summary>
+		Money,
 	}
 }
