@@ -1,0 +1,28 @@
+using System.Globalization;
+using System.Windows.Forms;
+
+namespace GarveRel.Shared.LanguageManage
+{
+    /// <summary>
+    /// The editor's interface language: the appSettings key of the language the user starts in,
+    /// and switching the running editor to another language.
+    /// </summary>
+    public static class LanguageUtil
+    {
+        /// <summary>
+        /// appSettings key of the culture name (e.g. "zh-CN", "en-US") the editor starts in; with
+        /// none, the system's culture decides.
+        /// </summary>
+        public const string EDITOR_USER_CULTURE = "EditorUserCulture";
+
+        /// <summary>
+        /// Switches the running editor to the culture: new threads and the open windows (through
+        /// the culture changer's cultureChanged subscribers) take its texts.
+        /// </summary>
+        public static void ApplyCulture(CultureInfo cultureInfo)
+        {
+            Application.CurrentCulture = cultureInfo;
+            CultureChanger.CultureChanger.Instance.ApplyCulture(cultureInfo);
+        }
+    }
+}
