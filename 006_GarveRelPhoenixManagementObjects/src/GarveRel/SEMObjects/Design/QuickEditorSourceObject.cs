@@ -59,10 +59,33 @@ namespace GarveRel.SEMObjects.Design
             get { return currentParent != null && SEMObjectDesignUtils.IsLocked(currentParent); }
         }
 
+        private SEMViewMode currentViewMode;
+
         /// <summary>
-        /// View the editor shows the objects in.
+        /// Raised when CurrentViewMode changes to another mode.
         /// </summary>
-        public SEMViewMode CurrentViewMode { get; set; }
+        public event EventHandler<ViewModeArgs> ViewModeSwitched;
+
+        /// <summary>
+        /// View the editor shows the objects in; a change raises ViewModeSwitched.
+        /// </summary>
+        public SEMViewMode CurrentViewMode
+        {
+            get { return currentViewMode; }
+            set
+            {
+                if (currentViewMode == value)
+                {
+                    return;
+                }
+                currentViewMode = value;
+                EventHandler<ViewModeArgs> handler = ViewModeSwitched;
+                if (handler != null)
+                {
+                    handler(this, new ViewModeArgs(value));
+                }
+            }
+        }
 
         /// <summary>
         /// Filter applied to the listed objects (null: none).
