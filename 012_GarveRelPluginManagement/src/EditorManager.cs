@@ -151,7 +151,7 @@ namespace GarveRel.PluginManagement
         {
             List<PhoenixOrderItem> keywords = null;
 
-            var objs = GetChildren(adGroupId, SEMObjectDetailType.PhoenixAdGroup, SEMObjectDetailType.PhoenixOrderItem, includePerf, startDate, endDate);
+            var objs = GetChildren(adGroupId, SEMObjectDetailType.PhoenixAdGroup, SEMObjectDetailType.PhoenixKeyword, includePerf, startDate, endDate);
             if (objs != null)
             {
                 keywords = objs.ConvertAll(item => item as PhoenixOrderItem);
@@ -197,12 +197,12 @@ namespace GarveRel.PluginManagement
                 {
                     // Paging arguments 0 and -1 are passed to GetObjects; performance covers both
                     // search and content distribution between startDate and endDate.
-                    var result = SEMObjectManagementManager.Manager.GetObjects(container, 0, -1, new SEMObjectFilter(null, childType), DistributionTypes.SEARCH | DistributionTypes.CONTENT, startDate, endDate);
+                    var result = SEMObjectManagementManager.Manager.GetObjects(container, 0, -1, new SEMObjectFilter(null, childType), DistributionTypes.Search | DistributionTypes.Union, startDate, endDate);
                     objs = result.Result.ToList();
                 }
                 else
                 {
-                    objs = SEMObjectManagementManager.Manager.GetChildObjects(container, childType);
+                    objs = SEMObjectManagementManager.Manager.GetChildObjects(container, childType, null);
                 }
 
                 return objs;
@@ -501,7 +501,7 @@ namespace GarveRel.PluginManagement
                             case SEMObjectDetailType.PhoenixAd:
                                 obj = PhoenixObjectUtils.CreateAd();
                                 break;
-                            case SEMObjectDetailType.PhoenixOrderItem:
+                            case SEMObjectDetailType.PhoenixKeyword:
                                 obj = PhoenixObjectUtils.CreateKeyword();
                                 break;
                             default:

@@ -12,6 +12,8 @@ namespace GarveRel.Search.Presentation.EditorControl
         private string _text;
         private bool _bTextChanged;
         private StringFormat _strFmt;
+        private Rectangle _area;
+        private Color _textColor = Color.Black;
 
         public OneLineText()
         {
@@ -32,6 +34,25 @@ namespace GarveRel.Search.Presentation.EditorControl
                     _bTextChanged = true;
                 }
             }
+        }
+
+        /// <summary>
+        /// Colour used by Draw(Graphics, Font).
+        /// </summary>
+        public Color TextColor
+        {
+            get { return _textColor; }
+            set { _textColor = value; }
+        }
+
+        /// <summary>
+        /// Where Draw(Graphics, Font) draws; set by the layout container (AdjustPosition) or
+        /// directly.
+        /// </summary>
+        public Rectangle Area
+        {
+            get { return _area; }
+            set { _area = value; }
         }
 
         public Size GetHintSize()
@@ -72,12 +93,24 @@ namespace GarveRel.Search.Presentation.EditorControl
             g.DrawString(_text, font, brush, new Rectangle(x, y, _size.Width, _size.Height), _strFmt);
         }
 
+        /// <summary>
+        /// Draws the text in its own colour in the area given by the last layout.
+        /// </summary>
+        public void Draw(Graphics g, Font font)
+        {
+            using (Brush brush = new SolidBrush(_textColor))
+            {
+                Draw(g, font, brush, _area);
+            }
+        }
+
         void ILayout.AdjustSize()
         {
         }
 
         void ILayout.AdjustPosition(Rectangle rectArea)
         {
+            _area = rectArea;
         }
     }
 }
