@@ -73,29 +73,29 @@ namespace GarveRel.Beidou
                     return "未知报告";
                 switch (condition.PerformanceType)
                 {
-                    case SEMObjectPerformanceType.BeidouAccount:
+                    case SEMObjectPerformanceType.PerfBeidouAccount:
                         return "账户报告";
-                    case SEMObjectPerformanceType.BeidouCreative:
+                    case SEMObjectPerformanceType.PerfBeidouAd:
                         return "创意报告";
-                    case SEMObjectPerformanceType.BeidouPlanGroup:
+                    case SEMObjectPerformanceType.PerfBeidouAdGroup:
                         return "推广组报告";
-                    case SEMObjectPerformanceType.BeidouPlan:
+                    case SEMObjectPerformanceType.PerfBeidouCampaign:
                         return "推广计划报告";
-                    case SEMObjectPerformanceType.BeidouSite:
+                    case SEMObjectPerformanceType.PerfBeidouSite:
                         return "有展现网站报告";
-                    case SEMObjectPerformanceType.BeidouGender:
+                    case SEMObjectPerformanceType.PerfBeidouGender:
                         return "性别报告";
-                    case SEMObjectPerformanceType.BeidouInterestCombination:
+                    case SEMObjectPerformanceType.PerfBeidouGroupPack:
                         return "受众组合报告";
-                    case SEMObjectPerformanceType.BeidouInterest:
+                    case SEMObjectPerformanceType.PerfBeidouInterest:
                         return "有展现兴趣报告";
-                    case SEMObjectPerformanceType.BeidouKeyword:
+                    case SEMObjectPerformanceType.PerfBeidouKeyword:
                         return "关键词报告";
-                    case SEMObjectPerformanceType.BeidouKeywordCombination:
+                    case SEMObjectPerformanceType.PerfBeidouKeywordPack:
                         return "关键词组合报告";
-                    case SEMObjectPerformanceType.BeidouArea:
+                    case SEMObjectPerformanceType.PerfBeidouRegion:
                         return "地域报告";
-                    case SEMObjectPerformanceType.BeidouTrade:
+                    case SEMObjectPerformanceType.PerfBeidouTrade:
                         return "行业报告";
                     default:
                         return "未知报告";
@@ -124,7 +124,7 @@ namespace GarveRel.Beidou
             downloadService = GarveRel.Beidou.OnlineService.Manager.BeidouOnlineService.OnlineService.CreateReportService(iCondition.Account);
 
             //Initialize DetailWorkBase.Result
-            this.Result = new ReportResult((this.iCondition as BeidouDetailWorkCondition).PerformanceType, DistributionTypes.Baidu);
+            this.Result = new ReportResult((this.iCondition as BeidouDetailWorkCondition).PerformanceType, DistributionTypes.Union);
         }
 
         /// <summary>
@@ -159,47 +159,47 @@ namespace GarveRel.Beidou
                 return string.Empty;
             switch (contidion.PerformanceType)
             {
-                case SEMObjectPerformanceType.BeidouAccount:
+                case SEMObjectPerformanceType.PerfBeidouAccount:
                     reportRequestType.reportType = 1;
                     break;
-                case SEMObjectPerformanceType.BeidouCreative:
+                case SEMObjectPerformanceType.PerfBeidouAd:
                     reportRequestType.reportType = 4;
                     break;
-                case SEMObjectPerformanceType.BeidouPlanGroup:
+                case SEMObjectPerformanceType.PerfBeidouAdGroup:
                     reportRequestType.reportType = 3;
                     break;
-                case SEMObjectPerformanceType.BeidouPlan:
+                case SEMObjectPerformanceType.PerfBeidouCampaign:
                     reportRequestType.reportType = 2;
                     break;
-                case SEMObjectPerformanceType.BeidouSite:
+                case SEMObjectPerformanceType.PerfBeidouSite:
                     reportRequestType.reportType = 7;
                     break;
-                case SEMObjectPerformanceType.BeidouGender:
+                case SEMObjectPerformanceType.PerfBeidouGender:
                     reportRequestType.reportType = 12;
                     break;
-                case SEMObjectPerformanceType.BeidouInterestCombination:
+                case SEMObjectPerformanceType.PerfBeidouGroupPack:
                     reportRequestType.reportType = 9;
                     break;
-                case SEMObjectPerformanceType.BeidouInterest:
+                case SEMObjectPerformanceType.PerfBeidouInterest:
                     reportRequestType.reportType = 8;
                     break;
-                case SEMObjectPerformanceType.BeidouKeyword:
+                case SEMObjectPerformanceType.PerfBeidouKeyword:
                     reportRequestType.reportType = 5;
                     break;
-                case SEMObjectPerformanceType.BeidouKeywordCombination:
+                case SEMObjectPerformanceType.PerfBeidouKeywordPack:
                     reportRequestType.reportType = 10;
                     break;
-                case SEMObjectPerformanceType.BeidouArea:
+                case SEMObjectPerformanceType.PerfBeidouRegion:
                     reportRequestType.reportType = 11;
                     break;
-                case SEMObjectPerformanceType.BeidouTrade:
+                case SEMObjectPerformanceType.PerfBeidouTrade:
                     reportRequestType.reportType = 15;
                     break;
             }
             reportRequestType.startDate = this.iCondition.StartDate;
             reportRequestType.endDate = this.iCondition.EndDate;
             // Site reports ask for 11 metrics; every other type asks for 16.
-            if (contidion.PerformanceType == SEMObjectPerformanceType.BeidouSite)
+            if (contidion.PerformanceType == SEMObjectPerformanceType.PerfBeidouSite)
             {
                 reportRequestType.performanceData = performanceData11;
             }

@@ -22,7 +22,7 @@ namespace GarveRel.Beidou
 
         public BeidouDetailWorkCondition(SEMAccountBase account, DateTime startDate, DateTime endDate, string pathReportFile,
             SEMObjectPerformanceType performanceType, BeidouStatRange statRange, long[] statRangeIDs)
-            : base(WorkgroupType.BeidouPerformance, account, startDate, endDate, pathReportFile)
+            : base(WorkgroupType.BeidouReport, account, startDate, endDate, pathReportFile)
         {
             this.PerformanceType = performanceType;
             this.StatRange = statRange;

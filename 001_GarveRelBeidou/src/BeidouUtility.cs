@@ -680,7 +680,7 @@ namespace GarveRel.Beidou
                 case SEMObjectDetailType.BeidouInterest:
                     groupObjs = ConvertToDic(group.AdgroupInterest.Cast<SEMObjectBase>().ToList());
                     break;
-                case SEMObjectDetailType.BeidouExclutdeInterest:
+                case SEMObjectDetailType.BeidouExcludeInterest:
                     groupObjs = ConvertToDic(group.AdgroupExcludeInterest.Cast<SEMObjectBase>().ToList());
                     break;
             }
@@ -701,7 +701,7 @@ namespace GarveRel.Beidou
                     case SEMObjectDetailType.BeidouInterest:
                         groupInSem = groupObjs.Keys.Where(j => (j as BeidouInterest).InterestID == (inSem as BeidouInterest).InterestID).FirstOrDefault();
                         break;
-                    case SEMObjectDetailType.BeidouExclutdeInterest:
+                    case SEMObjectDetailType.BeidouExcludeInterest:
                         groupInSem = groupObjs.Keys.Where(j => (j as BeidouExcludeInterest).InterestID == (inSem as BeidouExcludeInterest).InterestID).FirstOrDefault();
                         break;
                 }
@@ -712,7 +712,7 @@ namespace GarveRel.Beidou
                 }
                 // A parent already Saved in the group is left alone; otherwise a deleted one is
                 // restored.
-                if (groupInSem.LocalStatus != SEMObjectStatus.Saved)
+                if (groupInSem.LocalStatus != SEMObjectStatus.Original)
                 {
                     if (groupInSem.LocalStatus == SEMObjectStatus.Deleted)
                     {
@@ -734,7 +734,7 @@ namespace GarveRel.Beidou
                             groupChildIDs = copyChilds.Select(j => (j as BeidouInterest).InterestID).ToList();
                             copyChildIDs = groupChilds.Select(j => (j as BeidouInterest).InterestID).ToList();
                             break;
-                        case SEMObjectDetailType.BeidouExclutdeInterest:
+                        case SEMObjectDetailType.BeidouExcludeInterest:
                             groupChildIDs = copyChilds.Select(j => (j as BeidouExcludeInterest).InterestID).ToList();
                             copyChildIDs = groupChilds.Select(j => (j as BeidouExcludeInterest).InterestID).ToList();
                             break;
@@ -762,7 +762,7 @@ namespace GarveRel.Beidou
                                 case SEMObjectDetailType.BeidouInterest:
                                     isEmpty = copyChildIDs.Contains((item as BeidouInterest).InterestID) == false;
                                     break;
-                                case SEMObjectDetailType.BeidouExclutdeInterest:
+                                case SEMObjectDetailType.BeidouExcludeInterest:
                                     isEmpty = copyChildIDs.Contains((item as BeidouExcludeInterest).InterestID) == false;
                                     break;
                             }
@@ -787,7 +787,7 @@ namespace GarveRel.Beidou
                             case SEMObjectDetailType.BeidouInterest:
                                 isEmpty = groupChildIDs.Contains((item as BeidouInterest).InterestID);
                                 break;
-                            case SEMObjectDetailType.BeidouExclutdeInterest:
+                            case SEMObjectDetailType.BeidouExcludeInterest:
                                 isEmpty = groupChildIDs.Contains((item as BeidouExcludeInterest).InterestID);
                                 break;
                         }
@@ -872,7 +872,7 @@ namespace GarveRel.Beidou
                     }
                 }
             }
-            else if (objs.First().ObjectDetailType == SEMObjectDetailType.BeidouExclutdeInterest)
+            else if (objs.First().ObjectDetailType == SEMObjectDetailType.BeidouExcludeInterest)
             {
                 foreach (BeidouExcludeInterest tr in objs)
                 {
@@ -905,15 +905,15 @@ namespace GarveRel.Beidou
                 switch (parentType)
                 {
                     case SEMObjectDetailType.BeidouAccount:
-                        foreach (SEMObjectBase cg in Account.Children.Where(x => x.LocalStatus != SEMObjectStatus.Saved))
+                        foreach (SEMObjectBase cg in Account.Children.Where(x => x.LocalStatus != SEMObjectStatus.Original))
                         {
-                            PerfOrderIDs.AddRange(cg.Children.Where(x => x.LocalStatus != SEMObjectStatus.Saved).Select(x => x.ID));
+                            PerfOrderIDs.AddRange(cg.Children.Where(x => x.LocalStatus != SEMObjectStatus.Original).Select(x => x.ID));
                         }
                         break;
                     case SEMObjectDetailType.BeidouCampaign:
                         foreach (SEMObjectBase cg in Account.Children.Where(j => j.ID == parentId))
                         {
-                            PerfOrderIDs.AddRange(cg.Children.Where(x => x.LocalStatus != SEMObjectStatus.Saved).Select(x => x.ID));
+                            PerfOrderIDs.AddRange(cg.Children.Where(x => x.LocalStatus != SEMObjectStatus.Original).Select(x => x.ID));
                         }
                         break;
                     case SEMObjectDetailType.BeidouAdGroup:
@@ -926,7 +926,7 @@ namespace GarveRel.Beidou
                 switch (parentType)
                 {
                     case SEMObjectDetailType.BeidouAccount:
-                        PerfOrderIDs.AddRange((Account.Children.Where(x => x.LocalStatus != SEMObjectStatus.Saved).Select(x => x.ID)));
+                        PerfOrderIDs.AddRange((Account.Children.Where(x => x.LocalStatus != SEMObjectStatus.Original).Select(x => x.ID)));
                         break;
                     case SEMObjectDetailType.BeidouCampaign:
                         PerfOrderIDs.Add(parentId);
@@ -1050,9 +1050,9 @@ namespace GarveRel.Beidou
         public static bool IsExcludeType(SEMObjectDetailType objectType)
         {
             // Site and complex site types count as exclude types alongside the excluded ones.
-            if (objectType == SEMObjectDetailType.BeidouExclutdeInterest
-                || objectType == SEMObjectDetailType.BeidouExclutdeSite
-                || objectType == SEMObjectDetailType.BeidouExclutdeWord
+            if (objectType == SEMObjectDetailType.BeidouExcludeInterest
+                || objectType == SEMObjectDetailType.BeidouExcludeSite
+                || objectType == SEMObjectDetailType.BeidouExcludeWord
                 || objectType == SEMObjectDetailType.BeidouComplexSite
                 || objectType == SEMObjectDetailType.BeidouSite)
             {

@@ -52,5 +52,8 @@ namespace GarveRel.SEMObjects
         KTSecondCategory = 44100,
         KTLocalKeyword = 44200,
         KTAllCategory = 44300,
+        // Site kinds that BeidouUtility.IsExcludeType counts as exclusion types (no statistics).
+        BeidouSite = 56500,
+        BeidouComplexSite = 56600,
     }
 }

@@ -40,6 +40,11 @@ namespace GarveRel.SEMObjects
         /// <param name="message">The error message</param>
         /// <param name="semComponent">The SEM component being validated.</param>
         /// <param name="propertyName">The specific property being validated.</param>
+        public SEMObjectValidationError(string message, SEMObjectComponent semComponent)
+            : this(message, semComponent, null)
+        {
+        }
+
         public SEMObjectValidationError(string message, SEMObjectComponent semComponent, string propertyName)
             : base(message, semComponent, propertyName)
         {

@@ -40,6 +40,11 @@ namespace GarveRel.SEMObjects
         /// <param name="message">The error message</param>
         /// <param name="semComponent">The SEM component being validated.</param>
         /// <param name="propertyName">The specific property being validated.</param>
+        public SEMObjectValidationWarning(string message, SEMObjectComponent semComponent)
+            : this(message, semComponent, null)
+        {
+        }
+
         public SEMObjectValidationWarning(string message, SEMObjectComponent semComponent, string propertyName)
             : base(message, semComponent, propertyName)
         {

@@ -68,22 +68,22 @@ namespace GarveRel.Beidou.Entity
 
         public override SEMObjectDetailType ObjectDetailType
         {
-            get { return SEMObjectDetailType.Beidou_account; }
+            get { return SEMObjectDetailType.BeidouAccount; }
         }
 
         public override SEMObjectDetailType ChildObjectDetailType
         {
-            get { return SEMObjectDetailType.Beidou_campaign; }
+            get { return SEMObjectDetailType.BeidouCampaign; }
         }
 
         public override SEMObjectDetailType ParentObjectDetailType
         {
-            get { return SEMObjectDetailType.Beidou_user; }
+            get { return SEMObjectDetailType.BeidouUser; }
         }
 
         public override SearchEngineType SearchEngineID
         {
-            get { return SearchEngineType.BeiDou; }
+            get { return SearchEngineType.Beidou; }
         }
 
         public override bool IsServerDeleted

@@ -276,7 +276,7 @@ namespace GarveRel.Beidou.Entity
                     // Going over 5000 keywords is an error only when at least one keyword is
                     // locally new. A group already over the limit with no new keywords passes
                     // without a message.
-                    if (adGroup.AdGroupQTTarget.Any(x => (x.LocalStatus & SEMObjectStatus.LocalNew) == SEMObjectStatus.LocalNew))
+                    if (adGroup.AdGroupQTTarget.Any(x => (x.LocalStatus & SEMObjectStatus.New) == SEMObjectStatus.New))
                     {
                         fresult.Add(new SEMObjectValidationError(TOO_MUCH_QT, semComponent, null));
                     }
@@ -376,7 +376,7 @@ namespace GarveRel.Beidou.Entity
                 }
             }
             //开启兴趣时需要添加兴趣
-            if (adGroup.AdGroupInterestType == InterestType.OpenInterest)
+            if (adGroup.AdGroupInterestType == AdgroupInterestInfoType.Custom)
             {
                 if (adGroup.AdgroupInterest == null || adGroup.AdgroupInterest.Count == 0)
                 {
@@ -388,7 +388,7 @@ namespace GarveRel.Beidou.Entity
             var interests = adGroup.AdgroupInterest.Count(item => { return !item.IsServerDeleted && (item.LocalStatus & SEMObjectStatus.Deleted) != SEMObjectStatus.Deleted; });
             // Interests that were added but are all deleted give this error. An empty list is
             // already reported above, and that is why Count != 0 is required here.
-            if (adGroup.AdGroupInterestType == InterestType.OpenInterest && adGroup.AdgroupInterest.Count != 0 && interests == 0)
+            if (adGroup.AdGroupInterestType == AdgroupInterestInfoType.Custom && adGroup.AdgroupInterest.Count != 0 && interests == 0)
             {
                 fresult.Add(new SEMObjectValidationError(NO_INTEREST_VALID, semComponent, null));
             }

@@ -412,16 +412,16 @@ namespace GarveRel.Beidou.Entity
                 {
                     if (((BeidouCampaign)Parent).LocalStatus == SEMObjectStatus.Deleted)
                     {
-                        return (int)BeidouAdGroupStatus.ParentDeleted;  //Parent 删除
+                        return (int)BeidouAdGroupStatus.CampaignDeleted;  //Parent 删除
                     }
                     if (((BeidouCampaign)Parent).Pause != null)
                     {
                         if (((BeidouCampaign)Parent).Pause.Value == true)
-                            return (int)BeidouAdGroupStatus.ParentPaused;   //Parent 暂停
+                            return (int)BeidouAdGroupStatus.CampaignPaused;   //Parent 暂停
                     }
-                    if (((BeidouCampaign)Parent).Status == (int)BeidouCampaignStatus.OutOfBudget)
+                    if (((BeidouCampaign)Parent).Status == (int)BeidouCampaignStatus.Offline)
                     {
-                        return (int)BeidouAdGroupStatus.ParentNoPromoting;  //parent 预算不足
+                        return (int)BeidouAdGroupStatus.CampaignOffline;  //parent 预算不足
                     }
                     if (((BeidouCampaign)Parent).Status == (int)BeidouCampaignStatus.NotInRange)
                     {
@@ -517,7 +517,7 @@ namespace GarveRel.Beidou.Entity
             // A newly added group reports a change whenever its target type differs from the
             // default None, so a non-default target is always sent on first upload. For existing
             // groups the flag must be set explicitly.
-            get { return LocalStatus == SEMObjectStatus.Added ? adGroupTargetType != AdgroupTargetInfoType.None : changedTarget; }
+            get { return LocalStatus == SEMObjectStatus.New ? adGroupTargetType != AdgroupTargetInfoType.None : changedTarget; }
 
             set { changedTarget = value; }
         }
@@ -525,7 +525,7 @@ namespace GarveRel.Beidou.Entity
         {
             // For a new group this flag follows the effective target type, which is never Visiting
             // in a mobile-only campaign.
-            get { return LocalStatus == SEMObjectStatus.Added ? AdGroupTargetType == AdgroupTargetInfoType.Visiting : vtChanged; }
+            get { return LocalStatus == SEMObjectStatus.New ? AdGroupTargetType == AdgroupTargetInfoType.Visiting : vtChanged; }
 
             set { vtChanged = value; }
         }
@@ -534,7 +534,7 @@ namespace GarveRel.Beidou.Entity
         {
             // For a new group this flag follows the effective target type, which is never
             // Retargeting in a mobile-only campaign.
-            get { return LocalStatus == SEMObjectStatus.Added ? AdGroupTargetType == AdgroupTargetInfoType.Retargeting : rtChanged; }
+            get { return LocalStatus == SEMObjectStatus.New ? AdGroupTargetType == AdgroupTargetInfoType.Retargeting : rtChanged; }
 
             set { rtChanged = value; }
         }
@@ -543,12 +543,12 @@ namespace GarveRel.Beidou.Entity
         /// A new group counts as changed only when its range differs from All, because All is the
         /// field's starting default.
         /// </summary>
-        public bool ChangedRange { get { return LocalStatus == SEMObjectStatus.Added ? targetRangeType != AdgroupTargetRangeType.All : changedRange; } set { changedRange = value; } }
+        public bool ChangedRange { get { return LocalStatus == SEMObjectStatus.New ? targetRangeType != AdgroupTargetRangeType.All : changedRange; } set { changedRange = value; } }
         public bool InterestTypeChanged
         {
             // A new group counts as changed only when its interest type differs from All, its
             // initial value.
-            get { return LocalStatus == SEMObjectStatus.Added ? AdGroupInterestType != AdgroupInterestInfoType.All : interestTypeChanged; }
+            get { return LocalStatus == SEMObjectStatus.New ? AdGroupInterestType != AdgroupInterestInfoType.All : interestTypeChanged; }
 
             set { interestTypeChanged = value; }
         }

@@ -10,6 +10,7 @@ namespace GarveRel.Beidou.Entity
     using GarveRel.Beidou.Manager;
     using GarveRel.Beidou.OnlineService.Proxy;
     using GarveRel.SEMObjects;
+    using SR = GarveRel.Beidou.SR;
     using GarveRel.Shared;
     using GarveRel.LocationManagement;
 
@@ -71,7 +72,7 @@ namespace GarveRel.Beidou.Entity
 
         public override SEMObjectDetailType ChildObjectDetailType
         {
-            get { return SEMObjectDetailType.BeidouAdgroup; }
+            get { return SEMObjectDetailType.BeidouAdGroup; }
         }
 
         public override SEMObjectDetailType ParentObjectDetailType
@@ -91,7 +92,7 @@ namespace GarveRel.Beidou.Entity
 
         public override bool IsServerDeleted
         {
-            get { return SEMObjectServerStatus.ServerDeleted == this.ServerStatus; }
+            get { return SEMObjectServerStatus.Deleted == this.ServerStatus; }
         }
 
         [XmlIgnore]
@@ -195,15 +196,15 @@ namespace GarveRel.Beidou.Entity
                 if (this.Pause != null && this.Pause.Value == true)
                 {
                     //状态为暂停 
-                    if (this.LocalStatus != SEMObjectStatus.LocalDeleted)
+                    if (this.LocalStatus != SEMObjectStatus.Deleted)
                     {
-                        return (int)BeidouCampaignStatus.SysPause;
+                        return (int)BeidouCampaignStatus.Pause;
                     }
                 }
 
-                if (this.LocalStatus == SEMObjectStatus.LocalDeleted)
+                if (this.LocalStatus == SEMObjectStatus.Deleted)
                 {
-                    return (int)BeidouCampaignStatus.Deleted;
+                    return (int)BeidouCampaignStatus.Delete;
                 }
 
                 // A stored Pause status with Pause false or null reads as Valid, so the Pause

@@ -6,6 +6,7 @@ namespace GarveRel.Beidou.Entity
     using System.Text;
     using System.Text.RegularExpressions;
     using GarveRel.SEMObjects;
+    using SR = GarveRel.Beidou.SR;
     using GarveRel.Shared;
 
     /// <summary>
@@ -30,7 +31,7 @@ namespace GarveRel.Beidou.Entity
             List<SEMObjectValidationResult> results = new List<SEMObjectValidationResult>(50);
             // Locally deleted campaigns skip all checks. A non-campaign component throws here,
             // because campaign is null.
-            if (campaign.LocalStatus == SEMObjectStatus.LocalDeleted)
+            if (campaign.LocalStatus == SEMObjectStatus.Deleted)
             {
                 return true;
             }
@@ -77,7 +78,7 @@ namespace GarveRel.Beidou.Entity
                 // all deleted gets the same warning as an empty one.
                 int count = campaign.Children
                     .Count(item =>
-                        (item.LocalStatus & SEMObjectStatus.LocalDeleted) != SEMObjectStatus.LocalDeleted);
+                        (item.LocalStatus & SEMObjectStatus.Deleted) != SEMObjectStatus.Deleted);
                 if (count == 0)
                 {
                     results.Add(new SEMObjectValidationWarning("您的推广计划未包含任何有效的推广组。请制作一个新推广组，或将某个现有推广组的状态更改为有效。", semComponent));

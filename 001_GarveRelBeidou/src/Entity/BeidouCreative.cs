@@ -78,7 +78,7 @@ namespace GarveRel.Beidou.Entity
 
         public override SEMObjectDetailType ParentObjectDetailType
         {
-            get { return SEMObjectDetailType.Beidou_Ad; }
+            get { return SEMObjectDetailType.BeidouAd; }
         }
 
         public override SearchEngineType SearchEngineID
@@ -475,20 +475,20 @@ namespace GarveRel.Beidou.Entity
                         // The casts assume the grandparent is a campaign and the parent is a
                         // group; any other type throws InvalidCastException.
                         if (((BeidouCampaign)(this.Parent.Parent)).LocalStatus == SEMObjectStatus.Deleted)
-                            return (int)BeidouCreativeStatus.CPGDeleted;
+                            return (int)BeidouCreativeStatus.CampaignDeleted;
                         if (((BeidouCampaign)(this.Parent.Parent)).Pause != null && ((BeidouCampaign)(this.Parent.Parent)).Pause == true)
-                            return (int)BeidouCreativeStatus.CPGPause;
+                            return (int)BeidouCreativeStatus.CampaignPaused;
                         // A campaign that is valid, expired or not started always returns here, so
                         // group states are reached only for other campaign statuses.
-                        if (((BeidouCampaign)(this.Parent.Parent)).Status == (int)BeidouCampaignStatus.Expired)
-                            return (int)BeidouCreativeStatus.CPGExpired;
-                        else if (((BeidouCampaign)(this.Parent.Parent)).Status == (int)BeidouCampaignStatus.NotStart)
-                            return (int)BeidouCreativeStatus.CPGNotStart;
+                        if (((BeidouCampaign)(this.Parent.Parent)).Status == (int)BeidouCampaignStatus.Completed)
+                            return (int)BeidouCreativeStatus.CampaignCompleted;
+                        else if (((BeidouCampaign)(this.Parent.Parent)).Status == (int)BeidouCampaignStatus.Pending)
+                            return (int)BeidouCreativeStatus.CampaignPending;
                         else if (((BeidouCampaign)(this.Parent.Parent)).Status == (int)BeidouCampaignStatus.Valid)
-                            return (int)BeidouCreativeStatus.CPGValid;
-                        if (((BeidouAdGroup)(this.Parent)).Status == (int)BeidouAdGroupStatus.UnitPause)
+                            return (int)BeidouCreativeStatus.Valid;
+                        if (((BeidouAdGroup)(this.Parent)).Status == (int)BeidouAdGroupStatus.Pause)
                         {
-                            return (int)BeidouCreativeStatus.UNITPause;
+                            return (int)BeidouCreativeStatus.AdgroupPaused;
                         }
                         else if (((BeidouAdGroup)(this.Parent)).Status == (int)BeidouAdGroupStatus.UnitRefused)
                         {

@@ -80,10 +80,10 @@ namespace GarveRel.Beidou.Entity
         /// <summary>
         /// 搜索营销对象类型ID
         /// </summary>
-        /// <remarks>BeidouDisplaySite define ObjectType, its default return value is SEMObjectType.BeidouDisplaySite.</remarks>
+        /// <remarks>BeidouDisplaySite define ObjectType, its default return value is SEMObjectType.DisplaySite.</remarks>
         public override SEMObjectType ObjectType
         {
-            get { return SEMObjectType.BeidouDisplaySite; }
+            get { return SEMObjectType.DisplaySite; }
         }
 
         /// <summary>

@@ -60,7 +60,7 @@ namespace GarveRel.Beidou.Entity
         {
             get
             {
-                if (InterestType == BeidouInterestType.FocusInterest && Interest != null)
+                if (InterestType == BeidouInterestType.Single && Interest != null)
                 {
                     return Interest.Name;
                 }
@@ -78,7 +78,7 @@ namespace GarveRel.Beidou.Entity
         /// <remarks>BeidouExcludeInterest define ObjectType, its default return value is BeidouExcludeInterest.</remarks>
         public override SEMObjectType ObjectType
         {
-            get { return SEMObjectType.BeidouExcludeInterest; }
+            get { return SEMObjectType.ExcludeInterest; }
         }
 
         /// <summary>

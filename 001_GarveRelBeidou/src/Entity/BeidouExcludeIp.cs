@@ -67,7 +67,7 @@ namespace GarveRel.Beidou.Entity
         /// </returns>
         public override SEMObjectType ObjectType
         {
-            get { return SEMObjectType.BeidouExcludeIp; }
+            get { return SEMObjectType.ExcludeIp; }
         }
 
         #endregion //ClinicalPublicMembers

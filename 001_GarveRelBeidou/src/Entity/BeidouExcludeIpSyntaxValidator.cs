@@ -35,7 +35,7 @@ namespace GarveRel.Beidou.Entity
             BeidouExcludeIp beidou = semComponent as BeidouExcludeIp;
             // The component is used without a null check, so anything other than a BeidouExcludeIp
             // would throw here.
-            if (beidou.LocalStatus == SEMObjectStatus.Delete)
+            if (beidou.LocalStatus == SEMObjectStatus.Deleted)
             {
                 return true;
             }

@@ -111,7 +111,7 @@ namespace GarveRel.Beidou.Entity
         /// </returns>
         public override SEMObjectType ObjectType
         {
-            get { return SEMObjectType.BeidouExcludePeople; }
+            get { return SEMObjectType.ExcludePeople; }
         }
 
         #endregion //ClinicalPublicMembers

@@ -5,6 +5,7 @@ namespace GarveRel.Beidou.Entity
     using System;
     using System.Xml.Serialization;
     using GarveRel.SEMObjects;
+    using SR = GarveRel.Beidou.SR;
     using System.ComponentModel;
     using System.Collections.Generic;
     using System.Linq;
@@ -68,7 +69,7 @@ namespace GarveRel.Beidou.Entity
         /// <value>The parent object data.</value>
         public override SEMObjectDetailType ParentObjectDetailType
         {
-            get { return SEMObjectDetailType.AdGroup; }
+            get { return SEMObjectDetailType.BeidouAdGroup; }
         }
 
         /// <summary>
@@ -79,7 +80,7 @@ namespace GarveRel.Beidou.Entity
         {
             // Exclusions use their own detail and object types, so they are kept apart from site
             // targets in the tree.
-            get { return SEMObjectDetailType.ExcludeSiteTarget; }
+            get { return SEMObjectDetailType.BeidouExcludeSite; }
         }
 
         /// <summary>
@@ -97,7 +98,7 @@ namespace GarveRel.Beidou.Entity
         /// <value>The type of the object.</value>
         public override SEMObjectType ObjectType
         {
-            get { return SEMObjectType.ExcludeSiteTarget; }
+            get { return SEMObjectType.SiteDel; }
         }
 
         /// <summary>

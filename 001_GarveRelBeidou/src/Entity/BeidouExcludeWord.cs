@@ -76,7 +76,7 @@ namespace GarveRel.Beidou.Entity
         /// </summary>
         public override SEMObjectDetailType ChildObjectDetailType
         {
-            get { return SEMObjectDetailType.None; }
+            get { return SEMObjectDetailType.Unknown; }
         }
 
         /// <summary>
@@ -86,7 +86,7 @@ namespace GarveRel.Beidou.Entity
         {
             get
             {
-                return SEMObjectType.BeidouExcludeWord;
+                return SEMObjectType.QtWordDel;
             }
         }
 

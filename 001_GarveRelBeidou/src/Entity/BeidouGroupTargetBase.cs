@@ -107,7 +107,7 @@ namespace GarveRel.Beidou.Entity
 
         public override bool IsServerDeleted
         {
-            get { return SEMObjectServerStatus.Delete == ServerStatus; }
+            get { return SEMObjectServerStatus.Deleted == ServerStatus; }
         }
                 
         /// <summary>

@@ -45,13 +45,13 @@ namespace GarveRel.Beidou.Entity
         {
             get
             {
-                return SEMObjectDetailType.Beidou_Image_Ad;
+                return SEMObjectDetailType.BeidouImageAd;
             }
         }
 
         public override SEMObjectType ObjectType
         {
-            get { return SEMObjectType.BeidouImageCreative; }
+            get { return SEMObjectType.ImageAd; }
         }
 
         #region override methods

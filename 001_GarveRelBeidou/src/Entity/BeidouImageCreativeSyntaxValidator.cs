@@ -7,6 +7,7 @@ namespace GarveRel.Beidou.Entity
     using System.Text.RegularExpressions;
     using GarveRel.Beidou.Manager;
     using GarveRel.SEMObjects;
+    using SR = GarveRel.Beidou.SR;
 
     using GarveRel.Shared;
     using GarveRel.Shared.Swf;
@@ -37,7 +38,7 @@ namespace GarveRel.Beidou.Entity
             IEnumerable<SEMObjectValidationResult> componentResult;
             List<SEMObjectValidationResult> temresult = new List<SEMObjectValidationResult>(10);
 
-            if (imageCreative.LocalStatus == SEMObjectStatus.Delete)
+            if (imageCreative.LocalStatus == SEMObjectStatus.Deleted)
             {
                 // 标记为删除的，不做校验
                 return true;

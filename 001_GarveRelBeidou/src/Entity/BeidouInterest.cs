@@ -58,7 +58,7 @@ namespace GarveRel.Beidou.Entity
             {
                 // A focus interest with a linked catalogue entry shows the entry's name; otherwise
                 // the stored name is used.
-                if (InterestType == BeidouInterestType.FocusInterest && Interest != null)
+                if (InterestType == BeidouInterestType.Single && Interest != null)
                 {
                     return Interest.Name;
                 }
@@ -76,7 +76,7 @@ namespace GarveRel.Beidou.Entity
         /// <remarks>BeidouInterest define ObjectType, its default return value is BeidouInterest.</remarks>
         public override SEMObjectType ObjectType
         {
-            get { return SEMObjectType.BeidouInterest; }
+            get { return SEMObjectType.Interest; }
         }
 
         /// <summary>

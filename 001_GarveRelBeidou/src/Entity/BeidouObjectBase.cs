@@ -47,7 +47,7 @@ namespace GarveRel.Beidou.Entity
         /// </summary>
         public override bool IsServerDeleted
         {
-            get { return SEMObjectServerStatus.Delete == ServerStatus; }
+            get { return SEMObjectServerStatus.Deleted == ServerStatus; }
         }
 
         #endregion //Public Methods

@@ -36,7 +36,7 @@ namespace GarveRel.Beidou.Entity
 
         public override SEMObjectDetailType ObjectDetailType
         {
-            get { return SEMObjectDetailType.BeidouPeopleDetail; }
+            get { return SEMObjectDetailType.BeidouGroupPeople; }
         }
 
         public override SEMObjectDetailType ChildObjectDetailType
@@ -46,17 +46,17 @@ namespace GarveRel.Beidou.Entity
 
         public override SEMObjectDetailType ParentObjectDetailType
         {
-            get { return SEMObjectDetailType.BeidouAdGroupDetail; }
+            get { return SEMObjectDetailType.BeidouAdGroup; }
         }
 
         public override SEMObjectType ObjectType
         {
-            get { return SEMObjectType.BeidouPeople; }
+            get { return SEMObjectType.People; }
         }
 
         public override SEMObjectStatus LocalStatus
         {
-            get { return SEMObjectStatus.None; }
+            get { return SEMObjectStatus.Original; }
         }
 
         [XmlIgnore]

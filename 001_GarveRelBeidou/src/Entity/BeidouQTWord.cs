@@ -7,6 +7,7 @@ namespace GarveRel.Beidou.Entity
     using System.Linq;
     using GarveRel.Beidou.OnlineService.Proxy;
     using GarveRel.SEMObjects;
+    using SR = GarveRel.Beidou.SR;
 
     /// <summary>
     /// A keyword target of an ad group. Name and the stored ID live in the wrapped QtKeywordType,
@@ -52,7 +53,7 @@ namespace GarveRel.Beidou.Entity
 
         public override SEMObjectDetailType ObjectDetailType
         {
-            get { return SEMObjectDetailType.BeidouQTWordDetail; }
+            get { return SEMObjectDetailType.BeidouQTWord; }
         }
 
         public override SEMObjectDetailType ChildObjectDetailType
@@ -62,7 +63,7 @@ namespace GarveRel.Beidou.Entity
 
         public override SEMObjectType ObjectType
         {
-            get { return SEMObjectType.BeidouQTWord; }
+            get { return SEMObjectType.QTWord; }
         }
 
         [Browsable(false)]

@@ -23,7 +23,7 @@ namespace GarveRel.Beidou.Entity
 
             BeidouQTWord qtWord = semComponent as BeidouQTWord;
             // The cast is not null-checked, so a component that is not a BeidouQTWord fails here.
-            if (qtWord.LocalStatus == SEMObjectStatus.Delete)
+            if (qtWord.LocalStatus == SEMObjectStatus.Deleted)
             {
                 return true;
             }

@@ -41,7 +41,7 @@ namespace GarveRel.Beidou.Entity
 
         public override SEMObjectDetailType ObjectDetailType
         {
-            get { return SEMObjectDetailType.BeidouRTRelationDetail; }
+            get { return SEMObjectDetailType.BeidouRTRelation; }
         }
 
         public override SEMObjectDetailType ChildObjectDetailType
@@ -51,17 +51,17 @@ namespace GarveRel.Beidou.Entity
 
         public override SEMObjectDetailType ParentObjectDetailType
         {
-            get { return SEMObjectDetailType.BeidouAdGroupDetail; }
+            get { return SEMObjectDetailType.BeidouAdGroup; }
         }
 
         public override SEMObjectType ObjectType
         {
-            get { return SEMObjectType.BeidouRTRelation; }
+            get { return SEMObjectType.RT; }
         }
 
         public override SEMObjectStatus LocalStatus
         {
-            get { return SEMObjectStatus.None; }
+            get { return SEMObjectStatus.Original; }
         }
 
         [XmlIgnore]

@@ -5,6 +5,7 @@ namespace GarveRel.Beidou.Entity
     using System;
     using System.Xml.Serialization;
     using GarveRel.SEMObjects;
+    using SR = GarveRel.Beidou.SR;
     using System.ComponentModel;
     using System.Collections.Generic;
     using System.Linq;
@@ -74,7 +75,7 @@ namespace GarveRel.Beidou.Entity
         public override SEMObjectDetailType ParentObjectDetailType
         {
             // A site target always hangs under an ad group, and nothing hangs under it.
-            get { return SEMObjectDetailType.AdGroup; }
+            get { return SEMObjectDetailType.BeidouAdGroup; }
         }
 
         /// <summary>
@@ -83,7 +84,7 @@ namespace GarveRel.Beidou.Entity
         /// <value>The object data.</value>
         public override SEMObjectDetailType ObjectDetailType
         {
-            get { return SEMObjectDetailType.SiteTarget; }
+            get { return SEMObjectDetailType.BeidouSiteAdd; }
         }
 
         /// <summary>
@@ -101,7 +102,7 @@ namespace GarveRel.Beidou.Entity
         /// <value>The type of the object.</value>
         public override SEMObjectType ObjectType
         {
-            get { return SEMObjectType.SiteTarget; }
+            get { return SEMObjectType.SiteAdd; }
         }
 
         /// <summary>

@@ -8,6 +8,7 @@ namespace GarveRel.Beidou.Entity
     using System.Linq;
     using System.Xml.Serialization;
     using GarveRel.SEMObjects;
+    using SR = GarveRel.Beidou.SR;
 
     /// <summary>
     /// 行业
@@ -71,7 +72,7 @@ namespace GarveRel.Beidou.Entity
         /// <value>The parent object data.</value>
         public override SEMObjectDetailType ParentObjectDetailType
         {
-            get { return SEMObjectDetailType.AdGroup; }
+            get { return SEMObjectDetailType.BeidouAdGroup; }
         }
 
         /// <summary>
@@ -80,7 +81,7 @@ namespace GarveRel.Beidou.Entity
         /// <value>The object data.</value>
         public override SEMObjectDetailType ObjectDetailType
         {
-            get { return SEMObjectDetailType.TradeTarget; }
+            get { return SEMObjectDetailType.BeidouTrade; }
         }
 
         /// <summary>
@@ -98,7 +99,7 @@ namespace GarveRel.Beidou.Entity
         /// <value>The type of the object.</value>
         public override SEMObjectType ObjectType
         {
-            get { return SEMObjectType.TradeTarget; }
+            get { return SEMObjectType.Trade; }
         }
 
         /// <summary>

@@ -168,7 +168,7 @@ namespace GarveRel.Beidou.Entity
         /// </summary>
         public override SEMObjectDetailType ChildObjectDetailType
         {
-            get { return SEMObjectDetailType.BeidouLogin; }
+            get { return SEMObjectDetailType.BeidouAccount; }
         }
 
         /// <summary>
@@ -176,7 +176,7 @@ namespace GarveRel.Beidou.Entity
         /// </summary>
         public override SEMObjectDetailType ParentObjectDetailType
         {
-            get { return SEMObjectDetailType.None; }
+            get { return SEMObjectDetailType.Unknown; }
         }
 
         /// <summary>

@@ -42,7 +42,7 @@ namespace GarveRel.Beidou.Entity
         {
             // Both detail type and object type identify this as a text creative, distinct from the
             // base creative.
-            get { return SEMObjectDetailType.BeidouTextCreative; }
+            get { return SEMObjectDetailType.BeidouWordAd; }
         }
 
         /// <summary>
@@ -50,7 +50,7 @@ namespace GarveRel.Beidou.Entity
         /// </summary>
         public override SEMObjectType ObjectType
         {
-            get { return SEMObjectType.BeidouTextCreative; }
+            get { return SEMObjectType.WordAd; }
         }
 
         #region IBeidouWrapper

@@ -123,7 +123,12 @@ namespace GarveRel.Beidou.Entity
         CampaignPending = 4,
         Deleted = 6,
         Pause = 7,
-        Valid = 8
+        Valid = 8,
+        // States no server value gives (the server sends 0, 1 and 2 for a group, read as 8, 7
+        // and 6); the entity reads them from its campaign.
+        ParentNoTimeRange = 9,
+        ParentNoAdArea = 10,
+        UnitRefused = 11
     }
 
     public enum BeidouCTWordProperty
@@ -174,7 +179,10 @@ namespace GarveRel.Beidou.Entity
         Offline = 3,
         Pause = 5,
         Pending = 2,
-        Valid = 6
+        Valid = 6,
+        // States no server value gives (the server sends 0 to 5, read as 6 minus the value).
+        NotInRange = 7,
+        InvalidAdPlace = 8
     }
 
     public enum BeidouCreativeImageStatus
@@ -215,7 +223,11 @@ namespace GarveRel.Beidou.Entity
         None = 0,
         Pause = 9,
         Refused = 10,
-        Valid = 12
+        Valid = 12,
+        // The ad group of the creative is refused (no server value gives it).
+        UNITRefused = 13,
+        // Paused on the server while not paused locally.
+        PauseFromServer = 14
     }
 
     public enum BeidouCreativeType

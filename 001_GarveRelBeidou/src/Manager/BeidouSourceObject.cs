@@ -74,7 +74,7 @@ namespace GarveRel.Beidou.Manager
             perfParent = null;
             perfStartDate = DateTime.MinValue;
             perfEndDate = DateTime.MinValue;
-            perfType = SEMObjectDetailType.UNKNOWN;
+            perfType = SEMObjectDetailType.Unknown;
             isBeidouPerfMode = false;
         }
         bool backPerfMode = false;

@@ -4,6 +4,7 @@ using System.Threading;
 using GarveRel.PhoenixManagementObjects.OnlineService;
 using GarveRel.Beidou.Entity;
 using GarveRel.Beidou.OnlineService.Util;
+using ErrorUtil = GarveRel.Beidou.OnlineService.Util.ErrorUtil;
 using myAccountService = GarveRel.Beidou.OnlineService.Proxy.AccountFileService;
 using myProxy = GarveRel.Beidou.OnlineService.Proxy;
 using GarveRel.SEMObjects;

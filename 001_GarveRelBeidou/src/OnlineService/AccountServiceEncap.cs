@@ -57,7 +57,7 @@ namespace GarveRel.Beidou.OnlineService
             // never read.
             BeidouAccount nextAccount = new BeidouAccount(_user, (_account==null)?_user.ID:_account.ID);
             nextAccount.Name = _account.Name;
-            nextAccount.LocalStatus = SEMObjectStatus.Synced;
+            nextAccount.LocalStatus = SEMObjectStatus.Original;
             myProxy.AccountInfoType nativeAccount = CommonUtil.DoFunctionCall(() =>
             {
                 return accountService.getAccountInfo();

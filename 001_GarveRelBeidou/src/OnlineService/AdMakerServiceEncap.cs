@@ -6,6 +6,7 @@ using GarveRel.SEMObjects;
 using GarveRel.Shared;
 using GarveRel.Beidou.OnlineService.Proxy;
 using GarveRel.Beidou.OnlineService.Util;
+using ErrorUtil = GarveRel.Beidou.OnlineService.Util.ErrorUtil;
 
 namespace GarveRel.Beidou.OnlineService
 {

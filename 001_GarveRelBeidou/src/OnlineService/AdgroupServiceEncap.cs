@@ -8,6 +8,7 @@ using GarveRel.SEMObjects;
 using GarveRel.Shared;
 using GarveRel.Beidou.OnlineService.Proxy;
 using GarveRel.Beidou.OnlineService.Util;
+using ErrorUtil = GarveRel.Beidou.OnlineService.Util.ErrorUtil;
 
 namespace GarveRel.Beidou.OnlineService
 {
@@ -386,9 +387,9 @@ namespace GarveRel.Beidou.OnlineService
             {
                 groupType.groupId = newItem.ID;
 
-                if (newItem.AdGroupInterestType == AdgroupInterestInfoType.None)
+                if (newItem.AdGroupInterestType == AdgroupInterestInfoType.All)
                 {
-                    // This is inside the None check, so the value it sends is always false.
+                    // This is inside the All check, so the value it sends is always false.
                     groupType.isItEnabled = newItem.AdGroupInterestType == AdgroupInterestInfoType.Custom;
                     groupType.isItEnabledSpecified = true;
                 }
@@ -415,8 +416,8 @@ namespace GarveRel.Beidou.OnlineService
                     }
                 }
 
-                // Only a range of None sends isAllSite; any other range leaves it unset.
-                if (newItem.TargetRangeType == AdgroupTargetRangeType.None)
+                // Only a Custom range sends isAllSite; any other range leaves it unset.
+                if (newItem.TargetRangeType == AdgroupTargetRangeType.Custom)
                 {
                     groupType.isAllSite = false;
                     groupType.isAllSiteSpecified = true;

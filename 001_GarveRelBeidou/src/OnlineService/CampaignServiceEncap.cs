@@ -7,6 +7,7 @@ using GarveRel.Beidou.OnlineService.Proxy;
 using GarveRel.Shared;
 using GarveRel.SEMObjects;
 using GarveRel.Beidou.OnlineService.Util;
+using ErrorUtil = GarveRel.Beidou.OnlineService.Util.ErrorUtil;
 using GarveRel.Beidou.Entity;
 using GarveRel.Beidou.Manager;
 using GarveRel.Beidou.MaterialStatus;
@@ -421,7 +422,7 @@ namespace GarveRel.Beidou.OnlineService
                     BeidouCampaign camapaign = new BeidouCampaign(parent as BeidouAccount);
                     camapaign.ID = results[i].campaignId;
                     camapaign.Parent = parent;
-                    camapaign.LocalStatus = SEMObjectStatus.Normal;
+                    camapaign.LocalStatus = SEMObjectStatus.Original;
                     camapaign.Name = results[i].campaignName;
                     camapaign.Budget = results[i].budget;
 

@@ -7,6 +7,7 @@ using GarveRel.Beidou.MaterialStatus;
 
 using GarveRel.Beidou.OnlineService.Proxy;
 using GarveRel.Beidou.OnlineService.Util;
+using ErrorUtil = GarveRel.Beidou.OnlineService.Util.ErrorUtil;
 using GarveRel.PhoenixManagementObjects.OnlineService;
 using GarveRel.SEMObjects;
 using GarveRel.Shared;

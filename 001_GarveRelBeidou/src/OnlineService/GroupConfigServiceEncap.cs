@@ -8,6 +8,7 @@ using System.Web.Services.Protocols;
 using GarveRel.Beidou.Entity;
 using GarveRel.Beidou.OnlineService.Proxy;
 using GarveRel.Beidou.OnlineService.Util;
+using ErrorUtil = GarveRel.Beidou.OnlineService.Util.ErrorUtil;
 using GarveRel.PhoenixManagementObjects.OnlineService;
 using GarveRel.Shared;
 using GarveRel.SEMObjects;
@@ -1732,7 +1733,7 @@ namespace GarveRel.Beidou.OnlineService
             PriceType priceType = new PriceType();
             switch (obj.ObjectDetailType)
             {
-                case SEMObjectDetailType.BEIDOU_INTEREST:
+                case SEMObjectDetailType.BeidouInterest:
                     priceType.groupId = obj.ParentID;
                     priceType.id1 = (int)((BeidouInterest)obj).InterestID;
                     priceType.type = 1;

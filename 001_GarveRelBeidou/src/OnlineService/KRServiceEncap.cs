@@ -6,6 +6,7 @@ using GarveRel.PhoenixManagementObjects.OnlineService;
 using GarveRel.Beidou.Entity;
 using GarveRel.Beidou.Manager;
 using GarveRel.Beidou.OnlineService.Util;
+using ErrorUtil = GarveRel.Beidou.OnlineService.Util.ErrorUtil;
 
 namespace GarveRel.Beidou.OnlineService
 {

@@ -3,6 +3,7 @@ using GarveRel.Beidou.Entity;
 using GarveRel.Beidou.OnlineService.Proxy;
 using GarveRel.PhoenixManagementObjects.OnlineService;
 using GarveRel.Beidou.OnlineService.Util;
+using ErrorUtil = GarveRel.Beidou.OnlineService.Util.ErrorUtil;
 using GarveRel.SEMObjects;
 
 namespace GarveRel.Beidou.OnlineService

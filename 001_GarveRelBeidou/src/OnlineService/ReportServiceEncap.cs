@@ -5,6 +5,7 @@ using GarveRel.Beidou.OnlineService.Proxy;
 using GarveRel.SEMObjects;
 using GarveRel.PhoenixManagementObjects.OnlineService;
 using GarveRel.Beidou.OnlineService.Util;
+using ErrorUtil = GarveRel.Beidou.OnlineService.Util.ErrorUtil;
 
 namespace GarveRel.Beidou.OnlineService
 {

@@ -2,6 +2,7 @@ using System;
 using GarveRel.Beidou.Entity;
 using GarveRel.Beidou.OnlineService.Proxy;
 using GarveRel.Beidou.OnlineService.Util;
+using ErrorUtil = GarveRel.Beidou.OnlineService.Util.ErrorUtil;
 using GarveRel.PhoenixManagementObjects.OnlineService;
 using System.Web.Services.Protocols;
 using GarveRel.SEMObjects;

@@ -106,13 +106,13 @@ namespace GarveRel.Beidou.Performance
         public static bool TryGetDateRange(BeidouCommonDateRange beidouCommonDateRange, SEMObjectDetailType perfType, out DateTime[] dateRange)
         {
             //如果是关键词在最大日期范围不能超过2011-06-23
-            if (SEMObjectDetailType.BeidouKeyword == perfType)
+            if (SEMObjectDetailType.BeidouQTWord == perfType)
             {
-                dateRange = GetDateRange(beidouCommonDateRange, SEMObjectPerformanceType.BeidouKeyword);
+                dateRange = GetDateRange(beidouCommonDateRange, SEMObjectPerformanceType.PerfBeidouKeyword);
             }
             else
             {
-                dateRange = GetDateRange(beidouCommonDateRange, SEMObjectPerformanceType.BeidouAccount);
+                dateRange = GetDateRange(beidouCommonDateRange, SEMObjectPerformanceType.PerfBeidouAccount);
             }
             if (dateRange != null)
             {
@@ -129,7 +129,7 @@ namespace GarveRel.Beidou.Performance
         /// <returns></returns>
         public static bool TryGetDateRange(BeidouCommonDateRange beidouCommonDateRange, out DateTime[] dateRange)
         {            
-            dateRange = GetDateRange(beidouCommonDateRange, SEMObjectPerformanceType.BeidouAccount);
+            dateRange = GetDateRange(beidouCommonDateRange, SEMObjectPerformanceType.PerfBeidouAccount);
             if (dateRange != null)
             {
                 return true;
@@ -145,7 +145,7 @@ namespace GarveRel.Beidou.Performance
             if (_BeidouCommonDateRange.ContainsKey(beidouCommonDateRange))
             {
                 DateTime[] dateRange = _BeidouCommonDateRange[beidouCommonDateRange];
-                if (beidouCommonDateRange == BeidouCommonDateRange.MaxDateRange && SEMObjectPerformanceType.BeidouKeyword == perfType)
+                if (beidouCommonDateRange == BeidouCommonDateRange.MaxDateRange && SEMObjectPerformanceType.PerfBeidouKeyword == perfType)
                 {
                     dateRange[0] = BeidouPerformanceConstants.BeidouKeywordMinimumStartDate;
                 }

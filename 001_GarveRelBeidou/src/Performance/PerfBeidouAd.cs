@@ -21,7 +21,7 @@ namespace GarveRel.Beidou.Performance
 
         public override SEMObjectPerformanceType PerformanceType
         {
-            get { return SEMObjectPerformanceType.BeidouAd; }
+            get { return SEMObjectPerformanceType.PerfBeidouAd; }
         }
 
         /// <summary>

@@ -11,7 +11,7 @@ namespace GarveRel.Beidou.Performance
 
         public override SEMObjectPerformanceType PerformanceType
         {
-            get { return SEMObjectPerformanceType.BeidouAdgroup; }
+            get { return SEMObjectPerformanceType.PerfBeidouAdGroup; }
         }
 
         /// <summary>

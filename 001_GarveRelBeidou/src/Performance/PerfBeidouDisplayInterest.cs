@@ -17,7 +17,7 @@ namespace GarveRel.Beidou.Performance
 
         public override SEMObjectPerformanceType PerformanceType
         {
-            get { return SEMObjectPerformanceType.BeidouDisplayInterest; }
+            get { return SEMObjectPerformanceType.PerfBeidouDisplayInterest; }
         }
 
         /// <summary>

@@ -17,7 +17,7 @@ namespace GarveRel.Beidou.Performance
 
         public override SEMObjectPerformanceType PerformanceType
         {
-            get { return SEMObjectPerformanceType.BeidouDisplaySite; }
+            get { return SEMObjectPerformanceType.PerfBeidouDisplaySite; }
         }
 
         /// <summary>

@@ -17,7 +17,7 @@ namespace GarveRel.Beidou.Performance
 
         public override SEMObjectPerformanceType PerformanceType
         {
-            get { return SEMObjectPerformanceType.BeidouTrade; }
+            get { return SEMObjectPerformanceType.PerfBeidouTrade; }
         }
 
         /// <summary>

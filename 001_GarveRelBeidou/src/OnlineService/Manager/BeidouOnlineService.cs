@@ -12,6 +12,13 @@ namespace GarveRel.Beidou.OnlineService.Manager
     using GarveRel.Beidou.OnlineService.Service;
     using GarveRel.Beidou.OnlineService.Util;
     using GarveRel.PhoenixManagementObjects.OnlineService;
+    using AccountServiceEncap = GarveRel.Beidou.OnlineService.AccountServiceEncap;
+    using AdgroupServiceEncap = GarveRel.Beidou.OnlineService.AdgroupServiceEncap;
+    using CampaignServiceEncap = GarveRel.Beidou.OnlineService.CampaignServiceEncap;
+    using CreativeServiceEncap = GarveRel.Beidou.OnlineService.CreativeServiceEncap;
+    using KRServiceEncap = GarveRel.Beidou.OnlineService.KRServiceEncap;
+    using ReportServiceEncap = GarveRel.Beidou.OnlineService.ReportServiceEncap;
+    using ToolServiceEncap = GarveRel.Beidou.OnlineService.ToolServiceEncap;
     using GarveRel.SEMObjects;
     using GarveRel.Shared;
     using GarveRel.Beidou;
@@ -182,24 +189,24 @@ namespace GarveRel.Beidou.OnlineService.Manager
 
         #region common function
         /// <summary>
-        /// Only Adgroup and MonitorKeyword are handled. Any other child type returns null, not an
+        /// Only BeidouAccount (the account, from its user) and BeidouCampaign (the campaigns) are handled. Any other child type returns null, not an
         /// empty sequence, so callers must check for null.
         /// </summary>
         public IEnumerable<SEMObjectBase> GetChildObjects(SEMAccountBase account, SEMObjectBase parent, SEMObjectDetailType childObjectType)
         {
             switch (childObjectType)
             {
-                case SEMObjectDetailType.Adgroup:
+                case SEMObjectDetailType.BeidouAccount:
                     {
-                        // For ad groups, the parent is passed as the user, so the parent is
+                        // For the account, the parent is passed as the user, so the parent is
                         // expected to be a BeidouUser. Otherwise the "as" cast yields null.
                         AccountServiceEncap accountService = new AccountServiceEncap(this.OnlineTimeOut, parent as BeidouUser, account as BeidouAccount);
                         return accountService.GetObjectsByParent(parent);
                     }
 
-                case SEMObjectDetailType.MonitorKeyword:
+                case SEMObjectDetailType.BeidouCampaign:
                     {
-                        // For monitor keywords, the user is taken from the account's own Parent,
+                        // For campaigns, the user is taken from the account's own Parent,
                         // not from the parent argument. The parent argument only picks which
                         // objects are fetched.
                         CampaignServiceEncap campaignEncap = new CampaignServiceEncap(this.OnlineTimeOut, ((SEMObjectBase)account).Parent as BeidouUser, account as BeidouAccount, 400);
@@ -440,8 +447,8 @@ namespace GarveRel.Beidou.OnlineService.Manager
         }
 
         /// <summary>
-        /// Each Adgroup in the input reloads every ad group under the account. Two ad groups in the
-        /// input add the full list twice, so the result can hold duplicates. Any other object type
+        /// Each account in the input is reloaded from its user. Two accounts in the
+        /// input add it twice, so the result can hold duplicates. Any other object type
         /// throws NotImplementedException, and an empty input returns an empty list.
         /// </summary>
         public IEnumerable<SEMObjectBase> RefreshObjects(SEMAccountBase account, IEnumerable<SEMObjectBase> objects)
@@ -452,8 +459,8 @@ namespace GarveRel.Beidou.OnlineService.Manager
                 switch (obj.ObjectDetailType)
 
                 {
-                    case SEMObjectDetailType.Adgroup:
-                        newObjects.AddRange(this.GetChildObjects(account, ((SEMObjectBase)account).Parent, SEMObjectDetailType.Adgroup));
+                    case SEMObjectDetailType.BeidouAccount:
+                        newObjects.AddRange(this.GetChildObjects(account, ((SEMObjectBase)account).Parent, SEMObjectDetailType.BeidouAccount));
                         break;
                     default:
                         throw new NotImplementedException();

@@ -5,6 +5,7 @@ using System.Text;
 using GarveRel.Beidou.Entity;
 using GarveRel.Beidou.OnlineService.Proxy;
 using GarveRel.Beidou.OnlineService.Util;
+using ErrorUtil = GarveRel.Beidou.OnlineService.Util.ErrorUtil;
 using GarveRel.PhoenixManagementObjects.OnlineService;
 using System.Web.Services.Protocols;
 using GarveRel.SEMObjects;
@@ -173,8 +174,8 @@ namespace GarveRel.Beidou.OnlineService.Service
             interests = BeidouUtility.getAvailbleInterest(interests.ToList());
             // Splits the list by detail type. Objects of any other type stay in
             // currentRequestInterests but are never sent.
-            var allIts = interests.Where(x => x.ObjectDetailType == ObjectType.Beidou_Interest_Own).ToList();
-            var allExcludeIts = interests.Where(x => x.ObjectDetailType == ObjectType.Beidou_Interest_Exclude).ToList();
+            var allIts = interests.Where(x => x.ObjectDetailType == SEMObjectDetailType.BeidouInterest).ToList();
+            var allExcludeIts = interests.Where(x => x.ObjectDetailType == SEMObjectDetailType.BeidouExcludeInterest).ToList();
 
             // This copy gives GetRange stable positions that line up with the loop's i and iEnd.
             List<SEMObjectBase> currentRequestInterests = new List<SEMObjectBase>(interests);

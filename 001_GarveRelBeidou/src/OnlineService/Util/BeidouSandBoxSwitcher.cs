@@ -48,8 +48,8 @@ namespace GarveRel.Beidou.OnlineService.Util
         #region Ad service
 
         /// <summary>
-        /// The sandbox URL comes from test configuration. Otherwise the fixed production endpoint
-        /// is used.
+        /// The sandbox URL comes from test configuration. Otherwise the appSettings value
+        /// BeidouAdMakerServiceHost is used, and the production endpoint where it is not set.
         /// </summary>
         public static string AdMakerServiceHost
         {
@@ -59,7 +59,8 @@ namespace GarveRel.Beidou.OnlineService.Util
                 {
                     return TestConfigEngine.Instance.Config.AdMakerSandBoxUrl;
                 }
-                return "https://api.baidu.com/sem/admaker/v1";
+                string host = ConfigService.GetConfigService<IFileConfig>()["BeidouAdMakerServiceHost"];
+                return string.IsNullOrEmpty(host) ? "https://api.baidu.com/sem/admaker/v1" : host;
             }
         }
 

@@ -154,7 +154,7 @@ namespace GarveRel.Beidou.OnlineService.Util
                 if (IsNotParamError(fl.position))
                 {
                     foreach (SEMObjectBase obj in operatedObject)
-                        if (obj.LocalStatus !=  GarveRel.SEMObjects.SEMObjectStatus.Unknow || obj.ObjectDetailType == SEMObjectDetailType.Creative)
+                        if (obj.LocalStatus !=  GarveRel.SEMObjects.SEMObjectStatus.Unknown || obj.ObjectDetailType == SEMObjectDetailType.BeidouImageAd)
                         {
                             if (failedObjects.ContainsKey(obj))
                             {
@@ -162,7 +162,7 @@ namespace GarveRel.Beidou.OnlineService.Util
                                 errorMessage.Append("\r\n").Append(output);
                             }
                             else 
-                                if (obj.LocalStatus != GarveRel.SEMObjects.SEMObjectStatus.Unknow || obj.ObjectDetailType == SEMObjectDetailType.Creative)
+                                if (obj.LocalStatus != GarveRel.SEMObjects.SEMObjectStatus.Unknown || obj.ObjectDetailType == SEMObjectDetailType.BeidouImageAd)
                                 {
                                     failedObjects.Add(obj, output);
                                     errorMessage.Append("\r\n").Append(output);
@@ -184,7 +184,7 @@ namespace GarveRel.Beidou.OnlineService.Util
                             failedObjects[obj] += "\r\n" + output;
                             errorMessage.Append("\r\n").Append(output);
                         }
-                        else if (obj.LocalStatus != GarveRel.SEMObjects.SEMObjectStatus.Unknow || obj.ObjectDetailType == SEMObjectDetailType.Creative)
+                        else if (obj.LocalStatus != GarveRel.SEMObjects.SEMObjectStatus.Unknown || obj.ObjectDetailType == SEMObjectDetailType.BeidouImageAd)
                         {
                             failedObjects.Add(obj, output);
                             errorMessage.Append("\r\n").Append(output);
@@ -222,14 +222,14 @@ namespace GarveRel.Beidou.OnlineService.Util
                     foreach (KeyValuePair<long, List<GarveRel.SEMObjects.SEMObjectBase>> kp in operatedObject)
                         foreach(GarveRel.SEMObjects.SEMObjectBase obj in kp.Value)
                         {
-                            if (obj.LocalStatus != GarveRel.SEMObjects.SEMObjectStatus.Unknow)
+                            if (obj.LocalStatus != GarveRel.SEMObjects.SEMObjectStatus.Unknown)
                             {
                                 if (failedObjects.ContainsKey(obj))
                                 {
                                     failedObjects[obj] += "\r\n" + output;
                                     errorMessage.Append("\r\n").Append(output);
                                 }
-                                else if (obj.LocalStatus != GarveRel.SEMObjects.SEMObjectStatus.Unknow)
+                                else if (obj.LocalStatus != GarveRel.SEMObjects.SEMObjectStatus.Unknown)
                                 {
                                     failedObjects.Add(obj, output);
                                     errorMessage.Append("\r\n").Append(output);
@@ -252,14 +252,14 @@ namespace GarveRel.Beidou.OnlineService.Util
                             KeyValuePair<long, List<GarveRel.SEMObjects.SEMObjectBase>> gList = operatedObject[posFirstIndex];
                             foreach (GarveRel.SEMObjects.SEMObjectBase obj in gList.Value)
                             {
-                                if (obj.LocalStatus != GarveRel.SEMObjects.SEMObjectStatus.Unknow)
+                                if (obj.LocalStatus != GarveRel.SEMObjects.SEMObjectStatus.Unknown)
                                 {
                                     if (failedObjects.ContainsKey(obj))
                                     {
                                         failedObjects[obj] += "\r\n" + output;
                                         errorMessage.Append("\r\n").Append(output);
                                     }
-                                    else if (obj.LocalStatus != GarveRel.SEMObjects.SEMObjectStatus.Unknow)
+                                    else if (obj.LocalStatus != GarveRel.SEMObjects.SEMObjectStatus.Unknown)
                                     {
                                         failedObjects.Add(obj, output);
                                         errorMessage.Append("\r\n").Append(output);
@@ -275,7 +275,7 @@ namespace GarveRel.Beidou.OnlineService.Util
                                 failedObjects[obj] += "\r\n" + output;
                                 errorMessage.Append("\r\n").Append(output);
                             }
-                            else if (obj.LocalStatus != GarveRel.SEMObjects.SEMObjectStatus.Unknow)
+                            else if (obj.LocalStatus != GarveRel.SEMObjects.SEMObjectStatus.Unknown)
                             {
                                 failedObjects.Add(obj, output);
                                 errorMessage.Append("\r\n").Append(output);
@@ -356,7 +356,7 @@ namespace GarveRel.Beidou.OnlineService.Util
                 {
                     foreach (GarveRel.SEMObjects.SEMObjectBase obj in objList1)
                     {
-                        if (obj.LocalStatus != GarveRel.SEMObjects.SEMObjectStatus.Unknow)
+                        if (obj.LocalStatus != GarveRel.SEMObjects.SEMObjectStatus.Unknown)
                         {
                             // Objects that already have a specific error keep it, and the blanket
                             // text is never appended to them.
@@ -373,7 +373,7 @@ namespace GarveRel.Beidou.OnlineService.Util
                     for (int i = startIndex; i < Math.Min(startIndex + uploadCount, objList1.Count); i++)
                     {
                         GarveRel.SEMObjects.SEMObjectBase obj = objList1[i];
-                        if (obj.LocalStatus != GarveRel.SEMObjects.SEMObjectStatus.Unknow)
+                        if (obj.LocalStatus != GarveRel.SEMObjects.SEMObjectStatus.Unknown)
                         {
                             if (!failedObjects.ContainsKey(obj))
                             {
@@ -389,7 +389,7 @@ namespace GarveRel.Beidou.OnlineService.Util
             {
                 foreach (GarveRel.SEMObjects.SEMObjectBase obj in objList2)
                 {
-                    if (obj.LocalStatus != GarveRel.SEMObjects.SEMObjectStatus.Unknow)
+                    if (obj.LocalStatus != GarveRel.SEMObjects.SEMObjectStatus.Unknown)
                     {
                         if (!failedObjects.ContainsKey(obj))
                         {
@@ -405,7 +405,7 @@ namespace GarveRel.Beidou.OnlineService.Util
                 foreach (KeyValuePair<long, List<GarveRel.SEMObjects.SEMObjectBase>> gList in objList3)
                     foreach (GarveRel.SEMObjects.SEMObjectBase obj in gList.Value)
                     {
-                        if (obj.LocalStatus != GarveRel.SEMObjects.SEMObjectStatus.Unknow)
+                        if (obj.LocalStatus != GarveRel.SEMObjects.SEMObjectStatus.Unknown)
                         {
                             if (!failedObjects.ContainsKey(obj))
                             {
