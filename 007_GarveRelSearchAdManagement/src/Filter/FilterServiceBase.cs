@@ -5,7 +5,7 @@ using GarveRel.Beidou.Design.FilterObjects;
 using GarveRel.SEMObjects;
 using GarveRel.SEMObjectManagement;
 
-namespace GarveRel.Search.AdManagement.Filter
+namespace GarveRel.Search.AdManagement.Filter.Beidou
 {
     /// <summary>
     /// Holds the saved filters for one filter type and turns their conditions into filter

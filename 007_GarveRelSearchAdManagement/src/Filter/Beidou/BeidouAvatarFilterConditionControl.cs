@@ -151,7 +151,7 @@ namespace GarveRel.Search.AdManagement.Filter.Beidou
         /// Builds the row and then loads an existing condition into it. Setup stays silent because
         /// isInitControl is true while the condition is applied.
         /// </summary>
-        public BeidouAvatarFilterConditionControl(GarveRel.SEMObjects.ConditionObject conditionObject)
+        public BeidouAvatarFilterConditionControl(ConditionObject conditionObject)
             : this()
         {
             isInitControl = true;
@@ -458,10 +458,10 @@ namespace GarveRel.Search.AdManagement.Filter.Beidou
         /// Returns a list holding one condition built from the current property, operator and value
         /// editor. The list is empty if the value type matches none of the cases.
         /// </summary>
-        public IEnumerable<GarveRel.SEMObjects.ConditionObject> GetElements()
+        public IEnumerable<ConditionObject> GetElements()
         {
-            List<GarveRel.SEMObjects.ConditionObject> conditionList = new List<GarveRel.SEMObjects.ConditionObject>();
-            GarveRel.SEMObjects.ConditionObject condition = null;
+            List<ConditionObject> conditionList = new List<ConditionObject>();
+            ConditionObject condition = null;
             switch (currentType.Value)
             {
 
@@ -470,7 +470,7 @@ namespace GarveRel.Search.AdManagement.Filter.Beidou
                     // screen.
                     var currencyControl = dicControls[currentType.Value] as FilterConditionValueCurrencyControl;
                 
-                    condition = new GarveRel.SEMObjects.ConditionObject { ValueObjectType = currentType.Value, PropertyName = conditionObject.FieldObject.Value, Operator = (GarveRel.SEMObjects.FilterComparer)cbOperaor.SelectedValue, Value = currencyControl.Value };
+                    condition = new ConditionObject { ValueObjectType = currentType.Value, PropertyName = conditionObject.FieldObject.Value, Operator = (GarveRel.SEMObjects.FilterComparer)cbOperaor.SelectedValue, Value = currencyControl.Value };
                     conditionList.Add(condition);
                     break;
 
@@ -488,21 +488,21 @@ namespace GarveRel.Search.AdManagement.Filter.Beidou
                 case ValueObjectType.Paused:
                     var control = dicControls[currentType.Value] as BeidouFilterConditionValueEnumControl;
                     var values = control.GetValues();
-                    condition = new GarveRel.SEMObjects.ConditionObject { ValueObjectType = currentType.Value, PropertyName = conditionObject.FieldObject.Value, Operator = (GarveRel.SEMObjects.FilterComparer)cbOperaor.SelectedValue, Value = values };
+                    condition = new ConditionObject { ValueObjectType = currentType.Value, PropertyName = conditionObject.FieldObject.Value, Operator = (GarveRel.SEMObjects.FilterComparer)cbOperaor.SelectedValue, Value = values };
                     conditionList.Add(condition);
                     break;
 
                 case ValueObjectType.HideBeidouKeywordText:
                     {
                         var multiTextControl1 = dicControls[currentType.Value] as FilterConditionValueTextControl;
-                        condition = new GarveRel.SEMObjects.ConditionObject { ValueObjectType = currentType.Value, PropertyName = conditionObject.FieldObject.Value, Operator = (GarveRel.SEMObjects.FilterComparer)cbOperaor.SelectedValue, Value = multiTextControl1.Value };
+                        condition = new ConditionObject { ValueObjectType = currentType.Value, PropertyName = conditionObject.FieldObject.Value, Operator = (GarveRel.SEMObjects.FilterComparer)cbOperaor.SelectedValue, Value = multiTextControl1.Value };
                         conditionList.Add(condition);
                     }
                     break;
                 case ValueObjectType.AvatarPropertyNameText:
                     {
                         var multiTextControl1 = dicControls[currentType.Value] as FilterConditionValueTextControl;
-                        condition = new GarveRel.SEMObjects.ConditionObject { ValueObjectType = currentType.Value, PropertyName = conditionObject.FieldObject.Value, Operator = (GarveRel.SEMObjects.FilterComparer)cbOperaor.SelectedValue, Value = multiTextControl1.Value };
+                        condition = new ConditionObject { ValueObjectType = currentType.Value, PropertyName = conditionObject.FieldObject.Value, Operator = (GarveRel.SEMObjects.FilterComparer)cbOperaor.SelectedValue, Value = multiTextControl1.Value };
                         conditionList.Add(condition);
                     }
                     break;
@@ -516,7 +516,7 @@ namespace GarveRel.Search.AdManagement.Filter.Beidou
         /// rebuilds the operator list and value editor. Only after that can the operator and value
         /// be applied to them.
         /// </summary>
-        public void SetConditionControl(GarveRel.SEMObjects.ConditionObject conditionObject)
+        public void SetConditionControl(ConditionObject conditionObject)
         {
             if (conditionObject != null)
             {
