@@ -5,7 +5,6 @@ using System.Windows.Forms;
 
 using GarveRel.DataAccess;
 using GarveRel.SEMObjectManagement;
-using GarveRel.SEMObjectManagement.QueryCriteria;
 using GarveRel.PhoenixManagementObjects.Design;
 using GarveRel.Search.AdManagement.Export;
 using GarveRel.SEMObjects;

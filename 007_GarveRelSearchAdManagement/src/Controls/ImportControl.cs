@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using GarveRel.Search.AdManagement;
 using GarveRel.Search.Presentation.Controls;
-using GarveRel.Search.Presentation.Resources;
 using GarveRel.SEMObjects;
 using GarveRel.SEMObjectManagement;
 using GarveRel.OptionConfig;

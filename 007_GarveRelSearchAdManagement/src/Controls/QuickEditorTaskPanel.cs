@@ -13,6 +13,7 @@ using GarveRel.SEMObjects;
 using GarveRel.SEMObjects.Design;
 using GarveRel.Shared.CultureChanger;
 using GarveRel.Shared.MenuManage;
+using MenuCommandService = GarveRel.Shared.MenuManage.MenuCommandService;
 using GarveRel.Shared.TraceControl;
 using GarveRel.Search.AdManagement.Controls.Common;
 

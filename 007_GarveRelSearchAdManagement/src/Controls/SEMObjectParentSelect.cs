@@ -6,7 +6,6 @@ using System.Linq;
 using GarveRel.PhoenixManagementObjects;
 using GarveRel.SEMObjects.Design;
 using GarveRel.Shared.ConfigManage;
-using GarveRel.PhoenixManagementObjects.Operations.OperationSet;
 
 namespace GarveRel.Search.AdManagement.Controls
 {

@@ -12,7 +12,7 @@ using GarveRel.SEMObjects;
 using GarveRel.SEMObjects.Design;
 using GarveRel.SEMObjects.Design.Performance;
 using GarveRel.Shared;
-using GarveRel.Shared.TaskRunner;
+using static GarveRel.Shared.TaskRunner;
 
 namespace GarveRel.Search.AdManagement.Export
 {

@@ -14,7 +14,7 @@ using GarveRel.PhoenixManagementObjects.Design;
 using GarveRel.SEMObjects;
 using GarveRel.SEMObjects.Design;
 using GarveRel.Shared;
-using GarveRel.Shared.TaskRunner;
+using static GarveRel.Shared.TaskRunner;
 using GarveRel.SEMObjectManagement;
 using GarveRel.Search.Presentation.Controls;
 using GarveRel.AutoUpdate;

@@ -8,7 +8,7 @@ using GarveRel.Search.AdManagement.Export.Beidou;
 using GarveRel.SEMObjects;
 using GarveRel.SEMObjects.Design;
 using GarveRel.Shared;
-using GarveRel.Shared.TaskRunner;
+using static GarveRel.Shared.TaskRunner;
 
 namespace GarveRel.Search.AdManagement.Export
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Text;
-using com.baidu.beidou.exp.ws.service.container;
 using com.phoenix.v2;
 
 using GarveRel.PhoenixManagementObjects;

@@ -1,5 +1,4 @@
 using GarveRel.PhoenixManagementObjects.Design.KR;
-using GarveRel.PhoenixManagementObjects.Design.Keyword;
 using GarveRel.PhoenixManagementObjects.KR;
 using GarveRel.SEMObjects;
 

@@ -1,15 +1,11 @@
 using System;
 using System.Linq;
 using System.Text;
-using com.baidu.beidou.util;
-using com.baidu.beidou.exp.ws.service.container;
-using NetComb.Desktop.Tools;
 
 using GarveRel.PhoenixManagementObjects;
 using GarveRel.PhoenixManagementObjects.Design;
 using GarveRel.PhoenixManagementObjects.MaterialStatus;
 using GarveRel.SEMObjects;
-using GarveRel.Shared.Design.TypeConverter;
 
 namespace GarveRel.Search.AdManagement.Export
 {

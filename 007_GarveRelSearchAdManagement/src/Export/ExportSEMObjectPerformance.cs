@@ -1,6 +1,4 @@
 using System.Text;
-using GarveRel.Controls;
-using GarveRel.Controls.Design;
 using GarveRel.PhoenixManagementObjects;
 using GarveRel.PhoenixManagementObjects.Design;
 using GarveRel.SEMObjects;

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using GarveRel.Search.Presentation.Controls;
 using GarveRel.Search.Presentation;
 using System.Collections.Generic;
-using GarveRel.SEMSearchQuery.Conditions;
 using GarveRel.Shared;
 using GarveRel.Shared.TraceControl;
 

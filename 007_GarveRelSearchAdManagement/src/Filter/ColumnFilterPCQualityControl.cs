@@ -5,10 +5,7 @@ namespace GarveRel.Search.AdManagement.Filter
     using GarveRel.PhoenixManagementObjects;
     using GarveRel.PhoenixManagementObjects.Design;
     using GarveRel.PhoenixManagementObjects.Design.FilterObjects;
-    using GarveRel.SemIcons;
     using GarveRel.Shared;
-    using GarveRel.Shared.Utils;
-    using GarveRel.Presentation.Controls.ToolTipItem.ControlDesign;
 
     /// <summary>
     /// Check-box column filter for PC keyword quality. Each box's Tag holds the raw level it was

@@ -1,11 +1,7 @@
 namespace GarveRel.Search.AdManagement.Filter
 {
     using System.Windows.Forms;
-    using GarveRel.SemIcons;
     using GarveRel.Shared;
-    using GarveRel.Shared.Utils;
-    using GarveRel.Controls.Base;
-    using GarveRel.Controls.Grid;
 
     /// <summary>
     /// Reuses the column-filter frame only to show a warning. The button panel and title are

@@ -8,7 +8,6 @@ using GarveRel.Beidou.Design.FilterObjects;
 using GarveRel.SEMObjectManagement;
 using GarveRel.Search.AdManagement.Controls.ToolStrip;
 using GarveRel.Search.AdManagement.Filter.Beidou;
-using GarveRel.Search.AdManagement.Resources;
 using GarveRel.Search.Presentation;
 using GarveRel.Search.Presentation.Controls;
 using GarveRel.SEMObjects;

@@ -2,10 +2,8 @@ using System;
 using System.Windows.Forms;
 
 using GarveRel.SEMObjects;
-using GarveRel.Search.Presentation.View;
 using GarveRel.Search.AdManagement.Controls;
 using GarveRel.SEMObjects.Design;
-using GarveRel.Shared.Utilities;
 using GarveRel.Search.Presentation.Properties;
 using GarveRel.OptionConfig;
 

@@ -10,8 +10,6 @@ using GarveRel.Search.AdManagement.Properties;
 using GarveRel.Search.Presentation.Controls;
 using GarveRel.SEMObjects;
 using GarveRel.SEMObjects.Design;
-using GarveRel.SEMObjects.Design.DataGridViewDataFormat;
-using GarveRel.SEMObjects.Design.EditingEventArgs;
 using GarveRel.Beidou;
 using GarveRel.Beidou.Design;
 using GarveRel.Beidou.Design.BaseControl;

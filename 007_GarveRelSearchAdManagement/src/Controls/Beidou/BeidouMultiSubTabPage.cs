@@ -7,14 +7,10 @@ using GarveRel.Beidou;
 using GarveRel.Beidou.Design;
 using GarveRel.Beidou.Entity;
 using GarveRel.Search.AdManagement.Controls.Common;
-using GarveRel.Search.AdManagement.Enum;
-using GarveRel.Search.AdManagement.Model;
 using GarveRel.Search.Presentation.Controls;
 using GarveRel.SEMObjects;
 using GarveRel.SEMObjects.Design;
 using GarveRel.Shared.CultureChanger;
-using GarveRel.Search.Presentation.Utils.Attributes;
-using GarveRel.Search.Presentation.Enum;
 using GarveRel.SEMObjectManagement;
 
 namespace GarveRel.Search.AdManagement.Controls.Beidou

@@ -13,7 +13,6 @@ using GarveRel.Shared.CultureChanger;
 using GarveRel.Search.AdManagement.Controls.ObjectTree;
 using GarveRel.Search.AdManagement.Controls;
 using GarveRel.Beidou.Entity;
-using GarveRel.Search.AdManagement.Controls.ControlUtilities;
 
 namespace GarveRel.Search.AdManagement.Controls.Beidou
 {

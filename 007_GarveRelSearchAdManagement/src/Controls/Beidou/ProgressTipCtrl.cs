@@ -3,10 +3,8 @@ using System.Drawing;
 using System.Windows.Forms;
 using GarveRel.Search.Presentation.Controls;
 using GarveRel.SEMObjects;
-using GarveRel.SEMObjects.Beidou;
 using GarveRel.SEMObjectManagement;
 using GarveRel.SEMObjectManagement.Beidou;
-using GarveRel.ServiceAccess.Beidou;
 using GarveRel.Shared;
 using GarveRel.Search.AdManagement.Properties;
 

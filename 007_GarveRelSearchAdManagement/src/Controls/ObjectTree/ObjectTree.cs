@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using GarveRel.Search.Presentation.UI.ObjectTree;
 using GarveRel.SEMObjects;
 using GarveRel.OptionConfig;
 using GarveRel.SEMObjectManagement;

@@ -10,10 +10,7 @@ using System.Windows.Forms;
 using GarveRel.SEMObjects;
 using GarveRel.SEMObjects.Design;
 using GarveRel.SEMObjectManagement;
-using GarveRel.ConfigManagement;
-using GarveRel.ConfigManagement.Design;
 using GarveRel.Shared.CultureChanger;
-using GarveRel.SettingUI;
 
 using GarveRel.Shared;
 

@@ -4,7 +4,6 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
     using GarveRel.Beidou.Entity;
     using GarveRel.Beidou.Manager;
     using GarveRel.Beidou.Performance;
-    using GarveRel.Beidou.UI;
     using GarveRel.LocationManagement;
     using GarveRel.SEMObjectManagement;
     using GarveRel.SEMObjects;

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Text;
 using GarveRel.SEMObjects;
-using GarveRel.SEMObjects.Util;
 using GarveRel.Beidou.Entity;
 using GarveRel.Beidou;
 

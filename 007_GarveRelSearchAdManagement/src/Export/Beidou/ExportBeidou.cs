@@ -7,7 +7,6 @@ using GarveRel.Beidou.Entity;
 using GarveRel.Beidou;
 using GarveRel.Beidou.Design;
 using GarveRel.Beidou.OnlineService.Proxy;
-using GarveRel.Beidou.MaterialStatus;
 namespace GarveRel.Search.AdManagement.Export.Beidou
 {
     class BeidouExportCampaign : ExportSEMObjectBase

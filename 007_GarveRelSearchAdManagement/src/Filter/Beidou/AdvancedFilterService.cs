@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using GarveRel.SEMObjects;
 using GarveRel.SEMObjectManagement;
-using SEMObjectManagement.Properties;
 using GarveRel.Search.AdManagement.Properties;
 
 namespace GarveRel.Search.AdManagement.Filter.Beidou

@@ -1,15 +1,9 @@
 using GarveRel.Beidou.Design.FilterObjects;
 using GarveRel.SEMObjectManagement;
-using GarveRel.SEMObjectManagement.IO.ObjectLockAndUnlockFactory;
-using GarveRel.Search.AdvancedResources;
 using GarveRel.Search.Presentation;
 using GarveRel.Search.Presentation.Controls;
 using GarveRel.Shared.CultureChanger;
-using GarveRel.SEMObjects.Design.FilterObjects;
-using GarveRel.SEMObjects.FilterV2;
-using GarveRel.SEMObjects.Properties;
 using GarveRel.Shared;
-using GarveRel.Shared.Utility;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

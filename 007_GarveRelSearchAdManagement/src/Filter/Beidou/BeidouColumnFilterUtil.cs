@@ -5,15 +5,11 @@ using GarveRel.Beidou.Design.FilterObjects;
 using GarveRel.Beidou.Entity;
 using GarveRel.DataAccess;
 using GarveRel.SEMObjects;
-using GarveRel.SEMObjects.Beidou;
 using System.Windows.Forms;
 using GarveRel.Shared.Extension;
 using System;
 using GarveRel.Shared.CultureChanger;
 using GarveRel.SEMObjectManagement;
-using GarveRel.Beidou.Entity.Strategy;
-using GarveRel.Shared.Helper;
-using GarveRel.Search.Presentation.LocalHelper;
 using System.Text;
 
 namespace GarveRel.Search.AdManagement.Filter.Beidou

@@ -1,14 +1,11 @@
 using System.Collections;
 using System.Collections.Generic;
 using GarveRel.SEMObjectManagement;
-using GarveRel.Shared.Interface;
 using GarveRel.SEMObjects;
 using GarveRel.Shared.CultureChanger;
 using System.Windows.Forms;
 using GarveRel.Beidou.Design.FilterObjects;
 using GarveRel.Beidou.Design;
-using GarveRel.BeidouCore.BeidouSchedule;
-using GarveRel.Search.Presentation.TrackerHelper;
 
 namespace GarveRel.Search.AdManagement.Filter.Beidou
 {

@@ -1,14 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using GarveRel.BeidouCore.BeidouSchedule;
 using System.Windows.Forms;
-using GarveRel.Search.Presentation.TrackerHelper;
 using GarveRel.SEMObjects;
-using GarveRel.SEMObjects.Compatible;
 using GarveRel.DataAccess;
 using GarveRel.SEMObjectManagement;
-using GarveRel.Shared.Interface;
 namespace GarveRel.Search.AdManagement.Filter.Beidou
 {
     /// <summary>
