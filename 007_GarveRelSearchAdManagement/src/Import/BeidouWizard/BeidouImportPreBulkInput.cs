@@ -21,7 +21,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 
-using SR = GarveRel.Search.AdManagement.Import.ImportResource.ImportResource;
 
 using GarveRel.Beidou.Design.EditTool.Admaker;
 #endregion
