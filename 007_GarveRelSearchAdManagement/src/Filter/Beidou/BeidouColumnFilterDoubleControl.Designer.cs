@@ -15,7 +15,7 @@ namespace GarveRel.Search.AdManagement.Filter.Beidou
 
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(BeidouColumnFilterDoubleControl));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ColumnFilterDoubleControl));
             this.label1 = new System.Windows.Forms.Label();
             this.txtMin = new System.Windows.Forms.NumericUpDown();
             this.txtMax = new System.Windows.Forms.NumericUpDown();

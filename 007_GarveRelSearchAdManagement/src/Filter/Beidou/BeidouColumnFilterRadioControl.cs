@@ -128,7 +128,7 @@ namespace GarveRel.Search.AdManagement.Filter.Beidou
 
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(BeidouColumnFilterRadioControl));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ColumnFilterRadioControl));
             this.rbtnAll = new System.Windows.Forms.RadioButton();
             this.rbtnFirst = new System.Windows.Forms.RadioButton();
             this.rbtnSecond = new System.Windows.Forms.RadioButton();
