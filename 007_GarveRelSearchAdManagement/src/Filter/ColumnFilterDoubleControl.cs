@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using GarveRel.SEMObjects;
+using GarveRel.PhoenixManagementObjects.Design.FilterObjects;
 
 namespace GarveRel.Search.AdManagement.Filter
 {

@@ -280,6 +280,25 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
             this.PerformLayout();
         }
 
+        /// <summary>
+        /// Wires the grid, editor and error view of the page together; the ad group editor also
+        /// asks the page to switch to another object page.
+        /// </summary>
+        protected override void InitEvent()
+        {
+            PageGridView.SelectObjectsChanged += PageGridView_SelectChanged;
+            PageEditor.SEMObjectPropertyChanged += editor_SEMObjectPropertyChanged;
+            PageEditor.SEMObjectsAdded += PageEditor_SEMObjectsAdded;
+            PageEditor.SetErrorInfoControl += editor_SetValueError;
+            PageEditor.SetTextBoxError += PageEditor_SetTextBoxError;
+            errorInfo.ValidationItemSelected += errorInfo_ValidationItemSelected;
+            BeidouAdGroupEditor adGroupEditor = PageEditor as BeidouAdGroupEditor;
+            if (adGroupEditor != null)
+            {
+                adGroupEditor.SwitchPage = Editor_AddAdGroup;
+            }
+        }
+
         private void PageEditor_SetTextBoxError(SEMObjectPropertyErrorResultList errors)
         {
             this.PageEditor.SetAllTextBoxErrors(errors);
