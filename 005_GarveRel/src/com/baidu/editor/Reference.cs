@@ -29,7 +29,7 @@ namespace com.baidu.editor {
         private System.Threading.SendOrPostCallback getBeidouMobileInfoOperationCompleted;
         
         public MobileService() {
-            this.Url = "http://editor.baidu.com/service/bin/service.fcgi";
+            this.Url = GarveRel.Shared.ConfigManage.ConfigService.GetConfigService<GarveRel.Shared.ConfigManage.IFileConfig>()["EditorServiceUrl"] ?? "http://editor.baidu.com/service/bin/service.fcgi";
         }
         public new com.phoenix.v2.AuthHeader AuthHeaderValue {
             get {

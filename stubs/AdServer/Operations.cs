@@ -1,0 +1,301 @@
+// Stand-in for the online servers' operations on account data: one table row per operation that the
+// program's proxies (com.phoenix.v2/v3, GarveRel.Beidou.OnlineService.Proxy) and JSON encap classes
+// call, each row naming the kind of object, the verb and the request and answer element names.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Newtonsoft.Json.Linq;
+
+namespace AdServer
+{
+    public enum Verb
+    {
+        All, ByIds, ByParent, ByParentGrouped, IdsByParent, IdsByParentGrouped,
+        Add, Update, Delete, DeleteByItems, Set, Status, Quality, Activate
+    }
+
+    /// <summary>A call in progress: the signed-in user, the request (as JSON) and what the answer collects.</summary>
+    public sealed class Call
+    {
+        public JObject User;
+        public JObject Request;
+        public JObject Response = new JObject();
+        public List<Failure> Failures = new List<Failure>();
+        public int Items;
+        /// <summary>Quota the call used.</summary>
+        public int Quota;
+    }
+
+    public sealed class Op
+    {
+        public string Service, Method;
+        public Kind Kind;
+        public Verb Verb;
+        /// <summary>Request element with the ids or items; answer element; inner list of a grouped answer.</summary>
+        public string In, Out, Inner;
+        public Action<Server, Call> Custom;
+    }
+
+    public static class Operations
+    {
+        static Op E(string service, string method, Kind kind, Verb verb, string inName, string outName, string inner = null)
+        {
+            return new Op { Service = service, Method = method, Kind = kind, Verb = verb, In = inName, Out = outName, Inner = inner };
+        }
+
+        static Op C(string service, string method, Action<Server, Call> custom)
+        {
+            return new Op { Service = service, Method = method, Custom = custom };
+        }
+
+        /// <summary>The Phoenix JSON API (JSONAPIService: {host}/{ServiceType}/{method}).</summary>
+        public static readonly Op[] Json =
+        {
+            C("AccountService", "getAccountInfo", (s, c) => c.Response["accountInfoType"] = s.PhoenixAccount(c.User)),
+            C("AccountService", "updateAccountInfo", (s, c) => s.UpdateAccount(c)),
+            E("CampaignService", "getAllCampaign", Store.PCampaign, Verb.All, null, "campaignTypes"),
+            E("CampaignService", "getCampaignByCampaignId", Store.PCampaign, Verb.ByIds, "campaignIds", "campaignTypes"),
+            E("CampaignService", "addCampaign", Store.PCampaign, Verb.Add, "campaignTypes", "campaignTypes"),
+            E("CampaignService", "updateCampaign", Store.PCampaign, Verb.Update, "campaignTypes", "campaignTypes"),
+            E("CampaignService", "deleteCampaign", Store.PCampaign, Verb.Delete, "campaignIds", null),
+            E("AdgroupService", "getAdgroupByCampaignId", Store.PAdgroup, Verb.ByParentGrouped, "campaignIds", "campaignAdgroups", "adgroupTypes"),
+            E("AdgroupService", "getAdgroupByAdgroupId", Store.PAdgroup, Verb.ByIds, "adgroupIds", "adgroupTypes"),
+            E("AdgroupService", "addAdgroup", Store.PAdgroup, Verb.Add, "adgroupTypes", "adgroupTypes"),
+            E("AdgroupService", "updateAdgroup", Store.PAdgroup, Verb.Update, "adgroupTypes", "adgroupTypes"),
+            E("AdgroupService", "deleteAdgroup", Store.PAdgroup, Verb.Delete, "adgroupIds", null),
+            E("KeywordService", "getKeywordByAdgroupId", Store.PKeyword, Verb.ByParentGrouped, "adgroupIds", "groupKeywords", "keywordTypes"),
+            E("KeywordService", "getKeywordByKeywordId", Store.PKeyword, Verb.ByIds, "keywordIds", "keywordTypes"),
+            E("KeywordService", "addKeyword", Store.PKeyword, Verb.Add, "keywordTypes", "keywordTypes"),
+            E("KeywordService", "updateKeyword", Store.PKeyword, Verb.Update, "keywordTypes", "keywordTypes"),
+            E("KeywordService", "deleteKeyword", Store.PKeyword, Verb.Delete, "keywordIds", null),
+            E("KeywordService", "activateKeyword", Store.PKeyword, Verb.Activate, "keywordIds", "keywordTypes"),
+            E("KeywordService", "getKeywordStatus", Store.PKeyword, Verb.Status, "ids", "keywordStatus"),
+            E("KeywordService", "getKeywordQuality", Store.PKeyword, Verb.Quality, "ids", "qualities"),
+            E("CreativeService", "getCreativeByAdgroupId", Store.PCreative, Verb.ByParentGrouped, "adgroupIds", "groupCreatives", "creativeTypes"),
+            E("CreativeService", "getCreativeByCreativeId", Store.PCreative, Verb.ByIds, "creativeIds", "creativeTypes"),
+            E("CreativeService", "addCreative", Store.PCreative, Verb.Add, "creativeTypes", "creativeTypes"),
+            E("CreativeService", "updateCreative", Store.PCreative, Verb.Update, "creativeTypes", "creativeTypes"),
+            E("CreativeService", "deleteCreative", Store.PCreative, Verb.Delete, "creativeIds", null),
+            E("CreativeService", "activateCreative", Store.PCreative, Verb.Activate, "creativeIds", "creativeTypes"),
+            E("CreativeService", "getCreativeStatus", Store.PCreative, Verb.Status, "ids", "creativeStatus"),
+            E("FolderService", "getFolder", Store.PFolder, Verb.ByIds, "folderIds", "folders"),
+            E("FolderService", "addFolder", Store.PFolder, Verb.Add, "folders", "folders"),
+            E("FolderService", "updateFolder", Store.PFolder, Verb.Update, "folders", "folders"),
+            E("FolderService", "deleteFolder", Store.PFolder, Verb.Delete, "folderIds", null),
+            E("FolderService", "getMonitorWordByFolderId", Store.PMonitor, Verb.ByParentGrouped, "folderIds", "folderMonitors", "monitors"),
+            E("FolderService", "addMonitorWord", Store.PMonitor, Verb.Add, "monitors", "monitors"),
+            E("FolderService", "deleteMonitorWord", Store.PMonitor, Verb.Delete, "monitorIds", null),
+            E("NewCreativeService", "getSublinkIdByAdgroupId", Store.PSublink, Verb.IdsByParentGrouped, "adgroupIds", "groupSublinkIds", "sublinkIds"),
+            E("NewCreativeService", "getSublinkBySublinkId", Store.PSublink, Verb.ByIds, "sublinkIds", "sublinkTypes"),
+            E("NewCreativeService", "addSublink", Store.PSublink, Verb.Add, "sublinkTypes", "sublinkTypes"),
+            E("NewCreativeService", "updateSublink", Store.PSublink, Verb.Update, "sublinkTypes", "sublinkTypes"),
+            E("NewCreativeService", "deleteSublink", Store.PSublink, Verb.Delete, "sublinkIds", null),
+        };
+
+        /// <summary>The SOAP services: Phoenix v2/v3 on slot 0 and 4, Beidou on slot 1, news on its own address.</summary>
+        public static readonly Op[] Soap =
+        {
+            C("EditorService", "getAccountList", (s, c) => { c.Response["accountLists"] = s.AccountList(c.User); c.Response["ulevelid"] = 1; }),
+            C("EditorService", "getSubAccountList", (s, c) => { c.Response["accountLists"] = s.AccountList(c.User); c.Response["roles"] = s.Roles(c.User); c.Response["isToken"] = false; }),
+            C("EditorService", "getUserAuth", (s, c) => c.Response["roles"] = s.Roles(c.User)),
+            C("EditorService", "getOuterCounts", (s, c) => c.Response["count"] = s.OuterInfos(c).Count),
+            C("EditorService", "getOuterInfos", (s, c) => c.Response["accountLists"] = s.OuterInfos(c)),
+            C("BulkJobService", "getAllObjects", (s, c) => c.Response["fileId"] = s.Files.PhoenixAccountFiles(c.User, c.Request["campaignIds"])),
+            C("BulkJobService", "getAllChangedObjects", (s, c) => c.Response["fileId"] = s.Files.PhoenixAccountFiles(c.User, c.Request["campaignIds"])),
+            C("BulkJobService", "getFileState", (s, c) => c.Response["isGenerated"] = s.Files.State((string)c.Request["fileId"], c)),
+            C("BulkJobService", "getFilePath", (s, c) => c.Response["filePaths"] = s.Files.PhoenixPaths((string)c.Request["fileId"], c)),
+            C("ReportService", "getProfessionalReportId", (s, c) => c.Response["reportId"] = s.Files.Report(c.User, Store.Phoenix, (JObject)c.Request["reportRequestType"])),
+            C("ReportService", "getReportId", (s, c) => c.Response["reportId"] = s.Files.Report(c.User, Store.Beidou, (JObject)c.Request["reportRequestType"])),
+            C("ReportService", "getReportState", (s, c) => c.Response["isGenerated"] = s.Files.State((string)c.Request["reportId"], c)),
+            C("ReportService", "getReportFileUrl", (s, c) => c.Response["reportFilePath"] = s.Files.Url((string)c.Request["reportId"], c)),
+            C("AccountService", "getAccountInfo", (s, c) => c.Response["accountInfo"] = s.BeidouAccount(c.User)),
+            C("AccountFileService", "getAccountFileId", (s, c) => c.Response["fileId"] = s.Files.BeidouAccountFile(c.User, c.Request.SelectToken("accountFileRequest.campaignIds"))),
+            C("AccountFileService", "getAccountFileState", (s, c) => c.Response["isGenerated"] = s.Files.State((string)c.Request["fileId"], c)),
+            C("AccountFileService", "getAccountFileUrl", (s, c) => { c.Response["filePath"] = s.Files.Url((string)c.Request["fileId"], c); c.Response["md5"] = s.Files.Md5((string)c.Request["fileId"]); }),
+            E("CampaignService", "getCampaign", Store.BCampaign, Verb.All, null, "campaignTypes"),
+            E("CampaignService", "addCampaign", Store.BCampaign, Verb.Add, "campaignTypes", "campaignTypes"),
+            E("CampaignService", "updateCampaign", Store.BCampaign, Verb.Update, "campaignTypes", "campaignTypes"),
+            E("GroupService", "getGroupByCampaignId", Store.BGroup, Verb.ByParent, "campaignId", "groupTypes"),
+            E("GroupService", "getGroupByGroupId", Store.BGroup, Verb.ByIds, "groupIds", "groupTypes"),
+            E("GroupService", "getGroupIdByCampaignId", Store.BGroup, Verb.IdsByParent, "campaignId", "groupIds"),
+            E("GroupService", "addGroup", Store.BGroup, Verb.Add, "groupTypes", "groupTypes"),
+            E("GroupService", "updateGroup", Store.BGroup, Verb.Update, "groupTypes", "groupTypes"),
+            E("AdService2", "getAdByGroupId", Store.BAd, Verb.ByParent, "groupId", "adTypes"),
+            E("AdService2", "getAdByAdId", Store.BAd, Verb.ByIds, "adIds", "adTypes"),
+            E("AdService2", "getAdIdByGroupId", Store.BAd, Verb.IdsByParent, "groupId", "adIds"),
+            E("AdService2", "addAd", Store.BAd, Verb.Add, "adTypes", "adTypes"),
+            E("AdService2", "updateAd", Store.BAd, Verb.Update, "adTypes", "adTypes"),
+            E("AdService2", "deleteAd", Store.BAd, Verb.Delete, "adIds", "response"),
+            E("GroupConfigService", "getKeyword", Store.BKeyword, Verb.ByIds, "keywordIds", "keywordTypes"),
+            E("GroupConfigService", "addKeyword", Store.BKeyword, Verb.Add, "keywords", "response"),
+            E("GroupConfigService", "setKeyword", Store.BKeyword, Verb.Set, "keywords", "response"),
+            E("GroupConfigService", "deleteKeyword", Store.BKeyword, Verb.DeleteByItems, "keywords", "response"),
+            C("NewsService", "getLatestNews", (s, c) => c.Response["newsArr"] = s.LatestNews(c)),
+            C("MobileService", "getMobileInfo", (s, c) => s.MobileInfo(c, Store.Phoenix)),
+            C("MobileService", "getBeidouMobileInfo", (s, c) => s.MobileInfo(c, Store.Beidou)),
+        };
+
+        /// <summary>Runs a table row's verb on the store.</summary>
+        public static void Run(Server server, Op op, Call c)
+        {
+            if (op.Custom != null)
+            {
+                op.Custom(server, c);
+                return;
+            }
+            Store store = server.Store;
+            Kind kind = op.Kind;
+            JArray items = store.Items(c.User, kind);
+            JToken input = op.In == null ? null : c.Request[op.In];
+            // getTemp = 1 asks for draft objects, which this server does not keep.
+            bool drafts = (int?)Store.ToLong(c.Request["getTemp"]) == 1;
+            List<long> ids = Store.Many(input).Select(t => Store.ToLong(t) ?? 0).ToList();
+
+            switch (op.Verb)
+            {
+                case Verb.All:
+                    c.Response[op.Out] = Copy(items);
+                    break;
+                case Verb.ByIds:
+                    // An empty id list asks for all (getFolder is sent with none).
+                    c.Response[op.Out] = drafts ? new JArray() : ids.Count == 0 ? Copy(items)
+                        : new JArray(ids.Select(id => store.Find(c.User, kind, id)).Where(o => o != null).Select(o => o.DeepClone()));
+                    break;
+                case Verb.ByParent:
+                    c.Response[op.Out] = new JArray(items.Children<JObject>().Where(o => ids.Contains(Store.ToLong(o[kind.Parent]) ?? -1)).Select(o => o.DeepClone()));
+                    break;
+                case Verb.IdsByParent:
+                    c.Response[op.Out] = new JArray(items.Children<JObject>().Where(o => ids.Contains(Store.ToLong(o[kind.Parent]) ?? -1)).Select(o => o[kind.Id]));
+                    break;
+                case Verb.ByParentGrouped:
+                case Verb.IdsByParentGrouped:
+                    c.Response[op.Out] = new JArray(ids.Select(pid =>
+                    {
+                        IEnumerable<JObject> children = drafts ? Enumerable.Empty<JObject>() : items.Children<JObject>().Where(o => Store.ToLong(o[kind.Parent]) == pid);
+                        return new JObject(new JProperty(kind.Parent, pid), new JProperty(op.Inner,
+                            op.Verb == Verb.IdsByParentGrouped ? new JArray(children.Select(o => o[kind.Id])) : new JArray(children.Select(o => o.DeepClone()))));
+                    }));
+                    break;
+                case Verb.Add:
+                case Verb.Set:
+                    if (op.Verb == Verb.Set)
+                    {
+                        // setKeyword replaces the keywords of each group it names.
+                        foreach (long gid in Store.Many(input).Select(t => Store.ToLong(t[kind.Parent]) ?? 0).Distinct().ToList())
+                            foreach (JObject o in items.Children<JObject>().Where(o => Store.ToLong(o[kind.Parent]) == gid).ToList()) o.Remove();
+                    }
+                    c.Response[op.Out] = Each(c, op, input, (item, pos) =>
+                    {
+                        if (!store.ParentExists(c.User, kind, item))
+                            return Fail(c, Store.CodeNotFound, kind.Parent + " does not exist", pos + "." + kind.Parent, (string)item[kind.Parent]);
+                        List<Failure> refused = store.Validate(kind, item, pos, true);
+                        if (refused.Count > 0)
+                        {
+                            c.Failures.AddRange(refused);
+                            return Refused(kind, item);
+                        }
+                        JObject added = (JObject)item.DeepClone();
+                        added[kind.Id] = store.NewId();
+                        // A new object starts active (status 0) unless it is paused.
+                        if (added["status"] == null) added["status"] = 0;
+                        items.Add(added);
+                        return added.DeepClone();
+                    });
+                    break;
+                case Verb.Update:
+                    c.Response[op.Out] = Each(c, op, input, (item, pos) =>
+                    {
+                        JObject stored = store.Find(c.User, kind, Store.ToLong(item[kind.Id]) ?? 0);
+                        if (stored == null)
+                            return Fail(c, Store.CodeNotFound, kind.Id + " does not exist", pos + "." + kind.Id, (string)item[kind.Id]);
+                        JObject merged = (JObject)stored.DeepClone();
+                        foreach (JProperty p in item.Properties().Where(p => p.Value.Type != JTokenType.Null))
+                            merged[p.Name] = p.Value.DeepClone();
+                        List<Failure> refused = store.Validate(kind, merged, pos, false);
+                        if (refused.Count > 0)
+                        {
+                            c.Failures.AddRange(refused);
+                            return Refused(kind, item);
+                        }
+                        stored.Replace(merged);
+                        return merged.DeepClone();
+                    });
+                    break;
+                case Verb.Delete:
+                    for (int i = 0; i < ids.Count; i++)
+                    {
+                        c.Items++;
+                        if (store.Find(c.User, kind, ids[i]) == null)
+                            Fail(c, Store.CodeNotFound, kind.Id + " does not exist", "_param." + op.In + "[" + i + "]", ids[i].ToString());
+                        else
+                            store.Delete(c.User, kind, ids[i]);
+                    }
+                    if (op.Out != null) c.Response[op.Out] = "success";
+                    break;
+                case Verb.DeleteByItems:
+                    Each(c, op, input, (item, pos) =>
+                    {
+                        JObject stored = items.Children<JObject>().FirstOrDefault(o =>
+                            Store.ToLong(o[kind.Parent]) == Store.ToLong(item[kind.Parent]) && (string)o["keyword"] == (string)item["keyword"]);
+                        if (stored == null)
+                            return Fail(c, Store.CodeNotFound, "keyword does not exist", pos, (string)item["keyword"]);
+                        store.Delete(c.User, kind, (long)stored[kind.Id]);
+                        return item;
+                    });
+                    c.Response[op.Out] = "success";
+                    break;
+                case Verb.Activate:
+                    c.Response[op.Out] = new JArray(ids.Select((id, i) =>
+                    {
+                        c.Items++;
+                        JObject stored = store.Find(c.User, kind, id);
+                        if (stored == null)
+                            return Fail(c, Store.CodeNotFound, kind.Id + " does not exist", "_param." + op.In + "[" + i + "]", id.ToString());
+                        stored["status"] = 0;
+                        return stored.DeepClone();
+                    }));
+                    break;
+                case Verb.Status:
+                case Verb.Quality:
+                    c.Response[op.Out] = new JArray(ids.Select(id => store.Find(c.User, kind, id)).Where(o => o != null).Select(o => op.Verb == Verb.Status
+                        ? new JObject(new JProperty("id", o[kind.Id]), new JProperty("status", o["status"] ?? 0))
+                        : new JObject(new JProperty("id", o[kind.Id]), new JProperty("quality", o["quality"] ?? 0), new JProperty("mobileQuality", o["mobileQuality"] ?? 0))));
+                    break;
+            }
+        }
+
+        /// <summary>Applies f to each item of the request list; the answer holds one entry per item, in order.</summary>
+        static JArray Each(Call c, Op op, JToken input, Func<JObject, string, JToken> f)
+        {
+            JArray result = new JArray();
+            int i = 0;
+            foreach (JToken t in Store.Many(input))
+            {
+                c.Items++;
+                JObject item = t as JObject ?? new JObject();
+                result.Add(f(item, "_param." + op.In + "[" + i + "]"));
+                i++;
+            }
+            return result;
+        }
+
+        static JToken Fail(Call c, int code, string message, string position, string content)
+        {
+            c.Failures.Add(new Failure(code, message, position, content));
+            return new JObject();
+        }
+
+        /// <summary>A refused item comes back with id 0, as the encap classes read it.</summary>
+        static JToken Refused(Kind kind, JObject item)
+        {
+            JObject copy = (JObject)item.DeepClone();
+            copy[kind.Id] = 0;
+            return copy;
+        }
+
+        static JArray Copy(JArray items)
+        {
+            return (JArray)items.DeepClone();
+        }
+    }
+}
