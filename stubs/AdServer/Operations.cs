@@ -126,6 +126,8 @@ namespace AdServer
             E("AdService2", "addAd", Store.BAd, Verb.Add, "adTypes", "adTypes"),
             E("AdService2", "updateAd", Store.BAd, Verb.Update, "adTypes", "adTypes"),
             E("AdService2", "deleteAd", Store.BAd, Verb.Delete, "adIds", "response"),
+            E("AdService2", "setAdStatus", Store.BAd, Verb.Update, "statusTypes", "response"),
+            C("AdService2", "copyAd", (s, c) => s.CopyAds(c)),
             E("GroupConfigService", "getKeyword", Store.BKeyword, Verb.ByIds, "keywordIds", "keywordTypes"),
             E("GroupConfigService", "addKeyword", Store.BKeyword, Verb.Add, "keywords", "response"),
             E("GroupConfigService", "setKeyword", Store.BKeyword, Verb.Set, "keywords", "response"),
@@ -262,6 +264,8 @@ namespace AdServer
                         : new JObject(new JProperty("id", o[kind.Id]), new JProperty("quality", o["quality"] ?? 0), new JProperty("mobileQuality", o["mobileQuality"] ?? 0))));
                     break;
             }
+            // The Beidou calls that answer a plain "response" text get it whatever the verb gave.
+            if (op.Out == "response") c.Response[op.Out] = "success";
         }
 
         /// <summary>Applies f to each item of the request list; the answer holds one entry per item, in order.</summary>

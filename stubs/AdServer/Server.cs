@@ -107,6 +107,12 @@ namespace AdServer
             }
         }
 
+        /// <summary>A UTF-8 body as text, without a byte order mark.</summary>
+        static string Text(byte[] body)
+        {
+            return Encoding.UTF8.GetString(body).TrimStart('\uFEFF');
+        }
+
         // ---- SOAP 1.1 (document/literal, wrapped) ----
 
         void Soap(HttpListenerContext ctx)
@@ -118,7 +124,7 @@ namespace AdServer
             // The news service lives at a fixed path of its own; its operation names it.
             if (service == "service.fcgi") service = action.Split('/').Reverse().Skip(1).First();
 
-            XDocument doc = XDocument.Parse(Encoding.UTF8.GetString(ReadBody(ctx.Request)));
+            XDocument doc = XDocument.Parse(Text(ReadBody(ctx.Request)));
             XElement body = doc.Root.Element(SoapNs + "Body");
             XElement request = body.Elements().First();
             XElement auth = doc.Root.Element(SoapNs + "Header")?.Elements().FirstOrDefault(e => e.Name.LocalName == "AuthHeader");
@@ -224,7 +230,7 @@ namespace AdServer
                 Reply(ctx, 404, "text/plain", Encoding.UTF8.GetBytes("operation " + service + "/" + method + " is not served by the stand-in server"));
                 return;
             }
-            JObject envelope = Store.Parse(Encoding.UTF8.GetString(ReadBody(ctx.Request)));
+            JObject envelope = Store.Parse(Text(ReadBody(ctx.Request)));
             JObject header = envelope["header"] as JObject ?? new JObject();
             Call call = new Call { Request = envelope["body"] as JObject ?? new JObject() };
             Execute(op, call, (string)header["username"], (string)header["password"]);
@@ -382,6 +388,36 @@ namespace AdServer
             else
                 foreach (JProperty p in update.Properties().Where(p => p.Name != "userid" && p.Value.Type != JTokenType.Null)) account[p.Name] = p.Value.DeepClone();
             c.Response["accountInfoType"] = account.DeepClone();
+        }
+
+        /// <summary>copyAd: each ad named into each group named, as a new ad.</summary>
+        public void CopyAds(Call c)
+        {
+            List<long> groups = Store.Many(c.Request["groupIds"]).Select(t => Store.ToLong(t) ?? 0).ToList();
+            List<long> ads = Store.Many(c.Request["adIds"]).Select(t => Store.ToLong(t) ?? 0).ToList();
+            for (int i = 0; i < ads.Count; i++)
+            {
+                c.Items++;
+                JObject ad = Store.Find(c.User, Store.BAd, ads[i]);
+                if (ad == null)
+                {
+                    c.Failures.Add(new Failure(Store.CodeNotFound, "adId does not exist", "_param.adIds[" + i + "]", ads[i].ToString()));
+                    continue;
+                }
+                for (int j = 0; j < groups.Count; j++)
+                {
+                    if (Store.Find(c.User, Store.BGroup, groups[j]) == null)
+                    {
+                        if (i == 0) c.Failures.Add(new Failure(Store.CodeNotFound, "groupId does not exist", "_param.groupIds[" + j + "]", groups[j].ToString()));
+                        continue;
+                    }
+                    JObject copy = (JObject)ad.DeepClone();
+                    copy["adId"] = Store.NewId();
+                    copy["groupId"] = groups[j];
+                    Store.Items(c.User, Store.BAd).Add(copy);
+                }
+            }
+            c.Response["response"] = "success";
         }
 
         /// <summary>Whether the account (by userid) may show mobile ads, from its store entry.</summary>
