@@ -216,7 +216,8 @@ namespace AdServer
         /// Phoenix levelOfDetails 2 account, 3 campaign, 5 ad group, 7 creative, 11 keyword; Beidou reportType
         /// 1 account, 2 campaign, 3 group, 4 ad, 5 keyword. The columns are those BeidouPerformanceFileUtil
         /// reads: date (yyyyMMdd), account id and name, the ids and names down to the level, then the figures
-        /// (Beidou: impressions, clicks, cost, ctr, cpm, average price; Phoenix: the performanceData asked for).
+        /// (Beidou: impressions, clicks, cost, ctr, cpm, average price; Phoenix: the performanceData asked for);
+        /// a row per day, or one for the whole range when unitOfTime is 8.
         /// </summary>
         public string Report(JObject user, string platform, JObject request)
         {
@@ -254,7 +255,11 @@ namespace AdServer
                 if (depth == "adgroup" || depth == "creative" || depth == "keyword") names.AddRange(new object[] { group?[groupKind.Id], group?[phoenix ? "adgroupName" : "groupName"] });
                 if (depth == "creative") names.AddRange(phoenix ? new object[] { leaf["creativeId"], leaf["title"] } : new object[] { leaf["adId"], leaf["title"], "" });
                 if (depth == "keyword") names.AddRange(new object[] { leaf[wordKind.Id], leaf["keyword"] });
-                for (DateTime d = start.Date; d <= end.Date; d = d.AddDays(1))
+                // unitOfTime 8 (as the area and search-term reports ask) is one row for the whole range.
+                int days = (int)(end.Date - start.Date).TotalDays + 1;
+                bool summary = (int?)Store.ToLong(request["unitOfTime"]) == 8;
+                if (summary) for (int i = 0; i < 4; i++) day[i] *= days;
+                for (DateTime d = start.Date; d <= end.Date; d = d.AddDays(summary ? days : 1))
                 {
                     List<object> row = new List<object> { d.ToString("yyyyMMdd") };
                     row.AddRange(names);
