@@ -11,7 +11,9 @@ namespace AdServer
     public enum Verb
     {
         All, ByIds, ByParent, ByParentGrouped, IdsByParent, IdsByParentGrouped,
-        Add, Update, Delete, DeleteByItems, Set, Status, Quality, Activate
+        Add, Update, Delete, DeleteByItems, Set, Status, Quality, Activate,
+        /// <summary>GroupConfigService: a Beidou group's settings of one family (get, set, add, delete).</summary>
+        GroupGet, GroupSet, GroupAdd, GroupDelete
     }
 
     /// <summary>A call in progress: the signed-in user, the request (as JSON) and what the answer collects.</summary>
@@ -33,7 +35,19 @@ namespace AdServer
         public Verb Verb;
         /// <summary>Request element with the ids or items; answer element; inner list of a grouped answer.</summary>
         public string In, Out, Inner;
+        /// <summary>GroupConfigService: the family of settings (ExcludeIp, SiteConfig, ...).</summary>
+        public string Family;
         public Action<Server, Call> Custom;
+
+        /// <summary>Whether the operation changes the store (written back when the server saves changes).</summary>
+        public bool Changes
+        {
+            get
+            {
+                return Custom == null ? !(Verb <= Verb.IdsByParentGrouped || Verb == Verb.Status || Verb == Verb.Quality || Verb == Verb.GroupGet)
+                    : Method == "updateAccountInfo" || Method == "copyAd";
+            }
+        }
     }
 
     public static class Operations
@@ -41,6 +55,12 @@ namespace AdServer
         static Op E(string service, string method, Kind kind, Verb verb, string inName, string outName, string inner = null)
         {
             return new Op { Service = service, Method = method, Kind = kind, Verb = verb, In = inName, Out = outName, Inner = inner };
+        }
+
+        static Op G(string method, string family, string verb, string inName, string outName)
+        {
+            Verb v = verb == "get" ? Verb.GroupGet : verb == "set" ? Verb.GroupSet : verb == "add" ? Verb.GroupAdd : Verb.GroupDelete;
+            return new Op { Service = "GroupConfigService", Method = method, Kind = Store.BGroup, Verb = v, In = inName, Out = outName, Family = family };
         }
 
         static Op C(string service, string method, Action<Server, Call> custom)
@@ -132,6 +152,56 @@ namespace AdServer
             E("GroupConfigService", "addKeyword", Store.BKeyword, Verb.Add, "keywords", "response"),
             E("GroupConfigService", "setKeyword", Store.BKeyword, Verb.Set, "keywords", "response"),
             E("GroupConfigService", "deleteKeyword", Store.BKeyword, Verb.DeleteByItems, "keywords", "response"),
+            G("getTargetInfo", "TargetInfo", "get", "groupIds", "targetInfos"),
+            G("setTargetInfo", "TargetInfo", "set", "targetInfo", "response"),
+            G("getTradeSitePrice", "TradeSitePrice", "get", "groupIds", "tradeSitePrices"),
+            G("setTradeSitePrice", "TradeSitePrice", "set", "tradeSitePrice", "response"),
+            G("getSiteUrl", "SiteUrl", "get", "groupIds", "siteUrls"),
+            G("setSiteUrl", "SiteUrl", "set", "siteUrl", "response"),
+            G("getSiteConfig", "SiteConfig", "get", "groupIds", "siteConfigs"),
+            G("setSiteConfig", "SiteConfig", "set", "siteConfig", "response"),
+            G("getRegionConfig", "RegionConfig", "get", "groupIds", "regionConfigs"),
+            G("setRegionConfig", "RegionConfig", "set", "regionConfig", "response"),
+            G("getExcludeSite", "ExcludeSite", "get", "groupIds", "excludeSites"),
+            G("setExcludeSite", "ExcludeSite", "set", "excludeSite", "response"),
+            G("addExcludeSite", "ExcludeSite", "add", "excludeSites", "response"),
+            G("deleteExcludeSite", "ExcludeSite", "delete", "excludeSites", "response"),
+            G("getExcludeIp", "ExcludeIp", "get", "groupIds", "excludeIps"),
+            G("setExcludeIp", "ExcludeIp", "set", "excludeIp", "response"),
+            G("addExcludeIp", "ExcludeIp", "add", "excludeIps", "response"),
+            G("deleteExcludeIp", "ExcludeIp", "delete", "excludeIps", "response"),
+            G("getExcludeKeyword", "ExcludeKeyword", "get", "groupIds", "excludeKeywordTypes"),
+            G("setExcludeKeyword", "ExcludeKeyword", "set", "excludeKeyword", "response"),
+            G("addExcludeKeyword", "ExcludeKeyword", "add", "excludeKeywords", "response"),
+            G("deleteExcludeKeyword", "ExcludeKeyword", "delete", "excludeKeywords", "response"),
+            G("getExcludePeople", "ExcludePeople", "get", "groupIds", "getExcludePeopleTypes"),
+            G("setExcludePeople", "ExcludePeople", "set", "excludePeople", "response"),
+            G("addExcludePeople", "ExcludePeople", "add", "excludePeoples", "response"),
+            G("deleteExcludePeople", "ExcludePeople", "delete", "excludePeoples", "response"),
+            G("getInterestInfo", "InterestInfo", "get", "groupIds", "interestInfos"),
+            G("setInterestInfo", "InterestInfo", "set", "interestInfo", "response"),
+            G("addInterestInfo", "InterestInfo", "add", "interests", "response"),
+            G("deleteInterestInfo", "InterestInfo", "delete", "interests", "response"),
+            G("getPackInfo", "PackInfo", "get", "groupIds", "packInfoTypes"),
+            G("setPackInfo", "PackInfo", "set", "packInfo", "response"),
+            G("addPackInfo", "PackInfo", "add", "packs", "response"),
+            G("deletePackInfo", "PackInfo", "delete", "packs", "response"),
+            G("getPrice", "Price", "get", "groupIds", "priceTypes"),
+            G("setPrice", "Price", "set", "prices", "response"),
+            G("addRtRelation", "RtRelation", "add", "rtRelations", "response"),
+            G("deleteRtRelation", "RtRelation", "delete", "rtRelations", "response"),
+            G("addVtPeople", "VtPeople", "add", "vtPeoples", "response"),
+            G("deleteVtPeople", "VtPeople", "delete", "vtPeoples", "response"),
+            G("addSite", "Site", "add", "sites", "response"),
+            G("deleteSite", "Site", "delete", "sites", "response"),
+            G("addTrade", "Trade", "add", "trades", "response"),
+            G("deleteTrade", "Trade", "delete", "trades", "response"),
+            G("addRegion", "Region", "add", "regions", "response"),
+            G("deleteRegion", "Region", "delete", "regions", "response"),
+            G("addTradePrice", "TradePrice", "add", "tradePrices", "response"),
+            G("deleteTradePrice", "TradePrice", "delete", "tradePrices", "response"),
+            G("addSitePrice", "SitePrice", "add", "sitePrices", "response"),
+            G("deleteSitePrice", "SitePrice", "delete", "sitePrices", "response"),
             C("NewsService", "getLatestNews", (s, c) => c.Response["newsArr"] = s.LatestNews(c)),
             C("MobileService", "getMobileInfo", (s, c) => s.MobileInfo(c, Store.Phoenix)),
             C("MobileService", "getBeidouMobileInfo", (s, c) => s.MobileInfo(c, Store.Beidou)),
@@ -264,8 +334,72 @@ namespace AdServer
                         : new JObject(new JProperty("id", o[kind.Id]), new JProperty("quality", o["quality"] ?? 0), new JProperty("mobileQuality", o["mobileQuality"] ?? 0))));
                     break;
             }
+            if (op.Verb >= Verb.GroupGet) GroupSettings(store, op, c, input, ids);
             // The Beidou calls that answer a plain "response" text get it whatever the verb gave.
             if (op.Out == "response") c.Response[op.Out] = "success";
+        }
+
+        /// <summary>
+        /// Most a group may hold of a family (BeidouAdGroup: MaxExcludeIp, MaxExcludePeople, MaxSite,
+        /// MaxExcludeSite, MaxExcludeQt).
+        /// </summary>
+        static readonly Dictionary<string, int> GroupLimits = new Dictionary<string, int>
+        {
+            { "ExcludeIp", 50 }, { "ExcludePeople", 300 }, { "Site", 3000 }, { "ExcludeSite", 20000 }, { "ExcludeKeyword", 1000 },
+        };
+
+        /// <summary>
+        /// A group's settings of one family, kept as one object per group (the shape set and get use):
+        /// set replaces it, add puts each pair's values into its lists, delete takes them out.
+        /// </summary>
+        static void GroupSettings(Store store, Op op, Call c, JToken input, List<long> ids)
+        {
+            JObject beidou = store.Platform(c.User, Store.Beidou);
+            JObject settings = (JObject)(beidou["groupSettings"] ?? (beidou["groupSettings"] = new JObject()));
+            JArray family = (JArray)(settings[op.Family] ?? (settings[op.Family] = new JArray()));
+            Func<long, JObject> of = gid => family.Children<JObject>().FirstOrDefault(o => Store.ToLong(o["groupId"]) == gid);
+            if (op.Verb == Verb.GroupGet)
+            {
+                c.Response[op.Out] = new JArray(ids.Select(of).Where(o => o != null).Select(o => o.DeepClone()));
+                return;
+            }
+            int limit;
+            GroupLimits.TryGetValue(op.Family, out limit);
+            Each(c, op, input, (item, pos) =>
+            {
+                long gid = Store.ToLong(item["groupId"]) ?? 0;
+                if (store.Find(c.User, Store.BGroup, gid) == null)
+                    return Fail(c, Store.CodeNotFound, "groupId does not exist", pos + ".groupId", gid.ToString());
+                JObject current = of(gid);
+                if (op.Verb == Verb.GroupSet)
+                {
+                    if (current != null) current.Remove();
+                    family.Add(item.DeepClone());
+                    return item;
+                }
+                if (current == null)
+                {
+                    if (op.Verb == Verb.GroupDelete) return Fail(c, Store.CodeNotFound, "nothing set for the group", pos, gid.ToString());
+                    family.Add(current = new JObject(new JProperty("groupId", gid)));
+                }
+                foreach (JProperty p in item.Properties().Where(p => p.Name != "groupId"))
+                {
+                    JArray values = current[p.Name] as JArray ?? new JArray(Store.Many(current[p.Name]));
+                    JToken same = values.FirstOrDefault(v => JToken.DeepEquals(v, p.Value));
+                    if (op.Verb == Verb.GroupDelete)
+                    {
+                        if (same != null) same.Remove();
+                    }
+                    else if (same == null)
+                    {
+                        if (limit > 0 && values.Count >= limit)
+                            return Fail(c, Store.CodeRefused, op.Family + ": at most " + limit + " a group", pos, p.Value.ToString());
+                        values.Add(p.Value.DeepClone());
+                    }
+                    current[p.Name] = values;
+                }
+                return item;
+            });
         }
 
         /// <summary>Applies f to each item of the request list; the answer holds one entry per item, in order.</summary>

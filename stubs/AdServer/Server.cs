@@ -251,7 +251,7 @@ namespace AdServer
                     return;
                 }
                 Operations.Run(this, op, call);
-                if (SaveChanges && (op.Method == "updateAccountInfo" || op.Verb >= Verb.Add && op.Verb <= Verb.Set || op.Verb == Verb.Activate)) Store.Save();
+                if (SaveChanges && op.Changes) Store.Save();
                 // Each call uses quota: one unit per item, at least one; rquota is what is left.
                 int used = Math.Max(1, call.Items);
                 call.User["rquota"] = Math.Max(0, ((int?)call.User["rquota"] ?? 0) - used);
