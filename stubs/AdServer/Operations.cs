@@ -360,8 +360,14 @@ namespace AdServer
             Func<long, JObject> of = gid => family.Children<JObject>().FirstOrDefault(o => Store.ToLong(o["groupId"]) == gid);
             if (op.Verb == Verb.GroupGet)
             {
-                c.Response[op.Out] = new JArray(ids.Select(of).Where(o => o != null).Select(o => o.DeepClone()));
+                c.Response[op.Out] = new JArray(family.Children<JObject>().Where(o => ids.Contains(Store.ToLong(o["groupId"]) ?? 0)).Select(o => o.DeepClone()));
                 return;
+            }
+            if (op.Verb == Verb.GroupSet)
+            {
+                // A set replaces all a group held of the family (setPrice sends several objects a group).
+                HashSet<long> groups = new HashSet<long>(Store.Many(input).Select(t => Store.ToLong(t["groupId"]) ?? 0));
+                foreach (JObject o in family.Children<JObject>().Where(o => groups.Contains(Store.ToLong(o["groupId"]) ?? 0)).ToList()) o.Remove();
             }
             int limit;
             GroupLimits.TryGetValue(op.Family, out limit);
@@ -370,13 +376,12 @@ namespace AdServer
                 long gid = Store.ToLong(item["groupId"]) ?? 0;
                 if (store.Find(c.User, Store.BGroup, gid) == null)
                     return Fail(c, Store.CodeNotFound, "groupId does not exist", pos + ".groupId", gid.ToString());
-                JObject current = of(gid);
                 if (op.Verb == Verb.GroupSet)
                 {
-                    if (current != null) current.Remove();
                     family.Add(item.DeepClone());
                     return item;
                 }
+                JObject current = of(gid);
                 if (current == null)
                 {
                     if (op.Verb == Verb.GroupDelete) return Fail(c, Store.CodeNotFound, "nothing set for the group", pos, gid.ToString());
