@@ -710,7 +710,7 @@ namespace GarveRel.Beidou
                 {
                     continue;
                 }
-                // A parent already Saved in the group is left alone; otherwise a deleted one is
+                // A parent already Original (unchanged) in the group is left alone; otherwise a deleted one is
                 // restored.
                 if (groupInSem.LocalStatus != SEMObjectStatus.Original)
                 {

@@ -453,7 +453,7 @@ namespace GarveRel.Beidou.Entity
                 }
 
                 // Otherwise the stored status is returned as it is. The setter writes to bstatus
-                // directly, so a derived status such as ParentPaused that is copied in through
+                // directly, so a derived status such as CampaignPaused that is copied in through
                 // CopyTo is kept as the stored value.
                 return (int)bstatus;
             }
@@ -1502,7 +1502,7 @@ namespace GarveRel.Beidou.Entity
                 bAdGroup.Name = Name;
                 bAdGroup.Pause = Pause;
                 // Status is read through the derived getter, so the target stores a computed value
-                // such as ParentPaused, not the raw stored status.
+                // such as CampaignPaused, not the raw stored status.
                 bAdGroup.Status = Status;
 
                 bAdGroup.RegionTarget = SEMObjectUtils.CloneIntArray(RegionTarget);

@@ -215,7 +215,7 @@ namespace GarveRel.Beidou.Entity
                 }
 
                 // The setter stores the raw value, so reading it back may differ: setting Valid
-                // while Pause is true still reads SysPause.
+                // while Pause is true still reads Pause.
                 return (int)this.bstatus;
             }
             set
@@ -457,7 +457,7 @@ namespace GarveRel.Beidou.Entity
                     // reference.
                     campaign.Schedule = this.Schedule;
                 }
-                // Status copies the derived reading, so a paused source stores SysPause in the
+                // Status copies the derived reading, so a paused source stores Pause in the
                 // target's raw status.
                 campaign.Status = this.Status;
                 campaign.MobilePriceRatio = this.RealMobilePriceRatio;

@@ -74,7 +74,7 @@ namespace GarveRel.Beidou.Entity
             }
             else
             {
-                // Only children not flagged LocalDeleted count, so a campaign whose ad groups are
+                // Only children not flagged Deleted count, so a campaign whose ad groups are
                 // all deleted gets the same warning as an empty one.
                 int count = campaign.Children
                     .Count(item =>
