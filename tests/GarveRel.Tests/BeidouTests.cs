@@ -1,0 +1,61 @@
+using GarveRel.Beidou.Entity;
+using GarveRel.Beidou.MaterialStatus;
+using Xunit;
+
+namespace GarveRel.Tests
+{
+    public class BeidouTests
+    {
+        // The services turn a campaign's server status into the stored code (6 minus the value),
+        // and the grids show the code's text.
+        [Theory]
+        [InlineData("0", BeidouCampaignStatus.Valid, "有效")]
+        [InlineData("1", BeidouCampaignStatus.Pause, "暂停")]
+        [InlineData("2", BeidouCampaignStatus.Delete, "已删除")]
+        [InlineData("5", BeidouCampaignStatus.Completed, "已结束")]
+        public void CampaignServerStatusReadsAsItsCodeAndText(string apiValue, BeidouCampaignStatus status, string text)
+        {
+            string code = MaterialStatusEngine.ConvertCampaignStatusApiValue2Code(apiValue);
+            Assert.Equal(((int)status).ToString(), code);
+            Assert.Equal(text, MaterialStatusEngine.GetCampaignStatusText(code));
+        }
+
+        [Theory]
+        [InlineData("0", BeidouCreativeStatus.Valid, "有效")]
+        [InlineData("1", BeidouCreativeStatus.Pause, "暂停")]
+        [InlineData("3", BeidouCreativeStatus.Refused, "审核拒绝")]
+        [InlineData("4", BeidouCreativeStatus.Checking, "审核中")]
+        public void CreativeServerStatusReadsAsItsCodeAndText(string apiValue, BeidouCreativeStatus status, string text)
+        {
+            string code = MaterialStatusEngine.ConvertAdStatusApiValue2Code(apiValue);
+            Assert.Equal(((int)status).ToString(), code);
+            Assert.Equal(text, MaterialStatusEngine.GetAdStatusText(code));
+        }
+
+        [Fact]
+        public void UnknownStatusesAreReportedAsSuch()
+        {
+            Assert.Equal("status error", MaterialStatusEngine.ConvertCampaignStatusApiValue2Code("9"));
+            Assert.Equal("status error", MaterialStatusEngine.ConvertAdStatusApiValue2Code(null));
+            Assert.Equal("status error", MaterialStatusEngine.GetAdGroupStatusText(0));
+            Assert.Equal("-1", MaterialStatusEngine.GetCampaignStatusCode("no such status"));
+        }
+
+        // A copied campaign starts from the code of the "valid" text.
+        [Fact]
+        public void CampaignTextLooksUpItsCode()
+        {
+            Assert.Equal(((int)BeidouCampaignStatus.Valid).ToString(), MaterialStatusEngine.GetCampaignStatusCode("有效"));
+        }
+
+        [Theory]
+        [InlineData(null, "--")]
+        [InlineData(0, "正常")]
+        [InlineData(2, "无法展现")]
+        [InlineData(7, "--")]
+        public void KeywordDisplayQualificationText(int? displayStatus, string text)
+        {
+            Assert.Equal(text, MaterialStatusEngine.GetQTWordDisplayStatusText(displayStatus));
+        }
+    }
+}
