@@ -310,7 +310,7 @@ namespace GarveRel.SEMObjects.Design
         /// <summary>
         /// Marks the input boxes whose property has a validation result.
         /// </summary>
-        public void SetAllTextBoxErrors(SEMObjectPropertyErrorResultList errors)
+        public virtual void SetAllTextBoxErrors(SEMObjectPropertyErrorResultList errors)
         {
             IEnumerable<SEMObjectInputTypePropertyEditor> edits = AllEdits ?? FindEdits(this).ToArray();
             foreach (SEMObjectInputTypePropertyEditor edit in edits)
