@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using GarveRel.Search.Presentation.Controls;
+using GarveRel.SEMObjects.Design.EditorGridView.EditorGridViewColumn;
 
 namespace GarveRel.SEMObjects.Design.EditorGridView.EditorGridView
 {
@@ -222,7 +223,13 @@ namespace GarveRel.SEMObjects.Design.EditorGridView.EditorGridView
             }
             if (e.Button == MouseButtons.Left)
             {
-                if (this.gridView.Columns[e.ColumnIndex].SortMode != DataGridViewColumnSortMode.NotSortable)
+                // A column with a header action runs it instead of sorting.
+                EditorGridViewTextBoxColumn textColumn = this.gridView.Columns[e.ColumnIndex] as EditorGridViewTextBoxColumn;
+                if (textColumn != null && textColumn.HeaderClick != null)
+                {
+                    textColumn.HeaderClick(e.ColumnIndex, -1);
+                }
+                else if (this.gridView.Columns[e.ColumnIndex].SortMode != DataGridViewColumnSortMode.NotSortable)
                 {
                     SortDataGridColumn(e.ColumnIndex);
                 }

@@ -1,0 +1,109 @@
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace GarveRel.SEMObjects.Design.EditorGridView.EditorGridViewColumn
+{
+    /// <summary>
+    /// Text cell of an EditorGridViewTextBoxEditButtonColumn: draws the column's edit button
+    /// ("..." or a drop-down arrow) at its right end and reports clicks on it to the column.
+    /// </summary>
+    public class EditorGridViewTextBoxEditButtonCell : DataGridViewTextBoxCell
+    {
+        private const int ButtonWidth = 18;
+        private bool dropDownButton;
+
+        public EditorGridViewTextBoxEditButtonCell()
+            : this(false)
+        {
+        }
+
+        public EditorGridViewTextBoxEditButtonCell(bool dropDownButton)
+        {
+            this.dropDownButton = dropDownButton;
+        }
+
+        private EditorGridViewTextBoxEditButtonColumn Column
+        {
+            get { return this.OwningColumn as EditorGridViewTextBoxEditButtonColumn; }
+        }
+
+        public override object Clone()
+        {
+            EditorGridViewTextBoxEditButtonCell cell = (EditorGridViewTextBoxEditButtonCell)base.Clone();
+            cell.dropDownButton = this.dropDownButton;
+            return cell;
+        }
+
+        private Rectangle GetButtonBounds(Rectangle cellBounds)
+        {
+            int width = System.Math.Min(ButtonWidth, cellBounds.Width);
+            return new Rectangle(cellBounds.Right - width - 1, cellBounds.Top + 1, width, cellBounds.Height - 3);
+        }
+
+        protected override void Paint(Graphics graphics, Rectangle clipBounds, Rectangle cellBounds, int rowIndex,
+            DataGridViewElementStates cellState, object value, object formattedValue, string errorText,
+            DataGridViewCellStyle cellStyle, DataGridViewAdvancedBorderStyle advancedBorderStyle, DataGridViewPaintParts paintParts)
+        {
+            base.Paint(graphics, clipBounds, cellBounds, rowIndex, cellState, value, formattedValue, errorText,
+                cellStyle, advancedBorderStyle, paintParts);
+
+            EditorGridViewTextBoxEditButtonColumn column = this.Column;
+            if (column == null || rowIndex < 0 || !column.ShowsEditButton(rowIndex))
+            {
+                return;
+            }
+            Rectangle button = GetButtonBounds(cellBounds);
+            if (button.Width <= 4 || button.Height <= 4)
+            {
+                return;
+            }
+            if (this.dropDownButton)
+            {
+                ControlPaint.DrawComboButton(graphics, button, ButtonState.Normal);
+            }
+            else
+            {
+                ControlPaint.DrawButton(graphics, button, ButtonState.Normal);
+                TextRenderer.DrawText(graphics, "...", cellStyle.Font, button, SystemColors.ControlText,
+                    TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
+            }
+        }
+
+        protected override void OnMouseClick(DataGridViewCellMouseEventArgs e)
+        {
+            base.OnMouseClick(e);
+            EditorGridViewTextBoxEditButtonColumn column = this.Column;
+            if (column == null || this.DataGridView == null || e.RowIndex < 0 || e.Button != MouseButtons.Left
+                || !column.ShowsEditButton(e.RowIndex))
+            {
+                return;
+            }
+            Rectangle cellBounds = this.DataGridView.GetCellDisplayRectangle(e.ColumnIndex, e.RowIndex, false);
+            Rectangle button = GetButtonBounds(new Rectangle(0, 0, cellBounds.Width, cellBounds.Height));
+            if (button.Contains(e.X, e.Y))
+            {
+                column.EditButtonClickHandler(e.ColumnIndex, e.RowIndex);
+            }
+        }
+
+        protected override void OnEnter(int rowIndex, bool throughMouseClick)
+        {
+            base.OnEnter(rowIndex, throughMouseClick);
+            // The button follows the current cell, so the cell is drawn again when it becomes
+            // current and when it stops being current.
+            if (this.DataGridView != null && rowIndex >= 0)
+            {
+                this.DataGridView.InvalidateCell(this.ColumnIndex, rowIndex);
+            }
+        }
+
+        protected override void OnLeave(int rowIndex, bool throughMouseClick)
+        {
+            base.OnLeave(rowIndex, throughMouseClick);
+            if (this.DataGridView != null && rowIndex >= 0)
+            {
+                this.DataGridView.InvalidateCell(this.ColumnIndex, rowIndex);
+            }
+        }
+    }
+}
