@@ -1,4 +1,5 @@
 using System;
+using GarveRel.SEMObjectManagement;
 
 namespace GarveRel.SEMObjects.Design
 {
