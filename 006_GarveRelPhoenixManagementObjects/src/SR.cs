@@ -4710,6 +4710,38 @@ namespace GarveRel.PhoenixManagementObjects.Design
             }
         }
 
+        internal static string Property_ExcludeWord_Exact
+        {
+            get
+            {
+                return Keys_SR.GetString(Keys_SR.Property_ExcludeWord_Exact);
+            }
+        }
+
+        internal static string Property_ExcludeWord_Phrase
+        {
+            get
+            {
+                return Keys_SR.GetString(Keys_SR.Property_ExcludeWord_Phrase);
+            }
+        }
+
+        internal static string Property_Pause_Paused
+        {
+            get
+            {
+                return Keys_SR.GetString(Keys_SR.Property_Pause_Paused);
+            }
+        }
+
+        internal static string Property_Pause_Running
+        {
+            get
+            {
+                return Keys_SR.GetString(Keys_SR.Property_Pause_Running);
+            }
+        }
+
         internal static string Question_DashBoard_Adjust_Download
         {
             get
@@ -5764,6 +5796,10 @@ namespace GarveRel.PhoenixManagementObjects.Design
             internal const string Performance_Trans = "Performance_Trans";
             internal const string Phoenix_PP_HTML_Template = "Phoenix_PP_HTML_Template";
             internal const string Phoenix_PPIM_HTML_Template = "Phoenix_PPIM_HTML_Template";
+            internal const string Property_ExcludeWord_Exact = "Property_ExcludeWord_Exact";
+            internal const string Property_ExcludeWord_Phrase = "Property_ExcludeWord_Phrase";
+            internal const string Property_Pause_Paused = "Property_Pause_Paused";
+            internal const string Property_Pause_Running = "Property_Pause_Running";
             internal const string Question_DashBoard_Adjust_Download = "Question_DashBoard_Adjust_Download";
             internal const string Rank_Account = "Rank_Account";
             internal const string Rank_Ad = "Rank_Ad";
