@@ -373,6 +373,118 @@ namespace GarveRel.PhoenixManagementObjects.Design
             return Keys_SR.GetString(Keys_SR.Advanced_Bid_Min_Limit_Message, arg0);
         }
 
+        internal static string AdvancedAppendText_Before
+        {
+            get
+            {
+                return Keys_SR.GetString(Keys_SR.AdvancedAppendText_Before);
+            }
+        }
+
+        internal static string AdvancedAppendText_Behind
+        {
+            get
+            {
+                return Keys_SR.GetString(Keys_SR.AdvancedAppendText_Behind);
+            }
+        }
+
+        internal static string AdvancedAppendText_Range
+        {
+            get
+            {
+                return Keys_SR.GetString(Keys_SR.AdvancedAppendText_Range);
+            }
+        }
+
+        internal static string AdvancedAppendText_Text
+        {
+            get
+            {
+                return Keys_SR.GetString(Keys_SR.AdvancedAppendText_Text);
+            }
+        }
+
+        internal static string AdvancedAppendText_Title
+        {
+            get
+            {
+                return Keys_SR.GetString(Keys_SR.AdvancedAppendText_Title);
+            }
+        }
+
+        internal static string AdvancedEdit_Cancel
+        {
+            get
+            {
+                return Keys_SR.GetString(Keys_SR.AdvancedEdit_Cancel);
+            }
+        }
+
+        internal static string AdvancedEdit_CopyObjects
+        {
+            get
+            {
+                return Keys_SR.GetString(Keys_SR.AdvancedEdit_CopyObjects);
+            }
+        }
+
+        internal static string AdvancedEdit_OK
+        {
+            get
+            {
+                return Keys_SR.GetString(Keys_SR.AdvancedEdit_OK);
+            }
+        }
+
+        internal static string AdvancedReplaceText_FindRange
+        {
+            get
+            {
+                return Keys_SR.GetString(Keys_SR.AdvancedReplaceText_FindRange);
+            }
+        }
+
+        internal static string AdvancedReplaceText_FindText
+        {
+            get
+            {
+                return Keys_SR.GetString(Keys_SR.AdvancedReplaceText_FindText);
+            }
+        }
+
+        internal static string AdvancedReplaceText_MatchCase
+        {
+            get
+            {
+                return Keys_SR.GetString(Keys_SR.AdvancedReplaceText_MatchCase);
+            }
+        }
+
+        internal static string AdvancedReplaceText_MatchWord
+        {
+            get
+            {
+                return Keys_SR.GetString(Keys_SR.AdvancedReplaceText_MatchWord);
+            }
+        }
+
+        internal static string AdvancedReplaceText_ReplaceWith
+        {
+            get
+            {
+                return Keys_SR.GetString(Keys_SR.AdvancedReplaceText_ReplaceWith);
+            }
+        }
+
+        internal static string AdvancedReplaceText_Title
+        {
+            get
+            {
+                return Keys_SR.GetString(Keys_SR.AdvancedReplaceText_Title);
+            }
+        }
+
         internal static string Alert_Msg
         {
             get
@@ -2352,6 +2464,27 @@ namespace GarveRel.PhoenixManagementObjects.Design
             get
             {
                 return Keys_SR.GetString(Keys_SR.EditTool_AdvancedEdit_SublinkAd_All_URLs);
+            }
+        }
+
+        internal static string EditTool_Caption
+        {
+            get
+            {
+                return Keys_SR.GetString(Keys_SR.EditTool_Caption);
+            }
+        }
+
+        internal static string EditTool_ConfirmEdit(object arg0)
+        {
+            return Keys_SR.GetString(Keys_SR.EditTool_ConfirmEdit, arg0);
+        }
+
+        internal static string EditTool_NoMatchedObjects
+        {
+            get
+            {
+                return Keys_SR.GetString(Keys_SR.EditTool_NoMatchedObjects);
             }
         }
 
@@ -5246,6 +5379,20 @@ namespace GarveRel.PhoenixManagementObjects.Design
             internal const string AdGroup_ToolStrip_Validate = "AdGroup_ToolStrip_Validate";
             internal const string Advanced_Bid_Max_Limit_Message = "Advanced_Bid_Max_Limit_Message";
             internal const string Advanced_Bid_Min_Limit_Message = "Advanced_Bid_Min_Limit_Message";
+            internal const string AdvancedAppendText_Before = "AdvancedAppendText_Before";
+            internal const string AdvancedAppendText_Behind = "AdvancedAppendText_Behind";
+            internal const string AdvancedAppendText_Range = "AdvancedAppendText_Range";
+            internal const string AdvancedAppendText_Text = "AdvancedAppendText_Text";
+            internal const string AdvancedAppendText_Title = "AdvancedAppendText_Title";
+            internal const string AdvancedEdit_Cancel = "AdvancedEdit_Cancel";
+            internal const string AdvancedEdit_CopyObjects = "AdvancedEdit_CopyObjects";
+            internal const string AdvancedEdit_OK = "AdvancedEdit_OK";
+            internal const string AdvancedReplaceText_FindRange = "AdvancedReplaceText_FindRange";
+            internal const string AdvancedReplaceText_FindText = "AdvancedReplaceText_FindText";
+            internal const string AdvancedReplaceText_MatchCase = "AdvancedReplaceText_MatchCase";
+            internal const string AdvancedReplaceText_MatchWord = "AdvancedReplaceText_MatchWord";
+            internal const string AdvancedReplaceText_ReplaceWith = "AdvancedReplaceText_ReplaceWith";
+            internal const string AdvancedReplaceText_Title = "AdvancedReplaceText_Title";
             internal const string Alert_Msg = "Alert_Msg";
             internal const string AO_Account_Daily_Budget = "AO_Account_Daily_Budget";
             internal const string AO_Add_CoreWords_Exceed_Limit = "AO_Add_CoreWords_Exceed_Limit";
@@ -5496,6 +5643,9 @@ namespace GarveRel.PhoenixManagementObjects.Design
             internal const string EditTool_AdvancedEdit_KeywordName = "EditTool_AdvancedEdit_KeywordName";
             internal const string EditTool_AdvancedEdit_SublinkAd_All_Names = "EditTool_AdvancedEdit_SublinkAd_All_Names";
             internal const string EditTool_AdvancedEdit_SublinkAd_All_URLs = "EditTool_AdvancedEdit_SublinkAd_All_URLs";
+            internal const string EditTool_Caption = "EditTool_Caption";
+            internal const string EditTool_ConfirmEdit = "EditTool_ConfirmEdit";
+            internal const string EditTool_NoMatchedObjects = "EditTool_NoMatchedObjects";
             internal const string EOS_Columns_Competition = "EOS_Columns_Competition";
             internal const string EOS_Columns_Keywords = "EOS_Columns_Keywords";
             internal const string EOS_Columns_PV = "EOS_Columns_PV";

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 
 namespace GarveRel.SEMObjects.Design
 {
@@ -41,6 +42,83 @@ namespace GarveRel.SEMObjects.Design
         protected virtual string GetAvailableProperty(string property)
         {
             return property;
+        }
+
+        /// <summary>
+        /// Number of objects at least one of the properties can be appended to.
+        /// </summary>
+        public int GetAppendItemsCount(IEnumerable<SEMObjectBase> semObjs, IEnumerable<string> properties, bool needCopy)
+        {
+            HashSet<SEMObjectBase> objects = new HashSet<SEMObjectBase>();
+            foreach (string property in properties)
+            {
+                objects.UnionWith(GetAvailableSemObjs(OfType(semObjs), property, needCopy));
+            }
+            return objects.Count;
+        }
+
+        /// <summary>
+        /// The objects whose property changes, the property to write and the new values (the
+        /// text put before or after each current value; one per object, same order).
+        /// </summary>
+        public void RunAppendText(IEnumerable<SEMObjectBase> semObjs, string property, string appendText, bool before,
+            out List<SEMObjectBase> updateSemObjs, out string targetProperty, out List<string> results)
+        {
+            updateSemObjs = new List<SEMObjectBase>();
+            results = new List<string>();
+            targetProperty = GetAvailableProperty(property);
+            if (string.IsNullOrEmpty(appendText))
+            {
+                return;
+            }
+            foreach (SEMObjectBase semObj in GetAvailableSemObjs(OfType(semObjs), property, false))
+            {
+                updateSemObjs.Add(semObj);
+                results.Add(Append(property, GetText(semObj, targetProperty), appendText, before));
+            }
+        }
+
+        /// <summary>
+        /// Copies of the objects with the text appended to each property in the copies.
+        /// </summary>
+        public IEnumerable<SEMObjectBase> CopyAndAppendSEMObjects(IEnumerable<SEMObjectBase> semObjs, IEnumerable<string> properties,
+            string appendText, bool before)
+        {
+            List<SEMObjectBase> sources = OfType(semObjs).ToList();
+            Dictionary<SEMObjectBase, SEMObjectBase> copies = new Dictionary<SEMObjectBase, SEMObjectBase>();
+            foreach (string property in properties)
+            {
+                string targetProperty = GetAvailableProperty(property);
+                foreach (SEMObjectBase semObj in GetAvailableSemObjs(sources, property, true))
+                {
+                    SEMObjectBase copy;
+                    if (!copies.TryGetValue(semObj, out copy))
+                    {
+                        copy = semObj.Clone();
+                        copies.Add(semObj, copy);
+                    }
+                    copy.SetValue(targetProperty, Append(property, GetText(copy, targetProperty), appendText, before));
+                }
+            }
+            // Copies keep the order of the selection.
+            return sources.Where(copies.ContainsKey).Select(o => copies[o]).ToList();
+        }
+
+        private string Append(string property, string current, string appendText, bool before)
+        {
+            string value = before ? appendText + current : current + appendText;
+            return GetNeedHttpPrefixUrlProperties().Contains(property) ? SEMObjectDesignUtils.AutoHttpPrefix(value) : value;
+        }
+
+        private static IEnumerable<SEMObjectBase> OfType(IEnumerable<SEMObjectBase> semObjs)
+        {
+            return semObjs.Where(o => o is T);
+        }
+
+        private static string GetText(SEMObjectBase semObj, string property)
+        {
+            object value;
+            return semObj.GetValue(property, out value) && value != null ? value.ToString() : string.Empty;
         }
     }
 }

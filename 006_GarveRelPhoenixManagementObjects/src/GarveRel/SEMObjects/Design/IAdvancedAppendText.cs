@@ -13,5 +13,13 @@ namespace GarveRel.SEMObjects.Design
         bool IsReproducible();
 
         bool TryGetTitlePrompt(out string titlePrompt);
+
+        int GetAppendItemsCount(IEnumerable<SEMObjectBase> semObjs, IEnumerable<string> properties, bool needCopy);
+
+        void RunAppendText(IEnumerable<SEMObjectBase> semObjs, string property, string appendText, bool before,
+            out List<SEMObjectBase> updateSemObjs, out string targetProperty, out List<string> results);
+
+        IEnumerable<SEMObjectBase> CopyAndAppendSEMObjects(IEnumerable<SEMObjectBase> semObjs, IEnumerable<string> properties,
+            string appendText, bool before);
     }
 }
