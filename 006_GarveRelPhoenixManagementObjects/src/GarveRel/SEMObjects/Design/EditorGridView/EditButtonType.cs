@@ -8,6 +8,6 @@ namespace GarveRel.SEMObjects.Design.EditorGridView
         /// <summary>
         /// 显示修改按钮
         /// </summary>
-        ModifyButton = 1
+        ModifyButton = 0
     }
 }

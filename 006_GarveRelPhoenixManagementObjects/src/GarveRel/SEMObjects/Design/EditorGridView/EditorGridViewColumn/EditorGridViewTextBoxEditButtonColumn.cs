@@ -2,7 +2,7 @@ namespace GarveRel.SEMObjects.Design.EditorGridView.EditorGridViewColumn
 {
     /// <summary>
     /// Text column whose current cell shows an edit button at its right end (when
-    /// ShowEditButtonFuncHandler is not set or returns 0); a click on it calls
+    /// ShowEditButtonFuncHandler is not set or answers ModifyButton); a click on it calls
     /// EditButtonClickHandler with the cell's column and row.
     /// </summary>
     public class EditorGridViewTextBoxEditButtonColumn : EditorGridViewTextBoxColumnBase
@@ -18,7 +18,7 @@ namespace GarveRel.SEMObjects.Design.EditorGridView.EditorGridViewColumn
         public EditButtonClickFunc EditButtonClickHandler { get; set; }
 
         /// <summary>
-        /// Asked whether the current cell shows the edit button (0: shown, -1: hidden).
+        /// Asked whether the current cell shows the edit button (ModifyButton: shown).
         /// </summary>
         public ShowColumnEditButtonFunc ShowEditButtonFuncHandler { get; set; }
 
@@ -37,7 +37,8 @@ namespace GarveRel.SEMObjects.Design.EditorGridView.EditorGridViewColumn
             {
                 return false;
             }
-            return this.ShowEditButtonFuncHandler == null || this.ShowEditButtonFuncHandler() == 0;
+            return this.ShowEditButtonFuncHandler == null
+                || this.ShowEditButtonFuncHandler() == (int)EditButtonType.ModifyButton;
         }
 
         public override object Clone()
