@@ -8,7 +8,7 @@ namespace GarveRel.SEMObjects.Design.EditorGridView.EditorGridViewColumn
     {
         public EditorGridViewComboxEditButtonColumn()
         {
-            this.CellTemplate = new EditorGridViewTextBoxEditButtonCell(true);
+            this.CellTemplate = new EditorGridViewTextBoxEditButtonCell(EditorGridViewTextBoxEditButtonCell.ButtonKind.DropDown);
         }
     }
 }

@@ -4,22 +4,33 @@ using System.Windows.Forms;
 namespace GarveRel.SEMObjects.Design.EditorGridView.EditorGridViewColumn
 {
     /// <summary>
-    /// Text cell of an EditorGridViewTextBoxEditButtonColumn: draws the column's edit button
-    /// ("..." or a drop-down arrow) at its right end and reports clicks on it to the column.
+    /// Text cell of an EditorGridViewTextBoxEditButtonColumn: draws the column's button ("...",
+    /// a drop-down arrow or a delete cross) at its right end and reports clicks on it to the
+    /// column.
     /// </summary>
     public class EditorGridViewTextBoxEditButtonCell : DataGridViewTextBoxCell
     {
+        /// <summary>
+        /// How the button looks.
+        /// </summary>
+        public enum ButtonKind
+        {
+            Edit,
+            DropDown,
+            Delete,
+        }
+
         private const int ButtonWidth = 18;
-        private bool dropDownButton;
+        private ButtonKind buttonKind;
 
         public EditorGridViewTextBoxEditButtonCell()
-            : this(false)
+            : this(ButtonKind.Edit)
         {
         }
 
-        public EditorGridViewTextBoxEditButtonCell(bool dropDownButton)
+        public EditorGridViewTextBoxEditButtonCell(ButtonKind buttonKind)
         {
-            this.dropDownButton = dropDownButton;
+            this.buttonKind = buttonKind;
         }
 
         private EditorGridViewTextBoxEditButtonColumn Column
@@ -30,7 +41,7 @@ namespace GarveRel.SEMObjects.Design.EditorGridView.EditorGridViewColumn
         public override object Clone()
         {
             EditorGridViewTextBoxEditButtonCell cell = (EditorGridViewTextBoxEditButtonCell)base.Clone();
-            cell.dropDownButton = this.dropDownButton;
+            cell.buttonKind = this.buttonKind;
             return cell;
         }
 
@@ -57,15 +68,15 @@ namespace GarveRel.SEMObjects.Design.EditorGridView.EditorGridViewColumn
             {
                 return;
             }
-            if (this.dropDownButton)
+            if (this.buttonKind == ButtonKind.DropDown)
             {
                 ControlPaint.DrawComboButton(graphics, button, ButtonState.Normal);
             }
             else
             {
                 ControlPaint.DrawButton(graphics, button, ButtonState.Normal);
-                TextRenderer.DrawText(graphics, "...", cellStyle.Font, button, SystemColors.ControlText,
-                    TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
+                TextRenderer.DrawText(graphics, this.buttonKind == ButtonKind.Delete ? "\u00d7" : "...", cellStyle.Font, button,
+                    SystemColors.ControlText, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
             }
         }
 
