@@ -1,4 +1,4 @@
-namespace GarveRel.PhoenixManagementObjects.Design
+namespace GarveRel.SEMObjects.Design
 {
     /// <summary>
     /// Where an ad preview is shown: the search result page's main (PP) and image (PPIM) spots,
