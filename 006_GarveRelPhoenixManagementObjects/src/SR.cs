@@ -4875,6 +4875,22 @@ namespace GarveRel.PhoenixManagementObjects.Design
             }
         }
 
+        internal static string Property_ShowProb_Preferred
+        {
+            get
+            {
+                return Keys_SR.GetString(Keys_SR.Property_ShowProb_Preferred);
+            }
+        }
+
+        internal static string Property_ShowProb_Rotate
+        {
+            get
+            {
+                return Keys_SR.GetString(Keys_SR.Property_ShowProb_Rotate);
+            }
+        }
+
         internal static string Question_DashBoard_Adjust_Download
         {
             get
@@ -5950,6 +5966,8 @@ namespace GarveRel.PhoenixManagementObjects.Design
             internal const string Property_ExcludeWord_Phrase = "Property_ExcludeWord_Phrase";
             internal const string Property_Pause_Paused = "Property_Pause_Paused";
             internal const string Property_Pause_Running = "Property_Pause_Running";
+            internal const string Property_ShowProb_Preferred = "Property_ShowProb_Preferred";
+            internal const string Property_ShowProb_Rotate = "Property_ShowProb_Rotate";
             internal const string Question_DashBoard_Adjust_Download = "Question_DashBoard_Adjust_Download";
             internal const string Rank_Account = "Rank_Account";
             internal const string Rank_Ad = "Rank_Ad";
