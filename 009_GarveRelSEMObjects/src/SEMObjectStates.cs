@@ -3,7 +3,7 @@ namespace GarveRel.SEMObjects
     using System;
 
     /// <summary>
-    /// Bit flags stored in a short. The highest flag is 0x1000, so the combinations fit. Descendent
+    /// Bit flags stored in a short. The highest flag is 0x4000 (0x8000 is the last free bit), so the combinations fit. Descendent
     /// bits mark problems below the object and are separate from its own bits.
     /// </summary>
     [Flags]
@@ -72,6 +72,26 @@ namespace GarveRel.SEMObjects
         /// <summary>
         /// 语法校验警告: the own warning flag under the name the validation code uses.
         /// </summary>
-        SyntaxWarning = ValidationWarning
+        SyntaxWarning = ValidationWarning,
+        /// <summary>
+        /// Created locally and not yet stored (free bit 0x2000).
+        /// </summary>
+        New = 0x2000,
+        LocalNew = New,
+        /// <summary>
+        /// The last upload of the object went through (free bit 0x4000).
+        /// </summary>
+        UploadedSuccessfully = 0x4000,
+        // Names the object-management code gives the flags above.
+        None = Normal,
+        IDLE = Normal,
+        InvalidateNone = Normal,
+        ReadOnly = Locked,
+        AUDITERROR = ValidationError,
+        Download = DownloadError,
+        DownloadFailed = DownloadError,
+        InvalidateDownload = DownloadError,
+        Upload = UploadError,
+        InvalidateUpload = UploadError
     }
 }

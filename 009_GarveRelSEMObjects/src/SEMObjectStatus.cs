@@ -9,6 +9,29 @@ namespace GarveRel.SEMObjects
         New = 0x01,
         Changed = 0x02,
         Deleted = 0x03,
-        Unknown = 0x09
+        Unknown = 0x09,
+        // Names the object-management code gives the same states.
+        /// <summary>In step with the server: nothing to upload.</summary>
+        Normal = Original,
+        None = Original,
+        Default = Original,
+        Exists = Original,
+        NotChanged = Original,
+        UnChanged = Original,
+        Unchanged = Original,
+        Syncronized = Original,
+        /// <summary>Created locally, not yet on the server (unpublished, offline).</summary>
+        Adding = New,
+        AddButNoId = New,
+        NeedAdd = New,
+        Offline = New,
+        /// <summary>Changed locally since the last download.</summary>
+        Modified = Changed,
+        NeedUpdate = Changed,
+        /// <summary>Deleted locally; the deletion is uploaded or done.</summary>
+        Delete = Deleted,
+        DELETE = Deleted,
+        ToBeDeleted = Deleted,
+        RemoveComplete = Deleted
     }
 }
