@@ -1,0 +1,68 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+using GarveRel.SEMObjects;
+
+namespace GarveRel.DataAccess
+{
+    /// <summary>
+    /// Removes objects from the account's store.
+    /// </summary>
+    public class Delete
+    {
+        private readonly DataService dataService;
+
+        public Delete(DataService dataService)
+        {
+            this.dataService = dataService;
+        }
+
+        /// <summary>
+        /// Deletes the objects with everything below them from the store, and forgets them and
+        /// their validation errors. The store keeps no monitor folders, so isIncludedFolders
+        /// adds nothing to delete.
+        /// </summary>
+        public void DeleteAllData(IEnumerable<SEMObjectBase> semObjects, bool isIncludedFolders)
+        {
+            if (semObjects == null)
+            {
+                return;
+            }
+            List<SEMObjectBase> list = semObjects.Where(o => o != null).ToList();
+            if (list.Count == 0)
+            {
+                return;
+            }
+            try
+            {
+                this.dataService.Store.Delete(list, true);
+            }
+            catch (Exception)
+            {
+                ServiceDataManager.IsUpdateDBFailed = true;
+                throw;
+            }
+            this.dataService.Forget(list);
+            CleanBatchObjectsValidationErrors(list);
+        }
+
+        /// <summary>
+        /// Forgets the validation errors of the objects.
+        /// </summary>
+        public void CleanBatchObjectsValidationErrors(IEnumerable<SEMObjectBase> semObjs)
+        {
+            if (semObjs == null)
+            {
+                return;
+            }
+            lock (this.dataService.ValidationErrors)
+            {
+                foreach (SEMObjectBase semObj in semObjs.Where(o => o != null))
+                {
+                    this.dataService.ValidationErrors.Remove(new SEMObjectKey(semObj));
+                }
+            }
+        }
+    }
+}

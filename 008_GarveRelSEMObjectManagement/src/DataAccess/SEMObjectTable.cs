@@ -1,0 +1,109 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+
+using GarveRel.SEMObjects;
+
+namespace GarveRel.DataAccess
+{
+    /// <summary>
+    /// Where the objects of one detail type are stored in an account store: the table, the type
+    /// of the rows' parents and the entity mapping that reads the rows back (ConvertReaderTo...).
+    /// </summary>
+    public sealed class SEMObjectTable
+    {
+        private static readonly Dictionary<SEMObjectDetailType, SEMObjectTable> tables = new Dictionary<SEMObjectDetailType, SEMObjectTable>();
+
+        /// <summary>
+        /// Columns named otherwise than the property that they hold.
+        /// </summary>
+        private static readonly Dictionary<string, string> columnProperties = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
+        {
+            { "CampaignStatus", "Status" },
+            { "AdGroupStatus", "Status" },
+            { "KeywordStatus", "Status" },
+            { "AdStatus", "Status" },
+            { "SublinkAdStatus", "Status" },
+            { "Password", "HashedPsd" },
+            { "Blob", "blob" }
+        };
+
+        public SEMObjectTable(SEMObjectDetailType detailType, string name, SEMObjectDetailType parentType, Func<IDataReader, List<SEMObjectBase>> read)
+        {
+            this.DetailType = detailType;
+            this.Name = name;
+            this.ParentType = parentType;
+            this.Read = read;
+        }
+
+        public SEMObjectDetailType DetailType { get; private set; }
+
+        public string Name { get; private set; }
+
+        public SEMObjectDetailType ParentType { get; private set; }
+
+        /// <summary>
+        /// Reads all rows of the reader into objects.
+        /// </summary>
+        public Func<IDataReader, List<SEMObjectBase>> Read { get; private set; }
+
+        public static void Register(SEMObjectTable table)
+        {
+            lock (tables)
+            {
+                tables[table.DetailType] = table;
+            }
+        }
+
+        /// <summary>
+        /// The table of the detail type, or null when the account store keeps no such objects.
+        /// </summary>
+        public static SEMObjectTable Get(SEMObjectDetailType detailType)
+        {
+            PhoenixObjectTables.EnsureRegistered();
+            lock (tables)
+            {
+                SEMObjectTable table;
+                return tables.TryGetValue(detailType, out table) ? table : null;
+            }
+        }
+
+        public static List<SEMObjectTable> GetAll()
+        {
+            PhoenixObjectTables.EnsureRegistered();
+            lock (tables)
+            {
+                return new List<SEMObjectTable>(tables.Values);
+            }
+        }
+
+        /// <summary>
+        /// The tables whose rows are children of the detail type.
+        /// </summary>
+        public static List<SEMObjectTable> GetChildTables(SEMObjectDetailType parentType)
+        {
+            PhoenixObjectTables.EnsureRegistered();
+            var result = new List<SEMObjectTable>();
+            lock (tables)
+            {
+                foreach (SEMObjectTable table in tables.Values)
+                {
+                    if (table.ParentType == parentType && table.DetailType != parentType)
+                    {
+                        result.Add(table);
+                    }
+                }
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// The property a column holds: the column's own name unless it is named otherwise.
+        /// </summary>
+        public static string GetPropertyName(string column)
+        {
+            string property;
+            return columnProperties.TryGetValue(column, out property) ? property : column;
+        }
+    }
+}

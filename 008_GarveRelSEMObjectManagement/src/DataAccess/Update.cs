@@ -1,0 +1,283 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+
+using GarveRel.SEMObjects;
+
+namespace GarveRel.DataAccess
+{
+    /// <summary>
+    /// Changes objects of the account, in memory and in its store. A change of a property marks
+    /// an unchanged object as changed (LocalStatus), unless the call says WithOutStatus.
+    /// </summary>
+    public class Update
+    {
+        private const string LocalStatusProperty = "LocalStatus";
+        private const string LocalStateProperty = "LocalState";
+        private readonly DataService dataService;
+
+        public Update(DataService dataService)
+        {
+            this.dataService = dataService;
+        }
+
+        public void UpdateObjects(SEMObjectBase semObject, string propertyName, object propertyValue)
+        {
+            UpdateObjects(new[] { semObject }, propertyName, propertyValue);
+        }
+
+        public void UpdateObjects(IEnumerable<SEMObjectBase> semObjects, string propertyName, object propertyValue)
+        {
+            List<SEMObjectBase> list = ToList(semObjects);
+            SetValues(list, propertyName, list.Select(o => propertyValue).ToList(), true);
+        }
+
+        /// <summary>
+        /// Sets each object's property to the value at its position in propertyValues.
+        /// </summary>
+        public void UpdateObjects(IEnumerable<SEMObjectBase> semObjects, string propertyName, IEnumerable propertyValues)
+        {
+            SetValues(ToList(semObjects), propertyName, propertyValues.Cast<object>().ToList(), true);
+        }
+
+        public void UpdateTheObjects(IEnumerable<SEMObjectBase> semObjects, string propertyName, IEnumerable propertyValues)
+        {
+            UpdateObjects(semObjects, propertyName, propertyValues);
+        }
+
+        public void UpdateObjectsWithOutStatus(SEMObjectBase semObject, string propertyName, object propertyValue)
+        {
+            SetValues(new List<SEMObjectBase> { semObject }, propertyName, new List<object> { propertyValue }, false);
+        }
+
+        public void UpdateObjectsWithOutStatus(IEnumerable<SEMObjectBase> semObjects, string propertyName, IEnumerable propertyValues)
+        {
+            SetValues(ToList(semObjects), propertyName, propertyValues.Cast<object>().ToList(), false);
+        }
+
+        /// <summary>
+        /// Writes the objects as they are in memory into the store.
+        /// </summary>
+        public void UpdateObjects(IEnumerable<SEMObjectBase> semObjects)
+        {
+            Write(() => this.dataService.Store.Save(ToList(semObjects)));
+        }
+
+        /// <summary>
+        /// Writes the property of the objects, as it is in memory, into the store.
+        /// </summary>
+        public void UpdateObjects(IEnumerable<SEMObjectBase> semObjects, string propertyName)
+        {
+            Write(() => this.dataService.Store.SaveProperty(ToList(semObjects), propertyName));
+        }
+
+        /// <summary>
+        /// Gives the objects the ids at their positions (the ids the server gave them); their
+        /// children follow.
+        /// </summary>
+        public void UpdateObjectsIds(IEnumerable<SEMObjectBase> semObjects, IEnumerable<long> ids)
+        {
+            List<SEMObjectBase> list = ToList(semObjects);
+            List<long> idList = ids.ToList();
+            Write(() => this.dataService.Store.ChangeIds(list, idList));
+            for (int i = 0; i < list.Count && i < idList.Count; i++)
+            {
+                long oldId = list[i].ID;
+                list[i].ID = idList[i];
+                this.dataService.Rekey(list[i], oldId);
+                if (list[i].IsChildrenPopulated)
+                {
+                    foreach (SEMObjectBase child in list[i].Children)
+                    {
+                        child.ParentID = idList[i];
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Sets the Status of the parent's children of the type named by the keys of dic to the
+        /// values of dic.
+        /// </summary>
+        public void UpdateObjectStatusByIds(SEMObjectBase parent, Dictionary<long, string> dic, SEMObjectDetailType type)
+        {
+            var objects = new List<SEMObjectBase>();
+            var values = new List<object>();
+            foreach (KeyValuePair<long, string> pair in dic)
+            {
+                SEMObjectBase semObject = this.dataService.Query.GetObject(pair.Key, type);
+                if (semObject != null && (parent == null || semObject.ParentID == parent.ID))
+                {
+                    objects.Add(semObject);
+                    values.Add(pair.Value);
+                }
+            }
+            SetValues(objects, "Status", values, false);
+        }
+
+        /// <summary>
+        /// Adds the flags of the state to the objects' LocalState (isSet), or takes them off.
+        /// </summary>
+        public void SetObjectsState(IEnumerable<SEMObjectBase> semObjects, SEMObjectStates state, bool isSet)
+        {
+            List<SEMObjectBase> list = ToList(semObjects);
+            SetValues(list, LocalStateProperty,
+                list.Select(o => (object)(isSet ? o.LocalState | state : o.LocalState & ~state)).ToList(), false);
+        }
+
+        /// <summary>
+        /// Marks the ancestors of the objects, up to the account, with the descendant form of the
+        /// state (SEMObjectStateManager).
+        /// </summary>
+        public void SetParentState(IEnumerable<SEMObjectBase> semObjs, SEMObjectStates childState)
+        {
+            SEMObjectStates descendantState = SEMObjectStateManager.MapState2DescendentState(childState);
+            if (descendantState == SEMObjectStates.Normal)
+            {
+                return;
+            }
+            List<SEMObjectBase> parents = this.dataService.Query.GetObjectsParent(semObjs).ToList();
+            while (parents.Count > 0)
+            {
+                SetObjectsState(parents, descendantState, true);
+                if (parents.Any(p => p is SEMAccountBase))
+                {
+                    break;
+                }
+                parents = this.dataService.Query.GetObjectsParent(parents).ToList();
+            }
+        }
+
+        /// <summary>
+        /// Sets HasChangedChild of the ancestors of the objects, up to the account: whether one of
+        /// their children is changed or has a changed child.
+        /// </summary>
+        public void UpdateParentsStatusByChildren(IEnumerable<SEMObjectBase> children)
+        {
+            List<SEMObjectBase> parents = this.dataService.Query.GetObjectsParent(children).ToList();
+            while (parents.Count > 0)
+            {
+                var values = new List<object>();
+                foreach (SEMObjectBase parent in parents)
+                {
+                    bool changed = SEMObjectTable.GetChildTables(parent.ObjectDetailType).Any(
+                        table => this.dataService.Query.GetChildObjects(parent, table.DetailType, null)
+                            .Any(c => c.LocalStatus != SEMObjectStatus.Original || c.HasChangedChild));
+                    values.Add(changed);
+                }
+                SetValues(parents, "HasChangedChild", values, false);
+                if (parents.Any(p => p is SEMAccountBase))
+                {
+                    break;
+                }
+                parents = this.dataService.Query.GetObjectsParent(parents).ToList();
+            }
+        }
+
+        /// <summary>
+        /// Sets the validation errors of the object; with an error state, the object carries the
+        /// state's flags while it has errors and loses them when it has none.
+        /// </summary>
+        public void SetObjectValidationErrors(SEMObjectBase semObject, SEMObjectStates? errorState, IEnumerable<SEMObjectValidationResult> errors)
+        {
+            if (semObject == null)
+            {
+                return;
+            }
+            bool hasErrors = errors != null && errors.Any();
+            lock (this.dataService.ValidationErrors)
+            {
+                if (hasErrors)
+                {
+                    this.dataService.ValidationErrors[new SEMObjectKey(semObject)] = errors;
+                }
+                else
+                {
+                    this.dataService.ValidationErrors.Remove(new SEMObjectKey(semObject));
+                }
+            }
+            if (errorState.HasValue && errorState.Value != SEMObjectStates.Normal)
+            {
+                SetObjectsState(new[] { semObject }, errorState.Value, hasErrors);
+            }
+        }
+
+        /// <summary>
+        /// Resets the server status of every object of the account, in memory and in the store.
+        /// </summary>
+        public void ResetServerStatus()
+        {
+            if (this.dataService.Store == null)
+            {
+                return;
+            }
+            foreach (SEMObjectTable table in SEMObjectTable.GetAll())
+            {
+                List<SEMObjectBase> list = this.dataService.Track(this.dataService.Store.Load(table.DetailType, null, null));
+                SetValues(list, "ServerStatus", list.Select(o => (object)default(SEMObjectServerStatus)).ToList(), false);
+            }
+        }
+
+        /// <summary>
+        /// Sets the property of each object to its value, marks changed objects (withStatus) and
+        /// writes both into the store.
+        /// </summary>
+        private void SetValues(List<SEMObjectBase> semObjects, string propertyName, IList<object> values, bool withStatus)
+        {
+            var changed = new List<SEMObjectBase>();
+            for (int i = 0; i < semObjects.Count && i < values.Count; i++)
+            {
+                SEMObjectBase semObject = semObjects[i];
+                if (!semObject.SetValue(propertyName, values[i]))
+                {
+                    SetProperty(semObject, propertyName, values[i]);
+                }
+                if (withStatus && semObject.LocalStatus == SEMObjectStatus.Original)
+                {
+                    semObject.LocalStatus = SEMObjectStatus.Changed;
+                    changed.Add(semObject);
+                }
+            }
+            Write(() =>
+            {
+                this.dataService.Store.SaveProperty(semObjects, propertyName);
+                if (changed.Count > 0 && propertyName != LocalStatusProperty)
+                {
+                    this.dataService.Store.SaveProperty(changed, LocalStatusProperty);
+                }
+            });
+        }
+
+        private static void SetProperty(SEMObjectBase semObject, string propertyName, object value)
+        {
+            var accessor = FastReflection.ReflectionPropertyInfoCache.GetPropertyAccessor(semObject, propertyName);
+            if (accessor != null)
+            {
+                accessor.SetValue(semObject, value);
+            }
+        }
+
+        private void Write(Action write)
+        {
+            if (this.dataService.Store == null)
+            {
+                return;
+            }
+            try
+            {
+                write();
+            }
+            catch (Exception)
+            {
+                ServiceDataManager.IsUpdateDBFailed = true;
+                throw;
+            }
+        }
+
+        private static List<SEMObjectBase> ToList(IEnumerable<SEMObjectBase> semObjects)
+        {
+            return semObjects == null ? new List<SEMObjectBase>() : semObjects.Where(o => o != null).ToList();
+        }
+    }
+}
