@@ -15,6 +15,11 @@ namespace GarveRel.DataAccess.Core
     {
         public const string Account = "Account";
 
+        /// <summary>
+        /// The common store (Schema/Common.sql).
+        /// </summary>
+        public const string Common = "Common";
+
         private const string ResourcePrefix = "GarveRel.DataAccess.Schema.";
 
         /// <summary>
