@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
+using GarveRel.DataAccess.Core;
 using GarveRel.SEMObjects;
 
 namespace GarveRel.DataAccess
@@ -48,6 +49,24 @@ namespace GarveRel.DataAccess
                 throw;
             }
             this.dataService.Track(list);
+        }
+
+        /// <summary>
+        /// Records the days of the account's dashboard performance as downloaded: each key of
+        /// requests is a day, its value the time it was requested.
+        /// </summary>
+        public void CreatePerfOrders(Dictionary<DateTime, DateTime> requests)
+        {
+            if (requests == null || requests.Count == 0)
+            {
+                return;
+            }
+            SQLiteHelper.ExecuteBatch(this.dataService.Store.ConnectionString,
+                "INSERT OR REPLACE INTO PerformanceOrder (OrderDate, RequestDate, PerfType, LevelId) VALUES (@OrderDate, @RequestDate, @PerfType, 0)",
+                requests.Select(r => (IDictionary<string, object>)new Dictionary<string, object>
+                {
+                    { "@OrderDate", r.Key }, { "@RequestDate", r.Value }, { "@PerfType", SEMObjectPerformanceType.Undefine }
+                }).ToList());
         }
     }
 }

@@ -1,8 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Linq;
 using System.Linq.Expressions;
 
+using GarveRel.DataAccess.Core;
+using GarveRel.DataAccess.Entites;
+using GarveRel.SEMObjectManagement;
 using GarveRel.SEMObjects;
 
 namespace GarveRel.DataAccess
@@ -104,6 +108,67 @@ namespace GarveRel.DataAccess
                 IEnumerable<SEMObjectValidationResult> errors;
                 return this.dataService.ValidationErrors.TryGetValue(new SEMObjectKey(semObject), out errors) ? errors : null;
             }
+        }
+
+        /// <summary>
+        /// The days of the account's dashboard performance that have been downloaded.
+        /// </summary>
+        public IEnumerable<PerformanceOrderObject> GetAllPerfOrder()
+        {
+            return ReadPerfOrders("PerfType = @PerfType", new Dictionary<string, object> { { "@PerfType", SEMObjectPerformanceType.Undefine } },
+                () => new PerformanceOrderObject());
+        }
+
+        /// <summary>
+        /// The days downloaded of the report of the type, for every object it covers.
+        /// </summary>
+        public IEnumerable<PerformanceOrderObject> GetAllPerfOrder(SEMObjectPerformanceType type)
+        {
+            return ReadPerfOrders("PerfType = @PerfType", new Dictionary<string, object> { { "@PerfType", type } },
+                () => new ReportOrderObject());
+        }
+
+        /// <summary>
+        /// The days downloaded of the report of the type for the object of the id.
+        /// </summary>
+        public IEnumerable<PerformanceOrderObject> GetAllPerfOrder(SEMObjectPerformanceType type, long id)
+        {
+            return ReadPerfOrders("PerfType = @PerfType AND LevelId = @LevelId",
+                new Dictionary<string, object> { { "@PerfType", type }, { "@LevelId", id } }, () => new ReportOrderObject());
+        }
+
+        /// <summary>
+        /// The days downloaded of the report of the type for the objects of the ids.
+        /// </summary>
+        public IEnumerable<PerformanceOrderObject> GetAllPerfOrder(SEMObjectPerformanceType type, List<long> ids)
+        {
+            var orders = new List<PerformanceOrderObject>();
+            foreach (long id in ids ?? new List<long>())
+            {
+                orders.AddRange(GetAllPerfOrder(type, id));
+            }
+            return orders;
+        }
+
+        private List<PerformanceOrderObject> ReadPerfOrders(string condition, IDictionary<string, object> parameters, Func<PerformanceOrderObject> create)
+        {
+            var orders = new List<PerformanceOrderObject>();
+            if (this.dataService.Store == null)
+            {
+                return orders;
+            }
+            using (IDataReader reader = SQLiteHelper.ExecuteReader(this.dataService.Store.ConnectionString,
+                "SELECT OrderDate, RequestDate FROM PerformanceOrder WHERE " + condition + " ORDER BY OrderDate", parameters))
+            {
+                while (reader.Read())
+                {
+                    PerformanceOrderObject order = create();
+                    order.OrderDate = (DateTime)reader["OrderDate"];
+                    order.RequestDate = reader["RequestDate"] == DBNull.Value ? (DateTime?)null : (DateTime)reader["RequestDate"];
+                    orders.Add(order);
+                }
+            }
+            return orders;
         }
     }
 }

@@ -173,3 +173,15 @@ CREATE TABLE IF NOT EXISTS Performance (
     Conversion DOUBLE,
     PRIMARY KEY (Id, ObjectType)
 );
+
+-- Performance orders: the days whose performance has been downloaded, with the time it was
+-- requested (PerformanceOrderObject). PerfType is the SEMObjectPerformanceType of a report's
+-- order (ReportOrderObject), Undefine (0) for the account's dashboard order; LevelId the object
+-- the report covers, 0 for the whole account.
+CREATE TABLE IF NOT EXISTS PerformanceOrder (
+    OrderDate DATETIME NOT NULL,
+    RequestDate DATETIME,
+    PerfType INT NOT NULL DEFAULT 0,
+    LevelId INTEGER NOT NULL DEFAULT 0,
+    PRIMARY KEY (OrderDate, PerfType, LevelId)
+);
