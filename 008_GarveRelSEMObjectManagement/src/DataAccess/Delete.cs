@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
+using GarveRel.DataAccess.Core;
 using GarveRel.SEMObjects;
 
 namespace GarveRel.DataAccess
@@ -63,6 +64,30 @@ namespace GarveRel.DataAccess
                     this.dataService.ValidationErrors.Remove(new SEMObjectKey(semObj));
                 }
             }
+        }
+
+        /// <summary>
+        /// Forgets the performance downloaded for the days before the deadline: their orders go,
+        /// so those days count as not downloaded.
+        /// </summary>
+        public void DeletePerformance(DateTime deadline)
+        {
+            SQLiteHelper.ExecuteNonQuery(this.dataService.Store.ConnectionString,
+                "DELETE FROM PerformanceOrder WHERE OrderDate < @deadline", new Dictionary<string, object> { { "@deadline", deadline } });
+        }
+
+        /// <summary>
+        /// Removes the account's monitor folders: the store keeps their monitors, which go.
+        /// </summary>
+        public void ClearFolders()
+        {
+            SEMObjectTable table = SEMObjectTable.Get(SEMObjectDetailType.PhoenixMonitor);
+            if (table == null)
+            {
+                return;
+            }
+            this.dataService.Forget(this.dataService.Store.Load(table.DetailType, null, null));
+            SQLiteHelper.ExecuteNonQuery(this.dataService.Store.ConnectionString, "DELETE FROM [" + table.Name + "]", new Dictionary<string, object>());
         }
     }
 }
