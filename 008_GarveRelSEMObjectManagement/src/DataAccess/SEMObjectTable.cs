@@ -10,9 +10,11 @@ namespace GarveRel.DataAccess
     /// Where the objects of one detail type are stored in an account store: the table, the type
     /// of the rows' parents and the entity mapping that reads the rows back (ConvertReaderTo...).
     /// </summary>
-    public sealed class SEMObjectTable
+    public sealed partial class SEMObjectTable
     {
         private static readonly Dictionary<SEMObjectDetailType, SEMObjectTable> tables = new Dictionary<SEMObjectDetailType, SEMObjectTable>();
+        private static readonly object defaultsLock = new object();
+        private static bool defaultsRegistered;
 
         /// <summary>
         /// Columns named otherwise than the property that they hold.
@@ -47,8 +49,30 @@ namespace GarveRel.DataAccess
         /// </summary>
         public Func<IDataReader, List<SEMObjectBase>> Read { get; private set; }
 
+        /// <summary>
+        /// Registers the tables of the program's objects (SEMObjectTable.Phoenix.cs) once.
+        /// </summary>
+        private static void EnsureDefaultTables()
+        {
+            lock (defaultsLock)
+            {
+                if (defaultsRegistered)
+                {
+                    return;
+                }
+                defaultsRegistered = true;
+            }
+            RegisterDefaultTables();
+        }
+
+        static partial void RegisterDefaultTables();
+
+        /// <summary>
+        /// Registers the table of a detail type, in place of the one the program registers.
+        /// </summary>
         public static void Register(SEMObjectTable table)
         {
+            EnsureDefaultTables();
             lock (tables)
             {
                 tables[table.DetailType] = table;
@@ -60,7 +84,7 @@ namespace GarveRel.DataAccess
         /// </summary>
         public static SEMObjectTable Get(SEMObjectDetailType detailType)
         {
-            PhoenixObjectTables.EnsureRegistered();
+            EnsureDefaultTables();
             lock (tables)
             {
                 SEMObjectTable table;
@@ -70,7 +94,7 @@ namespace GarveRel.DataAccess
 
         public static List<SEMObjectTable> GetAll()
         {
-            PhoenixObjectTables.EnsureRegistered();
+            EnsureDefaultTables();
             lock (tables)
             {
                 return new List<SEMObjectTable>(tables.Values);
@@ -82,7 +106,7 @@ namespace GarveRel.DataAccess
         /// </summary>
         public static List<SEMObjectTable> GetChildTables(SEMObjectDetailType parentType)
         {
-            PhoenixObjectTables.EnsureRegistered();
+            EnsureDefaultTables();
             var result = new List<SEMObjectTable>();
             lock (tables)
             {
