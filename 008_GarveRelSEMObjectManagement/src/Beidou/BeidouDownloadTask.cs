@@ -991,9 +991,9 @@ namespace GarveRel.SEMObjectManagement.Beidou
                             // carries a '?' parameter, which is always needed.
                             if (Condition.NeedDownloadImage || isParamFlash(creative.ImageOnlineURL))
                             {
-                                // The local path is account\column 2\group\creative, without an
+                                // The local path is account/column 2/group/creative, without an
                                 // extension. DownloadImage appends the extension.
-                                AdImageURL url = new AdImageURL() { Id = creative.ID, OnlineUrl = creative.ImageOnlineURL, NativeUri = account.ID + "\\" + para[2] + "\\" + creative.ParentID + "\\" + creative.ID, AdType = type };
+                                AdImageURL url = new AdImageURL() { Id = creative.ID, OnlineUrl = creative.ImageOnlineURL, NativeUri = Path.Combine(account.ID.ToString(), para[2], creative.ParentID.ToString(), creative.ID.ToString()), AdType = type };
                                 adImageURLList.Add(url);
                             }
                         }

@@ -270,7 +270,7 @@ namespace GarveRel.SEMObjectManagement.Dashboard
             // The millisecond timestamp keeps each run's temporary report folder apart.
             // DownloadReport deletes it only after all tasks complete, so a cancelled or failed
             // run leaves the folder behind.
-            para.Path = LocationInstance.PathTemp + @"\Report_" + DateTime.Now.ToString("yyyyMMddHHmmss.fff");
+            para.Path = Path.Combine(LocationInstance.PathTemp, "Report_" + DateTime.Now.ToString("yyyyMMddHHmmss.fff"));
 
             CreateFileDirectory(para.Path);
             this.reportDirectoryPath = para.Path;
