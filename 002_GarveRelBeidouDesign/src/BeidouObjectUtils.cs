@@ -228,23 +228,23 @@ namespace GarveRel.Beidou.Design
             {
                 switch (item.ObjectDetailType)
                 {
-                    case SEMObjectDetailType.BDCampaign:
+                    case SEMObjectDetailType.BeidouCampaign:
                         // A direct cast after a type check; an object whose detail type does not
                         // match its class would throw here.
                         currentStatus = (item as BeidouCampaign).Status;
                         break;
-                    case SEMObjectDetailType.BDAdGroup:
+                    case SEMObjectDetailType.BeidouAdGroup:
                         currentStatus = (item as BeidouAdGroup).Status;
                         break;
-                    case SEMObjectDetailType.BDQTWord:
+                    case SEMObjectDetailType.BeidouQTWord:
                         // A keyword with no display status uses -1, so that it still compares
                         // equal to other keywords that have none.
                         currentStatus = (item as BeidouQTWord).DisplayStatus.HasValue ? (item as BeidouQTWord).DisplayStatus.Value : -1;
                         break;
-                    case SEMObjectDetailType.BDImageAd:
+                    case SEMObjectDetailType.BeidouImageAd:
                         currentStatus = (item as BeidouImageCreative).Status;
                         break;
-                    case SEMObjectDetailType.BDWordAd:
+                    case SEMObjectDetailType.BeidouWordAd:
                         currentStatus = (item as BeidouWordCreative).Status;
                         break;
                     default:
@@ -265,13 +265,13 @@ namespace GarveRel.Beidou.Design
             }
             switch (sourceSEMObjects.ActiveObject.ObjectDetailType)
             {
-                case SEMObjectDetailType.BDCampaign:
+                case SEMObjectDetailType.BeidouCampaign:
                     status = MaterialStatusEngine.GetCampaignStatusText(temp.ToString());
                     break;
-                case SEMObjectDetailType.BDAdGroup:
+                case SEMObjectDetailType.BeidouAdGroup:
                     status = MaterialStatusEngine.GetAdGroupStatusText(temp);
                     break;
-                case SEMObjectDetailType.BDQTWord:
+                case SEMObjectDetailType.BeidouQTWord:
                     // The -1 placeholder is passed as null, so the text engine receives "no
                     // status" and not a code of -1.
                     if (temp == -1)
@@ -283,8 +283,8 @@ namespace GarveRel.Beidou.Design
                         status = MaterialStatusEngine.GetQTWordDisplayStatusText(temp);
                     }
                     break;
-                case SEMObjectDetailType.BDImageAd:
-                case SEMObjectDetailType.BDWordAd:
+                case SEMObjectDetailType.BeidouImageAd:
+                case SEMObjectDetailType.BeidouWordAd:
                     status = MaterialStatusEngine.GetAdStatusText(temp.ToString());
                     break;
                 default:
@@ -310,7 +310,7 @@ namespace GarveRel.Beidou.Design
             BeidouCreative creative = null;
             foreach (var item in sourceSEMObjects.SEMObjects)
             {
-                if (item.ObjectDetailType == SEMObjectDetailType.BDImageAd)
+                if (item.ObjectDetailType == SEMObjectDetailType.BeidouImageAd)
                 {
                     if ((creative = item as BeidouCreative) != null)
                     {
@@ -349,16 +349,16 @@ namespace GarveRel.Beidou.Design
             {
                 switch (item.ObjectDetailType)
                 {
-                    case SEMObjectDetailType.BDCampaign:
+                    case SEMObjectDetailType.BeidouCampaign:
                         orig = (item as BeidouCampaign).Pause;
                         break;
-                    case SEMObjectDetailType.BDAdGroup:
+                    case SEMObjectDetailType.BeidouAdGroup:
                         orig = (item as BeidouAdGroup).Pause;
                         break;
-                    case SEMObjectDetailType.BDImageAd:
+                    case SEMObjectDetailType.BeidouImageAd:
                         orig = (item as BeidouImageCreative).Pause;
                         break;
-                    case SEMObjectDetailType.BDWordAd:
+                    case SEMObjectDetailType.BeidouWordAd:
                         orig = (item as BeidouWordCreative).Pause;
                         break;
                     default:
@@ -1907,7 +1907,7 @@ namespace GarveRel.Beidou.Design
             {
                 // A unique name is read from the parent's children when asked; otherwise Name is
                 // left unset for the caller to fill in.
-                campaign.Name = SEMObjectManagementManager.Manager.GetUniqueObjectname(parent, SEMObjectDetailType.BDCampaign);
+                campaign.Name = SEMObjectManagementManager.Manager.GetUniqueObjectname(parent, SEMObjectDetailType.BeidouCampaign);
             }
             return campaign;
         }
@@ -1961,7 +1961,7 @@ namespace GarveRel.Beidou.Design
             group.RegionTarget = null;
             if (isGetUniqueName)
             {
-                group.Name = SEMObjectManagementManager.Manager.GetUniqueObjectname(parent, SEMObjectDetailType.BDAdGroup);
+                group.Name = SEMObjectManagementManager.Manager.GetUniqueObjectname(parent, SEMObjectDetailType.BeidouAdGroup);
             }
             return group;
         }

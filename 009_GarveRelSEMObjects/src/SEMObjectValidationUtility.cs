@@ -20,6 +20,12 @@ namespace GarveRel.SEMObjects
       @"^((25[0-5]|2[0-4]\d|1\d\d|[1-9]?\d)\.){3}(25[0-5]|2[0-4]\d|1\d\d|[1-9]?\d|\*)$", RegexOptions.Compiled);
 
     /// <summary>
+    /// Finds a character a Beidou keyword may not hold: keywords take only Chinese, letters,
+    /// digits, space and "-", ".", "+", "/", "#".
+    /// </summary>
+    public static readonly Regex BeidouKeywordRegex = new Regex(@"[^a-zA-Z0-9\.\+\#\/\ \-一-龥]", RegexOptions.Compiled);
+
+    /// <summary>
     /// The text value of propertyName must be between minLength and maxLength long (GB2312
     /// bytes); a minLength above 0 makes an empty value an error.
     /// </summary>

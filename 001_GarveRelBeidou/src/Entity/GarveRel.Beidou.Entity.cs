@@ -397,7 +397,9 @@ namespace GarveRel.Beidou.Entity
         Android = 4,
         iPad = 8,
         iPhone = 2,
-        Other = 1
+        Other = 1,
+        /// <summary>Every device ticked (Other, iPhone, Android and iPad); stored as All.</summary>
+        Unlimit = Other | iPhone | Android | iPad
     }
 
     public enum RTRelationType

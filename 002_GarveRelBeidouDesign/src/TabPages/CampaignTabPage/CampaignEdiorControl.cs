@@ -741,7 +741,7 @@ namespace GarveRel.Beidou.Design.TabPages.CampaignTabPage
                     //都是全选，等于都不选
                     if (mobileDevice == MobileDevices.Unlimit)
                     {
-                        mobileDevice = MobileDevices.No;
+                        mobileDevice = MobileDevices.All;
                     }
                     long[] mobileOS = mobileOSSelector.GetMobileOS();
                     // Choosing every known OS is stored as null, meaning no restriction.

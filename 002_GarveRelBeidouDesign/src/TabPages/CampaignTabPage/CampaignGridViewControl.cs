@@ -388,11 +388,11 @@ namespace GarveRel.Beidou.Design.TabPages.CampaignTabPage
                         return 0;
                     }
                     MobileDevices mobileDevice = selector.GetMobileDevice();
-                    // All is stored as None, so "every device" is saved the same way as "no
-                    // restriction".
-                    if (mobileDevice == MobileDevices.All)
+                    // Every device ticked (Unlimit) is stored as All, so "every device" is saved
+                    // the same way as "no restriction".
+                    if (mobileDevice == MobileDevices.Unlimit)
                     {
-                        mobileDevice = MobileDevices.None;
+                        mobileDevice = MobileDevices.All;
                     }
                     long[] mobileOS = selector.GetMobileOS();
                     // Picking every known OS is stored as null; for example, choosing all 3 of 3

@@ -44,12 +44,12 @@ namespace GarveRel.Beidou.Design.TabPages.PicCreativeTabPage
         private int MAX_COUNT = 50;
         public Image AddImage(BeidouCreative ad, Image img)
         {
-            return AddImage(ad, img, SEMObjectType.BeidouPicCreative);
+            return AddImage(ad, img, SEMObjectType.ImageAd);
         }
 
         public Image AddImage_wordAd(BeidouCreative ad, Image img)
         {
-            return AddImage(ad, img, SEMObjectType.BeidouWordAd);
+            return AddImage(ad, img, SEMObjectType.WordAd);
         }
 
         private Image AddImage(BeidouCreative ad, Image img,SEMObjectType type)
@@ -85,7 +85,7 @@ namespace GarveRel.Beidou.Design.TabPages.PicCreativeTabPage
                     oldestAd.Image = null;
                 }
             }
-            if (type == SEMObjectType.BeidouPicCreative)
+            if (type == SEMObjectType.ImageAd)
             {
                 // Keeps the aspect ratio at a height of 50; a 300×150 image gives 100×50.
                 return img.GetThumbnailImage((int)((double)img.Width / img.Height * 50), 50, null, IntPtr.Zero);

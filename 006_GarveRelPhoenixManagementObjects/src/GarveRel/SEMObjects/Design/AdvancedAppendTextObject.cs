@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 
 namespace GarveRel.SEMObjects.Design
 {
@@ -41,6 +42,35 @@ namespace GarveRel.SEMObjects.Design
         protected virtual string GetAvailableProperty(string property)
         {
             return property;
+        }
+
+        /// <summary>
+        /// The objects of type T the property applies to, the property to write and their new
+        /// values (one per object, same order): appendText put after (atEnd) or before the current
+        /// text, with "http://" in front for the URL properties that need it.
+        /// </summary>
+        public void RunAppendText(IEnumerable<SEMObjectBase> semObjs, string property, string appendText, bool atEnd, bool needCopy,
+            out List<SEMObjectBase> updateSemObjs, out string targetProperty, out List<string> results)
+        {
+            updateSemObjs = new List<SEMObjectBase>();
+            results = new List<string>();
+            targetProperty = GetAvailableProperty(property);
+            bool needPrefix = GetNeedHttpPrefixUrlProperties().Contains(property);
+            foreach (SEMObjectBase semObj in GetAvailableSemObjs(semObjs.Where(o => o is T), property, needCopy))
+            {
+                object value;
+                string current = semObj.GetValue(targetProperty, out value) && value != null ? value.ToString() : string.Empty;
+                string newValue = atEnd ? current + appendText : appendText + current;
+                if (needPrefix)
+                {
+                    newValue = SEMObjectDesignUtils.AutoHttpPrefix(newValue);
+                }
+                if (newValue != current)
+                {
+                    updateSemObjs.Add(semObj);
+                    results.Add(newValue);
+                }
+            }
         }
     }
 }
