@@ -7,7 +7,7 @@ using GarveRel.Beidou.Entity;
 using GarveRel.Beidou.Manager;
 using GarveRel.SEMObjectManagement;
 using GarveRel.SEMObjects;
-using GarveRel.Shared.TaskRunner;
+using static GarveRel.Shared.TaskRunner;
 using GarveRel.Search.Presentation.Controls;
 
 namespace GarveRel.Beidou.Design

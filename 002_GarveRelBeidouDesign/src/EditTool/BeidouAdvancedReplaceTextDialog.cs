@@ -12,7 +12,7 @@ using GarveRel.Shared.CultureChanger;
 using System.Threading;
 using GarveRel.Beidou.Design.EditTool.AdvancedEditObject.ReplaceText;
 using System.Text.RegularExpressions;
-using GarveRel.Shared.TaskRunner;
+using static GarveRel.Shared.TaskRunner;
 using GarveRel.Beidou.Design.EditTool.AdvancedEditObject;
 
 namespace GarveRel.Beidou.Design.EditTool

@@ -18,11 +18,10 @@ using GarveRel.Beidou.Design.EditTool.InterestEditor;
 using GarveRel.Beidou.Design.EditTool.RTEditor;
 using GarveRel.Beidou.Entity;
 using GarveRel.Shared;
-using GarveRel.Shared.TaskRunner;
+using static GarveRel.Shared.TaskRunner;
 using GarveRel.Shared.CultureChanger;
 using GarveRel.Shared.TraceManage;
 using MessageBox = GarveRel.Search.Presentation.Controls.SageMessageBox;
-using GarveRel.SEMObjects.Properties;
 
 #endregion
 

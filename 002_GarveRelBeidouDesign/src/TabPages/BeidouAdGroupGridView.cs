@@ -1,7 +1,6 @@
 using GarveRel.Beidou;
 using GarveRel.Beidou.Design.EditTool;
 using GarveRel.Beidou.Design.FilterObjects;
-using GarveRel.Beidou.Downloader;
 using GarveRel.Beidou.Entity;
 using GarveRel.Beidou.MaterialStatus;
 using GarveRel.SEMObjectManagement;
@@ -11,7 +10,6 @@ using GarveRel.SEMObjects.Design.EditorGridView;
 using GarveRel.SEMObjects.Design.EditorGridView.EditorGridViewColumn;
 using GarveRel.Shared;
 using GarveRel.Shared.CultureChanger;
-using GarveRel.Shared.Extension;
 using GarveRel.Shared.TraceControl;
 using GarveRel.Shared.TraceManage;
 using System;

@@ -10,8 +10,6 @@ using GarveRel.SEMObjectManagement;
 using GarveRel.Beidou.Design.BaseControl;
 using GarveRel.Beidou.Entity;
 using GarveRel.Search.Presentation;
-using GarveRel.Presentation;
-using GarveRel.Shared.ResourceAccess;
 using GarveRel.Shared.TraceControl;
 
 namespace GarveRel.Beidou.Design.TabPages

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
 using System.Drawing;
-using GarveRel.Controls;
 using GarveRel.SEMObjects;
 using GarveRel.SEMObjects.Design;
 using GarveRel.Shared;

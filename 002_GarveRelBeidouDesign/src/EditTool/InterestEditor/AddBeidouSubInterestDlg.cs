@@ -5,19 +5,14 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using System.Drawing;
 
-using GarveRel.Base;
-using GarveRel.Base.Objects;
 using GarveRel.Beidou.Entity;
 using GarveRel.SEMObjects;
 using GarveRel.SEMObjectManagement;
-using GarveRel.Search.Presentation.Events;
-using GarveRel.Search.Presentation.Managers;
 using GarveRel.Search.Presentation.Controls;
 using System.Security.Cryptography;
 using GarveRel.Beidou;
 using System.Resources;
 using GarveRel.Beidou.Interest;
-using GarveRel.Beidou.Entity.Enum;
 
 namespace GarveRel.Beidou.Design.EditTool.InterestEditor {
     /// <summary>

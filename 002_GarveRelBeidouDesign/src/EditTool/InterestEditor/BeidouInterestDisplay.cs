@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using GarveRel.UI;
 using GarveRel.Beidou.Entity;
 using System.Drawing;
 

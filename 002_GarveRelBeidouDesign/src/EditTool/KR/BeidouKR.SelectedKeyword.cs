@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using GarveRel.SEMObjects.Design;
-using GarveRel.Shared.Controls;
 using GarveRel.Search.Presentation.Controls;
 using GarveRel.SEMObjectManagement.Beidou.KR;
 using GarveRel.Shared;

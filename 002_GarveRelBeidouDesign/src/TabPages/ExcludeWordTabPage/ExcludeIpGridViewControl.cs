@@ -11,11 +11,9 @@ using GarveRel.SEMObjects;
 using GarveRel.SEMObjectManagement;
 using GarveRel.LocationManagement;
 using GarveRel.Search.Presentation;
-using GarveRel.Presentation;
 
 using GarveRel.SEMObjects.Design;
 using GarveRel.SEMObjects.Design.EditorGridView.EditorGridViewColumn;
-using GarveRel.Shared.ResourceAccess;
 using GarveRel.Shared.TraceControl;
 
 namespace GarveRel.Beidou.Design.TabPages.ExcludeWordTabPage

@@ -5,9 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using GarveRel.Beidou.Entity;
 using GarveRel.Beidou.Manager;
-using GarveRel.Shared.Localization;
 using GarveRel.SEMObjects;
-using GarveRel.Beidou.Entity.SEMSystem;
 
 namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages
 {

@@ -4,8 +4,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using GarveRel.Beidou.Entity;
-using GarveRel.Controls.Shared;
-using GarveRel.SEMMetaData.EntityMetaData.Core;
 using GarveRel.SEMObjectManagement;
 using GarveRel.SEMObjects;
 using GarveRel.SEMObjects.Design;

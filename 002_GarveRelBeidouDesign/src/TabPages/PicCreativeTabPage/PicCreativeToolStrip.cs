@@ -8,7 +8,6 @@ using GarveRel.SEMObjects;
 using GarveRel.SEMObjects.Design;
 using GarveRel.Shared;
 using GarveRel.Shared.CultureChanger;
-using GarveRel.Shared.CustomControl;
 using GarveRel.Shared.TraceControl;
 
 #endregion

@@ -3,20 +3,14 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 
-using GarveRel.Shared.Formatter;
-using GarveRel.Shared.Service;
 
 using GarveRel.SEMObjects;
 using GarveRel.SEMObjects.Design;
 using GarveRel.SEMObjectManagement;
 using GarveRel.Beidou.Entity;
 
-using GarveRel.Beidou.Models;
 using GarveRel.Beidou.MaterialStatus;
 
-using GarveRel.Beidou.Design.Controls;
-using GarveRel.Beidou.Metronic;
-using GarveRel.SEMObjectManagement.Base;
 using GarveRel.Beidou.Design.TabPages.ExcludeWordTabPage;
 using GarveRel.Beidou.Design.EditTool;
 

@@ -7,8 +7,6 @@ using System.Linq;
 using GarveRel.SEMObjects;
 using GarveRel.SEMObjects.Design.EditorGridView.EditorGridViewColumn;
 using GarveRel.SEMObjects.Design;
-using GarveRel.SEMObjects.UI;
-using GarveRel.SEMObjects.Design.SEMObjectGridView;
 using GarveRel.Shared;
 using GarveRel.Shared.TraceControl;
 using GarveRel.SEMObjectManagement;

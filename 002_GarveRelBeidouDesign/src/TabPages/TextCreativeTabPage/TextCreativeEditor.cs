@@ -15,7 +15,7 @@ using System.IO;
 using GarveRel.Beidou.Design.EditTool;
 using GarveRel.Beidou.Design.EditTool.IconsLib;
 using GarveRel.SEMObjectManagement.Beidou;
-using GarveRel.Shared.TaskRunner;
+using static GarveRel.Shared.TaskRunner;
 using System.Drawing.Imaging;
 using GarveRel.Search.Presentation.Controls;
 

@@ -2,10 +2,7 @@
 
 using System.Collections.Generic;
 using System.Linq;
-using GarveRel.Beidou.DAL;
 using GarveRel.Beidou.Entity;
-using GarveRel.Beidou.DAL.Visitor;
-using GarveRel.Core;
 using GarveRel.SEMObjects;
 using GarveRel.SEMObjects.Design;
 

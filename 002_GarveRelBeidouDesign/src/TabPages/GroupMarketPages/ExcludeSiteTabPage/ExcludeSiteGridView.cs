@@ -1,10 +1,8 @@
 namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.ExcludeSiteTabPage
 {
     using GarveRel.Beidou.Entity;
-    using GarveRel.Beidou.Whois;
     using GarveRel.SEMObjectManagement;
     using GarveRel.SEMObjects;
-    using GarveRel.SEMObjects.Campaigns;
     using GarveRel.SEMObjects.Design;
     using GarveRel.SEMObjects.Design.EditorGridView;
     using GarveRel.SEMObjects.Design.EditorGridView.EditorGridViewColumn;

@@ -2,7 +2,6 @@ using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.Drawing;
 using System.Windows.Forms;
-using GarveRel.Beidou.Design.Commands.GroupMarket.ExcludeSiteCommands;
 using GarveRel.SEMObjects.Design;
 using GarveRel.Shared.TraceControl;
 

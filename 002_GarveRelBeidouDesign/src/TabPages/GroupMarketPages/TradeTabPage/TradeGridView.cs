@@ -11,7 +11,6 @@ using GarveRel.SEMObjectManagement;
 using GarveRel.SEMObjects.Design.EditorGridView;
 using GarveRel.SEMObjects.Design.EditorGridView.EditorGridViewColumn;
 using GarveRel.Shared;
-using GarveRel.Beidou.Properties;
 using GarveRel.Beidou.Design.FilterObjects;
 
 namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.TradeTabPage
