@@ -10,6 +10,7 @@ using GarveRel.SEMObjects.Design.EditorGridView;
 using GarveRel.SEMObjects.Design.EditorGridView.EditorGridViewColumn;
 using GarveRel.Shared;
 using GarveRel.Shared.CultureChanger;
+using GarveRel.Shared.Extension;
 using GarveRel.Shared.TraceControl;
 using GarveRel.Shared.TraceManage;
 using System;

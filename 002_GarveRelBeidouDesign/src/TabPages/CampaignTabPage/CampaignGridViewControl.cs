@@ -13,6 +13,7 @@ namespace GarveRel.Beidou.Design.TabPages.CampaignTabPage
     using GarveRel.SEMObjects.Design;
     using GarveRel.SEMObjects.Design.EditorGridView;
     using GarveRel.SEMObjects.Design.EditorGridView.EditorGridViewColumn;
+    using GarveRel.Shared.Extension;
     using GarveRel.Shared.TraceControl;
     using System;
     using System.Collections.Generic;
