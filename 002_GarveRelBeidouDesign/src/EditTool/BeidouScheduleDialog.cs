@@ -31,6 +31,14 @@ namespace GarveRel.Beidou.Design.EditTool
             InitializeComponent();
             BuildGrid();
             SetSchedules(schedules);
+            // A ticked cell counts at once, not only when the cell is left.
+            this.grid.CurrentCellDirtyStateChanged += (sender, e) =>
+            {
+                if (this.grid.IsCurrentCellDirty)
+                {
+                    this.grid.CommitEdit(DataGridViewDataErrorContexts.Commit);
+                }
+            };
         }
 
         /// <summary>
