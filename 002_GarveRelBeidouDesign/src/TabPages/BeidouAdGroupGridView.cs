@@ -1,7 +1,6 @@
 using GarveRel.Beidou;
 using GarveRel.Beidou.Design.EditTool;
 using GarveRel.Beidou.Design.FilterObjects;
-using GarveRel.Beidou.Downloader;
 using GarveRel.Beidou.Entity;
 using GarveRel.Beidou.MaterialStatus;
 using GarveRel.SEMObjectManagement;
