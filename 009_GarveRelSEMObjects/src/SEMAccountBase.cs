@@ -32,6 +32,17 @@ namespace GarveRel.SEMObjects
         }
 
         /// <summary>
+        /// The user the account belongs to: its parent.
+        /// </summary>
+        [XmlIgnore]
+        [Browsable(false)]
+        public SEMUserBase ParentUser
+        {
+            get { return Parent as SEMUserBase; }
+            set { Parent = value; }
+        }
+
+        /// <summary>
         /// When the account was last downloaded; null if never.
         /// </summary>
         public DateTime? LastDownloadDate

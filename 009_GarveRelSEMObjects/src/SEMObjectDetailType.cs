@@ -17,6 +17,10 @@ namespace GarveRel.SEMObjects
         PhoenixAdGroup = 40400,
         PhoenixAd = 40500,
         PhoenixKeyword = 40600,
+        /// <summary>
+        /// A real-time unit: an ad group that keyword suggestions are asked for by its own id.
+        /// </summary>
+        REALTIMEUNIT = 40700,
         PhoenixFolder = 41000,
         PhoenixMonitor = 41100,
         PhoenixSublinkAd = 41200,

@@ -33,6 +33,11 @@ namespace GarveRel.SEMObjects
             FailedObjectMessages = failedObjects;
         }
 
+        public SEMObjectOnlineServiceException(Dictionary<SEMObjectBase, string> failedObjects, string message)
+            : this(failedObjects, message, null)
+        {
+        }
+
         /// <summary>
         /// Stays null when any other constructor is used, so check before reading.
         /// </summary>

@@ -9,6 +9,10 @@ namespace GarveRel.SEMObjects
         New = 0x01,
         Changed = 0x02,
         Deleted = 0x03,
+        /// <summary>
+        /// Handed to a status setter to mean "sent to the server"; it is not kept as a local status.
+        /// </summary>
+        Submitted = 0x04,
         Unknown = 0x09
     }
 }

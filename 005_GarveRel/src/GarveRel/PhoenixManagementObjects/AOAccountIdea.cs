@@ -21,7 +21,7 @@ namespace GarveRel.PhoenixManagementObjects
                 if (idea.Properties.ContainsKey("bgttype"))
                     budgetType = (BudgetType)(int)(idea.Properties["bgttype"]);
                 string budget = string.Empty;
-                if (budgetType == BudgetType.None)
+                if (budgetType == BudgetType.Unlimited)
                     budget = SR.AO_Suggestions_Display_NotLimit_Budget;
                 else if (budgetType == BudgetType.Daily)
                     budget = string.Format(SR.AO_Suggestions_Display_Budget, (double)idea.Properties["suggestbudget"]);
@@ -72,7 +72,7 @@ namespace GarveRel.PhoenixManagementObjects
                 else if (budgetType == BudgetType.Daily)
                     if (account.Budget.Value >= suggestBudget)
                         return false;
-            idea = CopyTo<AOIdeaBase>(new AOAccountIdea());
+            idea = CopyTo(new AOAccountIdea());
             idea.DataItems.AddRange(base.DataItems);
             return true;
         }
@@ -82,7 +82,7 @@ namespace GarveRel.PhoenixManagementObjects
         /// </summary>
         public override SEMObjectDetailType ObjectDetailType
         {
-            get { return SEMObjectDetailType.Account; }
+            get { return SEMObjectDetailType.PhoenixAccount; }
         }
 
         /// <summary>

@@ -16,7 +16,7 @@ namespace GarveRel.PhoenixManagementObjects
 
         public override SEMObjectDetailType ObjectDetailType
         {
-            get { return SEMObjectDetailType.Account; }
+            get { return SEMObjectDetailType.PhoenixAccount; }
         }
 
         public override SEMObjectType ObjectType

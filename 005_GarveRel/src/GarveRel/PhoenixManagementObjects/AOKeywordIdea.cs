@@ -53,7 +53,7 @@ namespace GarveRel.PhoenixManagementObjects
         /// </summary>
         public override SEMObjectDetailType ObjectDetailType
         {
-            get { return SEMObjectDetailType.Keyword; }
+            get { return SEMObjectDetailType.PhoenixKeyword; }
         }
 
         /// <summary>
@@ -61,7 +61,7 @@ namespace GarveRel.PhoenixManagementObjects
         /// </summary>
         public override SEMObjectType ObjectType
         {
-            get { return SEMObjectType.Keyword; }
+            get { return SEMObjectType.OrderItem; }
         }
 
         #endregion

@@ -16,12 +16,12 @@ namespace GarveRel.PhoenixManagementObjects
 
         public override SEMObjectDetailType ObjectDetailType
         {
-            get { return SEMObjectDetailType.Keyword; }
+            get { return SEMObjectDetailType.PhoenixKeyword; }
         }
 
         public override SEMObjectType ObjectType
         {
-            get { return SEMObjectType.Keyword; }
+            get { return SEMObjectType.OrderItem; }
         }
 
         #endregion

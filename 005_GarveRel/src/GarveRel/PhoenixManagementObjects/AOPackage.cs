@@ -144,7 +144,7 @@ namespace GarveRel.PhoenixManagementObjects
         {
             get
             {
-                return this.Status == AOPackageStatus.None || this.Status == AOPackageStatus.DownLoadFailed && IsEmpty()
+                return this.Status == AOPackageStatus.Initial || this.Status == AOPackageStatus.DownLoadFailed && IsEmpty()
                     || this.hasExpired();
             }
         }

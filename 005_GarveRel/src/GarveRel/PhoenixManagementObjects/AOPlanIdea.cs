@@ -12,7 +12,7 @@ namespace GarveRel.PhoenixManagementObjects
     {
         public override SEMObjectDetailType ObjectDetailType
         {
-            get { return SEMObjectDetailType.AO_Plan; }
+            get { return SEMObjectDetailType.PhoenixCampaign; }
         }
 
         public override SEMObjectType ObjectType
@@ -43,8 +43,8 @@ namespace GarveRel.PhoenixManagementObjects
                     {
                         // Needs PLANNAME, OFFTIME and the budget fields on the first data item; a
                         // missing key throws here.
-                        return string.Format(AOIdeaDisplayMappings.Instance.GetIdeaDisplayText(-103), (string)this.DataItems[0].Properties[GarveRel.SEMObjects.AOPropertiesKeys.PLANNAME],
-                        ((DateTime)this.DataItems[0].Properties[GarveRel.SEMObjects.AOPropertiesKeys.OFFTIME]).ToShortTimeString(), GetBudgetDisplayText(this.DataItems[0]));
+                        return string.Format(AOIdeaDisplayMappings.Instance.GetIdeaDisplayText(-103), (string)this.DataItems[0].Properties[GarveRel.SEMObjects.AOIdeaPropertyConstants.Plan_Property_Name],
+                        ((DateTime)this.DataItems[0].Properties[GarveRel.SEMObjects.AOIdeaPropertyConstants.Common_Property_OffTime]).ToShortTimeString(), GetBudgetDisplayText(this.DataItems[0]));
                     }
                 }
                 else if (this.ID == 104)
@@ -64,7 +64,7 @@ namespace GarveRel.PhoenixManagementObjects
                     {
                         // Sums CLKLOST over every sub-idea, using the first data item of each, so
                         // every sub-idea must carry at least one item.
-                        var overdraftBudget = this.SubIdeaList.Sum(x => (int)x.DataItems[0].Properties[GarveRel.SEMObjects.AOPropertiesKeys.CLKLOST]);
+                        var overdraftBudget = this.SubIdeaList.Sum(x => (int)x.DataItems[0].Properties[GarveRel.SEMObjects.AOIdeaPropertyConstants.Common_Property_ClickLost]);
                         var displayText = string.Format(AOIdeaDisplayMappings.Instance.GetIdeaDisplayText(this.ID), overdraftBudget, this.SubIdeaList.Count);
                         // With nothing lost, everything between the first and last AO_Colon is cut
                         // out, leaving a single colon. Example: "Over budget: lost 0 clicks: 5
@@ -77,13 +77,13 @@ namespace GarveRel.PhoenixManagementObjects
                     }
                     else
                     {
-                        string itemDisplayText = string.Format(AOIdeaDisplayMappings.Instance.GetIdeaDisplayText(-202), this.DataItems[0].Target.Name, (int)this.DataItems[0].Properties[GarveRel.SEMObjects.AOPropertiesKeys.CLKLOST],
-                            (int)this.DataItems[0].Properties[GarveRel.SEMObjects.AOPropertiesKeys.MODELCOUNT], GetBudgetDisplayText(this.DataItems[0]));
-                        int modelCount = (int)this.DataItems[0].Properties[GarveRel.SEMObjects.AOPropertiesKeys.MODELCOUNT];
+                        string itemDisplayText = string.Format(AOIdeaDisplayMappings.Instance.GetIdeaDisplayText(-202), this.DataItems[0].Target.Name, (int)this.DataItems[0].Properties[GarveRel.SEMObjects.AOIdeaPropertyConstants.Common_Property_ClickLost],
+                            (int)this.DataItems[0].Properties[GarveRel.SEMObjects.AOIdeaPropertyConstants.Common_Property_ModelCount], GetBudgetDisplayText(this.DataItems[0]));
+                        int modelCount = (int)this.DataItems[0].Properties[GarveRel.SEMObjects.AOIdeaPropertyConstants.Common_Property_ModelCount];
                         // A zero model count removes the bracketed "(<B>0</B>...)" part that the
                         // template wraps in bold tags.
                         itemDisplayText = modelCount == 0 ? Regex.Replace(itemDisplayText, "\\(\\<B\\>0\\</B\\>.*\\)", "") : itemDisplayText;
-                        int budgetLack = (int)this.DataItems[0].Properties[GarveRel.SEMObjects.AOPropertiesKeys.CLKLOST];
+                        int budgetLack = (int)this.DataItems[0].Properties[GarveRel.SEMObjects.AOIdeaPropertyConstants.Common_Property_ClickLost];
                         // Same colon-to-colon trim as the grouped case, applied when this campaign
                         // lost nothing.
                         itemDisplayText = budgetLack == 0 ? Regex.Replace(itemDisplayText, string.Format("{0}.*{1}", SR.AO_Colon, SR.AO_Colon), SR.AO_Colon) : itemDisplayText;
@@ -102,7 +102,7 @@ namespace GarveRel.PhoenixManagementObjects
         {
             idea = null;
             // A filter with no detail type, or with Default, accepts every kind of idea.
-            if (filter.ObjectDetailType.HasValue && filter.ObjectDetailType != SEMObjectDetailType.Default && filter.ObjectDetailType != SEMObjectDetailType.AO_Plan)
+            if (filter.ObjectDetailType.HasValue && filter.ObjectDetailType != SEMObjectDetailType.Unknown && filter.ObjectDetailType != SEMObjectDetailType.PhoenixCampaign)
             {
                 return false;
             }
@@ -188,15 +188,15 @@ namespace GarveRel.PhoenixManagementObjects
             }
             // SUGGESTBUDGET must be stored as a boxed double and BGTTYPE as a boxed int; the
             // unboxing casts throw on any other type.
-            double budget = (double)item.Properties[GarveRel.SEMObjects.AOPropertiesKeys.SUGGESTBUDGET];
+            double budget = (double)item.Properties[GarveRel.SEMObjects.AOIdeaPropertyConstants.Common_Property_Suggest_Budget];
             BudgetType bgttype = BudgetType.Daily;
-            if (item.Properties.ContainsKey(GarveRel.SEMObjects.AOPropertiesKeys.BGTTYPE))
+            if (item.Properties.ContainsKey(GarveRel.SEMObjects.AOIdeaPropertyConstants.Common_Property_Budget_Type))
             {
-                bgttype = (BudgetType)((int)item.Properties[GarveRel.SEMObjects.AOPropertiesKeys.BGTTYPE]);
+                bgttype = (BudgetType)((int)item.Properties[GarveRel.SEMObjects.AOIdeaPropertyConstants.Common_Property_Budget_Type]);
             }
             if (bgttype == BudgetType.Weekly)
                 return false;
-            if (bgttype == BudgetType.NotLimited)
+            if (bgttype == BudgetType.Unlimited)
                 return true;
             if (bgttype == BudgetType.Daily)
             {
@@ -214,7 +214,7 @@ namespace GarveRel.PhoenixManagementObjects
         /// </summary>
         private bool NeedModifySchedule(PhoenixCampaign sourceCamp, AOIdeaItemBase item)
         {
-            return ScheduleUtil.HasIntersectCollection(sourceCamp.Schedule, (ScheduleTypeSchedule[])item.Properties[GarveRel.SEMObjects.AOPropertiesKeys.SUGGESTCYC]);
+            return ScheduleUtil.HasIntersectCollection(sourceCamp.Schedule, (ScheduleTypeSchedule[])item.Properties[GarveRel.SEMObjects.AOIdeaPropertyConstants.Plan_Property_Suggest_Schedule]);
         }
 
         /// <summary>
@@ -236,15 +236,15 @@ namespace GarveRel.PhoenixManagementObjects
         private string GetBudgetDisplayText(AOIdeaItemBase item)
         {
             BudgetType bgttype = BudgetType.Daily;
-            if (item.Properties.ContainsKey(GarveRel.SEMObjects.AOPropertiesKeys.BGTTYPE))
+            if (item.Properties.ContainsKey(GarveRel.SEMObjects.AOIdeaPropertyConstants.Common_Property_Budget_Type))
             {
-                bgttype = (BudgetType)((int)item.Properties[GarveRel.SEMObjects.AOPropertiesKeys.BGTTYPE]);
+                bgttype = (BudgetType)((int)item.Properties[GarveRel.SEMObjects.AOIdeaPropertyConstants.Common_Property_Budget_Type]);
             }
             string budgetDisplayText = string.Empty;
-            if (bgttype == BudgetType.NotLimited)
+            if (bgttype == BudgetType.Unlimited)
                 budgetDisplayText = SR.AO_Suggestions_Display_NotLimit_Budget;
             else if (bgttype == BudgetType.Daily)
-                budgetDisplayText = string.Format(SR.AO_Suggestions_Display_Budget, (double)item.Properties[GarveRel.SEMObjects.AOPropertiesKeys.SUGGESTBUDGET]);
+                budgetDisplayText = string.Format(SR.AO_Suggestions_Display_Budget, (double)item.Properties[GarveRel.SEMObjects.AOIdeaPropertyConstants.Common_Property_Suggest_Budget]);
             return budgetDisplayText;
         }
     }

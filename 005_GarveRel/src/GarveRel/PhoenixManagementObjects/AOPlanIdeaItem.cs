@@ -16,12 +16,12 @@ namespace GarveRel.PhoenixManagementObjects
 
         public override SEMObjectDetailType ObjectDetailType
         {
-            get { return SEMObjectDetailType.Plan; }
+            get { return SEMObjectDetailType.PhoenixCampaign; }
         }
 
         public override SEMObjectType ObjectType
         {
-            get { return SEMObjectType.Plan; }
+            get { return SEMObjectType.Campaign; }
         }
 
         #endregion

@@ -11,7 +11,7 @@ namespace GarveRel.PhoenixManagementObjects
     {
         public override SEMObjectDetailType ObjectDetailType
         {
-            get { return SEMObjectDetailType.AO_Unit; }
+            get { return SEMObjectDetailType.PhoenixAdGroup; }
         }
 
         public override SEMObjectType ObjectType
@@ -36,7 +36,7 @@ namespace GarveRel.PhoenixManagementObjects
             {
                 return false;
             }
-            if (filter.ObjectDetailType.HasValue && filter.ObjectDetailType != SEMObjectDetailType.Default && filter.ObjectDetailType != SEMObjectDetailType.AO_Unit)
+            if (filter.ObjectDetailType.HasValue && filter.ObjectDetailType != SEMObjectDetailType.Unknown && filter.ObjectDetailType != SEMObjectDetailType.PhoenixAdGroup)
             {
                 return false;
             }

@@ -16,12 +16,12 @@ namespace GarveRel.PhoenixManagementObjects
 
         public override SEMObjectDetailType ObjectDetailType
         {
-            get { return SEMObjectDetailType.UnitInPlanView; }
+            get { return SEMObjectDetailType.PhoenixAdGroup; }
         }
 
         public override SEMObjectType ObjectType
         {
-            get { return SEMObjectType.UnitInPlanView; }
+            get { return SEMObjectType.AdGroup; }
         }
 
         #endregion

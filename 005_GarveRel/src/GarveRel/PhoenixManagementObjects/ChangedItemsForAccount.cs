@@ -42,28 +42,28 @@ namespace GarveRel.PhoenixManagementObjects
             int count = 0;
             if (this.NeedServerCampaignsData())
             {
-                count += this.CampaignItems.Values.Where(x => x == SEMObjectServerStatus.Create
-                                                              || x == SEMObjectServerStatus.Update).Count();
+                count += this.CampaignItems.Values.Where(x => x == SEMObjectServerStatus.New
+                                                              || x == SEMObjectServerStatus.Modified).Count();
             }
             if (this.NeedServerAdgroupsData())
             {
-                count += this.AdgroupItems.Values.Where(x => x == SEMObjectServerStatus.Create
-                                                             || x == SEMObjectServerStatus.Update).Count();
+                count += this.AdgroupItems.Values.Where(x => x == SEMObjectServerStatus.New
+                                                             || x == SEMObjectServerStatus.Modified).Count();
             }
             if (this.NeedServerKeywordsData())
             {
-                count += this.KeywordItems.Values.Where(x => x == SEMObjectServerStatus.Create
-                                                             || x == SEMObjectServerStatus.Update).Count();
+                count += this.KeywordItems.Values.Where(x => x == SEMObjectServerStatus.New
+                                                             || x == SEMObjectServerStatus.Modified).Count();
             }
             if (this.NeedServerCreativesData())
             {
-                count += this.AdItems.Values.Where(x => x == SEMObjectServerStatus.Create
-                                                             || x == SEMObjectServerStatus.Update).Count();
+                count += this.AdItems.Values.Where(x => x == SEMObjectServerStatus.New
+                                                             || x == SEMObjectServerStatus.Modified).Count();
             }
             if (this.NeedServerSublinkAdsData())
             {
-                count += this.SublinkAdItems.Values.Where(x => x == SEMObjectServerStatus.Create
-                                                             || x == SEMObjectServerStatus.Update).Count();
+                count += this.SublinkAdItems.Values.Where(x => x == SEMObjectServerStatus.New
+                                                             || x == SEMObjectServerStatus.Modified).Count();
             }
             return count;
         }
@@ -90,7 +90,7 @@ namespace GarveRel.PhoenixManagementObjects
             return
                 !(this.CampaignItems == null
                   || this.CampaignItems.Count == 0
-                  || !(this.CampaignItems.ContainsValue(SEMObjectServerStatus.Create) || this.CampaignItems.ContainsValue(SEMObjectServerStatus.Update)));
+                  || !(this.CampaignItems.ContainsValue(SEMObjectServerStatus.New) || this.CampaignItems.ContainsValue(SEMObjectServerStatus.Modified)));
         }
 
         /// <summary>
@@ -106,7 +106,7 @@ namespace GarveRel.PhoenixManagementObjects
             return
                 !(this.AdgroupItems == null
                   || this.AdgroupItems.Count == 0
-                  || !(this.AdgroupItems.ContainsValue(SEMObjectServerStatus.Create) || this.AdgroupItems.ContainsValue(SEMObjectServerStatus.Update)));
+                  || !(this.AdgroupItems.ContainsValue(SEMObjectServerStatus.New) || this.AdgroupItems.ContainsValue(SEMObjectServerStatus.Modified)));
         }
 
         public bool hasDeletedAdgroups()
@@ -119,7 +119,7 @@ namespace GarveRel.PhoenixManagementObjects
             return
                 !(this.KeywordItems == null
                   || this.KeywordItems.Count == 0
-                  || !(this.KeywordItems.ContainsValue(SEMObjectServerStatus.Create) || this.KeywordItems.ContainsValue(SEMObjectServerStatus.Update)));
+                  || !(this.KeywordItems.ContainsValue(SEMObjectServerStatus.New) || this.KeywordItems.ContainsValue(SEMObjectServerStatus.Modified)));
         }
 
         public bool hasDeletedKeywords()
@@ -132,7 +132,7 @@ namespace GarveRel.PhoenixManagementObjects
             return
                 !(this.AdItems == null
                   || this.AdItems.Count == 0
-                  || !(this.AdItems.ContainsValue(SEMObjectServerStatus.Create) || this.AdItems.ContainsValue(SEMObjectServerStatus.Update)));
+                  || !(this.AdItems.ContainsValue(SEMObjectServerStatus.New) || this.AdItems.ContainsValue(SEMObjectServerStatus.Modified)));
         }
 
         public bool hasDeletedAds()
@@ -145,7 +145,7 @@ namespace GarveRel.PhoenixManagementObjects
             return
                 !(this.SublinkAdItems == null
                   || this.SublinkAdItems.Count == 0
-                  || !(this.SublinkAdItems.ContainsValue(SEMObjectServerStatus.Create) || this.SublinkAdItems.ContainsValue(SEMObjectServerStatus.Update)));
+                  || !(this.SublinkAdItems.ContainsValue(SEMObjectServerStatus.New) || this.SublinkAdItems.ContainsValue(SEMObjectServerStatus.Modified)));
         }
 
         public bool hasDeletedSublinkAds()

@@ -16,7 +16,7 @@ namespace GarveRel.PhoenixManagementObjects
 
         public override SEMObjectPerformanceType PerformanceType
         {
-            get { return SEMObjectPerformanceType.Advertisement; }
+            get { return SEMObjectPerformanceType.PerfPhoenixAd; }
         }
 
         public override PhoenixReportKey ToReportKey()

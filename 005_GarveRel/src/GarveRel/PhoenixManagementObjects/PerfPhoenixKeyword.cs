@@ -10,7 +10,7 @@ namespace GarveRel.PhoenixManagementObjects
 
         public override SEMObjectPerformanceType PerformanceType
         {
-            get { return SEMObjectPerformanceType.Keyword; }
+            get { return SEMObjectPerformanceType.PerfPhoenixKeyword; }
         }
 
         public override PhoenixReportKey ToReportKey()

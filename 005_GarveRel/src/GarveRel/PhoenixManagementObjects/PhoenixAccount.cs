@@ -76,17 +76,17 @@ namespace GarveRel.PhoenixManagementObjects
 
         public override SEMObjectDetailType ObjectDetailType
         {
-            get { return SEMObjectDetailType.Account; }
+            get { return SEMObjectDetailType.PhoenixAccount; }
         }
 
         public override SEMObjectDetailType ChildObjectDetailType
         {
-            get { return SEMObjectDetailType.Campaign; }
+            get { return SEMObjectDetailType.PhoenixCampaign; }
         }
 
         public override SEMObjectDetailType ParentObjectDetailType
         {
-            get { return SEMObjectDetailType.User; }
+            get { return SEMObjectDetailType.PhoenixUser; }
         }
         /* set method for Id
         */

@@ -33,7 +33,7 @@ namespace GarveRel.PhoenixManagementObjects
             List<SEMObjectValidationResult> results = new List<SEMObjectValidationResult>(10);
 
             // Unchanged accounts skip every check, including the campaign count.
-            if (SEMObjectStatus.UnChanged == account.LocalStatus)
+            if (SEMObjectStatus.Original == account.LocalStatus)
                 return true;
 
             if (!this.TryValidate(semComponent, "Budget", account.Budget, out result2))
@@ -46,7 +46,7 @@ namespace GarveRel.PhoenixManagementObjects
                 return !item.IsServerDeleted && (((byte)item.LocalStatus & (byte)(SEMObjectStatus.New | SEMObjectStatus.Deleted)) != ((byte)(SEMObjectStatus.New | SEMObjectStatus.Deleted)));
             }) > MaxCampaignCount)
             {
-                results.Add(new SEMObjectValidationError(SR.AccountCampaignCountError, semComponent));
+                results.Add(new SEMObjectValidationError(SR.AccountCampaignCountError, semComponent, null));
             }
             
             if (results.Count > 0)

@@ -89,7 +89,7 @@ namespace GarveRel.PhoenixManagementObjects
 		///</value>
 		public override SEMObjectDetailType ChildObjectDetailType
 		{
-			get { return SEMObjectDetailType.None; }
+			get { return SEMObjectDetailType.Unknown; }
 		}
 
 		///<summary>
@@ -1007,7 +1007,7 @@ namespace GarveRel.PhoenixManagementObjects
 					ad.Description2 == this.Description2 &&
 					ad.ShowUrl == this.ShowUrl &&
 					string.Compare(ad.LinkUrl, this.LinkUrl, StringComparison.OrdinalIgnoreCase) == 0 &&
-					ad.LocalStatus != SEMObjectStatus.DeletedLocal) //不比较被删除的结构
+					ad.LocalStatus != SEMObjectStatus.Deleted) //不比较被删除的结构
 					return true;
 			}
 

@@ -501,7 +501,7 @@ namespace GarveRel.PhoenixManagementObjects
             }
 
             // Runs outside the null check, so it throws if sublinkAds has been set to null.
-            this.sublinkAds.ElementType = SEMObjectDetailType.PhoenixSublink;
+            this.sublinkAds.ElementType = SEMObjectDetailType.PhoenixSublinkAd;
         }
 
         /// <summary>
@@ -618,7 +618,7 @@ namespace GarveRel.PhoenixManagementObjects
         {
             base.OnNewKeywordsCollection();
 
-            Keywords.ElementType = SEMObjectDetailType.PhoenixOrderItem;
+            Keywords.ElementType = SEMObjectDetailType.PhoenixKeyword;
         }
 
         /// <summary>

@@ -23,8 +23,8 @@ namespace GarveRel.PhoenixManagementObjects
 
             // Validation fails only when both the local and server deleted flags are set; one flag
             // alone still passes.
-            if ((order.LocalStatus & (SEMObjectStatus.LocalDeleted | SEMObjectStatus.ServerDeleted)) ==
-                (SEMObjectStatus.LocalDeleted | SEMObjectStatus.ServerDeleted))
+            if ((order.LocalStatus & (SEMObjectStatus.Deleted | SEMObjectStatus.Deleted)) ==
+                (SEMObjectStatus.Deleted | SEMObjectStatus.Deleted))
             {
                 return false;
             }

@@ -19,7 +19,7 @@ namespace GarveRel.PhoenixManagementObjects
             IEnumerable<SEMObjectValidationResult> subResult;
             var list = new List<SEMObjectValidationResult>(10);
 
-            if (ad.LocalStatus == SEMObjectStatus.DeletedLocal)
+            if (ad.LocalStatus == SEMObjectStatus.Deleted)
             {
                 return true;
             }

@@ -29,7 +29,7 @@ namespace GarveRel.PhoenixManagementObjects
 
         protected override void InitParameter()
         {
-            Result = new ReportResult(SEMObjectPerformanceType.Keyword | SEMObjectPerformanceType.AdGroup, DistributionTypes.None);
+            Result = new ReportResult(SEMObjectPerformanceType.PerfPhoenixArea, DistributionTypes.Ignore);
             base.InitParameter();
         }
 

@@ -70,7 +70,7 @@ namespace GarveRel.PhoenixManagementObjects
 
 
             // 排除IP不能超过20个
-            if (cam.LocalStatus == SEMObjectStatus.Added && cam.ExcludeIp != null && cam.ExcludeIp.Length > 20)
+            if (cam.LocalStatus == SEMObjectStatus.New && cam.ExcludeIp != null && cam.ExcludeIp.Length > 20)
             {
                 validateResult.Add(new SEMObjectValidationError(SR.Campaign_IPExcludeOver, semComponent, null));
             }

@@ -31,7 +31,7 @@ namespace GarveRel.PhoenixManagementObjects
         {
             // Creative performance split out as placement network; the search version uses the
             // same report type on another platform.
-            Result = new ReportResult(SEMObjectPerformanceType.Advertisement, DistributionTypes.PlacementNetwork);
+            Result = new ReportResult(SEMObjectPerformanceType.PerfPhoenixAd, DistributionTypes.Union);
             base.InitParameter();
         }
 

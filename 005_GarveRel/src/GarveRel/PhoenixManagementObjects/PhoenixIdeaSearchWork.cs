@@ -28,7 +28,7 @@ namespace GarveRel.PhoenixManagementObjects
         {
             // Creative performance on the search network; it differs from the placement work only
             // in platform and the added position metric.
-            Result = new ReportResult(SEMObjectPerformanceType.Advertisement, DistributionTypes.SearchNetwork);
+            Result = new ReportResult(SEMObjectPerformanceType.PerfPhoenixAd, DistributionTypes.Search);
             base.InitParameter();
         }
 

@@ -30,7 +30,7 @@ namespace GarveRel.PhoenixManagementObjects
         protected override void InitParameter()
         {
             // Keyword performance on the search network, using report type 14 at detail level 11.
-            Result = new ReportResult(SEMObjectPerformanceType.Keyword, DistributionTypes.SearchNetwork);
+            Result = new ReportResult(SEMObjectPerformanceType.PerfPhoenixKeyword, DistributionTypes.Search);
             base.InitParameter();
         }
 

@@ -56,7 +56,7 @@ namespace GarveRel.PhoenixManagementObjects
 
         public override SEMObjectDetailType ChildObjectDetailType
         {
-            get { return SEMObjectDetailType.Invalid; }
+            get { return SEMObjectDetailType.Unknown; }
         }
 
         public override SEMObjectDetailType ParentObjectDetailType
@@ -232,7 +232,7 @@ namespace GarveRel.PhoenixManagementObjects
             get
             {
                 // A monitor with no linked item reports an invalid filter instead of throwing.
-                if (monitorObject == null) { return DownloadRecentUpdatesFilter.Invalid; }
+                if (monitorObject == null) { return DownloadRecentUpdatesFilter.Nothing; }
                 return monitorObject.DownloadRecentFilter;
             }
         }
@@ -242,7 +242,7 @@ namespace GarveRel.PhoenixManagementObjects
             get
             {
                 // Only a linked item that has local changes can be reverted.
-                return (MonitorObject != null && MonitorObject.LocalStatus != SEMObjectStatus.Normal);
+                return (MonitorObject != null && MonitorObject.LocalStatus != SEMObjectStatus.Original);
             }
         }
 

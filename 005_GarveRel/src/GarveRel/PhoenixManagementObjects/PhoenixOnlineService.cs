@@ -131,11 +131,11 @@ namespace GarveRel.PhoenixManagementObjects
             PhoenixUser user = null;
             switch (objectType)
             {
-                case SEMObjectDetailType.PHOENIX_ACCOUNT:
+                case SEMObjectDetailType.PhoenixAccount:
                     client = new AccountServiceEncap(OnlineService.OnlineTimeOut, parent as PhoenixUser, account as PhoenixAccount);
                     user = parent as PhoenixUser;
                     break;
-                case SEMObjectDetailType.PHOENIX_CAMPAIGN:
+                case SEMObjectDetailType.PhoenixCampaign:
                     client = new CampaignServiceEncap(OnlineService.OnlineTimeOut, account.ParentUser as PhoenixUser, account as PhoenixAccount, this.MaxNumberOfPlansInBatch);
                     user = account.ParentUser as PhoenixUser;
                     if (user == null)
@@ -143,7 +143,7 @@ namespace GarveRel.PhoenixManagementObjects
                         user = account.Parent as PhoenixUser;
                     }
                     break;
-                case SEMObjectDetailType.PHOENIX_ADGROUP:
+                case SEMObjectDetailType.PhoenixAdGroup:
                     client = new AdgroupServiceEncap(OnlineService.OnlineTimeOut, account.ParentUser as PhoenixUser, account as PhoenixAccount, this.MaxNumberOfUnitsInBatch);
                     user = account.ParentUser as PhoenixUser;
                     if (user == null)
@@ -151,7 +151,7 @@ namespace GarveRel.PhoenixManagementObjects
                         user = account.Parent as PhoenixUser;
                     }
                     break;
-                case SEMObjectDetailType.PHOENIX_CREATIVE:
+                case SEMObjectDetailType.PhoenixAd:
                     client = new CreativeServiceEncap(OnlineService.OnlineTimeOut, account.ParentUser as PhoenixUser, account as PhoenixAccount, this.MaxNumberOfAdsInBatch);
                     user = account.ParentUser as PhoenixUser;
                     if (user == null)
@@ -159,7 +159,7 @@ namespace GarveRel.PhoenixManagementObjects
                         user = account.Parent as PhoenixUser;
                     }
                     break;
-                case SEMObjectDetailType.PHOENIX_KEYWORD:
+                case SEMObjectDetailType.PhoenixKeyword:
                     client = new KeywordServiceEncap(OnlineService.OnlineTimeOut, account.ParentUser as PhoenixUser, account as PhoenixAccount, this.MaxNumberOfKeywordsInBatch);
                     user = account.ParentUser as PhoenixUser;
                     if (user == null)
@@ -167,7 +167,7 @@ namespace GarveRel.PhoenixManagementObjects
                         user = account.Parent as PhoenixUser;
                     }
                     break;
-                case SEMObjectDetailType.PHOENIX_FOLDER:
+                case SEMObjectDetailType.PhoenixFolder:
                     client = new FolderServiceEncap(OnlineService.OnlineTimeOut, account.ParentUser as PhoenixUser, account as PhoenixAccount, this.MaxNumberOfFoldersInBatch);
                     user = account.ParentUser as PhoenixUser;
                     if (user == null)
@@ -175,7 +175,7 @@ namespace GarveRel.PhoenixManagementObjects
                         user = account.Parent as PhoenixUser;
                     }
                     break;
-                case SEMObjectDetailType.PHOENIX_MONITOR:
+                case SEMObjectDetailType.PhoenixMonitor:
                     client = new MonitorServiceEncap(OnlineService.OnlineTimeOut, account.ParentUser as PhoenixUser, account as PhoenixAccount, MaxNumberOfMonitorsInBatch);
                     user = account.ParentUser as PhoenixUser;
                     if (user == null)
@@ -183,7 +183,7 @@ namespace GarveRel.PhoenixManagementObjects
                         user = account.Parent as PhoenixUser;
                     }
                     break;
-               case SEMObjectDetailType.PHOENIX_SUBLINKCREATIVE:
+               case SEMObjectDetailType.PhoenixSublinkAd:
                     client = new SublinkServiceEncp(OnlineService.OnlineTimeOut, account.ParentUser as PhoenixUser, account as PhoenixAccount, this.MaxNumberOfSublinkAdsInBatch);
                     user = account.ParentUser as PhoenixUser;
                     if (user == null)
@@ -363,8 +363,8 @@ namespace GarveRel.PhoenixManagementObjects
 
                 switch (objType)
                 {
-                    case SEMObjectDetailType.PHOENIX_ACCOUNT:
-                        result.AddRange(this.GetChildObjects(account, account.Parent, SEMObjectDetailType.PHOENIX_ACCOUNT));
+                    case SEMObjectDetailType.PhoenixAccount:
+                        result.AddRange(this.GetChildObjects(account, account.Parent, SEMObjectDetailType.PhoenixAccount));
                         break;
 
                     default:
@@ -656,18 +656,18 @@ namespace GarveRel.PhoenixManagementObjects
                                       }
                                       else
                                       {
-                                          currentTime = service.GetChangedCampaignIDs(lastdownTime.Value, out campaignChangedValueStatus);
+                                          currentTime = service.GetChangedCampaignIDs(lastdownTime.Value, ref campaignChangedValueStatus, false);
                                       }
 
                                   }
                                   else
                                   {
-                                      currentTime = service.GetChangedCampaignIDs(lastdownTime.Value, out campaignChangedValueStatus);
+                                      currentTime = service.GetChangedCampaignIDs(lastdownTime.Value, ref campaignChangedValueStatus, false);
                                   }
                               }
                               else   //download the campaigns which user need.
                               {
-                                  currentTime = service.GetChangedCampaignIDs(lastdownTime.Value, out campaignChangedValueStatus);
+                                  currentTime = service.GetChangedCampaignIDs(lastdownTime.Value, ref campaignChangedValueStatus, false);
                               }
 
                               foreach (var campId in lastDownloadDateCampaignList[lastdownTime])
@@ -806,7 +806,7 @@ namespace GarveRel.PhoenixManagementObjects
                                  // Each thread reads its own time's list from
                                  // lastDownloadDateAdgroupList. That dictionary is fully built
                                  // before any thread starts and is only read afterwards.
-                                 service.GetChangedAdgroupIDs(lastdownTime.Value, lastDownloadDateAdgroupList[lastdownTime], out selectCampaignChangedValueStatus, true);
+                                 service.GetChangedAdgroupIDs(lastdownTime.Value, lastDownloadDateAdgroupList[lastdownTime], ref selectCampaignChangedValueStatus, true);
 
                                  lock (this)
                                  {
@@ -888,7 +888,7 @@ namespace GarveRel.PhoenixManagementObjects
                                     DateTime? lastTimeCPKW = (DateTime?)obj;
                                     var selectChangedKeywordvalueStatus = new ChangedItemType[0];
                                     var selectChangedCreativevalueStatus = new ChangedItemType[0];
-                                    service.GetChangedItemIDs(lastDownloadDateItemList[lastTimeCPKW], lastTimeCPKW.Value, out selectChangedKeywordvalueStatus, out selectChangedCreativevalueStatus);
+                                    service.GetChangedItemIDs(lastDownloadDateItemList[lastTimeCPKW], lastTimeCPKW.Value, ref selectChangedKeywordvalueStatus, ref selectChangedCreativevalueStatus);
 
                                     lock (this)
                                     {
@@ -977,7 +977,7 @@ namespace GarveRel.PhoenixManagementObjects
                                 {
                                     var selectCampaignChanged = new ChangedNewCreativeType[0];
                                     DateTime? lastTime = (DateTime?)obj;
-                                    service.GetChangedNewCreativeIDs(lastTime.Value, lastDownloadDateNewCreativeList[lastTime], out selectCampaignChanged, 1);
+                                    service.GetChangedNewCreativeIDs(lastTime.Value, lastDownloadDateNewCreativeList[lastTime], ref selectCampaignChanged, 1);
 
                                     lock (this)
                                     {
@@ -1071,7 +1071,7 @@ namespace GarveRel.PhoenixManagementObjects
                     {
                         var campaignChangedValueStatus = new ChangedCampaignIdType[0];
                         // Throws InvalidOperationException if the service returns a null end time.
-                        accountEndTime = service.GetChangedCampaignIDs(account.LastDownloadDate.Value, out campaignChangedValueStatus).Value;
+                        accountEndTime = service.GetChangedCampaignIDs(account.LastDownloadDate.Value, ref campaignChangedValueStatus, false).Value;
                         changedCampainsByAccount = new KeyValuePair<ChangedCampaignIdType[], DateTime?>(campaignChangedValueStatus, accountEndTime);
                         var itemstatus = campaignChangedValueStatus.Where(x => x.@operator == (int)ChangedCampaignStatus.operationTypes.ADD);
                         foreach (var addcampain in itemstatus)

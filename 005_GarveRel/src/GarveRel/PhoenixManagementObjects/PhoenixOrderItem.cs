@@ -61,7 +61,7 @@ namespace GarveRel.PhoenixManagementObjects
         /// </summary>
         public override SEMObjectDetailType ObjectDetailType
         {
-            get { return SEMObjectDetailType.Keyword; }
+            get { return SEMObjectDetailType.PhoenixKeyword; }
         }
 
         /// <summary>
@@ -69,7 +69,7 @@ namespace GarveRel.PhoenixManagementObjects
         /// </summary>
         public override SEMObjectDetailType ChildObjectDetailType
         {
-            get { return SEMObjectDetailType.None; }
+            get { return SEMObjectDetailType.Unknown; }
         }
 
         /// <summary>
@@ -77,7 +77,7 @@ namespace GarveRel.PhoenixManagementObjects
         /// </summary>
         public override SEMObjectDetailType ParentObjectDetailType
         {
-            get { return SEMObjectDetailType.AdGroup; }
+            get { return SEMObjectDetailType.PhoenixAdGroup; }
         }
 
         /// <summary>
@@ -202,7 +202,7 @@ namespace GarveRel.PhoenixManagementObjects
 
         public override SearchEngineType SearchEngineID
         {
-            get { return SearchEngineType.Baidu; }
+            get { return SearchEngineType.Phoenix; }
         }
 
         /// <summary>
@@ -252,7 +252,7 @@ namespace GarveRel.PhoenixManagementObjects
                     return string.Empty;
                 }
 
-                if (GarveRel.PhoenixManagementObjects.MaterialStatus.DeviceUtils.HasPCUrl(CampaignDevice))
+                if (DeviceUtils.HasPCUrl(CampaignDevice))
                 {
                     return LinkUrl;
                 }
@@ -263,7 +263,7 @@ namespace GarveRel.PhoenixManagementObjects
             set
             {
                 // For campaigns without PC URLs, the assignment is ignored silently.
-                if (GarveRel.PhoenixManagementObjects.MaterialStatus.DeviceUtils.HasPCUrl(CampaignDevice))
+                if (DeviceUtils.HasPCUrl(CampaignDevice))
                 {
                     LinkUrl = value;
                 }
@@ -559,7 +559,7 @@ namespace GarveRel.PhoenixManagementObjects
             {
                 // Keywords that were added locally have no quality yet, and a quality of 0 or less
                 // is reported as null.
-                if (LocalStatus != SEMObjectStatus.Added && quality > 0)
+                if (LocalStatus != SEMObjectStatus.New && quality > 0)
                 {
                     return quality;
                 }
@@ -583,7 +583,7 @@ namespace GarveRel.PhoenixManagementObjects
 
         public Nullable<int> MobileQuality
         {
-            get { return LocalStatus != SEMObjectStatus.Added ? _mobileQuality : null; }
+            get { return LocalStatus != SEMObjectStatus.New ? _mobileQuality : null; }
             set { _mobileQuality = value; }
         }
 
@@ -1111,7 +1111,7 @@ namespace GarveRel.PhoenixManagementObjects
 
                         // Keyword text can be edited only for keywords added locally. Names the
                         // enum does not contain are passed to the base class.
-                        return this.LocalStatus == SEMObjectStatus.Added;
+                        return this.LocalStatus == SEMObjectStatus.New;
                     default:
                         return true;
                 }

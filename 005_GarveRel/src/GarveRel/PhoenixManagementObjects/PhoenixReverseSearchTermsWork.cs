@@ -32,8 +32,8 @@ namespace GarveRel.PhoenixManagementObjects
 
         protected override void InitParameter()
         {
-            // Result covers keyword and ad-group performance with no distribution split.
-            Result = new ReportResult(SEMObjectPerformanceType.Keyword | SEMObjectPerformanceType.AdGroup, DistributionTypes.None);
+            // Result is keyword-level performance (search terms) with no distribution split.
+            Result = new ReportResult(SEMObjectPerformanceType.PerfPhoenixKeyword, DistributionTypes.Ignore);
             base.InitParameter();
         }
 

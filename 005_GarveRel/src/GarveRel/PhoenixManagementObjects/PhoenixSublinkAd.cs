@@ -60,17 +60,17 @@ namespace GarveRel.PhoenixManagementObjects
 
         public override GarveRel.SEMObjects.SEMObjectDetailType ObjectDetailType
         {
-            get { return GarveRel.SEMObjects.SEMObjectDetailType.SublinkAdDetail; }
+            get { return GarveRel.SEMObjects.SEMObjectDetailType.PhoenixSublinkAd; }
         }
 
         public override SEMObjectDetailType ChildObjectDetailType
         {
-            get { return SEMObjectDetailType.None; }
+            get { return SEMObjectDetailType.Unknown; }
         }
 
         public override SEMObjectDetailType ParentObjectDetailType
         {
-            get { return SEMObjectDetailType.AdGroupDetail; }
+            get { return SEMObjectDetailType.PhoenixAdGroup; }
         }
 
         #region Preperty
@@ -1103,7 +1103,7 @@ namespace GarveRel.PhoenixManagementObjects
                     semSublinkAd.Sublink4URL.Equals(this.Sublink4URL, StringComparison.OrdinalIgnoreCase) &&
                     semSublinkAd.Sublink5 == this.Sublink5 &&
                     semSublinkAd.Sublink5URL.Equals(this.Sublink5URL, StringComparison.OrdinalIgnoreCase) &&
-                    semSublinkAd.LocalStatus != SEMObjectStatus.Delete)
+                    semSublinkAd.LocalStatus != SEMObjectStatus.Deleted)
                     return true;
                 else
                     return false;

@@ -98,7 +98,7 @@ namespace GarveRel.PhoenixManagementObjects
 
         public override SEMObjectDetailType ParentObjectDetailType
         {
-            get { return SEMObjectDetailType.Invalid; }
+            get { return SEMObjectDetailType.Unknown; }
         }
 
         public override string Name
@@ -128,7 +128,7 @@ namespace GarveRel.PhoenixManagementObjects
 
         public override SearchEngineType SearchEngineID
         {
-            get { return SearchEngineType.BaiduPhoenix; }
+            get { return SearchEngineType.Phoenix; }
         }
 
         /// <summary>

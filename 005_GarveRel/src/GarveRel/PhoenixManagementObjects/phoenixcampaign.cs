@@ -536,7 +536,7 @@ namespace GarveRel.PhoenixManagementObjects
             // The mobile price ratio applies only when the device setting is PCOrMobile. Otherwise
             // -1.0 is returned as a marker. For example, with device Mobile and ratio 1.5 the
             // result is -1.0.
-            get => Device == DeviceStatus.PCOrMobile ? MobilePriceRatio : -1.0;
+            get => Device == DeviceStatus.All ? MobilePriceRatio : -1.0;
         }
 
         #endregion Public Properties

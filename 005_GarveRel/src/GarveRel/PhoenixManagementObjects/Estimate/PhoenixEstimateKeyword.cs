@@ -61,8 +61,8 @@ namespace GarveRel.PhoenixManagementObjects.Estimate
             {
                 // The clone is a plain copy with no local edit state. Monitors and Performance are
                 // shared by reference with the source, not copied.
-                keyword.LocalState = SEMObjectStates.None;
-                keyword.LocalStatus = SEMObjectStatus.None;
+                keyword.LocalState = SEMObjectStates.Normal;
+                keyword.LocalStatus = SEMObjectStatus.Original;
                 keyword.ID = orderItem.ID;
                 keyword.AccountId = orderItem.AccountId;
                 keyword.ParentID = orderItem.ParentID;

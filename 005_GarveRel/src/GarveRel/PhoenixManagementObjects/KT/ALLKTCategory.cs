@@ -67,7 +67,7 @@ namespace GarveRel.PhoenixManagementObjects.KT
         {
             get
             {
-                return (SEMObjectType.KTCategory);
+                return (SEMObjectType.Category);
             }
         }
 
@@ -75,7 +75,7 @@ namespace GarveRel.PhoenixManagementObjects.KT
         {
             get
             {
-                return (SEMObjectDetailType.ALLKTCategory);
+                return (SEMObjectDetailType.KTAllCategory);
             }
         }
 
@@ -83,7 +83,7 @@ namespace GarveRel.PhoenixManagementObjects.KT
         {
             get
             {
-                return (SEMObjectDetailType.FirstKTCategory);
+                return (SEMObjectDetailType.KTCategory);
             }
         }
 

@@ -202,7 +202,7 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
             // still dereferences _account, though.
             var acc = new PhoenixAccount(_user, _account == null ? _user.ID : _account.ID);
             acc.Name = this._account.Name;
-            acc.LocalStatus = SEMObjectStatus.UnknownToLocal;
+            acc.LocalStatus = SEMObjectStatus.Unknown;
 
             AccountInfoType ait = CommonUtil.DoFunctionCall<AccountInfoType>(delegate()
             {
@@ -250,7 +250,6 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
                 acc.Budget = null;
                 acc.BudgetType = 0;
             }
-            acc.StartDate = null;
             acc.ExcludeIp = ait.excludeIp;
             acc.RegionTarget = PhoenixUtility.ConvertServerApiValue2CodeV2(ait.regionTarget);
             //Reset LastDownloadDate

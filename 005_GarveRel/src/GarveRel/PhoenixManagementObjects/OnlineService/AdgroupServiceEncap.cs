@@ -52,10 +52,10 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
         {
             long[] idToQuery = null;
 
-            SEMObjectServerStatus parentChanged = SEMObjectServerStatus.ACTIVE;
+            SEMObjectServerStatus parentChanged = SEMObjectServerStatus.Nothing;
             // TryGetValue runs only when changedItems is not null, because the || short-circuits.
             // A campaign missing from CampaignItems also falls through to the id lookup.
-            if ((null == changedItems) || (changedItems.CampaignItems.TryGetValue(parent.ID, out parentChanged) && parentChanged == SEMObjectServerStatus.ADDED_ON_SERVER))
+            if ((null == changedItems) || (changedItems.CampaignItems.TryGetValue(parent.ID, out parentChanged) && parentChanged == SEMObjectServerStatus.New))
             {
                 Func<CampaignAdgroup[]> func = () =>
                     {
@@ -94,8 +94,8 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
                 {
                     // Dictionary.Add throws if an ad group id is already in AdgroupItems, so one
                     // id can be recorded only once per change set.
-                    changedItems.AdgroupItems.Add(obj.ID, SEMObjectServerStatus.ADDED_ON_SERVER);
-                    obj.ServerStatus = SEMObjectServerStatus.ADDED_ON_SERVER;
+                    changedItems.AdgroupItems.Add(obj.ID, SEMObjectServerStatus.New);
+                    obj.ServerStatus = SEMObjectServerStatus.New;
                 }
                 return ret;
             }
@@ -412,7 +412,7 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
                 {
                     // Failed ids are matched against parent.Children, so parent must not be null
                     // when the server reports an error.
-                    ErrorUtil.AppendFailedObjects(SEMObjectDetailType.AdgroupManager, startIdx, idsList,
+                    ErrorUtil.AppendFailedObjects(SEMObjectDetailType.PhoenixAdGroup, startIdx, idsList,
                         failedObjects, service.ResHeaderValue, parent.Children.ToList<SEMObjectBase>());
                 }
 
@@ -428,7 +428,7 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
 
             if (changedItems != null)
             {
-                var status = SEMObjectServerStatus.ACTIVE;
+                var status = SEMObjectServerStatus.Nothing;
                 foreach (var adgroup in totalRetAdGroups)
                 {
                     if (changedItems.AdgroupItems.TryGetValue(adgroup.ID, out status))
@@ -443,7 +443,7 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
                 {
                     foreach (var obj in addedOnServerObjs)
                     {
-                        obj.ServerStatus = SEMObjectServerStatus.ADDED_ON_TEMP;
+                        obj.ServerStatus = SEMObjectServerStatus.New;
                         totalRetAdGroups.Add(obj);
                     }
                 }

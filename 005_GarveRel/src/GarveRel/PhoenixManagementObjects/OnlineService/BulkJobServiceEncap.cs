@@ -240,13 +240,13 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
             Dictionary<SEMObjectDetailType, KeyValuePair<String, String>> paths = new Dictionary<SEMObjectDetailType,KeyValuePair<String,String>>();
             // A null result from getFilePath would throw here, since the result is dereferenced
             // without a check.
-            paths.Add(SEMObjectDetailType.Account, new KeyValuePair<String, String>(filePathType.accountFileMd5, filePathType.accountFilePath));
-            paths.Add(SEMObjectDetailType.Campaign, new KeyValuePair<string, string>(filePathType.campaignFileMd5, filePathType.campaignFilePath));
-            paths.Add(SEMObjectDetailType.AdGroup, new KeyValuePair<string, string>(filePathType.adgroupFileMd5, filePathType.adgroupFilePath));
-            paths.Add(SEMObjectDetailType.KeyWord, new KeyValuePair<string,string>(filePathType.keywordFileMd5, filePathType.keywordFilePath));
+            paths.Add(SEMObjectDetailType.PhoenixAccount, new KeyValuePair<String, String>(filePathType.accountFileMd5, filePathType.accountFilePath));
+            paths.Add(SEMObjectDetailType.PhoenixCampaign, new KeyValuePair<string, string>(filePathType.campaignFileMd5, filePathType.campaignFilePath));
+            paths.Add(SEMObjectDetailType.PhoenixAdGroup, new KeyValuePair<string, string>(filePathType.adgroupFileMd5, filePathType.adgroupFilePath));
+            paths.Add(SEMObjectDetailType.PhoenixKeyword, new KeyValuePair<string,string>(filePathType.keywordFileMd5, filePathType.keywordFilePath));
             // Old-style creatives are stored under the Other key.
-            paths.Add(SEMObjectDetailType.Other, new KeyValuePair<string,string>(filePathType.creativeFileMd5, filePathType.creativeFilePath));
-            paths.Add(SEMObjectDetailType.NewCreative, new KeyValuePair<string, string>(newCreativeFileMd5, newCreativeFilePath));
+            paths.Add(SEMObjectDetailType.PhoenixAd, new KeyValuePair<string,string>(filePathType.creativeFileMd5, filePathType.creativeFilePath));
+            paths.Add(SEMObjectDetailType.PhoenixSublinkAd, new KeyValuePair<string, string>(newCreativeFileMd5, newCreativeFilePath));
             return paths;
         }
 
@@ -301,11 +301,11 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
                 newCreativeFilePath = filePathType.newCreativeFilePaths[0];
             }
             Dictionary<SEMObjectDetailType, KeyValuePair<String, String>> paths = new Dictionary<SEMObjectDetailType, KeyValuePair<String, String>>();
-            paths.Add(SEMObjectDetailType.Campaign, new KeyValuePair<string, string>(filePathType.campaignFileMd5, filePathType.campaignFilePath));
-            paths.Add(SEMObjectDetailType.AdGroup, new KeyValuePair<string, string>(filePathType.adgroupFileMd5, filePathType.adgroupFilePath));
-            paths.Add(SEMObjectDetailType.KeyWord, new KeyValuePair<string, string>(filePathType.keywordFileMd5, filePathType.keywordFilePath));
-            paths.Add(SEMObjectDetailType.Other, new KeyValuePair<string, string>(filePathType.creativeFileMd5, filePathType.creativeFilePath));
-            paths.Add(SEMObjectDetailType.NewCreative, new KeyValuePair<string, string>(newCreativeFileMd5, newCreativeFilePath));
+            paths.Add(SEMObjectDetailType.PhoenixCampaign, new KeyValuePair<string, string>(filePathType.campaignFileMd5, filePathType.campaignFilePath));
+            paths.Add(SEMObjectDetailType.PhoenixAdGroup, new KeyValuePair<string, string>(filePathType.adgroupFileMd5, filePathType.adgroupFilePath));
+            paths.Add(SEMObjectDetailType.PhoenixKeyword, new KeyValuePair<string, string>(filePathType.keywordFileMd5, filePathType.keywordFilePath));
+            paths.Add(SEMObjectDetailType.PhoenixAd, new KeyValuePair<string, string>(filePathType.creativeFileMd5, filePathType.creativeFilePath));
+            paths.Add(SEMObjectDetailType.PhoenixSublinkAd, new KeyValuePair<string, string>(newCreativeFileMd5, newCreativeFilePath));
             return paths;
         }
         #endregion

@@ -409,7 +409,7 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
                     // The failed campaigns for this batch are located from the ids starting at i
                     // among parent's current children. Those objects are then thrown together with
                     // the header error.
-                    ErrorUtil.AppendFailedObjects(SEMObjectDetailType.Campaign, i, idsList, failedWmObjs, this.service.ResHeaderValue, parent.Children.ToList());
+                    ErrorUtil.AppendFailedObjects(SEMObjectDetailType.PhoenixCampaign, i, idsList, failedWmObjs, this.service.ResHeaderValue, parent.Children.ToList());
                     ErrorUtil.CheckResHeaderAndThrow(failedWmObjs, this.service.ResHeaderValue);
                 }
 
@@ -419,7 +419,7 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
             }
             if (changedItems != null)
             {
-                SEMObjectServerStatus campaignServerStatus = SEMObjectServerStatus.Invalid;
+                SEMObjectServerStatus campaignServerStatus = SEMObjectServerStatus.Nothing;
                 foreach (SEMObjectBase campaign in uploadedWmObjs)
                 {
 
@@ -436,7 +436,7 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
                 {
                     foreach (SEMObjectBase wmObj in wmObjList)
                     {
-                        wmObj.ServerStatus = SEMObjectServerStatus.Created;
+                        wmObj.ServerStatus = SEMObjectServerStatus.New;
                         uploadedWmObjs.Add(wmObj);
                     }
                 }

@@ -9,7 +9,6 @@ using System.Security.Cryptography;
 using System.Net;
 using System.Net.Sockets;
 using System.IO;
-using System.ServiceModel.Dispatcher;
 
 using GarveRel.PhoenixManagementObjects.MaterialStatus;
 using GarveRel.SEMObjects;
@@ -60,7 +59,7 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
                         }
                         else//重试就跳出异常
                         {
-                            TraceUtils.GetInstance().TraceException();
+                            TraceUtils.GetInstance().TraceException(ex);
                             throw;
                         }
                     }
@@ -140,7 +139,7 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
                         }
                         else
                         {
-                            TraceUtils.GetInstance().TraceException();//前端跳出对话框 提示用户重试
+                            TraceUtils.GetInstance().TraceException(ex);//前端跳出对话框 提示用户重试
                             throw;
                         }
                     }
@@ -186,7 +185,7 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
                 {
                     PhoenixAdGroup item = new PhoenixAdGroup(results[i]);
                     item.Parent = parent;
-                    item.LocalStatus = SEMObjectStatus.Clean;
+                    item.LocalStatus = SEMObjectStatus.Original;
                     item.Status = MaterialStatusEngine.ConvertAdGroupStatusApiValue2Code(item.Status );
 
                     list.Add(item);
@@ -232,7 +231,7 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
                     if (origKeyWord != null)
                         item.Blob = PhoenixOrderItem.CreateBlob(results[i]);
                     item.Parent = parent;
-                    item.LocalStatus = SEMObjectStatus.Clean;
+                    item.LocalStatus = SEMObjectStatus.Original;
                     // The status is mapped from the API value to the local code after
                     // construction, from the status the item took from its source.
                     item.Status =  MaterialStatusEngine.ConvertKeywordStatusApiValue2Code (item.Status.ToString());
@@ -270,7 +269,7 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
                     if (origKeyWord != null)
                         item.Blob = PhoenixOrderItem.CreateBlob(results[i]);
                     item.Parent = parent;
-                    item.LocalStatus = SEMObjectStatus.Clean;
+                    item.LocalStatus = SEMObjectStatus.Original;
                     item.Status = MaterialStatusEngine.ConvertKeywordStatusApiValue2Code(item.Status.ToString());
                     int? value;
                     if (qualityDic.TryGetValue(item.ID, out value))
@@ -306,7 +305,7 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
                 for (int i = 0; i < results.Length; i++)
                 {
                     PhoenixAdGroup adGroup = new PhoenixAdGroup(results[i]);
-                    adGroup.LocalStatus = SEMObjectStatus.Clean;
+                    adGroup.LocalStatus = SEMObjectStatus.Original;
                     adGroup.Status = MaterialStatusEngine.ConvertAdGroupStatusApiValue2Code(adGroup.Status);
                     list.Add(adGroup);
                 }
@@ -351,7 +350,7 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
                     PhoenixOrderItem order = new PhoenixOrderItem(origKeyWord == null ? results[i] : origKeyWord);
                     if (origKeyWord != null)
                         order.Blob = PhoenixOrderItem.CreateBlob(results[i]);
-                    order.LocalStatus = SEMObjectStatus.Clean;
+                    order.LocalStatus = SEMObjectStatus.Original;
                     order.Status = MaterialStatusEngine.ConvertKeywordStatusApiValue2Code(order.Status.ToString());
                     int? value;
                     if (qualityDic.TryGetValue(order.ID, out value))
@@ -405,7 +404,7 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
                     PhoenixAd ad = new PhoenixAd(origCreativeId == null ? results[i] : origCreativeId);
                     if (origCreativeId != null)
                         ad.Blob = PhoenixAd.CreateBlob(results[i]);
-                    ad.LocalStatus = SEMObjectStatus.Clean;
+                    ad.LocalStatus = SEMObjectStatus.Original;
                     ad.Status = MaterialStatusEngine.ConvertAdStatusApiValue2Code(ad.Status.ToString());
                     innerlist.Add(ad);
                 }
@@ -448,7 +447,7 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
                     PhoenixSublinkAd sublink = new PhoenixSublinkAd(origCreativeId == null ? results[i] : origCreativeId);
                     if (origCreativeId != null)
                         sublink.Blob = PhoenixSublinkAd.CreateBlob(results[i]);
-                    sublink.LocalStatus = SEMObjectStatus.Clean;
+                    sublink.LocalStatus = SEMObjectStatus.Original;
                     // The status is read from the server result, not from the pending change, even
                     // when the item was built from the change.
                     sublink.Status = MaterialStatusEngine.ConvertSublinkAdStatusApiValue2Code(results[i].status.ToString());
@@ -489,7 +488,7 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
                     if (origSublinkAd != null)
                         subLinkAd.Blob = PhoenixSublinkAd.CreateBlob(results[i]);
                     subLinkAd.Parent = parent;
-                    subLinkAd.LocalStatus = SEMObjectStatus.Clean;
+                    subLinkAd.LocalStatus = SEMObjectStatus.Original;
                     // The status comes from the server value, not from the pending change.
                     subLinkAd.Status = MaterialStatusEngine.ConvertSublinkAdStatusApiValue2Code(results[i].status.ToString());
 
@@ -529,7 +528,7 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
                     if (origAd != null)
                         item.Blob = PhoenixAd.CreateBlob(results[i]);
                     item.Parent = parent;
-                    item.LocalStatus = SEMObjectStatus.Clean;
+                    item.LocalStatus = SEMObjectStatus.Original;
                     item.Status = MaterialStatusEngine.ConvertAdStatusApiValue2Code(item.Status.ToString());
 
                     list.Add(item);
@@ -554,7 +553,7 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
                     PhoenixCampaign item = new PhoenixCampaign(results[i], parent as PhoenixAccount);
                     item.ID = results[i].campaignId;
                     item.Parent = parent;
-                    item.LocalStatus = SEMObjectStatus.Clean;
+                    item.LocalStatus = SEMObjectStatus.Original;
                     
                     // The region target and the status are both mapped from API values to local
                     // codes.
@@ -582,7 +581,7 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
                     item.ID = results[i].folderId;
                     item.Name = results[i].folderName;
                     item.Parent = parent;
-                    item.LocalStatus = SEMObjectStatus.Clean;
+                    item.LocalStatus = SEMObjectStatus.Original;
                     list.Add(item);
                 }
                 return list;
@@ -610,7 +609,7 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
                         monitor.AdGroupId = results[i].monitors[j].adgroupId;
                         monitor.CampaignId = results[i].monitors[j].campaignId;
                         monitor.MaterialType = results[i].monitors[j].type;
-                        monitor.LocalStatus = SEMObjectStatus.Clean;
+                        monitor.LocalStatus = SEMObjectStatus.Original;
 
                         monitor.MaterialId = results[i].monitors[j].id;
                         list.Add(monitor);
@@ -641,7 +640,7 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
                         monitor.AdGroupId = results[i].monitors[j].adgroupId;
                         monitor.CampaignId = results[i].monitors[j].campaignId;
                         monitor.MaterialType = results[i].monitors[j].type;
-                        monitor.LocalStatus = SEMObjectStatus.Clean;
+                        monitor.LocalStatus = SEMObjectStatus.Original;
 
                         monitor.MaterialId = results[i].monitors[j].id;
                         list.Add(monitor);

@@ -47,7 +47,7 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
         public IEnumerable<SEMObjectBase> GetObjectsByParent(ChangedItemsForAccount changedItems, SEMObjectBase parent)
         {
             List<SEMObjectBase> newAds = new List<SEMObjectBase>();
-            SEMObjectServerStatus adStatus = SEMObjectServerStatus.None;
+            SEMObjectServerStatus adStatus = SEMObjectServerStatus.Nothing;
 
             // Reads the whole ad group when there is no change set, or when the parent's parent is
             // marked New in CampaignItems; otherwise falls back to the id path.
@@ -466,7 +466,7 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
         {
             Dictionary<long, string> result = new Dictionary<long, string>();
 
-            List<SEMObjectBase> objList = allAds.Where(item => item.LocalStatus != SEMObjectStatus.None)
+            List<SEMObjectBase> objList = allAds.Where(item => item.LocalStatus != SEMObjectStatus.Original)
                 .ToList();
             if (objList == null || objList.Count() == 0)
             {
@@ -576,7 +576,7 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
                 if (ErrorUtil.HasResponseError(service.ResHeaderValue))
                 {
                     // parent must be a PhoenixAdGroup here, or the cast throws.
-                    ErrorUtil.AppendFailedObjects(SEMObjectDetailType.SKLIB_CREATIVE, index, idsList, retObjList, service.ResHeaderValue, ((PhoenixAdGroup)parent).Ads.ToList<SEMObjectBase>());
+                    ErrorUtil.AppendFailedObjects(SEMObjectDetailType.PhoenixAd, index, idsList, retObjList, service.ResHeaderValue, ((PhoenixAdGroup)parent).Ads.ToList<SEMObjectBase>());
                 }
 
                 ErrorUtil.CheckResHeaderAndThrow(retObjList, service.ResHeaderValue);
@@ -607,7 +607,7 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
                     // Cleared so that failures from the live request are not reported twice
                     // alongside the draft request's.
                     retObjList.Clear();
-                    ErrorUtil.AppendFailedObjects(SEMObjectDetailType.SKLIB_CREATIVE, index, idsList, retObjList, service.ResHeaderValue, ((PhoenixAdGroup)parent).Ads.ToList<SEMObjectBase>());
+                    ErrorUtil.AppendFailedObjects(SEMObjectDetailType.PhoenixAd, index, idsList, retObjList, service.ResHeaderValue, ((PhoenixAdGroup)parent).Ads.ToList<SEMObjectBase>());
                 }
 
                 ErrorUtil.CheckResHeaderAndThrow(retObjList, service.ResHeaderValue);
@@ -621,7 +621,7 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
 
             if (changedItems != null)
             {
-                SEMObjectServerStatus adStatus = SEMObjectServerStatus.None;
+                SEMObjectServerStatus adStatus = SEMObjectServerStatus.Nothing;
 
                 foreach (SEMObjectBase item in retAdList)
                 {

@@ -146,7 +146,7 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
             // Logging failures are caught and only written to LogUtil, so a broken log never stops
             // the request.
             try {
-                this.messagePublisher.Report(null, MessageType.INFO, "-----HttpRequest:Header at " + DateTime.Now + "-----Method:" + methodName + " -UserName:" + _user.UserName);
+                this.messagePublisher.Report(null, MessageType.Information, "-----HttpRequest:Header at " + DateTime.Now + "-----Method:" + methodName + " -UserName:" + _user.UserName);
             }
             catch (Exception te) {
                 LogUtil.Error("LoginService日志写入错误！" + te.Message);
@@ -165,7 +165,7 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
                     // joined without separators; a 3-byte reply logs all 3.
                     int flagLength = resByte.Length <= 8 ? resByte.Length : 8;
                     string flag = string.Concat((from x in resByte.Take(flagLength) select x.ToString()).ToArray());
-                    this.messagePublisher.Report(null, MessageType.INFO, "-----HttpResponse:Flag at " + DateTime.Now + "-----" + flag.ToString());
+                    this.messagePublisher.Report(null, MessageType.Information, "-----HttpResponse:Flag at " + DateTime.Now + "-----" + flag.ToString());
                 }
             }
             catch (Exception te) {
@@ -181,7 +181,7 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
             try {
                 // The doLogin reply is not written to the log because it carries the session data.
                 string responseBody = methodName == "doLogin" ? "[session data omitted]" : UTF8Encoding.UTF8.GetString(decomBytes);
-                this.messagePublisher.Report(null, MessageType.INFO, "-----HttpResponse:Body at " + DateTime.Now + "-----" + responseBody);
+                this.messagePublisher.Report(null, MessageType.Information, "-----HttpResponse:Body at " + DateTime.Now + "-----" + responseBody);
             }
             catch (Exception te) {
                 LogUtil.Error("LoginService日志写入错误！" + te.Message);

@@ -83,6 +83,14 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
         }
 
         /// <summary>
+        /// The display text of an error code that comes without content.
+        /// </summary>
+        public static string GetErrorMessage(int code)
+        {
+            return GetErrorMessage(code, string.Empty);
+        }
+
+        /// <summary>
         /// Whether a failure is a refused login; if so the handlers are told.
         /// </summary>
         public static bool IsPasswordInvalid(SEMObjectBase account, Failure[] failures)

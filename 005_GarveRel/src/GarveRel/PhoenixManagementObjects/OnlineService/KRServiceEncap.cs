@@ -213,7 +213,7 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
             }
 
             com.phoenix.v2.KRResult[] krResults;
-            if ((int)GarveRel.SEMObjects.SEMObjectDetailType.ADGROUP == (int)semobject.ObjectDetailType)
+            if ((int)GarveRel.SEMObjects.SEMObjectDetailType.PhoenixAdGroup == (int)semobject.ObjectDetailType)
             {
                 krResults = CommonUtil.DoFunctionCall(() =>
                     {

@@ -46,11 +46,11 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
             com.phoenix.v2.KeywordType[] keywords = null;
             com.phoenix.v2.KeywordType[] keywordsTemps = null;
 
-            SEMObjectServerStatus serverStatus = SEMObjectServerStatus.Normal;
+            SEMObjectServerStatus serverStatus = SEMObjectServerStatus.Nothing;
             // The whole ad group is fetched when no change information is given, or when the
             // change list marks the parent's parent (looked up in CampaignItems) as Updated.
             // Otherwise the call is delegated to GetObjectsByIds with a null id list.
-            if (changedItems == null || (changedItems.CampaignItems.TryGetValue(parent.Parent.ID, out serverStatus) && serverStatus == SEMObjectServerStatus.Updated))
+            if (changedItems == null || (changedItems.CampaignItems.TryGetValue(parent.Parent.ID, out serverStatus) && serverStatus == SEMObjectServerStatus.Modified))
             {
                 #region 获取推广组中所有关键词
                 // The same request is sent twice, first with getTemp 0 and then with getTemp 1.
@@ -100,7 +100,7 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
                     // Updated, because the whole group was refetched.
                     objs.ToList().ForEach(x =>
                     {
-                        x.ServerStatus = SEMObjectServerStatus.Updated;
+                        x.ServerStatus = SEMObjectServerStatus.Modified;
                     });
                     return objs;
                 }
@@ -377,7 +377,7 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
             Dictionary<long, string> objectIdStatus = new Dictionary<long, string>();
             // Keywords whose local status is Unreviewded are left out of both the status and
             // quality queries, so they never appear in the returned map.
-            List<SEMObjectBase> objsExceptUnReviewded = allKeywords.Where(item => !(item.LocalStatus == SEMObjectStatus.Unreviewded)).ToList();
+            List<SEMObjectBase> objsExceptUnReviewded = allKeywords.Where(item => !(item.LocalStatus == SEMObjectStatus.New)).ToList();
             if (objsExceptUnReviewded != null && objsExceptUnReviewded.Count() != 0)
             {
                 #region 批量查询关键词状态
@@ -510,7 +510,7 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
                 {
                     // Failed ids are resolved against the parent's Keywords, so parent must be a
                     // PhoenixAdGroup here.
-                    ErrorUtil.AppendFailedObjects(SEMObjectDetailType.Keyword, startIdx, idsList, failedObjects, service.ResHeaderValue,
+                    ErrorUtil.AppendFailedObjects(SEMObjectDetailType.PhoenixKeyword, startIdx, idsList, failedObjects, service.ResHeaderValue,
                         ((PhoenixAdGroup)parent).Keywords.Cast<SEMObjectBase>().ToList());
                 }
                 // The error check runs before the second request, so a failure in the first
@@ -534,7 +534,7 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
                     // The list is cleared so that failures collected for the first request are not
                     // reported again with the second.
                     failedObjects.Clear();
-                    ErrorUtil.AppendFailedObjects(SEMObjectDetailType.Keyword, startIdx, idsList, failedObjects, service.ResHeaderValue,
+                    ErrorUtil.AppendFailedObjects(SEMObjectDetailType.PhoenixKeyword, startIdx, idsList, failedObjects, service.ResHeaderValue,
                         ((PhoenixAdGroup)parent).Keywords.Cast<SEMObjectBase>().ToList());
                 }
                 ErrorUtil.CheckResHeaderAndThrow(failedObjects, service.ResHeaderValue);
@@ -544,7 +544,7 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
             }
             if (changedItems != null)
             {
-                SEMObjectServerStatus serverStatus = SEMObjectServerStatus.Normal;
+                SEMObjectServerStatus serverStatus = SEMObjectServerStatus.Nothing;
                 foreach (SEMObjectBase k in results)
                 {
                     // Keywords not listed in KeywordItems keep whatever server status conversion

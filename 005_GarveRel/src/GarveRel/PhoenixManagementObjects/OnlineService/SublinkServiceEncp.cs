@@ -318,7 +318,7 @@ public Dictionary<long, string> GetObjectsStatus(List<SEMObjectBase> allItems)
     Dictionary<long, string> statusDic = new Dictionary<long, string>();
     // Only items that already exist on the server are queried. Items still waiting to be created
     // have no server status.
-    var localCreatedObjects = allItems.Where(item => item.LocalStatus != SEMObjectStatus.ForCreate).ToList();
+    var localCreatedObjects = allItems.Where(item => item.LocalStatus != SEMObjectStatus.New).ToList();
     if (localCreatedObjects == null ||
         localCreatedObjects.Count() == 0)
     {
@@ -443,7 +443,7 @@ public IEnumerable<SEMObjectBase> GetObjectsByIds(ChangedItemsForAccount changed
 
     if (changedItems != null)
     {
-        SEMObjectServerStatus serverStatus = SEMObjectServerStatus.Normal;
+        SEMObjectServerStatus serverStatus = SEMObjectServerStatus.Nothing;
         foreach (var obj in objList)
         {
             if (changedItems.AdItems.TryGetValue(obj.ID, out serverStatus))
@@ -459,11 +459,11 @@ public IEnumerable<SEMObjectBase> GetObjectsByIds(ChangedItemsForAccount changed
         {
             long[] ids = null;
             var objList = new List<SEMObjectBase>();
-            SEMObjectServerStatus objServerStatus = SEMObjectServerStatus.Normal;
+            SEMObjectServerStatus objServerStatus = SEMObjectServerStatus.Nothing;
 
             // The sublinks are reloaded in full when there is no change information, or when the
             // campaign above this ad group is marked Updated. Otherwise the lookup goes by ID.
-            if (changedItems == null || (changedItems.CampaignItems.TryGetValue(parent.Parent.ID, out objServerStatus) && objServerStatus == SEMObjectServerStatus.Updated))
+            if (changedItems == null || (changedItems.CampaignItems.TryGetValue(parent.Parent.ID, out objServerStatus) && objServerStatus == SEMObjectServerStatus.Modified))
             {
 
                 // Get sublinkIds
@@ -537,7 +537,7 @@ public IEnumerable<SEMObjectBase> GetObjectsByIds(ChangedItemsForAccount changed
                 // returning the same instances each time.
                 result.ToList().ForEach(x =>
                 {
-                    x.ServerStatus = SEMObjectServerStatus.Updated;
+                    x.ServerStatus = SEMObjectServerStatus.Modified;
                 });
                 return result;
             }
