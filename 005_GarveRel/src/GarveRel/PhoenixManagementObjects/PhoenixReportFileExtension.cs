@@ -11,5 +11,8 @@ namespace GarveRel.PhoenixManagementObjects
         public const string PhoenixIdeaPlacement = ".pip";
         public const string PhoenixArea = ".par";
         public const string PhoenixReverseSearchTerms = ".prs";
+        public const string PhoenixAccountSearch = ".pas";
+        public const string PhoenixCampaignSearch = ".pcs";
+        public const string PhoenixAdgroupSearch = ".pgs";
     }
 }

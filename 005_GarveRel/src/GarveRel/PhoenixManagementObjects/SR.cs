@@ -701,6 +701,30 @@ namespace GarveRel.PhoenixManagementObjects
             return Keys_SR.GetString(Keys_SR.WorkItemDownloadErrorErtry, arg0, arg1, arg2);
         }
 
+        internal static string WorkItemNameAccountSearch
+        {
+            get
+            {
+                return Keys_SR.GetString(Keys_SR.WorkItemNameAccountSearch);
+            }
+        }
+
+        internal static string WorkItemNameCampaignSearch
+        {
+            get
+            {
+                return Keys_SR.GetString(Keys_SR.WorkItemNameCampaignSearch);
+            }
+        }
+
+        internal static string WorkItemNameAdgroupSearch
+        {
+            get
+            {
+                return Keys_SR.GetString(Keys_SR.WorkItemNameAdgroupSearch);
+            }
+        }
+
         internal static string WorkItemNameArea
         {
             get
@@ -870,6 +894,9 @@ namespace GarveRel.PhoenixManagementObjects
             internal const string SublinkAdStatusMap = "SublinkAdStatusMap";
             internal const string Too_Many_Change = "Too_Many_Change";
             internal const string WorkItemDownloadErrorErtry = "WorkItemDownloadErrorErtry";
+            internal const string WorkItemNameAccountSearch = "WorkItemNameAccountSearch";
+            internal const string WorkItemNameCampaignSearch = "WorkItemNameCampaignSearch";
+            internal const string WorkItemNameAdgroupSearch = "WorkItemNameAdgroupSearch";
             internal const string WorkItemNameArea = "WorkItemNameArea";
             internal const string WorkItemNameIdeaPlacement = "WorkItemNameIdeaPlacement";
             internal const string WorkItemNameIdeaSearch = "WorkItemNameIdeaSearch";
