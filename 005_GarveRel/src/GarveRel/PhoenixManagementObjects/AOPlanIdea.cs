@@ -230,7 +230,7 @@ namespace GarveRel.PhoenixManagementObjects
         }
 
         /// <summary>
-        /// A weekly budget type yields an empty string, because only NotLimited and Daily have
+        /// A weekly budget type yields an empty string, because only Unlimited and Daily have
         /// text.
         /// </summary>
         private string GetBudgetDisplayText(AOIdeaItemBase item)

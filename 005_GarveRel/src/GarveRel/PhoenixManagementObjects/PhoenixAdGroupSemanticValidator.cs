@@ -23,8 +23,7 @@ namespace GarveRel.PhoenixManagementObjects
 
             // Validation fails only when both the local and server deleted flags are set; one flag
             // alone still passes.
-            if ((order.LocalStatus & (SEMObjectStatus.Deleted | SEMObjectStatus.Deleted)) ==
-                (SEMObjectStatus.Deleted | SEMObjectStatus.Deleted))
+            if (order.LocalStatus == SEMObjectStatus.Deleted && order.IsServerDeleted)
             {
                 return false;
             }

@@ -231,7 +231,7 @@ namespace GarveRel.PhoenixManagementObjects
         {
             get
             {
-                // A monitor with no linked item reports an invalid filter instead of throwing.
+                // A monitor with no linked item reports no filter (Nothing) instead of throwing.
                 if (monitorObject == null) { return DownloadRecentUpdatesFilter.Nothing; }
                 return monitorObject.DownloadRecentFilter;
             }

@@ -533,7 +533,7 @@ namespace GarveRel.PhoenixManagementObjects
         [XmlIgnore]
         public double LogicMobilePriceRatio
         {
-            // The mobile price ratio applies only when the device setting is PCOrMobile. Otherwise
+            // The mobile price ratio applies only when the device setting is All (PC and mobile). Otherwise
             // -1.0 is returned as a marker. For example, with device Mobile and ratio 1.5 the
             // result is -1.0.
             get => Device == DeviceStatus.All ? MobilePriceRatio : -1.0;

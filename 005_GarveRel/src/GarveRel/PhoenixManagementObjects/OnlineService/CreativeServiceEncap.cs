@@ -459,7 +459,7 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
         }
 
         /// <summary>
-        /// Asks status only for items whose LocalStatus is not None, in batches of 20000; the
+        /// Asks status only for items whose LocalStatus is not Original, in batches of 20000; the
         /// result maps creative id to status text.
         /// </summary>
         public Dictionary<long, string> GetObjectsStatus(List<SEMObjectBase> allAds)

@@ -375,7 +375,7 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
         public Dictionary<long, string> GetObjectsStatus(List<SEMObjectBase> allKeywords)
         {
             Dictionary<long, string> objectIdStatus = new Dictionary<long, string>();
-            // Keywords whose local status is Unreviewded are left out of both the status and
+            // Keywords whose local status is New (not created, so not reviewed) are left out of both the status and
             // quality queries, so they never appear in the returned map.
             List<SEMObjectBase> objsExceptUnReviewded = allKeywords.Where(item => !(item.LocalStatus == SEMObjectStatus.New)).ToList();
             if (objsExceptUnReviewded != null && objsExceptUnReviewded.Count() != 0)
