@@ -34,7 +34,7 @@ namespace GarveRel.PhoenixManagementObjects
         public Dictionary<long, SEMObjectBase> DeletedSublinkAds { get; set; }
 
         /// <summary>
-        /// Counts only Create and Update entries. Each Need check guards against a null map before
+        /// Counts only New and Modified entries. Each Need check guards against a null map before
         /// Values is read. Other statuses never add to the count.
         /// </summary>
         public int GetChangeItemsCount()
@@ -82,7 +82,7 @@ namespace GarveRel.PhoenixManagementObjects
         }
 
         /// <summary>
-        /// True only when the map holds at least one Create or Update. A map holding only other
+        /// True only when the map holds at least one New or Modified. A map holding only other
         /// statuses needs no server data.
         /// </summary>
         public bool NeedServerCampaignsData()
