@@ -1,9 +1,15 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading.Tasks;
 using GarveRel.PhoenixManagementObjects;
 using GarveRel.PhoenixManagementObjects.MaterialStatus;
 using GarveRel.SEMObjects;
+using com.phoenix.v2;
 using Xunit;
 
 namespace GarveRel.Tests
@@ -101,6 +107,21 @@ namespace GarveRel.Tests
             Assert.Equal(expected, result == null);
         }
 
+        [Theory]
+        [InlineData(1, 49.0, false)]       // daily: 50 to 300000
+        [InlineData(1, 300000.0, true)]
+        [InlineData(1, 300001.0, false)]
+        [InlineData(2, 300.0, false)]      // weekly: 388 to 2100000
+        [InlineData(2, 2100000.0, true)]
+        [InlineData(0, 10.0, true)]        // no limit: not checked
+        public void AccountValidator_ChecksBudgetForItsBudgetType(int budgetType, double budget, bool expected)
+        {
+            var account = new PhoenixAccount(1) { Budget = budget, BudgetType = budgetType };
+            IEnumerable<SEMObjectValidationResult> result;
+
+            Assert.Equal(expected, new PhoenixAccountSyntaxValidator().TryValidate(account, "Budget", budget, out result));
+        }
+
         [Fact]
         public void BudgetOfflineTimes_CountOnlyBudgetOfflinesOutsideMidnight()
         {
@@ -178,6 +199,101 @@ namespace GarveRel.Tests
             Assert.NotNull(service);
             Assert.False(service is PhoenixOnlineService);
             Assert.Same(service, PhoenixServiceProxy.OnlineService);
+        }
+        /// <summary>
+        /// A local stand-in of the API server: answers the server-time URL with a time and each
+        /// SOAP call with the given reply, and keeps what it was sent.
+        /// </summary>
+        private sealed class LocalApi : IDisposable
+        {
+            private readonly HttpListener listener = new HttpListener();
+            public readonly List<string> Paths = new List<string>();
+            public string SoapAction, Body;
+
+            public LocalApi(string soapReply)
+            {
+                var probe = new TcpListener(IPAddress.Loopback, 0);
+                probe.Start();
+                int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+                probe.Stop();
+                Host = "http://127.0.0.1:" + port + "/sem/v2";
+                listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+                listener.Start();
+                Task.Run(() =>
+                {
+                    while (listener.IsListening)
+                    {
+                        HttpListenerContext context;
+                        try { context = listener.GetContext(); } catch { return; }
+                        lock (Paths) Paths.Add(context.Request.Url.AbsolutePath);
+                        string reply = "1400000000000";
+                        if (context.Request.HttpMethod == "POST")
+                        {
+                            SoapAction = context.Request.Headers["SOAPAction"];
+                            using (var reader = new StreamReader(context.Request.InputStream)) Body = reader.ReadToEnd();
+                            reply = soapReply;
+                            context.Response.ContentType = "text/xml; charset=utf-8";
+                        }
+                        byte[] bytes = Encoding.UTF8.GetBytes(reply);
+                        context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+                        context.Response.Close();
+                    }
+                });
+            }
+
+            public string Host { get; private set; }
+
+            public void Dispose() { listener.Close(); }
+        }
+
+        private static string ReportIdReply(string resHeader)
+        {
+            return "<soap:Envelope xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\"><soap:Header>" +
+                   "<ResHeader xmlns=\"http://api.baidu.com/sem/common/v2\">" + resHeader + "</ResHeader></soap:Header><soap:Body>" +
+                   "<getProfessionalReportIdResponse xmlns=\"https://api.baidu.com/sem/sms/v2\"><reportId xmlns=\"\">r-42</reportId>" +
+                   "</getProfessionalReportIdResponse></soap:Body></soap:Envelope>";
+        }
+
+        private static string RequestReport(LocalApi api)
+        {
+            PhoenixSandBoxSwitcher.ServiceHost = api.Host;
+            var service = new ReportService { AuthHeaderValue = new AuthHeader { username = "shop-user", password = "secret", token = "raw-token" } };
+            return service.getProfessionalReportId(new ReportRequestType
+            {
+                reportType = 14, startDate = new DateTime(2013, 5, 1), endDate = new DateTime(2013, 5, 7),
+                platformSpecified = true, platform = 1, levelOfDetailsSpecified = true, levelOfDetails = 11,
+                performanceData = new[] { "click", "cost" }
+            });
+        }
+
+        [Fact]
+        public void ReportService_SendsTheAuthHeaderAndRequestToTheServiceUrl()
+        {
+            using (var api = new LocalApi(ReportIdReply("<desc>success</desc><oprs>1</oprs>")))
+            {
+                Assert.Equal("r-42", RequestReport(api));
+
+                Assert.Contains("/sem/v2/ReportService", api.Paths);
+                Assert.Equal("\"https://api.baidu.com/sem/sms/v2/ReportService/getProfessionalReportId\"", api.SoapAction);
+                Assert.Contains("<username>shop-user</username>", api.Body);
+                Assert.DoesNotContain("raw-token", api.Body);        // the token goes out encrypted
+                Assert.Contains("<reportType>14</reportType>", api.Body);
+                Assert.Contains("<levelOfDetails>11</levelOfDetails>", api.Body);
+                Assert.Contains("<performanceData>cost</performanceData>", api.Body);
+            }
+        }
+
+        [Fact]
+        public void ReportService_TokenFailureInTheReplyRaisesTheTokenError()
+        {
+            using (var api = new LocalApi(ReportIdReply("<desc>failure</desc><failures><code>8415</code><message>token</message></failures><oprs>0</oprs>")))
+            {
+                // The shape CommonUtil's retry loops match to resync the clock: an
+                // ApplicationException whose inner exception carries the token error text.
+                var error = Assert.Throws<System.Reflection.TargetInvocationException>(() => RequestReport(api));
+                Assert.IsAssignableFrom<ApplicationException>(error);
+                Assert.Equal(GarveRel.PhoenixManagementObjects.OnlineService.ErrorUtil.GetErrorMessage(8415, string.Empty), error.InnerException.Message);
+            }
         }
     }
 }
