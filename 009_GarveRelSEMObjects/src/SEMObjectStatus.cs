@@ -1,7 +1,7 @@
 namespace GarveRel.SEMObjects
 {
     /// <summary>
-    /// Stored in one byte. Unknown is 9, which leaves a gap after Deleted.
+    /// Stored in one byte. Unknown is 9, which leaves a gap after Submitted.
     /// </summary>
     public enum SEMObjectStatus : byte
     {
