@@ -192,13 +192,20 @@ namespace GarveRel.Tests
         }
 
         [Fact]
-        public void ServiceProxy_HandsOutTheInterceptedOnlineService()
+        public void ServiceProxy_TimesEachCallOfTheOnlineService()
         {
             ISEMOnlineService service = PhoenixServiceProxy.OnlineService;
+            string watchFile = Path.Combine(GarveRel.LocationManagement.LocationUtils.GetGenaralUserFolder("ServiceWatch"),
+                DateTime.Today.ToString("yyyy-MM-dd") + ".txt");
+            int linesBefore = File.Exists(watchFile) ? File.ReadAllLines(watchFile).Length : 0;
 
-            Assert.NotNull(service);
-            Assert.False(service is PhoenixOnlineService);
+            service.ResetCancel();
+
+            Assert.False(service is PhoenixOnlineService);     // an interface proxy, the [WatchHandler] around each call
             Assert.Same(service, PhoenixServiceProxy.OnlineService);
+            string[] lines = File.ReadAllLines(watchFile);
+            Assert.Equal(linesBefore + 1, lines.Length);
+            Assert.Contains("\tResetCancel\t", lines.Last());
         }
         /// <summary>
         /// A local stand-in of the API server: answers the server-time URL with a time and each
