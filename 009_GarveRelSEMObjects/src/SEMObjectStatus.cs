@@ -1,7 +1,7 @@
 namespace GarveRel.SEMObjects
 {
     /// <summary>
-    /// Stored in one byte. Unknown is 9, which leaves a gap after Deleted.
+    /// Stored in one byte. Unknown is 9, which leaves a gap after Submitted.
     /// </summary>
     public enum SEMObjectStatus : byte
     {
@@ -9,6 +9,10 @@ namespace GarveRel.SEMObjects
         New = 0x01,
         Changed = 0x02,
         Deleted = 0x03,
+        /// <summary>
+        /// Handed to a status setter to mean "sent to the server"; it is not kept as a local status.
+        /// </summary>
+        Submitted = 0x04,
         Unknown = 0x09,
         // Names the object-management code gives the same states.
         /// <summary>In step with the server: nothing to upload.</summary>
