@@ -132,7 +132,7 @@ namespace GarveRel.Search.AdManagement.SecurityManager
         private static string _imgtype = "";
         private static string _imgdata = "";
         private static VerificationCodeDialog CodeVerifyDialog = null;
-        private static List<Question> _questions = null;
+        private static List<VerifyQuestion> _questions = null;
         private static LoginState _loginState = LoginState.Succeed;
         private static UserLoginDialog userLoginDialog = null;
         private static bool isAdd = false;

@@ -14,7 +14,7 @@ namespace GarveRel.Search.AdManagement.SecurityManager
 		public delegate VerifyResult VerifyAction(string answer, int qid, out int errTimes, out string errMsg);
 
 		public VerifyQuestionDialog.VerifyAction VerifyAnswer;
-		private List<Question> verifyQuestions;
+		private List<VerifyQuestion> verifyQuestions;
 		private System.ComponentModel.IContainer components;
 		private Label labelPrompt;
 		private Label label1;
@@ -26,7 +26,7 @@ namespace GarveRel.Search.AdManagement.SecurityManager
 		private Panel panelPrompt;
 		private Panel panel3;
 
-		public VerifyQuestionDialog(List<Question> questions, VerifyQuestionDialog.VerifyAction verifyAction)
+		public VerifyQuestionDialog(List<VerifyQuestion> questions, VerifyQuestionDialog.VerifyAction verifyAction)
 		{
 			InitializeComponent();
 			Text = SR.Security_PP_Caption;
@@ -39,7 +39,7 @@ namespace GarveRel.Search.AdManagement.SecurityManager
 			{
 				foreach (var item in questions)
 				{
-					comboBoxQuestions.Items.Add(item.content);
+					comboBoxQuestions.Items.Add(item.questionstr);
 				}
 				if (questions.Count != 0)
 				{

@@ -9,10 +9,10 @@ using GarveRel.Search.Presentation.Ribbon;
 using GarveRel.Search.AdManagement.DataAnalysis.TwoDimension.Partition;
 using GarveRel.Search.AdManagement.Controls.Common;
 
-using AnalysisType = GarveRel.Search.AdManagement.DataAnalysis.Definition.AnalysisType;
-using IndicatorType = GarveRel.Search.AdManagement.DataAnalysis.Definition.IndicatorType;
-using IndicatorPair = GarveRel.Search.AdManagement.DataAnalysis.Definition.IndicatorPair;
-using AnalysisDefinition = GarveRel.Search.AdManagement.DataAnalysis.Definition.AnalysisDefinition;
+using AnalysisType = GarveRel.Search.AdManagement.DataAnalysis.AnalysisType;
+using IndicatorType = GarveRel.Search.AdManagement.DataAnalysis.IndicatorType;
+using IndicatorPair = GarveRel.Search.AdManagement.DataAnalysis.IndicatorPair;
+using AnalysisDefinition = GarveRel.Search.AdManagement.DataAnalysis.AnalysisDefinition;
 using GarveRel.Shared.CultureChanger;
 
 namespace GarveRel.Search.AdManagement.DataAnalysis.TwoDimension

@@ -1,6 +1,5 @@
 using System.Drawing.Drawing2D;
 using GarveRel.Search.Presentation;
-using GarveRel.Search.Presentation.Resources;
 
 namespace GarveRel.Search.AdManagement.EditorChart.ChartUtils
 {
