@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using GarveRel.PluginManagement;
+using GarveRel.PluginInterface;
 using GarveRel.Search.AdManagement.Plugin.controls;
 using GarveRel.Search.Presentation.Controls;
 using GarveRel.Shared;
@@ -142,12 +143,12 @@ namespace GarveRel.Search.AdManagement.Plugin
             // Disable changes nothing but still triggers a reload.
             switch (pluginInfos[e.RowId].State)
             {
-                case PluginState.Enable:
+                case PluginState.Enabled:
                     {
                         PluginManager.Instance.DisablePlugin(pluginInfos[e.RowId].Id);
                         break;
                     }
-                case PluginState.Disable:
+                case PluginState.Disabled:
                     {
                         PluginManager.Instance.EnablePlugin(pluginInfos[e.RowId].Id);
                         break;
@@ -220,11 +221,11 @@ namespace GarveRel.Search.AdManagement.Plugin
         /// <param name="p2"></param>
         private int comparerPluginInfo(PluginInfo p1, PluginInfo p2)
         {
-            if (p1.State == PluginState.Enable && p2.State == PluginState.Disable)
+            if (p1.State == PluginState.Enabled && p2.State == PluginState.Disabled)
             {
                 return -1;
             }
-            else if (p1.State == PluginState.Disable && p2.State == PluginState.Enable)
+            else if (p1.State == PluginState.Disabled && p2.State == PluginState.Enabled)
             {
                 return 1;
             }

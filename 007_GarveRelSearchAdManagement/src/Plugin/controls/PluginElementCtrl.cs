@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using GarveRel.PluginManagement;
+using GarveRel.PluginInterface;
 using System.Text;
 
 namespace GarveRel.Search.AdManagement.Plugin.controls
@@ -187,7 +188,7 @@ namespace GarveRel.Search.AdManagement.Plugin.controls
             stateLabel.Text = getStateTextByState();
             icon.Image = getIconByState();
             // The button shows the opposite action: Disable while enabled, Enable otherwise.
-            opBtn.Text = (plgState == PluginState.ENABLE) ? SR.Disable : SR.Enable;
+            opBtn.Text = (plgState == PluginState.Enabled) ? SR.Disable : SR.Enable;
         }
         #endregion PluginStateChanged
 
@@ -273,9 +274,9 @@ namespace GarveRel.Search.AdManagement.Plugin.controls
         {
             switch (plgState)
             {
-                case PluginState.ENABLE:
+                case PluginState.Enabled:
                     return ColorTranslator.FromHtml("#333333");
-                case PluginState.DISABLE:
+                case PluginState.Disabled:
                     return ColorTranslator.FromHtml("#999999");
                 default:
                     return Color.Black;
@@ -308,9 +309,9 @@ namespace GarveRel.Search.AdManagement.Plugin.controls
             // A state other than ENABLE or DISABLE shows no icon.
             switch (plgState)
             {
-                case PluginState.ENABLE:
+                case PluginState.Enabled:
                     return image;
-                case PluginState.DISABLE:
+                case PluginState.Disabled:
                     return grayImage;
                 default:
                     return null;
