@@ -498,7 +498,7 @@ namespace GarveRel.Search.AdManagement.AO
 
             EosUSerType usertype = (EosUSerType)(Wizard.Inputs as Hashtable)["EOSUserType"];
             // A failed earlier lookup is retried here and the result cached in the wizard inputs.
-            if (usertype == EosUSerType.Failure)
+            if (usertype == EosUSerType.Unknown)
             {
                 //请求用户类型
                 usertype = GetUserType();
@@ -520,7 +520,7 @@ namespace GarveRel.Search.AdManagement.AO
             //用户类型及相关关键词
             EosUSerType usertype = (EosUSerType)(Wizard.Inputs as Hashtable)["EOSUserType"];
             List<string> relatedkeywords = (Wizard.Inputs as Hashtable)["EOSRelatedKeywords"] as List<string>;
-            if (usertype == EosUSerType.Failure)
+            if (usertype == EosUSerType.Unknown)
             {
                 //请求用户类型
                 usertype = GetUserType();
@@ -554,7 +554,7 @@ namespace GarveRel.Search.AdManagement.AO
                 return usertype.UserType;
             }
 
-            return EosUSerType.Failure;
+            return EosUSerType.Unknown;
         }
 
         /// <summary>

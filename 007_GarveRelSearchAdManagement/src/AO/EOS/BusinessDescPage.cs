@@ -109,7 +109,7 @@ namespace GarveRel.Search.AdManagement.AO.EOS
 
             // The cast needs "EOSUserType" to be present and hold an EosUSerType. The lookup runs
             // only while the type is still Undefined.
-            if ((EosUSerType)this.Wizard.Inputs["EOSUserType"] == EosUSerType.Undefined)
+            if ((EosUSerType)this.Wizard.Inputs["EOSUserType"] == EosUSerType.Unknown)
             this.Wizard.Inputs["EOSUserType"] = this.GetUserType();
         }
 
@@ -152,7 +152,7 @@ namespace GarveRel.Search.AdManagement.AO.EOS
             
             if (result != null && result.Status == (EosResStatus)EosError.SUCCESS)
                 return result.UserType;
-            return EosUSerType.Undefined;
+            return EosUSerType.Unknown;
         }
         List<string> GetLandPageWords()
         {
