@@ -367,8 +367,8 @@ namespace GarveRel.Search.AdManagement.DataAnalysis
             BubbleWindow bubble = new BubbleWindow();
             bubble.Owner = MainWindowEventUtils.MainWindow;
             bubble.SetChild(new SelectDateRangeBubbleInfoControl());
-            bubble.BubbleSite = BubbleSiteStyle.BubbleRight;
-            bubble.AnchorStyle = BubbleAnchorStyle.VCenter;
+            bubble.BubbleSite = BubbleSiteStyle.Right;
+            bubble.AnchorStyle = BubbleAnchorStyle.Center;
 
             bubble.AdjustBubble();
             return bubble;
