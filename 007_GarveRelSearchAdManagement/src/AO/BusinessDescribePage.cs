@@ -10,7 +10,6 @@ using GarveRel.PhoenixManagementObjects.AO.Online;
 using GarveRel.PhoenixManagementObjects.Design.AO;
 using GarveRel.Search.AdManagement.Import.Wizard;
 using GarveRel.Search.Presentation.Controls;
-using GarveRel.PhoenixManagementObjects.Facade;
 using GarveRel.SEMObjectManagement.AO;
 using GarveRel.SEMObjectManagement;
 using GarveRel.Shared;

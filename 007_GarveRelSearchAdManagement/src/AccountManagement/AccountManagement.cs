@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using System.IO;
 using System.Management;
 
-using GarveRel.Algorithms;
 using GarveRel.DataAccess;
 using GarveRel.LocationManagement;
 using GarveRel.OptionConfig;
@@ -20,12 +19,8 @@ using GarveRel.Search.AdManagement.Export;
 using GarveRel.Search.AdManagement.Performance;
 using GarveRel.Search.Presentation;
 using GarveRel.Search.Presentation.Controls;
-using GarveRel.Search.SEMObjects.Design;
 using GarveRel.Shared;
-using GarveRel.Shared.Platform.UIInterface;
 using GarveRel.Beidou;
-using GarveRel.Search.Service;
-using GarveRel.Search.AdManagement.Web.Monitor;
 
 namespace GarveRel.Search.AdManagement.AccountManagement
 {

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using GarveRel.Search.Presentation.Controls;
-using GarveRel.Search.AdManagement.Common;
 
 namespace GarveRel.Search.AdManagement.AccountManagement
 {

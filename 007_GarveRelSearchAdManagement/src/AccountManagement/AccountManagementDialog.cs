@@ -17,7 +17,6 @@ using GarveRel.Shared.ConfigManage;
 using GarveRel.OptionConfig;
 using GarveRel.SEMObjects.Design;
 using GarveRel.SEMObjectManagement;
-using GarveRel.SEMObjects.Expression;
 using GarveRel.SEMObjectManagement.AO;
 using GarveRel.Search.AdManagement.Filter;
 using GarveRel.SEMObjectManagement.Dashboard;
@@ -27,7 +26,6 @@ using GarveRel.Search.AdManagement;
 using GarveRel.PhoenixManagementObjects.Design.Dashboard;
 using GarveRel.PhoenixManagementObjects.Design.Dashboard.Rank;
 using System.Threading;
-using GarveRel.Search.AdManagement.Common;
 using GarveRel.Search.AdManagement.SearchTermReport;
 
 namespace GarveRel.Search.AdManagement.AccountManagement

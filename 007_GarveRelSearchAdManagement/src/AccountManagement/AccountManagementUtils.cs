@@ -3,32 +3,18 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using System.ComponentModel;
-using GarveRel.UICommon;
 using System.Diagnostics;
 using GarveRel.SEMObjects;
 using GarveRel.SEMObjectManagement;
 using GarveRel.SEMObjectManagement.Beidou;
 using GarveRel.SEMObjectManagement.AO;
 using GarveRel.SEMObjectManagement.Dashboard;
-using Baidu.Common.Utils;
-using GarveRel.Infra.Util;
-using Baidu.Data.BasicModels;
-using Baidu.Data.AccountDownloadManager;
-using Baidu.Data.MappingRelation;
-using Baidu.Data.AccountManagement;
-using Baidu.Data.OfflineResourceLibrary;
-using Baidu.Common;
 using GarveRel.SEMObjects.Design;
-using GarveRel.SEMObjectManagement.ReportFacade;
-using Baidu.Data.IdeaRecommendation;
-using Baidu.Data.IdeaRecommendation.Validation;
+using static GarveRel.SEMObjectManagement.ReportFacade;
 using GarveRel.Beidou.Performance;
-using Baidu.Data;
 using GarveRel.Search.AdManagement.AccountManagement;
 using GarveRel.Search.AdManagement.SearchTermReport;
-using GarveRel.Search.AdManagement.QuickSearch.SASpider.Components.AOStructure;
 using GarveRel.Search.AdManagement.Performance;
-using Baidu.Data.Adao;
 
 namespace GarveRel.Search.AdManagement.AccountManagement 
 {

@@ -3,11 +3,9 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using GarveRel.SEMObjectManagement;
 using GarveRel.SEMObjects;
-using GarveRel.Search.AdManagement.Presentation;
 using GarveRel.SEMObjects.Design;
 using GarveRel.Search.AdManagement.Controls.Common;
 using System.Drawing;
-using GarveRel.Search.AdManagement.Controls.Common.TreeViewSearch;
 using GarveRel.Search.AdManagement.Filter;
 using GarveRel.Shared.CultureChanger;
 

@@ -6,12 +6,11 @@ namespace GarveRel.Search.AdManagement.Beidou
     using GarveRel.SEMObjectManagement;
     using GarveRel.SEMObjects;
     using GarveRel.Search.AdManagement;
-    using GarveRel.Search.AdManagement.Controls.Dialogs;
     using GarveRel.SEMObjects.Design;
     using GarveRel.Search.Presentation;
     using GarveRel.Shared;
     using GarveRel.Shared.ProgressTask;
-    using GarveRel.Shared.TaskRunner;
+    using static GarveRel.Shared.TaskRunner;
     using System;
     using System.Collections.Generic;
     using System.IO;

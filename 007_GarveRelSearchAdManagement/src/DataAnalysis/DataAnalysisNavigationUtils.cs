@@ -1,4 +1,3 @@
-using GarveRel.HelperMethod.Localization;
 using GarveRel.SEMObjects;
 using GarveRel.SEMObjects.Design;
 using System;

@@ -1,10 +1,7 @@
-using GarveRel.HelperMethod;
-using GarveRel.HelperMethod.Localization;
 using GarveRel.OptionConfig;
 using GarveRel.PhoenixManagementObjects;
 using GarveRel.PluginManagement;
 using GarveRel.Search.AdManagement.Controls.Common;
-using GarveRel.Search.AdManagement.DataAnalysis.LeftTree;
 using GarveRel.Search.AdManagement.DataAnalysis.ReportControl;
 using GarveRel.Search.AdManagement.DataAnalysis.TwoDimension;
 using GarveRel.Search.AdManagement.Performance;

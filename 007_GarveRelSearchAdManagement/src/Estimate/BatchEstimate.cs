@@ -9,7 +9,7 @@ namespace GarveRel.Search.AdManagement.Estimate
     using GarveRel.SEMObjects;
     using GarveRel.SEMObjects.Design;
     using GarveRel.Shared;
-    using GarveRel.Shared.TaskRunner;
+    using static GarveRel.Shared.TaskRunner;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;

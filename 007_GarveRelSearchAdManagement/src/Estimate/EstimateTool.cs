@@ -20,7 +20,7 @@ using GarveRel.SEMObjects;
 using GarveRel.SEMObjects.Design;
 using GarveRel.Shared;
 using GarveRel.Shared.CultureChanger;
-using GarveRel.Shared.TaskRunner;
+using static GarveRel.Shared.TaskRunner;
 using System.Linq;
 
 namespace GarveRel.Search.AdManagement.Estimate

@@ -15,7 +15,7 @@ using GarveRel.Search.AdManagement.KR.KRG;
 using GarveRel.Search.Presentation.Controls;
 using GarveRel.Shared;
 using GarveRel.Shared.CultureChanger;
-using GarveRel.Shared.TaskRunner;
+using static GarveRel.Shared.TaskRunner;
 using GarveRel.Shared.TraceManage;
 using KeywordTypeMatchType = com.phoenix.v2.KeywordTypeMatchType;
 using MatchType = GarveRel.PhoenixManagementObjects.KR.MatchType;

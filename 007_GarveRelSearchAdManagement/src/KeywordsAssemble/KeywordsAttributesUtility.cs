@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using GarveRel.SEMObjectManagement;
 using GarveRel.SEMObjects;
 using GarveRel.Shared;
-using GarveRel.PhoenixManagementObjects.PhoenixOnlineService;
+using static GarveRel.PhoenixManagementObjects.PhoenixOnlineService;
 using GarveRel.PhoenixManagementObjects.KT;
 
 namespace GarveRel.Search.AdManagement.KeywordsAssemble

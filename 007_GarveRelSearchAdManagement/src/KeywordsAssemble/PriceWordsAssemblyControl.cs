@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using GarveRel.Search.Presentation.EditorControl;
 using GarveRel.Search.AdManagement.Properties;
-using GarveRel.SEMObjectManagement.Object;
 
 namespace GarveRel.Search.AdManagement.KeywordsAssemble
 {

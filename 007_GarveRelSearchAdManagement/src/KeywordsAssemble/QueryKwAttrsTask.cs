@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using GarveRel.SEMObjects;
 using GarveRel.Shared;
-using GarveRel.PhoenixManagementObjects.PhoenixOnlineService;
+using static GarveRel.PhoenixManagementObjects.PhoenixOnlineService;
 using GarveRel.PhoenixManagementObjects.KT;
 
 namespace GarveRel.Search.AdManagement.KeywordsAssemble

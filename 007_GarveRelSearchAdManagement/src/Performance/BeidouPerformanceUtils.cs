@@ -10,7 +10,6 @@ using GarveRel.SEMObjects;
 using GarveRel.SEMObjects.Design;
 
 using GarveRel.Search.Presentation;
-using GarveRel.SEMObjects.JsonData;
 using GarveRel.Beidou;
 using GarveRel.Search.AdManagement.Export;
 using GarveRel.Search.Presentation.Controls;

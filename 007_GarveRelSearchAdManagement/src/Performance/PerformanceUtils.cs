@@ -3,8 +3,6 @@ using GarveRel.SEMObjectManagement;
 using GarveRel.SEMObjects.Design;
 using GarveRel.SEMObjects.Design.Performance;
 using GarveRel.Search.Presentation;
-using GarveRel.Search.Presentation.Misc;
-using GarveRel.Shared.SageLogger;
 using System;
 using System.Windows.Forms;
 using GarveRel.SEMObjects;

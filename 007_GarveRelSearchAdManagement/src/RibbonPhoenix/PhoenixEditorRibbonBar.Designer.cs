@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using GarveRel.SEMObjectManagement.AO;
 using GarveRel.SEMObjects;
 using GarveRel.SEMObjects.Design;
-using GarveRel.Search.AdManagement.AccountManagementUtils;
 using GarveRel.Search.AdManagement.Properties;
 using GarveRel.Search.Presentation;
 using GarveRel.Search.Presentation.Ribbon;

@@ -4,19 +4,11 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 
-using GarveRel.PhoenixManagementObjects.Design.CN;
 using GarveRel.PhoenixManagementObjects.Design.KR;
 using GarveRel.SEMObjects;
 using GarveRel.PhoenixManagementObjects;
-using GarveRel.Search.AdManagement.Parents;
-using GarveRel.Search.AdManagement.SettingDialogs;
-using GarveRel.Search.Presentation.AdditionalObjects;
 using GarveRel.Search.Presentation.Controls;
-using GarveRel.Search.Presentation.Design.SettingObjects;
-using GarveRel.Search.Presentation.Design.Themes;
 using GarveRel.Search.Presentation;
-using GarveRel.Search.Presentation.Constants;
-using GarveRel.Utility;
 
 namespace GarveRel.Search.AdManagement.SearchTermReport
 {

@@ -4,7 +4,6 @@ using GarveRel.PluginManagement;
 using GarveRel.Search.AdManagement.Properties;
 using GarveRel.SEMObjectManagement;
 using GarveRel.SEMObjects;
-using GarveRel.SEMObjects.Data;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -7,7 +7,6 @@ using GarveRel.SEMObjects.Design.EditorGridView.EditorGridView;
 using System.Drawing;
 using System.ComponentModel;
 using GarveRel.PhoenixManagementObjects;
-using GarveRel.PhoenixManagementObjects.Design.Utils;
 using GarveRel.Shared;
 
 namespace GarveRel.Search.AdManagement.SearchTermReport

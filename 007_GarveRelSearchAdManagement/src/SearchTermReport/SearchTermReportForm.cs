@@ -7,7 +7,6 @@ using System.IO;
 using System.Text;
 using System.Linq;
 
-using GarveRel.Algorithms;
 using GarveRel.PhoenixManagementObjects;
 using GarveRel.PhoenixManagementObjects.Design.KR;
 using GarveRel.OptionConfig;
@@ -17,9 +16,8 @@ using GarveRel.SEMObjectManagement.SearchTermReport;
 using GarveRel.Search.AdManagement.Export;
 using GarveRel.Search.Presentation.Controls;
 using GarveRel.Shared;
-using GarveRel.Shared.CommandManagement;
 using GarveRel.Shared.CultureChanger;
-using GarveRel.Shared.TaskRunner;
+using static GarveRel.Shared.TaskRunner;
 using GarveRel.Shared.TraceManage;
 
 using com.phoenix.v2;

@@ -1,6 +1,5 @@
 namespace GarveRel.Search.AdManagement.SearchTermReport
 {
-    using GarveRel.Algorithms;
     using GarveRel.Search.AdManagement.Properties;
     using GarveRel.Search.Presentation.EditorControl;
     using GarveRel.SEMObjectManagement;

@@ -1,4 +1,4 @@
-using GarveRel.PhoenixManagementObjects.PhoenixOnlineService;
+using static GarveRel.PhoenixManagementObjects.PhoenixOnlineService;
 using GarveRel.Search.Presentation.Controls;
 using GarveRel.SEMObjects.Design;
 using GarveRel.Shared.CultureChanger;

@@ -1,9 +1,6 @@
 using System.Drawing;
 using System.Windows.Forms;
-using GarveRel.OptionConfig.Data;
-using GarveRel.OptionConfig.Manager;
 using GarveRel.Search.Presentation.Controls;
-using GarveRel.Shared.OptionConfig.Data;
 
 namespace GarveRel.Search.AdManagement.Setting
 {

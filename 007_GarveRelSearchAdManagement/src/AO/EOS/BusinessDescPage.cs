@@ -9,8 +9,6 @@ using GarveRel.PhoenixManagementObjects;
 using GarveRel.PhoenixManagementObjects.Design;
 using GarveRel.Search.AdManagement.AO;
 using GarveRel.PhoenixManagementObjects.Design.AO;
-using GarveRel.PhoenixManagementObjects.Design.AO.EOS;
-using GarveRel.PhoenixManagementObjects.Design.AO.EOS.Business;
 using GarveRel.PhoenixManagementObjects.AO.EOS;
 using GarveRel.Search.Presentation.Controls;
 using GarveRel.Shared;

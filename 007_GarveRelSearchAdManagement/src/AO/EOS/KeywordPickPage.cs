@@ -8,22 +8,14 @@ using GarveRel.Shared;
 using GarveRel.SEMObjects;
 using GarveRel.SEMObjects.Design;
 using GarveRel.SEMObjectManagement;
-using GarveRel.Algorithms;
 using GarveRel.OptionConfig;
-using GarveRel.OptionConfig.BCT;
 using GarveRel.Search.Presentation;
 using GarveRel.Search.Presentation.Controls;
 
 using GarveRel.PhoenixManagementObjects;
 using GarveRel.PhoenixManagementObjects.Design;
 using GarveRel.PhoenixManagementObjects.Design.AO;
-using GarveRel.PhoenixManagementObjects.Design.AO.EOS;
-using GarveRel.PhoenixManagementObjects.Design.AO.EOS.Adgroup;
-using GarveRel.PhoenixManagementObjects.Design.AO.EOS.Keyword;
 using GarveRel.PhoenixManagementObjects.Design.KR;
-using GarveRel.PhoenixManagementObjects.Design.Planner;
-using GarveRel.PhoenixManagementObjects.Design.Planner.KeywordTool;
-using Sage.GuiFramework.UI.Skins;
 
 namespace GarveRel.Search.AdManagement.AO.EOS
 {

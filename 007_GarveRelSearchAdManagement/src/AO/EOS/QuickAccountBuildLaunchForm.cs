@@ -4,10 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using GarveRel.Search.Presentation.Controls;
-using Sage.GuiFramework.UI.Controls;
-using Sage.GuiFramework.UI.Skins;
 
-using GarveRel.PhoenixManagementObjects.Design.AO.EOS;
 using GarveRel.PhoenixManagementObjects.Design.AO;
 
 namespace GarveRel.Search.AdManagement.AO.EOS

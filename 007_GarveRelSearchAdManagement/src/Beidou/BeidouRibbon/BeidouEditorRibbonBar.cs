@@ -1,5 +1,4 @@
 using GarveRel.SEMObjects.Design;
-using GarveRel.SEMObjects.Design.Service;
 using GarveRel.Search.Presentation.Ribbon;
 using GarveRel.Shared.CultureChanger;
 using GarveRel.Shared.MenuManage;

@@ -5,10 +5,7 @@ using System.Linq;
 using GarveRel.Search.Presentation.Controls;
 using GarveRel.Search.AdManagement.Controls.Common;
 using GarveRel.Search.AdManagement.Performance;
-using GarveRel.Search.AdManagement.ProductReports;
 using GarveRel.Search.Presentation.EditorControl;
-using GarveRel.SEMObjects.Logger;
-using GarveRel.PluginInterface.Shared;
 using GarveRel.PhoenixManagementObjects;
 
 namespace GarveRel.Search.AdManagement.DataAnalysis.ReportControl

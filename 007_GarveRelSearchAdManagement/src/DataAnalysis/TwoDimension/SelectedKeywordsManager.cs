@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using GarveRel.SEMObjects;
-using GarveRel.Search.Presentation.Controls.DataAnalysis;
 using GarveRel.Search.Presentation.EditorControl;
 
 namespace GarveRel.Search.AdManagement.DataAnalysis.TwoDimension

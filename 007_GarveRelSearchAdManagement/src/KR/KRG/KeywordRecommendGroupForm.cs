@@ -21,7 +21,7 @@ using GarveRel.Search.Presentation;
 using GarveRel.Search.Presentation.Controls;
 using GarveRel.Shared;
 using GarveRel.Shared.CultureChanger;
-using GarveRel.Shared.TaskRunner;
+using static GarveRel.Shared.TaskRunner;
 using GarveRel.Shared.TraceManage;
 using com.phoenix.v2;
 using TraceToolStripMenuItem = GarveRel.Shared.TraceControl.TraceToolStripMenuItem;
