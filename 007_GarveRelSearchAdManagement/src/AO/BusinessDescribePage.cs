@@ -7,6 +7,7 @@ using System.Linq;
 using System.Windows.Forms;
 using GarveRel.PhoenixManagementObjects;
 using GarveRel.PhoenixManagementObjects.AO.Online;
+using EosSecondTrade = GarveRel.PhoenixManagementObjects.EosSecondTrade;
 using GarveRel.PhoenixManagementObjects.Design.AO;
 using GarveRel.Search.AdManagement.Import.Wizard;
 using GarveRel.Search.Presentation.Controls;

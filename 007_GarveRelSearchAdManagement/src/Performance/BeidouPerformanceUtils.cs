@@ -67,7 +67,7 @@ namespace GarveRel.Search.AdManagement.Performance
         /// Maps the current parent level to the level below it: a campaign parent reports per unit,
         /// a unit parent per keyword, anything else per campaign.
         /// </summary>
-        private static Beidou.BeidouStatRange GetStateRange(SEMObjectDetailType type)
+        private static GarveRel.Beidou.BeidouStatRange GetStateRange(SEMObjectDetailType type)
         {
             switch (type)
             {
@@ -135,7 +135,7 @@ namespace GarveRel.Search.AdManagement.Performance
         }
 
 
-        public static Beidou.Performance.BeidouCommonDateRange CommonDateRange
+        public static GarveRel.Beidou.Performance.BeidouCommonDateRange CommonDateRange
         {
             get { return s_commonDateRange; }
             set { s_commonDateRange = value; }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using DataAccess = GarveRel.SEMObjectManagement.DataAccess;
 
 using GarveRel.PhoenixManagementObjects;
 using GarveRel.SEMObjects;
