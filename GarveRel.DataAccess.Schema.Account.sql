@@ -1,0 +1,175 @@
+-- Tables of an account's local store (one database file per user, see LocationInstance.PathUsedDB).
+-- Columns and declared types are the ones the entity mappings (ConvertReaderTo...) read, typed
+-- so that their casts hold: TINYINT reads back as Byte (SEMObjectStatus, SEMObjectServerStatus),
+-- SMALLINT as Int16 (SEMObjectStates), INT as Int32, INTEGER as Int64 (ids), BOOLEAN as Boolean,
+-- DATETIME as DateTime, DOUBLE as Double, TEXT as String (lists and XML blobs as text).
+-- Every statement may run again on an existing database.
+
+CREATE TABLE IF NOT EXISTS User (
+    Id INTEGER NOT NULL PRIMARY KEY,
+    AccountId INTEGER,
+    UserName TEXT,
+    Password TEXT,
+    UserRoles TEXT,
+    LocalStatus TINYINT NOT NULL DEFAULT 0,
+    LocalState SMALLINT NOT NULL DEFAULT 0,
+    ServerStatus TINYINT NOT NULL DEFAULT 0,
+    HasChangedChild BOOLEAN NOT NULL DEFAULT 0,
+    LastUpdateTime DATETIME NOT NULL
+);
+
+CREATE TABLE IF NOT EXISTS Account (
+    Id INTEGER NOT NULL PRIMARY KEY,
+    ParentId INTEGER NOT NULL,
+    Name TEXT,
+    Budget DOUBLE,
+    RegionTarget TEXT,
+    ExcludeIp TEXT,
+    Quota INT,
+    RQuota INT,
+    payment DOUBLE,
+    cost DOUBLE,
+    balance DOUBLE,
+    ReviewedServerSideChange BOOLEAN NOT NULL DEFAULT 0,
+    LastDownloadDate DATETIME,
+    LocalStatus TINYINT NOT NULL DEFAULT 0,
+    LocalState SMALLINT NOT NULL DEFAULT 0,
+    ServerStatus TINYINT NOT NULL DEFAULT 0,
+    HasChangedChild BOOLEAN NOT NULL DEFAULT 0,
+    LastUpdateTime DATETIME NOT NULL
+);
+
+CREATE TABLE IF NOT EXISTS Campaign (
+    Id INTEGER NOT NULL PRIMARY KEY,
+    ParentId INTEGER NOT NULL,
+    AccountId INTEGER,
+    Name TEXT,
+    Budget DOUBLE,
+    ExcludeIp TEXT,
+    ExcludeWord TEXT,
+    ExactNegativeWord TEXT,
+    Pause BOOLEAN,
+    RegionTarget TEXT,
+    Schedule TEXT,
+    ShowProb INT,
+    CampaignStatus TEXT,
+    BudgetOfflineTime TEXT,
+    LastDownloadDate DATETIME,
+    LocalStatus TINYINT NOT NULL DEFAULT 0,
+    LocalState SMALLINT NOT NULL DEFAULT 0,
+    ServerStatus TINYINT NOT NULL DEFAULT 0,
+    HasChangedChild BOOLEAN NOT NULL DEFAULT 0,
+    LastUpdateTime DATETIME NOT NULL
+);
+CREATE INDEX IF NOT EXISTS IX_Campaign_ParentId ON Campaign (ParentId);
+
+CREATE TABLE IF NOT EXISTS AdGroup (
+    Id INTEGER NOT NULL PRIMARY KEY,
+    ParentId INTEGER NOT NULL,
+    Name TEXT,
+    TrackingId INTEGER,
+    ExcludeWord TEXT,
+    ExactNegativeWord TEXT,
+    Pause BOOLEAN,
+    AdGroupStatus TEXT,
+    MaxPrice DOUBLE,
+    LocalStatus TINYINT NOT NULL DEFAULT 0,
+    LocalState SMALLINT NOT NULL DEFAULT 0,
+    ServerStatus TINYINT NOT NULL DEFAULT 0,
+    HasChangedChild BOOLEAN NOT NULL DEFAULT 0,
+    LastUpdateTime DATETIME NOT NULL
+);
+CREATE INDEX IF NOT EXISTS IX_AdGroup_ParentId ON AdGroup (ParentId);
+
+-- Keywords (PhoenixOrderItem).
+CREATE TABLE IF NOT EXISTS Keyword (
+    Id INTEGER NOT NULL PRIMARY KEY,
+    ParentId INTEGER NOT NULL,
+    AccountId INTEGER,
+    TrackingId INTEGER,
+    Keyword TEXT,
+    LinkUrl TEXT,
+    Price DOUBLE,
+    MatchType INT,
+    Pause BOOLEAN,
+    KeywordStatus TEXT,
+    Quality INT,
+    Blob TEXT,
+    LocalStatus TINYINT NOT NULL DEFAULT 0,
+    LocalState SMALLINT NOT NULL DEFAULT 0,
+    ServerStatus TINYINT NOT NULL DEFAULT 0,
+    HasChangedChild BOOLEAN NOT NULL DEFAULT 0,
+    LastUpdateTime DATETIME NOT NULL
+);
+CREATE INDEX IF NOT EXISTS IX_Keyword_ParentId ON Keyword (ParentId);
+
+-- Creatives (PhoenixAd).
+CREATE TABLE IF NOT EXISTS Creative (
+    Id INTEGER NOT NULL PRIMARY KEY,
+    ParentId INTEGER NOT NULL,
+    TrackingId INTEGER,
+    Title TEXT,
+    description1 TEXT,
+    description2 TEXT,
+    linkUrl TEXT,
+    showUrl TEXT,
+    Pause BOOLEAN,
+    AdStatus TEXT,
+    Blob TEXT,
+    LocalStatus TINYINT NOT NULL DEFAULT 0,
+    LocalState SMALLINT NOT NULL DEFAULT 0,
+    ServerStatus TINYINT NOT NULL DEFAULT 0,
+    HasChangedChild BOOLEAN NOT NULL DEFAULT 0,
+    LastUpdateTime DATETIME NOT NULL
+);
+CREATE INDEX IF NOT EXISTS IX_Creative_ParentId ON Creative (ParentId);
+
+CREATE TABLE IF NOT EXISTS SublinkAd (
+    Id INTEGER NOT NULL PRIMARY KEY,
+    ParentId INTEGER NOT NULL,
+    Sublink1 TEXT, Sublink1URL TEXT,
+    Sublink2 TEXT, Sublink2URL TEXT,
+    Sublink3 TEXT, Sublink3URL TEXT,
+    Sublink4 TEXT, Sublink4URL TEXT,
+    Sublink5 TEXT, Sublink5URL TEXT,
+    Pause BOOLEAN,
+    SublinkAdStatus TEXT,
+    Blob TEXT,
+    LocalStatus TINYINT NOT NULL DEFAULT 0,
+    LocalState SMALLINT NOT NULL DEFAULT 0,
+    ServerStatus TINYINT NOT NULL DEFAULT 0,
+    HasChangedChild BOOLEAN NOT NULL DEFAULT 0,
+    LastUpdateTime DATETIME NOT NULL
+);
+CREATE INDEX IF NOT EXISTS IX_SublinkAd_ParentId ON SublinkAd (ParentId);
+
+CREATE TABLE IF NOT EXISTS Monitor (
+    Id INTEGER NOT NULL PRIMARY KEY,
+    ParentId INTEGER NOT NULL,
+    MaterialId INTEGER,
+    MaterialType INT,
+    TrackingId INTEGER,
+    AdGroupId INTEGER,
+    CampaignId INTEGER,
+    LocalStatus TINYINT NOT NULL DEFAULT 0,
+    LocalState SMALLINT NOT NULL DEFAULT 0,
+    ServerStatus TINYINT NOT NULL DEFAULT 0,
+    HasChangedChild BOOLEAN NOT NULL DEFAULT 0,
+    LastUpdateTime DATETIME NOT NULL
+);
+CREATE INDEX IF NOT EXISTS IX_Monitor_ParentId ON Monitor (ParentId);
+
+-- Performance of an object (SEMObjectSimplePerfBase.ConvertFromReader), joined on Id.
+CREATE TABLE IF NOT EXISTS Performance (
+    Id INTEGER NOT NULL,
+    ObjectType INT NOT NULL,
+    Impressions INTEGER,
+    Clicks INTEGER,
+    Cost DOUBLE,
+    CTR DOUBLE,
+    AvgCPC DOUBLE,
+    AvgCPM DOUBLE,
+    AvgPosition DOUBLE,
+    Conversion DOUBLE,
+    PRIMARY KEY (Id, ObjectType)
+);
