@@ -9,7 +9,7 @@ namespace GarveRel.Search.Presentation.Controls
     /// default button, owner), shown as a form of the program's own. The buttons are button1,
     /// button2 and button3 from the left; a derived dialog may change them in CMessageBox_Load.
     /// </summary>
-    public class SageMessageBox : SageForm
+    public class SageMessageBox : Form
     {
         private const int MarginSize = 16;
         private const int ButtonWidth = 80;
