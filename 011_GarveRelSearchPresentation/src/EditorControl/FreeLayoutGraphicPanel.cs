@@ -5,32 +5,50 @@ using System.Windows.Forms;
 namespace GarveRel.Search.Presentation.EditorControl
 {
     /// <summary>
-    /// A hand-drawn item of a layout: it takes a fixed size in the layout and, when drawn, hands
-    /// its bounds to its paint method.
+    /// A fixed-size element of a layout that its owner draws: Draw calls the paint method with
+    /// the bounds the layout gave it (and Param, for the three-argument kind). A panel without a
+    /// paint method only takes up space.
     /// </summary>
     public class FreeLayoutGraphicPanel : ILayout
     {
-        private readonly Action<Graphics, Rectangle> _paint;
-        private readonly Size _size;
-        private Rectangle _bound;
+        private readonly Action<Graphics, Rectangle, object> paintWithParam;
+        private readonly Action<Graphics, Rectangle> paint;
+        private readonly Size size;
+
+        public FreeLayoutGraphicPanel(Action<Graphics, Rectangle, object> paint, object param, Size size)
+        {
+            this.paintWithParam = paint;
+            this.Param = param;
+            this.size = size;
+        }
 
         public FreeLayoutGraphicPanel(Action<Graphics, Rectangle> paint, Size size)
         {
-            _paint = paint;
-            _size = size;
+            this.paint = paint;
+            this.size = size;
         }
 
         /// <summary>
-        /// Where the layout placed the item.
+        /// An empty panel that keeps the given space between its neighbours.
         /// </summary>
-        public Rectangle Bound
+        public static FreeLayoutGraphicPanel CreateSpacingPanel(Size size)
         {
-            get { return _bound; }
+            return new FreeLayoutGraphicPanel((Action<Graphics, Rectangle>)null, size);
         }
+
+        /// <summary>
+        /// Value handed to the paint method (e.g. a colour or an image).
+        /// </summary>
+        public object Param { get; set; }
+
+        /// <summary>
+        /// Where the panel is drawn, as the layout placed it.
+        /// </summary>
+        public Rectangle Bounds { get; private set; }
 
         public Size GetHintSize()
         {
-            return _size;
+            return size;
         }
 
         public void AdjustSize()
@@ -39,14 +57,21 @@ namespace GarveRel.Search.Presentation.EditorControl
 
         public void AdjustPosition(Rectangle rectArea)
         {
-            _bound = rectArea;
+            Bounds = rectArea;
         }
 
+        /// <summary>
+        /// Draws the panel in its bounds (from a Paint handler of the control it is laid on).
+        /// </summary>
         public void Draw(object sender, PaintEventArgs e)
         {
-            if (_paint != null)
+            if (paintWithParam != null)
             {
-                _paint(e.Graphics, _bound);
+                paintWithParam(e.Graphics, Bounds, Param);
+            }
+            else if (paint != null)
+            {
+                paint(e.Graphics, Bounds);
             }
         }
     }

@@ -1,12 +1,13 @@
 namespace GarveRel.Search.Presentation.EditorControl
 {
     /// <summary>
-    /// How a horizontal stack places each item in its height.
+    /// Where a StackHorizontalLayout puts its row inside the area it is given.
     /// </summary>
     public enum StackHorizontalAlignment
     {
-        Top,
+        /// <summary>At the left end of the area.</summary>
+        Left,
+        /// <summary>In the middle of the area.</summary>
         Middle,
-        Bottom,
     }
 }

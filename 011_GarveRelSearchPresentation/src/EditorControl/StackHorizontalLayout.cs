@@ -1,78 +1,73 @@
-using System;
 using System.Collections.Generic;
 using System.Drawing;
 
 namespace GarveRel.Search.Presentation.EditorControl
 {
     /// <summary>
-    /// Lays its items out in one row, left to right in the order added, Spacing pixels apart; its
-    /// hint size is the row's width and its tallest item's height. Each item is placed in the
-    /// row's height by Alignment.
+    /// Lays its elements out side by side in the order added: the hint size is the sum of their
+    /// widths by the largest height, and each element is centred vertically in the row.
     /// </summary>
     public class StackHorizontalLayout : ILayoutContainer
     {
-        private readonly List<ILayout> _layouts = new List<ILayout>();
-        private Size _hintSize = Size.Empty;
+        private readonly List<ILayout> layouts = new List<ILayout>();
+        private Size hintSize = Size.Empty;
 
         public StackHorizontalLayout()
         {
-            Alignment = StackHorizontalAlignment.Middle;
-            Spacing = 4;
+            Alignment = StackHorizontalAlignment.Left;
         }
 
+        /// <summary>
+        /// Where the row goes inside the area given to AdjustPosition.
+        /// </summary>
         public StackHorizontalAlignment Alignment { get; set; }
-
-        public int Spacing { get; set; }
 
         public void AddLayout(ILayout layout)
         {
-            _layouts.Add(layout);
+            if (layout != null)
+            {
+                layouts.Add(layout);
+            }
         }
 
         public Size GetHintSize()
         {
-            return _hintSize;
+            return hintSize;
         }
 
+        /// <summary>
+        /// Sizes the elements, then the row from them.
+        /// </summary>
         public void AdjustSize()
         {
             int width = 0;
             int height = 0;
-            foreach (ILayout layout in _layouts)
+            foreach (ILayout layout in layouts)
             {
                 layout.AdjustSize();
                 Size size = layout.GetHintSize();
-                if (width > 0)
-                {
-                    width += Spacing;
-                }
                 width += size.Width;
-                height = Math.Max(height, size.Height);
+                height = System.Math.Max(height, size.Height);
             }
-            _hintSize = new Size(width, height);
+            hintSize = new Size(width, height);
         }
 
+        /// <summary>
+        /// Places the elements from left to right in rectArea.
+        /// </summary>
         public void AdjustPosition(Rectangle rectArea)
         {
             int x = rectArea.Left;
-            foreach (ILayout layout in _layouts)
+            if (Alignment == StackHorizontalAlignment.Middle)
+            {
+                x += (rectArea.Width - hintSize.Width) / 2;
+            }
+            foreach (ILayout layout in layouts)
             {
                 Size size = layout.GetHintSize();
-                int y;
-                switch (Alignment)
-                {
-                    case StackHorizontalAlignment.Top:
-                        y = rectArea.Top;
-                        break;
-                    case StackHorizontalAlignment.Bottom:
-                        y = rectArea.Bottom - size.Height;
-                        break;
-                    default:
-                        y = rectArea.Top + (rectArea.Height - size.Height) / 2;
-                        break;
-                }
-                layout.AdjustPosition(new Rectangle(new Point(x, y), size));
-                x += size.Width + Spacing;
+                int y = rectArea.Top + (rectArea.Height - size.Height) / 2;
+                layout.AdjustPosition(new Rectangle(x, y, size.Width, size.Height));
+                x += size.Width;
             }
         }
     }
