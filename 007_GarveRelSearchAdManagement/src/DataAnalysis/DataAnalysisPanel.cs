@@ -1,10 +1,7 @@
-using GarveRel.HelperMethod;
-using GarveRel.HelperMethod.Localization;
 using GarveRel.OptionConfig;
 using GarveRel.PhoenixManagementObjects;
 using GarveRel.PluginManagement;
 using GarveRel.Search.AdManagement.Controls.Common;
-using GarveRel.Search.AdManagement.DataAnalysis.LeftTree;
 using GarveRel.Search.AdManagement.DataAnalysis.ReportControl;
 using GarveRel.Search.AdManagement.DataAnalysis.TwoDimension;
 using GarveRel.Search.AdManagement.Performance;
@@ -367,8 +364,8 @@ namespace GarveRel.Search.AdManagement.DataAnalysis
             BubbleWindow bubble = new BubbleWindow();
             bubble.Owner = MainWindowEventUtils.MainWindow;
             bubble.SetChild(new SelectDateRangeBubbleInfoControl());
-            bubble.BubbleSite = BubbleSiteStyle.BubbleRight;
-            bubble.AnchorStyle = BubbleAnchorStyle.VCenter;
+            bubble.BubbleSite = BubbleSiteStyle.Right;
+            bubble.AnchorStyle = BubbleAnchorStyle.Center;
 
             bubble.AdjustBubble();
             return bubble;
