@@ -1,14 +1,9 @@
 namespace GarveRel.SEMObjectManagement
 {
     using GarveRel.Beidou.OnlineService.Manager;
-    using GarveRel.Beidou.OnlineService.Model;
     using GarveRel.DataAccess;
     using GarveRel.OptionConfig;
-    using GarveRel.OptionConfig.Account;
-    using GarveRel.OptionConfig.Campaign;
-    using GarveRel.OptionConfig.User;
     using GarveRel.SEMObjects;
-    using GarveRel.SEMObjects.Beidou;
     using GarveRel.Shared;
     using GarveRel.Shared.CultureChanger;
     using System;

@@ -6,7 +6,6 @@ using GarveRel.Shared;
 using com.phoenix.v2;
 using GarveRel.PhoenixManagementObjects;
 using GarveRel.PhoenixManagementObjects.OnlineService;
-using GarveRel.Shared.ConstantLib;
 
 namespace GarveRel.SEMObjectManagement
 {

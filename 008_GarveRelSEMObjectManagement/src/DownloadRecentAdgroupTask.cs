@@ -5,7 +5,6 @@ using System.Text;
 using System.Threading;
 using System.Linq;
 using GarveRel.SEMObjects;
-using GarveRel.Algorithms;
 using GarveRel.PhoenixManagementObjects.OnlineService;
 using GarveRel.Shared;
 using com.phoenix.v2;
@@ -142,7 +141,7 @@ namespace GarveRel.SEMObjectManagement
                 }
                 RefreshProgressText(SR.UpdateAdgroups_Recent);
 
-                SEMObjectManagementManager.Manager.Merge(account, mergeObejcts, SEMObjectDetailType.Adgroup);
+                SEMObjectManagementManager.Manager.Merge(account, mergeObejcts, SEMObjectDetailType.PhoenixAdGroup);
                 DownloadRecentManager.Instance.TaskResult.AdgroupCount = count;
             }
 
@@ -172,7 +171,7 @@ namespace GarveRel.SEMObjectManagement
                         continue;
                     }
                     var results = DownloadTaskUtil.ParseCSV(strLine, '\t');
-                    if (!ValidResult(results, SEMObjectDetailType.Adgroup))
+                    if (!ValidResult(results, SEMObjectDetailType.PhoenixAdGroup))
                     {
                         continue;
                     }
@@ -222,7 +221,7 @@ namespace GarveRel.SEMObjectManagement
                 {
                     return;
                 }
-                var campaignObject = SEMObjectManagementManager.Manager.GetObject(keyValue.Key, SEMObjectDetailType.Campaign);
+                var campaignObject = SEMObjectManagementManager.Manager.GetObject(keyValue.Key, SEMObjectDetailType.PhoenixCampaign);
                 // Ad groups whose campaign is not in local data are dropped silently, which is why
                 // campaigns must be merged first.
                 if (campaignObject == null)

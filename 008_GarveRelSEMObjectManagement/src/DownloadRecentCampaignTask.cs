@@ -7,7 +7,6 @@ using GarveRel.Shared;
 using System.IO;
 using GarveRel.PhoenixManagementObjects.OnlineService;
 using com.phoenix.v2;
-using GarveRel.Algorithms;
 using System.Threading;
 using GarveRel.Shared.CultureChanger;
 
@@ -115,7 +114,7 @@ namespace GarveRel.SEMObjectManagement
                 {
                     return;
                 }
-                SEMObjectManagementManager.Manager.Merge(account, mergeObejcts, SEMObjectDetailType.Campaign);
+                SEMObjectManagementManager.Manager.Merge(account, mergeObejcts, SEMObjectDetailType.PhoenixCampaign);
                 // Count includes deleted campaigns as well as changed ones.
                 DownloadRecentManager.Instance.TaskResult.CampaignsCount = mergeObejcts.Count();
             }
@@ -146,7 +145,7 @@ namespace GarveRel.SEMObjectManagement
                     }
 
                     var results = DownloadTaskUtil.ParseCSV(strLine, '\t');
-                    if (!ValidResult(results, SEMObjectDetailType.Campaign))
+                    if (!ValidResult(results, SEMObjectDetailType.PhoenixCampaign))
                     {
                         continue;
                     }

@@ -241,7 +241,7 @@ namespace GarveRel.SEMObjectManagement
 
             foreach (var change in campaignChangedIds)
             {
-                newStatus = SEMObjectServerStatus.Normal;
+                newStatus = SEMObjectServerStatus.Nothing;
                 // TryGetValue sets newStatus to the enum default when the key is missing, so the
                 // assignment above it only matters for readability; the else branch relies on that
                 // default being Normal.
@@ -256,13 +256,13 @@ namespace GarveRel.SEMObjectManagement
                         // An update (operator 1) is skipped when the campaign is already held
                         // locally, so only updates to campaigns not yet loaded are recorded as
                         // Modified.
-                        if (SEMObjectManagementManager.Manager.GetObject(change.campaignId, SEMObjectDetailType.Campaign) != null)
+                        if (SEMObjectManagementManager.Manager.GetObject(change.campaignId, SEMObjectDetailType.PhoenixCampaign) != null)
                         {
                             continue;
                         }
                         // A later update turns a Created or untouched entry into Modified, but
                         // never overrides Deleted.
-                        if (newStatus == SEMObjectServerStatus.Normal || newStatus == SEMObjectServerStatus.Created)
+                        if (newStatus == SEMObjectServerStatus.Nothing || newStatus == SEMObjectServerStatus.New)
                         {
                             newStatus = SEMObjectServerStatus.Modified;
                         }
@@ -271,9 +271,9 @@ namespace GarveRel.SEMObjectManagement
                     {
                         // A create arriving after another record only upgrades Normal; it never
                         // downgrades Modified or Deleted.
-                        if (newStatus == SEMObjectServerStatus.Normal)
+                        if (newStatus == SEMObjectServerStatus.Nothing)
                         {
-                            newStatus = SEMObjectServerStatus.Created;
+                            newStatus = SEMObjectServerStatus.New;
                         }
                     }
                     changedItems.CampaignItems[change.campaignId] = newStatus;
@@ -286,7 +286,7 @@ namespace GarveRel.SEMObjectManagement
                     }
                     else if (change.@operator == 1)
                     {
-                        if (SEMObjectManagementManager.Manager.GetObject(change.campaignId, SEMObjectDetailType.Campaign) != null)
+                        if (SEMObjectManagementManager.Manager.GetObject(change.campaignId, SEMObjectDetailType.PhoenixCampaign) != null)
                         {
                             continue;
                         }
@@ -294,16 +294,16 @@ namespace GarveRel.SEMObjectManagement
                     }
                     else if (change.@operator == 3)
                     {
-                        newStatus = SEMObjectServerStatus.Created;
+                        newStatus = SEMObjectServerStatus.New;
                     }
                     else
                     {
-                        newStatus = SEMObjectServerStatus.Normal;
+                        newStatus = SEMObjectServerStatus.Nothing;
                     }
 
                     // Operators outside 1 to 3 leave the status Normal, and such records are not
                     // added to the dictionary.
-                    if (newStatus == SEMObjectServerStatus.Normal)
+                    if (newStatus == SEMObjectServerStatus.Nothing)
                     {
                         LogUtil.Debug("计划服务器状态为nothing--kt");
                         continue;
@@ -315,7 +315,7 @@ namespace GarveRel.SEMObjectManagement
 
             // Deleted entries for objects that were never downloaded locally are dropped here, so
             // the deleted-ID list below only holds objects that can be looked up and cached.
-            CheckChangedObjects(changedItems.CampaignItems, SEMObjectDetailType.Campaign);
+            CheckChangedObjects(changedItems.CampaignItems, SEMObjectDetailType.PhoenixCampaign);
 
             // Collected after CheckChangedObjects so CacheDeletedSEMObject fetches only objects
             // that exist locally.
@@ -334,7 +334,7 @@ namespace GarveRel.SEMObjectManagement
 
             foreach (var change in adgroupChangedIds)
             {
-                campaignStatus = SEMObjectServerStatus.Normal;
+                campaignStatus = SEMObjectServerStatus.Nothing;
                 // Changes under a campaign already marked Deleted are skipped; the whole subtree
                 // is cached from the campaign's children instead. This relies on ChangedCampaigns
                 // running first.
@@ -344,7 +344,7 @@ namespace GarveRel.SEMObjectManagement
                     continue;
                 }
 
-                newStatus = SEMObjectServerStatus.Normal;
+                newStatus = SEMObjectServerStatus.Nothing;
                 if (changedItems.AdgroupItems.TryGetValue(change.adgroupId, out newStatus))
                 {
                     // Ad group operators are 4 (update), 5 (delete) and 6 (create), mirroring the
@@ -355,20 +355,20 @@ namespace GarveRel.SEMObjectManagement
                     }
                     else if (change.@operator == 4)
                     {
-                        if (SEMObjectManagementManager.Manager.GetObject(change.adgroupId, SEMObjectDetailType.AdGroup) != null)
+                        if (SEMObjectManagementManager.Manager.GetObject(change.adgroupId, SEMObjectDetailType.PhoenixAdGroup) != null)
                         {
                             continue;
                         }
-                        if (newStatus == SEMObjectServerStatus.Normal || newStatus == SEMObjectServerStatus.Created)
+                        if (newStatus == SEMObjectServerStatus.Nothing || newStatus == SEMObjectServerStatus.New)
                         {
                             newStatus = SEMObjectServerStatus.Modified;
                         }
                     }
                     else if (change.@operator == 6)
                     {
-                        if (newStatus == SEMObjectServerStatus.Normal)
+                        if (newStatus == SEMObjectServerStatus.Nothing)
                         {
-                            newStatus = SEMObjectServerStatus.Created;
+                            newStatus = SEMObjectServerStatus.New;
                         }
                     }
                     changedItems.AdgroupItems[change.adgroupId] = newStatus;
@@ -381,7 +381,7 @@ namespace GarveRel.SEMObjectManagement
                     }
                     else if (change.@operator == 4)
                     {
-                        if (SEMObjectManagementManager.Manager.GetObject(change.adgroupId, SEMObjectDetailType.AdGroup) != null)
+                        if (SEMObjectManagementManager.Manager.GetObject(change.adgroupId, SEMObjectDetailType.PhoenixAdGroup) != null)
                         {
                             continue;
                         }
@@ -389,10 +389,10 @@ namespace GarveRel.SEMObjectManagement
                     }
                     else if (change.@operator == 6)
                     {
-                        newStatus = SEMObjectServerStatus.Created;
+                        newStatus = SEMObjectServerStatus.New;
                     }
 
-                    if (newStatus == SEMObjectServerStatus.Normal)
+                    if (newStatus == SEMObjectServerStatus.Nothing)
                     {
                         LogUtil.Debug("单元服务器状态为nothing--kt");
                         continue;
@@ -402,7 +402,7 @@ namespace GarveRel.SEMObjectManagement
                 }
             }
 
-            CheckChangedObjects(changedItems.AdgroupItems, SEMObjectDetailType.AdGroup);
+            CheckChangedObjects(changedItems.AdgroupItems, SEMObjectDetailType.PhoenixAdGroup);
 
             deletedAdgroupIds = changedItems.AdgroupItems.Keys.Where(x => changedItems.AdgroupItems[x] == SEMObjectServerStatus.Deleted).ToList();
         }
@@ -420,8 +420,8 @@ namespace GarveRel.SEMObjectManagement
 
             foreach (var change in creativeChangeIds)
             {
-                campaignStatus = SEMObjectServerStatus.Normal;
-                adgroupStatus = SEMObjectServerStatus.Normal;
+                campaignStatus = SEMObjectServerStatus.Nothing;
+                adgroupStatus = SEMObjectServerStatus.Nothing;
 
                 changedItems.CampaignItems.TryGetValue(change.campaignId, out campaignStatus);
                 changedItems.AdgroupItems.TryGetValue(change.adgroupId, out adgroupStatus);
@@ -434,7 +434,7 @@ namespace GarveRel.SEMObjectManagement
                     continue;
                 }
 
-                newStatus = SEMObjectServerStatus.Normal;
+                newStatus = SEMObjectServerStatus.Nothing;
                 if (changedItems.AdItems.TryGetValue(change.id, out newStatus))
                 {
                     // Ads and keywords share operators 7 (update), 8 (delete) and 9 (create).
@@ -444,13 +444,13 @@ namespace GarveRel.SEMObjectManagement
                     }
                     else if (change.@operator == 7)
                     {
-                        if (SEMObjectManagementManager.Manager.GetObject(change.id, SEMObjectDetailType.Ad) != null)
+                        if (SEMObjectManagementManager.Manager.GetObject(change.id, SEMObjectDetailType.PhoenixAd) != null)
                         {
                             continue;
                         }
                         // Unlike campaigns and ad groups, an update on an existing entry only
                         // changes Created to Modified; an existing Normal entry stays Normal.
-                        if (newStatus == SEMObjectServerStatus.Created)
+                        if (newStatus == SEMObjectServerStatus.New)
                         {
                             newStatus = SEMObjectServerStatus.Modified;
                         }
@@ -465,7 +465,7 @@ namespace GarveRel.SEMObjectManagement
                     }
                     else if (change.@operator == 7)
                     {
-                        if (SEMObjectManagementManager.Manager.GetObject(change.id, SEMObjectDetailType.Ad) != null)
+                        if (SEMObjectManagementManager.Manager.GetObject(change.id, SEMObjectDetailType.PhoenixAd) != null)
                         {
                             continue;
                         }
@@ -473,10 +473,10 @@ namespace GarveRel.SEMObjectManagement
                     }
                     else if (change.@operator == 9)
                     {
-                        newStatus = SEMObjectServerStatus.Created;
+                        newStatus = SEMObjectServerStatus.New;
                     }
 
-                    if (newStatus == SEMObjectServerStatus.Normal)
+                    if (newStatus == SEMObjectServerStatus.Nothing)
                     {
                         LogUtil.Debug("创意服务器状态为nothing--kt");
                         continue;
@@ -486,7 +486,7 @@ namespace GarveRel.SEMObjectManagement
                 }
             }
 
-            CheckChangedObjects(changedItems.AdItems, SEMObjectDetailType.Ad);
+            CheckChangedObjects(changedItems.AdItems, SEMObjectDetailType.PhoenixAd);
 
             deletedAdIds = changedItems.AdItems.Keys.Where(x => changedItems.AdItems[x] == SEMObjectServerStatus.Deleted).ToList();
         }
@@ -504,8 +504,8 @@ namespace GarveRel.SEMObjectManagement
 
             foreach (var change in keywordChangedIds)
             {
-                campaignStatus = SEMObjectServerStatus.Normal;
-                adgroupStatus = SEMObjectServerStatus.Normal;
+                campaignStatus = SEMObjectServerStatus.Nothing;
+                adgroupStatus = SEMObjectServerStatus.Nothing;
 
                 changedItems.CampaignItems.TryGetValue(change.campaignId, out campaignStatus);
                 changedItems.AdgroupItems.TryGetValue(change.adgroupId, out adgroupStatus);
@@ -515,7 +515,7 @@ namespace GarveRel.SEMObjectManagement
                     continue;
                 }
 
-                newStatus = SEMObjectServerStatus.Normal;
+                newStatus = SEMObjectServerStatus.Nothing;
                 if (changedItems.KeywordItems.TryGetValue(change.id, out newStatus))
                 {
                     if (change.@operator == 8)
@@ -524,11 +524,11 @@ namespace GarveRel.SEMObjectManagement
                     }
                     else if (change.@operator == 7)
                     {
-                        if (SEMObjectManagementManager.Manager.GetObject(change.id, SEMObjectDetailType.Keyword) != null)
+                        if (SEMObjectManagementManager.Manager.GetObject(change.id, SEMObjectDetailType.PhoenixKeyword) != null)
                         {
                             continue;
                         }
-                        if (newStatus == SEMObjectServerStatus.Created)
+                        if (newStatus == SEMObjectServerStatus.New)
                         {
                             newStatus = SEMObjectServerStatus.Modified;
                         }
@@ -543,7 +543,7 @@ namespace GarveRel.SEMObjectManagement
                     }
                     else if (change.@operator == 7)
                     {
-                        if (SEMObjectManagementManager.Manager.GetObject(change.id, SEMObjectDetailType.Keyword) != null)
+                        if (SEMObjectManagementManager.Manager.GetObject(change.id, SEMObjectDetailType.PhoenixKeyword) != null)
                         {
                             continue;
                         }
@@ -551,10 +551,10 @@ namespace GarveRel.SEMObjectManagement
                     }
                     else if (change.@operator == 9)
                     {
-                        newStatus = SEMObjectServerStatus.Created;
+                        newStatus = SEMObjectServerStatus.New;
                     }
 
-                    if (newStatus == SEMObjectServerStatus.Normal)
+                    if (newStatus == SEMObjectServerStatus.Nothing)
                     {
                         LogUtil.Debug("关键词服务器状态为nothing--kt");
                         continue;
@@ -564,7 +564,7 @@ namespace GarveRel.SEMObjectManagement
                 }
             }
 
-            CheckChangedObjects(changedItems.KeywordItems, SEMObjectDetailType.Keyword);
+            CheckChangedObjects(changedItems.KeywordItems, SEMObjectDetailType.PhoenixKeyword);
 
             deletedKeywordIds = changedItems.KeywordItems.Keys.Where(x => changedItems.KeywordItems[x] == SEMObjectServerStatus.Deleted).ToList();
         }
@@ -582,8 +582,8 @@ namespace GarveRel.SEMObjectManagement
 
             foreach (var change in sublinkAdChangedIds)
             {
-                campaignStatus = SEMObjectServerStatus.Normal;
-                adgroupStatus = SEMObjectServerStatus.Normal;
+                campaignStatus = SEMObjectServerStatus.Nothing;
+                adgroupStatus = SEMObjectServerStatus.Nothing;
 
                 changedItems.CampaignItems.TryGetValue(change.campaignId, out campaignStatus);
                 changedItems.AdgroupItems.TryGetValue(change.adgroupId, out adgroupStatus);
@@ -593,7 +593,7 @@ namespace GarveRel.SEMObjectManagement
                     continue;
                 }
 
-                newStatus = SEMObjectServerStatus.Normal;
+                newStatus = SEMObjectServerStatus.Nothing;
                 if (changedItems.SublinkAdItems.TryGetValue(change.id, out newStatus))
                 {
                     // Sublinks use operators 10 (update), 11 (delete) and 12 (create), the highest
@@ -604,11 +604,11 @@ namespace GarveRel.SEMObjectManagement
                     }
                     else if (change.@operator == 10)
                     {
-                        if (SEMObjectManagementManager.Manager.GetObject(change.id, SEMObjectDetailType.SublinkAd) != null)
+                        if (SEMObjectManagementManager.Manager.GetObject(change.id, SEMObjectDetailType.PhoenixSublinkAd) != null)
                         {
                             continue;
                         }
-                        if (newStatus == SEMObjectServerStatus.Created)
+                        if (newStatus == SEMObjectServerStatus.New)
                         {
                             newStatus = SEMObjectServerStatus.Modified;
                         }
@@ -623,7 +623,7 @@ namespace GarveRel.SEMObjectManagement
                     }
                     else if (change.@operator == 10)
                     {
-                        if (SEMObjectManagementManager.Manager.GetObject(change.id, SEMObjectDetailType.SublinkAd) != null)
+                        if (SEMObjectManagementManager.Manager.GetObject(change.id, SEMObjectDetailType.PhoenixSublinkAd) != null)
                         {
                             continue;
                         }
@@ -631,10 +631,10 @@ namespace GarveRel.SEMObjectManagement
                     }
                     else if (change.@operator == 12)
                     {
-                        newStatus = SEMObjectServerStatus.Created;
+                        newStatus = SEMObjectServerStatus.New;
                     }
 
-                    if (newStatus == SEMObjectServerStatus.Normal)
+                    if (newStatus == SEMObjectServerStatus.Nothing)
                     {
                         LogUtil.Debug("创意服务器状态为nothing--kt");
                         continue;
@@ -644,7 +644,7 @@ namespace GarveRel.SEMObjectManagement
                 }
             }
 
-            CheckChangedObjects(changedItems.SublinkAdItems, SEMObjectDetailType.SublinkAd);
+            CheckChangedObjects(changedItems.SublinkAdItems, SEMObjectDetailType.PhoenixSublinkAd);
 
             deletedSublinkAdIds = changedItems.SublinkAdItems.Keys.Where(x => changedItems.SublinkAdItems[x] == SEMObjectServerStatus.Deleted).ToList();
         }
@@ -679,15 +679,15 @@ namespace GarveRel.SEMObjectManagement
         {
             // Result blocks until each lookup finishes. Leaf types are cached before ad groups and
             // campaigns, so direct deletions win and the child walks below only log duplicates.
-            CacheDeletedAds(SEMObjectManagementManager.Manager.GetObjects(account, deletedAdIds, SEMObjectDetailType.Ad).Result, changedItems);
+            CacheDeletedAds(SEMObjectManagementManager.Manager.GetObjects(account, deletedAdIds, SEMObjectDetailType.PhoenixAd).Result, changedItems);
 
-            CacheDeletedKeywords(SEMObjectManagementManager.Manager.GetObjects(account, deletedKeywordIds, SEMObjectDetailType.Keyword).Result, changedItems);
+            CacheDeletedKeywords(SEMObjectManagementManager.Manager.GetObjects(account, deletedKeywordIds, SEMObjectDetailType.PhoenixKeyword).Result, changedItems);
 
-            CacheDeletedSublinkAds(SEMObjectManagementManager.Manager.GetObjects(account, deletedSublinkAdIds, SEMObjectDetailType.SublinkAd).Result, changedItems);
+            CacheDeletedSublinkAds(SEMObjectManagementManager.Manager.GetObjects(account, deletedSublinkAdIds, SEMObjectDetailType.PhoenixSublinkAd).Result, changedItems);
 
-            CacheDeletedAdgroups(SEMObjectManagementManager.Manager.GetObjects(account, deletedAdgroupIds, SEMObjectDetailType.AdGroup).Result, changedItems);
+            CacheDeletedAdgroups(SEMObjectManagementManager.Manager.GetObjects(account, deletedAdgroupIds, SEMObjectDetailType.PhoenixAdGroup).Result, changedItems);
 
-            var deletedCampaigns = SEMObjectManagementManager.Manager.GetObjects(account, deletedCampaignIds, SEMObjectDetailType.Campaign).Result;
+            var deletedCampaigns = SEMObjectManagementManager.Manager.GetObjects(account, deletedCampaignIds, SEMObjectDetailType.PhoenixCampaign).Result;
             foreach (var campaign in deletedCampaigns)
             {
                 if (!changedItems.DeletedCampaigns.ContainsKey(campaign.ID))

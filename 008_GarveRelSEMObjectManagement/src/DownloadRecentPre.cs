@@ -6,7 +6,6 @@ using GarveRel.SEMObjects;
 using GarveRel.PhoenixManagementObjects.OnlineService;
 using GarveRel.PhoenixManagementObjects;
 using GarveRel.Shared;
-using GarveRel.Shared.ProductEncrypt;
 using System.Threading;
 
 namespace GarveRel.SEMObjectManagement
@@ -97,10 +96,10 @@ namespace GarveRel.SEMObjectManagement
                 RefreshProgress(SR.GetAllFilesPath_Recent);
 
                 fileUrls = new Dictionary<SEMObjectDetailType, KeyValuePair<string, string>>();
-                fileUrls.Add(SEMObjectDetailType.Campaign, new KeyValuePair<string, string>(null, null));
-                fileUrls.Add(SEMObjectDetailType.Adgroup, new KeyValuePair<string, string>(null, null));
-                fileUrls.Add(SEMObjectDetailType.Keyword, new KeyValuePair<string, string>(null, null));
-                fileUrls.Add(SEMObjectDetailType.Ad, new KeyValuePair<string, string>(null, null));
+                fileUrls.Add(SEMObjectDetailType.PhoenixCampaign, new KeyValuePair<string, string>(null, null));
+                fileUrls.Add(SEMObjectDetailType.PhoenixAdGroup, new KeyValuePair<string, string>(null, null));
+                fileUrls.Add(SEMObjectDetailType.PhoenixKeyword, new KeyValuePair<string, string>(null, null));
+                fileUrls.Add(SEMObjectDetailType.PhoenixAd, new KeyValuePair<string, string>(null, null));
                 fileUrls.Add(SEMObjectDetailType.NewCreative, new KeyValuePair<string, string>(null, null));
             }
             // This is set only when no step bailed out on hasException. If a step returns early,

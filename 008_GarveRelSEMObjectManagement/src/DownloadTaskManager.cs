@@ -118,9 +118,9 @@ namespace GarveRel.SEMObjectManagement
 
             var tasks = new List<DownloadTaskBase>
             {
-                new DownloadAccountTask(CreateCondition(pre, account, user, SEMObjectDetailType.Account)),
-                new DownloadCampaignTask(CreateCondition(pre, account, user, SEMObjectDetailType.Campaign)),
-                new DownloadAdgroupTask(CreateCondition(pre, account, user, SEMObjectDetailType.AdGroup)),
+                new DownloadAccountTask(CreateCondition(pre, account, user, SEMObjectDetailType.PhoenixAccount)),
+                new DownloadCampaignTask(CreateCondition(pre, account, user, SEMObjectDetailType.PhoenixCampaign)),
+                new DownloadAdgroupTask(CreateCondition(pre, account, user, SEMObjectDetailType.PhoenixAdGroup)),
                 new DownloadKeywordTask(CreateCondition(pre, account, user, SEMObjectDetailType.KeyWord)),
                 new DownloadCreativeTask(CreateCondition(pre, account, user, SEMObjectDetailType.Other)),
                 new DownloadSublinkAdTask(CreateCondition(pre, account, user, SEMObjectDetailType.NewCreative))
@@ -154,9 +154,9 @@ namespace GarveRel.SEMObjectManagement
 
             var tasks = new List<DownloadTaskBase>
             {
-                new DownloadAccountTaskForKT(CreateCondition(pre, account, user, SEMObjectDetailType.Account)),
-                new DownloadCampgaignTaskForKT(CreateCondition(pre, account, user, SEMObjectDetailType.Campaign)),
-                new DownloadAdgroupTaskForKT(CreateCondition(pre, account, user, SEMObjectDetailType.AdGroup))
+                new DownloadAccountTaskForKT(CreateCondition(pre, account, user, SEMObjectDetailType.PhoenixAccount)),
+                new DownloadCampgaignTaskForKT(CreateCondition(pre, account, user, SEMObjectDetailType.PhoenixCampaign)),
+                new DownloadAdgroupTaskForKT(CreateCondition(pre, account, user, SEMObjectDetailType.PhoenixAdGroup))
             };
             if (includeKeywords)
             {

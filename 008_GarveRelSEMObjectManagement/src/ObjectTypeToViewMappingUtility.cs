@@ -21,11 +21,11 @@ namespace GarveRel.SEMObjectManagement
                 case SEMObjectDetailType.Account_Container:
                     return SEMObjectDetailType.Account_SEM;
                 case SEMObjectDetailType.Account_SEM:
-                    return SEMObjectDetailType.Campaign;
-                case SEMObjectDetailType.Campaign:
-                    return SEMObjectDetailType.AdGroup;
-                case SEMObjectDetailType.AdGroup:
-                    return SEMObjectDetailType.Ad;
+                    return SEMObjectDetailType.PhoenixCampaign;
+                case SEMObjectDetailType.PhoenixCampaign:
+                    return SEMObjectDetailType.PhoenixAdGroup;
+                case SEMObjectDetailType.PhoenixAdGroup:
+                    return SEMObjectDetailType.PhoenixAd;
                 case SEMObjectDetailType.Account_Beidou:
                     return SEMObjectDetailType.BeidouPlan;
                 default:
@@ -47,13 +47,13 @@ namespace GarveRel.SEMObjectManagement
                     return "AccountStatus";
                 case SEMObjectDetailType.Account_SEM:
                     return "AccountStatus";
-                case SEMObjectDetailType.Campaign:
+                case SEMObjectDetailType.PhoenixCampaign:
                     return "CampaignStatus";
-                case SEMObjectDetailType.AdGroup:
+                case SEMObjectDetailType.PhoenixAdGroup:
                     return "AdGroupStatus";
-                case SEMObjectDetailType.Keyword:
+                case SEMObjectDetailType.PhoenixKeyword:
                     return "KeywordStatus";
-                case SEMObjectDetailType.Ad:
+                case SEMObjectDetailType.PhoenixAd:
                     return "AdStatus";
                 // Beidou levels fall through here and throw.
                 default:

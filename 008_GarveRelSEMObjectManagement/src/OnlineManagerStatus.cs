@@ -4,7 +4,6 @@ using GarveRel.Beidou;
 using GarveRel.DataAccess;
 using GarveRel.OptionConfig;
 using GarveRel.SEMObjects;
-using GarveRel.Shared.Objects;
 
 namespace GarveRel.SEMObjectManagement
 {

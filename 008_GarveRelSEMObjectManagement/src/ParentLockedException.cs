@@ -1,14 +1,10 @@
 using System;
 using System.Security.Cryptography.Xml;
-using GarveRel.SEMObjects.Provider;
 using GarveRel.SEMObjects;
 using GarveRel.PhoenixManagementObjects;
 using GarveRel.DataAccess;
-using GarveRel.SEMObjects.SEMModels;
-using GarveRel.Shared.State;
 using GarveRel.Shared;
 using System.Security.Cryptography;
-using GarveRel.Shared.Utility;
 
 namespace GarveRel.SEMObjectManagement
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
-using GarveRel.Algorithms;
 using GarveRel.DataAccess;
 using GarveRel.SEMObjects;
 using GarveRel.SEMObjectManagement.Report.PerfOrder;

@@ -1,11 +1,8 @@
 using System;
 using System.IO.Compression;
-using GarveRel.SEMObjects.Provider;
 using GarveRel.DataAccess;
 using GarveRel.Shared;
-using GarveRel.Shared.Utility;
 using GarveRel.PhoenixManagementObjects;
-using GarveRel.SEMObjects.SEMModels;
 using GarveRel.SEMObjects;
 
 namespace GarveRel.SEMObjectManagement

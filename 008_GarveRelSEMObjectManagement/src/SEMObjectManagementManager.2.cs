@@ -3,8 +3,6 @@ namespace GarveRel.SEMObjectManagement
     using System;
     using System.Collections.Generic;
     using System.Linq;
-    using Baidu.Autoweb.Framework.DataAccess;
-    using GarveRel.Algorithms;
     using GarveRel.Beidou.Entity;
     using GarveRel.DataAccess;
     using GarveRel.LocationManagement;
@@ -321,7 +319,7 @@ namespace GarveRel.SEMObjectManagement
                     }
 
                     //如果是关键字则更新一次父id
-                    if (semObjects.Count() > 0 && semObjects.First().ObjectDetailType == SEMObjectDetailType.Keyword)
+                    if (semObjects.Count() > 0 && semObjects.First().ObjectDetailType == SEMObjectDetailType.PhoenixKeyword)
                     {
                         SetParentStateByChildren(semObjects);
                         UpdateObjectStatus(semObjects, true);

@@ -6,20 +6,14 @@ using System.Linq;
 using System.Runtime.Versioning;
 using GarveRel.Beidou;
 using GarveRel.Beidou.Entity;
-using GarveRel.Beidou.Entity.Flight;
 using GarveRel.Beidou.Manager;
-using GarveRel.Beidou.Phoenix;
-using GarveRel.Beidou.Service;
-using GarveRel.Beidou.UI;
 using GarveRel.DataAccess;
 using GarveRel.LocationManagement;
 using GarveRel.OptionConfig;
 using GarveRel.PhoenixManagementObjects;
 using GarveRel.SEMObjects;
-using GarveRel.SEMObjects.Bhv;
 using GarveRel.Shared;
 using GarveRel.Shared.ProgressTask;
-using GarveRel.SEMObjectManagement.ObjectCopy;
 namespace GarveRel.SEMObjectManagement
 {
     /// <summary>

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using GarveRel.Algorithms;
 using GarveRel.DataAccess;
 using GarveRel.Shared;
 using GarveRel.Shared.ProgressTask;

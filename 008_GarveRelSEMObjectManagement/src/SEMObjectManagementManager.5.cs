@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.Remoting;
 using GarveRel.DataAccess;
-using GarveRel.DataAccess.Cache;
 using GarveRel.OptionConfig;
 using GarveRel.SEMObjectManagement.AO;
 using GarveRel.SEMObjects;
@@ -48,7 +47,7 @@ namespace GarveRel.SEMObjectManagement
                 }
                 else
                 {
-                    account = parentObject.GetParentByParentType(SEMObjectType.ACCOUNT) as SEMAccountBase;
+                    account = parentObject.GetParentByParentType(SEMObjectType.Account) as SEMAccountBase;
                 }
 
                 if (account == null)
@@ -92,7 +91,7 @@ namespace GarveRel.SEMObjectManagement
                     case SEMObjectDetailType.CAMPAIGNNEGATIVEKEYWORD:
                     case SEMObjectDetailType.ADGROUPNEGATIVEKEYWORD:
                     case SEMObjectDetailType.KEYWORD:
-                    case SEMObjectDetailType.ADGROUP:
+                    case SEMObjectDetailType.PhoenixAdGroup:
                         break;
                     default:
                         return;
@@ -117,7 +116,7 @@ namespace GarveRel.SEMObjectManagement
                 return;
             }
 
-            SEMAccountBase account = parentObject.GetParentByParentType(SEMObjectType.ACCOUNT) as SEMAccountBase;
+            SEMAccountBase account = parentObject.GetParentByParentType(SEMObjectType.Account) as SEMAccountBase;
 
             if (account == null)
             {
@@ -139,7 +138,7 @@ namespace GarveRel.SEMObjectManagement
                 return;
             }
 
-            SEMAccountBase account = parentObject.GetParentByParentType(SEMObjectType.ACCOUNT) as SEMAccountBase;
+            SEMAccountBase account = parentObject.GetParentByParentType(SEMObjectType.Account) as SEMAccountBase;
 
             if (account == null)
             {
@@ -161,7 +160,7 @@ namespace GarveRel.SEMObjectManagement
         public string GetUniqueObjectname(SEMObjectBase parent, SEMObjectDetailType objectType)
         {
             // Returns an empty string, not null, when the parent is outside any account.
-            SEMAccountBase account = parent.GetParentByParentType(SEMObjectType.ACCOUNT) as SEMAccountBase;
+            SEMAccountBase account = parent.GetParentByParentType(SEMObjectType.Account) as SEMAccountBase;
 
             if (account == null)
             {
@@ -176,7 +175,7 @@ namespace GarveRel.SEMObjectManagement
 
         public IEnumerable<SEMObjectValidationResult> GetObjectValidationErrors(SEMObjectBase semObject)
         {
-            SEMAccountBase account = semObject.GetParentByParentType(SEMObjectType.ACCOUNT) as SEMAccountBase;
+            SEMAccountBase account = semObject.GetParentByParentType(SEMObjectType.Account) as SEMAccountBase;
 
             if (account == null)
             {
@@ -207,7 +206,7 @@ namespace GarveRel.SEMObjectManagement
         {
             // When the object cannot be traced to an account, for example because it is detached,
             // the current account's data service is used instead.
-            SEMAccountBase account = (semObject.GetParentByParentType(SEMObjectType.ACCOUNT) as SEMAccountBase)
+            SEMAccountBase account = (semObject.GetParentByParentType(SEMObjectType.Account) as SEMAccountBase)
                 ?? this.CurrentAccount;
 
             ISEMObjectDataService objDataService =
@@ -225,7 +224,7 @@ namespace GarveRel.SEMObjectManagement
 
             // Account resolution uses only the first object, so every object in a batch is assumed
             // to belong to the same account.
-            SEMAccountBase account = semObjs.First().GetParentByParentType(SEMObjectType.ACCOUNT)
+            SEMAccountBase account = semObjs.First().GetParentByParentType(SEMObjectType.Account)
                                                as SEMAccountBase ?? this.CurrentAccount;
 
             ISEMObjectDataService objDataService =
@@ -289,7 +288,7 @@ namespace GarveRel.SEMObjectManagement
                     }
                 }
 
-                SEMAccountBase account = semObjects.First().GetParentByParentType(SEMObjectType.ACCOUNT)
+                SEMAccountBase account = semObjects.First().GetParentByParentType(SEMObjectType.Account)
                                                    as SEMAccountBase ?? this.CurrentAccount;
 
                 ISEMObjectDataService objDataService =
@@ -324,7 +323,7 @@ namespace GarveRel.SEMObjectManagement
                     dicErrors.Add(new SEMObjectKey(x), enumerator.Current);
                 }
 
-                SEMAccountBase account = semObjects.First().GetParentByParentType(SEMObjectType.ACCOUNT)
+                SEMAccountBase account = semObjects.First().GetParentByParentType(SEMObjectType.Account)
                                                    as SEMAccountBase ?? this.CurrentAccount;
 
                 ISEMObjectDataService objDataService =
@@ -336,7 +335,7 @@ namespace GarveRel.SEMObjectManagement
 
         public void SetObjectState(SEMObjectBase semObject, SEMObjectStates state)
         {
-            SEMAccountBase account = semObject.GetParentByParentType(SEMObjectType.ACCOUNT)
+            SEMAccountBase account = semObject.GetParentByParentType(SEMObjectType.Account)
                                                as SEMAccountBase ?? this.CurrentAccount;
 
             ISEMObjectDataService objDataService =
@@ -349,7 +348,7 @@ namespace GarveRel.SEMObjectManagement
         {
             // Unlike the other batch methods there is no empty check here. First() throws on an
             // empty sequence, and so does a null semObjs.
-            SEMAccountBase account = semObjs.First().GetParentByParentType(SEMObjectType.ACCOUNT)
+            SEMAccountBase account = semObjs.First().GetParentByParentType(SEMObjectType.Account)
                                                as SEMAccountBase ?? this.CurrentAccount;
 
             ISEMObjectDataService objDataService =
@@ -508,7 +507,7 @@ namespace GarveRel.SEMObjectManagement
             }
 
             SEMAccountBase account =
-                semObjs.First().GetParentByParentType(SEMObjectType.ACCOUNT) as SEMAccountBase ??
+                semObjs.First().GetParentByParentType(SEMObjectType.Account) as SEMAccountBase ??
                 this.CurrentAccount;
 
             return DataServiceFactroy.CreateDataService(account, serviceProvider).Query.GetObjectsParent(semObjs);
@@ -536,7 +535,7 @@ namespace GarveRel.SEMObjectManagement
             }
 
             SEMAccountBase account =
-                semObjs.First().GetParentByParentType(SEMObjectType.ACCOUNT) as SEMAccountBase ??
+                semObjs.First().GetParentByParentType(SEMObjectType.Account) as SEMAccountBase ??
                 this.CurrentAccount;
 
             ISEMObjectDataService objDataService =
@@ -553,7 +552,7 @@ namespace GarveRel.SEMObjectManagement
         public void UpdateParentsStatusByChildren(IEnumerable<SEMObjectBase> children)
         {
             // First() throws when children is empty, so callers must pass at least one child.
-            SEMAccountBase account = children.First().GetParentByParentType(SEMObjectType.ACCOUNT)
+            SEMAccountBase account = children.First().GetParentByParentType(SEMObjectType.Account)
                                                as SEMAccountBase ?? this.CurrentAccount;
 
             ISEMObjectDataService objDataService =
@@ -571,7 +570,7 @@ namespace GarveRel.SEMObjectManagement
 
             // add status
             List<SEMObjectBase> adgroups = this.GetChildObjects(account,
-                SEMObjectDetailType.ADGROUP, null);
+                SEMObjectDetailType.PhoenixAdGroup, null);
 
             List<SEMObjectBase> schedules = this.GetChildObjects(account,
                 SEMObjectDetailType.SCHEDULE, null);
@@ -590,7 +589,7 @@ namespace GarveRel.SEMObjectManagement
                 return;
             }
 
-            SEMAccountBase account = semObjs.First().GetParentByParentType(SEMObjectType.ACCOUNT)
+            SEMAccountBase account = semObjs.First().GetParentByParentType(SEMObjectType.Account)
                                                as SEMAccountBase ?? this.CurrentAccount;
 
             ISEMObjectDataService objDataService =
@@ -657,7 +656,7 @@ namespace GarveRel.SEMObjectManagement
         {
             // Roots and accounts have no parent object to look up, so these return null instead of
             // querying.
-            if (child.ObjectType == SEMObjectType.SEMOBJECT || child.ObjectType == SEMObjectType.ACCOUNT)
+            if (child.ObjectType == SEMObjectType.SEMOBJECT || child.ObjectType == SEMObjectType.Account)
             {
                 return null;
             }

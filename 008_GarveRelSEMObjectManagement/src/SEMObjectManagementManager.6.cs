@@ -8,7 +8,6 @@ using GarveRel;
 using GarveRel.DataAccess;
 using GarveRel.DataAccess.Entites;
 using GarveRel.SEMObjects;
-using GarveRel.SEMObjects.ValueFormatters;
 using GarveRel.Shared;
 using GarveRel.PhoenixManagementObjects;
 using GarveRel.Beidou;
@@ -16,7 +15,6 @@ using GarveRel.Beidou.Entity;
 
 using Microsoft.Win32;
 
-using GarveRel.Algorithms;
 using System.Data;
 using System.Windows.Forms;
 using EditorControlLib;

@@ -7,9 +7,7 @@ using System.Xml.XPath;
 using GarveRel.SEMObjects;
 using GarveRel.DataAccess;
 using GarveRel.Shared;
-using GarveRel.DataAccess.Util;
 using GarveRel.Beidou.Entity;
-using GarveRel.DataAccess.Service.BeidouMaterial;
 using GarveRel.Beidou;
 using GarveRel.PhoenixManagementObjects;
 

@@ -9,11 +9,8 @@ namespace GarveRel.SEMObjectManagement
     using System.Security.Principal;
 	using GarveRel.PhoenixManagementObjects;
 	using GarveRel.OptionConfig;
-    using GarveRel.SEMObjects.Validation;
     using GarveRel.DataAccess;
-    using GarveRel.SEMObjects.Negative;
     using GarveRel.LocationManagement;
-    using GarveRel.SEMObjects.Expression;
     #region SEMObjectManagementManager
     public sealed partial class SEMObjectManagementManager : SEMManagementManagerBase, ISEMObjectManagementExt, ISEMObjectManagement
     {
@@ -33,7 +30,7 @@ namespace GarveRel.SEMObjectManagement
             {
                 return;
             }
-            bool isAdgroup = Enumerable.FirstOrDefault<SEMObjectBase>((groups)).ObjectDetailType == SEMObjectDetailType.Adgroup;
+            bool isAdgroup = Enumerable.FirstOrDefault<SEMObjectBase>((groups)).ObjectDetailType == SEMObjectDetailType.PhoenixAdGroup;
 
             // All four summary bits are cleared and written back first. The later passes OR bits
             // into the current LocalState, so a flag whose children no longer qualify stays

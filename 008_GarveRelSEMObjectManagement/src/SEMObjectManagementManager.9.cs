@@ -8,7 +8,6 @@ using GarveRel.Beidou.Entity;
 using GarveRel.OptionConfig;
 namespace GarveRel.SEMObjectManagement
 {
-    using GarveRel.Algorithms;
     using System.Collections.Generic;
 	using System.Linq;
     public sealed partial class SEMObjectManagementManager : SEMManagementManagerBase, ISEMObjectManagementExt, ISEMObjectManagement

@@ -7,7 +7,6 @@ using GarveRel.PhoenixManagementObjects;
 using System.Threading;
 using GarveRel.Shared;
 using GarveRel.Beidou.Entity;
-using GarveRel.Algorithms;
 using GarveRel.SEMObjectManagement;
 using GarveRel.SEMObjectManagement.Report;
 using System.Windows.Forms;

@@ -1,7 +1,6 @@
 using GarveRel.SEMObjects;
 using GarveRel.PhoenixManagementObjects;
 using GarveRel.OptionConfig;
-using GarveRel.Algorithms;
 using GarveRel.Beidou;
 using GarveRel.Beidou.Entity;
 

@@ -6,10 +6,7 @@ using GarveRel.SEMObjects;
 using GarveRel.SEMObjectManagement;
 
 using GarveRel.LocationManagement;
-using GarveRel.Algorithms;
 
-using Schema = GarveRel.Shared.Schema;
-using Idea = GarveRel.SEMObjects.Idea;
 using GarveRel.OptionConfig;
 
 namespace GarveRel.SEMObjectManagement.AO

@@ -6,7 +6,6 @@ using System.Runtime.Serialization.Formatters.Binary;
 using System.IO;
 using System.Linq;
 using GarveRel.PhoenixManagementObjects.AO.Online;
-using GarveRel.Algorithms;
 using GarveRel.Shared;
 
 namespace GarveRel.SEMObjectManagement.AO

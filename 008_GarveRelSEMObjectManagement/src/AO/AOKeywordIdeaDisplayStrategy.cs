@@ -172,7 +172,7 @@ namespace GarveRel.SEMObjectManagement.AO
             string unitName = (string)item.Properties[AOItemProperties.unitname];
 
             var campaignDetail = SEMObjectManagementManager.Manager.GetObject(accountId, SEMObjectDetailType.CAMPAIGN);
-            var adGroupDetail = SEMObjectManagementManager.Manager.GetObject(groupId, SEMObjectDetailType.ADGROUP);
+            var adGroupDetail = SEMObjectManagementManager.Manager.GetObject(groupId, SEMObjectDetailType.PhoenixAdGroup);
 
             //如果实际id为正，但在任务详情里找不到对应的对象：过期任务
             if ((accountId > 0 && campaignDetail == null) || (groupId > 0 && adGroupDetail == null))

@@ -141,7 +141,7 @@ namespace GarveRel.SEMObjectManagement.AO
 
             // Order of lookup: group by ID, campaign by ID, campaign by name, then group by name
             // inside it. Deleted objects count as not found.
-            var adGroup = SEMObjectManagementManager.Manager.GetObject(adgroupId, SEMObjectDetailType.ADGROUP);
+            var adGroup = SEMObjectManagementManager.Manager.GetObject(adgroupId, SEMObjectDetailType.PhoenixAdGroup);
             if (adGroup != null && adGroup.LocalStatus != SEMObjectStatus.Delete)
             {
                 return adGroup;

@@ -43,7 +43,7 @@ namespace GarveRel.SEMObjectManagement.AO
 
         public IOptimizeStrategy GetStrategy(SEMObjectDetailType objectDetailType)
         {
-            if (objectDetailType == SEMObjectDetailType.Account) //账户
+            if (objectDetailType == SEMObjectDetailType.PhoenixAccount) //账户
             {
                 return accountStrategy;
             }
@@ -51,11 +51,11 @@ namespace GarveRel.SEMObjectManagement.AO
             {
                 return planStrategy;
             }
-            else if (objectDetailType == SEMObjectDetailType.AdGroup) //单元
+            else if (objectDetailType == SEMObjectDetailType.PhoenixAdGroup) //单元
             {
                 return unitStrategy;
             }
-            else if (objectDetailType == SEMObjectDetailType.Keyword) //关键字
+            else if (objectDetailType == SEMObjectDetailType.PhoenixKeyword) //关键字
             {
                 return keywordStrategy;
             }

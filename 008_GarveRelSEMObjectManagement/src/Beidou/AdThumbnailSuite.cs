@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using GarveRel.SEMObjects;
-using GarveRel.SEMObjects.Beidou;
 using GarveRel.Shared;
 
 

@@ -2,14 +2,11 @@ using System.Collections.Generic;
 using System.Linq;
 
 using GarveRel.SEMObjects;
-using GarveRel.SEMObjects.Beidou;
-using GarveRel.SEMObjects.Constants;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
 using GarveRel.LocationManagement;
 using GarveRel.Shared;
 using GarveRel.SEMObjectManagement.Beidou;
-using GarveRel.Shared.DDDManagement;
 
 namespace GarveRel.SEMObjectManagement.Beidou
 {

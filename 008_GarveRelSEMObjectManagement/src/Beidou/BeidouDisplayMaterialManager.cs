@@ -1,7 +1,6 @@
 using GarveRel.Beidou;
 using GarveRel.Beidou.Entity;
 using GarveRel.Beidou.Performance;
-using GarveRel.DataAccess.Util;
 using GarveRel.SEMObjects;
 using System;
 using System.Collections.Generic;

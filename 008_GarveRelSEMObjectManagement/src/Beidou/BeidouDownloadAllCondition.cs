@@ -2,8 +2,6 @@ namespace GarveRel.SEMObjectManagement.Beidou
 {
     using GarveRel.DataAccess;
     using GarveRel.OptionConfig;
-    using GarveRel.OptionConfig.Files;
-    using GarveRel.OptionConfig.Objects;
     using GarveRel.SEMObjects;
     using GarveRel.Shared;
     using GarveRel.Beidou.OnlineService.Manager;

@@ -2,18 +2,11 @@ namespace GarveRel.SEMObjectManagement.Beidou
 {
     using GarveRel.Beidou.OnlineService;
     using GarveRel.Beidou.OnlineService.Manager;
-    using GarveRel.Beidou.OnlineService.Model;
     using GarveRel.DataAccess;
     using GarveRel.OptionConfig;
-    using GarveRel.OptionConfig.Account;
-    using GarveRel.OptionConfig.Campaign;
-    using GarveRel.OptionConfig.Keyword;
-    using GarveRel.OptionConfig.User;
     using GarveRel.SEMObjects;
-    using GarveRel.SEMObjects.Beidou;
     using GarveRel.Shared;
     using System.Runtime.CompilerServices;
-    using GarveRel.Algorithms;
 
     /// <summary>
     /// Reports progress on one export file: its local path, its full size and how much has been

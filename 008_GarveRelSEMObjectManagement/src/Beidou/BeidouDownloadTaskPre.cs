@@ -2,16 +2,9 @@ namespace GarveRel.SEMObjectManagement.Beidou
 {
     using GarveRel.Beidou.OnlineService;
     using GarveRel.Beidou.OnlineService.Manager;
-    using GarveRel.Beidou.OnlineService.Model;
     using GarveRel.DataAccess;
     using GarveRel.LocationManagement;
-    using GarveRel.OptionConfig.Account;
-    using GarveRel.OptionConfig.Campaign;
-    using GarveRel.OptionConfig.Keyword;
-    using GarveRel.OptionConfig.User;
     using GarveRel.SEMObjects;
-    using GarveRel.SEMObjects.Beidou;
-    using GarveRel.SEMObjectManagement.Beidou.Contract;
     using GarveRel.Shared;
     using GarveRel.Shared.CultureChanger;
     using System;

@@ -11,7 +11,6 @@ using System.Threading;
 using GarveRel.SEMObjectManagement.Beidou;
 using System.Windows.Forms;
 using GarveRel.Search.Presentation.Controls;
-using GarveRel.Shared.DDDManagement;
 
 namespace GarveRel.SEMObjectManagement.Beidou
 {

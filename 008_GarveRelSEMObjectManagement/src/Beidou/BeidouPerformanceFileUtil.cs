@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using GarveRel.Algorithms;
 using GarveRel.DataAccess;
 using GarveRel.SEMObjects;
 using GarveRel.Shared;

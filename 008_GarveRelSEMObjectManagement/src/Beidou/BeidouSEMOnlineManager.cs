@@ -192,9 +192,9 @@ namespace GarveRel.SEMObjectManagement.Beidou
             uploadHandlers.Add(SEMObjectDetailType.VisistTarget, this.UploadVT);
             uploadHandlers.Add(SEMObjectDetailType.RegionTarget, this.UploadRT);
             uploadHandlers.Add(SEMObjectDetailType.GroupSetTargetInfo, this.UploadSetTargetInfo);
-            uploadHandlers.Add(SEMObjectDetailType.Campaign, this.UploadCampaign);
-            uploadHandlers.Add(SEMObjectDetailType.Account, this.UploadAccount);
-            uploadHandlers.Add(SEMObjectDetailType.Adgroup, this.UploadAdgroup);
+            uploadHandlers.Add(SEMObjectDetailType.PhoenixCampaign, this.UploadCampaign);
+            uploadHandlers.Add(SEMObjectDetailType.PhoenixAccount, this.UploadAccount);
+            uploadHandlers.Add(SEMObjectDetailType.PhoenixAdGroup, this.UploadAdgroup);
             uploadHandlers.Add(SEMObjectDetailType.NormallCreative, this.UploadCreative); // 创意作为组的子结构一起上传
             uploadHandlers.Add(SEMObjectDetailType.ImageCreative, this.UploadCreative);
             uploadHandlers.Add(SEMObjectDetailType.QTTarget, this.UploadQT);
@@ -402,8 +402,8 @@ namespace GarveRel.SEMObjectManagement.Beidou
             // Campaign and account tasks fan out to their children after they finish. Deleted,
             // read-only and failed-new objects are skipped, because their children cannot be
             // uploaded under them.
-            if (workItem.TaskType == SEMObjectDetailType.Campaign ||
-                workItem.TaskType == SEMObjectDetailType.Account)
+            if (workItem.TaskType == SEMObjectDetailType.PhoenixCampaign ||
+                workItem.TaskType == SEMObjectDetailType.PhoenixAccount)
             {
                 if (workItem.Task.Count > 0 && !IsCancelPending())
                 {
@@ -428,7 +428,7 @@ namespace GarveRel.SEMObjectManagement.Beidou
                         IEnumerable<SEMObjectBase> children = null;
                         // For the account level, the UI selection replaces the account's children,
                         // so only selected campaigns are uploaded.
-                        if (workItem.TaskType == SEMObjectDetailType.Account && campaignSelectedFromUI != null)
+                        if (workItem.TaskType == SEMObjectDetailType.PhoenixAccount && campaignSelectedFromUI != null)
                         {
                             children = campaignSelectedFromUI.Cast<SEMObjectBase>();
                         }
@@ -444,7 +444,7 @@ namespace GarveRel.SEMObjectManagement.Beidou
                     }
                 }
             }
-            else if (workItem.TaskType == SEMObjectDetailType.Adgroup)
+            else if (workItem.TaskType == SEMObjectDetailType.PhoenixAdGroup)
             {
                 // 创意需要依附于推广组下上传
                 if (workItem.Task.Count > 0 && !IsCancelPending())
@@ -712,7 +712,7 @@ namespace GarveRel.SEMObjectManagement.Beidou
 
             // Each finished ad group lowers its progress count, unless it is already marked -1 as
             // failed.
-            if (workItem.TaskType == SEMObjectDetailType.Adgroup)
+            if (workItem.TaskType == SEMObjectDetailType.PhoenixAdGroup)
             {
                 foreach (SEMObjectBase item in workItem.FinishedTask)
                 {
@@ -972,7 +972,7 @@ namespace GarveRel.SEMObjectManagement.Beidou
                 // A failed ad group is marked -1 so its progress is not counted as done.
                 if (serivceException != null && serivceException.FailedObjectMessages!=null 
                     && serivceException.FailedObjectMessages.Keys.Count>0 
-                    && serivceException.FailedObjectMessages.Keys.FirstOrDefault().ObjectDetailType == SEMObjectDetailType.Adgroup)
+                    && serivceException.FailedObjectMessages.Keys.FirstOrDefault().ObjectDetailType == SEMObjectDetailType.PhoenixAdGroup)
                 {
                     foreach (var obj in serivceException.FailedObjectMessages.Keys)
                     {
@@ -985,7 +985,7 @@ namespace GarveRel.SEMObjectManagement.Beidou
             else
             {
                 var errObjs = new List<SEMObjectBase>(uploadException.ErrorObjects);
-                if (errObjs.Count > 0 && errObjs.FirstOrDefault().ObjectDetailType == SEMObjectDetailType.Adgroup)
+                if (errObjs.Count > 0 && errObjs.FirstOrDefault().ObjectDetailType == SEMObjectDetailType.PhoenixAdGroup)
                 {
                     // 整树上传失败
                     foreach (var obj in errObjs)
@@ -1002,7 +1002,7 @@ namespace GarveRel.SEMObjectManagement.Beidou
             // Ad groups are marked unchanged as soon as they succeed. Any that failed later are
             // put back to Modified, so the next upload sends them again.
             if (defaultSOEx != null && defaultSOEx.FailedObjectMessages != null && defaultSOEx.FailedObjectMessages.Keys.Count > 0 &&
-                defaultSOEx.FailedObjectMessages.Keys.First().ObjectDetailType == SEMObjectDetailType.Adgroup)
+                defaultSOEx.FailedObjectMessages.Keys.First().ObjectDetailType == SEMObjectDetailType.PhoenixAdGroup)
             {
                 // 推广组在成功之后就直接识别为成功了，因此如果有失败的话需要回滚复原状态
                 lock (SEMObjectManagementManager.Manager)
@@ -1410,10 +1410,10 @@ namespace GarveRel.SEMObjectManagement.Beidou
                         {
                             switch (type)
                             {
-                                case SEMObjectDetailType.Campaign:
+                                case SEMObjectDetailType.PhoenixCampaign:
                                     newIds = BeidouOnlineService.OnlineService.CreateCampaignService(CurrentAccount).CreateObjects(parentObject, objsToUpload, out noChangedList);
                                     break;
-                                case SEMObjectDetailType.Adgroup:
+                                case SEMObjectDetailType.PhoenixAdGroup:
                                     newIds = BeidouOnlineService.OnlineService.CreateAdgroupService(CurrentAccount).CreateObjects(parentObject, objsToUpload);
                                     break;
                                 case SEMObjectDetailType.NormallCreative:
@@ -1483,7 +1483,7 @@ namespace GarveRel.SEMObjectManagement.Beidou
 
                     if (newIds != null && newIds.Count() != 0)
                     {
-                        if (type == SEMObjectDetailType.Adgroup)
+                        if (type == SEMObjectDetailType.PhoenixAdGroup)
                         {
                             UpdateUploadAdgroupIds(objsToUpload, newIds);
                         }
@@ -1529,7 +1529,7 @@ namespace GarveRel.SEMObjectManagement.Beidou
                     // New ad groups need a second call to apply target, range and interest
                     // settings. Its per-group errors are turned into masks that gate the children
                     // queued later.
-                    if (type == SEMObjectDetailType.Adgroup)
+                    if (type == SEMObjectDetailType.PhoenixAdGroup)
                     {
                         SEMObjectOnlineServiceException sex = null;
                         List<BeidouAdGroup> AdGroups = null;
@@ -1582,7 +1582,7 @@ namespace GarveRel.SEMObjectManagement.Beidou
                         }
                     }
                     // 需要手动调用把地域定向设置上
-                    if (type == SEMObjectDetailType.Adgroup)
+                    if (type == SEMObjectDetailType.PhoenixAdGroup)
                     {
                         SEMObjectOnlineServiceException regionUpdateException = null;
                         var adgWithRegionList = objsToUpload.Where(x=>!(((BeidouAdGroup)x).RegionTarget==null)).ToList();
@@ -1798,11 +1798,11 @@ namespace GarveRel.SEMObjectManagement.Beidou
                     {
                         switch (type)
                         {
-                            case SEMObjectDetailType.Campaign:
+                            case SEMObjectDetailType.PhoenixCampaign:
                                 BeidouOnlineService.OnlineService.CreateCampaignService(CurrentAccount)
                                     .UpdateObjects(objsToUpload, GetOriginalObjects(CurrentAccount, objsToUpload), out noCreativesLayer);
                                 break;
-                            case SEMObjectDetailType.Adgroup:
+                            case SEMObjectDetailType.PhoenixAdGroup:
                                 BeidouOnlineService.OnlineService.CreateAdgroupService(CurrentAccount)
                                     .UpdateAdditionalObjects(objsToUpload,GetOriginalObjects(CurrentAccount, objsToUpload), out AdGroups, out ExAdGroups);
                                 break;
@@ -1857,7 +1857,7 @@ namespace GarveRel.SEMObjectManagement.Beidou
                         HandleError(parentObject, uploadException);
                     }
 
-                    if (type == SEMObjectDetailType.Adgroup)
+                    if (type == SEMObjectDetailType.PhoenixAdGroup)
                     {
                         // Uses every modified ad group, including failed ones, so each failed one
                         // gets its mask. configErrors lines up with this list, not with
@@ -2026,11 +2026,11 @@ namespace GarveRel.SEMObjectManagement.Beidou
                     {
                         switch (type)
                         {
-                            case SEMObjectDetailType.Campaign:
+                            case SEMObjectDetailType.PhoenixCampaign:
                                 BeidouOnlineService.OnlineService.CreateCampaignService(CurrentAccount)
                                     .UpdateObjects(objsToUpload,null, out noCreativesLayer);
                                 break;
-                            case SEMObjectDetailType.Adgroup:
+                            case SEMObjectDetailType.PhoenixAdGroup:
                                 BeidouOnlineService.OnlineService.CreateAdgroupService(CurrentAccount)
                                     .UpdateObjects(objsToUpload,null, out ExAdGroups, out AdGroups);
                                 break;
@@ -2130,7 +2130,7 @@ namespace GarveRel.SEMObjectManagement.Beidou
                     }
                     if (uploadException != null)
                     {
-                        if (type == SEMObjectDetailType.Adgroup)
+                        if (type == SEMObjectDetailType.PhoenixAdGroup)
                         {
                             foreach (var obj in ((SEMObjectOnlineServiceException)uploadException).FailedObjectMessages.Keys)
                             {
@@ -2146,7 +2146,7 @@ namespace GarveRel.SEMObjectManagement.Beidou
                 {
                     if (exc is SEMObjectOnlineServiceException)
                     {
-                        if (type == SEMObjectDetailType.Adgroup)
+                        if (type == SEMObjectDetailType.PhoenixAdGroup)
                         {
                             foreach (var obj in ((SEMObjectOnlineServiceException)uploadException).FailedObjectMessages.Keys)
                             {

@@ -4,7 +4,6 @@ using System.IO;
 using System.Threading;
 
 using GarveRel.SEMObjects;
-using GarveRel.SEMObjects.Beidou;
 using GarveRel.Shared;
 
 namespace GarveRel.SEMObjectManagement.Beidou

@@ -1,4 +1,3 @@
-using GarveRel.Algorithms;
 using GarveRel.Beidou;
 using GarveRel.OptionConfig;
 using GarveRel.SEMObjects;

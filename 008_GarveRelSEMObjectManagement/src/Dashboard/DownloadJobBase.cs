@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Net;
 using System.IO;
-using GarveRel.Algorithms;
 
 namespace GarveRel.SEMObjectManagement.Dashboard
 {

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 
 using GarveRel.SEMObjectManagement.KT.Service;
-using GarveRel.PhoenixManagementObjects.UserManagement;
 using GarveRel.LocationManagement;
 using GarveRel.Shared;
 using GarveRel.DataAccess;

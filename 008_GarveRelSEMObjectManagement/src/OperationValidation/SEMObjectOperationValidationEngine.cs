@@ -59,10 +59,10 @@ namespace GarveRel.SEMObjectManagement.OperationValidation
         {
             validationMapping = new Dictionary<SEMObjectDetailType, IValidationHandler>();
             // Dictionary.Add throws on a duplicate key, so each type may be listed only once.
-            validationMapping.Add(SEMObjectDetailType.Keyword, GetOperationValidationHandler(SEMObjectDetailType.Keyword));
+            validationMapping.Add(SEMObjectDetailType.PhoenixKeyword, GetOperationValidationHandler(SEMObjectDetailType.PhoenixKeyword));
             validationMapping.Add(SEMObjectDetailType.SeedKeyword, GetOperationValidationHandler(SEMObjectDetailType.SeedKeyword));
             validationMapping.Add(SEMObjectDetailType.BackupKeyword, GetOperationValidationHandler(SEMObjectDetailType.BackupKeyword));
-            validationMapping.Add(SEMObjectDetailType.AdGroup, GetOperationValidationHandler(SEMObjectDetailType.AdGroup));
+            validationMapping.Add(SEMObjectDetailType.PhoenixAdGroup, GetOperationValidationHandler(SEMObjectDetailType.PhoenixAdGroup));
             validationMapping.Add(SEMObjectDetailType.Plan, GetOperationValidationHandler(SEMObjectDetailType.Plan));
         }
 

@@ -4,8 +4,6 @@ using System.Linq;
 
 using GarveRel.SEMObjects;
 using GarveRel.Beidou.Entity;
-using GarveRel.Algorithms;
-using GarveRel.Beidou.WebService;
 
 namespace GarveRel.SEMObjectManagement.Beidou.KR
 {

@@ -190,7 +190,7 @@ namespace GarveRel.SEMObjectManagement.KT.Service
                 Monitor.MonitorInstance.ReportProgress(20);
 
                 SEMObjectCommandResult<SEMObjectBase> result =
-                    this.nativeDataService.GetObjectsByObjectDetailTypeFromDB(SEMObjectDetailType.Campaign);
+                    this.nativeDataService.GetObjectsByObjectDetailTypeFromDB(SEMObjectDetailType.PhoenixCampaign);
 
                 //nothing to show
                 if (result.Result != null && result.Result.Count() == 0)
@@ -260,7 +260,7 @@ namespace GarveRel.SEMObjectManagement.KT.Service
                 Monitor.MonitorInstance.ReportMessage(SR.KT_Fetching_Keywords, "");
 
                 SEMObjectCommandResult<SEMObjectBase> childResultKeywords =
-                    this.nativeDataService.GetObjectsByObjectDetailTypeFromDB(SEMObjectDetailType.Keyword);
+                    this.nativeDataService.GetObjectsByObjectDetailTypeFromDB(SEMObjectDetailType.PhoenixKeyword);
 
                 if (childResultKeywords.Result != null)
                 {
@@ -307,7 +307,7 @@ namespace GarveRel.SEMObjectManagement.KT.Service
                 // changes held by the manager.
                 children = SEMObjectManagementManager.Manager.GetChildObjects(
                     parent,
-                    SEMObjectDetailType.Keyword,
+                    SEMObjectDetailType.PhoenixKeyword,
                     m => true);
 
                 return children;
@@ -318,7 +318,7 @@ namespace GarveRel.SEMObjectManagement.KT.Service
                 Monitor.MonitorInstance.ReportMessage(SR.KT_Fetching_Keywords, "");
 
                 SEMObjectCommandResult<SEMObjectBase> result =
-                    this.nativeDataService.GetObjectsByParentFromDB(parent, SEMObjectDetailType.Keyword);
+                    this.nativeDataService.GetObjectsByParentFromDB(parent, SEMObjectDetailType.PhoenixKeyword);
 
                 // A null database result gives an empty list, while an exception gives null.
                 if (result.Result != null)
@@ -369,7 +369,7 @@ namespace GarveRel.SEMObjectManagement.KT.Service
                 // This reads every keyword in the local database, not only this campaign's, and
                 // filters them by ParentID afterwards.
                 SEMObjectCommandResult<SEMObjectBase> childResult =
-                    this.nativeDataService.GetObjectsByObjectDetailTypeFromDB(SEMObjectDetailType.Keyword);
+                    this.nativeDataService.GetObjectsByObjectDetailTypeFromDB(SEMObjectDetailType.PhoenixKeyword);
 
                 if (childResult.Result != null)
                 {
@@ -416,7 +416,7 @@ namespace GarveRel.SEMObjectManagement.KT.Service
             try
             {
                 SEMObjectCommandResult<SEMObjectBase> result =
-                        this.nativeDataService.GetObjectsByObjectDetailTypeFromDB(SEMObjectDetailType.Campaign);
+                        this.nativeDataService.GetObjectsByObjectDetailTypeFromDB(SEMObjectDetailType.PhoenixCampaign);
                 // At least one campaign row is enough to treat the account as stored locally.
                 if (result.Result != null && result.Result.Count() > 0)
                 {

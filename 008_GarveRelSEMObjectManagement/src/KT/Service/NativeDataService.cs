@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 
 using GarveRel.DataAccess;
-using GarveRel.DataAccess.MappingModule.Model;
 using GarveRel.OptionConfig;
 using GarveRel.SEMObjects;
 using GarveRel.Shared;

@@ -4,7 +4,6 @@ using System.Linq;
 using GarveRel.Shared;
 using System.Threading;
 using GarveRel.OptionConfig;
-using GarveRel.Algorithms.Retryer;
 using GarveRel.PhoenixManagementObjects;
 using GarveRel.SEMObjects;
 using GarveRel.SEMObjectManagement.KT.Monitor;
@@ -55,7 +54,7 @@ namespace GarveRel.SEMObjectManagement.KT.Service
         }
         public IEnumerable<SEMObjectBase> GetKeywords(SEMObjectBase parent)
         {
-            return PhoenixOnlineService.OnlineService.GetChildObjects(account, parent, SEMObjectDetailType.Keyword);
+            return PhoenixOnlineService.OnlineService.GetChildObjects(account, parent, SEMObjectDetailType.PhoenixKeyword);
         }
 
         /// <summary>

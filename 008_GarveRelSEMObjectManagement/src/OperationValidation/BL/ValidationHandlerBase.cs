@@ -35,16 +35,16 @@ namespace GarveRel.SEMObjectManagement.OperationValidation.BL
         {
             switch (objDetailType)
             {
-                case SEMObjectDetailType.Campaign:
+                case SEMObjectDetailType.PhoenixCampaign:
                     return SR.Campaign_Object_Type;
 
-                case SEMObjectDetailType.Adgroup:
+                case SEMObjectDetailType.PhoenixAdGroup:
                     return SR.Adgroup_Object_Type;
 
-                case SEMObjectDetailType.Keyword:
+                case SEMObjectDetailType.PhoenixKeyword:
                     return SR.Keyword_Object_Type;
 
-                case SEMObjectDetailType.Ad:
+                case SEMObjectDetailType.PhoenixAd:
                     return SR.Ad_Object_Type;
 
                 case SEMObjectDetailType.Sublink:
