@@ -157,7 +157,7 @@ namespace GarveRel.SEMObjectManagement
                 }
                 RefreshProgressText(SR.UpdateKeywordsAndCreatives_Recent);
                 SEMObjectManagementManager.Manager.Merge(account, mergeObejcts,
-                    SEMObjectDetailType.SEM_OBJECT_DETAIL_CREATIVE);
+                    SEMObjectDetailType.PhoenixAd);
                 DownloadRecentManager.Instance.TaskResult.CreativeCount = count;
             }
 
@@ -191,7 +191,7 @@ namespace GarveRel.SEMObjectManagement
 
                     string[] columns = DownloadTaskUtil.ParseCSV(strLine, '\t');
                     CreativeType creativeType = null;
-                    if (ValidResult(columns, SEMObjectDetailType.SEM_OBJECT_DETAIL_CREATIVE))
+                    if (ValidResult(columns, SEMObjectDetailType.PhoenixAd))
                     {
                         creativeType = new CreativeType();
                         // Column 0 only has to parse; its value is not used after the check. A
@@ -271,7 +271,7 @@ namespace GarveRel.SEMObjectManagement
                         return;
                     }
                     SEMObjectBase parent = SEMObjectManagementManager.Manager.GetObject(addCreative.Key,
-                        SEMObjectDetailType.SEM_OBJECT_DETAIL_ADGROUP);
+                        SEMObjectDetailType.PhoenixAdGroup);
                     // Ad groups missing from the local store are skipped, along with all their
                     // ads.
                     if (parent != null)

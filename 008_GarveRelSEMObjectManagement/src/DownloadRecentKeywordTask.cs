@@ -143,7 +143,7 @@ namespace GarveRel.SEMObjectManagement
                 }
                 RefreshProgressText(SR.UpdateKeywordsAndCreatives_Recent);
                 SEMObjectManagementManager.Manager.Merge(account, mergeObejcts,
-                    SEMObjectDetailType.SEM_OBJECT_DETAIL_KEYWORD);
+                    SEMObjectDetailType.PhoenixKeyword);
                 DownloadRecentManager.Instance.TaskResult.KeywordCount = count;
             }
 
@@ -178,7 +178,7 @@ namespace GarveRel.SEMObjectManagement
 
                     string[] columns = DownloadTaskUtil.ParseCSV(strLine, '\t');
                     KeywordType keywordType = null;
-                    if (ValidResult(columns, SEMObjectDetailType.SEM_OBJECT_DETAIL_KEYWORD))
+                    if (ValidResult(columns, SEMObjectDetailType.PhoenixKeyword))
                     {
                         keywordType = new KeywordType();
                         tempId = DownloadTaskUtil.ConvertString2Long(columns[0]) ?? -1;
@@ -270,7 +270,7 @@ namespace GarveRel.SEMObjectManagement
                     return;
                 }
                 SEMObjectBase parent = SEMObjectManagementManager.Manager.GetObject(addItem.Key,
-                        SEMObjectDetailType.SEM_OBJECT_DETAIL_ADGROUP);
+                        SEMObjectDetailType.PhoenixAdGroup);
                 if (parent == null)
                 {
                     continue;

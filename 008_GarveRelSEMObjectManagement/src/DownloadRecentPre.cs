@@ -100,7 +100,7 @@ namespace GarveRel.SEMObjectManagement
                 fileUrls.Add(SEMObjectDetailType.PhoenixAdGroup, new KeyValuePair<string, string>(null, null));
                 fileUrls.Add(SEMObjectDetailType.PhoenixKeyword, new KeyValuePair<string, string>(null, null));
                 fileUrls.Add(SEMObjectDetailType.PhoenixAd, new KeyValuePair<string, string>(null, null));
-                fileUrls.Add(SEMObjectDetailType.NewCreative, new KeyValuePair<string, string>(null, null));
+                fileUrls.Add(SEMObjectDetailType.PhoenixSublinkAd, new KeyValuePair<string, string>(null, null));
             }
             // This is set only when no step bailed out on hasException. If a step returns early,
             // it stays false.

@@ -154,7 +154,7 @@ namespace GarveRel.SEMObjectManagement
                 this.RefreshProgressText(SR.UpdateKeywordsAndCreatives_Recent);
                 //更改数据库
                 SEMObjectManagementManager.Manager.Merge(this.account, mergeObejcts,
-                    SEMObjectDetailType.SEMAdSublink);
+                    SEMObjectDetailType.PhoenixSublinkAd);
 
                 //更新结果数量
                 DownloadRecentManager.Instance.TaskResult.SublinkAdCount = count;
@@ -185,7 +185,7 @@ namespace GarveRel.SEMObjectManagement
                     else
                     {
                         string[] datas = DownloadTaskUtil.ParseCSV(info, '\t');
-                        if (this.ValidResult(datas, SEMObjectDetailType.SEMAdSublink))
+                        if (this.ValidResult(datas, SEMObjectDetailType.PhoenixSublinkAd))
                         {
                             com.phoenix.v2.SublinkType objItem = new com.phoenix.v2.SublinkType();
                             // A missing or unparsable id becomes -1, and such rows are dropped.
@@ -256,7 +256,7 @@ namespace GarveRel.SEMObjectManagement
                         return;
                     // Ad groups not present in the local store are skipped, together with their
                     // sublinks.
-                    SEMObjectBase obj = SEMObjectManagementManager.Manager.GetObject(item.Key, SEMObjectDetailType.SEMAdGroup);
+                    SEMObjectBase obj = SEMObjectManagementManager.Manager.GetObject(item.Key, SEMObjectDetailType.PhoenixAdGroup);
                     if (obj != null)
                     {
                         List<com.phoenix.v2.SublinkType> deletedSublink = null;

@@ -42,7 +42,7 @@ namespace GarveRel.SEMObjectManagement
             {
                 // Service failures are logged and rethrown, so this task stops before waiting or
                 // writing anything.
-                children = PhoenixOnlineService.OnlineService.GetChildObjects(account, account, SEMObjectDetailType.AdCampaign);
+                children = PhoenixOnlineService.OnlineService.GetChildObjects(account, account, SEMObjectDetailType.PhoenixCampaign);
             }
             catch (Exception ex)
             {

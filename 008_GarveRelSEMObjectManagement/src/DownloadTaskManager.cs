@@ -121,9 +121,9 @@ namespace GarveRel.SEMObjectManagement
                 new DownloadAccountTask(CreateCondition(pre, account, user, SEMObjectDetailType.PhoenixAccount)),
                 new DownloadCampaignTask(CreateCondition(pre, account, user, SEMObjectDetailType.PhoenixCampaign)),
                 new DownloadAdgroupTask(CreateCondition(pre, account, user, SEMObjectDetailType.PhoenixAdGroup)),
-                new DownloadKeywordTask(CreateCondition(pre, account, user, SEMObjectDetailType.KeyWord)),
-                new DownloadCreativeTask(CreateCondition(pre, account, user, SEMObjectDetailType.Other)),
-                new DownloadSublinkAdTask(CreateCondition(pre, account, user, SEMObjectDetailType.NewCreative))
+                new DownloadKeywordTask(CreateCondition(pre, account, user, SEMObjectDetailType.PhoenixKeyword)),
+                new DownloadCreativeTask(CreateCondition(pre, account, user, SEMObjectDetailType.PhoenixAd)),
+                new DownloadSublinkAdTask(CreateCondition(pre, account, user, SEMObjectDetailType.PhoenixSublinkAd))
             };
             if (this.IsIncludedFolders)
             {
@@ -160,7 +160,7 @@ namespace GarveRel.SEMObjectManagement
             };
             if (includeKeywords)
             {
-                tasks.Add(new DownloadKeywordTaskForKT(CreateCondition(pre, account, user, SEMObjectDetailType.KeyWord)));
+                tasks.Add(new DownloadKeywordTaskForKT(CreateCondition(pre, account, user, SEMObjectDetailType.PhoenixKeyword)));
             }
             RunTasks(tasks);
             this.IsProgressEnd = true;

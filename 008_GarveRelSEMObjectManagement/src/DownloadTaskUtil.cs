@@ -85,10 +85,10 @@ namespace GarveRel.SEMObjectManagement
                     { scheduleType.weekDay = wday; }
                     long stime;
                     if (long.TryParse(dataArray[1], out stime))
-                    { scheduleType.startHour = stime; }
+                    { scheduleType.startHour = (int)stime; }
                     long etime;
                     if (long.TryParse(dataArray[2], out etime))
-                    { scheduleType.endHour = etime; }
+                    { scheduleType.endHour = (int)etime; }
                 }
                 // Added even when parsing failed, so the output has one entry per item.
                 scheduleList.Add(scheduleType);

@@ -263,9 +263,9 @@ namespace GarveRel.SEMObjectManagement
                     return p9 ?? (p9 = p => PredicateMiddleLike(p, propertyName, value));
                 case FilterComparer.NotLike:
                     return p10 ?? (p10 = p => PredicateNotLike(p, propertyName, value));
-                case FilterComparer.MatchRegex:
+                case FilterComparer.REGEXP:
                     return p11 ?? (p11 = p => PredicateMatchRegex(p, propertyName, value));
-                case FilterComparer.NotMatchRegex:
+                case FilterComparer.NOTREGEXP:
                     return p12 ?? (p12 = p => PredicateNotMatchRegex(p, propertyName, value));
                 default:
                     throw new ArgumentException();

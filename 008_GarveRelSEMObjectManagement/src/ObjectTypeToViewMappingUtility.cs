@@ -26,8 +26,8 @@ namespace GarveRel.SEMObjectManagement
                     return SEMObjectDetailType.PhoenixAdGroup;
                 case SEMObjectDetailType.PhoenixAdGroup:
                     return SEMObjectDetailType.PhoenixAd;
-                case SEMObjectDetailType.Account_Beidou:
-                    return SEMObjectDetailType.BeidouPlan;
+                case SEMObjectDetailType.BeidouAccount:
+                    return SEMObjectDetailType.BeidouCampaign;
                 default:
                     throw new NotImplementedException(parentType.ToString());
             }

@@ -203,7 +203,7 @@ namespace GarveRel.SEMObjectManagement
             switch (objectType)
             {
                 case SEMObjectDetailType.PhoenixCampaign:
-                case SEMObjectDetailType.PhoenixSEMSCampaign:
+                case SEMObjectDetailType.PhoenixCampaign:
                     errorMessage = SR.PhoenixCampaignDuplicateValidationError;
                     break;
                 case SEMObjectDetailType.PhoenixAdGroup:

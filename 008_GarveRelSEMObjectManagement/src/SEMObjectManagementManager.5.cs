@@ -90,7 +90,7 @@ namespace GarveRel.SEMObjectManagement
                 {
                     case SEMObjectDetailType.CAMPAIGNNEGATIVEKEYWORD:
                     case SEMObjectDetailType.ADGROUPNEGATIVEKEYWORD:
-                    case SEMObjectDetailType.KEYWORD:
+                    case SEMObjectDetailType.PhoenixKeyword:
                     case SEMObjectDetailType.PhoenixAdGroup:
                         break;
                     default:

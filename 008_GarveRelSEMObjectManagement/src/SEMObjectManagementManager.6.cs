@@ -428,7 +428,7 @@ namespace GarveRel.SEMObjectManagement
             {
                 // Every ID is looked up as a Beidou ad group whatever objectType is. IDs with no
                 // object are skipped.
-                obj = Manager.GetObject(id, SEMObjectDetailType.BeidouAdgroup);
+                obj = Manager.GetObject(id, SEMObjectDetailType.BeidouAdGroup);
                 if (obj != null)
                 {
                     // At campaign level both the keyword and the ad data of each ad group are

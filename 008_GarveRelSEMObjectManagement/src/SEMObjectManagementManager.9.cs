@@ -132,9 +132,9 @@ namespace GarveRel.SEMObjectManagement
         internal static string[] NumberPropertyNames = new string[] { };
 
         private static readonly HashSet<SEMObjectDetailType> HasCascadeValidationType = new HashSet<SEMObjectDetailType>() {
-                SEMObjectDetailType.AdGroupForPhoenix,
-                SEMObjectDetailType.AdGroupForBeidou,
-                SEMObjectDetailType.KeyWordForPhoenix,
+                SEMObjectDetailType.PhoenixAdGroup,
+                SEMObjectDetailType.BeidouAdGroup,
+                SEMObjectDetailType.PhoenixKeyword,
                 SEMObjectDetailType.KeyWordForBeidou
         };
     }

@@ -305,7 +305,7 @@ namespace GarveRel.SEMObjectManagement
 				// caller.
 				if (eventArgs.Cancel)
 				{
-					throw new SEMObjectValidationException(results, SR.ValidationFailMessage);
+					throw new SEMObjectValidationException(results, SR.ValidationFailMessage, null);
 				}
 			}
 		}

@@ -51,7 +51,7 @@ namespace GarveRel.SEMObjectManagement
             maxNumberCountDict.Add(SEMObjectDetailType.PhoenixAccount, 1);
             maxNumberCountDict.Add(SEMObjectDetailType.PhoenixCampaign, PhoenixOnlineService.OnlineService.MaxNumberOfPlansInBatch);
             maxNumberCountDict.Add(SEMObjectDetailType.PhoenixAdGroup, PhoenixOnlineService.OnlineService.MaxNumberOfUnitsInBatch);
-            maxNumberCountDict.Add(SEMObjectDetailType.PhoenixOrderItem, PhoenixOnlineService.OnlineService.MaxNumberOfKeywordsInBatch);
+            maxNumberCountDict.Add(SEMObjectDetailType.PhoenixKeyword, PhoenixOnlineService.OnlineService.MaxNumberOfKeywordsInBatch);
             maxNumberCountDict.Add(SEMObjectDetailType.PhoenixAd, PhoenixOnlineService.OnlineService.MaxNumberOfAdsInBatch);
             maxNumberCountDict.Add(SEMObjectDetailType.PhoenixSublinkAd, PhoenixOnlineService.OnlineService.MaxNumberOfSublinkAdsInBatch);
             maxNumberCountDict.Add(SEMObjectDetailType.PhoenixFolder, 20);
@@ -181,7 +181,7 @@ namespace GarveRel.SEMObjectManagement
                         case SEMObjectDetailType.PhoenixCampaign:
                             originalObjects.Add(new PhoenixCampaign(-1L));
                             break;
-                        case SEMObjectDetailType.PhoenixOrderItem:
+                        case SEMObjectDetailType.PhoenixKeyword:
                             originalObjects.Add(new PhoenixOrderItem(-1L));
                             break;
                         case SEMObjectDetailType.PhoenixUser:
@@ -248,10 +248,10 @@ namespace GarveRel.SEMObjectManagement
                     return;
                 }
                 OnProgressChanging(new SEMManagementProgressEventArgs(account, SR.Download_Process_DownloadKeywordStatus));
-                var keywords = SEMObjectManagementManager.Manager.GetChildObjects(account, SEMObjectDetailType.PhoenixOrderItem, null);
+                var keywords = SEMObjectManagementManager.Manager.GetChildObjects(account, SEMObjectDetailType.PhoenixKeyword, null);
                 // Statuses for all local keywords of the account are fetched in one call and then
                 // written back by ID.
-                var keywordDict = PhoenixOnlineService.OnlineService.GetLeafObjectsStatus(account, SEMObjectDetailType.PhoenixOrderItem, keywords);
+                var keywordDict = PhoenixOnlineService.OnlineService.GetLeafObjectsStatus(account, SEMObjectDetailType.PhoenixKeyword, keywords);
                 //更新关键词状态
                 if (IsCancelPending())
                 {
@@ -259,7 +259,7 @@ namespace GarveRel.SEMObjectManagement
                     return;
                 }
                 OnProgressChanging(new SEMManagementProgressEventArgs(account, SR.Download_Process_UpdateKeywordStatus));
-                SEMObjectManagementManager.Manager.UpdateObjectStatusByIds(account, keywordDict, SEMObjectDetailType.PhoenixOrderItem);
+                SEMObjectManagementManager.Manager.UpdateObjectStatusByIds(account, keywordDict, SEMObjectDetailType.PhoenixKeyword);
                 message = "keywordStatus|" + keywordDict.Count().ToString();
                 OnProgressChanged(new SEMManagementProgressEventArgs(account, message));
                 //下载创意状态
@@ -461,7 +461,7 @@ namespace GarveRel.SEMObjectManagement
                 // gets its online ID before its children are created under it.
                 UploadObjects(allUploadObjects, SEMObjectDetailType.PhoenixCampaign);
                 UploadObjects(allUploadObjects, SEMObjectDetailType.PhoenixAdGroup);
-                UploadObjects(allUploadObjects, SEMObjectDetailType.PhoenixOrderItem);
+                UploadObjects(allUploadObjects, SEMObjectDetailType.PhoenixKeyword);
                 UploadObjects(allUploadObjects, SEMObjectDetailType.PhoenixAd);
                 UploadObjects(allUploadObjects, SEMObjectDetailType.PhoenixSublinkAd);
                 UploadObjects(allUploadObjects, SEMObjectDetailType.PhoenixFolder);
@@ -614,7 +614,7 @@ namespace GarveRel.SEMObjectManagement
                         //单元对象，只需要验证直接父对象Campaign就够了
                         return (semObject.Parent.LocalState & SEMObjectStates.DownloadFailed) == SEMObjectStates.DownloadFailed;
                     case SEMObjectDetailType.PhoenixAd:
-                    case SEMObjectDetailType.PhoenixOrderItem:
+                    case SEMObjectDetailType.PhoenixKeyword:
                     case SEMObjectDetailType.PhoenixSublinkAd:
                         //检查父对象（SEMAdGroupBase）是否下载完整
                         //创意，关键词，只需要验证直接父对象就够了
@@ -902,7 +902,7 @@ namespace GarveRel.SEMObjectManagement
                     if (responseIDs != null && responseIDs.Count() > 0)
                     {
                         //自动创建对应监控
-                        if (objectType == SEMObjectDetailType.PhoenixOrderItem)
+                        if (objectType == SEMObjectDetailType.PhoenixKeyword)
                             SEMObjectManagementManager.Manager.BuildMonitorForObjects(newObjects);
                         // newObjects and responseIDs are paired here, so both must hold the same
                         // successful objects in the same order.
@@ -910,7 +910,7 @@ namespace GarveRel.SEMObjectManagement
 
                         #region Update State
 
-                        var keywords = newObjects.Where(obj => (int)obj.ObjectDetailType == (int)SEMObjectDetailType.PhoenixOrderItem);
+                        var keywords = newObjects.Where(obj => (int)obj.ObjectDetailType == (int)SEMObjectDetailType.PhoenixKeyword);
                         // Every successfully created object is marked with the published status
                         // code for its own type. Filters that match nothing pass an empty
                         // sequence.

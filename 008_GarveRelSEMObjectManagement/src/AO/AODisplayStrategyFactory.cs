@@ -35,7 +35,7 @@ namespace GarveRel.SEMObjectManagement.AO
         /// </summary>
         public IIdeaShow GetStrategy(SEMObjectDetailType objectDetailType)
         {
-            if (objectDetailType == SEMObjectDetailType.KEYWORD)
+            if (objectDetailType == SEMObjectDetailType.PhoenixKeyword)
             {
                 return keywordStrategy;
             }

@@ -103,9 +103,9 @@ namespace GarveRel.SEMObjectManagement.AO
                 //按推广计划筛选时，账户层级的建议也需要显示
                 if (filter.ObjectDetailType.HasValue)
                 {
-                    if ((filter.ObjectDetailType == SEMObjectDetailType.PhoenixOneCampaign)
-                        && (idea.ObjectDetailType == SEMObjectDetailType.PhoenixOneCampaign
-                        || idea.ObjectDetailType == SEMObjectDetailType.PhoenixOneAccount))
+                    if ((filter.ObjectDetailType == SEMObjectDetailType.PhoenixCampaign)
+                        && (idea.ObjectDetailType == SEMObjectDetailType.PhoenixCampaign
+                        || idea.ObjectDetailType == SEMObjectDetailType.PhoenixAccount))
                     {
                         //do nothing
                     }
@@ -378,7 +378,7 @@ namespace GarveRel.SEMObjectManagement.AO
                 long campID = (long)item.Properties["recmplanid"];
                 long adgroupID = (long)item.Properties["recmunitid"];
 
-                SEMObjectBase campObj = SEMObjectManagementManager.Manager.GetObject(campID, SEMObjectDetailType.PhoenixOneCampaign);
+                SEMObjectBase campObj = SEMObjectManagementManager.Manager.GetObject(campID, SEMObjectDetailType.PhoenixCampaign);
 
                 if (campObj == null || campObj.LocalStatus == SEMObjectStatus.ToBeDeleted)
                 {
@@ -390,7 +390,7 @@ namespace GarveRel.SEMObjectManagement.AO
                     return false;
                 }
 
-                SEMObjectBase adgroupObj = SEMObjectManagementManager.Manager.GetObject(adgroupID, SEMObjectDetailType.PhoenixOneAdGroup);
+                SEMObjectBase adgroupObj = SEMObjectManagementManager.Manager.GetObject(adgroupID, SEMObjectDetailType.PhoenixAdGroup);
 
                 if (adgroupObj == null || adgroupObj.LocalStatus == SEMObjectStatus.ToBeDeleted)
                 {

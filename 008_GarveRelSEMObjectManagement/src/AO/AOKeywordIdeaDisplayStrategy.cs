@@ -27,7 +27,7 @@ namespace GarveRel.SEMObjectManagement.AO
 
             //目标对象类型不满足过滤条件
             if (filter.ObjectDetailType.HasValue && filter.ObjectDetailType.Value != (SEMObjectDetailType)0
-                && filter.ObjectDetailType.Value != SEMObjectDetailType.KEYWORD)
+                && filter.ObjectDetailType.Value != SEMObjectDetailType.PhoenixKeyword)
             {
                 return false;
             }
@@ -171,7 +171,7 @@ namespace GarveRel.SEMObjectManagement.AO
             long groupId = (long)item.Properties[AOItemProperties.unitid];
             string unitName = (string)item.Properties[AOItemProperties.unitname];
 
-            var campaignDetail = SEMObjectManagementManager.Manager.GetObject(accountId, SEMObjectDetailType.CAMPAIGN);
+            var campaignDetail = SEMObjectManagementManager.Manager.GetObject(accountId, SEMObjectDetailType.PhoenixCampaign);
             var adGroupDetail = SEMObjectManagementManager.Manager.GetObject(groupId, SEMObjectDetailType.PhoenixAdGroup);
 
             //如果实际id为正，但在任务详情里找不到对应的对象：过期任务

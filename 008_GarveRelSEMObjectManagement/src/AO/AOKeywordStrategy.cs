@@ -147,7 +147,7 @@ namespace GarveRel.SEMObjectManagement.AO
                 return adGroup;
             }
 
-            var campaign = SEMObjectManagementManager.Manager.GetObject(campId, SEMObjectDetailType.CAMPAIGN);
+            var campaign = SEMObjectManagementManager.Manager.GetObject(campId, SEMObjectDetailType.PhoenixCampaign);
 
             //利用订单ID找不到推荐计划，则利用建议的名字找一下（有序性的任务）
             if (campaign == null || campaign.LocalStatus == SEMObjectStatus.Delete)

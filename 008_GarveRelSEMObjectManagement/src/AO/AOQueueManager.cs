@@ -87,7 +87,7 @@ namespace GarveRel.SEMObjectManagement.AO
 
                 // Setting None keeps the old queue contents; any other value, even the same one
                 // again, clears and reloads the queue.
-                if (currentObjDetailType != SEMObjectDetailType.None)
+                if (currentObjDetailType != SEMObjectDetailType.Unknown)
                 {
                     // Initialize AO Queue
                     Reset();
@@ -124,7 +124,7 @@ namespace GarveRel.SEMObjectManagement.AO
                 {
                     forceRefresh = value;
 
-                    if (currentObjDetailType != SEMObjectDetailType.None)
+                    if (currentObjDetailType != SEMObjectDetailType.Unknown)
                     {
                         // Initialize AO Queue
                         Reset();

@@ -793,7 +793,7 @@ namespace GarveRel.SEMObjectManagement.Beidou
                 if (workItemsList == null)
                 {
                     // A null list gives a task of type Undefinded.
-                    newTask = new WorkTask() { Parent = workItem, Task = workItemsList, TaskType = SEMObjectDetailType.Undefinded };
+                    newTask = new WorkTask() { Parent = workItem, Task = workItemsList, TaskType = SEMObjectDetailType.Unknown };
                 }
                 else
                 {

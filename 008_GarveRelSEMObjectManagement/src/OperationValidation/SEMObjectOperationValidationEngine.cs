@@ -58,12 +58,10 @@ namespace GarveRel.SEMObjectManagement.OperationValidation
         private void Initialize()
         {
             validationMapping = new Dictionary<SEMObjectDetailType, IValidationHandler>();
-            // Dictionary.Add throws on a duplicate key, so each type may be listed only once.
+            // Dictionary.Add throws on a duplicate key, so each type may be listed only once; keywords of every kind are PhoenixKeyword.
             validationMapping.Add(SEMObjectDetailType.PhoenixKeyword, GetOperationValidationHandler(SEMObjectDetailType.PhoenixKeyword));
-            validationMapping.Add(SEMObjectDetailType.SeedKeyword, GetOperationValidationHandler(SEMObjectDetailType.SeedKeyword));
-            validationMapping.Add(SEMObjectDetailType.BackupKeyword, GetOperationValidationHandler(SEMObjectDetailType.BackupKeyword));
             validationMapping.Add(SEMObjectDetailType.PhoenixAdGroup, GetOperationValidationHandler(SEMObjectDetailType.PhoenixAdGroup));
-            validationMapping.Add(SEMObjectDetailType.Plan, GetOperationValidationHandler(SEMObjectDetailType.Plan));
+            validationMapping.Add(SEMObjectDetailType.PhoenixCampaign, GetOperationValidationHandler(SEMObjectDetailType.PhoenixCampaign));
         }
 
 

@@ -45,7 +45,7 @@ namespace GarveRel.SEMObjectManagement.OperationValidation.BL
                     return 1001;
                 case SEMObjectDetailType.PhoenixAdGroup:
                     return 1011;
-                case SEMObjectDetailType.PhoenixOrderItem:
+                case SEMObjectDetailType.PhoenixKeyword:
                     return 1021;
                 case SEMObjectDetailType.PhoenixAd:
                     return 1031;

@@ -79,7 +79,7 @@ namespace GarveRel.SEMObjectManagement.OperationValidation.BL
                                 }
                             }
                             break;
-                        case SEMObjectDetailType.PhoenixOrderItem:
+                        case SEMObjectDetailType.PhoenixKeyword:
                             var orderItem= semObj as PhoenixOrderItem;
                             var originalOrderItem = originalSemObj as PhoenixOrderItem;
                             if (orderItem.Pause != null && originalOrderItem.Pause != null)
@@ -120,7 +120,7 @@ namespace GarveRel.SEMObjectManagement.OperationValidation.BL
                     return 1000;
                 case SEMObjectDetailType.PhoenixAdGroup:
                     return 1010;
-                case SEMObjectDetailType.PhoenixOrderItem:
+                case SEMObjectDetailType.PhoenixKeyword:
                     return 1020;
                 case SEMObjectDetailType.PhoenixAd:
                     return 1030;

@@ -47,7 +47,7 @@ namespace GarveRel.SEMObjectManagement.OperationValidation.BL
                 case SEMObjectDetailType.PhoenixAd:
                     return SR.Ad_Object_Type;
 
-                case SEMObjectDetailType.Sublink:
+                case SEMObjectDetailType.PhoenixSublinkAd:
                     return SR.Sublink_Object_Type;
                 // Unlisted detail types give an empty string, not an exception.
                 default:
