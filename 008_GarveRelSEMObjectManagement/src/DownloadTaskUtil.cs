@@ -460,13 +460,22 @@ namespace GarveRel.SEMObjectManagement
         /// </summary>
         internal static BinaryWriter CreateFileWriter(string pathFile, SEMObjectDetailType detailType, string fileExtension, out string fullNameFile)
         {
+            return CreateFileWriter(pathFile, Enum.GetName(typeof(SEMObjectDetailType), detailType), fileExtension, out fullNameFile);
+        }
+
+        /// <summary>
+        /// As above, with the file named after the given name (the report jobs name theirs) and
+        /// the timestamp.
+        /// </summary>
+        internal static BinaryWriter CreateFileWriter(string pathFile, string name, string fileExtension, out string fullNameFile)
+        {
             BinaryWriter fileWriter = null;
             lock (SingletonLock)
             {
                 // The lock keeps the check for a unique name and the file creation together, so
                 // two threads cannot take the same name. The name includes a timestamp to the
                 // second.
-                fullNameFile = LocationUtils.GetUniqueFullName(pathFile, Path.ChangeExtension(CreateFileName(detailType), fileExtension));
+                fullNameFile = LocationUtils.GetUniqueFullName(pathFile, Path.ChangeExtension(CreateFileName(name), fileExtension));
 
                 fileWriter = new BinaryWriter(new FileStream(fullNameFile, FileMode.Create));
             }
@@ -499,7 +508,12 @@ namespace GarveRel.SEMObjectManagement
 
         internal static string CreateFileName(SEMObjectDetailType detailType)
         {
-            string fileName = Enum.GetName(typeof(SEMObjectDetailType), detailType);
+            return CreateFileName(Enum.GetName(typeof(SEMObjectDetailType), detailType));
+        }
+
+        internal static string CreateFileName(string name)
+        {
+            string fileName = name;
             fileName = fileName + "_" + DateTime.Now.ToString("yyyyMMddHHmmss");
             return fileName;
         }

@@ -18,9 +18,9 @@ namespace GarveRel.SEMObjectManagement
             {
                 // Container accounts open onto their own account level; Beidou accounts open onto
                 // plans rather than campaigns.
-                case SEMObjectDetailType.Account_Container:
-                    return SEMObjectDetailType.Account_SEM;
-                case SEMObjectDetailType.Account_SEM:
+                case SEMObjectDetailType.PhoenixUser:
+                    return SEMObjectDetailType.PhoenixAccount;
+                case SEMObjectDetailType.PhoenixAccount:
                     return SEMObjectDetailType.PhoenixCampaign;
                 case SEMObjectDetailType.PhoenixCampaign:
                     return SEMObjectDetailType.PhoenixAdGroup;
@@ -43,9 +43,9 @@ namespace GarveRel.SEMObjectManagement
             {
 
                 // Both account levels share the same status field.
-                case SEMObjectDetailType.Account_Container:
+                case SEMObjectDetailType.PhoenixUser:
                     return "AccountStatus";
-                case SEMObjectDetailType.Account_SEM:
+                case SEMObjectDetailType.PhoenixAccount:
                     return "AccountStatus";
                 case SEMObjectDetailType.PhoenixCampaign:
                     return "CampaignStatus";

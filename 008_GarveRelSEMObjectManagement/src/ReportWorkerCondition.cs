@@ -86,7 +86,7 @@ namespace GarveRel.SEMObjectManagement
 
         public virtual IEnumerable<WorkgroupCondition> ToWorkgroupConditions()
         {
-            if (this.TaskType == WorkgroupType.Phoenix)
+            if (this.TaskType == WorkgroupType.PhoenixReport)
             {
                 // For Phoenix tasks each date range becomes one plain condition; every other task
                 // type gets Beidou detail conditions.

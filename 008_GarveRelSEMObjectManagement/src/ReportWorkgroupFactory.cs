@@ -14,9 +14,9 @@ namespace GarveRel.SEMObjectManagement
 		{
 			switch (tCondition.WorkgroupType)
 			{
-			case WorkgroupType.PhoenixPerformance:
+			case WorkgroupType.PhoenixReport:
 				return new PhoenixPerformanceWorkgroup(tCondition);
-			case WorkgroupType.BeidouPerformance:
+			case WorkgroupType.BeidouReport:
 				return new BeidouPerformanceWorkgroup(tCondition);
 			default:
 				throw new NotSupportedException();

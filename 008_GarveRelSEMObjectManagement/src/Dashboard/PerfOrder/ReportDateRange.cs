@@ -18,9 +18,33 @@ namespace GarveRel.SEMObjectManagement.Dashboard.PerfOrder
             End = end;
         }
 
+        /// <summary>
+        /// A range of the one day given.
+        /// </summary>
+        public ReportDateRange(DateTime day)
+            : this(day, day)
+        {
+        }
+
         public DateTime Begin { get; set; }
 
         public DateTime End { get; set; }
+
+        /// <summary>
+        /// Whether the moment lies within Begin..End, both ends included.
+        /// </summary>
+        public bool IsContainDateTime(DateTime dt)
+        {
+            return Begin <= dt && dt <= End;
+        }
+
+        /// <summary>
+        /// Whether the whole range begin..end lies within this one.
+        /// </summary>
+        public bool IsContainDateTimeRange(DateTime begin, DateTime end)
+        {
+            return Begin <= begin && end <= End;
+        }
 
         public object Clone()
         {
