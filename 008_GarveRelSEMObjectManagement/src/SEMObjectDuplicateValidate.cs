@@ -31,7 +31,7 @@ namespace GarveRel.SEMObjectManagement
         {
             IEnumerable<SEMObjectValidationResult> resultList;
             if (!TryValidate(semComponent, out resultList))
-                throw new SEMObjectValidationException(resultList);
+                throw new SEMObjectValidationException(resultList, null, null);
         }
 
         /// <summary>
@@ -44,7 +44,7 @@ namespace GarveRel.SEMObjectManagement
         {
             IEnumerable<SEMObjectValidationResult> resultList;
             if (!TryValidate(semComponent, propertyName, propertyValue, out resultList))
-                throw new SEMObjectValidationException(resultList);
+                throw new SEMObjectValidationException(resultList, null, null);
         }
 
         /// <summary>
@@ -68,7 +68,7 @@ namespace GarveRel.SEMObjectManagement
 
             // Only edited objects are checked: unchanged ones, those whose removal is complete and
             // those marked for server removal pass without any duplicate check.
-            if (sO != null && sO.LocalStatus != SEMObjectStatus.Unchanged && sO.LocalStatus != SEMObjectStatus.RemoveComplete && sO.ServerStatus != SEMObjectServerStatus.Remove)
+            if (sO != null && sO.LocalStatus != SEMObjectStatus.Unchanged && sO.LocalStatus != SEMObjectStatus.RemoveComplete && sO.ServerStatus != SEMObjectServerStatus.Deleted)
             {
                 // 获取父物件
                 var parent = sO.Parent;
@@ -100,7 +100,7 @@ namespace GarveRel.SEMObjectManagement
                         // The object itself is skipped by ID, and siblings that are removed or
                         // have no name are ignored. Names match regardless of case under the
                         // current culture, so "Shoe" and "shoe" count as duplicates.
-                        if (son.LocalStatus != SEMObjectStatus.RemoveComplete && son.ServerStatus != SEMObjectServerStatus.Remove && son.ID != sO.ID && son.Name != null &&
+                        if (son.LocalStatus != SEMObjectStatus.RemoveComplete && son.ServerStatus != SEMObjectServerStatus.Deleted && son.ID != sO.ID && son.Name != null &&
                             son.Name.Equals(name, StringComparison.CurrentCultureIgnoreCase))
                         {
                             resultList.Add(new SEMObjectValidationError(GetErrorMessage(sO.ObjectDetailType), semComponent, GetPropertyName(sO.ObjectDetailType)));
@@ -129,24 +129,24 @@ namespace GarveRel.SEMObjectManagement
         {
             switch (objType)
             {
-                case SEMObjectType.Keyword:
+                case SEMObjectType.OrderItem:
                     return ((SEMAdGroupBase)parent).Keywords.Cast<SEMObjectBase>();
-                case SEMObjectType.SEMPhoenixAd:
+                case SEMObjectType.Ad:
                     return ((SEMAdGroupBase)parent).Ads.Cast<SEMObjectBase>();
                 case SEMObjectType.Folder:
                     return ((SEMAccountBase)parent).Folders.Cast<SEMObjectBase>();
 
                 // 以下是星图的类型
-                case SEMObjectType.AdGroupExWordTarget:
+                case SEMObjectType.QtWordDel:
                     return ((BeidouAdGroup)parent).AdGroupExWordTarget.Cast<SEMObjectBase>();
-                case SEMObjectType.AdGroupExcludeIp:
+                case SEMObjectType.ExcludeIp:
                     return ((BeidouAdGroup)parent).AdGroupExcludeIp.Cast<SEMObjectBase>();
-                case SEMObjectType.AdGroupExcludePeople:
+                case SEMObjectType.ExcludePeople:
                     return ((BeidouAdGroup)parent).AdgroupExcludePeople.Cast<SEMObjectBase>();
-                case SEMObjectType.AdGroupTargetQT:
-                    // QT targets are only compared when the ad group's target type is Peole;
+                case SEMObjectType.QTWord:
+                    // QT targets are only compared when the ad group's target type is Query;
                     // otherwise the empty list means they are never flagged.
-                    if (((BeidouAdGroup)parent).AdGroupTargetType == AdgroupTargetInfoType.Peole)
+                    if (((BeidouAdGroup)parent).AdGroupTargetType == AdgroupTargetInfoType.Query)
                     {
                         return ((BeidouAdGroup)parent).AdGroupQTTarget.Cast<SEMObjectBase>();
                     }
@@ -154,10 +154,10 @@ namespace GarveRel.SEMObjectManagement
                     {
                         return new List<SEMObjectBase>();
                     }
-                case SEMObjectType.AdGroupTargetSite:
-                    // Site targets are only compared for a Preference range on a PC campaign;
+                case SEMObjectType.SiteAdd:
+                    // Site targets are only compared for a Custom range on a campaign for all devices;
                     // under any other setting there are no siblings to compare with.
-                    if (((BeidouAdGroup)parent).TargetRangeType == AdgroupTargetRangeType.Preference && ((BeidouAdGroup)parent).CampDevice == DeviceType.Pc)
+                    if (((BeidouAdGroup)parent).TargetRangeType == AdgroupTargetRangeType.Custom && ((BeidouAdGroup)parent).CampDevice == DeviceType.All)
                     {
                         return ((BeidouAdGroup)parent).AdgroupSite.Cast<SEMObjectBase>();
                     }
@@ -165,10 +165,8 @@ namespace GarveRel.SEMObjectManagement
                     {
                         return new List<SEMObjectBase>();
                     }
-                case SEMObjectType.AdGroupSite:
+                case SEMObjectType.SiteDel:
                     return ((BeidouAdGroup)parent).AdgroupExcludeSite.Cast<SEMObjectBase>();
-                case SEMObjectType.AdgroupRegion:
-                    return ((BeidouAdGroup)parent).Children.Cast<SEMObjectBase>();
             }
 
             return parent.Children;
@@ -203,7 +201,6 @@ namespace GarveRel.SEMObjectManagement
             switch (objectType)
             {
                 case SEMObjectDetailType.PhoenixCampaign:
-                case SEMObjectDetailType.PhoenixCampaign:
                     errorMessage = SR.PhoenixCampaignDuplicateValidationError;
                     break;
                 case SEMObjectDetailType.PhoenixAdGroup:
@@ -218,26 +215,22 @@ namespace GarveRel.SEMObjectManagement
                 case SEMObjectDetailType.PhoenixFolder:
                     errorMessage = SR.PhoenixFolderDuplicateValidationError;
                     break;
-                case SEMObjectDetailType.BeidouAdGroupExcludeWord:
+                case SEMObjectDetailType.BeidouExcludeWord:
                     errorMessage = "单个添加时不能添加该推广组内本地已有的排除关键词";
                     break;
-                case SEMObjectDetailType.BeidouAdGroupQTTarget:
+                case SEMObjectDetailType.BeidouQTWord:
                     errorMessage = SR.BeidouQTDuplicateValidationError;
                     break;
-                case SEMObjectDetailType.BeidouAdGroupSiteTarget:
+                case SEMObjectDetailType.BeidouSiteAdd:
                     errorMessage = "此网站同该推广组另一网站完全相同";
                     break;
-                // This type reuses the site-target wording.
-                case SEMObjectDetailType.BeidouAdGroupRecommendWord:
-                    errorMessage = "此网站同该推广组另一网站完全相同";
-                    break;
-                case SEMObjectDetailType.BeidouAdGroupGeneralCreative:
+                case SEMObjectDetailType.BeidouWordAd:
                     errorMessage = "此创意同该推广组另一创意完全相同";
                     break;
-                case SEMObjectDetailType.BeidouAdGroupExcludeIp:
+                case SEMObjectDetailType.BeidouExcludeIp:
                     errorMessage = "单个添加时不能添加该推广组内本地已有的IP地址";
                     break;
-                case SEMObjectDetailType.BeidouAdGroupExcludePeople:
+                case SEMObjectDetailType.BeidouExcludePeople:
                     errorMessage = "单个添加时不能添加该推广组内本地已有的人群";
                     break;
             }
@@ -255,7 +248,7 @@ namespace GarveRel.SEMObjectManagement
                 case SEMObjectDetailType.PhoenixKeyword:
                     propertyName = "Keyword";
                     break;
-                case SEMObjectDetailType.BeidouAdGroupSiteTarget:
+                case SEMObjectDetailType.BeidouSiteAdd:
                     propertyName = "URL";
                     break;
                 default:
