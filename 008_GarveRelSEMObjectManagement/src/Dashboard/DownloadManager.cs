@@ -77,7 +77,7 @@ namespace GarveRel.SEMObjectManagement.Dashboard
         public void Init(RequestParameter request)
         {
             DownloadJobBase.DirectoryPath = request.Path;
-            this.Status = OnlineManagerStatus.Downloading;
+            this.Status = OnlineManagerStatus.Working;
         }
 
         /// <summary>
