@@ -20,13 +20,13 @@ namespace GarveRel.SEMObjectManagement.AO
             switch (matchType)
             {
                 case 15:
-                    return KeywordTypeMatchType.Exact; // 词精确
+                    return KeywordTypeMatchType.ExactMatch; // 词精确
                 case 31:
-                    return KeywordTypeMatchType.Phrase; // 词短语
+                    return KeywordTypeMatchType.PhraseMatch; // 词短语
                 case 63:
-                    return KeywordTypeMatchType.Extend; // 词扩展
+                    return KeywordTypeMatchType.AbroadMatch; // 词扩展
                 default:
-                    return KeywordTypeMatchType.Exact; // 词精确
+                    return KeywordTypeMatchType.ExactMatch; // 词精确
             }
         }
 
