@@ -76,7 +76,7 @@ namespace GarveRel.SEMObjectManagement
                 if (this.PerfType == SEMObjectPerformanceType.CampaignLocalDetail)
                 {
                     list.Add(new BeidouDetailWorkCondition(this.Account, range.StartDate, range.EndDate, this.PathWorkRoot, SEMObjectPerformanceType.GroupLocalDetail, this.StatRange, this.StatRangeIDs));
-                    list.Add(new BeidouDetailWorkCondition(this.Account, range.StartDate, range.EndDate, this.PathWorkRoot, SEMObjectPerformanceType.AdgroupDetail, this.StatRange, this.StatRangeIDs));
+                    list.Add(new BeidouDetailWorkCondition(this.Account, range.StartDate, range.EndDate, this.PathWorkRoot, SEMObjectPerformanceType.PerfBeidouAdGroup, this.StatRange, this.StatRangeIDs));
                     continue;
                 }
                 list.Add(new BeidouDetailWorkCondition(this.Account, range.StartDate, range.EndDate, this.PathWorkRoot, this.PerfType, this.StatRange, this.StatRangeIDs));
@@ -146,7 +146,7 @@ namespace GarveRel.SEMObjectManagement
                 List<long> list = new List<long>();
                 foreach (long num in this.StatRangeIDs)
                 {
-                    list.AddRange(BeidouUtility.GetPerfOrderIDs(this.Account, BeidouUtility.GetDetailType(this.StatRange), num, this.PerfType == SEMObjectPerformanceType.KeywordDetail));
+                    list.AddRange(BeidouUtility.GetPerfOrderIDs(this.Account, BeidouUtility.GetDetailType(this.StatRange), num, this.PerfType == SEMObjectPerformanceType.PerfBeidouKeyword));
                 }
                 this.GroupIDs = list.ToArray();
             }

@@ -120,14 +120,11 @@ namespace GarveRel.SEMObjectManagement
                                   break;
                               case SEMObjectDetailType.BeidouCampaign:
                               case SEMObjectDetailType.BeidouAdGroup:
-                              case SEMObjectDetailType.BeidouCreative:
-                              case SEMObjectDetailType.BeidouImageCreative:
-                              case SEMObjectDetailType.BeidouWordCreative:
-                              case SEMObjectDetailType.BeidouSiteLink:
-                              case SEMObjectDetailType.BeidouSubLinkAd:
+                              case SEMObjectDetailType.BeidouAd:
+                              case SEMObjectDetailType.BeidouImageAd:
+                              case SEMObjectDetailType.BeidouWordAd:
                               case SEMObjectDetailType.BeidouSite:
                               case SEMObjectDetailType.BeidouExcludeSite:
-                              case SEMObjectDetailType.BeidouExcludePeopleClass:
                               case SEMObjectDetailType.BeidouExcludePeople:
                               case SEMObjectDetailType.BeidouExcludeIp:
                                   // Orders by grandparent name, parent name, then own name. This
