@@ -120,7 +120,7 @@ namespace GarveRel.Search.AdManagement.Filter.Beidou
             foreach (var condition in GetAllConditonObject(type))
             {
                 FilterExpression expression = null;
-                if (condition.Operator == FilterComparer.Like || condition.Operator == FilterComparer.NotLike)
+                if (condition.Operator == FilterComparer.MiddleLike || condition.Operator == FilterComparer.NotLike)
                 {
                     expression = new FilterExpression(FilterLogicalOperator.Or);
                 }
@@ -151,33 +151,34 @@ namespace GarveRel.Search.AdManagement.Filter.Beidou
             IEnumerable<FilterElement> elements = null;
             switch (condition.ValueObjectType)
             {
-                case ValueObjectType.AnyTextFiled:
+                case ValueObjectType.AnyText:
                     elements = AnalyzeAnyTextCondition(condition);
                     break;
-                case ValueObjectType.PositionType:
-                case ValueObjectType.ApplyType:
-                case ValueObjectType.ADGroupType:
-                case ValueObjectType.AdType:
-                case ValueObjectType.MatchType:
-                case ValueObjectType.AdGroupStatusType:
-                case ValueObjectType.CampaignStatusType:
-                case ValueObjectType.AdPlatformType:
-                case ValueObjectType.AdMediaType:
-                case ValueObjectType.AdGroupPlanType:
-                case ValueObjectType.ApplyAreaStatusType:
-                case ValueObjectType.ApplyAreaType:
-                case ValueObjectType.AdIdeaStatusType:
-                case ValueObjectType.ObjectStatusType:
-                case ValueObjectType.ExpandStatusType:
-                case ValueObjectType.ExpandLinkType:
-                case ValueObjectType.InterestType:
-                case ValueObjectType.TradeType:
+                case ValueObjectType.EditingStatus:
+                case ValueObjectType.ValidationStatus:
+                case ValueObjectType.Paused:
+                case ValueObjectType.CampaignStatus:
+                case ValueObjectType.CampaignSchedule:
+                case ValueObjectType.CampaignDevice:
+                case ValueObjectType.CampaignMobileDevice:
+                case ValueObjectType.AdGroupStatus:
+                case ValueObjectType.AdGroupTargetRangeType:
+                case ValueObjectType.AdGroupTargetType:
+                case ValueObjectType.AdGroupDisplayType:
+                case ValueObjectType.AdGroupExcludeGenderType:
+                case ValueObjectType.AdGroupExcludeGenderType_Advanced:
+                case ValueObjectType.AdGroupInterest:
+                case ValueObjectType.AdGroupRegion:
+                case ValueObjectType.CreativeStatus:
+                case ValueObjectType.QTWordDisplayStatus:
+                case ValueObjectType.ImageCreativeSize:
+                case ValueObjectType.WordCreativeImg:
                     elements = AnalyzeEnumCondition(condition);
                     break;
-                case ValueObjectType.NegativeWordPlanType:
-                case ValueObjectType.NegativeWordStatusType:
-                case ValueObjectType.NegativeWordMatchType:
-                case ValueObjectType.NegativeWordPlatformType:
+                case ValueObjectType.Int:
+                case ValueObjectType.Percent:
+                case ValueObjectType.Currency:
+                case ValueObjectType.Text:
                     elements = AnalyzeNormalCondition(condition);
                     break;
                 default: elements = null;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using GarveRel.Beidou.Design.FilterObjects;
 using GarveRel.SEMObjects;
 using GarveRel.SEMObjectManagement;
 using GarveRel.Search.AdManagement.Properties;
@@ -300,7 +301,7 @@ namespace GarveRel.Search.AdManagement.Filter.Beidou
             var by = base.GetFilterElements(condition);
             // Text-ID conditions are passed as isAnyText so that dropped elements do not mark the
             // filter unavailable.
-            return GetAvailableElement(by, (condition.ValueObjectType == ValueObjectType.StringID)).ToList();
+            return GetAvailableElement(by, (condition.ValueObjectType == ValueObjectType.AnyText)).ToList();
         }
 
         /// <summary>

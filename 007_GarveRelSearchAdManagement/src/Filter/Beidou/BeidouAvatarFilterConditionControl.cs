@@ -220,13 +220,13 @@ namespace GarveRel.Search.AdManagement.Filter.Beidou
             // FilterComparer.
             switch (conditionObject.AttributeObject.OperatorType)
             {
-                case Design.FilterObjects.OperatorType.List:
+                case OperatorType.ListProperty:
                     this.cbOperaor.DataSource = BeidouFilterHelper.FilterObjects.OperatorType.ListProperty;
                     break;
-                case Design.FilterObjects.OperatorType.Numeric:
+                case OperatorType.NumericProperty:
                     this.cbOperaor.DataSource = BeidouFilterHelper.FilterObjects.OperatorType.NumericProperty;
                     break;
-                case Design.FilterObjects.OperatorType.Text:
+                case OperatorType.TextProperty:
                     this.cbOperaor.DataSource = BeidouFilterHelper.FilterObjects.OperatorType.TextProperty;
                     break;
 
@@ -243,13 +243,13 @@ namespace GarveRel.Search.AdManagement.Filter.Beidou
         {
             switch (conditionObject.AttributeObject.OperatorType)
             {
-                case Design.FilterObjects.OperatorType.List:
+                case OperatorType.ListProperty:
                     return BeidouFilterHelper.FilterObjects.OperatorType.ListProperty.FirstOrDefault((oper) => (SEMObjects.FilterComparer)oper.Value == filterComparer);
 
-                case Design.FilterObjects.OperatorType.Numeric:
+                case OperatorType.NumericProperty:
                     return BeidouFilterHelper.FilterObjects.OperatorType.NumericProperty.FirstOrDefault((oper) => (SEMObjects.FilterComparer)oper.Value == filterComparer);
 
-                case Design.FilterObjects.OperatorType.Text:
+                case OperatorType.TextProperty:
                     return BeidouFilterHelper.FilterObjects.OperatorType.TextProperty.FirstOrDefault((oper) => (SEMObjects.FilterComparer)oper.Value == filterComparer);
 
             }
@@ -273,15 +273,15 @@ namespace GarveRel.Search.AdManagement.Filter.Beidou
                 case ValueObjectType.QTWordDisplayStatus:
                 case ValueObjectType.AdGroupStatus:
                 case ValueObjectType.CampaignStatus:
-                case ValueObjectType.ExtendImageCreativeSize:
+                case ValueObjectType.ImageCreativeSize:
                 case ValueObjectType.Paused:
                     (currentControl as BeidouFilterConditionValueEnumControl).SetValues(obj as IEnumerable<object>);
                     break;
-                case ValueObjectType.Money:                
+                case ValueObjectType.Currency:                
                     (currentControl as FilterConditionValueCurrencyControl).Value = ToDouble(obj,2);
                     break;
-                case ValueObjectType.HideBeidouKeywordText:
-                case ValueObjectType.AvatarPropertyNameText:
+                case ValueObjectType.AnyText:
+                case ValueObjectType.Text:
                     (currentControl as FilterConditionValueTextControl).Value = obj.ToString();
                     break;
 
@@ -332,7 +332,7 @@ namespace GarveRel.Search.AdManagement.Filter.Beidou
                     case ValueObjectType.CampaignStatus:
                     case ValueObjectType.AdGroupStatus:
                     case ValueObjectType.QTWordDisplayStatus:
-                    case ValueObjectType.ExtendImageCreativeSize:
+                    case ValueObjectType.ImageCreativeSize:
                         {
                             IEnumerable<ObjectBase> collection = null;
                             BeidouFilterConditionValueEnumControl control = null;
@@ -368,7 +368,7 @@ namespace GarveRel.Search.AdManagement.Filter.Beidou
 
                         break;
 
-                    case ValueObjectType.Money:
+                    case ValueObjectType.Currency:
                         FilterConditionValueCurrencyControl currencyControl = null;
                         if (dicControls.ContainsKey(currentType.Value))
                         {
@@ -387,8 +387,8 @@ namespace GarveRel.Search.AdManagement.Filter.Beidou
                         Height = 32;
                         break;
                    
-                    case ValueObjectType.HideBeidouKeywordText:
-                    case ValueObjectType.AvatarPropertyNameText:
+                    case ValueObjectType.AnyText:
+                    case ValueObjectType.Text:
                         FilterConditionValueTextControl multiTextControl = null;
                         if (dicControls.ContainsKey(currentType.Value))
                         {
@@ -441,7 +441,7 @@ namespace GarveRel.Search.AdManagement.Filter.Beidou
                     return BeidouFilterHelper.FilterObjects.ValueType.AdGroupStatus;
                 case ValueObjectType.QTWordDisplayStatus:
                     return BeidouFilterHelper.FilterObjects.ValueType.QTWordDisplayStatus;
-                case ValueObjectType.ExtendImageCreativeSize:
+                case ValueObjectType.ImageCreativeSize:
                     return BeidouFilterHelper.FilterObjects.ValueType.ExtendImageCreativeSize;
             }
             return null;
@@ -459,7 +459,7 @@ namespace GarveRel.Search.AdManagement.Filter.Beidou
             switch (currentType.Value)
             {
 
-                case ValueObjectType.Money:
+                case ValueObjectType.Currency:
                     // The editor is taken from the cache by the current type, so it is the one on
                     // screen.
                     var currencyControl = dicControls[currentType.Value] as FilterConditionValueCurrencyControl;
@@ -478,7 +478,7 @@ namespace GarveRel.Search.AdManagement.Filter.Beidou
                 case ValueObjectType.QTWordDisplayStatus:
                 case ValueObjectType.AdGroupStatus:
                 case ValueObjectType.CampaignStatus:
-                case ValueObjectType.ExtendImageCreativeSize:
+                case ValueObjectType.ImageCreativeSize:
                 case ValueObjectType.Paused:
                     var control = dicControls[currentType.Value] as BeidouFilterConditionValueEnumControl;
                     var values = control.GetValues();
@@ -486,14 +486,14 @@ namespace GarveRel.Search.AdManagement.Filter.Beidou
                     conditionList.Add(condition);
                     break;
 
-                case ValueObjectType.HideBeidouKeywordText:
+                case ValueObjectType.AnyText:
                     {
                         var multiTextControl1 = dicControls[currentType.Value] as FilterConditionValueTextControl;
                         condition = new ConditionObject { ValueObjectType = currentType.Value, PropertyName = conditionObject.FieldObject.Value, Operator = (GarveRel.SEMObjects.FilterComparer)cbOperaor.SelectedValue, Value = multiTextControl1.Value };
                         conditionList.Add(condition);
                     }
                     break;
-                case ValueObjectType.AvatarPropertyNameText:
+                case ValueObjectType.Text:
                     {
                         var multiTextControl1 = dicControls[currentType.Value] as FilterConditionValueTextControl;
                         condition = new ConditionObject { ValueObjectType = currentType.Value, PropertyName = conditionObject.FieldObject.Value, Operator = (GarveRel.SEMObjects.FilterComparer)cbOperaor.SelectedValue, Value = multiTextControl1.Value };
@@ -516,7 +516,7 @@ namespace GarveRel.Search.AdManagement.Filter.Beidou
             {
                 // An AvatarPropertyNameText condition with no property name defaults to the
                 // keyword Text property, so it can still be matched to a list entry.
-                if (conditionObject.PropertyName == null && conditionObject.ValueObjectType == ValueObjectType.AvatarPropertyNameText)
+                if (conditionObject.PropertyName == null && conditionObject.ValueObjectType == ValueObjectType.Text)
                 {
                     conditionObject.PropertyName = PhoenixManagementObjects.PhoenixKeywordProperty.Text.ToString();
                 }

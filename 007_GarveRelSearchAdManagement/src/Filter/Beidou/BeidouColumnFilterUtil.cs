@@ -73,11 +73,11 @@ namespace GarveRel.Search.AdManagement.Filter.Beidou
         {
             switch (condition.AttributeObject.OperatorType)
             {
-                case OperatorType.Property:
+                case OperatorType.ListProperty:
                     return BeidouFilterHelper.FilterObjects.OperatorType.ListProperty.FirstOrDefault(oper => (FilterComparer)oper.Value == filterComparer);
-                case OperatorType.Numeric:
+                case OperatorType.NumericProperty:
                     return BeidouFilterHelper.FilterObjects.OperatorType.NumericProperty.FirstOrDefault(oper => (FilterComparer)oper.Value == filterComparer);
-                case OperatorType.Text:
+                case OperatorType.TextProperty:
                     return BeidouFilterHelper.FilterObjects.OperatorType.TextProperty.FirstOrDefault(oper => (FilterComparer)oper.Value == filterComparer);
                 default:
                     return null;
@@ -114,7 +114,7 @@ namespace GarveRel.Search.AdManagement.Filter.Beidou
                     return BeidouFilterHelper.FilterObjects.ValueType.AdGroupStatus;
                 case ValueObjectType.QTWordDisplayStatus:
                     return BeidouFilterHelper.FilterObjects.ValueType.QTWordDisplayStatus;
-                case ValueObjectType.ExtendImageCreativeSize:
+                case ValueObjectType.ImageCreativeSize:
                     return BeidouFilterHelper.FilterObjects.ValueType.ExtendImageCreativeSize;
                 case ValueObjectType.CampaignSchedule:
                     return BeidouFilterHelper.FilterObjects.ValueType.CampaignSchedule;
@@ -122,9 +122,9 @@ namespace GarveRel.Search.AdManagement.Filter.Beidou
                     return BeidouFilterHelper.FilterObjects.ValueType.CampaignDevice;
                 case ValueObjectType.CampaignMobileDevice:
                     return BeidouFilterHelper.FilterObjects.ValueType.CampaignMobileDevice;
-                case ValueObjectType.AdgroupRegion:
+                case ValueObjectType.AdGroupRegion:
                     return BeidouFilterHelper.FilterObjects.ValueType.AdgroupRegion;
-                case ValueObjectType.AdgroupInterest:
+                case ValueObjectType.AdGroupInterest:
                     return BeidouFilterHelper.FilterObjects.ValueType.AdgroupInterest;
                 case ValueObjectType.WordCreativeImg:
                     return BeidouFilterHelper.FilterObjects.ValueType.WordCreativeImg;
@@ -177,7 +177,7 @@ namespace GarveRel.Search.AdManagement.Filter.Beidou
                 {
                     ValueObjectType = condition.ValueObject.ValueType,
                     PropertyName = condition.FieldObject.Value,
-                    Operator = FilterComparer.GreaterOrEqualThan,
+                    Operator = FilterComparer.BiggerEqual,
                     Value = minValue
                 };
                 collect.Add(conditionObject);
@@ -188,7 +188,7 @@ namespace GarveRel.Search.AdManagement.Filter.Beidou
                {
                    ValueObjectType = condition.ValueObject.ValueType,
                    PropertyName = condition.FieldObject.Value,
-                   Operator = FilterComparer.LessOrEqualThan,
+                   Operator = FilterComparer.LessEqual,
                    Value = maxValue
                };
                 collect.Add(conditionObject);

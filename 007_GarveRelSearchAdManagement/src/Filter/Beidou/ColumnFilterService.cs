@@ -86,13 +86,13 @@ namespace GarveRel.Search.AdManagement.Filter.Beidou
                 else
                 {
                     // 如果是枚举型
-                    if (condition.AttributeObject.OperatorType == OperatorType.Enum)
+                    if (condition.AttributeObject.OperatorType == OperatorType.ListProperty)
                     {
                         // 获取枚举值list
                         var cos = (co.Value as IEnumerable<object>);
 
                         // 根据值类型，获取Collection
-                        var coll = condition.ValueObject.ValueType.GetCollectionByValueType();
+                        var coll = BeidouColumnFilterUtil.GetCollectionByValueType(condition.ValueObject.ValueType);
 
                         // 循环Collection
                         if (string.IsNullOrEmpty(valueStr))
@@ -111,7 +111,7 @@ namespace GarveRel.Search.AdManagement.Filter.Beidou
                             valueStr = valueStr.Remove(valueStr.Length - 1);
                     }
                     // 如果是数字类型的
-                    else if (condition.AttributeObject.OperatorType == OperatorType.Number)
+                    else if (condition.AttributeObject.OperatorType == OperatorType.NumericProperty)
                     {
                         // 获取百分比类型
                         if (condition.ValueObject.ValueType == ValueObjectType.Percent)
@@ -125,7 +125,7 @@ namespace GarveRel.Search.AdManagement.Filter.Beidou
                                 // The operator word is shown only for a single value; two
                                 // conditions are shown as a range such as "10%-20%" with no
                                 // operator.
-                                operatorStr = condition.GetOperatorByFilterComparer(co.Operator).Name + " ";
+                                operatorStr = BeidouColumnFilterUtil.GetOperatorByFilterComparer(condition, co.Operator).Name + " ";
                             }
                             else
                             {
@@ -143,7 +143,7 @@ namespace GarveRel.Search.AdManagement.Filter.Beidou
                             // 如果没有第二个值
                             if (filter.Conditions.Count() == 1)
                             {
-                                operatorStr = condition.GetOperatorByFilterComparer(co.Operator).Name + " ";
+                                operatorStr = BeidouColumnFilterUtil.GetOperatorByFilterComparer(condition, co.Operator).Name + " ";
                             }
                             else
                             {
@@ -158,7 +158,7 @@ namespace GarveRel.Search.AdManagement.Filter.Beidou
                     {
                             // Text values entered one per line are joined into a single line with
                             // the comma sign.
-                            operatorStr = condition.GetOperatorByFilterComparer(co.Operator).Name + " ";
+                            operatorStr = BeidouColumnFilterUtil.GetOperatorByFilterComparer(condition, co.Operator).Name + " ";
                             valueStr = co.Value.ToString().Replace("\r\n", SR.ColumnFilter_Signal_Comma);
                     }
 
@@ -288,31 +288,31 @@ namespace GarveRel.Search.AdManagement.Filter.Beidou
             {
                 // 文本
                 case ValueObjectType.Text:
-                case ValueObjectType.StringID:
                     return new BeidouColumnFilterTextControl(condtion, type, existColumnConditions,
                                                                     CurrentType);
                 // 枚举
-                case ValueObjectType.Bool:
-                case ValueObjectType.Display:
-                case ValueObjectType.Priority:
-                case ValueObjectType.ClickMode:
-                case ValueObjectType.MatchType:
-                case ValueObjectType.Status:
-                case ValueObjectType.PhrasePrecision:
-                case ValueObjectType.BeidouPricePercentType:
-                case ValueObjectType.PositionPriority:
-                case ValueObjectType.BeidouDateTimeMode:
-                case ValueObjectType.BeidouPositionPriorityType:
-                case ValueObjectType.BeidouPriorityType:
-                case ValueObjectType.BeidouPlaceType:
-                case ValueObjectType.BeidouRegionalType:
-                case ValueObjectType.CreativeType:
-                case ValueObjectType.ReasonType:
-                case ValueObjectType.SettleType:
-                case ValueObjectType.KeywordType:
+                case ValueObjectType.EditingStatus:
+                case ValueObjectType.ValidationStatus:
+                case ValueObjectType.Paused:
+                case ValueObjectType.CampaignStatus:
+                case ValueObjectType.CampaignSchedule:
+                case ValueObjectType.CampaignDevice:
+                case ValueObjectType.CampaignMobileDevice:
+                case ValueObjectType.AdGroupStatus:
+                case ValueObjectType.AdGroupTargetRangeType:
+                case ValueObjectType.AdGroupTargetType:
+                case ValueObjectType.AdGroupDisplayType:
+                case ValueObjectType.AdGroupExcludeGenderType:
+                case ValueObjectType.AdGroupExcludeGenderType_Advanced:
+                case ValueObjectType.AdGroupInterest:
+                case ValueObjectType.AdGroupRegion:
+                case ValueObjectType.CreativeStatus:
+                case ValueObjectType.QTWordDisplayStatus:
+                case ValueObjectType.ImageCreativeSize:
+                case ValueObjectType.WordCreativeImg:
                     return new BeidouColumnFilterEnumControl(condtion, type, existColumnConditions, CurrentType);
                 // 双浮点数
-                case ValueObjectType.Double:
+                case ValueObjectType.Currency:
                     return new BeidouColumnFilterDoubleControl(condtion, type, existColumnConditions,
                         CurrentType);
                 // 数字

@@ -61,7 +61,7 @@ namespace GarveRel.Search.AdManagement.Filter.Beidou
         /// <summary>
         /// 逻辑运算符，默认为与(AND)
         /// </summary>
-        FilterLogicalOperator logicOperator = FilterLogicalOperator.AND;
+        FilterLogicalOperator logicOperator = FilterLogicalOperator.And;
 
         /// <summary>
         /// 与|或操作

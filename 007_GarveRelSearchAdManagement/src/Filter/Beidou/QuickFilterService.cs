@@ -63,9 +63,9 @@ namespace GarveRel.Search.AdManagement.Filter.Beidou
                 case SEMObjectType.BeidouKeyword:
                     return new ConditionObject()
                     {
-                        ValueObjectType = ValueObjectType.BeidouAd,
+                        ValueObjectType = ValueObjectType.AnyText,
                         PropertyName = "BeidouAd",
-                        Operator = FilterComparer.Like,
+                        Operator = FilterComparer.MiddleLike,
                         Value = queryString
                     };
                 case SEMObjectType.BeidouSite:
@@ -93,9 +93,9 @@ namespace GarveRel.Search.AdManagement.Filter.Beidou
             // returned with that null property name.
             return new ConditionObject()
             {
-                ValueObjectType = ValueObjectType.Beidou,
+                ValueObjectType = ValueObjectType.Text,
                 PropertyName = queryField,
-                Operator = FilterComparer.Like,
+                Operator = FilterComparer.MiddleLike,
                 Value = queryString
             };
         }
