@@ -25,10 +25,10 @@ namespace GarveRel.Beidou.Design.FilterObjects
             // The local-state flags the navigation tree filters on too.
             this.ValidationStatus = new List<ObjectBase>
             {
-                new ObjectBase("校验警告", 4),
-                new ObjectBase("校验错误", 8),
-                new ObjectBase("下载失败", 16),
-                new ObjectBase("上传失败", 32)
+                new ObjectBase("校验警告", (int)SEMObjectStates.ValidationWarning),
+                new ObjectBase("校验错误", (int)SEMObjectStates.ValidationError),
+                new ObjectBase("下载失败", (int)SEMObjectStates.DownloadError),
+                new ObjectBase("上传失败", (int)SEMObjectStates.UploadError)
             };
             this.Paused = new List<ObjectBase>
             {

@@ -174,9 +174,9 @@ namespace GarveRel.Search.AdManagement.Controls
         /// <param name="type"></param>
         void Rank_LinkDirEventHandler(SEMObjectDetailType detailType, SEMObjectType type, string name, long? id, PhoenixManagementObjects.PhoenixFolder pf)
         {
-            // Works only when this page sits directly in a MaterialTabControl whose parent is an
+            // Works only when this page sits directly in an EditorMaterialSubTabControl whose parent is an
             // SEMObjectEditorPane; otherwise the click is ignored.
-            var tabControl = this.Parent as MaterialTabControl;
+            var tabControl = this.Parent as EditorMaterialSubTabControl;
             if (tabControl == null) return;
             var pane = tabControl.Parent as SEMObjectEditorPane;
             if (pane == null) return;

@@ -716,7 +716,7 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
         /// <param name="y">要展示的对象</param>
         private void Editor_AddAdGroup(SEMObjectType x, BeidouAdGroup y)
         {
-            MaterialTabControl control = Parent as MaterialTabControl;
+            EditorMaterialSubTabControl control = Parent as EditorMaterialSubTabControl;
             if (control == null)
             {
                 return;
