@@ -17,6 +17,10 @@ namespace GarveRel.SEMObjects
         PhoenixAdGroup = 40400,
         PhoenixAd = 40500,
         PhoenixKeyword = 40600,
+        /// <summary>
+        /// A real-time unit: an ad group that keyword suggestions are asked for by its own id.
+        /// </summary>
+        REALTIMEUNIT = 40700,
         PhoenixFolder = 41000,
         PhoenixMonitor = 41100,
         PhoenixSublinkAd = 41200,
@@ -52,5 +56,8 @@ namespace GarveRel.SEMObjects
         KTSecondCategory = 44100,
         KTLocalKeyword = 44200,
         KTAllCategory = 44300,
+        // Site kinds that BeidouUtility.IsExcludeType counts as exclusion types (no statistics).
+        BeidouSite = 56500,
+        BeidouComplexSite = 56600,
     }
 }
