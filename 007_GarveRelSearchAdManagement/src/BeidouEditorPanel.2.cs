@@ -384,11 +384,11 @@ namespace GarveRel.Search.AdManagement
 
             switch (QuickEditorSourceObject.Instance.CurrentParent.ObjectType)
             {
-                case SEMObjectType.Adgroup:
-                    editorPane.SwitchCurrentPage(SEMObjectType.Adgroup);
+                case SEMObjectType.AdGroup:
+                    editorPane.SwitchCurrentPage(SEMObjectType.AdGroup);
                     break;
-                case SEMObjectType.Keyword:
-                    editorPane.SwitchCurrentPage(SEMObjectType.Keyword);
+                case SEMObjectType.BeidouKeyword:
+                    editorPane.SwitchCurrentPage(SEMObjectType.BeidouKeyword);
                     break;
                 case SEMObjectType.Campaign:
                     // In Phraseology mode a campaign node opens the ad group page instead of the
@@ -399,7 +399,7 @@ namespace GarveRel.Search.AdManagement
                     }
                     else
                     {
-                        editorPane.SwitchCurrentPage(SEMObjectType.Adgroup);
+                        editorPane.SwitchCurrentPage(SEMObjectType.AdGroup);
                     }
                     break;
                 default:
@@ -588,8 +588,8 @@ namespace GarveRel.Search.AdManagement
                 SEMObjectDetailType type = editorPane.CurrentPage.PageDetailType;
                 // The view-report controls are hidden for Beidou_Creative, Beidou_Idea and
                 // Beidou_Controls pages and shown for every other page type.
-                SetViewReportVisible(type != SEMObjectDetailType.Beidou_Creative
-                                     && type != SEMObjectDetailType.Beidou_Idea
+                SetViewReportVisible(type != SEMObjectDetailType.BeidouAd
+                                     && type != SEMObjectDetailType.BeidouAd
                                      && type != SEMObjectDetailType.Beidou_Controls);
 
 
@@ -616,8 +616,8 @@ namespace GarveRel.Search.AdManagement
                 editorPane.CurrentPage.ActiveControl();
 
                 SEMObjectDetailType type = editorPane.CurrentPage.PageDetailType;
-                SetViewReportVisible(type != SEMObjectDetailType.Beidou_Creative
-                                     && type != SEMObjectDetailType.Beidou_Idea
+                SetViewReportVisible(type != SEMObjectDetailType.BeidouAd
+                                     && type != SEMObjectDetailType.BeidouAd
                                      && type != SEMObjectDetailType.Beidou_Controls);
             }
         }

@@ -103,9 +103,9 @@ namespace GarveRel.Search.AdManagement
                         if (test != null)
                         {
                             command.Enabled = test.CanAdvancedEditor() &&
-                                (editorPane.CurrentPage.PageType == SEMObjectType.BeidouWordAd
-                                || editorPane.CurrentPage.PageType == SEMObjectType.BeidouImgAd
-                                || editorPane.CurrentPage.PageType == SEMObjectType.BeidouQTWord);
+                                (editorPane.CurrentPage.PageType == SEMObjectType.WordAd
+                                || editorPane.CurrentPage.PageType == SEMObjectType.ImageAd
+                                || editorPane.CurrentPage.PageType == SEMObjectType.QTWord);
                         }
                         else
                         {
@@ -139,9 +139,9 @@ namespace GarveRel.Search.AdManagement
                         if (test != null)
                         {
                             command.Enabled = test.CanAdvancedEditor() &&
-                                (editorPane.CurrentPage.PageType == SEMObjectType.BeidouWordAd
-                                || editorPane.CurrentPage.PageType == SEMObjectType.BeidouImgAd
-                                || editorPane.CurrentPage.PageType == SEMObjectType.BeidouQTWord);
+                                (editorPane.CurrentPage.PageType == SEMObjectType.WordAd
+                                || editorPane.CurrentPage.PageType == SEMObjectType.ImageAd
+                                || editorPane.CurrentPage.PageType == SEMObjectType.QTWord);
                         }
                         else
                         {
@@ -169,7 +169,7 @@ namespace GarveRel.Search.AdManagement
                     {
                         // Only Phoenix and Beidou keyword pages allow advanced bid, and only when
                         // the editor also allows advanced editing.
-                        command.Enabled = (editorPane.CurrentPage.PageType == SEMObjectType.PhoenixKeyword ||
+                        command.Enabled = (editorPane.CurrentPage.PageType == SEMObjectType.OrderItem ||
                             editorPane.CurrentPage.PageType == SEMObjectType.BeidouKeyword) && (editorPane.CurrentPage.PageEditor as SEMObjectGenericEditorBase).CanAdvancedEditor();
                     }
                     else
@@ -187,8 +187,8 @@ namespace GarveRel.Search.AdManagement
                         SEMObjectGenericNoControlEditorBase test = editorPane.CurrentPage.PageEditor as SEMObjectGenericNoControlEditorBase;
                         if (test != null)
                         {
-                            command.Enabled = (editorPane.CurrentPage.PageType == SEMObjectType.BeidouImgAd
-                                || editorPane.CurrentPage.PageType == SEMObjectType.BeidouWordAd) && test.CanAdvancedEditor();
+                            command.Enabled = (editorPane.CurrentPage.PageType == SEMObjectType.ImageAd
+                                || editorPane.CurrentPage.PageType == SEMObjectType.WordAd) && test.CanAdvancedEditor();
                         }
                         else
                         {
@@ -200,8 +200,8 @@ namespace GarveRel.Search.AdManagement
                         SEMObjectGenericEditorBase test = editorPane.CurrentPage.PageEditor as SEMObjectGenericEditorBase;
                         if (test != null)
                         {
-                            command.Enabled = (editorPane.CurrentPage.PageType == SEMObjectType.PhoenixKeyword
-                                || editorPane.CurrentPage.PageType == SEMObjectType.PhoenixAdgroup
+                            command.Enabled = (editorPane.CurrentPage.PageType == SEMObjectType.OrderItem
+                                || editorPane.CurrentPage.PageType == SEMObjectType.AdGroup
                                 || editorPane.CurrentPage.PageType == SEMObjectType.BeidouKeyword) && test.CanAdvancedEditor();
                         }
                         else
@@ -215,7 +215,7 @@ namespace GarveRel.Search.AdManagement
                     // The page type test keeps a campaign-only delete from acting on rows of some
                     // other page. The same pattern repeats for each type-specific delete and
                     // revert below.
-                    if (editorPane.CurrentPage.PageType == SEMObjectType.BeidouCampaign)
+                    if (editorPane.CurrentPage.PageType == SEMObjectType.Campaign)
                     {
                         command.Enabled = gridView.CanDelete();
                     }
@@ -226,7 +226,7 @@ namespace GarveRel.Search.AdManagement
                 }
                 else if (command.CommandID == SEMObjectDesignUtils.DELETE_ADGROUP_COMMAND)
                 {
-                    if (editorPane.CurrentPage.PageType == SEMObjectType.BeidouAdgroup)
+                    if (editorPane.CurrentPage.PageType == SEMObjectType.AdGroup)
                     {
                         command.Enabled = gridView.CanDelete();
                     }
@@ -237,7 +237,7 @@ namespace GarveRel.Search.AdManagement
                 }
                 else if (command.CommandID == SEMObjectDesignUtils.BEIDOU_DEL_INTEREST_COMMAND)
                 {
-                    if (editorPane.CurrentPage.PageType == SEMObjectType.BeidouInterest)
+                    if (editorPane.CurrentPage.PageType == SEMObjectType.Interest)
                     {
                         command.Enabled = gridView.CanDelete();
                     }
@@ -248,7 +248,7 @@ namespace GarveRel.Search.AdManagement
                 }
                 else if (command.CommandID == SEMObjectDesignUtils.BEIDOU_DEL_INTERESTDEL_COMMAND)
                 {
-                    if (editorPane.CurrentPage.PageType == SEMObjectType.BeidouInterestDel)
+                    if (editorPane.CurrentPage.PageType == SEMObjectType.ExcludeInterest)
                     {
                         command.Enabled = gridView.CanDelete();
                     }
@@ -259,7 +259,7 @@ namespace GarveRel.Search.AdManagement
                 }
                 else if (command.CommandID == SEMObjectDesignUtils.REVERT_CAMPAIGN_COMMAND)
                 {
-                    if (editorPane.CurrentPage.PageType == SEMObjectType.BeidouCampaign)
+                    if (editorPane.CurrentPage.PageType == SEMObjectType.Campaign)
                     {
                         command.Enabled = gridView.CanRevert();
                     }
@@ -270,7 +270,7 @@ namespace GarveRel.Search.AdManagement
                 }
                 else if (command.CommandID == SEMObjectDesignUtils.REVERT_ADGROUP_COMMAND)
                 {
-                    if (editorPane.CurrentPage.PageType == SEMObjectType.BeidouAdgroup)
+                    if (editorPane.CurrentPage.PageType == SEMObjectType.AdGroup)
                     {
                         command.Enabled = gridView.CanRevert();
                     }
@@ -281,7 +281,7 @@ namespace GarveRel.Search.AdManagement
                 }
                 else if (command.CommandID == SEMObjectDesignUtils.BEIDOU_REVERT_INTEREST_COMMAND)
                 {
-                    if (editorPane.CurrentPage.PageType == SEMObjectType.BeidouInterest)
+                    if (editorPane.CurrentPage.PageType == SEMObjectType.Interest)
                     {
                         command.Enabled = gridView.CanRevert();
                     }
@@ -292,7 +292,7 @@ namespace GarveRel.Search.AdManagement
                 }
                 else if (command.CommandID == SEMObjectDesignUtils.BEIDOU_REVERT_INTERESTDEL_COMMAND)
                 {
-                    if (editorPane.CurrentPage.PageType == SEMObjectType.BeidouInterestDel)
+                    if (editorPane.CurrentPage.PageType == SEMObjectType.ExcludeInterest)
                     {
                         command.Enabled = gridView.CanRevert();
                     }
@@ -303,7 +303,7 @@ namespace GarveRel.Search.AdManagement
                 }
                 else if (command.CommandID == SEMObjectDesignUtils.BEIDOU_DELETE_CAMPAIGN_COMMAND)
                 {
-                    if (editorPane.CurrentPage.PageType == SEMObjectType.BeidouCampaign)
+                    if (editorPane.CurrentPage.PageType == SEMObjectType.Campaign)
                     {
                         command.Enabled = gridView.CanDelete();
                     }
@@ -314,7 +314,7 @@ namespace GarveRel.Search.AdManagement
                 }
                 else if (command.CommandID == SEMObjectDesignUtils.BEIDOU_DELETE_ADGROUP_COMMAND)
                 {
-                    if (editorPane.CurrentPage.PageType == SEMObjectType.BeidouAdgroup)
+                    if (editorPane.CurrentPage.PageType == SEMObjectType.AdGroup)
                     {
                         command.Enabled = gridView.CanDelete();
                     }
@@ -325,7 +325,7 @@ namespace GarveRel.Search.AdManagement
                 }
                 else if (command.CommandID == SEMObjectDesignUtils.BEIDOU_DELETE_QTWORD_COMMAND)
                 {
-                    if (editorPane.CurrentPage.PageType == SEMObjectType.BeidouQTWord)
+                    if (editorPane.CurrentPage.PageType == SEMObjectType.QTWord)
                     {
                         command.Enabled = gridView.CanDelete();
                     }
@@ -336,7 +336,7 @@ namespace GarveRel.Search.AdManagement
                 }
                 else if (command.CommandID == SEMObjectDesignUtils.BEIDOU_REVERT_ADGROUP_COMMAND)
                 {
-                    if (editorPane.CurrentPage.PageType == SEMObjectType.BeidouAdgroup)
+                    if (editorPane.CurrentPage.PageType == SEMObjectType.AdGroup)
                     {
                         command.Enabled = gridView.CanRevert();
                     }
@@ -347,7 +347,7 @@ namespace GarveRel.Search.AdManagement
                 }
                 else if (command.CommandID == SEMObjectDesignUtils.BEIDOU_REVERT_CAMPAIGN_COMMAND)
                 {
-                    if (editorPane.CurrentPage.PageType == SEMObjectType.BeidouCampaign)
+                    if (editorPane.CurrentPage.PageType == SEMObjectType.Campaign)
                     {
                         command.Enabled = gridView.CanRevert();
                     }
@@ -358,7 +358,7 @@ namespace GarveRel.Search.AdManagement
                 }
                 else if (command.CommandID == SEMObjectDesignUtils.BEIDOU_REVERT_QTWORD_COMMAND)
                 {
-                    if (editorPane.CurrentPage.PageType == SEMObjectType.BeidouQTWord)
+                    if (editorPane.CurrentPage.PageType == SEMObjectType.QTWord)
                     {
                         command.Enabled = gridView.CanRevert();
                     }
@@ -369,7 +369,7 @@ namespace GarveRel.Search.AdManagement
                 }
                 else if (command.CommandID == SEMObjectDesignUtils.BEIDOU_REVERT_IMGAD_COMMAND)
                 {
-                    if (editorPane.CurrentPage.PageType == SEMObjectType.BeidouImgAd)
+                    if (editorPane.CurrentPage.PageType == SEMObjectType.ImageAd)
                     {
                         command.Enabled = gridView.CanRevert();
                     }
@@ -380,7 +380,7 @@ namespace GarveRel.Search.AdManagement
                 }
                 else if (command.CommandID == SEMObjectDesignUtils.BEIDOU_REVERT_WORD_COMMAND)
                 {
-                    if (editorPane.CurrentPage.PageType == SEMObjectType.BeidouWordAd)
+                    if (editorPane.CurrentPage.PageType == SEMObjectType.WordAd)
                     {
                         command.Enabled = gridView.CanRevert();
                     }
@@ -391,7 +391,7 @@ namespace GarveRel.Search.AdManagement
                 }
                 else if (command.CommandID == SEMObjectDesignUtils.BEIDOU_REVERT_TRADE_COMMAND)
                 {
-                    if (editorPane.CurrentPage.PageType == SEMObjectType.BeidouTrade)
+                    if (editorPane.CurrentPage.PageType == SEMObjectType.Trade)
                     {
                         command.Enabled = gridView.CanRevert();
                     }
@@ -402,7 +402,7 @@ namespace GarveRel.Search.AdManagement
                 }
                 else if (command.CommandID == SEMObjectDesignUtils.BEIDOU_REVERT_SITEADD_COMMAND)
                 {
-                    if (editorPane.CurrentPage.PageType == SEMObjectType.BeidouSiteAdd)
+                    if (editorPane.CurrentPage.PageType == SEMObjectType.SiteAdd)
                     {
                         command.Enabled = gridView.CanRevert();
                     }
@@ -413,7 +413,7 @@ namespace GarveRel.Search.AdManagement
                 }
                 else if (command.CommandID == SEMObjectDesignUtils.BEIDOU_REVERT_SITEDEL_COMMAND)
                 {
-                    if (editorPane.CurrentPage.PageType == SEMObjectType.BeidouSiteDel)
+                    if (editorPane.CurrentPage.PageType == SEMObjectType.SiteDel)
                     {
                         command.Enabled = gridView.CanRevert();
                     }
@@ -426,7 +426,7 @@ namespace GarveRel.Search.AdManagement
                 {
                     // This enables the check when either the page is a site-add page or the grid
                     // is a SiteGridView.
-                    if (editorPane.CurrentPage.PageType == SEMObjectType.BeidouSiteAdd || gridView is SiteGridView)
+                    if (editorPane.CurrentPage.PageType == SEMObjectType.SiteAdd || gridView is SiteGridView)
                     {
                         command.Enabled = (gridView as SiteGridView).CanDelFromExclude();
                     }
@@ -437,7 +437,7 @@ namespace GarveRel.Search.AdManagement
                 }
                 else if (command.CommandID == SEMObjectDesignUtils.BEIDOU_DEL_SITEADD_COMMAND)
                 {
-                    if (editorPane.CurrentPage.PageType == SEMObjectType.BeidouSiteAdd)
+                    if (editorPane.CurrentPage.PageType == SEMObjectType.SiteAdd)
                     {
                         command.Enabled = gridView.CanDelete();
                     }
@@ -448,7 +448,7 @@ namespace GarveRel.Search.AdManagement
                 }
                 else if (command.CommandID == SEMObjectDesignUtils.BEIDOU_DEL_SITEDEL_COMMAND)
                 {
-                    if (editorPane.CurrentPage.PageType == SEMObjectType.BeidouSiteDel)
+                    if (editorPane.CurrentPage.PageType == SEMObjectType.SiteDel)
                     {
                         command.Enabled = gridView.CanDelete();
                     }
@@ -459,7 +459,7 @@ namespace GarveRel.Search.AdManagement
                 }
                 else if (command.CommandID == SEMObjectDesignUtils.BEIDOU_DEL_TRADE_COMMAND)
                 {
-                    if (editorPane.CurrentPage.PageType == SEMObjectType.BeidouTrade)
+                    if (editorPane.CurrentPage.PageType == SEMObjectType.Trade)
                     {
                         command.Enabled = gridView.CanDelete();
                     }
@@ -470,7 +470,7 @@ namespace GarveRel.Search.AdManagement
                 }
                 else if (command.CommandID == SEMObjectDesignUtils.BEIDOU_DEL_WORD_COMMAND)
                 {
-                    if (editorPane.CurrentPage.PageType == SEMObjectType.BeidouWordAd)
+                    if (editorPane.CurrentPage.PageType == SEMObjectType.WordAd)
                     {
                         command.Enabled = gridView.CanDelete();
                     }
@@ -481,7 +481,7 @@ namespace GarveRel.Search.AdManagement
                 }
                 else if (command.CommandID == SEMObjectDesignUtils.BEIDOU_DEL_IMGAD_COMMAND)
                 {
-                    if (editorPane.CurrentPage.PageType == SEMObjectType.BeidouImgAd)
+                    if (editorPane.CurrentPage.PageType == SEMObjectType.ImageAd)
                     {
                         command.Enabled = gridView.CanDelete();
                     }
@@ -524,7 +524,7 @@ namespace GarveRel.Search.AdManagement
                 {
                     // The display-site commands cast the grid to DisplaySiteGridView based only on
                     // the page type.
-                    if (editorPane.CurrentPage.PageType == SEMObjectType.BeidouDisplaySite)
+                    if (editorPane.CurrentPage.PageType == SEMObjectType.DisplaySite)
                     {
                         command.Enabled = (gridView as DisplaySiteGridView).CanAddToSelect();
                     }
@@ -535,7 +535,7 @@ namespace GarveRel.Search.AdManagement
                 }
                 else if (command.CommandID == SEMObjectDesignUtils.BEIDOU_ADDTOEXCLUDE_DISPLAYSITE_COMMAND)
                 {
-                    if (editorPane.CurrentPage.PageType == SEMObjectType.BeidouDisplaySite)
+                    if (editorPane.CurrentPage.PageType == SEMObjectType.DisplaySite)
                     {
                         command.Enabled = (gridView as DisplaySiteGridView).CanStop();
                     }
@@ -546,7 +546,7 @@ namespace GarveRel.Search.AdManagement
                 }
                 else if (command.CommandID == SEMObjectDesignUtils.BEIDOU_DELETE_EXCLUDEWORD_COMMAND)
                 {
-                    if (editorPane.CurrentPage.PageType == SEMObjectType.BeidouExcludeWord)
+                    if (editorPane.CurrentPage.PageType == SEMObjectType.QtWordDel)
                     {
                         command.Enabled = gridView.CanDelete();
                     }
@@ -560,7 +560,7 @@ namespace GarveRel.Search.AdManagement
                     // Both the grid type and the page type must match. If either one fails, the
                     // command is disabled.
                     ExcludeWordGridViewControl excludeWordGridViewControl = gridView as ExcludeWordGridViewControl;
-                    if (excludeWordGridViewControl != null && editorPane.CurrentPage.PageType == SEMObjectType.BeidouExcludeWord)
+                    if (excludeWordGridViewControl != null && editorPane.CurrentPage.PageType == SEMObjectType.QtWordDel)
                     {
                         command.Enabled = excludeWordGridViewControl.CanAddChoose();
                     }
@@ -571,7 +571,7 @@ namespace GarveRel.Search.AdManagement
                 }
                 else if (command.CommandID == SEMObjectDesignUtils.BEIDOU_REVERT_EXCLUDEWORD_COMMAND)
                 {
-                    if (editorPane.CurrentPage.PageType == SEMObjectType.BeidouExcludeWord)
+                    if (editorPane.CurrentPage.PageType == SEMObjectType.QtWordDel)
                     {
                         command.Enabled = gridView.CanRevert();
                     }
@@ -585,7 +585,7 @@ namespace GarveRel.Search.AdManagement
                     // As with exclude words, the cast result and the page type are both checked
                     // before asking the grid.
                     QTWordGridViewControl qtWordGridViewControl = gridView as QTWordGridViewControl;
-                    if (qtWordGridViewControl != null && editorPane.CurrentPage.PageType == SEMObjectType.BeidouQTWord)
+                    if (qtWordGridViewControl != null && editorPane.CurrentPage.PageType == SEMObjectType.QTWord)
                     {
                         command.Enabled = qtWordGridViewControl.CanDeleteFromExcludeWord();
                     }
@@ -616,48 +616,48 @@ namespace GarveRel.Search.AdManagement
         /// </summary>
         private bool Begin_BatchImgAd(MenuCommand command)
         {
-            return Beidou_BulkAddSEMObject(SEMObjectType.BeidouImgAd, (SEMObjectDetailType)53600);//创建图片创意
+            return Beidou_BulkAddSEMObject(SEMObjectType.ImageAd, (SEMObjectDetailType)53600);//创建图片创意
         }
         private bool Begin_BatchWordAd(MenuCommand command)
         {
-            return Beidou_BulkAddSEMObject(SEMObjectType.BeidouWordAd, (SEMObjectDetailType)53700);//创建文字创意
+            return Beidou_BulkAddSEMObject(SEMObjectType.WordAd, (SEMObjectDetailType)53700);//创建文字创意
         }
         private bool Begin_BatchSiteAdd(MenuCommand command)
         {
-            return Beidou_BulkAddSEMObject(SEMObjectType.BeidouSiteAdd, (SEMObjectDetailType)53100);//创建投放网站
+            return Beidou_BulkAddSEMObject(SEMObjectType.SiteAdd, (SEMObjectDetailType)53100);//创建投放网站
         }
         private bool Begin_BatchSiteDel(MenuCommand command)
         {
-            return Beidou_BulkAddSEMObject(SEMObjectType.BeidouSiteDel, (SEMObjectDetailType)53200);
+            return Beidou_BulkAddSEMObject(SEMObjectType.SiteDel, (SEMObjectDetailType)53200);
         }
 
         private bool Begin_BatchAdGroup(MenuCommand command)
         {
-            return Beidou_BulkAddSEMObject(SEMObjectType.BeidouAdgroup, (SEMObjectDetailType)50400);
+            return Beidou_BulkAddSEMObject(SEMObjectType.AdGroup, (SEMObjectDetailType)50400);
         }
         private bool Begin_BatchQTWord(MenuCommand command)
         {
-            return Beidou_BulkAddSEMObject(SEMObjectType.BeidouQTWord, (SEMObjectDetailType)53300);
+            return Beidou_BulkAddSEMObject(SEMObjectType.QTWord, (SEMObjectDetailType)53300);
         }
 
         private bool Begin_AddImgAd(MenuCommand command)
         {
-            return Beidou_AddSEMObject(SEMObjectType.BeidouImgAd);
+            return Beidou_AddSEMObject(SEMObjectType.ImageAd);
         }
 
         private bool Begin_AddWordAd(MenuCommand command)
         {
-            return Beidou_AddSEMObject(SEMObjectType.BeidouWordAd);
+            return Beidou_AddSEMObject(SEMObjectType.WordAd);
         }
 
         private bool Begin_AddTrade(MenuCommand command)
         {
-            return Beidou_AddSEMObject(SEMObjectType.BeidouTrade);
+            return Beidou_AddSEMObject(SEMObjectType.Trade);
         }
 
         private bool Begin_AddSiteAdd(MenuCommand command)
         {
-            return Beidou_AddSEMObject(SEMObjectType.BeidouSiteAdd);
+            return Beidou_AddSEMObject(SEMObjectType.SiteAdd);
         }
 
         /// <summary>
@@ -670,17 +670,17 @@ namespace GarveRel.Search.AdManagement
 
         private bool Begin_AddSiteDel(MenuCommand command)
         {
-            return Beidou_AddSEMObject(SEMObjectType.BeidouSiteDel);
+            return Beidou_AddSEMObject(SEMObjectType.SiteDel);
         }
 
         private bool Begin_AddQTWord(MenuCommand command)
         {
-            return Beidou_AddSEMObject(SEMObjectType.BeidouQTWord);
+            return Beidou_AddSEMObject(SEMObjectType.QTWord);
         }
 
         private bool Begin_AddBeidouCampaign(MenuCommand command)
         {
-            return Beidou_AddSEMObject(SEMObjectType.BeidouCampaign);
+            return Beidou_AddSEMObject(SEMObjectType.Campaign);
         }
 
         private bool Begin_AddBeidouGroup(MenuCommand command)
@@ -692,7 +692,7 @@ namespace GarveRel.Search.AdManagement
             // A least-createable type below ad group, other than a Phoenix campaign, means the
             // target has no campaign to hold the new group. The user is asked whether to add one
             // first.
-            if (sourceObject.LeastCreateSEMObjectType != SEMObjectType.PhoenixCampaign && sourceObject.LeastCreateSEMObjectType < SEMObjectType.BeidouAdgroup)
+            if (sourceObject.LeastCreateSEMObjectType != SEMObjectType.Campaign && sourceObject.LeastCreateSEMObjectType < SEMObjectType.AdGroup)
             {
                 //提示用户不存在这样的父对象，是否添加?
                 if (DialogResult.OK == SageMessageBox.Show("目标内没有所需要的推广计划，需要添加一个新的推广计划吗?",
@@ -709,7 +709,7 @@ namespace GarveRel.Search.AdManagement
             // Cancel returns false and no ad group is added.
             if (!result)
                 return false;
-            return Beidou_AddSEMObject(SEMObjectType.BeidouAdgroup);
+            return Beidou_AddSEMObject(SEMObjectType.AdGroup);
         }
 
         private bool Begin_Batch_BeidouAdgourp(MenuCommand command)
@@ -721,12 +721,12 @@ namespace GarveRel.Search.AdManagement
 
         private bool Begin_AddInterest(MenuCommand command)
         {
-            return Beidou_AddSEMObject(SEMObjectType.BeidouInterest);
+            return Beidou_AddSEMObject(SEMObjectType.Interest);
         }
 
         private bool Begin_AddInterestDel(MenuCommand command)
         {
-            return Beidou_AddSEMObject(SEMObjectType.BeidouInterestDel);
+            return Beidou_AddSEMObject(SEMObjectType.ExcludeInterest);
         }
 
         private bool Begin_AdvancedReplaceText(MenuCommand command)

@@ -245,7 +245,7 @@ namespace GarveRel.Search.AdManagement
 		/// </summary>
 		private bool Begin_AddExword(MenuCommand command)
 		{
-			return this.Beidou_AddSEMObject(SEMObjectType.BeidouExcludeWord);
+			return this.Beidou_AddSEMObject(SEMObjectType.QtWordDel);
 		}
 		
 		/// <summary>

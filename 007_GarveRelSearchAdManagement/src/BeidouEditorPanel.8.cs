@@ -62,7 +62,7 @@ namespace GarveRel.Search.AdManagement
                     // ParentLockedException from this point on is logged and shown, and the method
                     // still returns true.
                     sourceObject.LeastParentTypeLevelup();
-                    if (targetPageType == SEMObjectType.BeidouAdGroup || targetPageType == SEMObjectType.BeidouAdInfo)
+                    if (targetPageType == SEMObjectType.AdGroup || targetPageType == SEMObjectType.BeidouAdInfo)
                     {
                         BeidouMultiSubTabPage beidouMultiPage = editorPane.CurrentPages[3] as BeidouMultiSubTabPage;
                         if (beidouMultiPage != null)
@@ -78,12 +78,12 @@ namespace GarveRel.Search.AdManagement
                             beidouMultiPage.SubTabPage.CurrentPage.AddSEMObject();
                         }
                     }
-                    else if (targetPageType == SEMObjectType.BeidouTrade || targetPageType == SEMObjectType.BeidouExcludeSite || targetPageType == SEMObjectType.BeidouSite)
+                    else if (targetPageType == SEMObjectType.Trade || targetPageType == SEMObjectType.SiteDel || targetPageType == SEMObjectType.SiteAdd)
                     {
                         BeidouMultiSubTabPage beidouMultiPage = editorPane.CurrentPages[2] as BeidouMultiSubTabPage;
                         if (beidouMultiPage != null)
                         {
-                            if (targetPageType == SEMObjectType.BeidouTrade)
+                            if (targetPageType == SEMObjectType.Trade)
                             {
                                 // Trades are matched by TradeID against the ad group's own
                                 // AdgroupTrade objects. This is because the dialog's lists may
@@ -117,7 +117,7 @@ namespace GarveRel.Search.AdManagement
                                 }
 
                             }
-                            else if (targetPageType == SEMObjectType.BeidouExcludeSite)
+                            else if (targetPageType == SEMObjectType.SiteDel)
                             {
                                 // Excluded sites cannot be set when the ad group's target range is
                                 // Whole. The message says every delivery network of the ad group
@@ -133,7 +133,7 @@ namespace GarveRel.Search.AdManagement
                                     beidouMultiPage.SubTabPage.CurrentPage.AddSEMObject();
                                 }
                             }
-                            else if (targetChildrenType == SEMObjectType.BeidouSite)
+                            else if (targetChildrenType == SEMObjectType.SiteAdd)
                             {
                                 beidouMultiPage.SubTabPage.CurrentPage.AddSEMObject();
                             }
@@ -213,7 +213,7 @@ namespace GarveRel.Search.AdManagement
             SEMObjectBase newParent;
             bool cancel;
 
-            if (targetPageType == SEMObjectType.BeidouAdGroup)
+            if (targetPageType == SEMObjectType.AdGroup)
             {
                 bool hasDisplayType = true;
                 // Adding ad groups requires at least one ad group in scope whose DisplayType is
@@ -265,7 +265,7 @@ namespace GarveRel.Search.AdManagement
             // The trade and interest dialogs fill the ToAddTrade, ToDelTrade, ToBeUpdate and
             // ToBeRevert lists. Beidou_AddSEMObject reads these lists after this method returns
             // true. isBeidouAdd is reset, so the next call uses the generic parent exchange.
-            if (isBeidouAdd && targetChildrenType == SEMObjectType.BeidouTrade)
+            if (isBeidouAdd && targetChildrenType == SEMObjectType.Trade)
             {
                 AddTradeForm tradeForm = new AddTradeForm(currentParent);
                 if (tradeForm.ShowDialog() == DialogResult.OK)
@@ -329,7 +329,7 @@ namespace GarveRel.Search.AdManagement
                 // once with the flag cleared.
                 ignoreEvent = true;
                 BeidouMultiSubTabPage multiPage = null;
-                if (targetPageType == SEMObjectType.BeidouAdGroup || targetPageType == SEMObjectType.BeidouAdInfo)
+                if (targetPageType == SEMObjectType.AdGroup || targetPageType == SEMObjectType.BeidouAdInfo)
                 {
                     // The length guards stop indexing past the pages that are present. Index 3
                     // holds ad group and ad pages, 2 holds trade and site pages, and 1 holds
@@ -343,8 +343,8 @@ namespace GarveRel.Search.AdManagement
                         }
                     }
                 }
-                else if (targetPageType == SEMObjectType.BeidouTrade || targetPageType == SEMObjectType.BeidouSite
-                    || targetPageType == SEMObjectType.BeidouExcludeSite || targetPageType == SEMObjectType.BeidouExcludeIp)
+                else if (targetPageType == SEMObjectType.Trade || targetPageType == SEMObjectType.SiteAdd
+                    || targetPageType == SEMObjectType.SiteDel || targetPageType == SEMObjectType.ExcludeIp)
                 {
                     if (editorPane.CurrentPages.Length > 3)
                     {

@@ -39,7 +39,7 @@ namespace GarveRel.Search.AdManagement
                 string text = null;
                 switch (sourceObject.CurrentParentType)
                 {
-                    case SEMObjectType.BD_Account:
+                    case SEMObjectType.Account:
                         // An account passes if at least one of its campaigns holds an ad group
                         // with Partial target range. An account with no campaigns, or only
                         // campaigns with no ad groups, fails.
@@ -52,14 +52,14 @@ namespace GarveRel.Search.AdManagement
                         }).Count() > 0;
                         text = "账户下没有";
                         break;
-                    case SEMObjectType.BD_Campaign:
+                    case SEMObjectType.Campaign:
                         res = sourceObject.CurrentParent.Children.Where((adgroup) =>
                         {
                             return (adgroup as BeidouAdGroup).TargetRangeType == AdgroupTargetRangeType.Partial;
                         }).Count() > 0;
                         text = "推广计划下没有";
                         break;
-                    case SEMObjectType.BD_Adgroup:
+                    case SEMObjectType.AdGroup:
                         // For an ad group the check runs on that group alone, and text stays null.
                         // The message then starts with the bare phrase and has no account or
                         // campaign prefix.
@@ -84,7 +84,7 @@ namespace GarveRel.Search.AdManagement
                 string text = null;
                 switch (sourceObject.CurrentParentType)
                 {
-                    case SEMObjectType.BD_Account:
+                    case SEMObjectType.Account:
                         res = sourceObject.CurrentParent.Children.Where((cam) =>
                         {
                             return cam.Children.Where((adgroup) =>
@@ -98,7 +98,7 @@ namespace GarveRel.Search.AdManagement
                         }).Count() > 0;
                         text = "账户下没有";
                         break;
-                    case SEMObjectType.BD_Campaign:
+                    case SEMObjectType.Campaign:
                         res = sourceObject.CurrentParent.Children.Where((adgroup) =>
                         {
                             return (adgroup as BeidouAdGroup).TargetRangeType == AdgroupTargetRangeType.Partial &&
@@ -106,7 +106,7 @@ namespace GarveRel.Search.AdManagement
                         }).Count() > 0;
                         text = "推广计划下没有";
                         break;
-                    case SEMObjectType.BD_Adgroup:
+                    case SEMObjectType.AdGroup:
                         var adgroup = sourceObject.CurrentParent as BeidouAdGroup;
                         res = adgroup.TargetRangeType == AdgroupTargetRangeType.Partial
                             && !(adgroup.DisplayType == AdgroupDisplayTypes.Spot);
@@ -127,7 +127,7 @@ namespace GarveRel.Search.AdManagement
                 string text = null;
                 switch (sourceObject.CurrentParentType)
                 {
-                    case SEMObjectType.BD_Account:
+                    case SEMObjectType.Account:
                         res = sourceObject.CurrentParent.Children.Where((cam) =>
                         {
                             return cam.Children.Where((adgroup) =>
@@ -139,14 +139,14 @@ namespace GarveRel.Search.AdManagement
                         }).Count() > 0;
                         text = "账户下";
                         break;
-                    case SEMObjectType.BD_Campaign:
+                    case SEMObjectType.Campaign:
                         res = sourceObject.CurrentParent.Children.Where((adgroup) =>
                         {
                             return (adgroup as BeidouAdGroup).AdGroupTargetType == AdgroupTargetInfoType.Special;
                         }).Count() > 0;
                         text = "推广计划下";
                         break;
-                    case SEMObjectType.BD_Adgroup:
+                    case SEMObjectType.AdGroup:
                         res = (sourceObject.CurrentParent as BeidouAdGroup).AdGroupTargetType == AdgroupTargetInfoType.Special;
                         break;
                     default:
@@ -165,7 +165,7 @@ namespace GarveRel.Search.AdManagement
                 string text = null;
                 switch (sourceObject.CurrentParentType)
                 {
-                    case SEMObjectType.BD_Account:
+                    case SEMObjectType.Account:
                         res = sourceObject.CurrentParent.Children.Where((cam) =>
                         {
                             return cam.Children.Where((adgroup) =>
@@ -178,14 +178,14 @@ namespace GarveRel.Search.AdManagement
                         }).Count() > 0;
                         text = "账户下";
                         break;
-                    case SEMObjectType.BD_Campaign:
+                    case SEMObjectType.Campaign:
                         res = sourceObject.CurrentParent.Children.Where((adgroup) =>
                         {
                             return (adgroup as BeidouAdGroup).DisplayType != AdgroupDisplayTypes.Mobile;
                         }).Count() > 0;
                         text = "推广计划下";
                         break;
-                    case SEMObjectType.BD_Adgroup:
+                    case SEMObjectType.AdGroup:
                         res = (sourceObject.CurrentParent as BeidouAdGroup).DisplayType != AdgroupDisplayTypes.Mobile;
                         break;
                     default:
@@ -206,7 +206,7 @@ namespace GarveRel.Search.AdManagement
                 string text = null;
                 switch (sourceObject.CurrentParentType)
                 {
-                    case SEMObjectType.BD_Account:
+                    case SEMObjectType.Account:
                         res = sourceObject.CurrentParent.Children.Where((cam) =>
                         {
                             return cam.Children.Where((adgroup) =>
@@ -219,14 +219,14 @@ namespace GarveRel.Search.AdManagement
                         }).Count() > 0;
                         text = "账户下";
                         break;
-                    case SEMObjectType.BD_Campaign:
+                    case SEMObjectType.Campaign:
                         res = sourceObject.CurrentParent.Children.Where((adgroup) =>
                         {
                             return (short)((int)(adgroup as BeidouAdGroup).DisplayType & 1) == 1;
                         }).Count() > 0;
                         text = "推广计划下";
                         break;
-                    case SEMObjectType.BD_Adgroup:
+                    case SEMObjectType.AdGroup:
                         res = (short)((int)(sourceObject.CurrentParent as BeidouAdGroup).DisplayType & 1) == 1;
                         break;
                     default:
@@ -248,7 +248,7 @@ namespace GarveRel.Search.AdManagement
                 // filter sites and excluded keywords are always allowed.
                 switch (sourceObject.CurrentParentType)
                 {
-                    case SEMObjectType.BD_Account:
+                    case SEMObjectType.Account:
                         res = sourceObject.CurrentParent.Children.Where((cam) =>
                         {
                             // Any ad group at all is enough for filter sites and excluded
@@ -257,7 +257,7 @@ namespace GarveRel.Search.AdManagement
                         }).Count() > 0;
                         text = "账户下";
                         break;
-                    case SEMObjectType.BD_Campaign:
+                    case SEMObjectType.Campaign:
                         res = sourceObject.CurrentParent.Children.Count() > 0;
                         text = "推广计划下";
                         break;

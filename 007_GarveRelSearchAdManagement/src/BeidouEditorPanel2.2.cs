@@ -62,7 +62,7 @@ namespace GarveRel.Search.AdManagement {
                         SEMObjectGenericNoControlEditorBase noControlEditor = editorPane.CurrentPage.PageEditor as SEMObjectGenericNoControlEditorBase;
                         if (noControlEditor != null)
                         {
-                            command.Enabled = noControlEditor.CanAdvancedEditor() && (editorPane.CurrentPage.PageType == SEMObjectType.BEIDOU_IMGAD || editorPane.CurrentPage.PageType == SEMObjectType.BEIDOU_WORD || editorPane.CurrentPage.PageType == SEMObjectType.BEIDOU_QTWORD);
+                            command.Enabled = noControlEditor.CanAdvancedEditor() && (editorPane.CurrentPage.PageType == SEMObjectType.ImageAd || editorPane.CurrentPage.PageType == SEMObjectType.WordAd || editorPane.CurrentPage.PageType == SEMObjectType.QTWord);
                         }
                         else
                         {
@@ -93,7 +93,7 @@ namespace GarveRel.Search.AdManagement {
                         SEMObjectGenericNoControlEditorBase noControlEditor = editorPane.CurrentPage.PageEditor as SEMObjectGenericNoControlEditorBase;
                         if (noControlEditor != null)
                         {
-                            command.Enabled = noControlEditor.CanAdvancedEditor() && (editorPane.CurrentPage.PageType == SEMObjectType.BEIDOU_IMGAD || editorPane.CurrentPage.PageType == SEMObjectType.BEIDOU_WORD || editorPane.CurrentPage.PageType == SEMObjectType.BEIDOU_QTWORD);
+                            command.Enabled = noControlEditor.CanAdvancedEditor() && (editorPane.CurrentPage.PageType == SEMObjectType.ImageAd || editorPane.CurrentPage.PageType == SEMObjectType.WordAd || editorPane.CurrentPage.PageType == SEMObjectType.QTWord);
                         }
                         else
                         {
@@ -121,7 +121,7 @@ namespace GarveRel.Search.AdManagement {
                     // through a no-control editor.
                     if (editorPane.CurrentPage.PageEditor is SEMObjectGenericEditorBase)
                     {
-                        command.Enabled = ((editorPane.CurrentPage.PageType == SEMObjectType.KEYWORD || editorPane.CurrentPage.PageType == SEMObjectType.MOBILE_KEYWORD)) &&
+                        command.Enabled = ((editorPane.CurrentPage.PageType == SEMObjectType.BeidouKeyword || editorPane.CurrentPage.PageType == SEMObjectType.MOBILE_KEYWORD)) &&
                             ((editorPane.CurrentPage.PageEditor as SEMObjectGenericEditorBase).CanAdvancedEditor());
                     }
                     else
@@ -138,7 +138,7 @@ namespace GarveRel.Search.AdManagement {
                         {
                             // In HTML mode URL editing leaves out QT word pages, unlike the text
                             // commands.
-                            command.Enabled = (editorPane.CurrentPage.PageType == SEMObjectType.BEIDOU_IMGAD || editorPane.CurrentPage.PageType == SEMObjectType.BEIDOU_WORD) && noControlEditor.CanAdvancedEditor();
+                            command.Enabled = (editorPane.CurrentPage.PageType == SEMObjectType.ImageAd || editorPane.CurrentPage.PageType == SEMObjectType.WordAd) && noControlEditor.CanAdvancedEditor();
                         }
                         else
                         {
@@ -152,7 +152,7 @@ namespace GarveRel.Search.AdManagement {
                         {
                             // Outside HTML mode URL editing applies to keyword, creative and
                             // mobile keyword pages.
-                            command.Enabled = (editorPane.CurrentPage.PageType == SEMObjectType.KEYWORD || editorPane.CurrentPage.PageType == SEMObjectType.CREATIVE || editorPane.CurrentPage.PageType == SEMObjectType.MOBILE_KEYWORD)
+                            command.Enabled = (editorPane.CurrentPage.PageType == SEMObjectType.BeidouKeyword || editorPane.CurrentPage.PageType == SEMObjectType.Ad || editorPane.CurrentPage.PageType == SEMObjectType.MOBILE_KEYWORD)
                                 && editor.CanAdvancedEditor();
                         }
                         else
@@ -163,7 +163,7 @@ namespace GarveRel.Search.AdManagement {
                 }
                 else if (command.CommandID == SEMObjectDesignUtils.DELETE_CAMPAIGN_COMMAND)
                 {
-                    if (editorPane.CurrentPage.PageType == SEMObjectType.BEIDOU_CPN)
+                    if (editorPane.CurrentPage.PageType == SEMObjectType.Campaign)
                     {
                         command.Enabled = dataGrid.CanDelete();
                     }
@@ -174,7 +174,7 @@ namespace GarveRel.Search.AdManagement {
                 }
                 else if (command.CommandID == SEMObjectDesignUtils.DELETE_ADGROUP_COMMAND)
                 {
-                    if (editorPane.CurrentPage.PageType == SEMObjectType.BEIDOU_GRP)
+                    if (editorPane.CurrentPage.PageType == SEMObjectType.AdGroup)
                     {
                         command.Enabled = dataGrid.CanDelete();
                     }
@@ -185,7 +185,7 @@ namespace GarveRel.Search.AdManagement {
                 }
                 else if (command.CommandID == SEMObjectDesignUtils.BEIDOU_DEL_INTEREST_COMMAND)
                 {
-                    if (editorPane.CurrentPage.PageType == SEMObjectType.BEIDOU_INTEREST)
+                    if (editorPane.CurrentPage.PageType == SEMObjectType.Interest)
                     {
                         command.Enabled = dataGrid.CanDelete();
                     }
@@ -196,7 +196,7 @@ namespace GarveRel.Search.AdManagement {
                 }
                 else if (command.CommandID == SEMObjectDesignUtils.REVERT_CAMPAIGN_COMMAND)
                 {
-                    if (editorPane.CurrentPage.PageType == SEMObjectType.BEIDOU_CPN)
+                    if (editorPane.CurrentPage.PageType == SEMObjectType.Campaign)
                     {
                         command.Enabled = dataGrid.CanRevert();
                     }
@@ -207,7 +207,7 @@ namespace GarveRel.Search.AdManagement {
                 }
                 else if (command.CommandID == SEMObjectDesignUtils.REVERT_ADGROUP_COMMAND)
                 {
-                    if (editorPane.CurrentPage.PageType == SEMObjectType.BEIDOU_GRP)
+                    if (editorPane.CurrentPage.PageType == SEMObjectType.AdGroup)
                     {
                         command.Enabled = dataGrid.CanRevert();
                     }
@@ -218,7 +218,7 @@ namespace GarveRel.Search.AdManagement {
                 }
                 else if (command.CommandID == SEMObjectDesignUtils.BEIDOU_REVERT_INTEREST_COMMAND)
                 {
-                    if (editorPane.CurrentPage.PageType == SEMObjectType.BEIDOU_INTEREST)
+                    if (editorPane.CurrentPage.PageType == SEMObjectType.Interest)
                     {
                         command.Enabled = dataGrid.CanRevert();
                     }
@@ -229,7 +229,7 @@ namespace GarveRel.Search.AdManagement {
                 }
                 else if (command.CommandID == SEMObjectDesignUtils.BEIDOU_DELETE_CAMPAIGN_COMMAND)
                 {
-                    if (editorPane.CurrentPage.PageType == SEMObjectType.BEIDOU_CPN)
+                    if (editorPane.CurrentPage.PageType == SEMObjectType.Campaign)
                     {
 
                         command.Enabled = dataGrid.CanDelete();
@@ -244,7 +244,7 @@ namespace GarveRel.Search.AdManagement {
                 }
                 else if (command.CommandID == SEMObjectDesignUtils.BEIDOU_DELETE_ADGROUP_COMMAND)
                 {
-                    if (editorPane.CurrentPage.PageType == SEMObjectType.BEIDOU_GRP)
+                    if (editorPane.CurrentPage.PageType == SEMObjectType.AdGroup)
                     {
 
                         command.Enabled = dataGrid.CanDelete();
@@ -259,7 +259,7 @@ namespace GarveRel.Search.AdManagement {
                 }
                 else if (command.CommandID == SEMObjectDesignUtils.BEIDOU_DELETE_QTWORD_COMMAND)
                 {
-                    if (editorPane.CurrentPage.PageType == SEMObjectType.BEIDOU_QTWORD)
+                    if (editorPane.CurrentPage.PageType == SEMObjectType.QTWord)
                     {
 
                         command.Enabled = dataGrid.CanDelete();
@@ -271,7 +271,7 @@ namespace GarveRel.Search.AdManagement {
                 }
                 else if (command.CommandID == SEMObjectDesignUtils.BEIDOU_REVERT_ADGROUP_COMMAND)
                 {
-                    if (editorPane.CurrentPage.PageType == SEMObjectType.BEIDOU_GRP)
+                    if (editorPane.CurrentPage.PageType == SEMObjectType.AdGroup)
                     {
                         command.Enabled = dataGrid.CanRevert();
                     }
@@ -284,7 +284,7 @@ namespace GarveRel.Search.AdManagement {
 
                 else if (command.CommandID == SEMObjectDesignUtils.BEIDOU_REVERT_CAMPAIGN_COMMAND)
                 {
-                    if (editorPane.CurrentPage.PageType == SEMObjectType.BEIDOU_CPN)
+                    if (editorPane.CurrentPage.PageType == SEMObjectType.Campaign)
                     {
                         command.Enabled = dataGrid.CanRevert();
                     }
@@ -295,7 +295,7 @@ namespace GarveRel.Search.AdManagement {
                 }
                 else if (command.CommandID == SEMObjectDesignUtils.BEIDOU_REVERT_QTWORD_COMMAND)
                 {
-                    if (editorPane.CurrentPage.PageType == SEMObjectType.BEIDOU_QTWORD)
+                    if (editorPane.CurrentPage.PageType == SEMObjectType.QTWord)
                     {
                         command.Enabled = dataGrid.CanRevert();
                     }
@@ -306,7 +306,7 @@ namespace GarveRel.Search.AdManagement {
                 }
                 else if (command.CommandID == SEMObjectDesignUtils.BEIDOU_REVERT_IMGAD_COMMAND)
                 {
-                    if (editorPane.CurrentPage.PageType == SEMObjectType.BEIDOU_IMGAD)
+                    if (editorPane.CurrentPage.PageType == SEMObjectType.ImageAd)
                     {
                         command.Enabled = dataGrid.CanRevert();
                     }
@@ -317,7 +317,7 @@ namespace GarveRel.Search.AdManagement {
                 }
                 else if (command.CommandID == SEMObjectDesignUtils.BEIDOU_REVERT_WORD_COMMAND)
                 {
-                    if (editorPane.CurrentPage.PageType == SEMObjectType.BEIDOU_WORD)
+                    if (editorPane.CurrentPage.PageType == SEMObjectType.WordAd)
                     {
                         command.Enabled = dataGrid.CanRevert();
                     }
@@ -328,7 +328,7 @@ namespace GarveRel.Search.AdManagement {
                 }
                 else if (command.CommandID == SEMObjectDesignUtils.BEIDOU_REVERT_TRADE_COMMAND)
                 {
-                    if (editorPane.CurrentPage.PageType == SEMObjectType.BEIDOU_TRADE)
+                    if (editorPane.CurrentPage.PageType == SEMObjectType.Trade)
                     {
                         command.Enabled = dataGrid.CanRevert();
                     }
@@ -339,7 +339,7 @@ namespace GarveRel.Search.AdManagement {
                 }
                 else if (command.CommandID == SEMObjectDesignUtils.BEIDOU_REVERT_SITEADD_COMMAND)
                 {
-                    if (editorPane.CurrentPage.PageType == SEMObjectType.BEIDOU_SITE)
+                    if (editorPane.CurrentPage.PageType == SEMObjectType.SiteAdd)
                     {
                         command.Enabled = dataGrid.CanRevert();
                     }
@@ -350,7 +350,7 @@ namespace GarveRel.Search.AdManagement {
                 }
                 else if (command.CommandID == SEMObjectDesignUtils.BEIDOU_HELL_SITEADD_COMMAND)
                 {
-                    if (editorPane.CurrentPage.PageType == SEMObjectType.BEIDOU_SITE||dataGrid is SiteGridView)
+                    if (editorPane.CurrentPage.PageType == SEMObjectType.SiteAdd||dataGrid is SiteGridView)
                     {
                         command.Enabled = (dataGrid as SiteGridView).CanDelFromExclude();
                     }
@@ -363,7 +363,7 @@ namespace GarveRel.Search.AdManagement {
             
                 else if (command.CommandID == SEMObjectDesignUtils.BEIDOU_DEL_SITEADD_COMMAND)
                 {
-                    if (editorPane.CurrentPage.PageType == SEMObjectType.BEIDOU_SITE)
+                    if (editorPane.CurrentPage.PageType == SEMObjectType.SiteAdd)
                     {
                         command.Enabled = dataGrid.CanDelete();
                     }
@@ -374,7 +374,7 @@ namespace GarveRel.Search.AdManagement {
                 }
                 else if (command.CommandID == SEMObjectDesignUtils.BEIDOU_DEL_TRADE_COMMAND)
                 {
-                    if (editorPane.CurrentPage.PageType == SEMObjectType.BEIDOU_TRADE)
+                    if (editorPane.CurrentPage.PageType == SEMObjectType.Trade)
                     {
                         command.Enabled = dataGrid.CanDelete();
                     }
@@ -385,7 +385,7 @@ namespace GarveRel.Search.AdManagement {
                 }
                 else if (command.CommandID == SEMObjectDesignUtils.BEIDOU_DEL_WORD_COMMAND)
                 {
-                    if (editorPane.CurrentPage.PageType == SEMObjectType.BEIDOU_WORD)
+                    if (editorPane.CurrentPage.PageType == SEMObjectType.WordAd)
                     {
                         command.Enabled = dataGrid.CanDelete();
                     }
@@ -396,7 +396,7 @@ namespace GarveRel.Search.AdManagement {
                 }
                 else if (command.CommandID == SEMObjectDesignUtils.BEIDOU_DEL_IMGAD_COMMAND)
                 {
-                    if (editorPane.CurrentPage.PageType == SEMObjectType.BEIDOU_IMGAD)
+                    if (editorPane.CurrentPage.PageType == SEMObjectType.ImageAd)
                     {
                         command.Enabled = dataGrid.CanDelete();
                     }
@@ -473,7 +473,7 @@ namespace GarveRel.Search.AdManagement {
                     QTWordGridViewControl qtWordGridViewControl = dataGrid as QTWordGridViewControl;
                     // Both the grid type and the page type must match. If the grid is not a QT
                     // word grid, the command is disabled.
-                    if (qtWordGridViewControl != null && editorPane.CurrentPage.PageType == SEMObjectType.BEIDOU_QTWORD)
+                    if (qtWordGridViewControl != null && editorPane.CurrentPage.PageType == SEMObjectType.QTWord)
                     {
                         command.Enabled = qtWordGridViewControl.CanDeleteFromExcludeWord();
                     }
@@ -511,46 +511,46 @@ namespace GarveRel.Search.AdManagement {
         /// </summary>
         bool Begin_BatchImgAd(MenuCommand command)
         {
-            return Beidou_BulkAddSEMObject(SEMObjectType.BEIDOU_IMGAD, SEMObjectDetailType.BEIDOUIMGADBULK);
+            return Beidou_BulkAddSEMObject(SEMObjectType.ImageAd, SEMObjectDetailType.BEIDOUIMGADBULK);
         }
 
         bool Begin_BatchWordAd(MenuCommand command)
         {
-            return Beidou_BulkAddSEMObject(SEMObjectType.BEIDOU_WORD, SEMObjectDetailType.BEIDOUWORDBULK);
+            return Beidou_BulkAddSEMObject(SEMObjectType.WordAd, SEMObjectDetailType.BEIDOUWORDBULK);
         }
         bool Begin_BatchSiteAdd(MenuCommand command)
         {
-            return Beidou_BulkAddSEMObject(SEMObjectType.BEIDOU_SITE, SEMObjectDetailType.BEIDOUSITEBULK);
+            return Beidou_BulkAddSEMObject(SEMObjectType.SiteAdd, SEMObjectDetailType.BEIDOUSITEBULK);
         }
 
         bool Begin_BatchAdGroup(MenuCommand command)
         {
-            return Beidou_BulkAddSEMObject(SEMObjectType.BEIDOU_GRP, SEMObjectDetailType.BEIDOUGRPBULK);
+            return Beidou_BulkAddSEMObject(SEMObjectType.AdGroup, SEMObjectDetailType.BEIDOUGRPBULK);
         }
         bool Begin_BatchQTWord(MenuCommand command)
         {
-            return Beidou_BulkAddSEMObject(SEMObjectType.BEIDOU_QTWORD, SEMObjectDetailType.BEIDOUQTWORDBULK);
+            return Beidou_BulkAddSEMObject(SEMObjectType.QTWord, SEMObjectDetailType.BEIDOUQTWORDBULK);
         }
 
         #endregion
         #region 添加网人
         bool Begin_AddImgAd(MenuCommand command)
         {
-            return Beidou_AddSEMObject(SEMObjectType.BEIDOU_IMGAD);
+            return Beidou_AddSEMObject(SEMObjectType.ImageAd);
         }
         bool Begin_AddWordAd(MenuCommand command)
         {
-            return Beidou_AddSEMObject(SEMObjectType.BEIDOU_WORD);
+            return Beidou_AddSEMObject(SEMObjectType.WordAd);
         }
 
         bool Begin_AddTrade(MenuCommand command)
         {
-            return Beidou_AddSEMObject(SEMObjectType.BEIDOU_TRADE);
+            return Beidou_AddSEMObject(SEMObjectType.Trade);
         }
 
         bool Begin_AddSiteAdd(MenuCommand command)
         {
-            return Beidou_AddSEMObject(SEMObjectType.BEIDOU_SITE);
+            return Beidou_AddSEMObject(SEMObjectType.SiteAdd);
         }
         bool Begin_HellSiteAdd(MenuCommand command)
         {
@@ -560,13 +560,13 @@ namespace GarveRel.Search.AdManagement {
         }
         bool Begin_AddQTWord(MenuCommand command)
         {
-            return Beidou_AddSEMObject(SEMObjectType.BEIDOU_QTWORD);
+            return Beidou_AddSEMObject(SEMObjectType.QTWord);
         }
 
 
         bool Begin_AddBeidouCampaign(MenuCommand command)
         {
-            bool result = Beidou_AddSEMObject(SEMObjectType.BEIDOU_CPN);
+            bool result = Beidou_AddSEMObject(SEMObjectType.Campaign);
             // The tree selection is cleared after the add, whatever its result.
             beidouTreePanel.AdObjTree.SetSelectedTreeNodeNull();
             return result;
@@ -579,7 +579,7 @@ namespace GarveRel.Search.AdManagement {
             // sees a stale type.
             sourceObject.UpdateLeastParentType();
             //处理父级,如果有父级则不用处理，如果没有需要添加父级
-            if (sourceObject.LeastCreateSEMObjectType != SEMObjectType.BEIDOU_ACC && sourceObject.LeastCreateSEMObjectType < SEMObjectType.BEIDOU_GRP)
+            if (sourceObject.LeastCreateSEMObjectType != SEMObjectType.Account && sourceObject.LeastCreateSEMObjectType < SEMObjectType.AdGroup)
             {
                 //添加父级
                 if (DialogResult.OK == SageMessageBox.Show("目标内没有所需要的推广计划，需要添加一个新的推广计划吗?", SR.MessageBox_Caption_Question, MessageBoxButtons.OKCancel, MessageBoxIcon.Question))
@@ -601,13 +601,13 @@ namespace GarveRel.Search.AdManagement {
                 return false;
             }
             //添加操作
-            return Beidou_AddSEMObject(SEMObjectType.BEIDOU_GRP);
+            return Beidou_AddSEMObject(SEMObjectType.AdGroup);
         }
 
         bool Begin_AddInterest(MenuCommand command)
         {
             //添加操作
-            return Beidou_AddSEMObject(SEMObjectType.BEIDOU_INTEREST);
+            return Beidou_AddSEMObject(SEMObjectType.Interest);
         }
 
 

@@ -99,7 +99,7 @@ namespace GarveRel.Search.AdManagement
 				ConfirmAccount = AccountConfirmManagement.ConfirmAccount
 			})
 			{
-				if (DialogResult.OK == beidouKeywordToolForm.ShowDialog() && editorPane.CurrentPage != null && (editorPane.CurrentPage.PageDetailType == SEMObjectDetailType.BEIDOUKEYWORD || editorPane.CurrentPage.PageDetailType == SEMObjectDetailType.BEIDOUADGROUP))
+				if (DialogResult.OK == beidouKeywordToolForm.ShowDialog() && editorPane.CurrentPage != null && (editorPane.CurrentPage.PageDetailType == SEMObjectDetailType.BeidouQTWord || editorPane.CurrentPage.PageDetailType == SEMObjectDetailType.BeidouAdGroup))
 				{
 					editorPane.CurrentPage.ActiveControl();
 				}
@@ -150,7 +150,7 @@ namespace GarveRel.Search.AdManagement
 				if (QuickEditorSourceObject.Instance.CurrentViewMode == SEMViewMode.SimpleView)
 				{
 					sourceObject.UpdateLeastParentType();
-					if (sourceObject.LeastCreateSEMObjectType != SEMObjectType.SEMOBJECT_API_ACCOUNT && sourceObject.LeastCreateSEMObjectType < singletonInstance.ObjectType)
+					if (sourceObject.LeastCreateSEMObjectType != SEMObjectType.Account && sourceObject.LeastCreateSEMObjectType < singletonInstance.ObjectType)
 					{
 						if (DialogResult.OK == SageMessageBox.Show(SR.QuickEdit_Paste_NullParentMessage(SEMObjectUtils.GetBeidouObjectTypeText(sourceObject.LeastCreateSEMObjectType)), SR.MessageBox_Caption_Question, MessageBoxButtons.OKCancel, MessageBoxIcon.Question))
 						{
@@ -183,7 +183,7 @@ namespace GarveRel.Search.AdManagement
 							if (sourceObject.CurrentParent != null)
 							{
 								BeidouAdGroup beidouAdGroup2 = sourceObject.CurrentParent as BeidouAdGroup;
-								List<string> urls = (from i in beidouAdGroup2.AdgroupExcludeSite.Where((BeidouExcludeSite j) => j.LocalStatus != SEMObjectStatus.LocalDeleted).Select((BeidouExcludeSite j) => j.URL).Intersect<string>(from BeidouSite i in singletonInstance.CopiedObjects.SEMObjects
+								List<string> urls = (from i in beidouAdGroup2.AdgroupExcludeSite.Where((BeidouExcludeSite j) => j.LocalStatus != SEMObjectStatus.Deleted).Select((BeidouExcludeSite j) => j.URL).Intersect<string>(from BeidouSite i in singletonInstance.CopiedObjects.SEMObjects
 												select i.URL)
 								select i).ToList<string>();
 								if (urls != null && urls.Count > 0)
@@ -197,10 +197,10 @@ namespace GarveRel.Search.AdManagement
 										{
 											list = (from SEMObjectBase i in
 												(from j in beidouAdGroup3.AdgroupExcludeSite
-												where urls.Contains(j.URL) && j.LocalStatus != SEMObjectStatus.LocalDeleted
+												where urls.Contains(j.URL) && j.LocalStatus != SEMObjectStatus.Deleted
 												select j)
 											select i).ToList<SEMObjectBase>();
-											SEMObjectManagementManager.Manager.UpdateObjects(list, "LocalStatus", SEMObjectStatus.LocalDeleted);
+											SEMObjectManagementManager.Manager.UpdateObjects(list, "LocalStatus", SEMObjectStatus.Deleted);
 											beidouGenericTabPage.PageGridView.Refresh();
 										}
 									}
@@ -215,7 +215,7 @@ namespace GarveRel.Search.AdManagement
 								if (sourceObject.CurrentParent != null)
 								{
 									BeidouAdGroup beidouAdGroup2 = sourceObject.CurrentParent as BeidouAdGroup;
-									List<string> names = (from i in beidouAdGroup2.AdGroupExWordTarget.Where((BeidouGroupTargetBase j) => j.LocalStatus != SEMObjectStatus.LocalDeleted).Select((BeidouGroupTargetBase j) => j.Name).Intersect<string>(from i in singletonInstance.CopiedObjects.SEMObjects
+									List<string> names = (from i in beidouAdGroup2.AdGroupExWordTarget.Where((BeidouGroupTargetBase j) => j.LocalStatus != SEMObjectStatus.Deleted).Select((BeidouGroupTargetBase j) => j.Name).Intersect<string>(from i in singletonInstance.CopiedObjects.SEMObjects
 												select i.Name)
 									select i).ToList<string>();
 									if (names != null && names.Count > 0)
@@ -229,10 +229,10 @@ namespace GarveRel.Search.AdManagement
 											{
 												list = (from SEMObjectBase i in
 													(from j in beidouAdGroup4.AdGroupExWordTarget
-													where names.Contains(j.Name) && j.LocalStatus != SEMObjectStatus.LocalDeleted
+													where names.Contains(j.Name) && j.LocalStatus != SEMObjectStatus.Deleted
 													select j)
 												select i).ToList<SEMObjectBase>();
-												SEMObjectManagementManager.Manager.UpdateObjects(list, "LocalStatus", SEMObjectStatus.LocalDeleted);
+												SEMObjectManagementManager.Manager.UpdateObjects(list, "LocalStatus", SEMObjectStatus.Deleted);
 												beidouGenericTabPage.PageGridView.Refresh();
 											}
 										}
@@ -454,7 +454,7 @@ namespace GarveRel.Search.AdManagement
 				e.FromObject
 				}, false);
 				TaskRunnerInstance.ReportProgress(this, 70, 100);
-				SEMObjectManagementManager.Manager.UpdateObject(e.FromObject, "LocalStatus", SEMObjectStatus.LocalDeleted);
+				SEMObjectManagementManager.Manager.UpdateObject(e.FromObject, "LocalStatus", SEMObjectStatus.Deleted);
 				Action method2 = delegate ()
 				{
 					beidouTreePanel.AdObjTree.SelectTreeNode(sourceObject.CurrentParent);
@@ -483,7 +483,7 @@ namespace GarveRel.Search.AdManagement
 														where urls.Contains(j.URL)
 														select j
 													select j).ToList<SEMObjectBase>();
-						SEMObjectManagementManager.Manager.UpdateObjects(list, "LocalStatus", SEMObjectStatus.LocalDeleted);
+						SEMObjectManagementManager.Manager.UpdateObjects(list, "LocalStatus", SEMObjectStatus.Deleted);
 						beidouGenericTabPage.PageGridView.Refresh();
 						return true;
 					}

@@ -120,7 +120,7 @@ namespace GarveRel.Search.AdManagement
                 }
                 else if (command.CommandID == SEMObjectDesignUtils.BEIDOU_DEL_INTERESTDEL_COMMAND)
                 {
-                    if (SEMObjectType.BeidouExcludeInterest == this.editorPane.CurrentPage.PageType)
+                    if (SEMObjectType.ExcludeInterest == this.editorPane.CurrentPage.PageType)
                     {
                         command.Enabled = gridView.CanDelete();
                     }
@@ -131,7 +131,7 @@ namespace GarveRel.Search.AdManagement
                 }
                 else if (command.CommandID == SEMObjectDesignUtils.BEIDOU_REVERT_INTERESTDEL_COMMAND)
                 {
-                    if (SEMObjectType.BeidouExcludeInterest == this.editorPane.CurrentPage.PageType)
+                    if (SEMObjectType.ExcludeInterest == this.editorPane.CurrentPage.PageType)
                     {
                         command.Enabled = gridView.CanRevert();
                     }
@@ -164,7 +164,7 @@ namespace GarveRel.Search.AdManagement
                 }
                 else if (command.CommandID == SEMObjectDesignUtils.BEIDOU_DELETE_EXCLUDEWORD_COMMAND)
                 {
-                    if (SEMObjectType.BeidouExcludeWord == this.editorPane.CurrentPage.PageType)
+                    if (SEMObjectType.QtWordDel == this.editorPane.CurrentPage.PageType)
                     {
                         command.Enabled = gridView.CanDelete();
                     }
@@ -178,7 +178,7 @@ namespace GarveRel.Search.AdManagement
                     // Add-choose also needs the grid to be the exclude-word subtype, because
                     // CanAddChoose exists only there.
                     ExcludeWordGridViewControl ppcKeywordGridView = gridView as ExcludeWordGridViewControl;
-                    if (ppcKeywordGridView != null && SEMObjectType.BeidouExcludeWord == this.editorPane.CurrentPage.PageType)
+                    if (ppcKeywordGridView != null && SEMObjectType.QtWordDel == this.editorPane.CurrentPage.PageType)
                     {
                         command.Enabled = ppcKeywordGridView.CanAddChoose();
                     }
@@ -189,7 +189,7 @@ namespace GarveRel.Search.AdManagement
                 }
                 else if (command.CommandID == SEMObjectDesignUtils.BEIDOU_REVERT_EXCLUDEWORD_COMMAND)
                 {
-                    if (SEMObjectType.BeidouExcludeWord == this.editorPane.CurrentPage.PageType)
+                    if (SEMObjectType.QtWordDel == this.editorPane.CurrentPage.PageType)
                     {
                         command.Enabled = gridView.CanRevert();
                     }
@@ -200,7 +200,7 @@ namespace GarveRel.Search.AdManagement
                 }
                 else if (command.CommandID == SEMObjectDesignUtils.BEIDOU_DELETE_EXCLUDEIP_COMMAND)
                 {
-                    if (SEMObjectType.BeidouExcludeIp == this.editorPane.CurrentPage.PageType)
+                    if (SEMObjectType.ExcludeIp == this.editorPane.CurrentPage.PageType)
                     {
                         command.Enabled = gridView.CanDelete();
                     }
@@ -211,7 +211,7 @@ namespace GarveRel.Search.AdManagement
                 }
                 else if (command.CommandID == SEMObjectDesignUtils.BEIDOU_DELETE_EXCLUDEPEOPLE_COMMAND)
                 {
-                    if (SEMObjectType.BeidouExcludePeople == this.editorPane.CurrentPage.PageType)
+                    if (SEMObjectType.ExcludePeople == this.editorPane.CurrentPage.PageType)
                     {
                         command.Enabled = gridView.CanDelete();
                     }
@@ -222,7 +222,7 @@ namespace GarveRel.Search.AdManagement
                 }     
                 else if (command.CommandID == SEMObjectDesignUtils.BEIDOU_REVERT_EXCLUDEIP_COMMAND)
                 {
-                    if (SEMObjectType.BeidouExcludeIp == this.editorPane.CurrentPage.PageType)
+                    if (SEMObjectType.ExcludeIp == this.editorPane.CurrentPage.PageType)
                     {
                         command.Enabled = gridView.CanRevert();
                     }
@@ -233,7 +233,7 @@ namespace GarveRel.Search.AdManagement
                 }
                 else if (command.CommandID == SEMObjectDesignUtils.BEIDOU_REVERT_EXCLUDEPEOPLE_COMMAND)
                 {
-                    if (SEMObjectType.BeidouExcludePeople == this.editorPane.CurrentPage.PageType)
+                    if (SEMObjectType.ExcludePeople == this.editorPane.CurrentPage.PageType)
                     {
                         command.Enabled = gridView.CanRevert();
                     }
@@ -273,27 +273,27 @@ namespace GarveRel.Search.AdManagement
 
         private bool Begin_AddInterestDel(System.ComponentModel.Design.MenuCommand command)
         {
-            return Beidou_AddSEMObject(GarveRel.SEMObjects.SEMObjectType.BeidouExcludeInterest);
+            return Beidou_AddSEMObject(GarveRel.SEMObjects.SEMObjectType.ExcludeInterest);
         }
 
         private bool Begin_AddExword(System.ComponentModel.Design.MenuCommand command)
         {
-            return Beidou_AddSEMObject(GarveRel.SEMObjects.SEMObjectType.BeidouExcludeWord);
+            return Beidou_AddSEMObject(GarveRel.SEMObjects.SEMObjectType.QtWordDel);
         }
 
         private bool Begin_AddExIp(System.ComponentModel.Design.MenuCommand command)
         {
-            return Beidou_AddSEMObject(GarveRel.SEMObjects.SEMObjectType.BeidouExcludeIp);
+            return Beidou_AddSEMObject(GarveRel.SEMObjects.SEMObjectType.ExcludeIp);
         }
 
         private bool Begin_AddExPeople(System.ComponentModel.Design.MenuCommand command)
         {
-            return Beidou_AddSEMObject(GarveRel.SEMObjects.SEMObjectType.BeidouExcludePeople);
+            return Beidou_AddSEMObject(GarveRel.SEMObjects.SEMObjectType.ExcludePeople);
         }
 
         private bool Begin_BatchExIp(System.ComponentModel.Design.MenuCommand command)
         {
-            return Beidou_BulkAddSEMObject(GarveRel.SEMObjects.SEMObjectType.BeidouExcludeIp, GarveRel.SEMObjects.SEMObjectDetailType.BeidouExcludeIp);
+            return Beidou_BulkAddSEMObject(GarveRel.SEMObjects.SEMObjectType.ExcludeIp, GarveRel.SEMObjects.SEMObjectDetailType.BeidouExcludeIp);
         }
 
         private bool Begin_AddChooseFromExword(System.ComponentModel.Design.MenuCommand command)
@@ -538,20 +538,20 @@ namespace GarveRel.Search.AdManagement
             }
             switch (QuickEditorSourceObject.Instance.CurrentParent.ObjectType)
             {
-                case SEMObjectType.Plan:
-                    editorPane.SwitchCurrentPage(SEMObjectType.Plan);
+                case SEMObjectType.Campaign:
+                    editorPane.SwitchCurrentPage(SEMObjectType.Campaign);
                     break;
-                case SEMObjectType.Unit:
-                    editorPane.SwitchCurrentPage(SEMObjectType.Unit);
+                case SEMObjectType.AdGroup:
+                    editorPane.SwitchCurrentPage(SEMObjectType.AdGroup);
                     break;
-                case SEMObjectType.Idea:
+                case SEMObjectType.Ad:
                     if (QuickEditorSourceObject.Instance.CurrentViewMode != SEMViewMode.Combination)
                     {
-                        editorPane.SwitchCurrentPage(SEMObjectType.Idea);
+                        editorPane.SwitchCurrentPage(SEMObjectType.Ad);
                     }
                     else
                     {
-                        editorPane.SwitchCurrentPage(SEMObjectType.Plan);
+                        editorPane.SwitchCurrentPage(SEMObjectType.Campaign);
                     }
                     break;
                 default:

@@ -72,7 +72,7 @@ namespace GarveRel.Search.AdManagement
         {
             // Selecting a plan resets the middle panel to the account. Any other object is located
             // and selected in the tree.
-            if (obj.ObjectDetailType == SEMObjectDetailType.BeidouPlan)
+            if (obj.ObjectDetailType == SEMObjectDetailType.BeidouCampaign)
             {
                 this.middlePanel.setAccount();
             }
@@ -183,7 +183,7 @@ namespace GarveRel.Search.AdManagement
                     // This runs before the per-type branches, so a branch that returns false later
                     // still leaves the level-up applied.
                     this.sourceObject.LeastParentTypeLevelup();
-                    if (targetPageType == SEMObjectType.BeidouImage || targetPageType == SEMObjectType.BeidouWord)
+                    if (targetPageType == SEMObjectType.ImageAd || targetPageType == SEMObjectType.BeidouWord)
                     {
                         //推广组创意
                         var tabControl = this.editorPane.CurrentPages[3] as BeidouMultiSubTabPage;
@@ -193,14 +193,14 @@ namespace GarveRel.Search.AdManagement
                         }
 
                     }
-                    else if (targetPageType == SEMObjectType.BeidouMarket || targetPageType == SEMObjectType.BeidouAdGroupWebSite)
+                    else if (targetPageType == SEMObjectType.GroupMarket || targetPageType == SEMObjectType.SiteAdd)
                     {
                         //行业定向
                         var tabControl = this.editorPane.CurrentPages[2] as BeidouMultiSubTabPage;
                         if (tabControl != null)
                         {
 
-                            if (targetPageType == SEMObjectType.BeidouMarket)
+                            if (targetPageType == SEMObjectType.GroupMarket)
                             {
                                 //根据业务确认：推广组下行业方案id=0，只能有一条数据，则修改
                                 //处理逻辑：如果用户添加时，将树勾去掉，则将服务器相对应id数据删除
@@ -232,12 +232,12 @@ namespace GarveRel.Search.AdManagement
                                     ((tabControl.SubTabPage.CurrentPage as BeidouGenericTabPage).PageGridView as SEMObjectGenericGridViewBase).DeleteObjectsForBeidou(chosen);
                                 }
                                 if (ToBeUpdate.Count > 0)
-                                    SEMObjectManagementManager.Manager.UpdateObjects(ToBeUpdate, BeidouTradeProperty.LocalStatus.ToString(), SEMObjectStatus.ToBeAdd);
+                                    SEMObjectManagementManager.Manager.UpdateObjects(ToBeUpdate, BeidouTradeProperty.LocalStatus.ToString(), SEMObjectStatus.New);
 
 
                             }
 
-                            else if (targetPageType == SEMObjectType.BeidouAdGroupWebSite)
+                            else if (targetPageType == SEMObjectType.SiteAdd)
                             {
                                 //9.1.2版本自选推广组没有自选网站选项
                                 if (this.sourceObject.CurrentParent is BeidouAdGroup && ((BeidouAdGroup)this.sourceObject.CurrentParent).TargetRangeType == AdgroupTargetRangeType.All)
@@ -260,7 +260,7 @@ namespace GarveRel.Search.AdManagement
                         if (ToDelTrade.Count > 0)
                             (currentPage.PageGridView as SEMObjectGenericGridViewBase).DeleteObjectsForBeidou(ToDelTrade);
                         if (ToBeUpdate.Count > 0)
-                            SEMObjectManagementManager.Manager.UpdateObjects(ToBeUpdate, "LocalStatus", SEMObjectStatus.ToBeAdd);
+                            SEMObjectManagementManager.Manager.UpdateObjects(ToBeUpdate, "LocalStatus", SEMObjectStatus.New);
 
                     }
                     else if (targetPageType == SEMObjectType.BeidouITExclude)
@@ -272,10 +272,10 @@ namespace GarveRel.Search.AdManagement
                         if (ToDelTrade.Count > 0)
                             ((this.editorPane.CurrentPage as BeidouGenericTabPage).PageGridView as SEMObjectGenericGridViewBase).DeleteObjectsForBeidou(ToDelTrade);
                         if (ToBeUpdate.Count > 0)
-                            SEMObjectManagementManager.Manager.UpdateObjects(ToBeUpdate, "LocalStatus", SEMObjectStatus.ToBeAdd);
+                            SEMObjectManagementManager.Manager.UpdateObjects(ToBeUpdate, "LocalStatus", SEMObjectStatus.New);
 
                     }
-                    else if (targetPageType == SEMObjectType.BeidouAdGroupVisitPeopleExclude)
+                    else if (targetPageType == SEMObjectType.ExcludePeople)
                     {
                         // An unconfirmed account or a parent that is not an ad group ends the add
                         // with true, without opening the editor.
@@ -356,10 +356,10 @@ namespace GarveRel.Search.AdManagement
                 var isPass = true;
                 switch (this.sourceObject.CurrentParentType)
                 {
-                    case SEMObjectType.BeidouCampaign:
+                    case SEMObjectType.Campaign:
                         isPass = this.sourceObject.CurrentParent.Children.Where(cam => cam.Children.Where(adgroup => (short)(((BeidouAdGroup)adgroup).DisplayType & GarveRel.Beidou.Entity.AdgroupDisplayTypes.Word) == (short)(GarveRel.Beidou.Entity.AdgroupDisplayTypes.Word)).Count() > 0).Count() > 0;
                         break;
-                    case SEMObjectType.BeidouAdGroup:
+                    case SEMObjectType.AdGroup:
                         isPass = this.sourceObject.CurrentParent.Children.Where(adgroup => (short)(((BeidouAdGroup)adgroup).DisplayType & GarveRel.Beidou.Entity.AdgroupDisplayTypes.Word) == (short)(GarveRel.Beidou.Entity.AdgroupDisplayTypes.Word)).Count() > 0;
                         break;
                     case SEMObjectType.BeidouAdgroupCreative:
@@ -377,7 +377,7 @@ namespace GarveRel.Search.AdManagement
             // Only an add started through Beidou_AddSEMObject for a market opens the trade dialog.
             // The chosen group becomes the new parent, and all four lists are taken from the
             // dialog.
-            if (this.isBeidouAdd && targetChildrenType == SEMObjectType.BeidouMarket)
+            if (this.isBeidouAdd && targetChildrenType == SEMObjectType.GroupMarket)
             { 
                   AddTradeForm addTradeForm = new AddTradeForm(parent);
                   if (addTradeForm.ShowDialog() == DialogResult.OK)
@@ -453,7 +453,7 @@ namespace GarveRel.Search.AdManagement
                 // the pages are in their final state.
                 ignoreEvent = true;
                 BeidouMultiSubTabPage subPageCon = null;
-                if (targetPageType == SEMObjectType.BeidouImage || targetPageType == SEMObjectType.BeidouWord)
+                if (targetPageType == SEMObjectType.ImageAd || targetPageType == SEMObjectType.BeidouWord)
                 {
                     // The length is checked before index 3 is read, and for the targeting page
                     // before index 2, so that fewer pages do not throw.
@@ -465,8 +465,8 @@ namespace GarveRel.Search.AdManagement
                     }
 
                 }
-                else if (targetPageType == SEMObjectType.BeidouMarket ||
-                    targetPageType == SEMObjectType.BeidouAdGroupWebSite ||
+                else if (targetPageType == SEMObjectType.GroupMarket ||
+                    targetPageType == SEMObjectType.SiteAdd ||
                     targetPageType == SEMObjectType.BeidouDevice)
                 {
                     if (editorPane.CurrentPages.Length > 3)
@@ -494,7 +494,7 @@ namespace GarveRel.Search.AdManagement
 
                 // Ad group pages are cleaned and switched again so that they are rebuilt for the
                 // new parent.
-                if (targetPageType == SEMObjectType.BeidouAdGroup)
+                if (targetPageType == SEMObjectType.AdGroup)
                 {
                     editorPane.CleanCurrentPage();
                     editorPane.SwitchCurrentPage(targetPageType);
@@ -633,7 +633,7 @@ namespace GarveRel.Search.AdManagement
         protected bool Beidou_CheckCanAdd(SEMObjectType targetPageType)
         {
             #region 添加自选网站 选择全网时
-            if (targetPageType == SEMObjectType.BeidouAdGroupWebSite)
+            if (targetPageType == SEMObjectType.SiteAdd)
             {
                 // For chosen sites, at least one group in scope must use a customized delivery
                 // range. Under a campaign-type parent this looks one level deeper. For example,
@@ -641,13 +641,13 @@ namespace GarveRel.Search.AdManagement
                 bool isPass = true; string text = null;
                 switch (this.sourceObject.CurrentParentType)
                 {
-                    case SEMObjectType.BeidouCampaign:
+                    case SEMObjectType.Campaign:
                         // For an ad-group-creative parent the text stays null, and C# concatenates
                         // null as empty, so the message starts directly with the rule.
                         isPass = (this.sourceObject.CurrentParent.Children.Where(cam => cam.Children.Where(adgroup => ((BeidouAdGroup)adgroup).TargetRangeType == GarveRel.Beidou.Entity.AdgroupTargetRangeType.Customize).Count() > 0).Count() > 0); text = "账户下没有";
 
                         break;
-                    case SEMObjectType.BeidouAdGroup:
+                    case SEMObjectType.AdGroup:
                         isPass = (this.sourceObject.CurrentParent.Children.Where(adgroup => ((BeidouAdGroup)adgroup).TargetRangeType == GarveRel.Beidou.Entity.AdgroupTargetRangeType.Customize).Count() > 0); text = "推广计划下没有";
                         break;
                     case SEMObjectType.BeidouAdgroupCreative:
@@ -668,19 +668,19 @@ namespace GarveRel.Search.AdManagement
             #endregion
 
             #region 添加行业定向 投放网络自选且展现类型不为贴片的时候
-            if (targetPageType == SEMObjectType.BeidouMarket)
+            if (targetPageType == SEMObjectType.GroupMarket)
             {
                 bool isPass = true; string text = null;
                 switch (this.sourceObject.CurrentParentType)
                 {
-                    case SEMObjectType.BeidouCampaign:
+                    case SEMObjectType.Campaign:
                         // Market targeting needs a Customize range and a DisplayType that is not
                         // exactly Suppended. This is an equality test, unlike the bitwise Word
                         // test used for word creatives.
                         isPass = (this.sourceObject.CurrentParent.Children.Where(cam => cam.Children.Where(adgroup => ((BeidouAdGroup)adgroup).TargetRangeType == GarveRel.Beidou.Entity.AdgroupTargetRangeType.Customize && ((BeidouAdGroup)adgroup).DisplayType != GarveRel.Beidou.Entity.AdgroupDisplayTypes.Suppended).Count() > 0).Count() > 0);
                         text = "账户下没有";
                         break;
-                    case SEMObjectType.BeidouAdGroup:
+                    case SEMObjectType.AdGroup:
                         isPass = (this.sourceObject.CurrentParent.Children.Where(adgroup => ((BeidouAdGroup)adgroup).TargetRangeType == GarveRel.Beidou.Entity.AdgroupTargetRangeType.Customize && ((BeidouAdGroup)adgroup).DisplayType != GarveRel.Beidou.Entity.AdgroupDisplayTypes.Suppended).Count() > 0);
                         text = "推广计划下没有";
                         break;
@@ -707,11 +707,11 @@ namespace GarveRel.Search.AdManagement
                 bool isPass = true; string text = null;
                 switch (this.sourceObject.CurrentParentType)
                 {
-                    case SEMObjectType.BeidouCampaign:
+                    case SEMObjectType.Campaign:
                         isPass = (this.sourceObject.CurrentParent.Children.Where(cam => cam.Children.Where(adgroup => ((BeidouAdGroup)adgroup).AdGroupTargetType == GarveRel.Beidou.Entity.AdgroupTargetInfoType.KeyWord).Count() > 0).Count() > 0);
                         text = "账户下";
                         break;
-                    case SEMObjectType.BeidouAdGroup:
+                    case SEMObjectType.AdGroup:
                         isPass = (this.sourceObject.CurrentParent.Children.Where(adgroup => ((BeidouAdGroup)adgroup).AdGroupTargetType == GarveRel.Beidou.Entity.AdgroupTargetInfoType.KeyWord).Count() > 0);
                         text = "推广计划下";
                         break;
@@ -732,17 +732,17 @@ namespace GarveRel.Search.AdManagement
 
             #endregion
             #region 图片创意
-            if (targetPageType == SEMObjectType.BeidouImage)
+            if (targetPageType == SEMObjectType.ImageAd)
             {
                 bool isPass = true; string text = null;
                 switch (this.sourceObject.CurrentParentType)
                 {
-                    case SEMObjectType.BeidouCampaign:
+                    case SEMObjectType.Campaign:
                         // An image creative needs a group whose DisplayType is not None.
                         isPass = (this.sourceObject.CurrentParent.Children.Where(cam => cam.Children.Where(adgroup => ((BeidouAdGroup)adgroup).DisplayType != GarveRel.Beidou.Entity.AdgroupDisplayTypes.None).Count() > 0).Count() > 0);
                         text = "账户下";
                         break;
-                    case SEMObjectType.BeidouAdGroup:
+                    case SEMObjectType.AdGroup:
                         isPass = (this.sourceObject.CurrentParent.Children.Where(adgroup => ((BeidouAdGroup)adgroup).DisplayType != GarveRel.Beidou.Entity.AdgroupDisplayTypes.None).Count() > 0);
                         text = "推广计划下";
                         break;
@@ -770,12 +770,12 @@ namespace GarveRel.Search.AdManagement
                 bool isPass = true; string text = null;
                 switch (this.sourceObject.CurrentParentType)
                 {
-                    case SEMObjectType.BeidouCampaign:
+                    case SEMObjectType.Campaign:
                         // Interest targeting needs a group whose interest type is Choosing.
                         isPass = (this.sourceObject.CurrentParent.Children.Where(cam => cam.Children.Where(adgroup => ((BeidouAdGroup)adgroup).AdGroupInterestType == GarveRel.Beidou.Entity.AdgroupInterestInfoType.Choosing).Count() > 0).Count() > 0);
                         text = "账户下";
                         break;
-                    case SEMObjectType.BeidouAdGroup:
+                    case SEMObjectType.AdGroup:
                         isPass = (this.sourceObject.CurrentParent.Children.Where(adgroup => ((BeidouAdGroup)adgroup).AdGroupInterestType == GarveRel.Beidou.Entity.AdgroupInterestInfoType.Choosing).Count() > 0);
                         text = "推广计划下";
                         break;
@@ -802,11 +802,11 @@ namespace GarveRel.Search.AdManagement
                 bool isPass = true; string text = null;
                 switch (this.sourceObject.CurrentParentType)
                 {
-                    case SEMObjectType.BeidouCampaign:
+                    case SEMObjectType.Campaign:
                         isPass = (this.sourceObject.CurrentParent.Children.Where(cam => cam.Children.Where(adgroup =>  (short)(((BeidouAdGroup)adgroup).DisplayType & GarveRel.Beidou.Entity.AdgroupDisplayTypes.Word) == (short)(GarveRel.Beidou.Entity.AdgroupDisplayTypes.Word)).Count() > 0).Count() > 0);
                         text = "账户下";
                         break;
-                    case SEMObjectType.BeidouAdGroup:
+                    case SEMObjectType.AdGroup:
                         isPass = (this.sourceObject.CurrentParent.Children.Where(adgroup =>  (short)(((BeidouAdGroup)adgroup).DisplayType & GarveRel.Beidou.Entity.AdgroupDisplayTypes.Word) == (short)(GarveRel.Beidou.Entity.AdgroupDisplayTypes.Word)).Count() > 0);
                         text = "推广计划下";
                         break;
@@ -829,20 +829,20 @@ namespace GarveRel.Search.AdManagement
 
             // The exclusion types only need at least one group under the parent. With any other
             // parent type, including a single ad group, the check passes.
-            if (targetPageType == SEMObjectType.BeidouAdGroupWebSiteExclude ||
+            if (targetPageType == SEMObjectType.SiteDel ||
                 targetPageType == SEMObjectType.BeidouAdExclude ||
                 targetPageType == SEMObjectType.BeidouITExclude ||
                 targetPageType == SEMObjectType.BeidouIP ||
-                targetPageType == SEMObjectType.BeidouAdGroupVisitPeopleExclude)
+                targetPageType == SEMObjectType.ExcludePeople)
             {
                 bool isPass = true; string text = null;
                 switch (this.sourceObject.CurrentParentType)
                 {
-                    case SEMObjectType.BeidouCampaign:
+                    case SEMObjectType.Campaign:
                         isPass = this.sourceObject.CurrentParent.Children.Where(cam => cam.Children.Count() > 0).Count() > 0;
                         text = "账户下";
                         break;
-                    case SEMObjectType.BeidouAdGroup:
+                    case SEMObjectType.AdGroup:
                         isPass = this.sourceObject.CurrentParent.Children.Count() > 0;
                         text = "推广计划下";
                         break;
@@ -870,7 +870,7 @@ namespace GarveRel.Search.AdManagement
              string text = string.Empty;
              switch (type)
              {
-                 case SEMObjectType.BeidouAdGroupWebSiteExclude:
+                 case SEMObjectType.SiteDel:
                      text = SR.BeidouTreePanel_MenuItem_AddExcludeSite;
                      break;
                  case SEMObjectType.BeidouAdExclude:
@@ -882,7 +882,7 @@ namespace GarveRel.Search.AdManagement
                  case SEMObjectType.BeidouIP:
                      text = SR.BeidouTreePanel_MenuItem_AddExcludeIP;
                      break;
-                 case SEMObjectType.BeidouAdGroupVisitPeopleExclude:
+                 case SEMObjectType.ExcludePeople:
                      text = SR.BeidouTreePanel_MenuItem_AddExcludePeople;
                      break;
                  case SEMObjectType.BeidouDevice:

@@ -140,46 +140,46 @@ namespace GarveRel.Search.AdManagement
         {
             switch (semObject.ObjectType)
             {
-                case SEMObjectType.BeidouCampaign:
+                case SEMObjectType.Campaign:
                     uploadInfo.ValidateSuccessCampaigns++;
                     break;
-                case SEMObjectType.BeidouAdGroup:
+                case SEMObjectType.AdGroup:
                     uploadInfo.ValidateSuccessAdGroups++;
                     break;
-                case SEMObjectType.BeidouImageAd:
+                case SEMObjectType.ImageAd:
                     uploadInfo.ValidateSuccessImageAds++;
                     break;
-                case SEMObjectType.BeidouWordAd:
+                case SEMObjectType.WordAd:
                     uploadInfo.ValidateSuccessWordAds++;
                     break;
-                case SEMObjectType.BeidouQT:
+                case SEMObjectType.QTWord:
                     uploadInfo.ValidateSuccessQTs++;
                     break;
-                case SEMObjectType.BeidouSite:
+                case SEMObjectType.SiteAdd:
                     uploadInfo.ValidateSuccessSites++;
                     break;
                 case SEMObjectType.BeidouCT:
                     //CT不再需要分计划更新提示与错误信息，按QT进行处理
                     break;
-                case SEMObjectType.BeidouTrade:
+                case SEMObjectType.Trade:
                     uploadInfo.ValidateSuccessTrades++;
                     break;
-                case SEMObjectType.BeidouExcludeSite:
+                case SEMObjectType.SiteDel:
                     uploadInfo.ValidateSuccessExcludeSites++;
                     break;
-                case SEMObjectType.BeidouInterest:
+                case SEMObjectType.Interest:
                     uploadInfo.ValidateSuccessInterests++;
                     break;
-                case SEMObjectType.BeidouExcludeInterest:
+                case SEMObjectType.ExcludeInterest:
                     uploadInfo.ValidateSuccessExcludeInterests++;
                     break;
-                case SEMObjectType.BeidouExcludeWord:
+                case SEMObjectType.QtWordDel:
                     uploadInfo.ValidateSuccessExcludeWords++;
                     break;
-                case SEMObjectType.BeidouExcludeIP:
+                case SEMObjectType.ExcludeIp:
                     uploadInfo.ValidateSuccessExcludeIPs++;
                     break;
-                case SEMObjectType.BeidouExcludePeople:
+                case SEMObjectType.ExcludePeople:
                     uploadInfo.ValidateSuccessExcludePeople++;
                     break;
             }
@@ -213,46 +213,46 @@ namespace GarveRel.Search.AdManagement
         {
             switch (semObject.ObjectType)
             {
-                case SEMObjectType.BeidouCampaign:
+                case SEMObjectType.Campaign:
                     uploadInfo.ValidateErrorCampaigns++;
                     break;
-                case SEMObjectType.BeidouAdGroup:
+                case SEMObjectType.AdGroup:
                     uploadInfo.ValidateErrorAdGroups++;
                     break;
-                case SEMObjectType.BeidouImageAd:
+                case SEMObjectType.ImageAd:
                     uploadInfo.ValidateErrorImageAds++;
                     break;
-                case SEMObjectType.BeidouWordAd:
+                case SEMObjectType.WordAd:
                     uploadInfo.ValidateErrorWordAds++;
                     break;
-                case SEMObjectType.BeidouQT:
+                case SEMObjectType.QTWord:
                     uploadInfo.ValidateErrorQTs++;
                     break;
-                case SEMObjectType.BeidouSite:
+                case SEMObjectType.SiteAdd:
                     uploadInfo.ValidateErrorSites++;
                     break;
                 case SEMObjectType.BeidouCT:
                     //CT不再需要分计划更新提示与错误信息，按QT进行处理
                     break;
-                case SEMObjectType.BeidouTrade:
+                case SEMObjectType.Trade:
                     uploadInfo.ValidateErrorTrades++;
                     break;
-                case SEMObjectType.BeidouExcludeSite:
+                case SEMObjectType.SiteDel:
                     uploadInfo.ValidateErrorExcludeSites++;
                     break;
-                case SEMObjectType.BeidouInterest:
+                case SEMObjectType.Interest:
                     uploadInfo.ValidateErrorInterests++;
                     break;
-                case SEMObjectType.BeidouExcludeInterest:
+                case SEMObjectType.ExcludeInterest:
                     uploadInfo.ValidateErrorExcludeInterests++;
                     break;
-                case SEMObjectType.BeidouExcludeWord:
+                case SEMObjectType.QtWordDel:
                     uploadInfo.ValidateErrorExcludeWords++;
                     break;
-                case SEMObjectType.BeidouExcludeIP:
+                case SEMObjectType.ExcludeIp:
                     uploadInfo.ValidateErrorExcludeIPs++;
                     break;
-                case SEMObjectType.BeidouExcludePeople:
+                case SEMObjectType.ExcludePeople:
                     uploadInfo.ValidateErrorExcludePeople++;
                     break;
 

@@ -148,28 +148,28 @@ namespace GarveRel.Search.AdManagement
                             break;
                         // WordAd feeds the image-ad counters and TextAd the word-ad counters,
                         // matching the failure mapping below.
-                        case SEMObjectType.WordAd:
+                        case SEMObjectType.ImageAd:
                             this.UploadInfo.FinishedImageAds += count;
                             this.UploadInfo.PublishCompleteCount += count;
                             break;
-                        case SEMObjectType.TextAd:
+                        case SEMObjectType.WordAd:
                             this.UploadInfo.FinishedWordAds += count;
                             this.UploadInfo.PublishCompleteCount += count;
                             break;
                         // Keywords and excluded words add nothing to any counter here.
-                        case SEMObjectType.Keyword:
+                        case SEMObjectType.BeidouKeyword:
                             break;
                         case SEMObjectType.Site:
                             this.UploadInfo.FinishedSites += count;
                             this.UploadInfo.PublishCompleteCount += count;
                             break;
-                        case SEMObjectType.ExcludeWord:
+                        case SEMObjectType.QtWordDel:
                             break;
-                        case SEMObjectType.ExcludeSite:
+                        case SEMObjectType.SiteDel:
                             this.UploadInfo.FinishedExcludeSites += count;
                             this.UploadInfo.PublishCompleteCount += count;
                             break;
-                        case SEMObjectType.TradeObject:
+                        case SEMObjectType.Trade:
                             // Trades count only the entries that getAvailbleTradeForCount returns,
                             // not the raw batch size.
                             this.UploadInfo.FinishedTrades += BeidouUtility.getAvailbleTradeForCount(e.SEMObjects.Cast<BeidouTrade>().ToList()).Count;
@@ -185,7 +185,7 @@ namespace GarveRel.Search.AdManagement
                             this.UploadInfo.FinishedExcludeWords += count;
                             this.UploadInfo.PublishCompleteCount += count;
                             break;
-                        case SEMObjectType.BeidouIpExclude:
+                        case SEMObjectType.ExcludeIp:
                             this.UploadInfo.FinishedExcludeIPs += count;
                             this.UploadInfo.PublishCompleteCount += count;
                             break;
@@ -370,15 +370,15 @@ namespace GarveRel.Search.AdManagement
                     {
                         this.UploadInfo.FailedAdGroups += this.UploadObjects.Count(obj => obj is SEMAdGroupBase
                             && obj.GetParentByParentType<SEMCampaignBase>() == semObject);
-                        this.UploadInfo.FailedImageAds += this.UploadObjects.Count(obj => obj.ObjectDetailType == SEMObjectDetailType.BeidouWordAd
+                        this.UploadInfo.FailedImageAds += this.UploadObjects.Count(obj => obj.ObjectDetailType == SEMObjectDetailType.BeidouImageAd
                             && obj.GetParentByParentType<SEMCampaignBase>() == semObject);
-                        this.UploadInfo.FailedWordAds += this.UploadObjects.Count(obj => obj.ObjectDetailType == SEMObjectDetailType.BeidouTextAd
+                        this.UploadInfo.FailedWordAds += this.UploadObjects.Count(obj => obj.ObjectDetailType == SEMObjectDetailType.BeidouWordAd
                             && obj.GetParentByParentType<SEMCampaignBase>() == semObject);
                         this.UploadInfo.FailedSites += this.UploadObjects.Count(obj => obj.ObjectDetailType == SEMObjectDetailType.Site
                             && obj.GetParentByParentType<SEMCampaignBase>() == semObject);
-                        this.UploadInfo.FailedTrades += this.UploadObjects.Count(obj => obj.ObjectDetailType == SEMObjectDetailType.TradeObject
+                        this.UploadInfo.FailedTrades += this.UploadObjects.Count(obj => obj.ObjectDetailType == SEMObjectDetailType.BeidouTrade
                             && obj.GetParentByParentType<SEMCampaignBase>() == semObject);
-                        this.UploadInfo.FailedExcludeSites += this.UploadObjects.Count(obj => obj.ObjectDetailType == SEMObjectDetailType.ExcludeSite
+                        this.UploadInfo.FailedExcludeSites += this.UploadObjects.Count(obj => obj.ObjectDetailType == SEMObjectDetailType.BeidouExcludeSite
                             && obj.GetParentByParentType<SEMCampaignBase>() == semObject);
                         this.UploadInfo.FailedQTs += this.UploadObjects.Count(obj => obj.ObjectDetailType == SEMObjectDetailType.Qualification
                             && obj.GetParentByParentType<SEMCampaignBase>() == semObject);
@@ -388,7 +388,7 @@ namespace GarveRel.Search.AdManagement
                             && obj.GetParentByParentType<SEMCampaignBase>() == semObject);
                         this.UploadInfo.FailedExcludeInterests += this.UploadObjects.Count(obj => obj.ObjectDetailType == SEMObjectDetailType.BeidouExcludeMaster
                             && obj.GetParentByParentType<SEMCampaignBase>() == semObject);
-                        this.UploadInfo.FailedExcludeIPs += this.UploadObjects.Count(obj => obj.ObjectDetailType == SEMObjectDetailType.BeidouIpExclude
+                        this.UploadInfo.FailedExcludeIPs += this.UploadObjects.Count(obj => obj.ObjectDetailType == SEMObjectDetailType.BeidouExcludeIp
                             && obj.GetParentByParentType<SEMCampaignBase>() == semObject);
                         this.UploadInfo.FailedExcludePeople += this.UploadObjects.Count(obj => obj.ObjectDetailType == SEMObjectDetailType.BeidouCrowdValue
                             && obj.GetParentByParentType<SEMCampaignBase>() == semObject);
@@ -401,15 +401,15 @@ namespace GarveRel.Search.AdManagement
                     // are counted as failed.
                     if (semObject.LocalStatus == SEMObjectStatus.New)
                     {
-                        this.UploadInfo.FailedImageAds += this.UploadObjects.Count(obj => obj.ObjectDetailType == SEMObjectDetailType.BeidouWordAd
+                        this.UploadInfo.FailedImageAds += this.UploadObjects.Count(obj => obj.ObjectDetailType == SEMObjectDetailType.BeidouImageAd
                             && obj.GetParentByParentType<SEMAdGroupBase>() == semObject);
-                        this.UploadInfo.FailedWordAds += this.UploadObjects.Count(obj => obj.ObjectDetailType == SEMObjectDetailType.BeidouTextAd
+                        this.UploadInfo.FailedWordAds += this.UploadObjects.Count(obj => obj.ObjectDetailType == SEMObjectDetailType.BeidouWordAd
                           && obj.GetParentByParentType<SEMAdGroupBase>() == semObject);
                         this.UploadInfo.FailedSites += this.UploadObjects.Count(obj => obj.ObjectDetailType == SEMObjectDetailType.Site
                             && obj.GetParentByParentType<SEMAdGroupBase>() == semObject);
-                        this.UploadInfo.FailedTrades += this.UploadObjects.Count(obj => obj.ObjectDetailType == SEMObjectDetailType.TradeObject
+                        this.UploadInfo.FailedTrades += this.UploadObjects.Count(obj => obj.ObjectDetailType == SEMObjectDetailType.BeidouTrade
                             && obj.GetParentByParentType<SEMAdGroupBase>() == semObject);
-                        this.UploadInfo.FailedExcludeSites += this.UploadObjects.Count(obj => obj.ObjectDetailType == SEMObjectDetailType.ExcludeSite
+                        this.UploadInfo.FailedExcludeSites += this.UploadObjects.Count(obj => obj.ObjectDetailType == SEMObjectDetailType.BeidouExcludeSite
                             && obj.GetParentByParentType<SEMAdGroupBase>() == semObject);
                         this.UploadInfo.FailedQTs += this.UploadObjects.Count(obj => obj.ObjectDetailType == SEMObjectDetailType.Qualification
                             && obj.GetParentByParentType<SEMAdGroupBase>() == semObject);
@@ -419,17 +419,17 @@ namespace GarveRel.Search.AdManagement
                             && obj.GetParentByParentType<SEMAdGroupBase>() == semObject);
                         this.UploadInfo.FailedExcludeInterests += this.UploadObjects.Count(obj => obj.ObjectDetailType == SEMObjectDetailType.BeidouExcludeMaster
                             && obj.GetParentByParentType<SEMAdGroupBase>() == semObject);
-                        this.UploadInfo.FailedExcludeIPs += this.UploadObjects.Count(obj => obj.ObjectDetailType == SEMObjectDetailType.BeidouIpExclude
+                        this.UploadInfo.FailedExcludeIPs += this.UploadObjects.Count(obj => obj.ObjectDetailType == SEMObjectDetailType.BeidouExcludeIp
                             && obj.GetParentByParentType<SEMAdGroupBase>() == semObject);
                         this.UploadInfo.FailedExcludePeople += this.UploadObjects.Count(obj => obj.ObjectDetailType == SEMObjectDetailType.BeidouCrowdValue
                             && obj.GetParentByParentType<SEMAdGroupBase>() == semObject);
                     }
 
                     break;
-                case SEMObjectType.WordAd:
+                case SEMObjectType.ImageAd:
                     this.UploadInfo.FailedImageAds += 1;
                     break;
-                case SEMObjectType.TextAd:
+                case SEMObjectType.WordAd:
                     this.UploadInfo.FailedWordAds += 1;
                     break;
                 case SEMObjectType.Qualification:
@@ -438,10 +438,10 @@ namespace GarveRel.Search.AdManagement
                 case SEMObjectType.Site:
                     this.UploadInfo.FailedSites += 1;
                     break;
-                case SEMObjectType.TradeObject:
+                case SEMObjectType.Trade:
                     this.UploadInfo.FailedTrades += 1;
                     break;
-                case SEMObjectType.ExcludeSite:
+                case SEMObjectType.SiteDel:
                     this.UploadInfo.FailedExcludeSites += 1;
                     break;
                 case SEMObjectType.Backup:
@@ -462,7 +462,7 @@ namespace GarveRel.Search.AdManagement
                     else
                         this.UploadInfo.FailedExcludeInterests += 1;
                     break;
-                case SEMObjectType.BeidouIpExclude:
+                case SEMObjectType.ExcludeIp:
                     this.UploadInfo.FailedExcludeIPs += 1;
                     break;
                 case SEMObjectType.BeidouCrowdValue:

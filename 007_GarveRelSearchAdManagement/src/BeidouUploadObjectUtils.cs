@@ -231,7 +231,7 @@ namespace GarveRel.Search.AdManagement
             {
                 if (this.isCanceled)
                     return false;
-                if ((account.LocalState & SEMObjectStates.HasUploadingErrorState) == SEMObjectStates.HasUploadingErrorState)
+                if ((account.LocalState & SEMObjectStates.UploadError) == SEMObjectStates.UploadError)
                 {
                     // When the account itself carries an upload error, each item is reported and
                     // skipped. Unlike the campaign pass, nothing here adds the item to
@@ -244,7 +244,7 @@ namespace GarveRel.Search.AdManagement
                     // The parent campaign is validated here only if ValidateChangedCampaigns did
                     // not reach it, for example when it was filtered out as To_Delete. That
                     // validation sets or clears the error flag without raising any event.
-                    if ((item.Parent.LocalState & SEMObjectStates.HasUploadingErrorState) == SEMObjectStates.HasUploadingErrorState)
+                    if ((item.Parent.LocalState & SEMObjectStates.UploadError) == SEMObjectStates.UploadError)
                     {
                         this.ValidateError(item, SR.Upload_ParentValidateFailedInfo(SEMObjectUtils.GetObjectTypeText(item.Parent.ObjectType), item.Parent.Name));
                         // The ad group is recorded as validated even though its own rules were
@@ -276,7 +276,7 @@ namespace GarveRel.Search.AdManagement
             {
                 if (this.isCanceled)
                     return false;
-                if ((account.LocalState & SEMObjectStates.HasUploadingErrorState) == SEMObjectStates.HasUploadingErrorState)
+                if ((account.LocalState & SEMObjectStates.UploadError) == SEMObjectStates.UploadError)
                 {
                     this.ValidateError(item, SR.Upload_ParentValidateFailedInfo(SEMObjectUtils.GetObjectTypeText(account.ObjectType), account.Name));
                     this.hasValidatedObjects.Add(item);
@@ -301,7 +301,7 @@ namespace GarveRel.Search.AdManagement
             {
                 if (this.isCanceled)
                     return false;
-                if ((account.LocalState & SEMObjectStates.HasUploadingErrorState) == SEMObjectStates.HasUploadingErrorState)
+                if ((account.LocalState & SEMObjectStates.UploadError) == SEMObjectStates.UploadError)
                 {
                     this.ValidateError(item, SR.Upload_ParentValidateFailedInfo(SEMObjectUtils.GetObjectTypeText(account.ObjectType), account.Name));
                 }
@@ -311,14 +311,14 @@ namespace GarveRel.Search.AdManagement
                     // group. Each is validated silently on first sight if an earlier pass did not
                     // already do it, so the error flag checked next is always current.
                     this.AddHasValidateObjects(item.Parent.Parent);
-                    if ((item.Parent.Parent.LocalState & SEMObjectStates.HasUploadingErrorState) == SEMObjectStates.HasUploadingErrorState)
+                    if ((item.Parent.Parent.LocalState & SEMObjectStates.UploadError) == SEMObjectStates.UploadError)
                     {
                         this.ValidateError(item, SR.Upload_ParentValidateFailedInfo(SEMObjectUtils.GetObjectTypeText(item.Parent.Parent.ObjectType), item.Parent.Parent.Name));
                     }
                     else
                     {
                         this.AddHasValidateObjects(item.Parent);
-                        if ((item.Parent.LocalState & SEMObjectStates.HasUploadingErrorState) == SEMObjectStates.HasUploadingErrorState)
+                        if ((item.Parent.LocalState & SEMObjectStates.UploadError) == SEMObjectStates.UploadError)
                         {
                             this.ValidateError(item, SR.Upload_ParentValidateFailedInfo(SEMObjectUtils.GetObjectTypeText(item.Parent.ObjectType), item.Parent.Name));
                         }
@@ -352,7 +352,7 @@ namespace GarveRel.Search.AdManagement
                     if (adgroup == null || SEMObjectStatus.Deleted == adgroup.LocalStatus) continue;
                     SEMObjectCollection<BeidouExcludeSite> adgsite = (adgroup as BeidouAdGroup).AdgroupExcludeSite;
                     if (adgsite == null || 0 == adgsite.Count) continue;
-                    List<SEMObjectBase> sites = adgsite.Where(ad => SEMObjectStatus.To_Delete != ad.LocalStatus).Cast<SEMObjectBase>().ToList();
+                    List<SEMObjectBase> sites = adgsite.Where(ad => SEMObjectStatus.Deleted != ad.LocalStatus).Cast<SEMObjectBase>().ToList();
                     this.uploadExcludeSiteChanges.AddRange(sites);
                     // FindChanges has no null check, so this throws if no handler is attached. The
                     // same holds for ValidateError and ValidateSuccess.
@@ -377,7 +377,7 @@ namespace GarveRel.Search.AdManagement
                         || (adgroup as BeidouAdGroup).CampDevice != DeviceType.Computer) continue;
                     SEMObjectCollection<BeidouSite> adgsite = (adgroup as BeidouAdGroup).AdgroupSite;
                     if (adgsite == null || 0 == adgsite.Count) continue;
-                    List<SEMObjectBase> sites = adgsite.Where(ad => SEMObjectStatus.To_Delete != ad.LocalStatus).Cast<SEMObjectBase>().ToList();
+                    List<SEMObjectBase> sites = adgsite.Where(ad => SEMObjectStatus.Deleted != ad.LocalStatus).Cast<SEMObjectBase>().ToList();
                     this.uploadSiteChanges.AddRange(sites);
 
                     this.FindChanges(sites.Count);
@@ -402,7 +402,7 @@ namespace GarveRel.Search.AdManagement
                     SEMObjectCollection<BeidouTrade> adgtrade = (adgroup as BeidouAdGroup).AdgroupTrade;
                     if (adgtrade == null || 0 == adgtrade.Count) continue;
                     List<BeidouTrade> tradeList = BeidouUtility.getAvailbleTradeForCount(adgtrade.ToList());
-                    List<SEMObjectBase> trades = tradeList.Where(ad => SEMObjectStatus.To_Delete != ad.LocalStatus).Cast<SEMObjectBase>().ToList();
+                    List<SEMObjectBase> trades = tradeList.Where(ad => SEMObjectStatus.Deleted != ad.LocalStatus).Cast<SEMObjectBase>().ToList();
                     this.uploadTradeChanges.AddRange(trades);
                     this.FindChanges(trades.Count);
                 }
@@ -426,7 +426,7 @@ namespace GarveRel.Search.AdManagement
                     SEMObjectCollection<BeidouInterest> adgInterest = (adgroup as BeidouAdGroup).AdgroupInterest;
                     if (adgInterest == null || 0 == adgInterest.Count) continue;
                     var availableInterests = BeidouUtility.getAvailbleInterest(adgInterest.Cast<SEMObjectBase>().ToList());
-                    var interestList = availableInterests.Where(ad => SEMObjectStatus.To_Delete != ad.LocalStatus).ToList();
+                    var interestList = availableInterests.Where(ad => SEMObjectStatus.Deleted != ad.LocalStatus).ToList();
                     this.uploadInterestChanges.AddRange(interestList);
                     this.FindChanges(interestList.Count);
                 }
@@ -447,7 +447,7 @@ namespace GarveRel.Search.AdManagement
                     SEMObjectCollection<BeidouExcludeInterest> adgExcludeInterest = (adgroup as BeidouAdGroup).AdgroupExcludeInterest;
                     if (adgExcludeInterest == null || 0 == adgExcludeInterest.Count) continue;
                     var availableExInterests = BeidouUtility.getAvailbleInterest(adgExcludeInterest.Cast<SEMObjectBase>().ToList());
-                    var exInterestList = availableExInterests.Where(ad => SEMObjectStatus.To_Delete != ad.LocalStatus).ToList();
+                    var exInterestList = availableExInterests.Where(ad => SEMObjectStatus.Deleted != ad.LocalStatus).ToList();
                     this.uploadExcludeInterestChanges.AddRange(exInterestList);
                     this.FindChanges(exInterestList.Count);
                 }
@@ -469,7 +469,7 @@ namespace GarveRel.Search.AdManagement
                     if ((adgroup as BeidouAdGroup).AdGroupTargetType != AdgroupTargetInfoType.normal) continue;
                     SEMObjectCollection<BeidouGroupTargetBase> adgQTTarget = (adgroup as BeidouAdGroup).AdGroupQTTarget;
                     if (adgQTTarget == null || 0 == adgQTTarget.Count) continue;
-                    List<SEMObjectBase> qts = adgQTTarget.Where(ad => SEMObjectStatus.To_Delete != ad.LocalStatus).Cast<SEMObjectBase>().ToList();
+                    List<SEMObjectBase> qts = adgQTTarget.Where(ad => SEMObjectStatus.Deleted != ad.LocalStatus).Cast<SEMObjectBase>().ToList();
                     this.uploadQTChanges.AddRange(qts);
                     this.FindChanges(qts.Count);
                 }
@@ -489,7 +489,7 @@ namespace GarveRel.Search.AdManagement
                     if (adgroup == null || SEMObjectStatus.Deleted == adgroup.LocalStatus) continue;
                     SEMObjectCollection<BeidouGroupTargetBase> adgrpWordTarget = (adgroup as BeidouAdGroup).AdGroupExWordTarget;
                     if (adgrpWordTarget == null || 0 == adgrpWordTarget.Count) continue;
-                    List<SEMObjectBase> qts = adgrpWordTarget.Where(ad => SEMObjectStatus.To_Delete != ad.LocalStatus).Cast<SEMObjectBase>().ToList();
+                    List<SEMObjectBase> qts = adgrpWordTarget.Where(ad => SEMObjectStatus.Deleted != ad.LocalStatus).Cast<SEMObjectBase>().ToList();
                     this.uploadExcludeQTChanges.AddRange(qts);
                     this.FindChanges(qts.Count);
                 }
@@ -509,7 +509,7 @@ namespace GarveRel.Search.AdManagement
                     if (adgroup == null || SEMObjectStatus.Deleted == adgroup.LocalStatus) continue;
                     SEMObjectCollection<BeidouGroupTargetBase> adgroupExcludeIP = (adgroup as BeidouAdGroup).AdGroupExcludeIp;
                     if (adgroupExcludeIP == null || 0 == adgroupExcludeIP.Count) continue;
-                    var excludeIPs = adgroupExcludeIP.Where(ad => SEMObjectStatus.To_Delete != ad.LocalStatus).Cast<SEMObjectBase>().ToList();
+                    var excludeIPs = adgroupExcludeIP.Where(ad => SEMObjectStatus.Deleted != ad.LocalStatus).Cast<SEMObjectBase>().ToList();
                     this.uploadExcludeIpChanges.AddRange(excludeIPs);
                     this.FindChanges(excludeIPs.Count);
                 }
@@ -529,7 +529,7 @@ namespace GarveRel.Search.AdManagement
                     if (adgroup == null || SEMObjectStatus.Deleted == adgroup.LocalStatus) continue;
                     SEMObjectCollection<BeidouExcludePeople> adgroupExcludePeople = (adgroup as BeidouAdGroup).AdgroupExcludePeople;
                     if (adgroupExcludePeople == null || 0 == adgroupExcludePeople.Count) continue;
-                    var excludePeoples = adgroupExcludePeople.Where(ad => SEMObjectStatus.To_Delete != ad.LocalStatus).Cast<SEMObjectBase>().ToList();
+                    var excludePeoples = adgroupExcludePeople.Where(ad => SEMObjectStatus.Deleted != ad.LocalStatus).Cast<SEMObjectBase>().ToList();
                     this.uploadExcludePeopleChanges.AddRange(excludePeoples);
                     this.FindChanges(excludePeoples.Count);
                 }
@@ -552,7 +552,7 @@ namespace GarveRel.Search.AdManagement
                     // The DisplayType test does not depend on the ad. It either keeps every child
                     // of the ad group or none, and keeps them only when the AdgroupCommon flag is
                     // set.
-                    var wordAds = children.Where(ad => ad.LocalStatus != SEMObjectStatus.To_Delete && ((adgroup as BeidouAdGroup).DisplayType & AdgroupDisplayTypes.AdgroupCommon) == AdgroupDisplayTypes.AdgroupCommon).Cast<SEMObjectBase>().ToList();
+                    var wordAds = children.Where(ad => ad.LocalStatus != SEMObjectStatus.Deleted && ((adgroup as BeidouAdGroup).DisplayType & AdgroupDisplayTypes.AdgroupCommon) == AdgroupDisplayTypes.AdgroupCommon).Cast<SEMObjectBase>().ToList();
                     this.uploadWordAdChanges.AddRange(wordAds);
                     this.FindChanges(wordAds.Count);
                 }
@@ -572,7 +572,7 @@ namespace GarveRel.Search.AdManagement
                     if (adgroup == null || SEMObjectStatus.Deleted == adgroup.LocalStatus) continue;
                     SEMObjectCollection<BeidouImageCreative> adgrpImageCreatives = (adgroup as BeidouAdGroup).ImageCreatives;
                     if (adgrpImageCreatives == null || 0 == adgrpImageCreatives.Count) continue;
-                    var imageAds = adgrpImageCreatives.Where(keyword => SEMObjectStatus.To_Delete != keyword.LocalStatus).Cast<SEMObjectBase>().ToList();
+                    var imageAds = adgrpImageCreatives.Where(keyword => SEMObjectStatus.Deleted != keyword.LocalStatus).Cast<SEMObjectBase>().ToList();
                     this.uploadImageAdChanges.AddRange(imageAds);
                     this.FindChanges(imageAds.Count);
                 }
@@ -596,7 +596,7 @@ namespace GarveRel.Search.AdManagement
 
                 // Ad groups marked To_Delete are not uploaded. The child searches still walk them,
                 // because those searches skip only ad groups marked Deleted.
-                var changedAdGroups = campaign.Children.Where(adGroup => SEMObjectStatus.To_Delete != adGroup.LocalStatus).ToList();
+                var changedAdGroups = campaign.Children.Where(adGroup => SEMObjectStatus.Deleted != adGroup.LocalStatus).ToList();
                 this.uploadAdGroupChanges.AddRange(changedAdGroups);
                 this.FindChanges(changedAdGroups.Count);
             }
@@ -619,12 +619,12 @@ namespace GarveRel.Search.AdManagement
                 // Campaigns marked To_Delete are left out of the upload list but stay in the
                 // returned list. The child searches skip only campaigns marked Deleted, so the
                 // children of a To_Delete campaign are still collected.
-                this.uploadCampaignChanges.AddRange(semObjects.Where(item => SEMObjectStatus.To_Delete != item.LocalStatus));
+                this.uploadCampaignChanges.AddRange(semObjects.Where(item => SEMObjectStatus.Deleted != item.LocalStatus));
             }
             else
             {
                 semObjects = new List<SEMObjectBase>();
-                var allChanged = account.Children.Where(campaign => SEMObjectStatus.To_Delete != campaign.LocalStatus).ToList();
+                var allChanged = account.Children.Where(campaign => SEMObjectStatus.Deleted != campaign.LocalStatus).ToList();
                 this.uploadCampaignChanges.AddRange(allChanged);
                 semObjects.AddRange(account.Children);
             }
@@ -644,7 +644,7 @@ namespace GarveRel.Search.AdManagement
             // Objects already marked with a download error are not validated at all. They get only
             // an IgnoreDownloadErrorObject report, which is raised only when ignoreEvent is false,
             // and they never reach ValidateSuccessObjects.
-            if ((semObject.LocalState & SEMObjectStates.HasDownloadingErrorState) == SEMObjectStates.HasDownloadingErrorState)
+            if ((semObject.LocalState & SEMObjectStates.DownloadError) == SEMObjectStates.DownloadError)
             {
                 if (!this.ignoreEvent)
                     this.ValidateError(semObject, SR.IgnoreDownloadErrorObject);
@@ -658,7 +658,7 @@ namespace GarveRel.Search.AdManagement
                     {
                         // The error flag is OR-ed onto the current state, so the other state bits
                         // are kept.
-                        SEMObjectManagementManager.Manager.SetObjectState(semObject, semObject.LocalState | SEMObjectStates.HasUploadingErrorState);
+                        SEMObjectManagementManager.Manager.SetObjectState(semObject, semObject.LocalState | SEMObjectStates.UploadError);
                         if (!this.ignoreEvent)
                             this.ValidateError(semObject, result.FirstOrDefault().Message);
                         return;
@@ -669,7 +669,7 @@ namespace GarveRel.Search.AdManagement
                 {
                     if (result.Count(res => res is SEMObjectValidationError) > 0)
                     {
-                        SEMObjectManagementManager.Manager.SetObjectState(semObject, semObject.LocalState | SEMObjectStates.HasUploadingErrorState);
+                        SEMObjectManagementManager.Manager.SetObjectState(semObject, semObject.LocalState | SEMObjectStates.UploadError);
                         SEMObjectManagementManager.Manager.SetObjectsValidationErrors(new[] { semObject }.ToList(), result);
                         if (!this.ignoreEvent)
                             this.ValidateError(semObject, result.FirstOrDefault().Message);
@@ -679,8 +679,8 @@ namespace GarveRel.Search.AdManagement
 
                 // The object passed both checks, so any upload-error flag left from an earlier run
                 // is removed.
-                if ((semObject.LocalState & SEMObjectStates.HasUploadingErrorState) == SEMObjectStates.HasUploadingErrorState)
-                    SEMObjectManagementManager.Manager.ResetObjectState(semObject, SEMObjectStates.HasUploadingErrorState);
+                if ((semObject.LocalState & SEMObjectStates.UploadError) == SEMObjectStates.UploadError)
+                    SEMObjectManagementManager.Manager.ResetObjectState(semObject, SEMObjectStates.UploadError);
                 if (!this.ignoreEvent)
                 {
                     this.AddVaidateSuccessObjects(semObject);
@@ -758,7 +758,7 @@ namespace GarveRel.Search.AdManagement
                 {
                     syntaxResults = null;
 
-                    if ((obj.LocalState & SEMObjectStates.HasDownloadingErrorState) == SEMObjectStates.HasDownloadingErrorState)
+                    if ((obj.LocalState & SEMObjectStates.DownloadError) == SEMObjectStates.DownloadError)
                     {
                         if (!this.ignoreEvent)
                             this.ValidateError(obj, SR.IgnoreDownloadErrorObject);
@@ -794,7 +794,7 @@ namespace GarveRel.Search.AdManagement
 
                     // The object passed both checks, so any stale upload-error flag left from an
                     // earlier run is collected and cleared in one batch after the loop.
-                    if ((obj.LocalState & SEMObjectStates.HasUploadingErrorState) == SEMObjectStates.HasUploadingErrorState)
+                    if ((obj.LocalState & SEMObjectStates.UploadError) == SEMObjectStates.UploadError)
                     {
                         validStateObjects.Add(obj);
                     }
@@ -813,20 +813,20 @@ namespace GarveRel.Search.AdManagement
                 // their state from before the run.
                 if (0 < syntaxErrorObjects.Count)
                 {
-                    SEMObjectManagementManager.Manager.SetObjectsState(syntaxErrorObjects, SEMObjectStates.HasUploadingErrorState);
+                    SEMObjectManagementManager.Manager.SetObjectsState(syntaxErrorObjects, SEMObjectStates.UploadError);
                 }
 
                 if (0 < semanticErrorObjects.Count)
                 {
-                    SEMObjectManagementManager.Manager.SetObjectsState(semanticErrorObjects, SEMObjectStates.HasUploadingErrorState);
+                    SEMObjectManagementManager.Manager.SetObjectsState(semanticErrorObjects, SEMObjectStates.UploadError);
                     // semanticErrors is parallel to semanticErrorObjects. Entry i holds the
                     // results for object i, so the two lists must always be appended together.
-                    SEMObjectManagementManager.Manager.BatchSetObjectsValidationErrors(semanticErrorObjects, semanticErrors, SEMObjectStates.HasUploadingErrorState);
+                    SEMObjectManagementManager.Manager.BatchSetObjectsValidationErrors(semanticErrorObjects, semanticErrors, SEMObjectStates.UploadError);
                 }
 
                 if (0 < validStateObjects.Count())
                 {
-                    SEMObjectManagementManager.Manager.ResetBatchObjectsState(validStateObjects, SEMObjectStates.HasUploadingErrorState);
+                    SEMObjectManagementManager.Manager.ResetBatchObjectsState(validStateObjects, SEMObjectStates.UploadError);
                 }
 
                 if (0 < validateSuccessObjects.Count)
@@ -856,7 +856,7 @@ namespace GarveRel.Search.AdManagement
                 {
                     syntaxResults = null;
 
-                    if ((obj.LocalState & SEMObjectStates.HasDownloadingErrorState) == SEMObjectStates.HasDownloadingErrorState)
+                    if ((obj.LocalState & SEMObjectStates.DownloadError) == SEMObjectStates.DownloadError)
                     {
                         if (!this.ignoreEvent)
                             this.ValidateError(obj, SR.IgnoreDownloadErrorObject);
@@ -887,7 +887,7 @@ namespace GarveRel.Search.AdManagement
                         }
                     }
 
-                    if ((obj.LocalState & SEMObjectStates.HasUploadingErrorState) == SEMObjectStates.HasUploadingErrorState)
+                    if ((obj.LocalState & SEMObjectStates.UploadError) == SEMObjectStates.UploadError)
                     {
                         validStateObjects.Add(obj);
                     }
@@ -900,18 +900,18 @@ namespace GarveRel.Search.AdManagement
 
                 if (0 < syntaxErrorObjects.Count)
                 {
-                    SEMObjectManagementManager.Manager.SetObjectsState(syntaxErrorObjects, SEMObjectStates.HasUploadingErrorState);
+                    SEMObjectManagementManager.Manager.SetObjectsState(syntaxErrorObjects, SEMObjectStates.UploadError);
                 }
 
                 if (0 < semanticErrorObjects.Count)
                 {
-                    SEMObjectManagementManager.Manager.SetObjectsState(semanticErrorObjects, SEMObjectStates.HasUploadingErrorState);
-                    SEMObjectManagementManager.Manager.BatchSetObjectsValidationErrors(semanticErrorObjects, semanticErrors, SEMObjectStates.HasUploadingErrorState);
+                    SEMObjectManagementManager.Manager.SetObjectsState(semanticErrorObjects, SEMObjectStates.UploadError);
+                    SEMObjectManagementManager.Manager.BatchSetObjectsValidationErrors(semanticErrorObjects, semanticErrors, SEMObjectStates.UploadError);
                 }
 
                 if (0 < validStateObjects.Count())
                 {
-                    SEMObjectManagementManager.Manager.ResetBatchObjectsState(validStateObjects, SEMObjectStates.HasUploadingErrorState);
+                    SEMObjectManagementManager.Manager.ResetBatchObjectsState(validStateObjects, SEMObjectStates.UploadError);
                 }
 
                 if (0 < validateSuccessObjects.Count)

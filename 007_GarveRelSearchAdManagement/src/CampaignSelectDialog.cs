@@ -142,7 +142,7 @@ namespace GarveRel.Search.AdManagement
             // would find no placeholder.
             Text = string.Format(Text, actionName);
             labCaption.Text = string.Format(labCaption.Text, actionName.ToLower());
-            if (SEMObjectManagementManager.Manager.CurrentAccount.SearchEngineID == SearchEngineType.PhoenixNest)//信息流
+            if (SEMObjectManagementManager.Manager.CurrentAccount.SearchEngineID == SearchEngineType.Phoenix)//信息流
             {
                 // For this account type, "all campaigns" always includes folders and the box is
                 // locked.
@@ -176,7 +176,7 @@ namespace GarveRel.Search.AdManagement
             if (isDownloadMode)
             {
                 // Campaigns added locally and not yet on the server are left out of downloads.
-                campaigns = SEMObjectManagementManager.Manager.CurrentAccount.Children.Where(campaign => campaign.LocalStatus != SEMObjectStatus.Added).ToList();
+                campaigns = SEMObjectManagementManager.Manager.CurrentAccount.Children.Where(campaign => campaign.LocalStatus != SEMObjectStatus.New).ToList();
             }
             else
             {
@@ -254,7 +254,7 @@ namespace GarveRel.Search.AdManagement
                 }
                 // An empty selection is allowed here when the folder option is ticked, so folders
                 // alone can be processed.
-                if (campaigns.Count == 0 && !cbxIncludeFolder.Checked && SEMObjectManagementManager.Manager.CurrentAccount.SearchEngineID == SearchEngineType.PhoenixNest)//信息流
+                if (campaigns.Count == 0 && !cbxIncludeFolder.Checked && SEMObjectManagementManager.Manager.CurrentAccount.SearchEngineID == SearchEngineType.Phoenix)//信息流
                 {
                     SageMessageBox.Show(SR.Campaign_SelectNone(actionName),
                                     SR.MessageBox_Caption_Information,
@@ -298,7 +298,7 @@ namespace GarveRel.Search.AdManagement
             {
                 return;
             }
-            if (SEMObjectManagementManager.Manager.CurrentAccount.SearchEngineID == SearchEngineType.PhoenixNest)//信息流
+            if (SEMObjectManagementManager.Manager.CurrentAccount.SearchEngineID == SearchEngineType.Phoenix)//信息流
             {
                 if (rbAllCampaigns.Checked)
                 {
@@ -443,7 +443,7 @@ namespace GarveRel.Search.AdManagement
             campaigns = campaigns ?? new List<SEMObjectBase>(0);
             if (isDownloadMode)
             {
-                campaigns = campaigns.Where(campaign => campaign.LocalStatus != SEMObjectStatus.Added).ToList();
+                campaigns = campaigns.Where(campaign => campaign.LocalStatus != SEMObjectStatus.New).ToList();
             }
             // Rows are cleared and then added in one batch so that loading many campaigns doesn't
             // freeze the dialog.
@@ -507,7 +507,7 @@ namespace GarveRel.Search.AdManagement
                 {
                     try
                     {
-                        if (SEMObjectManagementManager.Manager.CurrentAccount.SearchEngineID == SearchEngineType.PhoenixNest)//信息流
+                        if (SEMObjectManagementManager.Manager.CurrentAccount.SearchEngineID == SearchEngineType.Phoenix)//信息流
                         {
                             serverCampaigns = PhoenixUploadOnlineManager.GetAllCampaigns(SEMObjectManagementManager.Manager.CurrentAccount, SEMObjectManagementManager.Manager.CurrentAccount, SEMObjectDetailType.SpecialAccountDetail).ToList();
                         }

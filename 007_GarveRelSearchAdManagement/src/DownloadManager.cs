@@ -354,7 +354,7 @@ namespace GarveRel.Search.AdManagement
                 // A missing change list leaves changed null, which below means every reported
                 // object is counted.
                 PhoenixOnlineService.AccountChangedList.TryGetValue(downloadTask.WorkAccount.ID, out changed);
-                SEMObjectServerStatus objectStatus = SEMObjectServerStatus.Unknown;
+                SEMObjectServerStatus objectStatus = SEMObjectServerStatus.Nothing;
                 switch (currentObj.ObjectType)
                 {
                     case PluginConsts.SEMOBJECTTYPE_ACCOUNT:
@@ -389,7 +389,7 @@ namespace GarveRel.Search.AdManagement
                         // Parsed as changed == null || (found && status != Unknown). With no
                         // change list every campaign counts; with one, only campaigns listed with
                         // a known status count.
-                        if (changed == null || PhoenixOnlineService.AccountChangedList[downloadTask.WorkAccount.ID].CampaignItems.TryGetValue(e.CurrentObject.ID, out objectStatus) && objectStatus != SEMObjectServerStatus.Unknown)
+                        if (changed == null || PhoenixOnlineService.AccountChangedList[downloadTask.WorkAccount.ID].CampaignItems.TryGetValue(e.CurrentObject.ID, out objectStatus) && objectStatus != SEMObjectServerStatus.Nothing)
                         {
                             lock (downloadInfo)
                             {
@@ -399,7 +399,7 @@ namespace GarveRel.Search.AdManagement
                         }
                         break;
                     case PluginConsts.SEMOBJECTTYPE_ADGROUP:
-                        if (changed == null || PhoenixOnlineService.AccountChangedList[downloadTask.WorkAccount.ID].AdgroupItems.TryGetValue(e.CurrentObject.ID, out objectStatus) && objectStatus != SEMObjectServerStatus.Unknown)
+                        if (changed == null || PhoenixOnlineService.AccountChangedList[downloadTask.WorkAccount.ID].AdgroupItems.TryGetValue(e.CurrentObject.ID, out objectStatus) && objectStatus != SEMObjectServerStatus.Nothing)
                         {
                             lock (downloadInfo)
                             {
@@ -633,7 +633,7 @@ namespace GarveRel.Search.AdManagement
                 List<SEMObjectBase> keywords = SEMObjectManagementManager.Manager.GetChildObjects(account, PluginConsts.SEMOBJECTTYPEDETAIL_KEYWORD, null);
                 // Only keywords with local Added or Modified status are validated against the
                 // downloaded data.
-                SEMObjectManagementManager.Manager.ValidateInMemoryObjects(keywords.Where(x => x.LocalStatus == SEMObjectStatus.Added || x.LocalStatus == SEMObjectStatus.Modified).ToList(), null, false);
+                SEMObjectManagementManager.Manager.ValidateInMemoryObjects(keywords.Where(x => x.LocalStatus == SEMObjectStatus.New || x.LocalStatus == SEMObjectStatus.Modified).ToList(), null, false);
 
 
             }

@@ -1409,7 +1409,7 @@ namespace GarveRel.Search.AdManagement
                     ValueObjectType = ValueObjectType.Enum,
                     PropertyName = "LocalStatus",
                     Operator = FilterComparer.Equal,
-                    Value = new List<object>() { SEMObjectStatus.Update }
+                    Value = new List<object>() { SEMObjectStatus.Changed }
                 };
             }
             else if (node == _nodeEditingDelete)
@@ -1494,7 +1494,7 @@ namespace GarveRel.Search.AdManagement
             {
                 // Limited to creatives, since only they have the title and description fields
                 // tested above.
-                FilterManager.Instance.SetAdvanceFilter(type, filterName, conditions, SEMObjectType.Creative);
+                FilterManager.Instance.SetAdvanceFilter(type, filterName, conditions, SEMObjectType.Ad);
             }
         }
         #endregion

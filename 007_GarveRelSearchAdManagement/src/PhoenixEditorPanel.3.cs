@@ -30,7 +30,7 @@ namespace GarveRel.Search.AdManagement
         void RefreshKeywordPage()
         {
             // Only the keyword page is reactivated; other pages are left as they are.
-            if (editorPane.CurrentPage.PageDetailType == SEMObjectDetailType.Keyword)
+            if (editorPane.CurrentPage.PageDetailType == SEMObjectDetailType.PhoenixKeyword)
             {
                 editorPane.CurrentPage.ActiveControl();
             }
@@ -62,7 +62,7 @@ namespace GarveRel.Search.AdManagement
                         {
                             SetTreeParent(targetParnetObj);
                         }
-                        editorPane.SwitchCurrentPage(SEMObjectType.Keyword);
+                        editorPane.SwitchCurrentPage(SEMObjectType.OrderItem);
 
                         ignoreEvent = false;
                         OnSEMObjectTreeNodeChanged(targetParnetObj);
@@ -112,7 +112,7 @@ namespace GarveRel.Search.AdManagement
                 // Both type arrays are built lazily, once, and then reused.
                 if (_monitorSEMObjectTypes == null)
                 {
-                    _monitorSEMObjectTypes = new SEMObjectType[] { SEMObjectType.MonitorObject, SEMObjectType.Folder };
+                    _monitorSEMObjectTypes = new SEMObjectType[] { SEMObjectType.Monitor, SEMObjectType.Folder };
                 }
                 return _monitorSEMObjectTypes;
             }
@@ -247,11 +247,11 @@ namespace GarveRel.Search.AdManagement
                 else if (QuickEditorSourceObject.Instance.CurrentViewMode == SEMViewMode.MonitorMode)
                 {
                     SEMAccountBase currentAccount = SEMObjectManagementManager.Manager.CurrentAccount;
-                    if (clipObject.ObjectType == SEMObjectType.MonitorObject && currentAccount != null)
+                    if (clipObject.ObjectType == SEMObjectType.Monitor && currentAccount != null)
                     {
                         // Folders deleted locally or on the server do not count, so monitors can
                         // only be pasted once a live folder exists.
-                        if (currentAccount.Folders.Where(x => x.LocalStatus != SEMObjectStatus.IsDeleted && x.ServerStatus != SEMObjectServerStatus.IsDeleted).Count() <= 0)
+                        if (currentAccount.Folders.Where(x => x.LocalStatus != SEMObjectStatus.Deleted && x.ServerStatus != SEMObjectServerStatus.Deleted).Count() <= 0)
                         {
                             if (DialogResult.OK
                                     == SageMessageBox.Show(SR.QuickEdit_Paste_NullParentMessage(SEMObjectType.Folder.GetObjectTypeText()),
@@ -276,12 +276,12 @@ namespace GarveRel.Search.AdManagement
                 if (ExchangParent(targetChildrenType, targetPageType))
                 {
                     // 判断足不足夠剪切
-                    if (clipObject.ObjectType == SEMObjectType.MonitorObject
+                    if (clipObject.ObjectType == SEMObjectType.Monitor
                         && clipObject.ClipboardType == ClipboardType.Copy
                         && sourceObject.CurrentViewMode == SEMViewMode.MonitorMode)
                     {
                         IEnumerable<SEMObjectBase> comCurrentMonitors = sourceObject.CurrentParent.Children
-                            .Where(x => x.LocalStatus != SEMObjectStatus.IsDeleted && x.ServerStatus != SEMObjectServerStatus.IsDeleted);
+                            .Where(x => x.LocalStatus != SEMObjectStatus.Deleted && x.ServerStatus != SEMObjectServerStatus.Deleted);
                         long currentInFolderCount = comCurrentMonitors.Count();
 
                         // MonitorCompare drops clipboard monitors already in the target folder, so
@@ -305,7 +305,7 @@ namespace GarveRel.Search.AdManagement
                     }
 
                     //monitors of folders countin all <= 2000
-                    if (clipObject.ObjectType == SEMObjectType.Keyword
+                    if (clipObject.ObjectType == SEMObjectType.OrderItem
                         && sourceObject.CurrentViewMode == SEMViewMode.MonitorMode)
                     {
                         long currentMonitorCount = GetMonitorsInFolders(account.Folders.Cast<PhoenixFolder>());
@@ -369,7 +369,7 @@ namespace GarveRel.Search.AdManagement
             {
                 if (_materialSEMObjectTypes == null)
                 {
-                    _materialSEMObjectTypes = new SEMObjectType[] { SEMObjectType.Campaign, SEMObjectType.Adgroup, SEMObjectType.Keyword, SEMObjectType.Creative, SEMObjectType.Regional};
+                    _materialSEMObjectTypes = new SEMObjectType[] { SEMObjectType.Campaign, SEMObjectType.AdGroup, SEMObjectType.OrderItem, SEMObjectType.Ad, SEMObjectType.Regional};
 
                 }
                 return _materialSEMObjectTypes;

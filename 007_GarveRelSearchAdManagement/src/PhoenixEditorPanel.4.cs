@@ -292,7 +292,7 @@ namespace GarveRel.Search.AdManagement
                     // keyword page. The new ad group is then selected in the tree after events are
                     // re-enabled.
                     ignoreEvent = true;
-                    editorPane.SwitchCurrentPage(SEMObjectType.Keyword);
+                    editorPane.SwitchCurrentPage(SEMObjectType.OrderItem);
                     ignoreEvent = false;
 
                     this.taskPane.AdObjTree.SelectTreeNode(dialog.AdGroup);
@@ -313,7 +313,7 @@ namespace GarveRel.Search.AdManagement
         /// </summary>
         private bool BulkDeleteKeyword()
         {
-            return BulkProcessSEMObject(SEMObjectType.Keyword, SEMObjectDetailType.KEYWORD_ADD, DestinationType.Delete);
+            return BulkProcessSEMObject(SEMObjectType.OrderItem, SEMObjectDetailType.KEYWORD_ADD, DestinationType.Delete);
         }
 
         /// <summary>
@@ -357,8 +357,8 @@ namespace GarveRel.Search.AdManagement
                 // other result leaves the view unchanged.
                 if (result == DialogResult.Yes)
                 {
-                    editorPane.SwitchCurrentPage(SEMObjectType.Keyword);
-                    FilterManager.Instance.SetAdvanceFilter(FilterTemplateType.RecommendKeyword, SR.GPS_Duplicate_Keywords, null, SEMObjectType.Keyword);
+                    editorPane.SwitchCurrentPage(SEMObjectType.OrderItem);
+                    FilterManager.Instance.SetAdvanceFilter(FilterTemplateType.RecommendKeyword, SR.GPS_Duplicate_Keywords, null, SEMObjectType.OrderItem);
                 }
             }
 
@@ -444,7 +444,7 @@ namespace GarveRel.Search.AdManagement
         }
         private bool Begin_AddTextAd(MenuCommand command)
         {
-            return AddSEMObject(SEMObjectType.TextAd);
+            return AddSEMObject(SEMObjectType.Ad);
         }
 
         private bool End_AddTextAd(MenuCommand command)
@@ -632,12 +632,12 @@ namespace GarveRel.Search.AdManagement
 
         private bool Begin_BulkAddKeyoword(MenuCommand command)
         {
-            return BulkAddSEMObject(SEMObjectType.Keyword, SEMObjectDetailType.KEYWORD_ADD);
+            return BulkAddSEMObject(SEMObjectType.OrderItem, SEMObjectDetailType.KEYWORD_ADD);
         }
 
         private bool Begin_BulkAddAd(MenuCommand command)
         {
-            return BulkAddSEMObject(SEMObjectType.TextAd, SEMObjectDetailType.TEXTAD_ADD);
+            return BulkAddSEMObject(SEMObjectType.Ad, SEMObjectDetailType.TEXTAD_ADD);
         }
 
         private bool Begin_BulkAddsSublinkAd(MenuCommand command)
@@ -834,7 +834,7 @@ namespace GarveRel.Search.AdManagement
 
             // Estimation applies only on keyword or media-keyword pages with at least one selected
             // object. Every other case shows the same not-selected warning.
-            if (editorPane.CurrentPage.PageType == SEMObjectType.Keyword ||
+            if (editorPane.CurrentPage.PageType == SEMObjectType.OrderItem ||
                 editorPane.CurrentPage.PageType == SEMObjectType.MediaKeyword)
             {
                 var selectedObject = editorPane.CurrentGenericTabPage.SelectedObject;

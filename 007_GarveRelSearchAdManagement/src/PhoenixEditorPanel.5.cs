@@ -351,7 +351,7 @@ namespace GarveRel.Search.AdManagement
             if (this.editorPane != null)
             {
                 //将关键词节点置顶
-                this.editorPane.SwitchCurrentPage(SEMObjectType.Keyword);
+                this.editorPane.SwitchCurrentPage(SEMObjectType.OrderItem);
 
                 //添加过滤器
                 int filterCount = SEMObjectCacheFilterUtil.SetCacheFilterNumber(dataObject);
@@ -410,7 +410,7 @@ namespace GarveRel.Search.AdManagement
                 return true;
 
             //如果是关键词或是监控的Grid视图，新增群词
-            if (editorPane.CurrentPage.PageType == SEMObjectType.Keyword
+            if (editorPane.CurrentPage.PageType == SEMObjectType.OrderItem
                 || editorPane.CurrentPage.PageType == SEMObjectType.Monitor)
             {
                 SelectedObject selectedObj = editorPane.CurrentGenericTabPage.SelectedObject;
@@ -494,7 +494,7 @@ namespace GarveRel.Search.AdManagement
 
             // The page is rebuilt only when keywords went to another ad group or a page other than
             // keywords is showing. Otherwise the current page is just reactivated.
-            if (parent != targetParent || editorPane.CurrentPage.PageType != SEMObjectType.Keyword)
+            if (parent != targetParent || editorPane.CurrentPage.PageType != SEMObjectType.OrderItem)
             {
                 // ignoreEvent suppresses the handlers fired by SetTreeParent and the page
                 // switches. The single explicit OnSEMObjectTreeNodeChanged call below does the
@@ -506,7 +506,7 @@ namespace GarveRel.Search.AdManagement
                     SetTreeParent(targetParent);
 
                 SwitchMode(SEMViewMode.GeneralView);
-                editorPane.SwitchCurrentPage(SEMObjectType.Keyword);
+                editorPane.SwitchCurrentPage(SEMObjectType.OrderItem);
 
                 ignoreEvent = false;
 

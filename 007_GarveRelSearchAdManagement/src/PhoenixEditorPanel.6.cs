@@ -345,14 +345,14 @@ namespace GarveRel.Search.AdManagement
                 ClipboardObject clipboardUses = ClipboardObject.SingletonInstance;
                 // Only adgroups and keywords may stay on the clipboard across a view switch; any
                 // other copied type is dropped once the clipboard is effective.
-                if (ClipboardEngine.IsClipboardEffective() && clipboardUses.ObjectType != SEMObjectType.Adgroup && clipboardUses.ObjectType != SEMObjectType.Keyword)
+                if (ClipboardEngine.IsClipboardEffective() && clipboardUses.ObjectType != SEMObjectType.AdGroup && clipboardUses.ObjectType != SEMObjectType.OrderItem)
                 {
                     clipboardUses.CopiedObjects = null;
                     clipboardUses.Ids = null;
                 }
                 // A cut adgroup is downgraded to a copy when entering the monitor tree, so a later
                 // paste cannot remove the source adgroup.
-                if (clipboardUses.ObjectType == SEMObjectType.Adgroup && clipboardUses.ClipboardType == ClipboardType.Cut && e.ToMode == SEMViewMode.MonitorTreeMode)
+                if (clipboardUses.ObjectType == SEMObjectType.AdGroup && clipboardUses.ClipboardType == ClipboardType.Cut && e.ToMode == SEMViewMode.MonitorTreeMode)
                 {
                     clipboardUses.ClipboardType = ClipboardType.Copy;
                 }

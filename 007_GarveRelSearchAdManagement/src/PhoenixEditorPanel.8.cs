@@ -203,7 +203,7 @@ namespace GarveRel.Search.AdManagement
             }
 
             RequestParameter param = new RequestParameter();
-            param.Platform = DistributionTypes.phoenix;
+            param.Platform = DistributionTypes.Search;
             param.Format = "tmprep";
             param.Name = "DashboardReport";
             param.StartDate = startDate;
@@ -273,7 +273,7 @@ namespace GarveRel.Search.AdManagement
             SEMObjectBase navigationObject = DataAnalysisManager.Manager.NavigationObejct;
             // Only a non-account object in Editor mode is reselected in the tree. Every other case
             // falls back to the current account.
-            if (viewMode == SEMViewMode.Editor && navigationObject.ObjectType != SEMObjectType.SEMAccount)
+            if (viewMode == SEMViewMode.Editor && navigationObject.ObjectType != SEMObjectType.Account)
             {
                 this.taskPane.SelectObjectTreeNode(navigationObject);
             }

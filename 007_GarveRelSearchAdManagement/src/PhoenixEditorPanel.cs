@@ -68,7 +68,7 @@ namespace GarveRel.Search.AdManagement
 							// An inactive item in the selection makes activation available. Only
 							// keyword and ad pages can reach true here; every other page type
 							// leaves this false.
-							bool hasInactive = (this.editorPane.CurrentPage.PageType == GarveRel.SEMObjects.SEMObjectType.KeyWord && selectedObjects.Cast<PhoenixOrderItem>().Any((PhoenixOrderItem obj) => !obj.IsActive)) || (this.editorPane.CurrentPage.PageType == GarveRel.SEMObjects.SEMObjectType.Ad && selectedObjects.Cast<PhoenixAd>().Any((PhoenixAd obj) => !obj.IsActive));
+							bool hasInactive = (this.editorPane.CurrentPage.PageType == GarveRel.SEMObjects.SEMObjectType.OrderItem && selectedObjects.Cast<PhoenixOrderItem>().Any((PhoenixOrderItem obj) => !obj.IsActive)) || (this.editorPane.CurrentPage.PageType == GarveRel.SEMObjects.SEMObjectType.Ad && selectedObjects.Cast<PhoenixAd>().Any((PhoenixAd obj) => !obj.IsActive));
 							// One deleted object in the selection disables activation, even if
 							// other selected objects are inactive and could be activated.
 							enabled = hasInactive && !selectedObjects.Exists((SEMObjectBase obj) => obj.ServerStatus == SEMObjectServerStatus.Deleted);
@@ -191,7 +191,7 @@ namespace GarveRel.Search.AdManagement
 															// Bid edits ignore the view mode. Only keyword and
 															// keyword monitor pages qualify, and the page editor
 															// must allow advanced editing.
-															enabled = ((this.editorPane.CurrentPage.PageType == GarveRel.SEMObjects.SEMObjectType.KeyWord || this.editorPane.CurrentPage.PageType == GarveRel.SEMObjects.SEMObjectType.KeywordMonitor) && (this.editorPane.CurrentPage.PageEditor as SEMObjectGenericNoControlEditorBase).CanAdvancedEditor());
+															enabled = ((this.editorPane.CurrentPage.PageType == GarveRel.SEMObjects.SEMObjectType.OrderItem || this.editorPane.CurrentPage.PageType == GarveRel.SEMObjects.SEMObjectType.KeywordMonitor) && (this.editorPane.CurrentPage.PageEditor as SEMObjectGenericNoControlEditorBase).CanAdvancedEditor());
 														}
 														else
 														{
@@ -223,7 +223,7 @@ namespace GarveRel.Search.AdManagement
 																SEMObjectGenericNoControlEditorBase sEMObjectGenericNoControlEditorBase6 = this.editorPane.CurrentPage.PageEditor as SEMObjectGenericNoControlEditorBase;
 																if (sEMObjectGenericNoControlEditorBase6 != null)
 																{
-																	enabled = ((this.editorPane.CurrentPage.PageType == GarveRel.SEMObjects.SEMObjectType.KeyWord || this.editorPane.CurrentPage.PageType == GarveRel.SEMObjects.SEMObjectType.Ad || this.editorPane.CurrentPage.PageType == GarveRel.SEMObjects.SEMObjectType.KeywordMonitor || this.editorPane.CurrentPage.PageType == GarveRel.SEMObjects.SEMObjectType.SubLinkAd) && sEMObjectGenericNoControlEditorBase6.CanAdvancedEditor());
+																	enabled = ((this.editorPane.CurrentPage.PageType == GarveRel.SEMObjects.SEMObjectType.OrderItem || this.editorPane.CurrentPage.PageType == GarveRel.SEMObjects.SEMObjectType.Ad || this.editorPane.CurrentPage.PageType == GarveRel.SEMObjects.SEMObjectType.KeywordMonitor || this.editorPane.CurrentPage.PageType == GarveRel.SEMObjects.SEMObjectType.SublinkAd) && sEMObjectGenericNoControlEditorBase6.CanAdvancedEditor());
 																}
 																else
 																{
@@ -265,7 +265,7 @@ namespace GarveRel.Search.AdManagement
 																{
 																	if (command.CommandID == SEMObjectDesignUtils.DELETE_KEYWORD_COMMAND)
 																	{
-																		if (GarveRel.SEMObjects.SEMObjectType.KeyWord == this.editorPane.CurrentPage.PageType)
+																		if (GarveRel.SEMObjects.SEMObjectType.OrderItem == this.editorPane.CurrentPage.PageType)
 																		{
 																			enabled = phoenixAccountRightGridView.CanDelete();
 																		}
@@ -291,7 +291,7 @@ namespace GarveRel.Search.AdManagement
 																		{
 																			if (command.CommandID == SEMObjectDesignUtils.DELETE_SUBLINK_AD_COMMAND)
 																			{
-																				if (GarveRel.SEMObjects.SEMObjectType.SubLinkAd == this.editorPane.CurrentPage.PageType)
+																				if (GarveRel.SEMObjects.SEMObjectType.SublinkAd == this.editorPane.CurrentPage.PageType)
 																				{
 																					enabled = phoenixAccountRightGridView.CanDelete();
 																				}
@@ -343,7 +343,7 @@ namespace GarveRel.Search.AdManagement
 																						{
 																							if (command.CommandID == SEMObjectDesignUtils.REVERT_KEYWORD_COMMAND)
 																							{
-																								if (GarveRel.SEMObjects.SEMObjectType.KeyWord == this.editorPane.CurrentPage.PageType)
+																								if (GarveRel.SEMObjects.SEMObjectType.OrderItem == this.editorPane.CurrentPage.PageType)
 																								{
 																									enabled = phoenixAccountRightGridView.CanRevert();
 																								}
@@ -369,7 +369,7 @@ namespace GarveRel.Search.AdManagement
 																								{
 																									if (command.CommandID == SEMObjectDesignUtils.REVERT_SUBLINK_AD_COMMAND)
 																									{
-																										if (GarveRel.SEMObjects.SEMObjectType.SubLinkAd == this.editorPane.CurrentPage.PageType)
+																										if (GarveRel.SEMObjects.SEMObjectType.SublinkAd == this.editorPane.CurrentPage.PageType)
 																										{
 																											enabled = phoenixAccountRightGridView.CanRevert();
 																										}
@@ -393,7 +393,7 @@ namespace GarveRel.Search.AdManagement
 																											{
 																												// Estimates, and keyword research at line 366, are
 																												// limited to keyword and keyword monitor pages.
-																												if (GarveRel.SEMObjects.SEMObjectType.KeyWord == this.editorPane.CurrentPage.PageType || GarveRel.SEMObjects.SEMObjectType.KeywordMonitor == this.editorPane.CurrentPage.PageType)
+																												if (GarveRel.SEMObjects.SEMObjectType.OrderItem == this.editorPane.CurrentPage.PageType || GarveRel.SEMObjects.SEMObjectType.KeywordMonitor == this.editorPane.CurrentPage.PageType)
 																												{
 																													enabled = phoenixAccountRightGridView.CanValidate();
 																												}
@@ -406,7 +406,7 @@ namespace GarveRel.Search.AdManagement
 																											{
 																												if (command.CommandID == SEMObjectDesignUtils.BATCH_KR_COMMAND)
 																												{
-																													if (GarveRel.SEMObjects.SEMObjectType.KeyWord == this.editorPane.CurrentPage.PageType || GarveRel.SEMObjects.SEMObjectType.KeywordMonitor == this.editorPane.CurrentPage.PageType)
+																													if (GarveRel.SEMObjects.SEMObjectType.OrderItem == this.editorPane.CurrentPage.PageType || GarveRel.SEMObjects.SEMObjectType.KeywordMonitor == this.editorPane.CurrentPage.PageType)
 																													{
 																														enabled = phoenixAccountRightGridView.CanValidate();
 																													}
@@ -442,7 +442,7 @@ namespace GarveRel.Search.AdManagement
 																															{
 																																// Keywords can be added to monitoring only from the
 																																// keyword page.
-																																if (GarveRel.SEMObjects.SEMObjectType.KeyWord == this.editorPane.CurrentPage.PageType)
+																																if (GarveRel.SEMObjects.SEMObjectType.OrderItem == this.editorPane.CurrentPage.PageType)
 																																{
 																																	enabled = phoenixAccountRightGridView.CanAddToMonitor();
 																																}
@@ -507,7 +507,7 @@ namespace GarveRel.Search.AdManagement
 																																			{
 																																				if (command.CommandID == SEMObjectDesignUtils.KEYWORD_QUICK_DATA_ANALYSIS)
 																																				{
-																																					enabled = this.IsQuickDataAnalysisAvailable(GarveRel.SEMObjects.SEMObjectType.KeyWord);
+																																					enabled = this.IsQuickDataAnalysisAvailable(GarveRel.SEMObjects.SEMObjectType.OrderItem);
 																																				}
 																																				else
 																																				{

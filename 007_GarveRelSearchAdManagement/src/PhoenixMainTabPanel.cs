@@ -725,7 +725,7 @@ namespace GarveRel.Search.AdManagement
         bool Begin_KeywordQuickDataAnalysis(MenuCommand command)
         {
             IEnumerable<SEMObjectBase> keywords;
-            if (GetSelectedSemObjs(SEMObjectType.Keyword, out keywords))
+            if (GetSelectedSemObjs(SEMObjectType.OrderItem, out keywords))
             {
                 SwitchToDataAnalysisTab();
                 DataAnalysisManager.Manager.PrepareFromSelectedKeywords(keywords);

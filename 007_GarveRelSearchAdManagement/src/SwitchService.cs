@@ -139,12 +139,12 @@ namespace GarveRel.Search.AdManagement
                                         // Fresh marks the user and account as newly created
                                         // locally before their children are downloaded and they
                                         // are registered with CreateUsers.
-                                        beidouUser.LocalStatus = SEMObjectStatus.Fresh;
+                                        beidouUser.LocalStatus = SEMObjectStatus.Original;
                                         beidouUser.IsTokenUser = isTokenUser;
                                         beidouUser.Target = LoginManager.Manager.CurrentPhoenixAccount.Name;
                                         var accountTemp = new BeidouAccount(LoginManager.Manager.CurrentPhoenixAccount.ID);
                                         accountTemp.Name = LoginManager.Manager.CurrentPhoenixAccount.Name;
-                                        accountTemp.LocalStatus = SEMObjectStatus.Fresh;
+                                        accountTemp.LocalStatus = SEMObjectStatus.Original;
                                         BeidouOnlineService.OnlineService.GetChildObjects(accountTemp, beidouUser, SEMObjectDetailType.User_Account);
 
                                         SEMObjectManagementManager.Manager.CreateUsers(beidouUser, new List<SEMObjectBase>() { accountTemp });
@@ -217,13 +217,13 @@ namespace GarveRel.Search.AdManagement
                                 {
                                     PhoenixUser phoenixUser = new PhoenixUser(LoginManager.Manager.CurrentBeidouUser.Name, LoginManager.Manager.CurrentBeidouUser.Password, userRoles);
                                     phoenixUser.IsTokenUser = isTokenUser;
-                                    phoenixUser.LocalStatus = SEMObjectStatus.Fresh;
+                                    phoenixUser.LocalStatus = SEMObjectStatus.Original;
                                     phoenixUser.SessionID = LoginManager.Manager.CurrentBeidouUser.SessionID;
                                     phoenixUser.UcID = LoginManager.Manager.CurrentBeidouUser.UcID;
                                     phoenixUser.Target = LoginManager.Manager.CurrentBeidouAccount.Name;
                                     var accountTemp = new PhoenixAccount(LoginManager.Manager.CurrentBeidouAccount.ID);
                                     accountTemp.Name = LoginManager.Manager.CurrentBeidouAccount.Name;
-                                    accountTemp.LocalStatus = SEMObjectStatus.Fresh;
+                                    accountTemp.LocalStatus = SEMObjectStatus.Original;
                                     PhoenixOnlineService.OnlineService.GetChildObjects(accountTemp, phoenixUser, SEMObjectDetailType.Phoenix_User_Account);
 
                                     SEMObjectManagementManager.Manager.CreateUsers(phoenixUser, new List<SEMObjectBase>() { accountTemp });

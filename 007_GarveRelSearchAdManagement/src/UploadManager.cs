@@ -157,9 +157,9 @@ namespace GarveRel.Search.AdManagement
             start = DateTime.Now;
             // UploadObjects must be assigned before this call. Only the first queued account is
             // uploaded.
-            if (UploadObjects.ContainsKey(SEMObjectDetailType.Account) && UploadObjects[SEMObjectDetailType.Account].Count > 0)
+            if (UploadObjects.ContainsKey(SEMObjectDetailType.PhoenixAccount) && UploadObjects[SEMObjectDetailType.PhoenixAccount].Count > 0)
             {
-                SEMOnlineManager.PhoenixUploadOnlineManager.UploadAccount(UploadObjects[SEMObjectDetailType.Account].First() as SEMAccountBase);
+                SEMOnlineManager.PhoenixUploadOnlineManager.UploadAccount(UploadObjects[SEMObjectDetailType.PhoenixAccount].First() as SEMAccountBase);
                 
                 try
                 {
@@ -254,7 +254,7 @@ namespace GarveRel.Search.AdManagement
                         UploadInfo.FinishedAdGroups += (arg.DeletedObjectsCount);
                         UpdatePublishCompleteCount(arg);
                         break;
-                    case SEMObjectType.Keyword:
+                    case SEMObjectType.OrderItem:
                         //Update keyword complete count
                         UploadInfo.FinishedKeywords += (arg.NewObjectsCount);
 
@@ -263,7 +263,7 @@ namespace GarveRel.Search.AdManagement
                         UploadInfo.FinishedKeywords += (arg.DeletedObjectsCount);
                         UpdatePublishCompleteCount(arg);
                         break;
-                    case SEMObjectType.TextAd:
+                    case SEMObjectType.Ad:
                         //Update textad complete count
                         UploadInfo.FinishedTextAds += (arg.NewObjectsCount);
 
@@ -459,23 +459,23 @@ namespace GarveRel.Search.AdManagement
                     // When a campaign fails, its queued ad groups, keywords, text ads and sublink
                     // ads count as failed too. For example, a campaign with 2 ad groups and 5
                     // keywords queued adds 1, 2 and 5 to the three counters.
-                    UploadInfo.FailedAdGroups += (UploadObjects[SEMObjectDetailType.AdGroup].Count(
+                    UploadInfo.FailedAdGroups += (UploadObjects[SEMObjectDetailType.PhoenixAdGroup].Count(
                         obj => obj.GetParentByParentType<SEMCampaignBase>() == semObject));
-                    UploadInfo.FailedKeywords += (UploadObjects[SEMObjectDetailType.Keyword].Count(
+                    UploadInfo.FailedKeywords += (UploadObjects[SEMObjectDetailType.PhoenixKeyword].Count(
                         obj => obj.GetParentByParentType<SEMCampaignBase>() == semObject));
-                    UploadInfo.FailedTextAds += (UploadObjects[SEMObjectDetailType.TextAd].Count(
+                    UploadInfo.FailedTextAds += (UploadObjects[SEMObjectDetailType.PhoenixAd].Count(
                         obj => obj.GetParentByParentType<SEMCampaignBase>() == semObject));
-                    UploadInfo.FailedSublinkAds += (UploadObjects[SEMObjectDetailType.SublinkAd].Count(
+                    UploadInfo.FailedSublinkAds += (UploadObjects[SEMObjectDetailType.PhoenixSublinkAd].Count(
                         obj => obj.GetParentByParentType<SEMCampaignBase>() == semObject));
                     break;
                 case SEMObjectType.AdGroup:
                     UploadInfo.FailedAdGroups += 1;
 
-                    UploadInfo.FailedKeywords += (UploadObjects[SEMObjectDetailType.Keyword].Count(
+                    UploadInfo.FailedKeywords += (UploadObjects[SEMObjectDetailType.PhoenixKeyword].Count(
                         obj => obj.GetParentByParentType<SEMAdGroupBase>() == semObject));
-                    UploadInfo.FailedTextAds += (UploadObjects[SEMObjectDetailType.TextAd].Count(
+                    UploadInfo.FailedTextAds += (UploadObjects[SEMObjectDetailType.PhoenixAd].Count(
                         obj => obj.GetParentByParentType<SEMAdGroupBase>() == semObject));
-                    UploadInfo.FailedSublinkAds += (UploadObjects[SEMObjectDetailType.SublinkAd].Count(
+                    UploadInfo.FailedSublinkAds += (UploadObjects[SEMObjectDetailType.PhoenixSublinkAd].Count(
                         obj => obj.GetParentByParentType<SEMAdGroupBase>() == semObject));
                     // Only an ad group or a folder failure adds its queued web links to
                     // FailedMonitors. A campaign failure does not.
@@ -483,10 +483,10 @@ namespace GarveRel.Search.AdManagement
                         obj => obj.GetParentByParentType<SEMAdGroupBase>() == semObject));
 
                     break;
-                case SEMObjectType.Keyword:
+                case SEMObjectType.OrderItem:
                     UploadInfo.FailedKeywords += 1;
                     break;
-                case SEMObjectType.TextAd:
+                case SEMObjectType.Ad:
                     UploadInfo.FailedTextAds += 1;
                     break;
                 case SEMObjectType.SublinkAd:

@@ -243,7 +243,7 @@ namespace GarveRel.Search.AdManagement.AccountManagement
             {
                 return true;
             }
-            SEMObjectBase semObj = ClipboardObject.SingletonInstance.CopiedObjects.SEMObjects.First().GetParentByParentType(SEMObjectType.SEMAccount);
+            SEMObjectBase semObj = ClipboardObject.SingletonInstance.CopiedObjects.SEMObjects.First().GetParentByParentType(SEMObjectType.Account);
             if (semObj == null)
             {
                 return true;

@@ -93,43 +93,43 @@ namespace GarveRel.Search.AdManagement.Beidou
 
             switch (type)
             {
-                case SEMObjectDetailType.BEIDOU_CAMPAIGN:
+                case SEMObjectDetailType.BeidouCampaign:
                     result = ProcessCampaign(targets);
                     break;
-                case SEMObjectDetailType.BEIDOU_ADGROUP:
+                case SEMObjectDetailType.BeidouAdGroup:
                     result = ProcessAdgroup(targets);
                     break;
-                case SEMObjectDetailType.BEIDOU_EXCLUDE_SITE:
+                case SEMObjectDetailType.BeidouExcludeSite:
                     result = ProcessExcludeSite(targets);
                     break;
-                case SEMObjectDetailType.BEIDOU_SITE:
+                case SEMObjectDetailType.BeidouSiteAdd:
                     result = ProcessSite(targets);
                     break;
-                case SEMObjectDetailType.BEIDOU_TRADE:
+                case SEMObjectDetailType.BeidouTrade:
                     result = ProcessTrade(targets);
                     break;
-                case SEMObjectDetailType.BEIDOU_QT:
+                case SEMObjectDetailType.BeidouQTWord:
                     result = ProcessQt(targets);
                     break;
-                case SEMObjectDetailType.BEIDOU_EXCLUDE_QT:
+                case SEMObjectDetailType.BeidouExcludeWord:
                     result = ProcessExcludeQt(targets);
                     break;
-                case SEMObjectDetailType.BEIDOU_RT:
+                case SEMObjectDetailType.BeidouRTRelation:
                     result = ProcessRt(targets);
                     break;
                 case SEMObjectDetailType.BEIDOU_VT:
                     result = ProcessVt(targets);
                     break;
-                case SEMObjectDetailType.BEIDOU_EXCLUDE_INTEREST:
+                case SEMObjectDetailType.BeidouExcludeInterest:
                     result = ProcessExcludeIntrst(targets);
                     break;
-                case SEMObjectDetailType.BEIDOU_INTEREST:
+                case SEMObjectDetailType.BeidouInterest:
                     result = ProcessIntrst(targets);
                     break;
-                case SEMObjectDetailType.BEIDOU_WORDAD:
+                case SEMObjectDetailType.BeidouWordAd:
                     result = ProcessWordAd(targets);
                     break;
-                case SEMObjectDetailType.BEIDOU_IMAGEAD:
+                case SEMObjectDetailType.BeidouImageAd:
                     result = ProcessImageAd(targets);
                     break;
             }
@@ -771,7 +771,7 @@ namespace GarveRel.Search.AdManagement.Beidou
                                                 Parents.Push(Object);
                                             }
                                         }
-                                        if (realType == SEMObjectDetailType.BEIDOU_CAMPAIGN)
+                                        if (realType == SEMObjectDetailType.BeidouCampaign)
                                         {
                                             camps.Add(Object);
                                         }
@@ -787,7 +787,7 @@ namespace GarveRel.Search.AdManagement.Beidou
                                                 insertQueue.Add(Parent, PList);
                                             }
                                             insertQueue[Parent].Add(Object);
-                                            if (realType == SEMObjectDetailType.BEIDOU_ADGROUP)
+                                            if (realType == SEMObjectDetailType.BeidouAdGroup)
                                             {
                                                 Parents.Push(Object);
                                             }
@@ -827,18 +827,18 @@ namespace GarveRel.Search.AdManagement.Beidou
                                             // exclude-people object.
                                             switch (childType)
                                             {
-                                                case SEMObjectDetailType.BEIDOU_ADGROUP:
+                                                case SEMObjectDetailType.BeidouAdGroup:
                                                     Pair.Key.Children.Add(child);
                                                     break;
-                                                case SEMObjectDetailType.BEIDOU_WORDAD:
+                                                case SEMObjectDetailType.BeidouWordAd:
                                                     (child as BeidouCreative).ImageURI = GetImageURI(Pair.Key, (child as BeidouCreative).ImageURI, 0);
                                                     Pair.Key.Children.Add(child);
                                                     break;
-                                                case SEMObjectDetailType.BEIDOU_IMAGEAD:
+                                                case SEMObjectDetailType.BeidouImageAd:
                                                     (child as BeidouCreative).ImageURI = GetImageURI(Pair.Key, (child as BeidouCreative).ImageURI, 0);
                                                     ((BeidouAdGroup)Pair.Key).ImageCreatives.Add(child as BeidouImageCreative);
                                                     break;
-                                                case SEMObjectDetailType.BEIDOU_INTEREST:
+                                                case SEMObjectDetailType.BeidouInterest:
                                                     var _IntrstBak = child as BeidouInterest;
                                                     BeidouStaticInterest _Intrst = null;
                                                     // Interests not found in the static dictionary are
@@ -849,7 +849,7 @@ namespace GarveRel.Search.AdManagement.Beidou
                                                     }
                                                     ((BeidouAdGroup)Pair.Key).AdgroupInterest.Add(child as BeidouInterest);
                                                     break;
-                                                case SEMObjectDetailType.BEIDOU_EXCLUDE_INTEREST:
+                                                case SEMObjectDetailType.BeidouExcludeInterest:
                                                     var _ExclIntrstBak = child as BeidouExcludeInterest;
                                                     BeidouStaticInterest _ExclIntrst = null;
                                                     if (BeidouInterestEngine.Instance.StaticInterestDict.TryGetValue(_ExclIntrstBak.InterestID, out _ExclIntrst))
@@ -858,32 +858,32 @@ namespace GarveRel.Search.AdManagement.Beidou
                                                     }
                                                     ((BeidouAdGroup)Pair.Key).AdgroupExcludeInterest.Add(child as BeidouExcludeInterest);
                                                     break;
-                                                case SEMObjectDetailType.BEIDOU_TRADE:
+                                                case SEMObjectDetailType.BeidouTrade:
                                                     ((BeidouAdGroup)Pair.Key).AdgroupTrade.Add(child as BeidouTrade);
                                                     var _tr = child as BeidouTrade;
                                                     // SingleOrDefault throws if two static trades share
                                                     // an ID, and leaves Trade null if none matches.
                                                     _tr.Trade = StaticTradeList.Where(x => x.ID == (child as BeidouTrade).TradeID).SingleOrDefault();
                                                     break;
-                                                case SEMObjectDetailType.BEIDOU_SITE:
+                                                case SEMObjectDetailType.BeidouSiteAdd:
                                                     ((BeidouAdGroup)Pair.Key).AdgroupSite.Add(child as BeidouSite);
                                                     break;
-                                                case SEMObjectDetailType.BEIDOU_EXCLUDE_SITE:
+                                                case SEMObjectDetailType.BeidouExcludeSite:
                                                     ((BeidouAdGroup)Pair.Key).AdgroupExcludeSite.Add(child as BeidouExcludeSite);
                                                     break;
-                                                case SEMObjectDetailType.BEIDOU_QT:
+                                                case SEMObjectDetailType.BeidouQTWord:
                                                     ((BeidouAdGroup)Pair.Key).AdGroupQTTarget.Add(child as BeidouQTWord);
                                                     break;
-                                                case SEMObjectDetailType.BEIDOU_EXCLUDE_QT:
+                                                case SEMObjectDetailType.BeidouExcludeWord:
                                                     ((BeidouAdGroup)Pair.Key).AdGroupExWordTarget.Add(child as BeidouExcludeWord);
                                                     break;
-                                                case SEMObjectDetailType.BEIDOU_RT:
+                                                case SEMObjectDetailType.BeidouRTRelation:
                                                     ((BeidouAdGroup)Pair.Key).AdGroupRT.Add(child as BeidouRTRelation);
                                                     break;
                                                 case SEMObjectDetailType.BEIDOU_VT:
                                                     ((BeidouAdGroup)Pair.Key).AdGroupPeople.Add(child as BeidouPeople);
                                                     break;
-                                                case SEMObjectDetailType.BEIDOU_EXCLUDE_PEOPLE:
+                                                case SEMObjectDetailType.BeidouExcludePeople:
                                                     ((BeidouAdGroup)Pair.Key).AdgroupExcludePeople.Add(child as BeidouExcludePeople);
                                                     break;
                                             }
@@ -1173,35 +1173,35 @@ namespace GarveRel.Search.AdManagement.Beidou
         {
             if (tag == CampaignTag)
             {
-                return SEMObjectDetailType.BEIDOU_CAMPAIGN;
+                return SEMObjectDetailType.BeidouCampaign;
             }
             else if (tag == AdgroupTag)
             {
-                return SEMObjectDetailType.BEIDOU_ADGROUP;
+                return SEMObjectDetailType.BeidouAdGroup;
             }
             else if (tag == ExcludeSiteTag)
             {
-                return SEMObjectDetailType.BEIDOU_EXCLUDE_SITE;
+                return SEMObjectDetailType.BeidouExcludeSite;
             }
             else if (tag == SiteTag)
             {
-                return SEMObjectDetailType.BEIDOU_SITE;
+                return SEMObjectDetailType.BeidouSiteAdd;
             }
             else if (tag == TradeTag)
             {
-                return SEMObjectDetailType.BEIDOU_TRADE;
+                return SEMObjectDetailType.BeidouTrade;
             }
             else if (tag == QtTag)
             {
-                return SEMObjectDetailType.BEIDOU_QT;
+                return SEMObjectDetailType.BeidouQTWord;
             }
             else if (tag == ExcludeQtTag)
             {
-                return SEMObjectDetailType.BEIDOU_EXCLUDE_QT;
+                return SEMObjectDetailType.BeidouExcludeWord;
             }
             else if (tag == RtTag)
             {
-                return SEMObjectDetailType.BEIDOU_RT;
+                return SEMObjectDetailType.BeidouRTRelation;
             }
             else if (tag == VtTag)
             {
@@ -1209,23 +1209,23 @@ namespace GarveRel.Search.AdManagement.Beidou
             }
             else if (tag == ExcludeIntrstTag)
             {
-                return SEMObjectDetailType.BEIDOU_EXCLUDE_INTEREST;
+                return SEMObjectDetailType.BeidouExcludeInterest;
             }
             else if (tag == IntrstTag)
             {
-                return SEMObjectDetailType.BEIDOU_INTEREST;
+                return SEMObjectDetailType.BeidouInterest;
             }
             else if (tag == ImageAdTag)
             {
-                return SEMObjectDetailType.BEIDOU_IMAGEAD;
+                return SEMObjectDetailType.BeidouImageAd;
             }
             else if (tag == WordAdTag)
             {
-                return SEMObjectDetailType.BEIDOU_WORDAD;
+                return SEMObjectDetailType.BeidouWordAd;
             }
             else
             {
-                return SEMObjectDetailType.NONE;
+                return SEMObjectDetailType.Unknown;
             }
         }
         /// <summary>

@@ -223,8 +223,8 @@ namespace GarveRel.Search.AdManagement.Beidou
             else if (SEMObjectType.AdGroup == semObj.ObjectType ||
                 SEMObjectType.ExactKeyword == semObj.ObjectType ||
                 SEMObjectType.BroadKeyword == semObj.ObjectType ||
-                SEMObjectType.TextCreative == semObj.ObjectType ||
-                SEMObjectType.ImageCreative == semObj.ObjectType ||
+                SEMObjectType.WordAd == semObj.ObjectType ||
+                SEMObjectType.ImageAd == semObj.ObjectType ||
                 SEMObjectType.FlashCreative == semObj.ObjectType ||
                 SEMObjectType.LocalKeyword == semObj.ObjectType ||
                 SEMObjectType.LocalCreative == semObj.ObjectType ||

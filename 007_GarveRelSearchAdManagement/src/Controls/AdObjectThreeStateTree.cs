@@ -37,7 +37,7 @@ namespace GarveRel.Search.AdManagement.Controls {
 			get { return loadDeletedObject; }
 			set { loadDeletedObject = value; }
 		}
-		protected SEMObjectType _leafLevel = SEMObjectType.Adgroup;
+		protected SEMObjectType _leafLevel = SEMObjectType.AdGroup;
 
 		private TreeNode loadingNode = new TreeNode(SR.AccountView_Loading);
 		protected SearchEngineType? searchEngine = null;
@@ -64,10 +64,10 @@ namespace GarveRel.Search.AdManagement.Controls {
 			var theme = PresentationServiceContainer.GetService<ThemeService>().RuntimeTheme;
 			dicObjTypeImages.Add(SEMObjectDetailType.PhoenixAccount, theme.GetPixel16ImageIndex("Account_16.png"));
 			dicObjTypeImages.Add(SEMObjectDetailType.PhoenixCampaign, theme.GetPixel16ImageIndex("Campaign_16.png"));
-			dicObjTypeImages.Add(SEMObjectDetailType.PhoenixAdgroup, theme.GetPixel16ImageIndex("AdGroup_16.png"));
-			dicObjTypeImages.Add(SEMObjectDetailType.SemoAccount, theme.GetPixel16ImageIndex("Account_16.png"));
-			dicObjTypeImages.Add(SEMObjectDetailType.SemoCampaign, theme.GetPixel16ImageIndex("Campaign_16.png"));
-			dicObjTypeImages.Add(SEMObjectDetailType.SemoAdgroup, theme.GetPixel16ImageIndex("AdGroup_16.png"));
+			dicObjTypeImages.Add(SEMObjectDetailType.PhoenixAdGroup, theme.GetPixel16ImageIndex("AdGroup_16.png"));
+			dicObjTypeImages.Add(SEMObjectDetailType.PhoenixAccount, theme.GetPixel16ImageIndex("Account_16.png"));
+			dicObjTypeImages.Add(SEMObjectDetailType.PhoenixCampaign, theme.GetPixel16ImageIndex("Campaign_16.png"));
+			dicObjTypeImages.Add(SEMObjectDetailType.PhoenixAdGroup, theme.GetPixel16ImageIndex("AdGroup_16.png"));
 
 			dicObjStatusImages.Add(SEMObjectImageStatus.CampaignError, theme.GetPixel16ImageIndex("Campaign_Error_16.png"));
 			dicObjStatusImages.Add(SEMObjectImageStatus.AdGroupError, theme.GetPixel16ImageIndex("AdGroup_Error_16.png"));
@@ -174,7 +174,7 @@ namespace GarveRel.Search.AdManagement.Controls {
 
 		#region LoadAdObjects
 		public void LoadAdObjects() {
-			BackGroundWorkLoadAdObjects(new LoadArgs(null, SEMObjectType.Adgroup));
+			BackGroundWorkLoadAdObjects(new LoadArgs(null, SEMObjectType.AdGroup));
 		}
 
 		private BackgroundWorker loadWorkder;
@@ -303,7 +303,7 @@ namespace GarveRel.Search.AdManagement.Controls {
 		private bool IsEffectiveSEMObject(SEMObjectBase adObject) {
 			return adObject != null
 				&& adObject.ObjectType >= SEMObjectType.Account
-				&& adObject.ObjectType <= SEMObjectType.Adgroup;
+				&& adObject.ObjectType <= SEMObjectType.AdGroup;
 		}
 
 		protected virtual TreeNodeCollection GetAccountsNodes() {
@@ -323,7 +323,7 @@ namespace GarveRel.Search.AdManagement.Controls {
 					searchPath.Add(adObject.Parent);
 					searchPath.Add(adObject);
 					break;
-				case SEMObjectType.Adgroup:
+				case SEMObjectType.AdGroup:
 					searchPath = new List<SEMObjectBase>(3);
 					searchPath.Add(adObject.Parent.Parent);
 					searchPath.Add(adObject.Parent);
@@ -393,7 +393,7 @@ namespace GarveRel.Search.AdManagement.Controls {
 			var semObj = node.Tag as SEMObjectBase;
 			var _objTree = this.AccountsTreeView;
 			if (semObj != null && _objTree != null) {
-				if (semObj.LocalStatus == SEMObjectStatus.Created) {
+				if (semObj.LocalStatus == SEMObjectStatus.New) {
 					var font = new Font(_objTree.Font, FontStyle.Italic);
 					node.NodeFont = font;
 					node.ForeColor = _objTree.ForeColor;
@@ -401,7 +401,7 @@ namespace GarveRel.Search.AdManagement.Controls {
 					var font = new Font(_objTree.Font, FontStyle.Strikeout);
 					node.ForeColor = Color.Gray;
 					node.NodeFont = font;
-				} else if (semObj.LocalStatus == SEMObjectStatus.Updated
+				} else if (semObj.LocalStatus == SEMObjectStatus.Changed
 					|| semObj.HasChangedChild) {
 					var font = new Font(_objTree.Font, FontStyle.Bold);
 					node.NodeFont = font;
@@ -449,7 +449,7 @@ namespace GarveRel.Search.AdManagement.Controls {
 					case SEMObjectDetailType.PhoenixAccount:
 						objState = SEMObjectImageStatus.AccountError;
 						break;
-					case SEMObjectDetailType.PhoenixAdgroup:
+					case SEMObjectDetailType.PhoenixAdGroup:
 						objState = SEMObjectImageStatus.AdGroupError;
 						break;
 					case SEMObjectDetailType.PhoenixCampaign:
@@ -465,7 +465,7 @@ namespace GarveRel.Search.AdManagement.Controls {
 					case SEMObjectDetailType.PhoenixCampaign:
 						objState = SEMObjectImageStatus.CampaignWarning;
 						break;
-					case SEMObjectDetailType.PhoenixAdgroup:
+					case SEMObjectDetailType.PhoenixAdGroup:
 						objState = SEMObjectImageStatus.AdGroupWarning;
 						break;
 				}
@@ -552,7 +552,7 @@ namespace GarveRel.Search.AdManagement.Controls {
 			bool isOK = false;
 			if (semObj != null
 				&& (this.LoadDeletedObject || ((semObj.LocalStatus & SEMObjectStatus.Deleted) != SEMObjectStatus.Deleted))
-				&& semObj.ObjectType <= SEMObjectType.Adgroup) {
+				&& semObj.ObjectType <= SEMObjectType.AdGroup) {
 				isOK = this.CheckValidNode(semObj);
 			}
 			return isOK;

@@ -81,7 +81,7 @@ namespace GarveRel.Search.AdManagement.Controls
             // before it can be imported.
             switch (templatePara.DetailType)
             {
-                case SEMObjectDetailType.BeidouImage:
+                case SEMObjectDetailType.BeidouImageAd:
                     importManager = new BeidouReadImageAdManager(templatePara.Expara);
                     // When the previous import used the same image-ad manager type, its four
                     // default links are copied into the new manager. This keeps defaults the user
@@ -121,12 +121,12 @@ namespace GarveRel.Search.AdManagement.Controls
                     duplicateManager = new BeidouDuplicateSiteAddManager();
                     deleteManager = new BeidouDeleteSiteAddManager();
                     break;
-                case SEMObjectDetailType.BeidouSiteDel:
+                case SEMObjectDetailType.BeidouExcludeSite:
                     importManager = new BeidouReadSiteDelManager(templatePara.Expara);
                     duplicateManager = new BeidouDuplicateSiteDelManager();
                     deleteManager = new BeidouDeleteSiteDelManager();
                     break;
-                case SEMObjectDetailType.BeidouExcludeIP:
+                case SEMObjectDetailType.BeidouExcludeIp:
                     importManager = new BeidouReadExcludeIPManager(templatePara.Expara);
                     duplicateManager = new BeidouDuplicateExcludeIPManager();
                     // Excluded IPs get the plain base delete manager, because no type-specific

@@ -183,7 +183,7 @@ namespace GarveRel.Search.AdManagement.Controls
 
             var currAccount = SEMObjectManagementManager.Manager.CurrentAccount;
 
-            if (type == SEMObjectType.MonitorFolder)
+            if (type == SEMObjectType.Folder)
             {
                 // IsSwitchMonitor is true only while the view mode changes, which lets code
                 // reacting to that change know a ranking click caused it.

@@ -84,7 +84,7 @@ namespace GarveRel.Search.AdManagement.Controls {
             base.OnLoad(e);
             // Objects load only at run time, so the designer shows an empty tree.
             if (LicenseManager.UsageMode == LicenseUsageMode.Runtime) {
-                adObjectThreeStateTree.LoadAdObjects(SEMObjectType.ObjectTypeAccount);
+                adObjectThreeStateTree.LoadAdObjects(SEMObjectType.Account);
             }
         }
 
@@ -105,7 +105,7 @@ namespace GarveRel.Search.AdManagement.Controls {
                 if (item.Checked)
                 {
                     list.Add(new SEMObjectCheckTypePair<SEMObjectBase, CheckType>(sEMObjectBase, CheckType.Checked));
-                    if (sEMObjectBase.ObjectType == SEMObjectType.ObjectTypeAccount)
+                    if (sEMObjectBase.ObjectType == SEMObjectType.Account)
                     {
                         continue;
                     }
@@ -136,7 +136,7 @@ namespace GarveRel.Search.AdManagement.Controls {
                     if (item.Checked)
                     {
                         list.Add(new SEMObjectCheckTypePair<SEMObjectBase, CheckType>(sEMObjectBase, CheckType.Checked));
-                        if (sEMObjectBase.ObjectType == SEMObjectType.ObjectTypeAdGroup)
+                        if (sEMObjectBase.ObjectType == SEMObjectType.AdGroup)
                         {
                             continue;
                         }

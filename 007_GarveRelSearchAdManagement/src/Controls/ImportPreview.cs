@@ -499,12 +499,12 @@ namespace GarveRel.Search.AdManagement.Controls
                             e.Value = this.FillPhoenixKeywordCell(e.RowIndex, e.ColumnIndex);
                             return;
                         }
-                    case SEMObjectDetailType.BeidouImageCreative:
+                    case SEMObjectDetailType.BeidouImageAd:
                         {
                             e.Value = this.BeidouFillImageAdCell(e.RowIndex, e.ColumnIndex);
                             return;
                         }
-                    case SEMObjectDetailType.BeidouWordCreative:
+                    case SEMObjectDetailType.BeidouWordAd:
                         {
                             e.Value = this.BeidouFillWordAdCell(e.RowIndex, e.ColumnIndex);
                             return;

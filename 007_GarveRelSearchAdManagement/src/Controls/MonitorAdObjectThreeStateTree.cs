@@ -108,7 +108,7 @@ namespace GarveRel.Search.AdManagement.Controls
         
             imageList.Images.Add(currentTheme.GetPixel16Image("Account_Error_16.png"));
 
-            dicObjTypeImages.Add(SEMObjectDetailType.SemAccount, 0);
+            dicObjTypeImages.Add(SEMObjectDetailType.PhoenixAccount, 0);
             dicObjTypeImages.Add(SEMObjectDetailType.SemUserBase, 1);
 
             dicObjStatusImages.Add(SEMObjectImageStatus.Locked, 2);
@@ -335,7 +335,7 @@ namespace GarveRel.Search.AdManagement.Controls
                         // Adds a placeholder so the expand arrow shows, and Expand then triggers
                         // BeforeExpand to load the folders. Skipped when the leaf level is the
                         // account itself or its level is already loaded.
-                        if (_leafLevel != SEMObjectType.SemAccount && (SEMObjectState.LevelLoaded & SEMObjectManagementManager.Manager.CurrentAccount.LocalState) != SEMObjectState.LevelLoaded)
+                        if (_leafLevel != SEMObjectType.Account && (SEMObjectState.LevelLoaded & SEMObjectManagementManager.Manager.CurrentAccount.LocalState) != SEMObjectState.LevelLoaded)
                         {
                             gNode.Nodes.Add(this.CreateDelayLoadTreeNode());
                             gNode.Expand();
@@ -397,7 +397,7 @@ namespace GarveRel.Search.AdManagement.Controls
         private bool IsEffectiveSEMObject(SEMObjectBase adObject)
         {
             return adObject != null &&
-                adObject.ObjectType >= SEMObjectType.SemAccount &&
+                adObject.ObjectType >= SEMObjectType.Account &&
                 adObject.ObjectType <= SEMObjectType.SemKeywordVersion;
         }
 
@@ -420,7 +420,7 @@ namespace GarveRel.Search.AdManagement.Controls
                     paths.Add(adObject.Parent);
                     paths.Add(adObject);
                     break;
-                case SEMObjectType.SemAccount:
+                case SEMObjectType.Account:
                     paths = new List<SEMObjectBase>(1);
                     paths.Add(adObject);
                     break;
@@ -600,7 +600,7 @@ namespace GarveRel.Search.AdManagement.Controls
             {
                 switch (semObj.ObjectDetailType)
                 {
-                    case SEMObjectDetailType.SemAccount:
+                    case SEMObjectDetailType.PhoenixAccount:
                         imgStus = SEMObjectImageStatus.AccountError;
                         break;
                     case SEMObjectDetailType.SemUserBase:
@@ -614,7 +614,7 @@ namespace GarveRel.Search.AdManagement.Controls
             {
                 switch (semObj.ObjectDetailType)
                 {
-                    case SEMObjectDetailType.SemAccount:
+                    case SEMObjectDetailType.PhoenixAccount:
                         imgStus = SEMObjectImageStatus.AccountWarning;
                         break;
                     case SEMObjectDetailType.SemUserBase:

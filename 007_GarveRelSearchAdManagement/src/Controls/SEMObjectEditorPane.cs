@@ -340,7 +340,7 @@ namespace GarveRel.Search.AdManagement.Controls
             {
                 return;
             }
-            bool bFlag = (sourceObj.CurrentParentType != SEMObjectType.Plan);
+            bool bFlag = (sourceObj.CurrentParentType != SEMObjectType.Campaign);
             foreach (SEMObjectTabPageBase itemTab in currentPages)
             {
                 if (itemTab.PageType == SEMObjectType.AdGroup)
@@ -398,7 +398,7 @@ namespace GarveRel.Search.AdManagement.Controls
                 for (int i = 0; i < currentPages.Length; i++)
                 {
                     SEMObjectTabPageBase adPage;
-                    if (currentPages[i].PageType == SEMObjectType.Creative || currentPages[i].TryGetTabPage(SEMObjectType.Creative, out adPage))
+                    if (currentPages[i].PageType == SEMObjectType.Ad || currentPages[i].TryGetTabPage(SEMObjectType.Ad, out adPage))
                     {
                         Rectangle rect = tcAds.GetTabRect(i);
                         return tcAds.PointToScreen(new Point(rect.Left + rect.Width / 2, rect.Bottom));

@@ -179,22 +179,22 @@ namespace GarveRel.Search.AdManagement.Controls
             // default and throw.
             switch (PageType)
             {
-                case SEMObjectType.PhoenixCampaign:
+                case SEMObjectType.Campaign:
                     so = PhoenixObjectUtils.CreateCampaign(this.SourceObject.CurrentParent);
                     break;
-                case SEMObjectType.PhoenixAdGroup:
+                case SEMObjectType.AdGroup:
                     so = PhoenixObjectUtils.CreateAdGroup(this.SourceObject.CurrentParent);
                     break;
-                case SEMObjectType.PhoenixAd:
+                case SEMObjectType.Ad:
                     so = PhoenixObjectUtils.CreateAd();
                     break;
-                case SEMObjectType.PhoenixKeyword:
+                case SEMObjectType.OrderItem:
                     so = PhoenixObjectUtils.CreateKeyword();
                     break;
-                case SEMObjectType.PhoenixFolder:
+                case SEMObjectType.Folder:
                     so = PhoenixObjectUtils.CreateFolder();
                     break;
-                case SEMObjectType.PhoenixSublinkAd:
+                case SEMObjectType.SublinkAd:
                     so = PhoenixObjectUtils.CreateSublinkAd();
                     break;
                 default:
@@ -310,25 +310,25 @@ namespace GarveRel.Search.AdManagement.Controls
             // own default.
             switch (this.PageType)
             {
-                case SEMObjectType.PhoenixCampaign:
+                case SEMObjectType.Campaign:
                     errorInfo.setShowGridView(true);
                     break;
-                case SEMObjectType.PhoenixAdGroup:
+                case SEMObjectType.AdGroup:
                     errorInfo.setShowGridView(true);
                     break;
-                case SEMObjectType.PhoenixKeyword:
+                case SEMObjectType.OrderItem:
                     errorInfo.setShowGridView(true);
                     break;
-                case SEMObjectType.PhoenixAd:
+                case SEMObjectType.Ad:
                     errorInfo.setShowGridView(false);
                     break;
-                case SEMObjectType.PhoenixFolder:
+                case SEMObjectType.Folder:
                     errorInfo.setShowGridView(true);
                     break;
-                case SEMObjectType.PhoenixMonitor:
+                case SEMObjectType.Monitor:
                     errorInfo.setShowGridView(true);
                     break;
-                case SEMObjectType.PhoenixSublinkAd:
+                case SEMObjectType.SublinkAd:
                     errorInfo.setShowGridView(false);
                     break;
             }//end switch
@@ -365,7 +365,7 @@ namespace GarveRel.Search.AdManagement.Controls
             switch (curType)
             {
                 //帐户
-                case SEMObjectType.PhoenixAccount:
+                case SEMObjectType.Account:
 
                     PageToolStrip = new PhoenixAccountToolStrip();
                     PageGridView = new PhoenixAccountGridView(SourceObject);
@@ -373,7 +373,7 @@ namespace GarveRel.Search.AdManagement.Controls
                     break;
 
                 //计划
-                case SEMObjectType.PhoenixCampaign:
+                case SEMObjectType.Campaign:
                     PageToolStrip = new PhoenixCampaignToolStrip();
                     PageGridView = new PhoenixCampaignGridView(SourceObject);
                     PageEditor = new PhoenixCampaignEditor(selectedObject, SourceObject);
@@ -381,7 +381,7 @@ namespace GarveRel.Search.AdManagement.Controls
                     break;
 
                 //单元
-                case SEMObjectType.PhoenixAdGroup:
+                case SEMObjectType.AdGroup:
                     PageToolStrip = new PhoenixAdGroupToolStrip();
                     PageGridView = new PhoenixAdGroupGridView(SourceObject);
                     PageEditor = new PhoenixAdGroupEditor(selectedObject, SourceObject);
@@ -389,7 +389,7 @@ namespace GarveRel.Search.AdManagement.Controls
                     break;
 
                 //创意
-                case SEMObjectType.PhoenixAd:
+                case SEMObjectType.Ad:
                     PageToolStrip = new PhoenixTextAdToolStrip();
                     PageGridView = new PhoenixTextAdGridView(SourceObject);
                     PageEditor = new PhoenixUnionAdEditor(selectedObject, SourceObject);
@@ -397,7 +397,7 @@ namespace GarveRel.Search.AdManagement.Controls
                     break;
 
                 //关键词
-                case SEMObjectType.PhoenixKeyword:
+                case SEMObjectType.OrderItem:
                     PageToolStrip = new PhoenixKeywordToolStrip();
                     PageGridView = new PhoenixKeywordGridView(SourceObject);
                     PageEditor = new PhoenixKeywordEditor(selectedObject, SourceObject);
@@ -405,7 +405,7 @@ namespace GarveRel.Search.AdManagement.Controls
                     break;
 
                 //推广组（名字是历史遗留原因）
-                case SEMObjectType.PhoenixFolder:
+                case SEMObjectType.Folder:
                     PageToolStrip = new PhoenixFolderToolStrip();
                     PageGridView = new PhoenixFolderGridView(SourceObject);
                     PageEditor = new PhoenixFolderEditor(selectedObject, SourceObject);
@@ -413,7 +413,7 @@ namespace GarveRel.Search.AdManagement.Controls
                     break;
 
                 //监控对象
-                case SEMObjectType.PhoenixMonitor:
+                case SEMObjectType.Monitor:
                     PageToolStrip = new PhoenixMonitorToolStrip();
                     PageGridView = new PhoenixMonitorGridView(SourceObject);
                     PageEditor = new PhoenixMonitorEditor(selectedObject, SourceObject);
@@ -421,7 +421,7 @@ namespace GarveRel.Search.AdManagement.Controls
                     break;
 
                 //双链创意
-                case SEMObjectType.PhoenixSublinkAd:
+                case SEMObjectType.SublinkAd:
                     PageToolStrip = new PhoenixSublinkAdToolStrip();
                     PageGridView = new PhoenixSublinkAdGridView(SourceObject);
                     PageEditor = new PhoenixSublinkAdEditor();

@@ -58,11 +58,11 @@ namespace GarveRel.Search.AdManagement.Controls {
                                                              },                                                        
                                                         () => SR.ObjMultiTab_Ad),                        
                            new SEMObjectGenericTabPage (sourceObj,
-                                                        SEMObjectType.UNIT,
-                                                        SEMObjectDetailType.UNIT),
+                                                        SEMObjectType.AdGroup,
+                                                        SEMObjectDetailType.PhoenixAdGroup),
                            new SEMObjectGenericTabPage (sourceObj,
-                                                        SEMObjectType.CAMPAIGN,
-                                                        SEMObjectDetailType.CAMPAIGN),
+                                                        SEMObjectType.Campaign,
+                                                        SEMObjectDetailType.PhoenixCampaign),
                            new DashboardTabPage (sourceObj),
                        };
 
@@ -72,8 +72,8 @@ namespace GarveRel.Search.AdManagement.Controls {
                                                     SEMObjectType.SITE,
                                                     SEMObjectDetailType.SITE),
                        new SEMObjectGenericTabPage (sourceObj,
-                                                    SEMObjectType.USER,
-                                                    SEMObjectDetailType.USER),
+                                                    SEMObjectType.User,
+                                                    SEMObjectDetailType.PhoenixUser),
                    };
         }
 
@@ -148,8 +148,8 @@ namespace GarveRel.Search.AdManagement.Controls {
                                                 SEMObjectDetailType.ETARGET),
                        
                        new BeidouGenericTabPage(sourceObj, 
-                                                SEMObjectType.ADGROUP,
-                                                SEMObjectDetailType.ADGROUP),
+                                                SEMObjectType.AdGroup,
+                                                SEMObjectDetailType.PhoenixAdGroup),
                        
                        new BeidouMultiSubTabPage (sourceObj, 
                                                   SEMObjectType.MULTI_ADGROUP,
@@ -160,12 +160,12 @@ namespace GarveRel.Search.AdManagement.Controls {
                                                   SEMObjectDetailType.BEIDOU_LINK),
 
                        new BeidouGenericTabPage(sourceObj, 
-                                                SEMObjectType.CREATIVE,
-                                                SEMObjectDetailType.CREATIVE),
+                                                SEMObjectType.Ad,
+                                                SEMObjectDetailType.PhoenixAd),
 
                        new BeidouGenericTabPage(sourceObj, 
-                                                SEMObjectType.CAMPAIGN,
-                                                SEMObjectDetailType.BEIDOU_CAMPAIGN),
+                                                SEMObjectType.Campaign,
+                                                SEMObjectDetailType.BeidouCampaign),
                    };
         }
 
@@ -177,11 +177,11 @@ namespace GarveRel.Search.AdManagement.Controls {
         {
             return new SEMObjectTabPageBase[] {
                        new BeidouGenericTabPage(sourceObj, 
-                                                SEMObjectType.KEYWORD,
-                                                SEMObjectDetailType.KEYWORD),
+                                                SEMObjectType.OrderItem,
+                                                SEMObjectDetailType.PhoenixKeyword),
 
                        new BeidouGenericTabPage(sourceObj, 
-                                                SEMObjectType.INTEREST,
+                                                SEMObjectType.Interest,
                                                 SEMObjectDetailType.INTEREST),
 
                         new BeidouGenericTabPage(sourceObj, 

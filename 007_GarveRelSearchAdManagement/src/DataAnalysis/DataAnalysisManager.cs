@@ -633,7 +633,7 @@ namespace GarveRel.Search.AdManagement.DataAnalysis
                     // low sides of the indicators.
                     return AnalysisDefinition.GetAnalysisTypeName(CurrentAnalysisType) +
                         " - " + areaName;
-                }, cacheNum, new List<SEMObjectType>() { SEMObjectType.Keyword });
+                }, cacheNum, new List<SEMObjectType>() { SEMObjectType.OrderItem });
                 loading.LoadingForm.RefreshProgress(null, 4);
             }
         }

@@ -107,13 +107,13 @@ namespace GarveRel.Search.AdManagement.DataAnalysis
             {
                 switch (node.ObjectDetailType)
                 {
-                    case SEMObjectDetailType.SEM_ACCOUNT:
+                    case SEMObjectDetailType.PhoenixAccount:
                         // 为账户级别，不添加路径信息
                         break;
-                    case SEMObjectDetailType.SEM_CAMPAIGN:
+                    case SEMObjectDetailType.PhoenixCampaign:
                         SetCampaignLevelInfo(node);
                         break;
-                    case SEMObjectDetailType.SEM_ADGROUP:
+                    case SEMObjectDetailType.PhoenixAdGroup:
                         SetAdGroupLevelInfo(node);
                         break;
                     default:
@@ -124,11 +124,11 @@ namespace GarveRel.Search.AdManagement.DataAnalysis
             {
                 switch (node.ObjectDetailType)
                 {
-                    case SEMObjectDetailType.SEM_ACCOUNT:
+                    case SEMObjectDetailType.PhoenixAccount:
                         // 为账户级别，添加All Folder
                         SetAllFolderLevelInfo();
                         break;
-                    case SEMObjectDetailType.SEM_FOLDER:
+                    case SEMObjectDetailType.PhoenixFolder:
                         SetFolderLevelInfo(node);
                         break;
                     default:

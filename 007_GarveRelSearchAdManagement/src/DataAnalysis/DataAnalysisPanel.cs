@@ -131,8 +131,8 @@ namespace GarveRel.Search.AdManagement.DataAnalysis
 
         private void SetLevelTabHeader()
         {
-            _levelKeyword.LineText = SEMObjectUtils.GetObjectTypeText(SEMObjectType.Keyword);
-            _levelCreative.LineText = SEMObjectUtils.GetObjectTypeText(SEMObjectType.Creative);
+            _levelKeyword.LineText = SEMObjectUtils.GetObjectTypeText(SEMObjectType.OrderItem);
+            _levelCreative.LineText = SEMObjectUtils.GetObjectTypeText(SEMObjectType.Ad);
             _levelAdGroup.LineText = SEMObjectUtils.GetObjectTypeText(SEMObjectType.AdGroup);
             _levelCampaign.LineText = SEMObjectUtils.GetObjectTypeText(SEMObjectType.Campaign);
             _levelAccount.LineText = SEMObjectUtils.GetObjectTypeText(SEMObjectType.Account);

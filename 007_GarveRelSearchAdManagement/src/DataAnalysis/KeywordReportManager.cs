@@ -81,7 +81,7 @@ namespace GarveRel.Search.AdManagement.DataAnalysis
             }
             // The out argument overwrites the cache even when the query returns false, so the
             // previous report may no longer be available after a failed switch.
-            if (PhoenixReportService.Manager.QueryDateRangeReport(SEMObjectPerformanceType.Keyword, begin, end, out _currentReportCache))
+            if (PhoenixReportService.Manager.QueryDateRangeReport(SEMObjectPerformanceType.PerfPhoenixKeyword, begin, end, out _currentReportCache))
             {
                 SetDateTimeRange(dateRange, begin, end);
                 return true;

@@ -94,7 +94,7 @@ namespace GarveRel.Search.AdManagement.DataAnalysis
                 ((ServiceContainer)SEMObjectServicesContainer.GeneralServiceContainer).GetService
                     (typeof(ISEMObjectManagementExt)) as ISEMObjectManagementExt;
 
-            SEMObjectFilter filter = new SEMObjectFilter("DataAnalysis load keyword source", null, SEMObjectDetailType.SEM_KEYWORD, null);
+            SEMObjectFilter filter = new SEMObjectFilter("DataAnalysis load keyword source", null, SEMObjectDetailType.PhoenixKeyword, null);
 
             // The 1 and -1 arguments are passed unchanged for both the keyword and the monitor
             // queries.
@@ -120,7 +120,7 @@ namespace GarveRel.Search.AdManagement.DataAnalysis
                 ((ServiceContainer)SEMObjectServicesContainer.GeneralServiceContainer).GetService
                     (typeof(ISEMObjectManagementExt)) as ISEMObjectManagementExt;
 
-            SEMObjectFilter filter = new SEMObjectFilter("DataAnalysis load monitor source", null, SEMObjectDetailType.PHOENIX_MONITOR, null);
+            SEMObjectFilter filter = new SEMObjectFilter("DataAnalysis load monitor source", null, SEMObjectDetailType.PhoenixMonitor, null);
 
             var results = management.GetObjects(parent, 1, -1, filter);
 

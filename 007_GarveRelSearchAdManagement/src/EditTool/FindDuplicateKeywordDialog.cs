@@ -31,10 +31,10 @@ namespace GarveRel.Search.AdManagement.EditTool
                 case SEMObjects.SEMObjectType.AccountBaiduObject:
                     this.rbAccount.Checked = true;
                     break;
-                case SEMObjects.SEMObjectType.CampaignObject:
+                case SEMObjects.SEMObjectType.Campaign:
                     this.rbCampaign.Checked = true;
                     break;
-                case SEMObjects.SEMObjectType.AdGroupObject:
+                case SEMObjects.SEMObjectType.AdGroup:
                     this.rbAdGroup.Checked = true;
                     break;
             }
@@ -65,11 +65,11 @@ namespace GarveRel.Search.AdManagement.EditTool
             // scope is saved as AccountBaiduObject.
             if (this.rbAdGroup.Checked)
             {
-                FilterHelper.CustomFilter.DuplicateCondition.ObjectType = SEMObjects.SEMObjectType.AdGroupObject;
+                FilterHelper.CustomFilter.DuplicateCondition.ObjectType = SEMObjects.SEMObjectType.AdGroup;
             }
             else if (rbCampaign.Checked)
             {
-                FilterHelper.CustomFilter.DuplicateCondition.ObjectType = SEMObjects.SEMObjectType.CampaignObject;
+                FilterHelper.CustomFilter.DuplicateCondition.ObjectType = SEMObjects.SEMObjectType.Campaign;
             }
             else
             {

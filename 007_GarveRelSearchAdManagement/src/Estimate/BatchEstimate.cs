@@ -266,7 +266,7 @@ namespace GarveRel.Search.AdManagement.Estimate
             GarveRel.Shared.TaskRunner.TaskRunnerInstance.RunAction(delegate
             {
                 GarveRel.Shared.TaskRunner.TaskRunnerInstance.ReportMessage(null, GarveRel.Search.AdManagement.SR.MergeKeywordMessage);
-                this.MergeKeywords(EstimateKeywordManagement.Instance.AllEstimateKeywords.Where<SEMObjectBase>(keyword => (keyword.LocalStatus == SEMObjectStatus.Update)));
+                this.MergeKeywords(EstimateKeywordManagement.Instance.AllEstimateKeywords.Where<SEMObjectBase>(keyword => (keyword.LocalStatus == SEMObjectStatus.Changed)));
                 resetEvent.Set();
             }, false, true, true);
             resetEvent.WaitOne();

@@ -183,7 +183,7 @@ namespace GarveRel.Search.AdManagement.Estimate
                 {
                     string[] selectedCodes = editor.GetSelectedTargetings();
                     this.RegionTargetsEdit.Tag = selectedCodes;
-                    this.RegionTargetsEdit.Text = PhoenixObjectUtils.GetRegionTargetDisplayText(selectedCodes, SEMObjectDetailType.Campaign);
+                    this.RegionTargetsEdit.Text = PhoenixObjectUtils.GetRegionTargetDisplayText(selectedCodes, SEMObjectDetailType.PhoenixCampaign);
 
                     //地域替换，设置关键词数据为false
                     this.isChanged = true;
@@ -293,7 +293,7 @@ namespace GarveRel.Search.AdManagement.Estimate
             else
             {
                 SEMObjectBase currentAccount = SEMObjectManagementManager.Manager.CurrentAccount;
-                using (ParentLocalizerForm dialog = new ParentLocalizerForm(currentAccount, SEMObjectType.Keyword, new ParentCreateMapping(CreatedCampaign, CreateAdGroup), true))
+                using (ParentLocalizerForm dialog = new ParentLocalizerForm(currentAccount, SEMObjectType.OrderItem, new ParentCreateMapping(CreatedCampaign, CreateAdGroup), true))
                 {
                     if (dialog.ShowDialog() == DialogResult.OK)
                     {

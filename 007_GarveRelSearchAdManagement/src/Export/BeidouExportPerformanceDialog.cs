@@ -51,9 +51,9 @@ namespace GarveRel.Search.AdManagement.Export
 
             this.dicPerformanceType = new Dictionary<string, SEMObjectDetailType>();
             this.dicPerformanceType.Add("推广计划", SEMObjectDetailType.BeidouCampaign);
-            this.dicPerformanceType.Add("推广组", SEMObjectDetailType.BeidouAdgroup);
-            this.dicPerformanceType.Add("创意", SEMObjectDetailType.BeidouIdea);
-            this.dicPerformanceType.Add("投放网络", SEMObjectDetailType.BeidouKeyword);
+            this.dicPerformanceType.Add("推广组", SEMObjectDetailType.BeidouAdGroup);
+            this.dicPerformanceType.Add("创意", SEMObjectDetailType.BeidouAd);
+            this.dicPerformanceType.Add("投放网络", SEMObjectDetailType.BeidouQTWord);
             this.dicPerformanceType.Add("关键词", SEMObjectDetailType.BeidouKeywordStat);
             this.dicPerformanceType.Add("兴趣", SEMObjectDetailType.BeidouInterest);
 
@@ -113,7 +113,7 @@ namespace GarveRel.Search.AdManagement.Export
 
                 // Keyword and idea reports are saved as ZIP files. Every other type is saved as
                 // CSV.
-                if (dicPerformanceType[this.comboReportType.Text]==SEMObjectDetailType.BeidouKeyword || dicPerformanceType[this.comboReportType.Text]==SEMObjectDetailType.BeidouIdea)
+                if (dicPerformanceType[this.comboReportType.Text]==SEMObjectDetailType.BeidouQTWord || dicPerformanceType[this.comboReportType.Text]==SEMObjectDetailType.BeidouAd)
                 {
                     sf.Filter = ExportUtility.FileFilterZip;
                     sf.DefaultExt = ExportUtility.DefaultExtentionZip;

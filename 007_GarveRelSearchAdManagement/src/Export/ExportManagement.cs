@@ -356,12 +356,12 @@ namespace GarveRel.Search.AdManagement.Export
                     // performance of their ad group, filtered to that ad group's ID.
                     if (semObj.ObjectDetailType == SEMObjectDetailType.PhoenixAdGroup)
                     {
-                        IEnumerable<SEMObjectPerfBase> kwPerfs = GetPerformances(SEMObjectPerformanceType.Keyword, semObj.ID).Where(x => (x as PerfPhoenixKeyword).AdGroupID == semObj.ID);
+                        IEnumerable<SEMObjectPerfBase> kwPerfs = GetPerformances(SEMObjectPerformanceType.PerfPhoenixKeyword, semObj.ID).Where(x => (x as PerfPhoenixKeyword).AdGroupID == semObj.ID);
                         foreach (var kwPerf in kwPerfs)
                         {
                             sw.WriteLine(new ExportKeywordPerformance(kwPerf as PerfPhoenixKeyword).ExportToString());
                         }
-                        IEnumerable<SEMObjectPerfBase> adPerfs = GetPerformances(SEMObjectPerformanceType.Creative, semObj.ID).Where(x => (x as PerfPhoenixAd).AdGroupID == semObj.ID);
+                        IEnumerable<SEMObjectPerfBase> adPerfs = GetPerformances(SEMObjectPerformanceType.PerfPhoenixAd, semObj.ID).Where(x => (x as PerfPhoenixAd).AdGroupID == semObj.ID);
                         foreach (var adPerf in adPerfs)
                         {
                             sw.WriteLine(new ExportAdPerformance(adPerf as PerfPhoenixAd).ExportToString());
@@ -540,7 +540,7 @@ namespace GarveRel.Search.AdManagement.Export
                         ExportTemplate[5] = new ExportSEMObjectPerformance(obj, option);
                     }
                     break;
-                case SEMObjectDetailType.PhoenixCreative:
+                case SEMObjectDetailType.PhoenixAd:
                     {
                         export = new ExportAd(obj as PhoenixAd, option);
                         ExportTemplate[3] = new ExportKeyword(option);
@@ -644,7 +644,7 @@ namespace GarveRel.Search.AdManagement.Export
                             ExportTemplate[3] = ExportTemplate[4] = null;
                         }
                         break;
-                    case SEMObjectDetailType.PhoenixCreative:
+                    case SEMObjectDetailType.PhoenixAd:
                         {
                             export = new ExportAd(obj as PhoenixAd, option);
                             // The keyword slot is reset so that an ad row does not repeat the last

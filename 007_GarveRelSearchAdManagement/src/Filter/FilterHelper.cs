@@ -101,7 +101,7 @@ namespace GarveRel.Search.AdManagement.Filter
         {
             FilterStorage storage = new FilterStorage();
             storage.DuplicateCondition.IsMatchType = true;
-            storage.DuplicateCondition.ObjectType = SEMObjectType.AdGroupObject;
+            storage.DuplicateCondition.ObjectType = SEMObjectType.AdGroup;
             return storage;
         }
     }

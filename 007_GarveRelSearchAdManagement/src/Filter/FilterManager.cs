@@ -214,11 +214,11 @@ namespace GarveRel.Search.AdManagement.Filter
                 if (_affectDownloadRecentFilterType == null)
                 {
                     _affectDownloadRecentFilterType = new List<SEMObjectType>();
-                    _affectDownloadRecentFilterType.Add(SEMObjectType.Creative);
-                    _affectDownloadRecentFilterType.Add(SEMObjectType.Adgroup);
+                    _affectDownloadRecentFilterType.Add(SEMObjectType.Ad);
+                    _affectDownloadRecentFilterType.Add(SEMObjectType.AdGroup);
                     _affectDownloadRecentFilterType.Add(SEMObjectType.Campaign);
                     _affectDownloadRecentFilterType.Add(SEMObjectType.Monitor);
-                    _affectDownloadRecentFilterType.Add(SEMObjectType.Keyword);
+                    _affectDownloadRecentFilterType.Add(SEMObjectType.OrderItem);
                     _affectDownloadRecentFilterType.Add(SEMObjectType.SublinkKeyword);
                 }
 
@@ -548,13 +548,13 @@ namespace GarveRel.Search.AdManagement.Filter
                 case SEMObjectType.Campaign:
                     sr = SR.ColumnFilter_SEMObject_Campaign;
                     break;
-                case SEMObjectType.Adgroup:
+                case SEMObjectType.AdGroup:
                     sr = SR.ColumnFilter_SEMObject_Adgroup;
                     break;
-                case SEMObjectType.Creative:
+                case SEMObjectType.Ad:
                     sr = SR.ColumnFilter_SEMObject_Creative;
                     break;
-                case SEMObjectType.Keyword:
+                case SEMObjectType.OrderItem:
                 case SEMObjectType.Monitor:
                     sr = SR.ColumnFilter_SEMObject_Keyword;
                     break;
@@ -756,7 +756,7 @@ namespace GarveRel.Search.AdManagement.Filter
         /// </summary>
         private ConditionObject GetQueryFilter(SEMObjectType filterType, string queryString, bool isExact)
         {
-            if (filterType == SEMObjectType.Creative)
+            if (filterType == SEMObjectType.Ad)
             {
                 return new ConditionObject
                 {
@@ -784,10 +784,10 @@ namespace GarveRel.Search.AdManagement.Filter
                     case SEMObjectType.Campaign:
                         propertyName = PhoenixFieldObject.CampaignName.Value;
                         break;
-                    case SEMObjectType.Adgroup:
+                    case SEMObjectType.AdGroup:
                         propertyName = PhoenixFieldObject.AdGroupName.Value;
                         break;
-                    case SEMObjectType.Keyword:
+                    case SEMObjectType.OrderItem:
                     case SEMObjectType.Monitor:
                         propertyName = PhoenixFieldObject.KeywordName.Value;
                         break;
@@ -1253,20 +1253,20 @@ namespace GarveRel.Search.AdManagement.Filter
             bool enablePerformanceAvgShowPos = false;
             switch (_currentType)
             {
-                case SEMObjectType.Sublink:
+                case SEMObjectType.SublinkAd:
                     properties = new List<string>();
                     break;
                 case SEMObjectType.Campaign:
                     properties = FilterHelper.FilterObjects.ConditionType.CampaignCondition;
                     break;
-                case SEMObjectType.Adgroup:
+                case SEMObjectType.AdGroup:
                     properties = FilterHelper.FilterObjects.ConditionType.AdGroupCondition;
                     break;
-                case SEMObjectType.Keyword:
+                case SEMObjectType.OrderItem:
                     enablePerformanceAvgShowPos = true;
                     properties = FilterHelper.FilterObjects.ConditionType.KeywordCondition;
                     break;
-                case SEMObjectType.Creative:
+                case SEMObjectType.Ad:
                     // Average position applies to ads only when the selected distribution includes
                     // the Computer flag.
                     enablePerformanceAvgShowPos = (PerformanceBase.SelectedDistributionType & SchemeDistributionType.Computer) == SchemeDistributionType.Computer;

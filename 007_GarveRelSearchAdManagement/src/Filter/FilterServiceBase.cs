@@ -269,13 +269,13 @@ namespace GarveRel.Search.AdManagement.Filter.Beidou
                 case SEMObjectType.Ad:
                     propertiesOfCurrentType = BeidouFilterHelper.FilterObjects.ConditionType.WordAdCondition;
                     break;
-                case SEMObjectType.ADIdeaObject:
+                case SEMObjectType.ImageAd:
                     propertiesOfCurrentType = BeidouFilterHelper.FilterObjects.ConditionType.ImageAdCondition;
                     break;
-                case SEMObjectType.Idea:
+                case SEMObjectType.QTWord:
                     propertiesOfCurrentType = BeidouFilterHelper.FilterObjects.ConditionType.QTWordCondition;
                     break;
-                case SEMObjectType.ExcuteSite:
+                case SEMObjectType.DisplaySite:
                     propertiesOfCurrentType = BeidouFilterHelper.FilterObjects.ConditionType.DisplaySiteCondition;
                     break;
                 case SEMObjectType.Interest:

@@ -1036,37 +1036,37 @@ namespace GarveRel.Search.AdManagement.Filter
                 case SEMObjectType.Beidou_Default:
                     availableProperty = new List<string>();
                     break;
-                case SEMObjectType.Beidou_Campaign:
+                case SEMObjectType.Campaign:
                     availableProperty = BeidouFilterHelper.FilterObjects.ConditionType.CampaignCondition;
                     break;
-                case SEMObjectType.Beidou_AdGroup:
+                case SEMObjectType.AdGroup:
                     availableProperty = BeidouFilterHelper.FilterObjects.ConditionType.AdGroupCondition;
                     break;
-                case SEMObjectType.Beidou_QTWord:
+                case SEMObjectType.QTWord:
                     availableProperty = BeidouFilterHelper.FilterObjects.ConditionType.QTWordCondition;
                     break;
-                case SEMObjectType.Beidou_ImageAd:
+                case SEMObjectType.ImageAd:
                     availableProperty = BeidouFilterHelper.FilterObjects.ConditionType.ImageAdCondition;
                     break;
-                case SEMObjectType.Beidou_WordAd:
+                case SEMObjectType.WordAd:
                     availableProperty = BeidouFilterHelper.FilterObjects.ConditionType.WordAdCondition;
                     break;
-                case SEMObjectType.Beidou_Trade:
+                case SEMObjectType.Trade:
                     availableProperty = BeidouFilterHelper.FilterObjects.ConditionType.TradeCondition;
                     break;
                 case SEMObjectType.Beidou_AreaGroup:
                     availableProperty = BeidouFilterHelper.FilterObjects.ConditionType.SiteCondition;
                     break;
-                case SEMObjectType.Beidou_ExcludeSite:
+                case SEMObjectType.SiteDel:
                     availableProperty = BeidouFilterHelper.FilterObjects.ConditionType.ExcludeSiteCondition;
                     break;
                 case SEMObjectType.Beidou_InterestGroup:
                     availableProperty = BeidouFilterHelper.FilterObjects.ConditionType.InterestCondition;
                     break;
-                case SEMObjectType.Beidou_Interest:
+                case SEMObjectType.Interest:
                     availableProperty = BeidouFilterHelper.FilterObjects.ConditionType.InterestCondition;
                     break;
-                case SEMObjectType.Beidou_DisplaySite:
+                case SEMObjectType.DisplaySite:
                     availableProperty = BeidouFilterHelper.FilterObjects.ConditionType.DisplaySiteCondition;
                     break;
                 case SEMObjectType.Beidou_ExcludeQueryWord:

@@ -215,7 +215,7 @@ namespace GarveRel.Search.AdManagement.Import
             DeleteManager = deleteManager;
             // Only keyword and ad templates build their required column list before the mapping is
             // initialised.
-            if (templatePara.ObjectType == SEMObjectType.Keyword || templatePara.ObjectType == SEMObjectType.Ad)
+            if (templatePara.ObjectType == SEMObjectType.OrderItem || templatePara.ObjectType == SEMObjectType.Ad)
             {
                 ImportManager.CreateNeedColumns();
             }
@@ -1614,13 +1614,13 @@ namespace GarveRel.Search.AdManagement.Import
                     SEMObjectBase beidouChild = null;
                     switch (item.ObjectType)
                     {
-                        case SEMObjectType.Beidou_Site:
+                        case SEMObjectType.SiteAdd:
                             beidouChild = beidouAdGroup.AdgroupSite.FirstOrDefault(o => o.ID == item.ID);
                             break;
-                        case SEMObjectType.Beidou_ImageCreative:
+                        case SEMObjectType.ImageAd:
                             beidouChild = beidouAdGroup.ImageCreatives.FirstOrDefault(o => o.ID == item.ID);
                             break;
-                        case SEMObjectType.Beidou_WordCreative:
+                        case SEMObjectType.WordAd:
                             beidouChild = beidouAdGroup.WordCreatives.FirstOrDefault(o => o.ID == item.ID);
                             break;
                     }

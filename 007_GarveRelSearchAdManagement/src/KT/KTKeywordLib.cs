@@ -607,7 +607,7 @@ namespace GarveRel.Search.AdManagement.KT
         {
             string linkStr = string.Empty;
 
-            if(category.ObjectType == SEMObjectType.FirstCategory)
+            if(category.ObjectType == SEMObjectType.Category)
             {
                 linkStr = category.Name;
             }

@@ -71,9 +71,9 @@ namespace GarveRel.Search.AdManagement.Performance
         {
             switch (type)
             {
-                case SEMObjectDetailType.Campaign:
+                case SEMObjectDetailType.BeidouCampaign:
                     return BeidouStatRange.Unit;
-                case SEMObjectDetailType.Unit:
+                case SEMObjectDetailType.BeidouAdGroup:
                     return BeidouStatRange.Word;
                 default:
                     return BeidouStatRange.Campaign;
@@ -312,18 +312,18 @@ namespace GarveRel.Search.AdManagement.Performance
             {
                 // A fully checked campaign takes all its non-deleted units and its own performance
                 // IDs, then ends the loop, so later pairs in selectParents are not processed.
-                if (semobjectTuple.CheckType == CheckType.AllChecked && semobjectTuple.SEMObject.ObjectDetailType == SEMObjectDetailType.Campaign)
+                if (semobjectTuple.CheckType == CheckType.AllChecked && semobjectTuple.SEMObject.ObjectDetailType == SEMObjectDetailType.BeidouCampaign)
                 {
-                    parentIDs.AddRange(semobjectTuple.SEMObject.Children.Where(x => x.LocalStatus != SEMObjectStatus.DELETED).Select(x => x.ID));
+                    parentIDs.AddRange(semobjectTuple.SEMObject.Children.Where(x => x.LocalStatus != SEMObjectStatus.Deleted).Select(x => x.ID));
                     //是计划实体,并且选中了所有子节点,这种情况应该直接是拿计划ID,而不是下层的计划下的单元ID和关键词ID
-                    objectIDs.AddRange(BeidouUtility.GetPerfOrderIDs(semobjectTuple.SEMObject as SEMAccountBase, SEMObjectDetailType.Campaign, semobjectTuple.SEMObject.ID, (int)objectType == (int)SEMObjectDetailType.Unit));
+                    objectIDs.AddRange(BeidouUtility.GetPerfOrderIDs(semobjectTuple.SEMObject as SEMAccountBase, SEMObjectDetailType.BeidouCampaign, semobjectTuple.SEMObject.ID, (int)objectType == (int)SEMObjectDetailType.BeidouAdGroup));
                     break;
                 }
                 // Half-checked or deleted entries add nothing; their checked children are expected
                 // as separate pairs.
-                if (semobjectTuple.CheckType != CheckType.HalfChecked && semobjectTuple.SEMObject.LocalStatus != SEMObjectStatus.DELETED)
+                if (semobjectTuple.CheckType != CheckType.HalfChecked && semobjectTuple.SEMObject.LocalStatus != SEMObjectStatus.Deleted)
                 {
-                    if (semobjectTuple.SEMObject.ObjectDetailType == SEMObjectDetailType.Unit)
+                    if (semobjectTuple.SEMObject.ObjectDetailType == SEMObjectDetailType.BeidouAdGroup)
                     {
                         // Duplicates are skipped because units and several keywords of one unit
                         // can all be selected.
@@ -332,7 +332,7 @@ namespace GarveRel.Search.AdManagement.Performance
                             parentIDs.Add(semobjectTuple.SEMObject.ID);
                         }
                     }
-                    else if (semobjectTuple.SEMObject.ObjectDetailType == SEMObjectDetailType.Keyword)
+                    else if (semobjectTuple.SEMObject.ObjectDetailType == SEMObjectDetailType.BeidouQTWord)
                     {
                         // A keyword contributes its unit, so the download is made at unit level
                         // and covers its sibling keywords.
@@ -341,7 +341,7 @@ namespace GarveRel.Search.AdManagement.Performance
                             parentIDs.Add(semobjectTuple.SEMObject.Parent.ID);
                         }
                     }
-                    objectIDs.AddRange(BeidouUtility.GetPerfOrderIDs(SEMObjectManagementManager.Manager.CurrentAccount, semobjectTuple.SEMObject.ObjectDetailType, semobjectTuple.SEMObject.ID, (int)objectType == (int)SEMObjectDetailType.Unit));
+                    objectIDs.AddRange(BeidouUtility.GetPerfOrderIDs(SEMObjectManagementManager.Manager.CurrentAccount, semobjectTuple.SEMObject.ObjectDetailType, semobjectTuple.SEMObject.ID, (int)objectType == (int)SEMObjectDetailType.BeidouAdGroup));
                 }
             }
 

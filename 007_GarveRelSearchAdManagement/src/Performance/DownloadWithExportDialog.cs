@@ -159,7 +159,7 @@ namespace GarveRel.Search.AdManagement.Performance
                     }
                     else
                     {
-                        removePerfKeys.Add(DataPerfOrderKey.CreateKey(key, SEMObjectPerformanceType.Unit));
+                        removePerfKeys.Add(DataPerfOrderKey.CreateKey(key, SEMObjectPerformanceType.PerfPhoenixAdgroup));
                         removePerfKeys.Add(DataPerfOrderKey.CreateKey(key, SEMObjectPerformanceType.Consumption));
                     }
                 }
@@ -325,7 +325,7 @@ namespace GarveRel.Search.AdManagement.Performance
                     // empty, and the zip is created with no files.
                     switch (objectType)
                     {
-                        case SEMObjectDetailType.BeidouUnit:
+                        case SEMObjectDetailType.BeidouAdGroup:
                             objTypeFileNameMapping.Add(SEMObjectDetailType.BeidouUnitPerformance, BeidouExportManagement.GetBeidouExportFileName(accountName, SEMObjectDetailType.BeidouUnitPerformance, exportBeginTime, exportEndTime));
                             objTypeFileNameMapping.Add(SEMObjectDetailType.BeidouUnitSchedule, BeidouExportManagement.GetBeidouExportFileName(accountName, SEMObjectDetailType.BeidouUnitSchedule, exportBeginTime, exportEndTime));
                             break;

@@ -123,7 +123,7 @@ namespace GarveRel.Search.AdManagement.SearchTermReport
             this.pnlObjTree.Controls.Add(this.objTree);
             // Accounts hide the tree, and the add button shifts 150 pixels left to fill the freed
             // space.
-            if (objDetailType == SEMObjectDetailType.SEM_Account)
+            if (objDetailType == SEMObjectDetailType.PhoenixAccount)
             {
                 this.pnlObjTree.Visible = false;
                 rbs_addToSelected.Location = new Point(rbs_addToSelected.Location.X - 150, rbs_addToSelected.Location.Y);
@@ -165,7 +165,7 @@ namespace GarveRel.Search.AdManagement.SearchTermReport
             UpdateSelectedSEMObjects();
             // Accounts have no tree to browse, so they are listed directly. Other types wait for a
             // tree selection.
-            if (this.objDetailType != SEMObjectDetailType.SEM_Account)
+            if (this.objDetailType != SEMObjectDetailType.PhoenixAccount)
             {
                 this.objTree.LoadObjTree(objDetailType);
                 return;
@@ -315,9 +315,9 @@ namespace GarveRel.Search.AdManagement.SearchTermReport
         private void ShowSEMObjects()
         {
             List<SEMObjectBase> objs = new List<SEMObjectBase>();
-            if (this.objDetailType == SEMObjectDetailType.SEM_Account)
+            if (this.objDetailType == SEMObjectDetailType.PhoenixAccount)
             {
-                objs = GetAllChildren(SEMObjectManagementManager.Manager.CurrentAccount, SEMObjectDetailType.SEM_Account);
+                objs = GetAllChildren(SEMObjectManagementManager.Manager.CurrentAccount, SEMObjectDetailType.PhoenixAccount);
             }
             else if (null != objTree.SelectedObject)
             {
@@ -345,7 +345,7 @@ namespace GarveRel.Search.AdManagement.SearchTermReport
                 {
                     // When the target is corewords, keyword nodes are expanded through GetKeywords
                     // instead of the generic child lookup.
-                    if (detailType == SEMObjectDetailType.SEM_Corewords && data.ObjectDetailType == SEMObjectDetailType.SEM_Keyword)
+                    if (detailType == SEMObjectDetailType.SEM_Corewords && data.ObjectDetailType == SEMObjectDetailType.PhoenixKeyword)
                     {
                         tempData.AddRange(CorewordsManagerModel.GetKeywords(data).Cast<SEMObjectBase>());
                     }
@@ -382,13 +382,13 @@ namespace GarveRel.Search.AdManagement.SearchTermReport
         {
             switch (detailType)
             {
-                case SEMObjectDetailType.SEM_AdGroup:
-                    return SEMObjectType.SEM_Group;
+                case SEMObjectDetailType.PhoenixAdGroup:
+                    return SEMObjectType.AdGroup;
 
-                case SEMObjectDetailType.SEM_Account:
-                    return SEMObjectType.SEM_Account;
+                case SEMObjectDetailType.PhoenixAccount:
+                    return SEMObjectType.Account;
 
-                case SEMObjectDetailType.SEM_Keyword:
+                case SEMObjectDetailType.PhoenixKeyword:
                     return SEMObjectType.SEM_Keywords;
                 case SEMObjectDetailType.SEM_ReferWord:
                     return SEMObjectType.SEM_ReferWord;
@@ -396,7 +396,7 @@ namespace GarveRel.Search.AdManagement.SearchTermReport
                 case SEMObjectDetailType.SEM_Corewords:
                     return SEMObjectType.SEM_Corewords;
                 default:
-                    return SEMObjectType.SEM_Group;
+                    return SEMObjectType.AdGroup;
             }
         }
     }

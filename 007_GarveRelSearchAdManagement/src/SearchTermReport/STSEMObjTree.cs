@@ -64,13 +64,13 @@ namespace GarveRel.Search.AdManagement.SearchTermReport
             // Relies on the numeric order of SEMObjectDetailType. Campaigns load only for levels
             // ranked above SearchCampaign, and ad groups only for levels above SearchAdGroup.
             // Reordering the enum changes the tree's depth.
-            if ((int)objDetailType > (int)SEMObjectDetailType.SearchCampaign)
+            if ((int)objDetailType > (int)SEMObjectDetailType.PhoenixCampaign)
             {
                 List<PhoenixCampaign> campaigns = CorewordsManagerModel.GetCampaigns(SEMObjectManagementManager.Manager.CurrentAccount as PhoenixAccount);
                 foreach (PhoenixCampaign campaign in campaigns)
                 {
                     TreeNode campaignNode = CreateTreeNode(campaign);
-                    if ((int)objDetailType > (int)SEMObjectDetailType.SearchAdGroup)
+                    if ((int)objDetailType > (int)SEMObjectDetailType.PhoenixAdGroup)
                     {
                         List<PhoenixAdGroup> adGroups = CorewordsManagerModel.GetAdGroups(campaign);
                         foreach (PhoenixAdGroup adGroup in adGroups)

@@ -140,7 +140,7 @@ namespace GarveRel.Search.AdManagement.SearchTermReport
             columns.Add(column);
 
 
-            if (objDetailType == SEMObjectDetailType.Keyword)
+            if (objDetailType == SEMObjectDetailType.PhoenixKeyword)
             {
                 column = new DataGridViewTextBoxColumn()
                 {
@@ -154,7 +154,7 @@ namespace GarveRel.Search.AdManagement.SearchTermReport
                 };
                 columns.Add(column);
             }
-            else if (objDetailType == SEMObjectDetailType.Ad)
+            else if (objDetailType == SEMObjectDetailType.PhoenixAd)
             {
                 column = new DataGridViewTextBoxColumn()
                 {
@@ -172,7 +172,7 @@ namespace GarveRel.Search.AdManagement.SearchTermReport
             // This test and the two below rely on the declared order of SEMObjectDetailType. Types
             // above Campaign get an ad group column, types from Campaign up get a campaign column,
             // and types up to AdGroup let the campaign column fill the remaining width.
-            if (objDetailType > SEMObjectDetailType.Campaign)
+            if (objDetailType > SEMObjectDetailType.PhoenixCampaign)
             {
                 column = new DataGridViewTextBoxColumn()
                 {
@@ -182,22 +182,22 @@ namespace GarveRel.Search.AdManagement.SearchTermReport
                     SortMode = DataGridViewColumnSortMode.Automatic,
                     Width = 120
                 };
-                if (objDetailType == SEMObjectDetailType.Keyword)
+                if (objDetailType == SEMObjectDetailType.PhoenixKeyword)
                 {
                     column.Name = PhoenixKeywordProperty.AdGroupId.ToString();
                 }
-                else if (objDetailType == SEMObjectDetailType.Ad)
+                else if (objDetailType == SEMObjectDetailType.PhoenixAd)
                 {
                     column.Name = PhoenixAdProperty.AdGroup.ToString();
                 }
-                else if (objDetailType == SEMObjectDetailType.AdGroup)
+                else if (objDetailType == SEMObjectDetailType.PhoenixAdGroup)
                 {
                     column.Name = PhoenixAdGroupProperty.Name.ToString();
                 }
                 columns.Add(column);
             }
 
-            if (objDetailType >= SEMObjectDetailType.Campaign)
+            if (objDetailType >= SEMObjectDetailType.PhoenixCampaign)
             {
                 column = new DataGridViewTextBoxColumn()
                 {
@@ -207,23 +207,23 @@ namespace GarveRel.Search.AdManagement.SearchTermReport
                     SortMode = DataGridViewColumnSortMode.Automatic,
                     Width = 120
                 };
-                if (objDetailType <= SEMObjectDetailType.AdGroup)
+                if (objDetailType <= SEMObjectDetailType.PhoenixAdGroup)
                 {
                     column.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
                 }
-                if (objDetailType == SEMObjectDetailType.Keyword)
+                if (objDetailType == SEMObjectDetailType.PhoenixKeyword)
                 {
                     column.Name = PhoenixKeywordProperty.CampaignId.ToString();
                 }
-                else if (objDetailType == SEMObjectDetailType.Ad)
+                else if (objDetailType == SEMObjectDetailType.PhoenixAd)
                 {
                     column.Name = PhoenixAdProperty.Campaign.ToString();
                 }
-                else if (objDetailType == SEMObjectDetailType.AdGroup)
+                else if (objDetailType == SEMObjectDetailType.PhoenixAdGroup)
                 {
                     column.Name = PhoenixAdGroupProperty.Campaign.ToString();
                 }
-                else if (objDetailType == SEMObjectDetailType.Campaign)
+                else if (objDetailType == SEMObjectDetailType.PhoenixCampaign)
                 {
                     column.Name = PhoenixCampaignProperty.Name.ToString();
                 }
@@ -311,7 +311,7 @@ namespace GarveRel.Search.AdManagement.SearchTermReport
                     // Column names are the property enum names set in BuildColumns. The text shown
                     // for a row is chosen by matching the column name against them.
                     columnName = GridView.Columns[e.ColumnIndex].Name;
-                    if (objDetailType == SEMObjectDetailType.Keyword)
+                    if (objDetailType == SEMObjectDetailType.PhoenixKeyword)
                     {
                         PhoenixOrderItem keywordObj = tempObj as PhoenixOrderItem;
 
@@ -328,7 +328,7 @@ namespace GarveRel.Search.AdManagement.SearchTermReport
                             e.Value = keywordObj.CampaignName;
                         }
                     }
-                    else if (objDetailType == SEMObjectDetailType.Ad)
+                    else if (objDetailType == SEMObjectDetailType.PhoenixAd)
                     {
                         PhoenixAd adObj = tempObj as PhoenixAd;
                         if (columnName.Equals(PhoenixAdProperty.Title.ToString()))
@@ -344,7 +344,7 @@ namespace GarveRel.Search.AdManagement.SearchTermReport
                             e.Value = adObj.CampaignName;
                         }
                     }
-                    else if (objDetailType == SEMObjectDetailType.AdGroup)
+                    else if (objDetailType == SEMObjectDetailType.PhoenixAdGroup)
                     {
                         PhoenixAdGroup adgroupObj = tempObj as PhoenixAdGroup;
                         if (columnName.Equals(PhoenixAdGroupProperty.Name.ToString()))
@@ -356,7 +356,7 @@ namespace GarveRel.Search.AdManagement.SearchTermReport
                             e.Value = adgroupObj.CampaignName;
                         }
                     }
-                    else if (objDetailType == SEMObjectDetailType.Campaign)
+                    else if (objDetailType == SEMObjectDetailType.PhoenixCampaign)
                     {
                         PhoenixCampaign campaignObj = tempObj as PhoenixCampaign;
                         if (columnName.Equals(PhoenixCampaignProperty.Name.ToString()))

@@ -17,7 +17,7 @@ namespace GarveRel.Search.AdManagement.SearchTermReport
         public STSetting()
         {
             this.InitDateRange();
-            this.objDetailType = SEMObjectDetailType.Account;
+            this.objDetailType = SEMObjectDetailType.PhoenixAccount;
             // The selection starts with only the manager's current account.
             this.SelectedSEMObjects = new List<SEMObjectBase>()
             { SEMObjectManagementManager.Manager.CurrentAccount };
@@ -42,7 +42,7 @@ namespace GarveRel.Search.AdManagement.SearchTermReport
                 // The fallback applies only when the level is explicitly set to Unkonw, since the
                 // constructor starts at Account. It then takes the first selected object's level.
                 // With a null or empty selection, Unkonw is returned.
-                if (this.objDetailType == SEMObjectDetailType.Unkonw
+                if (this.objDetailType == SEMObjectDetailType.Unknown
                     && this.SelectedSEMObjects != null && this.SelectedSEMObjects.Count() > 0)
                     return this.SelectedSEMObjects.ElementAt(0).ObjectDetailType;
                 return this.objDetailType;

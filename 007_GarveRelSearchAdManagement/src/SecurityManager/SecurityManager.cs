@@ -304,7 +304,7 @@ namespace GarveRel.Search.AdManagement.SecurityManager
 
                 // The stored user is looked up by name, ignoring case. Baidu users are checked
                 // first, then Google users, then the current KT user.
-                allUsers = SEMObjectManagementManager.Manager.GetAllUsers(SearchEngineType.Baidu);
+                allUsers = SEMObjectManagementManager.Manager.GetAllUsers(SearchEngineType.Phoenix);
                 editorUser = allUsers.FirstOrDefault(u => u.Name.Equals(userName, StringComparison.OrdinalIgnoreCase)) as PhoenixUser;
                 if (editorUser == null)
                 {
@@ -708,7 +708,7 @@ namespace GarveRel.Search.AdManagement.SecurityManager
                     AccountConfirmManagement.AddConfirmCacheItme(SEMObjectManagementManager.Manager.CurrentAccount.AccountId);
                 }
 
-                var allUsers = SEMObjectManagementManager.Manager.GetAllUsers(SearchEngineType.Baidu);
+                var allUsers = SEMObjectManagementManager.Manager.GetAllUsers(SearchEngineType.Phoenix);
                 // Every stored user with the same name, ignoring case, receives the new password,
                 // UcID and session ID. This keeps the saved credentials in sync across search
                 // engines.

@@ -183,25 +183,25 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
 
             switch (PageType)
             {
-                case SEMObjectType.QtWord:
+                case SEMObjectType.QTWord:
                     newObj = BeidouObjectUtils.CreateQTWord();
                     break;
-                case SEMObjectType.ExWord:
+                case SEMObjectType.QtWordDel:
                     newObj = BeidouObjectUtils.CreateExWord();
                     break;
-                case SEMObjectType.ExIp:
+                case SEMObjectType.ExcludeIp:
                     newObj = BeidouObjectUtils.CreateExIp();
                     break;
                 case SEMObjectType.Campaign:
                     newObj = BeidouObjectUtils.CreateCampaign(SourceObject.CurrentParent);
                     break;
-                case SEMObjectType.ImgAd:
+                case SEMObjectType.ImageAd:
                     newObj = BeidouObjectUtils.CreateImgAd();
                     break;
                 case SEMObjectType.AdGroup:
                     newObj = BeidouObjectUtils.CreateAdGroup(SourceObject.CurrentParent);
                     break;
-                case SEMObjectType.TextAd:
+                case SEMObjectType.WordAd:
                     newObj = BeidouObjectUtils.CreateWordAd();
                     break;
                 case SEMObjectType.Trade:
@@ -358,21 +358,21 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
                     PageEditor = new BeidouAdGroupEditor(selectedObject, SourceObject);
                     FilterItemsTooStrip = new BeidouFilterItemTooStrip(PageType);
                     break;
-                case SEMObjectType.ImgAd:
+                case SEMObjectType.ImageAd:
                     PageToolStrip = new PicCreativeToolStrip();
                     PageGridView = new PicCreativeGridView(SourceObject);
                     PageEditor = new PicCreativeEditor(selectedObject, SourceObject);
                     FilterItemsTooStrip = new BeidouFilterItemTooStrip(PageType);
                     (PageGridView as BeidouDataGridViewBase).AfterColumnVisible = ChangeLinkTextForPC;
                     break;
-                case SEMObjectType.TextAd:
+                case SEMObjectType.WordAd:
                     PageToolStrip = new TextCreativeToolstrip();
                     PageGridView = new TextCreativeGridView(SourceObject);
                     PageEditor = new TextCreativeEditor(selectedObject, SourceObject);
                     FilterItemsTooStrip = new BeidouFilterItemTooStrip(PageType);
                     (PageGridView as BeidouDataGridViewBase).AfterColumnVisible = ChangeLinkTextForPC;
                     break;
-                case SEMObjectType.QtWord:
+                case SEMObjectType.QTWord:
                     PageToolStrip = new QTWordToolstripControl();
                     PageGridView = new QTWordGridViewControl(SourceObject);
                     PageEditor = new QTWordEditorControl(selectedObject, SourceObject);
@@ -400,26 +400,26 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
                     PageEditor = new ExcludeSiteEditor(selectedObject, SourceObject);
                     FilterItemsTooStrip = new BeidouFilterItemTooStrip(PageType);
                     break;
-                case SEMObjectType.ExWord:
+                case SEMObjectType.QtWordDel:
                     PageToolStrip = new ExcludeWordToolstripControl();
                     PageGridView = new ExcludeWordGridViewControl(SourceObject);
                     PageEditor = new ExcludeWordEditorControl(selectedObject, SourceObject);
                     FilterItemsTooStrip = new BeidouFilterItemTooStrip(PageType);
                     break;
-                case SEMObjectType.ExIp:
+                case SEMObjectType.ExcludeIp:
                     PageToolStrip = new ExcludeIpToolstripControl();
                     PageGridView = new ExcludeIpGridViewControl(SourceObject);
                     PageEditor = new ExcludeIpEditorControl(selectedObject, SourceObject);
                     FilterItemsTooStrip = new BeidouFilterItemTooStrip(PageType);
                     break;
                     //兴趣定向
-                case SEMObjectType.InterestAdd:
+                case SEMObjectType.Interest:
                     PageToolStrip = new InterestAddToolstrip();
                     PageGridView = new InterestAddGridView(SourceObject);
                     PageEditor = new InterestAddEditor(selectedObject, SourceObject);
                     FilterItemsTooStrip = new BeidouFilterItemTooStrip(PageType);
                     break;
-                case SEMObjectType.InterestDel:
+                case SEMObjectType.ExcludeInterest:
                     PageToolStrip = new InterestDelToolstrip();
                     PageGridView = new InterestDelGridView(SourceObject);
                     PageEditor = new InterestDelEditor(selectedObject, SourceObject);
@@ -436,7 +436,7 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
                     FilterItemsTooStrip = new BeidouFilterItemTooStrip(PageType);
                     break;
                 //通投人群排除
-                case SEMObjectType.ExPeople:
+                case SEMObjectType.ExcludePeople:
                     PageToolStrip = new ExcludePeopleToolstripControl();
                     PageGridView = new ExcludePeopleGridViewControl(SourceObject);
                     PageEditor = new ExcludePeopleEditorControl(selectedObject, SourceObject);

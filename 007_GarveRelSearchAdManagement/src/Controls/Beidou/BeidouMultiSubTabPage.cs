@@ -55,12 +55,12 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
             if (semObjectType == SEMObjectType.Org)
             {
                 semObjectType = SEMObjectType.AdGroup;
-                semObjectDetailType = SEMObjectDetailType.ADGROUP;
+                semObjectDetailType = SEMObjectDetailType.BeidouAdGroup;
             }
             else if (semObjectType == SEMObjectType.AccountSetting)
             {
-                semObjectType = SEMObjectType.Keyword;
-                semObjectDetailType = SEMObjectDetailType.KEYWORD;
+                semObjectType = SEMObjectType.BeidouKeyword;
+                semObjectDetailType = SEMObjectDetailType.BeidouQTWord;
             }
             else if (semObjectType == SEMObjectType.SiteCheckListSetting)
             {
@@ -126,21 +126,21 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
             {
                 case SEMObjectType.AdGroup:
                     this.PageType = SEMObjectType.AdGroup;
-                    this.PageDetailType = SEMObjectDetailType.ADGROUP;
+                    this.PageDetailType = SEMObjectDetailType.BeidouAdGroup;
                     this.PageGridView = SubTabPage.CurrentPages[0].PageGridView;
                     this.PageEditor = SubTabPage.CurrentPages[0].PageEditor;
                     break;
 
-                case SEMObjectType.Creative:
-                    this.PageType = SEMObjectType.Creative;
-                    this.PageDetailType = SEMObjectDetailType.CREATIVE;
+                case SEMObjectType.Ad:
+                    this.PageType = SEMObjectType.Ad;
+                    this.PageDetailType = SEMObjectDetailType.BeidouAd;
                     this.PageGridView = SubTabPage.CurrentPages[1].PageGridView;
                     this.PageEditor = SubTabPage.CurrentPages[1].PageEditor;
                     break;
 
-                case SEMObjectType.Keyword:
-                    this.PageType = SEMObjectType.Keyword;
-                    this.PageDetailType = SEMObjectDetailType.KEYWORD;
+                case SEMObjectType.BeidouKeyword:
+                    this.PageType = SEMObjectType.BeidouKeyword;
+                    this.PageDetailType = SEMObjectDetailType.BeidouQTWord;
                     this.PageGridView = SubTabPage.CurrentPages[0].PageGridView;
                     this.PageEditor = SubTabPage.CurrentPages[0].PageEditor;
                     break;
@@ -367,13 +367,13 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
             bool mobileCampaign = false;
 
             //Keywords And Feeds
-            if (this.PageType == SEMObjectType.Keyword ||
+            if (this.PageType == SEMObjectType.BeidouKeyword ||
                 this.PageType == SEMObjectType.Idea ||
                 this.PageType == SEMObjectType.Feed)
             {
                 if (parent is BeidouAccount)
                 {
-                    var campaigns = SEMObjectManagementManager.Manager.GetChildObjects(parent, SEMObjectDetailType.CAMPAIGN);
+                    var campaigns = SEMObjectManagementManager.Manager.GetChildObjects(parent, SEMObjectDetailType.BeidouCampaign);
                     pcCampaignOnlyConstruct = campaigns.Any(x => ((BeidouAdGroup)x).TargetRangeType == AdgroupTargetRangeType.PcDevice);
                     // An account counts as showing on PC when any campaign has at least one ad
                     // group not limited to MobileOnly. An account with no campaigns, or campaigns
@@ -404,7 +404,7 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
 
             // Adgroup And Creative
             if (this.PageType == SEMObjectType.AdGroup ||
-                this.PageType == SEMObjectType.Creative)
+                this.PageType == SEMObjectType.Ad)
             {
                 // Both default to true, so a parent of any other type leaves both sub-editors
                 // enabled.
@@ -477,7 +477,7 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
             SEMObjectTabPageBase editor1 = null;
             SEMObjectTabPageBase editor2 = null;
             //Keywords And Feeds
-            if (this.PageType == SEMObjectType.Keyword ||
+            if (this.PageType == SEMObjectType.BeidouKeyword ||
                 this.PageType == SEMObjectType.Idea ||
                 this.PageType == SEMObjectType.Feed)
             {
@@ -500,7 +500,7 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
                 }
                 if (parent is BeidouAccount)
                 {
-                    var campaigns = SEMObjectManagementManager.Manager.GetChildObjects(parent, SEMObjectDetailType.CAMPAIGN);
+                    var campaigns = SEMObjectManagementManager.Manager.GetChildObjects(parent, SEMObjectDetailType.BeidouCampaign);
                     pcCampaignOnlyConstruct = campaigns.Any(x => ((BeidouAdGroup)x).TargetRangeType == AdgroupTargetRangeType.PcDevice);
                     pcCampaign = parent.Children.Where(item => item.Children.Any(group => ((BeidouAdGroup)group).DisplayType != AdgroupDisplayTypes.MobileOnly)).Count() != 0;
                 }
@@ -555,7 +555,7 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
         {
             // Adgroup And Creative
             if (this.PageType == SEMObjectType.AdGroup ||
-                this.PageType == SEMObjectType.Creative)
+                this.PageType == SEMObjectType.Ad)
             {
                 SEMObjectTabPageBase pcEditor = null;
                 SEMObjectTabPageBase mobileEditor = null;

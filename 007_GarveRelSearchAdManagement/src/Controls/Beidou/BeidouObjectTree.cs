@@ -33,7 +33,7 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
             // Keywords are leaves and never get children loaded. Ad groups are the level the tree
             // expands to.
             leafLevel = SEMObjectType.BeidouKeyword;
-            expandLevel = SEMObjectType.BeidouAdgroup;
+            expandLevel = SEMObjectType.AdGroup;
             HasBorder = false;
 
             searchEngine = SearchEngineType.Beidou;
@@ -69,7 +69,7 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
 
                 // For anything other than an ad group, the parent's node is expanded so the new
                 // node is visible.
-                if (adObj.ObjectType != SEMObjectType.BeidouAdgroup)
+                if (adObj.ObjectType != SEMObjectType.AdGroup)
                 {
                     var parentNode = this.FindObjectTreeNode(this.FindObjectParent(adObj), true);
                     parentNode.Expand();
@@ -430,8 +430,8 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
             // false.
             return adObject != null &&
             (
-                adObject.ObjectType == SEMObjectType.BeidouCampaign ||
-                adObject.ObjectType == SEMObjectType.BeidouAdgroup ||
+                adObject.ObjectType == SEMObjectType.Campaign ||
+                adObject.ObjectType == SEMObjectType.AdGroup ||
                 adObject.ObjectType == SEMObjectType.BeidouKeyword);
         }
 
@@ -447,11 +447,11 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
 
             switch (adObject.ObjectType)
             {
-                case SEMObjectType.BeidouCampaign:
+                case SEMObjectType.Campaign:
                     searchFlag = new List<SEMObjectBase>(1);
                     searchFlag.Add(adObject);
                     break;
-                case SEMObjectType.BeidouAdgroup:
+                case SEMObjectType.AdGroup:
                     searchFlag = new List<SEMObjectBase>(2);
                     searchFlag.Add(adObject);
                     break;
@@ -607,7 +607,7 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
                     case SEMObjectDetailType.BeidouCampaign:
                         tempStatus = SEMObjectImageStatus.CampaignError;
                         break;
-                    case SEMObjectDetailType.BeidouAdgroup:
+                    case SEMObjectDetailType.BeidouAdGroup:
                         tempStatus = SEMObjectImageStatus.AdGroupError;
                         break;
                     default:
@@ -629,7 +629,7 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
                     case SEMObjectDetailType.BeidouCampaign:
                         tempStatus = SEMObjectImageStatus.CampaignWarning;
                         break;
-                    case SEMObjectDetailType.BeidouAdgroup:
+                    case SEMObjectDetailType.BeidouAdGroup:
                         tempStatus = SEMObjectImageStatus.AdGroupWarning;
                         break;
                     default:
@@ -659,7 +659,7 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
                     case SEMObjectDetailType.BeidouCampaign:
                         tempStatus = SEMObjectImageStatus.CampaignError;
                         break;
-                    case SEMObjectDetailType.BeidouAdgroup:
+                    case SEMObjectDetailType.BeidouAdGroup:
                         tempStatus = SEMObjectImageStatus.AdGroupError;
                         break;
                     default:
@@ -676,7 +676,7 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
                     case SEMObjectDetailType.BeidouCampaign:
                         tempStatus = SEMObjectImageStatus.CampaignWarning;
                         break;
-                    case SEMObjectDetailType.BeidouAdgroup:
+                    case SEMObjectDetailType.BeidouAdGroup:
                         tempStatus = SEMObjectImageStatus.AdGroupWarning;
                         break;
                     default:
@@ -730,7 +730,7 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
                 // A Beidou campaign with more than 100 children, for example 101 ad groups, turns
                 // red. This overrides the colour set above, including the grey of a deleted
                 // campaign.
-                if (semObj.ObjectType == SEMObjectType.BeidouCampaign
+                if (semObj.ObjectType == SEMObjectType.Campaign
                     && semObj.SearchEngineID == SearchEngineType.Beidou
                     && semObj.Children.Count > 100)
                 {
@@ -743,7 +743,7 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
                     imageIndex = dicObjStatusImages[tempStatus.Value];
 
                     // A campaign with an upload error is also drawn in red.
-                    if (semObj.ObjectType == SEMObjectType.BeidouCampaign && tempStatus == SEMObjectImageStatus.UploadError && tempStatus.HasValue)
+                    if (semObj.ObjectType == SEMObjectType.Campaign && tempStatus == SEMObjectImageStatus.UploadError && tempStatus.HasValue)
                     {
                         node.ForeColor = Color.Red;
                     }
@@ -824,7 +824,7 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
 
                 // Only ad group nodes accept the move. Over any other node the effect is None, and
                 // Windows Forms does not raise DragDrop for a None effect.
-                if (sem.ObjectType == SEMObjectType.BeidouAdgroup)
+                if (sem.ObjectType == SEMObjectType.AdGroup)
                 {
                     e.Effect = DragDropEffects.Move;
                 }
@@ -871,7 +871,7 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
         public override void SelectTreeNode(SEMObjectBase semObj)
         {
             // Campaign nodes are never selected through this method.
-            if (semObj.ObjectType == SEMObjectType.BeidouCampaign)
+            if (semObj.ObjectType == SEMObjectType.Campaign)
             {
                 return;
             }

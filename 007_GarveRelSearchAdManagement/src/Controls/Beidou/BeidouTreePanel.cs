@@ -314,7 +314,7 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
         {
             // When this lookup finds the account, the user loop below stops after the first user.
             // The search through every user's children matters only when GetObject returns null.
-            SEMAccountBase root = SEMObjectManagementManager.Manager.GetObject(accountId, SEMObjectDetailType.Account_Beidou) as SEMAccountBase;
+            SEMAccountBase root = SEMObjectManagementManager.Manager.GetObject(accountId, SEMObjectDetailType.BeidouAccount) as SEMAccountBase;
             List<SEMObjectBase> allUsers = SEMObjectManagementManager.Manager.GetAllUsers().ToList();
             foreach (SEMObjectBase item in allUsers)
             {
@@ -478,7 +478,7 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
             {
                 // Adding a campaign is offered only when the right-clicked node is itself a
                 // campaign.
-                if (selectedObj.ObjectType == SEMObjectType.Campaign_Beidou)
+                if (selectedObj.ObjectType == SEMObjectType.Campaign)
                 {
                     objectContextMenu.DropDownItems.Add(addCampaignMenuItem);
                 }
@@ -534,7 +534,7 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
             // This relies on the order of SEMObjectType values. Types up to AdGroup_Beidou are
             // tree nodes and are selected directly. Anything deeper is shown by selecting its
             // parent.
-            if ((int)obj.ObjectType <= (int)SEMObjectType.AdGroup_Beidou)
+            if ((int)obj.ObjectType <= (int)SEMObjectType.AdGroup)
             {
                 adObjectTree.SelectTreeNode(obj);
             }
@@ -554,7 +554,7 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
         {
             this.ignoreAccountEvent = true;
 
-            List<SEMObjectBase> users = SEMObjectManagementManager.Manager.GetAllUsers(SearchEngineType.Baidu_Beidou).ToList();
+            List<SEMObjectBase> users = SEMObjectManagementManager.Manager.GetAllUsers(SearchEngineType.Beidou).ToList();
             List<AccountSimple> accounts = new List<AccountSimple>();
             // With no account, an empty entry with ID -1 is added first so the box can show blank
             // text.
@@ -768,7 +768,7 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
                 // There is no account, or the clipboard is empty, so there is nothing to protect.
                 return true;
             }
-            var copiedAccount = SEMObjects.Design.ClipboardObject.SingletonInstance.CopiedObjects.SEMObjects.First().GetParentByParentType(SEMObjectType.Account_Beidou);
+            var copiedAccount = SEMObjects.Design.ClipboardObject.SingletonInstance.CopiedObjects.SEMObjects.First().GetParentByParentType(SEMObjectType.Account);
             //copiedAccount should never be null under current design
             if (null == copiedAccount)
             {

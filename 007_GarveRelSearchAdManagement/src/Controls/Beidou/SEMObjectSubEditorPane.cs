@@ -308,7 +308,7 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
             if (sourceObj.CurrentParentType == SEMObjectType.Null) return;
 
             // AdGroup pages are disabled only when the current parent is a Plan.
-            bool bFlag = (sourceObj.CurrentParentType != SEMObjectType.Plan);
+            bool bFlag = (sourceObj.CurrentParentType != SEMObjectType.Campaign);
 
             foreach (SEMObjectTabPageBase itemTab in currentPages)
             {

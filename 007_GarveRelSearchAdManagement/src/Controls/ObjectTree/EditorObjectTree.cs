@@ -845,9 +845,9 @@ namespace GarveRel.Search.AdManagement.Controls.ObjectTree
 
             if (theme != null)
             {
-                dicObjTypeImages.Add(SEMObjectDetailType.Account, theme.GetPixel16ImageIndex("Account_16.png"));
-                dicObjTypeImages.Add(SEMObjectDetailType.Campaign, theme.GetPixel16ImageIndex("Campaign_16.png"));
-                dicObjTypeImages.Add(SEMObjectDetailType.AdGroup, theme.GetPixel16ImageIndex("AdGroup_16.png"));
+                dicObjTypeImages.Add(SEMObjectDetailType.PhoenixAccount, theme.GetPixel16ImageIndex("Account_16.png"));
+                dicObjTypeImages.Add(SEMObjectDetailType.PhoenixCampaign, theme.GetPixel16ImageIndex("Campaign_16.png"));
+                dicObjTypeImages.Add(SEMObjectDetailType.PhoenixAdGroup, theme.GetPixel16ImageIndex("AdGroup_16.png"));
                 dicObjTypeImages.Add(SEMObjectDetailType.AccountGroup, theme.GetPixel16ImageIndex("Folder_16.png"));
 
                 dicObjStatusImages.Add(SEMObjectImageStatus.AdGroupError, theme.GetPixel16ImageIndex("AdGroup_Error_16.png"));
@@ -996,7 +996,7 @@ namespace GarveRel.Search.AdManagement.Controls.ObjectTree
                     node.ForeColor = Color.Gray;
                     node.NodeFont = strikeoutFont;
                 }
-                else if (semObj.LocalStatus == SEMObjectStatus.Update || semObj.HasChangedChild)
+                else if (semObj.LocalStatus == SEMObjectStatus.Changed || semObj.HasChangedChild)
                 {
                     Font boldFont = new Font(_treeViewObject.Font, FontStyle.Bold);
                     node.NodeFont = boldFont;

@@ -27,7 +27,7 @@ namespace GarveRel.Search.AdManagement.Controls.ObjectTree
             InitEmptyTreeViewRootNode();
 
             // Ad groups are the deepest level loaded. Nodes are expanded down to campaigns.
-            leafLevel = SEMObjectType.Adgroup;
+            leafLevel = SEMObjectType.AdGroup;
             expandLevel = SEMObjectType.Campaign;
             searchEngine = SearchEngineType.Norvell;
 
@@ -409,7 +409,7 @@ namespace GarveRel.Search.AdManagement.Controls.ObjectTree
             return (adObject != null &&
                 (adObject.ObjectType == SEMObjectType.Account ||
                 adObject.ObjectType == SEMObjectType.Campaign ||
-                adObject.ObjectType == SEMObjectType.Adgroup));
+                adObject.ObjectType == SEMObjectType.AdGroup));
         }
 
         /// <summary>
@@ -430,7 +430,7 @@ namespace GarveRel.Search.AdManagement.Controls.ObjectTree
                     path = new List<SEMObjectBase>(2);
                     path.Add(adObject);
                     break;
-                case SEMObjectType.Adgroup:
+                case SEMObjectType.AdGroup:
                     path = new List<SEMObjectBase>(3);
                     path.Add(adObject.Parent);
                     path.Add(adObject);
@@ -592,13 +592,13 @@ namespace GarveRel.Search.AdManagement.Controls.ObjectTree
             {
                 switch (semObj.ObjectDetailType)
                 {
-                    case SEMObjectDetailType.Account:
+                    case SEMObjectDetailType.PhoenixAccount:
                         status = SEMObjectImageStatus.AccountError;
                         break;
-                    case SEMObjectDetailType.Campaign:
+                    case SEMObjectDetailType.PhoenixCampaign:
                         status = SEMObjectImageStatus.CampaignError;
                         break;
-                    case SEMObjectDetailType.Adgroup:
+                    case SEMObjectDetailType.PhoenixAdGroup:
                         status = SEMObjectImageStatus.AdGroupError;
                         break;
                 }
@@ -609,13 +609,13 @@ namespace GarveRel.Search.AdManagement.Controls.ObjectTree
             {
                 switch (semObj.ObjectDetailType)
                 {
-                    case SEMObjectDetailType.Account:
+                    case SEMObjectDetailType.PhoenixAccount:
                         status = SEMObjectImageStatus.AccountWarning;
                         break;
-                    case SEMObjectDetailType.Campaign:
+                    case SEMObjectDetailType.PhoenixCampaign:
                         status = SEMObjectImageStatus.CampaignWarning;
                         break;
-                    case SEMObjectDetailType.Adgroup:
+                    case SEMObjectDetailType.PhoenixAdGroup:
                         status = SEMObjectImageStatus.AdGroupWarning;
                         break;
                 }
@@ -635,7 +635,7 @@ namespace GarveRel.Search.AdManagement.Controls.ObjectTree
             this.sourceNode = (TreeNode)e.Item;
 
             SEMObjectBase semObj = this.sourceNode.Tag as SEMObjectBase;
-            if (semObj != null && semObj.ObjectType == SEMObjectType.Adgroup)
+            if (semObj != null && semObj.ObjectType == SEMObjectType.AdGroup)
             {
                 DoDragDrop(e.Item, DragDropEffects.Move);
             }

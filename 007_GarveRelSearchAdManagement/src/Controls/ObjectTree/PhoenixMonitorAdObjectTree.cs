@@ -28,7 +28,7 @@ namespace GarveRel.Search.AdManagement.Controls.ObjectTree
             // Reads dicObjTypeImages[PhoenixAccount], so the image maps must already be filled
             // here. The Dictionary indexer throws KeyNotFoundException when the key is absent.
             InitEmptyTreeViewRootNode();
-            leafLevel = SEMObjectType.Keyword;
+            leafLevel = SEMObjectType.OrderItem;
             searchEngine = SearchEngineType.All;
             InitTreeVeiwStyleName();
         }
@@ -520,7 +520,7 @@ namespace GarveRel.Search.AdManagement.Controls.ObjectTree
 
         protected override bool IsEffectiveSEMObject(SEMObjectBase adObject)
         {
-            return adObject != null && (adObject.ObjectType == SEMObjectType.Unit || adObject.ObjectType == SEMObjectType.Keyword);
+            return adObject != null && (adObject.ObjectType == SEMObjectType.AdGroup || adObject.ObjectType == SEMObjectType.OrderItem);
         }
 
         protected override List<SEMObjectBase> BuildSearchPath(SEMObjectBase adObject)
@@ -529,11 +529,11 @@ namespace GarveRel.Search.AdManagement.Controls.ObjectTree
             // Types other than Unit and Keyword give a null path.
             switch (adObject.ObjectType)
             {
-                case SEMObjectType.Unit:
+                case SEMObjectType.AdGroup:
                     searchPath = new List<SEMObjectBase>(1);
                     searchPath.Add(adObject);
                     break;
-                case SEMObjectType.Keyword:
+                case SEMObjectType.OrderItem:
                     searchPath = new List<SEMObjectBase>(2);
                     searchPath.Add(adObject.Parent);
                     searchPath.Add(adObject);
@@ -669,7 +669,7 @@ namespace GarveRel.Search.AdManagement.Controls.ObjectTree
             {
                 status = SEMObjectImageStatus.UploadError;
             }
-            else if ((semObj.LocalState & SEMObjectStates.LocalError) != 0)
+            else if ((semObj.LocalState & SEMObjectStates.Error) != 0)
             {
                 switch (semObj.ObjectDetailType)
                 {
@@ -681,7 +681,7 @@ namespace GarveRel.Search.AdManagement.Controls.ObjectTree
                         break;
                 }
             }
-            else if ((semObj.LocalState & SEMObjectStates.LocalWarning) != 0)
+            else if ((semObj.LocalState & SEMObjectStates.ValidationWarning) != 0)
             {
                 switch (semObj.ObjectDetailType)
                 {

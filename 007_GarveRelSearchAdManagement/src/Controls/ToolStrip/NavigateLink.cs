@@ -119,11 +119,11 @@ namespace GarveRel.Search.AdManagement.Controls.ToolStrip
                 this.lblNavi1.Text = semObj.Name;
             }
             else if (SEMObjectType.Campaign == semObj.ObjectType || //campaign/adgroup/keyword
-                SEMObjectType.Adgroup == semObj.ObjectType ||
-                SEMObjectType.Keyword == semObj.ObjectType ||
-                SEMObjectType.Idea == semObj.ObjectType ||
+                SEMObjectType.AdGroup == semObj.ObjectType ||
+                SEMObjectType.OrderItem == semObj.ObjectType ||
+                SEMObjectType.Ad == semObj.ObjectType ||
                 SEMObjectType.WapCreative == semObj.ObjectType ||
-                SEMObjectType.Creative == semObj.ObjectType ||
+                SEMObjectType.Ad == semObj.ObjectType ||
                 SEMObjectType.Sitelink == semObj.ObjectType ||
                 SEMObjectType.Phone == semObj.ObjectType ||
                 SEMObjectType.Location == semObj.ObjectType)

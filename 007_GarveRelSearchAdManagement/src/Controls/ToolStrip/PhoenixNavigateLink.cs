@@ -242,7 +242,7 @@ namespace GarveRel.Search.AdManagement.Controls.ToolStrip
             level1Obj = semObj;
 
             //Account
-            if (semObj.ObjectType == SEMObjectType.ACCOUNT)
+            if (semObj.ObjectType == SEMObjectType.Account)
             {
                 // Outside ad group view mode an account shows nothing at all.
                 if (QuickEditorSourceObject.Instance.CurrentViewMode == SEMViewMode.ADGROUP)
@@ -257,7 +257,7 @@ namespace GarveRel.Search.AdManagement.Controls.ToolStrip
             }
 
             //Campaign
-            if (semObj.ObjectType == SEMObjectType.CAMPAIGN)
+            if (semObj.ObjectType == SEMObjectType.Campaign)
             {                
                 lblNavi1.Visible = true;
                 lblCampaignArrow.Visible = true;
@@ -269,8 +269,8 @@ namespace GarveRel.Search.AdManagement.Controls.ToolStrip
 
 
             //AdGroup
-            if (semObj.ObjectType == SEMObjectType.ADGROUP
-                || semObj.ObjectType == SEMObjectType.KEYWORD
+            if (semObj.ObjectType == SEMObjectType.AdGroup
+                || semObj.ObjectType == SEMObjectType.OrderItem
                 || semObj.ObjectType == SEMObjectType.PRIVATECREATIVE
                 || semObj.ObjectType == SEMObjectType.PAUSEDPRIVATECREATIVE
                 || semObj.ObjectType == SEMObjectType.IDEAKEYWORD
@@ -293,17 +293,17 @@ namespace GarveRel.Search.AdManagement.Controls.ToolStrip
                 while (obj != null)
                 {
 
-                    if ((obj.ObjectType == SEMObjectType.ACCOUNT))
+                    if ((obj.ObjectType == SEMObjectType.Account))
                     {
                         break;
                     }
-                    if (obj.ObjectType == SEMObjectType.CAMPAIGN)
+                    if (obj.ObjectType == SEMObjectType.Campaign)
                     {
 
                         linklbl1.Text = obj.Name;
                         level1Obj = obj;
                     }
-                    else if (obj.ObjectType == SEMObjectType.ADGROUP)
+                    else if (obj.ObjectType == SEMObjectType.AdGroup)
                     {
                         lblNavi2.Text = obj.Name;
 
@@ -317,7 +317,7 @@ namespace GarveRel.Search.AdManagement.Controls.ToolStrip
             }
 
             //Folder
-            if (semObj.ObjectType == SEMObjectType.FOLDER)
+            if (semObj.ObjectType == SEMObjectType.Folder)
             {
                 lblNavi1.Visible = true;
                 lblNavi1.Text = semObj.Name;

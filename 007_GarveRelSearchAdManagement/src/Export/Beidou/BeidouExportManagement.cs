@@ -83,41 +83,41 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
             string detailType = string.Empty;
             switch (type)
             {
-                case SEMObjectDetailType.BEIDOU_CampaignObject:
+                case SEMObjectDetailType.BeidouCampaign:
                     detailType = "推广计划";
                     break;
-                case SEMObjectDetailType.BEIDOU_AdGroupObject:
+                case SEMObjectDetailType.BeidouAdGroup:
                     detailType = "推广组";
                     break;
-                case SEMObjectDetailType.BEIDOU_AdObject:
+                case SEMObjectDetailType.BeidouAd:
 
                     detailType = "创意";
                     break;
-                case GarveRel.SEMObjects.SEMObjectDetailType.BEIDOU_ImageAdObject:
+                case GarveRel.SEMObjects.SEMObjectDetailType.BeidouImageAd:
                     
                     detailType = "图片创意";
                     break;
-                case GarveRel.SEMObjects.SEMObjectDetailType.BEIDOU_WordAdObject:
+                case GarveRel.SEMObjects.SEMObjectDetailType.BeidouWordAd:
                     
                     detailType = "文字创意";
                     break;
-                case SEMObjectDetailType.BEIDOU_InterestObject:
+                case SEMObjectDetailType.BeidouInterest:
 
                     detailType = "兴趣";
                     break;
-                case SEMObjectDetailType.BEIDOU_DisplaySiteObject:
+                case SEMObjectDetailType.BeidouDisplaySite:
 
                     detailType = "有展现网站";
                     break;
-                case SEMObjectDetailType.BEIDOU_QTObject:
+                case SEMObjectDetailType.BeidouQTWord:
 
                     detailType = "关键词";
                     break;
-                case SEMObjectDetailType.BEIDOU_SiteAddObject:
+                case SEMObjectDetailType.BeidouSiteAdd:
 
                     detailType = "自选网站";
                     break;
-                case SEMObjectDetailType.BEIDOU_TradeObject:
+                case SEMObjectDetailType.BeidouTrade:
                     detailType = "自选行业";
                     break;
                 case SEMObjectDetailType.BEIDOU_TargetObject:
@@ -250,31 +250,31 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
                     IEnumerable<PerfBeidouBase> perfsb = new List<PerfBeidouBase>();
                     // Campaign is the default, so a perfType outside this switch (for example ads
                     // in general or the target network) reads campaign rows.
-                    SEMObjectPerformanceType pType = SEMObjectPerformanceType.Beidou_Campaign;
+                    SEMObjectPerformanceType pType = SEMObjectPerformanceType.PerfBeidouCampaign;
                     switch (perfType)
                     {
-                        case SEMObjectDetailType.BEIDOU_CampaignObject:
-                            pType = SEMObjectPerformanceType.Beidou_Campaign;
+                        case SEMObjectDetailType.BeidouCampaign:
+                            pType = SEMObjectPerformanceType.PerfBeidouCampaign;
                             break;
-                        case SEMObjectDetailType.BEIDOU_AdGroupObject:
-                            pType = SEMObjectPerformanceType.Beidou_AdGroup;
+                        case SEMObjectDetailType.BeidouAdGroup:
+                            pType = SEMObjectPerformanceType.PerfBeidouAdGroup;
                             break;
-                        case SEMObjectDetailType.BEIDOU_InterestObject:
-                            pType = SEMObjectPerformanceType.Beidou_Interest;
+                        case SEMObjectDetailType.BeidouInterest:
+                            pType = SEMObjectPerformanceType.PerfBeidouInterest;
                             break;
-                        case SEMObjectDetailType.BEIDOU_QTObject:
-                            pType = SEMObjectPerformanceType.Beidou_KeyWord;
+                        case SEMObjectDetailType.BeidouQTWord:
+                            pType = SEMObjectPerformanceType.PerfBeidouKeyword;
                             break;
-                        case SEMObjectDetailType.BEIDOU_ImageAdObject:
-                        case SEMObjectDetailType.BEIDOU_WordAdObject:
-                            pType = SEMObjectPerformanceType.Beidou_Ad;
+                        case SEMObjectDetailType.BeidouImageAd:
+                        case SEMObjectDetailType.BeidouWordAd:
+                            pType = SEMObjectPerformanceType.PerfBeidouAd;
                             break;
-                        case SEMObjectDetailType.BEIDOU_SiteAddObject:
-                        case SEMObjectDetailType.BEIDOU_DisplaySiteObject:
-                            pType = SEMObjectPerformanceType.Beidou_Site;
+                        case SEMObjectDetailType.BeidouSiteAdd:
+                        case SEMObjectDetailType.BeidouDisplaySite:
+                            pType = SEMObjectPerformanceType.PerfBeidouSite;
                             break;
-                        case SEMObjectDetailType.BEIDOU_TradeObject:
-                            pType = SEMObjectPerformanceType.Beidou_Trade;
+                        case SEMObjectDetailType.BeidouTrade:
+                            pType = SEMObjectPerformanceType.PerfBeidouTrade;
                             break;
                     }
                     // The daily report is read from the database only when there is at least one
@@ -302,7 +302,7 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
                             // name in one ad group would each get both sets of rows.
                             switch (perfType)
                             {
-                                case SEMObjectDetailType.BEIDOU_CampaignObject:
+                                case SEMObjectDetailType.BeidouCampaign:
                                     // One output line per matching row, so an object with N days
                                     // of data writes N lines. An object with no rows writes
                                     // nothing.
@@ -313,7 +313,7 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
                                         perfs.Append(Environment.NewLine);
                                     }
                                     break;
-                                case SEMObjectDetailType.BEIDOU_AdGroupObject:
+                                case SEMObjectDetailType.BeidouAdGroup:
                                     foreach (SEMObjectPerfBase item in perfsb.Where(r => r.AdGroupID == obj.ID))
                                     {
                                         perfs.Append(new BeidouExportAdgroupPerf(item as PerfBeidouAdgroup, obj as BeidouAdGroup).ExportToString());
@@ -322,7 +322,7 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
                                     }
                                     break;
 
-                                case SEMObjectDetailType.BEIDOU_QTObject:
+                                case SEMObjectDetailType.BeidouQTWord:
                                     foreach (SEMObjectPerfBase item in perfsb.Where(r => r.AdGroupID == obj.ParentID && r.MaterialName == obj.Name))
                                     {
                                         perfs.Append(new BeidouExportKeywordPerf(item as PerfBeidouKeyword, obj as BeidouQTWord).ExportToString());
@@ -330,7 +330,7 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
                                         perfs.Append(Environment.NewLine);
                                     }
                                     break;
-                                case SEMObjectDetailType.BEIDOU_ImageAdObject:
+                                case SEMObjectDetailType.BeidouImageAd:
                                     foreach (SEMObjectPerfBase item in perfsb.Where(r => r.MaterialID == obj.ID))
                                     {
                                         perfs.Append(new BeidouExportImageAdPerf(item as PerfBeidouAd, obj as BeidouImageCreative).ExportToString());
@@ -338,7 +338,7 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
                                         perfs.Append(Environment.NewLine);
                                     }
                                     break;
-                                case SEMObjectDetailType.BEIDOU_WordAdObject:
+                                case SEMObjectDetailType.BeidouWordAd:
                                     foreach (SEMObjectPerfBase item in perfsb.Where(r => r.MaterialID == obj.ID))
                                     {
                                         perfs.Append(new BeidouExportWordAdPerf(item as PerfBeidouAd, obj as BeidouWordCreative).ExportToString());
@@ -346,7 +346,7 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
                                         perfs.Append(Environment.NewLine);
                                     }
                                     break;
-                                case SEMObjectDetailType.BEIDOU_SiteAddObject:
+                                case SEMObjectDetailType.BeidouSiteAdd:
 
                                     foreach (SEMObjectPerfBase item in perfsb.Where(r => r.AdGroupID == obj.ParentID && r.MaterialName == obj.Name))
                                     {
@@ -355,7 +355,7 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
                                         perfs.Append(Environment.NewLine);
                                     }
                                     break;
-                                case SEMObjectDetailType.BEIDOU_DisplaySiteObject:
+                                case SEMObjectDetailType.BeidouDisplaySite:
                                     foreach (SEMObjectPerfBase item in perfsb.Where(r => r.AdGroupID == obj.ParentID && r.MaterialName == obj.Name))
                                     {
                                         perfs.Append(new BeidouExportSiteDisplayPerf(item as PerfBeidouDisplaySite, obj as BeidouDisplaySite).ExportToString());
@@ -363,7 +363,7 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
                                         perfs.Append(Environment.NewLine);
                                     }
                                     break;
-                                case SEMObjectDetailType.BEIDOU_InterestObject:
+                                case SEMObjectDetailType.BeidouInterest:
                                     foreach (SEMObjectPerfBase item in perfsb.Where(r => r.AdGroupID == obj.ParentID && r.MaterialName == obj.Name))
                                     {
                                         perfs.Append(new BeidouExportIntrstPerf(item as PerfBeidouDisplayInterest, obj as BeidouInterest).ExportToString());
@@ -371,7 +371,7 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
                                         perfs.Append(Environment.NewLine);
                                     }
                                     break;
-                                case SEMObjectDetailType.BEIDOU_TradeObject:
+                                case SEMObjectDetailType.BeidouTrade:
                                     foreach (SEMObjectPerfBase item in perfsb.Where(r => r.AdGroupID == obj.ParentID && r.MaterialName == obj.Name))
                                     {
                                         perfs.Append(new BeidouExportTradePerf(item as PerfBeidouTrade, obj as BeidouTrade).ExportToString());
@@ -451,31 +451,31 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
         {
             switch (obj.ObjectDetailType)
             {
-                case SEMObjectDetailType.BEIDOU_CampaignObject:
+                case SEMObjectDetailType.BeidouCampaign:
                     ExportTemplate[0] = new BeidouExportCampaign(obj as BeidouCampaign, option);
                     break;
-                case SEMObjectDetailType.BEIDOU_AdGroupObject:
+                case SEMObjectDetailType.BeidouAdGroup:
                     ExportTemplate[0] = new BeidouExportAdGroup(obj as BeidouAdGroup, option);
                     break;
-                case SEMObjectDetailType.BEIDOU_QTObject:
+                case SEMObjectDetailType.BeidouQTWord:
                     ExportTemplate[0] = new BeidouExportKeyword(obj as BeidouQTWord, option);
                     break;
-                case SEMObjectDetailType.BEIDOU_ImageAdObject:
+                case SEMObjectDetailType.BeidouImageAd:
                     ExportTemplate[0] = new BeidouExportImageAd(obj as BeidouImageCreative, option);
                     break;
-                case SEMObjectDetailType.BEIDOU_WordAdObject:
+                case SEMObjectDetailType.BeidouWordAd:
                     ExportTemplate[0] = new BeidouExportWordAd(obj as BeidouWordCreative, option);
                     break;
-                case SEMObjectDetailType.BEIDOU_SiteAddObject:
+                case SEMObjectDetailType.BeidouSiteAdd:
                     ExportTemplate[0] = new BeidouExportSiteAdd(obj as BeidouSite, option);
                     break;
-                case SEMObjectDetailType.BEIDOU_DisplaySiteObject:
+                case SEMObjectDetailType.BeidouDisplaySite:
                     ExportTemplate[0] = new BeidouExportSiteDisplay(obj as BeidouDisplaySite, option);
                     break;
-                case SEMObjectDetailType.BEIDOU_TradeObject:
+                case SEMObjectDetailType.BeidouTrade:
                     ExportTemplate[0] = new BeidouExportTrade(obj as BeidouTrade, option);
                     break;
-                case SEMObjectDetailType.BEIDOU_InterestObject:
+                case SEMObjectDetailType.BeidouInterest:
                     ExportTemplate[0] = new BeidouExportIntrst(obj as BeidouInterest, option);
                     break;
             }
@@ -494,18 +494,18 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
             {
                 switch (obj.ObjectDetailType)
                 {
-                    case SEMObjectDetailType.BEIDOU_AccountObject:
+                    case SEMObjectDetailType.BeidouAccount:
                         ExportSEMObjectBase account  = new BeidouExportAccount(obj as BeidouAccount, option);
                         ExportTemplate[0] = account;
                         ExportTemplate[1] = new BeidouExportCampaign(option);
                         ExportTemplate[2] = new BeidouExportAdGroup(option);
                         break;
-                    case SEMObjectDetailType.BEIDOU_CampaignObject:
+                    case SEMObjectDetailType.BeidouCampaign:
                         ExportSEMObjectBase campaign = new BeidouExportCampaign(obj as BeidouCampaign, option);
                         ExportTemplate[1] = campaign;
                         ExportTemplate[2] = new BeidouExportAdGroup(option);
                         break;
-                    case SEMObjectDetailType.BEIDOU_AdGroupObject:
+                    case SEMObjectDetailType.BeidouAdGroup:
                         ExportSEMObjectBase adgroup = new BeidouExportAdGroup(obj as BeidouAdGroup, option);
                         ExportTemplate[2] = adgroup;
                         break;
@@ -520,7 +520,7 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
             
             switch (obj.ObjectDetailType)
             {
-                case SEMObjectDetailType.BEIDOU_AccountObject:
+                case SEMObjectDetailType.BeidouAccount:
                     ExportTemplate[1] = new BeidouExportCampaign(option);
                     ExportTemplate[2] = new BeidouExportAdGroup(option);
                     ExportTemplate[3] = new BeidouExportKeyword(option);
@@ -528,7 +528,7 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
                     ExportTemplate[5] = new BeidouExportAd(option);
                     break;
 
-                case SEMObjectDetailType.BEIDOU_CampaignObject:
+                case SEMObjectDetailType.BeidouCampaign:
                     ExportSEMObjectBase campaign = new BeidouExportCampaign(obj as BeidouCampaign, option);
                     ExportTemplate[1] = campaign;
                     ExportTemplate[2] = new BeidouExportAdGroup(option);
@@ -537,7 +537,7 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
                     ExportTemplate[5] = new BeidouExportAd(option);
                     break;
 
-                case SEMObjectDetailType.BEIDOU_AdGroupObject:
+                case SEMObjectDetailType.BeidouAdGroup:
                     ExportSEMObjectBase adgroup = new BeidouExportAdGroup(obj as BeidouAdGroup, option);
                     ExportTemplate[1] = new BeidouExportCampaign(obj.Parent as BeidouCampaign, option);
                     ExportTemplate[2] = adgroup;
@@ -545,20 +545,20 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
                     ExportTemplate[4] = new BeidouExportIntrst(option);
                     ExportTemplate[5] = new BeidouExportAd(option);
                     break;
-                case SEMObjectDetailType.BEIDOU_QTObject:
+                case SEMObjectDetailType.BeidouQTWord:
                     ExportSEMObjectBase keyword = new BeidouExportKeyword(obj as BeidouQTWord, option);
                     ExportTemplate[3] = keyword;
                     ExportTemplate[4] = new BeidouExportIntrst(option);
                     ExportTemplate[5] = new BeidouExportAd(option);
                     break;
-                case SEMObjectDetailType.BEIDOU_InterestObject:
+                case SEMObjectDetailType.BeidouInterest:
                     ExportSEMObjectBase interest = new BeidouExportIntrst(obj as BeidouInterest, option);
                     ExportTemplate[3] = new BeidouExportKeyword(option);
                     ExportTemplate[4] = interest;
                     ExportTemplate[5] = new BeidouExportAd(option);
                     break;
-                case GarveRel.SEMObjects.SEMObjectDetailType.BEIDOU_ImageAdObject:
-                case GarveRel.SEMObjects.SEMObjectDetailType.BEIDOU_WordAdObject:
+                case GarveRel.SEMObjects.SEMObjectDetailType.BeidouImageAd:
+                case GarveRel.SEMObjects.SEMObjectDetailType.BeidouWordAd:
                     ExportSEMObjectBase ad = new BeidouExportAd(obj as BeidouCreative, option);
                     ExportTemplate[3] = new BeidouExportKeyword(option);
                     ExportTemplate[4] = new BeidouExportIntrst(option);
@@ -619,31 +619,31 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
                 var type = perfType;
                 switch (type)
                 {
-                    case GarveRel.SEMObjects.SEMObjectDetailType.BEIDOU_CampaignObject:
+                    case GarveRel.SEMObjects.SEMObjectDetailType.BeidouCampaign:
                         ExportTemplate.Add(new BeidouExportCampaign(option));
                         break;
-                    case GarveRel.SEMObjects.SEMObjectDetailType.BEIDOU_AdGroupObject:
+                    case GarveRel.SEMObjects.SEMObjectDetailType.BeidouAdGroup:
                         ExportTemplate.Add(new BeidouExportAdGroup(option));
                         break;
-                    case GarveRel.SEMObjects.SEMObjectDetailType.BEIDOU_QTObject:
+                    case GarveRel.SEMObjects.SEMObjectDetailType.BeidouQTWord:
                         ExportTemplate.Add(new BeidouExportKeyword(option));
                         break;
-                    case GarveRel.SEMObjects.SEMObjectDetailType.BEIDOU_ImageAdObject:
+                    case GarveRel.SEMObjects.SEMObjectDetailType.BeidouImageAd:
                         ExportTemplate.Add(new BeidouExportImageAd(option));
                         break;
-                    case GarveRel.SEMObjects.SEMObjectDetailType.BEIDOU_WordAdObject:
+                    case GarveRel.SEMObjects.SEMObjectDetailType.BeidouWordAd:
                         ExportTemplate.Add(new BeidouExportWordAd(option));
                         break;
-                    case GarveRel.SEMObjects.SEMObjectDetailType.BEIDOU_SiteAddObject:
+                    case GarveRel.SEMObjects.SEMObjectDetailType.BeidouSiteAdd:
                         ExportTemplate.Add(new BeidouExportSiteAdd(option));
                         break;
-                    case GarveRel.SEMObjects.SEMObjectDetailType.BEIDOU_DisplaySiteObject:
+                    case GarveRel.SEMObjects.SEMObjectDetailType.BeidouDisplaySite:
                         ExportTemplate.Add(new BeidouExportSiteDisplay(option));
                         break;
-                    case GarveRel.SEMObjects.SEMObjectDetailType.BEIDOU_InterestObject:
+                    case GarveRel.SEMObjects.SEMObjectDetailType.BeidouInterest:
                         ExportTemplate.Add(new BeidouExportIntrst(option));
                         break;
-                    case GarveRel.SEMObjects.SEMObjectDetailType.BEIDOU_TradeObject:
+                    case GarveRel.SEMObjects.SEMObjectDetailType.BeidouTrade:
                         ExportTemplate.Add(new BeidouExportTrade(option));
                         break;
                 }
@@ -655,31 +655,31 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
                 var type = perfType;
                 switch (type)
                 {
-                    case GarveRel.SEMObjects.SEMObjectDetailType.BEIDOU_CampaignObject:
+                    case GarveRel.SEMObjects.SEMObjectDetailType.BeidouCampaign:
                         ExportTemplate.Add(new BeidouExportCampaignPerf());
                         break;
-                    case GarveRel.SEMObjects.SEMObjectDetailType.BEIDOU_AdGroupObject:
+                    case GarveRel.SEMObjects.SEMObjectDetailType.BeidouAdGroup:
                         ExportTemplate.Add(new BeidouExportAdgroupPerf());
                         break;
-                    case GarveRel.SEMObjects.SEMObjectDetailType.BEIDOU_QTObject:
+                    case GarveRel.SEMObjects.SEMObjectDetailType.BeidouQTWord:
                         ExportTemplate.Add(new BeidouExportKeywordPerf());
                         break;
-                    case GarveRel.SEMObjects.SEMObjectDetailType.BEIDOU_ImageAdObject:
+                    case GarveRel.SEMObjects.SEMObjectDetailType.BeidouImageAd:
                         ExportTemplate.Add(new BeidouExportImageAdPerf());
                         break;
-                    case GarveRel.SEMObjects.SEMObjectDetailType.BEIDOU_WordAdObject:
+                    case GarveRel.SEMObjects.SEMObjectDetailType.BeidouWordAd:
                         ExportTemplate.Add(new BeidouExportWordAdPerf());
                         break;
-                    case GarveRel.SEMObjects.SEMObjectDetailType.BEIDOU_SiteAddObject:
+                    case GarveRel.SEMObjects.SEMObjectDetailType.BeidouSiteAdd:
                         ExportTemplate.Add(new BeidouExportSiteAddPerf());
                         break;
-                    case GarveRel.SEMObjects.SEMObjectDetailType.BEIDOU_DisplaySiteObject:
+                    case GarveRel.SEMObjects.SEMObjectDetailType.BeidouDisplaySite:
                         ExportTemplate.Add(new BeidouExportSiteDisplayPerf());
                         break;
-                    case GarveRel.SEMObjects.SEMObjectDetailType.BEIDOU_InterestObject:
+                    case GarveRel.SEMObjects.SEMObjectDetailType.BeidouInterest:
                         ExportTemplate.Add(new BeidouExportIntrstPerf());
                         break;
-                    case GarveRel.SEMObjects.SEMObjectDetailType.BEIDOU_TradeObject:
+                    case GarveRel.SEMObjects.SEMObjectDetailType.BeidouTrade:
                         ExportTemplate.Add(new BeidouExportTradePerf());
                         break;
                 }
@@ -717,13 +717,13 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
                 {
                     switch (content.SEMObject.ObjectDetailType)
                     {
-                        case SEMObjectDetailType.BEIDOU_AccountObject:
+                        case SEMObjectDetailType.BeidouAccount:
                             objs.AddRange(GetAccountStructure(content.SEMObject));
                             continue;
-                        case SEMObjectDetailType.BEIDOU_CampaignObject:
+                        case SEMObjectDetailType.BeidouCampaign:
                             objs.AddRange(GetCampaignStructure(content.SEMObject));
                             continue;
-                        case SEMObjectDetailType.BEIDOU_AdGroupObject:
+                        case SEMObjectDetailType.BeidouAdGroup:
                             objs.Add(content.SEMObject);
                             continue;
                     }
@@ -742,8 +742,8 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
             // Interests and trades are not reached through the object filter. They are read from
             // each ad group in the structure, and only from ad groups whose targeting mode uses
             // them.
-            if (objectType != SEMObjectDetailType.BEIDOU_InterestObject &&
-                objectType != SEMObjectDetailType.BEIDOU_TradeObject)
+            if (objectType != SEMObjectDetailType.BeidouInterest &&
+                objectType != SEMObjectDetailType.BeidouTrade)
             {
                 foreach (SEMObjectCheckTypePair<SEMObjectBase, CheckType> content in contens)
                 {
@@ -751,7 +751,7 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
                     // this branch.
                     if (content.CheckType == CheckType.Full)
                     {
-                        if (objectType == SEMObjectDetailType.BEIDOU_DisplaySiteObject)
+                        if (objectType == SEMObjectDetailType.BeidouDisplaySite)
                         {
                             objs.AddRange(this.GetDisplaySiteChildren(content.SEMObject, dstart, dend));
                         }
@@ -768,16 +768,16 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
                 List<SEMObjectBase> structure = BuildSEMObjectStructure(contens);
                 foreach (SEMObjectBase obj in structure)
                 {
-                    if (obj.ObjectDetailType == SEMObjectDetailType.BEIDOU_AdGroupObject)
+                    if (obj.ObjectDetailType == SEMObjectDetailType.BeidouAdGroup)
                     {
                         BeidouAdGroup adgroup = obj as BeidouAdGroup;
                         if (adgroup != null)
                         {
-                            if (objectType == SEMObjectDetailType.BEIDOU_TradeObject && adgroup.TargetRangeType == AdgroupTargetRangeType.RANGE_TRADE)
+                            if (objectType == SEMObjectDetailType.BeidouTrade && adgroup.TargetRangeType == AdgroupTargetRangeType.RANGE_TRADE)
                             {
                                 objs.AddRange(getAvailbleTradeForExport(adgroup.AdgroupTrade).Cast<SEMObjectBase>());
                             }
-                            if (objectType == SEMObjectDetailType.BEIDOU_InterestObject && adgroup.AdGroupInterestType == AdgroupInterestInfoType.Interest)
+                            if (objectType == SEMObjectDetailType.BeidouInterest && adgroup.AdGroupInterestType == AdgroupInterestInfoType.Interest)
                             {
                                 objs.AddRange(getAvailbleInterestForExport(adgroup.AdgroupInterest).Cast<SEMObjectBase>());
                             }
@@ -863,14 +863,14 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
                 {
                     switch (content.SEMObject.ObjectDetailType)
                     {
-                        case SEMObjectDetailType.BEIDOU_AccountObject:
+                        case SEMObjectDetailType.BeidouAccount:
                             objs.Add(content.SEMObject);
                             objs.AddRange(GetAccountChildren(content.SEMObject));
                             continue;
-                        case SEMObjectDetailType.BEIDOU_CampaignObject:
+                        case SEMObjectDetailType.BeidouCampaign:
                             objs.AddRange(GetCampaignChildren(content.SEMObject));
                             continue;
-                        case SEMObjectDetailType.BEIDOU_AdGroupObject:
+                        case SEMObjectDetailType.BeidouAdGroup:
                             objs.AddRange(GetAdGroupChildren(content.SEMObject));
                             continue;
                     }
@@ -887,7 +887,7 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
         {
             List<SEMObjectBase> children = new List<SEMObjectBase>();
             children.Add(account);
-            IEnumerable<SEMObjectBase> campaigns = GetSEMObjectChildren(account, SEMObjectDetailType.BEIDOU_CampaignObject);
+            IEnumerable<SEMObjectBase> campaigns = GetSEMObjectChildren(account, SEMObjectDetailType.BeidouCampaign);
             foreach (SEMObjectBase campaign in campaigns.OrderBy(campaign => campaign.Name))
             {
                 children.Add(campaign);
@@ -902,7 +902,7 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
         {
             List<SEMObjectBase> children = new List<SEMObjectBase>();
             children.Add(parent);
-            IEnumerable<SEMObjectBase> adgroups = GetSEMObjectChildren(parent, SEMObjectDetailType.BEIDOU_AdGroupObject);
+            IEnumerable<SEMObjectBase> adgroups = GetSEMObjectChildren(parent, SEMObjectDetailType.BeidouAdGroup);
             foreach (SEMObjectBase adgroup in adgroups)
             {
                 children.Add(adgroup);
@@ -912,7 +912,7 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
         private List<SEMObjectBase> GetAccountChildren(SEMObjectBase parent)
         {
             List<SEMObjectBase> children = new List<SEMObjectBase>();
-            IEnumerable<SEMObjectBase> campaigns = GetSEMObjectChildren(parent, SEMObjectDetailType.BEIDOU_CampaignObject);
+            IEnumerable<SEMObjectBase> campaigns = GetSEMObjectChildren(parent, SEMObjectDetailType.BeidouCampaign);
             foreach (SEMObjectBase campaign in campaigns.OrderBy(campaign => campaign.Name))
             {
                 children.Add(campaign);
@@ -927,7 +927,7 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
         private List<SEMObjectBase> GetCampaignChildren(SEMObjectBase parent)
         {
             List<SEMObjectBase> children = new List<SEMObjectBase>();
-            IEnumerable<SEMObjectBase> adgroups = GetSEMObjectChildren(parent, SEMObjectDetailType.BEIDOU_AdGroupObject);
+            IEnumerable<SEMObjectBase> adgroups = GetSEMObjectChildren(parent, SEMObjectDetailType.BeidouAdGroup);
             children.Add(parent);
             foreach(SEMObjectBase adgroup in adgroups.OrderBy(a => a.Name))
             {
@@ -966,7 +966,7 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
             SEMObjectFilter filter = new SEMObjectFilter("", type);
             // The collection is paged by Chunk_Size. Statistics are switched on only for displayed
             // sites, which have no stored objects without them.
-            return new SEMObjectVirtualCollection<SEMObjectBase>(parent, filter, Chunk_Size) { ShowStatistics = (type == SEMObjectDetailType.BEIDOU_DisplaySiteObject) };
+            return new SEMObjectVirtualCollection<SEMObjectBase>(parent, filter, Chunk_Size) { ShowStatistics = (type == SEMObjectDetailType.BeidouDisplaySite) };
         }
         /// <summary>
         /// Displayed sites are loaded with statistics for the date range. Only sites with data in
@@ -974,7 +974,7 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
         /// </summary>
         private IEnumerable<SEMObjectBase> GetDisplaySiteChildren(SEMObjectBase parent, DateTime dstart, DateTime dend)
         {
-            SEMObjectDetailType type = SEMObjectDetailType.BEIDOU_DisplaySiteObject;
+            SEMObjectDetailType type = SEMObjectDetailType.BeidouDisplaySite;
             if (parent.ObjectDetailType == type)
                 return new List<SEMObjectBase> { parent };
             SEMObjectFilter filter = new SEMObjectFilter("", type);
@@ -1016,7 +1016,7 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
             // hold a single object type. Displayed sites skip this step because their figures come
             // from the statistics-enabled collection built in GetDisplaySiteChildren for the same
             // date range.
-            if ((semObjs == null) || (semObjs.Count() == 0) || (semObjs.First().ObjectDetailType == SEMObjectDetailType.BEIDOU_DisplaySiteObject))
+            if ((semObjs == null) || (semObjs.Count() == 0) || (semObjs.First().ObjectDetailType == SEMObjectDetailType.BeidouDisplaySite))
             {
                 return 0;
             }
@@ -1062,14 +1062,14 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
                 // groups.
                 List<SEMObjectBase> structure = BuildSEMObjectStructure(contens, false);
                 List<SEMObjectBase> objs = null;
-                if(type == SEMObjectDetailType.BEIDOU_CampaignObject)
+                if(type == SEMObjectDetailType.BeidouCampaign)
                 {
-                    objs = structure.Where(r => r.ObjectDetailType == SEMObjectDetailType.BEIDOU_CampaignObject ).ToList();
+                    objs = structure.Where(r => r.ObjectDetailType == SEMObjectDetailType.BeidouCampaign ).ToList();
                     return formatString +  objs.First().Name + "等" + objs.Count + "个推广计划";
                 }
                 else
                 {
-                    objs = structure.Where(r => r.ObjectDetailType == SEMObjectDetailType.BEIDOU_AdGroupObject).ToList();
+                    objs = structure.Where(r => r.ObjectDetailType == SEMObjectDetailType.BeidouAdGroup).ToList();
                     return formatString + objs.First().Name + "等" + objs.Count + "个推广组";
                 }
             }

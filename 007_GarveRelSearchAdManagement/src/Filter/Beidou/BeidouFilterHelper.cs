@@ -34,7 +34,7 @@ namespace GarveRel.Search.AdManagement.Filter.Beidou
                 {
                     customFilter = new FilterStorage();
                     customFilter.DuplicateCondition.IsMatchType = true;
-                    customFilter.DuplicateCondition.ObjectType = GarveRel.SEMObjects.SEMObjectType.KeywordObject;
+                    customFilter.DuplicateCondition.ObjectType = GarveRel.SEMObjects.SEMObjectType.BeidouKeyword;
                 }
 
                 return customFilter;
@@ -114,7 +114,7 @@ namespace GarveRel.Search.AdManagement.Filter.Beidou
                             // left holding the rejected storage.
                             CustomFilter = new FilterStorage();
                             CustomFilter.DuplicateCondition.IsMatchType = true;
-                            CustomFilter.DuplicateCondition.ObjectType = GarveRel.SEMObjects.SEMObjectType.KeywordObject;
+                            CustomFilter.DuplicateCondition.ObjectType = GarveRel.SEMObjects.SEMObjectType.BeidouKeyword;
                         }
                     }
                 }
@@ -125,7 +125,7 @@ namespace GarveRel.Search.AdManagement.Filter.Beidou
                     ExceptionHandler.LogError(ex);
                     CustomFilter = new FilterStorage();
                     CustomFilter.DuplicateCondition.IsMatchType = true;
-                    CustomFilter.DuplicateCondition.ObjectType = GarveRel.SEMObjects.SEMObjectType.KeywordObject;
+                    CustomFilter.DuplicateCondition.ObjectType = GarveRel.SEMObjects.SEMObjectType.BeidouKeyword;
                 }
             }
             else
@@ -133,7 +133,7 @@ namespace GarveRel.Search.AdManagement.Filter.Beidou
                 LogUtil.Info("UserFilter.dat is not existed.");
                 CustomFilter = new FilterStorage();
                 CustomFilter.DuplicateCondition.IsMatchType = true;
-                CustomFilter.DuplicateCondition.ObjectType = GarveRel.SEMObjects.SEMObjectType.KeywordObject;
+                CustomFilter.DuplicateCondition.ObjectType = GarveRel.SEMObjects.SEMObjectType.BeidouKeyword;
             }
 
             return CustomFilter;

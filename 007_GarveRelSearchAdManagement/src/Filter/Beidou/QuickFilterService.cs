@@ -53,9 +53,9 @@ namespace GarveRel.Search.AdManagement.Filter.Beidou
             string queryField = null;
             switch (filterType)
             {
-                case SEMObjectType.BeidouCampaign:
+                case SEMObjectType.Campaign:
                     queryField = BeidouFieldObject.CampaignName.Value; break;
-                case SEMObjectType.BeidouAdGroup:
+                case SEMObjectType.AdGroup:
                     queryField = BeidouFieldObject.AdGroupName.Value; break;
                 // Ads and keywords share one condition on the BeidouAd value object type instead
                 // of on a named Beidou field.
@@ -68,25 +68,25 @@ namespace GarveRel.Search.AdManagement.Filter.Beidou
                         Operator = FilterComparer.MiddleLike,
                         Value = queryString
                     };
-                case SEMObjectType.BeidouSite:
+                case SEMObjectType.SiteAdd:
                     queryField = BeidouFieldObject.SiteURL.Value; break;
-                case SEMObjectType.BeidouExcludeSite:
+                case SEMObjectType.SiteDel:
                     queryField = BeidouFieldObject.ExcludeSiteURL.Value; break;
-                case SEMObjectType.BeidouTrade:
+                case SEMObjectType.Trade:
                     queryField = BeidouFieldObject.TradeName.Value; break;
-                case SEMObjectType.BeidouQTWord:
+                case SEMObjectType.QTWord:
                     queryField = BeidouFieldObject.QTWordName.Value; break;
-                case SEMObjectType.BeidouDisplaySite:
+                case SEMObjectType.DisplaySite:
                     queryField = BeidouFieldObject.DisplaySiteName.Value; break;
-                case SEMObjectType.BeidouExcludeQT:
+                case SEMObjectType.QtWordDel:
                     queryField = BeidouFieldObject.ExcludeQTName.Value; break;
-                case SEMObjectType.BeidouExcludeIp:
+                case SEMObjectType.ExcludeIp:
                     queryField = BeidouFieldObject.ExcludeIP.Value; break;
-                case SEMObjectType.BeidouInterest:
+                case SEMObjectType.Interest:
                     queryField = BeidouFieldObject.InterestName.Value; break;
-                case SEMObjectType.BeidouExcludeInterest:
+                case SEMObjectType.ExcludeInterest:
                     queryField = BeidouFieldObject.ExcludeInterestName.Value; break;
-                case SEMObjectType.BeidouExcludePeople:
+                case SEMObjectType.ExcludePeople:
                     queryField = BeidouFieldObject.ExcludePeopleName.Value; break;
             }
             // An object type not listed above leaves queryField null, and the condition is still

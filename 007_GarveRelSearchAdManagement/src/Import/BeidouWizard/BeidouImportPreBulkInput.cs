@@ -145,7 +145,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
                         break;
                 }
 
-                if (titleObject.ObjectType == SEMObjectType.BeidouImageAD)
+                if (titleObject.ObjectType == SEMObjectType.ImageAd)
                 {
                     InitDicImageLocalPath();
                     this.chooseImageBtn.Visible = true;
@@ -191,7 +191,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
                 }
                 // Per-type line limits: 10000 for website and keyword, 5000 for site and IP, and
                 // 1000 for everything else, set in the constructor.
-                if (titleObject.ObjectType == SEMObjectType.WebSite || titleObject.ObjectType == SEMObjectType.BeidouKeyWord)
+                if (titleObject.ObjectType == SEMObjectType.Website || titleObject.ObjectType == SEMObjectType.BeidouKeyword)
                 {
                     bulkInputSize = 10000;
                 }
@@ -235,7 +235,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
         /// </summary>
         private bool CanKRQuery(SEMObjectType objectType, DestinationType destinationType)
         {
-            return (objectType == SEMObjectType.KeyWord && destinationType != DestinationType.Delete && KRUtil.HasRightPassword());
+            return (objectType == SEMObjectType.BeidouKeyword && destinationType != DestinationType.Delete && KRUtil.HasRightPassword());
         }
 
         private void InitForImport(SEMObjectType objectType)
@@ -257,7 +257,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
             }
 
 
-            if (objectType == SEMObjectType.BeidouKeyWord)
+            if (objectType == SEMObjectType.BeidouKeyword)
             {
                 this.cboxReplace.Text = "用这些关键词替换目标推广组的关键词配置";
             }
@@ -361,7 +361,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
             };
             // Local image path cache entries from an earlier pass are cleared before the prescan,
             // so they are rebuilt from the current input only.
-            if (tiTleObject.ObjectType == SEMObjectType.BeidouImageAD)
+            if (tiTleObject.ObjectType == SEMObjectType.ImageAd)
             {
                 InitDicImageLocalPath();
             }
@@ -562,7 +562,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
             string splitSymble = SplitCharComma.ToString();
             switch (type)
             {
-                case SEMObjectType.BeidouImageAD:
+                case SEMObjectType.ImageAd:
                     if (!incloudParent)
                     {
                         switch (showType)
@@ -682,7 +682,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
                         sampleMessage[1] = "例如：推广计划_1,推广组_1,启用,固定,全网,无,1.0";
                     }
                     break;
-                case SEMObjectType.WebSite:
+                case SEMObjectType.Website:
                     if (!incloudParent)
                     {
                         sampleMessage[0] = "格式：网站主域(必填),出价";
@@ -706,7 +706,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
                         sampleMessage[1] = "例如：推广计划_1,推广组_1,abc.com或1.abc.com";
                     }
                     break;
-                case SEMObjectType.BeidouKeyWord:
+                case SEMObjectType.BeidouKeyword:
                     if (!incloudParent)
                     {
                         sampleMessage[0] = "格式：关键词(必填)";
@@ -837,7 +837,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
         {
             switch (detailType)
             {
-                case SEMObjectDetailType.BeidouKeyWord:
+                case SEMObjectDetailType.BeidouQTWord:
                 case SEMObjectDetailType.BeidouRelevanceSite:
                     return PhoenixObjectUtils.NormalizedString;
                 default:
@@ -949,19 +949,19 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
                     // filter.
                     listCampaign = listCampaign.Where(c => c.LocalStatus != SEMObjectStatus.Deleted).ToList();
                     break;
-                case SEMObjectType.BeidouImageAD:
+                case SEMObjectType.ImageAd:
                     listCampaign = listCampaign.Where(cam => cam.Children.Where(group => (group as BeidouAdGroup).DisplayType != 0).Count() > 0).ToList();
                     break;
                 case SEMObjectType.BeidouPasterAD:
                     listCampaign = listCampaign.Where(cam => cam.Children.Where(group => (short)((group as BeidouAdGroup).DisplayType & AdgroupDisplayTypes.Word) == (short)AdgroupDisplayTypes.Word).Count() > 0).ToList();
                     break;
-                case SEMObjectType.WebSite:
+                case SEMObjectType.Website:
                     listCampaign = listCampaign.Where(cam => cam.Children.Where(group => (group as BeidouAdGroup).TargetRangeType == AdgroupTargetRangeType.TargetBaiduPic).Count() > 0).ToList();
                     break;
                 case SEMObjectType.BaiduSite:
                     listCampaign = listCampaign.Where(cam => cam.Children.Count() > 0).ToList();
                     break;
-                case SEMObjectType.BeidouKeyWord:
+                case SEMObjectType.BeidouKeyword:
                     listCampaign = listCampaign.Where(cam => cam.Children.Where(group => (group as BeidouAdGroup).AdGroupTargetType == AdgroupTargetInfoType.TargetKeywords).Count() > 0).ToList();
                     break;
                 default:
@@ -996,16 +996,16 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
                     listAdgroup.Sort();
                     switch (destType)
                     {
-                        case SEMObjectType.BeidouImageAD:
+                        case SEMObjectType.ImageAd:
                             listAdgroup = listAdgroup.Where(group => (group as BeidouAdGroup).DisplayType != 0).ToList();
                             break;
                         case SEMObjectType.BeidouPasterAD:
                             listAdgroup = listAdgroup.Where(group => ((short)(group as BeidouAdGroup).DisplayType & (short)AdgroupDisplayTypes.Word) == (short)AdgroupDisplayTypes.Word).ToList();
                             break;
-                        case SEMObjectType.WebSite:
+                        case SEMObjectType.Website:
                             listAdgroup = listAdgroup.Where(group => (group as BeidouAdGroup).TargetRangeType == AdgroupTargetRangeType.TargetBaiduPic).ToList();
                             break;
-                        case SEMObjectType.BeidouKeyWord:
+                        case SEMObjectType.BeidouKeyword:
                             listAdgroup = listAdgroup.Where(group => (group as BeidouAdGroup).AdGroupTargetType == AdgroupTargetInfoType.TargetKeywords).ToList();
                             break;
                         default:
@@ -1169,7 +1169,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
                 // Input mode expects parent campaign and group columns in every line, so the
                 // sample text switches to the full-parent format.
                 parameter.IncludeParent = true;
-                if (parameter.ObjectType == SEMObjectType.BeidouImageAD)
+                if (parameter.ObjectType == SEMObjectType.ImageAd)
                 {
                     this.chooseImageBtn.Visible = false;
                     this.btnMediaLib.Visible = false;
@@ -1209,7 +1209,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
                 isInputRadioIgnoreEvent = false;
                 TemplateParameter parameter = this.Wizard.Inputs["TemplateParameter"] as TemplateParameter;
                 parameter.IncludeParent = false; 
-                if (parameter.ObjectType == SEMObjectType.BeidouImageAD)
+                if (parameter.ObjectType == SEMObjectType.ImageAd)
                 {
                     this.chooseImageBtn.Visible = true;
                     this.btnMediaLib.Visible = true;
@@ -1360,19 +1360,19 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
             // lists are not filtered by group content the way InitDestTree filters them.
             switch (tiTleObject.ObjectType)
             {
-                case SEMObjectType.BeidouImageAD:
+                case SEMObjectType.ImageAd:
                     listCampaign = listCampaign.Where(cam => cam.Children.Where(group => (group as BeidouAdGroup).DisplayType != 0).Count() > 0).ToList();
                     break;
                 case SEMObjectType.BeidouPasterAD:
                     listCampaign = listCampaign.Where(cam => cam.Children.Where(group => (short)((group as BeidouAdGroup).DisplayType & AdgroupDisplayTypes.Word) == (short)AdgroupDisplayTypes.Word).Count() > 0).ToList();
                     break;
-                case SEMObjectType.WebSite:
+                case SEMObjectType.Website:
                     listCampaign = listCampaign.Where(cam => cam.Children.Where(group => (group as BeidouAdGroup).TargetRangeType == AdgroupTargetRangeType.TargetBaiduPic).Count() > 0).ToList();
                     break;
                 case SEMObjectType.BaiduSite:
                     listCampaign = listCampaign.Where(cam => cam.Children.Count() > 0).ToList();
                     break;
-                case SEMObjectType.BeidouKeyWord:
+                case SEMObjectType.BeidouKeyword:
                     listCampaign = listCampaign.Where(cam => cam.Children.Where(group => (group as BeidouAdGroup).AdGroupTargetType == AdgroupTargetInfoType.TargetKeywords).Count() > 0).ToList();
                     break;
                 default:
@@ -1408,16 +1408,16 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
                     listAdgroup.Sort();
                     switch (tiTleObject.ObjectType)
                     {
-                        case SEMObjectType.BeidouImageAD:
+                        case SEMObjectType.ImageAd:
                             listAdgroup = listAdgroup.Where(group => (group as BeidouAdGroup).DisplayType != 0).ToList();
                             break;
                         case SEMObjectType.BeidouPasterAD:
                             listAdgroup = listAdgroup.Where(group => ((short)(group as BeidouAdGroup).DisplayType & (short)AdgroupDisplayTypes.Word) == (short)AdgroupDisplayTypes.Word).ToList();
                             break;
-                        case SEMObjectType.WebSite:
+                        case SEMObjectType.Website:
                             listAdgroup = listAdgroup.Where(group => (group as BeidouAdGroup).TargetRangeType == AdgroupTargetRangeType.TargetBaiduPic).ToList();
                             break;
-                        case SEMObjectType.BeidouKeyWord:
+                        case SEMObjectType.BeidouKeyword:
                             listAdgroup = listAdgroup.Where(group => (group as BeidouAdGroup).AdGroupTargetType == AdgroupTargetInfoType.TargetKeywords).ToList();
                             break;
                         default:
@@ -1516,7 +1516,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
             TemplateParameter parameter = this.Wizard.Inputs["TemplateParameter"] as TemplateParameter;
             // Only image and paster ads have mobile-dependent formats, so only they rebuild the
             // sample text when the selection changes.
-            if (parameter.ObjectType == SEMObjectType.BeidouImageAD
+            if (parameter.ObjectType == SEMObjectType.ImageAd
                 || parameter.ObjectType == SEMObjectType.BeidouPasterAD)
             {
                 string[] message = GetSampleMessage(parameter.ObjectType, parameter.IncludeParent, GetCheckObjs());

@@ -165,25 +165,25 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
             {
                 switch (this.previewDetailType)
                 {
-                    case SEMObjectDetailType.BaiduAdGroup:
+                    case SEMObjectDetailType.BeidouAdGroup:
                         e.Value = FillBeidouAdGroupCell(e.RowIndex, e.ColumnIndex);
                         break;
-                    case SEMObjectDetailType.BaiduWordAd:
+                    case SEMObjectDetailType.BeidouWordAd:
                         e.Value = FillBeidouWordAdCell(e.RowIndex, e.ColumnIndex);
                         break;
-                    case SEMObjectDetailType.BaiduImageAd:
+                    case SEMObjectDetailType.BeidouImageAd:
                         e.Value = FillBeidouImageAdCell(e.RowIndex, e.ColumnIndex);
                         break;
-                    case SEMObjectDetailType.BaiduQTWord:
+                    case SEMObjectDetailType.BeidouQTWord:
                         e.Value = FillBeidouQTWordCell(e.RowIndex, e.ColumnIndex);
                         break;
-                    case SEMObjectDetailType.BaiduExcludeSite:
+                    case SEMObjectDetailType.BeidouExcludeSite:
                         e.Value = FillBeidouExcludeSiteCell(e.RowIndex, e.ColumnIndex);
                         break;
-                    case SEMObjectDetailType.BaiduSiteAdd:
+                    case SEMObjectDetailType.BeidouSiteAdd:
                         e.Value = FillBeidouSiteAddCell(e.RowIndex, e.ColumnIndex);
                         break;
-                    case SEMObjectDetailType.BaiduExcludeIP:
+                    case SEMObjectDetailType.BeidouExcludeIp:
                         e.Value = FillBeidouExcludeIPCell(e.RowIndex, e.ColumnIndex);
                         break;
                 }
@@ -747,7 +747,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
             var countStr = string.Format("({0})", count);
             switch (previewDetailType)
             {
-                case SEMObjectDetailType.BaiduAdGroup:
+                case SEMObjectDetailType.BeidouAdGroup:
                     switch (previewType)
                     {
                         case ImportPreviewType.New:
@@ -762,7 +762,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
                             return "未识别的推广组" + countStr;
                         default: return string.Empty;
                     }   
-                case SEMObjectDetailType.BaiduExcludeSite:
+                case SEMObjectDetailType.BeidouExcludeSite:
                     switch (previewType)
                     {
                         case ImportPreviewType.New:
@@ -777,7 +777,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
                             return "未识别的过滤网站" + countStr;
                         default: return string.Empty;
                     } 
-                case SEMObjectDetailType.BaiduExcludeIP:
+                case SEMObjectDetailType.BeidouExcludeIp:
                     switch (previewType)
                     {
                         case ImportPreviewType.New:
@@ -792,7 +792,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
                             return "未识别的IP地址" + countStr;
                         default: return string.Empty;
                     } 
-                case SEMObjectDetailType.BaiduImageAd:
+                case SEMObjectDetailType.BeidouImageAd:
                     switch (previewType)
                     {
                         case ImportPreviewType.New:
@@ -807,7 +807,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
                             return "未识别的图片创意" + countStr;
                         default: return string.Empty;
                     } 
-                case SEMObjectDetailType.BaiduWordAd:
+                case SEMObjectDetailType.BeidouWordAd:
                     switch (previewType)
                     {
                         case ImportPreviewType.New:
@@ -822,7 +822,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
                             return "未识别的文字创意" + countStr;
                         default: return string.Empty;
                     } 
-                case SEMObjectDetailType.BaiduQTWord:
+                case SEMObjectDetailType.BeidouQTWord:
                     switch (previewType)
                     {
                         case ImportPreviewType.New:
@@ -837,7 +837,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
                             return "未识别的关键词" + countStr;
                         default: return string.Empty;
                     } 
-                case SEMObjectDetailType.BaiduSiteAdd:
+                case SEMObjectDetailType.BeidouSiteAdd:
                     switch (previewType)
                     {
                         case ImportPreviewType.New:

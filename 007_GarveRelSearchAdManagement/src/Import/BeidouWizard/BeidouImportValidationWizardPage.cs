@@ -243,7 +243,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
                 lock (syncRoot)
                 {
                     var title = Wizard.Inputs["TitleObject"] as TitleObject;
-                    if (title != null && title.ObjectType == GarveRel.SEMObjects.SEMObjectType.AdgroupExcludeSite)
+                    if (title != null && title.ObjectType == GarveRel.SEMObjects.SEMObjectType.SiteDel)
                     {
                         DealWithSiteInExclude();
                     }

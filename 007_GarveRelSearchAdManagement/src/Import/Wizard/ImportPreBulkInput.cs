@@ -154,7 +154,7 @@ namespace GarveRel.Search.AdManagement.Import.Wizard
         {
             // Lookup is offered only for keyword imports or replaces, and only when the current
             // user's password check passes.
-            if (objectType == SEMObjectType.Keyword && destinationType != DestinationType.Delete)
+            if (objectType == SEMObjectType.OrderItem && destinationType != DestinationType.Delete)
             {
                 KRUtil.CheckUserPassword = AccountConfirmManagement.CheckCurrentUserPassword;
                 return KRUtil.HasRightPassword();
@@ -304,7 +304,7 @@ namespace GarveRel.Search.AdManagement.Import.Wizard
             Wizard.Inputs["TemplateParameter"] = arg1;
             Wizard.Inputs["NeedPreScan"] = true;
             //当推广字段或者上级选择改变时，解析上限不同，需要重新设置
-            if (importObjectType == SEMObjectType.Keyword)
+            if (importObjectType == SEMObjectType.OrderItem)
             {
                 if (arg1.IncludeParent)
                 {
@@ -446,7 +446,7 @@ namespace GarveRel.Search.AdManagement.Import.Wizard
                         ret[1] = SR.Bulk_Import_AdGroup_Example_With_Parent;
                     }
                     break;
-                case SEMObjectType.Keyword:
+                case SEMObjectType.OrderItem:
                     if (!includeParent)
                     {
                         string[] ss = GetSampleMsgByDevice(type, destParent);
@@ -459,7 +459,7 @@ namespace GarveRel.Search.AdManagement.Import.Wizard
                         ret[1] = SR.Bulk_Import_Keyword_Example_With_Parent;
                     }
                     break;
-                case SEMObjectType.Creative:
+                case SEMObjectType.Ad:
                     if (!includeParent)
                     {
                         string[] ss = GetSampleMsgByDevice(type, destParent);
@@ -472,7 +472,7 @@ namespace GarveRel.Search.AdManagement.Import.Wizard
                         ret[1] = SR.Bulk_Import_Ad_Example_With_Parent;
                     }
                     break;
-                case SEMObjectType.SubLinkCreative:
+                case SEMObjectType.SublinkAd:
                     if (!includeParent)
                     {
                         ret[0] = SR.Bulk_Import_Sublink_Ad_Format;
@@ -497,12 +497,12 @@ namespace GarveRel.Search.AdManagement.Import.Wizard
             string[] ret = new string[2] { string.Empty, string.Empty };
 
             // Other types get two empty strings.
-            if (type != SEMObjectType.Creative && type != SEMObjectType.Keyword)
+            if (type != SEMObjectType.Ad && type != SEMObjectType.OrderItem)
             {
                 return ret;
             }
 
-            bool isAd = (type == SEMObjectType.Creative);
+            bool isAd = (type == SEMObjectType.Ad);
             PhoenixCampaign campaign = null;
             // For a non-campaign parent, the campaign is taken as the parent's own parent. The
             // cast gives null if that object is not a PhoenixCampaign.
@@ -594,7 +594,7 @@ namespace GarveRel.Search.AdManagement.Import.Wizard
         {
             switch (detailType)
             {
-                case SEMObjectDetailType.BaiduPhoenixKeyword:
+                case SEMObjectDetailType.PhoenixKeyword:
                 case SEMObjectDetailType.BaiduLocalKeyword:
                     return PhoenixObjectUtils.NormalizedString;
                 default:

@@ -339,7 +339,7 @@ namespace GarveRel.Search.AdManagement.KR.KRG
                             // the same id counter is used everywhere in this form so each new ID
                             // is unique.
                             campaign.ID = id--;
-                            campaign.LocalStatus = SEMObjectStatus.NewAdd;
+                            campaign.LocalStatus = SEMObjectStatus.New;
                             krgNewAddSEMObject.Add(campaign);
                         }
 
@@ -349,7 +349,7 @@ namespace GarveRel.Search.AdManagement.KR.KRG
                     adgroup = new PhoenixAdGroup(new AdgroupType(), campaign as PhoenixCampaign);
                     adgroup.Name = keywordRS.adGroupName;
                     adgroup.ID = id--;
-                    adgroup.LocalStatus = SEMObjectStatus.NewAdd;
+                    adgroup.LocalStatus = SEMObjectStatus.New;
                     krgAdGroups.Add(adgroup);
                     krgNewAddSEMObject.Add(adgroup);
                 }
@@ -598,7 +598,7 @@ namespace GarveRel.Search.AdManagement.KR.KRG
                     {
                         adgroup = new PhoenixAdGroup(new AdgroupType(), campaign as PhoenixCampaign);
                         adgroup.ID = id--;
-                        adgroup.LocalStatus = SEMObjectStatus.NewAdd;
+                        adgroup.LocalStatus = SEMObjectStatus.New;
                         string adgroupName=c_a.ChooseCampaignAdgroup.SelectedAdgroup.Name;
                         // This trims the dialog's placeholder ad group name down to a base name.
                         // In en-US it keeps the 7 characters after the last space. In other
@@ -647,14 +647,14 @@ namespace GarveRel.Search.AdManagement.KR.KRG
                     SEMObjectBase campaign = new PhoenixCampaign(account as PhoenixAccount);
                     campaign.Name = c_a.InputCampainAdgroup.CampaignName;
                     campaign.ID = id--;
-                    campaign.LocalStatus = SEMObjectStatus.NewAdd;
+                    campaign.LocalStatus = SEMObjectStatus.New;
                     krgCampaigns.Add(campaign);
                     krgNewAddSEMObject.Add(campaign);
 
                     adgroup = new PhoenixAdGroup(new AdgroupType(), campaign as PhoenixCampaign);
                     adgroup.Name = c_a.InputCampainAdgroup.AdGroupName;
                     adgroup.ID = id--;
-                    adgroup.LocalStatus = SEMObjectStatus.NewAdd;
+                    adgroup.LocalStatus = SEMObjectStatus.New;
                     krgAdGroups.Add(adgroup);
                     krgNewAddSEMObject.Add(adgroup);
 
@@ -843,7 +843,7 @@ namespace GarveRel.Search.AdManagement.KR.KRG
                         int count = krgAdGroups.Where(t => t.ParentID == campaign.ID).Where(t => t.Name.Contains(adgroupName)).Count();
                         adgroup.Name = adgroupName + "_" + (count + 1).ToString();
 
-                        adgroup.LocalStatus = SEMObjectStatus.NewAdd;
+                        adgroup.LocalStatus = SEMObjectStatus.New;
                         krgNewAddSEMObject.Add(adgroup);
                     }
 
@@ -858,14 +858,14 @@ namespace GarveRel.Search.AdManagement.KR.KRG
                     PhoenixCampaign campaign = new PhoenixCampaign(account as PhoenixAccount);
                     campaign.Name = c_a.InputCampainAdgroup.CampaignName;
                     campaign.ID = id--;
-                    campaign.LocalStatus = SEMObjectStatus.NewAdd;
+                    campaign.LocalStatus = SEMObjectStatus.New;
                     krgCampaigns.Add(campaign);
                     krgNewAddSEMObject.Add(campaign);
 
                     PhoenixAdGroup adgroup2 = new PhoenixAdGroup(new AdgroupType(), campaign);
                     adgroup2.Name = c_a.InputCampainAdgroup.AdGroupName;
                     adgroup2.ID = id--;
-                    adgroup2.LocalStatus = SEMObjectStatus.NewAdd;
+                    adgroup2.LocalStatus = SEMObjectStatus.New;
                     krgAdGroups.Add(adgroup2);
                     krgNewAddSEMObject.Add(adgroup2);
 
@@ -909,7 +909,7 @@ namespace GarveRel.Search.AdManagement.KR.KRG
                     adgroup = new PhoenixAdGroup(new AdgroupType(), campaign as PhoenixCampaign);
                     adgroup.Name = c_a.InputCampainAdgroup.AdGroupName;
                     adgroup.ID = id--;
-                    adgroup.LocalStatus = SEMObjectStatus.NewAdd;
+                    adgroup.LocalStatus = SEMObjectStatus.New;
                     krgNewAddSEMObject.Add(adgroup);
                     krgAdGroups.Add(adgroup);
                 }
