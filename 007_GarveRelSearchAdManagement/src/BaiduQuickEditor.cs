@@ -733,7 +733,7 @@ namespace GarveRel.Search.AdManagement
                     File.Copy(LocationInstance.FullNameCommonDB, LocationInstance.FullNameUsedCommonDB);
                 }
 
-                ConnectionManager.AddDBFullName(null, DatabaseType.CommonDB, LocationInstance.FullNameUsedCommonDB);
+                ConnectionManager.AddDBFullName(null, DatabaseType.Common, LocationInstance.FullNameUsedCommonDB);
             }
             , false, false, false);
         }
@@ -826,7 +826,7 @@ namespace GarveRel.Search.AdManagement
 
                             // A recent download uses its own dialog and does not trigger the EOS
                             // guide; any other download type is followed by the guide below.
-                            if (DownloadManager.Manager.downloadType == DownloadType.RecentDownload)
+                            if (DownloadManager.Manager.downloadType == DownloadType.RecentChanges)
                             {
                                 using (DownloadRecentDialog downloadRecent = new DownloadRecentDialog())
                                 {

@@ -147,7 +147,7 @@ namespace GarveRel.Search.AdManagement
             downloadTask.WorkCampaings = campaigns;
             // Every download started here is recorded as incremental. start feeds the total-time
             // log.
-            downloadType = DownloadType.IncrementDownload;
+            downloadType = DownloadType.RecentChanges;
             this.start = DateTime.Now;
            
             onlineManager.Download(account, campaigns, downloadImage);
@@ -174,7 +174,7 @@ namespace GarveRel.Search.AdManagement
             OnlineManagerStatus status = onlineManager.Status;
             switch (status)
             {
-                case OnlineManagerStatus.Finished:
+                case OnlineManagerStatus.WorkCompleted:
                     // LastDownloadDate is written only when the task manager holds no Campaigns
                     // and no error message was collected. The time used is the task manager's
                     // downloadTime, not the current time. The update runs inside a
@@ -274,7 +274,7 @@ namespace GarveRel.Search.AdManagement
                     break;
                 case OnlineManagerStatus.Idle:
                     break;
-                case OnlineManagerStatus.Running:
+                case OnlineManagerStatus.Working:
                     break;
             }
 

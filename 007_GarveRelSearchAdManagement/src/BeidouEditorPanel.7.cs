@@ -384,7 +384,7 @@ namespace GarveRel.Search.AdManagement
                     // rejected, because a full-network group cannot carry chosen industries.
                     if (this.sourceObject.CurrentParent is BeidouAdGroup && this.editorPane.CurrentPage is BeidouMultiSubTabPage && (this.editorPane.CurrentPage as BeidouMultiSubTabPage).PageType == SEMObjectType.BeidouAdGroupMarketTarget)
                     {
-                        if ((this.sourceObject.CurrentParent as BeidouAdGroup).TargetRangeType == AdgroupTargetRangeType.Full)
+                        if ((this.sourceObject.CurrentParent as BeidouAdGroup).TargetRangeType == AdgroupTargetRangeType.All)
                         {
                             SageMessageBox.Show("推广组的投放网络均为全网，无法设置自选行业。");
                             return false;

@@ -123,7 +123,7 @@ namespace GarveRel.Search.AdManagement
                                 // Whole. The message says every delivery network of the ad group
                                 // is the whole network, so chosen sites cannot be set.
                                 if (sourceObject.CurrentParent is BeidouAdGroup && (sourceObject.CurrentParent as BeidouAdGroup).TargetRangeType
-                                    == AdgroupTargetRangeType.Whole)
+                                    == AdgroupTargetRangeType.All)
                                 {
                                     SageMessageBox.Show("推广组的投放网络均为全网，无法设置自选网站。");
                                     return false;

@@ -47,7 +47,7 @@ namespace GarveRel.Search.AdManagement
                         {
                             return cam.Children.Where((adgroup) =>
                             {
-                                return (adgroup as BeidouAdGroup).TargetRangeType == AdgroupTargetRangeType.Partial;
+                                return (adgroup as BeidouAdGroup).TargetRangeType == AdgroupTargetRangeType.Custom;
                             }).Count() > 0;
                         }).Count() > 0;
                         text = "账户下没有";
@@ -55,7 +55,7 @@ namespace GarveRel.Search.AdManagement
                     case SEMObjectType.Campaign:
                         res = sourceObject.CurrentParent.Children.Where((adgroup) =>
                         {
-                            return (adgroup as BeidouAdGroup).TargetRangeType == AdgroupTargetRangeType.Partial;
+                            return (adgroup as BeidouAdGroup).TargetRangeType == AdgroupTargetRangeType.Custom;
                         }).Count() > 0;
                         text = "推广计划下没有";
                         break;
@@ -63,7 +63,7 @@ namespace GarveRel.Search.AdManagement
                         // For an ad group the check runs on that group alone, and text stays null.
                         // The message then starts with the bare phrase and has no account or
                         // campaign prefix.
-                        res = (sourceObject.CurrentParent as BeidouAdGroup).TargetRangeType == AdgroupTargetRangeType.Partial;
+                        res = (sourceObject.CurrentParent as BeidouAdGroup).TargetRangeType == AdgroupTargetRangeType.Custom;
                         break;
                     default:
                         break;
@@ -92,7 +92,7 @@ namespace GarveRel.Search.AdManagement
                                 // Phrases need both conditions on the same ad group: Partial
                                 // target range and a display type other than Spot. One group that
                                 // is Partial and another that is non-Spot do not together pass.
-                                return (adgroup as BeidouAdGroup).TargetRangeType == AdgroupTargetRangeType.Partial &&
+                                return (adgroup as BeidouAdGroup).TargetRangeType == AdgroupTargetRangeType.Custom &&
                                     !((adgroup as BeidouAdGroup).DisplayType == AdgroupDisplayTypes.Spot);
                             }).Count() > 0;
                         }).Count() > 0;
@@ -101,14 +101,14 @@ namespace GarveRel.Search.AdManagement
                     case SEMObjectType.Campaign:
                         res = sourceObject.CurrentParent.Children.Where((adgroup) =>
                         {
-                            return (adgroup as BeidouAdGroup).TargetRangeType == AdgroupTargetRangeType.Partial &&
+                            return (adgroup as BeidouAdGroup).TargetRangeType == AdgroupTargetRangeType.Custom &&
                                     !((adgroup as BeidouAdGroup).DisplayType == AdgroupDisplayTypes.Spot);
                         }).Count() > 0;
                         text = "推广计划下没有";
                         break;
                     case SEMObjectType.AdGroup:
                         var adgroup = sourceObject.CurrentParent as BeidouAdGroup;
-                        res = adgroup.TargetRangeType == AdgroupTargetRangeType.Partial
+                        res = adgroup.TargetRangeType == AdgroupTargetRangeType.Custom
                             && !(adgroup.DisplayType == AdgroupDisplayTypes.Spot);
                         break;
                     default:

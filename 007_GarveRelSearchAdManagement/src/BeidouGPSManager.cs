@@ -680,7 +680,7 @@ namespace GarveRel.Search.AdManagement
                 {
                     ValueObjectType = ValueObjectType.DataType,
                     PropertyName = "LocalState",
-                    Operator = FilterComparer.Contains,
+                    Operator = FilterComparer.MiddleLike,
                     Value = new System.Collections.Generic.List<object>()
                             {
                                 4,
@@ -697,7 +697,7 @@ namespace GarveRel.Search.AdManagement
                 {
                     ValueObjectType = ValueObjectType.DataType,
                     PropertyName = "LocalState",
-                    Operator = FilterComparer.Contains,
+                    Operator = FilterComparer.MiddleLike,
                     Value = new System.Collections.Generic.List<object>(){
                                 4
                             }
@@ -710,7 +710,7 @@ namespace GarveRel.Search.AdManagement
                 {
                     ValueObjectType = ValueObjectType.DataType,
                     PropertyName = "LocalState",
-                    Operator = FilterComparer.Contains,
+                    Operator = FilterComparer.MiddleLike,
                     Value = new System.Collections.Generic.List<object>(){
                                 8
                             }
@@ -726,7 +726,7 @@ namespace GarveRel.Search.AdManagement
                 {
                     ValueObjectType = BeidouConditionObject.ValidationStatus.ValueObject.ValueType,
                     PropertyName = BeidouConditionObject.ValidationStatus.FieldObject.Value,
-                    Operator = FilterComparer.Contains,
+                    Operator = FilterComparer.MiddleLike,
                     Value = new System.Collections.Generic.List<object>(){
                                 16
                             }
@@ -739,7 +739,7 @@ namespace GarveRel.Search.AdManagement
                 {
                     ValueObjectType = BeidouConditionObject.ValidationStatus.ValueObject.ValueType,
                     PropertyName = BeidouConditionObject.ValidationStatus.FieldObject.Value,
-                    Operator = FilterComparer.Contains,
+                    Operator = FilterComparer.MiddleLike,
                     Value = new System.Collections.Generic.List<object>(){
                                 32
                             }
@@ -774,7 +774,7 @@ namespace GarveRel.Search.AdManagement
                 {
                     ValueObjectType = ValueObjectType.Status,
                     PropertyName = "LocalStatus",
-                    Operator = FilterComparer.NotEquals,
+                    Operator = FilterComparer.NotEqual,
                     Value = new System.Collections.Generic.List<object>(){
                                 SEMObjectStatus.Unchanged
                             }
@@ -786,7 +786,7 @@ namespace GarveRel.Search.AdManagement
                 {
                     ValueObjectType = ValueObjectType.Status,
                     PropertyName = "LocalStatus",
-                    Operator = FilterComparer.Contains,
+                    Operator = FilterComparer.MiddleLike,
                     Value = new System.Collections.Generic.List<object>(){
                                 SEMObjectStatus.New
                             }
@@ -798,7 +798,7 @@ namespace GarveRel.Search.AdManagement
                 {
                     ValueObjectType = ValueObjectType.Status,
                     PropertyName = "LocalStatus",
-                    Operator = FilterComparer.Contains,
+                    Operator = FilterComparer.MiddleLike,
                     Value = new System.Collections.Generic.List<object>(){
                                 SEMObjectStatus.Changed
                             }
@@ -810,7 +810,7 @@ namespace GarveRel.Search.AdManagement
                 {
                     ValueObjectType = ValueObjectType.Status,
                     PropertyName = "LocalStatus",
-                    Operator = FilterComparer.Contains,
+                    Operator = FilterComparer.MiddleLike,
                     Value = new System.Collections.Generic.List<object>(){
                                 SEMObjectStatus.Deleted
                             }

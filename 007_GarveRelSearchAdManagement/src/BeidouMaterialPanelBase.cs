@@ -357,13 +357,13 @@ namespace GarveRel.Search.AdManagement
                 switch (this.sourceObject.CurrentParentType)
                 {
                     case SEMObjectType.Campaign:
-                        isPass = this.sourceObject.CurrentParent.Children.Where(cam => cam.Children.Where(adgroup => (short)(((BeidouAdGroup)adgroup).DisplayType & GarveRel.Beidou.Entity.AdgroupDisplayTypes.Word) == (short)(GarveRel.Beidou.Entity.AdgroupDisplayTypes.Word)).Count() > 0).Count() > 0;
+                        isPass = this.sourceObject.CurrentParent.Children.Where(cam => cam.Children.Where(adgroup => (short)(((BeidouAdGroup)adgroup).DisplayType & GarveRel.Beidou.Entity.AdgroupDisplayTypes.Text) == (short)(GarveRel.Beidou.Entity.AdgroupDisplayTypes.Text)).Count() > 0).Count() > 0;
                         break;
                     case SEMObjectType.AdGroup:
-                        isPass = this.sourceObject.CurrentParent.Children.Where(adgroup => (short)(((BeidouAdGroup)adgroup).DisplayType & GarveRel.Beidou.Entity.AdgroupDisplayTypes.Word) == (short)(GarveRel.Beidou.Entity.AdgroupDisplayTypes.Word)).Count() > 0;
+                        isPass = this.sourceObject.CurrentParent.Children.Where(adgroup => (short)(((BeidouAdGroup)adgroup).DisplayType & GarveRel.Beidou.Entity.AdgroupDisplayTypes.Text) == (short)(GarveRel.Beidou.Entity.AdgroupDisplayTypes.Text)).Count() > 0;
                         break;
                     case SEMObjectType.BeidouAdgroupCreative:
-                        isPass = (short)(((BeidouAdGroup)this.sourceObject.CurrentParent).DisplayType & GarveRel.Beidou.Entity.AdgroupDisplayTypes.Word) == (short)(GarveRel.Beidou.Entity.AdgroupDisplayTypes.Word);
+                        isPass = (short)(((BeidouAdGroup)this.sourceObject.CurrentParent).DisplayType & GarveRel.Beidou.Entity.AdgroupDisplayTypes.Text) == (short)(GarveRel.Beidou.Entity.AdgroupDisplayTypes.Text);
                         break;
                 }
 
@@ -644,14 +644,14 @@ namespace GarveRel.Search.AdManagement
                     case SEMObjectType.Campaign:
                         // For an ad-group-creative parent the text stays null, and C# concatenates
                         // null as empty, so the message starts directly with the rule.
-                        isPass = (this.sourceObject.CurrentParent.Children.Where(cam => cam.Children.Where(adgroup => ((BeidouAdGroup)adgroup).TargetRangeType == GarveRel.Beidou.Entity.AdgroupTargetRangeType.Customize).Count() > 0).Count() > 0); text = "账户下没有";
+                        isPass = (this.sourceObject.CurrentParent.Children.Where(cam => cam.Children.Where(adgroup => ((BeidouAdGroup)adgroup).TargetRangeType == GarveRel.Beidou.Entity.AdgroupTargetRangeType.Custom).Count() > 0).Count() > 0); text = "账户下没有";
 
                         break;
                     case SEMObjectType.AdGroup:
-                        isPass = (this.sourceObject.CurrentParent.Children.Where(adgroup => ((BeidouAdGroup)adgroup).TargetRangeType == GarveRel.Beidou.Entity.AdgroupTargetRangeType.Customize).Count() > 0); text = "推广计划下没有";
+                        isPass = (this.sourceObject.CurrentParent.Children.Where(adgroup => ((BeidouAdGroup)adgroup).TargetRangeType == GarveRel.Beidou.Entity.AdgroupTargetRangeType.Custom).Count() > 0); text = "推广计划下没有";
                         break;
                     case SEMObjectType.BeidouAdgroupCreative:
-                        isPass = ((BeidouAdGroup)this.sourceObject.CurrentParent).TargetRangeType == GarveRel.Beidou.Entity.AdgroupTargetRangeType.Customize;
+                        isPass = ((BeidouAdGroup)this.sourceObject.CurrentParent).TargetRangeType == GarveRel.Beidou.Entity.AdgroupTargetRangeType.Custom;
                         break;
                 }
                 if (!isPass)
@@ -677,16 +677,16 @@ namespace GarveRel.Search.AdManagement
                         // Market targeting needs a Customize range and a DisplayType that is not
                         // exactly Suppended. This is an equality test, unlike the bitwise Word
                         // test used for word creatives.
-                        isPass = (this.sourceObject.CurrentParent.Children.Where(cam => cam.Children.Where(adgroup => ((BeidouAdGroup)adgroup).TargetRangeType == GarveRel.Beidou.Entity.AdgroupTargetRangeType.Customize && ((BeidouAdGroup)adgroup).DisplayType != GarveRel.Beidou.Entity.AdgroupDisplayTypes.Suppended).Count() > 0).Count() > 0);
+                        isPass = (this.sourceObject.CurrentParent.Children.Where(cam => cam.Children.Where(adgroup => ((BeidouAdGroup)adgroup).TargetRangeType == GarveRel.Beidou.Entity.AdgroupTargetRangeType.Custom && ((BeidouAdGroup)adgroup).DisplayType != GarveRel.Beidou.Entity.AdgroupDisplayTypes.Suppended).Count() > 0).Count() > 0);
                         text = "账户下没有";
                         break;
                     case SEMObjectType.AdGroup:
-                        isPass = (this.sourceObject.CurrentParent.Children.Where(adgroup => ((BeidouAdGroup)adgroup).TargetRangeType == GarveRel.Beidou.Entity.AdgroupTargetRangeType.Customize && ((BeidouAdGroup)adgroup).DisplayType != GarveRel.Beidou.Entity.AdgroupDisplayTypes.Suppended).Count() > 0);
+                        isPass = (this.sourceObject.CurrentParent.Children.Where(adgroup => ((BeidouAdGroup)adgroup).TargetRangeType == GarveRel.Beidou.Entity.AdgroupTargetRangeType.Custom && ((BeidouAdGroup)adgroup).DisplayType != GarveRel.Beidou.Entity.AdgroupDisplayTypes.Suppended).Count() > 0);
                         text = "推广计划下没有";
                         break;
                     case SEMObjectType.BeidouAdgroupCreative:
                         var group = ((BeidouAdGroup)this.sourceObject.CurrentParent);
-                        isPass = group.TargetRangeType == GarveRel.Beidou.Entity.AdgroupTargetRangeType.Customize && group.DisplayType != GarveRel.Beidou.Entity.AdgroupDisplayTypes.Suppended;
+                        isPass = group.TargetRangeType == GarveRel.Beidou.Entity.AdgroupTargetRangeType.Custom && group.DisplayType != GarveRel.Beidou.Entity.AdgroupDisplayTypes.Suppended;
                         break;
                 }
                 if (!isPass)
@@ -803,15 +803,15 @@ namespace GarveRel.Search.AdManagement
                 switch (this.sourceObject.CurrentParentType)
                 {
                     case SEMObjectType.Campaign:
-                        isPass = (this.sourceObject.CurrentParent.Children.Where(cam => cam.Children.Where(adgroup =>  (short)(((BeidouAdGroup)adgroup).DisplayType & GarveRel.Beidou.Entity.AdgroupDisplayTypes.Word) == (short)(GarveRel.Beidou.Entity.AdgroupDisplayTypes.Word)).Count() > 0).Count() > 0);
+                        isPass = (this.sourceObject.CurrentParent.Children.Where(cam => cam.Children.Where(adgroup =>  (short)(((BeidouAdGroup)adgroup).DisplayType & GarveRel.Beidou.Entity.AdgroupDisplayTypes.Text) == (short)(GarveRel.Beidou.Entity.AdgroupDisplayTypes.Text)).Count() > 0).Count() > 0);
                         text = "账户下";
                         break;
                     case SEMObjectType.AdGroup:
-                        isPass = (this.sourceObject.CurrentParent.Children.Where(adgroup =>  (short)(((BeidouAdGroup)adgroup).DisplayType & GarveRel.Beidou.Entity.AdgroupDisplayTypes.Word) == (short)(GarveRel.Beidou.Entity.AdgroupDisplayTypes.Word)).Count() > 0);
+                        isPass = (this.sourceObject.CurrentParent.Children.Where(adgroup =>  (short)(((BeidouAdGroup)adgroup).DisplayType & GarveRel.Beidou.Entity.AdgroupDisplayTypes.Text) == (short)(GarveRel.Beidou.Entity.AdgroupDisplayTypes.Text)).Count() > 0);
                         text = "推广计划下";
                         break;
                     case SEMObjectType.BeidouAdgroupCreative:
-                        isPass = (short)(((BeidouAdGroup)this.sourceObject.CurrentParent).DisplayType & GarveRel.Beidou.Entity.AdgroupDisplayTypes.Word) == (short)(GarveRel.Beidou.Entity.AdgroupDisplayTypes.Word);
+                        isPass = (short)(((BeidouAdGroup)this.sourceObject.CurrentParent).DisplayType & GarveRel.Beidou.Entity.AdgroupDisplayTypes.Text) == (short)(GarveRel.Beidou.Entity.AdgroupDisplayTypes.Text);
                         break;
                 }
                 if (!isPass)

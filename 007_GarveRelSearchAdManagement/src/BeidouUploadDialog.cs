@@ -704,7 +704,7 @@ namespace GarveRel.Search.AdManagement
             }
             switch (onlineManager.Status)
             {
-                case OnlineManagerStatus.Finished:
+                case OnlineManagerStatus.WorkCompleted:
                     RefreshPublishProgressStatus(uploadInfo.PublishCompleteCount, uploadInfo.TotalPublishCount);
                     RefreshTitleMessage(SR.Upload_PublishComplete);
                     RefreshCloseButtonText();

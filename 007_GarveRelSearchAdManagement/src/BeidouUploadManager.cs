@@ -315,7 +315,7 @@ namespace GarveRel.Search.AdManagement
             {
                 switch (this.onlineManager.Status)
                 {
-                    case OnlineManagerStatus.Finished:
+                    case OnlineManagerStatus.WorkCompleted:
                         DateTime end = DateTime.Now;
                         LogUtil.Info("[Upload Total Time][" + (end - start).TotalMilliseconds + "]");
 
@@ -344,7 +344,7 @@ namespace GarveRel.Search.AdManagement
                         // never raised an event.
                         this.UploadInfo.PublishCompleteCount = this.UploadInfo.TotalPublishCount;
                         break;
-                    case OnlineManagerStatus.Terminated:
+                    case OnlineManagerStatus.Canceled:
                         // A terminated run refreshes statuses only; nothing is reloaded or
                         // validated.
                         SEMObjectManagementManager.Manager.UpdateAccountDescendentsStatus(CurrentAccount as SEMAccountBase);

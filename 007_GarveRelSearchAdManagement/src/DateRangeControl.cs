@@ -53,7 +53,7 @@ namespace GarveRel.Search.AdManagement
             // checks.
             CommonDateRangeUtils.InitDateRange();
             DateTime[] dtRes;
-            if (CommonDateRangeUtils.TryGetDateRange(CommonDateRange.All, out dtRes))
+            if (CommonDateRangeUtils.TryGetDateRange(CommonDateRange.MaxDateRange, out dtRes))
             {
                 // Both pickers are limited to the All range. If that lookup fails, they keep the
                 // DateTimePicker default bounds.
@@ -66,10 +66,10 @@ namespace GarveRel.Search.AdManagement
         {
             InitCommonDateRange();
             this.linkLabelYesterday.Tag = CommonDateRange.Yesterday;
-            this.linkLabelLast7Days.Tag = CommonDateRange.IntervalBefore7;
-            this.linkLabelLastWeek.Tag = CommonDateRange.FormerWeek;
-            this.linkLabelThisMonth.Tag = CommonDateRange.CurrentMonth;
-            this.linkLabelLastMonth.Tag = CommonDateRange.FormerMonth;
+            this.linkLabelLast7Days.Tag = CommonDateRange.Last7Days;
+            this.linkLabelLastWeek.Tag = CommonDateRange.LastWeek;
+            this.linkLabelThisMonth.Tag = CommonDateRange.ThisMonth;
+            this.linkLabelLastMonth.Tag = CommonDateRange.LastMonth;
             // Each link's Tag must hold its CommonDateRange, because the check below and
             // DateRange_Click cast it back.
             Control[] controls = { this.linkLabelYesterday, this.linkLabelLast7Days, this.linkLabelLastWeek, this.linkLabelThisMonth, this.linkLabelLastMonth };
@@ -105,7 +105,7 @@ namespace GarveRel.Search.AdManagement
             {
                 this.linkLabelHideReport.Enabled = false;
             }
-            else if (commonDateRange == CommonDateRange.Custom)
+            else if (commonDateRange == CommonDateRange.CustomDateRange)
             {
                 SetCustomDateRange(dtBegin, dtEnd);
             }
@@ -199,7 +199,7 @@ namespace GarveRel.Search.AdManagement
             }
             if (DateRangeChoosed != null)
             {
-                DateRangeChoosed(CommonDateRange.Custom, dtBegin, dtEnd);
+                DateRangeChoosed(CommonDateRange.CustomDateRange, dtBegin, dtEnd);
             }
         }
 

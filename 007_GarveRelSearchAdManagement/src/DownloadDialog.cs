@@ -247,7 +247,7 @@ namespace GarveRel.Search.AdManagement
 
                 // An item-status download has no plans, groups or folders, so those rows are left
                 // out and the keyword row comes first.
-                if (DownloadManager.Manager.downloadType != DownloadType.DownItemStatus)//少量下载不会有计划，推广组，文件夹
+                if (DownloadManager.Manager.downloadType != DownloadType.Status)//少量下载不会有计划，推广组，文件夹
                 {
                     infoGridView.Rows.Add(new object[] { null, SR.Download_PlanInfo_All(result.CampaignsCount.ToString()) });
                     infoGridView.Rows.Add(new object[] { null, SR.Download_AdGroupInfo_All(result.AdgroupCount.ToString()) });
@@ -260,7 +260,7 @@ namespace GarveRel.Search.AdManagement
                 infoGridView.Rows.Add(new object[] { null, SR.Download_IdeaInfo_All((result.CreativeCount + result.SublinkAdCount).ToString()) });
 
                 // The monitor row is also left out for item-status downloads.
-                if (DownloadManager.Manager.downloadType != DownloadType.DownItemStatus)//少量下载不会有计划，推广组，文件夹
+                if (DownloadManager.Manager.downloadType != DownloadType.Status)//少量下载不会有计划，推广组，文件夹
                 {
                     infoGridView.Rows.Add(new object[] { null, SR.Download_MonitorInfo_All(result.MonitorKeywordCount.ToString()) });
                 }
@@ -331,7 +331,7 @@ namespace GarveRel.Search.AdManagement
                     IsDisplayGridview = false;
                     RefreshUIProgressReportAccount(DownloadTaskManager.Instance.TaskResult);
                 }
-                else if (DownloadManager.Manager.downloadType == DownloadType.DownItemStatus)
+                else if (DownloadManager.Manager.downloadType == DownloadType.Status)
                 {
                     RefreshUIByProgress(SR.DownloadItemStatus);
                 }
@@ -346,11 +346,11 @@ namespace GarveRel.Search.AdManagement
                 //根据下载管理器的状态，相应界面控件的变化
                 switch (onlineManager.Status)
                 {
-                case OnlineManagerStatus.Ready:
+                case OnlineManagerStatus.Idle:
                     SetCancelButtonEnabled(true);
                     break;
-                case OnlineManagerStatus.Success:
-                case OnlineManagerStatus.Cancelling:
+                case OnlineManagerStatus.WorkCompleted:
+                case OnlineManagerStatus.CancelPending:
                 case OnlineManagerStatus.Failed:
                 case OnlineManagerStatus.Cancel:
                     SetCancelButtonEnabled(false);
@@ -378,12 +378,12 @@ namespace GarveRel.Search.AdManagement
 
             switch (onlineManager.Status)
             {
-            case OnlineManagerStatus.Ready:
+            case OnlineManagerStatus.Idle:
                 SetCancelButtonEnabled(true);
                 break;
             // Success and Cancel fill the bar and swap Cancel for Close before CloseForm decides
             // whether the form actually closes.
-            case OnlineManagerStatus.Success://下载成功
+            case OnlineManagerStatus.WorkCompleted://下载成功
             case OnlineManagerStatus.Cancel://下载被取消、增值服务到期的情况
                 SetCancelButtonEnabled(false);//关闭取消按钮
                 SetCancelButtonVisible(false);
@@ -408,7 +408,7 @@ namespace GarveRel.Search.AdManagement
                 CloseForm();
                 break;
             // While cancelling, the whole form is disabled so no second cancel or close can start.
-            case OnlineManagerStatus.Cancelling://下载正在被取消
+            case OnlineManagerStatus.CancelPending://下载正在被取消
                 SetCancelButtonEnabled(false);
                 DisibleForm();
                 RefreshLblCurrentInfo(null);
@@ -664,11 +664,11 @@ namespace GarveRel.Search.AdManagement
             // no message, the label is left unchanged.
             if (string.IsNullOrEmpty(message))
             {
-                if (onlineManager.Status == OnlineManagerStatus.Cancelling)
+                if (onlineManager.Status == OnlineManagerStatus.CancelPending)
                 {
                     lblCurrentInfo.Text = SR.Download_IsCanceling;
                 }
-                else if (DownloadManager.Manager.downloadType != DownloadType.DownItemStatus)
+                else if (DownloadManager.Manager.downloadType != DownloadType.Status)
                 {
                     string result = SR.Download_AccountInfo(downloadTask.WorkAccount.Name);
                     // This removes any whitespace before the full-width colon that the localized
@@ -694,7 +694,7 @@ namespace GarveRel.Search.AdManagement
             }
             else
             {
-                if (DownloadManager.Manager.downloadType == DownloadType.DownItemStatus)
+                if (DownloadManager.Manager.downloadType == DownloadType.Status)
                 {//少量下载速度快，进度条一次走15%，否则要走10秒才能完成
                     // Item-status steps go 0, 15, … 75, then 90, and stop there. Other downloads
                     // creep by 1 until 80. Either way, room is left for the end-of-task values.
@@ -762,7 +762,7 @@ namespace GarveRel.Search.AdManagement
 
                 infoGridView.Rows.Add(new object[] { null, SR.Download_AccountInfo(downloadTask.WorkAccount.Name) });
 
-                if (DownloadManager.Manager.downloadType != DownloadType.DownItemStatus)
+                if (DownloadManager.Manager.downloadType != DownloadType.Status)
                 {
                     infoGridView.Rows.Add(new object[]
                                               {
@@ -804,7 +804,7 @@ namespace GarveRel.Search.AdManagement
                                                 Download_IdeaInfo(
                                                 (downloadInfo.FinishedTextAds + downloadInfo.FinishedSublinkAds).ToString())
                                           });
-                if (DownloadManager.Manager.downloadType != DownloadType.DownItemStatus)
+                if (DownloadManager.Manager.downloadType != DownloadType.Status)
                 {
                     infoGridView.Rows.Add(new object[]
                                               {
@@ -837,7 +837,7 @@ namespace GarveRel.Search.AdManagement
         {
             // Cancelling is offered only while the manager is Ready. In any other state, the
             // Cancel button is a no-op.
-            if (onlineManager.Status != OnlineManagerStatus.Ready)
+            if (onlineManager.Status != OnlineManagerStatus.Idle)
             {
                 return;
             }
@@ -852,13 +852,13 @@ namespace GarveRel.Search.AdManagement
 
         private void InnerCancelWork()
         {
-            if (onlineManager.Status == OnlineManagerStatus.Ready)
+            if (onlineManager.Status == OnlineManagerStatus.Idle)
             {
                 // The status is checked again under the lock, so two callers cannot both call
                 // Cancel after the confirmation box.
                 lock (onlineManager)
                 {
-                    if (onlineManager.Status == OnlineManagerStatus.Ready)
+                    if (onlineManager.Status == OnlineManagerStatus.Idle)
                     {
                         onlineManager.Cancel();
 
@@ -894,7 +894,7 @@ namespace GarveRel.Search.AdManagement
             // While the download is still Ready, a close asks the user to cancel and keeps the
             // form open. An account switch sets isChangedAccount first, so that close goes through
             // without the prompt.
-            if (onlineManager.Status == OnlineManagerStatus.Ready && !isChangedAccount)
+            if (onlineManager.Status == OnlineManagerStatus.Idle && !isChangedAccount)
             {
                 CancelWork();
                 e.Cancel = true;

@@ -150,11 +150,11 @@ namespace GarveRel.Search.AdManagement
             // true selects a full download; false selects a recent-change download.
             if (isOverwrite)
             {
-                downloadType = DownloadType.EntireDowload;
+                downloadType = DownloadType.AllObjects;
             }
             else
             {
-                downloadType = DownloadType.RecentDownload;
+                downloadType = DownloadType.RecentChanges;
             }
             // start is the base for the elapsed-time log written when the download finishes.
             start = DateTime.Now;
@@ -171,7 +171,7 @@ namespace GarveRel.Search.AdManagement
             downloadTask.WorkAccount = account;
 
             // Status downloads set no start time, and their errors go to downloadInfo.
-            downloadType = DownloadType.StatusDowload;
+            downloadType = DownloadType.Status;
             this.onlineManager.DownloadKeywordAdStatus(account);
         }
 
@@ -193,7 +193,7 @@ namespace GarveRel.Search.AdManagement
             switch (this.onlineManager.Status)
             {
                 case OnlineManagerStatus.DownloadChangesFinished:
-                    if (downloadType == DownloadType.RecentDownload)
+                    if (downloadType == DownloadType.RecentChanges)
                     {
                         if (DownloadRecentManager.Instance.TaskResult.ErrorMessages.Count == 0)
                         {
@@ -213,7 +213,7 @@ namespace GarveRel.Search.AdManagement
 
                         downloadInfo.CanShowReviewedServerSideChange = true;
                     }
-                    else if (downloadType == DownloadType.EntireDowload)
+                    else if (downloadType == DownloadType.AllObjects)
                     {
                         // A null Campaigns list means the whole account was downloaded. The
                         // account date is stamped only in that case and only when no errors were
@@ -240,7 +240,7 @@ namespace GarveRel.Search.AdManagement
                     
 
                     //下载完成，加载界面,触发界面进度条改变，加载完成事件
-                    if (downloadType == DownloadType.RecentDownload)//RecentDownload
+                    if (downloadType == DownloadType.RecentChanges)//RecentDownload
                     {
                         if (DownloadRecentManager.Instance.TaskResult.ErrorMessages.Count > 0)
                             DownloadRecentManager.Instance.OnProcessChanged(new ProgressChangedArgs(100, 100, SR.DownloadError_All));
@@ -284,7 +284,7 @@ namespace GarveRel.Search.AdManagement
                     break;
                 // Nothing changed on the server, so the local clock is recorded as the last
                 // download date.
-                case OnlineManagerStatus.NoChanges:
+                case OnlineManagerStatus.NotNeedWork:
                     SEMObjectManagementManager.Manager.UpdateObjectsAndBaks(CurrentAccount as SEMAccountBase, new[] { CurrentAccount }, "LastDownloadDate", DateTime.Now);
                     downloadInfo.CanShowReviewedServerSideChange = true;
                     OnDownloadFinished(new SEMManagementProgressEventArgs(downloadTask.WorkAccount, string.Empty));
@@ -567,9 +567,9 @@ namespace GarveRel.Search.AdManagement
             // events.
             lock (SyncObj)
             {
-                if (downloadType == DownloadType.EntireDowload)
+                if (downloadType == DownloadType.AllObjects)
                     DownloadTaskManager.Instance.TaskResult.ErrorMessages.Add(errorMsg);
-                else if (downloadType == DownloadType.RecentDownload)
+                else if (downloadType == DownloadType.RecentChanges)
                     DownloadRecentManager.Instance.TaskResult.ErrorMessages.Add(errorMsg);
                 else
                     this.downloadInfo.ErrorMessages.Add(errorMsg);
@@ -592,7 +592,7 @@ namespace GarveRel.Search.AdManagement
                 SEMObjectManagementManager.Manager.ReloadAccountDescendants();
             }
             // 当是从网络增量更新的账户时，校验已下载的对象
-            if (downloadType == DownloadType.RecentDownload && this.downloadTask.WorkAccount != null && DownloadRecentManager.Instance.changedItems != null)
+            if (downloadType == DownloadType.RecentChanges && this.downloadTask.WorkAccount != null && DownloadRecentManager.Instance.changedItems != null)
             {
                 ValidateObjects();
             }

@@ -220,7 +220,7 @@ namespace GarveRel.Search.AdManagement
             }
             switch (onlineManager.Status)
             {
-                case OnlineManagerStatus.None:
+                case OnlineManagerStatus.Idle:
                     {
                         break;
                     }
@@ -252,7 +252,7 @@ namespace GarveRel.Search.AdManagement
                     }
                 // While cancelling, the form is disabled and the label shows the cancelling text
                 // through the empty-message fallback.
-                case OnlineManagerStatus.Canceling:
+                case OnlineManagerStatus.CancelPending:
                     {
                         SetCancelButtonEnabled(false);
                         DisibleForm();
@@ -262,7 +262,7 @@ namespace GarveRel.Search.AdManagement
                 // With no errors the dialog closes with a success message. With errors it closes
                 // only if HasHandledError is still false. CloseForm sets that flag, so the failure
                 // box is shown once even if Complete is raised again.
-                case OnlineManagerStatus.Complete:
+                case OnlineManagerStatus.WorkCompleted:
                     if (!isClosed)
                     {
                         if (DownloadRecentManager.Instance.TaskResult.ErrorMessages.Count() <= 0)
@@ -366,7 +366,7 @@ namespace GarveRel.Search.AdManagement
             RefreshReport(DownloadRecentManager.Instance.TaskResult, DownloadRecentManager.Instance.changedItems);
             switch (onlineManager.Status)
             {
-                case OnlineManagerStatus.None:
+                case OnlineManagerStatus.Idle:
                     {
                         break;
                     }
@@ -377,7 +377,7 @@ namespace GarveRel.Search.AdManagement
                     }
                 case OnlineManagerStatus.HasWarning:
                 case OnlineManagerStatus.Authorizing:
-                case OnlineManagerStatus.Canceling:
+                case OnlineManagerStatus.CancelPending:
                 case OnlineManagerStatus.Canceled:
                     {
                         SetCancelButtonEnabled(false);
@@ -494,7 +494,7 @@ namespace GarveRel.Search.AdManagement
             // named account, then a generic preparing text.
             if (string.IsNullOrEmpty(message))
             {
-                if (onlineManager.Status == OnlineManagerStatus.Canceling)
+                if (onlineManager.Status == OnlineManagerStatus.CancelPending)
                 {
                     lblCurrentInfo.Text = SR.Download_IsCanceling;
                 }

@@ -1470,21 +1470,21 @@ namespace GarveRel.Search.AdManagement
                 {
                     ValueObjectType=ValueObjectType.Regex,
                     PropertyName="Title",
-                    Operator=FilterComparer.RegEx,
+                    Operator=FilterComparer.REGEXP,
                     Value="\\{[^}]*\\}"
                 },
                 new ConditionObject()
                 {
                     ValueObjectType=ValueObjectType.Regex,
                     PropertyName="Description1",
-                    Operator=FilterComparer.RegEx,
+                    Operator=FilterComparer.REGEXP,
                     Value="\\{[^}]*\\}"
                 },
                 new ConditionObject()
                 {
                     ValueObjectType=ValueObjectType.Regex,
                     PropertyName="Description2",
-                    Operator=FilterComparer.RegEx,
+                    Operator=FilterComparer.REGEXP,
                     Value="\\{[^}]*\\}"
                 }
             };

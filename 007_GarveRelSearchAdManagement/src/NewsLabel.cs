@@ -123,7 +123,7 @@ namespace GarveRel.Search.AdManagement
             lbText.Text = news.Title;
             ResizeTextLabel();
 
-            if (news.ClientStatus == PhoenixManagementObjects.NewsClientStatus.New)
+            if (news.ClientStatus == PhoenixManagementObjects.NewsClientStatus.UnReaded)
             {
                 plImage.BackgroundImage = bgImage;
             }
@@ -215,9 +215,9 @@ namespace GarveRel.Search.AdManagement
                 // Only an item that is still New is marked Read and saved. OnMouseUp is raised
                 // only on that change, so a click on an item already read fires no MouseUp on this
                 // control.
-                if (news.ClientStatus == PhoenixManagementObjects.NewsClientStatus.New)
+                if (news.ClientStatus == PhoenixManagementObjects.NewsClientStatus.UnReaded)
                 {
-                    news.ClientStatus = PhoenixManagementObjects.NewsClientStatus.Read;
+                    news.ClientStatus = PhoenixManagementObjects.NewsClientStatus.Readed;
                     DataAccess.IDataService dataSrv = DataAccess.DataServiceFactroy.CreateDataService(null, null);
                     dataSrv.Common.UpdateNews(news);
                     ReloadNews();

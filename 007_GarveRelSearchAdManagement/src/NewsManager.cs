@@ -104,7 +104,7 @@ namespace GarveRel.Search.AdManagement
                 if (NetworkUtils.IsConnectInternet())
                 {
                      List<PhoenixNews> clientNewsList = new List<PhoenixNews>();
-                     string whereClause = "Status=" + ((int)NewsStatus.Active).ToString();
+                     string whereClause = "Status=" + ((int)NewsStatus.Online).ToString();
                      using (SEMObjectCommandResult<PhoenixNews> result = DataServiceFactroy.CreateDataService().Common.GetNews(whereClause))
                      {
                          foreach (PhoenixNews news in result.Result)
@@ -141,7 +141,7 @@ namespace GarveRel.Search.AdManagement
                              PhoenixNews targetNews = serverNewsList.Find(item => item.ID == clientNews.ID);
                              if (targetNews != null)
                              {
-                                 if (targetNews.Status == NewsStatus.Active)
+                                 if (targetNews.Status == NewsStatus.Online)
                                  {
                                      // An item is rewritten only when its server UpdateDate
                                      // differs. The original client add date is kept, and the item
@@ -149,7 +149,7 @@ namespace GarveRel.Search.AdManagement
                                      if (targetNews.UpdateDate != clientNews.UpdateDate)
                                      {
                                          targetNews.ClientAddDate = clientNews.ClientAddDate;
-                                         targetNews.ClientStatus = NewsClientStatus.DisRead;
+                                         targetNews.ClientStatus = NewsClientStatus.UnReaded;
                                          DataServiceFactroy.CreateDataService().Common.UpdateNews(targetNews);
                                      }
                                  }
@@ -180,7 +180,7 @@ namespace GarveRel.Search.AdManagement
                          // Inactive rows are purged last, so no inactive item survives a
                          // successful sync.
                          List<PhoenixNews> unActiveNewsList = new List<PhoenixNews>();
-                         whereClause = "Status=" + ((int)NewsStatus.Inactive).ToString();
+                         whereClause = "Status=" + ((int)NewsStatus.Offline).ToString();
                          using (SEMObjectCommandResult<PhoenixNews> result = DataServiceFactroy.CreateDataService().Common.GetNews(whereClause))
                          {
                              foreach (PhoenixNews news in result.Result)

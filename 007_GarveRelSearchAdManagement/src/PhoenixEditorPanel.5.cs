@@ -236,7 +236,7 @@ namespace GarveRel.Search.AdManagement
             try
             {
                 EosTaskStateResult getState = EosDataManager.Instance.GetTaskState(SEMObjectManagementManager.Manager.CurrentAccount);
-                if (getState.Status == EosResStatus.Success)
+                if (getState.Status == EosResStatus.OK)
                 {
                     EosSchemaStatus schemaStatus = getState.State.SchemaStatus;
                     // Running and NotReady both mean a scoring task is still in progress, so a new
@@ -278,7 +278,7 @@ namespace GarveRel.Search.AdManagement
                             EosDataManager.Instance.FinishTask(SEMObjectManagementManager.Manager.CurrentAccount);
                         }
                     }
-                    else if (schemaStatus == EosSchemaStatus.NoTask || schemaStatus == EosSchemaStatus.Fail //无任务 || 评分失败
+                    else if (schemaStatus == EosSchemaStatus.NoTask || schemaStatus == EosSchemaStatus.Failed //无任务 || 评分失败
                         || schemaStatus == EosSchemaStatus.NoProfile || schemaStatus == EosSchemaStatus.Timeout)//无资源位 || 评分超时失败
                     {
                         // Empty, failed, profile-less and timed-out tasks are cleared before the
@@ -678,7 +678,7 @@ namespace GarveRel.Search.AdManagement
                 getState = PhoenixOnlineService.OnlineService.GetTaskState(account);
                 // Any existing task is closed before submission, so the new submission does not
                 // meet one that is already open.
-                if (getState.State.SchemaStatus != EosSchemaStatus.None)
+                if (getState.State.SchemaStatus != EosSchemaStatus.Initial)
                     PhoenixOnlineService.OnlineService.FinishTask(account);
 
                 PhoenixOnlineService.OnlineService.SubmitTaskForSchema(account, request);

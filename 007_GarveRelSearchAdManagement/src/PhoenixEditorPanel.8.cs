@@ -288,7 +288,7 @@ namespace GarveRel.Search.AdManagement
             CommonDateRange oldDateRange = DataAnalysisManager.Manager.CurrentDateRange;
             // A custom range is not reapplied. For the other ranges, GetDateTimeRange must return
             // at least a start and an end.
-            if (oldDateRange != CommonDateRange.Custom)
+            if (oldDateRange != CommonDateRange.CustomDateRange)
             {
                 DateTime[] dateRangeTime = DataAnalysisManager.Manager.GetDateTimeRange();
                 PerformanceUtils.SetPerformanceDateRange(oldDateRange, dateRangeTime[0], dateRangeTime[1]);

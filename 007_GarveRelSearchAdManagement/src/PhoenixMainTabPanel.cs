@@ -476,7 +476,7 @@ namespace GarveRel.Search.AdManagement
 
         private bool Begin_QualityOptimize(MenuCommand command)
         {
-            return EnterPackage(AOPackageType.Quality);
+            return EnterPackage(AOPackageType.QualityOptimization);
         }
 
         private bool Begin_CoreWordsOptimize(MenuCommand command)
@@ -486,7 +486,7 @@ namespace GarveRel.Search.AdManagement
 
         private bool Begin_CustomerExpansion(MenuCommand command)
         {
-            return EnterPackage(AOPackageType.Expansion);
+            return EnterPackage(AOPackageType.ExpandBusiness);
         }
 
         private bool Begin_EffectDump(MenuCommand command)
@@ -496,7 +496,7 @@ namespace GarveRel.Search.AdManagement
 
         private bool Begin_AddWord(MenuCommand command)
         {
-            return EnterPackage(AOPackageType.AddWord);
+            return EnterPackage(AOPackageType.AddWords);
         }
 
         /// <summary>

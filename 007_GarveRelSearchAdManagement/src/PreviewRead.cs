@@ -350,7 +350,7 @@ namespace GarveRel.Search.AdManagement
                 {
                     KRQueryPreview.UpdateUIWithQuerySuccessed(krresults);
                 }
-                else if (krQueryResultType == KRQueryResultType.Successed || KRQueryResultType.Empty == krQueryResultType)
+                else if (krQueryResultType == KRQueryResultType.Successed || KRQueryResultType.NoResult == krQueryResultType)
                 {
                     KRQueryPreview.UpdateUIWithQueryNoResults();
                 }

@@ -384,7 +384,7 @@ namespace GarveRel.Search.AdManagement
             {
                 switch (onlineManager.Status)
                 {
-                    case OnlineManagerStatus.Finished:
+                    case OnlineManagerStatus.WorkCompleted:
                         var endTime = DateTime.Now;
                         // The elapsed time is logged in milliseconds.
                         LogUtil.Info("[Upload Total Time][" + (endTime - start).TotalMilliseconds + "]");
@@ -421,7 +421,7 @@ namespace GarveRel.Search.AdManagement
                         UploadInfo.PublishCompleteCount = UploadInfo.TotalPublishCount;
                         break;
 
-                    case OnlineManagerStatus.Cancelled:
+                    case OnlineManagerStatus.Canceled:
 
                         // On cancel, the descendants' statuses are updated instead of reloading
                         // them, and the progress count is left as it stands.

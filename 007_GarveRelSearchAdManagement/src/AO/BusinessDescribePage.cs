@@ -146,7 +146,7 @@ namespace GarveRel.Search.AdManagement.AO
             }
 
             //与前次查询一致时不需要重复查询
-            if (buzDesc.Equals(previousSearchText) && queryResult == EosQueryResultType.LOADED)
+            if (buzDesc.Equals(previousSearchText) && queryResult == EosQueryResultType.Successed)
             {
                 return;
             }
@@ -179,7 +179,7 @@ namespace GarveRel.Search.AdManagement.AO
         private void btnSelect_Click(object sender, EventArgs e)
         {
             //仅在请求到行业信息时才能进行行业的选择
-            if (queryResult != EosQueryResultType.LOADED)
+            if (queryResult != EosQueryResultType.Successed)
             {
                 return;
             }
@@ -284,7 +284,7 @@ namespace GarveRel.Search.AdManagement.AO
             // and reused.
             pnlBuzInfo.Controls.Clear();
 
-            if (queryResult == EosQueryResultType.LOADED)
+            if (queryResult == EosQueryResultType.Successed)
             {
                 //实例化，只有在第一次时实例化
                 if (buzGridView == null)
@@ -448,7 +448,7 @@ namespace GarveRel.Search.AdManagement.AO
             }
 
 
-            if (flag != EosQueryResultType.LOADED)
+            if (flag != EosQueryResultType.Successed)
             {
                 SageMessageBox.Show(SR.EOS_Get_Fail, SR.MessageBox_Caption_Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 e.Cancel = true;
@@ -549,7 +549,7 @@ namespace GarveRel.Search.AdManagement.AO
                 usertype = null;
             }
 
-            if (usertype != null && usertype.Status == EosResStatus.ResultOK)
+            if (usertype != null && usertype.Status == EosResStatus.OK)
             {
                 return usertype.UserType;
             }

@@ -461,11 +461,11 @@ namespace GarveRel.Search.AdManagement.Beidou
 
             // These flags are derived from the imported types so that the new ad group's targeting
             // counts as changed and is saved with it.
-            beidouAdGroup.ChangedRange = !(beidouAdGroup.TargetRangeType == AdgroupTargetRangeType.NONE);
-            beidouAdGroup.ChangedTarget = !(beidouAdGroup.AdGroupTargetType == AdgroupTargetInfoType.NONE);
+            beidouAdGroup.ChangedRange = !(beidouAdGroup.TargetRangeType == AdgroupTargetRangeType.Custom);
+            beidouAdGroup.ChangedTarget = !(beidouAdGroup.AdGroupTargetType == AdgroupTargetInfoType.None);
             beidouAdGroup.InterestTypeChanged = beidouAdGroup.AdGroupInterestType != AdgroupInterestInfoType.INVALID;
             beidouAdGroup.VTChanged = beidouAdGroup.AdGroupTargetType == AdgroupTargetInfoType.BEIDOUPEOPLE;
-            beidouAdGroup.RTChanged = beidouAdGroup.AdGroupTargetType == AdgroupTargetInfoType.BEIDOURT;
+            beidouAdGroup.RTChanged = beidouAdGroup.AdGroupTargetType == AdgroupTargetInfoType.Retargeting;
             return beidouAdGroup;
         }
         /// <summary>
@@ -995,7 +995,7 @@ namespace GarveRel.Search.AdManagement.Beidou
                                     }
                                     // Word ads are the ad group's Children and are written only
                                     // when the display type has the WORD flag.
-                                    if ((adgroup.DisplayType & AdgroupDisplayTypes.WORD) == AdgroupDisplayTypes.WORD)
+                                    if ((adgroup.DisplayType & AdgroupDisplayTypes.Text) == AdgroupDisplayTypes.Text)
                                     {
                                         foreach (var wordAd in adgroup.Children)
                                         {
@@ -1015,7 +1015,7 @@ namespace GarveRel.Search.AdManagement.Beidou
                                                 myStream.WriteLine(this.GetObjectSaveString(qTarget));
                                             }
                                             break;
-                                        case AdgroupTargetInfoType.BEIDOURT:
+                                        case AdgroupTargetInfoType.Retargeting:
                                             foreach (var rtTarget in adgroup.AdGroupRT)
                                             {
                                                 myStream.WriteLine(RtTag);
@@ -1040,9 +1040,9 @@ namespace GarveRel.Search.AdManagement.Beidou
                                     // Sites and trades are written only for a specific range,
                                     // sites only when the campaign is not mobile-only, and trades
                                     // only when the display type is not SLIDE.
-                                    if (adgroup.TargetRangeType == AdgroupTargetRangeType.SPECIF)
+                                    if (adgroup.TargetRangeType == AdgroupTargetRangeType.Custom)
                                     {
-                                        if (adgroup.CampDevice != DeviceType.MOBILE_ONLY)
+                                        if (adgroup.CampDevice != DeviceType.OnlyM)
                                         {
                                             foreach (var site in adgroup.AdgroupSite)
                                             {

@@ -329,7 +329,7 @@ namespace GarveRel.Search.AdManagement.Controls
         {
             this.negative = false;
             this.SetTitle(detailType, type, 0);
-            if ((krQueryResultType == KRQueryResultType.Success) && ((krResult != null) && (0 < krResult.Length)))
+            if ((krQueryResultType == KRQueryResultType.Successed) && ((krResult != null) && (0 < krResult.Length)))
             {
                 this.SetConfirmVisible(type, true);
                 this.SetRadioText(detailType, type);
@@ -337,7 +337,7 @@ namespace GarveRel.Search.AdManagement.Controls
                 this.InitQueryResultControl();
                 this.InitKRUserResults();
             }
-            else if ((krQueryResultType == KRQueryResultType.Success) || (KRQueryResultType.NoResults == krQueryResultType))
+            else if ((krQueryResultType == KRQueryResultType.Successed) || (KRQueryResultType.NoResult == krQueryResultType))
             {
                 this.InitQueryNoResultsControl();
             }

@@ -399,7 +399,7 @@ namespace GarveRel.Search.AdManagement.DataAnalysis
         /// <summary>
         /// 当前的时间范围
         /// </summary>
-        private CommonDateRange _currentDateRange = CommonDateRange.Total;
+        private CommonDateRange _currentDateRange = CommonDateRange.MaxDateRange;
 
         /// <summary>
         /// 是否存在原始的时间范围
@@ -464,7 +464,7 @@ namespace GarveRel.Search.AdManagement.DataAnalysis
         {
             // The current range is reset to Total and announced before the origin range is read
             // from the account view.
-            _currentDateRange = CommonDateRange.Total;
+            _currentDateRange = CommonDateRange.MaxDateRange;
             OnDateRangeChanged();
 
             CommonDateRange commonDateRange = PerformanceUtils.CommonDateRange;
@@ -487,7 +487,7 @@ namespace GarveRel.Search.AdManagement.DataAnalysis
                 // range. In that case the origin begin and end times keep their earlier values.
                 case CommonDateRange.Today:        //如果是推广界面的今日昨日和total认为原始日期范围不存在.
                 case CommonDateRange.Yesterday:
-                case CommonDateRange.Total:
+                case CommonDateRange.MaxDateRange:
                     _hasOriginDateRange = false;
                     _originDateRange = originDateRange;
                     break;
@@ -508,7 +508,7 @@ namespace GarveRel.Search.AdManagement.DataAnalysis
         {
             // Total is never applied here, so switching to Total changes nothing. When the origin
             // range is Total, InitReport therefore leaves the range as InitDateRange set it.
-            if (dateRange != CommonDateRange.Total)
+            if (dateRange != CommonDateRange.MaxDateRange)
             {
                 DateTime begin, end;
                 if (dateRange == CommonDateRange.OriginDateRange)
@@ -564,7 +564,7 @@ namespace GarveRel.Search.AdManagement.DataAnalysis
                 case CommonDateRange.Today:
                 case CommonDateRange.Yesterday:
                     return KeywordReportManager.Manager.GetDateTimeRange(CurrentDateRange);
-                case CommonDateRange.Total:
+                case CommonDateRange.MaxDateRange:
                     // For Total the begin is MaxValue and the end is MinValue, which is
                     // deliberately inverted. Callers must treat this pair as the whole-period case
                     // and not as a real interval.
@@ -618,7 +618,7 @@ namespace GarveRel.Search.AdManagement.DataAnalysis
 
                     switch (area)
                     {
-                        case PartitionAreas.Total:
+                        case PartitionAreas.ALL:
                             areaName = SR.DA_Selected_Keywords;
                             break;
                         default:

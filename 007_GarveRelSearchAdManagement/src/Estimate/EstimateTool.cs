@@ -150,7 +150,7 @@ namespace GarveRel.Search.AdManagement.Estimate
         /// <returns></returns>
         private static string ParseKeyword(string value, out com.phoenix.v2.KeywordTypeMatchType matchType)
         {
-            matchType = com.phoenix.v2.KeywordTypeMatchType.BROAD;
+            matchType = com.phoenix.v2.KeywordTypeMatchType.AbroadMatch;
             value = value.Trim();
 
             // Bracket form is tested first, so a line that both starts with "[" and ends with "]"
@@ -161,13 +161,13 @@ namespace GarveRel.Search.AdManagement.Estimate
             if (value.StartsWith(ExactMatchSplit[0].ToString()) && value.EndsWith(ExactMatchSplit[1].ToString()) ||
                 value.StartsWith(ExactMatchSplit0[0].ToString()) && value.EndsWith(ExactMatchSplit0[1].ToString()))
             {
-                matchType = com.phoenix.v2.KeywordTypeMatchType.EXACT;
+                matchType = com.phoenix.v2.KeywordTypeMatchType.ExactMatch;
                 return value.Substring(1, value.Length - 2).Trim();
             }
             else if (value.Length >= 2 && value.StartsWith(PhraseMatchSplit) && value.EndsWith(PhraseMatchSplit) ||
                 value.StartsWith(PhraseMatchSplit0[0].ToString()) && value.EndsWith(PhraseMatchSplit0[1].ToString()))
             {
-                matchType = com.phoenix.v2.KeywordTypeMatchType.PHRASE;
+                matchType = com.phoenix.v2.KeywordTypeMatchType.PhraseMatch;
                 return value.Substring(1, value.Length - 2).Trim();
             }
 

@@ -190,19 +190,19 @@ namespace GarveRel.Search.AdManagement.Export
         private string Converter(ScheduleTypeScheduleWeekDay weekDay)
         {
             switch (weekDay) {
-                case ScheduleTypeScheduleWeekDay.Sunday:
+                case ScheduleTypeScheduleWeekDay.Sun:
                     return SR.ScheduleType_Sun;
-                case ScheduleTypeScheduleWeekDay.Monday:
+                case ScheduleTypeScheduleWeekDay.Mon:
                     return SR.ScheduleType_Mon;
-                case ScheduleTypeScheduleWeekDay.Tuesday:
+                case ScheduleTypeScheduleWeekDay.Tue:
                     return SR.ScheduleType_Tue;
-                case ScheduleTypeScheduleWeekDay.Wednesday:
+                case ScheduleTypeScheduleWeekDay.Wed:
                     return SR.ScheduleType_Wed;
-                case ScheduleTypeScheduleWeekDay.Thursday:
+                case ScheduleTypeScheduleWeekDay.Thu:
                     return SR.ScheduleType_Thu;
-                case ScheduleTypeScheduleWeekDay.Friday:
+                case ScheduleTypeScheduleWeekDay.Fri:
                     return SR.ScheduleType_Fri;
-                case ScheduleTypeScheduleWeekDay.Saturday:
+                case ScheduleTypeScheduleWeekDay.Sat:
                     return SR.ScheduleType_Sat;
                 default:
                     // A weekDay outside Sunday to Saturday throws and aborts the whole row.

@@ -75,7 +75,7 @@ namespace GarveRel.Search.AdManagement.Export
             {
                 SEMObjectBase semObj = pair.SEMObject;
                 CheckType checkType = pair.CheckType;
-                if (semObj is PhoenixAccount && checkType == CheckType.Entire)
+                if (semObj is PhoenixAccount && checkType == CheckType.Checked)
                 {
                     checkedCampaigns.AddRange((semObj as PhoenixAccount).Children);
                     break;
@@ -94,8 +94,8 @@ namespace GarveRel.Search.AdManagement.Export
         /// </summary>
         private DeviceStatus GetExportDeviceStatus(IEnumerable<PhoenixCampaign> campaigns)
         {
-            if (campaigns.All(x => x.Device == DeviceStatus.PC_And_Mobile))
-                return DeviceStatus.PC_And_Mobile;
+            if (campaigns.All(x => x.Device == DeviceStatus.All))
+                return DeviceStatus.All;
             else
                 return DeviceStatus.PCOnly;
         }
@@ -227,7 +227,7 @@ namespace GarveRel.Search.AdManagement.Export
                     continue;
                 }
 
-                MatchType type = MatchType.Exact;
+                MatchType type = MatchType.PreciseMatch;
                 // ParseKeyword sets the match type from the keyword text. When matchTypeSpec is
                 // set, that type is replaced by the requested one.
                 keywords[i] = KRUtil.ParseKeyword(keywords[i], out type);
@@ -278,13 +278,13 @@ namespace GarveRel.Search.AdManagement.Export
         {
             switch (type1)
             {
-                case MatchType.Phrase:
+                case MatchType.PhraseMatch:
                     {
                         return type1;
                     }
-                case MatchType.Exact:
+                case MatchType.PreciseMatch:
                     {
-                        if (type2 == MatchType.Phrase)
+                        if (type2 == MatchType.PhraseMatch)
                         {
                             return type2;
                         }
@@ -293,12 +293,12 @@ namespace GarveRel.Search.AdManagement.Export
                             return type1;
                         }
                     }
-                case MatchType.Broad:
+                case MatchType.BroadMatch:
                     {
                         return type2;
                     }
             }
-            return MatchType.Phrase;
+            return MatchType.PhraseMatch;
         }
 
         /// <summary>
@@ -789,7 +789,7 @@ namespace GarveRel.Search.AdManagement.Export
                 CheckType checkType = pair.CheckType;
                 switch (checkType)
                 {
-                    case CheckType.Entire:
+                    case CheckType.Checked:
                         {
 
                             switch (semObj.ObjectDetailType)
@@ -834,7 +834,7 @@ namespace GarveRel.Search.AdManagement.Export
                 CheckType checkType = pair.CheckType;
                 switch (checkType)
                 {
-                    case CheckType.Entire:
+                    case CheckType.Checked:
                         {
 
                             switch (semObj.ObjectDetailType)
@@ -880,7 +880,7 @@ namespace GarveRel.Search.AdManagement.Export
                 CheckType checkType = pair.CheckType;
                 switch (checkType)
                 {
-                    case CheckType.Entire:
+                    case CheckType.Checked:
                         {
                             switch (semObj.ObjectDetailType)
                             {
@@ -1061,7 +1061,7 @@ namespace GarveRel.Search.AdManagement.Export
             {
                 return 0;
             }
-            if (PerformanceUtils.CommonDateRange == CommonDateRange.None)
+            if (PerformanceUtils.CommonDateRange == CommonDateRange.NullDateRange)
             {
                 return 0;
             }

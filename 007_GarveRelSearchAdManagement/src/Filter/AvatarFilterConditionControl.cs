@@ -290,13 +290,13 @@ namespace GarveRel.Search.AdManagement.Filter
         {
             switch (_conditionObject.AttributeObject.OperatorType)
             {
-                case OperatorType.List:
+                case OperatorType.ListProperty:
                     cbOperaor.DataSource = FilterHelper.FilterObjects.OperatorType.ListProperty;
                     break;
-                case OperatorType.Numeric:
+                case OperatorType.NumericProperty:
                     cbOperaor.DataSource = FilterHelper.FilterObjects.OperatorType.NumericProperty;
                     break;
-                case OperatorType.Text:
+                case OperatorType.TextProperty:
                     cbOperaor.DataSource = FilterHelper.FilterObjects.OperatorType.TextProperty;
                     break;
             }
@@ -317,13 +317,13 @@ namespace GarveRel.Search.AdManagement.Filter
         {
             switch (_conditionObject.AttributeObject.OperatorType)
             {
-                case OperatorType.List:
+                case OperatorType.ListProperty:
                     return FilterHelper.FilterObjects.OperatorType.ListProperty.FirstOrDefault(
                         oper => (FilterComparer) oper.Value == filterComparer);
-                case OperatorType.Numeric:
+                case OperatorType.NumericProperty:
                     return FilterHelper.FilterObjects.OperatorType.NumericProperty.FirstOrDefault(
                         oper => (FilterComparer)oper.Value == filterComparer);
-                case OperatorType.Text:
+                case OperatorType.TextProperty:
                     return FilterHelper.FilterObjects.OperatorType.TextProperty.FirstOrDefault(
                         oper => (FilterComparer)oper.Value == filterComparer);
                 default:
@@ -711,7 +711,7 @@ namespace GarveRel.Search.AdManagement.Filter
             FilterComparer operatorCompare = conditionObject.Operator;
             List<object> valueI = new List<object>();
 
-            if (conditionObject.Operator == FilterComparer.Equals || conditionObject.Operator == FilterComparer.NotEquals)
+            if (conditionObject.Operator == FilterComparer.Equals || conditionObject.Operator == FilterComparer.NotEqual)
             {
                 int j = int.Parse(conditionObject.Value.ToString());
                 if (j == (int)1)

@@ -104,7 +104,7 @@ namespace GarveRel.Search.AdManagement.Filter
             {
                 ValueObjectType = this.phoenixCondition.ValueObject.ValueType,
                 PropertyName = this.phoenixCondition.FieldObject.Value,
-                Operator = FilterComparer.ValueContains,
+                Operator = FilterComparer.MiddleLike,
                 Value = statuses
             };
 

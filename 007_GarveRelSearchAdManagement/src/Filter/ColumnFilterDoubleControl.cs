@@ -38,7 +38,7 @@ namespace GarveRel.Search.AdManagement.Filter
                         txtMin.Value = decimal.Parse(existCondition.Value.ToString());
                         txtMax.Value = decimal.Parse(existCondition.Value.ToString());
                         break;
-                    case FilterComparer.GreaterEqual:
+                    case FilterComparer.BiggerEqual:
                         txtMin.Value = decimal.Parse(existCondition.Value.ToString());
                         break;
                     case FilterComparer.LessEqual:

@@ -54,7 +54,7 @@ namespace GarveRel.Search.AdManagement.Filter
                         txtMin.Value = decimal.Parse(condtion.Value.ToString());
                         txtMax.Value = decimal.Parse(condtion.Value.ToString());
                         break;
-                    case FilterComparer.GreaterEqual:
+                    case FilterComparer.BiggerEqual:
                         txtMin.Value = decimal.Parse(condtion.Value.ToString());
                         break;
                     case FilterComparer.LessEqual:

@@ -54,7 +54,7 @@ namespace GarveRel.Search.AdManagement.Filter
                         txtMin.Value = decimal.Parse(condtion.Value.ToString()) * 100;
                         txtMax.Value = decimal.Parse(condtion.Value.ToString()) * 100;
                         break;
-                    case FilterComparer.GreaterEqual:
+                    case FilterComparer.BiggerEqual:
                         txtMin.Value = decimal.Parse(condtion.Value.ToString()) * 100;
                         break;
                     case FilterComparer.LessEqual:

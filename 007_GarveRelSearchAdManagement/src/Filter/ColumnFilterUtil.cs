@@ -282,7 +282,7 @@ namespace GarveRel.Search.AdManagement.Filter
                 {
                     ValueObjectType = phoenixCondition.ValueObject.ValueType,
                     PropertyName = phoenixCondition.FieldObject.Value,
-                    Operator = FilterComparer.GreaterOrEqual,
+                    Operator = FilterComparer.BiggerEqual,
                     Value = minValue,
                 };
                 condidionList.Add(condition);
@@ -296,7 +296,7 @@ namespace GarveRel.Search.AdManagement.Filter
                 {
                     ValueObjectType = phoenixCondition.ValueObject.ValueType,
                     PropertyName = phoenixCondition.FieldObject.Value,
-                    Operator = FilterComparer.LessOrEqual,
+                    Operator = FilterComparer.LessEqual,
                     Value = maxValue,
                 };
                 condidionList.Add(condition);

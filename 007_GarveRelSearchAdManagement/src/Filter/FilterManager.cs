@@ -489,7 +489,7 @@ namespace GarveRel.Search.AdManagement.Filter
                         value = value.Remove(value.Length - 1);
                     }
                 }
-                else if (obj.AttributeObject.OperatorType == OperatorType.Numeric)
+                else if (obj.AttributeObject.OperatorType == OperatorType.NumericProperty)
                 {
                     if (obj.ValueObject.ValueType == ValueObjectType.Percent)
                     {

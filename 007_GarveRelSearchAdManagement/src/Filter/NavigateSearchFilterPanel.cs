@@ -332,21 +332,21 @@ namespace GarveRel.Search.AdManagement.Filter
                 {
                     ValueObjectType=PhoenixManagementObjects.Design.FilterObjects.ValueObjectType.Title,
                     PropertyName="Title",
-                    Operator=FilterComparer.Regex,
+                    Operator=FilterComparer.REGEXP,
                     Value="\\{[^}]*\\}"
                 },
                 new ConditionObject()
                 {
                     ValueObjectType=PhoenixManagementObjects.Design.FilterObjects.ValueObjectType.Title,
                     PropertyName="Description1",
-                    Operator=FilterComparer.Regex,
+                    Operator=FilterComparer.REGEXP,
                     Value="\\{[^}]*\\}"
                 },
                 new ConditionObject()
                 {
                     ValueObjectType=PhoenixManagementObjects.Design.FilterObjects.ValueObjectType.Title,
                     PropertyName="Description2",
-                    Operator=FilterComparer.Regex,
+                    Operator=FilterComparer.REGEXP,
                     Value="\\{[^}]*\\}"
                 }
             };
@@ -768,7 +768,7 @@ namespace GarveRel.Search.AdManagement.Filter
                     {
                         ValueObjectType = ValueObjectType.Text,
                         PropertyName = null,
-                        Operator = FilterComparer.Matched,
+                        Operator = FilterComparer.REGEXP,
                         Value = quickSearchControl.QueryText,
                     });
                 }
@@ -912,7 +912,7 @@ namespace GarveRel.Search.AdManagement.Filter
             // Equals and NotEquals elements are ANDed, and every other operator ORs its elements.
             // For example, LocalState OfcontainLatin with three values gives three elements joined
             // by Or.
-            if (condition.Operator == FilterComparer.Equals || condition.Operator == FilterComparer.NotEquals)
+            if (condition.Operator == FilterComparer.Equals || condition.Operator == FilterComparer.NotEqual)
             {
                 rFilterExpression = new FilterExpression(FilterLogicalOperator.And);
             }

@@ -572,8 +572,8 @@ namespace GarveRel.Search.AdManagement.Import
         /// </summary>
         private static string GetFilter(SEMObjectDetailType detailType, bool negative)
         {
-            FilterExpression filter = new FilterExpression(FilterLogicalOperator.AND);
-            FilterElement elementObjectType = new FilterElement("LocalStatus", "Deleted", FilterComparer.NotEqualTo);
+            FilterExpression filter = new FilterExpression(FilterLogicalOperator.And);
+            FilterElement elementObjectType = new FilterElement("LocalStatus", "Deleted", FilterComparer.NotEqual);
             filter.AddFilterElement(elementObjectType);
             return filter.ToString();
         }
@@ -943,7 +943,7 @@ namespace GarveRel.Search.AdManagement.Import
                 {
                     PhoenixOrderItem item = PhoenixObjectUtils.CreateKeyword();
                     item.Keyword = kr;
-                    item.MatchType = KeywordTypeMatchType.EXACT;
+                    item.MatchType = KeywordTypeMatchType.ExactMatch;
                     semObjectList.Add(item);
                 }
                 SEMObjectManagementManager.Manager.CreateObjects(parent, semObjectList);
@@ -1163,7 +1163,7 @@ namespace GarveRel.Search.AdManagement.Import
                     PhoenixOrderItem semOrderItem = semObj as PhoenixOrderItem;
                     if (semOrderItem.MatchType == null)
                     {
-                        semOrderItem.MatchType = KeywordTypeMatchType.EXACT;
+                        semOrderItem.MatchType = KeywordTypeMatchType.ExactMatch;
                     }
                     if (semOrderItem.Pause == null)
                     {

@@ -439,7 +439,7 @@ namespace GarveRel.Search.AdManagement.KT
             // kept.
             if (phCategory.Status == CategoryStatus.Unknown)
             {
-                phCategory.Status = CategoryStatus.Changed;
+                phCategory.Status = CategoryStatus.Edit;
             }
             this.categoryLibNav.CategoryTree.UpdateCategoryTreeNodeStatus(phCategory);
 

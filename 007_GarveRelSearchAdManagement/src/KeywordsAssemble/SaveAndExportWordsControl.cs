@@ -85,7 +85,7 @@ namespace GarveRel.Search.AdManagement.KeywordsAssemble
 
         private void btnSave_AbroadMatch_Click(object sender, EventArgs e)
         {
-            SaveKeywords(com.phoenix.v2.KeywordTypeMatchType.broad, true);
+            SaveKeywords(com.phoenix.v2.KeywordTypeMatchType.AbroadMatch, true);
         }
 
         private void btnSave_PhraseMatch_Click(object sender, EventArgs e)
@@ -97,12 +97,12 @@ namespace GarveRel.Search.AdManagement.KeywordsAssemble
 
         private void btnSave_ExactMatch_Click(object sender, EventArgs e)
         {
-            SaveKeywords(com.phoenix.v2.KeywordTypeMatchType.exact, true);
+            SaveKeywords(com.phoenix.v2.KeywordTypeMatchType.ExactMatch, true);
         }
 
         private void btnSave_ButtonClick(object sender, EventArgs e)
         {
-            SaveKeywords(com.phoenix.v2.KeywordTypeMatchType.broad, false);
+            SaveKeywords(com.phoenix.v2.KeywordTypeMatchType.AbroadMatch, false);
         }
 
         private void ExportKeywords(GarveRel.PhoenixManagementObjects.KR.MatchType matchType, bool matchTypeSpec)
@@ -194,22 +194,22 @@ namespace GarveRel.Search.AdManagement.KeywordsAssemble
 
         private void btnExport_AbroadMatch_Click(object sender, EventArgs e)
         {
-            ExportKeywords(GarveRel.PhoenixManagementObjects.KR.MatchType.Broad, true);
+            ExportKeywords(GarveRel.PhoenixManagementObjects.KR.MatchType.BroadMatch, true);
         }
 
         private void btnExport_PhraseMatch_Click(object sender, EventArgs e)
         {
-            ExportKeywords(GarveRel.PhoenixManagementObjects.KR.MatchType.Phrase, true);
+            ExportKeywords(GarveRel.PhoenixManagementObjects.KR.MatchType.PhraseMatch, true);
         }
 
         private void btnExport_ExactMatch_Click(object sender, EventArgs e)
         {
-            ExportKeywords(GarveRel.PhoenixManagementObjects.KR.MatchType.Exact, true);
+            ExportKeywords(GarveRel.PhoenixManagementObjects.KR.MatchType.PreciseMatch, true);
         }
 
         private void btnExport_ButtonClick(object sender, EventArgs e)
         {
-            ExportKeywords(GarveRel.PhoenixManagementObjects.KR.MatchType.Broad, false);
+            ExportKeywords(GarveRel.PhoenixManagementObjects.KR.MatchType.BroadMatch, false);
         }
     }
 }

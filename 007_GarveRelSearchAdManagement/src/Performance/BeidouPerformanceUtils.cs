@@ -72,7 +72,7 @@ namespace GarveRel.Search.AdManagement.Performance
             switch (type)
             {
                 case SEMObjectDetailType.BeidouCampaign:
-                    return BeidouStatRange.Unit;
+                    return BeidouStatRange.AdGroup;
                 case SEMObjectDetailType.BeidouAdGroup:
                     return BeidouStatRange.Word;
                 default:
@@ -312,7 +312,7 @@ namespace GarveRel.Search.AdManagement.Performance
             {
                 // A fully checked campaign takes all its non-deleted units and its own performance
                 // IDs, then ends the loop, so later pairs in selectParents are not processed.
-                if (semobjectTuple.CheckType == CheckType.AllChecked && semobjectTuple.SEMObject.ObjectDetailType == SEMObjectDetailType.BeidouCampaign)
+                if (semobjectTuple.CheckType == CheckType.Checked && semobjectTuple.SEMObject.ObjectDetailType == SEMObjectDetailType.BeidouCampaign)
                 {
                     parentIDs.AddRange(semobjectTuple.SEMObject.Children.Where(x => x.LocalStatus != SEMObjectStatus.Deleted).Select(x => x.ID));
                     //是计划实体,并且选中了所有子节点,这种情况应该直接是拿计划ID,而不是下层的计划下的单元ID和关键词ID

@@ -239,7 +239,7 @@ namespace GarveRel.Search.AdManagement.Performance
 
             // Any preset range counts as system performance. Only a user-chosen specific date
             // range does not.
-            PerformanceBase.IsSystemPerformance = commonDateRange != GarveRel.PhoenixManagementObjects.CommonDateRange.ForSpecificDate;
+            PerformanceBase.IsSystemPerformance = commonDateRange != GarveRel.PhoenixManagementObjects.CommonDateRange.CustomDateRange;
 
             if (CustomerSettingHelper.QuickEditorSettings.IsSystemPerformance.ContainsKey(CurrentAccountId))
             {
@@ -304,14 +304,14 @@ namespace GarveRel.Search.AdManagement.Performance
                 // "ForJihua" shows the report caption. Any other value leaves the text empty.
                 switch (s_commonDateRange)
                 {
-                    case GarveRel.PhoenixManagementObjects.CommonDateRange.ForYesterday:
-                    case GarveRel.PhoenixManagementObjects.CommonDateRange.ForLast7Days:
-                    case GarveRel.PhoenixManagementObjects.CommonDateRange.ForLastWeek:
-                    case GarveRel.PhoenixManagementObjects.CommonDateRange.ForCurrentMonth:
-                    case GarveRel.PhoenixManagementObjects.CommonDateRange.ForLastMonth:
+                    case GarveRel.PhoenixManagementObjects.CommonDateRange.Yesterday:
+                    case GarveRel.PhoenixManagementObjects.CommonDateRange.Last7Days:
+                    case GarveRel.PhoenixManagementObjects.CommonDateRange.LastWeek:
+                    case GarveRel.PhoenixManagementObjects.CommonDateRange.ThisMonth:
+                    case GarveRel.PhoenixManagementObjects.CommonDateRange.LastMonth:
                         buttonText = GenerateCommonDateRangeText(s_commonDateRange);
                         break;
-                    case GarveRel.PhoenixManagementObjects.CommonDateRange.ForSpecificDate:
+                    case GarveRel.PhoenixManagementObjects.CommonDateRange.CustomDateRange:
                         buttonText = dataRangeText;
                         break;
                     case GarveRel.PhoenixManagementObjects.CommonDateRange.ForJihua:

@@ -76,10 +76,10 @@ namespace GarveRel.Search.AdManagement.RibbonPhoenix
             // Each button's Tag must hold an AOPackageType. SetAOPackage, the click handler and
             // GetAOFilter cast it directly without checking.
             this.rbl_effectRenew.Tag = AOPackageType.EffectDump;
-            this.rbl_customerExpansion.Tag = AOPackageType.CustomerExpansion;
-            this.rbl_qualityOptimization.Tag = AOPackageType.QualityOptimiz;
+            this.rbl_customerExpansion.Tag = AOPackageType.ExpandBusiness;
+            this.rbl_qualityOptimization.Tag = AOPackageType.QualityOptimization;
             this.rbl_coreWords.Tag = AOPackageType.CoreWords;
-            this.rbl_AddWords.Tag = AOPackageType.AdditionalWords;
+            this.rbl_AddWords.Tag = AOPackageType.AddWords;
         }
 
         /// <summary>
@@ -116,19 +116,19 @@ namespace GarveRel.Search.AdManagement.RibbonPhoenix
             rg_optimizationPackage.Header = SR.Rg_optimizationPackage;
 
             rbl_customerExpansion.LineText = AORibbonUtil.GetAORibbonButtonText(SR.Rbl_customerExpansion,
-                AORibbonUtil.GetUpdatedCount(AOPackageType.CustomerExpansion));
+                AORibbonUtil.GetUpdatedCount(AOPackageType.ExpandBusiness));
 
             rbl_effectRenew.LineText = AORibbonUtil.GetAORibbonButtonText(SR.Rbl_effectRenew,
                 AORibbonUtil.GetUpdatedCount(AOPackageType.EffectDump));
 
             rbl_qualityOptimization.LineText = AORibbonUtil.GetAORibbonButtonText(SR.Rbl_qualityOptimization,
-                 AORibbonUtil.GetUpdatedCount(AOPackageType.QualityOptimiz));
+                 AORibbonUtil.GetUpdatedCount(AOPackageType.QualityOptimization));
 
             rbl_coreWords.LineText = AORibbonUtil.GetAORibbonButtonText(SR.Rbl_coreWords,
                   AORibbonUtil.GetUpdatedCount(AOPackageType.CoreWords));
 
             rbl_AddWords.LineText = AORibbonUtil.GetAORibbonButtonText(SR.Rbl_AddWords, 
-                AORibbonUtil.GetUpdatedCount(AOPackageType.AdditionalWords));
+                AORibbonUtil.GetUpdatedCount(AOPackageType.AddWords));
         }
 
         /// <summary>

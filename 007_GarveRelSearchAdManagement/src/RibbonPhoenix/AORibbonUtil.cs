@@ -49,7 +49,7 @@ namespace GarveRel.Search.AdManagement.RibbonPhoenix
                 AOPackageType.TimePackage,
                 AOPackageType.CreativePackage,
                 AOPackageType.IdeaPackage,
-                AOPackageType.CorePackage
+                AOPackageType.CoreWords
             };
         }
 

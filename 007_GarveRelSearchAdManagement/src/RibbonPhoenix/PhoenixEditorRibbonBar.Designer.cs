@@ -614,8 +614,8 @@ namespace GarveRel.Search.AdManagement.RibbonPhoenix
                 case AOPackageType.CoreWords:
                     return AORibbonUtil.GetAORibbonButtonText(SR.Rbl_coreWords, AORibbonUtil.GetUpdatedCount(AOPackageType.CoreWords));
 
-                case AOPackageType.CustomerExpansion:
-                    return AORibbonUtil.GetAORibbonButtonText(SR.Mi_reclaimPassengerSource, AORibbonUtil.GetUpdatedCount(AOPackageType.CustomerExpansion));
+                case AOPackageType.ExpandBusiness:
+                    return AORibbonUtil.GetAORibbonButtonText(SR.Mi_reclaimPassengerSource, AORibbonUtil.GetUpdatedCount(AOPackageType.ExpandBusiness));
 
                 case AOPackageType.QualityOptimization:
                     return AORibbonUtil.GetAORibbonButtonText(SR.Mi_qualityOptimization, AORibbonUtil.GetUpdatedCount(AOPackageType.QualityOptimization));
@@ -635,7 +635,7 @@ namespace GarveRel.Search.AdManagement.RibbonPhoenix
                     return AOImageResource.AddWords_16;
                 case AOPackageType.CoreWords:
                     return AOImageResource.CoreWords_16;
-                case AOPackageType.CustomerExpansion:
+                case AOPackageType.ExpandBusiness:
                     return AOImageResource.CustomerExpansion_16;
                 case AOPackageType.QualityOptimization:
                     return AOImageResource.QualityOptimiz_16;
@@ -654,7 +654,7 @@ namespace GarveRel.Search.AdManagement.RibbonPhoenix
                     return SEMObjectDesignUtils.ADD_WORDS;
                 case AOPackageType.CoreWords:
                     return SEMObjectDesignUtils.COREWORDS;
-                case AOPackageType.CustomerExpansion:
+                case AOPackageType.ExpandBusiness:
                     return SEMObjectDesignUtils.CUSTOMER_EXPANSION;
                 case AOPackageType.QualityOptimization:
                     return SEMObjectDesignUtils.QUALITY_OPTIMIZATION;
@@ -673,7 +673,7 @@ namespace GarveRel.Search.AdManagement.RibbonPhoenix
                     return (int)RibbonObjectToolTipKeys.AddWords;
                 case AOPackageType.CoreWords:
                     return (int)RibbonObjectToolTipKeys.CoreWords;
-                case AOPackageType.CustomerExpansion:
+                case AOPackageType.ExpandBusiness:
                     return (int)RibbonObjectToolTipKeys.CustomerExpansion;
                 case AOPackageType.QualityOptimization:
                     return (int)RibbonObjectToolTipKeys.QualityOptimization;

@@ -126,11 +126,11 @@ namespace GarveRel.Search.AdManagement.SearchTermReport
             // index, including -1 when the list is empty, reports Adgroup.
             if (0 == cbAdgroup.SelectedIndex)
             {
-                newType |= NewObjectType.Campaign;
+                newType |= NewObjectType.NewCampaign;
             }
             else
             {
-                newType |= NewObjectType.Adgroup;
+                newType |= NewObjectType.NewAdGroup;
             }
 
             return newType;

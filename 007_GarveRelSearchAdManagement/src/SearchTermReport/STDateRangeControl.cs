@@ -93,14 +93,14 @@ namespace GarveRel.Search.AdManagement.SearchTermReport
             linkLabelLast7Days.Tag = CommonDateRange.Last7Days;
             linkLabelLastWeek.Tag = CommonDateRange.LastWeek;
             linkLabelThisMonth.Tag = CommonDateRange.ThisMonth;
-            linkLabelCustomize.Tag = CommonDateRange.SpecifyDate;
+            linkLabelCustomize.Tag = CommonDateRange.CustomDateRange;
             Control[] controls3 = new Control[] { linkLabelYesterday, linkLabelLast7Days, linkLabelLastWeek, linkLabelThisMonth, linkLabelCustomize };
             foreach (Control c in controls3)
             {
                 // A preset the utilities do not offer is disabled and gets no click handler. The
                 // custom link is always kept active.
                 if (!CommonDateRangeUtils.ContainsDateRange((CommonDateRange)c.Tag) &&
-                    (((CommonDateRange)c.Tag) != CommonDateRange.SpecifyDate))
+                    (((CommonDateRange)c.Tag) != CommonDateRange.CustomDateRange))
                 {
                     c.Enabled = false;
                 }
@@ -125,7 +125,7 @@ namespace GarveRel.Search.AdManagement.SearchTermReport
         {
             LinkLabel[] labels = new LinkLabel[] { linkLabelYesterday, linkLabelLast7Days, linkLabelLastWeek, linkLabelThisMonth, linkLabelCustomize };
             DateTime[] times = null;
-            if (commonDateRange == CommonDateRange.SpecifyDate)
+            if (commonDateRange == CommonDateRange.CustomDateRange)
             {
                 this.SetCustomDateRange(dtBegin, dtEnd);
             }
@@ -231,7 +231,7 @@ namespace GarveRel.Search.AdManagement.SearchTermReport
             }
             if (this._dateRangeChoosed != null)
             {
-                this._dateRangeChoosed(CommonDateRange.SpecifyDate, dateTime1, dateTime2);
+                this._dateRangeChoosed(CommonDateRange.CustomDateRange, dateTime1, dateTime2);
             }
         }
 

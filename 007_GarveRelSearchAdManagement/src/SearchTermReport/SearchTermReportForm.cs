@@ -340,7 +340,7 @@ namespace GarveRel.Search.AdManagement.SearchTermReport
                 try
                 {
                     List<SEMObjectBase> objects = new List<SEMObjectBase>();
-                    if ((newObjType & NewObjectType.Newcampaign) == NewObjectType.Newcampaign)
+                    if ((newObjType & NewObjectType.NewCampaign) == NewObjectType.NewCampaign)
                     {
                         if (campaign.Name == SR.ST_PARENT_ALL_CAMPAIGN)
                         {

@@ -516,7 +516,7 @@ namespace GarveRel.Search.AdManagement.SecurityManager
                 ExceptionHandler.LogError(e);
                 errTimes = 0;
                 errMsg = e.Message;
-                return VerifyResult.其他错误;
+                return VerifyResult.Other;
             }
         }
 
@@ -548,7 +548,7 @@ namespace GarveRel.Search.AdManagement.SecurityManager
                 ExceptionHandler.LogError(e);
                 errTimes = 0;
                 errMsg = e.Message;
-                return VerifyResult.其他错误;
+                return VerifyResult.Other;
             }
         }
 

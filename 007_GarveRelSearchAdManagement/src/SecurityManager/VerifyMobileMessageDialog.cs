@@ -111,17 +111,17 @@ namespace GarveRel.Search.AdManagement.SecurityManager
 
                 switch (ret)
                 {
-                    case VerifyResult.Success:
+                    case VerifyResult.Pass:
                         this.DialogResult = DialogResult.OK;
                         break;
-                    case VerifyResult.Failed:
+                    case VerifyResult.Fail:
                         // None keeps a modal dialog open after a failed check.
                         this.DialogResult = DialogResult.None;
                         ShowError(SR.Security_SEM_WrongNumber);
                         this.txtVCode.Select();
                         break;
                     // Too many wrong tries lock every input, so only cancelling is left.
-                    case VerifyResult.ExceedLimitation:
+                    case VerifyResult.FailWithMax:
                         this.DialogResult = DialogResult.None;
                         ShowError(SR.Security_SEM_WrongNumber_ExceedLimit);
                         this.btnOK.Enabled = false;

@@ -77,15 +77,15 @@ namespace GarveRel.Search.AdManagement.SecurityManager
 				textBoxAnswer.Text = string.Empty;
 				switch (vr)
 				{
-				case VerifyResult.Right:
+				case VerifyResult.Pass:
 					DialogResult = DialogResult.OK;
 					return;
-				case VerifyResult.Wrong:
+				case VerifyResult.Fail:
 					labelPrompt.Text = SR.Security_PP_WrongAnswer;
 					DialogResult = DialogResult.None;
 					textBoxAnswer.Select();
 					return;
-				case VerifyResult.ExceedLimit:
+				case VerifyResult.FailWithMax:
 					labelPrompt.Text = SR.Security_PP_ExceedLimit;
 					DialogResult = DialogResult.None;
 					// After too many attempts only Cancel stays usable.

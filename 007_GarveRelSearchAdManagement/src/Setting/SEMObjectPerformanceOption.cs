@@ -16,7 +16,7 @@ namespace GarveRel.Search.AdManagement.Setting
         /// </summary>
         decimal customDays = 0;
 
-        DateRangeType originalDateRangeType = DateRangeType.None;
+        DateRangeType originalDateRangeType = DateRangeType.NotSet;
 
         /// <summary>
         /// 需要重启标记
@@ -77,13 +77,13 @@ namespace GarveRel.Search.AdManagement.Setting
                     case DateRangeType.LastThirtyDays:
                         rbtnLastThirtyDays.Checked = true;
                         break;
-                    case DateRangeType.LastMonthBeforeToday:
+                    case DateRangeType.LastMonthToToday:
                         rbtnLastMonthToToday.Checked = true;
                         break;
-                    case DateRangeType.ThisMonthBeforeToday:
+                    case DateRangeType.ThisMonthToToday:
                         rbtnThisMonthToToday.Checked = true;
                         break;
-                    case DateRangeType.Custom:
+                    case DateRangeType.Customer:
                         rbtnCustomer.Checked = true;
                         break;
                 }
@@ -122,25 +122,25 @@ namespace GarveRel.Search.AdManagement.Setting
             }
             else if( rbtnLastMonthToToday.Checked )
             {
-                if( originalDateRangeType != DateRangeType.LastMonthBeforeToday )
+                if( originalDateRangeType != DateRangeType.LastMonthToToday )
                 {
-                    SaveSetting( DateRangeType.LastMonthBeforeToday.ToString() );
+                    SaveSetting( DateRangeType.LastMonthToToday.ToString() );
                     needRestarted = true;
                 }
             }
             else if( rbtnThisMonthToToday.Checked )
             {
-                if( originalDateRangeType != DateRangeType.ThisMonthBeforeToday )
+                if( originalDateRangeType != DateRangeType.ThisMonthToToday )
                 {
-                    SaveSetting( DateRangeType.ThisMonthBeforeToday.ToString() );
+                    SaveSetting( DateRangeType.ThisMonthToToday.ToString() );
                     needRestarted = true;
                 }
             }
             else if( rbtnCustomer.Checked )
             {
-                if( originalDateRangeType != DateRangeType.Custom || customDays != numericUpDown.Value )
+                if( originalDateRangeType != DateRangeType.Customer || customDays != numericUpDown.Value )
                 {
-                    SaveSetting( DateRangeType.Custom.ToString() );
+                    SaveSetting( DateRangeType.Customer.ToString() );
                     needRestarted = true;
                     if( CustomerSettingHelper.QuickEditorSettings.ValidityPerfCustomerDays.ContainsKey( CurrentAccountId ) )
                     {

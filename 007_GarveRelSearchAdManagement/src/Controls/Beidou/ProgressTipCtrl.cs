@@ -224,7 +224,7 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
             if (isClosed) return;
             switch (onlineManager.Status)
             {
-                case OnlineManagerStatus.Finished:
+                case OnlineManagerStatus.WorkCompleted:
                 case OnlineManagerStatus.FinishedWithErrors:
                     // A failure shown earlier keeps its colours and icon; only the bar and
                     // percentage move to 100.
@@ -321,9 +321,9 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
         {
             switch (onlineManager.Status)
             {
-                case OnlineManagerStatus.InProgress:
+                case OnlineManagerStatus.Working:
                     break;
-                case OnlineManagerStatus.Finished:
+                case OnlineManagerStatus.WorkCompleted:
                     // As with download, a prior error keeps the failed look when the upload
                     // finishes.
                     if (!hasFailed)

@@ -713,7 +713,7 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
             List<SEMObjectBase> objs = new List<SEMObjectBase>(Chunk_Size);
             foreach (SEMObjectCheckTypePair<SEMObjectBase, CheckType> content in contens)
             {
-                if (content.CheckType == CheckType.Full)
+                if (content.CheckType == CheckType.Checked)
                 {
                     switch (content.SEMObject.ObjectDetailType)
                     {
@@ -749,7 +749,7 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
                 {
                     // Only fully checked items are expanded. Partly checked items add nothing in
                     // this branch.
-                    if (content.CheckType == CheckType.Full)
+                    if (content.CheckType == CheckType.Checked)
                     {
                         if (objectType == SEMObjectDetailType.BeidouDisplaySite)
                         {
@@ -859,7 +859,7 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
             List<SEMObjectBase> objs = new List<SEMObjectBase>(Chunk_Size);
             foreach (SEMObjectCheckTypePair<SEMObjectBase, CheckType> content in contens)
             {
-                if (content.CheckType == CheckType.Full)
+                if (content.CheckType == CheckType.Checked)
                 {
                     switch (content.SEMObject.ObjectDetailType)
                     {

@@ -123,7 +123,7 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
                             continue;
                         case BeidouCampaignProperty.MobilePriceRatio:
                             // Mobile-only campaigns show "-" for the mobile bid ratio.
-                            sb.Append(campaign.Device == DeviceType.MOBILE ? "-" : campaign.MobilePriceRatio.ToString()).Append('\t');
+                            sb.Append(campaign.Device == DeviceType.OnlyM ? "-" : campaign.MobilePriceRatio.ToString()).Append('\t');
                             continue;
                         case BeidouCampaignProperty.DeviceType:
                             sb.Append(BeidouMobileUtil.GetCampaignMobileDevice(campaign)).Append('\t');

@@ -764,7 +764,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
                 cam = obj as BeidouCampaign;
                 // Objects that are not BeidouCampaign are skipped, so a selection of ad groups
                 // alone yields 2.
-                if (cam != null && cam.Device != DeviceType.NoLimite)
+                if (cam != null && cam.Device != DeviceType.All)
                     return 1;
             }
             return 2;
@@ -953,7 +953,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
                     listCampaign = listCampaign.Where(cam => cam.Children.Where(group => (group as BeidouAdGroup).DisplayType != 0).Count() > 0).ToList();
                     break;
                 case SEMObjectType.BeidouPasterAD:
-                    listCampaign = listCampaign.Where(cam => cam.Children.Where(group => (short)((group as BeidouAdGroup).DisplayType & AdgroupDisplayTypes.Word) == (short)AdgroupDisplayTypes.Word).Count() > 0).ToList();
+                    listCampaign = listCampaign.Where(cam => cam.Children.Where(group => (short)((group as BeidouAdGroup).DisplayType & AdgroupDisplayTypes.Text) == (short)AdgroupDisplayTypes.Text).Count() > 0).ToList();
                     break;
                 case SEMObjectType.Website:
                     listCampaign = listCampaign.Where(cam => cam.Children.Where(group => (group as BeidouAdGroup).TargetRangeType == AdgroupTargetRangeType.TargetBaiduPic).Count() > 0).ToList();
@@ -1000,7 +1000,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
                             listAdgroup = listAdgroup.Where(group => (group as BeidouAdGroup).DisplayType != 0).ToList();
                             break;
                         case SEMObjectType.BeidouPasterAD:
-                            listAdgroup = listAdgroup.Where(group => ((short)(group as BeidouAdGroup).DisplayType & (short)AdgroupDisplayTypes.Word) == (short)AdgroupDisplayTypes.Word).ToList();
+                            listAdgroup = listAdgroup.Where(group => ((short)(group as BeidouAdGroup).DisplayType & (short)AdgroupDisplayTypes.Text) == (short)AdgroupDisplayTypes.Text).ToList();
                             break;
                         case SEMObjectType.Website:
                             listAdgroup = listAdgroup.Where(group => (group as BeidouAdGroup).TargetRangeType == AdgroupTargetRangeType.TargetBaiduPic).ToList();
@@ -1364,7 +1364,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
                     listCampaign = listCampaign.Where(cam => cam.Children.Where(group => (group as BeidouAdGroup).DisplayType != 0).Count() > 0).ToList();
                     break;
                 case SEMObjectType.BeidouPasterAD:
-                    listCampaign = listCampaign.Where(cam => cam.Children.Where(group => (short)((group as BeidouAdGroup).DisplayType & AdgroupDisplayTypes.Word) == (short)AdgroupDisplayTypes.Word).Count() > 0).ToList();
+                    listCampaign = listCampaign.Where(cam => cam.Children.Where(group => (short)((group as BeidouAdGroup).DisplayType & AdgroupDisplayTypes.Text) == (short)AdgroupDisplayTypes.Text).Count() > 0).ToList();
                     break;
                 case SEMObjectType.Website:
                     listCampaign = listCampaign.Where(cam => cam.Children.Where(group => (group as BeidouAdGroup).TargetRangeType == AdgroupTargetRangeType.TargetBaiduPic).Count() > 0).ToList();
@@ -1412,7 +1412,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
                             listAdgroup = listAdgroup.Where(group => (group as BeidouAdGroup).DisplayType != 0).ToList();
                             break;
                         case SEMObjectType.BeidouPasterAD:
-                            listAdgroup = listAdgroup.Where(group => ((short)(group as BeidouAdGroup).DisplayType & (short)AdgroupDisplayTypes.Word) == (short)AdgroupDisplayTypes.Word).ToList();
+                            listAdgroup = listAdgroup.Where(group => ((short)(group as BeidouAdGroup).DisplayType & (short)AdgroupDisplayTypes.Text) == (short)AdgroupDisplayTypes.Text).ToList();
                             break;
                         case SEMObjectType.Website:
                             listAdgroup = listAdgroup.Where(group => (group as BeidouAdGroup).TargetRangeType == AdgroupTargetRangeType.TargetBaiduPic).ToList();

@@ -520,7 +520,7 @@ namespace GarveRel.Search.AdManagement.Import.Wizard
 
             // Mobile-only samples are used only when a campaign is resolved and its device is
             // Mobile. A null parent or any other device gets the default samples.
-            if (campaign != null && campaign.Device == DeviceStatus.Mobile)
+            if (campaign != null && campaign.Device == DeviceStatus.OnlyM)
             {
                 if (isAd)
                 {

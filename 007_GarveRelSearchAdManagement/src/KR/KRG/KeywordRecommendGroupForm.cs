@@ -1255,7 +1255,7 @@ namespace GarveRel.Search.AdManagement.KR.KRG
 
                         if (krgNewAddSEMObject.Contains(adgroup))
                         {
-                            type |= NewObjectType.Adgroup;
+                            type |= NewObjectType.NewAdGroup;
                             // New objects leave the pending list before saving, so a later group
                             // under the same new campaign does not create it a second time.
                             krgNewAddSEMObject.Remove(adgroup);
@@ -1264,7 +1264,7 @@ namespace GarveRel.Search.AdManagement.KR.KRG
 
                         if (krgNewAddSEMObject.Contains(campaign))
                         {
-                            type |= NewObjectType.Campaign;
+                            type |= NewObjectType.NewCampaign;
                             krgNewAddSEMObject.Remove(campaign);
                             krgCampaigns.Remove(campaign);
                             // The sibling groups are captured while ParentID still holds the
@@ -1278,7 +1278,7 @@ namespace GarveRel.Search.AdManagement.KR.KRG
                             adIDToKeywords[adgroup.ID].Select(t => t.Word).ToArray(), matchType, matchTypeSpec
                             , true);
 
-                        if (type.HasFlag(NewObjectType.Campaign))
+                        if (type.HasFlag(NewObjectType.NewCampaign))
                         {
                             foreach (SEMObjectBase one in all)
                             {

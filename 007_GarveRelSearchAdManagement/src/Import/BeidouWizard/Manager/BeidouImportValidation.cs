@@ -62,7 +62,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard.Manager
             {
                 return false;
             }
-            if (camDevice == DeviceType.Phone)
+            if (camDevice == DeviceType.OnlyM)
             {
                 // A self-chosen network (Double) cannot be paired with a display type of only
                 // Slot. Other display combinations pass.

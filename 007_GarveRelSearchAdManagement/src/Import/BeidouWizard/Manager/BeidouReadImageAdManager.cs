@@ -272,7 +272,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard.Manager
             }
             // Desktop click and show links are applied only when the campaign device is not
             // Mobile; for mobile-only campaigns they stay empty even if the sheet filled them.
-            if ((destParent as BeidouAdGroup).CampDevice != DeviceType.Mobile)
+            if ((destParent as BeidouAdGroup).CampDevice != DeviceType.OnlyM)
             {
                 obj.LinkUrl = linkurl;
                 obj.ShowUrl = showurl;
