@@ -355,7 +355,7 @@ namespace GarveRel.Search.AdManagement.Controls
             this.krdataGridView.Dock = DockStyle.Top;
             // Default widths are 304 pixels for the keyword column and 125 pixels each for daily
             // searches and quote score.
-            this.krdataGridView.SetColumnDefaultWidth(new Dictionary<string, int>() { { KRUserResultProperty.KEYWORD.ToString(), 0x130 }, { "DAILY_SEARCH_PV", 0x7d }, { KRUserResultProperty.QUOTE_SCORE.ToString(), 0x7d } });
+            this.krdataGridView.SetColumnDefaultWidth(new Dictionary<string, int>() { { KRUserResultProperty.Word.ToString(), 0x130 }, { "DAILY_SEARCH_PV", 0x7d }, { KRUserResultProperty.QUOTE_SCORE.ToString(), 0x7d } });
             this.krdataGridView.Visible = true;
             // Row and header check events keep CheckedKRResults and the title in step with the
             // grid.
@@ -639,13 +639,13 @@ namespace GarveRel.Search.AdManagement.Controls
                     case BeidouWordCreativeProperty.AdgroupId:
                         return creative.Parent.Name;
 
-                    case BeidouWordCreativeProperty.Titile:
+                    case BeidouWordCreativeProperty.Title:
                         return creative.Title;
 
-                    case BeidouWordCreativeProperty.Desc1:
+                    case BeidouWordCreativeProperty.Description1:
                         return creative.Description1;
 
-                    case BeidouWordCreativeProperty.Desc2:
+                    case BeidouWordCreativeProperty.Description2:
                         return creative.Description2;
 
                     case BeidouWordCreativeProperty.ShowUrl:
@@ -729,13 +729,13 @@ namespace GarveRel.Search.AdManagement.Controls
             {
                 switch (nullable.Value)
                 {
-                    case BeidouQTWordProperty.Campaign:
+                    case BeidouQTWordProperty.CampaignName:
                         return word.Parent.Parent.Name;
 
-                    case BeidouQTWordProperty.Adgroup:
+                    case BeidouQTWordProperty.AdgroupName:
                         return word.Parent.Name;
 
-                    case BeidouQTWordProperty.Word:
+                    case BeidouQTWordProperty.QTWordName:
                         return word.Name;
                 }
             }
@@ -761,7 +761,7 @@ namespace GarveRel.Search.AdManagement.Controls
                     case BeidouExcludeIpProperty.AdgroupId:
                         return ip.Parent.Name;
 
-                    case BeidouExcludeIpProperty.Ip:
+                    case BeidouExcludeIpProperty.IpAddress:
                         return ip.Name;
                 }
             }
@@ -792,7 +792,7 @@ namespace GarveRel.Search.AdManagement.Controls
                     case PhoenixAdGroupProperty.Pause:
                         return PhoenixObjectUtils.GetPaused(group.Pause);
 
-                    case PhoenixAdGroupProperty.Price:
+                    case PhoenixAdGroupProperty.MaxPrice:
                         return PhoenixObjectUtils.GetAdGroupPrice(group.MaxPrice);
                 }
             }
@@ -827,10 +827,10 @@ namespace GarveRel.Search.AdManagement.Controls
                     case PhoenixKeywordProperty.Price:
                         return PhoenixObjectUtils.GetKeywordPrice(item);
 
-                    case PhoenixKeywordProperty.DestinationUrl:
+                    case PhoenixKeywordProperty.LinkUrl:
                         return item.LinkUrl;
 
-                    case PhoenixKeywordProperty.MobileDestinationUrl:
+                    case PhoenixKeywordProperty.MobileLinkUrl:
                         return item.MobileLinkUrl;
 
                     case PhoenixKeywordProperty.Pause:
@@ -871,10 +871,10 @@ namespace GarveRel.Search.AdManagement.Controls
                     case PhoenixAdProperty.ShowUrl:
                         return ad.ShowUrl;
 
-                    case PhoenixAdProperty.DestinationUrl:
+                    case PhoenixAdProperty.LinkUrl:
                         return ad.LinkUrl;
 
-                    case PhoenixAdProperty.MobileDestinationUrl:
+                    case PhoenixAdProperty.MobileLinkUrl:
                         return ad.MobileLinkUrl;
 
                     case PhoenixAdProperty.MobileShowUrl:

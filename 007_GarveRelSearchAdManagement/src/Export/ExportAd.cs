@@ -26,20 +26,20 @@ namespace GarveRel.Search.AdManagement.Export
         {
             ExportColumns.Clear();
 
-            ExportColumns.Add(PhoenixAdProperty.TITLE.ToString(), SR.ExportColumnName_Title);
+            ExportColumns.Add(PhoenixAdProperty.Title.ToString(), SR.ExportColumnName_Title);
             if ((this.ExportType & ExportOptions.HasProperty) == ExportOptions.HasProperty)
             {
-                ExportColumns.Add(PhoenixAdProperty.DESCRIPTION1.ToString(), SR.ExportColumnName_Description1);
-                ExportColumns.Add(PhoenixAdProperty.DESCRIPTION2.ToString(), SR.ExportColumnName_Description2);
+                ExportColumns.Add(PhoenixAdProperty.Description1.ToString(), SR.ExportColumnName_Description1);
+                ExportColumns.Add(PhoenixAdProperty.Description2.ToString(), SR.ExportColumnName_Description2);
                 if (ExportManagement.Instance.ExportDeviceStatus == DeviceStatus.PC)
                 {
-                    ExportColumns.Add(PhoenixAdProperty.PCLINKURL.ToString(), SR.ExportColumnName_LinkUrl);
-                    ExportColumns.Add(PhoenixAdProperty.PCSHOWURL.ToString(), SR.ExportColumnName_ShowUrl);
+                    ExportColumns.Add(PhoenixAdProperty.PCLinkUrl.ToString(), SR.ExportColumnName_LinkUrl);
+                    ExportColumns.Add(PhoenixAdProperty.PCShowUrl.ToString(), SR.ExportColumnName_ShowUrl);
                 }
-                ExportColumns.Add(PhoenixAdProperty.MOBILELINKURL.ToString(), SR.ExportColumnName_MobileLinkUrl);
-                ExportColumns.Add(PhoenixAdProperty.MOBILESHOWURL.ToString(), SR.ExportColumnName_MobileShowUrl);
-                ExportColumns.Add(PhoenixAdProperty.STATUS.ToString(), SR.ExportColumnName_AdStatus);
-                ExportColumns.Add(PhoenixAdProperty.PAUSE.ToString(), SR.ExportColumnName_AdPause);
+                ExportColumns.Add(PhoenixAdProperty.MobileLinkUrl.ToString(), SR.ExportColumnName_MobileLinkUrl);
+                ExportColumns.Add(PhoenixAdProperty.MobileShowUrl.ToString(), SR.ExportColumnName_MobileShowUrl);
+                ExportColumns.Add(PhoenixAdProperty.AdStatus.ToString(), SR.ExportColumnName_AdStatus);
+                ExportColumns.Add(PhoenixAdProperty.Pause.ToString(), SR.ExportColumnName_AdPause);
             }
         }
 
@@ -62,31 +62,31 @@ namespace GarveRel.Search.AdManagement.Export
                     // writes no cell and shifts the columns after it.
                     switch ((PhoenixAdProperty)Enum.Parse(typeof(PhoenixAdProperty), property))
                     {
-                        case PhoenixAdProperty.TITLE:
+                        case PhoenixAdProperty.Title:
                             builder.Append(ad.Title).Append('\t');
                             break;
-                        case PhoenixAdProperty.DESCRIPTION1:
+                        case PhoenixAdProperty.Description1:
                             builder.Append(ad.Description1).Append('\t');
                             break;
-                        case PhoenixAdProperty.DESCRIPTION2:
+                        case PhoenixAdProperty.Description2:
                             builder.Append(ad.Description2).Append('\t');
                             break;
-                        case PhoenixAdProperty.PAUSE:
+                        case PhoenixAdProperty.Pause:
                             builder.Append(PhoenixObjectUtils.GetPaused(ad.Pause)).Append('\t');
                             break;
-                        case PhoenixAdProperty.PCSHOWURL:
+                        case PhoenixAdProperty.PCShowUrl:
                             builder.Append(ad.PCShowUrl).Append('\t');
                             break;
-                        case PhoenixAdProperty.PCLINKURL:
+                        case PhoenixAdProperty.PCLinkUrl:
                             builder.Append(ad.PCLinkUrl).Append('\t');
                             break;
-                        case PhoenixAdProperty.MOBILESHOWURL:
+                        case PhoenixAdProperty.MobileShowUrl:
                             builder.Append(ad.MobileShowUrl).Append('\t');
                             break;
-                        case PhoenixAdProperty.MOBILELINKURL:
+                        case PhoenixAdProperty.MobileLinkUrl:
                             builder.Append(ad.MobileLinkUrl).Append('\t');
                             break;
-                        case PhoenixAdProperty.STATUS:
+                        case PhoenixAdProperty.AdStatus:
                             builder.Append(MaterialStatusEngine.GetKeywordStatusText(ad.Status)).Append('\t');
                             break;
                     }

@@ -29,7 +29,7 @@ namespace GarveRel.Search.AdManagement.Export
         {
             ExportColumns.Clear();
 
-            ExportColumns.Add(PhoenixAdGroupProperty.NAME.ToString(), SR.ExportColumnName_AdGroupName);
+            ExportColumns.Add(PhoenixAdGroupProperty.Name.ToString(), SR.ExportColumnName_AdGroupName);
             if ((this.ExportType & ExportOptions.Structure) == ExportOptions.Structure)
             {
                 return;
@@ -37,13 +37,13 @@ namespace GarveRel.Search.AdManagement.Export
 
             if ((this.ExportType & ExportOptions.HasProperty) == ExportOptions.HasProperty)
             {
-                ExportColumns.Add(PhoenixAdGroupProperty.STATUS.ToString(), SR.ExportColumnName_AdGroupStatus);
-                ExportColumns.Add(PhoenixAdGroupProperty.PAUSE.ToString(), SR.ExportColumnName_AdGroupPause);
-                ExportColumns.Add(PhoenixAdGroupProperty.MAXPRICE.ToString(), SR.ExportColumnName_AdGroupMaxPrice);
+                ExportColumns.Add(PhoenixAdGroupProperty.Status.ToString(), SR.ExportColumnName_AdGroupStatus);
+                ExportColumns.Add(PhoenixAdGroupProperty.Pause.ToString(), SR.ExportColumnName_AdGroupPause);
+                ExportColumns.Add(PhoenixAdGroupProperty.MaxPrice.ToString(), SR.ExportColumnName_AdGroupMaxPrice);
                 if ((ExportType & ExportOptions.ExtendInfo) == ExportOptions.ExtendInfo)
                 {
-                    ExportColumns.Add(PhoenixAdGroupProperty.EXCLUDEWORD.ToString(), SR.ExportColumnName_AdGroupExcludeWord);
-                    ExportColumns.Add(PhoenixAdGroupProperty.EXACTNEGATIVEWORD.ToString(), SR.ExportColumnName_AdGroupExactNegativeWord);
+                    ExportColumns.Add(PhoenixAdGroupProperty.ExcludeWord.ToString(), SR.ExportColumnName_AdGroupExcludeWord);
+                    ExportColumns.Add(PhoenixAdGroupProperty.ExactNegativeWord.ToString(), SR.ExportColumnName_AdGroupExactNegativeWord);
                 }
             }
         }
@@ -63,24 +63,24 @@ namespace GarveRel.Search.AdManagement.Export
                 {
                     switch ((PhoenixAdGroupProperty)Enum.Parse(typeof(PhoenixAdGroupProperty), property))
                     {
-                        case PhoenixAdGroupProperty.NAME:
+                        case PhoenixAdGroupProperty.Name:
                             builder.Append(adGroup.Name).Append('\t');
                             break;
-                        case PhoenixAdGroupProperty.MAXPRICE:
+                        case PhoenixAdGroupProperty.MaxPrice:
                             builder.Append(PhoenixObjectUtils.GetAdGroupPrice(adGroup.MaxPrice)).Append('\t');
                             break;
-                        case PhoenixAdGroupProperty.STATUS:
+                        case PhoenixAdGroupProperty.Status:
                             builder.Append(MaterialStatusEngine.GetAdGroupStatusText(adGroup.Status)).Append('\t');
                             break;
-                        case PhoenixAdGroupProperty.PAUSE:
+                        case PhoenixAdGroupProperty.Pause:
                             builder.Append(PhoenixObjectUtils.GetPaused(adGroup.Pause)).Append('\t');
                             break;
-                        case PhoenixAdGroupProperty.EXCLUDEWORD:
+                        case PhoenixAdGroupProperty.ExcludeWord:
                             // Word lists are joined with "|", so ["a", "b"] becomes a|b; a null
                             // list gives an empty cell.
                             builder.Append(adGroup.ExcludeWord == null ? string.Empty : String.Join("|", adGroup.ExcludeWord)).Append('\t');
                             break;
-                        case PhoenixAdGroupProperty.EXACTNEGATIVEWORD:
+                        case PhoenixAdGroupProperty.ExactNegativeWord:
                             builder.Append(adGroup.ExactNegativeWord == null ? string.Empty : String.Join("|", adGroup.ExactNegativeWord)).Append('\t');
                             break;
                          // Unmatched keys write no cell, not even a tab; every key added in

@@ -33,7 +33,7 @@ namespace GarveRel.Search.AdManagement.Export
             // Clearing first lets a repeated build avoid duplicate keys. The name column is
             // present under every option.
             ExportColumns.Clear();
-            ExportColumns.Add(PhoenixCampaignProperty.CampaignName.ToString(), SR.ExportColumnName_CampaignName);
+            ExportColumns.Add(PhoenixCampaignProperty.Name.ToString(), SR.ExportColumnName_CampaignName);
 
             // Structure takes precedence over the other flags, so a structure export carries the
             // campaign name only.
@@ -43,25 +43,25 @@ namespace GarveRel.Search.AdManagement.Export
 
             if ((ExportType & ExportOptions.HasProperty) == ExportOptions.HasProperty) {
                 ExportColumns.Add(PhoenixCampaignProperty.CampaignPausedStatus.ToString(), SR.ExportColumnName_CampaignStatus);
-                ExportColumns.Add(PhoenixCampaignProperty.CampaignPause.ToString(), SR.ExportColumnName_CampaignPause);
-                ExportColumns.Add(PhoenixCampaignProperty.CampaignBudget.ToString(), SR.ExportColumnName_CampaignBudget);
-                ExportColumns.Add(PhoenixCampaignProperty.CampaignShowProb.ToString(), SR.ExportColumnName_CampaignShowProb);
+                ExportColumns.Add(PhoenixCampaignProperty.Pause.ToString(), SR.ExportColumnName_CampaignPause);
+                ExportColumns.Add(PhoenixCampaignProperty.Budget.ToString(), SR.ExportColumnName_CampaignBudget);
+                ExportColumns.Add(PhoenixCampaignProperty.ShowProb.ToString(), SR.ExportColumnName_CampaignShowProb);
 
                 // ExtendInfo is only checked inside HasProperty, so ExtendInfo without HasProperty
                 // still yields only the name column.
                 if ((ExportType & ExportOptions.ExtendInfo) == ExportOptions.ExtendInfo) {
-                    ExportColumns.Add(PhoenixCampaignProperty.CampaignSchedule.ToString(), SR.ExportColumnName_CampaignSchedule);
-                    ExportColumns.Add(PhoenixCampaignProperty.CampaignRegion.ToString(), SR.ExportColumnName_CampaignRegionTarget);
-                    ExportColumns.Add(PhoenixCampaignProperty.CampaignExcludeWord.ToString(), SR.ExportColumnName_CampaignExcludeWord);
-                    ExportColumns.Add(PhoenixCampaignProperty.CampaignExactNegativeWord.ToString(), SR.ExportColumnName_CampaignExactNegativeWord);
-                    ExportColumns.Add(PhoenixCampaignProperty.CampaignExcludeIp.ToString(), SR.ExportColumnName_CampaignExcludeIp);
-                    ExportColumns.Add(PhoenixCampaignProperty.CampaignBudgetOfflineTime.ToString(), SR.ExportColumnName_CampaignBudgetOfflineTime);
+                    ExportColumns.Add(PhoenixCampaignProperty.Schedule.ToString(), SR.ExportColumnName_CampaignSchedule);
+                    ExportColumns.Add(PhoenixCampaignProperty.RegionTarget.ToString(), SR.ExportColumnName_CampaignRegionTarget);
+                    ExportColumns.Add(PhoenixCampaignProperty.ExcludeWord.ToString(), SR.ExportColumnName_CampaignExcludeWord);
+                    ExportColumns.Add(PhoenixCampaignProperty.ExactNegativeWord.ToString(), SR.ExportColumnName_CampaignExactNegativeWord);
+                    ExportColumns.Add(PhoenixCampaignProperty.ExcludeIp.ToString(), SR.ExportColumnName_CampaignExcludeIp);
+                    ExportColumns.Add(PhoenixCampaignProperty.BudgetOfflineTime.ToString(), SR.ExportColumnName_CampaignBudgetOfflineTime);
                     // The device column is added only for mobile-only accounts. The price ratio
                     // column follows it in either case.
                     if (MobileWhiteListManager.IsMobileOnlyAccount()) {
-                        ExportColumns.Add(PhoenixCampaignProperty.CampaignDevice.ToString(), SR.ExportColumnName_CampaignDevice);
+                        ExportColumns.Add(PhoenixCampaignProperty.Device.ToString(), SR.ExportColumnName_CampaignDevice);
                     }
-                    ExportColumns.Add(PhoenixCampaignProperty.CampaignPriceRatio.ToString(), SR.ExportColumnName_CampaignPriceRatio);
+                    ExportColumns.Add(PhoenixCampaignProperty.MobilePriceRatio.ToString(), SR.ExportColumnName_CampaignPriceRatio);
                 }
             }
         }
@@ -84,7 +84,7 @@ namespace GarveRel.Search.AdManagement.Export
                 }
 
                 switch ((PhoenixCampaignProperty)Enum.Parse(typeof(PhoenixCampaignProperty), propertyValue)) {
-                    case PhoenixCampaignProperty.CampaignName:
+                    case PhoenixCampaignProperty.Name:
                         columnValue.Append(campaign.Name).Append('\t');
                         break;
 
@@ -92,20 +92,20 @@ namespace GarveRel.Search.AdManagement.Export
                         columnValue.Append(MaterialStatusEngine.GetCampaignStatusText(campaign.Status)).Append('\t');
                         break;
 
-                    case PhoenixCampaignProperty.CampaignPause:
+                    case PhoenixCampaignProperty.Pause:
                         columnValue.Append(campaign.Pause.GetPaused()).Append('\t');
                         break;
 
-                    case PhoenixCampaignProperty.CampaignBudget:
+                    case PhoenixCampaignProperty.Budget:
                         columnValue.Append(campaign.Budget.GetCampaignPrice()).Append('\t');
                         break;
 
-                    case PhoenixCampaignProperty.CampaignRegion:
+                    case PhoenixCampaignProperty.RegionTarget:
                         string regionText = campaign.RegionTarget.GetRegionFullText("|");
                         columnValue.Append(regionText).Append('\t');
                         break;
 
-                    case PhoenixCampaignProperty.CampaignSchedule:
+                    case PhoenixCampaignProperty.Schedule:
                         // A null or empty schedule gives an empty cell and never reaches
                         // Converter.
                         string scheduleText = campaign.Schedule == null || campaign.Schedule.Length == 0
@@ -114,34 +114,34 @@ namespace GarveRel.Search.AdManagement.Export
                         columnValue.Append(scheduleText).Append('\t');
                         break;
 
-                    case PhoenixCampaignProperty.CampaignShowProb:
+                    case PhoenixCampaignProperty.ShowProb:
                         columnValue.Append(campaign.ShowProb.GetShowProb()).Append('\t');
                         break;
 
-                    case PhoenixCampaignProperty.CampaignExcludeWord:
+                    case PhoenixCampaignProperty.ExcludeWord:
                         columnValue.Append(campaign.ExcludeWord == null ? string.Empty : string.Join("|", campaign.ExcludeWord)).Append('\t');
                         break;
 
-                    case PhoenixCampaignProperty.CampaignExactNegativeWord:
+                    case PhoenixCampaignProperty.ExactNegativeWord:
                         columnValue.Append(campaign.ExactNegativeWord == null ? string.Empty : string.Join("|", campaign.ExactNegativeWord)).Append('\t');
                         break;
 
-                    case PhoenixCampaignProperty.CampaignExcludeIp:
+                    case PhoenixCampaignProperty.ExcludeIp:
                         columnValue.Append(campaign.ExcludeIp == null
                                                      ? string.Empty
                                                      : string.Join("|", campaign.ExcludeIp)).Append('\t');
                         break;
 
-                    case PhoenixCampaignProperty.CampaignBudgetOfflineTime:
+                    case PhoenixCampaignProperty.BudgetOfflineTime:
                         // A missing offline time is written as "0" rather than as an empty cell.
                         columnValue.Append(campaign.BudgetOfflineTime == null ? "0" : campaign.BudgetOfflineTime.GetCampaignBudgetOfflineTime()).Append('\t');
                         break;
 
-                    case PhoenixCampaignProperty.CampaignDevice:
+                    case PhoenixCampaignProperty.Device:
                         columnValue.Append(CampaignDeviceUtils.GetDeviceText(campaign.Device)).Append('\t');
                         break;
 
-                    case PhoenixCampaignProperty.CampaignPriceRatio:
+                    case PhoenixCampaignProperty.MobilePriceRatio:
                         // The mobile price ratio is written only when the campaign targets all
                         // devices. Any other device setting shows "-".
                         if (campaign.Device == DeviceStatus.All) {

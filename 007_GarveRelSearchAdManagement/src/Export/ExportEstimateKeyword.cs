@@ -29,7 +29,7 @@ namespace GarveRel.Search.AdManagement.Export
             ExportColumns.Clear();
             // Keys must be PhoenixKeywordProperty names, because GetExportValue parses each key
             // back into that enum.
-            ExportColumns.Add(PhoenixKeywordProperty.Name.ToString(), SR.ExportColumnName_Keyword);
+            ExportColumns.Add(PhoenixKeywordProperty.Keyword.ToString(), SR.ExportColumnName_Keyword);
             ExportColumns.Add(PhoenixKeywordProperty.MatchType.ToString(), SR.ExportColumnName_KeywordMatchType);
             ExportColumns.Add(PhoenixKeywordProperty.EstimateState.ToString(), SR.ExportColumnName_EstimateState);
             ExportColumns.Add(PhoenixKeywordProperty.EstimateRank.ToString(), SR.ExportColumnName_EstimateRank);
@@ -54,7 +54,7 @@ namespace GarveRel.Search.AdManagement.Export
                     // column here would shift every later value.
                     case PhoenixKeywordProperty.Price:
                         continue;
-                    case PhoenixKeywordProperty.Name:
+                    case PhoenixKeywordProperty.Keyword:
                         sb.Append(keyword.Name).Append('\t');
                         break;
                     case PhoenixKeywordProperty.Bid:

@@ -35,16 +35,16 @@ namespace GarveRel.Search.AdManagement.Export
                 bool hasQualityScore = ExportManagement.Instance.ExportDeviceStatus == DeviceStatus.All;
 
                 ExportColumns.Add(PhoenixKeywordProperty.KeywordPausedStatus.ToString(), SR.ExportColumnName_KeywordStatus);
-                ExportColumns.Add(PhoenixKeywordProperty.KeywordMonitorsCount.ToString(), SR.ExportColumnName_MonitorsCount);
-                ExportColumns.Add(PhoenixKeywordProperty.KeywordPause.ToString(), SR.ExportColumnName_KeywordPause);
-                ExportColumns.Add(PhoenixKeywordProperty.KeywordPrice.ToString(), SR.ExportColumnName_KeywordPrice);
+                ExportColumns.Add(PhoenixKeywordProperty.MonitorsCount.ToString(), SR.ExportColumnName_MonitorsCount);
+                ExportColumns.Add(PhoenixKeywordProperty.Pause.ToString(), SR.ExportColumnName_KeywordPause);
+                ExportColumns.Add(PhoenixKeywordProperty.Price.ToString(), SR.ExportColumnName_KeywordPrice);
                 if (hasQualityScore) {
                     // This header contains a tab, so one entry spans two columns, quality and
                     // optimisation level. GetExportValue writes two cells for it.
-                    ExportColumns.Add(PhoenixKeywordProperty.KeywordQuality.ToString(), SR.ExportColumnName_KeywordQuality + '\t' + SR.ExportColumnName_KeywordQualityOptLevel);
+                    ExportColumns.Add(PhoenixKeywordProperty.Quality.ToString(), SR.ExportColumnName_KeywordQuality + '\t' + SR.ExportColumnName_KeywordQualityOptLevel);
                 }
-                ExportColumns.Add(PhoenixKeywordProperty.KeywordMobileQuality.ToString(), SR.ExportColumnName_KeywordMobileQuality);
-                ExportColumns.Add(PhoenixKeywordProperty.KeywordMatchType.ToString(), SR.ExportColumnName_KeywordMatchType);
+                ExportColumns.Add(PhoenixKeywordProperty.MobileQuality.ToString(), SR.ExportColumnName_KeywordMobileQuality);
+                ExportColumns.Add(PhoenixKeywordProperty.MatchType.ToString(), SR.ExportColumnName_KeywordMatchType);
                 if (hasQualityScore) {
                     ExportColumns.Add(PhoenixKeywordProperty.KeywordLinkUrl.ToString(), SR.ExportColumnName_KeywordLinkUrl);
                 }
@@ -81,16 +81,16 @@ namespace GarveRel.Search.AdManagement.Export
                         columnValue.Append(MaterialStatusEngine.GetKeywordStatusText(keyword.Status)).Append('\t');
                         break;
 
-                    case PhoenixKeywordProperty.KeywordPause:
+                    case PhoenixKeywordProperty.Pause:
                         columnValue.Append(keyword.Pause.GetPaused()).Append('\t');
                         break;
 
-                    case PhoenixKeywordProperty.KeywordQuality:
+                    case PhoenixKeywordProperty.Quality:
                         columnValue.Append(QualityUtil.GetQuality(keyword.Quality)).Append('\t');
                         columnValue.Append(QualityUtil.GetOptLevel(keyword.Quality)).Append('\t');
                         break;
 
-                    case PhoenixKeywordProperty.KeywordMobileQuality:
+                    case PhoenixKeywordProperty.MobileQuality:
                         // A missing mobile quality leaves the cell empty but still writes the tab,
                         // so later columns stay in place.
                         if (keyword.MobileQuality != null)
@@ -98,15 +98,15 @@ namespace GarveRel.Search.AdManagement.Export
                         columnValue.Append('\t');
                         break;
 
-                    case PhoenixKeywordProperty.KeywordMatchType:
+                    case PhoenixKeywordProperty.MatchType:
                         columnValue.Append(keyword.MatchType.GetKeywordType()).Append('\t');
                         break;
 
-                    case PhoenixKeywordProperty.KeywordPrice:
+                    case PhoenixKeywordProperty.Price:
                         columnValue.Append(keyword.GetKeywordPrice()).Append('\t');
                         break;
 
-                    case PhoenixKeywordProperty.KeywordMonitorsCount:
+                    case PhoenixKeywordProperty.MonitorsCount:
                         columnValue.Append(keyword.MonitorsCount.GetValue<int>()).Append('\t');
                         break;
 

@@ -44,33 +44,33 @@ namespace GarveRel.Search.AdManagement.Export
                         // read differently on other machines.
                         sb.Append(keyword.Date.ToShortDateString()).Append('\t');
                         break;
-                    case PhoenixPerformanceProperty.Account:
+                    case PhoenixPerformanceProperty._AccountName:
                         sb.Append(keyword.Account).Append('\t');
                         break;
-                    case PhoenixPerformanceProperty.Campaign:
+                    case PhoenixPerformanceProperty._CampaignName:
                         sb.Append(keyword.Campaign).Append('\t');
                         break;
-                    case PhoenixPerformanceProperty.AdGroup:
+                    case PhoenixPerformanceProperty._AdGroupName:
                         sb.Append(keyword.AdGroup).Append('\t');
                         break;
                     // Ad-text columns have no keyword value, so they get an empty cell to stay
                     // aligned with the header.
-                    case PhoenixPerformanceProperty.Title:
+                    case PhoenixPerformanceProperty._Title:
                         sb.Append('\t');
                         break;
                     case PhoenixPerformanceProperty.Description:
                         sb.Append('\t');
                         break;
-                    case PhoenixPerformanceProperty.DisplayUrl:
+                    case PhoenixPerformanceProperty._ShowUrl:
                         sb.Append('\t');
                         break;
                     case PhoenixPerformanceProperty.DestinationUrl:
                         sb.Append('\t');
                         break;
-                    case PhoenixPerformanceProperty.Keyword:
+                    case PhoenixPerformanceProperty._Keyword:
                         sb.Append(keyword.Keyword).Append('\t');
                         break;
-                    case PhoenixPerformanceProperty.Distribution:
+                    case PhoenixPerformanceProperty._Distribution:
                         // The stored number is cast to DistributionTypes and shown as
                         // culture-dependent text.
                         sb.Append(DistributionTypeUtil.GetCultureRelatedDistributionText((DistributionTypes)keyword.Distribution)).Append('\t');

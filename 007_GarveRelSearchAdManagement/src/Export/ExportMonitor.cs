@@ -38,30 +38,30 @@ namespace GarveRel.Search.AdManagement.Export
             ExportColumns.Clear();
 
             // add display column
-            ExportColumns.Add(PhoenixMonitorProperty.Monitor_Keyword.ToString(), SR.ExportColumnName_Keyword);
+            ExportColumns.Add(PhoenixMonitorProperty.Keyword.ToString(), SR.ExportColumnName_Keyword);
 
             ExportColumns.Add(PhoenixMonitorProperty.CampaignName.ToString(), SR.ExportColumnName_CampaignName);
             ExportColumns.Add(PhoenixMonitorProperty.AdGroupName.ToString(), SR.ExportColumnName_AdGroupName);
 
             if ((ExportType & ExportOptions.HasKeyword) == ExportOptions.HasKeyword)
             {
-                ExportColumns.Add(PhoenixMonitorProperty.Monitor_KeywordStatus.ToString(), SR.ExportColumnName_KeywordStatus);
+                ExportColumns.Add(PhoenixMonitorProperty.KeywordStatus.ToString(), SR.ExportColumnName_KeywordStatus);
                 ExportColumns.Add(PhoenixMonitorProperty.MonitorsCount.ToString(), SR.ExportColumnName_MonitorsCount);
-                ExportColumns.Add(PhoenixMonitorProperty.Monitor_KeywordPause.ToString(), SR.ExportColumnName_KeywordPause);
-                ExportColumns.Add(PhoenixMonitorProperty.Monitor_KeywordPrice.ToString(), SR.ExportColumnName_KeywordPrice);
+                ExportColumns.Add(PhoenixMonitorProperty.Pause.ToString(), SR.ExportColumnName_KeywordPause);
+                ExportColumns.Add(PhoenixMonitorProperty.Price.ToString(), SR.ExportColumnName_KeywordPrice);
                 // This header holds two names joined by a tab, because GetExportValue writes two
                 // cells (quality, then optimisation level) for this one key.
-                ExportColumns.Add(PhoenixMonitorProperty.Monitor_KeywordQuality.ToString(), SR.ExportColumnName_KeywordQuality + '\t' + SR.ExportColumnName_KeywordQualityOptLevel);
-                ExportColumns.Add(PhoenixMonitorProperty.Monitor_KeywordMatchType.ToString(), SR.ExportColumnName_KeywordMatchType);
+                ExportColumns.Add(PhoenixMonitorProperty.Quality.ToString(), SR.ExportColumnName_KeywordQuality + '\t' + SR.ExportColumnName_KeywordQualityOptLevel);
+                ExportColumns.Add(PhoenixMonitorProperty.MatchType.ToString(), SR.ExportColumnName_KeywordMatchType);
 
                 // The PC link URL column exists only for PC device status, while the mobile link
                 // URL column is added whenever keyword properties are exported.
                 if (ExportManagement.Instance.ExportDeviceStatus == DeviceStatus.PC)
                 {
-                    ExportColumns.Add(PhoenixMonitorProperty.Monitor_KeywordLinkUrl.ToString(), SR.ExportColumnName_KeywordLinkUrl);
+                    ExportColumns.Add(PhoenixMonitorProperty.LinkUrl.ToString(), SR.ExportColumnName_KeywordLinkUrl);
                 }
 
-                ExportColumns.Add(PhoenixMonitorProperty.Monitor_MobileKeywordLinkUrl.ToString(), SR.ExportColumnName_KeywordMobileLinkUrl);
+                ExportColumns.Add(PhoenixMonitorProperty.MobileLinkUrl.ToString(), SR.ExportColumnName_KeywordMobileLinkUrl);
             }
         }
 
@@ -102,35 +102,35 @@ namespace GarveRel.Search.AdManagement.Export
                     case PhoenixMonitorProperty.AdGroupName:
                         sb.Append(monitor.AdGroupName).Append('\t');
                         break;
-                    case PhoenixMonitorProperty.Monitor_Keyword:
+                    case PhoenixMonitorProperty.Keyword:
                         sb.Append(monitor.Name).Append('\t');
                         break;
-                    case PhoenixMonitorProperty.Monitor_KeywordStatus:
+                    case PhoenixMonitorProperty.KeywordStatus:
                         sb.Append(MaterialStatusEngine.GetKeywordStatusText(monitor.KeywordStatus)).Append('\t');
                         break;
-                    case PhoenixMonitorProperty.Monitor_KeywordPause:
+                    case PhoenixMonitorProperty.Pause:
                         sb.Append(PhoenixObjectUtils.GetPaused(monitor.Pause)).Append('\t');
                         break;
-                    case PhoenixMonitorProperty.Monitor_KeywordQuality:
+                    case PhoenixMonitorProperty.Quality:
                         sb.Append(QualityUtil.GetQuality(monitor.Quality)).Append('\t');
                         // Second cell of the pair whose header was joined with a tab in
                         // BuildExportColumns.
                         sb.Append(QualityUtil.GetOptLevel(monitor.Quality)).Append('\t');
                         break;
-                    case PhoenixMonitorProperty.Monitor_KeywordMatchType:
+                    case PhoenixMonitorProperty.MatchType:
                         sb.Append(PhoenixObjectUtils.GetKeywordType(monitor.MatchType)).Append('\t');
                         break;
-                    case PhoenixMonitorProperty.Monitor_KeywordPrice:
+                    case PhoenixMonitorProperty.Price:
                         sb.Append(PhoenixObjectUtils.GetKeywordPrice(item)).Append('\t');
                         break;
                     case PhoenixMonitorProperty.MonitorsCount:
                         sb.Append(PhoenixObjectUtils.GetValue<int>(monitor.MonitorsCount)).Append('\t');
                         break;
-                    case PhoenixMonitorProperty.Monitor_KeywordLinkUrl:
+                    case PhoenixMonitorProperty.LinkUrl:
                         // A missing URL still writes its tab, so later cells keep their columns.
                         sb.Append(monitor.PCLinkUrl ?? string.Empty).Append('\t');
                         break;
-                    case PhoenixMonitorProperty.Monitor_MobileKeywordLinkUrl:
+                    case PhoenixMonitorProperty.MobileLinkUrl:
                         sb.Append(monitor.MobileLinkUrl ?? string.Empty).Append('\t');
                         break;
                 }

@@ -34,13 +34,13 @@ namespace GarveRel.Search.AdManagement.Export
 			// Clearing first keeps a repeated build from adding the same columns twice.
 			this.ExportColumns.Clear();
 			this.ExportColumns.Add(PhoenixPerformanceProperty.Date.ToString(), SR.ExportColumnName_Date);
-			this.ExportColumns.Add(PhoenixPerformanceProperty.Account.ToString(), SR.ExportColumnName_AccountName);
-			this.ExportColumns.Add(PhoenixPerformanceProperty.Campaign.ToString(), SR.ExportColumnName_CampaignName);
-			this.ExportColumns.Add(PhoenixPerformanceProperty.AdGroup.ToString(), SR.ExportColumnName_AdGroupName);
-			this.ExportColumns.Add(PhoenixPerformanceProperty.Title.ToString(), SR.ExportColumnName_Title);
-			this.ExportColumns.Add(PhoenixPerformanceProperty.Description1.ToString(), SR.ExportColumnName_Description1);
-			this.ExportColumns.Add(PhoenixPerformanceProperty.Description2.ToString(), SR.ExportColumnName_Description2);
-			this.ExportColumns.Add(PhoenixPerformanceProperty.Word.ToString(), SR.ExportColumnName_Keyword);
+			this.ExportColumns.Add(PhoenixPerformanceProperty._AccountName.ToString(), SR.ExportColumnName_AccountName);
+			this.ExportColumns.Add(PhoenixPerformanceProperty._CampaignName.ToString(), SR.ExportColumnName_CampaignName);
+			this.ExportColumns.Add(PhoenixPerformanceProperty._AdGroupName.ToString(), SR.ExportColumnName_AdGroupName);
+			this.ExportColumns.Add(PhoenixPerformanceProperty._Title.ToString(), SR.ExportColumnName_Title);
+			this.ExportColumns.Add(PhoenixPerformanceProperty._Description1.ToString(), SR.ExportColumnName_Description1);
+			this.ExportColumns.Add(PhoenixPerformanceProperty._Description2.ToString(), SR.ExportColumnName_Description2);
+			this.ExportColumns.Add(PhoenixPerformanceProperty._Keyword.ToString(), SR.ExportColumnName_Keyword);
 			this.ExportColumns.Add(PhoenixPerformanceProperty.Cost.ToString(), SR.ExportColumnName_Cost);
 			this.ExportColumns.Add(PhoenixPerformanceProperty.AvgCPC.ToString(), SR.ExportColumnName_AvgCPC);
 			this.ExportColumns.Add(PhoenixPerformanceProperty.Clicks.ToString(), SR.ExportColumnName_Clicks);
@@ -96,43 +96,43 @@ namespace GarveRel.Search.AdManagement.Export
 						content.Append(ad.Date.ToShortDateString()).Append('\t');
 						break;
 
-					case PhoenixPerformanceProperty.Account:
+					case PhoenixPerformanceProperty._AccountName:
 						content.Append(ad.Account).Append('\t');
 						break;
 
-					case PhoenixPerformanceProperty.Campaign:
+					case PhoenixPerformanceProperty._CampaignName:
 						content.Append(ad.Campaign).Append('\t');
 						break;
 
-					case PhoenixPerformanceProperty.AdGroup:
+					case PhoenixPerformanceProperty._AdGroupName:
 						content.Append(ad.AdGroup).Append('\t');
 						break;
 
-					case PhoenixPerformanceProperty.Title:
+					case PhoenixPerformanceProperty._Title:
 						content.Append(ad.Title).Append('\t');
 						break;
 
-					case PhoenixPerformanceProperty.Description1:
+					case PhoenixPerformanceProperty._Description1:
 						content.Append(ad.Description1).Append('\t');
 						break;
 
-					case PhoenixPerformanceProperty.Description2:
+					case PhoenixPerformanceProperty._Description2:
 						content.Append(ad.Description2).Append('\t');
 						break;
 
 					// ShowUrl and Distribution are not added by BuildExportColumns, so these two
 					// cases run only if a subclass adds those columns.
-					case PhoenixPerformanceProperty.ShowUrl:
+					case PhoenixPerformanceProperty._ShowUrl:
 						content.Append(ad.ShowUrl).Append('\t');
 						break;
 
 					// Ads carry no keyword, so this cell stays empty but is still written to keep
 					// later columns aligned.
-					case PhoenixPerformanceProperty.Word:
+					case PhoenixPerformanceProperty._Keyword:
 						content.Append('\t');
 						break;
 
-					case PhoenixPerformanceProperty.Distribution:
+					case PhoenixPerformanceProperty._Distribution:
 						content.Append(DistributionTypeUtil.GetCultureRelatedDistributionText((DistributionTypes)ad.Distribution)).Append('\t');
 						break;
 

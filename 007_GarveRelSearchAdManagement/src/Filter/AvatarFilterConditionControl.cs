@@ -689,7 +689,7 @@ namespace GarveRel.Search.AdManagement.Filter
                 }
                 // A Qs condition saved as AdgroupLevelQs is rewritten into the enum form
                 // AdgroupLevelMtQs before the controls are filled.
-                if (conditionObject.PropertyName == PhoenixKeywordProperty.Qs.ToString() && conditionObject.ValueObjectType == ValueObjectType.AdgroupLevelQs)
+                if (conditionObject.PropertyName == PhoenixKeywordProperty.Quality.ToString() && conditionObject.ValueObjectType == ValueObjectType.AdgroupLevelQs)
                 {
                     conditionObject = ConvertQualityCondition(conditionObject);
                 }

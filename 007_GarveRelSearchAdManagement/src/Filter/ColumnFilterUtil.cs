@@ -169,7 +169,7 @@ namespace GarveRel.Search.AdManagement.Filter
                 case ValueObjectType.Ratio:
                     return new ColumnFilterPercentControl(phoenixCondtion, index, existColumnConditions);
 
-                case ValueObjectType.Integer:
+                case ValueObjectType.Int:
                 case ValueObjectType.Long:
                 case ValueObjectType.Rank:
                 case ValueObjectType.Count:

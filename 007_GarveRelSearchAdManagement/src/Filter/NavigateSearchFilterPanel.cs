@@ -287,7 +287,7 @@ namespace GarveRel.Search.AdManagement.Filter
                 // The Beidou version uses an SEMObjectStatus member.
                 conditionObject = new ConditionObject()
               {
-                  ValueObjectType = PhoenixManagementObjects.Design.FilterObjects.ValueObjectType.SemObjectStatus,
+                  ValueObjectType = PhoenixManagementObjects.Design.FilterObjects.ValueObjectType.EditingStatus,
                   PropertyName = "LocalStatus",
                   Operator = FilterComparer.Equals,
                   Value = new List<object>() { 0 }
@@ -298,7 +298,7 @@ namespace GarveRel.Search.AdManagement.Filter
             {
                 beiduConditionObject = new GarveRel.Search.AdManagement.Filter.Beidou.ConditionObject()
                 {
-                    ValueObjectType = GarveRel.Beidou.Design.FilterObjects.ValueObjectType.SemObjectStatus,
+                    ValueObjectType = GarveRel.Beidou.Design.FilterObjects.ValueObjectType.EditingStatus,
                     PropertyName = "LocalStatus",
                     Operator = FilterComparer.Equals,
                     Value = new List<object>() { SEMObjectStatus.Modified_Created}
@@ -309,7 +309,7 @@ namespace GarveRel.Search.AdManagement.Filter
             {
                 conditionObject = new ConditionObject()
                 {
-                    ValueObjectType = PhoenixManagementObjects.Design.FilterObjects.ValueObjectType.SemObjectState,
+                    ValueObjectType = PhoenixManagementObjects.Design.FilterObjects.ValueObjectType.ValidationStatus,
                     PropertyName = "LocalState",
                     Operator = FilterComparer.OfcontainLatin,
                     Value = new List<object>() { 8, 16, 32 }
@@ -320,7 +320,7 @@ namespace GarveRel.Search.AdManagement.Filter
             {
                 beiduConditionObject = new GarveRel.Search.AdManagement.Filter.Beidou.ConditionObject()
                 {
-                    ValueObjectType = GarveRel.Beidou.Design.FilterObjects.ValueObjectType.SemObjectState,
+                    ValueObjectType = GarveRel.Beidou.Design.FilterObjects.ValueObjectType.ValidationStatus,
                     PropertyName = "LocalState",
                     Operator = FilterComparer.OfcontainLatin,
                     Value = new List<object>() {  8, 16, 32 }
@@ -928,10 +928,10 @@ namespace GarveRel.Search.AdManagement.Filter
                     this.isAnyText = true;
                     feCollection = BeidouAnalyzeAnyTextCondition(condition);
                     break;
-                case ValueObjectType.SemObjectStatus:
-                case ValueObjectType.SemObjectState:
+                case ValueObjectType.EditingStatus:
+                case ValueObjectType.ValidationStatus:
                 case ValueObjectType.CampaignStatus:
-                case ValueObjectType.AdgroupStatus:
+                case ValueObjectType.AdGroupStatus:
                 case ValueObjectType.BudgetStatus:
                 case ValueObjectType.SchedulerStatus:
                 case ValueObjectType.SchedulerPauseStatus:

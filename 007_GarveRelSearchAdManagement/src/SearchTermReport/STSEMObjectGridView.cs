@@ -188,7 +188,7 @@ namespace GarveRel.Search.AdManagement.SearchTermReport
                 }
                 else if (objDetailType == SEMObjectDetailType.PhoenixAd)
                 {
-                    column.Name = PhoenixAdProperty.AdGroup.ToString();
+                    column.Name = PhoenixAdProperty.AdGroupName.ToString();
                 }
                 else if (objDetailType == SEMObjectDetailType.PhoenixAdGroup)
                 {
@@ -217,11 +217,11 @@ namespace GarveRel.Search.AdManagement.SearchTermReport
                 }
                 else if (objDetailType == SEMObjectDetailType.PhoenixAd)
                 {
-                    column.Name = PhoenixAdProperty.Campaign.ToString();
+                    column.Name = PhoenixAdProperty.CampaignName.ToString();
                 }
                 else if (objDetailType == SEMObjectDetailType.PhoenixAdGroup)
                 {
-                    column.Name = PhoenixAdGroupProperty.Campaign.ToString();
+                    column.Name = PhoenixAdGroupProperty.CampaignName.ToString();
                 }
                 else if (objDetailType == SEMObjectDetailType.PhoenixCampaign)
                 {
@@ -335,11 +335,11 @@ namespace GarveRel.Search.AdManagement.SearchTermReport
                         {
                             e.Value = adObj.Title;
                         }
-                        else if (columnName.Equals(PhoenixAdProperty.AdGroup.ToString()))
+                        else if (columnName.Equals(PhoenixAdProperty.AdGroupName.ToString()))
                         {
                             e.Value = adObj.AdGroupName;
                         }
-                        else if (columnName.Equals(PhoenixAdProperty.Campaign.ToString()))
+                        else if (columnName.Equals(PhoenixAdProperty.CampaignName.ToString()))
                         {
                             e.Value = adObj.CampaignName;
                         }
@@ -351,7 +351,7 @@ namespace GarveRel.Search.AdManagement.SearchTermReport
                         {
                             e.Value = adgroupObj.Name;
                         }
-                        else if (columnName.Equals(PhoenixAdGroupProperty.Campaign.ToString()))
+                        else if (columnName.Equals(PhoenixAdGroupProperty.CampaignName.ToString()))
                         {
                             e.Value = adgroupObj.CampaignName;
                         }

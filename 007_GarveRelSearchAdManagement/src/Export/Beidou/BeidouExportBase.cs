@@ -50,11 +50,11 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
             ExportColumns.Add(BeidouPerfProperty.Pv.ToString(), "展现次数");
             ExportColumns.Add(BeidouPerfProperty.Uv.ToString(), "展现独立访客");
             ExportColumns.Add(BeidouPerfProperty.Quantity.ToString(), "展现频次");
-            ExportColumns.Add(BeidouPerfProperty.Click.ToString(), "点击次数");
-            ExportColumns.Add(BeidouPerfProperty.ClickUv.ToString(), "点击独立访客");
+            ExportColumns.Add(BeidouPerfProperty.Clicks.ToString(), "点击次数");
+            ExportColumns.Add(BeidouPerfProperty.Clickuv.ToString(), "点击独立访客");
             // The rate is exported as a count of ten-thousandths, as the header says. For example,
             // a column value of 125 means a click rate of 125 × 1/10000 = 1.25%.
-            ExportColumns.Add(BeidouPerfProperty.Ctr.ToString(), "点击率(1/10000:点击率=列值×1/10000)");
+            ExportColumns.Add(BeidouPerfProperty.CTR.ToString(), "点击率(1/10000:点击率=列值×1/10000)");
             ExportColumns.Add(BeidouPerfProperty.ClickUvRate.ToString(), "独立访客点击率(1/10000:独立访客点击率=列值×1/10000)");
             ExportColumns.Add(BeidouPerfProperty.AvgPrice.ToString(), "平均点击价格");
             ExportColumns.Add(BeidouPerfProperty.ClickUvPrice.ToString(), "平均独立访客点击价格");
@@ -127,15 +127,15 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
                         // The two rate columns are formatted against the export's end time from
                         // BeidouExportManagement, not against this row's date. The other metrics
                         // below use the row's own date.
-                        case BeidouPerfProperty.Ctr:
+                        case BeidouPerfProperty.CTR:
                         case BeidouPerfProperty.ClickUvRate:
                             sb.Append(BeidouObjectUtils.GetPerfDisplayValueExtend(beidouBase, perfProperty, BeidouExportManagement.Instance.EndTime)).Append('\t');
                             break;
                         case BeidouPerfProperty.Pv:
                         case BeidouPerfProperty.Uv:
                         case BeidouPerfProperty.Quantity:
-                        case BeidouPerfProperty.Click:
-                        case BeidouPerfProperty.ClickUv:
+                        case BeidouPerfProperty.Clicks:
+                        case BeidouPerfProperty.Clickuv:
                         case BeidouPerfProperty.Cost:
                         case BeidouPerfProperty.AvgPrice:
                         case BeidouPerfProperty.AvgCost:
@@ -237,7 +237,7 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
         protected override void AddPropertyColumn()
         {
             ExportColumns.Add(BeidouPerfProperty.CampaignName.ToString(), "推广计划");
-            ExportColumns.Add(BeidouPerfProperty.AdGroupName.ToString(), "推广组");
+            ExportColumns.Add(BeidouPerfProperty.AdgroupName.ToString(), "推广组");
         }
 
         protected override string GetExportPropertyValue()
@@ -260,7 +260,7 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
                         case BeidouPerfProperty.CampaignName:
                             sb.Append(beidouKeyword.CampaignName).Append('\t');
                             break;
-                        case BeidouPerfProperty.AdGroupName:
+                        case BeidouPerfProperty.AdgroupName:
                             sb.Append(beidouKeyword.Name).Append('\t');
                             break;
                     }
@@ -291,7 +291,7 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
         protected override void AddPropertyColumn()
         {
             ExportColumns.Add(BeidouPerfProperty.CampaignName.ToString(), "推广计划");
-            ExportColumns.Add(BeidouPerfProperty.AdGroupName.ToString(), "推广组");
+            ExportColumns.Add(BeidouPerfProperty.AdgroupName.ToString(), "推广组");
             ExportColumns.Add(BeidouPerfProperty.SecondLevel.ToString(), "关键词");
         }
 
@@ -315,7 +315,7 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
                         case BeidouPerfProperty.CampaignName:
                             sb.Append(beidouKeyword.CampaignName).Append('\t');
                             break;
-                        case BeidouPerfProperty.AdGroupName:
+                        case BeidouPerfProperty.AdgroupName:
                             sb.Append(beidouKeyword.AdgroupName).Append('\t');
                             break;
                         case BeidouPerfProperty.SecondLevel:
@@ -349,7 +349,7 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
         protected override void AddPropertyColumn()
         {
             ExportColumns.Add(BeidouPerfProperty.CampaignName.ToString(), "推广计划");
-            ExportColumns.Add(BeidouPerfProperty.AdGroupName.ToString(), "推广组");
+            ExportColumns.Add(BeidouPerfProperty.AdgroupName.ToString(), "推广组");
             ExportColumns.Add(BeidouPerfProperty.CreativeName.ToString(), "图片名称");
             ExportColumns.Add(BeidouPerfProperty.ImageFullName.ToString(), "图片地址");
         }
@@ -372,7 +372,7 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
                         case BeidouPerfProperty.CampaignName:
                             sb.Append(beidouAd.CampaignName).Append('\t');
                             break;
-                        case BeidouPerfProperty.AdGroupName:
+                        case BeidouPerfProperty.AdgroupName:
                             sb.Append(beidouAd.AdGroupName).Append('\t');
                             break;
                         case BeidouPerfProperty.CreativeName:
@@ -411,7 +411,7 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
         protected override void AddPropertyColumn()
         {
             ExportColumns.Add(BeidouPerfProperty.CampaignName.ToString(), "推广计划");
-            ExportColumns.Add(BeidouPerfProperty.AdGroupName.ToString(), "推广组");
+            ExportColumns.Add(BeidouPerfProperty.AdgroupName.ToString(), "推广组");
             ExportColumns.Add(BeidouPerfProperty.CreativeName.ToString(), "文字创意标题");
             ExportColumns.Add(BeidouPerfProperty.ImageFullName.ToString(), "图标地址");
         }
@@ -434,7 +434,7 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
                         case BeidouPerfProperty.CampaignName:
                             sb.Append(beidouAd.CampaignName).Append('\t');
                             break;
-                        case BeidouPerfProperty.AdGroupName:
+                        case BeidouPerfProperty.AdgroupName:
                             sb.Append(beidouAd.AdGroupName).Append('\t');
                             break;
                         case BeidouPerfProperty.CreativeName:
@@ -472,7 +472,7 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
         protected override void AddPropertyColumn()
         {
             ExportColumns.Add(BeidouPerfProperty.CampaignName.ToString(), "推广计划");
-            ExportColumns.Add(BeidouPerfProperty.AdGroupName.ToString(), "推广组");
+            ExportColumns.Add(BeidouPerfProperty.AdgroupName.ToString(), "推广组");
             ExportColumns.Add(BeidouPerfProperty.FirstLevel.ToString(), "一级兴趣/组合");
             ExportColumns.Add(BeidouPerfProperty.SecondLevel.ToString(), "二级兴趣");
         }
@@ -495,7 +495,7 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
                         case BeidouPerfProperty.CampaignName:
                             sb.Append(beidouAd.CampaignName).Append('\t');
                             break;
-                        case BeidouPerfProperty.AdGroupName:
+                        case BeidouPerfProperty.AdgroupName:
                             sb.Append(beidouAd.AdGroupName).Append('\t');
                             break;
                         case BeidouPerfProperty.FirstLevel:
@@ -542,7 +542,7 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
         protected override void AddPropertyColumn()
         {
             ExportColumns.Add(BeidouPerfProperty.CampaignName.ToString(), "推广计划");
-            ExportColumns.Add(BeidouPerfProperty.AdGroupName.ToString(), "推广组");
+            ExportColumns.Add(BeidouPerfProperty.AdgroupName.ToString(), "推广组");
             ExportColumns.Add(BeidouPerfProperty.FirstLevel.ToString(), "一级行业");
             ExportColumns.Add(BeidouPerfProperty.SecondLevel.ToString(), "二级行业");
         }
@@ -565,7 +565,7 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
                         case BeidouPerfProperty.CampaignName:
                             sb.Append(beidouAd.CampaignName).Append('\t');
                             break;
-                        case BeidouPerfProperty.AdGroupName:
+                        case BeidouPerfProperty.AdgroupName:
                             sb.Append(beidouAd.AdGroupName).Append('\t');
                             break;
                         case BeidouPerfProperty.FirstLevel:
@@ -610,7 +610,7 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
         protected override void AddPropertyColumn()
         {
             ExportColumns.Add(BeidouPerfProperty.CampaignName.ToString(), "推广计划");
-            ExportColumns.Add(BeidouPerfProperty.AdGroupName.ToString(), "推广组");
+            ExportColumns.Add(BeidouPerfProperty.AdgroupName.ToString(), "推广组");
             ExportColumns.Add(BeidouPerfProperty.SecondLevel.ToString(), "网站");
         }
 
@@ -632,7 +632,7 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
                         case BeidouPerfProperty.CampaignName:
                             sb.Append(beidouAd.CampaignName).Append('\t');
                             break;
-                        case BeidouPerfProperty.AdGroupName:
+                        case BeidouPerfProperty.AdgroupName:
                             sb.Append(beidouAd.AdGroupName).Append('\t');
                             break;
                         // The site name goes into the SecondLevel column, which is headed as the
@@ -664,7 +664,7 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
         protected override void AddPropertyColumn()
         {
             ExportColumns.Add(BeidouPerfProperty.CampaignName.ToString(), "推广计划");
-            ExportColumns.Add(BeidouPerfProperty.AdGroupName.ToString(), "推广组");
+            ExportColumns.Add(BeidouPerfProperty.AdgroupName.ToString(), "推广组");
             ExportColumns.Add(BeidouPerfProperty.SecondLevel.ToString(), "网站");
         }
 
@@ -686,7 +686,7 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
                         case BeidouPerfProperty.CampaignName:
                             sb.Append(beidouAd.CampaignName).Append('\t');
                             break;
-                        case BeidouPerfProperty.AdGroupName:
+                        case BeidouPerfProperty.AdgroupName:
                             sb.Append(beidouAd.AdGroupName).Append('\t');
                             break;
                         // This class has the same layout as the site-add export, but it reads a

@@ -35,7 +35,7 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
             ExportColumns.Clear();
             ExportColumns.Add(BeidouDisplaySiteProperty.CampaignName.ToString(), "推广计划");
             ExportColumns.Add(BeidouDisplaySiteProperty.AdGroupName.ToString(), "推广组");
-            ExportColumns.Add(BeidouDisplaySiteProperty.Url.ToString(), "网站");
+            ExportColumns.Add(BeidouDisplaySiteProperty.URL.ToString(), "网站");
         }
 
         protected override string GetExportValue()
@@ -63,7 +63,7 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
                     case BeidouDisplaySiteProperty.AdGroupName:
                         sb.Append(bds.AdGroupName).Append('\t');
                         break;
-                    case BeidouDisplaySiteProperty.Url:
+                    case BeidouDisplaySiteProperty.URL:
                         sb.Append(bds.URL).Append('\t');
                         break;
                     case BeidouDisplaySiteProperty.Price:

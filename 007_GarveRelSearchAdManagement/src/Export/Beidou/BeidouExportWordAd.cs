@@ -38,7 +38,7 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
             ExportColumns.Clear();
             ExportColumns.Add(BeidouWordCreativeProperty.CampaignName.ToString(), "推广计划");
             ExportColumns.Add(BeidouWordCreativeProperty.AdGroupName.ToString(), "推广组");
-            ExportColumns.Add(BeidouWordCreativeProperty.Name.ToString(), "文字创意标题");
+            ExportColumns.Add(BeidouWordCreativeProperty.WordCreativeName.ToString(), "文字创意标题");
             ExportColumns.Add(BeidouWordCreativeProperty.ImageFullName.ToString(), "图标地址");
             if ((ExportType & ExportOptions.HasProperty) == ExportOptions.HasProperty)
             {
@@ -77,7 +77,7 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
                         sb.Append(cre.AdGroupName).Append('\t');
                         break;
                     // The Name column carries the creative's Title.
-                    case BeidouWordCreativeProperty.Name:
+                    case BeidouWordCreativeProperty.WordCreativeName:
                         sb.Append(cre.Title).Append('\t');
                         break;
                     case BeidouWordCreativeProperty.ImageFullName:

@@ -61,7 +61,7 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
                 {
                     ExportColumns.Add(BeidouCampaignProperty.Device.ToString(), "推广类型");
                     ExportColumns.Add(BeidouCampaignProperty.MobilePriceRatio.ToString(), "移动出价比例");
-                    ExportColumns.Add(BeidouCampaignProperty.DeviceType.ToString(), "移动操作系统");
+                    ExportColumns.Add(BeidouCampaignProperty.MobileOS.ToString(), "移动操作系统");
                 }
                 else
                 {
@@ -125,7 +125,7 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
                             // Mobile-only campaigns show "-" for the mobile bid ratio.
                             sb.Append(campaign.Device == DeviceType.OnlyM ? "-" : campaign.MobilePriceRatio.ToString()).Append('\t');
                             continue;
-                        case BeidouCampaignProperty.DeviceType:
+                        case BeidouCampaignProperty.MobileOS:
                             sb.Append(BeidouMobileUtil.GetCampaignMobileDevice(campaign)).Append('\t');
                             continue;                            
                     }
@@ -436,13 +436,13 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
             ExportColumns.Add(BeidouPerfProperty.ImpInteractUsers.ToString(), "展现独立访客");
             ExportColumns.Add(BeidouPerfProperty.Frequency.ToString(), "展现频次");
 
-            ExportColumns.Add(BeidouPerfProperty.Click.ToString(), "点击次数");
+            ExportColumns.Add(BeidouPerfProperty.Clicks.ToString(), "点击次数");
             ExportColumns.Add(BeidouPerfProperty.ClkInteractUsers.ToString(), "点击独立访客");            
             // Rates are stored in units of 1/10000. For example, a cell value of 125 means 125 ×
             // 1/10000 = 1.25%.
             ExportColumns.Add(BeidouPerfProperty.ClickRate.ToString(), "点击率(1/10000:点击率=列值×1/10000)");            
             ExportColumns.Add(BeidouPerfProperty.InteractUsersClickRate.ToString(), "独立访客点击率(1/10000:独立访客点击率=列值×1/10000)");            
-            ExportColumns.Add(BeidouPerfProperty.AvgClickPrice.ToString(), "平均点击价格");
+            ExportColumns.Add(BeidouPerfProperty.ACP.ToString(), "平均点击价格");
             ExportColumns.Add(BeidouPerfProperty.AvgInteractUsersClickPrice.ToString(), "平均独立访客点击价格");
             ExportColumns.Add(BeidouPerfProperty.EcpmCost.ToString(), "千次展现成本");
             ExportColumns.Add(BeidouPerfProperty.Cost.ToString(), "总费用");
@@ -474,9 +474,9 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
                         sb.Append(BeidouObjectUtils.GetPerfDisplayValueExtend(perf, property, BeidouExportManagement.Instance.EndTime)).Append('\t');
                         break;
                     case BeidouPerfProperty.Impression:
-                    case BeidouPerfProperty.Click:                    
+                    case BeidouPerfProperty.Clicks:                    
                     case BeidouPerfProperty.Cost:
-                    case BeidouPerfProperty.AvgClickPrice:
+                    case BeidouPerfProperty.ACP:
                     case BeidouPerfProperty.EcpmCost:
                     case BeidouPerfProperty.ClkInteractUsers:
                     case BeidouPerfProperty.ImpInteractUsers:

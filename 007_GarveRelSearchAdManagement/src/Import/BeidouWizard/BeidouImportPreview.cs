@@ -227,7 +227,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
             {
                 switch (selCol.Value)
                 {
-                    case Entity.BeidouExcludeIpProperty.Campaign:
+                    case Entity.BeidouExcludeIpProperty.CampaignName:
                         // For child objects, Parent is the ad group and Parent.Parent is the
                         // campaign. When no parent is attached, the ignored-parent entry for this
                         // row is the ad group, so its Parent gives the campaign.
@@ -240,7 +240,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
                             return ReadExcelEngine.ImportManager.ReadObject.BeidouIgnoreParents[rowIndex].Parent.Name;
                         }
                         return null;
-                    case Entity.BeidouExcludeIpProperty.AdGroup:
+                    case Entity.BeidouExcludeIpProperty.AdgroupName:
                         if (curAdMaker.Parent != null)
                         {
                             return curAdMaker.Parent.Name;
@@ -250,7 +250,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
                             return ReadExcelEngine.ImportManager.ReadObject.BeidouIgnoreParents[rowIndex].Name;
                         }
                         return null;
-                    case Entity.BeidouExcludeIpProperty.ExIP:
+                    case Entity.BeidouExcludeIpProperty.IpAddress:
                         return curAdMaker.Name;
                     default: return string.Empty;
                 }
@@ -284,7 +284,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
             {
                 switch (selCol.Value)
                 {
-                    case Entity.BeidouImageCreativeProperty.Campaign:
+                    case Entity.BeidouImageCreativeProperty.CampaignName:
                         if (curAdMaker.Parent != null)
                         {
                             return curAdMaker.Parent.Parent.Name;
@@ -294,7 +294,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
                             return ReadExcelEngine.ImportManager.ReadObject.BeidouIgnoreParents[rowIndex].Parent.Name;
                         }
                         return null;
-                    case Entity.BeidouImageCreativeProperty.AdGroup:
+                    case Entity.BeidouImageCreativeProperty.AdGroupName:
                         if (curAdMaker.Parent != null)
                         {
                             return curAdMaker.Parent.Name;
@@ -315,15 +315,15 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
                             return replaceStr;
                         }
                         return curAdMaker.UploadImgPath;                       
-                    case Entity.BeidouImageCreativeProperty.DisplayUrl:
+                    case Entity.BeidouImageCreativeProperty.ShowUrl:
                         return curAdMaker.ShowUrl;
-                    case Entity.BeidouImageCreativeProperty.RedirectedUrl:
+                    case Entity.BeidouImageCreativeProperty.LinkUrl:
                         return curAdMaker.LinkUrl;
-                    case Entity.BeidouImageCreativeProperty.M_DisplayUrl:
+                    case Entity.BeidouImageCreativeProperty.MobileShowUrl:
                         return curAdMaker.MobileShowUrl;
-                    case Entity.BeidouImageCreativeProperty.M_RedirectedUrl:
+                    case Entity.BeidouImageCreativeProperty.MobileLinkUrl:
                         return curAdMaker.MobileLinkUrl;
-                    case Entity.BeidouImageCreativeProperty.Paused:
+                    case Entity.BeidouImageCreativeProperty.Pause:
                         // Pause is shown through BeidouObjectUtils in text form, so this column
                         // and the ad-group Paused column read the same way.
                         return BeidouObjectUtils.GetPaused(curAdMaker.Pause);
@@ -359,7 +359,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
             {
                 switch (selCol.Value)
                 {
-                    case Entity.BeidouWordCreativeProperty.Campaign:
+                    case Entity.BeidouWordCreativeProperty.CampaignName:
                         if (curAdMaker.Parent != null)
                         {
                             return curAdMaker.Parent.Parent.Name;
@@ -369,7 +369,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
                             return ReadExcelEngine.ImportManager.ReadObject.BeidouIgnoreParents[rowIndex].Parent.Name;
                         }
                         return null;
-                    case Entity.BeidouWordCreativeProperty.AdGroup:
+                    case Entity.BeidouWordCreativeProperty.AdGroupName:
                         if (curAdMaker.Parent != null)
                         {
                             return curAdMaker.Parent.Name;
@@ -387,15 +387,15 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
                         return curAdMaker.Description1;
                     case Entity.BeidouWordCreativeProperty.Description2:
                         return curAdMaker.Description2;
-                    case Entity.BeidouWordCreativeProperty.RedirectedUrl:
+                    case Entity.BeidouWordCreativeProperty.LinkUrl:
                         return curAdMaker.LinkUrl;
-                    case Entity.BeidouWordCreativeProperty.DisplayUrl:
+                    case Entity.BeidouWordCreativeProperty.ShowUrl:
                         return curAdMaker.ShowUrl;
-                    case Entity.BeidouWordCreativeProperty.M_DisplayUrl:
+                    case Entity.BeidouWordCreativeProperty.MobileShowUrl:
                         return curAdMaker.MobileShowUrl;
-                    case Entity.BeidouWordCreativeProperty.M_RedirectedUrl:
+                    case Entity.BeidouWordCreativeProperty.MobileLinkUrl:
                         return curAdMaker.MobileLinkUrl;
-                    case Entity.BeidouWordCreativeProperty.Paused:
+                    case Entity.BeidouWordCreativeProperty.Pause:
                         return BeidouObjectUtils.GetPaused(curAdMaker.Pause);
                     default: return string.Empty;
                 }
@@ -428,7 +428,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
             {
                 switch (selCol.Value)
                 {
-                    case Entity.BeidouQTWordProperty.Campaign:
+                    case Entity.BeidouQTWordProperty.CampaignName:
                         if (curAdMaker.Parent != null)
                         {
                             return curAdMaker.Parent.Parent.Name;
@@ -438,7 +438,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
                             return ReadExcelEngine.ImportManager.ReadObject.BeidouIgnoreParents[rowIndex].Parent.Name;
                         }
                         return null;
-                    case Entity.BeidouQTWordProperty.AdGroup:
+                    case Entity.BeidouQTWordProperty.AdgroupName:
                         if (curAdMaker.Parent != null)
                         {
                             return curAdMaker.Parent.Name;
@@ -448,7 +448,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
                             return ReadExcelEngine.ImportManager.ReadObject.BeidouIgnoreParents[rowIndex].Name;
                         }
                         return null;
-                    case Entity.BeidouQTWordProperty.Word:
+                    case Entity.BeidouQTWordProperty.QTWordName:
                         return curAdMaker.Name;
                     default: return string.Empty;
                 }
@@ -481,7 +481,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
             {
                 switch (selCol.Value)
                 {
-                    case BeidouExcludeSiteProperty.Campaign:
+                    case BeidouExcludeSiteProperty.CampaignName:
                         if (curAdMaker.Parent != null)
                         {
                             return curAdMaker.Parent.Parent.Name;
@@ -491,7 +491,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
                             return ReadExcelEngine.ImportManager.ReadObject.BeidouIgnoreParents[rowIndex].Parent.Name;
                         }
                         return null;
-                    case BeidouExcludeSiteProperty.AdGroup:
+                    case BeidouExcludeSiteProperty.AdGroupName:
                         if (curAdMaker.Parent != null)
                         {
                             return curAdMaker.Parent.Name;
@@ -501,7 +501,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
                             return ReadExcelEngine.ImportManager.ReadObject.BeidouIgnoreParents[rowIndex].Name;
                         }
                         return null;
-                    case BeidouExcludeSiteProperty.Site:
+                    case BeidouExcludeSiteProperty.ExcludeSiteURL:
                         return curAdMaker.URL;
                     default: return string.Empty;
                 }
@@ -534,7 +534,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
             {
                 switch (selCol.Value)
                 {
-                    case Entity.BeidouSiteProperty.Campaign:
+                    case Entity.BeidouSiteProperty.CampaignName:
                         if (curAdMaker.Parent != null)
                         {
                             return curAdMaker.Parent.Parent.Name;
@@ -544,7 +544,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
                             return ReadExcelEngine.ImportManager.ReadObject.BeidouIgnoreParents[rowIndex].Parent.Name;
                         }
                         return null;
-                    case Entity.BeidouSiteProperty.AdGroup:
+                    case Entity.BeidouSiteProperty.AdGroupName:
                         if (curAdMaker.Parent != null)
                         {
                             return curAdMaker.Parent.Name;
@@ -556,7 +556,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
                         return null;
                     case Entity.BeidouSiteProperty.Site:
                         return curAdMaker.URL;
-                    case Entity.BeidouSiteProperty.CPCPrice:
+                    case Entity.BeidouSiteProperty.Price:
                         // The site price is worked out from the whole site object rather than from
                         // a single price field, unlike the ad-group price below.
                         return BeidouObjectUtils.GetSiteAddPrice(curAdMaker);
@@ -594,7 +594,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
                     // An ad group's Parent is the campaign itself, one level up from the child
                     // entities. For the same reason, the ignored-parent entry here is the
                     // campaign.
-                    case Entity.BeidouAdGroupProperty.Campaign:
+                    case Entity.BeidouAdGroupProperty.CampaignName:
                         if (curAdMaker.Parent != null)
                         {
                             return curAdMaker.Parent.Name;
@@ -606,18 +606,18 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
                         return null;
                     case Entity.BeidouAdGroupProperty.Name:
                         return curAdMaker.Name;
-                    case Entity.BeidouAdGroupProperty.Paused:
+                    case Entity.BeidouAdGroupProperty.Pause:
                         return BeidouObjectUtils.GetPaused(curAdMaker.Pause);
                     case Entity.BeidouAdGroupProperty.DisplayType:
                         // The display, range and targeting columns read TrueDisplayType,
                         // TargetRangeType and AdGroupTargetType, each turned into text by
                         // BeidouObjectUtils.
                         return BeidouObjectUtils.GetDisplayType(curAdMaker.TrueDisplayType);
-                    case Entity.BeidouAdGroupProperty.RangeType:
+                    case Entity.BeidouAdGroupProperty.TargetRangeType:
                         return BeidouObjectUtils.GetRangeType(curAdMaker.TargetRangeType);
                     case Entity.BeidouAdGroupProperty.AdGroupType:
                         return BeidouObjectUtils.GetTargetInfoType(curAdMaker.AdGroupTargetType);
-                    case Entity.BeidouAdGroupProperty.CPCPrice:
+                    case Entity.BeidouAdGroupProperty.Price:
                         return BeidouObjectUtils.GetAdGroupPrice(curAdMaker.Price);
                     default: return string.Empty;
                 }

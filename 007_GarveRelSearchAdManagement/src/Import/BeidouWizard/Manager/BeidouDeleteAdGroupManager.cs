@@ -56,7 +56,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard.Manager
             // Insertion order matches the sheet's column order. Each key is a header label and
             // each value is a BeidouAdGroupProperty name. Adding a duplicate label throws.
             base.NeedColumns = new Dictionary<string, string>();
-            base.NeedColumns.Add("推广计划", BeidouAdGroupProperty.ParentName.ToString());
+            base.NeedColumns.Add("推广计划", BeidouAdGroupProperty.CampaignName.ToString());
             base.NeedColumns.Add("推广组", BeidouAdGroupProperty.Name.ToString());
             base.NeedColumns.Add("启用/暂停", BeidouAdGroupProperty.Pause.ToString());
             base.NeedColumns.Add("展现类型", BeidouAdGroupProperty.DisplayType.ToString());

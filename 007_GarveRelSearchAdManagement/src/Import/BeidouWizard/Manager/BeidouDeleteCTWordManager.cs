@@ -35,13 +35,13 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard.Manager
 			// before the topic word, matching how rows are read and written back.
 			NeedColumns.Add("推广计划", BeidouCTWordProperty.CampaignName.ToString());
 			NeedColumns.Add("推广组", BeidouCTWordProperty.AdgroupName.ToString());
-			NeedColumns.Add("主题词", BeidouCTWordProperty.Word.ToString());
+			NeedColumns.Add("主题词", BeidouCTWordProperty.CTWordName.ToString());
 			// Without parents only the word column is kept, so a row must be matched to its parent
 			// some other way.
 			this.NeedColumnExcludeParent = new Dictionary<string, string>();
-			NeedColumnExcludeParent.Add("主题词", BeidouCTWordProperty.Word.ToString());
+			NeedColumnExcludeParent.Add("主题词", BeidouCTWordProperty.CTWordName.ToString());
 			// NameColumn names the property used as the row's display name.
-			this.NameColumn = BeidouCTWordProperty.Word.ToString();
+			this.NameColumn = BeidouCTWordProperty.CTWordName.ToString();
 		}
 	}
 }

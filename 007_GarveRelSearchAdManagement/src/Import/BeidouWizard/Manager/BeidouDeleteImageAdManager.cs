@@ -42,8 +42,8 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard.Manager
         public override void CreateNeedColumns()
         {
             NeedColumns = new Dictionary<string, string>();
-            NeedColumns.Add("推广计划", BeidouImageCreativeProperty.CampName.ToString());
-            NeedColumns.Add("推广组", BeidouImageCreativeProperty.AdgroupName.ToString());
+            NeedColumns.Add("推广计划", BeidouImageCreativeProperty.CampaignName.ToString());
+            NeedColumns.Add("推广组", BeidouImageCreativeProperty.AdGroupName.ToString());
             NeedColumns.Add("图片", BeidouImageCreativeProperty.Title.ToString());
             NeedColumns.Add("显示链接", BeidouImageCreativeProperty.ShowUrl.ToString());
             NeedColumns.Add("点击链接", BeidouImageCreativeProperty.LinkUrl.ToString());

@@ -54,8 +54,8 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard.Manager
             // Order follows the sheet: campaign, group, keyword. Values are BeidouQTWordProperty
             // names.
             base.NeedColumns = new Dictionary<string, string>();
-            base.NeedColumns.Add("推广计划", BeidouQTWordProperty.ParentCampaign.ToString());
-            base.NeedColumns.Add("推广组", BeidouQTWordProperty.ParentAdGroup.ToString());
+            base.NeedColumns.Add("推广计划", BeidouQTWordProperty.CampaignName.ToString());
+            base.NeedColumns.Add("推广组", BeidouQTWordProperty.AdgroupName.ToString());
             base.NeedColumns.Add("关键词", BeidouQTWordProperty.Name.ToString());
 
             base.NeedColumnExcludeParent = new Dictionary<string, string>();

@@ -34,7 +34,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard.Manager
 			// Price is part of the delete template but does not identify the site; NameColumn is
 			// the URL.
 			NeedColumns.Add("推广计划", BeidouSiteProperty.CampaignName.ToString());
-			NeedColumns.Add("推广组", BeidouSiteProperty.AdgroupName.ToString());
+			NeedColumns.Add("推广组", BeidouSiteProperty.AdGroupName.ToString());
 			NeedColumns.Add("网站主域", BeidouSiteProperty.URL.ToString());
 			NeedColumns.Add("出价", BeidouSiteProperty.Price.ToString());
 			this.NeedColumnExcludeParent = new Dictionary<string, string>();

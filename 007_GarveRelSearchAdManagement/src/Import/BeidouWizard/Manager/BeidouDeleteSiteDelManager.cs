@@ -33,7 +33,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard.Manager
 			this.NeedColumns = new Dictionary<string, string>();
 			// The parent columns come first, so with parents the URL is the third column.
 			NeedColumns.Add("推广计划", BeidouExcludeSiteProperty.CampaignName.ToString());
-			NeedColumns.Add("推广组", BeidouExcludeSiteProperty.AdgroupName.ToString());
+			NeedColumns.Add("推广组", BeidouExcludeSiteProperty.AdGroupName.ToString());
 			NeedColumns.Add("网站", BeidouExcludeSiteProperty.URL.ToString());
 			this.NeedColumnExcludeParent = new Dictionary<string, string>();
 			// The header is 网站主域 here, while the read manager for excluded sites uses 网站 in both

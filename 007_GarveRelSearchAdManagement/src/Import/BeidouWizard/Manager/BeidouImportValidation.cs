@@ -25,7 +25,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard.Manager
             msg = string.Empty;
             switch (property)
             {
-                case BeidouAdGroupProperty.AdSetName:
+                case BeidouAdGroupProperty.CampaignName:
                     {
                         if (string.IsNullOrEmpty(inputStr))
                         {
@@ -92,7 +92,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard.Manager
             msg = string.Empty;
             switch (property)
             {
-                case BeidouImageCreativeProperty.AdSetName:
+                case BeidouImageCreativeProperty.CampaignName:
                     {
                         if (string.IsNullOrEmpty(inputStr))
                         {
@@ -240,7 +240,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard.Manager
             msg = string.Empty;
             switch (property)
             {
-                case BeidouWordCreativeProperty.AdSetName:
+                case BeidouWordCreativeProperty.CampaignName:
                     {
                         if (string.IsNullOrEmpty(inputStr))
                         {
@@ -258,7 +258,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard.Manager
                         }
                     }
                     break;
-                case BeidouWordCreativeProperty.CreativeTitle:
+                case BeidouWordCreativeProperty.Title:
                     {
                         // The limit of 28 means, according to the message, 28 ASCII characters or
                         // 14 Chinese characters. An empty title is reported before the length
@@ -291,7 +291,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard.Manager
             msg = string.Empty;
             switch (property)
             {
-                case BeidouSiteProperty.AdSetName:
+                case BeidouSiteProperty.CampaignName:
                     {
                         if (string.IsNullOrEmpty(inputStr))
                         {
@@ -300,7 +300,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard.Manager
                         }
                     }
                     break;
-                case BeidouSiteProperty.TargetGroup:
+                case BeidouSiteProperty.AdGroupName:
                     {
                         if (string.IsNullOrEmpty(inputStr))
                         {
@@ -321,7 +321,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard.Manager
             msg = string.Empty;
             switch (property)
             {
-                case BeidouExcludeSiteProperty.AdSetName:
+                case BeidouExcludeSiteProperty.CampaignName:
                     {
                         if (string.IsNullOrEmpty(inputStr))
                         {
@@ -330,7 +330,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard.Manager
                         }
                     }
                     break;
-                case BeidouExcludeSiteProperty.TargetGroup:
+                case BeidouExcludeSiteProperty.AdGroupName:
                     {
                         if (string.IsNullOrEmpty(inputStr))
                         {
@@ -348,7 +348,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard.Manager
             msg = string.Empty;
             switch (property)
             {
-                case BeidouQTWordProperty.AdSetName:
+                case BeidouQTWordProperty.CampaignName:
                     {
                         if (string.IsNullOrEmpty(inputStr))
                         {
@@ -357,7 +357,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard.Manager
                         }
                     }
                     break;
-                case BeidouQTWordProperty.TargetGroup:
+                case BeidouQTWordProperty.AdgroupName:
                     {
                         if (string.IsNullOrEmpty(inputStr))
                         {
@@ -366,7 +366,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard.Manager
                         }
                     }
                     break;
-                case BeidouQTWordProperty.PhraseWord:
+                case BeidouQTWordProperty.QTWordName:
                     {
                         if (string.IsNullOrEmpty(inputStr))
                         {
@@ -397,7 +397,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard.Manager
             msg = string.Empty;
             switch (property)
             {
-                case BeidouExcludeIpProperty.AdSetName:
+                case BeidouExcludeIpProperty.CampaignName:
                     {
                         if (string.IsNullOrEmpty(inputStr))
                         {
@@ -406,7 +406,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard.Manager
                         }
                     }
                     break;
-                case BeidouExcludeIpProperty.TargetGroup:
+                case BeidouExcludeIpProperty.AdgroupName:
                     {
                         if (string.IsNullOrEmpty(inputStr))
                         {
@@ -415,7 +415,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard.Manager
                         }
                     }
                     break;
-                case BeidouExcludeIpProperty.ExcludeIP:
+                case BeidouExcludeIpProperty.IpAddress:
                     {
                         if (string.IsNullOrEmpty(inputStr))
                         {
@@ -440,7 +440,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard.Manager
             msg = string.Empty;
             switch (property)
             {
-                case BeidouCTWordProperty.AdSetName:
+                case BeidouCTWordProperty.CampaignName:
                     {
                         if (string.IsNullOrEmpty(inputStr))
                         {
@@ -449,7 +449,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard.Manager
                         }
                     }
                     break;
-                case BeidouCTWordProperty.TargetGroup:
+                case BeidouCTWordProperty.AdgroupName:
                     {
                         if (string.IsNullOrEmpty(inputStr))
                         {
@@ -458,7 +458,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard.Manager
                         }
                     }
                     break;
-                case BeidouCTWordProperty.PhraseWord:
+                case BeidouCTWordProperty.CTWordName:
                     {
                         if (string.IsNullOrEmpty(inputStr))
                         {

@@ -26,7 +26,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard.Manager
         public override void CreateNeedColumns()
         {
             base.NeedColumns = new Dictionary<string, string>();
-            base.NeedColumns.Add("推广计划", BeidouAdGroupProperty.ParentName.ToString());
+            base.NeedColumns.Add("推广计划", BeidouAdGroupProperty.CampaignName.ToString());
             base.NeedColumns.Add("推广组", BeidouAdGroupProperty.Name.ToString());
             base.NeedColumns.Add("启用/暂停", BeidouAdGroupProperty.Pause.ToString());
             base.NeedColumns.Add("展现类型", BeidouAdGroupProperty.DisplayType.ToString());
@@ -47,7 +47,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard.Manager
             // This table is the layout of the rejected-rows view: the read columns plus a trailing
             // reason column.
             base.IgnoreViewColumns = new Dictionary<string, string>();
-            base.IgnoreViewColumns.Add("推广计划", BeidouAdGroupProperty.ParentName.ToString());
+            base.IgnoreViewColumns.Add("推广计划", BeidouAdGroupProperty.CampaignName.ToString());
             base.IgnoreViewColumns.Add("推广组", BeidouAdGroupProperty.Name.ToString());
             base.IgnoreViewColumns.Add("启用/暂停", BeidouAdGroupProperty.Pause.ToString());
             base.IgnoreViewColumns.Add("展现类型", BeidouAdGroupProperty.DisplayType.ToString());
@@ -113,7 +113,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard.Manager
                     }
                     switch (property)
                     {
-                        case BeidouAdGroupProperty.ParentName:
+                        case BeidouAdGroupProperty.CampaignName:
                             this.InputFlags[property.ToString()] = true;
                             grandParentName = content;
                             break;

@@ -24,19 +24,19 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard.Manager
         public override void CreateNeedColumns()
         {
             NeedColumns = new Dictionary<string, string>();
-            NeedColumns.Add("推广计划", BeidouExcludeIpProperty.CampaignFName.ToString());
-            NeedColumns.Add("推广组", BeidouExcludeIpProperty.AdgroupFName.ToString());
-            NeedColumns.Add("IP地址", BeidouExcludeIpProperty.IpName.ToString());
+            NeedColumns.Add("推广计划", BeidouExcludeIpProperty.CampaignName.ToString());
+            NeedColumns.Add("推广组", BeidouExcludeIpProperty.AdgroupName.ToString());
+            NeedColumns.Add("IP地址", BeidouExcludeIpProperty.IpAddress.ToString());
 
             // IP is the only column needed when the template does not include parents.
             NeedColumnExcludeParent = new Dictionary<string, string>();
-            NeedColumnExcludeParent.Add("IP地址", BeidouExcludeIpProperty.IpName.ToString());
+            NeedColumnExcludeParent.Add("IP地址", BeidouExcludeIpProperty.IpAddress.ToString());
 
 
             IgnoreViewColumns = new Dictionary<string, string>();
-            IgnoreViewColumns.Add("推广计划", BeidouExcludeIpProperty.CampaignFName.ToString());
-            IgnoreViewColumns.Add("推广组", BeidouExcludeIpProperty.AdgroupFName.ToString());
-            IgnoreViewColumns.Add("IP地址", BeidouExcludeIpProperty.IpName.ToString());
+            IgnoreViewColumns.Add("推广计划", BeidouExcludeIpProperty.CampaignName.ToString());
+            IgnoreViewColumns.Add("推广组", BeidouExcludeIpProperty.AdgroupName.ToString());
+            IgnoreViewColumns.Add("IP地址", BeidouExcludeIpProperty.IpAddress.ToString());
             IgnoreViewColumns.Add("原因", ReadExcelEngine.IgnoreReasons);
         }
 
@@ -83,15 +83,15 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard.Manager
                     }
                     switch (p)
                     {
-                        case BeidouExcludeIpProperty.CampaignFName:
+                        case BeidouExcludeIpProperty.CampaignName:
                             InputFlags[p.ToString()] = true;
                             campaignFName = propertyValue;
                             break;
-                        case BeidouExcludeIpProperty.AdgroupFName:
+                        case BeidouExcludeIpProperty.AdgroupName:
                             InputFlags[p.ToString()] = true;
                             adgroupFName = propertyValue;
                             break;
-                        case BeidouExcludeIpProperty.IpName:
+                        case BeidouExcludeIpProperty.IpAddress:
                             InputFlags[p.ToString()] = true;
                             ip.Name = propertyValue;
                             break;

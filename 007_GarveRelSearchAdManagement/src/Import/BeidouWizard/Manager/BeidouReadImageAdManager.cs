@@ -30,8 +30,8 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard.Manager
             int outputType = ReadExcelEngine.BeidouShowType;  // BeidouShowType 默认输出选项
 
             NeedColumns = new Dictionary<string, string>();
-            NeedColumns.Add("推广计划", BeidouImageCreativeProperty.CampName.ToString());
-            NeedColumns.Add("推广组", BeidouImageCreativeProperty.AdgroupName.ToString());
+            NeedColumns.Add("推广计划", BeidouImageCreativeProperty.CampaignName.ToString());
+            NeedColumns.Add("推广组", BeidouImageCreativeProperty.AdGroupName.ToString());
             NeedColumns.Add("图片", BeidouImageCreativeProperty.Title.ToString());
 
             // NeedColumnExcludeParent mirrors NeedColumns without the campaign and ad group
@@ -40,8 +40,8 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard.Manager
             NeedColumnExcludeParent.Add("图片", BeidouImageCreativeProperty.Title.ToString());
 
             IgnoreViewColumns = new Dictionary<string, string>();
-            IgnoreViewColumns.Add("推广计划", BeidouImageCreativeProperty.CampName.ToString());
-            IgnoreViewColumns.Add("推广组", BeidouImageCreativeProperty.AdgroupName.ToString());
+            IgnoreViewColumns.Add("推广计划", BeidouImageCreativeProperty.CampaignName.ToString());
+            IgnoreViewColumns.Add("推广组", BeidouImageCreativeProperty.AdGroupName.ToString());
             IgnoreViewColumns.Add("图片", BeidouImageCreativeProperty.Title.ToString());
 
             switch (outputType)
@@ -212,11 +212,11 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard.Manager
                             }
                             array.SetValue(BeidouObjectUtils.GetPaused(obj.Pause), row, column);
                             break;
-                        case BeidouImageCreativeProperty.CampName:
+                        case BeidouImageCreativeProperty.CampaignName:
                             InputFlags[property.ToString()] = true;
                             campName = item;
                             break;
-                        case BeidouImageCreativeProperty.AdgroupName:
+                        case BeidouImageCreativeProperty.AdGroupName:
                             InputFlags[property.ToString()] = true;
                             adgroupName = item;
                             break;

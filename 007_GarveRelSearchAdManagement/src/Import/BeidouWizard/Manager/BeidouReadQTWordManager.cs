@@ -24,16 +24,16 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard.Manager
         public override void CreateNeedColumns()
         {
             base.NeedColumns = new Dictionary<string, string>();
-            base.NeedColumns.Add("推广计划", BeidouQTWordProperty.ParentCampaign.ToString());
-            base.NeedColumns.Add("推广组", BeidouQTWordProperty.ParentAdGroup.ToString());
+            base.NeedColumns.Add("推广计划", BeidouQTWordProperty.CampaignName.ToString());
+            base.NeedColumns.Add("推广组", BeidouQTWordProperty.AdgroupName.ToString());
             base.NeedColumns.Add("关键词", BeidouQTWordProperty.Name.ToString());
 
             base.NeedColumnExcludeParent = new Dictionary<string, string>();
             base.NeedColumnExcludeParent.Add("关键词", BeidouQTWordProperty.Name.ToString());
 
             base.IgnoreViewColumns = new Dictionary<string, string>();
-            base.IgnoreViewColumns.Add("推广计划", BeidouQTWordProperty.ParentCampaign.ToString());
-            base.IgnoreViewColumns.Add("推广组", BeidouQTWordProperty.ParentAdGroup.ToString());
+            base.IgnoreViewColumns.Add("推广计划", BeidouQTWordProperty.CampaignName.ToString());
+            base.IgnoreViewColumns.Add("推广组", BeidouQTWordProperty.AdgroupName.ToString());
             base.IgnoreViewColumns.Add("关键词", BeidouQTWordProperty.Name.ToString());
             base.IgnoreViewColumns.Add("原因", ReadExcelEngine.IgnoreReasons);
         }
@@ -87,12 +87,12 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard.Manager
 
                     switch (property)
                     {
-                        case BeidouQTWordProperty.ParentCampaign:
+                        case BeidouQTWordProperty.CampaignName:
                             this.InputFlags[property.ToString()] = true;
                             parentParentName = content;
                             break;
 
-                        case BeidouQTWordProperty.ParentAdGroup:
+                        case BeidouQTWordProperty.AdgroupName:
                             this.InputFlags[property.ToString()] = true;
                             parentName = content;
                             break;

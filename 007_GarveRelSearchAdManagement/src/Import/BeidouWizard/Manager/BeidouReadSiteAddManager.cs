@@ -21,7 +21,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard.Manager
 		{
 			this.NeedColumns = new Dictionary<string, string>();
 			NeedColumns.Add("推广计划", BeidouSiteProperty.CampaignName.ToString());
-			NeedColumns.Add("推广组", BeidouSiteProperty.AdgroupName.ToString());
+			NeedColumns.Add("推广组", BeidouSiteProperty.AdGroupName.ToString());
 			NeedColumns.Add("网站主域", BeidouSiteProperty.URL.ToString());
 			NeedColumns.Add("出价", BeidouSiteProperty.Price.ToString());
 			this.NeedColumnExcludeParent = new Dictionary<string, string>();
@@ -29,7 +29,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard.Manager
             NeedColumnExcludeParent.Add("出价", BeidouSiteProperty.Price.ToString());
 			IgnoreViewColumns = new Dictionary<string, string>();
 			IgnoreViewColumns.Add("推广计划", BeidouSiteProperty.CampaignName.ToString());
-			IgnoreViewColumns.Add("推广组", BeidouSiteProperty.AdgroupName.ToString());
+			IgnoreViewColumns.Add("推广组", BeidouSiteProperty.AdGroupName.ToString());
 			IgnoreViewColumns.Add("网站主域", BeidouSiteProperty.URL.ToString());
 			IgnoreViewColumns.Add("出价", BeidouSiteProperty.Price.ToString());
             IgnoreViewColumns.Add("原因", ReadExcelEngine.IgnoreReasons);
@@ -82,7 +82,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard.Manager
 						this.InputFlags[property.ToString()] = true;
 						campaignName = inputString;
 						break;
-					case BeidouSiteProperty.AdgroupName:
+					case BeidouSiteProperty.AdGroupName:
 						this.InputFlags[property.ToString()] = true;
 						adgroupName = inputString;
 						break;

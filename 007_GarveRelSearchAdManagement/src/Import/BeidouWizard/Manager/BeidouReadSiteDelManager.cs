@@ -22,13 +22,13 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard.Manager
 		{
 			this.NeedColumns = new Dictionary<string, string>();
 			NeedColumns.Add("推广计划", BeidouExcludeSiteProperty.CampaignName.ToString());
-			NeedColumns.Add("推广组", BeidouExcludeSiteProperty.AdgroupName.ToString());
+			NeedColumns.Add("推广组", BeidouExcludeSiteProperty.AdGroupName.ToString());
 			NeedColumns.Add("网站", BeidouExcludeSiteProperty.URL.ToString());
 			this.NeedColumnExcludeParent = new Dictionary<string, string>();
             NeedColumnExcludeParent.Add("网站", BeidouExcludeSiteProperty.URL.ToString());
 			IgnoreViewColumns = new Dictionary<string, string>();
 			IgnoreViewColumns.Add("推广计划", BeidouExcludeSiteProperty.CampaignName.ToString());
-			IgnoreViewColumns.Add("推广组", BeidouExcludeSiteProperty.AdgroupName.ToString());
+			IgnoreViewColumns.Add("推广组", BeidouExcludeSiteProperty.AdGroupName.ToString());
 			IgnoreViewColumns.Add("网站", BeidouExcludeSiteProperty.URL.ToString());
             // The last column holds the rejection reason, one column after the data columns.
             IgnoreViewColumns.Add("原因", ReadExcelEngine.IgnoreReasons);
@@ -88,7 +88,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard.Manager
 						this.InputFlags[property.ToString()] = true;
 						campaignName = inputString;
 						break;
-					case BeidouExcludeSiteProperty.AdgroupName:
+					case BeidouExcludeSiteProperty.AdGroupName:
 						this.InputFlags[property.ToString()] = true;
 						adgroupName = inputString;
 						break;
