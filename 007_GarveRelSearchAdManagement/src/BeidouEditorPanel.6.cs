@@ -1,46 +1,21 @@
-using GarveRel.Algorithms.Shared;
 using GarveRel.Beidou;
 using GarveRel.Beidou.Design;
-using GarveRel.Beidou.Design.Descriptors;
-using GarveRel.Beidou.Design.Descriptors.BeidouImgAdDescriptor;
-using GarveRel.Beidou.Design.Descriptors.BeidouWordAdDescriptor;
-using GarveRel.Beidou.Design.Dialogs.RelationDialog;
-using GarveRel.Beidou.Design.Dialogs.VerificationDialog;
 using GarveRel.Beidou.Design.TabPages.ExcludeWordTabPage;
 using GarveRel.Beidou.Design.TabPages.GroupMarketPages.DisplaySiteTabPage;
 using GarveRel.Beidou.Design.TabPages.GroupMarketPages.SiteTabPage;
-using GarveRel.Beidou.Design.TabPages.ImgAdTabPage;
-using GarveRel.Beidou.Design.TabPages.InterestTabPage;
 using GarveRel.Beidou.Design.TabPages.QTWordTabPage;
-using GarveRel.Beidou.Design.TabPages.SiteAddTabPage;
-using GarveRel.Beidou.Design.TabPages.SiteDelTabPage;
-using GarveRel.Beidou.Design.TabPages.TradeTabPage;
-using GarveRel.Beidou.Design.TabPages.WordTabPage;
-using GarveRel.Beidou.DesignStyle;
-using GarveRel.Beidou.Style.LogRelations;
-using GarveRel.Beidou.Utils.KeyOption;
 using GarveRel.DataAccess;
-using GarveRel.EditorControlLib;
 using GarveRel.LocationManagement;
 using GarveRel.OptionConfig;
 using GarveRel.Search.Presentation.Controls;
-using GarveRel.Search.Presentation.Controls.Grids;
-using GarveRel.Search.Presentation.Design.DesignCommand;
 using GarveRel.SEMObjectManagement;
 using GarveRel.SEMObjects;
 using GarveRel.SEMObjects.Design;
-using GarveRel.SEMObjects.Design.Descriptors;
-using GarveRel.SEMObjects.Design.SrcEditor;
-using GarveRel.SEMObjects.Design.Utils;
-using GarveRel.SEMObjects.Status;
 using GarveRel.Shared;
-using GarveRel.Shared.Logger;
-using GarveRel.Shared.ValueObjectValidators;
 using System.ComponentModel.Design;
 using System.Linq;
 using System.Windows.Forms;
 using ValueObject = GarveRel.SEMObjects.ValueObject;
-using GarveRel.PhoenixManagementObjects.Design.PhoenixAdSourceEditor;
 namespace GarveRel.Search.AdManagement
 {
     public partial class BeidouEditorPanel : MainEditorPanel

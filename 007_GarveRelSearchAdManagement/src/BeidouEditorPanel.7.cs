@@ -26,7 +26,6 @@ using GarveRel.Search.Presentation.Controls;
 using GarveRel.SEMObjectManagement;
 using GarveRel.SEMObjects;
 using GarveRel.SEMObjects.Design;
-using GarveRel.Shared.Configurations;
 using GarveRel.Shared;
 using GarveRel.PhoenixManagementObjects;
 

@@ -7,10 +7,7 @@ using System.Windows.Forms;
 using GarveRel.SEMObjects.Design;
 using GarveRel.SEMObjects;
 using GarveRel.SEMObjectManagement;
-using GarveRel.SEMObjects.OperationData;
 using GarveRel.Search.Presentation;
-using GarveRel.SEMObjects.Design.EditTool;
-using GarveRel.SEMObjects.Design.EditTool.TreeTool;
 using GarveRel.Search.AdManagement.Filter;
 using GarveRel.Beidou;
 using GarveRel.Beidou.Design.TabPages.GroupMarketPages;
@@ -20,14 +17,11 @@ using GarveRel.Search.AdManagement.Controls;
 using GarveRel.Search.AdManagement.Controls.ObjectTree;
 using GarveRel.Shared;
 using GarveRel.Shared.CultureChanger;
-using GarveRel.Search.AdManagement.UserForm;
 using GarveRel.Beidou.Design.EditTool.InterestEditor;
 using GarveRel.Search.Presentation.Controls;
 using GarveRel.Search.AdManagement.Controls.Beidou;
 using GarveRel.Search.AdManagement.Import.BeidouWizard;
-using GarveRel.Shared.Task;
 using static GarveRel.Shared.TaskRunner;
-using GarveRel.SEMObjects.Design.Costliness;
 
 namespace GarveRel.Search.AdManagement
 {

@@ -1,13 +1,9 @@
 using GarveRel.Beidou.Entity;
-using GarveRel.Beidou.Interface;
 using GarveRel.Search.AdManagement.Controls.Beidou;
-using GarveRel.Search.AdManagement.Forms.Beidou;
 using GarveRel.Search.Presentation.Controls;
 using GarveRel.SEMObjectManagement;
 using GarveRel.SEMObjects;
-using GarveRel.SEMObjects.Beidou_Constraints;
 using GarveRel.SEMObjects.Design;
-using GarveRel.SEMObjects.ObjectMethodProviders;
 using System;
 using System.Linq;
 using System.Windows.Forms;

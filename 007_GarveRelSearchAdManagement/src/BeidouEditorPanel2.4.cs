@@ -4,14 +4,12 @@ using System.Drawing;
 using System.Management;
 
 using GarveRel;
-using GarveRel.ControlLibrary;
 using GarveRel.Shared;
 using GarveRel.PluginInterface;
 using GarveRel.SEMObjects;
 using GarveRel.SEMObjects.Design;
 using GarveRel.SEMObjectManagement;
 using GarveRel.Search.Presentation;
-using GarveRel.SEMObjects.Design.UI;
 using GarveRel.LocationManagement;
 using GarveRel.PhoenixManagementObjects;
 using GarveRel.PhoenixManagementObjects.Design;
@@ -20,9 +18,7 @@ using GarveRel.AutoUpdate;
 using GarveRel.DataAccess;
 
 using GarveRel.Beidou;
-using GarveRel.Beidou.Design.BeidouRightPanel;
 using GarveRel.Beidou.Design;
-using GarveRel.Beidou.Design.BeidouUI;
 namespace GarveRel.Search.AdManagement
 {
     /**

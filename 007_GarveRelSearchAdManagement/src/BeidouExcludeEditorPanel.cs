@@ -8,18 +8,14 @@ using GarveRel.SEMObjectManagement;
 using System;
 using System.Windows.Forms;
 using GarveRel.SEMObjects.Design;
-using GarveRel.Shared.CUIControls;
-using GarveRel.Shared.Define;
 using GarveRel.Shared.MenuManage;
 using GarveRel.SEMObjects;
 using GarveRel.Shared.TraceManage;
 using System.Linq;
 using System.Collections.Generic;
 using GarveRel.PhoenixManagementObjects;
-using GarveRel.Shared.CUIControls.ToolStrip;
 using GarveRel.Beidou.Design.TabPages.ExcludeWordTabPage;
 using GarveRel.Beidou.Design.EditTool.CopyTool;
-using GarveRel.Shared.Manager;
 
 namespace GarveRel.Search.AdManagement
 {

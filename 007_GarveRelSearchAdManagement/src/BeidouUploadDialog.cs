@@ -9,7 +9,6 @@ using System.IO;
 using System.Threading;
 
 using GarveRel.SEMObjects;
-using GarveRel.SEMObjects.Beidou;
 using GarveRel.SEMObjectManagement;
 using GarveRel.SEMObjectManagement.Beidou;
 using GarveRel.Search.Presentation;

@@ -3,8 +3,6 @@ using System.Windows.Forms;
 using System.Drawing.Imaging;
 using System.Resources;
 using GarveRel.Beidou.Design;
-using GarveRel.SEMObjects.CampaignManagement;
-using GarveRel.Shared.Biz;
 
 namespace GarveRel.Search.AdManagement
 {

@@ -7,7 +7,6 @@ using GarveRel.SEMObjectManagement;
 using GarveRel.SEMObjects;
 using GarveRel.DataAccess;
 using static GarveRel.PhoenixManagementObjects.PhoenixOnlineService;
-using GarveRel.Shared.SageInformationCenter;
 using System.ComponentModel;
 
 namespace GarveRel.Search.AdManagement

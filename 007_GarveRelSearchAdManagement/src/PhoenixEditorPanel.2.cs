@@ -3,31 +3,13 @@ using System.Windows.Forms;
 
 using GarveRel.Beidou;
 using GarveRel.Beidou.Design;
-using GarveRel.Beidou.Design.DownLoad;
-using GarveRel.Beidou.Design.Monitor;
-using GarveRel.PhoenixManagement_TLB;
-using GarveRel.PluginManager;
 using GarveRel.Search.AdManagement;
-using GarveRel.Search.AdManagement.Objects;
 using GarveRel.Search.AdManagement.Setting;
-using GarveRel.Search.Presentation.AdjustableUI;
 using GarveRel.SEMObjectManagement;
 using GarveRel.SEMObjects;
 using GarveRel.SEMObjects.Design;
 using GarveRel.Shared;
-using GarveRel.Shared.ExceptionHandling.PopupExceptionHandler;
-using GarveRel.Shared.GridInfo;
 using GarveRel.Shared.MenuManage;
-using GarveRel.Shared.Office;
-using GarveRel.Shared.PluginAPI;
-using GarveRel.Shared.SystemFunction;
-using GarveRel.ToolAppLogin;
-using GarveRel.ToolkitAppInteraction.SplitWordsAPI;
-using GarveRel.Tools.Operations;
-using GarveRel.Utilities;
-using GarveRel.PhoenixManagement;
-using GarveRel.Algorithms;
-using GarveRel.Plugin;
 using System.ComponentModel;
 
 namespace GarveRel.Search.AdManagement {

@@ -5,8 +5,6 @@ using System.Data;
 using System.Threading;
 using System.Windows.Forms;
 
-using GarveRel.Algorithms;
-using GarveRel.OptionConfig.Logger;
 using GarveRel.Search.Presentation;
 using GarveRel.Search.Presentation.Controls;
 using GarveRel.Search.AdManagement.EditorPanel;

@@ -1,10 +1,8 @@
-using GarveRel.Algorithms;
 using GarveRel.DataAccess;
 using GarveRel.LocationManagement;
 using GarveRel.OptionConfig;
 using GarveRel.PhoenixManagementObjects;
 using GarveRel.PhoenixManagementObjects.Design;
-using GarveRel.PhoenixManagementObjects.Design.AO.EOS;
 using GarveRel.PluginInterface;
 using GarveRel.PluginManagement;
 using GarveRel.Search.AdManagement.Controls;
@@ -19,7 +17,6 @@ using GarveRel.Search.Presentation.EditorControl;
 using GarveRel.SEMObjectManagement;
 using GarveRel.SEMObjects;
 using GarveRel.SEMObjects.Design;
-using GarveRel.SEMObjects.Management;
 using GarveRel.SEMObjects.Design.Performance;
 using GarveRel.Shared;
 using GarveRel.Shared.ConfigManage;

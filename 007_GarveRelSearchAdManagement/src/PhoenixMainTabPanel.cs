@@ -1,8 +1,5 @@
-using GarveRel.Globalization;
-using GarveRel.Logging;
 using GarveRel.PhoenixManagementObjects.Design.AO;
 using GarveRel.Search.AdManagement.Controls.Common;
-using GarveRel.Search.AdManagement.CopyPaste;
 using GarveRel.Search.AdManagement.DataAnalysis;
 using GarveRel.Search.AdManagement.Utils;
 using GarveRel.Search.Presentation;

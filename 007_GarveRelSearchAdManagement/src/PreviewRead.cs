@@ -10,13 +10,11 @@ using ImportPreview = GarveRel.Search.AdManagement.Controls.ImportPreview;
 using MaxControlHeightHandler = GarveRel.Search.AdManagement.Controls.MaxControlHeightHandler;
 
 using GarveRel.Search.AdManagement.Controls;
-using GarveRel.Search.AdManagement.PhoenixManagement;
 using System;
 using GarveRel.SEMObjects.Design;
 using GarveRel.SEMObjects;
 using GarveRel.PhoenixManagementObjects.Design.KR;
 using GarveRel.PhoenixManagementObjects.KR;
-using GarveRel.PhoenixManagementObjects.Beidou.Entity.Options;
 
 namespace GarveRel.Search.AdManagement
 {

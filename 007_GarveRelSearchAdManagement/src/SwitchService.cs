@@ -13,7 +13,6 @@ using GarveRel.SEMObjectManagement;
 using GarveRel.Search.AdManagement.Filter;
 using GarveRel.SEMObjectManagement.AO;
 using GarveRel.SEMObjectManagement.Beidou;
-using GarveRel.Search.Interface;
 using GarveRel.Beidou.Design;
 using GarveRel.Beidou.Entity;
 using GarveRel.Beidou.OnlineService.Manager;
@@ -22,7 +21,6 @@ using System.Threading;
 using GarveRel.Search.Presentation.Controls;
 using GarveRel.SEMObjectManagement.Dashboard;
 
-using GarveRel.SEMObjectManagement.AccountConfirm;
 using GarveRel.Shared;
 using GarveRel.Shared.ConfigManage;
 using GarveRel.Shared.LanguageManage;

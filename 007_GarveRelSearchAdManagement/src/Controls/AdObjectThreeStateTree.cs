@@ -260,7 +260,7 @@ namespace GarveRel.Search.AdManagement.Controls {
 						accountNode = CreateAdObjectTreeNode(SEMObjectManagementManager.Manager.CurrentAccount, dicObjTypeImages[SEMObjectManagementManager.Manager.CurrentAccount.ObjectDetailType]);
 						// A locked account, or an account that is itself the leaf level, gets no
 						// placeholder and so cannot be expanded.
-						if (_leafLevel != SEMObjectType.Account && ((SEMObjectManagementManager.Manager.CurrentAccount.LocalState & SEMStateType.Locked) != SEMStateType.Locked)) {
+						if (_leafLevel != SEMObjectType.Account && ((SEMObjectManagementManager.Manager.CurrentAccount.LocalState & SEMObjectStates.Locked) != SEMObjectStates.Locked)) {
 							accountNode.Nodes.Add(CreateDelayLoadTreeNode());
 							accountNode.Expand();
 						}
@@ -432,19 +432,19 @@ namespace GarveRel.Search.AdManagement.Controls {
 		/// </summary>
 		private SEMObjectImageStatus? GetImageStatus(SEMObjectBase semObj) {
 			SEMObjectImageStatus? objState = null;
-			if ((semObj.LocalState & SEMStateType.Locked) == SEMStateType.Locked) {
+			if ((semObj.LocalState & SEMObjectStates.Locked) == SEMObjectStates.Locked) {
 				return SEMObjectImageStatus.Locked;
 			}
-			if ((semObj.LocalState & SEMStateType.DownloadFailed) == SEMStateType.DownloadFailed
+			if ((semObj.LocalState & SEMObjectStates.DownloadError) == SEMObjectStates.DownloadError
 				|| (semObj.LocalState & SEMStateType.AdabandonDownload) == SEMStateType.AdabandonDownload) {
 				return SEMObjectImageStatus.DownloadError;
 			}
-			if ((semObj.LocalState & SEMStateType.UploadFailed) == SEMStateType.UploadFailed
+			if ((semObj.LocalState & SEMObjectStates.UploadError) == SEMObjectStates.UploadError
 				|| (semObj.LocalState & SEMStateType.AdabandonUpload) == SEMStateType.AdabandonUpload) {
 				return SEMObjectImageStatus.UploadError;
 			}
 			if ((semObj.LocalState & SEMStateType.CriticalError) == SEMStateType.CriticalError
-				|| (semObj.LocalState & SEMStateType.Error) == SEMStateType.Error) {
+				|| (semObj.LocalState & SEMObjectStates.Error) == SEMObjectStates.Error) {
 				switch (semObj.ObjectDetailType) {
 					case SEMObjectDetailType.PhoenixAccount:
 						objState = SEMObjectImageStatus.AccountError;
@@ -456,8 +456,8 @@ namespace GarveRel.Search.AdManagement.Controls {
 						objState = SEMObjectImageStatus.CampaignError;
 						break;
 				}
-			} else if ((semObj.LocalState & SEMStateType.NotWellFormed) == SEMStateType.NotWellFormed
-				|| (semObj.LocalState & SEMStateType.Warning) == SEMStateType.Warning) {
+			} else if ((semObj.LocalState & SEMObjectStates.ValidationError) == SEMObjectStates.ValidationError
+				|| (semObj.LocalState & SEMObjectStates.ValidationWarning) == SEMObjectStates.ValidationWarning) {
 				switch (semObj.ObjectDetailType) {
 					case SEMObjectDetailType.PhoenixAccount:
 						objState = SEMObjectImageStatus.AccountWarning;
@@ -522,7 +522,7 @@ namespace GarveRel.Search.AdManagement.Controls {
 				foreach (SEMObjectBase child in childList) {
 					if (AllowableAppendedObject(child)) {
 						TreeNode childNode = CreateAdObjectTreeNode(child, dicObjTypeImages[child.ObjectDetailType]);
-						if (child.ObjectType != _leafLevel && ((child.LocalState & SEMStateType.Locked) != SEMStateType.Locked)) {
+						if (child.ObjectType != _leafLevel && ((child.LocalState & SEMObjectStates.Locked) != SEMObjectStates.Locked)) {
 							childNode.Nodes.Add(CreateDelayLoadTreeNode());
 						}
 						parentNode.Nodes.Add(childNode);

@@ -578,7 +578,7 @@ namespace GarveRel.Search.AdManagement.Controls
         private SEMObjectImageStatus? GetImageStatus(SEMObjectBase semObj)
         {
             SEMObjectImageStatus? imgStus = null;
-            if ((SEMObjectState.Locked & semObj.LocalState) == SEMObjectState.Locked)
+            if ((SEMObjectStates.Locked & semObj.LocalState) == SEMObjectStates.Locked)
             {
                 return SEMObjectImageStatus.Locked;
             }

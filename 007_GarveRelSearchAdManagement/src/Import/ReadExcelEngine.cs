@@ -1043,9 +1043,9 @@ namespace GarveRel.Search.AdManagement.Import
             {
                 // Research keywords only apply to keyword templates whose destination is a plain
                 // ad group.
-                if (PhoenixObjectType.PhoenixKeyword == importManager.TemplateParameter.DetailType && null != ImportManager.TemplateParameter.DestParent)
+                if (SEMObjectDetailType.PhoenixKeyword == importManager.TemplateParameter.DetailType && null != ImportManager.TemplateParameter.DestParent)
                 {
-                    if (PhoenixObjectType.AdGroup == importManager.TemplateParameter.DestParent.ObjectDetailType)
+                    if (SEMObjectDetailType.PhoenixAdGroup == importManager.TemplateParameter.DestParent.ObjectDetailType)
                     {
                         realcount = PreCreateKRQueryCheckedKeywords(importManager);
                         total += realcount;
@@ -1088,7 +1088,7 @@ namespace GarveRel.Search.AdManagement.Import
                         SetNullPropertyDefaultValue(furedchilds);
                         // The first item decides the type for the whole slice, so each slice is
                         // assumed to hold a single detail type.
-                        if ((PhoenixObjectType.Beidou_ImageCreative == furedchilds.First().ObjectDetailType) ||
+                        if ((SEMObjectDetailType.BeidouImageAd == furedchilds.First().ObjectDetailType) ||
                             (PhoenixObjectType.Beidou_MobileImageCreative == furedchilds.First().ObjectDetailType)
                             )
                         {
@@ -1152,14 +1152,14 @@ namespace GarveRel.Search.AdManagement.Import
         {
             switch (semObj.ObjectDetailType)
             {
-                case PhoenixObjectType.Beidou_AdGroup:
+                case SEMObjectDetailType.BeidouAdGroup:
                     BeidouAdGroup beidouAdGroup = semObj as BeidouAdGroup;
                     if (beidouAdGroup.Pause == null)
                     {
                         beidouAdGroup.Pause = false;
                     }
                     break;
-                case PhoenixObjectType.PhoenixKeyword:
+                case SEMObjectDetailType.PhoenixKeyword:
                     PhoenixOrderItem semOrderItem = semObj as PhoenixOrderItem;
                     if (semOrderItem.MatchType == null)
                     {
@@ -1170,14 +1170,14 @@ namespace GarveRel.Search.AdManagement.Import
                         semOrderItem.Pause = false;
                     }
                     break;
-                case PhoenixObjectType.PhoenixIdea:
+                case SEMObjectDetailType.PhoenixAd:
                     PhoenixAd semAd = semObj as PhoenixAd;
                     if (semAd.Pause == null)
                     {
                         semAd.Pause = false;
                     }
                     break;
-                case PhoenixObjectType.AdGroup:
+                case SEMObjectDetailType.PhoenixAdGroup:
                     PhoenixAdGroup semadgroup = semObj as PhoenixAdGroup;
                     if (semadgroup.Pause == null)
                     {
@@ -1238,7 +1238,7 @@ namespace GarveRel.Search.AdManagement.Import
                     }
                     // An empty list would already have returned null, so First and FirstOrDefault
                     // always have an item here.
-                    if (oneBatch.FirstOrDefault().ObjectDetailType == PhoenixObjectType.Beidou_AdGroup)
+                    if (oneBatch.FirstOrDefault().ObjectDetailType == SEMObjectDetailType.BeidouAdGroup)
                     {
                         SetNullPropertyDefaultValue(oneBatch);
                     }
@@ -1379,7 +1379,7 @@ namespace GarveRel.Search.AdManagement.Import
             newObject.LocalState = cacheObject.LocalState;
             switch (newObject.ObjectDetailType)
             {
-                case PhoenixObjectType.PhoenixKeyword:
+                case SEMObjectDetailType.PhoenixKeyword:
                     {
                         PhoenixOrderItem item = newObject as PhoenixOrderItem;
                         PhoenixOrderItem cacheItem = cacheObject as PhoenixOrderItem;
@@ -1401,7 +1401,7 @@ namespace GarveRel.Search.AdManagement.Import
                             item.MatchType = cacheItem.MatchType;
                     }
                     break;
-                case PhoenixObjectType.PhoenixIdea:
+                case SEMObjectDetailType.PhoenixAd:
                     {
                         PhoenixAd ad = newObject as PhoenixAd;
                         PhoenixAd cacheAd = cacheObject as PhoenixAd;
@@ -1410,7 +1410,7 @@ namespace GarveRel.Search.AdManagement.Import
                             ad.Pause = cacheAd.Pause;
                     }
                     break;
-                case PhoenixObjectType.AdGroup:
+                case SEMObjectDetailType.PhoenixAdGroup:
                     {
                         PhoenixAdGroup adGroup = newObject as PhoenixAdGroup;
                         PhoenixAdGroup cacheAdGroup = cacheObject as PhoenixAdGroup;
@@ -1432,7 +1432,7 @@ namespace GarveRel.Search.AdManagement.Import
                     }
                     break;
 
-                case PhoenixObjectType.Beidou_AdGroup:
+                case SEMObjectDetailType.BeidouAdGroup:
                     {
                         var newAdgroup = (BeidouAdGroup)newObject;
                         var cacheAdgroup = (BeidouAdGroup)cacheObject;
@@ -1458,7 +1458,7 @@ namespace GarveRel.Search.AdManagement.Import
                         }
                     }
                     break;
-                case PhoenixObjectType.Beidou_ImageCreative:  //图片图文
+                case SEMObjectDetailType.BeidouImageAd:  //图片图文
                     {
                         var newBeidouCreative = (BeidouCreative)newObject;
                         var cacheBeidouCreative = (BeidouCreative)cacheObject;
@@ -1476,7 +1476,7 @@ namespace GarveRel.Search.AdManagement.Import
         ///将excel中的adgorup内容同步到缓存中的adgroup，使得二者一致
         private static void MergeCacheAdGroup(SEMObjectBase newObject, SEMObjectBase cacheObject)
         {
-            if (newObject.ObjectDetailType == PhoenixObjectType.AdGroup)
+            if (newObject.ObjectDetailType == SEMObjectDetailType.PhoenixAdGroup)
             {
                 convertUtils.SyntaxValidation(newObject);
                 PhoenixAdGroup viewAdGroup = newObject as PhoenixAdGroup;
@@ -1488,7 +1488,7 @@ namespace GarveRel.Search.AdManagement.Import
                     originalAdGroup.MaxPrice = viewAdGroup.MaxPrice;
                 }
             }
-            else if (newObject.ObjectDetailType == PhoenixObjectType.Beidou_AdGroup)
+            else if (newObject.ObjectDetailType == SEMObjectDetailType.BeidouAdGroup)
             {
                 BeidouAdGroup viewAdGroup = newObject as BeidouAdGroup;
                 BeidouAdGroup originalAdGroup = cacheObject as BeidouAdGroup;
@@ -1588,19 +1588,19 @@ namespace GarveRel.Search.AdManagement.Import
 
             foreach (SEMObjectBase item in cacheObject)
             {
-                if (item.Parent.ObjectDetailType == PhoenixObjectType.AdGroup)
+                if (item.Parent.ObjectDetailType == SEMObjectDetailType.PhoenixAdGroup)
                 {
                     PhoenixAdGroup adgroup = (PhoenixAdGroup)item.Parent;
                     SEMObjectBase child = null;
                     switch (item.ObjectDetailType)
                     {
-                        case PhoenixObjectType.PhoenixKeyword:
+                        case SEMObjectDetailType.PhoenixKeyword:
                             child = adgroup.Keywords.First(o => o.ID == item.ID);
                             break;
-                        case PhoenixObjectType.PhoenixIdea:
+                        case SEMObjectDetailType.PhoenixAd:
                             child = adgroup.Children.First(o => o.ID == item.ID);
                             break;
-                        case PhoenixObjectType.PhoenixSublinkAd:
+                        case SEMObjectDetailType.PhoenixSublinkAd:
                             child = adgroup.SublinkAds.First(o => o.ID == item.ID);
                             break;
                         default:
@@ -1731,7 +1731,7 @@ namespace GarveRel.Search.AdManagement.Import
                 parentList = parents.ToDictionary(item => item.ID);
                 foreach (var parent in parents)
                 {
-                    if (parent.ParentObjectDetailType == PhoenixObjectType.Campaign || parent.ParentObjectDetailType == PhoenixObjectType.Beidou_Campaign)
+                    if (parent.ParentObjectDetailType == SEMObjectDetailType.PhoenixCampaign || parent.ParentObjectDetailType == SEMObjectDetailType.BeidouCampaign)
                     {
                         if (!parentList.ContainsKey(parent.ParentID))
                         {
@@ -1817,7 +1817,7 @@ namespace GarveRel.Search.AdManagement.Import
                 }
                 // The first row decides whether image-creative input keys are used for the whole
                 // list.
-                IsDetailTypeBDImage = importList.First().ObjectDetailType == PhoenixObjectType.Beidou_ImageCreative;
+                IsDetailTypeBDImage = importList.First().ObjectDetailType == SEMObjectDetailType.BeidouImageAd;
                 // remove Deleted comparableList
                 comparableList = comparableList.Where(
                         item =>
@@ -1853,7 +1853,7 @@ namespace GarveRel.Search.AdManagement.Import
                     {
                         lock (lockme)
                         {
-                            if (semObj.ObjectDetailType == PhoenixObjectType.Beidou_AdGroup)
+                            if (semObj.ObjectDetailType == SEMObjectDetailType.BeidouAdGroup)
                             {
                                 beidouAdGroup = semObj as BeidouAdGroup;
                                 beidouAdGroup.ChangedRange = true;
@@ -1875,7 +1875,7 @@ namespace GarveRel.Search.AdManagement.Import
                     UpdateObject update = new UpdateObject();
                     update.OldObject = cacheSembase;
                     update.NewObject = semObj;
-                    bool isOldBeidou = (importList.First().ObjectDetailType == PhoenixObjectType.Beidou_ImageCreative ||
+                    bool isOldBeidou = (importList.First().ObjectDetailType == SEMObjectDetailType.BeidouImageAd ||
                                         importList.First().ObjectDetailType == PhoenixObjectType.Beidou_MobileImageCreative);
                     //check duplicate updatable keywords
                     bool existedString = !importSet.Existed(isOldBeidou ? duplicateManager.UpdatebleStringForInput(semObj) : duplicateManager.UpdatebleString(semObj));
@@ -1886,7 +1886,7 @@ namespace GarveRel.Search.AdManagement.Import
                             BeidouAdGroup oldAdGroup = update.OldObject as BeidouAdGroup;
                             BeidouAdGroup newAdGroup = update.NewObject as BeidouAdGroup;
                             //判断线上数据
-                            if ((semObj.ObjectDetailType == PhoenixObjectType.Beidou_AdGroup) && ((DisplayType)((short)(newAdGroup.DisplayType & oldAdGroup.ServerDisplayType)) != oldAdGroup.ServerDisplayType))
+                            if ((semObj.ObjectDetailType == SEMObjectDetailType.BeidouAdGroup) && ((DisplayType)((short)(newAdGroup.DisplayType & oldAdGroup.ServerDisplayType)) != oldAdGroup.ServerDisplayType))
                             {
                                 ImportManager.ReadObject.BeidouIgnoreObjects.Add(semObj);
                                 ImportManager.InvalidReasons.Add(ImportManager.InvalidReasons.Count, @"线上已有的展现类型不可更改");
@@ -1990,7 +1990,7 @@ namespace GarveRel.Search.AdManagement.Import
                     currentKey = duplicateManager.ComparableString(cached);
                     // Image creatives are never added to the filter, so duplicatborf keeps
                     // whatever value the previous item set.
-                    if (cached.ObjectDetailType != PhoenixObjectType.Beidou_ImageCreative && cached.ObjectDetailType != PhoenixObjectType.Beidou_MobileImageCreative)
+                    if (cached.ObjectDetailType != SEMObjectDetailType.BeidouImageAd && cached.ObjectDetailType != PhoenixObjectType.Beidou_MobileImageCreative)
                         duplicatborf = importSet.Add(currentKey);
                     if (duplicatborf)
                     {
@@ -2008,7 +2008,7 @@ namespace GarveRel.Search.AdManagement.Import
                 {
                     // For image creatives neither currentKey nor duplicatborf is recomputed, so
                     // the previous object's values are reused.
-                    if (cached.ObjectDetailType != PhoenixObjectType.Beidou_ImageCreative && cached.ObjectDetailType != PhoenixObjectType.Beidou_MobileImageCreative)
+                    if (cached.ObjectDetailType != SEMObjectDetailType.BeidouImageAd && cached.ObjectDetailType != PhoenixObjectType.Beidou_MobileImageCreative)
                     {
                         currentKey = duplicateManager.ComparableString(cached);
                         duplicatborf = importSet.Existed(currentKey);

@@ -719,11 +719,11 @@ namespace GarveRel.Search.AdManagement.SearchTermReport
         {
             SEMObjectBase obj = analysisObjects.FirstOrDefault();
             //若选中账户或多个计划,直接请求选中的对象
-            if (obj.ObjectDetailType == ObjectDetailTypes.BaiduAccount || obj.ObjectDetailType == ObjectDetailTypes.BaiduCampaign)
+            if (obj.ObjectDetailType == SEMObjectDetailType.PhoenixAccount || obj.ObjectDetailType == SEMObjectDetailType.PhoenixCampaign)
             {
                 return analysisObjects.ToList();
             }
-            else if (obj.ObjectDetailType == ObjectDetailTypes.BaiduAdgroup)
+            else if (obj.ObjectDetailType == SEMObjectDetailType.PhoenixAdGroup)
             {
                 //若选中多个组,所有的obj均为组
                 return analysisObjects.Select(x => x.Parent).Distinct().ToList();
@@ -787,19 +787,19 @@ namespace GarveRel.Search.AdManagement.SearchTermReport
                 return null;
             }
 
-            if (sampleObject.ObjectDetailType == ObjectDetailTypes.BaiduAccount)
+            if (sampleObject.ObjectDetailType == SEMObjectDetailType.PhoenixAccount)
             {
                 return queryResults;
             }
-            else if (sampleObject.ObjectDetailType == ObjectDetailTypes.BaiduCampaign)
+            else if (sampleObject.ObjectDetailType == SEMObjectDetailType.PhoenixCampaign)
             {
                 return queryResults.Where(x => semObjectIDs.Contains(x.CampaignID)).ToList();
             }
-            else if (sampleObject.ObjectDetailType == ObjectDetailTypes.BaiduAdgroup)
+            else if (sampleObject.ObjectDetailType == SEMObjectDetailType.PhoenixAdGroup)
             {
                 return queryResults.Where(x => semObjectIDs.Contains(x.AdgroupID)).ToList();
             }
-            else if (sampleObject.ObjectDetailType == ObjectDetailTypes.BaiduCreative)
+            else if (sampleObject.ObjectDetailType == SEMObjectDetailType.PhoenixAd)
             {
                 return queryResults.Where(x => semObjectIDs.Contains(x.CreativeID)).ToList();
             }

@@ -327,7 +327,7 @@ namespace GarveRel.Search.AdManagement.Controls.ObjectTree
 
                         // A locked account still shows its campaigns, but their ad groups are not
                         // loaded.
-                        if (isLoadChildNode && (SEMObjectLocalState.Locked != (currentAccount.LocalState & SEMObjectLocalState.Locked)))
+                        if (isLoadChildNode && (SEMObjectStates.Locked != (currentAccount.LocalState & SEMObjectStates.Locked)))
                         {
                             LoadChildNode(node, true);
                         }
@@ -392,7 +392,7 @@ namespace GarveRel.Search.AdManagement.Controls.ObjectTree
 
                     if (!(c.ObjectType == leafLevel))
                     {
-                        if (isRecursiveLoad && (SEMObjectLocalState.Locked != (c.LocalState & SEMObjectLocalState.Locked)))
+                        if (isRecursiveLoad && (SEMObjectStates.Locked != (c.LocalState & SEMObjectStates.Locked)))
                         {
                             LoadChildNode(child, true);
                         }
@@ -570,24 +570,24 @@ namespace GarveRel.Search.AdManagement.Controls.ObjectTree
         protected override Nullable<SEMObjectImageStatus> GetImageStatus(SEMObjectBase semObj)
         {
             Nullable<SEMObjectImageStatus> status = new Nullable<SEMObjectImageStatus>();
-            if ((semObj.LocalState & SEMObjectLocalState.Locked) == SEMObjectLocalState.Locked)
+            if ((semObj.LocalState & SEMObjectStates.Locked) == SEMObjectStates.Locked)
             {
                 status = SEMObjectImageStatus.Locked;
                 return status;
             }
-            if ((semObj.LocalState & SEMObjectLocalState.SelfStatesError) == SEMObjectLocalState.SelfStatesError ||
-                        (semObj.LocalState & SEMObjectLocalState.DownloadChildrenStateError) == SEMObjectLocalState.DownloadChildrenStateError)
+            if ((semObj.LocalState & SEMObjectStates.DownloadError) == SEMObjectStates.DownloadError ||
+                        (semObj.LocalState & SEMObjectStates.DescendentDownloadError) == SEMObjectStates.DescendentDownloadError)
             {
                 status = SEMObjectImageStatus.DownloadError;
                 return status;
             }
-            if ((semObj.LocalState & SEMObjectLocalState.UploadSelfStateError) == SEMObjectLocalState.UploadSelfStateError ||
-                       (semObj.LocalState & SEMObjectLocalState.UploadChildrenStatesError) == SEMObjectLocalState.UploadChildrenStatesError)
+            if ((semObj.LocalState & SEMObjectStates.UploadError) == SEMObjectStates.UploadError ||
+                       (semObj.LocalState & SEMObjectStates.DescendentUploadError) == SEMObjectStates.DescendentUploadError)
             {
                 status = SEMObjectImageStatus.UploadError;
                 return status;
             }
-            if ((semObj.LocalState & SEMObjectLocalState.ObjectError) == SEMObjectLocalState.ObjectError ||
+            if ((semObj.LocalState & SEMObjectStates.Error) == SEMObjectStates.Error ||
                         (semObj.LocalState & SEMObjectLocalState.ObjectIni) == SEMObjectLocalState.ObjectIni)
             {
                 switch (semObj.ObjectDetailType)
@@ -604,7 +604,7 @@ namespace GarveRel.Search.AdManagement.Controls.ObjectTree
                 }
                 return status;
             }
-            if ((semObj.LocalState & SEMObjectLocalState.ObjectWarning) == SEMObjectLocalState.ObjectWarning ||
+            if ((semObj.LocalState & SEMObjectStates.ValidationWarning) == SEMObjectStates.ValidationWarning ||
                         (semObj.LocalState & SEMObjectLocalState.Quota) == SEMObjectLocalState.Quota)
             {
                 switch (semObj.ObjectDetailType)
