@@ -258,7 +258,7 @@ namespace GarveRel.Search.AdManagement
 
         private bool Begin_BatchSiteDel(System.ComponentModel.Design.MenuCommand command)
         {
-            return Beidou_BulkAddSEMObject(GarveRel.SEMObjects.SEMObjectType.SiteDel, GarveRel.SEMObjects.SEMObjectDetailType.SiteDel);
+            return Beidou_BulkAddSEMObject(GarveRel.SEMObjects.SEMObjectType.SiteDel, GarveRel.SEMObjects.SEMObjectDetailType.BeidouExcludeSite);
         }
 
         private bool Begin_AddSiteDel(System.ComponentModel.Design.MenuCommand command)

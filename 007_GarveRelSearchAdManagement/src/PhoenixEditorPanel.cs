@@ -76,7 +76,7 @@ namespace GarveRel.Search.AdManagement
 						// On a keyword monitor page this result replaces the one above. The check
 						// then runs on the keywords linked to the selected monitor entries, not on
 						// the rows selected in the grid.
-						if (this.editorPane.CurrentPage.PageType == GarveRel.SEMObjects.SEMObjectType.KeywordMonitor)
+						if (this.editorPane.CurrentPage.PageType == GarveRel.SEMObjects.SEMObjectType.Monitor)
 						{
 							SelectedObject linkedMonitorObjects = PhoenixObjectUtils.GetLinkedMonitorObjects(phoenixAccountRightGridView.SelectedObject);
 							enabled = linkedMonitorObjects.SEMObjects != null && linkedMonitorObjects.SEMObjects.Cast<PhoenixOrderItem>().Any((PhoenixOrderItem obj) => !obj.IsActive) && !linkedMonitorObjects.SEMObjects.Exists((SEMObjectBase obj) => obj.ServerStatus == SEMObjectServerStatus.Deleted);
@@ -191,7 +191,7 @@ namespace GarveRel.Search.AdManagement
 															// Bid edits ignore the view mode. Only keyword and
 															// keyword monitor pages qualify, and the page editor
 															// must allow advanced editing.
-															enabled = ((this.editorPane.CurrentPage.PageType == GarveRel.SEMObjects.SEMObjectType.OrderItem || this.editorPane.CurrentPage.PageType == GarveRel.SEMObjects.SEMObjectType.KeywordMonitor) && (this.editorPane.CurrentPage.PageEditor as SEMObjectGenericNoControlEditorBase).CanAdvancedEditor());
+															enabled = ((this.editorPane.CurrentPage.PageType == GarveRel.SEMObjects.SEMObjectType.OrderItem || this.editorPane.CurrentPage.PageType == GarveRel.SEMObjects.SEMObjectType.Monitor) && (this.editorPane.CurrentPage.PageEditor as SEMObjectGenericNoControlEditorBase).CanAdvancedEditor());
 														}
 														else
 														{
@@ -223,7 +223,7 @@ namespace GarveRel.Search.AdManagement
 																SEMObjectGenericNoControlEditorBase sEMObjectGenericNoControlEditorBase6 = this.editorPane.CurrentPage.PageEditor as SEMObjectGenericNoControlEditorBase;
 																if (sEMObjectGenericNoControlEditorBase6 != null)
 																{
-																	enabled = ((this.editorPane.CurrentPage.PageType == GarveRel.SEMObjects.SEMObjectType.OrderItem || this.editorPane.CurrentPage.PageType == GarveRel.SEMObjects.SEMObjectType.Ad || this.editorPane.CurrentPage.PageType == GarveRel.SEMObjects.SEMObjectType.KeywordMonitor || this.editorPane.CurrentPage.PageType == GarveRel.SEMObjects.SEMObjectType.SublinkAd) && sEMObjectGenericNoControlEditorBase6.CanAdvancedEditor());
+																	enabled = ((this.editorPane.CurrentPage.PageType == GarveRel.SEMObjects.SEMObjectType.OrderItem || this.editorPane.CurrentPage.PageType == GarveRel.SEMObjects.SEMObjectType.Ad || this.editorPane.CurrentPage.PageType == GarveRel.SEMObjects.SEMObjectType.Monitor || this.editorPane.CurrentPage.PageType == GarveRel.SEMObjects.SEMObjectType.SublinkAd) && sEMObjectGenericNoControlEditorBase6.CanAdvancedEditor());
 																}
 																else
 																{
@@ -393,7 +393,7 @@ namespace GarveRel.Search.AdManagement
 																											{
 																												// Estimates, and keyword research at line 366, are
 																												// limited to keyword and keyword monitor pages.
-																												if (GarveRel.SEMObjects.SEMObjectType.OrderItem == this.editorPane.CurrentPage.PageType || GarveRel.SEMObjects.SEMObjectType.KeywordMonitor == this.editorPane.CurrentPage.PageType)
+																												if (GarveRel.SEMObjects.SEMObjectType.OrderItem == this.editorPane.CurrentPage.PageType || GarveRel.SEMObjects.SEMObjectType.Monitor == this.editorPane.CurrentPage.PageType)
 																												{
 																													enabled = phoenixAccountRightGridView.CanValidate();
 																												}
@@ -406,7 +406,7 @@ namespace GarveRel.Search.AdManagement
 																											{
 																												if (command.CommandID == SEMObjectDesignUtils.BATCH_KR_COMMAND)
 																												{
-																													if (GarveRel.SEMObjects.SEMObjectType.OrderItem == this.editorPane.CurrentPage.PageType || GarveRel.SEMObjects.SEMObjectType.KeywordMonitor == this.editorPane.CurrentPage.PageType)
+																													if (GarveRel.SEMObjects.SEMObjectType.OrderItem == this.editorPane.CurrentPage.PageType || GarveRel.SEMObjects.SEMObjectType.Monitor == this.editorPane.CurrentPage.PageType)
 																													{
 																														enabled = phoenixAccountRightGridView.CanValidate();
 																													}
@@ -455,7 +455,7 @@ namespace GarveRel.Search.AdManagement
 																															{
 																																if (command.CommandID == SEMObjectDesignUtils.REVERT_MONITOR_COMMAND)
 																																{
-																																	if (GarveRel.SEMObjects.SEMObjectType.KeywordMonitor == this.editorPane.CurrentPage.PageType)
+																																	if (GarveRel.SEMObjects.SEMObjectType.Monitor == this.editorPane.CurrentPage.PageType)
 																																	{
 																																		enabled = phoenixAccountRightGridView.CanRevert();
 																																	}
@@ -468,7 +468,7 @@ namespace GarveRel.Search.AdManagement
 																																{
 																																	if (command.CommandID == SEMObjectDesignUtils.ACTIVATE_MONITOR_COMMAND)
 																																	{
-																																		if (GarveRel.SEMObjects.SEMObjectType.KeywordMonitor == this.editorPane.CurrentPage.PageType)
+																																		if (GarveRel.SEMObjects.SEMObjectType.Monitor == this.editorPane.CurrentPage.PageType)
 																																		{
 																																			SelectedObject linkedMonitorObjects2 = PhoenixObjectUtils.GetLinkedMonitorObjects(phoenixAccountRightGridView.SelectedObject);
 																																			// This uses the same rule as activation on a monitor
@@ -485,7 +485,7 @@ namespace GarveRel.Search.AdManagement
 																																	{
 																																		if (command.CommandID == SEMObjectDesignUtils.DELETE_MONITOR_COMMAND)
 																																		{
-																																			if (GarveRel.SEMObjects.SEMObjectType.KeywordMonitor == this.editorPane.CurrentPage.PageType)
+																																			if (GarveRel.SEMObjects.SEMObjectType.Monitor == this.editorPane.CurrentPage.PageType)
 																																			{
 																																				enabled = phoenixAccountRightGridView.CanDelete();
 																																			}
@@ -513,7 +513,7 @@ namespace GarveRel.Search.AdManagement
 																																				{
 																																					if (command.CommandID == SEMObjectDesignUtils.MONITOR_QUICK_DATA_ANALYSIS)
 																																					{
-																																						enabled = this.IsQuickDataAnalysisAvailable(GarveRel.SEMObjects.SEMObjectType.KeywordMonitor);
+																																						enabled = this.IsQuickDataAnalysisAvailable(GarveRel.SEMObjects.SEMObjectType.Monitor);
 																																					}
 																																					else
 																																					{
@@ -633,7 +633,7 @@ namespace GarveRel.Search.AdManagement
 		private bool IsPasteInsideAccount()
 		{
 			ClipboardObject singletonInstance = ClipboardObject.SingletonInstance;
-			if (singletonInstance.ObjectType == SEMObjectType.Folder || singletonInstance.ObjectType == SEMObjectType.KeywordMonitor)
+			if (singletonInstance.ObjectType == SEMObjectType.Folder || singletonInstance.ObjectType == SEMObjectType.Monitor)
 			{
 				// Only the first copied object is compared, on the assumption that all copied
 				// objects come from one account. An empty clipboard list gives true.

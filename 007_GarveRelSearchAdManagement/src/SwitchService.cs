@@ -143,7 +143,7 @@ namespace GarveRel.Search.AdManagement
                                         var accountTemp = new BeidouAccount(LoginManager.Manager.CurrentPhoenixAccount.ID);
                                         accountTemp.Name = LoginManager.Manager.CurrentPhoenixAccount.Name;
                                         accountTemp.LocalStatus = SEMObjectStatus.Original;
-                                        BeidouOnlineService.OnlineService.GetChildObjects(accountTemp, beidouUser, SEMObjectDetailType.User_Account);
+                                        BeidouOnlineService.OnlineService.GetChildObjects(accountTemp, beidouUser, SEMObjectDetailType.BeidouAccount);
 
                                         SEMObjectManagementManager.Manager.CreateUsers(beidouUser, new List<SEMObjectBase>() { accountTemp });
 
@@ -222,7 +222,7 @@ namespace GarveRel.Search.AdManagement
                                     var accountTemp = new PhoenixAccount(LoginManager.Manager.CurrentBeidouAccount.ID);
                                     accountTemp.Name = LoginManager.Manager.CurrentBeidouAccount.Name;
                                     accountTemp.LocalStatus = SEMObjectStatus.Original;
-                                    PhoenixOnlineService.OnlineService.GetChildObjects(accountTemp, phoenixUser, SEMObjectDetailType.Phoenix_User_Account);
+                                    PhoenixOnlineService.OnlineService.GetChildObjects(accountTemp, phoenixUser, SEMObjectDetailType.PhoenixAccount);
 
                                     SEMObjectManagementManager.Manager.CreateUsers(phoenixUser, new List<SEMObjectBase>() { accountTemp });
                                 }

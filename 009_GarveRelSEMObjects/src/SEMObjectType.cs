@@ -78,5 +78,9 @@ namespace GarveRel.SEMObjects
         /// 北斗规定人群
         /// </summary>
         ExcludePeople=64,
+        /// <summary>
+        /// No object type: the default (0) of an unset type, e.g. a page or parent not chosen yet.
+        /// </summary>
+        Unknown = 0,
     }
 }

@@ -336,7 +336,7 @@ namespace GarveRel.Search.AdManagement.Controls
         /// </summary>
         public virtual void UpdateTabPageStatus()
         {
-            if (currentPages == null || sourceObj.CurrentParentType == SEMObjectType.Null)
+            if (currentPages == null || sourceObj.CurrentParentType == SEMObjectType.Unknown)
             {
                 return;
             }

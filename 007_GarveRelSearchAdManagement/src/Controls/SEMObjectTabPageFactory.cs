@@ -182,7 +182,7 @@ namespace GarveRel.Search.AdManagement.Controls {
 
                        new BeidouGenericTabPage(sourceObj, 
                                                 SEMObjectType.Interest,
-                                                SEMObjectDetailType.INTEREST),
+                                                SEMObjectDetailType.BeidouInterest),
 
                         new BeidouGenericTabPage(sourceObj, 
                                                  SEMObjectType.AREA,

@@ -305,7 +305,7 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
         public virtual void UpdateTabPageStatus()
         {
             // With no parent, the AdGroup tabs keep whatever enabled state they had.
-            if (sourceObj.CurrentParentType == SEMObjectType.Null) return;
+            if (sourceObj.CurrentParentType == SEMObjectType.Unknown) return;
 
             // AdGroup pages are disabled only when the current parent is a Plan.
             bool bFlag = (sourceObj.CurrentParentType != SEMObjectType.Campaign);

@@ -118,7 +118,7 @@ namespace GarveRel.Search.AdManagement.Filter.Beidou
             var objectType = CurrentType;
                 switch (objectType)
                 {
-                    case SEMObjectType.None:
+                    case SEMObjectType.Unknown:
                         availableConditions = new List<string>();
                         break;
                     case SEMObjectType.Campaign:
