@@ -3332,6 +3332,70 @@ namespace GarveRel.PhoenixManagementObjects.Design
             }
         }
 
+        internal static string GridView_ToolTip_Status_New
+        {
+            get
+            {
+                return Keys_SR.GetString(Keys_SR.GridView_ToolTip_Status_New);
+            }
+        }
+
+        internal static string GridView_ToolTip_Status_Changed
+        {
+            get
+            {
+                return Keys_SR.GetString(Keys_SR.GridView_ToolTip_Status_Changed);
+            }
+        }
+
+        internal static string GridView_ToolTip_Status_Deleted
+        {
+            get
+            {
+                return Keys_SR.GetString(Keys_SR.GridView_ToolTip_Status_Deleted);
+            }
+        }
+
+        internal static string GridView_ToolTip_State_DownloadError
+        {
+            get
+            {
+                return Keys_SR.GetString(Keys_SR.GridView_ToolTip_State_DownloadError);
+            }
+        }
+
+        internal static string GridView_ToolTip_State_UploadError
+        {
+            get
+            {
+                return Keys_SR.GetString(Keys_SR.GridView_ToolTip_State_UploadError);
+            }
+        }
+
+        internal static string GridView_ToolTip_State_ValidationError
+        {
+            get
+            {
+                return Keys_SR.GetString(Keys_SR.GridView_ToolTip_State_ValidationError);
+            }
+        }
+
+        internal static string GridView_ToolTip_State_ValidationWarning
+        {
+            get
+            {
+                return Keys_SR.GetString(Keys_SR.GridView_ToolTip_State_ValidationWarning);
+            }
+        }
+
+        internal static string GridView_ToolTip_State_Locked
+        {
+            get
+            {
+                return Keys_SR.GetString(Keys_SR.GridView_ToolTip_State_Locked);
+            }
+        }
+
         internal static string Keyword_Column_SelectAll
         {
             get
@@ -5350,6 +5414,14 @@ namespace GarveRel.PhoenixManagementObjects.Design
                 return string.Format(format, args);
             }
 
+            internal const string GridView_ToolTip_Status_New = "GridView_ToolTip_Status_New";
+            internal const string GridView_ToolTip_Status_Changed = "GridView_ToolTip_Status_Changed";
+            internal const string GridView_ToolTip_Status_Deleted = "GridView_ToolTip_Status_Deleted";
+            internal const string GridView_ToolTip_State_DownloadError = "GridView_ToolTip_State_DownloadError";
+            internal const string GridView_ToolTip_State_UploadError = "GridView_ToolTip_State_UploadError";
+            internal const string GridView_ToolTip_State_ValidationError = "GridView_ToolTip_State_ValidationError";
+            internal const string GridView_ToolTip_State_ValidationWarning = "GridView_ToolTip_State_ValidationWarning";
+            internal const string GridView_ToolTip_State_Locked = "GridView_ToolTip_State_Locked";
             internal const string Account_ToolStrip_Revert = "Account_ToolStrip_Revert";
             internal const string Account_ToolStrip_Validate = "Account_ToolStrip_Validate";
             internal const string AccOverView_CancelAlert = "AccOverView_CancelAlert";
