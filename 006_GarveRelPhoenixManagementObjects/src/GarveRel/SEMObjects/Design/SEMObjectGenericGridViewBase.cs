@@ -848,12 +848,12 @@ namespace GarveRel.SEMObjects.Design
                 List<string> cells = new List<string>();
                 foreach (DataGridViewColumn column in columns)
                 {
-                    DataGridViewCellValueEventArgs args = new DataGridViewCellValueEventArgs(column.Index, row);
-                    FillGridViewCell(args);
+                    // In virtual mode reading the cell's value asks FillGridViewCell for it.
+                    object cellValue = this.dataGridView[column.Index, row].Value;
                     string value;
-                    if (!TryGetCopyToClipboardColumnValue(column.Name, args.Value, out value))
+                    if (!TryGetCopyToClipboardColumnValue(column.Name, cellValue, out value))
                     {
-                        value = args.Value == null ? string.Empty : args.Value.ToString();
+                        value = cellValue == null ? string.Empty : cellValue.ToString();
                     }
                     cells.Add(value);
                 }

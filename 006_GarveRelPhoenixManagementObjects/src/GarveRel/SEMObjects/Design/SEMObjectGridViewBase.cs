@@ -85,10 +85,9 @@ namespace GarveRel.SEMObjects.Design
         {
             this.dataGridView = this.GridView;
             this.VirtualMode = true;
-            this.dataGridView.EditMode = DataGridViewEditMode.EditOnEnter;
-            this.contextMenuStripContent = new ContextMenuStrip();
-            this.contextMenuStripContent.Name = ContextMenuStripStyleName;
-            this.commandService = new MenuCommandService(this);
+            // The items find the command handler through the form of the grid the menu is shown
+            // on.
+            this.commandService = new MenuCommandService(null);
 
             this.dataGridView.CellBeginEdit += (sender, e) => CellBeginEdit(e);
             this.dataGridView.CellEnter += (sender, e) => EnterCell(e);
@@ -138,11 +137,20 @@ namespace GarveRel.SEMObjects.Design
         }
 
         /// <summary>
-        /// The menu shown on a right click on a row.
+        /// The menu shown on a right click on a row (made when first asked for; BuildMenuItem
+        /// fills it).
         /// </summary>
         public ContextMenuStrip ContentContextMenuStrip
         {
-            get { return this.contextMenuStripContent; }
+            get
+            {
+                if (this.contextMenuStripContent == null)
+                {
+                    this.contextMenuStripContent = new ContextMenuStrip();
+                    this.contextMenuStripContent.Name = ContextMenuStripStyleName;
+                }
+                return this.contextMenuStripContent;
+            }
         }
 
         /// <summary>
@@ -192,13 +200,22 @@ namespace GarveRel.SEMObjects.Design
         #region public methods
 
         /// <summary>
-        /// Shows the children of the source object's current parent.
+        /// Shows the children of the source object's current parent (the columns are made the
+        /// first time).
         /// </summary>
         public virtual void ShowSEMObjects(QuickEditorSourceObject sourceObject)
         {
             if (sourceObject != null)
             {
                 this.SEMObjectParent = sourceObject.CurrentParent;
+            }
+            if (this.GridViewColumns == null)
+            {
+                DataGridViewColumn[] columns = BuildColumns();
+                if (columns != null && columns.Length > 0)
+                {
+                    this.GridViewColumns = columns;
+                }
             }
             ApplyCustomerSettings();
             GridRefresh();
@@ -337,7 +354,7 @@ namespace GarveRel.SEMObjects.Design
         }
 
         /// <summary>
-        /// Shows the parent of the object in the clicked row (parent-name columns).
+        /// Shows the object of a row double-clicked on a cell that cannot be edited.
         /// </summary>
         protected virtual void GotoParent(DataGridViewCellMouseEventArgs e)
         {
@@ -482,7 +499,8 @@ namespace GarveRel.SEMObjects.Design
 
         private void DataGridView_CellMouseDoubleClick(object sender, DataGridViewCellMouseEventArgs e)
         {
-            if (e.RowIndex >= 0 && e.ColumnIndex >= 0 && e.Button == MouseButtons.Left)
+            if (e.RowIndex >= 0 && e.ColumnIndex >= 0 && e.Button == MouseButtons.Left
+                && this.dataGridView[e.ColumnIndex, e.RowIndex].ReadOnly)
             {
                 GotoParent(e);
             }

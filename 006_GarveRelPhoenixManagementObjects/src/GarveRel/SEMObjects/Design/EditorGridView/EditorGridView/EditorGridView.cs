@@ -259,7 +259,7 @@ namespace GarveRel.SEMObjects.Design.EditorGridView.EditorGridView
             if (this.contextMenuStripContent != null && this.contextMenuStripContent.Items.Count > 0)
             {
                 SetMenuItemStatus();
-                this.contextMenuStripContent.Show(Cursor.Position);
+                this.contextMenuStripContent.Show(this.gridView, this.gridView.PointToClient(Cursor.Position));
             }
         }
 
