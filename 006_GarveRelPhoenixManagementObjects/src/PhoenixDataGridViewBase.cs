@@ -80,6 +80,11 @@ namespace GarveRel.PhoenixManagementObjects.Design
             SubscribeCultureChangedEvent();
         }
 
+        public PhoenixDataGridViewBase(QuickEditorSourceObject sourceObject, SEMObjectDetailType detailType)
+            : this(sourceObject, detailType, null)
+        {
+        }
+
         public PhoenixDataGridViewBase(SEMObjectDetailType detailType, List<FilterElement> defaultFilterElements, SEMObjectBase parent, string filter)
             : base(detailType, defaultFilterElements, parent, filter)
         {

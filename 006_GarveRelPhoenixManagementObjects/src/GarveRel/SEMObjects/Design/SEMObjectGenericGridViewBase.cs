@@ -74,6 +74,8 @@ namespace GarveRel.SEMObjects.Design
         private readonly Dictionary<string, bool> fixedVisible = new Dictionary<string, bool>();
         private readonly Dictionary<string, bool> manualVisible = new Dictionary<string, bool>();
         private ISEMObjectChangeService changeService;
+        private bool reloadPending;
+        private bool filterBySource;
 
         public SEMObjectGenericGridViewBase()
             : this(default(SEMObjectDetailType), null, null, string.Empty)
@@ -83,7 +85,8 @@ namespace GarveRel.SEMObjects.Design
         public SEMObjectGenericGridViewBase(QuickEditorSourceObject sourceObject, SEMObjectDetailType detailType, List<FilterElement> defaultFilterElements)
             : this(detailType, defaultFilterElements, sourceObject == null ? null : sourceObject.CurrentParent, string.Empty)
         {
-            this.SourceObject = sourceObject;
+            this.SourceObject = sourceObject ?? QuickEditorSourceObject.Instance;
+            this.filterBySource = true;
         }
 
         public SEMObjectGenericGridViewBase(SEMObjectDetailType detailType, List<FilterElement> defaultFilterElements, SEMObjectBase parent, string filter)
@@ -92,6 +95,9 @@ namespace GarveRel.SEMObjects.Design
             this.defaultFilterElements = defaultFilterElements ?? new List<FilterElement>();
             this.fixedFilter = filter ?? string.Empty;
             this.SEMObjectParent = parent;
+            // A grid made for a parent reads the editor's performance state through the shared
+            // source object but is filtered only by its own filter.
+            this.SourceObject = QuickEditorSourceObject.Instance;
             this.SEMObjectPropertyUpdate = new DirectPropertyUpdate();
             this.GetGridViewColumnsBefore += RemoveFixedHiddenColumns;
             this.ItemClickAfterHandler += ColumnMenuItemClicked;
@@ -154,6 +160,7 @@ namespace GarveRel.SEMObjects.Design
             if (sourceObject != null)
             {
                 this.SourceObject = sourceObject;
+                this.filterBySource = true;
             }
             base.ShowSEMObjects(sourceObject);
             UpdateColumnsVisible();
@@ -289,7 +296,7 @@ namespace GarveRel.SEMObjects.Design
             {
                 expression.AddFilterElement(element);
             }
-            if (this.SourceObject != null && this.SourceObject.Filter != null)
+            if (this.filterBySource && this.SourceObject != null && this.SourceObject.Filter != null)
             {
                 expression.AddFilterExpression(this.SourceObject.Filter);
             }
@@ -1179,18 +1186,12 @@ namespace GarveRel.SEMObjects.Design
 
         private void ChangeService_ComponentChanged(object sender, ComponentChangedEventArgs e)
         {
-            if (IsShown(e.Component as SEMObjectBase))
-            {
-                RepaintGrid();
-            }
+            RepaintFromChange();
         }
 
         private void ChangeService_ComponentsChanged(object sender, ComponentsChangeEventArgs e)
         {
-            if (e.Components != null && e.Components.Cast<object>().Any(c => IsShown(c as SEMObjectBase)))
-            {
-                RepaintGrid();
-            }
+            RepaintFromChange();
         }
 
         private void ChangeService_ComponentAddedOrRemoved(object sender, ComponentEventArgs e)
@@ -1209,9 +1210,15 @@ namespace GarveRel.SEMObjects.Design
             }
         }
 
-        private bool IsShown(SEMObjectBase semObj)
+        /// <summary>
+        /// A changed property shows at the next paint: the cells are read from the objects.
+        /// </summary>
+        private void RepaintFromChange()
         {
-            return semObj != null && this.SEMObjectCollection != null && this.SEMObjectCollection.IndexOf(semObj) >= 0;
+            if (this.IsHandleCreated && !this.IsDisposed && this.SEMObjectCollection != null)
+            {
+                RepaintGrid();
+            }
         }
 
         private bool IsUnderParent(SEMObjectBase semObj)
@@ -1230,13 +1237,25 @@ namespace GarveRel.SEMObjects.Design
             return false;
         }
 
+        /// <summary>
+        /// Objects added or removed under the parent: the rows are loaded again once the change
+        /// is over (several changes in a row give one reload).
+        /// </summary>
         private void ReloadFromChange()
         {
-            if (!this.IsHandleCreated || this.IsDisposed)
+            if (!this.IsHandleCreated || this.IsDisposed || this.reloadPending)
             {
                 return;
             }
-            DisplayInUIThread(RefreshGrid);
+            this.reloadPending = true;
+            this.BeginInvoke(new MethodInvoker(delegate()
+            {
+                this.reloadPending = false;
+                if (!this.IsDisposed)
+                {
+                    RefreshGrid();
+                }
+            }));
         }
 
         protected override void Dispose(bool disposing)
