@@ -73,6 +73,7 @@ namespace GarveRel.SEMObjects.Design
         private readonly string fixedFilter;
         private readonly Dictionary<string, bool> fixedVisible = new Dictionary<string, bool>();
         private readonly Dictionary<string, bool> manualVisible = new Dictionary<string, bool>();
+        private readonly Dictionary<string, bool> defaultVisible = new Dictionary<string, bool>();
         private ISEMObjectChangeService changeService;
         private bool reloadPending;
         private bool filterBySource;
@@ -1026,7 +1027,8 @@ namespace GarveRel.SEMObjects.Design
         }
 
         /// <summary>
-        /// The user's choice starts from the default columns.
+        /// The user's choice starts from the default columns (with the performance columns while
+        /// they are shown).
         /// </summary>
         protected override void ApplyCustomerSettings()
         {
@@ -1035,14 +1037,14 @@ namespace GarveRel.SEMObjects.Design
             {
                 return;
             }
+            List<string> perfColumns = GetPerfColumns();
+            this.defaultVisible.Clear();
             foreach (DataGridViewColumn column in this.dataGridView.Columns)
             {
-                if (!this.manualVisible.ContainsKey(column.Name))
-                {
-                    this.manualVisible[column.Name] = defaults.Contains(column.Name);
-                }
+                this.defaultVisible[column.Name] = defaults.Contains(column.Name)
+                    || (perfColumns != null && perfColumns.Contains(column.Name));
+                ApplyColumnVisible(column.Name);
             }
-            UpdateColumnsVisible();
         }
 
         private void ApplyColumnVisible(string columnName)
@@ -1058,7 +1060,8 @@ namespace GarveRel.SEMObjects.Design
             {
                 byRule = true;
             }
-            if (!this.manualVisible.TryGetValue(columnName, out byUser))
+            if (!this.manualVisible.TryGetValue(columnName, out byUser)
+                && !this.defaultVisible.TryGetValue(columnName, out byUser))
             {
                 byUser = true;
             }
