@@ -189,7 +189,7 @@ namespace GarveRel.SEMObjects.Design
             {
                 this.dataGridView.FirstDisplayedScrollingRowIndex = firstDisplayed;
             }
-            PublishSelection();
+            SelectedCompleted = true;
         }
 
         /// <summary>
@@ -356,7 +356,7 @@ namespace GarveRel.SEMObjects.Design
             DisplayInUIThread(delegate()
             {
                 SetRowCount();
-                PublishSelection();
+                SelectedCompleted = true;
             });
         }
 

@@ -234,7 +234,7 @@ namespace GarveRel.SEMObjects.Design
             LoadCollection();
             SetRowCount();
             this.dataGridView.Invalidate();
-            PublishSelection();
+            SelectedCompleted = true;
         }
 
         /// <summary>
