@@ -824,7 +824,7 @@ namespace GarveRel.SEMObjects.Design
         protected virtual bool IsNeedCopyToClipboardColumn(string columnName)
         {
             DataGridViewColumn column = this.dataGridView.Columns[columnName];
-            return column != null && column.Visible && !(column is DataGridViewImageColumn);
+            return column != null && column.Visible;
         }
 
         /// <summary>
