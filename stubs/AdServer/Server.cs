@@ -2,7 +2,7 @@
 // EngineSandBoxSection slots (App.config: http://127.0.0.1:8089/{phoenix,beidou,login,ao,v3,json}):
 // the SOAP services (com.phoenix.v2/v3 proxies, GarveRel.Beidou.OnlineService.Proxy, the news
 // service), the Phoenix JSON API (JSONAPIService), the login service (EditorLoginServiceEncap),
-// the server time (CommonUtil.EncryptToken/GetServerTime) and the files that download and report
+// the server time (CommonUtil.EncryptToken/GetServerTime, the connection tests' Date header) and the files that download and report
 // calls hand out. Listens on 127.0.0.1 only; answers from the Store.
 using System;
 using System.Collections.Generic;
@@ -10,6 +10,7 @@ using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Net;
+using System.Security.Cryptography;
 using System.Text;
 using System.Threading;
 using System.Xml.Linq;
@@ -282,14 +283,18 @@ namespace AdServer
         {
             byte[] data = ReadBody(ctx.Request);
             byte version = data.Length > 3 ? data[3] : (byte)0;
-            // Key version 0 is a body without RSA: the only one this server can read (it holds no key).
-            if (data.Length <= 8 || version != 0)
+            // Key version 0 is a body without RSA; version 1 is encrypted with the public key of
+            // LoginKey (login-key.xml). Any other version, or a body that does not decrypt, is refused.
+            byte[] body = data.Length > 8 ? new byte[data.Length - 8] : null;
+            if (body != null) Array.Copy(data, 8, body, 0, body.Length);
+            if (body != null && version == LoginKeyVersion) body = LoginDecrypt(body);
+            if (body == null || (version != 0 && version != LoginKeyVersion))
             {
                 Reply(ctx, 200, "application/octet-stream", new byte[] { 0, 0x05, 0, version, 0, 0, 0, 0 });
                 return;
             }
             string text;
-            using (GZipStream zip = new GZipStream(new MemoryStream(data, 8, data.Length - 8), CompressionMode.Decompress))
+            using (GZipStream zip = new GZipStream(new MemoryStream(body), CompressionMode.Decompress))
             using (StreamReader r = new StreamReader(zip, Encoding.UTF8)) text = r.ReadToEnd();
             string[] fields = text.Split(new[] { '|' }, 5);
             string name = fields[0], method = fields.Length > 2 ? fields[2] : "";
@@ -339,6 +344,34 @@ namespace AdServer
                 m.Write(new byte[] { 0, 0, 0, version, 0, 0, 0, 0 }, 0, 8);
                 using (GZipStream zip = new GZipStream(m, CompressionMode.Compress, true)) zip.Write(json, 0, json.Length);
                 Reply(ctx, 200, "application/octet-stream", m.ToArray());
+            }
+        }
+
+        /// <summary>The key version whose private key the server holds (login-key.xml beside the program).</summary>
+        public const byte LoginKeyVersion = 1;
+        static readonly string LoginKey = File.ReadAllText(Path.Combine(Path.GetDirectoryName(typeof(Server).Assembly.Location), "login-key.xml"));
+
+        /// <summary>Undoes the client's RSA: blocks of key-size bytes, PKCS#1 v1.5; null when a block does not decrypt.</summary>
+        static byte[] LoginDecrypt(byte[] data)
+        {
+            using (RSACryptoServiceProvider rsa = new RSACryptoServiceProvider())
+            using (MemoryStream m = new MemoryStream())
+            {
+                rsa.FromXmlString(LoginKey);
+                int size = rsa.KeySize / 8;
+                if (data.Length % size != 0) return null;
+                try
+                {
+                    for (int i = 0; i < data.Length; i += size)
+                    {
+                        byte[] block = new byte[size];
+                        Array.Copy(data, i, block, 0, size);
+                        byte[] plain = rsa.Decrypt(block, false);
+                        m.Write(plain, 0, plain.Length);
+                    }
+                }
+                catch (CryptographicException) { return null; }
+                return m.ToArray();
             }
         }
 

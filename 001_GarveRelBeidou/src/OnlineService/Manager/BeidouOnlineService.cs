@@ -143,7 +143,7 @@ namespace GarveRel.Beidou.OnlineService.Manager
                     // Probes connectivity with a plain HTTP GET and takes the response's Date
                     // header as the server clock. Up to 3 attempts, 1 second apart; the third
                     // failure is logged and rethrown to the caller.
-                    HttpWebRequest req = (HttpWebRequest)WebRequest.Create("http://www.baidu.com");
+                    HttpWebRequest req = (HttpWebRequest)WebRequest.Create(GarveRel.Shared.ConfigManage.ConfigService.GetConfigService<GarveRel.Shared.ConfigManage.IFileConfig>().GetAppSetting("BeidouConnectionTestUrl") ?? "http://www.baidu.com");
                     using (HttpWebResponse resp = (HttpWebResponse)req.GetResponse())
                     {
                         // A missing or unparsable Date header is not treated as a failure; the

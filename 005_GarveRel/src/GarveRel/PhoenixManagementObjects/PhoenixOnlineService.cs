@@ -496,7 +496,7 @@ namespace GarveRel.PhoenixManagementObjects
                     // Reachability and server time both come from the Date header of a plain HTTP
                     // GET, not from the ads service itself.
                     var client = (HttpWebRequest)WebRequest.Create(
-                        "http://www.baidu.com");
+                        ConfigService.GetConfigService<IFileConfig>().GetAppSetting("PhoenixConnectionTestUrl") ?? "http://www.baidu.com");
                     using (var response = (HttpWebResponse)client.GetResponse())
                     {
                         // You can get any http header you want
