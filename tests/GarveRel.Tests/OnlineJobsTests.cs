@@ -1,0 +1,118 @@
+using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Security.Cryptography;
+using GarveRel.Beidou.Entity;
+using GarveRel.Beidou.OnlineService.Manager;
+using GarveRel.OptionConfig;
+using GarveRel.PhoenixManagementObjects;
+using GarveRel.PhoenixManagementObjects.OnlineService;
+using GarveRel.SEMObjects;
+using GarveRel.Shared.ConfigManage;
+using Xunit;
+
+namespace GarveRel.Tests
+{
+    /// <summary>
+    /// The online jobs through the program's own service classes against the stand-in server
+    /// (stubs/AdServer), started on a free loopback port. The program's configuration is moved to
+    /// that port: the EngineSandBoxSection slots (joined to the services as the service container
+    /// joins them) and the addresses in appSettings.
+    /// </summary>
+    public class OnlineJobsTests
+    {
+        static readonly AdServer.Server Server;
+
+        static OnlineJobsTests()
+        {
+            string storeFile = Path.Combine(Path.GetTempPath(), "adstore-" + Guid.NewGuid().ToString("N") + ".json");
+            File.Copy(Path.Combine(Path.GetDirectoryName(typeof(AdServer.Server).Assembly.Location), "store.json"), storeFile);
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            Server = new AdServer.Server(new AdServer.Store(storeFile), port);
+            Server.Start();
+
+            // The user's configuration takes the program's settings, its addresses moved to the port.
+            Func<string, string> onPort = url => url.StartsWith("http://127.0.0.1:") ? new UriBuilder(url) { Port = port }.Uri.ToString().TrimEnd('/') : url;
+            Configuration program = ConfigurationManager.OpenMappedExeConfiguration(
+                new ExeConfigurationFileMap { ExeConfigFilename = typeof(ConfigService).Assembly.Location + ".config" }, ConfigurationUserLevel.None);
+            EngineSandBoxSection slots = ConfigService.GetConfigService<IFileConfig>().GetUserConfig<EngineSandBoxSection>();
+            // (ConfigService offers no setter: its configuration object is taken as it holds it.)
+            Configuration user = (Configuration)typeof(ConfigService).GetProperty("Configuration", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ConfigService.Instance);
+            KeyValueConfigurationCollection settings = user.AppSettings.Settings;
+            foreach (KeyValueConfigurationElement setting in program.AppSettings.Settings)
+            {
+                settings.Remove(setting.Key);
+                settings.Add(setting.Key, onPort(setting.Value));
+            }
+            EngineSandBoxSection programSlots = (EngineSandBoxSection)program.GetSection("EngineSandBoxSection");
+            for (int i = 0; i < 6; i++)
+            {
+                slots.AllMappings[i].Url = onPort(programSlots.AllMappings[i].Url);
+                slots.AllMappings[i].UseSandBox = false;
+            }
+
+            PhoenixOnlineService phoenix = PhoenixOnlineService.OnlineService;
+            phoenix.HostUrl = slots.AllMappings[0].Url;
+            phoenix.LoginHostUrl = slots.AllMappings[2].Url;
+            phoenix.AOHostUrl = slots.AllMappings[3].Url;
+            phoenix.HostUrlV3 = slots.AllMappings[4].Url;
+            phoenix.JSONHostUrl = slots.AllMappings[5].Url;
+            phoenix.OnlineTimeOut = slots.AllMappings[0].TimeOut * 1000;
+            BeidouOnlineService.OnlineService.HostUrl = slots.AllMappings[1].Url;
+            BeidouOnlineService.OnlineService.OnlineTimeOut = slots.AllMappings[1].TimeOut * 1000;
+        }
+
+        static PhoenixAccount Alice()
+        {
+            PhoenixUser user = new PhoenixUser("alice", "alice-pass-1");
+            return new PhoenixAccount(user, 7001);
+        }
+
+        [Theory]
+        [InlineData("alice-pass-1", true)]
+        [InlineData("bob-pass-2", false)]
+        public void SignInChecksThePasswordThroughTheEncryptedLoginService(string password, bool signedIn)
+        {
+            PhoenixUser user = new PhoenixUser("alice", password);
+
+            Assert.Equal(signedIn, new EditorLoginServiceEncap(PhoenixOnlineService.OnlineService.OnlineTimeOut, user).DoLogin("", ""));
+            Assert.Equal(signedIn, !string.IsNullOrEmpty(user.SessionID));
+            Assert.Equal(signedIn ? 7001 : 0, user.UcID);
+        }
+
+        [Fact]
+        public void TheAccountListHoldsTheUsersAccountAndItsRoles()
+        {
+            PhoenixUser user = new PhoenixUser("alice", "alice-pass-1");
+            string[] roles;
+            bool isToken;
+            List<com.phoenix.v2.AccountList> beidou;
+
+            com.phoenix.v2.AccountList[] accounts = new EditorServiceEncap(PhoenixOnlineService.OnlineService.OnlineTimeOut, user)
+                .GetAccountList(user, out roles, out isToken, out beidou, true).ToArray();
+
+            Assert.Equal(new long[] { 7001 }, accounts.Select(a => a.userid));
+            Assert.Contains("BEIDOU_WANGMENG", roles);
+            Assert.Single(beidou);
+        }
+
+        [Fact]
+        public void TheServerTimeIsTheStandInsClock()
+        {
+            DateTime time = PhoenixOnlineService.OnlineService.GetServerTime();
+            DateTime beidou;
+            BeidouOnlineService.OnlineService.TestConnection(out beidou);
+
+            Assert.InRange(time, DateTime.UtcNow.AddMinutes(-1), DateTime.UtcNow.AddMinutes(1));
+            Assert.InRange(beidou, DateTime.UtcNow.AddMinutes(-1), DateTime.UtcNow.AddMinutes(1));
+        }
+    }
+}
