@@ -8,6 +8,7 @@ using System.Net.Sockets;
 using System.Reflection;
 using System.Security.Cryptography;
 using GarveRel.Beidou.Entity;
+using AccountFileServiceEncap = GarveRel.Beidou.OnlineService.AccountFileServiceEncap;
 using GarveRel.Beidou.OnlineService.Manager;
 using GarveRel.OptionConfig;
 using GarveRel.PhoenixManagementObjects;
@@ -113,6 +114,109 @@ namespace GarveRel.Tests
 
             Assert.InRange(time, DateTime.UtcNow.AddMinutes(-1), DateTime.UtcNow.AddMinutes(1));
             Assert.InRange(beidou, DateTime.UtcNow.AddMinutes(-1), DateTime.UtcNow.AddMinutes(1));
+        }
+        [Fact]
+        public void TheAccountsObjectsDownloadThroughTheMaterialServices()
+        {
+            PhoenixAccount account = Alice();
+            PhoenixOnlineService online = PhoenixOnlineService.OnlineService;
+
+            SEMObjectBase[] campaigns = online.GetChildObjects(account, account, SEMObjectDetailType.PhoenixCampaign).ToArray();
+            SEMObjectBase[] adgroups = online.GetChildObjects(account, campaigns.Single(c => c.ID == 10101), SEMObjectDetailType.PhoenixAdGroup).ToArray();
+            SEMObjectBase[] keywords = online.GetChildObjects(account, adgroups.Single(), SEMObjectDetailType.PhoenixKeyword).ToArray();
+            SEMObjectBase[] ads = online.GetChildObjects(account, adgroups.Single(), SEMObjectDetailType.PhoenixAd).ToArray();
+
+            Assert.Equal("Spring shoes", ((PhoenixCampaign)campaigns.Single(c => c.ID == 10101)).CampaignName);
+            Assert.Equal(new long[] { 10201 }, adgroups.Select(g => g.ID));
+            Assert.Equal(new long[] { 10301, 10302 }, keywords.Select(k => k.ID));
+            Assert.Equal(new long[] { 10401 }, ads.Select(a => a.ID));
+        }
+
+        [Fact]
+        public void TheBulkDownloadHandsOutTheAccountFilesWithTheirChecksums()
+        {
+            PhoenixAccount account = Alice();
+            IDownloadService bulk = PhoenixOnlineService.GetAccountService(account.ParentUser, account);
+
+            string fileId = bulk.SendAllObjectsRequest(new long[0]);
+            Assert.True(bulk.IsGenerated(fileId));
+            KeyValuePair<string, string> keywords = bulk.GetAllObjectsPath(fileId)[SEMObjectDetailType.PhoenixKeyword];
+            byte[] file = new WebClient().DownloadData(keywords.Value);
+
+            Assert.Equal(keywords.Key, BitConverter.ToString(MD5.Create().ComputeHash(file)).Replace("-", ""), StringComparer.OrdinalIgnoreCase);
+        }
+
+        [Fact]
+        public void AnUploadKeepsTheValidCampaignAndRefusesTheOther()
+        {
+            PhoenixAccount account = Alice();
+            PhoenixCampaign good = new PhoenixCampaign(account) { CampaignName = "Summer sandals", Budget = 100 };
+            PhoenixCampaign refused = new PhoenixCampaign(account) { CampaignName = "Winter boots", Budget = 20 };
+
+            SEMObjectOnlineServiceCreateException error = Assert.Throws<SEMObjectOnlineServiceCreateException>(
+                () => PhoenixOnlineService.OnlineService.CreateObjects(account, account, new SEMObjectBase[] { good, refused }));
+            long id = error.SuccessfulIds.Single();
+
+            Assert.Equal(new SEMObjectBase[] { refused }, error.FailedObjectMessages.Keys);
+            Assert.Contains(PhoenixOnlineService.OnlineService.GetChildObjects(account, account, SEMObjectDetailType.PhoenixCampaign),
+                c => c.ID == id && ((PhoenixCampaign)c).CampaignName == "Summer sandals");
+        }
+
+        [Fact]
+        public void AKeywordReportIsMadeAndHandedOutAsAFile()
+        {
+            PhoenixAccount account = Alice();
+            ReportServiceEncap reports = new ReportServiceEncap(PhoenixOnlineService.OnlineService.OnlineTimeOut, account.ParentUser, account);
+
+            string reportId = reports.getProfessionalReportId(new com.phoenix.v2.ReportRequestType
+            {
+                reportType = 14, startDate = new DateTime(2026, 12, 1), endDate = new DateTime(2026, 12, 2),
+                levelOfDetailsSpecified = true, levelOfDetails = 11, performanceData = new[] { "click", "cost" }
+            });
+            int state = reports.getReportState(reportId);
+            string[] rows = new WebClient().DownloadString(reports.getReportFileUrl(reportId)).Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+
+            Assert.Equal(3, state);
+            Assert.Equal(7, rows.Length);    // a header, then a row per keyword and day
+        }
+
+        [Fact]
+        public void TheNewsTheClientLacksIsHandedOut()
+        {
+            PhoenixAccount account = Alice();
+            PhoenixNews[] news = PhoenixOnlineService.OnlineService.GetLastestNews(account, null, new List<long>()).ToArray();
+
+            Assert.Equal(new long[] { 1 }, news.Select(n => n.ID));
+            Assert.Empty(PhoenixOnlineService.OnlineService.GetLastestNews(account, news, new List<long>()));
+        }
+
+        [Fact]
+        public void TheBeidouAccountAndItsCampaignsDownloadForTheRightPasswordOnly()
+        {
+            BeidouUser user = new BeidouUser("alice", "alice-pass-1");
+            BeidouAccount account = new BeidouAccount(user, 7501);
+            BeidouOnlineService online = BeidouOnlineService.OnlineService;
+
+            BeidouAccount info = (BeidouAccount)online.GetChildObjects(account, user, SEMObjectDetailType.BeidouAccount).Single();
+            SEMObjectBase[] campaigns = online.GetChildObjects(info, info, SEMObjectDetailType.BeidouCampaign).ToArray();
+
+            Assert.Equal(820.0, info.Balance);
+            Assert.Equal(new long[] { 20101 }, campaigns.Select(c => c.ID));
+            BeidouUser wrong = new BeidouUser("alice", "bob-pass-2");
+            Assert.Throws<Exception>(() => online.GetChildObjects(new BeidouAccount(wrong, 7501), wrong, SEMObjectDetailType.BeidouAccount).ToList());    // the program's "user name or password wrong"
+        }
+        [Fact]
+        public void TheBeidouAccountFileDownloadsWithItsChecksum()
+        {
+            BeidouUser user = new BeidouUser("alice", "alice-pass-1");
+            AccountFileServiceEncap files = BeidouOnlineService.OnlineService.GetAccountFileService(new BeidouAccount(user, 7501), user);
+
+            string fileId = files.SendAllObjectsRequest(new long[0]);
+            Assert.True(files.IsGenerated(fileId));
+            KeyValuePair<string, string> path = files.GetAllObjectsPath(fileId);
+            byte[] file = new WebClient().DownloadData(path.Value);
+
+            Assert.Equal(path.Key, BitConverter.ToString(MD5.Create().ComputeHash(file)).Replace("-", ""), StringComparer.OrdinalIgnoreCase);
         }
     }
 }
