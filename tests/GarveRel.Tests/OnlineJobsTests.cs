@@ -60,6 +60,12 @@ namespace GarveRel.Tests
                 slots.AllMappings[i].UseSandBox = false;
             }
 
+        }
+
+        /// <summary>The service hosts from the slots, as the service container joins them (other tests move them).</summary>
+        public OnlineJobsTests()
+        {
+            EngineSandBoxSection slots = ConfigService.GetConfigService<IFileConfig>().GetUserConfig<EngineSandBoxSection>();
             PhoenixOnlineService phoenix = PhoenixOnlineService.OnlineService;
             phoenix.HostUrl = slots.AllMappings[0].Url;
             phoenix.LoginHostUrl = slots.AllMappings[2].Url;
@@ -90,9 +96,19 @@ namespace GarveRel.Tests
         }
 
         [Fact]
-        public void TheAccountListHoldsTheUsersAccountAndItsRoles()
+        public void SignInOfAnUnknownUserIsRefusedByTheReplyHeader()
         {
-            PhoenixUser user = new PhoenixUser("alice", "alice-pass-1");
+            PhoenixUser user = new PhoenixUser("nobody", "alice-pass-1");
+
+            Assert.Throws<Exception>(() => new EditorLoginServiceEncap(PhoenixOnlineService.OnlineService.OnlineTimeOut, user).DoLogin("", ""));
+            Assert.Null(user.SessionID);
+        }
+
+        [Fact]
+        public void TheSignedInSessionOpensTheAccountListAndAWrongPasswordDoesNot()
+        {
+            PhoenixUser user = new PhoenixUser("alice", "alice-pass-1"), wrong = new PhoenixUser("alice", "bob-pass-2");
+            new EditorLoginServiceEncap(PhoenixOnlineService.OnlineService.OnlineTimeOut, user).DoLogin("", "");
             string[] roles;
             bool isToken;
             List<com.phoenix.v2.AccountList> beidou;
@@ -102,7 +118,8 @@ namespace GarveRel.Tests
 
             Assert.Equal(new long[] { 7001 }, accounts.Select(a => a.userid));
             Assert.Contains("BEIDOU_WANGMENG", roles);
-            Assert.Single(beidou);
+            Assert.Equal(new long[] { 7501 }, beidou.Select(a => a.userid));
+            Assert.Throws<SEMObjectOnlineServiceException>(() => new EditorServiceEncap(PhoenixOnlineService.OnlineService.OnlineTimeOut, wrong).GetAccountList(wrong, out roles, out isToken, out beidou, true));
         }
 
         [Fact]
@@ -178,6 +195,7 @@ namespace GarveRel.Tests
 
             Assert.Equal(3, state);
             Assert.Equal(7, rows.Length);    // a header, then a row per keyword and day
+            Assert.Contains("\trunning shoes\t21\t18.90", rows[1]);
         }
 
         [Fact]
