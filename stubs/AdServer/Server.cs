@@ -277,7 +277,7 @@ namespace AdServer
             return h;
         }
 
-        // ---- login service: 8-byte header, then gzip("user|token|method|serial|" + JSON) ----
+        // ---- login service: 8-byte header (byte 3: key version), then gzip("user|token|method|serial|" + JSON), RSA-encrypted for version 1 ----
 
         void Login(HttpListenerContext ctx)
         {

@@ -59,7 +59,6 @@ namespace GarveRel.Tests
                 slots.AllMappings[i].Url = onPort(programSlots.AllMappings[i].Url);
                 slots.AllMappings[i].UseSandBox = false;
             }
-
         }
 
         /// <summary>The service hosts from the slots, as the service container joins them (other tests move them).</summary>
