@@ -27,7 +27,7 @@ namespace GarveRel.Search.AdManagement.Controls.ObjectTree
             InitEmptyTreeViewRootNode();
 
             // Ad groups are the deepest level loaded. Nodes are expanded down to campaigns.
-            leafLevel = SEMObjectType.Adgroup;
+            leafLevel = SEMObjectType.AdGroup;
             expandLevel = SEMObjectType.Campaign;
             searchEngine = SearchEngineType.Norvell;
 
@@ -327,7 +327,7 @@ namespace GarveRel.Search.AdManagement.Controls.ObjectTree
 
                         // A locked account still shows its campaigns, but their ad groups are not
                         // loaded.
-                        if (isLoadChildNode && (SEMObjectLocalState.Locked != (currentAccount.LocalState & SEMObjectLocalState.Locked)))
+                        if (isLoadChildNode && (SEMObjectStates.Locked != (currentAccount.LocalState & SEMObjectStates.Locked)))
                         {
                             LoadChildNode(node, true);
                         }
@@ -392,7 +392,7 @@ namespace GarveRel.Search.AdManagement.Controls.ObjectTree
 
                     if (!(c.ObjectType == leafLevel))
                     {
-                        if (isRecursiveLoad && (SEMObjectLocalState.Locked != (c.LocalState & SEMObjectLocalState.Locked)))
+                        if (isRecursiveLoad && (SEMObjectStates.Locked != (c.LocalState & SEMObjectStates.Locked)))
                         {
                             LoadChildNode(child, true);
                         }
@@ -409,7 +409,7 @@ namespace GarveRel.Search.AdManagement.Controls.ObjectTree
             return (adObject != null &&
                 (adObject.ObjectType == SEMObjectType.Account ||
                 adObject.ObjectType == SEMObjectType.Campaign ||
-                adObject.ObjectType == SEMObjectType.Adgroup));
+                adObject.ObjectType == SEMObjectType.AdGroup));
         }
 
         /// <summary>
@@ -430,7 +430,7 @@ namespace GarveRel.Search.AdManagement.Controls.ObjectTree
                     path = new List<SEMObjectBase>(2);
                     path.Add(adObject);
                     break;
-                case SEMObjectType.Adgroup:
+                case SEMObjectType.AdGroup:
                     path = new List<SEMObjectBase>(3);
                     path.Add(adObject.Parent);
                     path.Add(adObject);
@@ -570,52 +570,52 @@ namespace GarveRel.Search.AdManagement.Controls.ObjectTree
         protected override Nullable<SEMObjectImageStatus> GetImageStatus(SEMObjectBase semObj)
         {
             Nullable<SEMObjectImageStatus> status = new Nullable<SEMObjectImageStatus>();
-            if ((semObj.LocalState & SEMObjectLocalState.Locked) == SEMObjectLocalState.Locked)
+            if ((semObj.LocalState & SEMObjectStates.Locked) == SEMObjectStates.Locked)
             {
                 status = SEMObjectImageStatus.Locked;
                 return status;
             }
-            if ((semObj.LocalState & SEMObjectLocalState.SelfStatesError) == SEMObjectLocalState.SelfStatesError ||
-                        (semObj.LocalState & SEMObjectLocalState.DownloadChildrenStateError) == SEMObjectLocalState.DownloadChildrenStateError)
+            if ((semObj.LocalState & SEMObjectStates.DownloadError) == SEMObjectStates.DownloadError ||
+                        (semObj.LocalState & SEMObjectStates.DescendentDownloadError) == SEMObjectStates.DescendentDownloadError)
             {
                 status = SEMObjectImageStatus.DownloadError;
                 return status;
             }
-            if ((semObj.LocalState & SEMObjectLocalState.UploadSelfStateError) == SEMObjectLocalState.UploadSelfStateError ||
-                       (semObj.LocalState & SEMObjectLocalState.UploadChildrenStatesError) == SEMObjectLocalState.UploadChildrenStatesError)
+            if ((semObj.LocalState & SEMObjectStates.UploadError) == SEMObjectStates.UploadError ||
+                       (semObj.LocalState & SEMObjectStates.DescendentUploadError) == SEMObjectStates.DescendentUploadError)
             {
                 status = SEMObjectImageStatus.UploadError;
                 return status;
             }
-            if ((semObj.LocalState & SEMObjectLocalState.ObjectError) == SEMObjectLocalState.ObjectError ||
+            if ((semObj.LocalState & SEMObjectStates.Error) == SEMObjectStates.Error ||
                         (semObj.LocalState & SEMObjectLocalState.ObjectIni) == SEMObjectLocalState.ObjectIni)
             {
                 switch (semObj.ObjectDetailType)
                 {
-                    case SEMObjectDetailType.Account:
+                    case SEMObjectDetailType.PhoenixAccount:
                         status = SEMObjectImageStatus.AccountError;
                         break;
-                    case SEMObjectDetailType.Campaign:
+                    case SEMObjectDetailType.PhoenixCampaign:
                         status = SEMObjectImageStatus.CampaignError;
                         break;
-                    case SEMObjectDetailType.Adgroup:
+                    case SEMObjectDetailType.PhoenixAdGroup:
                         status = SEMObjectImageStatus.AdGroupError;
                         break;
                 }
                 return status;
             }
-            if ((semObj.LocalState & SEMObjectLocalState.ObjectWarning) == SEMObjectLocalState.ObjectWarning ||
+            if ((semObj.LocalState & SEMObjectStates.ValidationWarning) == SEMObjectStates.ValidationWarning ||
                         (semObj.LocalState & SEMObjectLocalState.Quota) == SEMObjectLocalState.Quota)
             {
                 switch (semObj.ObjectDetailType)
                 {
-                    case SEMObjectDetailType.Account:
+                    case SEMObjectDetailType.PhoenixAccount:
                         status = SEMObjectImageStatus.AccountWarning;
                         break;
-                    case SEMObjectDetailType.Campaign:
+                    case SEMObjectDetailType.PhoenixCampaign:
                         status = SEMObjectImageStatus.CampaignWarning;
                         break;
-                    case SEMObjectDetailType.Adgroup:
+                    case SEMObjectDetailType.PhoenixAdGroup:
                         status = SEMObjectImageStatus.AdGroupWarning;
                         break;
                 }
@@ -635,7 +635,7 @@ namespace GarveRel.Search.AdManagement.Controls.ObjectTree
             this.sourceNode = (TreeNode)e.Item;
 
             SEMObjectBase semObj = this.sourceNode.Tag as SEMObjectBase;
-            if (semObj != null && semObj.ObjectType == SEMObjectType.Adgroup)
+            if (semObj != null && semObj.ObjectType == SEMObjectType.AdGroup)
             {
                 DoDragDrop(e.Item, DragDropEffects.Move);
             }
