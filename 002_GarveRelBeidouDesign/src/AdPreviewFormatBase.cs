@@ -144,7 +144,7 @@ namespace GarveRel.Beidou.Design
         {
             // Mobile keeps only a 50-unit title and blanks both descriptions, with no "..."
             // suffix.
-            if (PreviewStyle == AdPreviewStyle.MobilePreview) // 无线预览直接去描述，不采用"..."这种形式
+            if (PreviewStyle == AdPreviewStyle.Mobile) // 无线预览直接去描述，不采用"..."这种形式
             {
                 title = BeidouSyntaxUtility.GetSuitSizeSubString(title, 50);
                 description1 = string.Empty;

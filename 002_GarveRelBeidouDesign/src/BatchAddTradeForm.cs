@@ -35,7 +35,7 @@ namespace GarveRel.Beidou.Design
         private void InitControl()
         {
             // Only target-range ad groups that are not search-dynamic are offered in the tree.
-            accountTreeWithSearchButton1.SetAccount(SEMObjectManagementManager.Manager.CurrentAccount, x => ((x as BeidouAdGroup).TargetRangeType == AdgroupTargetRangeType.TargetRange) && ((x as BeidouAdGroup).DisplayType != AdgroupDisplayTypes.SearchDynamic));
+            accountTreeWithSearchButton1.SetAccount(SEMObjectManagementManager.Manager.CurrentAccount, x => ((x as BeidouAdGroup).TargetRangeType == AdgroupTargetRangeType.Custom) && ((x as BeidouAdGroup).DisplayType != AdgroupDisplayTypes.SearchDynamic));
             tradeCtrl.DisalbeLabel();
 
             accountTreeWithSearchButton1.SelectChanged += new Action(TreeSelectChanged);

@@ -31,12 +31,12 @@ namespace GarveRel.Beidou.Design
             }
             // Only the first selected object is inspected to choose between IP and keyword
             // validation.
-            if (!string.IsNullOrEmpty(PropertyName) && PropertyName.Equals(BeidouExcludeIpProperty.Value.ToString()) && (this.SourceSEMObjects != null)
+            if (!string.IsNullOrEmpty(PropertyName) && PropertyName.Equals(BeidouExcludeIpProperty.IpAddress.ToString()) && (this.SourceSEMObjects != null)
                 && (this.SourceSEMObjects.SEMObjects != null)
                 && (this.SourceSEMObjects.SEMObjects.Count > 0))
             {
                 var semObject = this.SourceSEMObjects.SEMObjects[0];
-                if (semObject.ObjectDetailType == SEMObjectDetailType.BeidouExcludeIP)//iptype
+                if (semObject.ObjectDetailType == SEMObjectDetailType.BeidouExcludeIp)//iptype
                 {
                     string inputString = BeidouObjectUtils.NormalizedString(processString);
                     // ip地址校验

@@ -152,7 +152,7 @@ namespace GarveRel.Beidou.Design
                 return "-";
             }
             // Any value other than ALLMobile is displayed as custom.
-            if (camp.MobileDevice == MobileDevices.ALLMobile)
+            if (camp.MobileDevice == MobileDevices.All)
             {
                 return SR.All;
             }
@@ -173,7 +173,7 @@ namespace GarveRel.Beidou.Design
             }
             // Only the pairing of a mobile-only campaign with the SiteADSlot range type blocks
             // this. Any other ad group may select it, but non-ad-group objects never may.
-            return !(adgroup.CampDevice == DeviceType.OnlyM && adgroup.TargetRangeType == AdgroupTargetRangeType.SiteADSlot);
+            return !(adgroup.CampDevice == DeviceType.OnlyM && adgroup.TargetRangeType == AdgroupTargetRangeType.All);
         }
 
         //移动设备选项值是否一致
@@ -274,7 +274,7 @@ namespace GarveRel.Beidou.Design
                 if (semObjs != null && semObjs.Count() > 0)
                 {
                     SEMObjectBase testObj = semObjs.First();
-                    if (testObj.ObjectType == SEMObjectType.Idea || testObj.ObjectType == SEMObjectType.Keyword)
+                    if (testObj.ObjectType == SEMObjectType.ImageAd || testObj.ObjectType == SEMObjectType.WordAd)
                     {
                         // Only ideas and keywords are checked here, and each one is cast to
                         // BeidouCreative. The mode drops to DeviceM only when none of the selected

@@ -816,15 +816,15 @@ namespace GarveRel.Beidou.Design
             }
 
             StringBuilder all = new StringBuilder();
-            if ((type & AdgroupDisplayTypes.Fixed) == AdgroupDisplayTypes.Fixed)
+            if ((type & AdgroupDisplayTypes.Fix) == AdgroupDisplayTypes.Fix)
             {
                 all.Append("固定+");
             }
-            if ((type & AdgroupDisplayTypes.Suspend) == AdgroupDisplayTypes.Suspend)
+            if ((type & AdgroupDisplayTypes.Float) == AdgroupDisplayTypes.Float)
             {
                 all.Append("悬浮+");
             }
-            if ((type & AdgroupDisplayTypes.Tipped) == AdgroupDisplayTypes.Tipped)
+            if ((type & AdgroupDisplayTypes.Patch) == AdgroupDisplayTypes.Patch)
             {
                 all.Append("贴片+");
             }
@@ -853,17 +853,17 @@ namespace GarveRel.Beidou.Design
             // 0.
             if (type.Contains("固定"))
             {
-                displayType |= AdgroupDisplayTypes.Fixed;
+                displayType |= AdgroupDisplayTypes.Fix;
             }
 
             if (type.Contains("悬浮"))
             {
-                displayType |= AdgroupDisplayTypes.Suspend;
+                displayType |= AdgroupDisplayTypes.Float;
             }
 
             if (type.Contains("贴片"))
             {
-                displayType |= AdgroupDisplayTypes.Tipped;
+                displayType |= AdgroupDisplayTypes.Patch;
             }
 
             return displayType;
@@ -1034,9 +1034,9 @@ namespace GarveRel.Beidou.Design
         {
             switch (type)
             {
-                case AdgroupTargetRangeType.Self:
+                case AdgroupTargetRangeType.Custom:
                     return "自选";
-                case AdgroupTargetRangeType.Global:
+                case AdgroupTargetRangeType.All:
                     return "全网";
                 default:
                     return "全网";
@@ -1048,11 +1048,11 @@ namespace GarveRel.Beidou.Design
             switch (type)
             {
                 case "自选":
-                    return AdgroupTargetRangeType.Self;
+                    return AdgroupTargetRangeType.Custom;
                 case "全网":
-                    return AdgroupTargetRangeType.Global;
+                    return AdgroupTargetRangeType.All;
                 default:
-                    return AdgroupTargetRangeType.Global;
+                    return AdgroupTargetRangeType.All;
             }
         }
 
@@ -1121,8 +1121,8 @@ namespace GarveRel.Beidou.Design
         public static string GetRangeType(SelectedObject sourceSEMObjects)
         {
             int index = 0;
-            AdgroupTargetRangeType tem = AdgroupTargetRangeType.Global;
-            AdgroupTargetRangeType orig = AdgroupTargetRangeType.Global;
+            AdgroupTargetRangeType tem = AdgroupTargetRangeType.All;
+            AdgroupTargetRangeType orig = AdgroupTargetRangeType.All;
 
             foreach (var item in sourceSEMObjects.SEMObjects)
             {
@@ -1221,9 +1221,9 @@ namespace GarveRel.Beidou.Design
         {
             switch (type)
             {
-                case AdgroupInterestInfoType.No:
+                case AdgroupInterestInfoType.All:
                     return "不限";
-                case AdgroupInterestInfoType.Some:
+                case AdgroupInterestInfoType.Custom:
                     return "已设置";
                 default:
                     return "不限";
@@ -1238,7 +1238,7 @@ namespace GarveRel.Beidou.Design
         {
             // A group set to use interests but whose interests are all deleted shows "0个兴趣" and
             // not "已设置".
-            if (group.AdGroupInterestType == AdgroupInterestInfoType.Some)
+            if (group.AdGroupInterestType == AdgroupInterestInfoType.Custom)
             {
                 if (group.AdgroupInterest.Where(x => x.LocalStatus != SEMObjectStatus.Delete).Count() == 0)
                     return "0个兴趣";
@@ -1735,17 +1735,17 @@ namespace GarveRel.Beidou.Design
 
             // Interest lists are not compared when targeting is off, so leftover entries do not
             // block a match.
-            if (value.AdGroupInterestType == AdgroupInterestInfoType.No)
+            if (value.AdGroupInterestType == AdgroupInterestInfoType.All)
                 return true;
 
             List<long> groupInterest = new List<long>();
             List<long> groupInterestCurrent = new List<long>();
 
-            foreach (var r in value.AdgroupInterest.Where(x => ((x.InterestType == BeidouInterestType.Retarget) && x.LocalStatus != SEMObjectStatus.Delete)))
+            foreach (var r in value.AdgroupInterest.Where(x => ((x.InterestType == BeidouInterestType.Single) && x.LocalStatus != SEMObjectStatus.Delete)))
             {
                 groupInterest.Add(r.InterestID);
             }
-            foreach (var r in currentvalue.AdgroupInterest.Where(x => ((x.InterestType == BeidouInterestType.Retarget) && x.LocalStatus != SEMObjectStatus.Delete)))
+            foreach (var r in currentvalue.AdgroupInterest.Where(x => ((x.InterestType == BeidouInterestType.Single) && x.LocalStatus != SEMObjectStatus.Delete)))
             {
                 groupInterestCurrent.Add(r.InterestID);
             }
@@ -1762,11 +1762,11 @@ namespace GarveRel.Beidou.Design
             groupInterest.Clear();
             groupInterestCurrent.Clear();
 
-            foreach (var r in value.AdgroupInterest.Where(x => ((x.InterestType == BeidouInterestType.Query) && x.LocalStatus != SEMObjectStatus.Delete)))
+            foreach (var r in value.AdgroupInterest.Where(x => ((x.InterestType == BeidouInterestType.Composition) && x.LocalStatus != SEMObjectStatus.Delete)))
             {
                 groupInterest.Add(r.InterestID);
             }
-            foreach (var r in currentvalue.AdgroupInterest.Where(x => ((x.InterestType == BeidouInterestType.Query) && x.LocalStatus != SEMObjectStatus.Delete)))
+            foreach (var r in currentvalue.AdgroupInterest.Where(x => ((x.InterestType == BeidouInterestType.Composition) && x.LocalStatus != SEMObjectStatus.Delete)))
             {
                 groupInterestCurrent.Add(r.InterestID);
             }
@@ -1916,7 +1916,7 @@ namespace GarveRel.Beidou.Design
             ad.ShowUrl = string.Empty;
             ad.LinkUrl = string.Empty;
             ad.AdType = BeidouCreativeType.Image;
-            ad.ImageStatus = BeidouCreativeImageStatus.Waiting;
+            ad.ImageStatus = BeidouCreativeImageStatus.New;
             ad.Status = 0;
             return ad;
         }
@@ -1932,7 +1932,7 @@ namespace GarveRel.Beidou.Design
             group.Price = 0;
             group.Status = 8;
             group.DisplayType = AdgroupDisplayTypes.None;
-            group.TargetRangeType = AdgroupTargetRangeType.Global;
+            group.TargetRangeType = AdgroupTargetRangeType.All;
             group.AdGroupTargetType = AdgroupTargetInfoType.None;
             group.RegionTarget = null;
 
@@ -1949,10 +1949,10 @@ namespace GarveRel.Beidou.Design
             BeidouAdGroup group = new BeidouAdGroup();
             group.Pause = false;
             group.Status = 8;
-            group.DisplayType = AdgroupDisplayTypes.Suspend | AdgroupDisplayTypes.Fixed;
-            group.TargetRangeType = AdgroupTargetRangeType.Global;
+            group.DisplayType = AdgroupDisplayTypes.Float | AdgroupDisplayTypes.Fix;
+            group.TargetRangeType = AdgroupTargetRangeType.All;
             group.AdGroupTargetType = AdgroupTargetInfoType.None;
-            group.AdGroupInterestType = AdgroupInterestInfoType.No;
+            group.AdGroupInterestType = AdgroupInterestInfoType.All;
             group.Price = 0;
             group.RegionTarget = null;
             if (isGetUniqueName)
@@ -1975,7 +1975,7 @@ namespace GarveRel.Beidou.Design
             ad.ShowUrl = string.Empty;
             ad.LinkUrl = string.Empty;
             ad.AdType = BeidouCreativeType.Word;
-            ad.ImageStatus = BeidouCreativeImageStatus.Waiting;
+            ad.ImageStatus = BeidouCreativeImageStatus.New;
             ad.Status = 0;
             return ad;
         }
@@ -2039,7 +2039,7 @@ namespace GarveRel.Beidou.Design
             BeidouSite site = new BeidouSite();
             // New sites and exclude sites are marked InsertSuccess directly, while the copies made
             // from another list keep their default status.
-            site.LocalStatus = SEMObjectStatus.InsertSuccess;
+            site.LocalStatus = SEMObjectStatus.Original;
             return site;
         }
 
@@ -2053,7 +2053,7 @@ namespace GarveRel.Beidou.Design
         public static BeidouExcludeSite CreateSiteDel()
         {
             BeidouExcludeSite re = new BeidouExcludeSite();
-            re.LocalStatus = SEMObjectStatus.InsertSuccess;
+            re.LocalStatus = SEMObjectStatus.Original;
             return re;
         }
 
@@ -2315,10 +2315,10 @@ namespace GarveRel.Beidou.Design
 
             switch (perfProperty)
             {
-                case BeidouPerfProperty.Impression:
+                case BeidouPerfProperty.Srchs:
                     value = GetPerfDisplayValue(beidouPerf == null ? (int?)null : beidouPerf.Srchs, true, false, false, false, beidouPerf, endTime);
                     break;
-                case BeidouPerfProperty.Click:
+                case BeidouPerfProperty.Clicks:
                     value = GetPerfDisplayValue(beidouPerf == null ? (int?)null : beidouPerf.Clicks, true, false, false, false, beidouPerf, endTime);
                     break;
                 case BeidouPerfProperty.Cost:
@@ -2345,19 +2345,19 @@ namespace GarveRel.Beidou.Design
                         }
                     }
                     break;
-                case BeidouPerfProperty.UserView:
+                case BeidouPerfProperty.Srchuv:
                     value = GetPerfDisplayValue(beidouPerf == null ? (int?)null : beidouPerf.Srchuv, true, false, true, false, beidouPerf, endTime);
                     break;
-                case BeidouPerfProperty.UserClick:
+                case BeidouPerfProperty.Clickuv:
                     value = GetPerfDisplayValue(beidouPerf == null ? (int?)null : beidouPerf.Clickuv, true, false, true, false, beidouPerf, endTime);
                     break;
-                case BeidouPerfProperty.ImpSucRatio:
+                case BeidouPerfProperty.Srsur:
                     value = GetPerfDisplayValue(beidouPerf == null ? (double?)null : beidouPerf.SrsurForDouble, false, false, true, true, beidouPerf, endTime);
                     break;
-                case BeidouPerfProperty.ClickSucRatio:
+                case BeidouPerfProperty.Cusur:
                     value = GetPerfDisplayValue(beidouPerf == null ? (double?)null : beidouPerf.Cusur, false, true, true, true, beidouPerf, endTime);
                     break;
-                case BeidouPerfProperty.CostOPRSucRatio:
+                case BeidouPerfProperty.Cocur:
                     value = GetPerfDisplayValue(beidouPerf == null ? (double?)null : beidouPerf.Cocur, false, false, true, true, beidouPerf, endTime);
                     break;
                 case BeidouPerfProperty.DirectTrans:
@@ -2381,7 +2381,7 @@ namespace GarveRel.Beidou.Design
                     valueTemp = (beidouPerf == null ? (double?)null : beidouPerf.CTR);
                     break;
 
-                case BeidouPerfProperty.ClickSucRatio:
+                case BeidouPerfProperty.Cusur:
                     valueTemp = (beidouPerf == null ? (double?)null : beidouPerf.Cusur);
                     break;
             }
@@ -2411,7 +2411,7 @@ namespace GarveRel.Beidou.Design
             // "-" for earlier end dates.
             if (endTime < BeidouPerformanceConstants.BeidouExtendPropertyMinimumStartDate)
             {
-                if (perfProperty == BeidouPerfProperty.ClickSucRatio)
+                if (perfProperty == BeidouPerfProperty.Cusur)
                 {
                     return "-";
                 }

@@ -9,7 +9,7 @@ namespace GarveRel.Beidou.Design
         /// Order here sets the order in which the style links are shown.
         /// </summary>
         private static readonly AdPreviewStyle[] s_allPreviewStyles = new AdPreviewStyle[] 
-            { AdPreviewStyle.NormalPcPreview, AdPreviewStyle.AppPreview, AdPreviewStyle.MobilePreview };
+            { AdPreviewStyle.NormalPcPreview, AdPreviewStyle.AppPreview, AdPreviewStyle.Mobile };
 
         private IContainer components;
         /// <summary>
@@ -43,9 +43,9 @@ namespace GarveRel.Beidou.Design
         {
             if (onlyMobile)
             {
-                this.ShowLinkLabels(new AdPreviewStyle[] { AdPreviewStyle.MobilePreview });
+                this.ShowLinkLabels(new AdPreviewStyle[] { AdPreviewStyle.Mobile });
                 // Also selects Mobile, so the preview never stays on a style whose link is hidden.
-                this.PerformChoosePreviewStyle(AdPreviewStyle.MobilePreview);
+                this.PerformChoosePreviewStyle(AdPreviewStyle.Mobile);
             }
             else
             {
@@ -73,7 +73,7 @@ namespace GarveRel.Beidou.Design
             else
             {
                 this.ShowLinkLabels(new AdPreviewStyle[] 
-                { AdPreviewStyle.NormalPcPreview, AdPreviewStyle.AppPreview, AdPreviewStyle.MobilePreview });
+                { AdPreviewStyle.NormalPcPreview, AdPreviewStyle.AppPreview, AdPreviewStyle.Mobile });
             }
 
             // Always true at this point, because equal values returned early; the preview is reset

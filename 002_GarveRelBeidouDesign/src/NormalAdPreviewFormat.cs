@@ -100,7 +100,7 @@ namespace GarveRel.Beidou.Design
 
             this.SetMobileUrl(string.Empty, string.Empty);
             // Resets the device to PC, so no mobile URL takeover happens for an empty preview.
-            this.SetDevice(DeviceType.PC);
+            this.SetDevice(DeviceType.All);
         }
         protected override void PrepareValues()
         {
@@ -111,7 +111,7 @@ namespace GarveRel.Beidou.Design
             base.PrepareValues();
             // In desktop style the mobile fields keep whatever values they held before, but
             // FillFormatArgs does not emit them there.
-            if (PreviewStyle == AdPreviewStyle.MobilePreview || PreviewStyle == AdPreviewStyle.AppPreview)
+            if (PreviewStyle == AdPreviewStyle.Mobile || PreviewStyle == AdPreviewStyle.AppPreview)
             {
                 this._elementMobileDisplayUrl = this.MobileDisplayUrl ?? string.Empty;
                 this._elementMobileLinkUrl = this.MobileLinkUrl ?? string.Empty;
@@ -128,7 +128,7 @@ namespace GarveRel.Beidou.Design
         protected override void FillFormatArgs(Dictionary<string, string> args)
         {
             base.FillFormatArgs(args);
-            if (PreviewStyle == AdPreviewStyle.MobilePreview || PreviewStyle == AdPreviewStyle.AppPreview)
+            if (PreviewStyle == AdPreviewStyle.Mobile || PreviewStyle == AdPreviewStyle.AppPreview)
             {
                 // Only the mobile URLs are HTML-translated here; the base class adds its values as
                 // they are.

@@ -64,7 +64,7 @@ namespace GarveRel.Beidou.Design
                     this._previewFormat.SetRowTemplateString(
                         AdPreviewTemplateDefinition.PreviewTempStr_Normal_APP());
                     break;
-                case AdPreviewStyle.MobilePreview:
+                case AdPreviewStyle.Mobile:
                     this._previewFormat.SetRowTemplateString(
                         AdPreviewTemplateDefinition.PreviewTempStr_Normal_Mobile());
                     break;

@@ -73,10 +73,10 @@ namespace GarveRel.Beidou.Design.BaseControl
             {
                 switch (error.resultType)
                 {
-                    case ValidationResultType.Error:
+                    case ValidationResultType.ValidationError:
                         errorCnt++;
                         break;
-                    case ValidationResultType.Warning:
+                    case ValidationResultType.ValidationWarning:
                         warningCnt++;
                         break;
                 }
@@ -146,20 +146,20 @@ namespace GarveRel.Beidou.Design.BaseControl
 
                 switch (resultType)
                 {
-                    case ValidationResultType.Error:
+                    case ValidationResultType.ValidationError:
                             this.DGVErrorInfo.Rows.Add(
                                 new object[] { this.theme.GetNonstandardImage("Validation_Error_15_14.png"), "错误：", result.ErrorMsg });                                
 
                         break;
-                    case ValidationResultType.Warning:
+                    case ValidationResultType.ValidationWarning:
                             this.DGVErrorInfo.Rows.Add(
                                 new object[] { this.theme.GetNonstandardImage("Validation_Warning_15_14.png"), "警告：", result.ErrorMsg });                             
                         break;
-                    case ValidationResultType.SynchronizationFailedUpload:
+                    case ValidationResultType.UploadError:
                             this.DGVErrorInfo.Rows.Add(
                                 new object[] { this.theme.GetPixel16Image(STATUS_UPLOADERROR_IMAGE), "错误：", result.ErrorMsg });                                                              
                         break;
-                    case ValidationResultType.SynchronizationFailedDownload:
+                    case ValidationResultType.DownloadError:
                             this.DGVErrorInfo.Rows.Add(
                                 new object[] { this.theme.GetPixel16Image(STATUS_DOWNLOADERROR_IMAGE), "错误：", result.ErrorMsg });                              
                         break;                    

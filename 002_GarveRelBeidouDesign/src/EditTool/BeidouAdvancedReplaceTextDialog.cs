@@ -81,7 +81,7 @@ namespace GarveRel.Beidou.Design.EditTool
                 case SEMObjectType.WordAd:
                     _replaceTextObject = new ReplaceTextWordAd(uiMode);
                     break;
-                case SEMObjectType.Keyword:
+                case SEMObjectType.BeidouKeyword:
                     _replaceTextObject = new ReplaceTextQt();
                     break;
                 default:

@@ -150,7 +150,7 @@ namespace GarveRel.Beidou.Design.TabPages
         /// <summary>
         /// Left empty, so a culture change does not relabel this panel at runtime.
         /// </summary>
-        protected override void CultureChangedHandler(object sender, CultureChanger.CultureChangeEvent e)
+        protected override void CultureChangedHandler(object sender, GarveRel.Shared.CultureChanger.CultureChangeEvent e)
         {
 
         }
@@ -1048,7 +1048,7 @@ namespace GarveRel.Beidou.Design.TabPages
             BeidouAdGroup adGroup = selObj.ActiveObject as BeidouAdGroup;
             if (this.SwitchPage != null)
             {
-                this.SwitchPage(SEMObjectType.BeidouTargetMarketWebsite, adGroup);
+                this.SwitchPage(SEMObjectType.GroupMarket, adGroup);
             }
         }
 
@@ -1177,7 +1177,7 @@ namespace GarveRel.Beidou.Design.TabPages
 
             // 重新设置右侧目标树
             if (EnablePage != null)
-                EnablePage(SEMObjectType.Keyword);
+                EnablePage(SEMObjectType.BeidouKeyword);
         }
 
         private void lblBrandValue_Click(object sender, EventArgs e)

@@ -411,7 +411,7 @@ namespace GarveRel.Beidou.Design.TabPages
                             UpdateSelectedObject("ChangedTarget", true);
                         }
                         if (EnablePage != null)
-                            EnablePage(SEMObjectType.BeidouBehavior);
+                            EnablePage(SEMObjectType.People);
                     }
 
                     // A range change is flagged only when the value really differs, including when
@@ -426,7 +426,7 @@ namespace GarveRel.Beidou.Design.TabPages
             else if (propertyName == BeidouAdGroupProperty.AdGroupInterestType.ToString())
             {
                 if (EnablePage != null)
-                    EnablePage(SEMObjectType.BeidouBehavior);
+                    EnablePage(SEMObjectType.People);
             }
         }
 
@@ -488,7 +488,7 @@ namespace GarveRel.Beidou.Design.TabPages
                     // keyword-based range is stored as KeywordBasedAndDistinctiveBehavior. The
                     // change test below compares against that substituted value.
                     if ((AdgroupTargetRangeType)propertyValue == AdgroupTargetRangeType.KeywordBased
-                        && adgroup.CampDevice == DeviceType.MobileOnly
+                        && adgroup.CampDevice == DeviceType.OnlyM
                         && adgroup.DisplayType == AdgroupDisplayTypes.XianduanPlusOnly)
                     {
                         propertyValue = AdgroupTargetRangeType.KeywordBasedAndDistinctiveBehavior;
@@ -665,7 +665,7 @@ namespace GarveRel.Beidou.Design.TabPages
                             SEMObjectManagementManager.Manager.UpdateObject(adgroup, BeidouAdGroupProperty.InterestTypeChanged.ToString(),true);
                         }
                         if (EnablePage != null)
-                            EnablePage(SEMObjectType.BeidouBehavior);
+                            EnablePage(SEMObjectType.People);
 
                         // The cell Tag and Value are not refreshed on this path; only the later
                         // path updates them.
@@ -886,9 +886,9 @@ namespace GarveRel.Beidou.Design.TabPages
             {
                 columns.Add(BeidouAdGroupProperty.Name.ToString());
                 columns.Add(BeidouAdGroupProperty.CampaignName.ToString());
-                columns.Add(BeidouPerfProperty.Impression.ToString());
+                columns.Add(BeidouPerfProperty.Srchs.ToString());
                 columns.Add(BeidouPerfProperty.CtrForMaterial.ToString());
-                columns.Add(BeidouPerfProperty.Click.ToString());
+                columns.Add(BeidouPerfProperty.Clicks.ToString());
                 columns.Add(BeidouPerfProperty.Cpc.ToString());
                 columns.Add(BeidouPerfProperty.Cost.ToString());
                 columns.Add(BeidouPerfProperty.Cpm.ToString());
@@ -924,7 +924,7 @@ namespace GarveRel.Beidou.Design.TabPages
                 return;
             }
 
-            if (parent.Device == DeviceType.MobileOnly)
+            if (parent.Device == DeviceType.OnlyM)
             {
                 // Every copied object is cast to BeidouAdGroup, so the clipboard is expected to
                 // hold only ad groups here.

@@ -17,6 +17,7 @@ namespace GarveRel.Beidou.Design.TabPages
     using System.Drawing;
     using System.Linq;
     using System.Windows.Forms;
+    using SR = GarveRel.Beidou.Design.SR;
 
     public class BeidouDataGridViewBase : SEMObjectGenericGridViewBase
     {

@@ -26,11 +26,11 @@ namespace GarveRel.Beidou.Design.TabPages
             : this(null, string.Empty)
         {
         }
-        public BeidouDisplayMaterialDataGridViewBase(SEMObjectBase parent, string filter) : base(SEMObjectDetailType.BeidouDisplayMaterial, null, parent, filter)
+        public BeidouDisplayMaterialDataGridViewBase(SEMObjectBase parent, string filter) : base(SEMObjectDetailType.BeidouAd, null, parent, filter)
         { 
         }
         public BeidouDisplayMaterialDataGridViewBase(QuickEditorSourceObject sourceObj)
-            : base(sourceObj, SEMObjectDetailType.BeidouDisplayMaterial, null)
+            : base(sourceObj, SEMObjectDetailType.BeidouAd, null)
         {
         }
 

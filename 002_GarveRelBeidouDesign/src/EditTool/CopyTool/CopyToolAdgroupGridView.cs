@@ -135,7 +135,7 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
             List<SEMObjectBase> _campaigns;
             switch (parent.ObjectDetailType)
             {
-                case SEMObjectDetailType.Campaign:
+                case SEMObjectDetailType.BeidouCampaign:
                     _campaigns = parent.Children.ToList();
                     foreach (SEMObjectBase _campaign in _campaigns)
                     {
@@ -145,7 +145,7 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
                         }
                     }
                     break;
-                case SEMObjectDetailType.AdGroup:
+                case SEMObjectDetailType.BeidouAdGroup:
                     if (!this.SEMObjectCollection.Contains(parent))
                     {
                         this.SEMObjectCollection.Add(parent);
@@ -166,7 +166,7 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
             List<SEMObjectBase> _campaigns;
             switch (parent.ObjectDetailType)
             {
-                case SEMObjectDetailType.Campaign:
+                case SEMObjectDetailType.BeidouCampaign:
                     _campaigns = parent.Children.ToList();
                     foreach (SEMObjectBase _campaign in _campaigns)
                     {
@@ -176,7 +176,7 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
                         }
                     }
                     break;
-                case SEMObjectDetailType.AdGroup:
+                case SEMObjectDetailType.BeidouAdGroup:
                     if (this.SEMObjectCollection.Contains(parent))
                     {
                         this.SEMObjectCollection.Remove(parent);

@@ -150,7 +150,7 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
                 // Only the first object's type is inspected, so the clipboard is assumed to hold
                 // one kind of object. For non-group items the owning groups are collected through
                 // ParentID.
-                if (objects.First().ObjectDetailType == SEMObjectDetailType.ADGROUP)
+                if (objects.First().ObjectDetailType == SEMObjectDetailType.BeidouAdGroup)
                 {
                     // _groupCheckedIds must be filled before SelectedIndex is set, because the
                     // index handler uses it to restrict the left tree to these groups.
@@ -164,25 +164,25 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
                 // those items breaks this mapping and the switch in the index handler.
                 switch (objects.First().ObjectDetailType)
                 {
-                    case SEMObjectDetailType.ADGROUP:
+                    case SEMObjectDetailType.BeidouAdGroup:
                         this.cobSelectedType.SelectedIndex = 1;
                         break;
-                    case SEMObjectDetailType.BEIDOU_IMAGEAD:
+                    case SEMObjectDetailType.BeidouImageAd:
                         this.cobSelectedType.SelectedIndex = 2;
                         break;
-                    case SEMObjectDetailType.BEIDOU_WORDAD:
+                    case SEMObjectDetailType.BeidouWordAd:
                         this.cobSelectedType.SelectedIndex = 3;
                         break;
-                    case SEMObjectDetailType.BEIDOU_ADGROUP_TRADE:
+                    case SEMObjectDetailType.BeidouTrade:
                         this.cobSelectedType.SelectedIndex = 4;
                         break;
-                    case SEMObjectDetailType.BEIDOU_ADGROUP_SITE:
+                    case SEMObjectDetailType.BeidouSiteAdd:
                         this.cobSelectedType.SelectedIndex = 5;
                         break;
-                    case SEMObjectDetailType.BEIDOU_ADGROUP_KT:
+                    case SEMObjectDetailType.BeidouQTWord:
                         this.cobSelectedType.SelectedIndex = 6;
                         break;
-                    case SEMObjectDetailType.BEIDOU_INTERESTED:
+                    case SEMObjectDetailType.BeidouInterest:
                         this.cobSelectedType.SelectedIndex = 7;
                         break;
                     default:break;
@@ -241,7 +241,7 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
                 ignoreEvent = false;
                 return;
             }
-            if (items.First().ObjectDetailType == SEMObjectDetailType.ADGROUP)
+            if (items.First().ObjectDetailType == SEMObjectDetailType.BeidouAdGroup)
             {
                 _leftTree.SetNodesChecked(items.Select(x => x.ID).ToArray());
             }
@@ -306,7 +306,7 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
                 // plans. It is loaded with false, unlike the other types.
                 case 1: //推广组
                     _gridView = new CopyToolAdgroupGridView();
-                    SelectedObjectType = SEMObjectDetailType.ADGROUP;
+                    SelectedObjectType = SEMObjectDetailType.BeidouAdGroup;
                     _rightTree.SetTitle("请选择要添加的推广计划");
                     label2.Text = "把指定推广组信息复制到其他推广计划";
                     if (!EnableLeftTree && _groupCheckedIds.Count > 0)
@@ -321,7 +321,7 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
                     break;
                 case 2://图片创意
                     _gridView = new CopyToolImageAdGridView();
-                    SelectedObjectType = SEMObjectDetailType.BEIDOU_IMAGEAD;
+                    SelectedObjectType = SEMObjectDetailType.BeidouImageAd;
                     _rightTree.SetTitle("请选择要添加的推广组");
                     label2.Text = "把指定推广组的图片创意复制到其他推广组";
                     if (!EnableLeftTree && _groupCheckedIds.Count > 0)
@@ -337,71 +337,71 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
                     break;
                 case 3://文字创意
                     _gridView = new CopyToolWordAdGridView();
-                    SelectedObjectType = SEMObjectDetailType.BEIDOU_WORDAD;
+                    SelectedObjectType = SEMObjectDetailType.BeidouWordAd;
                     _rightTree.SetTitle("请选择要添加的推广组");
                     label2.Text = "把指定推广组的文字创意复制到其他推广组";
                     if (!EnableLeftTree && _groupCheckedIds.Count > 0)
                     {
-                        filterFunc = (x) => (((BeidouAdGroup)x).DisplayType & AdgroupDisplayTypes.TextAd) == AdgroupDisplayTypes.TextAd && ((BeidouAdGroup)(SEMObjectBase)x).Children.Count > 0 && _groupCheckedIds.Contains(x.ID);
+                        filterFunc = (x) => (((BeidouAdGroup)x).DisplayType & AdgroupDisplayTypes.Text) == AdgroupDisplayTypes.Text && ((BeidouAdGroup)(SEMObjectBase)x).Children.Count > 0 && _groupCheckedIds.Contains(x.ID);
                     }
                     else
                     {
-                        filterFunc = (x) => (((BeidouAdGroup)x).DisplayType & AdgroupDisplayTypes.TextAd) == AdgroupDisplayTypes.TextAd && ((BeidouAdGroup)(SEMObjectBase)x).Children.Count > 0;
+                        filterFunc = (x) => (((BeidouAdGroup)x).DisplayType & AdgroupDisplayTypes.Text) == AdgroupDisplayTypes.Text && ((BeidouAdGroup)(SEMObjectBase)x).Children.Count > 0;
                     }
                     _leftTree.LoadTree(filterFunc, true);
-                    _rightTree.LoadTree((x) => { return (((BeidouAdGroup)x).DisplayType & AdgroupDisplayTypes.TextAd) == AdgroupDisplayTypes.TextAd; }, true);
+                    _rightTree.LoadTree((x) => { return (((BeidouAdGroup)x).DisplayType & AdgroupDisplayTypes.Text) == AdgroupDisplayTypes.Text; }, true);
                     break;
                 case 4://自选行业
                     _gridView = new CopyToolTradeGridView();
-                    SelectedObjectType = SEMObjectDetailType.BEIDOU_ADGROUP_TRADE;
+                    SelectedObjectType = SEMObjectDetailType.BeidouTrade;
                     _rightTree.SetTitle("请选择要添加的推广组");
                     label2.Text = "把指定推广组的行业复制到其他推广组";
                     if (!EnableLeftTree && _groupCheckedIds.Count > 0)
                     {
-                        filterFunc = (x) => ((BeidouAdGroup)x).TargetRangeType == AdgroupTargetRangeType.CustomTarget && ((BeidouAdGroup)x).DisplayType != AdgroupDisplayTypes.Mobile && ((BeidouAdGroup)x).AdgroupTrade.Count > 0 && _groupCheckedIds.Contains(x.ID);
+                        filterFunc = (x) => ((BeidouAdGroup)x).TargetRangeType == AdgroupTargetRangeType.Custom && ((BeidouAdGroup)x).DisplayType != AdgroupDisplayTypes.Mobile && ((BeidouAdGroup)x).AdgroupTrade.Count > 0 && _groupCheckedIds.Contains(x.ID);
                     }
                     else
                     {
-                        filterFunc = (x) => ((BeidouAdGroup)x).TargetRangeType == AdgroupTargetRangeType.CustomTarget && ((BeidouAdGroup)x).DisplayType != AdgroupDisplayTypes.Mobile && ((BeidouAdGroup)x).AdgroupTrade.Count > 0;
+                        filterFunc = (x) => ((BeidouAdGroup)x).TargetRangeType == AdgroupTargetRangeType.Custom && ((BeidouAdGroup)x).DisplayType != AdgroupDisplayTypes.Mobile && ((BeidouAdGroup)x).AdgroupTrade.Count > 0;
                     }
                     _leftTree.LoadTree(filterFunc, true);
-                    _rightTree.LoadTree((x) => { return ((BeidouAdGroup)x).TargetRangeType == AdgroupTargetRangeType.CustomTarget && ((BeidouAdGroup)x).DisplayType != AdgroupDisplayTypes.Mobile; }, true);
+                    _rightTree.LoadTree((x) => { return ((BeidouAdGroup)x).TargetRangeType == AdgroupTargetRangeType.Custom && ((BeidouAdGroup)x).DisplayType != AdgroupDisplayTypes.Mobile; }, true);
                     break;
                 case 5://自选网站
                     _gridView = new CopyToolSiteGridView();
-                    SelectedObjectType = SEMObjectDetailType.BEIDOU_ADGROUP_SITE;
+                    SelectedObjectType = SEMObjectDetailType.BeidouSiteAdd;
                     _rightTree.SetTitle("请选择要添加的推广组");
                     label2.Text = "把指定推广组的网站复制到其他推广组";
                     if (!EnableLeftTree && _groupCheckedIds.Count > 0)
                     {
-                        filterFunc = (x) => ((BeidouAdGroup)x).TargetRangeType == AdgroupTargetRangeType.CustomTarget && ((BeidouAdGroup)x).CampDevice == DeviceType.All && ((BeidouAdGroup)x).AdgroupSite.Count > 0 && _groupCheckedIds.Contains(x.ID);
+                        filterFunc = (x) => ((BeidouAdGroup)x).TargetRangeType == AdgroupTargetRangeType.Custom && ((BeidouAdGroup)x).CampDevice == DeviceType.All && ((BeidouAdGroup)x).AdgroupSite.Count > 0 && _groupCheckedIds.Contains(x.ID);
                     }
                     else
                     {
-                        filterFunc = (x) => ((BeidouAdGroup)x).TargetRangeType == AdgroupTargetRangeType.CustomTarget && ((BeidouAdGroup)x).CampDevice == DeviceType.All && ((BeidouAdGroup)x).AdgroupSite.Count > 0;
+                        filterFunc = (x) => ((BeidouAdGroup)x).TargetRangeType == AdgroupTargetRangeType.Custom && ((BeidouAdGroup)x).CampDevice == DeviceType.All && ((BeidouAdGroup)x).AdgroupSite.Count > 0;
                     }
                     _leftTree.LoadTree(filterFunc, true);
-                    _rightTree.LoadTree((x) => { return ((BeidouAdGroup)x).TargetRangeType == AdgroupTargetRangeType.CustomTarget; }, true);
+                    _rightTree.LoadTree((x) => { return ((BeidouAdGroup)x).TargetRangeType == AdgroupTargetRangeType.Custom; }, true);
                     break;
                 case 6://关键词                    
                     _gridView = new CopyToolKTGridView();
-                    SelectedObjectType = SEMObjectDetailType.BEIDOU_ADGROUP_KT;
+                    SelectedObjectType = SEMObjectDetailType.BeidouQTWord;
                     _rightTree.SetTitle("请选择要添加的推广组");
                     label2.Text = "把指定推广组的关键词复制到其他推广组";
                     if (!EnableLeftTree && _groupCheckedIds.Count > 0)
                     {
-                        filterFunc = (x) => ((BeidouAdGroup)x).AdGroupTargetType == AdgroupTargetInfoType.Keyword && ((BeidouAdGroup)x).AdGroupQTTarget.Count > 0 && _groupCheckedIds.Contains(x.ID);
+                        filterFunc = (x) => ((BeidouAdGroup)x).AdGroupTargetType == AdgroupTargetInfoType.Query && ((BeidouAdGroup)x).AdGroupQTTarget.Count > 0 && _groupCheckedIds.Contains(x.ID);
                     }
                     else
                     {
-                        filterFunc = (x) => ((BeidouAdGroup)x).AdGroupTargetType == AdgroupTargetInfoType.Keyword && ((BeidouAdGroup)x).AdGroupQTTarget.Count > 0;
+                        filterFunc = (x) => ((BeidouAdGroup)x).AdGroupTargetType == AdgroupTargetInfoType.Query && ((BeidouAdGroup)x).AdGroupQTTarget.Count > 0;
                     }
                     _leftTree.LoadTree(filterFunc, true);
-                    _rightTree.LoadTree((x) => { return ((BeidouAdGroup)x).AdGroupTargetType == AdgroupTargetInfoType.Keyword; }, true);
+                    _rightTree.LoadTree((x) => { return ((BeidouAdGroup)x).AdGroupTargetType == AdgroupTargetInfoType.Query; }, true);
                     break;
                 case 7://兴趣
                     _gridView = new CopyToolInterestGridView();
-                    SelectedObjectType = SEMObjectDetailType.BEIDOU_INTERESTED;
+                    SelectedObjectType = SEMObjectDetailType.BeidouInterest;
                     _rightTree.SetTitle("请选择要添加的推广组");
                     label2.Text = "把指定推广组的兴趣复制到其他推广组";
                     if (!EnableLeftTree && _groupCheckedIds.Count > 0)

@@ -163,7 +163,7 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
             List<SEMObjectBase> _campaigns;
             switch (parent.ObjectDetailType)
             {
-                case SEMObjectDetailType.Campaign:
+                case SEMObjectDetailType.BeidouCampaign:
                     // The children are copied to a list before iterating.
                     _campaigns = parent.Children.ToList();
                     foreach (SEMObjectBase _campaign in _campaigns)
@@ -179,7 +179,7 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
 
                     }
                     break;
-                case SEMObjectDetailType.AdGroup:
+                case SEMObjectDetailType.BeidouAdGroup:
                     var _groups = (parent as BeidouAdGroup).ImageCreatives;
                     foreach (SEMObjectBase _group in _groups)
                     {
@@ -206,7 +206,7 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
             List<SEMObjectBase> _campaigns;
             switch (parent.ObjectDetailType)
             {
-                case SEMObjectDetailType.Campaign:
+                case SEMObjectDetailType.BeidouCampaign:
                     _campaigns = parent.Children.ToList();
                     foreach (SEMObjectBase _campaign in _campaigns)
                     {
@@ -221,7 +221,7 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
 
                     }
                     break;
-                case SEMObjectDetailType.AdGroup:
+                case SEMObjectDetailType.BeidouAdGroup:
                     var _groups = (parent as BeidouAdGroup).ImageCreatives;
                     foreach (SEMObjectBase _group in _groups)
                     {

@@ -151,7 +151,7 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
       if (camp == null)
       {
         var adgroup = parent as BeidouAdGroup;
-        if (adgroup.AdGroupInterestType == AdgroupInterestInfoType.Directed)
+        if (adgroup.AdGroupInterestType == AdgroupInterestInfoType.Custom)
         {
           // The ad group is registered in parents before the empty check, so it is tracked even
           // when it adds no interests.
@@ -160,7 +160,7 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
           if (adgroup == null || adgroup.AdgroupInterest.Count == 0) return;
           #region 获取dataCollection
           hasInterests = GetInterest(adgroup);
-          hasInterestGroups = adgroup.AdgroupInterest.Where(x => x.InterestType == BeidouInterestType.InterestGroup && x.LocalStatus != SEMObjectStatus.Remove).ToList();
+          hasInterestGroups = adgroup.AdgroupInterest.Where(x => x.InterestType == BeidouInterestType.Composition && x.LocalStatus != SEMObjectStatus.Deleted).ToList();
           #endregion
           
         }
@@ -170,14 +170,14 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
         foreach (var child in camp.Children)
         {
           var adgroup = child as BeidouAdGroup;
-          if (adgroup.AdGroupInterestType == AdgroupInterestInfoType.Directed)
+          if (adgroup.AdGroupInterestType == AdgroupInterestInfoType.Custom)
           {
             if (!parents.Contains(adgroup))
               parents.Add(adgroup);
             if (adgroup != null && adgroup.AdgroupInterest.Count != 0)
             {
               hasInterests.AddRange(GetInterest(adgroup));
-              hasInterestGroups.AddRange(adgroup.AdgroupInterest.Where(x => x.InterestType == BeidouInterestType.InterestGroup && x.LocalStatus != SEMObjectStatus.Remove).ToList());
+              hasInterestGroups.AddRange(adgroup.AdgroupInterest.Where(x => x.InterestType == BeidouInterestType.Composition && x.LocalStatus != SEMObjectStatus.Deleted).ToList());
             }
           }
         }
@@ -201,7 +201,7 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
           BeidouStaticInterest group = new BeidouStaticInterest();
           group.ID = interestGroup.InterestID;
           group.Name = interestGroup.InterestName;
-          group.InterestType = BeidouInterestType.InterestGroup;
+          group.InterestType = BeidouInterestType.Composition;
           existInterestGroup.Add(group);
         }
       }
@@ -221,14 +221,14 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
       if (camp == null)
       {
         var adgroup = parent as BeidouAdGroup;
-        if (adgroup.AdGroupInterestType == AdgroupInterestInfoType.Directed)
+        if (adgroup.AdGroupInterestType == AdgroupInterestInfoType.Custom)
         {
           if (parents.Contains(adgroup))
             parents.Remove(adgroup);
           if (adgroup == null || adgroup.AdgroupInterest.Count == 0) return;
           #region 获取dataCollection
-          hasInterests = adgroup.AdgroupInterest.Where(x => x.InterestType == BeidouInterestType.SystemInterest && x.LocalStatus != SEMObjectStatus.Remove).Select(x => x.InterestID).ToList();
-          hasInterestGroups = adgroup.AdgroupInterest.Where(x => x.InterestType == BeidouInterestType.InterestGroup && x.LocalStatus != SEMObjectStatus.Remove).ToList();
+          hasInterests = adgroup.AdgroupInterest.Where(x => x.InterestType == BeidouInterestType.Single && x.LocalStatus != SEMObjectStatus.Deleted).Select(x => x.InterestID).ToList();
+          hasInterestGroups = adgroup.AdgroupInterest.Where(x => x.InterestType == BeidouInterestType.Composition && x.LocalStatus != SEMObjectStatus.Deleted).ToList();
           #endregion
         }
       }
@@ -237,14 +237,14 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
         foreach (var child in camp.Children)
         {
           var adgroup = child as BeidouAdGroup;
-          if (adgroup.AdGroupInterestType == AdgroupInterestInfoType.Directed)
+          if (adgroup.AdGroupInterestType == AdgroupInterestInfoType.Custom)
           {
             if (parents.Contains(adgroup))
               parents.Remove(adgroup);
             if (adgroup != null && adgroup.AdgroupInterest.Count != 0)
             {
-              hasInterests.AddRange(adgroup.AdgroupInterest.Where(x => x.InterestType == BeidouInterestType.SystemInterest && x.LocalStatus != SEMObjectStatus.Remove).Select(x => x.InterestID).ToList());
-              hasInterestGroups.AddRange(adgroup.AdgroupInterest.Where(x => x.InterestType == BeidouInterestType.InterestGroup && x.LocalStatus != SEMObjectStatus.Remove).ToList());
+              hasInterests.AddRange(adgroup.AdgroupInterest.Where(x => x.InterestType == BeidouInterestType.Single && x.LocalStatus != SEMObjectStatus.Deleted).Select(x => x.InterestID).ToList());
+              hasInterestGroups.AddRange(adgroup.AdgroupInterest.Where(x => x.InterestType == BeidouInterestType.Composition && x.LocalStatus != SEMObjectStatus.Deleted).ToList());
             }
           }
         }
@@ -258,7 +258,7 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
       List<long> holdInterests = new List<long>();
       foreach (var parentTmp in parents)
       {
-        holdInterests.AddRange((parentTmp as BeidouAdGroup).AdgroupInterest.Where(x => x.LocalStatus != SEMObjectStatus.Remove).Select(x => x.InterestID).ToList());
+        holdInterests.AddRange((parentTmp as BeidouAdGroup).AdgroupInterest.Where(x => x.LocalStatus != SEMObjectStatus.Deleted).Select(x => x.InterestID).ToList());
       }
       foreach (var intrBeRemove in hasInterests.Distinct())
       {
@@ -378,7 +378,7 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
 
     public override void SetDataCollection(List<SEMObjectBase> col)
     {
-      col = col.Where(x => x.LocalStatus != SEMObjectStatus.Remove).ToList();
+      col = col.Where(x => x.LocalStatus != SEMObjectStatus.Deleted).ToList();
       List<SEMObjectBase> removeted = new List<SEMObjectBase>();
       BeidouAdGroup adgroupObj = null; 
       if (col.Count() > 1)
@@ -391,7 +391,7 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
         adgroupObj = (tr.Parent as BeidouAdGroup);
         if (adgroupObj != null)       
         {
-          if (tr.LocalStatus == SEMObjectStatus.Remove)
+          if (tr.LocalStatus == SEMObjectStatus.Deleted)
           {
             removeted.AddRange(adgroupObj.AdgroupInterest.Where(j => j.ParentInterestID == (tr as BeidouInterest).InterestID));
           }
@@ -399,22 +399,22 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
           {
             // Adds the non-removed child interests of each root, taken from the same ad group, so
             // selecting a root carries its children along.
-            removeted.AddRange(adgroupObj.AdgroupInterest.Where(j => j.ParentInterestID == (tr as BeidouInterest).InterestID && j.LocalStatus != SEMObjectStatus.Remove));
+            removeted.AddRange(adgroupObj.AdgroupInterest.Where(j => j.ParentInterestID == (tr as BeidouInterest).InterestID && j.LocalStatus != SEMObjectStatus.Deleted));
           }
         }
       }
       col = col.Union(removeted).ToList();
 
-      List<long> dataInterestsParent = col.Where(x => (x as BeidouInterest).InterestType == BeidouInterestType.SystemInterest).Select(x => (x as BeidouInterest).InterestID).Distinct().ToList();
+      List<long> dataInterestsParent = col.Where(x => (x as BeidouInterest).InterestType == BeidouInterestType.Single).Select(x => (x as BeidouInterest).InterestID).Distinct().ToList();
       List<BeidouStaticInterest> dataGroup = new List<BeidouStaticInterest>();
-      foreach (var intr in col.Cast<BeidouInterest>().Where(x => x.InterestType == BeidouInterestType.InterestGroup).ToList())
+      foreach (var intr in col.Cast<BeidouInterest>().Where(x => x.InterestType == BeidouInterestType.Composition).ToList())
       {
         if (!dataGroup.Exists(x => x.ID == intr.InterestID))
         {
           BeidouStaticInterest group = new BeidouStaticInterest();
           group.ID = intr.InterestID;
           group.Name = intr.InterestName;
-          group.InterestType = BeidouInterestType.InterestGroup;
+          group.InterestType = BeidouInterestType.Composition;
           dataGroup.Add(group);
         }
       }
@@ -431,7 +431,7 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
         BeidouAdGroup group = parent as BeidouAdGroup;
         if (group != null)
         {
-          allInterest.AddRange(group.AdgroupInterest.Where(x => x.LocalStatus != SEMObjectStatus.Remove));
+          allInterest.AddRange(group.AdgroupInterest.Where(x => x.LocalStatus != SEMObjectStatus.Deleted));
         }
       }
       List<SEMObjectBase> @base = new List<SEMObjectBase>();
@@ -452,18 +452,18 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
       List<long> interests = new List<long>();
       BeidouAdGroup adgroup = parent as BeidouAdGroup;
       if (adgroup == null) return interests;
-      List<BeidouInterest> interestsBase = adgroup.AdgroupInterest.Where(x => x.InterestType == BeidouInterestType.SystemInterest && x.LocalStatus != SEMObjectStatus.Remove).ToList();
+      List<BeidouInterest> interestsBase = adgroup.AdgroupInterest.Where(x => x.InterestType == BeidouInterestType.Single && x.LocalStatus != SEMObjectStatus.Deleted).ToList();
       List<BeidouInterest> retInterests = new List<BeidouInterest>();
       retInterests.AddRange(interestsBase.Where(x => !x.ParentInterestID.HasValue));
       foreach (var interest in interestsBase.Where(x => !x.ParentInterestID.HasValue))
       {
-        if (interest.LocalStatus == SEMObjectStatus.Remove)
+        if (interest.LocalStatus == SEMObjectStatus.Deleted)
         {
           retInterests.AddRange(interestsBase.Where(j => j.ParentInterestID == interest.InterestID));
         }
         else
         {
-          retInterests.AddRange(interestsBase.Where(j => j.ParentInterestID == interest.InterestID && j.LocalStatus != SEMObjectStatus.Remove));
+          retInterests.AddRange(interestsBase.Where(j => j.ParentInterestID == interest.InterestID && j.LocalStatus != SEMObjectStatus.Deleted));
         }
       }
       return retInterests.Select(x => x.InterestID).ToList();

@@ -43,7 +43,7 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
                 BeidouQTWordProperty param = (BeidouQTWordProperty)Enum.Parse(typeof(BeidouQTWordProperty), GridView.Columns[e.ColumnIndex].Name);
                 switch (param)
                 {
-                    case BeidouQTWordProperty.AdGroupName:
+                    case BeidouQTWordProperty.AdgroupName:
                         // Group and campaign names are shown only when the word is attached to a
                         // group, and that group to a campaign.
                         e.Value = data .Parent== null ? null : data .AdgroupName;
@@ -51,7 +51,7 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
                     case BeidouQTWordProperty.CampaignName:
                         e.Value = data.Parent != null && data.Parent.Parent!=null ? data .CampaignName : null;
                         break;
-                    case BeidouQTWordProperty.Word:
+                    case BeidouQTWordProperty.QTWordName:
                         e.Value = data.Name;
                         // The row Tag is set only when the Word cell is requested, so a row whose
                         // Word cell was never filled keeps a null Tag.
@@ -72,7 +72,7 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
 
             //名称
             DataGridViewTextBoxColumn colName = new DataGridViewTextBoxColumn();
-            colName.Name = BeidouQTWordProperty.Word.ToString();
+            colName.Name = BeidouQTWordProperty.QTWordName.ToString();
             colName.ToolTipText = colName.HeaderText = SR.QTWord_Colunm_Name;
             colName.SortMode = DataGridViewColumnSortMode.Automatic;
             colName.ReadOnly = true;
@@ -90,7 +90,7 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
 
             //推广组
             DataGridViewTextBoxColumn colAdGroup = new DataGridViewTextBoxColumn();
-            colAdGroup.Name = BeidouQTWordProperty.AdGroupName.ToString();
+            colAdGroup.Name = BeidouQTWordProperty.AdgroupName.ToString();
             colAdGroup.ToolTipText = colAdGroup.HeaderText = SR.GridView_AdGroup;
             colAdGroup.SortMode = DataGridViewColumnSortMode.Automatic;
             colAdGroup.Width = 80;
@@ -117,7 +117,7 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
                     // each one.
                     foreach (BeidouAdGroup ag in adGroups)
                     {
-                        if (ag.AdGroupTargetType == AdgroupTargetInfoType.QueryTargeting)
+                        if (ag.AdGroupTargetType == AdgroupTargetInfoType.Query)
                         {
                             foreach (var wd in ag.AdGroupQTTarget)
                             {
@@ -131,7 +131,7 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
                     break;
                 case SEMObjectDetailType.BeidouAdGroup:
                     BeidouAdGroup beidou = parent as BeidouAdGroup;
-                    if (beidou.AdGroupTargetType == AdgroupTargetInfoType.QueryTargeting)
+                    if (beidou.AdGroupTargetType == AdgroupTargetInfoType.Query)
                     {
                         foreach (var wd in (parent as BeidouAdGroup).AdGroupQTTarget)
                         {
@@ -157,7 +157,7 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
                     adGroups = parent.Children.ToList();
                     foreach (BeidouAdGroup adGroup in adGroups)
                     {
-                        if (adGroup.AdGroupTargetType == AdgroupTargetInfoType.QueryTargeting)
+                        if (adGroup.AdGroupTargetType == AdgroupTargetInfoType.Query)
                         {
                             // Removes every listed word that is in this group's word list.
                             SEMObjectCollection.RemoveAll(x => (adGroup as BeidouAdGroup).AdGroupQTTarget.Contains(x as BeidouQTWord));
@@ -165,7 +165,7 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
                     }
                     break;
                 case SEMObjectDetailType.BeidouAdGroup:
-                    if ((parent as BeidouAdGroup).AdGroupTargetType == AdgroupTargetInfoType.QueryTargeting)
+                    if ((parent as BeidouAdGroup).AdGroupTargetType == AdgroupTargetInfoType.Query)
                     {
                         SEMObjectCollection.RemoveAll(x => (parent as BeidouAdGroup).AdGroupQTTarget.Contains(x as BeidouQTWord));
                     }

@@ -88,7 +88,7 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
                     {
                         // Only PC ad groups targeting all sites contribute, and their deleted
                         // sites are skipped.
-                        if (ag.TargetRangeType == AdgroupTargetRangeType.AllSite && ag.CampDevice == DeviceType.PC)
+                        if (ag.TargetRangeType == AdgroupTargetRangeType.All && ag.CampDevice == DeviceType.All)
                         {
                             if (!parents.Contains(ag)) { parents.Add(ag); }
                             foreach (var wb in ag.AdgroupSite.Where(x => x.LocalStatus != SEMObjectStatus.Delete))
@@ -102,7 +102,7 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
 
                 case SEMObjectDetailType.BeidouAdGroup:
                     BeidouAdGroup beidou = parent as BeidouAdGroup;
-                    if (beidou.TargetRangeType == AdgroupTargetRangeType.AllSite && beidou.CampDevice == DeviceType.PC)
+                    if (beidou.TargetRangeType == AdgroupTargetRangeType.All && beidou.CampDevice == DeviceType.All)
                     {
                         if (!parents.Contains(parent)) { parents.Add(parent); }
                         foreach (var wb in beidou.AdgroupSite.Where(x => x.LocalStatus != SEMObjectStatus.Delete))
@@ -130,7 +130,7 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
                     // replacement search below never picks a site from a group being removed.
                     foreach (BeidouAdGroup ag in adGroups)
                     {
-                        if (ag.TargetRangeType == AdgroupTargetRangeType.AllSite && ag.CampDevice == DeviceType.PC)
+                        if (ag.TargetRangeType == AdgroupTargetRangeType.All && ag.CampDevice == DeviceType.All)
                         {
                             if (parents.Contains(ag))
                             {
@@ -140,7 +140,7 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
                     }
                     foreach (BeidouAdGroup adGroup in adGroups)
                     {
-                        if (adGroup.TargetRangeType == AdgroupTargetRangeType.AllSite && adGroup.CampDevice == DeviceType.PC)
+                        if (adGroup.TargetRangeType == AdgroupTargetRangeType.All && adGroup.CampDevice == DeviceType.All)
                         {
                             foreach (var site in adGroup.AdgroupSite)
                             {
@@ -171,7 +171,7 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
 
                 case SEMObjectDetailType.BeidouAdGroup:
                     BeidouAdGroup beidou = parent as BeidouAdGroup;
-                    if (beidou.TargetRangeType == AdgroupTargetRangeType.AllSite && beidou.CampDevice == DeviceType.PC)
+                    if (beidou.TargetRangeType == AdgroupTargetRangeType.All && beidou.CampDevice == DeviceType.All)
                     {
                         // The group leaves parents before the search, so its own sites are never
                         // chosen as replacements.

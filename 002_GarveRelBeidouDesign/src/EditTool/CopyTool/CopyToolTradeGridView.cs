@@ -166,7 +166,7 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
             if (campaign == null)
             {
                 var group = parent as BeidouAdGroup;
-                if (group.TargetRangeType == AdgroupTargetRangeType.BriefPageRange)
+                if (group.TargetRangeType == AdgroupTargetRangeType.Custom)
                 {
                     // The Contains check keeps each group in parents only once, even when the same
                     // group is appended again.
@@ -192,7 +192,7 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
                 foreach (SEMObjectBase obj in campaign.Children)
                 {
                     var group = obj as BeidouAdGroup;
-                    if (group.TargetRangeType == AdgroupTargetRangeType.BriefPageRange)
+                    if (group.TargetRangeType == AdgroupTargetRangeType.Custom)
                     {
                         if (!parents.Contains(group))
                         {
@@ -226,7 +226,7 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
             if (campaign == null)
             {
                 var group = parent as BeidouAdGroup;
-                if (group.TargetRangeType == AdgroupTargetRangeType.BriefPageRange)
+                if (group.TargetRangeType == AdgroupTargetRangeType.Custom)
                 {
                     if (parents.Contains(group))
                     {
@@ -246,7 +246,7 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
                 foreach (SEMObjectBase obj in campaign.Children)
                 {
                     var group = obj as BeidouAdGroup;
-                    if (group.TargetRangeType == AdgroupTargetRangeType.BriefPageRange)
+                    if (group.TargetRangeType == AdgroupTargetRangeType.Custom)
                     {
                         if (parents.Contains(group))
                         {
@@ -396,7 +396,7 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
             if (col.Count() > 1)
             {
                 //剔除重复行业包
-                col = col.Distinct(new BeidouSemComparer(SEMObjectDetailType.AdgroupTrade)).ToList();
+                col = col.Distinct(new BeidouSemComparer(SEMObjectDetailType.BeidouTrade)).ToList();
             }
             foreach (SEMObjectBase intrest in col)
             {

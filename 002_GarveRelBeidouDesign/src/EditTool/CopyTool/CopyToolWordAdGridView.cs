@@ -168,7 +168,7 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
             // expand from duplicating rows. Other node types add nothing but still refresh.
             switch (parent.ObjectDetailType)
             {
-                case SEMObjectDetailType.Campaign:
+                case SEMObjectDetailType.BeidouCampaign:
                     List<SEMObjectBase> childAdGroups = parent.Children.ToList();
                     foreach (SEMObjectBase obj in childAdGroups)
                     {
@@ -184,7 +184,7 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
                         }
                     }
                     break;
-                case SEMObjectDetailType.AdGroup:
+                case SEMObjectDetailType.BeidouAdGroup:
                     if (((parent as BeidouAdGroup).DisplayType & BeidouAdGroup.GroupDisplayType.Idea) == BeidouAdGroup.GroupDisplayType.Idea)
                     {
                         foreach (SEMObjectBase wordAd in parent.Children)
@@ -208,7 +208,7 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
             // lost the flag after expanding stay in the grid.
             switch (parent.ObjectDetailType)
             {
-                case SEMObjectDetailType.Campaign:
+                case SEMObjectDetailType.BeidouCampaign:
                     List<SEMObjectBase> childAdGroups = parent.Children.ToList();
                     foreach (SEMObjectBase obj in childAdGroups)
                     {
@@ -224,7 +224,7 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
                         }
                     }
                     break;
-                case SEMObjectDetailType.AdGroup:
+                case SEMObjectDetailType.BeidouAdGroup:
                     if (((parent as BeidouAdGroup).DisplayType & BeidouAdGroup.GroupDisplayType.Idea) == BeidouAdGroup.GroupDisplayType.Idea)
                     {
                         foreach (SEMObjectBase wordAd in parent.Children)

@@ -130,7 +130,7 @@ namespace GarveRel.Beidou.Design.EditTool.InterestEditor
                     // interest mode has at least one ad group with the Common interest type. This
                     // rule mirrors the ad group filter in CreateAdGroupMenu, so a listed campaign
                     // never shows an empty group list.
-                    return cam.LocalStatus != SEMObjectStatus.Deleted && cam.Children.Count != 0 && cam.Children.Any(j => interestType ==SEMObjectType.Interest? (j as BeidouAdGroup).AdGroupInterestType ==  AdgroupInterestInfoType.Common:true);
+                    return cam.LocalStatus != SEMObjectStatus.Deleted && cam.Children.Count != 0 && cam.Children.Any(j => interestType ==SEMObjectType.Interest? (j as BeidouAdGroup).AdGroupInterestType ==  AdgroupInterestInfoType.Custom:true);
                 }).OrderBy(j => j.Name)).ToArray());
             }
             // Index 0 is the placeholder text rather than an ItemObject, so the selection handlers
@@ -148,7 +148,7 @@ namespace GarveRel.Beidou.Design.EditTool.InterestEditor
             {
                 // In interest mode, only ad groups of the Common interest type can be chosen. In
                 // exclude mode every non-deleted group is offered.
-                cbxAdgroup.Items.AddRange(GetItemObjects(campaign.Children.Where(group => { return group.LocalStatus != SEMObjectStatus.Deleted && (interestType == SEMObjectType.Interest ? (group as BeidouAdGroup).AdGroupInterestType == AdgroupInterestInfoType.Common : true); }).OrderBy(j => j.Name)).ToArray());
+                cbxAdgroup.Items.AddRange(GetItemObjects(campaign.Children.Where(group => { return group.LocalStatus != SEMObjectStatus.Deleted && (interestType == SEMObjectType.Interest ? (group as BeidouAdGroup).AdGroupInterestType == AdgroupInterestInfoType.Custom : true); }).OrderBy(j => j.Name)).ToArray());
             }
             // Rebuilding the list always clears adgroup, so changing the campaign drops any
             // earlier group choice.

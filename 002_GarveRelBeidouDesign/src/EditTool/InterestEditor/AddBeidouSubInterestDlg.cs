@@ -111,7 +111,7 @@ namespace GarveRel.Beidou.Design.EditTool.InterestEditor {
             // ones from AdgroupExcludeInterest. The else branch swaps the two lists. Items whose
             // LocalStatus is Deleted are skipped, so removing them locally frees them for the
             // other side.
-            if (interestType == SEMObjectType.BeidouInterest) {
+            if (interestType == SEMObjectType.Interest) {
                 interestId = (parentInterest as BeidouInterest).InterestID;
                 subInterests = (parentInterest.Parent as BeidouAdGroup).AdgroupInterest
                    .Where(j => !j.LocalStatus.Equals(SEMObjectStatus.Deleted) &&
@@ -184,7 +184,7 @@ namespace GarveRel.Beidou.Design.EditTool.InterestEditor {
                     if (!groupIds.Contains((node.Tag as BeidouStaticInterest).ID)) {
                         // The new object follows the dialog's side: CreateInterest for targeted,
                         // CreateInterestDel for excluded.
-                        if (interestType == SEMObjectType.BeidouInterest) {
+                        if (interestType == SEMObjectType.Interest) {
                             toAdd.Add(BeidouObjectUtils.CreateInterest(node.Tag as BeidouStaticInterest));
                         } else {
                             toAdd.Add(BeidouObjectUtils.CreateInterestDel(node.Tag as BeidouStaticInterest));
@@ -203,7 +203,7 @@ namespace GarveRel.Beidou.Design.EditTool.InterestEditor {
             long interstId = 0;
             foreach (SEMObjectBase item in this.subInterests) {
                 interstId = 0;
-                if (interestType == SEMObjectType.BeidouInterest) {
+                if (interestType == SEMObjectType.Interest) {
                     BeidouInterest interest = item as BeidouInterest;
                     interstId = interest.InterestID;
                 } else {

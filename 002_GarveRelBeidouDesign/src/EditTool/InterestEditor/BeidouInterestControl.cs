@@ -119,7 +119,7 @@ namespace GarveRel.Beidou.Design.EditTool.InterestEditor
                             BeidouStaticInterest temp = new BeidouStaticInterest();
                             temp.Name = tempInterest.InterestName;
                             temp.ID = tempInterest.InterestID;
-                            temp.InterestType = BeidouInterestType.CustomInterset;
+                            temp.InterestType = BeidouInterestType.Composition;
                             result.Add(temp);
                         }
                     }
@@ -152,7 +152,7 @@ namespace GarveRel.Beidou.Design.EditTool.InterestEditor
                             BeidouStaticInterest temp = new BeidouStaticInterest();
                             temp.Name = tempInterest.InterestName;
                             temp.ID = tempInterest.InterestID;
-                            temp.InterestType = BeidouInterestType.CustomInterset;
+                            temp.InterestType = BeidouInterestType.Composition;
                             result.Add(temp);
                         }
                     }
@@ -259,11 +259,11 @@ namespace GarveRel.Beidou.Design.EditTool.InterestEditor
             }
             if (ifInterest)
             {
-                return (from x in adgroup.AdgroupInterest where (x.InterestType == BeidouInterestType.StaticInterest && x.LocalStatus != SEMObjectStatus.ToBeDeleted) select x).ToList();
+                return (from x in adgroup.AdgroupInterest where (x.InterestType == BeidouInterestType.Single && x.LocalStatus != SEMObjectStatus.ToBeDeleted) select x).ToList();
             }
             else
             {
-                return (from x in adgroup.AdgroupInterest where (x.InterestType == BeidouInterestType.CustomInterset && x.LocalStatus != SEMObjectStatus.ToBeDeleted) select x).ToList();
+                return (from x in adgroup.AdgroupInterest where (x.InterestType == BeidouInterestType.Composition && x.LocalStatus != SEMObjectStatus.ToBeDeleted) select x).ToList();
             }
         }
 
@@ -279,11 +279,11 @@ namespace GarveRel.Beidou.Design.EditTool.InterestEditor
             }
             if (ifInterest)
             {
-                return (from x in adgroup.AdgroupExcludeInterest where (x.InterestType == BeidouInterestType.StaticInterest && x.LocalStatus != SEMObjectStatus.ToBeDeleted) select x).ToList();
+                return (from x in adgroup.AdgroupExcludeInterest where (x.InterestType == BeidouInterestType.Single && x.LocalStatus != SEMObjectStatus.ToBeDeleted) select x).ToList();
             }
             else
             {
-                return (from x in adgroup.AdgroupExcludeInterest where (x.InterestType == BeidouInterestType.CustomInterset && x.LocalStatus != SEMObjectStatus.ToBeDeleted) select x).ToList();
+                return (from x in adgroup.AdgroupExcludeInterest where (x.InterestType == BeidouInterestType.Composition && x.LocalStatus != SEMObjectStatus.ToBeDeleted) select x).ToList();
             }
         }
 
@@ -364,7 +364,7 @@ namespace GarveRel.Beidou.Design.EditTool.InterestEditor
                     CustomInterestType t = result[i];
                     temp.ID = t.customItId;
                     temp.Name = t.customItName;
-                    temp.InterestType = BeidouInterestType.CustomInterset;
+                    temp.InterestType = BeidouInterestType.Composition;
                     allInterestGroupList.Add(temp);
                 }
                 beidouInterestSelector.allInterestGroupList = allInterestGroupList;
@@ -383,7 +383,7 @@ namespace GarveRel.Beidou.Design.EditTool.InterestEditor
 
                 // With no ad group, or one that inherits its interest setting, the selector is
                 // read-only.
-                if (adGroup == null || adGroup.AdGroupInterestType == AdgroupInterestInfoType.Inerhit)
+                if (adGroup == null || adGroup.AdGroupInterestType == AdgroupInterestInfoType.All)
                 {
                     beidouInterestSelector.UpdateUI(false);
                 }

@@ -44,7 +44,7 @@ namespace GarveRel.Beidou.Design.EditTool.InterestEditor
             beidouInterestControl1.UpdateSelectStatus(group);
             // Only the Interest type selects the custom option. For any other type neither radio
             // button is set here, so the designer default stands.
-            if (group.AdGroupInterestType == AdgroupInterestInfoType.Interest)
+            if (group.AdGroupInterestType == AdgroupInterestInfoType.Custom)
             {
                 rbtCustom.Checked = true;
             }

@@ -19,6 +19,7 @@ namespace GarveRel.Beidou.Design.TabPages.CampaignTabPage
     using System.Collections.Generic;
     using System.Linq;
     using System.Windows.Forms;
+    using SR = GarveRel.Beidou.Design.SR;
 
     /// <summary>
     /// Campaign grid: builds the editable campaign columns, gates per-row edit buttons by the
@@ -40,11 +41,11 @@ namespace GarveRel.Beidou.Design.TabPages.CampaignTabPage
         {
         }
 
-        public CampaignGridViewControl(SEMObjectBase parent, string filter) : base(SEMObjectDetailType.BeidouCampaignViewPage, (List<FilterElement>) null, parent, filter)
+        public CampaignGridViewControl(SEMObjectBase parent, string filter) : base(SEMObjectDetailType.BeidouCampaign, (List<FilterElement>) null, parent, filter)
         {
         }
 
-        public CampaignGridViewControl(QuickEditorSourceObject sourceObj) : base(sourceObj, SEMObjectDetailType.BeidouCampaignViewPage, (List<FilterElement>) null)
+        public CampaignGridViewControl(QuickEditorSourceObject sourceObj) : base(sourceObj, SEMObjectDetailType.BeidouCampaign, (List<FilterElement>) null)
         {
         }
 
@@ -245,7 +246,7 @@ namespace GarveRel.Beidou.Design.TabPages.CampaignTabPage
             }
             // The ratio button shows for PC campaigns only; for Mobile campaigns FillGridViewCell
             // also makes the ratio cell read-only.
-            if (campaign.Device == DeviceType.PC)
+            if (campaign.Device == DeviceType.All)
             {
                 return 0;
             }

@@ -10,6 +10,7 @@ namespace GarveRel.Beidou.Design.TabPages.CampaignTabPage
 {
     using GarveRel.Shared.CultureChanger;
     using SEMObjects;
+    using SR = GarveRel.Beidou.Design.SR;
 
 
     /// <summary>

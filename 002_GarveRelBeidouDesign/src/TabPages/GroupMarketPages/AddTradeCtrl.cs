@@ -295,7 +295,7 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages
             }
             // Records still LocalCreated are dropped, so TobeUpdate only keeps records with
             // another status.
-            TobeUpdate = TobeUpdate.Where(j=>j.LocalStatus!=SEMObjectStatus.LocalCreated).ToList();
+            TobeUpdate = TobeUpdate.Where(j=>j.LocalStatus!=SEMObjectStatus.New).ToList();
         }
 
         private TreeNode[] ProduceTreeNode(IEnumerable<BeidouStaticTrade> tr)

@@ -28,11 +28,11 @@ namespace GarveRel.Beidou.Design.TabPages.InterestTabPages
         public InterestAddGridView() : this(null, string.Empty) { }
 
         public InterestAddGridView(SEMObjectBase parent, string filter)
-            : base(SEMObjectDetailType.InterestAddGridView, null, parent, filter)
+            : base(SEMObjectDetailType.BeidouInterest, null, parent, filter)
         { }
 
         public InterestAddGridView(QuickEditorSourceObject sourceObj)
-            : base(sourceObj, SEMObjectDetailType.InterestAddGridView, null)
+            : base(sourceObj, SEMObjectDetailType.BeidouInterest, null)
         { }
 
         /// <summary>
@@ -167,7 +167,7 @@ namespace GarveRel.Beidou.Design.TabPages.InterestTabPages
                 // Static interests, or interests with no resolved Interest or no Children list,
                 // count as having zero sub-interests. The column then shows "-" rather than a
                 // ratio.
-                int subInterestCount = link.InterestType == BeidouInterestType.StaticInterest ? 0
+                int subInterestCount = link.InterestType == BeidouInterestType.Single ? 0
                     : link.Interest == null ? 0
                     : link.Interest.Children == null ? 0
                     : link.Interest.Children.Count;
@@ -285,7 +285,7 @@ namespace GarveRel.Beidou.Design.TabPages.InterestTabPages
             {
                 return 0;
             }
-            var adder = new AddBeidouSubInterestDlg(item, SEMObjectType.BeidouDisplayAdgroupinterest);
+            var adder = new AddBeidouSubInterestDlg(item, SEMObjectType.Interest);
 
             if (adder.ShowDialog() == DialogResult.OK)
             {

@@ -7,6 +7,7 @@ namespace GarveRel.Beidou.Design.TabPages.InterestTabPages
     using System.ComponentModel.Design;
     using System.Drawing;
     using System.Windows.Forms;
+    using SR = GarveRel.Beidou.Design.SR;
 
     /// <summary>
     /// Toolbar for the interest page; every action button is bound to an editor command through

@@ -297,7 +297,7 @@ namespace GarveRel.Beidou.Design.TabPages.InterestTabPages
                     }
                 }
             }
-            AddBeidouSubInterestDlg dlg = new AddBeidouSubInterestDlg(target, SEMObjectType.BeidouExcludeInterest);
+            AddBeidouSubInterestDlg dlg = new AddBeidouSubInterestDlg(target, SEMObjectType.ExcludeInterest);
 
             if (dlg.ShowDialog() == DialogResult.OK)
             {

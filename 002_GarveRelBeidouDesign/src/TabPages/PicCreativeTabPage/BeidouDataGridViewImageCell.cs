@@ -91,7 +91,7 @@ namespace GarveRel.Beidou.Design.TabPages.PicCreativeTabPage
                 // The button appears only in single-cell selection mode and on the first selected
                 // row.
                 if (bdGridView != null
-                        && bdGridView.RowSelectionMode == GarveRel.Search.Presentation.Controls.EditGridViewRowSelectionMode.SingleCell
+                        && bdGridView.RowSelectionMode == GarveRel.Search.Presentation.Controls.EditGridViewRowSelectionMode.Single
                         && bdGridView.FirstSelectRowIndex == this.RowIndex 
                         && this.editImage != null)
                 {

@@ -159,7 +159,7 @@ namespace GarveRel.Beidou.Design.TabPages.PicCreativeTabPage
                             // UpdateAdType and UpdateImageURI are static, so they hold the result
                             // of the most recent successful upload only. The caller has to read
                             // them right after this method returns true.
-                            UpdateAdType = BeidouCreativeType.FLASH;
+                            UpdateAdType = BeidouCreativeType.Flash;
                             #endregion
                         }
                         else
@@ -189,7 +189,7 @@ namespace GarveRel.Beidou.Design.TabPages.PicCreativeTabPage
 
                             item.Width = picture.Width;
                             item.Height = picture.Height;
-                            UpdateAdType = BeidouCreativeType.IMG;
+                            UpdateAdType = BeidouCreativeType.Image;
                             picture.Dispose();
                             #endregion
                         }
@@ -233,11 +233,11 @@ namespace GarveRel.Beidou.Design.TabPages.PicCreativeTabPage
                 {
                     #region 显示本地图片
                     var fileInfo = new FileInfo(imageCreative.ImageFullName);
-                    if (imageCreative.AdType == BeidouCreativeType.IMG || imageCreative.AdType == BeidouCreativeType.IMG_TEXT)
+                    if (imageCreative.AdType == BeidouCreativeType.Image || imageCreative.AdType == BeidouCreativeType.Mixed)
                     {
                         using (Image bitmap = new Bitmap(imageCreative.ImageFullName))
                         {
-                            imageCreative.Image = imageCreative.AdType == BeidouCreativeType.IMG ?
+                            imageCreative.Image = imageCreative.AdType == BeidouCreativeType.Image ?
                                 ImageManagement.Instance.AddImage(imageCreative, bitmap)
                                 : ImageManagement.Instance_wordAd.AddImage_wordAd(imageCreative, bitmap);
                             imageCreative.Width = bitmap.Width;
@@ -245,7 +245,7 @@ namespace GarveRel.Beidou.Design.TabPages.PicCreativeTabPage
                             imageCreative.Size = fileInfo.Length;
                         }
                     }
-                    else if (imageCreative.AdType == BeidouCreativeType.FLASH)
+                    else if (imageCreative.AdType == BeidouCreativeType.Flash)
                     {
                         var swfParser = new SwfParser(imageCreative.ImageFullName);
                         imageCreative.Image = FlashIcon;
@@ -274,7 +274,7 @@ namespace GarveRel.Beidou.Design.TabPages.PicCreativeTabPage
                         // The extension is taken from the text after the last dot of the URL.
                         // Flash creatives are always stored as ".swf" whatever the URL ends with.
                         string fileTail = "." + sufixArr[sufixArr.Length - 1];
-                        if (imageCreative.AdType == BeidouCreativeType.FLASH)
+                        if (imageCreative.AdType == BeidouCreativeType.Flash)
                         {
                             fileTail = ".swf";
                         }
@@ -434,17 +434,17 @@ namespace GarveRel.Beidou.Design.TabPages.PicCreativeTabPage
                 // extension.
                 if ((int)item.ObjectDetailType == 53700)//图文ad。针对图文AD做出的修改
                 {
-                    item.AdType = BeidouCreativeType.IMG_TEXT;
+                    item.AdType = BeidouCreativeType.Mixed;
                 }
                 else
                 {
                     if (fileTail == ".swf")
                     {
-                        item.AdType = BeidouCreativeType.FLASH;
+                        item.AdType = BeidouCreativeType.Flash;
                     }
                     else
                     {
-                        item.AdType = BeidouCreativeType.IMG;
+                        item.AdType = BeidouCreativeType.Image;
                     }
                 }
                 item.ImageURI = fullImgURI;
@@ -606,9 +606,9 @@ namespace GarveRel.Beidou.Design.TabPages.PicCreativeTabPage
         /// </summary>
         public static void DelLocalImg(BeidouCreative ad)
         {
-            if (ad.LocalStatus != SEMObjectStatus.NEW
+            if (ad.LocalStatus != SEMObjectStatus.New
                    && string.IsNullOrEmpty(ad.ImageOnlineURL)
-                   && ad.ImageStatus == BeidouCreativeImageStatus.Upload
+                   && ad.ImageStatus == BeidouCreativeImageStatus.Original
                    && File.Exists(ad.ImageFullName))
             {
                 try

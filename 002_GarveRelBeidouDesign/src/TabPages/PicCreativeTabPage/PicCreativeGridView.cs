@@ -64,7 +64,7 @@ namespace GarveRel.Beidou.Design.TabPages.PicCreativeTabPage
         /// <param name="parent">父亲级别对象</param>
         /// <param name="filter">查询串</param>
         public PicCreativeGridView(SEMObjectBase parent, string filter) :
-            base(SEMObjectDetailType.BeidouImageCreative, null, parent, filter)
+            base(SEMObjectDetailType.BeidouImageAd, null, parent, filter)
         {
             this.InitEvent();
         }
@@ -73,7 +73,7 @@ namespace GarveRel.Beidou.Design.TabPages.PicCreativeTabPage
         /// 构造函数
         /// </summary>
         /// <param name="sourceObj">来源编辑器对象</param>
-        public PicCreativeGridView(QuickEditorSourceObject sourceObj) : base(sourceObj, SEMObjectDetailType.BeidouImageCreative, null)
+        public PicCreativeGridView(QuickEditorSourceObject sourceObj) : base(sourceObj, SEMObjectDetailType.BeidouImageAd, null)
         {
             this.InitEvent();
         }

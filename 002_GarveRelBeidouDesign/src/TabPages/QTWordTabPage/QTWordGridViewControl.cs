@@ -34,12 +34,12 @@ namespace GarveRel.Beidou.Design.TabPages.QTWordTabPage
         { }
 
         public QTWordGridViewControl(SEMObjectBase parent, string filter)
-            : base(SEMObjectDetailType.Beidou_QTWord, null, parent, filter)
+            : base(SEMObjectDetailType.BeidouQTWord, null, parent, filter)
         { }
 
 
         public QTWordGridViewControl(QuickEditorSourceObject sourceObj)
-            : base(sourceObj, SEMObjectDetailType.Beidou_QTWord, null)
+            : base(sourceObj, SEMObjectDetailType.BeidouQTWord, null)
         {
             
         }
@@ -491,8 +491,8 @@ namespace GarveRel.Beidou.Design.TabPages.QTWordTabPage
                 colList.Add(BeidouPerfProperty.Quality.ToString());
                 colList.Add(BeidouPerfProperty.CreativeCount.ToString());
                 colList.Add(BeidouPerfProperty.EffectiveCreativeCount.ToString());
-                colList.Add(BeidouPerfProperty.Impression.ToString());
-                colList.Add(BeidouPerfProperty.Click.ToString());
+                colList.Add(BeidouPerfProperty.Srchs.ToString());
+                colList.Add(BeidouPerfProperty.Clicks.ToString());
                 colList.Add(BeidouPerfProperty.Ctr.ToString());
                 colList.Add(BeidouPerfProperty.Consumption.ToString());
                 colList.Add(BeidouPerfProperty.MobileHighestPriceRatio.ToString());

@@ -6,10 +6,8 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using GarveRel.Beidou.Design.FilterObjects;
-using GarveRel.Beidou.Design.TabPages.AdGroupTabPage;
 using GarveRel.Beidou.Design.TabPages.CampaignTabPage;
 using GarveRel.Beidou.Design.TabPages.PicCreativeTabPage;
-using GarveRel.Beidou.Design.TabPages.UnitTabPage;
 using GarveRel.Beidou.Entity;
 using GarveRel.Beidou.MaterialStatus;
 using GarveRel.LocationManagement;
@@ -64,7 +62,7 @@ namespace GarveRel.Beidou.Design.TabPages.TextCreativeTabPage
         /// <param name="parent">父对象</param>
         /// <param name="filter">过滤用的关键字</param>
         public TextCreativeGridView(SEMObjectBase parent, string filter)
-            : base(SEMObjectDetailType.BeidouWordCreative, null, parent, filter)
+            : base(SEMObjectDetailType.BeidouWordAd, null, parent, filter)
         {
         }
 
@@ -73,7 +71,7 @@ namespace GarveRel.Beidou.Design.TabPages.TextCreativeTabPage
         /// </summary>
         /// <param name="sourceObj">copy的上级栏目</param>
         public TextCreativeGridView(QuickEditorSourceObject sourceObj) :
-            base(sourceObj, SEMObjectDetailType.BeidouWordCreative, null)
+            base(sourceObj, SEMObjectDetailType.BeidouWordAd, null)
         {
         }
 
@@ -364,7 +362,7 @@ namespace GarveRel.Beidou.Design.TabPages.TextCreativeTabPage
                 DataGridViewCell cell = GridView[e.ColumnIndex, e.RowIndex];
                 // Any creative not marked MobileOnly counts as PC. Mobile-only creatives show "-"
                 // in the PC link columns and lock those cells.
-                var isPc = (wordCreative.CampDevice != DeviceType.MobileOnly);
+                var isPc = (wordCreative.CampDevice != DeviceType.OnlyM);
                 switch (columnName)
                 {
                     case BeidouWordCreativeProperty.AdGroupId:
@@ -797,9 +795,9 @@ namespace GarveRel.Beidou.Design.TabPages.TextCreativeTabPage
                 columns.Add(BeidouWordCreativeProperty.Title.ToString());
                 columns.Add(BeidouWordCreativeProperty.CampaignName.ToString());
                 columns.Add(BeidouWordCreativeProperty.AdGroupName.ToString());
-                columns.Add(BeidouPerfProperty.Impression.ToString());
+                columns.Add(BeidouPerfProperty.Srchs.ToString());
                 columns.Add(BeidouPerfProperty.DirectImpression.ToString());
-                columns.Add(BeidouPerfProperty.Click.ToString());
+                columns.Add(BeidouPerfProperty.Clicks.ToString());
                 columns.Add(BeidouPerfProperty.DirectClick.ToString());
                 columns.Add(BeidouPerfProperty.Cost.ToString());
                 columns.Add(BeidouPerfProperty.Transformation.ToString());

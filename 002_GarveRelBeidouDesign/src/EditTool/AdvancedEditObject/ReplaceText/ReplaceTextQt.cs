@@ -20,7 +20,7 @@ namespace GarveRel.Beidou.Design.EditTool.AdvancedEditObject.ReplaceText
         {
             return  new List<EditPropertyObject>()
             {
-                new EditPropertyObject("关键词", BeidouQTWordProperty.Word.ToString()),
+                new EditPropertyObject("关键词", BeidouQTWordProperty.QTWordName.ToString()),
             };
         }
 

@@ -487,8 +487,8 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.DisplaySiteTabPage
                 defaultColumns.Add(BeidouDisplaySiteProperty.CampaignName.ToString());
                 defaultColumns.Add(BeidouDisplaySiteProperty.AdGroupName.ToString());
 
-                defaultColumns.Add(BeidouPerfProperty.Impression.ToString());
-                defaultColumns.Add(BeidouPerfProperty.Click.ToString());
+                defaultColumns.Add(BeidouPerfProperty.Srchs.ToString());
+                defaultColumns.Add(BeidouPerfProperty.Clicks.ToString());
                 defaultColumns.Add(BeidouPerfProperty.Cost.ToString());
                 defaultColumns.Add(BeidouPerfProperty.Cpc.ToString());
                 defaultColumns.Add(BeidouPerfProperty.Ctr.ToString());

@@ -15,6 +15,7 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.ExcludeSiteTabPage
     using System.Reflection;
     using System.Resources;
     using System.Windows.Forms;
+    using SR = GarveRel.Beidou.Design.SR;
 
     /// <summary>
     /// Grid of sites excluded from ad groups, with the site, campaign and group columns plus add,
@@ -32,11 +33,11 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.ExcludeSiteTabPage
         {
         }
 
-        public ExcludeSiteGridView(SEMObjectBase parent, string filter) : base(SEMObjectDetailType.ExcludeSiteDetail, null, parent, filter)
+        public ExcludeSiteGridView(SEMObjectBase parent, string filter) : base(SEMObjectDetailType.BeidouExcludeSite, null, parent, filter)
         {
         }
 
-        public ExcludeSiteGridView(QuickEditorSourceObject sourceObj) : base(sourceObj, SEMObjectDetailType.ExcludeSiteDetail, null)
+        public ExcludeSiteGridView(QuickEditorSourceObject sourceObj) : base(sourceObj, SEMObjectDetailType.BeidouExcludeSite, null)
         {
         }
 

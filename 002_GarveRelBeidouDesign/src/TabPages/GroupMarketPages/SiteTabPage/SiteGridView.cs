@@ -68,7 +68,7 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.SiteTabPage
         /// <param name="parent">对象的父级</param>
         /// <param name="filter">面包线</param>
         public SiteGridView(SEMObjectBase parent, string filter)
-            : base(SEMObjectDetailType.BeidouAdSite, null, parent, filter)
+            : base(SEMObjectDetailType.BeidouSiteAdd, null, parent, filter)
         {
         }
 
@@ -77,7 +77,7 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.SiteTabPage
         /// </summary>
         /// <param name="sourceObj">恢复点的根节点</param>
         public SiteGridView(QuickEditorSourceObject sourceObj)
-            : base(sourceObj, SEMObjectDetailType.BeidouAdSite, null)
+            : base(sourceObj, SEMObjectDetailType.BeidouSiteAdd, null)
         {
         }
 
@@ -478,7 +478,7 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.SiteTabPage
                 solidCol.Add(BeidouSiteProperty.CampaignName.ToString());
                 solidCol.Add(BeidouSiteProperty.AdGroupName.ToString());
                 solidCol.Add(BeidouPerfProperty.ShowIndex.ToString());
-                solidCol.Add(BeidouPerfProperty.Impression.ToString());
+                solidCol.Add(BeidouPerfProperty.Srchs.ToString());
                 solidCol.Add(BeidouPerfProperty.Clikcs.ToString());
                 solidCol.Add(BeidouPerfProperty.Click_Ratio.ToString());
                 solidCol.Add(BeidouPerfProperty.Cost.ToString());

@@ -519,9 +519,9 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.TradeTabPage
                 res.Add(BeidouTradeProperty.TradeText.ToString());
                 res.Add(BeidouTradeProperty.TradeCampaignText.ToString());
                 res.Add(BeidouTradeProperty.TradeAdgroupText.ToString());
-                res.Add(BeidouPerfProperty.Impression.ToString());
+                res.Add(BeidouPerfProperty.Srchs.ToString());
                 res.Add(BeidouPerfProperty.Avgrank.ToString());
-                res.Add(BeidouPerfProperty.Click.ToString());
+                res.Add(BeidouPerfProperty.Clicks.ToString());
                 res.Add(BeidouPerfProperty.Ctr.ToString());
                 res.Add(BeidouPerfProperty.Cost.ToString());
                 res.Add(BeidouPerfProperty.Acp.ToString());

@@ -12,5 +12,9 @@ namespace GarveRel.SEMObjects.Design
         Mobile,
         PhoneScreen,
         BrowserScreen,
+        /// <summary>Beidou ad shown on a desktop page.</summary>
+        NormalPcPreview,
+        /// <summary>Beidou ad shown inside a mobile app.</summary>
+        AppPreview,
     }
 }
