@@ -102,7 +102,7 @@ namespace GarveRel.Beidou.Design
         public void SetParent(SEMObjectBase obj)
         {
             //需要确认添加行业的对象
-            if (obj != null && obj.ObjectDetailType == DesignObjectType.BeidouAdGroup)
+            if (obj != null && obj.ObjectDetailType == SEMObjectDetailType.BeidouAdGroup)
             {
                 // Pre-checks the group the dialog was opened from, and only when it is an ad
                 // group.

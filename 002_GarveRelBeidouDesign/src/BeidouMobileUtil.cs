@@ -230,7 +230,7 @@ namespace GarveRel.Beidou.Design
 
             // At project level, every campaign in the current account is considered. Otherwise
             // only the parent campaign is used.
-            if (semobject.ObjectDetailType == SEMObjectDetailType.SEMObjectProject)
+            if (semobject.ObjectDetailType == SEMObjectDetailType.BeidouAccount)
             {
                 var semobjectManager = GarveRel.SEMObjectManagement.SEMObjectManagementManager.Manager;
                 var account = semobjectManager.CurrentAccount;

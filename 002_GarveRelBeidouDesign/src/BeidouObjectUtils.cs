@@ -1406,7 +1406,7 @@ namespace GarveRel.Beidou.Design
 
             foreach (var code in regionTargets)
             {
-                GeoTarget gt = GeoTargetEngine.Instance.GeoTargetsDic[code];
+                GarveRel.Beidou.GeoTarget.GeoTarget gt = GeoTargetEngine.Instance.GeoTargetsDic[code];
 
                 if (!listTemp.Contains(gt.Code))
                 {

@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using GarveRel.Search.Presentation;
 using GarveRel.Beidou.Interest;
 using GarveRel.Beidou.Entity;
+using GarveRel.Beidou.Manager;
 using GarveRel.SEMObjects;
 using GarveRel.SEMObjects.Design;
 using GarveRel.Shared;
@@ -384,7 +385,7 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
       if (col.Count() > 1)
       {
         // Duplicates are removed by BeidouSemComparer before child interests are gathered.
-        col = col.Distinct(new BeidouSemComparer(SEMObjectDetailType.BaiduBeidouAdgroupAllInfo)).ToList();
+        col = col.Distinct(new BeidouSemComparer(SEMObjectDetailType.BeidouInterest)).ToList();
       }
       foreach (SEMObjectBase tr in col)
       {

@@ -172,7 +172,7 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
                     List<SEMObjectBase> childAdGroups = parent.Children.ToList();
                     foreach (SEMObjectBase obj in childAdGroups)
                     {
-                        if (((obj as BeidouAdGroup).DisplayType & BeidouAdGroup.GroupDisplayType.Idea) == BeidouAdGroup.GroupDisplayType.Idea)
+                        if (((obj as BeidouAdGroup).DisplayType & AdgroupDisplayTypes.Text) == AdgroupDisplayTypes.Text)
                         {
                             foreach (SEMObjectBase wordAd in obj.Children)
                             {
@@ -185,7 +185,7 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
                     }
                     break;
                 case SEMObjectDetailType.BeidouAdGroup:
-                    if (((parent as BeidouAdGroup).DisplayType & BeidouAdGroup.GroupDisplayType.Idea) == BeidouAdGroup.GroupDisplayType.Idea)
+                    if (((parent as BeidouAdGroup).DisplayType & AdgroupDisplayTypes.Text) == AdgroupDisplayTypes.Text)
                     {
                         foreach (SEMObjectBase wordAd in parent.Children)
                         {
@@ -212,7 +212,7 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
                     List<SEMObjectBase> childAdGroups = parent.Children.ToList();
                     foreach (SEMObjectBase obj in childAdGroups)
                     {
-                        if (((obj as BeidouAdGroup).DisplayType & BeidouAdGroup.GroupDisplayType.Idea) == BeidouAdGroup.GroupDisplayType.Idea)
+                        if (((obj as BeidouAdGroup).DisplayType & AdgroupDisplayTypes.Text) == AdgroupDisplayTypes.Text)
                         {
                             foreach (SEMObjectBase wordAd in obj.Children)
                             {
@@ -225,7 +225,7 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
                     }
                     break;
                 case SEMObjectDetailType.BeidouAdGroup:
-                    if (((parent as BeidouAdGroup).DisplayType & BeidouAdGroup.GroupDisplayType.Idea) == BeidouAdGroup.GroupDisplayType.Idea)
+                    if (((parent as BeidouAdGroup).DisplayType & AdgroupDisplayTypes.Text) == AdgroupDisplayTypes.Text)
                     {
                         foreach (SEMObjectBase wordAd in parent.Children)
                         {

@@ -122,9 +122,9 @@ namespace GarveRel.Beidou.Design.EditTool.KR {
                 return;
             }
             BeidouFCBase[] camps = null;
-            // When this returns false, camps keeps whatever the manager placed in it through the
-            // ref parameter, and no download happens.
-            bool res2 = BeidouKRManager.Manager.NeedDownloadFCCamps(_account, ref camps);
+            // When this returns false, camps holds the cached campaigns the manager hands back,
+            // and no download happens.
+            bool res2 = BeidouKRManager.Manager.NeedDownloadFCCamps(_account, out camps);
             if (res2) {
                 camps = LoadDataAsync();
             }

@@ -115,6 +115,23 @@ namespace GarveRel.SEMObjects.Design
             this.webBrowser.ScrollBarsEnabled = enabled;
         }
 
+        /// <summary>
+        /// Space around the row of style links.
+        /// </summary>
+        protected void InitFlowPanelPadding(int left, int top, int right, int bottom)
+        {
+            this.stylePanel.Padding = new Padding(left, top, right, bottom);
+        }
+
+        /// <summary>
+        /// Marks a style's link as the chosen one without showing the preview again.
+        /// </summary>
+        protected void HighLightPreviewStyle(AdPreviewStyle style)
+        {
+            this.currentStyle = style;
+            MarkCurrentStyle();
+        }
+
         private void StyleLink_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             PerformChoosePreviewStyle((AdPreviewStyle)((LinkLabel)sender).Tag);
