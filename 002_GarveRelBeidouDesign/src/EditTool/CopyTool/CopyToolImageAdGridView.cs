@@ -48,15 +48,15 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
                 switch (_pro)
                 {
                     // These members get no cell value, so such cells stay empty.
-                    case BeidouImageCreativeProperty.UrlPath:
-                    case BeidouImageCreativeProperty.DestUrl:
+                    case BeidouImageCreativeProperty.ShowUrl:
+                    case BeidouImageCreativeProperty.LinkUrl:
                         break;
-                    case BeidouImageCreativeProperty.AdGroupId:
+                    case BeidouImageCreativeProperty.AdGroupName:
                         // The group name is read only when the creative has a parent; otherwise
                         // the cell is blank.
                         e.Value = _creative.Parent == null ? null : _creative.AdGroupName;
                         break;
-                    case BeidouImageCreativeProperty.CampaignId:
+                    case BeidouImageCreativeProperty.CampaignName:
                         // The campaign name needs both the group and the group's campaign to be
                         // present.
                         e.Value = _creative.Parent != null && _creative.Parent.Parent != null ? _creative.CampaignName : null;
@@ -68,7 +68,7 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
                         var row = GridView.Rows[e.RowIndex];
                         row.Tag = _creative;
                         break;
-                    case BeidouImageCreativeProperty.WidthHeight:
+                    case BeidouImageCreativeProperty.ImageCreativeSize:
                         // For example, width 300 and height 250 give "300×250".
                         e.Value = _creative.Width + "×" + _creative.Height;
                         break;
@@ -105,7 +105,7 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
 
             DataGridViewTextBoxColumn _sizeColumn = new DataGridViewTextBoxColumn()
             {
-                Name = BeidouImageCreativeProperty.WidthHeight.ToString(),
+                Name = BeidouImageCreativeProperty.ImageCreativeSize.ToString(),
                 ToolTipText = SR.GridView_Size,
                 HeaderText = SR.GridView_Size,
                 SortMode = DataGridViewColumnSortMode.Automatic,
@@ -120,7 +120,7 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
 
             DataGridViewTextBoxColumn _campaignColumn = new DataGridViewTextBoxColumn()
             {
-                Name = BeidouWordCreativeProperty.CampaignId.ToString(),
+                Name = BeidouWordCreativeProperty.CampaignName.ToString(),
                 ToolTipText = SR.GridView_Campaign,
                 HeaderText = SR.GridView_Campaign,
                 SortMode = DataGridViewColumnSortMode.Automatic,
@@ -137,7 +137,7 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
             // This last column stretches to fill the grid's leftover width.
             DataGridViewTextBoxColumn _adGroupColumn = new DataGridViewTextBoxColumn()
             {
-                Name = BeidouImageCreativeProperty.AdGroupId.ToString(),
+                Name = BeidouImageCreativeProperty.AdGroupName.ToString(),
                 ToolTipText = SR.GridView_AdGroup,
                 HeaderText = SR.GridView_AdGroup,
                 SortMode = DataGridViewColumnSortMode.Automatic,

@@ -62,7 +62,7 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
                         // stays blank.
                         e.Value = wordAd.Parent != null && wordAd.Parent.Parent != null ? wordAd.CampaignName : null;
                         break;
-                    case BeidouWordCreativeProperty.HoverTitle:
+                    case BeidouWordCreativeProperty.Title:
                         e.Value = wordAd.Title;
                         // The hover popup reads the ad from row.Tag, so a row has popup data only
                         // after its title cell has been filled.
@@ -90,7 +90,7 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
         {
             List<DataGridViewColumn> columns = new List<DataGridViewColumn>();
             DataGridViewTextBoxColumn colHoverTitle = new DataGridViewTextBoxColumn();
-            colHoverTitle.Name = BeidouWordCreativeProperty.HoverTitle.ToString();
+            colHoverTitle.Name = BeidouWordCreativeProperty.Title.ToString();
             colHoverTitle.ToolTipText = colHoverTitle.HeaderText = SR.GridView_Title;
             colHoverTitle.SortMode = DataGridViewColumnSortMode.Automatic;
             colHoverTitle.ReadOnly = true;

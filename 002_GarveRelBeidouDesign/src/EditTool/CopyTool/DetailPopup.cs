@@ -40,7 +40,14 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
             this.Padding = new Padding(1);
             this.AutoSize = true;
             this.Items.Add(this.host);
+            this.FocusOnOpen = true;
         }
+
+        /// <summary>
+        /// Whether the popup takes the keyboard focus when it opens; when off, the control it is
+        /// shown over keeps the focus.
+        /// </summary>
+        public bool FocusOnOpen { get; set; }
 
         /// <summary>
         /// Opens the popup at position (in the coordinates of control) with the creative's texts;
@@ -58,6 +65,10 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
             this.showUrlLabel.Text = wordAd.ShowUrl ?? string.Empty;
             this.host.Size = this.panel.GetPreferredSize(Size.Empty);
             this.Show(control, position);
+            if (!this.FocusOnOpen)
+            {
+                control.Focus();
+            }
         }
 
         private static Label CreateLabel(Color color, FontStyle style)
