@@ -65,5 +65,14 @@ namespace GarveRel.Tests
                 form.Close();
             }
         }
+
+        [Theory]
+        [InlineData("{Keyword:shoes} sale", false, "<u>shoes</u> sale")]
+        [InlineData("{keyword:shoes} and {Keyword:bags}", true, "<u>shoes</u> and <u>bags</u>")]
+        [InlineData("{keyword:shoes}", false, "{keyword:shoes}")]
+        public void KeywordWildcardIsReplacedByItsDefaultText(string text, bool ignoreCase, string expected)
+        {
+            Assert.Equal(expected, GarveRel.Beidou.Design.BeidouSyntaxUtility.ReplaceWildcard(text, "<u>", "</u>", ignoreCase));
+        }
     }
 }
