@@ -26,7 +26,6 @@ using GarveRel.Search.Presentation.Controls;
 using GarveRel.SEMObjectManagement;
 using GarveRel.SEMObjects;
 using GarveRel.SEMObjects.Design;
-using GarveRel.Shared.Configurations;
 using GarveRel.Shared;
 using GarveRel.PhoenixManagementObjects;
 
@@ -245,7 +244,7 @@ namespace GarveRel.Search.AdManagement
 		/// </summary>
 		private bool Begin_AddExword(MenuCommand command)
 		{
-			return this.Beidou_AddSEMObject(SEMObjectType.BeidouExcludeWord);
+			return this.Beidou_AddSEMObject(SEMObjectType.QtWordDel);
 		}
 		
 		/// <summary>
@@ -384,7 +383,7 @@ namespace GarveRel.Search.AdManagement
                     // rejected, because a full-network group cannot carry chosen industries.
                     if (this.sourceObject.CurrentParent is BeidouAdGroup && this.editorPane.CurrentPage is BeidouMultiSubTabPage && (this.editorPane.CurrentPage as BeidouMultiSubTabPage).PageType == SEMObjectType.BeidouAdGroupMarketTarget)
                     {
-                        if ((this.sourceObject.CurrentParent as BeidouAdGroup).TargetRangeType == AdgroupTargetRangeType.Full)
+                        if ((this.sourceObject.CurrentParent as BeidouAdGroup).TargetRangeType == AdgroupTargetRangeType.All)
                         {
                             SageMessageBox.Show("推广组的投放网络均为全网，无法设置自选行业。");
                             return false;

@@ -2,96 +2,36 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using GarveRel.Algorithms.PropertyBag;
-using GarveRel.AutoUpdate.DataAccess;
-using GarveRel.Contracts.Resources;
-using GarveRel.Contracts.Staffs;
 using GarveRel.DataAccess;
-using GarveRel.DataAccess.Objects;
-using GarveRel.LocationManagement.Objects;
-using GarveRel.OfflineAgency.Objects;
 using GarveRel.OptionConfig;
 using GarveRel.PhoenixManagementObjects;
-using GarveRel.PhoenixManagementObjects.AO.Offline;
 using GarveRel.PhoenixManagementObjects.Design;
 using GarveRel.PhoenixManagementObjects.Design.AO;
-using GarveRel.PhoenixManagementObjects.Design.AO.EOS;
 using static GarveRel.PhoenixManagementObjects.PhoenixOnlineService;
 using GarveRel.SEMObjectManagement;
 using GarveRel.SEMObjectManagement.AO;
-using GarveRel.SEMObjectManagement.AO.Monitor;
-using GarveRel.SEMObjectManagement.Presentation.Ribbon;
-using GarveRel.SEMObjectManagement.Purposes;
-using GarveRel.SEMObjectManagement.Services.ORM;
-using GarveRel.SEMObjectManagement.Stock.Design.Interface;
-using GarveRel.SEMObjectManagement.Utils;
 using GarveRel.SEMObjects;
 using GarveRel.SEMObjects.Design;
-using GarveRel.SEMObjects.Design.FG;
-using GarveRel.SEMObjects.Design.SG;
-using GarveRel.SEMObjects.Purposes;
-using GarveRel.Search.AdManagement.Account;
-using GarveRel.Search.AdManagement.ActiveObject;
 using GarveRel.Search.AdManagement.AO;
-using GarveRel.Search.AdManagement.AO.BigDatum;
-using GarveRel.Search.AdManagement.AO.Bing;
-using GarveRel.Search.AdManagement.AO.Eai.SemTools;
-using GarveRel.Search.AdManagement.AO.Properties.Operations;
-using GarveRel.Search.AdManagement.AO.PropertyUtils;
 using GarveRel.Search.AdManagement.EditorPanel;
-using GarveRel.Search.AdManagement.EditorPanel.Monitor;
 using GarveRel.Search.AdManagement.Estimate;
 using GarveRel.Search.AdManagement.Filter;
-using GarveRel.Search.AdManagement.GP.Design;
 using GarveRel.Search.AdManagement.KR;
-using GarveRel.Search.AdManagement.KS;
-using GarveRel.Search.AdManagement.KW;
 using GarveRel.Search.AdManagement.KeywordsAssemble;
 using GarveRel.Search.AdManagement.RibbonPhoenix;
 using GarveRel.Search.AdManagement.SearchTermReport;
 using GarveRel.Search.AdManagement.Utils;
-using GarveRel.Search.AdManagement.Utils.Account;
 using GarveRel.Search.Presentation;
-using GarveRel.Search.Presentation.Common;
-using GarveRel.Search.Presentation.Configuration;
 using GarveRel.Search.Presentation.Controls;
-using GarveRel.Search.Presentation.Dialogs;
-using GarveRel.Search.Presentation.PageView;
-using GarveRel.Search.Presentation.ViewPage;
-using GarveRel.SEMTools;
-using GarveRel.SEMTools.AO;
 using GarveRel.Shared;
-using GarveRel.Shared.Design.PE;
 using GarveRel.Shared.MenuManage;
-using GarveRel.Shared.Modules.FileManagementModule;
 using SearchTermConfiguration = GarveRel.DataAccess.Objects.SearchTermConfiguration;
 using GarveRel.Search.Presentation.Ribbon;
-using GarveRel.SEMObjects.Purposes.AO;
 using System.Collections;
-using GarveRel.AutoUpdate.Services;
-using GarveRel.Shared.Design.PE.GridView.Executor;
 using System.Drawing;
-using GarveRel.Shared.Design.PE.TabPage;
-using GarveRel.PhoenixManagementObjects.Design.AO.AssistIndex;
-using GarveRel.PhoenixManagementObjects.Purposes;
-using GarveRel.SEMObjectManagement.Stock.Design;
-using GarveRel.SEMObjects.Purposes.OptionFlag;
-using GarveRel.SEMObjects.Purposes.PQ;
-using GarveRel.Contracts.Services;
-using GarveRel.SEMAssist.ObjectModel;
 using System.ComponentModel.Design;
-using GarveRel.Search.AOManager;
-using GarveRel.PhoenixManagementObjects.Design.EventHandlers;
-using GarveRel.Beidou.Utils;
-using GarveRel.SEMObjectManagement.AO.Beidou;
 using System.Threading;
-using GarveRel.SEMObjectManagement.BaseService.Models;
-using GarveRel.SEMObjectManagement.BaseService.HelperAPI;
-using GarveRel.Search.AdManagement.AO.BigDatum.AnalogUpload;
 using System.Data;
-using GarveRel.Search.AdManagement.QuickCampaign;
-using GarveRel.PhoenixManagementObjects.PhoenixVolumeOnlineService;
-using GarveRel.SEMObjectManagement.AO.Algorithm;
 using GarveRel.PhoenixManagementObjects.AO.Online;
  
 
@@ -236,7 +176,7 @@ namespace GarveRel.Search.AdManagement
             try
             {
                 EosTaskStateResult getState = EosDataManager.Instance.GetTaskState(SEMObjectManagementManager.Manager.CurrentAccount);
-                if (getState.Status == EosResStatus.Success)
+                if (getState.Status == EosResStatus.OK)
                 {
                     EosSchemaStatus schemaStatus = getState.State.SchemaStatus;
                     // Running and NotReady both mean a scoring task is still in progress, so a new
@@ -278,7 +218,7 @@ namespace GarveRel.Search.AdManagement
                             EosDataManager.Instance.FinishTask(SEMObjectManagementManager.Manager.CurrentAccount);
                         }
                     }
-                    else if (schemaStatus == EosSchemaStatus.NoTask || schemaStatus == EosSchemaStatus.Fail //无任务 || 评分失败
+                    else if (schemaStatus == EosSchemaStatus.NoTask || schemaStatus == EosSchemaStatus.Failed //无任务 || 评分失败
                         || schemaStatus == EosSchemaStatus.NoProfile || schemaStatus == EosSchemaStatus.Timeout)//无资源位 || 评分超时失败
                     {
                         // Empty, failed, profile-less and timed-out tasks are cleared before the
@@ -351,7 +291,7 @@ namespace GarveRel.Search.AdManagement
             if (this.editorPane != null)
             {
                 //将关键词节点置顶
-                this.editorPane.SwitchCurrentPage(SEMObjectType.Keyword);
+                this.editorPane.SwitchCurrentPage(SEMObjectType.OrderItem);
 
                 //添加过滤器
                 int filterCount = SEMObjectCacheFilterUtil.SetCacheFilterNumber(dataObject);
@@ -410,7 +350,7 @@ namespace GarveRel.Search.AdManagement
                 return true;
 
             //如果是关键词或是监控的Grid视图，新增群词
-            if (editorPane.CurrentPage.PageType == SEMObjectType.Keyword
+            if (editorPane.CurrentPage.PageType == SEMObjectType.OrderItem
                 || editorPane.CurrentPage.PageType == SEMObjectType.Monitor)
             {
                 SelectedObject selectedObj = editorPane.CurrentGenericTabPage.SelectedObject;
@@ -494,7 +434,7 @@ namespace GarveRel.Search.AdManagement
 
             // The page is rebuilt only when keywords went to another ad group or a page other than
             // keywords is showing. Otherwise the current page is just reactivated.
-            if (parent != targetParent || editorPane.CurrentPage.PageType != SEMObjectType.Keyword)
+            if (parent != targetParent || editorPane.CurrentPage.PageType != SEMObjectType.OrderItem)
             {
                 // ignoreEvent suppresses the handlers fired by SetTreeParent and the page
                 // switches. The single explicit OnSEMObjectTreeNodeChanged call below does the
@@ -506,7 +446,7 @@ namespace GarveRel.Search.AdManagement
                     SetTreeParent(targetParent);
 
                 SwitchMode(SEMViewMode.GeneralView);
-                editorPane.SwitchCurrentPage(SEMObjectType.Keyword);
+                editorPane.SwitchCurrentPage(SEMObjectType.OrderItem);
 
                 ignoreEvent = false;
 
@@ -678,7 +618,7 @@ namespace GarveRel.Search.AdManagement
                 getState = PhoenixOnlineService.OnlineService.GetTaskState(account);
                 // Any existing task is closed before submission, so the new submission does not
                 // meet one that is already open.
-                if (getState.State.SchemaStatus != EosSchemaStatus.None)
+                if (getState.State.SchemaStatus != EosSchemaStatus.Initial)
                     PhoenixOnlineService.OnlineService.FinishTask(account);
 
                 PhoenixOnlineService.OnlineService.SubmitTaskForSchema(account, request);

@@ -4,26 +4,22 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using GarveRel.Algorithms;
 using GarveRel.LocationManagement;
 using GarveRel.OptionConfig;
 using GarveRel.PluginInterface;
 using GarveRel.Search.AdManagement.AccountManagement;
 using GarveRel.Search.AdManagement.Controls;
-using GarveRel.Search.AdManagement.Controls.AccountSwitch;
 using GarveRel.Search.AdManagement.Controls.Common;
 using GarveRel.Search.AdManagement.Controls.ToolStrip;
 using GarveRel.Search.AdManagement.DataAnalysis;
 using GarveRel.Search.AdManagement.EditorPanel;
 using GarveRel.Search.AdManagement.Performance;
-using GarveRel.Search.AdManagement.Performance.PhoenixMonitor;
 using GarveRel.Search.AdManagement.RibbonPhoenix;
 using GarveRel.Search.AdManagement.Startup;
 using GarveRel.Search.AdManagement.Startup.Idle;
 using GarveRel.Search.Presentation;
 using GarveRel.Search.Presentation.Controls;
 using GarveRel.Search.Presentation.EditorControl;
-using GarveRel.Search.Presentation.SEM;
 using GarveRel.SEMObjectManagement;
 using GarveRel.SEMObjectManagement.Dashboard;
 using GarveRel.SEMObjects;
@@ -31,13 +27,10 @@ using GarveRel.SEMObjects.Design;
 using GarveRel.Shared;
 using GarveRel.Shared.ConfigManage;
 using GarveRel.Shared.CultureChanger;
-using GarveRel.Shared.Env;
 using GarveRel.PhoenixManagementObjects;
-using GarveRel.Shared.WindowsForm;
 using GarveRel.PhoenixManagementObjects.Design;
 using GarveRel.PhoenixManagementObjects.Design.Dashboard;
 using GarveRel.PhoenixManagementObjects.Design.Dashboard.Rank;
-using GarveRel.Search.Presentation.Controls.PhoenixProductions;
 using System.Threading;
 
 namespace GarveRel.Search.AdManagement
@@ -203,7 +196,7 @@ namespace GarveRel.Search.AdManagement
             }
 
             RequestParameter param = new RequestParameter();
-            param.Platform = DistributionTypes.phoenix;
+            param.Platform = DistributionTypes.Search;
             param.Format = "tmprep";
             param.Name = "DashboardReport";
             param.StartDate = startDate;
@@ -273,7 +266,7 @@ namespace GarveRel.Search.AdManagement
             SEMObjectBase navigationObject = DataAnalysisManager.Manager.NavigationObejct;
             // Only a non-account object in Editor mode is reselected in the tree. Every other case
             // falls back to the current account.
-            if (viewMode == SEMViewMode.Editor && navigationObject.ObjectType != SEMObjectType.SEMAccount)
+            if (viewMode == SEMViewMode.Editor && navigationObject.ObjectType != SEMObjectType.Account)
             {
                 this.taskPane.SelectObjectTreeNode(navigationObject);
             }
@@ -288,7 +281,7 @@ namespace GarveRel.Search.AdManagement
             CommonDateRange oldDateRange = DataAnalysisManager.Manager.CurrentDateRange;
             // A custom range is not reapplied. For the other ranges, GetDateTimeRange must return
             // at least a start and an end.
-            if (oldDateRange != CommonDateRange.Custom)
+            if (oldDateRange != CommonDateRange.CustomDateRange)
             {
                 DateTime[] dateRangeTime = DataAnalysisManager.Manager.GetDateTimeRange();
                 PerformanceUtils.SetPerformanceDateRange(oldDateRange, dateRangeTime[0], dateRangeTime[1]);

@@ -10,13 +10,11 @@ using ImportPreview = GarveRel.Search.AdManagement.Controls.ImportPreview;
 using MaxControlHeightHandler = GarveRel.Search.AdManagement.Controls.MaxControlHeightHandler;
 
 using GarveRel.Search.AdManagement.Controls;
-using GarveRel.Search.AdManagement.PhoenixManagement;
 using System;
 using GarveRel.SEMObjects.Design;
 using GarveRel.SEMObjects;
 using GarveRel.PhoenixManagementObjects.Design.KR;
 using GarveRel.PhoenixManagementObjects.KR;
-using GarveRel.PhoenixManagementObjects.Beidou.Entity.Options;
 
 namespace GarveRel.Search.AdManagement
 {
@@ -350,7 +348,7 @@ namespace GarveRel.Search.AdManagement
                 {
                     KRQueryPreview.UpdateUIWithQuerySuccessed(krresults);
                 }
-                else if (krQueryResultType == KRQueryResultType.Successed || KRQueryResultType.Empty == krQueryResultType)
+                else if (krQueryResultType == KRQueryResultType.Successed || KRQueryResultType.NoResult == krQueryResultType)
                 {
                     KRQueryPreview.UpdateUIWithQueryNoResults();
                 }

@@ -287,7 +287,7 @@ namespace GarveRel.Search.AdManagement.Filter
                 // The Beidou version uses an SEMObjectStatus member.
                 conditionObject = new ConditionObject()
               {
-                  ValueObjectType = PhoenixManagementObjects.Design.FilterObjects.ValueObjectType.SemObjectStatus,
+                  ValueObjectType = PhoenixManagementObjects.Design.FilterObjects.ValueObjectType.EditingStatus,
                   PropertyName = "LocalStatus",
                   Operator = FilterComparer.Equals,
                   Value = new List<object>() { 0 }
@@ -298,7 +298,7 @@ namespace GarveRel.Search.AdManagement.Filter
             {
                 beiduConditionObject = new GarveRel.Search.AdManagement.Filter.Beidou.ConditionObject()
                 {
-                    ValueObjectType = GarveRel.Beidou.Design.FilterObjects.ValueObjectType.SemObjectStatus,
+                    ValueObjectType = GarveRel.Beidou.Design.FilterObjects.ValueObjectType.EditingStatus,
                     PropertyName = "LocalStatus",
                     Operator = FilterComparer.Equals,
                     Value = new List<object>() { SEMObjectStatus.Modified_Created}
@@ -309,7 +309,7 @@ namespace GarveRel.Search.AdManagement.Filter
             {
                 conditionObject = new ConditionObject()
                 {
-                    ValueObjectType = PhoenixManagementObjects.Design.FilterObjects.ValueObjectType.SemObjectState,
+                    ValueObjectType = PhoenixManagementObjects.Design.FilterObjects.ValueObjectType.ValidationStatus,
                     PropertyName = "LocalState",
                     Operator = FilterComparer.OfcontainLatin,
                     Value = new List<object>() { 8, 16, 32 }
@@ -320,7 +320,7 @@ namespace GarveRel.Search.AdManagement.Filter
             {
                 beiduConditionObject = new GarveRel.Search.AdManagement.Filter.Beidou.ConditionObject()
                 {
-                    ValueObjectType = GarveRel.Beidou.Design.FilterObjects.ValueObjectType.SemObjectState,
+                    ValueObjectType = GarveRel.Beidou.Design.FilterObjects.ValueObjectType.ValidationStatus,
                     PropertyName = "LocalState",
                     Operator = FilterComparer.OfcontainLatin,
                     Value = new List<object>() {  8, 16, 32 }
@@ -332,21 +332,21 @@ namespace GarveRel.Search.AdManagement.Filter
                 {
                     ValueObjectType=PhoenixManagementObjects.Design.FilterObjects.ValueObjectType.Title,
                     PropertyName="Title",
-                    Operator=FilterComparer.Regex,
+                    Operator=FilterComparer.REGEXP,
                     Value="\\{[^}]*\\}"
                 },
                 new ConditionObject()
                 {
                     ValueObjectType=PhoenixManagementObjects.Design.FilterObjects.ValueObjectType.Title,
                     PropertyName="Description1",
-                    Operator=FilterComparer.Regex,
+                    Operator=FilterComparer.REGEXP,
                     Value="\\{[^}]*\\}"
                 },
                 new ConditionObject()
                 {
                     ValueObjectType=PhoenixManagementObjects.Design.FilterObjects.ValueObjectType.Title,
                     PropertyName="Description2",
-                    Operator=FilterComparer.Regex,
+                    Operator=FilterComparer.REGEXP,
                     Value="\\{[^}]*\\}"
                 }
             };
@@ -768,7 +768,7 @@ namespace GarveRel.Search.AdManagement.Filter
                     {
                         ValueObjectType = ValueObjectType.Text,
                         PropertyName = null,
-                        Operator = FilterComparer.Matched,
+                        Operator = FilterComparer.REGEXP,
                         Value = quickSearchControl.QueryText,
                     });
                 }
@@ -912,7 +912,7 @@ namespace GarveRel.Search.AdManagement.Filter
             // Equals and NotEquals elements are ANDed, and every other operator ORs its elements.
             // For example, LocalState OfcontainLatin with three values gives three elements joined
             // by Or.
-            if (condition.Operator == FilterComparer.Equals || condition.Operator == FilterComparer.NotEquals)
+            if (condition.Operator == FilterComparer.Equals || condition.Operator == FilterComparer.NotEqual)
             {
                 rFilterExpression = new FilterExpression(FilterLogicalOperator.And);
             }
@@ -928,10 +928,10 @@ namespace GarveRel.Search.AdManagement.Filter
                     this.isAnyText = true;
                     feCollection = BeidouAnalyzeAnyTextCondition(condition);
                     break;
-                case ValueObjectType.SemObjectStatus:
-                case ValueObjectType.SemObjectState:
+                case ValueObjectType.EditingStatus:
+                case ValueObjectType.ValidationStatus:
                 case ValueObjectType.CampaignStatus:
-                case ValueObjectType.AdgroupStatus:
+                case ValueObjectType.AdGroupStatus:
                 case ValueObjectType.BudgetStatus:
                 case ValueObjectType.SchedulerStatus:
                 case ValueObjectType.SchedulerPauseStatus:
@@ -1036,37 +1036,37 @@ namespace GarveRel.Search.AdManagement.Filter
                 case SEMObjectType.Beidou_Default:
                     availableProperty = new List<string>();
                     break;
-                case SEMObjectType.Beidou_Campaign:
+                case SEMObjectType.Campaign:
                     availableProperty = BeidouFilterHelper.FilterObjects.ConditionType.CampaignCondition;
                     break;
-                case SEMObjectType.Beidou_AdGroup:
+                case SEMObjectType.AdGroup:
                     availableProperty = BeidouFilterHelper.FilterObjects.ConditionType.AdGroupCondition;
                     break;
-                case SEMObjectType.Beidou_QTWord:
+                case SEMObjectType.QTWord:
                     availableProperty = BeidouFilterHelper.FilterObjects.ConditionType.QTWordCondition;
                     break;
-                case SEMObjectType.Beidou_ImageAd:
+                case SEMObjectType.ImageAd:
                     availableProperty = BeidouFilterHelper.FilterObjects.ConditionType.ImageAdCondition;
                     break;
-                case SEMObjectType.Beidou_WordAd:
+                case SEMObjectType.WordAd:
                     availableProperty = BeidouFilterHelper.FilterObjects.ConditionType.WordAdCondition;
                     break;
-                case SEMObjectType.Beidou_Trade:
+                case SEMObjectType.Trade:
                     availableProperty = BeidouFilterHelper.FilterObjects.ConditionType.TradeCondition;
                     break;
                 case SEMObjectType.Beidou_AreaGroup:
                     availableProperty = BeidouFilterHelper.FilterObjects.ConditionType.SiteCondition;
                     break;
-                case SEMObjectType.Beidou_ExcludeSite:
+                case SEMObjectType.SiteDel:
                     availableProperty = BeidouFilterHelper.FilterObjects.ConditionType.ExcludeSiteCondition;
                     break;
                 case SEMObjectType.Beidou_InterestGroup:
                     availableProperty = BeidouFilterHelper.FilterObjects.ConditionType.InterestCondition;
                     break;
-                case SEMObjectType.Beidou_Interest:
+                case SEMObjectType.Interest:
                     availableProperty = BeidouFilterHelper.FilterObjects.ConditionType.InterestCondition;
                     break;
-                case SEMObjectType.Beidou_DisplaySite:
+                case SEMObjectType.DisplaySite:
                     availableProperty = BeidouFilterHelper.FilterObjects.ConditionType.DisplaySiteCondition;
                     break;
                 case SEMObjectType.Beidou_ExcludeQueryWord:
