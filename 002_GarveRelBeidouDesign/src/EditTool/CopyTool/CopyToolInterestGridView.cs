@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using GarveRel.Search.Presentation;
 using GarveRel.Beidou.Interest;
 using GarveRel.Beidou.Entity;
+using GarveRel.Beidou.Manager;
 using GarveRel.SEMObjects;
 using GarveRel.SEMObjects.Design;
 using GarveRel.Shared;
@@ -151,7 +152,7 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
       if (camp == null)
       {
         var adgroup = parent as BeidouAdGroup;
-        if (adgroup.AdGroupInterestType == AdgroupInterestInfoType.Directed)
+        if (adgroup.AdGroupInterestType == AdgroupInterestInfoType.Custom)
         {
           // The ad group is registered in parents before the empty check, so it is tracked even
           // when it adds no interests.
@@ -160,7 +161,7 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
           if (adgroup == null || adgroup.AdgroupInterest.Count == 0) return;
           #region 获取dataCollection
           hasInterests = GetInterest(adgroup);
-          hasInterestGroups = adgroup.AdgroupInterest.Where(x => x.InterestType == BeidouInterestType.InterestGroup && x.LocalStatus != SEMObjectStatus.Remove).ToList();
+          hasInterestGroups = adgroup.AdgroupInterest.Where(x => x.InterestType == BeidouInterestType.Composition && x.LocalStatus != SEMObjectStatus.Deleted).ToList();
           #endregion
           
         }
@@ -170,14 +171,14 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
         foreach (var child in camp.Children)
         {
           var adgroup = child as BeidouAdGroup;
-          if (adgroup.AdGroupInterestType == AdgroupInterestInfoType.Directed)
+          if (adgroup.AdGroupInterestType == AdgroupInterestInfoType.Custom)
           {
             if (!parents.Contains(adgroup))
               parents.Add(adgroup);
             if (adgroup != null && adgroup.AdgroupInterest.Count != 0)
             {
               hasInterests.AddRange(GetInterest(adgroup));
-              hasInterestGroups.AddRange(adgroup.AdgroupInterest.Where(x => x.InterestType == BeidouInterestType.InterestGroup && x.LocalStatus != SEMObjectStatus.Remove).ToList());
+              hasInterestGroups.AddRange(adgroup.AdgroupInterest.Where(x => x.InterestType == BeidouInterestType.Composition && x.LocalStatus != SEMObjectStatus.Deleted).ToList());
             }
           }
         }
@@ -201,7 +202,7 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
           BeidouStaticInterest group = new BeidouStaticInterest();
           group.ID = interestGroup.InterestID;
           group.Name = interestGroup.InterestName;
-          group.InterestType = BeidouInterestType.InterestGroup;
+          group.InterestType = BeidouInterestType.Composition;
           existInterestGroup.Add(group);
         }
       }
@@ -221,14 +222,14 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
       if (camp == null)
       {
         var adgroup = parent as BeidouAdGroup;
-        if (adgroup.AdGroupInterestType == AdgroupInterestInfoType.Directed)
+        if (adgroup.AdGroupInterestType == AdgroupInterestInfoType.Custom)
         {
           if (parents.Contains(adgroup))
             parents.Remove(adgroup);
           if (adgroup == null || adgroup.AdgroupInterest.Count == 0) return;
           #region 获取dataCollection
-          hasInterests = adgroup.AdgroupInterest.Where(x => x.InterestType == BeidouInterestType.SystemInterest && x.LocalStatus != SEMObjectStatus.Remove).Select(x => x.InterestID).ToList();
-          hasInterestGroups = adgroup.AdgroupInterest.Where(x => x.InterestType == BeidouInterestType.InterestGroup && x.LocalStatus != SEMObjectStatus.Remove).ToList();
+          hasInterests = adgroup.AdgroupInterest.Where(x => x.InterestType == BeidouInterestType.Single && x.LocalStatus != SEMObjectStatus.Deleted).Select(x => x.InterestID).ToList();
+          hasInterestGroups = adgroup.AdgroupInterest.Where(x => x.InterestType == BeidouInterestType.Composition && x.LocalStatus != SEMObjectStatus.Deleted).ToList();
           #endregion
         }
       }
@@ -237,14 +238,14 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
         foreach (var child in camp.Children)
         {
           var adgroup = child as BeidouAdGroup;
-          if (adgroup.AdGroupInterestType == AdgroupInterestInfoType.Directed)
+          if (adgroup.AdGroupInterestType == AdgroupInterestInfoType.Custom)
           {
             if (parents.Contains(adgroup))
               parents.Remove(adgroup);
             if (adgroup != null && adgroup.AdgroupInterest.Count != 0)
             {
-              hasInterests.AddRange(adgroup.AdgroupInterest.Where(x => x.InterestType == BeidouInterestType.SystemInterest && x.LocalStatus != SEMObjectStatus.Remove).Select(x => x.InterestID).ToList());
-              hasInterestGroups.AddRange(adgroup.AdgroupInterest.Where(x => x.InterestType == BeidouInterestType.InterestGroup && x.LocalStatus != SEMObjectStatus.Remove).ToList());
+              hasInterests.AddRange(adgroup.AdgroupInterest.Where(x => x.InterestType == BeidouInterestType.Single && x.LocalStatus != SEMObjectStatus.Deleted).Select(x => x.InterestID).ToList());
+              hasInterestGroups.AddRange(adgroup.AdgroupInterest.Where(x => x.InterestType == BeidouInterestType.Composition && x.LocalStatus != SEMObjectStatus.Deleted).ToList());
             }
           }
         }
@@ -258,7 +259,7 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
       List<long> holdInterests = new List<long>();
       foreach (var parentTmp in parents)
       {
-        holdInterests.AddRange((parentTmp as BeidouAdGroup).AdgroupInterest.Where(x => x.LocalStatus != SEMObjectStatus.Remove).Select(x => x.InterestID).ToList());
+        holdInterests.AddRange((parentTmp as BeidouAdGroup).AdgroupInterest.Where(x => x.LocalStatus != SEMObjectStatus.Deleted).Select(x => x.InterestID).ToList());
       }
       foreach (var intrBeRemove in hasInterests.Distinct())
       {
@@ -378,20 +379,20 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
 
     public override void SetDataCollection(List<SEMObjectBase> col)
     {
-      col = col.Where(x => x.LocalStatus != SEMObjectStatus.Remove).ToList();
+      col = col.Where(x => x.LocalStatus != SEMObjectStatus.Deleted).ToList();
       List<SEMObjectBase> removeted = new List<SEMObjectBase>();
       BeidouAdGroup adgroupObj = null; 
       if (col.Count() > 1)
       {
         // Duplicates are removed by BeidouSemComparer before child interests are gathered.
-        col = col.Distinct(new BeidouSemComparer(SEMObjectDetailType.BaiduBeidouAdgroupAllInfo)).ToList();
+        col = col.Distinct(new BeidouSemComparer(SEMObjectDetailType.BeidouInterest)).ToList();
       }
       foreach (SEMObjectBase tr in col)
       {
         adgroupObj = (tr.Parent as BeidouAdGroup);
         if (adgroupObj != null)       
         {
-          if (tr.LocalStatus == SEMObjectStatus.Remove)
+          if (tr.LocalStatus == SEMObjectStatus.Deleted)
           {
             removeted.AddRange(adgroupObj.AdgroupInterest.Where(j => j.ParentInterestID == (tr as BeidouInterest).InterestID));
           }
@@ -399,22 +400,22 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
           {
             // Adds the non-removed child interests of each root, taken from the same ad group, so
             // selecting a root carries its children along.
-            removeted.AddRange(adgroupObj.AdgroupInterest.Where(j => j.ParentInterestID == (tr as BeidouInterest).InterestID && j.LocalStatus != SEMObjectStatus.Remove));
+            removeted.AddRange(adgroupObj.AdgroupInterest.Where(j => j.ParentInterestID == (tr as BeidouInterest).InterestID && j.LocalStatus != SEMObjectStatus.Deleted));
           }
         }
       }
       col = col.Union(removeted).ToList();
 
-      List<long> dataInterestsParent = col.Where(x => (x as BeidouInterest).InterestType == BeidouInterestType.SystemInterest).Select(x => (x as BeidouInterest).InterestID).Distinct().ToList();
+      List<long> dataInterestsParent = col.Where(x => (x as BeidouInterest).InterestType == BeidouInterestType.Single).Select(x => (x as BeidouInterest).InterestID).Distinct().ToList();
       List<BeidouStaticInterest> dataGroup = new List<BeidouStaticInterest>();
-      foreach (var intr in col.Cast<BeidouInterest>().Where(x => x.InterestType == BeidouInterestType.InterestGroup).ToList())
+      foreach (var intr in col.Cast<BeidouInterest>().Where(x => x.InterestType == BeidouInterestType.Composition).ToList())
       {
         if (!dataGroup.Exists(x => x.ID == intr.InterestID))
         {
           BeidouStaticInterest group = new BeidouStaticInterest();
           group.ID = intr.InterestID;
           group.Name = intr.InterestName;
-          group.InterestType = BeidouInterestType.InterestGroup;
+          group.InterestType = BeidouInterestType.Composition;
           dataGroup.Add(group);
         }
       }
@@ -431,7 +432,7 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
         BeidouAdGroup group = parent as BeidouAdGroup;
         if (group != null)
         {
-          allInterest.AddRange(group.AdgroupInterest.Where(x => x.LocalStatus != SEMObjectStatus.Remove));
+          allInterest.AddRange(group.AdgroupInterest.Where(x => x.LocalStatus != SEMObjectStatus.Deleted));
         }
       }
       List<SEMObjectBase> @base = new List<SEMObjectBase>();
@@ -452,18 +453,18 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
       List<long> interests = new List<long>();
       BeidouAdGroup adgroup = parent as BeidouAdGroup;
       if (adgroup == null) return interests;
-      List<BeidouInterest> interestsBase = adgroup.AdgroupInterest.Where(x => x.InterestType == BeidouInterestType.SystemInterest && x.LocalStatus != SEMObjectStatus.Remove).ToList();
+      List<BeidouInterest> interestsBase = adgroup.AdgroupInterest.Where(x => x.InterestType == BeidouInterestType.Single && x.LocalStatus != SEMObjectStatus.Deleted).ToList();
       List<BeidouInterest> retInterests = new List<BeidouInterest>();
       retInterests.AddRange(interestsBase.Where(x => !x.ParentInterestID.HasValue));
       foreach (var interest in interestsBase.Where(x => !x.ParentInterestID.HasValue))
       {
-        if (interest.LocalStatus == SEMObjectStatus.Remove)
+        if (interest.LocalStatus == SEMObjectStatus.Deleted)
         {
           retInterests.AddRange(interestsBase.Where(j => j.ParentInterestID == interest.InterestID));
         }
         else
         {
-          retInterests.AddRange(interestsBase.Where(j => j.ParentInterestID == interest.InterestID && j.LocalStatus != SEMObjectStatus.Remove));
+          retInterests.AddRange(interestsBase.Where(j => j.ParentInterestID == interest.InterestID && j.LocalStatus != SEMObjectStatus.Deleted));
         }
       }
       return retInterests.Select(x => x.InterestID).ToList();

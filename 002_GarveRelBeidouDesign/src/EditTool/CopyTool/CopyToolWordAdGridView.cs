@@ -62,7 +62,7 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
                         // stays blank.
                         e.Value = wordAd.Parent != null && wordAd.Parent.Parent != null ? wordAd.CampaignName : null;
                         break;
-                    case BeidouWordCreativeProperty.HoverTitle:
+                    case BeidouWordCreativeProperty.Title:
                         e.Value = wordAd.Title;
                         // The hover popup reads the ad from row.Tag, so a row has popup data only
                         // after its title cell has been filled.
@@ -90,7 +90,7 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
         {
             List<DataGridViewColumn> columns = new List<DataGridViewColumn>();
             DataGridViewTextBoxColumn colHoverTitle = new DataGridViewTextBoxColumn();
-            colHoverTitle.Name = BeidouWordCreativeProperty.HoverTitle.ToString();
+            colHoverTitle.Name = BeidouWordCreativeProperty.Title.ToString();
             colHoverTitle.ToolTipText = colHoverTitle.HeaderText = SR.GridView_Title;
             colHoverTitle.SortMode = DataGridViewColumnSortMode.Automatic;
             colHoverTitle.ReadOnly = true;
@@ -168,11 +168,11 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
             // expand from duplicating rows. Other node types add nothing but still refresh.
             switch (parent.ObjectDetailType)
             {
-                case SEMObjectDetailType.Campaign:
+                case SEMObjectDetailType.BeidouCampaign:
                     List<SEMObjectBase> childAdGroups = parent.Children.ToList();
                     foreach (SEMObjectBase obj in childAdGroups)
                     {
-                        if (((obj as BeidouAdGroup).DisplayType & BeidouAdGroup.GroupDisplayType.Idea) == BeidouAdGroup.GroupDisplayType.Idea)
+                        if (((obj as BeidouAdGroup).DisplayType & AdgroupDisplayTypes.Text) == AdgroupDisplayTypes.Text)
                         {
                             foreach (SEMObjectBase wordAd in obj.Children)
                             {
@@ -184,8 +184,8 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
                         }
                     }
                     break;
-                case SEMObjectDetailType.AdGroup:
-                    if (((parent as BeidouAdGroup).DisplayType & BeidouAdGroup.GroupDisplayType.Idea) == BeidouAdGroup.GroupDisplayType.Idea)
+                case SEMObjectDetailType.BeidouAdGroup:
+                    if (((parent as BeidouAdGroup).DisplayType & AdgroupDisplayTypes.Text) == AdgroupDisplayTypes.Text)
                     {
                         foreach (SEMObjectBase wordAd in parent.Children)
                         {
@@ -208,11 +208,11 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
             // lost the flag after expanding stay in the grid.
             switch (parent.ObjectDetailType)
             {
-                case SEMObjectDetailType.Campaign:
+                case SEMObjectDetailType.BeidouCampaign:
                     List<SEMObjectBase> childAdGroups = parent.Children.ToList();
                     foreach (SEMObjectBase obj in childAdGroups)
                     {
-                        if (((obj as BeidouAdGroup).DisplayType & BeidouAdGroup.GroupDisplayType.Idea) == BeidouAdGroup.GroupDisplayType.Idea)
+                        if (((obj as BeidouAdGroup).DisplayType & AdgroupDisplayTypes.Text) == AdgroupDisplayTypes.Text)
                         {
                             foreach (SEMObjectBase wordAd in obj.Children)
                             {
@@ -224,8 +224,8 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
                         }
                     }
                     break;
-                case SEMObjectDetailType.AdGroup:
-                    if (((parent as BeidouAdGroup).DisplayType & BeidouAdGroup.GroupDisplayType.Idea) == BeidouAdGroup.GroupDisplayType.Idea)
+                case SEMObjectDetailType.BeidouAdGroup:
+                    if (((parent as BeidouAdGroup).DisplayType & AdgroupDisplayTypes.Text) == AdgroupDisplayTypes.Text)
                     {
                         foreach (SEMObjectBase wordAd in parent.Children)
                         {
