@@ -45,6 +45,34 @@ namespace GarveRel.SEMObjects.Design.EditorGridView.EditorGridViewColumn
             return cell;
         }
 
+        /// <summary>
+        /// A drop-down cell is edited in a combo box (its list is filled by the grid).
+        /// </summary>
+        public override System.Type EditType
+        {
+            get { return this.buttonKind == ButtonKind.DropDown ? typeof(DataGridViewComboxControl) : base.EditType; }
+        }
+
+        public override void InitializeEditingControl(int rowIndex, object initialFormattedValue, DataGridViewCellStyle dataGridViewCellStyle)
+        {
+            DataGridViewComboxControl combo = this.DataGridView == null ? null : this.DataGridView.EditingControl as DataGridViewComboxControl;
+            // Mono's text cell puts a text box of its own in place of any other editing control
+            // (its base cell only checks that there is one), so there the combo is set up here.
+            if (combo == null || !IsMono)
+            {
+                base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
+            }
+            if (combo != null)
+            {
+                combo.EditingControlDataGridView = this.DataGridView;
+                combo.EditingControlRowIndex = rowIndex;
+                combo.ApplyCellStyleToEditingControl(dataGridViewCellStyle);
+                combo.EditingControlFormattedValue = initialFormattedValue;
+            }
+        }
+
+        private static readonly bool IsMono = System.Type.GetType("Mono.Runtime") != null;
+
         private Rectangle GetButtonBounds(Rectangle cellBounds)
         {
             int width = System.Math.Min(ButtonWidth, cellBounds.Width);
