@@ -28,7 +28,6 @@ using GarveRel.Search.AdManagement.Update;
 using GarveRel.Search.AdManagement.Utils;
 using GarveRel.Search.Presentation;
 using GarveRel.Search.Presentation.Controls;
-using GarveRel.Search.Presentation.Utilities;
 using GarveRel.SEMObjectManagement;
 using GarveRel.SEMObjectManagement.Dashboard;
 using GarveRel.Shared;
@@ -38,14 +37,12 @@ using GarveRel.SEMObjects;
 using GarveRel.SEMObjects.Design;
 using GarveRel.SEMObjects.Design.Performance;
 using GarveRel.LocationManagement;
-using GarveRel.SEMObjectManagement.PLAMonitor;
 using GarveRel.SEMObjectManagement.KT;
 using GarveRel.Search.AdManagement.Performance;
 using System.Linq;
 using GarveRel.OptionConfig;
 using GarveRel.Shared.ConfigManage;
 using GarveRel.PhoenixManagementObjects.Design.Dashboard;
-using GarveRel.SEMObjectManagement.Beidou.Performance;
 using GarveRel.PhoenixManagementObjects.Design.AO;
 using GarveRel.PhoenixManagementObjects.Design.Dashboard.Rank;
 using GarveRel.Search.AdManagement.Startup.Idle;
@@ -53,7 +50,6 @@ using GarveRel.Beidou.Manager;
 using GarveRel.Beidou.Performance;
 using GarveRel.DataAccess;
 using com.phoenix.v2;
-using GarveRel.Shared.LibHelper.NordalinDLL;
 using GarveRel.Shared.CultureChanger;
 
 #endregion 引用命名空间
@@ -733,7 +729,7 @@ namespace GarveRel.Search.AdManagement
                     File.Copy(LocationInstance.FullNameCommonDB, LocationInstance.FullNameUsedCommonDB);
                 }
 
-                ConnectionManager.AddDBFullName(null, DatabaseType.CommonDB, LocationInstance.FullNameUsedCommonDB);
+                ConnectionManager.AddDBFullName(null, DatabaseType.Common, LocationInstance.FullNameUsedCommonDB);
             }
             , false, false, false);
         }
@@ -826,7 +822,7 @@ namespace GarveRel.Search.AdManagement
 
                             // A recent download uses its own dialog and does not trigger the EOS
                             // guide; any other download type is followed by the guide below.
-                            if (DownloadManager.Manager.downloadType == DownloadType.RecentDownload)
+                            if (DownloadManager.Manager.downloadType == DownloadType.RecentChanges)
                             {
                                 using (DownloadRecentDialog downloadRecent = new DownloadRecentDialog())
                                 {

@@ -7,10 +7,7 @@ using System.Windows.Forms;
 using GarveRel.SEMObjects.Design;
 using GarveRel.SEMObjects;
 using GarveRel.SEMObjectManagement;
-using GarveRel.SEMObjects.OperationData;
 using GarveRel.Search.Presentation;
-using GarveRel.SEMObjects.Design.EditTool;
-using GarveRel.SEMObjects.Design.EditTool.TreeTool;
 using GarveRel.Search.AdManagement.Filter;
 using GarveRel.Beidou;
 using GarveRel.Beidou.Design.TabPages.GroupMarketPages;
@@ -20,14 +17,11 @@ using GarveRel.Search.AdManagement.Controls;
 using GarveRel.Search.AdManagement.Controls.ObjectTree;
 using GarveRel.Shared;
 using GarveRel.Shared.CultureChanger;
-using GarveRel.Search.AdManagement.UserForm;
 using GarveRel.Beidou.Design.EditTool.InterestEditor;
 using GarveRel.Search.Presentation.Controls;
 using GarveRel.Search.AdManagement.Controls.Beidou;
 using GarveRel.Search.AdManagement.Import.BeidouWizard;
-using GarveRel.Shared.Task;
 using static GarveRel.Shared.TaskRunner;
-using GarveRel.SEMObjects.Design.Costliness;
 
 namespace GarveRel.Search.AdManagement
 {
@@ -62,7 +56,7 @@ namespace GarveRel.Search.AdManagement
                     // ParentLockedException from this point on is logged and shown, and the method
                     // still returns true.
                     sourceObject.LeastParentTypeLevelup();
-                    if (targetPageType == SEMObjectType.BeidouAdGroup || targetPageType == SEMObjectType.BeidouAdInfo)
+                    if (targetPageType == SEMObjectType.AdGroup || targetPageType == SEMObjectType.BeidouAdInfo)
                     {
                         BeidouMultiSubTabPage beidouMultiPage = editorPane.CurrentPages[3] as BeidouMultiSubTabPage;
                         if (beidouMultiPage != null)
@@ -78,12 +72,12 @@ namespace GarveRel.Search.AdManagement
                             beidouMultiPage.SubTabPage.CurrentPage.AddSEMObject();
                         }
                     }
-                    else if (targetPageType == SEMObjectType.BeidouTrade || targetPageType == SEMObjectType.BeidouExcludeSite || targetPageType == SEMObjectType.BeidouSite)
+                    else if (targetPageType == SEMObjectType.Trade || targetPageType == SEMObjectType.SiteDel || targetPageType == SEMObjectType.SiteAdd)
                     {
                         BeidouMultiSubTabPage beidouMultiPage = editorPane.CurrentPages[2] as BeidouMultiSubTabPage;
                         if (beidouMultiPage != null)
                         {
-                            if (targetPageType == SEMObjectType.BeidouTrade)
+                            if (targetPageType == SEMObjectType.Trade)
                             {
                                 // Trades are matched by TradeID against the ad group's own
                                 // AdgroupTrade objects. This is because the dialog's lists may
@@ -117,13 +111,13 @@ namespace GarveRel.Search.AdManagement
                                 }
 
                             }
-                            else if (targetPageType == SEMObjectType.BeidouExcludeSite)
+                            else if (targetPageType == SEMObjectType.SiteDel)
                             {
                                 // Excluded sites cannot be set when the ad group's target range is
                                 // Whole. The message says every delivery network of the ad group
                                 // is the whole network, so chosen sites cannot be set.
                                 if (sourceObject.CurrentParent is BeidouAdGroup && (sourceObject.CurrentParent as BeidouAdGroup).TargetRangeType
-                                    == AdgroupTargetRangeType.Whole)
+                                    == AdgroupTargetRangeType.All)
                                 {
                                     SageMessageBox.Show("推广组的投放网络均为全网，无法设置自选网站。");
                                     return false;
@@ -133,7 +127,7 @@ namespace GarveRel.Search.AdManagement
                                     beidouMultiPage.SubTabPage.CurrentPage.AddSEMObject();
                                 }
                             }
-                            else if (targetChildrenType == SEMObjectType.BeidouSite)
+                            else if (targetChildrenType == SEMObjectType.SiteAdd)
                             {
                                 beidouMultiPage.SubTabPage.CurrentPage.AddSEMObject();
                             }
@@ -213,7 +207,7 @@ namespace GarveRel.Search.AdManagement
             SEMObjectBase newParent;
             bool cancel;
 
-            if (targetPageType == SEMObjectType.BeidouAdGroup)
+            if (targetPageType == SEMObjectType.AdGroup)
             {
                 bool hasDisplayType = true;
                 // Adding ad groups requires at least one ad group in scope whose DisplayType is
@@ -265,7 +259,7 @@ namespace GarveRel.Search.AdManagement
             // The trade and interest dialogs fill the ToAddTrade, ToDelTrade, ToBeUpdate and
             // ToBeRevert lists. Beidou_AddSEMObject reads these lists after this method returns
             // true. isBeidouAdd is reset, so the next call uses the generic parent exchange.
-            if (isBeidouAdd && targetChildrenType == SEMObjectType.BeidouTrade)
+            if (isBeidouAdd && targetChildrenType == SEMObjectType.Trade)
             {
                 AddTradeForm tradeForm = new AddTradeForm(currentParent);
                 if (tradeForm.ShowDialog() == DialogResult.OK)
@@ -329,7 +323,7 @@ namespace GarveRel.Search.AdManagement
                 // once with the flag cleared.
                 ignoreEvent = true;
                 BeidouMultiSubTabPage multiPage = null;
-                if (targetPageType == SEMObjectType.BeidouAdGroup || targetPageType == SEMObjectType.BeidouAdInfo)
+                if (targetPageType == SEMObjectType.AdGroup || targetPageType == SEMObjectType.BeidouAdInfo)
                 {
                     // The length guards stop indexing past the pages that are present. Index 3
                     // holds ad group and ad pages, 2 holds trade and site pages, and 1 holds
@@ -343,8 +337,8 @@ namespace GarveRel.Search.AdManagement
                         }
                     }
                 }
-                else if (targetPageType == SEMObjectType.BeidouTrade || targetPageType == SEMObjectType.BeidouSite
-                    || targetPageType == SEMObjectType.BeidouExcludeSite || targetPageType == SEMObjectType.BeidouExcludeIp)
+                else if (targetPageType == SEMObjectType.Trade || targetPageType == SEMObjectType.SiteAdd
+                    || targetPageType == SEMObjectType.SiteDel || targetPageType == SEMObjectType.ExcludeIp)
                 {
                     if (editorPane.CurrentPages.Length > 3)
                     {

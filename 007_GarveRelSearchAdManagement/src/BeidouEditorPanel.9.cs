@@ -1,13 +1,9 @@
 using GarveRel.Beidou.Entity;
-using GarveRel.Beidou.Interface;
 using GarveRel.Search.AdManagement.Controls.Beidou;
-using GarveRel.Search.AdManagement.Forms.Beidou;
 using GarveRel.Search.Presentation.Controls;
 using GarveRel.SEMObjectManagement;
 using GarveRel.SEMObjects;
-using GarveRel.SEMObjects.Beidou_Constraints;
 using GarveRel.SEMObjects.Design;
-using GarveRel.SEMObjects.ObjectMethodProviders;
 using System;
 using System.Linq;
 using System.Windows.Forms;
@@ -39,7 +35,7 @@ namespace GarveRel.Search.AdManagement
                 string text = null;
                 switch (sourceObject.CurrentParentType)
                 {
-                    case SEMObjectType.BD_Account:
+                    case SEMObjectType.Account:
                         // An account passes if at least one of its campaigns holds an ad group
                         // with Partial target range. An account with no campaigns, or only
                         // campaigns with no ad groups, fails.
@@ -47,23 +43,23 @@ namespace GarveRel.Search.AdManagement
                         {
                             return cam.Children.Where((adgroup) =>
                             {
-                                return (adgroup as BeidouAdGroup).TargetRangeType == AdgroupTargetRangeType.Partial;
+                                return (adgroup as BeidouAdGroup).TargetRangeType == AdgroupTargetRangeType.Custom;
                             }).Count() > 0;
                         }).Count() > 0;
                         text = "账户下没有";
                         break;
-                    case SEMObjectType.BD_Campaign:
+                    case SEMObjectType.Campaign:
                         res = sourceObject.CurrentParent.Children.Where((adgroup) =>
                         {
-                            return (adgroup as BeidouAdGroup).TargetRangeType == AdgroupTargetRangeType.Partial;
+                            return (adgroup as BeidouAdGroup).TargetRangeType == AdgroupTargetRangeType.Custom;
                         }).Count() > 0;
                         text = "推广计划下没有";
                         break;
-                    case SEMObjectType.BD_Adgroup:
+                    case SEMObjectType.AdGroup:
                         // For an ad group the check runs on that group alone, and text stays null.
                         // The message then starts with the bare phrase and has no account or
                         // campaign prefix.
-                        res = (sourceObject.CurrentParent as BeidouAdGroup).TargetRangeType == AdgroupTargetRangeType.Partial;
+                        res = (sourceObject.CurrentParent as BeidouAdGroup).TargetRangeType == AdgroupTargetRangeType.Custom;
                         break;
                     default:
                         break;
@@ -84,7 +80,7 @@ namespace GarveRel.Search.AdManagement
                 string text = null;
                 switch (sourceObject.CurrentParentType)
                 {
-                    case SEMObjectType.BD_Account:
+                    case SEMObjectType.Account:
                         res = sourceObject.CurrentParent.Children.Where((cam) =>
                         {
                             return cam.Children.Where((adgroup) =>
@@ -92,23 +88,23 @@ namespace GarveRel.Search.AdManagement
                                 // Phrases need both conditions on the same ad group: Partial
                                 // target range and a display type other than Spot. One group that
                                 // is Partial and another that is non-Spot do not together pass.
-                                return (adgroup as BeidouAdGroup).TargetRangeType == AdgroupTargetRangeType.Partial &&
+                                return (adgroup as BeidouAdGroup).TargetRangeType == AdgroupTargetRangeType.Custom &&
                                     !((adgroup as BeidouAdGroup).DisplayType == AdgroupDisplayTypes.Spot);
                             }).Count() > 0;
                         }).Count() > 0;
                         text = "账户下没有";
                         break;
-                    case SEMObjectType.BD_Campaign:
+                    case SEMObjectType.Campaign:
                         res = sourceObject.CurrentParent.Children.Where((adgroup) =>
                         {
-                            return (adgroup as BeidouAdGroup).TargetRangeType == AdgroupTargetRangeType.Partial &&
+                            return (adgroup as BeidouAdGroup).TargetRangeType == AdgroupTargetRangeType.Custom &&
                                     !((adgroup as BeidouAdGroup).DisplayType == AdgroupDisplayTypes.Spot);
                         }).Count() > 0;
                         text = "推广计划下没有";
                         break;
-                    case SEMObjectType.BD_Adgroup:
+                    case SEMObjectType.AdGroup:
                         var adgroup = sourceObject.CurrentParent as BeidouAdGroup;
-                        res = adgroup.TargetRangeType == AdgroupTargetRangeType.Partial
+                        res = adgroup.TargetRangeType == AdgroupTargetRangeType.Custom
                             && !(adgroup.DisplayType == AdgroupDisplayTypes.Spot);
                         break;
                     default:
@@ -127,7 +123,7 @@ namespace GarveRel.Search.AdManagement
                 string text = null;
                 switch (sourceObject.CurrentParentType)
                 {
-                    case SEMObjectType.BD_Account:
+                    case SEMObjectType.Account:
                         res = sourceObject.CurrentParent.Children.Where((cam) =>
                         {
                             return cam.Children.Where((adgroup) =>
@@ -139,14 +135,14 @@ namespace GarveRel.Search.AdManagement
                         }).Count() > 0;
                         text = "账户下";
                         break;
-                    case SEMObjectType.BD_Campaign:
+                    case SEMObjectType.Campaign:
                         res = sourceObject.CurrentParent.Children.Where((adgroup) =>
                         {
                             return (adgroup as BeidouAdGroup).AdGroupTargetType == AdgroupTargetInfoType.Special;
                         }).Count() > 0;
                         text = "推广计划下";
                         break;
-                    case SEMObjectType.BD_Adgroup:
+                    case SEMObjectType.AdGroup:
                         res = (sourceObject.CurrentParent as BeidouAdGroup).AdGroupTargetType == AdgroupTargetInfoType.Special;
                         break;
                     default:
@@ -165,7 +161,7 @@ namespace GarveRel.Search.AdManagement
                 string text = null;
                 switch (sourceObject.CurrentParentType)
                 {
-                    case SEMObjectType.BD_Account:
+                    case SEMObjectType.Account:
                         res = sourceObject.CurrentParent.Children.Where((cam) =>
                         {
                             return cam.Children.Where((adgroup) =>
@@ -178,14 +174,14 @@ namespace GarveRel.Search.AdManagement
                         }).Count() > 0;
                         text = "账户下";
                         break;
-                    case SEMObjectType.BD_Campaign:
+                    case SEMObjectType.Campaign:
                         res = sourceObject.CurrentParent.Children.Where((adgroup) =>
                         {
                             return (adgroup as BeidouAdGroup).DisplayType != AdgroupDisplayTypes.Mobile;
                         }).Count() > 0;
                         text = "推广计划下";
                         break;
-                    case SEMObjectType.BD_Adgroup:
+                    case SEMObjectType.AdGroup:
                         res = (sourceObject.CurrentParent as BeidouAdGroup).DisplayType != AdgroupDisplayTypes.Mobile;
                         break;
                     default:
@@ -206,7 +202,7 @@ namespace GarveRel.Search.AdManagement
                 string text = null;
                 switch (sourceObject.CurrentParentType)
                 {
-                    case SEMObjectType.BD_Account:
+                    case SEMObjectType.Account:
                         res = sourceObject.CurrentParent.Children.Where((cam) =>
                         {
                             return cam.Children.Where((adgroup) =>
@@ -219,14 +215,14 @@ namespace GarveRel.Search.AdManagement
                         }).Count() > 0;
                         text = "账户下";
                         break;
-                    case SEMObjectType.BD_Campaign:
+                    case SEMObjectType.Campaign:
                         res = sourceObject.CurrentParent.Children.Where((adgroup) =>
                         {
                             return (short)((int)(adgroup as BeidouAdGroup).DisplayType & 1) == 1;
                         }).Count() > 0;
                         text = "推广计划下";
                         break;
-                    case SEMObjectType.BD_Adgroup:
+                    case SEMObjectType.AdGroup:
                         res = (short)((int)(sourceObject.CurrentParent as BeidouAdGroup).DisplayType & 1) == 1;
                         break;
                     default:
@@ -248,7 +244,7 @@ namespace GarveRel.Search.AdManagement
                 // filter sites and excluded keywords are always allowed.
                 switch (sourceObject.CurrentParentType)
                 {
-                    case SEMObjectType.BD_Account:
+                    case SEMObjectType.Account:
                         res = sourceObject.CurrentParent.Children.Where((cam) =>
                         {
                             // Any ad group at all is enough for filter sites and excluded
@@ -257,7 +253,7 @@ namespace GarveRel.Search.AdManagement
                         }).Count() > 0;
                         text = "账户下";
                         break;
-                    case SEMObjectType.BD_Campaign:
+                    case SEMObjectType.Campaign:
                         res = sourceObject.CurrentParent.Children.Count() > 0;
                         text = "推广计划下";
                         break;

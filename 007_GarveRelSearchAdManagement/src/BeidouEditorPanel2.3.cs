@@ -1,39 +1,23 @@
-using GarveRel.Algorithms.Text;
 using GarveRel.Beidou.Design;
 using GarveRel.Beidou.Design.EditTool.CopyTool;
 using GarveRel.Beidou.Design.EditTool.KR;
 using GarveRel.Beidou.Design.TabPages;
-using GarveRel.Beidou.Design.TabPages.ExclusirveMutexPages.idea;
-using GarveRel.Beidou.Design.TabPages.ExclusirveMutexPages.ir;
-using GarveRel.Beidou.Design.TabPages.ExclusirveMutexPages.lr;
-using GarveRel.Beidou.Design.TabPages.ExclusirveMutexPages.uir;
-using GarveRel.Beidou.Design.TabPages.ExclusirveMutexPages.video;
 using GarveRel.Beidou.Design.TabPages.GroupMarketPages;
 using GarveRel.Beidou.Design.TabPages.GroupMarketPages.DisplaySiteTabPage;
 using GarveRel.Beidou.Design.TabPages.QTWordTabPage;
-using GarveRel.Beidou.Design.TabPages.VersionTabPages;
 using GarveRel.Beidou.Entity;
-using GarveRel.DataAccess.Utils;
-using GarveRel.DragScrollControl;
 using GarveRel.OptionConfig;
-using GarveRel.Search.AdManagement.AddLink;
 using GarveRel.Search.AdManagement.Controls;
 using GarveRel.Search.AdManagement.Controls.Beidou;
 using GarveRel.Search.AdManagement.Controls.ObjectTree;
-using GarveRel.Search.AdManagement.DownUpload;
-using GarveRel.Search.AdManagement.ForeignSite;
-using GarveRel.Search.AdManagement.PhoenixManageUtils;
-using GarveRel.Search.AdManagement.Report;
 using GarveRel.Search.AdManagement.Setting;
 using GarveRel.Search.Presentation;
 using GarveRel.Search.Presentation.Controls;
-using GarveRel.Search.Presentation.Utils;
 using GarveRel.SEMObjectManagement;
 using GarveRel.SEMObjects;
 using GarveRel.SEMObjects.Design;
 using GarveRel.Shared;
 using GarveRel.Shared.CultureChanger;
-using GarveRel.Shared.HostAvlUtil;
 using static GarveRel.Shared.TaskRunner;
 using GarveRel.Shared.TraceManage;
 using System;
@@ -99,7 +83,7 @@ namespace GarveRel.Search.AdManagement
 				ConfirmAccount = AccountConfirmManagement.ConfirmAccount
 			})
 			{
-				if (DialogResult.OK == beidouKeywordToolForm.ShowDialog() && editorPane.CurrentPage != null && (editorPane.CurrentPage.PageDetailType == SEMObjectDetailType.BEIDOUKEYWORD || editorPane.CurrentPage.PageDetailType == SEMObjectDetailType.BEIDOUADGROUP))
+				if (DialogResult.OK == beidouKeywordToolForm.ShowDialog() && editorPane.CurrentPage != null && (editorPane.CurrentPage.PageDetailType == SEMObjectDetailType.BeidouQTWord || editorPane.CurrentPage.PageDetailType == SEMObjectDetailType.BeidouAdGroup))
 				{
 					editorPane.CurrentPage.ActiveControl();
 				}
@@ -150,7 +134,7 @@ namespace GarveRel.Search.AdManagement
 				if (QuickEditorSourceObject.Instance.CurrentViewMode == SEMViewMode.SimpleView)
 				{
 					sourceObject.UpdateLeastParentType();
-					if (sourceObject.LeastCreateSEMObjectType != SEMObjectType.SEMOBJECT_API_ACCOUNT && sourceObject.LeastCreateSEMObjectType < singletonInstance.ObjectType)
+					if (sourceObject.LeastCreateSEMObjectType != SEMObjectType.Account && sourceObject.LeastCreateSEMObjectType < singletonInstance.ObjectType)
 					{
 						if (DialogResult.OK == SageMessageBox.Show(SR.QuickEdit_Paste_NullParentMessage(SEMObjectUtils.GetBeidouObjectTypeText(sourceObject.LeastCreateSEMObjectType)), SR.MessageBox_Caption_Question, MessageBoxButtons.OKCancel, MessageBoxIcon.Question))
 						{
@@ -183,7 +167,7 @@ namespace GarveRel.Search.AdManagement
 							if (sourceObject.CurrentParent != null)
 							{
 								BeidouAdGroup beidouAdGroup2 = sourceObject.CurrentParent as BeidouAdGroup;
-								List<string> urls = (from i in beidouAdGroup2.AdgroupExcludeSite.Where((BeidouExcludeSite j) => j.LocalStatus != SEMObjectStatus.LocalDeleted).Select((BeidouExcludeSite j) => j.URL).Intersect<string>(from BeidouSite i in singletonInstance.CopiedObjects.SEMObjects
+								List<string> urls = (from i in beidouAdGroup2.AdgroupExcludeSite.Where((BeidouExcludeSite j) => j.LocalStatus != SEMObjectStatus.Deleted).Select((BeidouExcludeSite j) => j.URL).Intersect<string>(from BeidouSite i in singletonInstance.CopiedObjects.SEMObjects
 												select i.URL)
 								select i).ToList<string>();
 								if (urls != null && urls.Count > 0)
@@ -197,10 +181,10 @@ namespace GarveRel.Search.AdManagement
 										{
 											list = (from SEMObjectBase i in
 												(from j in beidouAdGroup3.AdgroupExcludeSite
-												where urls.Contains(j.URL) && j.LocalStatus != SEMObjectStatus.LocalDeleted
+												where urls.Contains(j.URL) && j.LocalStatus != SEMObjectStatus.Deleted
 												select j)
 											select i).ToList<SEMObjectBase>();
-											SEMObjectManagementManager.Manager.UpdateObjects(list, "LocalStatus", SEMObjectStatus.LocalDeleted);
+											SEMObjectManagementManager.Manager.UpdateObjects(list, "LocalStatus", SEMObjectStatus.Deleted);
 											beidouGenericTabPage.PageGridView.Refresh();
 										}
 									}
@@ -215,7 +199,7 @@ namespace GarveRel.Search.AdManagement
 								if (sourceObject.CurrentParent != null)
 								{
 									BeidouAdGroup beidouAdGroup2 = sourceObject.CurrentParent as BeidouAdGroup;
-									List<string> names = (from i in beidouAdGroup2.AdGroupExWordTarget.Where((BeidouGroupTargetBase j) => j.LocalStatus != SEMObjectStatus.LocalDeleted).Select((BeidouGroupTargetBase j) => j.Name).Intersect<string>(from i in singletonInstance.CopiedObjects.SEMObjects
+									List<string> names = (from i in beidouAdGroup2.AdGroupExWordTarget.Where((BeidouGroupTargetBase j) => j.LocalStatus != SEMObjectStatus.Deleted).Select((BeidouGroupTargetBase j) => j.Name).Intersect<string>(from i in singletonInstance.CopiedObjects.SEMObjects
 												select i.Name)
 									select i).ToList<string>();
 									if (names != null && names.Count > 0)
@@ -229,10 +213,10 @@ namespace GarveRel.Search.AdManagement
 											{
 												list = (from SEMObjectBase i in
 													(from j in beidouAdGroup4.AdGroupExWordTarget
-													where names.Contains(j.Name) && j.LocalStatus != SEMObjectStatus.LocalDeleted
+													where names.Contains(j.Name) && j.LocalStatus != SEMObjectStatus.Deleted
 													select j)
 												select i).ToList<SEMObjectBase>();
-												SEMObjectManagementManager.Manager.UpdateObjects(list, "LocalStatus", SEMObjectStatus.LocalDeleted);
+												SEMObjectManagementManager.Manager.UpdateObjects(list, "LocalStatus", SEMObjectStatus.Deleted);
 												beidouGenericTabPage.PageGridView.Refresh();
 											}
 										}
@@ -454,7 +438,7 @@ namespace GarveRel.Search.AdManagement
 				e.FromObject
 				}, false);
 				TaskRunnerInstance.ReportProgress(this, 70, 100);
-				SEMObjectManagementManager.Manager.UpdateObject(e.FromObject, "LocalStatus", SEMObjectStatus.LocalDeleted);
+				SEMObjectManagementManager.Manager.UpdateObject(e.FromObject, "LocalStatus", SEMObjectStatus.Deleted);
 				Action method2 = delegate ()
 				{
 					beidouTreePanel.AdObjTree.SelectTreeNode(sourceObject.CurrentParent);
@@ -483,7 +467,7 @@ namespace GarveRel.Search.AdManagement
 														where urls.Contains(j.URL)
 														select j
 													select j).ToList<SEMObjectBase>();
-						SEMObjectManagementManager.Manager.UpdateObjects(list, "LocalStatus", SEMObjectStatus.LocalDeleted);
+						SEMObjectManagementManager.Manager.UpdateObjects(list, "LocalStatus", SEMObjectStatus.Deleted);
 						beidouGenericTabPage.PageGridView.Refresh();
 						return true;
 					}

@@ -8,18 +8,14 @@ using GarveRel.SEMObjectManagement;
 using System;
 using System.Windows.Forms;
 using GarveRel.SEMObjects.Design;
-using GarveRel.Shared.CUIControls;
-using GarveRel.Shared.Define;
 using GarveRel.Shared.MenuManage;
 using GarveRel.SEMObjects;
 using GarveRel.Shared.TraceManage;
 using System.Linq;
 using System.Collections.Generic;
 using GarveRel.PhoenixManagementObjects;
-using GarveRel.Shared.CUIControls.ToolStrip;
 using GarveRel.Beidou.Design.TabPages.ExcludeWordTabPage;
 using GarveRel.Beidou.Design.EditTool.CopyTool;
-using GarveRel.Shared.Manager;
 
 namespace GarveRel.Search.AdManagement
 {
@@ -120,7 +116,7 @@ namespace GarveRel.Search.AdManagement
                 }
                 else if (command.CommandID == SEMObjectDesignUtils.BEIDOU_DEL_INTERESTDEL_COMMAND)
                 {
-                    if (SEMObjectType.BeidouExcludeInterest == this.editorPane.CurrentPage.PageType)
+                    if (SEMObjectType.ExcludeInterest == this.editorPane.CurrentPage.PageType)
                     {
                         command.Enabled = gridView.CanDelete();
                     }
@@ -131,7 +127,7 @@ namespace GarveRel.Search.AdManagement
                 }
                 else if (command.CommandID == SEMObjectDesignUtils.BEIDOU_REVERT_INTERESTDEL_COMMAND)
                 {
-                    if (SEMObjectType.BeidouExcludeInterest == this.editorPane.CurrentPage.PageType)
+                    if (SEMObjectType.ExcludeInterest == this.editorPane.CurrentPage.PageType)
                     {
                         command.Enabled = gridView.CanRevert();
                     }
@@ -164,7 +160,7 @@ namespace GarveRel.Search.AdManagement
                 }
                 else if (command.CommandID == SEMObjectDesignUtils.BEIDOU_DELETE_EXCLUDEWORD_COMMAND)
                 {
-                    if (SEMObjectType.BeidouExcludeWord == this.editorPane.CurrentPage.PageType)
+                    if (SEMObjectType.QtWordDel == this.editorPane.CurrentPage.PageType)
                     {
                         command.Enabled = gridView.CanDelete();
                     }
@@ -178,7 +174,7 @@ namespace GarveRel.Search.AdManagement
                     // Add-choose also needs the grid to be the exclude-word subtype, because
                     // CanAddChoose exists only there.
                     ExcludeWordGridViewControl ppcKeywordGridView = gridView as ExcludeWordGridViewControl;
-                    if (ppcKeywordGridView != null && SEMObjectType.BeidouExcludeWord == this.editorPane.CurrentPage.PageType)
+                    if (ppcKeywordGridView != null && SEMObjectType.QtWordDel == this.editorPane.CurrentPage.PageType)
                     {
                         command.Enabled = ppcKeywordGridView.CanAddChoose();
                     }
@@ -189,7 +185,7 @@ namespace GarveRel.Search.AdManagement
                 }
                 else if (command.CommandID == SEMObjectDesignUtils.BEIDOU_REVERT_EXCLUDEWORD_COMMAND)
                 {
-                    if (SEMObjectType.BeidouExcludeWord == this.editorPane.CurrentPage.PageType)
+                    if (SEMObjectType.QtWordDel == this.editorPane.CurrentPage.PageType)
                     {
                         command.Enabled = gridView.CanRevert();
                     }
@@ -200,7 +196,7 @@ namespace GarveRel.Search.AdManagement
                 }
                 else if (command.CommandID == SEMObjectDesignUtils.BEIDOU_DELETE_EXCLUDEIP_COMMAND)
                 {
-                    if (SEMObjectType.BeidouExcludeIp == this.editorPane.CurrentPage.PageType)
+                    if (SEMObjectType.ExcludeIp == this.editorPane.CurrentPage.PageType)
                     {
                         command.Enabled = gridView.CanDelete();
                     }
@@ -211,7 +207,7 @@ namespace GarveRel.Search.AdManagement
                 }
                 else if (command.CommandID == SEMObjectDesignUtils.BEIDOU_DELETE_EXCLUDEPEOPLE_COMMAND)
                 {
-                    if (SEMObjectType.BeidouExcludePeople == this.editorPane.CurrentPage.PageType)
+                    if (SEMObjectType.ExcludePeople == this.editorPane.CurrentPage.PageType)
                     {
                         command.Enabled = gridView.CanDelete();
                     }
@@ -222,7 +218,7 @@ namespace GarveRel.Search.AdManagement
                 }     
                 else if (command.CommandID == SEMObjectDesignUtils.BEIDOU_REVERT_EXCLUDEIP_COMMAND)
                 {
-                    if (SEMObjectType.BeidouExcludeIp == this.editorPane.CurrentPage.PageType)
+                    if (SEMObjectType.ExcludeIp == this.editorPane.CurrentPage.PageType)
                     {
                         command.Enabled = gridView.CanRevert();
                     }
@@ -233,7 +229,7 @@ namespace GarveRel.Search.AdManagement
                 }
                 else if (command.CommandID == SEMObjectDesignUtils.BEIDOU_REVERT_EXCLUDEPEOPLE_COMMAND)
                 {
-                    if (SEMObjectType.BeidouExcludePeople == this.editorPane.CurrentPage.PageType)
+                    if (SEMObjectType.ExcludePeople == this.editorPane.CurrentPage.PageType)
                     {
                         command.Enabled = gridView.CanRevert();
                     }
@@ -262,7 +258,7 @@ namespace GarveRel.Search.AdManagement
 
         private bool Begin_BatchSiteDel(System.ComponentModel.Design.MenuCommand command)
         {
-            return Beidou_BulkAddSEMObject(GarveRel.SEMObjects.SEMObjectType.SiteDel, GarveRel.SEMObjects.SEMObjectDetailType.SiteDel);
+            return Beidou_BulkAddSEMObject(GarveRel.SEMObjects.SEMObjectType.SiteDel, GarveRel.SEMObjects.SEMObjectDetailType.BeidouExcludeSite);
         }
 
         private bool Begin_AddSiteDel(System.ComponentModel.Design.MenuCommand command)
@@ -273,27 +269,27 @@ namespace GarveRel.Search.AdManagement
 
         private bool Begin_AddInterestDel(System.ComponentModel.Design.MenuCommand command)
         {
-            return Beidou_AddSEMObject(GarveRel.SEMObjects.SEMObjectType.BeidouExcludeInterest);
+            return Beidou_AddSEMObject(GarveRel.SEMObjects.SEMObjectType.ExcludeInterest);
         }
 
         private bool Begin_AddExword(System.ComponentModel.Design.MenuCommand command)
         {
-            return Beidou_AddSEMObject(GarveRel.SEMObjects.SEMObjectType.BeidouExcludeWord);
+            return Beidou_AddSEMObject(GarveRel.SEMObjects.SEMObjectType.QtWordDel);
         }
 
         private bool Begin_AddExIp(System.ComponentModel.Design.MenuCommand command)
         {
-            return Beidou_AddSEMObject(GarveRel.SEMObjects.SEMObjectType.BeidouExcludeIp);
+            return Beidou_AddSEMObject(GarveRel.SEMObjects.SEMObjectType.ExcludeIp);
         }
 
         private bool Begin_AddExPeople(System.ComponentModel.Design.MenuCommand command)
         {
-            return Beidou_AddSEMObject(GarveRel.SEMObjects.SEMObjectType.BeidouExcludePeople);
+            return Beidou_AddSEMObject(GarveRel.SEMObjects.SEMObjectType.ExcludePeople);
         }
 
         private bool Begin_BatchExIp(System.ComponentModel.Design.MenuCommand command)
         {
-            return Beidou_BulkAddSEMObject(GarveRel.SEMObjects.SEMObjectType.BeidouExcludeIp, GarveRel.SEMObjects.SEMObjectDetailType.BeidouExcludeIp);
+            return Beidou_BulkAddSEMObject(GarveRel.SEMObjects.SEMObjectType.ExcludeIp, GarveRel.SEMObjects.SEMObjectDetailType.BeidouExcludeIp);
         }
 
         private bool Begin_AddChooseFromExword(System.ComponentModel.Design.MenuCommand command)
@@ -538,20 +534,20 @@ namespace GarveRel.Search.AdManagement
             }
             switch (QuickEditorSourceObject.Instance.CurrentParent.ObjectType)
             {
-                case SEMObjectType.Plan:
-                    editorPane.SwitchCurrentPage(SEMObjectType.Plan);
+                case SEMObjectType.Campaign:
+                    editorPane.SwitchCurrentPage(SEMObjectType.Campaign);
                     break;
-                case SEMObjectType.Unit:
-                    editorPane.SwitchCurrentPage(SEMObjectType.Unit);
+                case SEMObjectType.AdGroup:
+                    editorPane.SwitchCurrentPage(SEMObjectType.AdGroup);
                     break;
-                case SEMObjectType.Idea:
+                case SEMObjectType.Ad:
                     if (QuickEditorSourceObject.Instance.CurrentViewMode != SEMViewMode.Combination)
                     {
-                        editorPane.SwitchCurrentPage(SEMObjectType.Idea);
+                        editorPane.SwitchCurrentPage(SEMObjectType.Ad);
                     }
                     else
                     {
-                        editorPane.SwitchCurrentPage(SEMObjectType.Plan);
+                        editorPane.SwitchCurrentPage(SEMObjectType.Campaign);
                     }
                     break;
                 default:

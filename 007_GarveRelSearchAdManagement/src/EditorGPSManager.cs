@@ -4,11 +4,9 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using System.Drawing;
 using GarveRel.OptionConfig;
-using GarveRel.Shared.DataAccess.EntityLib;
 using GarveRel.SEMObjects;
 using GarveRel.Search.AdManagement.Filter;
 using GarveRel.PhoenixManagementObjects.Design.FilterObjects;
-using GarveRel.SEMObjects.Entity;
 using GarveRel.Search.Presentation;
 using GarveRel.Shared;
 using GarveRel.Search.Presentation.Controls;
@@ -1409,7 +1407,7 @@ namespace GarveRel.Search.AdManagement
                     ValueObjectType = ValueObjectType.Enum,
                     PropertyName = "LocalStatus",
                     Operator = FilterComparer.Equal,
-                    Value = new List<object>() { SEMObjectStatus.Update }
+                    Value = new List<object>() { SEMObjectStatus.Changed }
                 };
             }
             else if (node == _nodeEditingDelete)
@@ -1470,21 +1468,21 @@ namespace GarveRel.Search.AdManagement
                 {
                     ValueObjectType=ValueObjectType.Regex,
                     PropertyName="Title",
-                    Operator=FilterComparer.RegEx,
+                    Operator=FilterComparer.REGEXP,
                     Value="\\{[^}]*\\}"
                 },
                 new ConditionObject()
                 {
                     ValueObjectType=ValueObjectType.Regex,
                     PropertyName="Description1",
-                    Operator=FilterComparer.RegEx,
+                    Operator=FilterComparer.REGEXP,
                     Value="\\{[^}]*\\}"
                 },
                 new ConditionObject()
                 {
                     ValueObjectType=ValueObjectType.Regex,
                     PropertyName="Description2",
-                    Operator=FilterComparer.RegEx,
+                    Operator=FilterComparer.REGEXP,
                     Value="\\{[^}]*\\}"
                 }
             };
@@ -1494,7 +1492,7 @@ namespace GarveRel.Search.AdManagement
             {
                 // Limited to creatives, since only they have the title and description fields
                 // tested above.
-                FilterManager.Instance.SetAdvanceFilter(type, filterName, conditions, SEMObjectType.Creative);
+                FilterManager.Instance.SetAdvanceFilter(type, filterName, conditions, SEMObjectType.Ad);
             }
         }
         #endregion

@@ -17,43 +17,22 @@ using System.Windows.Forms;
 using GarveRel.SEMObjectManagement.AO;
 using GarveRel.Search.AdManagement.AO;
 using GarveRel.Search.AdManagement.AO.EOS;
-using GarveRel.PhoenixManagementObjects.Design.AO.EOS;
 using GarveRel.Search.AdManagement.Import.Wizard;
 using GarveRel.Search.AdManagement.Filter;
 using GarveRel.Search.AdManagement.AccountManagement;
 using GarveRel.PhoenixManagementObjects.Design.AO;
 using GarveRel.SEMObjectManagement.Dashboard.PerfOrder;
 using GarveRel.Search.AdManagement.Estimate;
-using GarveRel.PhoenixManagementObjects.Dashboard.Common;
 using GarveRel.SEMObjectManagement.Dashboard;
 using GarveRel.Shared.TraceManage;
-using GarveRel.Algorithms;
-using GarveRel.PhoenixManagementObjects.Dashboard.Chart.Report;
-using GarveRel.PhoenixManagementObjects.Dashboard.Common.Controls;
 using GarveRel.PhoenixManagementObjects.Design.Dashboard.Rank;
 using GarveRel.LocationManagement;
 using GarveRel.Search.AdManagement.EditTool;
-using GarveRel.Search.AdManagement.Help;
-using GarveRel.Search.AdManagement.AutoGenerateIdeaManage;
-using GarveRel.SEMObjects.Design.Common;
-using GarveRel.Search.Presentation.Tools;
-using GarveRel.Search.AdManagement.SchemaManagement;
 using GarveRel.Shared;
 using IdeaPanelViewUtil = GarveRel.Search.AdManagement.AutoGenerateIdeaManage.IdeaPanelViewUtil;
-using GarveRel.LocationManagement.Provider;
-using GarveRel.SEMObjects.Dashboard.UserActionStatisticsManage;
-using GarveRel.Search.AdManagement.Upgrade;
-using GarveRel.SEMObjects.Design.Entities;
-using GarveRel.PhoenixManagementObjects.Dashboard.QualityScore;
-using GarveRel.SEMObjects.Dashboard.DashboardObjects.QualityScoreObjects;
-using GarveRel.SEMObjects.Dashboard;
-using GarveRel.PhoenixManagementObjects.Dashborad.QualityScore;
-using GarveRel.SEMObjectManagement.Dashboard.QualityScore;
-using GarveRel.Search.Presentation.Dialogs;
 using ConfigFactory = GarveRel.OptionConfig.ConfigFactory;
 using GarveRel.Search.AdManagement.DataAnalysis;
 using System.Management;
-using GarveRel.SEMObjectManagement.Management;
 using GarveRel.PluginManagement;
 using GarveRel.Beidou;
 
@@ -292,7 +271,7 @@ namespace GarveRel.Search.AdManagement
                     // keyword page. The new ad group is then selected in the tree after events are
                     // re-enabled.
                     ignoreEvent = true;
-                    editorPane.SwitchCurrentPage(SEMObjectType.Keyword);
+                    editorPane.SwitchCurrentPage(SEMObjectType.OrderItem);
                     ignoreEvent = false;
 
                     this.taskPane.AdObjTree.SelectTreeNode(dialog.AdGroup);
@@ -313,7 +292,7 @@ namespace GarveRel.Search.AdManagement
         /// </summary>
         private bool BulkDeleteKeyword()
         {
-            return BulkProcessSEMObject(SEMObjectType.Keyword, SEMObjectDetailType.KEYWORD_ADD, DestinationType.Delete);
+            return BulkProcessSEMObject(SEMObjectType.OrderItem, SEMObjectDetailType.KEYWORD_ADD, DestinationType.Delete);
         }
 
         /// <summary>
@@ -357,8 +336,8 @@ namespace GarveRel.Search.AdManagement
                 // other result leaves the view unchanged.
                 if (result == DialogResult.Yes)
                 {
-                    editorPane.SwitchCurrentPage(SEMObjectType.Keyword);
-                    FilterManager.Instance.SetAdvanceFilter(FilterTemplateType.RecommendKeyword, SR.GPS_Duplicate_Keywords, null, SEMObjectType.Keyword);
+                    editorPane.SwitchCurrentPage(SEMObjectType.OrderItem);
+                    FilterManager.Instance.SetAdvanceFilter(FilterTemplateType.RecommendKeyword, SR.GPS_Duplicate_Keywords, null, SEMObjectType.OrderItem);
                 }
             }
 
@@ -444,7 +423,7 @@ namespace GarveRel.Search.AdManagement
         }
         private bool Begin_AddTextAd(MenuCommand command)
         {
-            return AddSEMObject(SEMObjectType.TextAd);
+            return AddSEMObject(SEMObjectType.Ad);
         }
 
         private bool End_AddTextAd(MenuCommand command)
@@ -632,12 +611,12 @@ namespace GarveRel.Search.AdManagement
 
         private bool Begin_BulkAddKeyoword(MenuCommand command)
         {
-            return BulkAddSEMObject(SEMObjectType.Keyword, SEMObjectDetailType.KEYWORD_ADD);
+            return BulkAddSEMObject(SEMObjectType.OrderItem, SEMObjectDetailType.KEYWORD_ADD);
         }
 
         private bool Begin_BulkAddAd(MenuCommand command)
         {
-            return BulkAddSEMObject(SEMObjectType.TextAd, SEMObjectDetailType.TEXTAD_ADD);
+            return BulkAddSEMObject(SEMObjectType.Ad, SEMObjectDetailType.TEXTAD_ADD);
         }
 
         private bool Begin_BulkAddsSublinkAd(MenuCommand command)
@@ -834,7 +813,7 @@ namespace GarveRel.Search.AdManagement
 
             // Estimation applies only on keyword or media-keyword pages with at least one selected
             // object. Every other case shows the same not-selected warning.
-            if (editorPane.CurrentPage.PageType == SEMObjectType.Keyword ||
+            if (editorPane.CurrentPage.PageType == SEMObjectType.OrderItem ||
                 editorPane.CurrentPage.PageType == SEMObjectType.MediaKeyword)
             {
                 var selectedObject = editorPane.CurrentGenericTabPage.SelectedObject;

@@ -1,8 +1,5 @@
-using GarveRel.Globalization;
-using GarveRel.Logging;
 using GarveRel.PhoenixManagementObjects.Design.AO;
 using GarveRel.Search.AdManagement.Controls.Common;
-using GarveRel.Search.AdManagement.CopyPaste;
 using GarveRel.Search.AdManagement.DataAnalysis;
 using GarveRel.Search.AdManagement.Utils;
 using GarveRel.Search.Presentation;
@@ -476,7 +473,7 @@ namespace GarveRel.Search.AdManagement
 
         private bool Begin_QualityOptimize(MenuCommand command)
         {
-            return EnterPackage(AOPackageType.Quality);
+            return EnterPackage(AOPackageType.QualityOptimization);
         }
 
         private bool Begin_CoreWordsOptimize(MenuCommand command)
@@ -486,7 +483,7 @@ namespace GarveRel.Search.AdManagement
 
         private bool Begin_CustomerExpansion(MenuCommand command)
         {
-            return EnterPackage(AOPackageType.Expansion);
+            return EnterPackage(AOPackageType.ExpandBusiness);
         }
 
         private bool Begin_EffectDump(MenuCommand command)
@@ -496,7 +493,7 @@ namespace GarveRel.Search.AdManagement
 
         private bool Begin_AddWord(MenuCommand command)
         {
-            return EnterPackage(AOPackageType.AddWord);
+            return EnterPackage(AOPackageType.AddWords);
         }
 
         /// <summary>
@@ -725,7 +722,7 @@ namespace GarveRel.Search.AdManagement
         bool Begin_KeywordQuickDataAnalysis(MenuCommand command)
         {
             IEnumerable<SEMObjectBase> keywords;
-            if (GetSelectedSemObjs(SEMObjectType.Keyword, out keywords))
+            if (GetSelectedSemObjs(SEMObjectType.OrderItem, out keywords))
             {
                 SwitchToDataAnalysisTab();
                 DataAnalysisManager.Manager.PrepareFromSelectedKeywords(keywords);

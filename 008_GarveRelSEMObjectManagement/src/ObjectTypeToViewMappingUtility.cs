@@ -18,16 +18,16 @@ namespace GarveRel.SEMObjectManagement
             {
                 // Container accounts open onto their own account level; Beidou accounts open onto
                 // plans rather than campaigns.
-                case SEMObjectDetailType.Account_Container:
-                    return SEMObjectDetailType.Account_SEM;
-                case SEMObjectDetailType.Account_SEM:
-                    return SEMObjectDetailType.Campaign;
-                case SEMObjectDetailType.Campaign:
-                    return SEMObjectDetailType.AdGroup;
-                case SEMObjectDetailType.AdGroup:
-                    return SEMObjectDetailType.Ad;
-                case SEMObjectDetailType.Account_Beidou:
-                    return SEMObjectDetailType.BeidouPlan;
+                case SEMObjectDetailType.PhoenixUser:
+                    return SEMObjectDetailType.PhoenixAccount;
+                case SEMObjectDetailType.PhoenixAccount:
+                    return SEMObjectDetailType.PhoenixCampaign;
+                case SEMObjectDetailType.PhoenixCampaign:
+                    return SEMObjectDetailType.PhoenixAdGroup;
+                case SEMObjectDetailType.PhoenixAdGroup:
+                    return SEMObjectDetailType.PhoenixAd;
+                case SEMObjectDetailType.BeidouAccount:
+                    return SEMObjectDetailType.BeidouCampaign;
                 default:
                     throw new NotImplementedException(parentType.ToString());
             }
@@ -43,17 +43,17 @@ namespace GarveRel.SEMObjectManagement
             {
 
                 // Both account levels share the same status field.
-                case SEMObjectDetailType.Account_Container:
+                case SEMObjectDetailType.PhoenixUser:
                     return "AccountStatus";
-                case SEMObjectDetailType.Account_SEM:
+                case SEMObjectDetailType.PhoenixAccount:
                     return "AccountStatus";
-                case SEMObjectDetailType.Campaign:
+                case SEMObjectDetailType.PhoenixCampaign:
                     return "CampaignStatus";
-                case SEMObjectDetailType.AdGroup:
+                case SEMObjectDetailType.PhoenixAdGroup:
                     return "AdGroupStatus";
-                case SEMObjectDetailType.Keyword:
+                case SEMObjectDetailType.PhoenixKeyword:
                     return "KeywordStatus";
-                case SEMObjectDetailType.Ad:
+                case SEMObjectDetailType.PhoenixAd:
                     return "AdStatus";
                 // Beidou levels fall through here and throw.
                 default:

@@ -8,7 +8,6 @@ using GarveRel;
 using GarveRel.DataAccess;
 using GarveRel.DataAccess.Entites;
 using GarveRel.SEMObjects;
-using GarveRel.SEMObjects.ValueFormatters;
 using GarveRel.Shared;
 using GarveRel.PhoenixManagementObjects;
 using GarveRel.Beidou;
@@ -16,7 +15,6 @@ using GarveRel.Beidou.Entity;
 
 using Microsoft.Win32;
 
-using GarveRel.Algorithms;
 using System.Data;
 using System.Windows.Forms;
 using EditorControlLib;
@@ -430,7 +428,7 @@ namespace GarveRel.SEMObjectManagement
             {
                 // Every ID is looked up as a Beidou ad group whatever objectType is. IDs with no
                 // object are skipped.
-                obj = Manager.GetObject(id, SEMObjectDetailType.BeidouAdgroup);
+                obj = Manager.GetObject(id, SEMObjectDetailType.BeidouAdGroup);
                 if (obj != null)
                 {
                     // At campaign level both the keyword and the ad data of each ad group are

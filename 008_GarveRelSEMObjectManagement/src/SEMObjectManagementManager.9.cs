@@ -8,7 +8,6 @@ using GarveRel.Beidou.Entity;
 using GarveRel.OptionConfig;
 namespace GarveRel.SEMObjectManagement
 {
-    using GarveRel.Algorithms;
     using System.Collections.Generic;
 	using System.Linq;
     public sealed partial class SEMObjectManagementManager : SEMManagementManagerBase, ISEMObjectManagementExt, ISEMObjectManagement
@@ -133,9 +132,9 @@ namespace GarveRel.SEMObjectManagement
         internal static string[] NumberPropertyNames = new string[] { };
 
         private static readonly HashSet<SEMObjectDetailType> HasCascadeValidationType = new HashSet<SEMObjectDetailType>() {
-                SEMObjectDetailType.AdGroupForPhoenix,
-                SEMObjectDetailType.AdGroupForBeidou,
-                SEMObjectDetailType.KeyWordForPhoenix,
+                SEMObjectDetailType.PhoenixAdGroup,
+                SEMObjectDetailType.BeidouAdGroup,
+                SEMObjectDetailType.PhoenixKeyword,
                 SEMObjectDetailType.KeyWordForBeidou
         };
     }

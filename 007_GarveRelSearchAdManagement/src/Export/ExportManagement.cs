@@ -75,7 +75,7 @@ namespace GarveRel.Search.AdManagement.Export
             {
                 SEMObjectBase semObj = pair.SEMObject;
                 CheckType checkType = pair.CheckType;
-                if (semObj is PhoenixAccount && checkType == CheckType.Entire)
+                if (semObj is PhoenixAccount && checkType == CheckType.Checked)
                 {
                     checkedCampaigns.AddRange((semObj as PhoenixAccount).Children);
                     break;
@@ -94,8 +94,8 @@ namespace GarveRel.Search.AdManagement.Export
         /// </summary>
         private DeviceStatus GetExportDeviceStatus(IEnumerable<PhoenixCampaign> campaigns)
         {
-            if (campaigns.All(x => x.Device == DeviceStatus.PC_And_Mobile))
-                return DeviceStatus.PC_And_Mobile;
+            if (campaigns.All(x => x.Device == DeviceStatus.All))
+                return DeviceStatus.All;
             else
                 return DeviceStatus.PCOnly;
         }
@@ -227,7 +227,7 @@ namespace GarveRel.Search.AdManagement.Export
                     continue;
                 }
 
-                MatchType type = MatchType.Exact;
+                MatchType type = MatchType.PreciseMatch;
                 // ParseKeyword sets the match type from the keyword text. When matchTypeSpec is
                 // set, that type is replaced by the requested one.
                 keywords[i] = KRUtil.ParseKeyword(keywords[i], out type);
@@ -278,13 +278,13 @@ namespace GarveRel.Search.AdManagement.Export
         {
             switch (type1)
             {
-                case MatchType.Phrase:
+                case MatchType.PhraseMatch:
                     {
                         return type1;
                     }
-                case MatchType.Exact:
+                case MatchType.PreciseMatch:
                     {
-                        if (type2 == MatchType.Phrase)
+                        if (type2 == MatchType.PhraseMatch)
                         {
                             return type2;
                         }
@@ -293,12 +293,12 @@ namespace GarveRel.Search.AdManagement.Export
                             return type1;
                         }
                     }
-                case MatchType.Broad:
+                case MatchType.BroadMatch:
                     {
                         return type2;
                     }
             }
-            return MatchType.Phrase;
+            return MatchType.PhraseMatch;
         }
 
         /// <summary>
@@ -356,12 +356,12 @@ namespace GarveRel.Search.AdManagement.Export
                     // performance of their ad group, filtered to that ad group's ID.
                     if (semObj.ObjectDetailType == SEMObjectDetailType.PhoenixAdGroup)
                     {
-                        IEnumerable<SEMObjectPerfBase> kwPerfs = GetPerformances(SEMObjectPerformanceType.Keyword, semObj.ID).Where(x => (x as PerfPhoenixKeyword).AdGroupID == semObj.ID);
+                        IEnumerable<SEMObjectPerfBase> kwPerfs = GetPerformances(SEMObjectPerformanceType.PerfPhoenixKeyword, semObj.ID).Where(x => (x as PerfPhoenixKeyword).AdGroupID == semObj.ID);
                         foreach (var kwPerf in kwPerfs)
                         {
                             sw.WriteLine(new ExportKeywordPerformance(kwPerf as PerfPhoenixKeyword).ExportToString());
                         }
-                        IEnumerable<SEMObjectPerfBase> adPerfs = GetPerformances(SEMObjectPerformanceType.Creative, semObj.ID).Where(x => (x as PerfPhoenixAd).AdGroupID == semObj.ID);
+                        IEnumerable<SEMObjectPerfBase> adPerfs = GetPerformances(SEMObjectPerformanceType.PerfPhoenixAd, semObj.ID).Where(x => (x as PerfPhoenixAd).AdGroupID == semObj.ID);
                         foreach (var adPerf in adPerfs)
                         {
                             sw.WriteLine(new ExportAdPerformance(adPerf as PerfPhoenixAd).ExportToString());
@@ -540,7 +540,7 @@ namespace GarveRel.Search.AdManagement.Export
                         ExportTemplate[5] = new ExportSEMObjectPerformance(obj, option);
                     }
                     break;
-                case SEMObjectDetailType.PhoenixCreative:
+                case SEMObjectDetailType.PhoenixAd:
                     {
                         export = new ExportAd(obj as PhoenixAd, option);
                         ExportTemplate[3] = new ExportKeyword(option);
@@ -644,7 +644,7 @@ namespace GarveRel.Search.AdManagement.Export
                             ExportTemplate[3] = ExportTemplate[4] = null;
                         }
                         break;
-                    case SEMObjectDetailType.PhoenixCreative:
+                    case SEMObjectDetailType.PhoenixAd:
                         {
                             export = new ExportAd(obj as PhoenixAd, option);
                             // The keyword slot is reset so that an ad row does not repeat the last
@@ -789,7 +789,7 @@ namespace GarveRel.Search.AdManagement.Export
                 CheckType checkType = pair.CheckType;
                 switch (checkType)
                 {
-                    case CheckType.Entire:
+                    case CheckType.Checked:
                         {
 
                             switch (semObj.ObjectDetailType)
@@ -834,7 +834,7 @@ namespace GarveRel.Search.AdManagement.Export
                 CheckType checkType = pair.CheckType;
                 switch (checkType)
                 {
-                    case CheckType.Entire:
+                    case CheckType.Checked:
                         {
 
                             switch (semObj.ObjectDetailType)
@@ -880,7 +880,7 @@ namespace GarveRel.Search.AdManagement.Export
                 CheckType checkType = pair.CheckType;
                 switch (checkType)
                 {
-                    case CheckType.Entire:
+                    case CheckType.Checked:
                         {
                             switch (semObj.ObjectDetailType)
                             {
@@ -1061,7 +1061,7 @@ namespace GarveRel.Search.AdManagement.Export
             {
                 return 0;
             }
-            if (PerformanceUtils.CommonDateRange == CommonDateRange.None)
+            if (PerformanceUtils.CommonDateRange == CommonDateRange.NullDateRange)
             {
                 return 0;
             }

@@ -439,7 +439,7 @@ namespace GarveRel.Search.AdManagement.KT
             // kept.
             if (phCategory.Status == CategoryStatus.Unknown)
             {
-                phCategory.Status = CategoryStatus.Changed;
+                phCategory.Status = CategoryStatus.Edit;
             }
             this.categoryLibNav.CategoryTree.UpdateCategoryTreeNodeStatus(phCategory);
 
@@ -607,7 +607,7 @@ namespace GarveRel.Search.AdManagement.KT
         {
             string linkStr = string.Empty;
 
-            if(category.ObjectType == SEMObjectType.FirstCategory)
+            if(category.ObjectType == SEMObjectType.Category)
             {
                 linkStr = category.Name;
             }

@@ -141,13 +141,13 @@ namespace GarveRel.SEMObjectManagement.AO
 
             // Order of lookup: group by ID, campaign by ID, campaign by name, then group by name
             // inside it. Deleted objects count as not found.
-            var adGroup = SEMObjectManagementManager.Manager.GetObject(adgroupId, SEMObjectDetailType.ADGROUP);
+            var adGroup = SEMObjectManagementManager.Manager.GetObject(adgroupId, SEMObjectDetailType.PhoenixAdGroup);
             if (adGroup != null && adGroup.LocalStatus != SEMObjectStatus.Delete)
             {
                 return adGroup;
             }
 
-            var campaign = SEMObjectManagementManager.Manager.GetObject(campId, SEMObjectDetailType.CAMPAIGN);
+            var campaign = SEMObjectManagementManager.Manager.GetObject(campId, SEMObjectDetailType.PhoenixCampaign);
 
             //利用订单ID找不到推荐计划，则利用建议的名字找一下（有序性的任务）
             if (campaign == null || campaign.LocalStatus == SEMObjectStatus.Delete)

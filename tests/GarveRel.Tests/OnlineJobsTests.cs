@@ -1,0 +1,239 @@
+using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Security.Cryptography;
+using GarveRel.Beidou.Entity;
+using AccountFileServiceEncap = GarveRel.Beidou.OnlineService.AccountFileServiceEncap;
+using GarveRel.Beidou.OnlineService.Manager;
+using GarveRel.OptionConfig;
+using GarveRel.PhoenixManagementObjects;
+using GarveRel.PhoenixManagementObjects.OnlineService;
+using GarveRel.SEMObjects;
+using GarveRel.Shared.ConfigManage;
+using Xunit;
+
+namespace GarveRel.Tests
+{
+    /// <summary>
+    /// The online jobs through the program's own service classes against the stand-in server
+    /// (stubs/AdServer), started on a free loopback port. The program's configuration is moved to
+    /// that port: the EngineSandBoxSection slots (joined to the services as the service container
+    /// joins them) and the addresses in appSettings.
+    /// </summary>
+    public class OnlineJobsTests
+    {
+        static readonly AdServer.Server Server;
+
+        static OnlineJobsTests()
+        {
+            string storeFile = Path.Combine(Path.GetTempPath(), "adstore-" + Guid.NewGuid().ToString("N") + ".json");
+            File.Copy(Path.Combine(Path.GetDirectoryName(typeof(AdServer.Server).Assembly.Location), "store.json"), storeFile);
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            Server = new AdServer.Server(new AdServer.Store(storeFile), port);
+            Server.Start();
+
+            // The user's configuration takes the program's settings, its addresses moved to the port.
+            Func<string, string> onPort = url => url.StartsWith("http://127.0.0.1:") ? new UriBuilder(url) { Port = port }.Uri.ToString().TrimEnd('/') : url;
+            Configuration program = ConfigurationManager.OpenMappedExeConfiguration(
+                new ExeConfigurationFileMap { ExeConfigFilename = typeof(ConfigService).Assembly.Location + ".config" }, ConfigurationUserLevel.None);
+            EngineSandBoxSection slots = ConfigService.GetConfigService<IFileConfig>().GetUserConfig<EngineSandBoxSection>();
+            // (ConfigService offers no setter: its configuration object is taken as it holds it.)
+            Configuration user = (Configuration)typeof(ConfigService).GetProperty("Configuration", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ConfigService.Instance);
+            KeyValueConfigurationCollection settings = user.AppSettings.Settings;
+            foreach (KeyValueConfigurationElement setting in program.AppSettings.Settings)
+            {
+                settings.Remove(setting.Key);
+                settings.Add(setting.Key, onPort(setting.Value));
+            }
+            EngineSandBoxSection programSlots = (EngineSandBoxSection)program.GetSection("EngineSandBoxSection");
+            for (int i = 0; i < 6; i++)
+            {
+                slots.AllMappings[i].Url = onPort(programSlots.AllMappings[i].Url);
+                slots.AllMappings[i].UseSandBox = false;
+            }
+        }
+
+        /// <summary>The service hosts from the slots, as the service container joins them (other tests move them).</summary>
+        public OnlineJobsTests()
+        {
+            EngineSandBoxSection slots = ConfigService.GetConfigService<IFileConfig>().GetUserConfig<EngineSandBoxSection>();
+            PhoenixOnlineService phoenix = PhoenixOnlineService.OnlineService;
+            phoenix.HostUrl = slots.AllMappings[0].Url;
+            phoenix.LoginHostUrl = slots.AllMappings[2].Url;
+            phoenix.AOHostUrl = slots.AllMappings[3].Url;
+            phoenix.HostUrlV3 = slots.AllMappings[4].Url;
+            phoenix.JSONHostUrl = slots.AllMappings[5].Url;
+            phoenix.OnlineTimeOut = slots.AllMappings[0].TimeOut * 1000;
+            BeidouOnlineService.OnlineService.HostUrl = slots.AllMappings[1].Url;
+            BeidouOnlineService.OnlineService.OnlineTimeOut = slots.AllMappings[1].TimeOut * 1000;
+        }
+
+        static PhoenixAccount Alice()
+        {
+            PhoenixUser user = new PhoenixUser("alice", "alice-pass-1");
+            return new PhoenixAccount(user, 7001);
+        }
+
+        [Theory]
+        [InlineData("alice-pass-1", true)]
+        [InlineData("bob-pass-2", false)]
+        public void SignInChecksThePasswordThroughTheEncryptedLoginService(string password, bool signedIn)
+        {
+            PhoenixUser user = new PhoenixUser("alice", password);
+
+            Assert.Equal(signedIn, new EditorLoginServiceEncap(PhoenixOnlineService.OnlineService.OnlineTimeOut, user).DoLogin("", ""));
+            Assert.Equal(signedIn, !string.IsNullOrEmpty(user.SessionID));
+            Assert.Equal(signedIn ? 7001 : 0, user.UcID);
+        }
+
+        [Fact]
+        public void SignInOfAnUnknownUserIsRefusedByTheReplyHeader()
+        {
+            PhoenixUser user = new PhoenixUser("nobody", "alice-pass-1");
+
+            Assert.Throws<Exception>(() => new EditorLoginServiceEncap(PhoenixOnlineService.OnlineService.OnlineTimeOut, user).DoLogin("", ""));
+            Assert.Null(user.SessionID);
+        }
+
+        [Fact]
+        public void TheSignedInSessionOpensTheAccountListAndAWrongPasswordDoesNot()
+        {
+            PhoenixUser user = new PhoenixUser("alice", "alice-pass-1"), wrong = new PhoenixUser("alice", "bob-pass-2");
+            new EditorLoginServiceEncap(PhoenixOnlineService.OnlineService.OnlineTimeOut, user).DoLogin("", "");
+            string[] roles;
+            bool isToken;
+            List<com.phoenix.v2.AccountList> beidou;
+
+            com.phoenix.v2.AccountList[] accounts = new EditorServiceEncap(PhoenixOnlineService.OnlineService.OnlineTimeOut, user)
+                .GetAccountList(user, out roles, out isToken, out beidou, true).ToArray();
+
+            Assert.Equal(new long[] { 7001 }, accounts.Select(a => a.userid));
+            Assert.Contains("BEIDOU_WANGMENG", roles);
+            Assert.Equal(new long[] { 7501 }, beidou.Select(a => a.userid));
+            Assert.Throws<SEMObjectOnlineServiceException>(() => new EditorServiceEncap(PhoenixOnlineService.OnlineService.OnlineTimeOut, wrong).GetAccountList(wrong, out roles, out isToken, out beidou, true));
+        }
+
+        [Fact]
+        public void TheServerTimeIsTheStandInsClock()
+        {
+            DateTime time = PhoenixOnlineService.OnlineService.GetServerTime();
+            DateTime beidou;
+            BeidouOnlineService.OnlineService.TestConnection(out beidou);
+
+            Assert.InRange(time, DateTime.UtcNow.AddMinutes(-1), DateTime.UtcNow.AddMinutes(1));
+            Assert.InRange(beidou, DateTime.UtcNow.AddMinutes(-1), DateTime.UtcNow.AddMinutes(1));
+        }
+        [Fact]
+        public void TheAccountsObjectsDownloadThroughTheMaterialServices()
+        {
+            PhoenixAccount account = Alice();
+            PhoenixOnlineService online = PhoenixOnlineService.OnlineService;
+
+            SEMObjectBase[] campaigns = online.GetChildObjects(account, account, SEMObjectDetailType.PhoenixCampaign).ToArray();
+            SEMObjectBase[] adgroups = online.GetChildObjects(account, campaigns.Single(c => c.ID == 10101), SEMObjectDetailType.PhoenixAdGroup).ToArray();
+            SEMObjectBase[] keywords = online.GetChildObjects(account, adgroups.Single(), SEMObjectDetailType.PhoenixKeyword).ToArray();
+            SEMObjectBase[] ads = online.GetChildObjects(account, adgroups.Single(), SEMObjectDetailType.PhoenixAd).ToArray();
+
+            Assert.Equal("Spring shoes", ((PhoenixCampaign)campaigns.Single(c => c.ID == 10101)).CampaignName);
+            Assert.Equal(new long[] { 10201 }, adgroups.Select(g => g.ID));
+            Assert.Equal(new long[] { 10301, 10302 }, keywords.Select(k => k.ID));
+            Assert.Equal(new long[] { 10401 }, ads.Select(a => a.ID));
+        }
+
+        [Fact]
+        public void TheBulkDownloadHandsOutTheAccountFilesWithTheirChecksums()
+        {
+            PhoenixAccount account = Alice();
+            IDownloadService bulk = PhoenixOnlineService.GetAccountService(account.ParentUser, account);
+
+            string fileId = bulk.SendAllObjectsRequest(new long[0]);
+            Assert.True(bulk.IsGenerated(fileId));
+            KeyValuePair<string, string> keywords = bulk.GetAllObjectsPath(fileId)[SEMObjectDetailType.PhoenixKeyword];
+            byte[] file = new WebClient().DownloadData(keywords.Value);
+
+            Assert.Equal(keywords.Key, BitConverter.ToString(MD5.Create().ComputeHash(file)).Replace("-", ""), StringComparer.OrdinalIgnoreCase);
+        }
+
+        [Fact]
+        public void AnUploadKeepsTheValidCampaignAndRefusesTheOther()
+        {
+            PhoenixAccount account = Alice();
+            PhoenixCampaign good = new PhoenixCampaign(account) { CampaignName = "Summer sandals", Budget = 100 };
+            PhoenixCampaign refused = new PhoenixCampaign(account) { CampaignName = "Winter boots", Budget = 20 };
+
+            SEMObjectOnlineServiceCreateException error = Assert.Throws<SEMObjectOnlineServiceCreateException>(
+                () => PhoenixOnlineService.OnlineService.CreateObjects(account, account, new SEMObjectBase[] { good, refused }));
+            long id = error.SuccessfulIds.Single();
+
+            Assert.Equal(new SEMObjectBase[] { refused }, error.FailedObjectMessages.Keys);
+            Assert.Contains(PhoenixOnlineService.OnlineService.GetChildObjects(account, account, SEMObjectDetailType.PhoenixCampaign),
+                c => c.ID == id && ((PhoenixCampaign)c).CampaignName == "Summer sandals");
+        }
+
+        [Fact]
+        public void AKeywordReportIsMadeAndHandedOutAsAFile()
+        {
+            PhoenixAccount account = Alice();
+            ReportServiceEncap reports = new ReportServiceEncap(PhoenixOnlineService.OnlineService.OnlineTimeOut, account.ParentUser, account);
+
+            string reportId = reports.getProfessionalReportId(new com.phoenix.v2.ReportRequestType
+            {
+                reportType = 14, startDate = new DateTime(2026, 12, 1), endDate = new DateTime(2026, 12, 2),
+                levelOfDetailsSpecified = true, levelOfDetails = 11, performanceData = new[] { "click", "cost" }
+            });
+            int state = reports.getReportState(reportId);
+            string[] rows = new WebClient().DownloadString(reports.getReportFileUrl(reportId)).Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+
+            Assert.Equal(3, state);
+            Assert.Equal(7, rows.Length);    // a header, then a row per keyword and day
+            Assert.Contains("\trunning shoes\t21\t18.90", rows[1]);
+        }
+
+        [Fact]
+        public void TheNewsTheClientLacksIsHandedOut()
+        {
+            PhoenixAccount account = Alice();
+            PhoenixNews[] news = PhoenixOnlineService.OnlineService.GetLastestNews(account, null, new List<long>()).ToArray();
+
+            Assert.Equal(new long[] { 1 }, news.Select(n => n.ID));
+            Assert.Empty(PhoenixOnlineService.OnlineService.GetLastestNews(account, news, new List<long>()));
+        }
+
+        [Fact]
+        public void TheBeidouAccountAndItsCampaignsDownloadForTheRightPasswordOnly()
+        {
+            BeidouUser user = new BeidouUser("alice", "alice-pass-1");
+            BeidouAccount account = new BeidouAccount(user, 7501);
+            BeidouOnlineService online = BeidouOnlineService.OnlineService;
+
+            BeidouAccount info = (BeidouAccount)online.GetChildObjects(account, user, SEMObjectDetailType.BeidouAccount).Single();
+            SEMObjectBase[] campaigns = online.GetChildObjects(info, info, SEMObjectDetailType.BeidouCampaign).ToArray();
+
+            Assert.Equal(820.0, info.Balance);
+            Assert.Equal(new long[] { 20101 }, campaigns.Select(c => c.ID));
+            BeidouUser wrong = new BeidouUser("alice", "bob-pass-2");
+            Assert.Throws<Exception>(() => online.GetChildObjects(new BeidouAccount(wrong, 7501), wrong, SEMObjectDetailType.BeidouAccount).ToList());    // the program's "user name or password wrong"
+        }
+        [Fact]
+        public void TheBeidouAccountFileDownloadsWithItsChecksum()
+        {
+            BeidouUser user = new BeidouUser("alice", "alice-pass-1");
+            AccountFileServiceEncap files = BeidouOnlineService.OnlineService.GetAccountFileService(new BeidouAccount(user, 7501), user);
+
+            string fileId = files.SendAllObjectsRequest(new long[0]);
+            Assert.True(files.IsGenerated(fileId));
+            KeyValuePair<string, string> path = files.GetAllObjectsPath(fileId);
+            byte[] file = new WebClient().DownloadData(path.Value);
+
+            Assert.Equal(path.Key, BitConverter.ToString(MD5.Create().ComputeHash(file)).Replace("-", ""), StringComparer.OrdinalIgnoreCase);
+        }
+    }
+}
