@@ -6,7 +6,5 @@ using GarveRel.Search.Presentation;
 
 namespace GarveRel.Search.AdManagement.Controls.ObjectTree
 {
-    public delegate void CloseContextmenuHandler();
-    public delegate void ShowContextMenuHandler(SEMObjectBase selectedObj, System.Drawing.Point showPoint);
     public delegate void UpdateNodeHandler(SEMObjectBase semObj);
 }
