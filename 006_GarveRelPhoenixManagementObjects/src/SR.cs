@@ -4638,6 +4638,38 @@ namespace GarveRel.PhoenixManagementObjects.Design
             }
         }
 
+        internal static string ListDisplay_RegionTarget_Account
+        {
+            get
+            {
+                return Keys_SR.GetString(Keys_SR.ListDisplay_RegionTarget_Account);
+            }
+        }
+
+        internal static string ListDisplay_RegionTarget_All
+        {
+            get
+            {
+                return Keys_SR.GetString(Keys_SR.ListDisplay_RegionTarget_All);
+            }
+        }
+
+        internal static string ListDisplay_Schedule_CustomValue
+        {
+            get
+            {
+                return Keys_SR.GetString(Keys_SR.ListDisplay_Schedule_CustomValue);
+            }
+        }
+
+        internal static string ListDisplay_Schedule_DefaultValue
+        {
+            get
+            {
+                return Keys_SR.GetString(Keys_SR.ListDisplay_Schedule_DefaultValue);
+            }
+        }
+
         internal static string MenuItem_Copy
         {
             get
@@ -5936,6 +5968,10 @@ namespace GarveRel.PhoenixManagementObjects.Design
             internal const string KT_Start_Import_Data = "KT_Start_Import_Data";
             internal const string KT_Wait = "KT_Wait";
             internal const string ListDisplay_ExcludeWord_DefaultValue = "ListDisplay_ExcludeWord_DefaultValue";
+            internal const string ListDisplay_RegionTarget_Account = "ListDisplay_RegionTarget_Account";
+            internal const string ListDisplay_RegionTarget_All = "ListDisplay_RegionTarget_All";
+            internal const string ListDisplay_Schedule_CustomValue = "ListDisplay_Schedule_CustomValue";
+            internal const string ListDisplay_Schedule_DefaultValue = "ListDisplay_Schedule_DefaultValue";
             internal const string MenuItem_Copy = "MenuItem_Copy";
             internal const string MenuItem_Cut = "MenuItem_Cut";
             internal const string MenuItem_Paste = "MenuItem_Paste";

@@ -504,19 +504,19 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
         {
             switch (scheduleType)
             {
-                case com.phoenix.v2.ScheduleTypeScheduleWeekDay.Monday:
+                case com.phoenix.v2.ScheduleTypeScheduleWeekDay.Mon:
                     return 0;
-                case com.phoenix.v2.ScheduleTypeScheduleWeekDay.Tuesday:
+                case com.phoenix.v2.ScheduleTypeScheduleWeekDay.Tue:
                     return 1;
-                case com.phoenix.v2.ScheduleTypeScheduleWeekDay.Wednesday:
+                case com.phoenix.v2.ScheduleTypeScheduleWeekDay.Wed:
                     return 2;
-                case com.phoenix.v2.ScheduleTypeScheduleWeekDay.Thursday:
+                case com.phoenix.v2.ScheduleTypeScheduleWeekDay.Thu:
                     return 3;
-                case com.phoenix.v2.ScheduleTypeScheduleWeekDay.Friday:
+                case com.phoenix.v2.ScheduleTypeScheduleWeekDay.Fri:
                     return 4;
-                case com.phoenix.v2.ScheduleTypeScheduleWeekDay.Saturday:
+                case com.phoenix.v2.ScheduleTypeScheduleWeekDay.Sat:
                     return 5;
-                case com.phoenix.v2.ScheduleTypeScheduleWeekDay.Sunday:
+                case com.phoenix.v2.ScheduleTypeScheduleWeekDay.Sun:
                 default:
                     return 6;
             }
@@ -530,20 +530,20 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
             switch (rowIndex)
             {
                 case 0:
-                    return com.phoenix.v2.ScheduleTypeScheduleWeekDay.Monday;
+                    return com.phoenix.v2.ScheduleTypeScheduleWeekDay.Mon;
                 case 1:
-                    return com.phoenix.v2.ScheduleTypeScheduleWeekDay.Tuesday;
+                    return com.phoenix.v2.ScheduleTypeScheduleWeekDay.Tue;
                 case 2:
-                    return com.phoenix.v2.ScheduleTypeScheduleWeekDay.Wednesday;
+                    return com.phoenix.v2.ScheduleTypeScheduleWeekDay.Wed;
                 case 3:
-                    return com.phoenix.v2.ScheduleTypeScheduleWeekDay.Thursday;
+                    return com.phoenix.v2.ScheduleTypeScheduleWeekDay.Thu;
                 case 4:
-                    return com.phoenix.v2.ScheduleTypeScheduleWeekDay.Friday;
+                    return com.phoenix.v2.ScheduleTypeScheduleWeekDay.Fri;
                 case 5:
-                    return com.phoenix.v2.ScheduleTypeScheduleWeekDay.Saturday;
+                    return com.phoenix.v2.ScheduleTypeScheduleWeekDay.Sat;
                 case 6:
                 default:
-                    return com.phoenix.v2.ScheduleTypeScheduleWeekDay.Sunday;
+                    return com.phoenix.v2.ScheduleTypeScheduleWeekDay.Sun;
             }
         }
 

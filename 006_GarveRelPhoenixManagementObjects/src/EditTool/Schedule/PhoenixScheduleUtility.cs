@@ -15,19 +15,19 @@ namespace GarveRel.PhoenixManagementObjects.Design.EditTool.Schedule
         {
             switch (scheduleType)
             {
-                case ScheduleTypeScheduleWeekDay.MONDAY:
+                case ScheduleTypeScheduleWeekDay.Mon:
                     return 0;
-                case ScheduleTypeScheduleWeekDay.TUESDAY:
+                case ScheduleTypeScheduleWeekDay.Tue:
                     return 1;
-                case ScheduleTypeScheduleWeekDay.WEDNESDAY:
+                case ScheduleTypeScheduleWeekDay.Wed:
                     return 2;
-                case ScheduleTypeScheduleWeekDay.THURSDAY:
+                case ScheduleTypeScheduleWeekDay.Thu:
                     return 3;
-                case ScheduleTypeScheduleWeekDay.FRIDAY:
+                case ScheduleTypeScheduleWeekDay.Fri:
                     return 4;
-                case ScheduleTypeScheduleWeekDay.SATURDAY:
+                case ScheduleTypeScheduleWeekDay.Sat:
                     return 5;
-                case ScheduleTypeScheduleWeekDay.SUNDAY:
+                case ScheduleTypeScheduleWeekDay.Sun:
                 // Unrecognised values fall through to Sunday, so every input maps to a valid grid
                 // index.
                 default:
@@ -40,20 +40,20 @@ namespace GarveRel.PhoenixManagementObjects.Design.EditTool.Schedule
             switch (dayIndex)
             {
                 case 0:
-                    return ScheduleTypeScheduleWeekDay.MONDAY;
+                    return ScheduleTypeScheduleWeekDay.Mon;
                 case 1:
-                    return ScheduleTypeScheduleWeekDay.TUESDAY;
+                    return ScheduleTypeScheduleWeekDay.Tue;
                 case 2:
-                    return ScheduleTypeScheduleWeekDay.WEDNESDAY;
+                    return ScheduleTypeScheduleWeekDay.Wed;
                 case 3:
-                    return ScheduleTypeScheduleWeekDay.THURSDAY;
+                    return ScheduleTypeScheduleWeekDay.Thu;
                 case 4:
-                    return ScheduleTypeScheduleWeekDay.FRIDAY;
+                    return ScheduleTypeScheduleWeekDay.Fri;
                 case 5:
-                    return ScheduleTypeScheduleWeekDay.SATURDAY;
+                    return ScheduleTypeScheduleWeekDay.Sat;
                 case 6:
                 default:
-                    return ScheduleTypeScheduleWeekDay.SUNDAY;
+                    return ScheduleTypeScheduleWeekDay.Sun;
             }
         }
 
