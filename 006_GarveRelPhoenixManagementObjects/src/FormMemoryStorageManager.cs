@@ -248,11 +248,11 @@ namespace GarveRel.PhoenixManagementObjects.Design
             com.Add("cbPropertys", new Dictionary<string, string>());
             // Keyed by detail type so each object type keeps its own property selection; the
             // control's Tag text must match these names.
-            com["cbPropertys"].Add(SEMObjects.SEMObjectDetailType.PhoenixCampaignName.ToString(), "0");
-            com["cbPropertys"].Add(SEMObjects.SEMObjectDetailType.PhoenixAdGroupName.ToString(), "0");
-            com["cbPropertys"].Add(SEMObjects.SEMObjectDetailType.PhoenixOrderItemName.ToString(), "0");
-            com["cbPropertys"].Add(SEMObjects.SEMObjectDetailType.PhoenixAdTitle.ToString(), "0");
-            com["cbPropertys"].Add(SEMObjects.SEMObjectDetailType.PhoenixAdDescription1.ToString(), "0");
+            com["cbPropertys"].Add(EditTool.EditToolUtils.GetMemoryKey(SEMObjects.SEMObjectDetailType.PhoenixCampaign), "0");
+            com["cbPropertys"].Add(EditTool.EditToolUtils.GetMemoryKey(SEMObjects.SEMObjectDetailType.PhoenixAdGroup), "0");
+            com["cbPropertys"].Add(EditTool.EditToolUtils.GetMemoryKey(SEMObjects.SEMObjectDetailType.PhoenixKeyword), "0");
+            com["cbPropertys"].Add(EditTool.EditToolUtils.GetMemoryKey(SEMObjects.SEMObjectDetailType.PhoenixAd), "0");
+            com["cbPropertys"].Add(EditTool.EditToolUtils.GetMemoryKey(SEMObjects.SEMObjectDetailType.PhoenixSublinkAd), "0");
             com.Add("cboxMatchCase", new Dictionary<string, string>());
             com["cboxMatchCase"].Add("Default", "true");
             com.Add("cboxMatchWord", new Dictionary<string, string>());
@@ -271,29 +271,29 @@ namespace GarveRel.PhoenixManagementObjects.Design
             memory.Add("AdvancedReplaceUrlDialog", new Dictionary<string, Dictionary<string, string>>());
             Dictionary<string, Dictionary<string, string>> com = memory["AdvancedReplaceUrlDialog"];
 
-            IEnumerable<EditPropertyObject> campaignProperties = EditTool.AdvancedEditObjectFactory.GetReplaceUrlObject(SEMObjects.SEMObjectDetailType.PhoenixCampaignName).GetEditProperties();
+            IEnumerable<EditPropertyObject> campaignProperties = EditTool.AdvancedEditObjectFactory.GetReplaceUrlObject(SEMObjects.SEMObjectDetailType.PhoenixAd).GetEditProperties();
             foreach (EditPropertyObject property in campaignProperties)
             {
                 // Keys join the detail type and the property text with "_", e.g.
-                // "PhoenixCampaignName_" followed by the text; a control must carry that exact
+                // "PhoenixAd_" followed by the text; a control must carry that exact
                 // name to be remembered, and two properties with the same text would throw on Add.
-                string key = SEMObjects.SEMObjectDetailType.PhoenixCampaignName.ToString() + "_" + property.Text;
+                string key = SEMObjects.SEMObjectDetailType.PhoenixAd.ToString() + "_" + property.Text;
                 com.Add(key, new Dictionary<string, string>());
                 com[key].Add("Default", "true");
             }
 
-            IEnumerable<EditPropertyObject> adGroupProperties = EditTool.AdvancedEditObjectFactory.GetReplaceUrlObject(SEMObjects.SEMObjectDetailType.PhoenixAdGroupName).GetEditProperties();
+            IEnumerable<EditPropertyObject> adGroupProperties = EditTool.AdvancedEditObjectFactory.GetReplaceUrlObject(SEMObjects.SEMObjectDetailType.PhoenixSublinkAd).GetEditProperties();
             foreach (EditPropertyObject property in adGroupProperties)
             {
-                string key = SEMObjects.SEMObjectDetailType.PhoenixAdGroupName.ToString() + "_" + property.Text;
+                string key = SEMObjects.SEMObjectDetailType.PhoenixSublinkAd.ToString() + "_" + property.Text;
                 com.Add(key, new Dictionary<string, string>());
                 com[key].Add("Default", "true");
             }
 
-            IEnumerable<EditPropertyObject> orderItemProperties = EditTool.AdvancedEditObjectFactory.GetReplaceUrlObject(SEMObjects.SEMObjectDetailType.PhoenixOrderItemName).GetEditProperties();
+            IEnumerable<EditPropertyObject> orderItemProperties = EditTool.AdvancedEditObjectFactory.GetReplaceUrlObject(SEMObjects.SEMObjectDetailType.PhoenixKeyword).GetEditProperties();
             foreach (EditPropertyObject property in orderItemProperties)
             {
-                string key = SEMObjects.SEMObjectDetailType.PhoenixOrderItemName.ToString() + "_" + property.Text;
+                string key = SEMObjects.SEMObjectDetailType.PhoenixKeyword.ToString() + "_" + property.Text;
                 com.Add(key, new Dictionary<string, string>());
                 com[key].Add("Default", "true");
             }
@@ -353,11 +353,11 @@ namespace GarveRel.PhoenixManagementObjects.Design
             memory.Add("AdvancedAppendTextDialog", new Dictionary<string, Dictionary<string, string>>());
             Dictionary<string, Dictionary<string, string>> com = memory["AdvancedAppendTextDialog"];
             com.Add("cbPropertys", new Dictionary<string, string>());
-            com["cbPropertys"].Add(SEMObjects.SEMObjectDetailType.PhoenixCampaignName.ToString(), "0");
-            com["cbPropertys"].Add(SEMObjects.SEMObjectDetailType.PhoenixAdGroupName.ToString(), "0");
-            com["cbPropertys"].Add(SEMObjects.SEMObjectDetailType.PhoenixOrderItemName.ToString(), "0");
-            com["cbPropertys"].Add(SEMObjects.SEMObjectDetailType.PhoenixAdTitle.ToString(), "0");
-            com["cbPropertys"].Add(SEMObjects.SEMObjectDetailType.PhoenixAdDescription1.ToString(), "0");
+            com["cbPropertys"].Add(EditTool.EditToolUtils.GetMemoryKey(SEMObjects.SEMObjectDetailType.PhoenixCampaign), "0");
+            com["cbPropertys"].Add(EditTool.EditToolUtils.GetMemoryKey(SEMObjects.SEMObjectDetailType.PhoenixAdGroup), "0");
+            com["cbPropertys"].Add(EditTool.EditToolUtils.GetMemoryKey(SEMObjects.SEMObjectDetailType.PhoenixKeyword), "0");
+            com["cbPropertys"].Add(EditTool.EditToolUtils.GetMemoryKey(SEMObjects.SEMObjectDetailType.PhoenixAd), "0");
+            com["cbPropertys"].Add(EditTool.EditToolUtils.GetMemoryKey(SEMObjects.SEMObjectDetailType.PhoenixSublinkAd), "0");
             com.Add("txtAppendText", new Dictionary<string, string>());
             com["txtAppendText"].Add("Default", "");
             com.Add("rboxBefore", new Dictionary<string, string>());

@@ -30,14 +30,14 @@ namespace GarveRel.PhoenixManagementObjects.Design
             this.NeedColumns = new Dictionary<string, string>();
             this.NeedColumns.Add(SR.Campaign_Column_Name, PhoenixKeywordProperty.CampaignName.ToString());
             this.NeedColumns.Add(SR.AdGroup_Column_Name, PhoenixKeywordProperty.AdGroupName.ToString());
-            this.NeedColumns.Add(SR.Keyword_Column_Name, PhoenixKeywordProperty.Name.ToString());
+            this.NeedColumns.Add(SR.Keyword_Column_Name, PhoenixKeywordProperty.Keyword.ToString());
             this.NeedColumns.Add(SR.Keyword_Column_Type, PhoenixKeywordProperty.MatchType.ToString());
             this.NeedColumns.Add(SR.Keyword_Column_Price, PhoenixKeywordProperty.Price.ToString());
 
             // The same keyword columns without campaign and group, for imports whose rows carry no
             // parent names.
             this.NeedColumnExcludeParent = new Dictionary<string, string>();
-            this.NeedColumnExcludeParent.Add(SR.Keyword_Column_Name, PhoenixKeywordProperty.Name.ToString());
+            this.NeedColumnExcludeParent.Add(SR.Keyword_Column_Name, PhoenixKeywordProperty.Keyword.ToString());
             this.NeedColumnExcludeParent.Add(SR.Keyword_Column_Type, PhoenixKeywordProperty.MatchType.ToString());
             this.NeedColumnExcludeParent.Add(SR.Keyword_Column_Price, PhoenixKeywordProperty.Price.ToString());
 
@@ -45,7 +45,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
             this.IgnoreViewColumns = new Dictionary<string, string>();
             this.IgnoreViewColumns.Add(SR.Campaign_Column_Name, PhoenixKeywordProperty.CampaignName.ToString());
             this.IgnoreViewColumns.Add(SR.AdGroup_Column_Name, PhoenixKeywordProperty.AdGroupName.ToString());
-            this.IgnoreViewColumns.Add(SR.Keyword_Column_Name, PhoenixKeywordProperty.Name.ToString());
+            this.IgnoreViewColumns.Add(SR.Keyword_Column_Name, PhoenixKeywordProperty.Keyword.ToString());
             this.IgnoreViewColumns.Add(SR.Keyword_Column_Type, PhoenixKeywordProperty.MatchType.ToString());
 
             // The PC link column exists only for PC target campaigns; for any other device the
@@ -60,8 +60,8 @@ namespace GarveRel.PhoenixManagementObjects.Design
             this.NeedColumns.Add(SR.Keyword_Column_MLinkUrl, PhoenixKeywordProperty.MobileLinkUrl.ToString());
             this.NeedColumnExcludeParent.Add(SR.Keyword_Column_MLinkUrl, PhoenixKeywordProperty.MobileLinkUrl.ToString());
 
-            this.NeedColumns.Add(SR.Keyword_Column_Paused, PhoenixKeywordProperty.Paused.ToString());
-            this.NeedColumnExcludeParent.Add(SR.Keyword_Column_Paused, PhoenixKeywordProperty.Paused.ToString());
+            this.NeedColumns.Add(SR.Keyword_Column_Paused, PhoenixKeywordProperty.Pause.ToString());
+            this.NeedColumnExcludeParent.Add(SR.Keyword_Column_Paused, PhoenixKeywordProperty.Pause.ToString());
         }
 
         /// <summary>
@@ -120,7 +120,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
 
                 switch (currentProperty)
                 {
-                    case PhoenixKeywordProperty.Name:
+                    case PhoenixKeywordProperty.Keyword:
                         // Each flag records that the column was present in the sheet; Update
                         // copies only flagged fields, so absent columns keep their old values.
                         this.InputFlags[currentProperty.ToString()] = true;
@@ -164,7 +164,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
                         adgroupName = value;
                         break;
 
-                    case PhoenixKeywordProperty.Paused:
+                    case PhoenixKeywordProperty.Pause:
                         this.InputFlags[currentProperty.ToString()] = true;
                         keyword.Pause = PhoenixObjectUtils.GetPausedAllowNull(value);
                         array.SetValue(PhoenixObjectUtils.GetPaused(keyword.Pause), row, i);
@@ -237,7 +237,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
                 oldKeyword.MobileLinkUrl = newKeyword.MobileLinkUrl;
             }
 
-            if (this.InputFlags[PhoenixKeywordProperty.Paused.ToString()])
+            if (this.InputFlags[PhoenixKeywordProperty.Pause.ToString()])
             {
                 oldKeyword.Pause = newKeyword.Pause;
             }
