@@ -528,7 +528,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
             var sb = new StringBuilder(1024);
             // Mobile-campaign ads get only the mobile preview; any other device gets all four
             // previews, ending with the mobile one.
-            if (phoenixObj.CampaignDevice == DeviceStatus.Mobile)
+            if (phoenixObj.CampaignDevice == DeviceStatus.OnlyM)
             {
                 sb.Append(NormalAdPreviewUtility.GetNormalMobilePreviewHtmlSection(phoenixObj))
                   .Append(SectionAdDupFormat);

@@ -315,7 +315,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
             {
                 // The PC preview is hidden only when no selected ad targets PC. A single PC ad
                 // keeps it shown.
-                isNoPc = !this.SelectedObject.SEMObjects.Any(o => (o as PhoenixAd).CampaignDevice == DeviceStatus.PC);
+                isNoPc = !this.SelectedObject.SEMObjects.Any(o => (o as PhoenixAd).CampaignDevice == DeviceStatus.All);
             }
 
             normalAdPreview.ShowOnlyMobilePriview(isNoPc);

@@ -165,7 +165,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
 
         protected DeviceStatus GetTargetCampaignDevice()
         {
-            DeviceStatus deviceStatus = DeviceStatus.PC;
+            DeviceStatus deviceStatus = DeviceStatus.All;
             // The destination parent's parent is only used as the campaign when parents are not
             // imported. The default is PC when there is no destination or it has no campaign
             // parent.

@@ -51,7 +51,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
             // The PC link column exists only for PC target campaigns; for any other device the
             // sheet has no such column and FillUnRecognizedRow skips it too.
             DeviceStatus targetDevice = this.GetTargetCampaignDevice();
-            if (targetDevice == DeviceStatus.PC)
+            if (targetDevice == DeviceStatus.All)
             {
                 this.NeedColumns.Add(SR.Keyword_Column_LinkUrl, PhoenixKeywordProperty.LinkUrl.ToString());
                 this.NeedColumnExcludeParent.Add(SR.Keyword_Column_LinkUrl, PhoenixKeywordProperty.LinkUrl.ToString());
@@ -196,7 +196,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
             PhoenixCampaign campaign = keyword.Parent.Parent as PhoenixCampaign;
             // Assumes the parent's parent is a PhoenixCampaign; if FindParent returns a group
             // outside a campaign the cast gives null and this line throws.
-            if (campaign.Device == DeviceStatus.Mobile)
+            if (campaign.Device == DeviceStatus.OnlyM)
             {
                 keyword.LinkUrl = string.Empty;
             }
@@ -268,7 +268,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
                 row[index++] = PhoenixObjectUtils.GetKeywordType(keyword.MatchType);
                 row[index++] = PhoenixObjectUtils.GetKeywordPrice(keyword);
 
-                if (this.GetTargetCampaignDevice() == DeviceStatus.PC)
+                if (this.GetTargetCampaignDevice() == DeviceStatus.All)
                 {
                     row[index++] = keyword.PCLinkUrl;
                 }

@@ -164,7 +164,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.CreateObjectsControl
 				// _mobilePriceRatio. Writing "-" or the stored ratio into Text therefore cannot
 				// overwrite the user's last ratio.
 				this._ignoreEvent = true;
-				if (device == DeviceStatus.PC)
+				if (device == DeviceStatus.All)
 				{
 					this.numericUpDownMobilePriceRatio.Enabled = false;
 					this.numericUpDownMobilePriceRatio.Text = "-";
@@ -259,7 +259,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.CreateObjectsControl
 			}
 			// A PC-only campaign always gets a ratio of 1, whatever ratio was last entered. Other
 			// devices take the stored ratio from the spinner.
-			campaign.MobilePriceRatio = this._device == DeviceStatus.PC ? 1d : (double)this._mobilePriceRatio;
+			campaign.MobilePriceRatio = this._device == DeviceStatus.All ? 1d : (double)this._mobilePriceRatio;
 			return campaign;
 		}
 
