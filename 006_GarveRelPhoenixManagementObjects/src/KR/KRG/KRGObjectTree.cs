@@ -9,7 +9,6 @@ using GarveRel.SEMObjects.Design;
 using GarveRel.Shared.TraceControl;
 using GarveRel.Search.Presentation;
 using GarveRel.Search.Presentation.Controls;
-using GarveRel.Search.Shared;
 namespace GarveRel.PhoenixManagementObjects.Design.KR.KRG
 {
     public abstract partial class KRGObjectTree : SageUserControl
@@ -134,8 +133,8 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR.KRG
             {
                 // Only Campaign and AdGroup get image indexes; looking up any other detail type in
                 // this dictionary throws KeyNotFoundException.
-                dicObjTypeImages.Add(SEMObjectDetailType.Campaign, currentTheme.GetPixel16ImageIndex("Campaign_16.png"));
-                dicObjTypeImages.Add(SEMObjectDetailType.AdGroup, currentTheme.GetPixel16ImageIndex("AdGroup_16.png"));
+                dicObjTypeImages.Add(SEMObjectDetailType.PhoenixCampaign, currentTheme.GetPixel16ImageIndex("Campaign_16.png"));
+                dicObjTypeImages.Add(SEMObjectDetailType.PhoenixAdGroup, currentTheme.GetPixel16ImageIndex("AdGroup_16.png"));
             }
 
             //2. 将ImageList赋给ObjectTree
