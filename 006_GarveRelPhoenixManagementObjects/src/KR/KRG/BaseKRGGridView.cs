@@ -1,6 +1,5 @@
 using GarveRel.PhoenixManagementObjects.KT;
 using GarveRel.SEMObjects.Design.EditorGridView.EditorGridView;
-using EditorControlLib.EditorDataGridView;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

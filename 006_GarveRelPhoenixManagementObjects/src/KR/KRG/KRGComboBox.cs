@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Linq;
 using GarveRel.PhoenixManagementObjects.Design.KR.KRG.KRGCtl;
 using GarveRel.SEMObjectManagement;
-using GarveRel.SEMObjectManagement.Utilities;
 using GarveRel.SEMObjects;
 using System.Collections;
 
