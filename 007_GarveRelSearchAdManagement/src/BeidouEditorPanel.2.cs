@@ -5,57 +5,31 @@ using System.Linq;
 using System.Windows.Forms;
 using GarveRel.Search.AdManagement.Controls;
 using GarveRel.Search.AdManagement.Controls.Beidou;
-using GarveRel.Search.AdManagement.Controls.DragDropEditor;
 using GarveRel.Search.AdManagement.Controls.ObjectTree;
-using GarveRel.Search.AdManagement.Controls.ObjectMaintainer;
-using GarveRel.Search.AdManagement.Controls.ObjectMaintainer.Main;
-using GarveRel.Search.AdManagement.Controls.Performance.PhoenixPc;
 using GarveRel.Search.AdManagement.Filter;
 using GarveRel.Beidou;
 using GarveRel.Beidou.Manager;
-using GarveRel.SEMConfig;
 using GarveRel.SEMObjects;
-using GarveRel.SEMObjects.CommonTypes;
-using GarveRel.SEMObjects.CopyUtils;
 using GarveRel.SEMObjects.Design;
-using GarveRel.SEMObjects.Interface;
-using GarveRel.SEMObjects.ObjConvert;
 using GarveRel.SEMObjectManagement;
-using GarveRel.SEMObjectManagement.Detect;
-using GarveRel.SEMObjectManagement.ErrorMsgProvider;
-using GarveRel.SEMObjectManagement.Manager;
-using GarveRel.SEMObjectManagement.SEMObjectProvider;
-using GarveRel.SEMObjectManagement.ValidationRules;
 using GarveRel.Search.AdManagement.Performance;
-using GarveRel.Search.AdManagement.Performance.Beidou;
 using GarveRel.Search.AdManagement.Properties;
 using GarveRel.Search.AdManagement.Startup;
 using GarveRel.Search.AdManagement.Filter.Beidou;
-using GarveRel.Search.AdManagement.Controls.ImportHelp.Beidou;
-using GarveRel.Search.AdManagement.ExportUtil;
 using GarveRel.Search.Presentation;
 using GarveRel.Shared;
 using GarveRel.Shared.ConfigManage;
 using GarveRel.Shared.CultureChanger;
 using static GarveRel.Shared.TaskRunner;
 using GarveRel.Shared.TraceManage;
-using GarveRel.Shared.TraceManage.Operations;
-using GarveRel.Shared.GlobalMessage;
-using GarveRel.Search.AdManagement.Controls.Beidou.DialogBeidouTypes;
 using GarveRel.PluginManagement;
-using GarveRel.Search.AdManagement.DataPreview;
-using GarveRel.Beidou.Design.MaintainerControls.TemplateCtrl;
 using GarveRel.AutoUpdate;
-using GarveRel.Search.AdManagement.Controls.Behavior;
 using System.Collections;
 using GarveRel.OptionConfig;
-using GarveRel.Search.AdManagement.Debug;
 using System.Threading;
-using GarveRel.Search.AdManagement.Diagnositc;
 using GarveRel.Search.Presentation.Controls;
 using GarveRel.Beidou.Design;
 using GarveRel.PhoenixManagementObjects;
-using GarveRel.Search.AdManagement.AccountSwitchHelp;
 using GarveRel.DataAccess;
 
 namespace GarveRel.Search.AdManagement
@@ -384,11 +358,11 @@ namespace GarveRel.Search.AdManagement
 
             switch (QuickEditorSourceObject.Instance.CurrentParent.ObjectType)
             {
-                case SEMObjectType.Adgroup:
-                    editorPane.SwitchCurrentPage(SEMObjectType.Adgroup);
+                case SEMObjectType.AdGroup:
+                    editorPane.SwitchCurrentPage(SEMObjectType.AdGroup);
                     break;
-                case SEMObjectType.Keyword:
-                    editorPane.SwitchCurrentPage(SEMObjectType.Keyword);
+                case SEMObjectType.BeidouKeyword:
+                    editorPane.SwitchCurrentPage(SEMObjectType.BeidouKeyword);
                     break;
                 case SEMObjectType.Campaign:
                     // In Phraseology mode a campaign node opens the ad group page instead of the
@@ -399,7 +373,7 @@ namespace GarveRel.Search.AdManagement
                     }
                     else
                     {
-                        editorPane.SwitchCurrentPage(SEMObjectType.Adgroup);
+                        editorPane.SwitchCurrentPage(SEMObjectType.AdGroup);
                     }
                     break;
                 default:
@@ -588,8 +562,8 @@ namespace GarveRel.Search.AdManagement
                 SEMObjectDetailType type = editorPane.CurrentPage.PageDetailType;
                 // The view-report controls are hidden for Beidou_Creative, Beidou_Idea and
                 // Beidou_Controls pages and shown for every other page type.
-                SetViewReportVisible(type != SEMObjectDetailType.Beidou_Creative
-                                     && type != SEMObjectDetailType.Beidou_Idea
+                SetViewReportVisible(type != SEMObjectDetailType.BeidouAd
+                                     && type != SEMObjectDetailType.BeidouAd
                                      && type != SEMObjectDetailType.Beidou_Controls);
 
 
@@ -616,8 +590,8 @@ namespace GarveRel.Search.AdManagement
                 editorPane.CurrentPage.ActiveControl();
 
                 SEMObjectDetailType type = editorPane.CurrentPage.PageDetailType;
-                SetViewReportVisible(type != SEMObjectDetailType.Beidou_Creative
-                                     && type != SEMObjectDetailType.Beidou_Idea
+                SetViewReportVisible(type != SEMObjectDetailType.BeidouAd
+                                     && type != SEMObjectDetailType.BeidouAd
                                      && type != SEMObjectDetailType.Beidou_Controls);
             }
         }

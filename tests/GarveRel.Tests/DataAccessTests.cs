@@ -2,9 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
+using System.Linq;
 using GarveRel.DataAccess;
 using GarveRel.DataAccess.Core;
 using GarveRel.DataAccess.FastReflection;
+using GarveRel.SEMObjects;
 using Xunit;
 
 namespace GarveRel.Tests
@@ -95,6 +97,119 @@ namespace GarveRel.Tests
             Assert.False(ReflectionPropertyInfoCache.TryGetValue(row, "Price", out raw));
             ReflectionPropertyInfoCache.GetPropertyAccessor(row, "Price").SetValue(row, 2.0);
             Assert.Equal(2.0, row.Price);
+        }
+
+        // An account tree of the store's tables, read back by mappings of its own (the entity
+        // mappings of the program's objects join with their part); registered under Beidou
+        // detail types so as not to replace the program's Phoenix tables.
+        private class StoreAccount : SEMAccountBase
+        {
+            public override string Name { get; set; }
+            public override SEMObjectType ObjectType { get { return SEMObjectType.Account; } }
+            public override SearchEngineType SearchEngineID { get { return SearchEngineType.Phoenix; } }
+            public override SEMObjectDetailType ObjectDetailType { get { return SEMObjectDetailType.BeidouAccount; } }
+            public override SEMObjectDetailType ChildObjectDetailType { get { return SEMObjectDetailType.BeidouCampaign; } }
+            public override SEMObjectDetailType ParentObjectDetailType { get { return SEMObjectDetailType.BeidouUser; } }
+            public override bool IsDuplicateWithObject(SEMObjectBase semObject) { return false; }
+        }
+
+        private class StoreCampaign : SEMObjectBase
+        {
+            public override string Name { get; set; }
+            public string[] ExcludeIp { get; set; }
+            public bool? Pause { get; set; }
+            public override SEMObjectType ObjectType { get { return SEMObjectType.Campaign; } }
+            public override SearchEngineType SearchEngineID { get { return SearchEngineType.Phoenix; } }
+            public override SEMObjectDetailType ObjectDetailType { get { return SEMObjectDetailType.BeidouCampaign; } }
+            public override SEMObjectDetailType ChildObjectDetailType { get { return SEMObjectDetailType.BeidouAdGroup; } }
+            public override SEMObjectDetailType ParentObjectDetailType { get { return SEMObjectDetailType.BeidouAccount; } }
+            public override bool IsDuplicateWithObject(SEMObjectBase semObject) { return false; }
+        }
+
+        private class StoreAdGroup : SEMObjectBase
+        {
+            public override string Name { get; set; }
+            public override SEMObjectType ObjectType { get { return SEMObjectType.AdGroup; } }
+            public override SearchEngineType SearchEngineID { get { return SearchEngineType.Phoenix; } }
+            public override SEMObjectDetailType ObjectDetailType { get { return SEMObjectDetailType.BeidouAdGroup; } }
+            public override SEMObjectDetailType ChildObjectDetailType { get { return SEMObjectDetailType.Unknown; } }
+            public override SEMObjectDetailType ParentObjectDetailType { get { return SEMObjectDetailType.BeidouCampaign; } }
+            public override bool IsDuplicateWithObject(SEMObjectBase semObject) { return false; }
+        }
+
+        private static List<SEMObjectBase> Read(IDataReader reader, Func<IDataReader, SEMObjectBase> create)
+        {
+            var list = new List<SEMObjectBase>();
+            while (reader.Read())
+            {
+                SEMObjectBase semObject = create(reader);
+                semObject.ID = (long)reader["Id"];
+                semObject.ParentID = (long)reader["ParentId"];
+                semObject.LocalStatus = (SEMObjectStatus)reader["LocalStatus"];
+                semObject.LocalState = (SEMObjectStates)reader["LocalState"];
+                list.Add(semObject);
+            }
+            return list;
+        }
+
+        private DataService CreateStoreService(long accountId)
+        {
+            SEMObjectTable.Register(new SEMObjectTable(SEMObjectDetailType.BeidouAccount, "Account", SEMObjectDetailType.BeidouUser,
+                r => Read(r, x => new StoreAccount { Name = x["Name"] as string })));
+            SEMObjectTable.Register(new SEMObjectTable(SEMObjectDetailType.BeidouCampaign, "Campaign", SEMObjectDetailType.BeidouAccount,
+                r => Read(r, x => new StoreCampaign
+                {
+                    Name = x["Name"] as string,
+                    ExcludeIp = XmlEncodingUtility.GetStringArray(x["ExcludeIp"] as string),
+                    Pause = x["Pause"] == DBNull.Value ? (bool?)null : (bool)x["Pause"]
+                })));
+            SEMObjectTable.Register(new SEMObjectTable(SEMObjectDetailType.BeidouAdGroup, "AdGroup", SEMObjectDetailType.BeidouCampaign,
+                r => Read(r, x => new StoreAdGroup { Name = x["Name"] as string })));
+            ConnectionManager.AddDBFullName(null, DatabaseType.Account, Path.Combine(dir, accountId + ".s3db"));
+            return DataServiceFactroy.CreateDataService(new StoreAccount { ID = accountId, ParentID = 5 }, null);
+        }
+
+        [Fact]
+        public void DataServiceSavesAnAccountTreeAndLoadsItBackUnderItsParents()
+        {
+            DataService service = CreateStoreService(77);
+            var campaign = new StoreCampaign { ID = 1001, ParentID = 77, Name = "plan", ExcludeIp = new[] { "1.1.1.1", "2.2.2.2" }, Pause = true, LocalStatus = SEMObjectStatus.Original };
+            var adGroup = new StoreAdGroup { ID = 2001, ParentID = 1001, Name = "unit" };
+            service.Add.InsertDB(new SEMObjectBase[] { service.Account, campaign, adGroup });
+            service.Update.UpdateObjects(campaign, "Name", "plan 2");
+            service.Update.SetParentState(new[] { adGroup }, SEMObjectStates.DownloadError);
+            service.Business.Unload(false);
+
+            DataService reloaded = DataServiceFactroy.CreateDataService(new StoreAccount { ID = 77, ParentID = 5 }, null);
+            reloaded.Business.Load();
+
+            var loadedCampaign = (StoreCampaign)reloaded.Account.Children.Single();
+            Assert.Equal("plan 2", loadedCampaign.Name);
+            Assert.Equal(SEMObjectStatus.Changed, loadedCampaign.LocalStatus);
+            Assert.Equal(new[] { "1.1.1.1", "2.2.2.2" }, loadedCampaign.ExcludeIp);
+            Assert.True(loadedCampaign.Pause);
+            Assert.Equal(SEMObjectStates.DescendentDownloadError, loadedCampaign.LocalState);
+            Assert.Equal("unit", loadedCampaign.Children.Single().Name);
+            Assert.Same(loadedCampaign, reloaded.Query.GetObject(1001, SEMObjectDetailType.BeidouCampaign));
+            reloaded.Business.Unload(false);
+        }
+
+        [Fact]
+        public void NewIdsCarryTheChildrenAlongAndDeletingTakesThemAway()
+        {
+            DataService service = CreateStoreService(78);
+            var campaign = new StoreCampaign { ID = -1, ParentID = 78, Name = "new plan" };
+            var adGroup = new StoreAdGroup { ID = -2, ParentID = -1, Name = "new unit" };
+            service.Add.InsertDB(new SEMObjectBase[] { campaign, adGroup });
+
+            service.Update.UpdateObjectsIds(new[] { campaign }, new long[] { 3001 });
+            Assert.Equal(3001, campaign.ID);
+            Assert.Equal("new unit", service.Store.LoadByParent(SEMObjectDetailType.BeidouAdGroup, 3001).Single().Name);
+
+            service.Delete.DeleteAllData(new[] { campaign }, false);
+            Assert.Empty(service.Store.Load(SEMObjectDetailType.BeidouCampaign, null, null));
+            Assert.Empty(service.Store.Load(SEMObjectDetailType.BeidouAdGroup, null, null));
+            service.Business.Unload(false);
         }
     }
 }

@@ -7,10 +7,10 @@ using System.Linq;
 using System.Windows.Forms;
 using GarveRel.PhoenixManagementObjects;
 using GarveRel.PhoenixManagementObjects.AO.Online;
+using EosSecondTrade = GarveRel.PhoenixManagementObjects.EosSecondTrade;
 using GarveRel.PhoenixManagementObjects.Design.AO;
 using GarveRel.Search.AdManagement.Import.Wizard;
 using GarveRel.Search.Presentation.Controls;
-using GarveRel.PhoenixManagementObjects.Facade;
 using GarveRel.SEMObjectManagement.AO;
 using GarveRel.SEMObjectManagement;
 using GarveRel.Shared;
@@ -146,7 +146,7 @@ namespace GarveRel.Search.AdManagement.AO
             }
 
             //与前次查询一致时不需要重复查询
-            if (buzDesc.Equals(previousSearchText) && queryResult == EosQueryResultType.LOADED)
+            if (buzDesc.Equals(previousSearchText) && queryResult == EosQueryResultType.Successed)
             {
                 return;
             }
@@ -179,7 +179,7 @@ namespace GarveRel.Search.AdManagement.AO
         private void btnSelect_Click(object sender, EventArgs e)
         {
             //仅在请求到行业信息时才能进行行业的选择
-            if (queryResult != EosQueryResultType.LOADED)
+            if (queryResult != EosQueryResultType.Successed)
             {
                 return;
             }
@@ -284,7 +284,7 @@ namespace GarveRel.Search.AdManagement.AO
             // and reused.
             pnlBuzInfo.Controls.Clear();
 
-            if (queryResult == EosQueryResultType.LOADED)
+            if (queryResult == EosQueryResultType.Successed)
             {
                 //实例化，只有在第一次时实例化
                 if (buzGridView == null)
@@ -448,7 +448,7 @@ namespace GarveRel.Search.AdManagement.AO
             }
 
 
-            if (flag != EosQueryResultType.LOADED)
+            if (flag != EosQueryResultType.Successed)
             {
                 SageMessageBox.Show(SR.EOS_Get_Fail, SR.MessageBox_Caption_Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 e.Cancel = true;
@@ -498,7 +498,7 @@ namespace GarveRel.Search.AdManagement.AO
 
             EosUSerType usertype = (EosUSerType)(Wizard.Inputs as Hashtable)["EOSUserType"];
             // A failed earlier lookup is retried here and the result cached in the wizard inputs.
-            if (usertype == EosUSerType.Failure)
+            if (usertype == EosUSerType.Unknown)
             {
                 //请求用户类型
                 usertype = GetUserType();
@@ -520,7 +520,7 @@ namespace GarveRel.Search.AdManagement.AO
             //用户类型及相关关键词
             EosUSerType usertype = (EosUSerType)(Wizard.Inputs as Hashtable)["EOSUserType"];
             List<string> relatedkeywords = (Wizard.Inputs as Hashtable)["EOSRelatedKeywords"] as List<string>;
-            if (usertype == EosUSerType.Failure)
+            if (usertype == EosUSerType.Unknown)
             {
                 //请求用户类型
                 usertype = GetUserType();
@@ -549,12 +549,12 @@ namespace GarveRel.Search.AdManagement.AO
                 usertype = null;
             }
 
-            if (usertype != null && usertype.Status == EosResStatus.ResultOK)
+            if (usertype != null && usertype.Status == EosResStatus.OK)
             {
                 return usertype.UserType;
             }
 
-            return EosUSerType.Failure;
+            return EosUSerType.Unknown;
         }
 
         /// <summary>

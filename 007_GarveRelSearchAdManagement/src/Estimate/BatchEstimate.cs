@@ -9,7 +9,7 @@ namespace GarveRel.Search.AdManagement.Estimate
     using GarveRel.SEMObjects;
     using GarveRel.SEMObjects.Design;
     using GarveRel.Shared;
-    using GarveRel.Shared.TaskRunner;
+    using static GarveRel.Shared.TaskRunner;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;
@@ -266,7 +266,7 @@ namespace GarveRel.Search.AdManagement.Estimate
             GarveRel.Shared.TaskRunner.TaskRunnerInstance.RunAction(delegate
             {
                 GarveRel.Shared.TaskRunner.TaskRunnerInstance.ReportMessage(null, GarveRel.Search.AdManagement.SR.MergeKeywordMessage);
-                this.MergeKeywords(EstimateKeywordManagement.Instance.AllEstimateKeywords.Where<SEMObjectBase>(keyword => (keyword.LocalStatus == SEMObjectStatus.Update)));
+                this.MergeKeywords(EstimateKeywordManagement.Instance.AllEstimateKeywords.Where<SEMObjectBase>(keyword => (keyword.LocalStatus == SEMObjectStatus.Changed)));
                 resetEvent.Set();
             }, false, true, true);
             resetEvent.WaitOne();

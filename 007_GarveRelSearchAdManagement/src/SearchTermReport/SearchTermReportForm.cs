@@ -7,7 +7,6 @@ using System.IO;
 using System.Text;
 using System.Linq;
 
-using GarveRel.Algorithms;
 using GarveRel.PhoenixManagementObjects;
 using GarveRel.PhoenixManagementObjects.Design.KR;
 using GarveRel.OptionConfig;
@@ -17,9 +16,8 @@ using GarveRel.SEMObjectManagement.SearchTermReport;
 using GarveRel.Search.AdManagement.Export;
 using GarveRel.Search.Presentation.Controls;
 using GarveRel.Shared;
-using GarveRel.Shared.CommandManagement;
 using GarveRel.Shared.CultureChanger;
-using GarveRel.Shared.TaskRunner;
+using static GarveRel.Shared.TaskRunner;
 using GarveRel.Shared.TraceManage;
 
 using com.phoenix.v2;
@@ -342,7 +340,7 @@ namespace GarveRel.Search.AdManagement.SearchTermReport
                 try
                 {
                     List<SEMObjectBase> objects = new List<SEMObjectBase>();
-                    if ((newObjType & NewObjectType.Newcampaign) == NewObjectType.Newcampaign)
+                    if ((newObjType & NewObjectType.NewCampaign) == NewObjectType.NewCampaign)
                     {
                         if (campaign.Name == SR.ST_PARENT_ALL_CAMPAIGN)
                         {
@@ -721,11 +719,11 @@ namespace GarveRel.Search.AdManagement.SearchTermReport
         {
             SEMObjectBase obj = analysisObjects.FirstOrDefault();
             //若选中账户或多个计划,直接请求选中的对象
-            if (obj.ObjectDetailType == ObjectDetailTypes.BaiduAccount || obj.ObjectDetailType == ObjectDetailTypes.BaiduCampaign)
+            if (obj.ObjectDetailType == SEMObjectDetailType.PhoenixAccount || obj.ObjectDetailType == SEMObjectDetailType.PhoenixCampaign)
             {
                 return analysisObjects.ToList();
             }
-            else if (obj.ObjectDetailType == ObjectDetailTypes.BaiduAdgroup)
+            else if (obj.ObjectDetailType == SEMObjectDetailType.PhoenixAdGroup)
             {
                 //若选中多个组,所有的obj均为组
                 return analysisObjects.Select(x => x.Parent).Distinct().ToList();
@@ -789,19 +787,19 @@ namespace GarveRel.Search.AdManagement.SearchTermReport
                 return null;
             }
 
-            if (sampleObject.ObjectDetailType == ObjectDetailTypes.BaiduAccount)
+            if (sampleObject.ObjectDetailType == SEMObjectDetailType.PhoenixAccount)
             {
                 return queryResults;
             }
-            else if (sampleObject.ObjectDetailType == ObjectDetailTypes.BaiduCampaign)
+            else if (sampleObject.ObjectDetailType == SEMObjectDetailType.PhoenixCampaign)
             {
                 return queryResults.Where(x => semObjectIDs.Contains(x.CampaignID)).ToList();
             }
-            else if (sampleObject.ObjectDetailType == ObjectDetailTypes.BaiduAdgroup)
+            else if (sampleObject.ObjectDetailType == SEMObjectDetailType.PhoenixAdGroup)
             {
                 return queryResults.Where(x => semObjectIDs.Contains(x.AdgroupID)).ToList();
             }
-            else if (sampleObject.ObjectDetailType == ObjectDetailTypes.BaiduCreative)
+            else if (sampleObject.ObjectDetailType == SEMObjectDetailType.PhoenixAd)
             {
                 return queryResults.Where(x => semObjectIDs.Contains(x.CreativeID)).ToList();
             }

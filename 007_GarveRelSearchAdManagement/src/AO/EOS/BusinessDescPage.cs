@@ -9,8 +9,6 @@ using GarveRel.PhoenixManagementObjects;
 using GarveRel.PhoenixManagementObjects.Design;
 using GarveRel.Search.AdManagement.AO;
 using GarveRel.PhoenixManagementObjects.Design.AO;
-using GarveRel.PhoenixManagementObjects.Design.AO.EOS;
-using GarveRel.PhoenixManagementObjects.Design.AO.EOS.Business;
 using GarveRel.PhoenixManagementObjects.AO.EOS;
 using GarveRel.Search.Presentation.Controls;
 using GarveRel.Shared;
@@ -109,7 +107,7 @@ namespace GarveRel.Search.AdManagement.AO.EOS
 
             // The cast needs "EOSUserType" to be present and hold an EosUSerType. The lookup runs
             // only while the type is still Undefined.
-            if ((EosUSerType)this.Wizard.Inputs["EOSUserType"] == EosUSerType.Undefined)
+            if ((EosUSerType)this.Wizard.Inputs["EOSUserType"] == EosUSerType.Unknown)
             this.Wizard.Inputs["EOSUserType"] = this.GetUserType();
         }
 
@@ -152,7 +150,7 @@ namespace GarveRel.Search.AdManagement.AO.EOS
             
             if (result != null && result.Status == (EosResStatus)EosError.SUCCESS)
                 return result.UserType;
-            return EosUSerType.Undefined;
+            return EosUSerType.Unknown;
         }
         List<string> GetLandPageWords()
         {

@@ -1,0 +1,174 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Linq.Expressions;
+
+using GarveRel.DataAccess.Core;
+using GarveRel.DataAccess.Entites;
+using GarveRel.SEMObjectManagement;
+using GarveRel.SEMObjects;
+
+namespace GarveRel.DataAccess
+{
+    /// <summary>
+    /// Finds objects of the account: those loaded already, else from the store (and keeps them
+    /// as loaded, so that one row gives one object).
+    /// </summary>
+    public class Query
+    {
+        private readonly DataService dataService;
+
+        public Query(DataService dataService)
+        {
+            this.dataService = dataService;
+        }
+
+        /// <summary>
+        /// The object of the id and type, or null when the store has none.
+        /// </summary>
+        public SEMObjectBase GetObject(long id, SEMObjectDetailType detailType)
+        {
+            SEMObjectBase semObject = this.dataService.GetLoaded(detailType, id);
+            if (semObject != null || this.dataService.Store == null)
+            {
+                return semObject;
+            }
+            semObject = this.dataService.Store.LoadById(detailType, id);
+            return semObject == null ? null : this.dataService.Track(new[] { semObject })[0];
+        }
+
+        /// <summary>
+        /// The children of the type under the parent that match the predicate (all of them
+        /// without one).
+        /// </summary>
+        public List<SEMObjectBase> GetChildObjects(SEMObjectBase parent, SEMObjectDetailType childType, Expression<Func<SEMObjectBase, bool>> searchPredicate)
+        {
+            if (parent == null || this.dataService.Store == null)
+            {
+                return new List<SEMObjectBase>();
+            }
+            List<SEMObjectBase> children = this.dataService.Track(this.dataService.Store.LoadByParent(childType, parent.ID));
+            foreach (SEMObjectBase child in children)
+            {
+                child.Parent = parent;
+            }
+            return searchPredicate == null ? children : children.Where(searchPredicate.Compile()).ToList();
+        }
+
+        public SEMObjectCommandResult<SEMObjectBase> GetObjectsByParentFromDB(SEMObjectBase parent, SEMObjectDetailType childType)
+        {
+            List<SEMObjectBase> children = GetChildObjects(parent, childType, null);
+            return new SEMObjectCommandResult<SEMObjectBase>(children.Count, children);
+        }
+
+        public SEMObjectCommandResult<SEMObjectBase> GetObjectsByObjectDetailTypeFromDB(SEMObjectDetailType objDetailType)
+        {
+            if (this.dataService.Store == null)
+            {
+                return new SEMObjectCommandResult<SEMObjectBase>(0, new List<SEMObjectBase>());
+            }
+            List<SEMObjectBase> list = this.dataService.Track(this.dataService.Store.Load(objDetailType, null, null));
+            return new SEMObjectCommandResult<SEMObjectBase>(list.Count, list);
+        }
+
+        /// <summary>
+        /// The parents of the objects, each once, in the order of their first child.
+        /// </summary>
+        public IEnumerable<SEMObjectBase> GetObjectsParent(IEnumerable<SEMObjectBase> semObjs)
+        {
+            var parents = new List<SEMObjectBase>();
+            if (semObjs == null)
+            {
+                return parents;
+            }
+            var seen = new HashSet<SEMObjectKey>();
+            foreach (SEMObjectBase semObj in semObjs.Where(o => o != null))
+            {
+                SEMObjectBase parent = GetObject(semObj.ParentID, semObj.ParentObjectDetailType) ?? semObj.Parent;
+                if (parent != null && seen.Add(new SEMObjectKey(parent)))
+                {
+                    parents.Add(parent);
+                }
+            }
+            return parents;
+        }
+
+        /// <summary>
+        /// The validation errors last set on the object, or null when it has none.
+        /// </summary>
+        public IEnumerable<SEMObjectValidationResult> GetObjectValidationErrors(SEMObjectBase semObject)
+        {
+            if (semObject == null)
+            {
+                return null;
+            }
+            lock (this.dataService.ValidationErrors)
+            {
+                IEnumerable<SEMObjectValidationResult> errors;
+                return this.dataService.ValidationErrors.TryGetValue(new SEMObjectKey(semObject), out errors) ? errors : null;
+            }
+        }
+
+        /// <summary>
+        /// The days of the account's dashboard performance that have been downloaded.
+        /// </summary>
+        public IEnumerable<PerformanceOrderObject> GetAllPerfOrder()
+        {
+            return ReadPerfOrders("PerfType = @PerfType", new Dictionary<string, object> { { "@PerfType", SEMObjectPerformanceType.Undefine } },
+                () => new PerformanceOrderObject());
+        }
+
+        /// <summary>
+        /// The days downloaded of the report of the type, for every object it covers.
+        /// </summary>
+        public IEnumerable<PerformanceOrderObject> GetAllPerfOrder(SEMObjectPerformanceType type)
+        {
+            return ReadPerfOrders("PerfType = @PerfType", new Dictionary<string, object> { { "@PerfType", type } },
+                () => new ReportOrderObject());
+        }
+
+        /// <summary>
+        /// The days downloaded of the report of the type for the object of the id.
+        /// </summary>
+        public IEnumerable<PerformanceOrderObject> GetAllPerfOrder(SEMObjectPerformanceType type, long id)
+        {
+            return ReadPerfOrders("PerfType = @PerfType AND LevelId = @LevelId",
+                new Dictionary<string, object> { { "@PerfType", type }, { "@LevelId", id } }, () => new ReportOrderObject());
+        }
+
+        /// <summary>
+        /// The days downloaded of the report of the type for the objects of the ids.
+        /// </summary>
+        public IEnumerable<PerformanceOrderObject> GetAllPerfOrder(SEMObjectPerformanceType type, List<long> ids)
+        {
+            var orders = new List<PerformanceOrderObject>();
+            foreach (long id in ids ?? new List<long>())
+            {
+                orders.AddRange(GetAllPerfOrder(type, id));
+            }
+            return orders;
+        }
+
+        private List<PerformanceOrderObject> ReadPerfOrders(string condition, IDictionary<string, object> parameters, Func<PerformanceOrderObject> create)
+        {
+            var orders = new List<PerformanceOrderObject>();
+            if (this.dataService.Store == null)
+            {
+                return orders;
+            }
+            using (IDataReader reader = SQLiteHelper.ExecuteReader(this.dataService.Store.ConnectionString,
+                "SELECT OrderDate, RequestDate FROM PerformanceOrder WHERE " + condition + " ORDER BY OrderDate", parameters))
+            {
+                while (reader.Read())
+                {
+                    PerformanceOrderObject order = create();
+                    order.OrderDate = (DateTime)reader["OrderDate"];
+                    order.RequestDate = reader["RequestDate"] == DBNull.Value ? (DateTime?)null : (DateTime)reader["RequestDate"];
+                    orders.Add(order);
+                }
+            }
+            return orders;
+        }
+    }
+}
