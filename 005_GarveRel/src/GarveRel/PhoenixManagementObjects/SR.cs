@@ -275,6 +275,30 @@ namespace GarveRel.PhoenixManagementObjects
             }
         }
 
+        internal static string Keyword_Property_Type_Broad
+        {
+            get
+            {
+                return Keys_SR.GetString(Keys_SR.Keyword_Property_Type_Broad);
+            }
+        }
+
+        internal static string Keyword_Property_Type_Exact
+        {
+            get
+            {
+                return Keys_SR.GetString(Keys_SR.Keyword_Property_Type_Exact);
+            }
+        }
+
+        internal static string Keyword_Property_Type_Phrase
+        {
+            get
+            {
+                return Keys_SR.GetString(Keys_SR.Keyword_Property_Type_Phrase);
+            }
+        }
+
         internal static string Keyword_Status_Local_Added
         {
             get
@@ -840,6 +864,9 @@ namespace GarveRel.PhoenixManagementObjects
             internal const string Keyword_POS_Noun = "Keyword_POS_Noun";
             internal const string Keyword_POS_Statement = "Keyword_POS_Statement";
             internal const string Keyword_POS_VO = "Keyword_POS_VO";
+            internal const string Keyword_Property_Type_Broad = "Keyword_Property_Type_Broad";
+            internal const string Keyword_Property_Type_Exact = "Keyword_Property_Type_Exact";
+            internal const string Keyword_Property_Type_Phrase = "Keyword_Property_Type_Phrase";
             internal const string Keyword_Status_Local_Added = "Keyword_Status_Local_Added";
             internal const string Login_AuthCode_Error = "Login_AuthCode_Error";
             internal const string Login_Forbbiden_Error = "Login_Forbbiden_Error";
