@@ -16,6 +16,15 @@ namespace GarveRel.Tests
 {
     public class PhoenixObjectsTests
     {
+        [Theory]
+        [InlineData(12, PhoenixKeywordQualityType.OneStar, PhoenixKeywordQualityType.None)]
+        [InlineData(2, PhoenixKeywordQualityType.TwoStar, PhoenixKeywordQualityType.TwoStar)]
+        public void PcAndMobileQualityCodesAreReadFromTheirOwnTables(int code, PhoenixKeywordQualityType pc, PhoenixKeywordQualityType mobile)
+        {
+            Assert.Equal(pc, PhoenixKeywordQualityDefinition.GetPCQualityType(code));
+            Assert.Equal(mobile, PhoenixKeywordQualityDefinition.GetMobileQualityType(code));
+        }
+
         private static PhoenixAd NewAd(DeviceStatus device)
         {
             var campaign = new PhoenixCampaign(1) { Device = device };

@@ -86,7 +86,7 @@ namespace GarveRel.PhoenixManagementObjects
         public static PhoenixKeywordQualityType GetMobileQualityType(int code)
         {
             PhoenixKeywordQualityType qt;
-            if (!s_codeToPCQuality.TryGetValue(code, out qt))
+            if (!s_codeToMobileQuality.TryGetValue(code, out qt))
             {
                 qt = PhoenixKeywordQualityType.None;
             }
