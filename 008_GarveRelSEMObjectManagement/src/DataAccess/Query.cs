@@ -73,6 +73,36 @@ namespace GarveRel.DataAccess
         }
 
         /// <summary>
+        /// The backup copies (the server's state) of the objects, one page of perPageCount from
+        /// page currentPageNum (1 first); perPageCount -1 gives all. TotalCount counts them all.
+        /// </summary>
+        public SEMObjectCommandResult<SEMObjectBase> GetObjectsBak(IEnumerable<SEMObjectBase> semObjects, SEMObjectDetailType type, int currentPageNum, int perPageCount)
+        {
+            var ids = new HashSet<long>(semObjects.Select(o => o.ID));
+            return Page(LoadBak(type, null, null).Where(o => ids.Contains(o.ID)).ToList(), currentPageNum, perPageCount);
+        }
+
+        /// <summary>
+        /// The backup copies of the parent's children of the type, paged as GetObjectsBak.
+        /// </summary>
+        public SEMObjectCommandResult<SEMObjectBase> GetObjectsBakByParent(SEMObjectBase parent, SEMObjectDetailType type, int currentPageNum, int perPageCount)
+        {
+            return Page(LoadBak(type, "ParentId = @parentId", new Dictionary<string, object> { { "@parentId", parent.ID } }), currentPageNum, perPageCount);
+        }
+
+        private List<SEMObjectBase> LoadBak(SEMObjectDetailType type, string condition, IDictionary<string, object> parameters)
+        {
+            return this.dataService.Store == null ? new List<SEMObjectBase>() : this.dataService.Store.LoadBak(type, condition, parameters);
+        }
+
+        private static SEMObjectCommandResult<SEMObjectBase> Page(List<SEMObjectBase> all, int currentPageNum, int perPageCount)
+        {
+            List<SEMObjectBase> page = perPageCount < 0 ? all
+                : all.Skip(Math.Max(currentPageNum - 1, 0) * perPageCount).Take(perPageCount).ToList();
+            return new SEMObjectCommandResult<SEMObjectBase>(all.Count, page.Count, page);
+        }
+
+        /// <summary>
         /// The parents of the objects, each once, in the order of their first child.
         /// </summary>
         public IEnumerable<SEMObjectBase> GetObjectsParent(IEnumerable<SEMObjectBase> semObjs)

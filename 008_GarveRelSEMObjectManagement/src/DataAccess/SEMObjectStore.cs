@@ -175,6 +175,68 @@ namespace GarveRel.DataAccess
             return Convert.ToInt32(SQLiteHelper.ExecuteScalar(this.ConnectionString, sql, parameters ?? new Dictionary<string, object>()));
         }
 
+        /// <summary>
+        /// The backup copy of a table ("Bak": the rows as the server last gave them), made on
+        /// first use with the table's own columns and keys.
+        /// </summary>
+        private string EnsureBakTable(SEMObjectTable table)
+        {
+            string bak = table.Name + "Bak";
+            object create = SQLiteHelper.ExecuteScalar(this.ConnectionString,
+                "SELECT sql FROM sqlite_master WHERE type = 'table' AND name = @name", new Dictionary<string, object> { { "@name", table.Name } });
+            string text = create as string;
+            if (text != null)
+            {
+                SQLiteHelper.ExecuteNonQuery(this.ConnectionString, "CREATE TABLE IF NOT EXISTS [" + bak + "] " + text.Substring(text.IndexOf('(')), new Dictionary<string, object>());
+            }
+            return bak;
+        }
+
+        /// <summary>
+        /// Sets the property of the backup copies of the objects to the values (one to one); an
+        /// object without a backup copy gets one from its row first.
+        /// </summary>
+        public void SaveBakValues(IList<SEMObjectBase> semObjects, string propertyName, IList<object> values)
+        {
+            for (int i = 0; i < semObjects.Count && i < values.Count; i++)
+            {
+                SEMObjectTable table = SEMObjectTable.Get(semObjects[i].ObjectDetailType);
+                if (table == null)
+                {
+                    continue;
+                }
+                KeyValuePair<string, string> column = GetColumns(table.Name).FirstOrDefault(
+                    c => string.Equals(SEMObjectTable.GetPropertyName(c.Key), propertyName, StringComparison.OrdinalIgnoreCase));
+                if (column.Key == null)
+                {
+                    continue;
+                }
+                string bak = EnsureBakTable(table);
+                var parameters = new Dictionary<string, object> { { "@id", semObjects[i].ID } };
+                SQLiteHelper.ExecuteNonQuery(this.ConnectionString, "INSERT OR IGNORE INTO [" + bak + "] SELECT * FROM [" + table.Name + "] WHERE Id = @id", parameters);
+                parameters["@value"] = ToColumnValue(values[i], column.Value);
+                SQLiteHelper.ExecuteNonQuery(this.ConnectionString, "UPDATE [" + bak + "] SET [" + column.Key + "] = @value WHERE Id = @id", parameters);
+            }
+        }
+
+        /// <summary>
+        /// The backup copies of the detail type whose rows match the condition, in the order of
+        /// their ids.
+        /// </summary>
+        public List<SEMObjectBase> LoadBak(SEMObjectDetailType detailType, string condition, IDictionary<string, object> parameters)
+        {
+            SEMObjectTable table = SEMObjectTable.Get(detailType);
+            if (table == null)
+            {
+                return new List<SEMObjectBase>();
+            }
+            string sql = "SELECT * FROM [" + EnsureBakTable(table) + "]" + (string.IsNullOrEmpty(condition) ? string.Empty : " WHERE " + condition) + " ORDER BY Id";
+            using (IDataReader reader = SQLiteHelper.ExecuteReader(this.ConnectionString, sql, parameters ?? new Dictionary<string, object>()))
+            {
+                return table.Read(reader);
+            }
+        }
+
         private static IEnumerable<KeyValuePair<SEMObjectTable, List<SEMObjectBase>>> GroupByTable(IEnumerable<SEMObjectBase> semObjects)
         {
             var groups = new Dictionary<SEMObjectDetailType, KeyValuePair<SEMObjectTable, List<SEMObjectBase>>>();

@@ -57,6 +57,39 @@ namespace GarveRel.DataAccess
         }
 
         /// <summary>
+        /// Sets the property of the objects and of their backup copies (the server's state) to the
+        /// value; the objects are not marked changed, their copies agree with them.
+        /// </summary>
+        public void UpdateObjectsAndBaks(IEnumerable<SEMObjectBase> semObjects, string propertyName, object propertyValue)
+        {
+            List<SEMObjectBase> list = ToList(semObjects);
+            SetValuesAndBaks(list, propertyName, list.Select(o => propertyValue).ToList());
+        }
+
+        /// <summary>
+        /// As above, each object with the value at its position in propertyValues.
+        /// </summary>
+        public void UpdateObjectsAndBaks(IEnumerable<SEMObjectBase> semObjects, string propertyName, IEnumerable propertyValues)
+        {
+            SetValuesAndBaks(ToList(semObjects), propertyName, propertyValues.Cast<object>().ToList());
+        }
+
+        /// <summary>
+        /// Sets the property of the backup copies of the objects only.
+        /// </summary>
+        public void UpdateBaks(IEnumerable<SEMObjectBase> semObjects, string propertyName, object propertyValue)
+        {
+            List<SEMObjectBase> list = ToList(semObjects);
+            Write(() => this.dataService.Store.SaveBakValues(list, propertyName, list.Select(o => propertyValue).ToList()));
+        }
+
+        private void SetValuesAndBaks(List<SEMObjectBase> semObjects, string propertyName, IList<object> values)
+        {
+            SetValues(semObjects, propertyName, values, false);
+            Write(() => this.dataService.Store.SaveBakValues(semObjects, propertyName, values));
+        }
+
+        /// <summary>
         /// Writes the objects as they are in memory into the store.
         /// </summary>
         public void UpdateObjects(IEnumerable<SEMObjectBase> semObjects)
