@@ -381,7 +381,7 @@ namespace GarveRel.SEMObjectManagement
             this.ValidateInMemoryObjects(validatingObjects , null, true);
             this.ValidateRelatedObjects(semObjects);
             //排重清理账户
-            if (semObjects.First().SearchEngineID == SearchEngineType.Baidu)
+            if (semObjects.First().SearchEngineID == SearchEngineType.Phoenix)
             {
                 this.ValidateInMemoryParentObjects(semObjects.ToList());
             }

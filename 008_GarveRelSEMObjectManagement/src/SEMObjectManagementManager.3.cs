@@ -54,7 +54,7 @@ namespace GarveRel.SEMObjectManagement
             // returns null before conversion when nothing is left to copy, and for some types it
             // throws instead.
             var adgroup = toSEMObject as BeidouAdGroup;
-            if (adgroup != null && objectDetailType == SEMObjectDetailType.BeidouTradeDetail)
+            if (adgroup != null && objectDetailType == SEMObjectDetailType.BeidouTrade)
             {
                 var tradeList = new List<SEMObjectBase>();
                 BeidouAdGroup g = null;
@@ -64,7 +64,7 @@ namespace GarveRel.SEMObjectManagement
                     // duplicate anything, so the comparer is skipped for it.
                     if (semObjects.Count() > 1)
                     {
-                        semObjects = semObjects.Distinct(new BeidouSemComparer(SEMObjectDetailType.BeidouTradeDetail));
+                        semObjects = semObjects.Distinct(new BeidouSemComparer(SEMObjectDetailType.BeidouTrade));
                     }
                     foreach (var semObject in semObjects)
                     {
@@ -122,7 +122,7 @@ namespace GarveRel.SEMObjectManagement
                     return null;
                 }
             }
-            else if (adgroup != null && objectDetailType == SEMObjectDetailType.BeidouInterestDetail)
+            else if (adgroup != null && objectDetailType == SEMObjectDetailType.BeidouInterest)
             {
                 var list1 = new List<SEMObjectBase>();
                 BeidouAdGroup g = null;
@@ -130,7 +130,7 @@ namespace GarveRel.SEMObjectManagement
                 {
                     if (semObjects.Count() > 1)
                     {
-                        semObjects = semObjects.Distinct(new BeidouSemComparer(SEMObjectDetailType.BeidouInterestDetail));
+                        semObjects = semObjects.Distinct(new BeidouSemComparer(SEMObjectDetailType.BeidouInterest));
                     }
                     foreach (var semObject in semObjects)
                     {
@@ -169,7 +169,7 @@ namespace GarveRel.SEMObjectManagement
                 ids.AddRange(adgroup.AdgroupExcludeInterest.Where(j => j.LocalStatus != SEMObjectStatus.Deleted && j.ParentInterestID != null).Select(j => j.InterestID));
                 // Native exclude interests, and top-level exclude interests with no children, also
                 // block the same id.
-                ids.AddRange(adgroup.AdgroupExcludeInterest.Where(j => j.LocalStatus != SEMObjectStatus.Deleted && (j.InterestType == BeidouInterestType.Native || (j.Interest.Children == null && j.ParentInterestID == null))).Select(j => j.InterestID));
+                ids.AddRange(adgroup.AdgroupExcludeInterest.Where(j => j.LocalStatus != SEMObjectStatus.Deleted && (j.InterestType == BeidouInterestType.Single || (j.Interest.Children == null && j.ParentInterestID == null))).Select(j => j.InterestID));
                 semObjects = semObjects.Where(j => j is BeidouInterest && !ids.Contains((j as BeidouInterest).InterestID)).ToList();
                 // 过滤重复：行为兴趣不可以放在剔除兴趣下面；自然人不可以放在剔除兴趣下面。竞价拷贝可以添加这个，而商业版不能添加。
                 var list = semObjects.ToList();
@@ -182,7 +182,7 @@ namespace GarveRel.SEMObjectManagement
                     return null;
                 }
             }
-            else if (adgroup != null && objectDetailType == SEMObjectDetailType.BeidouExcluderestDetail)
+            else if (adgroup != null && objectDetailType == SEMObjectDetailType.BeidouExcludeInterest)
             {
                 var list1 = new List<SEMObjectBase>();
                 BeidouAdGroup g = null;
@@ -190,7 +190,7 @@ namespace GarveRel.SEMObjectManagement
                 {
                     if (semObjects.Count() > 1)
                     {
-                        semObjects = semObjects.Distinct(new BeidouSemComparer(SEMObjectDetailType.BeidouExcluderestDetail));
+                        semObjects = semObjects.Distinct(new BeidouSemComparer(SEMObjectDetailType.BeidouExcludeInterest));
                     }
                     foreach (var semObject in semObjects)
                     {
@@ -229,7 +229,7 @@ namespace GarveRel.SEMObjectManagement
                 // exclusion.
                 var ids = adgroup.AdgroupExcludeInterest.Where(j => j.LocalStatus != SEMObjectStatus.Deleted).Select(j => j.InterestID).ToList();
                 ids.AddRange(adgroup.AdgroupInterest.Where(j => j.LocalStatus != SEMObjectStatus.Deleted && j.ParentInterestID != null).Select(j => j.InterestID));
-                ids.AddRange(adgroup.AdgroupInterest.Where(j => j.LocalStatus != SEMObjectStatus.Deleted && (j.InterestType == BeidouInterestType.Native || (j.Interest.Children == null && j.ParentInterestID == null))).Select(j => j.InterestID));
+                ids.AddRange(adgroup.AdgroupInterest.Where(j => j.LocalStatus != SEMObjectStatus.Deleted && (j.InterestType == BeidouInterestType.Single || (j.Interest.Children == null && j.ParentInterestID == null))).Select(j => j.InterestID));
                 semObjects = semObjects.Where(j => j is BeidouExcludeInterest && !ids.Contains((j as BeidouExcludeInterest).InterestID)).ToList();
                 // 过滤重复：行为兴趣不可以放在剔除兴趣下面；自然人不可以放在剔除兴趣下面。竞价拷贝可以添加这个，而商业版不能添加。
                 var list = semObjects.ToList();
@@ -240,7 +240,7 @@ namespace GarveRel.SEMObjectManagement
                     return null;
                 }
             }
-            else if (adgroup != null && objectDetailType == SEMObjectDetailType.BeidouAdgroupSiteDetail)
+            else if (adgroup != null && objectDetailType == SEMObjectDetailType.BeidouSiteAdd)
             {
                 // urls is collected but never used in the filter; only excluded URLs are compared.
                 var urls = adgroup.AdgroupSite.Select(j => j.URL).ToList();
@@ -254,7 +254,7 @@ namespace GarveRel.SEMObjectManagement
                     return null;
                 }
             }
-            else if (adgroup != null && objectDetailType == SEMObjectDetailType.BeidouAdgroupExcludeSiteDetail)
+            else if (adgroup != null && objectDetailType == SEMObjectDetailType.BeidouExcludeSite)
             {
                 // A HashSet keeps each lookup constant-time while the incoming list is filtered.
                 var exSites =
@@ -277,7 +277,7 @@ namespace GarveRel.SEMObjectManagement
                 }
 
             }
-            else if (adgroup != null && objectDetailType == SEMObjectDetailType.BeidouAdgroupExWordTargetDetail)
+            else if (adgroup != null && objectDetailType == SEMObjectDetailType.BeidouExcludeWord)
             {
                 //判断重复
                 var exUrls = adgroup.AdGroupExWordTarget.Where(j => j.LocalStatus != SEMObjectStatus.Deleted).Select(j => j.Name).ToList();
@@ -288,7 +288,7 @@ namespace GarveRel.SEMObjectManagement
                     return null;
                 }
             }
-            else if (adgroup != null && objectDetailType == SEMObjectDetailType.BeidouAdgroupExcludeIpDetail)
+            else if (adgroup != null && objectDetailType == SEMObjectDetailType.BeidouExcludeIp)
             {
                 //只需要判断是否排除的时候
                 var urls = adgroup.AdGroupExcludeIp.Where(x => x.LocalStatus != SEMObjectStatus.Deleted)
@@ -306,7 +306,7 @@ namespace GarveRel.SEMObjectManagement
                     }
                 }
             }
-            else if (adgroup != null && objectDetailType == SEMObjectDetailType.BeidouAdgroupExcludePeopleDetail)
+            else if (adgroup != null && objectDetailType == SEMObjectDetailType.BeidouExcludePeople)
             {
                 //只需要判断是否排除的时候
                 var urls = adgroup.AdgroupExcludePeople.Where(x => x.LocalStatus != SEMObjectStatus.Deleted)
@@ -331,7 +331,7 @@ namespace GarveRel.SEMObjectManagement
                     }
                 }
             }
-            else if (adgroup != null && objectDetailType == SEMObjectDetailType.BeidouAdgroupExWordDetail)
+            else if (adgroup != null && objectDetailType == SEMObjectDetailType.BeidouExcludeWord)
             {
                 //判断重复
                 var exWords = new HashSet<string>(adgroup.AdGroupExWordTarget.Where(x => x.LocalStatus != SEMObjectStatus.Deleted).Select(j => j.Name).ToList());

@@ -73,7 +73,7 @@ namespace GarveRel.SEMObjectManagement
                     // The data service is chosen by the account owning the first changed item, so
                     // all changed items are assumed to belong to one account. The current account
                     // is the fallback.
-                    SEMAccountBase account = changedItems.First().GetParentByParentType(SEMObjectType.SEMAccount) as SEMAccountBase;
+                    SEMAccountBase account = changedItems.First().GetParentByParentType(SEMObjectType.Account) as SEMAccountBase;
                     if (account == null)
                     {
                         account = this.CurrentAccount;
@@ -196,26 +196,26 @@ namespace GarveRel.SEMObjectManagement
                 case SEMObjectType.Ad:
                     return ((SEMAdGroupBase)parent).Ads.Cast<SEMObjectBase>();
 
-                case SEMObjectType.Keyword:
+                case SEMObjectType.OrderItem:
                     return ((SEMAdGroupBase)parent).Keywords.Cast<SEMObjectBase>();
 
                 case SEMObjectType.Folder:
                     return ((SEMAccountBase)parent).Folders.Cast<SEMObjectBase>();
-                case SEMObjectType.BeidouExWordTarget:
+                case SEMObjectType.QtWordDel:
                     return ((BeidouAdGroup)parent).AdGroupExWordTarget.Cast<SEMObjectBase>();
-                case SEMObjectType.BeidouExcludedIP:
+                case SEMObjectType.ExcludeIp:
                     return ((BeidouAdGroup)parent).AdGroupExcludeIp.Cast<SEMObjectBase>();
-                case SEMObjectType.BeidouExcludedCrowd:
+                case SEMObjectType.ExcludePeople:
                     return ((BeidouAdGroup)parent).AdgroupExcludePeople.Cast<SEMObjectBase>();
-                case SEMObjectType.BeidouAdGroupQTTarget:
+                case SEMObjectType.QTWord:
                     return ((BeidouAdGroup)parent).AdGroupQTTarget.Cast<SEMObjectBase>();
-                case SEMObjectType.BeidouTargetSite:
+                case SEMObjectType.SiteAdd:
                     if (parent is BeidouAdGroup)
                     {
                         return (parent as BeidouAdGroup).AdgroupSite.Cast<SEMObjectBase>();
                     }
                     return null;
-                case SEMObjectType.BeidouExcludedSite:
+                case SEMObjectType.SiteDel:
                     if (parent is BeidouAdGroup)
                     {
                         return (parent as BeidouAdGroup).AdgroupExcludeSite.Cast<SEMObjectBase>();
