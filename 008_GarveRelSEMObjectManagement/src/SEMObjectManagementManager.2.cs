@@ -63,7 +63,7 @@ namespace GarveRel.SEMObjectManagement
             SEMAccountBase account = null;
             // For the root, the account is the current account if set, else the first child; the
             // "as" cast turns a non-account first child into null, which ends the call silently.
-            if (semObject.ObjectType == SEMObjectType.Root
+            if (semObject.ObjectType == SEMObjectType.User
                     && semObject.Children != null && semObject.Children.Count > 0)
             {
                 account =currentAccount?? semObject.Children.FirstOrDefault() as SEMAccountBase;
@@ -109,7 +109,7 @@ namespace GarveRel.SEMObjectManagement
             SEMAccountBase account = null;
             // Same account lookup as UpdateObjects; no in-memory validation or deletion handling
             // follows, so callers refresh memory themselves.
-            if (semObject.ObjectType == SEMObjectType.Root
+            if (semObject.ObjectType == SEMObjectType.User
                     && semObject.Children != null && semObject.Children.Count > 0)
             {
                 account = currentAccount ?? semObject.Children.FirstOrDefault() as SEMAccountBase;
@@ -138,7 +138,7 @@ namespace GarveRel.SEMObjectManagement
                 return;
 
             SEMAccountBase account = null;
-            if (semObjects.First().ObjectType == SEMObjectType.Root 
+            if (semObjects.First().ObjectType == SEMObjectType.User 
                 && semObjects.First().Children != null&& semObjects.First().Children.Count>0)
             {
                 account = currentAccount ?? semObjects.First().Children.FirstOrDefault() as SEMAccountBase;

@@ -41,7 +41,7 @@ namespace GarveRel.SEMObjectManagement
                 // At the root level the parent is not inside an account, so the account is taken
                 // from the objects being merged. In that case the first element must itself be an
                 // account, or nothing is merged.
-                if (parentObject.ObjectType == SEMObjectType.SEMOBJECT)
+                if (parentObject.ObjectType == SEMObjectType.User)
                 {
                     account = semObjects.FirstOrDefault() as SEMAccountBase;
                 }
@@ -656,7 +656,7 @@ namespace GarveRel.SEMObjectManagement
         {
             // Roots and accounts have no parent object to look up, so these return null instead of
             // querying.
-            if (child.ObjectType == SEMObjectType.SEMOBJECT || child.ObjectType == SEMObjectType.Account)
+            if (child.ObjectType == SEMObjectType.User || child.ObjectType == SEMObjectType.Account)
             {
                 return null;
             }

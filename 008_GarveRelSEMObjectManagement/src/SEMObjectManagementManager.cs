@@ -365,7 +365,7 @@ namespace GarveRel.SEMObjectManagement
             if(parent == null || parent.IsLeafObject)
                 return objectsToRet;
             SEMAccountBase account = null;
-            if (parent.ObjectDetailType == SEMObjectDetailType.Phoenix)
+            if (parent.ObjectDetailType == SEMObjectDetailType.PhoenixUser)
             {
                 // For a Phoenix root, the account is taken from its first child. First() throws if
                 // Children is empty.

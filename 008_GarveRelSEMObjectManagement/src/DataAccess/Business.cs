@@ -126,11 +126,23 @@ namespace GarveRel.DataAccess
             var storedIds = new HashSet<long>(stored.Select(o => o.ID));
             List<SEMObjectBase> toSave = isOverwrite ? downloaded : downloaded.Where(o => !storedIds.Contains(o.ID)).ToList();
             this.dataService.Add.InsertDB(toSave);
+            this.dataService.Store.SaveBak(toSave);
             if (removeNonexistentObjects)
             {
                 var downloadedIds = new HashSet<long>(downloaded.Select(o => o.ID));
                 this.dataService.Delete.DeleteAllData(stored.Where(o => !downloadedIds.Contains(o.ID)).ToList(), false);
             }
+        }
+
+        /// <summary>
+        /// Stores the objects switched live online as the server now has them: their rows and
+        /// their backup copies.
+        /// </summary>
+        public void Active(IEnumerable<SEMObjectBase> changedItems)
+        {
+            List<SEMObjectBase> list = changedItems.Where(o => o != null).ToList();
+            this.dataService.Add.InsertDB(list);
+            this.dataService.Store.SaveBak(list);
         }
 
         /// <summary>

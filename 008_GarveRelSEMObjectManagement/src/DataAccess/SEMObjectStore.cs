@@ -193,6 +193,21 @@ namespace GarveRel.DataAccess
         }
 
         /// <summary>
+        /// Stores the objects as their backup copies, replacing the copies of the same ids.
+        /// </summary>
+        public void SaveBak(IEnumerable<SEMObjectBase> semObjects)
+        {
+            foreach (var group in GroupByTable(semObjects))
+            {
+                List<KeyValuePair<string, string>> columns = GetColumns(group.Key.Name);
+                string sql = "INSERT OR REPLACE INTO [" + EnsureBakTable(group.Key) + "] (" +
+                    string.Join(", ", columns.Select(c => "[" + c.Key + "]")) + ") VALUES (" +
+                    string.Join(", ", columns.Select(c => "@" + c.Key)) + ")";
+                SQLiteHelper.ExecuteBatch(this.ConnectionString, sql, group.Value.Select(o => GetRow(o, columns)).ToList());
+            }
+        }
+
+        /// <summary>
         /// Sets the property of the backup copies of the objects to the values (one to one); an
         /// object without a backup copy gets one from its row first.
         /// </summary>
