@@ -211,5 +211,24 @@ namespace GarveRel.Tests
             Assert.Empty(service.Store.Load(SEMObjectDetailType.BeidouAdGroup, null, null));
             service.Business.Unload(false);
         }
+
+        [Fact]
+        public void DownloadMergeKeepsTheServerCopyThatLocalEditsLeaveAndSyncedValuesChange()
+        {
+            DataService service = CreateStoreService(79);
+            var campaign = new StoreCampaign { ID = 1101, ParentID = 79, Name = "plan", Pause = true };
+            service.Add.InsertDB(new SEMObjectBase[] { service.Account });
+
+            service.Business.Merge(service.Account, new SEMObjectBase[] { campaign }, SEMObjectDetailType.BeidouCampaign, true, true);
+            service.Update.UpdateObjects(campaign, "Name", "local name");
+            service.Update.UpdateObjectsAndBaks(new SEMObjectBase[] { campaign }, "Pause", false);
+
+            var bak = (StoreCampaign)service.Query.GetObjectsBak(new SEMObjectBase[] { campaign }, SEMObjectDetailType.BeidouCampaign, -1, -1).Result.Single();
+            Assert.Equal("plan", bak.Name);
+            Assert.False(bak.Pause);
+            Assert.False(((StoreCampaign)service.Store.LoadById(SEMObjectDetailType.BeidouCampaign, 1101)).Pause);
+            Assert.Equal(1, service.Query.GetObjectsBakByParent(service.Account, SEMObjectDetailType.BeidouCampaign, 1, 10).TotalCount);
+            service.Business.Unload(false);
+        }
     }
 }

@@ -89,6 +89,8 @@ CREATE TABLE IF NOT EXISTS Keyword (
     TrackingId INTEGER,
     Keyword TEXT,
     LinkUrl TEXT,
+    MobileLinkUrl TEXT,
+    MUrlRef TEXT,
     Price DOUBLE,
     MatchType INT,
     Pause BOOLEAN,
