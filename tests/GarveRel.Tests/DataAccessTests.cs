@@ -230,5 +230,30 @@ namespace GarveRel.Tests
             Assert.Equal(1, service.Query.GetObjectsBakByParent(service.Account, SEMObjectDetailType.BeidouCampaign, 1, 10).TotalCount);
             service.Business.Unload(false);
         }
+
+        [Fact]
+        public void ChangesRecordedInTheChangedMapAreWrittenToTheirAccountsStore()
+        {
+            DataService service = CreateStoreService(80);
+            service.Add.InsertDB(new SEMObjectBase[] { service.Account, new StoreCampaign { ID = 1201, ParentID = 80, Name = "plan" },
+                new StoreAdGroup { ID = 2201, ParentID = 1201, Name = "unit" } });
+            service.Business.Unload(false);
+            DataService reloaded = DataServiceFactroy.CreateDataService(new StoreAccount { ID = 80, ParentID = 5 }, null);
+            reloaded.Business.Load();
+            SEMObjectBase campaign = reloaded.Account.Children.Single();
+            var other = new StoreCampaign { ID = 1202, ParentID = 81, Name = "other account" };
+
+            campaign.Name = "plan 2";
+            ChangedMap.Instance.Add(campaign);
+            ChangedMap.Instance.Add(new SEMObjectCacheChanged(SEMObjectChangedAction.Remove, campaign.Children.Single()));
+            ChangedMap.Instance.Add(other);
+            reloaded.Update.UpdateChangedMap();
+
+            Assert.Equal("plan 2", reloaded.Store.LoadById(SEMObjectDetailType.BeidouCampaign, 1201).Name);
+            Assert.Empty(reloaded.Store.Load(SEMObjectDetailType.BeidouAdGroup, null, null));
+            Assert.Contains(ChangedMap.Instance.Values, c => c.ChangeObject == other);
+            ChangedMap.Instance.Clear();
+            reloaded.Business.Unload(false);
+        }
     }
 }

@@ -90,6 +90,57 @@ namespace GarveRel.DataAccess
         }
 
         /// <summary>
+        /// Writes the changes the ChangedMap recorded for objects of this account into the store
+        /// (added and updated objects as they are in memory, removed ones with what is below
+        /// them, the listed children of a RemoveChildren); the changes of other accounts stay
+        /// recorded.
+        /// </summary>
+        public void UpdateChangedMap()
+        {
+            SEMObjectCacheChanged[] changes;
+            lock (ChangedMap.Instance.SynRoot)
+            {
+                changes = ChangedMap.Instance.Values;
+                if (changes == null)
+                {
+                    return;
+                }
+                ChangedMap.Instance.Clear();
+            }
+            var mine = new List<SEMObjectCacheChanged>();
+            foreach (SEMObjectCacheChanged change in changes)
+            {
+                SEMObjectBase account = change.ChangeObject.GetParentByParentType(SEMObjectType.Account);
+                if (account != null && account.ID == this.dataService.Account.ID)
+                {
+                    mine.Add(change);
+                }
+                else
+                {
+                    ChangedMap.Instance.Add(change);
+                }
+            }
+            Write(() =>
+            {
+                foreach (SEMObjectCacheChanged change in mine)
+                {
+                    switch (change.ChangeAction)
+                    {
+                        case SEMObjectChangedAction.Remove:
+                            this.dataService.Store.Delete(new[] { change.ChangeObject }, true);
+                            break;
+                        case SEMObjectChangedAction.RemoveChildren:
+                            this.dataService.Store.Delete(change.ChangeObjectArray ?? new SEMObjectBase[0], true);
+                            break;
+                        default:
+                            this.dataService.Store.Save(new[] { change.ChangeObject });
+                            break;
+                    }
+                }
+            });
+        }
+
+        /// <summary>
         /// Writes the objects as they are in memory into the store.
         /// </summary>
         public void UpdateObjects(IEnumerable<SEMObjectBase> semObjects)
