@@ -35,13 +35,13 @@ namespace GarveRel.SEMObjectManagement
 		        {
 		            // Campaigns are validated first, then their direct children as one batch, so
 		            // sibling checks see every child at once.
-		            this.ValidateInMemoryObjects(semObjs.ToList(),null);
+		            this.ValidateInMemoryObjects(semObjs.ToList(), null, false);
                     var allKeyWords = new List<SEMObjectBase>();
                     foreach (var ad in semObjs)
                     {
                         allKeyWords.AddRange(ad.Children);
                     }
-                    this.ValidateInMemoryObjects(allKeyWords.ToList(), null);
+                    this.ValidateInMemoryObjects(allKeyWords.ToList(), null, false);
                     // The first ad group's TotalChildrenCount sets how many child collections are
                     // walked; each ad group must expose at least that many, or ElementAt throws.
                     var itemCount = allKeyWords.Count > 0 ? (allKeyWords.First() as BeidouAdGroup).TotalChildrenCount : 0;
@@ -56,14 +56,14 @@ namespace GarveRel.SEMObjectManagement
                             // item is validated together across groups.
                             tempList.AddRange(ad.GetAllChildrenCollections().ElementAt(i));
                         }
-                        this.ValidateInMemoryObjects(tempList, null);
+                        this.ValidateInMemoryObjects(tempList, null, false);
                     }
 
 		            break;
 		        }
                 case  SEMObjectType.AdGroup:
 		        {
-                    this.ValidateInMemoryObjects(semObjs.ToList(), null);
+                    this.ValidateInMemoryObjects(semObjs.ToList(), null, false);
 		            var itemCount = semObjs.Count > 0? (semObjs.First() as BeidouAdGroup).TotalChildrenCount:0;
                     for (int i = 0; i < itemCount; i++)
                     {
@@ -72,14 +72,14 @@ namespace GarveRel.SEMObjectManagement
                         {
                             tempList.AddRange(ad.GetAllChildrenCollections().ElementAt(i));
                         }
-		                this.ValidateInMemoryObjects(tempList, null);
+		                this.ValidateInMemoryObjects(tempList, null, false);
                     }
 
 		            break;
 		        }
 		        default:
 		        {
-                    this.ValidateInMemoryObjects(semObjs.ToList(), null);
+                    this.ValidateInMemoryObjects(semObjs.ToList(), null, false);
 		            break;
 		        }
 		    }        
@@ -117,12 +117,12 @@ namespace GarveRel.SEMObjectManagement
                 // edited objects; other types skip the objects already passed in.
                 if (HasCascadeValidationType.Contains((allValidateObjs.FirstOrDefault().ObjectDetailType)))
                 {
-                    this.ValidateInMemoryObjects(allValidateObjs, null);
+                    this.ValidateInMemoryObjects(allValidateObjs, null, false);
                 }
                 else
                 {
                     var validateObjs = allValidateObjs.Except(objs).ToList<SEMObjectBase>();
-                    this.ValidateInMemoryObjects(validateObjs, null);
+                    this.ValidateInMemoryObjects(validateObjs, null, false);
                 }
             }
         }
