@@ -187,12 +187,12 @@ namespace GarveRel.SEMObjectManagement
             ISEMObjectDataService objDataService =
                 DataServiceFactroy.CreateDataService(account, serviceProvider);
 
-            SEMObjectCommandResult<SEMObjectValidationResult> results =
+            IEnumerable<SEMObjectValidationResult> results =
                 objDataService.Query.GetObjectValidationErrors(semObject);
 
             if (results != null)
             {
-                return results.Result;
+                return results;
             }
             return null;
         }

@@ -489,7 +489,7 @@ namespace GarveRel.SEMObjectManagement
 
         public void BeidouCreatePerformance(SEMObjectBase account, List<PerfBeidouBase> perfList, List<long> MaterialIds, Dictionary<DateTime, DateTime> perfOrder, SEMObjectPerformanceType perfType)
         {
-            DataServiceFactroy.CreateDataService(account, this.serviceProvider).Add.BeidouCreatePerf(perfList, MaterialIds, perfOrder, perfType);
+            DataServiceFactroy.CreateDataService(account as SEMAccountBase, this.serviceProvider).Add.BeidouCreatePerf(perfList, MaterialIds, perfOrder, perfType);
         }
 
         /// <summary>

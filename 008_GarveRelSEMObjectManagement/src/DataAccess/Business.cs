@@ -158,6 +158,18 @@ namespace GarveRel.DataAccess
         }
 
         /// <summary>
+        /// As above, for the objects listed under their parents.
+        /// </summary>
+        public void Merge(IDictionary<SEMObjectBase, List<SEMObjectBase>> mergeObejcts, SEMObjectDetailType objectDetailType)
+        {
+            if (mergeObejcts == null)
+            {
+                return;
+            }
+            Merge(mergeObejcts.Values.Where(l => l != null).SelectMany(l => l), objectDetailType);
+        }
+
+        /// <summary>
         /// Sets the validation errors of each object (those of dicErrors under its key, none when
         /// it has no entry) with the error state.
         /// </summary>
