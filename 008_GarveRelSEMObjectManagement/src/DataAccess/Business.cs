@@ -126,11 +126,23 @@ namespace GarveRel.DataAccess
             var storedIds = new HashSet<long>(stored.Select(o => o.ID));
             List<SEMObjectBase> toSave = isOverwrite ? downloaded : downloaded.Where(o => !storedIds.Contains(o.ID)).ToList();
             this.dataService.Add.InsertDB(toSave);
+            this.dataService.Store.SaveBak(toSave);
             if (removeNonexistentObjects)
             {
                 var downloadedIds = new HashSet<long>(downloaded.Select(o => o.ID));
                 this.dataService.Delete.DeleteAllData(stored.Where(o => !downloadedIds.Contains(o.ID)).ToList(), false);
             }
+        }
+
+        /// <summary>
+        /// Stores the objects switched live online as the server now has them: their rows and
+        /// their backup copies.
+        /// </summary>
+        public void Active(IEnumerable<SEMObjectBase> changedItems)
+        {
+            List<SEMObjectBase> list = changedItems.Where(o => o != null).ToList();
+            this.dataService.Add.InsertDB(list);
+            this.dataService.Store.SaveBak(list);
         }
 
         /// <summary>
@@ -143,6 +155,18 @@ namespace GarveRel.DataAccess
                 return;
             }
             this.dataService.Add.InsertDB(mergeObejcts.Where(o => o != null && o.ObjectDetailType == objectDetailType));
+        }
+
+        /// <summary>
+        /// As above, for the objects listed under their parents.
+        /// </summary>
+        public void Merge(IDictionary<SEMObjectBase, List<SEMObjectBase>> mergeObejcts, SEMObjectDetailType objectDetailType)
+        {
+            if (mergeObejcts == null)
+            {
+                return;
+            }
+            Merge(mergeObejcts.Values.Where(l => l != null).SelectMany(l => l), objectDetailType);
         }
 
         /// <summary>

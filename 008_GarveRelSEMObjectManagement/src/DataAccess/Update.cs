@@ -57,6 +57,90 @@ namespace GarveRel.DataAccess
         }
 
         /// <summary>
+        /// Sets the property of the objects and of their backup copies (the server's state) to the
+        /// value; the objects are not marked changed, their copies agree with them.
+        /// </summary>
+        public void UpdateObjectsAndBaks(IEnumerable<SEMObjectBase> semObjects, string propertyName, object propertyValue)
+        {
+            List<SEMObjectBase> list = ToList(semObjects);
+            SetValuesAndBaks(list, propertyName, list.Select(o => propertyValue).ToList());
+        }
+
+        /// <summary>
+        /// As above, each object with the value at its position in propertyValues.
+        /// </summary>
+        public void UpdateObjectsAndBaks(IEnumerable<SEMObjectBase> semObjects, string propertyName, IEnumerable propertyValues)
+        {
+            SetValuesAndBaks(ToList(semObjects), propertyName, propertyValues.Cast<object>().ToList());
+        }
+
+        /// <summary>
+        /// Sets the property of the backup copies of the objects only.
+        /// </summary>
+        public void UpdateBaks(IEnumerable<SEMObjectBase> semObjects, string propertyName, object propertyValue)
+        {
+            List<SEMObjectBase> list = ToList(semObjects);
+            Write(() => this.dataService.Store.SaveBakValues(list, propertyName, list.Select(o => propertyValue).ToList()));
+        }
+
+        private void SetValuesAndBaks(List<SEMObjectBase> semObjects, string propertyName, IList<object> values)
+        {
+            SetValues(semObjects, propertyName, values, false);
+            Write(() => this.dataService.Store.SaveBakValues(semObjects, propertyName, values));
+        }
+
+        /// <summary>
+        /// Writes the changes the ChangedMap recorded for objects of this account into the store
+        /// (added and updated objects as they are in memory, removed ones with what is below
+        /// them, the listed children of a RemoveChildren); the changes of other accounts stay
+        /// recorded.
+        /// </summary>
+        public void UpdateChangedMap()
+        {
+            SEMObjectCacheChanged[] changes;
+            lock (ChangedMap.Instance.SynRoot)
+            {
+                changes = ChangedMap.Instance.Values;
+                if (changes == null)
+                {
+                    return;
+                }
+                ChangedMap.Instance.Clear();
+            }
+            var mine = new List<SEMObjectCacheChanged>();
+            foreach (SEMObjectCacheChanged change in changes)
+            {
+                SEMObjectBase account = change.ChangeObject.GetParentByParentType(SEMObjectType.Account);
+                if (account != null && account.ID == this.dataService.Account.ID)
+                {
+                    mine.Add(change);
+                }
+                else
+                {
+                    ChangedMap.Instance.Add(change);
+                }
+            }
+            Write(() =>
+            {
+                foreach (SEMObjectCacheChanged change in mine)
+                {
+                    switch (change.ChangeAction)
+                    {
+                        case SEMObjectChangedAction.Remove:
+                            this.dataService.Store.Delete(new[] { change.ChangeObject }, true);
+                            break;
+                        case SEMObjectChangedAction.RemoveChildren:
+                            this.dataService.Store.Delete(change.ChangeObjectArray ?? new SEMObjectBase[0], true);
+                            break;
+                        default:
+                            this.dataService.Store.Save(new[] { change.ChangeObject });
+                            break;
+                    }
+                }
+            });
+        }
+
+        /// <summary>
         /// Writes the objects as they are in memory into the store.
         /// </summary>
         public void UpdateObjects(IEnumerable<SEMObjectBase> semObjects)
