@@ -157,6 +157,11 @@ namespace GarveRel.PhoenixManagementObjects
             return Keys_SR.GetString(Keys_SR.CampaignBudgetError1, arg0, arg1);
         }
 
+        internal static string PriceRangeError(object arg0, object arg1, object arg2)
+        {
+            return Keys_SR.GetString(Keys_SR.PriceRangeError, arg0, arg1, arg2);
+        }
+
         internal static string CampaignStatusMap
         {
             get
@@ -848,6 +853,7 @@ namespace GarveRel.PhoenixManagementObjects
             internal const string CampaignAdgroupCountError = "CampaignAdgroupCountError";
             internal const string CampaignBudgetError1 = "CampaignBudgetError1";
             internal const string CampaignStatusMap = "CampaignStatusMap";
+            internal const string PriceRangeError = "PriceRangeError";
             internal const string Campaign_IPExcludeOver = "Campaign_IPExcludeOver";
             internal const string Campaign_Status_Local_Added = "Campaign_Status_Local_Added";
             internal const string DefaultKeyword = "DefaultKeyword";
