@@ -6,11 +6,13 @@ using GarveRel.SEMObjects;
 namespace GarveRel.PhoenixManagementObjects
 {
     /// <summary>
-    /// 推广组语法校验: the name is required and a set bid lies in the price range of
+    /// 推广组语法校验: the name is 1 to 30 long and a set bid lies in the price range of
     /// PhoenixCampaignSyntaxValidator (0.01 to 999.99). Ad groups deleted locally are always valid.
     /// </summary>
     public class PhoenixAdGroupSyntaxValidator : SEMObjectBaseValidator
     {
+        public const int MaxNameLength = 30;
+
         public PhoenixAdGroupSyntaxValidator()
         {
         }
@@ -64,8 +66,8 @@ namespace GarveRel.PhoenixManagementObjects
             switch (propertyName)
             {
                 case "Name":
-                    // Required; the program states no upper length for an ad group name.
-                    result = SEMObjectValidationUtility.SimpleValidateTextFieldContainsCN(adgroup, propertyName, propertyValue, 1, int.MaxValue);
+                    // 1 to 30 long, the input limit of the ad group name column.
+                    result = SEMObjectValidationUtility.SimpleValidateTextFieldContainsCN(adgroup, propertyName, propertyValue, 1, MaxNameLength);
                     break;
                 case "MaxPrice":
                     // A null bid is not an error.

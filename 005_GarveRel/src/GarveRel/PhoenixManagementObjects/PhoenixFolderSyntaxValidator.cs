@@ -6,10 +6,12 @@ using GarveRel.SEMObjects;
 namespace GarveRel.PhoenixManagementObjects
 {
     /// <summary>
-    /// 监控文件夹语法校验: the name is required. Folders deleted locally are always valid.
+    /// 监控文件夹语法校验: the name is 1 to 30 long. Folders deleted locally are always valid.
     /// </summary>
     public class PhoenixFolderSyntaxValidator : SEMObjectBaseValidator
     {
+        public const int MaxNameLength = 30;
+
         public PhoenixFolderSyntaxValidator()
         {
         }
@@ -42,8 +44,8 @@ namespace GarveRel.PhoenixManagementObjects
             switch (propertyName)
             {
                 case "Name":
-                    // Required; the program states no upper length for a folder name.
-                    result = SEMObjectValidationUtility.SimpleValidateTextFieldContainsCN(semComponent, propertyName, propertyValue, 1, int.MaxValue);
+                    // 1 to 30 long, the byte limit the folder grid applies to a name.
+                    result = SEMObjectValidationUtility.SimpleValidateTextFieldContainsCN(semComponent, propertyName, propertyValue, 1, MaxNameLength);
                     break;
             }
             return result == null;

@@ -6,12 +6,15 @@ using GarveRel.SEMObjects;
 namespace GarveRel.PhoenixManagementObjects
 {
     /// <summary>
-    /// 关键词语法校验: the keyword is required, a set bid lies in the price range of
+    /// 关键词语法校验: the keyword is 1 to 40 long, a set bid lies in the price range of
     /// PhoenixCampaignSyntaxValidator (0.01 to 999.99) and a link url, which a keyword may leave
     /// empty, is at most 1024 long as for ads. Keywords deleted locally are always valid.
     /// </summary>
     public class PhoenixOrderItemSyntaxValidator : SEMObjectBaseValidator
     {
+        public const int MaxKeywordLength = 40;
+        public const int MaxUrlLength = 1024;
+
         public PhoenixOrderItemSyntaxValidator()
         {
         }
@@ -56,8 +59,8 @@ namespace GarveRel.PhoenixManagementObjects
             switch (propertyName)
             {
                 case "Keyword":
-                    // Required; the program states no upper length for a keyword.
-                    result = SEMObjectValidationUtility.SimpleValidateTextFieldContainsCN(item, propertyName, propertyValue, 1, int.MaxValue);
+                    // 1 to 40 long, the input limit of the keyword name column.
+                    result = SEMObjectValidationUtility.SimpleValidateTextFieldContainsCN(item, propertyName, propertyValue, 1, MaxKeywordLength);
                     break;
                 case "Price":
                     // A null bid means the ad group's bid and is not an error.
@@ -71,7 +74,7 @@ namespace GarveRel.PhoenixManagementObjects
                     break;
                 case "PCLinkUrl":
                 case "MobileLinkUrl":
-                    result = SEMObjectValidationUtility.SimpleValidateTextFieldContainsCN(item, propertyName, propertyValue, 0, 1024);
+                    result = SEMObjectValidationUtility.SimpleValidateTextFieldContainsCN(item, propertyName, propertyValue, 0, MaxUrlLength);
                     break;
             }
             return result == null;
