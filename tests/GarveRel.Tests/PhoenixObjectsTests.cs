@@ -311,5 +311,96 @@ namespace GarveRel.Tests
                 Assert.Equal(GarveRel.PhoenixManagementObjects.OnlineService.ErrorUtil.GetErrorMessage(8415, string.Empty), error.InnerException.Message);
             }
         }
-    }
+    
+        private static SEMObjectBase NewValidObject(string kind)
+        {
+            var adGroup = new PhoenixAdGroup(2) { ParentCampaign = new PhoenixCampaign(1), Name = "unit", MaxPrice = 1.5 };
+            switch (kind)
+            {
+                case "AdGroup": return adGroup;
+                case "Keyword": return new PhoenixOrderItem(3) { ParentAdGroup = adGroup, Keyword = "flowers", Price = 0.8, PCLinkUrl = "http://www.example.com" };
+                case "Folder": return new PhoenixFolder(4) { Name = "watch" };
+                default: return new PhoenixSublinkAd(5) { ParentAdGroup = adGroup, Sublink1 = "roses", Sublink1URL = "http://www.example.com/roses" };
+            }
+        }
+
+        private static readonly Dictionary<string, SEMObjectBaseValidator> SyntaxValidators = new Dictionary<string, SEMObjectBaseValidator>
+        {
+            { "AdGroup", new PhoenixAdGroupSyntaxValidator() },
+            { "Keyword", new PhoenixOrderItemSyntaxValidator() },
+            { "Folder", new PhoenixFolderSyntaxValidator() },
+            { "Sublink", new PhoenixSubLinkAdSyntaxValidator() },
+        };
+
+        private static List<string> SyntaxErrors(string kind, SEMObjectBase obj)
+        {
+            IEnumerable<SEMObjectValidationResult> result;
+            bool valid = SyntaxValidators[kind].TryValidate(obj, out result);
+            var properties = valid ? new List<string>() : result.Cast<SEMObjectValidationError>().Select(e => e.PropertyName).ToList();
+            Assert.Equal(valid, properties.Count == 0);
+            return properties;
+        }
+
+        [Theory]
+        [InlineData("AdGroup")]
+        [InlineData("Keyword")]
+        [InlineData("Folder")]
+        [InlineData("Sublink")]
+        public void SyntaxValidators_AcceptACompleteObject(string kind)
+        {
+            Assert.Empty(SyntaxErrors(kind, NewValidObject(kind)));
+        }
+
+        [Theory]
+        [InlineData("AdGroup", "Name", "")]                                   // required
+        [InlineData("AdGroup", "Name", "\u4e2d\u6587\u4e2d\u6587\u4e2d\u6587\u4e2d\u6587\u4e2d\u6587\u4e2d\u6587\u4e2d\u6587\u4e2d\u6587")] // 16 Chinese chars = 32 bytes, over 30
+        [InlineData("AdGroup", "MaxPrice", 1000.0)]                           // above 999.99
+        [InlineData("AdGroup", "MaxPrice", 0.0)]                              // below 0.01
+        [InlineData("Keyword", "Keyword", "")]                                // required
+        [InlineData("Keyword", "Keyword", "flowers delivered to your door today!!!!!")] // 41 bytes
+        [InlineData("Keyword", "Price", 1000.0)]
+        [InlineData("Folder", "Name", "")]                                    // required
+        [InlineData("Folder", "Name", "\u4e2d\u6587\u4e2d\u6587\u4e2d\u6587\u4e2d\u6587\u4e2d\u6587\u4e2d\u6587\u4e2d\u6587\u4e2da")] // 31 bytes
+        [InlineData("Sublink", "Sublink1", "roses and tulips!")]                // 17 bytes
+        public void SyntaxValidators_FlagTheBrokenField(string kind, string property, object value)
+        {
+            var obj = NewValidObject(kind);
+            var info = obj.GetType().GetProperty(property, System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly) ?? obj.GetType().GetProperty(property);
+            info.SetValue(obj, value, null);
+
+            Assert.Contains(property, SyntaxErrors(kind, obj));
+        }
+
+        [Fact]
+        public void SyntaxValidators_SkipObjectsDeletedLocally()
+        {
+            var keyword = (PhoenixOrderItem)NewValidObject("Keyword");
+            keyword.Keyword = "";
+            keyword.Price = 1000;
+            keyword.LocalStatus = SEMObjectStatus.Deleted;
+
+            Assert.Empty(SyntaxErrors("Keyword", keyword));
+        }
+
+        [Theory]
+        [InlineData(PhoenixAdProperty.Title, "Spring sale", true, 50)]
+        [InlineData(PhoenixAdProperty.PCShowUrl, "www.example-of-a-very-long-show-url.com", false, 36)]
+        [InlineData(PhoenixAdProperty.Pause, "anything at all, as long as it likes", true, 0)]
+        public void ImportValidation_ChecksTheAdColumnLimits(PhoenixAdProperty property, string value, bool valid, int max)
+        {
+            int maxLength;
+            Assert.Equal(valid, GarveRel.PhoenixManagementObjects.Design.ImportManager.ImportValidation.IsValidLength(property, value, out maxLength));
+            Assert.Equal(max, maxLength);
+        }
+
+        [Theory]
+        [InlineData(PhoenixKeywordProperty.Keyword, "\u4e2d\u6587\u4e2d\u6587\u4e2d\u6587\u4e2d\u6587\u4e2d\u6587\u4e2d\u6587\u4e2d\u6587\u4e2d\u6587\u4e2d\u6587\u4e2d\u6587\u4e2d", false, 40)] // 21 Chinese chars = 42 bytes
+        [InlineData(PhoenixKeywordProperty.AdGroupName, "unit", true, 30)]
+        public void ImportValidation_ChecksTheKeywordColumnLimitsInBytes(PhoenixKeywordProperty property, string value, bool valid, int max)
+        {
+            int maxLength;
+            Assert.Equal(valid, GarveRel.PhoenixManagementObjects.Design.ImportManager.ImportValidation.IsValidLength(property, value, out maxLength));
+            Assert.Equal(max, maxLength);
+        }
+}
 }
