@@ -159,7 +159,7 @@ namespace GarveRel.Beidou.Design
             // desktop ones, which changes the stored properties and not just this render.
             if (IsWhiteAcc())
             {
-                if (Device == DeviceType.Mobile)
+                if (Device == DeviceType.OnlyM)
                 {
                     this.DisplayUrl = MobileDisplayUrl;
                     this.LinkUrl = MobileLinkUrl;

@@ -46,10 +46,6 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
 
                 switch (_pro)
                 {
-                    // These members get no cell value, so such cells stay empty.
-                    case BeidouAdGroupProperty.Id:
-                    case BeidouAdGroupProperty.CampaignId:
-                        break;
                     case BeidouAdGroupProperty.Name:
                         e.Value = _adGroup.Name;
                         break;
