@@ -69,7 +69,7 @@ namespace GarveRel.Beidou.Design.EditTool
         {
             // A null selection only selects Normal mode here. The next line and InitControl
             // dereference selObj anyway.
-            UIMode uiMode = selObj == null ? UIMode.Normal : BeidouMobileUtil.GetUIMode(selObj.SEMObjects);
+            UIMode uiMode = selObj == null ? UIMode.Common : BeidouMobileUtil.GetUIMode(selObj.SEMObjects);
             var type = selObj.ActiveObject.ObjectType;
             // Only image ads, word ads and keywords get a replacer. Any other type leaves
             // _replaceTextObject null.

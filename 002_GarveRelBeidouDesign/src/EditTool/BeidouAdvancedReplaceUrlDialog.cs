@@ -84,9 +84,9 @@ namespace GarveRel.Beidou.Design.EditTool
             cbShowUrl.Tag = new EditPropertyObject(cbShowUrl.Text, BeidouCreativeProperty.ShowUrl.ToString());
             // The mobile check boxes are null in Common mode, so no Tag is bound for them.
             if (cbMLinkUrl != null)
-                cbMLinkUrl.Tag = new EditPropertyObject(cbMLinkUrl.Text, BeidouCreativeProperty.MLinkUrl.ToString());
+                cbMLinkUrl.Tag = new EditPropertyObject(cbMLinkUrl.Text, BeidouCreativeProperty.MobileLinkUrl.ToString());
             if (cbMShowUrl != null)
-                cbMShowUrl.Tag = new EditPropertyObject(cbMShowUrl.Text, BeidouCreativeProperty.MShowUrl.ToString());
+                cbMShowUrl.Tag = new EditPropertyObject(cbMShowUrl.Text, BeidouCreativeProperty.MobileShowUrl.ToString());
         }
 
         private void FillCheckCollection()

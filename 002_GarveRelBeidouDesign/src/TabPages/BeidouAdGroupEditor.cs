@@ -356,9 +356,9 @@ namespace GarveRel.Beidou.Design.TabPages
 
             switch (type)
             {
-                case AdgroupTargetInfoType.NONE:
+                case AdgroupTargetInfoType.None:
                     this.pictureBoxBehavior.Visible = false;
-                    this.pictureBoxBehavior.Tag = AdgroupTargetInfoType.NONE;
+                    this.pictureBoxBehavior.Tag = AdgroupTargetInfoType.None;
                     this.lblExcludePeople.Text = SR.ExcludeVTPeople;
                     break;
                 case AdgroupTargetInfoType.TRKEYWORD:
@@ -374,14 +374,14 @@ namespace GarveRel.Beidou.Design.TabPages
                     this.lblExcludePeople.Text = SR.ExcludeVTPeople;
                     break;
                 // VT leaves lblExcludePeople's text unchanged, unlike every other branch.
-                case AdgroupTargetInfoType.VT:
+                case AdgroupTargetInfoType.Visiting:
                     this.pictureBoxBehavior.BackgroundImage = SEMObjectDesignUtils.DicContextMenuImages[ContextMenuImage.IconEdit_VisitedTarget];
-                    this.pictureBoxBehavior.Tag = AdgroupTargetInfoType.VT;
+                    this.pictureBoxBehavior.Tag = AdgroupTargetInfoType.Visiting;
                     this.toolTipForTarget.SetToolTip(this.pictureBoxBehavior, "添加人群");
                     break;
                 default:
                     this.pictureBoxBehavior.Visible = false;
-                    this.pictureBoxBehavior.Tag = AdgroupTargetInfoType.NONE;
+                    this.pictureBoxBehavior.Tag = AdgroupTargetInfoType.None;
                     this.lblExcludePeople.Text = SR.ExcludeVTPeople;
                     break;
             }
@@ -424,7 +424,7 @@ namespace GarveRel.Beidou.Design.TabPages
                         // Mirrors the AdGroupRangeType filter in SetProperty. A non-computer group
                         // showing FLOATINGFRAMEPAUSE is not switched to INCLUDE, so it is not
                         // flagged "ChangedRange" either.
-                        if(group.CampDevice == DeviceType.Computer || group.DisplayType != AdgroupDisplayTypes.FLOATINGFRAMEPAUSE || type != AdgroupTargetRangeType.INCLUDE)
+                        if(group.CampDevice == DeviceType.All || group.DisplayType != AdgroupDisplayTypes.FLOATINGFRAMEPAUSE || type != AdgroupTargetRangeType.INCLUDE)
                             needUpdateList.Add(group);
                     }
                 }
@@ -601,7 +601,7 @@ namespace GarveRel.Beidou.Design.TabPages
             this.lblExcludePeopleValue.Enabled = false;
             // Labelled as audience targeting only when every group is VT. A single non-VT group
             // makes it read as exclusion.
-            this.lblExcludePeople.Text = selObj.SEMObjects.Exists(x => (x as BeidouAdGroup).AdGroupTargetType != AdgroupTargetInfoType.VT)
+            this.lblExcludePeople.Text = selObj.SEMObjects.Exists(x => (x as BeidouAdGroup).AdGroupTargetType != AdgroupTargetInfoType.Visiting)
                 ? SR.ExcludeVTPeople
                 : SR.VTPeople;
 
@@ -956,7 +956,7 @@ namespace GarveRel.Beidou.Design.TabPages
             
             switch (type)
             {
-                case AdgroupTargetInfoType.NONE:
+                case AdgroupTargetInfoType.None:
                     return;
                 case AdgroupTargetInfoType.TRKEYWORD:
                     if (SwitchPage != null)
@@ -1003,7 +1003,7 @@ namespace GarveRel.Beidou.Design.TabPages
                         }
                     }
                     break;
-                case AdgroupTargetInfoType.VT:
+                case AdgroupTargetInfoType.Visiting:
                     if (this.ConfirmAccount != null && this.ConfirmAccount())
                     {
                         using (BeidouVTEditor vtdialog = new BeidouVTEditor(adGroup.Parent.Parent as SEMAccountBase, adGroup.Parent.Parent.Parent, adGroup))
@@ -1117,7 +1117,7 @@ namespace GarveRel.Beidou.Design.TabPages
                             {
                                 // Search-relation and VT targeting are only applied to
                                 // computer-device groups. Other groups keep their type.
-                                if (!((targetInfo == AdgroupTargetInfoType.TRSEARCH || targetInfo == AdgroupTargetInfoType.VT) && group.CampDevice != DeviceType.Computer))
+                                if (!((targetInfo == AdgroupTargetInfoType.TRSEARCH || targetInfo == AdgroupTargetInfoType.Visiting) && group.CampDevice != DeviceType.All))
                                     updateBehavior.Add(group);
                             }
 
@@ -1415,7 +1415,7 @@ namespace GarveRel.Beidou.Design.TabPages
                 {
                     // Non-VT groups open the dialog in exclusion layout. VT groups keep the
                     // default layout.
-                    if (group.AdGroupTargetType != AdgroupTargetInfoType.VT)
+                    if (group.AdGroupTargetType != AdgroupTargetInfoType.Visiting)
                     {
                         dialog.SetLayoutForExclude();
                     }
@@ -1468,7 +1468,7 @@ namespace GarveRel.Beidou.Design.TabPages
                 AdgroupDisplayTypes type = (AdgroupDisplayTypes) currentValue;
                 // FLOATINGFRAMEPAUSE reaches a non-computer group only if its range is EXCLUDE.
                 semObjects.SEMObjects = selObj.SEMObjects.Where(x =>
-                    (x as BeidouAdGroup).CampDevice == DeviceType.Computer ||
+                    (x as BeidouAdGroup).CampDevice == DeviceType.All ||
                     (x as BeidouAdGroup).TargetRangeType == AdgroupTargetRangeType.EXCLUDE ||
                     type != AdgroupDisplayTypes.FLOATINGFRAMEPAUSE).ToList();
             }
@@ -1478,7 +1478,7 @@ namespace GarveRel.Beidou.Design.TabPages
                 // INCLUDE reaches a non-computer group only if its display type is not
                 // FLOATINGFRAMEPAUSE.
                 semObjects.SEMObjects = selObj.SEMObjects.Where(x =>
-                    (x as BeidouAdGroup).CampDevice == DeviceType.Computer ||
+                    (x as BeidouAdGroup).CampDevice == DeviceType.All ||
                     (x as BeidouAdGroup).DisplayType != AdgroupDisplayTypes.FLOATINGFRAMEPAUSE ||
                     type != AdgroupTargetRangeType.INCLUDE).ToList();
             }

@@ -891,7 +891,7 @@ namespace GarveRel.Beidou.Design.TabPages
                 columns.Add(BeidouPerfProperty.Clicks.ToString());
                 columns.Add(BeidouPerfProperty.Cpc.ToString());
                 columns.Add(BeidouPerfProperty.Cost.ToString());
-                columns.Add(BeidouPerfProperty.Cpm.ToString());
+                columns.Add(BeidouPerfProperty.CPM.ToString());
                 columns.Add(BeidouPerfProperty.Conversion.ToString());
                 columns.Add(BeidouPerfProperty.ConversionRate.ToString());
                 columns.Add(BeidouPerfProperty.Averageposition.ToString());

@@ -113,7 +113,7 @@ namespace GarveRel.Beidou.Design.TabPages.CampaignTabPage
                     // Only newly added campaigns that are currently on all devices and already
                     // have children trigger the tip; campaigns already submitted or without
                     // children switch silently.
-                    if (beidouCampaignSource.Where(x => x.LocalStatus == SEMObjectStatus.Added && x.Device == DeviceType.BFL && x.Children.Count > 0).Count() > 0)
+                    if (beidouCampaignSource.Where(x => x.LocalStatus == SEMObjectStatus.New && x.Device == DeviceType.BFL && x.Children.Count > 0).Count() > 0)
                     {
                         ShowTip(BeidouMobileUtil.SwitchDeviceTip);
                     }
@@ -256,7 +256,7 @@ namespace GarveRel.Beidou.Design.TabPages.CampaignTabPage
         private bool startTimeLabelEnable(BeidouCampaign camp)
         {
             //非已提交
-            if(camp.LocalStatus == SEMObjectStatus.Added)
+            if(camp.LocalStatus == SEMObjectStatus.New)
             {
                 return true;
             }
@@ -617,7 +617,7 @@ namespace GarveRel.Beidou.Design.TabPages.CampaignTabPage
             else
             {
                 //只有有新增计划时，推广类型才可用
-                comboCampaignDevice.Enabled = selected.SEMObjects.Exists(x => x.LocalStatus == SEMObjectStatus.Added);
+                comboCampaignDevice.Enabled = selected.SEMObjects.Exists(x => x.LocalStatus == SEMObjectStatus.New);
                 //全部设备时，出价比例可用
                 txtMobilePriceRatio.Enabled = selected.SEMObjects.Exists(x => (x as BeidouCampaign).Device == DeviceType.BFL);
 
@@ -649,7 +649,7 @@ namespace GarveRel.Beidou.Design.TabPages.CampaignTabPage
             {
                 // Mobile devices are written only to campaigns still in the Added state, which
                 // matches the rule that only new campaigns can change their device settings.
-                tempSelectedObject.SEMObjects = selected.SEMObjects.Where(x => x.LocalStatus == SEMObjectStatus.Added).ToList();
+                tempSelectedObject.SEMObjects = selected.SEMObjects.Where(x => x.LocalStatus == SEMObjectStatus.New).ToList();
             }
             else if (propertyName.Equals(BeidouCampaignProperty.MobilePriceRatio.ToString()))
             {

@@ -189,9 +189,9 @@ namespace GarveRel.Beidou.Design.TabPages.CampaignTabPage
                 list.Add(BeidouPerfProperty.SrchUv.ToString());
                 list.Add(BeidouPerfProperty.Clks.ToString());
                 list.Add(BeidouPerfProperty.ClkUv.ToString());
-                list.Add(BeidouPerfProperty.Ctr.ToString());
+                list.Add(BeidouPerfProperty.CTR.ToString());
                 list.Add(BeidouPerfProperty.Acp.ToString());
-                list.Add(BeidouPerfProperty.Cpm.ToString());
+                list.Add(BeidouPerfProperty.CPM.ToString());
                 list.Add(BeidouPerfProperty.Cost.ToString());
                 list.Add(BeidouPerfProperty.SrsUr.ToString());
                 list.Add(BeidouPerfProperty.CuSur.ToString());
@@ -268,7 +268,7 @@ namespace GarveRel.Beidou.Design.TabPages.CampaignTabPage
             {
                 return -1;
             }
-            if (campaign.Device == DeviceType.Mobile)
+            if (campaign.Device == DeviceType.OnlyM)
             {
                 return 0;
             }
@@ -442,7 +442,7 @@ namespace GarveRel.Beidou.Design.TabPages.CampaignTabPage
                 DeviceType device = (DeviceType) propertyValue;
                 // The tip is based on the first selected campaign only; it warns when switching to
                 // Mobile a campaign that already has children.
-                if (((device == DeviceType.Mobile) && (semObjs.Count<SEMObjectBase>() > 0)) && ((semObjs.FirstOrDefault() as BeidouCampaign).Children.Count > 0))
+                if (((device == DeviceType.OnlyM) && (semObjs.Count<SEMObjectBase>() > 0)) && ((semObjs.FirstOrDefault() as BeidouCampaign).Children.Count > 0))
                 {
                     this.ShowTip(BeidouMobileUtil.SwitchDeviceTip);
                 }
@@ -549,7 +549,7 @@ namespace GarveRel.Beidou.Design.TabPages.CampaignTabPage
                 case BeidouCampaignProperty.MobilePriceRatio:
                     // The ratio is editable only for non-mobile campaigns, matching
                     // ShowPriceRatioEditButton.
-                    base.GridView[e.ColumnIndex, e.RowIndex].ReadOnly = sEMObj.Device == DeviceType.Mobile;
+                    base.GridView[e.ColumnIndex, e.RowIndex].ReadOnly = sEMObj.Device == DeviceType.OnlyM;
                     e.Value = BeidouMobileUtil.GetCampaignMobilePriceRatio(sEMObj);
                     return;
 

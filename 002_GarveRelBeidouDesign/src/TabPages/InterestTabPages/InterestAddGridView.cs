@@ -162,7 +162,7 @@ namespace GarveRel.Beidou.Design.TabPages.InterestTabPages
                 // whose ParentInterestID points at this row's interest. Locally deleted ones are
                 // left out so the count falls as soon as the user stops one.
                 int activeSubInterestCount = adgroup.AdgroupInterest
-                    .Where(j => j.LocalStatus != SEMObjectStatus.LocalDeleted && j.ParentInterestID == link.InterestID)
+                    .Where(j => j.LocalStatus != SEMObjectStatus.Deleted && j.ParentInterestID == link.InterestID)
                     .Count();
                 // Static interests, or interests with no resolved Interest or no Children list,
                 // count as having zero sub-interests. The column then shows "-" rather than a
@@ -181,9 +181,9 @@ namespace GarveRel.Beidou.Design.TabPages.InterestTabPages
                         // Locally deleted rows get the deleted style and all other rows the normal
                         // one. Both branches are needed because virtual-mode rows are repainted
                         // and must drop a stale style.
-                        if (link.LocalStatus == SEMObjectStatus.LocalDeleted)
+                        if (link.LocalStatus == SEMObjectStatus.Deleted)
                         {
-                            SEMObjectDesignUtils.SetRowStyle(row, defaultCellStyle, SEMObjectStatus.LocalDeleted);
+                            SEMObjectDesignUtils.SetRowStyle(row, defaultCellStyle, SEMObjectStatus.Deleted);
                         }
                         else
                         {
@@ -265,7 +265,7 @@ namespace GarveRel.Beidou.Design.TabPages.InterestTabPages
         private int SubInterestClickEventHandler(int columnIndex, int rowIndex)
         {
             BeidouInterest item = GridView.Rows[rowIndex].Tag as BeidouInterest;
-            if (item.LocalStatus == SEMObjectStatus.LocalDeleted)
+            if (item.LocalStatus == SEMObjectStatus.Deleted)
             {
                 return 0;
             }
@@ -305,7 +305,7 @@ namespace GarveRel.Beidou.Design.TabPages.InterestTabPages
                     //Now handle deleted item
                     if (toDel.Count > 0)
                     {
-                        SEMObjectManagementManager.Manager.UpdateObjects(toDel, "LocalStatus", SEMObjectStatus.LocalDeleted);
+                        SEMObjectManagementManager.Manager.UpdateObjects(toDel, "LocalStatus", SEMObjectStatus.Deleted);
                     }
 
                     //Now handle newly added Interests                    

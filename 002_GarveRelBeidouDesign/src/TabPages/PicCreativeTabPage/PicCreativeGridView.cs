@@ -443,7 +443,7 @@ namespace GarveRel.Beidou.Design.TabPages.PicCreativeTabPage
                 BeidouImageCreativeProperty operationColumn = (BeidouImageCreativeProperty)Enum.Parse(typeof(BeidouImageCreativeProperty), ((this.GridView) as DataGridView).Columns[e.ColumnIndex].Name);
                 String tooltip;
 
-                bool isForPc = imageCreative.CampDevice != DeviceType.Mobile;
+                bool isForPc = imageCreative.CampDevice != DeviceType.OnlyM;
                 var curCell = ((this.GridView) as DataGridView)[e.ColumnIndex, e.RowIndex];
 
                 switch (operationColumn)
@@ -982,7 +982,7 @@ namespace GarveRel.Beidou.Design.TabPages.PicCreativeTabPage
                 }
                     
                 BeidouCreative sub = col as BeidouCreative;
-                if(sub.CampDevice == DeviceType.Computer)
+                if(sub.CampDevice == DeviceType.All)
                 {
                     return 0;
                 }

@@ -493,7 +493,7 @@ namespace GarveRel.Beidou.Design.TabPages.QTWordTabPage
                 colList.Add(BeidouPerfProperty.EffectiveCreativeCount.ToString());
                 colList.Add(BeidouPerfProperty.Srchs.ToString());
                 colList.Add(BeidouPerfProperty.Clicks.ToString());
-                colList.Add(BeidouPerfProperty.Ctr.ToString());
+                colList.Add(BeidouPerfProperty.CTR.ToString());
                 colList.Add(BeidouPerfProperty.Consumption.ToString());
                 colList.Add(BeidouPerfProperty.MobileHighestPriceRatio.ToString());
                 colList.Add(BeidouPerfProperty.MobileProductPriceRatio.ToString());

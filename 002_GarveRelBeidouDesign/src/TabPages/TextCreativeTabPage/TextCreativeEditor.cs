@@ -184,7 +184,7 @@ namespace GarveRel.Beidou.Design.TabPages.TextCreativeTabPage
             {
                 //设置选择状态。
                 var cannotOprationObjs = objs.SEMObjects
-                    .Where(j => (j.LocalStatus != SEMObjectStatus.Added
+                    .Where(j => (j.LocalStatus != SEMObjectStatus.New
                         && (j as BeidouCreative).Status != 0
                         && BeidouUtility.CanUpdateCreative(j as BeidouCreative)));
                 SEMObjectManagementManager.Manager.UpdateObjects(cannotOprationObjs, "Status", 0);
@@ -831,7 +831,7 @@ namespace GarveRel.Beidou.Design.TabPages.TextCreativeTabPage
                 return;
             }
             var objs = selectedObjects.SEMObjects
-                .Where(j => (j.LocalStatus != SEMObjectStatus.Added
+                .Where(j => (j.LocalStatus != SEMObjectStatus.New
                     && (j as BeidouCreative).Status != 0
                     && BeidouUtility.CanUpdateCreative(j as BeidouCreative)));
             SEMObjectManagementManager.Manager.UpdateObjects(objs, "Status", 0);
@@ -848,7 +848,7 @@ namespace GarveRel.Beidou.Design.TabPages.TextCreativeTabPage
             {
                 return;
             }
-            var selectObjs = objs.Where(j => (j.LocalStatus != SEMObjectStatus.Added
+            var selectObjs = objs.Where(j => (j.LocalStatus != SEMObjectStatus.New
                     && (j as BeidouCreative).Status != 0
                     && BeidouUtility.CanUpdateCreative(j as BeidouCreative)));
             SEMObjectManagementManager.Manager.UpdateObjects(selectObjs, "Status", 0);
@@ -1074,7 +1074,7 @@ namespace GarveRel.Beidou.Design.TabPages.TextCreativeTabPage
                 else
                 {
                     var devices = sel.SEMObjects.Select(obj => (obj as BeidouWordCreative).CampDevice).Distinct();
-                    this._pcUrlStateControler.SetControlsState(devices != null && devices.Any(d => d == DeviceType.Computer));
+                    this._pcUrlStateControler.SetControlsState(devices != null && devices.Any(d => d == DeviceType.All));
                 }
                 this._mUrlStateControler.SetControlsState(true);
 

@@ -184,7 +184,7 @@ namespace GarveRel.Beidou.Design.TabPages.TextCreativeTabPage
             var linkColumn = new EditorGridViewTextBoxEditButtonColumn()
                                  {
                                      IsFilterColumn = true,
-                                     Name = BeidouWordCreativeProperty.LinkURL.ToString(),
+                                     Name = BeidouWordCreativeProperty.LinkUrl.ToString(),
                                      HeaderText = SR.GridView_ClickLink,
                                      ToolTipText = SR.GridView_ClickLink,
                                      SortMode = DataGridViewColumnSortMode.Automatic,
@@ -201,7 +201,7 @@ namespace GarveRel.Beidou.Design.TabPages.TextCreativeTabPage
             var showUrlColumn = new EditorGridViewTextBoxEditButtonColumn()
                                     {
                                         IsFilterColumn = true,
-                                        Name = BeidouWordCreativeProperty.ShowURL.ToString(),
+                                        Name = BeidouWordCreativeProperty.ShowUrl.ToString(),
                                         HeaderText = SR.GridView_DisplayLink,
                                         ToolTipText = SR.GridView_DisplayLink,
                                         SortMode = DataGridViewColumnSortMode.Automatic,
@@ -217,7 +217,7 @@ namespace GarveRel.Beidou.Design.TabPages.TextCreativeTabPage
             var mobileLinkColumn = new EditorGridViewTextBoxEditButtonColumn()
                                        {
                                            IsFilterColumn = true,
-                                           Name = BeidouWordCreativeProperty.MobileLinkURL.ToString(),
+                                           Name = BeidouWordCreativeProperty.MobileLinkUrl.ToString(),
                                            HeaderText = SR.GridView_MobileClickLink,
                                            ToolTipText = SR.GridView_MobileClickLink,
                                            SortMode = DataGridViewColumnSortMode.Automatic,
@@ -230,7 +230,7 @@ namespace GarveRel.Beidou.Design.TabPages.TextCreativeTabPage
             var mobileShowUrlColumn = new EditorGridViewTextBoxEditButtonColumn()
                                           {
                                               IsFilterColumn = true,
-                                              Name = BeidouWordCreativeProperty.MobileShowURL.ToString(),
+                                              Name = BeidouWordCreativeProperty.MobileShowUrl.ToString(),
                                               HeaderText = SR.GridView_MobileDisplayLink,
                                               ToolTipText = SR.GridView_MobileDisplayLink,
                                               SortMode = DataGridViewColumnSortMode.Automatic,
@@ -286,20 +286,20 @@ namespace GarveRel.Beidou.Design.TabPages.TextCreativeTabPage
             var mobileWhiteList = BeidouMobileUtil.IsMobileWhiteList();
             if (mobileWhiteList)
             {
-                SetColumnFixedVisible(BeidouWordCreativeProperty.MobileLinkURL.ToString(), mobileWhiteList);
-                SetColumnFixedVisible(BeidouWordCreativeProperty.MobileShowURL.ToString(), mobileWhiteList);
+                SetColumnFixedVisible(BeidouWordCreativeProperty.MobileLinkUrl.ToString(), mobileWhiteList);
+                SetColumnFixedVisible(BeidouWordCreativeProperty.MobileShowUrl.ToString(), mobileWhiteList);
 
                 bool isDeviceAllColumn = BeidouMobileUtil.IsDeviceAllColumnNeeded();
-                SetColumnFixedVisible(BeidouWordCreativeProperty.LinkURL.ToString(), isDeviceAllColumn);
-                SetColumnFixedVisible(BeidouWordCreativeProperty.ShowURL.ToString(), isDeviceAllColumn);
+                SetColumnFixedVisible(BeidouWordCreativeProperty.LinkUrl.ToString(), isDeviceAllColumn);
+                SetColumnFixedVisible(BeidouWordCreativeProperty.ShowUrl.ToString(), isDeviceAllColumn);
             }
             else
             {
-                SetColumnFixedVisible(BeidouWordCreativeProperty.LinkURL.ToString(), true);
-                SetColumnFixedVisible(BeidouWordCreativeProperty.ShowURL.ToString(), true);
-                SetColumnFixedVisible(BeidouWordCreativeProperty.MobileLinkURL.ToString(),
+                SetColumnFixedVisible(BeidouWordCreativeProperty.LinkUrl.ToString(), true);
+                SetColumnFixedVisible(BeidouWordCreativeProperty.ShowUrl.ToString(), true);
+                SetColumnFixedVisible(BeidouWordCreativeProperty.MobileLinkUrl.ToString(),
                                       false);
-                SetColumnFixedVisible(BeidouWordCreativeProperty.MobileShowURL.ToString(),
+                SetColumnFixedVisible(BeidouWordCreativeProperty.MobileShowUrl.ToString(),
                                       false);
             }
 
@@ -411,7 +411,7 @@ namespace GarveRel.Beidou.Design.TabPages.TextCreativeTabPage
                         e.Value = wordCreative.Title;
                         break;
 
-                    case BeidouWordCreativeProperty.LinkURL:
+                    case BeidouWordCreativeProperty.LinkUrl:
                         if (isPc)
                         {
                             e.Value = wordCreative.LinkUrl;
@@ -424,7 +424,7 @@ namespace GarveRel.Beidou.Design.TabPages.TextCreativeTabPage
                         }
                         break;
 
-                    case BeidouWordCreativeProperty.ShowURL:
+                    case BeidouWordCreativeProperty.ShowUrl:
                         if (isPc)
                         {
                             e.Value = wordCreative.ShowUrl;
@@ -437,11 +437,11 @@ namespace GarveRel.Beidou.Design.TabPages.TextCreativeTabPage
                         }
                         break;
 
-                    case BeidouWordCreativeProperty.MobileLinkURL:
+                    case BeidouWordCreativeProperty.MobileLinkUrl:
                         e.Value = wordCreative.MobileLinkUrl;
                         break;
 
-                    case BeidouWordCreativeProperty.MobileShowURL:
+                    case BeidouWordCreativeProperty.MobileShowUrl:
                         e.Value = wordCreative.MobileShowUrl;
                         break;
 
@@ -605,7 +605,7 @@ namespace GarveRel.Beidou.Design.TabPages.TextCreativeTabPage
                     return wc.Description2 != cellValue;
 
 
-                case BeidouWordCreativeProperty.ShowURL:
+                case BeidouWordCreativeProperty.ShowUrl:
                     // The http prefix is stripped before the 35-character cut, so the limit counts
                     // only the text after the scheme.
                     cellValue = SEMObjectDesignUtils.AutoRemoveHttpPrefix(cellValue);
@@ -616,7 +616,7 @@ namespace GarveRel.Beidou.Design.TabPages.TextCreativeTabPage
                     propertyValue = cellValue;
                     return wc.ShowUrl != cellValue;
 
-                case BeidouWordCreativeProperty.MobileShowURL:
+                case BeidouWordCreativeProperty.MobileShowUrl:
                     cellValue = SEMObjectDesignUtils.AutoRemoveHttpPrefix(cellValue);
                     if (cellValue.Length > 35)
                     {
@@ -643,7 +643,7 @@ namespace GarveRel.Beidou.Design.TabPages.TextCreativeTabPage
                     // why the second condition is needed.
                     return wc.Pause != (bool)propertyValue || wc.Pause == null;
 
-                case BeidouWordCreativeProperty.LinkURL:
+                case BeidouWordCreativeProperty.LinkUrl:
                     // Link URLs gain an http prefix before the 1024-character cut, so the prefix
                     // counts toward the limit.
                     cellValue = SEMObjectDesignUtils.AutoHttpPrefix(cellValue);
@@ -654,7 +654,7 @@ namespace GarveRel.Beidou.Design.TabPages.TextCreativeTabPage
                     propertyValue = cellValue;
                     return wc.LinkUrl != cellValue;
 
-                case BeidouWordCreativeProperty.MobileLinkURL:
+                case BeidouWordCreativeProperty.MobileLinkUrl:
                     cellValue = SEMObjectDesignUtils.AutoHttpPrefix(cellValue);
                     if (cellValue.Length > 1024)
                     {

@@ -52,10 +52,10 @@ namespace GarveRel.Beidou.Design.EditTool.AdvancedEditObject.AppendText
                 mPropertyList = new List<EditPropertyObject>()
                 {
                     new EditPropertyObject("移动点击链接", BeidouCreativeProperty.WapTargetUrl.ToString()),
-                    new EditPropertyObject("移动显示链接", BeidouCreativeProperty.WapShowUrl.ToString()),
-                    new EditPropertyObject("移动点击链接和移动显示链接", new string[]{BeidouCreativeProperty.WapTargetUrl.ToString(),BeidouCreativeProperty.WapShowUrl.ToString()}),
+                    new EditPropertyObject("移动显示链接", BeidouCreativeProperty.MobileShowUrl.ToString()),
+                    new EditPropertyObject("移动点击链接和移动显示链接", new string[]{BeidouCreativeProperty.WapTargetUrl.ToString(),BeidouCreativeProperty.MobileShowUrl.ToString()}),
                 };
-                allPro = new EditPropertyObject("全部URL", new string[]{BeidouCreativeProperty.TargetUrl.ToString(),BeidouCreativeProperty.ShowUrl.ToString(),BeidouCreativeProperty.WapTargetUrl.ToString(),BeidouCreativeProperty.WapShowUrl.ToString(), });
+                allPro = new EditPropertyObject("全部URL", new string[]{BeidouCreativeProperty.TargetUrl.ToString(),BeidouCreativeProperty.ShowUrl.ToString(),BeidouCreativeProperty.WapTargetUrl.ToString(),BeidouCreativeProperty.MobileShowUrl.ToString(), });
             }
 
             var pros = new List<EditPropertyObject>()

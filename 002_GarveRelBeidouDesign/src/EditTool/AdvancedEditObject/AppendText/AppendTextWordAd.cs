@@ -40,8 +40,8 @@ namespace GarveRel.Beidou.Design.EditTool.AdvancedEditObject.AppendText
             comPros = new System.Collections.Generic.List<EditPropertyObject> 
             {
                 new EditPropertyObject(strIndex, BeidouCreativeProperty.CreativeIndexUrl.ToString()), 
-                new EditPropertyObject(strShow, BeidouCreativeProperty.CreativeShowUrl.ToString()),
-                new EditPropertyObject(strAll, new []{BeidouCreativeProperty.CreativeIndexUrl.ToString(),BeidouCreativeProperty.CreativeShowUrl.ToString()}),
+                new EditPropertyObject(strShow, BeidouCreativeProperty.ShowUrl.ToString()),
+                new EditPropertyObject(strAll, new []{BeidouCreativeProperty.CreativeIndexUrl.ToString(),BeidouCreativeProperty.ShowUrl.ToString()}),
             };
 
             // mPros and allPro stay null in Common mode; FillEditProCollection only reads them in
@@ -51,16 +51,16 @@ namespace GarveRel.Beidou.Design.EditTool.AdvancedEditObject.AppendText
                 mPros = new System.Collections.Generic.List<EditPropertyObject>
                 {
                     new EditPropertyObject("移动点击链接",BeidouCreativeProperty.MobileCreativeIndexUrl.ToString()), 
-                    new EditPropertyObject("移动显示链接",BeidouCreativeProperty.MobileCreativeShowUrl.ToString()), 
-                    new EditPropertyObject("移动点击链接和移动显示链接",new []{BeidouCreativeProperty.MobileCreativeIndexUrl.ToString(),BeidouCreativeProperty.MobileCreativeShowUrl.ToString()}), 
+                    new EditPropertyObject("移动显示链接",BeidouCreativeProperty.MobileShowUrl.ToString()), 
+                    new EditPropertyObject("移动点击链接和移动显示链接",new []{BeidouCreativeProperty.MobileCreativeIndexUrl.ToString(),BeidouCreativeProperty.MobileShowUrl.ToString()}), 
                 };
 
                 allPro = new EditPropertyObject(
                     "全部URL",
                     new[]
                     {
-                        BeidouCreativeProperty.CreativeIndexUrl.ToString(), BeidouCreativeProperty.CreativeShowUrl.ToString(),
-                        BeidouCreativeProperty.MobileCreativeIndexUrl.ToString(),BeidouCreativeProperty.MobileCreativeShowUrl.ToString(),
+                        BeidouCreativeProperty.CreativeIndexUrl.ToString(), BeidouCreativeProperty.ShowUrl.ToString(),
+                        BeidouCreativeProperty.MobileCreativeIndexUrl.ToString(),BeidouCreativeProperty.MobileShowUrl.ToString(),
                     });
             }
             #endregion
@@ -122,12 +122,12 @@ namespace GarveRel.Beidou.Design.EditTool.AdvancedEditObject.AppendText
         protected override System.Collections.Generic.IEnumerable<SEMObjectBase> GetAvailableSemObjs(System.Collections.Generic.IEnumerable<SEMObjectBase> semObjs, string property, bool needCopy)
         {
             if (property == BeidouCreativeProperty.CreativeIndexUrl.ToString() ||
-                property == BeidouCreativeProperty.CreativeShowUrl.ToString())
+                property == BeidouCreativeProperty.ShowUrl.ToString())
             {
                 // An object that is not a BeidouCreative becomes null here and goes to
                 // CanUpdateCreative as null; the CampDevice read comes only after that check
                 // passes.
-                return semObjs.Where(o=> BeidouUtility.CanUpdateCreative(o as BeidouCreative) && (o as BeidouCreative).CampDevice !=DeviceType.MOBILE);
+                return semObjs.Where(o=> BeidouUtility.CanUpdateCreative(o as BeidouCreative) && (o as BeidouCreative).CampDevice !=DeviceType.OnlyM);
             }
             return semObjs.Where(o => BeidouUtility.CanUpdateCreative(o as BeidouCreative));
         }

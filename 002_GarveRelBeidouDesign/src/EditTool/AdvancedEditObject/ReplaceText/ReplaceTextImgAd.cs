@@ -43,8 +43,8 @@ namespace GarveRel.Beidou.Design.EditTool.AdvancedEditObject.ReplaceText
             comPros = new List<EditPropertyObject> 
             {
                 new EditPropertyObject(strIndex, BeidouCreativeProperty.CreativeIndexUrl.ToString()), 
-                new EditPropertyObject(strShow, BeidouCreativeProperty.CreativeShowUrl.ToString()),
-                new EditPropertyObject(strAll, new []{BeidouCreativeProperty.CreativeIndexUrl.ToString(),BeidouCreativeProperty.CreativeShowUrl.ToString()}),
+                new EditPropertyObject(strShow, BeidouCreativeProperty.ShowUrl.ToString()),
+                new EditPropertyObject(strAll, new []{BeidouCreativeProperty.CreativeIndexUrl.ToString(),BeidouCreativeProperty.ShowUrl.ToString()}),
             };
 
             if (_mode != UIMode.Common)
@@ -52,16 +52,16 @@ namespace GarveRel.Beidou.Design.EditTool.AdvancedEditObject.ReplaceText
                 mPros = new List<EditPropertyObject> 
                 {
                     new EditPropertyObject("移动点击链接",BeidouCreativeProperty.MobileCreativeIndexUrl.ToString()), 
-                    new EditPropertyObject("移动显示链接",BeidouCreativeProperty.MobileCreativeShowUrl.ToString()), 
-                    new EditPropertyObject("移动点击链接和移动显示链接",new []{BeidouCreativeProperty.MobileCreativeIndexUrl.ToString(),BeidouCreativeProperty.MobileCreativeShowUrl.ToString()}), 
+                    new EditPropertyObject("移动显示链接",BeidouCreativeProperty.MobileShowUrl.ToString()), 
+                    new EditPropertyObject("移动点击链接和移动显示链接",new []{BeidouCreativeProperty.MobileCreativeIndexUrl.ToString(),BeidouCreativeProperty.MobileShowUrl.ToString()}), 
                 };
 
                 allPro = new EditPropertyObject(
                     "全部URL",
                     new[]
                     {
-                        BeidouCreativeProperty.CreativeIndexUrl.ToString(), BeidouCreativeProperty.CreativeShowUrl.ToString(),
-                        BeidouCreativeProperty.MobileCreativeIndexUrl.ToString(),BeidouCreativeProperty.MobileCreativeShowUrl.ToString(),
+                        BeidouCreativeProperty.CreativeIndexUrl.ToString(), BeidouCreativeProperty.ShowUrl.ToString(),
+                        BeidouCreativeProperty.MobileCreativeIndexUrl.ToString(),BeidouCreativeProperty.MobileShowUrl.ToString(),
                     });
             }
             #endregion
@@ -116,9 +116,9 @@ namespace GarveRel.Beidou.Design.EditTool.AdvancedEditObject.ReplaceText
         protected override IEnumerable<SEMObjectBase> GetAvailableSemObjs(IEnumerable<SEMObjectBase> semObjs, string property, bool needCopy)
         {
             if (property == BeidouCreativeProperty.CreativeIndexUrl.ToString() ||
-                property == BeidouCreativeProperty.CreativeShowUrl.ToString())
+                property == BeidouCreativeProperty.ShowUrl.ToString())
             {
-                return semObjs.Where(o => BeidouUtility.CanUpdateCreative(o as BeidouCreative) && (o as BeidouCreative).CampDevice != DeviceType.MOBILE);
+                return semObjs.Where(o => BeidouUtility.CanUpdateCreative(o as BeidouCreative) && (o as BeidouCreative).CampDevice != DeviceType.OnlyM);
             }
             return semObjs.Where(o => BeidouUtility.CanUpdateCreative(o as BeidouCreative));
         }

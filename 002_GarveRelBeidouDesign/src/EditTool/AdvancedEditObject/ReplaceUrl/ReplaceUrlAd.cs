@@ -34,8 +34,8 @@ namespace GarveRel.Beidou.Design.EditTool.AdvancedEditObject.ReplaceUrl
         /// </summary>
         public override bool IsPropertyNeedHttpPrefix(string propertyName)
         {
-            if (propertyName == BeidouCreativeProperty.CreativeShowUrl.ToString() ||
-                propertyName == BeidouCreativeProperty.MobileCreativeShowUrl.ToString()
+            if (propertyName == BeidouCreativeProperty.ShowUrl.ToString() ||
+                propertyName == BeidouCreativeProperty.MobileShowUrl.ToString()
                 )
             {
                 return false;
@@ -50,9 +50,9 @@ namespace GarveRel.Beidou.Design.EditTool.AdvancedEditObject.ReplaceUrl
         protected override IEnumerable<SEMObjectBase> GetAvailableSemObjs(IEnumerable<SEMObjectBase> semObjs, string property)
         {
             if (property == BeidouCreativeProperty.CreativeIndexUrl.ToString() ||
-                property == BeidouCreativeProperty.CreativeShowUrl.ToString())
+                property == BeidouCreativeProperty.ShowUrl.ToString())
             {
-                return semObjs.Where(o => BeidouUtility.CanUpdateCreative(o as BeidouCreative) && (o as BeidouCreative).CampDevice != DeviceType.MOBILE).ToList();
+                return semObjs.Where(o => BeidouUtility.CanUpdateCreative(o as BeidouCreative) && (o as BeidouCreative).CampDevice != DeviceType.OnlyM).ToList();
             }
             return semObjs.Where(o => BeidouUtility.CanUpdateCreative(o as BeidouCreative)).ToList();
         }

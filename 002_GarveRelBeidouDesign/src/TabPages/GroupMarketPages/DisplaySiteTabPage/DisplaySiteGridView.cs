@@ -193,7 +193,7 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.DisplaySiteTabPage
                         #region 显示网址
                         List<string> existURLs = (displaySite.Parent as BeidouAdGroup).AdgroupExcludeSite.Where(j => !(j.LocalStatus == SEMObjectStatus.Deleted)).Select(z => z.URL).ToList();
                         //单元层级-区域/网盟
-                        List<string> siteURLs = ((displaySite.Parent as BeidouAdGroup).TargetRangeType == AdgroupTargetRangeType.ALL
+                        List<string> siteURLs = ((displaySite.Parent as BeidouAdGroup).TargetRangeType == AdgroupTargetRangeType.All
                                                && (displaySite.Parent as BeidouAdGroup).CampDevice == DeviceType.All)
                                                ? (displaySite.Parent as BeidouAdGroup).AdgroupSite.Where(j => !(j.LocalStatus == SEMObjectStatus.Deleted)).Select(z => z.URL).ToList()
                                                : new List<string>();
@@ -260,7 +260,7 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.DisplaySiteTabPage
             foreach (var semObject in selectedObject.SEMObjects)
             {
                 if (semObject is BeidouDisplaySite &&
-                    (semObject.Parent as BeidouAdGroup).TargetRangeType == AdgroupTargetRangeType.ALL &&
+                    (semObject.Parent as BeidouAdGroup).TargetRangeType == AdgroupTargetRangeType.All &&
                     (semObject.Parent as BeidouAdGroup).CampDevice == DeviceType.All)
                 {
                     return true;
@@ -343,7 +343,7 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.DisplaySiteTabPage
                     // Only groups with an ALL target range and the All device type get a set,
                     // which is the same rule CanAddToSelect uses. A site whose group has no set
                     // fails the ContainsKey test below and is never added.
-                    if ((parent as BeidouAdGroup).TargetRangeType == AdgroupTargetRangeType.ALL
+                    if ((parent as BeidouAdGroup).TargetRangeType == AdgroupTargetRangeType.All
                      && (parent as BeidouAdGroup).CampDevice == DeviceType.All)
                     {
                         adgroupSite.Add(parent, new HashSet<string>());
@@ -372,7 +372,7 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.DisplaySiteTabPage
 
                     // A site is created only when its group qualifies, the group does not already
                     // target it, and no live exclusion in that group has the same name.
-                    if (adGroup.TargetRangeType == AdgroupTargetRangeType.ALL
+                    if (adGroup.TargetRangeType == AdgroupTargetRangeType.All
                      && adgroupSite.ContainsKey(semObject.Parent)
                      && !adgroupSite[semObject.Parent].Contains(semObject.Name)
                      && adGroup.CampDevice == DeviceType.All
@@ -491,8 +491,8 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.DisplaySiteTabPage
                 defaultColumns.Add(BeidouPerfProperty.Clicks.ToString());
                 defaultColumns.Add(BeidouPerfProperty.Cost.ToString());
                 defaultColumns.Add(BeidouPerfProperty.Cpc.ToString());
-                defaultColumns.Add(BeidouPerfProperty.Ctr.ToString());
-                defaultColumns.Add(BeidouPerfProperty.Cpm.ToString());
+                defaultColumns.Add(BeidouPerfProperty.CTR.ToString());
+                defaultColumns.Add(BeidouPerfProperty.CPM.ToString());
                 defaultColumns.Add(BeidouPerfProperty.Conversion.ToString());
                 defaultColumns.Add(BeidouPerfProperty.PricePerConversion.ToString());
 

@@ -70,7 +70,7 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.ExcludeSiteTabPage
             column.IsFilterColumn = true;
             // Column names must match BeidouExcludeSiteProperty members, because TryGetEditedValue
             // and FillGridViewCell parse them back with Enum.Parse.
-            column.Name = BeidouExcludeSiteProperty.ExcludeSitURL.ToString();
+            column.Name = BeidouExcludeSiteProperty.ExcludeSiteURL.ToString();
             column.ToolTipText = column.HeaderText = "过滤网站";
             column.SortMode = DataGridViewColumnSortMode.Automatic;
             column.ReadOnly = false;
@@ -130,7 +130,7 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.ExcludeSiteTabPage
             cellValue = BeidouObjectUtils.NormalizedString(cellValue);
             switch (currentProperty)
             {
-                case BeidouExcludeSiteProperty.ExcludeSitURL:
+                case BeidouExcludeSiteProperty.ExcludeSiteURL:
                     propertyValue = cellValue;
                     return (excludeSite.URL != cellValue);
             }
@@ -187,12 +187,12 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.ExcludeSiteTabPage
                 string toolTip;
                 switch (currentProperty)
                 {
-                    case BeidouExcludeSiteProperty.ExcludeSitURL:
+                    case BeidouExcludeSiteProperty.ExcludeSiteURL:
                         e.Value = excludeSite.URL;
                         DataGridViewCell cell = this.dataGridView.Rows[e.RowIndex].Cells[e.ColumnIndex];
                         // Only sites added locally stay editable; once a site is loaded or saved,
                         // its URL cell is locked on every repaint.
-                        if (excludeSite.LocalStatus != SEMObjectStatus.Added && !cell.ReadOnly)
+                        if (excludeSite.LocalStatus != SEMObjectStatus.New && !cell.ReadOnly)
                         {
                             cell.ReadOnly = true;
                         }
@@ -248,7 +248,7 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.ExcludeSiteTabPage
             SEMObjectBase semObject = this.SEMObjectCollection[this.GetFirstSelectedRowIndex()];
             if (semObject == null)
                 return -1;
-            if (semObject.LocalStatus == SEMObjectStatus.Added)
+            if (semObject.LocalStatus == SEMObjectStatus.New)
                 return 0;
             else
                 return -1;

@@ -693,7 +693,7 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.TradeTabPage
             foreach (var adgroupTrade in adgroup.AdgroupTrade)
             {
                 if (adgroupTrade.ParentCategoryID == parentTrade.TradeID
-                    && adgroupTrade.LocalStatus != SEMObjectStatus.Added)
+                    && adgroupTrade.LocalStatus != SEMObjectStatus.New)
                 {
                     t2c = new TradeToCompare();
                     t2c.tradeId = adgroupTrade.TradeID;

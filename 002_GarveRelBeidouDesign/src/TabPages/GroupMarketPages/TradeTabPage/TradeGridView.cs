@@ -411,7 +411,7 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.TradeTabPage
                     if (trade.Price.HasValue)
                     {
                         SEMObjectManagementManager.Manager.UpdateObject(trade, BeidouTradeProperty.Price.ToString(), null);
-                        if (trade.LocalStatus != SEMObjectStatus.Added)
+                        if (trade.LocalStatus != SEMObjectStatus.New)
                         {
                             SEMObjectManagementManager.Manager.UpdateObject(trade, "PriceChanged", true);
                         }
@@ -466,7 +466,7 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.TradeTabPage
                         // A trade still in Added state keeps that status; only stored trades are
                         // moved to Updated, and the status change is then pushed up to their
                         // parents.
-                        if (trade.LocalStatus != SEMObjectStatus.Added)
+                        if (trade.LocalStatus != SEMObjectStatus.New)
                         {
                             SEMObjectManagementManager.Manager.UpdateObject(trade, BeidouTradeProperty.LocalStatus.ToString(), SEMObjectStatus.Updated);
                             SEMObjectManagementManager.Manager.UpdateParentsStatusByChildren(new List<SEMObjectBase>() { trade });
@@ -522,10 +522,10 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.TradeTabPage
                 res.Add(BeidouPerfProperty.Srchs.ToString());
                 res.Add(BeidouPerfProperty.Avgrank.ToString());
                 res.Add(BeidouPerfProperty.Clicks.ToString());
-                res.Add(BeidouPerfProperty.Ctr.ToString());
+                res.Add(BeidouPerfProperty.CTR.ToString());
                 res.Add(BeidouPerfProperty.Cost.ToString());
                 res.Add(BeidouPerfProperty.Acp.ToString());
-                res.Add(BeidouPerfProperty.Cpm.ToString());
+                res.Add(BeidouPerfProperty.CPM.ToString());
                 res.Add(BeidouPerfProperty.Avgprice.ToString());
                 res.Add(BeidouPerfProperty.ConversionPurchase.ToString());
                 res.Add(BeidouPerfProperty.EffectiveArrival.ToString());
