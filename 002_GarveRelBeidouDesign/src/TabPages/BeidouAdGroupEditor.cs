@@ -220,8 +220,8 @@ namespace GarveRel.Beidou.Design.TabPages
             if ((selObj.SelectMode == SourceMode.Multiple || selObj.SelectMode == SourceMode.SearchResult) || (adGroup.Pause != BeidouObjectUtils.GetPaused(this.cbPaused.Text)))
             {
                 this.isPaused = true;
-                TraceUtils.GetInstance().TraceCommand(this.GetType().Name, BeidouAdGroupProperty.Paused.ToString());
-                this.SetProperty(BeidouAdGroupProperty.Paused, BeidouObjectUtils.GetPaused(this.cbPaused.Text));
+                TraceUtils.GetInstance().TraceCommand(this.GetType().Name, BeidouAdGroupProperty.Pause.ToString());
+                this.SetProperty(BeidouAdGroupProperty.Pause, BeidouObjectUtils.GetPaused(this.cbPaused.Text));
                 return;
             }
 
@@ -678,7 +678,7 @@ namespace GarveRel.Beidou.Design.TabPages
                 case BeidouAdGroupProperty.Name:
                     toFocus = this.txtUnitName;
                     break;
-                case BeidouAdGroupProperty.Paused:
+                case BeidouAdGroupProperty.Pause:
                     toFocus = this.cbPaused;
                     break;
                 case BeidouAdGroupProperty.Price:
@@ -1065,7 +1065,7 @@ namespace GarveRel.Beidou.Design.TabPages
                     Int32[] regionTargets = dialog.GetSelectedTargetings();
                     // base.SetProperty is called directly, skipping this class's device filter, so
                     // every selected group gets the regions.
-                    base.SetProperty(BeidouAdGroupProperty.Region, regionTargets);
+                    base.SetProperty(BeidouAdGroupProperty.RegionTarget, regionTargets);
                     labRegionTargetsValue.Text = BeidouObjectUtils.GetRegionTargetDisplayText(regionTargets);
                     labRegionTargetsValue.Tag = regionTargets;
                 }

@@ -194,7 +194,7 @@ namespace GarveRel.Beidou.Design.TabPages
             EditorGridViewTextBoxEditButtonColumn regionColumn = new EditorGridViewTextBoxEditButtonColumn
             {
                 IsFilterColumn = true,
-                Name = BeidouAdGroupProperty.Region.ToString(),
+                Name = BeidouAdGroupProperty.RegionTarget.ToString(),
                 ToolTipText = SR.AdGroup_Column_Region,
                 HeaderText = SR.AdGroup_Column_Region,
                 SortMode = DataGridViewColumnSortMode.Automatic,
@@ -358,7 +358,7 @@ namespace GarveRel.Beidou.Design.TabPages
                         if (adgroup.ServerDisplayType == AdgroupDisplayTypes.NotSupportTypeNow)
                             cell.ReadOnly = true;
                         break;
-                    case BeidouAdGroupProperty.Region:
+                    case BeidouAdGroupProperty.RegionTarget:
                         e.Value = BeidouObjectUtils.GetRegionTargetDisplayText(adgroup.RegionTarget);
                         break;
                     case BeidouAdGroupProperty.TargetRangeType:
@@ -475,7 +475,7 @@ namespace GarveRel.Beidou.Design.TabPages
                         propertyValue = newValue;
                         return !oldValue.DeepEquals(newValue);
                     }
-                case BeidouAdGroupProperty.Region:
+                case BeidouAdGroupProperty.RegionTarget:
                     {
                         var oldValue = adgroup.RegionTarget;
                         var newValue = GridView[columnIndex, rowIndex].Tag as int[];
@@ -696,7 +696,7 @@ namespace GarveRel.Beidou.Design.TabPages
                         {
                             // The objects returned as forceNormalObjects are marked NeedDelete,
                             // not NeedUpdate.
-                            SEMObjectManagementManager.Manager.UpdateObjects(forceNormalObjects, BeidouInterestProperty.LocalStatus.ToString(), SEMObjectStatus.NeedDelete);
+                            SEMObjectManagementManager.Manager.UpdateObjects(forceNormalObjects, BeidouInterestProperty.LocalStatus.ToString(), SEMObjectStatus.Deleted);
                         }
 
                         //User Defined interest
@@ -715,7 +715,7 @@ namespace GarveRel.Beidou.Design.TabPages
                         }
                         if (forceNormalObjects.Count() > 0)
                         {
-                            SEMObjectManagementManager.Manager.UpdateObjects(forceNormalObjects, BeidouInterestProperty.LocalStatus.ToString(), SEMObjectStatus.NeedDelete);
+                            SEMObjectManagementManager.Manager.UpdateObjects(forceNormalObjects, BeidouInterestProperty.LocalStatus.ToString(), SEMObjectStatus.Deleted);
                         }
 
                         GridView[columnIndex, rowIndex].Tag = behaviorType;

@@ -172,7 +172,7 @@ namespace GarveRel.Beidou.Design.TabPages
             BeidouSimplePerfBase performance = null;
             // Rows still in Insert status get a null performance object, which GetPerfDisplayValue
             // then renders for every performance column, so newly added rows show no statistics.
-            if ((semObject != null) && (semObject.LocalStatus != SEMObjectStatus.Insert))
+            if ((semObject != null) && (semObject.LocalStatus != SEMObjectStatus.New))
             {
                 performance = semObject.Performance as BeidouSimplePerfBase;
             }

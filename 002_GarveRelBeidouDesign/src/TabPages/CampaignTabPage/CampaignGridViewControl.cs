@@ -190,7 +190,7 @@ namespace GarveRel.Beidou.Design.TabPages.CampaignTabPage
                 list.Add(BeidouPerfProperty.Clks.ToString());
                 list.Add(BeidouPerfProperty.ClkUv.ToString());
                 list.Add(BeidouPerfProperty.CTR.ToString());
-                list.Add(BeidouPerfProperty.Acp.ToString());
+                list.Add(BeidouPerfProperty.ACP.ToString());
                 list.Add(BeidouPerfProperty.CPM.ToString());
                 list.Add(BeidouPerfProperty.Cost.ToString());
                 list.Add(BeidouPerfProperty.SrsUr.ToString());
@@ -222,7 +222,7 @@ namespace GarveRel.Beidou.Design.TabPages.CampaignTabPage
             }
             // Device can only be chosen for a campaign still pending insert; FillGridViewCell
             // makes the cell read-only in every other case.
-            if (campaign.LocalStatus == SEMObjectStatus.Insert)
+            if (campaign.LocalStatus == SEMObjectStatus.New)
             {
                 return 0;
             }
@@ -294,7 +294,7 @@ namespace GarveRel.Beidou.Design.TabPages.CampaignTabPage
             {
                 return -1;
             }
-            if (campaign.LocalStatus == SEMObjectStatus.Insert)
+            if (campaign.LocalStatus == SEMObjectStatus.New)
             {
                 return 0;
             }
@@ -495,9 +495,9 @@ namespace GarveRel.Beidou.Design.TabPages.CampaignTabPage
                     // The campaign is stored on the row Tag; TryGetEditedValue later reads the
                     // original values from it.
                     row.Tag = sEMObj;
-                    if (sEMObj.LocalStatus == SEMObjectStatus.Update)
+                    if (sEMObj.LocalStatus == SEMObjectStatus.Changed)
                     {
-                        SEMObjectDesignUtils.SetRowStyle(row, this.defaultCellStyle, SEMObjectStatus.Update);
+                        SEMObjectDesignUtils.SetRowStyle(row, this.defaultCellStyle, SEMObjectStatus.Changed);
                         return;
                     }
                     SEMObjectDesignUtils.SetRowStyle(row, this.defaultCellStyle, SEMObjectStatus.Normal);
@@ -532,7 +532,7 @@ namespace GarveRel.Beidou.Design.TabPages.CampaignTabPage
                     DataGridViewCell cell = ((DataGridView) this.dataGridView).Rows[e.RowIndex].Cells[e.ColumnIndex];
                     // Read-only is only ever set here, never cleared, so a started cell stays
                     // locked for as long as that cell exists.
-                    if ((!cell.ReadOnly && (sEMObj.LocalStatus != SEMObjectStatus.Insert)) && ((sEMObj.StartTime != null) && (sEMObj.StartTime < DateTime.Now)))
+                    if ((!cell.ReadOnly && (sEMObj.LocalStatus != SEMObjectStatus.New)) && ((sEMObj.StartTime != null) && (sEMObj.StartTime < DateTime.Now)))
                     {
                         cell.ReadOnly = true;
                     }
@@ -556,7 +556,7 @@ namespace GarveRel.Beidou.Design.TabPages.CampaignTabPage
                 case BeidouCampaignProperty.Device:
                     // Device is editable only while the campaign is pending insert, matching
                     // ShowDeviceEditButton.
-                    base.GridView[e.ColumnIndex, e.RowIndex].ReadOnly = sEMObj.LocalStatus != SEMObjectStatus.Insert;
+                    base.GridView[e.ColumnIndex, e.RowIndex].ReadOnly = sEMObj.LocalStatus != SEMObjectStatus.New;
                     e.Value = BeidouMobileUtil.GetCampaignDevice(sEMObj.Device);
                     return;
 

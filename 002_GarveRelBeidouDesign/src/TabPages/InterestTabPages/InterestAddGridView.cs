@@ -315,7 +315,7 @@ namespace GarveRel.Beidou.Design.TabPages.InterestTabPages
                     }
 
                     //now let's handle parent status
-                    if (adder.HasParentUpdate && item.LocalStatus != SEMObjectStatus.LocalAdded)
+                    if (adder.HasParentUpdate && item.LocalStatus != SEMObjectStatus.New)
                     {
                         SEMObjectManagementManager.Manager.UpdateObject(item, BeidouTradeProperty.StringParentInterestID.ToString(), SEMObjectStatus.LocalChanged);
                         SEMObjectManagementManager.Manager.UpdateParentsStatusByChildren(new List<SEMObjectBase> { item });
@@ -336,7 +336,7 @@ namespace GarveRel.Beidou.Design.TabPages.InterestTabPages
             if (SEMObjectCollection == null || GetSelectedRowCount() > 1 || GetSelectedRowCount() <= 0) return -1;
             SEMObjectBase selectedObject = SEMObjectCollection[GetFirstSelectedRowIndex()];
             if (selectedObject == null) return -1;
-            if (selectedObject.LocalStatus == SEMObjectStatus.LocalAdded) return 0;
+            if (selectedObject.LocalStatus == SEMObjectStatus.New) return 0;
             return -1;
         }
 

@@ -330,7 +330,7 @@ namespace GarveRel.Beidou.Design.TabPages.InterestTabPages
                     // Updated, and that status is then passed up to its ancestors.
                     if (dlg.HasParentUpdate && target.LocalStatus != SEMObjectStatus.New)
                     {
-                        SEMObjectManagementManager.Manager.UpdateObject(target, BeidouTradeProperty.LocalStatus.ToString(), SEMObjectStatus.Updated);
+                        SEMObjectManagementManager.Manager.UpdateObject(target, BeidouTradeProperty.LocalStatus.ToString(), SEMObjectStatus.Changed);
                         SEMObjectManagementManager.Manager.UpdateParentsStatusByChildren(new List<SEMObjectBase>() { target });
                     }
                 }

@@ -278,7 +278,7 @@ namespace GarveRel.Beidou.Design.TabPages.PicCreativeTabPage
             // 尺寸
             EditorGridViewTextBoxColumn imageSize = new EditorGridViewTextBoxColumn();
             imageSize.IsFilterColumn = true;
-            imageSize.Name = BeidouImageCreativeProperty.ImageSize.ToString();
+            imageSize.Name = BeidouImageCreativeProperty.ImageCreativeSize.ToString();
             imageSize.ToolTipText = imageSize.HeaderText = SR.GridView_Size;
             imageSize.SortMode = DataGridViewColumnSortMode.Automatic;
             imageSize.ReadOnly = true;
@@ -346,7 +346,7 @@ namespace GarveRel.Beidou.Design.TabPages.PicCreativeTabPage
             // 推广
             EditorGridViewComboxEditButtonColumn paused = new EditorGridViewComboxEditButtonColumn();
             paused.IsFilterColumn = true;
-            paused.Name = BeidouImageCreativeProperty.Paused.ToString();
+            paused.Name = BeidouImageCreativeProperty.Pause.ToString();
             paused.ToolTipText = paused.HeaderText = SR.GridView_OnOff;
             paused.SortMode = DataGridViewColumnSortMode.Automatic;
             paused.ReadOnly = false;
@@ -501,7 +501,7 @@ namespace GarveRel.Beidou.Design.TabPages.PicCreativeTabPage
                             e.Value = null;
                         }
                         break;
-                    case BeidouImageCreativeProperty.ImageSize:     // 宽*高
+                    case BeidouImageCreativeProperty.ImageCreativeSize:     // 宽*高
                         // Rendered as width×height, for example 300×250.
                         e.Value = imageCreative.Width + "×" + imageCreative.Height;
                         break;
@@ -542,7 +542,7 @@ namespace GarveRel.Beidou.Design.TabPages.PicCreativeTabPage
                     case BeidouImageCreativeProperty.Status:        // 状态
                         e.Value = imageCreative.Status.ToString().GetAdStatusText();
                         break;
-                    case BeidouImageCreativeProperty.Paused:        // 推广
+                    case BeidouImageCreativeProperty.Pause:        // 推广
                         e.Value = BeidouObjectUtils.GetPaused(imageCreative.Pause);
                         break;
                     case BeidouImageCreativeProperty.AdGroupName:  //子计划
@@ -582,7 +582,7 @@ namespace GarveRel.Beidou.Design.TabPages.PicCreativeTabPage
                     {
                         UpdateSelectedObject(propertyName, propertyValue);
                         // 非新增，并且状态不为初始状态时，重置状态
-                        if (imageCreative.LocalStatus != SEMObjectStatus.ADD && imageCreative.Status != 0)
+                        if (imageCreative.LocalStatus != SEMObjectStatus.New && imageCreative.Status != 0)
                         {
                             UpdateSelectedObject("Status", 0);
                         }
@@ -652,7 +652,7 @@ namespace GarveRel.Beidou.Design.TabPages.PicCreativeTabPage
                     }
                 // Only a change to paused is checked with CanStopCreative, against
                 // selectedObject.ActiveObject. Resuming is not checked.
-                case BeidouImageCreativeProperty.Paused:
+                case BeidouImageCreativeProperty.Pause:
                     {
                         if (BeidouObjectUtils.GetPaused(cellValue))
                         {
@@ -723,7 +723,7 @@ namespace GarveRel.Beidou.Design.TabPages.PicCreativeTabPage
                 {
                     switch (editProperty.Value)
                     {
-                        case BeidouImageCreativeProperty.Paused:
+                        case BeidouImageCreativeProperty.Pause:
                             {
                                 comboxControl.Items.AddRange(BeidouObjectUtils.PAUSED);
                             }
@@ -881,7 +881,7 @@ namespace GarveRel.Beidou.Design.TabPages.PicCreativeTabPage
                 // Same reset as in PushCellValue: an existing creative with a non-zero status goes
                 // back to 0 after its picture changes.
                 if (BeidouUtility.CanUpdateCreative(imageCreative)
-                    && imageCreative.LocalStatus != SEMObjectStatus.ADD && imageCreative.Status != 0)
+                    && imageCreative.LocalStatus != SEMObjectStatus.New && imageCreative.Status != 0)
                 {
                     UpdateSelectedObject("Status", 0);
                 }

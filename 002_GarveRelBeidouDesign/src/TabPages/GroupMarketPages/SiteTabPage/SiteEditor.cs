@@ -204,7 +204,7 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.SiteTabPage
             }
             else
             {
-                SetControlStatus(true, site.LocalStatus != SEMObjectStatus.Nochange);
+                SetControlStatus(true, site.LocalStatus != SEMObjectStatus.Original);
                 SetLinkButtonStatus(true);
             }
             this.ignoreEvent = false;
@@ -385,7 +385,7 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.SiteTabPage
             {
                 // A single selected site that is new, changed or deleted makes the box read-only
                 // for the whole selection; only when every site is Nochange can the URL be edited.
-                if (site.LocalStatus != SEMObjectStatus.Nochange)
+                if (site.LocalStatus != SEMObjectStatus.Original)
                 {
                     this.txtSite.ReadOnly = true;
                     return;

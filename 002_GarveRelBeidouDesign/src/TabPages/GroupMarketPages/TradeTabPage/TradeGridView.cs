@@ -468,7 +468,7 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.TradeTabPage
                         // parents.
                         if (trade.LocalStatus != SEMObjectStatus.New)
                         {
-                            SEMObjectManagementManager.Manager.UpdateObject(trade, BeidouTradeProperty.LocalStatus.ToString(), SEMObjectStatus.Updated);
+                            SEMObjectManagementManager.Manager.UpdateObject(trade, BeidouTradeProperty.LocalStatus.ToString(), SEMObjectStatus.Changed);
                             SEMObjectManagementManager.Manager.UpdateParentsStatusByChildren(new List<SEMObjectBase>() { trade });
                         }
                     }
@@ -524,7 +524,7 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.TradeTabPage
                 res.Add(BeidouPerfProperty.Clicks.ToString());
                 res.Add(BeidouPerfProperty.CTR.ToString());
                 res.Add(BeidouPerfProperty.Cost.ToString());
-                res.Add(BeidouPerfProperty.Acp.ToString());
+                res.Add(BeidouPerfProperty.ACP.ToString());
                 res.Add(BeidouPerfProperty.CPM.ToString());
                 res.Add(BeidouPerfProperty.Avgprice.ToString());
                 res.Add(BeidouPerfProperty.ConversionPurchase.ToString());
