@@ -15,7 +15,6 @@ using GarveRel.Shared;
 using System.ComponentModel.Design;
 using System.Linq;
 using System.Windows.Forms;
-using ValueObject = GarveRel.SEMObjects.ValueObject;
 namespace GarveRel.Search.AdManagement
 {
     public partial class BeidouEditorPanel : MainEditorPanel

@@ -23,6 +23,7 @@ using GarveRel.Search.Presentation.Controls;
 using GarveRel.Shared;
 using GarveRel.Shared.CultureChanger;
 using GarveRel.Shared.MenuManage;
+using MenuCommandService = GarveRel.Shared.MenuManage.MenuCommandService;
 using GarveRel.Shared.TraceManage;
 using GarveRel.Shared.Util;
 

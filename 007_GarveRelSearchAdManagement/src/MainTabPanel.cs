@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using GarveRel.SEMObjects;
 using GarveRel.SEMObjects.Design;
 using GarveRel.Shared.MenuManage;
+using MenuCommandService = GarveRel.Shared.MenuManage.MenuCommandService;
 using GarveRel.Search.Presentation;
 using GarveRel.Search.Presentation.Controls;
 using GarveRel.Search.Presentation.EditorControl;

@@ -29,8 +29,6 @@ using GarveRel.PhoenixManagementObjects.Design.Dashboard.Rank;
 using GarveRel.LocationManagement;
 using GarveRel.Search.AdManagement.EditTool;
 using GarveRel.Shared;
-using IdeaPanelViewUtil = GarveRel.Search.AdManagement.AutoGenerateIdeaManage.IdeaPanelViewUtil;
-using ConfigFactory = GarveRel.OptionConfig.ConfigFactory;
 using GarveRel.Search.AdManagement.DataAnalysis;
 using System.Management;
 using GarveRel.PluginManagement;

@@ -25,6 +25,7 @@ using GarveRel.Search.Presentation;
 using GarveRel.Search.Presentation.Controls;
 using GarveRel.Shared;
 using GarveRel.Shared.MenuManage;
+using MenuCommandService = GarveRel.Shared.MenuManage.MenuCommandService;
 using SearchTermConfiguration = GarveRel.DataAccess.Objects.SearchTermConfiguration;
 using GarveRel.Search.Presentation.Ribbon;
 using System.Collections;

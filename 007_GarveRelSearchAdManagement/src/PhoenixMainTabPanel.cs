@@ -10,6 +10,7 @@ using GarveRel.SEMObjectManagement.AO;
 using GarveRel.SEMObjects;
 using GarveRel.SEMObjects.Design;
 using GarveRel.Shared.MenuManage;
+using MenuCommandService = GarveRel.Shared.MenuManage.MenuCommandService;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Text;
 using System.Data;
 
-using ControlUtils = GarveRel.Search.AdManagement.Controls.ControlUtils;
 using ImportPreview = GarveRel.Search.AdManagement.Controls.ImportPreview;
 using MaxControlHeightHandler = GarveRel.Search.AdManagement.Controls.MaxControlHeightHandler;
 

@@ -64,7 +64,7 @@ namespace GarveRel.Search.AdManagement.RibbonPhoenix
             RibbonBarLayout.SetLooseGroupSpacing(cultureInfo.Equals(cultureInfo0));
         }
 
-        protected override void OnCultureChanged(CultureChanger.CultureChangeEvent e)
+        protected override void OnCultureChanged(CultureChangeEvent e)
         {
             /* changeCulture的同时完成当前ribbon菜单项上文字描述的更新，因丢失的现象*/
             SetAllRibbonControlText();

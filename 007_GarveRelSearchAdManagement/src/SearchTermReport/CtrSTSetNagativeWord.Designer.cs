@@ -35,8 +35,8 @@ namespace GarveRel.Search.AdManagement.SearchTermReport
             this.rBtnNegative = new System.Windows.Forms.RadioButton();
             this.btnSet = new System.Windows.Forms.Button();
             this.rBtnExactNegative = new System.Windows.Forms.RadioButton();
-            this.cbCampaign = new GarveRel.Search.AdManagement.SettingDialogs.IComboBox();
-            this.cbAdgroup = new GarveRel.Search.AdManagement.SettingDialogs.IComboBox();
+            this.cbCampaign = new GarveRel.Search.AdManagement.SearchTermReport.IComboBox();
+            this.cbAdgroup = new GarveRel.Search.AdManagement.SearchTermReport.IComboBox();
             this.SuspendLayout();
             // 
             // lblTitle
@@ -120,7 +120,7 @@ namespace GarveRel.Search.AdManagement.SearchTermReport
         private System.Windows.Forms.RadioButton rBtnNegative;
         private System.Windows.Forms.Button btnSet;
         private System.Windows.Forms.RadioButton rBtnExactNegative;
-        private Search.AdManagement.SettingDialogs.IComboBox cbCampaign;
-        private Search.AdManagement.SettingDialogs.IComboBox cbAdgroup;
+        private Search.AdManagement.SearchTermReport.IComboBox cbCampaign;
+        private Search.AdManagement.SearchTermReport.IComboBox cbAdgroup;
     }
 }
