@@ -95,13 +95,13 @@ namespace GarveRel.Search.AdManagement
         }
 
         /// <summary>
-        /// Others disables the hide-report link, Custom loads the pickers, and any other value
+        /// NullDateRange disables the hide-report link, Custom loads the pickers, and any other value
         /// bolds the matching preset link.
         /// </summary>
         public void SetCommonDateRange(CommonDateRange commonDateRange, DateTime dtBegin, DateTime dtEnd)
         {
             LinkLabel[] LinkLabels = { this.linkLabelYesterday, this.linkLabelLast7Days, this.linkLabelLastWeek, this.linkLabelThisMonth, this.linkLabelLastMonth };
-            if (commonDateRange == CommonDateRange.Others)
+            if (commonDateRange == CommonDateRange.NullDateRange)
             {
                 this.linkLabelHideReport.Enabled = false;
             }

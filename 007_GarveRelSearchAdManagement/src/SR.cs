@@ -4335,5 +4335,160 @@ namespace GarveRel.Search.AdManagement
         {
             get { return Keys_SR.GetString("Wizard_Instruction_2"); }
         }
+
+        internal static string BatchEstimateNotMegerMessage
+        {
+            get { return Keys_SR.GetString("BatchEstimateNotMegerMessage"); }
+        }
+
+        internal static string Download_AdGroupInfo(object arg0, object arg1)
+        {
+            return Keys_SR.GetString("Download_AdGroupInfo", arg0, arg1);
+        }
+
+        internal static string Download_FolderInfo(object arg0, object arg1)
+        {
+            return Keys_SR.GetString("Download_FolderInfo", arg0, arg1);
+        }
+
+        internal static string Download_IdeaInfo(object arg0)
+        {
+            return Keys_SR.GetString("Download_IdeaInfo", arg0);
+        }
+
+        internal static string Download_KeywordInfo(object arg0)
+        {
+            return Keys_SR.GetString("Download_KeywordInfo", arg0);
+        }
+
+        internal static string Download_MonitorInfo(object arg0)
+        {
+            return Keys_SR.GetString("Download_MonitorInfo", arg0);
+        }
+
+        internal static string Download_PlanInfo(object arg0, object arg1)
+        {
+            return Keys_SR.GetString("Download_PlanInfo", arg0, arg1);
+        }
+
+        internal static string EstimateSelectedKeyword
+        {
+            get { return Keys_SR.GetString("EstimateSelectedKeyword"); }
+        }
+
+        internal static string ExportKeywordQualityOptDifficultyEasy
+        {
+            get { return Keys_SR.GetString("ExportKeywordQualityOptDifficultyEasy"); }
+        }
+
+        internal static string ExportKeywordQualityOptDifficultyHard
+        {
+            get { return Keys_SR.GetString("ExportKeywordQualityOptDifficultyHard"); }
+        }
+
+        internal static string ExportKeywordQualityOptDifficultyMedium
+        {
+            get { return Keys_SR.GetString("ExportKeywordQualityOptDifficultyMedium"); }
+        }
+
+        internal static string FilterItem_QuickSearch
+        {
+            get { return Keys_SR.GetString("FilterItem_QuickSearch"); }
+        }
+
+        internal static string KRG_EXPORT_COLUMN_NAME_ADGROUP
+        {
+            get { return Keys_SR.GetString("KRG_EXPORT_COLUMN_NAME_ADGROUP"); }
+        }
+
+        internal static string KRG_EXPORT_COLUMN_NAME_CAMPAIGN
+        {
+            get { return Keys_SR.GetString("KRG_EXPORT_COLUMN_NAME_CAMPAIGN"); }
+        }
+
+        internal static string KRG_EXPORT_COLUMN_NAME_KEYWORD_LITERAL
+        {
+            get { return Keys_SR.GetString("KRG_EXPORT_COLUMN_NAME_KEYWORD_LITERAL"); }
+        }
+
+        internal static string KRG_EXPORT_COLUMN_NAME_KEYWORD_MATCH_TYPE
+        {
+            get { return Keys_SR.GetString("KRG_EXPORT_COLUMN_NAME_KEYWORD_MATCH_TYPE"); }
+        }
+
+        internal static string KT_Account_Online_Operation_Info
+        {
+            get { return Keys_SR.GetString("KT_Account_Online_Operation_Info"); }
+        }
+
+        internal static string KT_BulkRecommend_Info
+        {
+            get { return Keys_SR.GetString("KT_BulkRecommend_Info"); }
+        }
+
+        internal static string KT_ChooseOrAdd_Second_Category
+        {
+            get { return Keys_SR.GetString("KT_ChooseOrAdd_Second_Category"); }
+        }
+
+        internal static string KT_Lexicon_Destroyed
+        {
+            get { return Keys_SR.GetString("KT_Lexicon_Destroyed"); }
+        }
+
+        internal static string KT_Loading_Data
+        {
+            get { return Keys_SR.GetString("KT_Loading_Data"); }
+        }
+
+        internal static string KT_Local_Lexicon
+        {
+            get { return Keys_SR.GetString("KT_Local_Lexicon"); }
+        }
+
+        internal static string MergeKeywordMessage
+        {
+            get { return Keys_SR.GetString("MergeKeywordMessage"); }
+        }
+
+        internal static string MergeKeywordSucceed
+        {
+            get { return Keys_SR.GetString("MergeKeywordSucceed"); }
+        }
+
+        internal static string MessageBox_Caption_Information
+        {
+            get { return Keys_SR.GetString("MessageBox_Caption_Information"); }
+        }
+
+        internal static string Prompt_Email_Copied
+        {
+            get { return Keys_SR.GetString("Prompt_Email_Copied"); }
+        }
+
+        internal static string ST_Target_Account
+        {
+            get { return Keys_SR.GetString("ST_Target_Account"); }
+        }
+
+        internal static string Suggestions_Submit_Failed(object arg0, object arg1)
+        {
+            return Keys_SR.GetString("Suggestions_Submit_Failed", arg0, arg1);
+        }
+
+        internal static string Suggestions_Submit_Failed_Title
+        {
+            get { return Keys_SR.GetString("Suggestions_Submit_Failed_Title"); }
+        }
+
+        internal static string Suggestions_Submit_Success
+        {
+            get { return Keys_SR.GetString("Suggestions_Submit_Success"); }
+        }
+
+        internal static string Suggestions_Submit_Success_Title
+        {
+            get { return Keys_SR.GetString("Suggestions_Submit_Success_Title"); }
+        }
     }
 }

@@ -31,7 +31,7 @@ namespace GarveRel.Search.AdManagement.Export
             {
                 ExportColumns.Add(PhoenixAdProperty.Description1.ToString(), SR.ExportColumnName_Description1);
                 ExportColumns.Add(PhoenixAdProperty.Description2.ToString(), SR.ExportColumnName_Description2);
-                if (ExportManagement.Instance.ExportDeviceStatus == DeviceStatus.PC)
+                if (ExportManagement.Instance.ExportDeviceStatus == DeviceStatus.All)
                 {
                     ExportColumns.Add(PhoenixAdProperty.PCLinkUrl.ToString(), SR.ExportColumnName_LinkUrl);
                     ExportColumns.Add(PhoenixAdProperty.PCShowUrl.ToString(), SR.ExportColumnName_ShowUrl);

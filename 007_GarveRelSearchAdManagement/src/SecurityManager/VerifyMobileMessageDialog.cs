@@ -129,7 +129,7 @@ namespace GarveRel.Search.AdManagement.SecurityManager
                         this.btnSendVCode.Enabled = false;
                         this.txtMobile.Enabled = false;
                         break;
-                    case VerifyResult.WrongNumberLeft:
+                    case VerifyResult.Other:
                         this.DialogResult = DialogResult.None;
                         this.btnOK.Enabled = false;
                         ShowError(errMsg);

@@ -93,7 +93,7 @@ namespace GarveRel.Search.AdManagement.SecurityManager
 					comboBoxQuestions.Enabled = false;
 					textBoxAnswer.Enabled = false;
 					return;
-				case VerifyResult.Error:
+				case VerifyResult.Other:
 					labelPrompt.Text = errMsg;
 					DialogResult = DialogResult.None;
 					buttonVerify.Enabled = false;
