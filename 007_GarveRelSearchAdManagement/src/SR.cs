@@ -4391,10 +4391,6 @@ namespace GarveRel.Search.AdManagement
             get { return Keys_SR.GetString("ExportKeywordQualityOptDifficultyMedium"); }
         }
 
-        internal static string FilterItem_QuickSearch
-        {
-            get { return Keys_SR.GetString("FilterItem_QuickSearch"); }
-        }
 
         internal static string KRG_EXPORT_COLUMN_NAME_ADGROUP
         {
@@ -4456,20 +4452,12 @@ namespace GarveRel.Search.AdManagement
             get { return Keys_SR.GetString("MergeKeywordSucceed"); }
         }
 
-        internal static string MessageBox_Caption_Information
-        {
-            get { return Keys_SR.GetString("MessageBox_Caption_Information"); }
-        }
 
         internal static string Prompt_Email_Copied
         {
             get { return Keys_SR.GetString("Prompt_Email_Copied"); }
         }
 
-        internal static string ST_Target_Account
-        {
-            get { return Keys_SR.GetString("ST_Target_Account"); }
-        }
 
         internal static string Suggestions_Submit_Failed(object arg0, object arg1)
         {
