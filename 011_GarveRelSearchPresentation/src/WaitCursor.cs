@@ -12,6 +12,12 @@ namespace GarveRel.Search.Presentation
         private readonly Control control;
         private readonly Cursor previousCursor;
 
+        /// <summary>Wait cursor for the whole application only (no control to mark).</summary>
+        public WaitCursor()
+            : this(null)
+        {
+        }
+
         public WaitCursor(Control control)
         {
             this.control = control;
