@@ -7,12 +7,9 @@ using GarveRel.SEMObjectManagement.AO;
 using GarveRel.SEMObjectManagement;
 using GarveRel.Search.Presentation.Controls;
 using GarveRel.PhoenixManagementObjects.Design.AO;
-using GarveRel.SEMObjects.AccountAlert;
-using GarveRel.SEMObjects.Design.CommonEditorTool.SuggestAction;
 using GarveRel.DataAccess;
 using GarveRel.Shared.TraceManage;
 using GarveRel.Shared.CultureChanger;
-using GarveRel.PhoenixManagementObjects.Design.Properties;
 
 namespace GarveRel.PhoenixManagementObjects.Design
 {

@@ -1,7 +1,6 @@
 using System.Drawing;
 using System.Windows.Forms;
 using GarveRel.Search.Presentation.EditorControl;
-using GarveRel.Search.Presentation.EditorControl.Control;
 
 namespace GarveRel.PhoenixManagementObjects.Design
 {

@@ -4,27 +4,11 @@ using System.Drawing;
 using System.Windows.Forms;
 using GarveRel.PhoenixManagementObjects.MaterialStatus;
 using GarveRel.SEMObjects.Design;
-using GarveRel.SEMObjects.Design.EditorGridView.AutoSelectCompleteComboControl;
-using GarveRel.SEMObjects.Design.EditorGridView.KeywordTypeComboControl;
-using GarveRel.SEMObjects.Design.EditorGridView.NoUserMaterialButtonControl;
-using GarveRel.SEMObjects.Design.EditorGridView.PositionButtonControl;
-using GarveRel.SEMObjects.Design.EditorGridView.RemarkMarkFilterControl;
-using GarveRel.SEMObjects.Design.EditorGridView.RemarkRemarkFilterControl;
-using GarveRel.SEMObjects.Design.Extension;
-using GarveRel.SEMObjects.Design.MaterialStatus.TreeControl;
-using GarveRel.SEMObjects.Design.SEMObjectBrowser;
-using GarveRel.SEMObjects.Material.Remark;
-using GarveRel.SEMObjects.Utilities;
 using GarveRel.SEMObjects;
 using GarveRel.Shared.CultureChanger;
 using GarveRel.Shared.Extension;
 using GarveRel.Shared.TraceControl;
-using GarveRel.Shared.Utilities;
-using GarveRel.PhoenixManagementObjects.Design.CampaignListControl;
 using GarveRel.PhoenixManagementObjects.Design.EditTool;
-using GarveRel.PhoenixManagementObjects.Design.BulkOperation;
-using GarveRel.PhoenixManagementObjects.Design.ModifyKeyword;
-using GarveRel.PhoenixManagementObjects.Design.Automation;
 using GarveRel.SEMObjectManagement;
 
 

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using GarveRel.SEMObjects.Design;
 using GarveRel.Shared.CultureChanger;
-using GarveRel.Shared.Diagnose;
 using GarveRel.Shared.TraceControl;
 
 namespace GarveRel.PhoenixManagementObjects.Design

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using GarveRel.SEMObjectManagement.Imp;
 using GarveRel.Shared.CultureChanger;
 using GarveRel.Shared.Util;
 

@@ -10,7 +10,6 @@ using GarveRel.SEMObjects;
 using GarveRel.SEMObjects.Design;
 using GarveRel.SEMObjects.Design.Performance;
 using GarveRel.SEMObjectManagement;
-using GarveRel.Search.Common;
 using GarveRel.Search.Presentation.Controls;
 using GarveRel.Shared.CultureChanger;
 using EditorControlLib;

@@ -1,13 +1,10 @@
 using System;
 using System.Windows.Forms;
 using GarveRel.PhoenixManagementObjects;
-using GarveRel.PhoenixManagementObjects.Design.Properties;
 using GarveRel.SEMObjects;
 using GarveRel.SEMObjects.Design;
-using GarveRel.SEMObjectManagement.Presentation;
 using GarveRel.Shared;
 using GarveRel.Shared.CultureChanger;
-using GarveRel.Shared.Logger;
 
 namespace GarveRel.PhoenixManagementObjects.Design
 {

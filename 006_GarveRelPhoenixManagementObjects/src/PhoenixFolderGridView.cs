@@ -1,17 +1,9 @@
-using GarveRel.Search.Infrastructure.EventPattern;
-using GarveRel.Search.Interface;
 using GarveRel.Search.Presentation.Controls;
-using GarveRel.Search.Presentation.Infrastructure;
 using GarveRel.SEMObjectManagement;
 using GarveRel.SEMObjects;
 using GarveRel.SEMObjects.Design;
 using GarveRel.SEMObjects.Design.EditorGridView.EditorGridViewColumn;
-using GarveRel.SEMObjects.Design.EditorGridView.MouseKeyDown;
-using GarveRel.SEMSearch.Models;
-using GarveRel.SEMSearch.Models.Presentation.Controls;
-using GarveRel.SEMSearch.Models.SearchManager;
 using GarveRel.Shared.CultureChanger;
-using GarveRel.Shared.EventDispatcher;
 using GarveRel.Shared.TraceControl;
 using System;
 using System.Collections.Generic;

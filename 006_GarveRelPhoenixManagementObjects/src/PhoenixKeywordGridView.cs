@@ -8,13 +8,9 @@ using GarveRel.SEMObjectManagement;
 using GarveRel.SEMObjects;
 using GarveRel.SEMObjects.Design;
 using GarveRel.PhoenixManagementObjects.MaterialStatus;
-using GarveRel.SEMObjects.Design.GridColumn;
 using GarveRel.SEMObjects.Design.EditorGridView.EditorGridViewColumn;
-using GarveRel.PhoenixManagementObjects.UrlPause;
 using GarveRel.Shared.TraceControl;
 using GarveRel.Search.Presentation;
-using com.baidu.bes.traffic;
-using GarveRel.PhoenixManagementObjects.StatusTextDecorator;
 
 namespace GarveRel.PhoenixManagementObjects.Design
 {

@@ -12,7 +12,6 @@ using GarveRel.SEMObjects;
 using GarveRel.SEMObjects.Design;
 using System.Linq;
 using GarveRel.SEMObjects.Design.Performance;
-using GarveRel.PhoenixManagementObjects.ValueObjects;
 using com.phoenix.v2;
 namespace GarveRel.PhoenixManagementObjects.Design
 {

@@ -8,7 +8,6 @@ using GarveRel.SEMObjectManagement;
 using GarveRel.SEMObjects;
 using GarveRel.SEMObjects.Design;
 using GarveRel.SEMObjects.Design.EditorGridView.EditorGridViewColumn;
-using GarveRel.SEMObjects.Design.Properties;
 using GarveRel.Search.Presentation.Controls;
 
 namespace GarveRel.PhoenixManagementObjects.Design

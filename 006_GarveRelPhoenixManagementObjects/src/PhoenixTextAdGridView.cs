@@ -7,15 +7,10 @@ using GarveRel.Shared.CultureChanger;
 using GarveRel.Shared.TraceControl;
 using GarveRel.SEMObjects;
 using GarveRel.SEMObjects.Design;
-using GarveRel.SEMObjects.Design.EditorColums;
 using GarveRel.SEMObjects.Design.EditorGridView;
 using GarveRel.SEMObjects.Design.EditorGridView.EditorGridViewColumn;
 using GarveRel.SEMObjectManagement;
-using GarveRel.SEMObjectManagement.Design;
-using GarveRel.SEMObjectManagement.Design.SearchUC;
-using GarveRel.SEMObjectManagement.FilterCriterion;
 using GarveRel.PhoenixManagementObjects.MaterialStatus;
-using GarveRel.SEMObjectManagement.DataConnector;
 
 namespace GarveRel.PhoenixManagementObjects.Design
 {

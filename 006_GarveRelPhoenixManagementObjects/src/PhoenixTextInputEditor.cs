@@ -2,9 +2,6 @@ using System.Windows.Forms;
 
 using GarveRel.SEMObjects;
 using GarveRel.SEMObjects.Design;
-using GarveRel.SEMObjects.Design.Editors;
-using GarveRel.SEMObjects.Design.Properties;
-using GarveRel.SEMObjects.Design.Editors.Types;
 
 namespace GarveRel.PhoenixManagementObjects.Design
 {

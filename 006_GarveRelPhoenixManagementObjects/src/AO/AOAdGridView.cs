@@ -4,13 +4,9 @@ using GarveRel.SEMObjects;
 using GarveRel.SEMObjects.Design;
 using GarveRel.SEMObjects.Design.EditorGridView;
 using GarveRel.SEMObjectManagement;
-using GarveRel.SEMObjects.Design.EditorColums;
-using GarveRel.SEMObjectManagement.FilterCriterion;
-using GarveRel.SEMObjectManagement.Design;
 using GarveRel.PhoenixManagementObjects;
 using GarveRel.Shared.CultureChanger;
 using GarveRel.Shared.TraceControl;
-using GarveRel.SEMObjectManagement.DataConnector;
 
 namespace GarveRel.PhoenixManagementObjects.Design.AO
 {

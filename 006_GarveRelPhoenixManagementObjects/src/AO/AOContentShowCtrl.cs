@@ -2,11 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-using GarveRel.Shared.TaskRunner;
+using static GarveRel.Shared.TaskRunner;
 using GarveRel.SEMObjects;
 using GarveRel.SEMObjectManagement;
 using GarveRel.SEMObjectManagement.AO;
-using GarveRel.PhoenixManagementObjects.Common;
 using GarveRel.SEMObjects.Design;
 using GarveRel.Search.Presentation.Controls;
 

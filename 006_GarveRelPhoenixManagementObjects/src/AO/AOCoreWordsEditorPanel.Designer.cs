@@ -4,9 +4,7 @@ using System.Drawing;
 using GarveRel.SEMObjects;
 using GarveRel.SEMObjects.Design;
 using GarveRel.Shared;
-using GarveRel.Shared.Diagnostics;
 using GarveRel.Shared.CultureChanger;
-using EditorControlLib.ConcreteControls;
 namespace GarveRel.PhoenixManagementObjects.Design.AO {
 	partial class AOCoreWordsEditorPanel {
 		

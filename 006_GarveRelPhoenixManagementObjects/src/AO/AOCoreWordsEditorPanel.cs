@@ -2,11 +2,9 @@ using System;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using GarveRel.SEMObjects;
-using EditorControlLib.ConcreteControls;
 using GarveRel.SEMObjects.Design;
 using GarveRel.Shared;
 using System.Linq;
-using GarveRel.Shared.Diagnostics;
 using GarveRel.Shared.CultureChanger;
 namespace GarveRel.PhoenixManagementObjects.Design.AO
 {

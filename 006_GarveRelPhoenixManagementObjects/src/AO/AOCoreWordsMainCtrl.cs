@@ -3,7 +3,6 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
     using GarveRel.PhoenixManagementObjects.Design.AO.Corewords;
     using GarveRel.PhoenixManagementObjects.Design.AO.Corewords.ManageCorewords;
     using GarveRel.PhoenixManagementObjects.Design.EditTool;
-    using GarveRel.PhoenixManagementObjects.Design.Properties;
     using GarveRel.SEMObjectManagement;
     using GarveRel.SEMObjectManagement.AO;
     using GarveRel.SEMObjects;
@@ -13,7 +12,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
     using GarveRel.Search.Presentation.EditorControl;
     using GarveRel.Shared;
     using GarveRel.Shared.CultureChanger;
-    using GarveRel.Shared.TaskRunner;
+    using static GarveRel.Shared.TaskRunner;
     using GarveRel.Shared.TraceManage;
     using System;
     using System.Collections.Generic;

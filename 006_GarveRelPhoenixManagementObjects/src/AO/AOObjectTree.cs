@@ -8,11 +8,8 @@ using System.Drawing;
 using System.Collections;
 using System.Collections.Concurrent;
 using GarveRel.Search.Presentation.Controls;
-using GarveRel.PhoenixManagementObjects.Design.BMT;
 using GarveRel.SEMObjects.Design;
 using GarveRel.SEMObjectManagement;
-using GarveRel.PhoenixManagementObjects.Design.Query;
-using GarveRel.PhoenixManagementObjects.Design.Properties;
 using GarveRel.Shared.CultureChanger;
 
 namespace GarveRel.PhoenixManagementObjects.Design.AO

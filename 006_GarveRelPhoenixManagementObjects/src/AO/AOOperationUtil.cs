@@ -5,7 +5,7 @@ using GarveRel.Search.Presentation.Controls;
 using GarveRel.SEMObjectManagement;
 using GarveRel.SEMObjects;
 using GarveRel.Shared.CultureChanger;
-using GarveRel.Shared.TaskRunner;
+using static GarveRel.Shared.TaskRunner;
 using GarveRel.Shared.TraceManage;
 
 namespace GarveRel.PhoenixManagementObjects.Design.AO

@@ -1,6 +1,5 @@
 using System;
 using GarveRel.SEMObjects;
-using GarveRel.SEMObjects.Tool;
 
 namespace GarveRel.PhoenixManagementObjects.Design.AO
 {

@@ -2,7 +2,6 @@ using GarveRel.PhoenixManagementObjects.AO.Online;
 using GarveRel.SEMObjects.Design.EditorGridView.EditorGridViewCell;
 using GarveRel.SEMObjects.Design.EditorGridView.EditorGridViewColumn;
 using GarveRel.Search.Presentation.Controls;
-using GarveRel.Search.PresentationObjects;
 using GarveRel.Shared;
 using System;
 using System.Collections.Generic;

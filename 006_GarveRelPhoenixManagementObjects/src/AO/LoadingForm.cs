@@ -8,7 +8,6 @@ using GarveRel.Search.Presentation;
 using GarveRel.Shared;
 using GarveRel.Shared.CultureChanger;
 using System.Linq;
-using GarveRel.PhoenixManagementObjects.Design.AO.EOS;
 using GarveRel.PhoenixManagementObjects.AO.Online;
 using System.Threading;
 using GarveRel.SEMObjects;

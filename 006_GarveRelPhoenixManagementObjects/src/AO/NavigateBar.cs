@@ -5,27 +5,15 @@ using System.Windows.Forms.VisualStyles;
 
 using GarveRel.PhoenixManagementObjects.AO;
 using GarveRel.PhoenixManagementObjects.AO.Online;
-using GarveRel.PhoenixManagementObjects.AO.ConversionTrack;
-using GarveRel.PhoenixManagementObjects.AO.OfflineTransformationDesign;
-using GarveRel.PhoenixManagementObjects.Excel;
-using GarveRel.PhoenixManagementObjects.Excel.ExcelFieldSyncTree;
-using GarveRel.PhoenixManagementObjects.Excel.Enum;
 using System.Data.SqlTypes;
 
 using GarveRel.SEMObjectManagement;
-using GarveRel.SEMObjectManagement.AO.Online;
-using GarveRel.SEMObjectManagement.Common;
-using GarveRel.SEMObjectManagement.Objects;
-using GarveRel.SEMObjectManagement.AO.Online.Enum;
-using GarveRel.SEMObjectManagement.AO.Online.Filter;
 using GarveRel.SEMObjectManagement.AO;
 
 using GarveRel.Search;
 using GarveRel.Shared;
 
 using GarveRel.SEMObjects;
-using GarveRel.SEMObjects.AO;
-using GarveRel.SEMObjects.Excel;
 
 using GarveRel.Search.Presentation;
 using GarveRel.Search.Presentation.Controls;

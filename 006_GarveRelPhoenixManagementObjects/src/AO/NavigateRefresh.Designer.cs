@@ -1,4 +1,3 @@
-using GarveRel.PhoenixManagementObjects.Design.Properties;
 
 namespace GarveRel.PhoenixManagementObjects.Design.AO
 {

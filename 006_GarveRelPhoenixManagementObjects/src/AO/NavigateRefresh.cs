@@ -6,9 +6,7 @@ using GarveRel.SEMObjectManagement;
 using GarveRel.SEMObjects.Design;
 using GarveRel.SEMObjects;
 using GarveRel.SEMObjectManagement.AO;
-using GarveRel.Shared.DateFilter;
 using GarveRel.Shared.CultureChanger;
-using GarveRel.PhoenixManagementObjects.Design.Properties;
 
 namespace GarveRel.PhoenixManagementObjects.Design.AO
 {

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 
 using GarveRel.Shared.CultureChanger;
-using GarveRel.PhoenixManagementObjects.Design.Properties;
 
 namespace GarveRel.PhoenixManagementObjects.Design.AO
 {

@@ -6,10 +6,8 @@ using GarveRel.SEMObjects;
 using GarveRel.Search.Presentation;
 using GarveRel.SEMObjects.Design;
 using GarveRel.SEMObjectManagement.AO;
-using GarveRel.SEMObjects.Design.Presentaion;
 
 using GarveRel.Shared.TraceManage;
-using GarveRel.SEMObjects.SEMObjectPresentationManagement;
 
 namespace GarveRel.PhoenixManagementObjects.Design.AO
 {

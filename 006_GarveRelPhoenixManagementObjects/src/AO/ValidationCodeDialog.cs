@@ -9,21 +9,15 @@ using System.Windows.Forms;
 using GarveRel.Search.Presentation;
 using GarveRel.Shared;
 using GarveRel.Search.Presentation.Controls;
-using GarveRel.Search.Presentation.Grid;
 using GarveRel.SEMObjectManagement;
 using GarveRel.SEMObjectManagement.AO;
-using GarveRel.SEMObjectManagement.Common;
-using GarveRel.SEMObjectManagement.Objects;
 using GarveRel.SEMObjects;
-using GarveRel.SEMObjects.AO;
-using GarveRel.SEMObjects.Excel;
 using GarveRel.PhoenixManagementObjects.AO;
 using GarveRel.PhoenixManagementObjects.AO.Online;
 
 using System.IO;
 
 using GarveRel.PhoenixManagementObjects;
-using GarveRel.PhoenixManagementObjects.Design.Properties;
 
 #endregion
 

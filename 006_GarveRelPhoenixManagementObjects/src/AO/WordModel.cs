@@ -1,17 +1,11 @@
 using System;
 using System.Collections.Generic;
-using GarveRel.PhoenixManagementObjects.Action;
 using GarveRel.PhoenixManagementObjects.AO.Online;
-using GarveRel.PhoenixManagementObjects.Common;
-using GarveRel.PhoenixManagementObjects.Forecast;
-using GarveRel.PhoenixManagementObjects.Report;
 using GarveRel.SEMObjectManagement;
 using GarveRel.SEMObjectManagement.AO;
 using GarveRel.SEMObjects;
-using GarveRel.SEMObjects.Tool;
-using GarveRel.SEMObjects.Tool.Keyword;
 using GarveRel.Shared.CultureChanger;
-using GarveRel.Shared.TaskRunner;
+using static GarveRel.Shared.TaskRunner;
 using System.Threading;
 
 namespace GarveRel.PhoenixManagementObjects.Design.AO

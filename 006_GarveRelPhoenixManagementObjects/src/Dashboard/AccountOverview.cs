@@ -16,7 +16,7 @@ using GarveRel.Shared;
 using GarveRel.Shared.CultureChanger;
 using GarveRel.Shared.MenuManage;
 using GarveRel.Shared.ProgressTask;
-using GarveRel.Shared.TaskRunner;
+using static GarveRel.Shared.TaskRunner;
 using GarveRel.Shared.TraceControl;
 using GarveRel.Shared.TraceManage;
 using GarveRel.Search.Presentation;

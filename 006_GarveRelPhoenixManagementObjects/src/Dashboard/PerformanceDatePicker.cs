@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using GarveRel.SEMObjectManagement.Dashboard;
 using System.Collections.Generic;
 using System.Drawing;
-using GarveRel.SEMObjects.Design.SemWeb.EntityRouting;
 using GarveRel.Search.Presentation.Controls;
 using GarveRel.Shared;
 using GarveRel.Shared.TraceControl;

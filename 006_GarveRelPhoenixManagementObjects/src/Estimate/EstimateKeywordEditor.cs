@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using GarveRel.Shared.TraceControl;
 using GarveRel.SEMObjects;
 using GarveRel.SEMObjects.Design;
-using GarveRel.SEMObjects.Design.GridColumn;
 using System.Collections.Generic;
 
 namespace GarveRel.PhoenixManagementObjects.Design.Estimate

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using GarveRel.SEMObjectManagement;
-using GarveRel.SEMObjects.Design.Resources;
 using GarveRel.Shared.CultureChanger;
-using GarveRel.PhoenixManagementObjects.Design.Resources;
 
 namespace GarveRel.PhoenixManagementObjects.Design.FilterObjects
 {

@@ -1,8 +1,6 @@
 using System;
-using GarveRel.SEMObjectManagement.Enums;
 using GarveRel.PhoenixManagementObjects;
 using GarveRel.Shared.CultureChanger;
-using GarveRel.PhoenixManagementObjects.Design.Enums;
 using GarveRel.SEMObjects.Design;
 
 namespace GarveRel.PhoenixManagementObjects.Design.FilterObjects

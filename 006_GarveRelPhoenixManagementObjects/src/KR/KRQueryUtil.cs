@@ -4,10 +4,7 @@ using System.Linq;
 using GarveRel.SEMObjects.Design;
 using GarveRel.SEMObjects;
 using GarveRel.SEMObjectManagement;
-using GarveRel.SEMObjects.Criteria;
-using GarveRel.Shared.Criteria;
 using System.Linq.Expressions;
-using GarveRel.SEMObjectManagement.Criteria;
 
 namespace GarveRel.PhoenixManagementObjects.Design.KR
 {
@@ -17,7 +14,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR
     /// </summary>
     public class KRQueryUtil
     {
-        public static readonly GarveRel.PhoenixManagementObjects.KR.MatchType KRQueryMatchType = GarveRel.PhoenixManagementObjects.KR.MatchType.Exact;
+        public static readonly GarveRel.PhoenixManagementObjects.KR.MatchType KRQueryMatchType = GarveRel.PhoenixManagementObjects.KR.MatchType.PreciseMatch;
         public static SEMObjectBase LastSaveSpeicifcKRQueryAdgroup;
 
         private const int KRCustomQueryMaxNunber = 300;

@@ -31,13 +31,13 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR
             string ret = string.Empty;
             switch (matchType)
             {
-                case PhoenixManagementObjects.KR.MatchType.Broad:
+                case PhoenixManagementObjects.KR.MatchType.BroadMatch:
                     ret = GarveRel.PhoenixManagementObjects.SR.Keyword_Property_Type_Broad;
                     break;
-                case PhoenixManagementObjects.KR.MatchType.Phrase:
+                case PhoenixManagementObjects.KR.MatchType.PhraseMatch:
                     ret = GarveRel.PhoenixManagementObjects.SR.Keyword_Property_Type_Phrase;
                     break;
-                case PhoenixManagementObjects.KR.MatchType.Exact:
+                case PhoenixManagementObjects.KR.MatchType.PreciseMatch:
                     ret = GarveRel.PhoenixManagementObjects.SR.Keyword_Property_Type_Exact;
                     break;
             }
@@ -59,13 +59,13 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR
             }
             switch (matchType)
             {
-                case PhoenixManagementObjects.KR.MatchType.Broad:
+                case PhoenixManagementObjects.KR.MatchType.BroadMatch:
                     ret = data.BroadPV;
                     break;
-                case PhoenixManagementObjects.KR.MatchType.Exact:
+                case PhoenixManagementObjects.KR.MatchType.PreciseMatch:
                     ret = data.ExactPV;
                     break;
-                case PhoenixManagementObjects.KR.MatchType.Phrase:
+                case PhoenixManagementObjects.KR.MatchType.PhraseMatch:
                     ret = data.PhrasePV;
                     break;
                 // Any match type other than the three known ones falls back to the broad figure.
@@ -85,13 +85,13 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR
             }
             switch (matchType)
             {
-                case PhoenixManagementObjects.KR.MatchType.Broad:
+                case PhoenixManagementObjects.KR.MatchType.BroadMatch:
                     ret = GetPVDisplayStr(data.BroadPV);
                     break;
-                case PhoenixManagementObjects.KR.MatchType.Exact:
+                case PhoenixManagementObjects.KR.MatchType.PreciseMatch:
                     ret = GetPVDisplayStr(data.ExactPV);
                     break;
-                case PhoenixManagementObjects.KR.MatchType.Phrase:
+                case PhoenixManagementObjects.KR.MatchType.PhraseMatch:
                     ret = GetPVDisplayStr(data.PhrasePV);
                     break;
                 // Same fallback to the broad figure as in GetDailyPV, so the number and its

@@ -135,7 +135,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR
                             {
                                 BeforeExportClicked();
                             }
-                            this.OnExportClicked(PhoenixManagementObjects.KR.MatchType.Phrase, true);
+                            this.OnExportClicked(PhoenixManagementObjects.KR.MatchType.PhraseMatch, true);
                         }
                         catch (Exception ex)
                         {
@@ -165,7 +165,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR
                             {
                                 BeforeExportClicked();
                             }
-                            this.OnExportClicked(PhoenixManagementObjects.KR.MatchType.Exact, true);
+                            this.OnExportClicked(PhoenixManagementObjects.KR.MatchType.PreciseMatch, true);
                         }
                         catch (Exception ex)
                         {

@@ -6,7 +6,6 @@ using System.Linq;
 using GarveRel.Shared;
 using GarveRel.SEMObjects;
 using GarveRel.SEMObjectManagement;
-using GarveRel.DataAccess.KR;
 using GarveRel.PhoenixManagementObjects.KR;
 
 using com.phoenix.v2;
@@ -533,19 +532,19 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR
 
         public static string ParseKeyword(string value, out PhoenixManagementObjects.KR.MatchType matchType)
         {
-            matchType = PhoenixManagementObjects.KR.MatchType.Broad;
+            matchType = PhoenixManagementObjects.KR.MatchType.BroadMatch;
             // Unlike the overload above, a null value throws here instead of returning empty.
             value = value.Trim();
             if (value.StartsWith(EXACT_MATCH_CHARS[0][0].ToString()) && value.EndsWith(EXACT_MATCH_CHARS[0][1].ToString())
                 || value.StartsWith(EXACT_MATCH_CHARS[1][0].ToString()) && value.EndsWith(EXACT_MATCH_CHARS[1][1].ToString()))
             {
-                matchType = PhoenixManagementObjects.KR.MatchType.Exact;
+                matchType = PhoenixManagementObjects.KR.MatchType.PreciseMatch;
                 return value.Substring(1, value.Length - 2);
             }
             if (value.Length >= 2 && (value.StartsWith(PHRASE_MATCH_CHARS[0][0].ToString()) && value.EndsWith(PHRASE_MATCH_CHARS[0][1].ToString())
                 || value.StartsWith(PHRASE_MATCH_CHARS[1][0].ToString()) && value.EndsWith(PHRASE_MATCH_CHARS[1][1].ToString())))
             {
-                matchType = PhoenixManagementObjects.KR.MatchType.Phrase;
+                matchType = PhoenixManagementObjects.KR.MatchType.PhraseMatch;
                 return value.Substring(1, value.Length - 2);
             }
             return value;

@@ -16,7 +16,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR
             Keyword = keyword;
             MatchType = matchType;
         }
-        [DefaultValue(PhoenixManagementObjects.KR.MatchType.Broad)]
+        [DefaultValue(PhoenixManagementObjects.KR.MatchType.BroadMatch)]
         public PhoenixManagementObjects.KR.MatchType MatchType;
         [DefaultValue("")]
         public string Keyword;

@@ -5,7 +5,6 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using GarveRel.SEMObjectManagement.KT;
 using GarveRel.Search.Presentation.Controls;
-using GarveRel.Search.Presentation.TraceControl;
 using GarveRel.Shared.TraceManage;
 
 namespace GarveRel.PhoenixManagementObjects.Design.KT

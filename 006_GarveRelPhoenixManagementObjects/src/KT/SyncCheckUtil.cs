@@ -3,7 +3,6 @@ using System.Windows.Forms;
 
 using GarveRel.SEMObjectManagement.KT;
 using GarveRel.SEMObjects;
-using GarveRel.SEMObjects.Design.Resources;
 using GarveRel.SEMObjectManagement;
 
 

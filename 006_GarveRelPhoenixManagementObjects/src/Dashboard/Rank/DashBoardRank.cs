@@ -14,11 +14,8 @@ using GarveRel.Shared;
 using GarveRel.Shared.TraceControl;
 using GarveRel.Shared.TraceManage;
 using GarveRel.SEMObjectManagement.Dashboard;
-using GarveRel.SEMObjectManagement.Dashboard.Performance;
 using GarveRel.SEMObjectManagement.Dashboard.PerfOrder;
 using GarveRel.Shared.CultureChanger;
-using GarveRel.SEMObjectManagement.Log;
-using GarveRel.SEMObjects.Log;
 
 namespace GarveRel.PhoenixManagementObjects.Design.Dashboard.Rank
 {

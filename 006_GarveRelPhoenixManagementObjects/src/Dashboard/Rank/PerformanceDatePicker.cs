@@ -6,7 +6,6 @@ using GarveRel.Shared;
 using GarveRel.Shared.CultureChanger;
 using GarveRel.Shared.TraceControl;
 using GarveRel.Shared.TraceManage;
-using GarveRel.Shared.UI.Forms;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

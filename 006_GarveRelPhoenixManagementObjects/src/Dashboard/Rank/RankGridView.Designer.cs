@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using GarveRel.SEMObjects;
 using GarveRel.SEMObjects.Design.EditorGridView.EditorGridView;
 using GarveRel.SEMObjectManagement;
-using GarveRel.Search.Presentation.Dashboard.Rank;
 using GarveRel.Shared.TraceManage;
 
 namespace GarveRel.PhoenixManagementObjects.Design.Dashboard.Rank

@@ -1,4 +1,3 @@
-using GarveRel.Search.Presentation.Dashboard.Rank;
 using GarveRel.SEMObjects;
 using GarveRel.SEMObjects.Design.EditorGridView.EditorGridView;
 using System;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using GarveRel.SEMObjects.Design.Utils;
 using GarveRel.PhoenixManagementObjects;
 using GarveRel.PhoenixManagementObjects.GeoTarget;
 

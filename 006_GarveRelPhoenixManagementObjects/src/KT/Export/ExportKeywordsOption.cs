@@ -9,10 +9,9 @@ using GarveRel.SEMObjectManagement;
 using GarveRel.SEMObjectManagement.KT;
 using GarveRel.SEMObjectManagement.KT.Service;
 using GarveRel.SEMObjects;
-using GarveRel.SEMObjects.KT;
 using System.Threading;
 using GarveRel.Shared.CultureChanger;
-using GarveRel.Shared.TaskRunner;
+using static GarveRel.Shared.TaskRunner;
 
 namespace GarveRel.PhoenixManagementObjects.Design.KT.Export
 {

@@ -3,7 +3,7 @@ using GarveRel.SEMObjectManagement;
 using GarveRel.SEMObjectManagement.KT;
 using GarveRel.SEMObjectManagement.KT.Service;
 using GarveRel.SEMObjects;
-using GarveRel.Shared.TaskRunner;
+using static GarveRel.Shared.TaskRunner;
 using com.phoenix.v2;
 using System.Collections.Generic;
 using System.Linq;

@@ -7,7 +7,6 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using GarveRel.Search.Presentation.Controls;
-using GarveRel.Search.Presentation.Common;
 using GarveRel.SEMObjectManagement.KT.Service;
 using GarveRel.Shared;
 using GarveRel.Shared.ProgressTask;
@@ -16,7 +15,6 @@ using GarveRel.SEMObjectManagement.KT.Monitor;
 using GarveRel.SEMObjects;
 using GarveRel.PhoenixManagementObjects.Design;
 using GarveRel.Shared.CultureChanger;
-using GarveRel.SEMObjectManagement.Common;
 using Monitor = GarveRel.SEMObjectManagement.KT.Monitor.Monitor;
 
 namespace GarveRel.PhoenixManagementObjects.Design.KT.Import

@@ -7,14 +7,10 @@ using GarveRel.SEMObjectManagement.KT.Monitor;
 using GarveRel.SEMObjects;
 using GarveRel.Search.Presentation.Controls;
 using System.Drawing.Design;
-using GarveRel.PhoenixManagementObjects.KT.Object;
 using System.Xml.Serialization;
 using GarveRel.Shared;
-using GarveRel.DataAccesses;
 using GarveRel.SEMObjectManagement.KT;
-using GarveRel.PhoenixManagementObjects.Design.Keyword;
 using System.Windows.Forms;
-using GarveRel.PhoenixManagementObjects.KT.Editing;
 
 namespace GarveRel.PhoenixManagementObjects.Design.KT.Import
 {

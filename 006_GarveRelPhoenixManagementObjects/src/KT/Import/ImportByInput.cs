@@ -6,8 +6,6 @@ using GarveRel.SEMObjectManagement.KT;
 using GarveRel.SEMObjectManagement.KT.Monitor;
 using System.Windows.Forms;
 using GarveRel.SEMObjects;
-using GarveRel.PhoenixManagementObjects.Design.Keyword;
-using GarveRel.SEMObjects.CMAPI2;
 
 namespace GarveRel.PhoenixManagementObjects.Design.KT.Import
 {

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using GarveRel.SEMObjects.Design;
-using GarveRel.SEMObjects.Design.Resources;
 using GarveRel.SEMObjects;
 using GarveRel.Shared;
 using GarveRel.Shared.TraceManage;

@@ -1,6 +1,5 @@
 using GarveRel.PhoenixManagementObjects.AO.Online;
 using GarveRel.PhoenixManagementObjects.Design.AO.Corewords.Utils;
-using GarveRel.PhoenixManagementObjects.Design.Ribbon;
 using GarveRel.Search.Presentation;
 using GarveRel.Search.Presentation.Controls;
 using GarveRel.SEMObjectManagement;
