@@ -178,7 +178,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
             Control control = null;
             switch (p)
             {
-                case PhoenixFolderProperty.FolderName:
+                case PhoenixFolderProperty.Name:
                     control = txtFolderName;
                     break;
             }

@@ -121,7 +121,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
             tagColumn.Tag = SR.Filter_FieldObject_FolderName;
             // The column Name must equal the enum member name, because cell filling and edit
             // handling parse it back with Enum.Parse.
-            tagColumn.Name = PhoenixFolderProperty.FolderName.ToString();
+            tagColumn.Name = PhoenixFolderProperty.Name.ToString();
             tagColumn.ToolTipText = tagColumn.HeaderText = SR.Folder_Column_Name;
             tagColumn.SortMode = DataGridViewColumnSortMode.Automatic;
             tagColumn.ReadOnly = false;
@@ -201,7 +201,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
                         e.Value = GetImageAndToolTipByLocalStatus(folder.LocalStatus, out localStatusString);
                         GridView[e.ColumnIndex, e.RowIndex].ToolTipText = localStatusString;
                         break;
-                    case PhoenixFolderProperty.FolderName:
+                    case PhoenixFolderProperty.Name:
                         e.Value = folder.Name;
                         break;
                     case PhoenixFolderProperty.KeywordCount:
@@ -224,7 +224,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
             PhoenixFolder folder = this.SEMObjectCollection[rowIndex] as PhoenixFolder;
             switch (property)
             {
-                case PhoenixFolderProperty.FolderName:
+                case PhoenixFolderProperty.Name:
                     cellValue = PhoenixObjectUtils.NormalizedString(cellValue);
                     // The limit counts bytes, not characters, so a name can be under 30 characters
                     // and still be rejected.

@@ -131,7 +131,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
         {
             EditorGridViewTextBoxEditButtonColumn colName = new EditorGridViewTextBoxEditButtonColumn();
             SetColumnFilterHeader(colName);
-            colName.Name = PhoenixKeywordProperty.Name.ToString();
+            colName.Name = PhoenixKeywordProperty.Keyword.ToString();
             colName.SortMode = DataGridViewColumnSortMode.Automatic;
             colName.ReadOnly = false;
             colName.Frozen = true;
@@ -171,7 +171,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
 
             EditorGridViewTextBoxEditButtonColumn colPrice = new EditorGridViewTextBoxEditButtonColumn();
             SetColumnFilterHeader(colPrice);
-            colPrice.Name = PhoenixKeywordProperty.MaxPrice.ToString();
+            colPrice.Name = PhoenixKeywordProperty.Price.ToString();
             colPrice.SortMode = DataGridViewColumnSortMode.Automatic;
             colPrice.ReadOnly = false;
             colPrice.MaxInputLength = 10;
@@ -284,7 +284,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
                     case PhoenixKeywordProperty.AdGroupStatus:
                         e.Value = MaterialStatusEngine.GetAdGroupStatusText(keyword.ParentAdGroup.Status);
                         break;
-                    case PhoenixKeywordProperty.Name:
+                    case PhoenixKeywordProperty.Keyword:
                         // Only names of keywords still in NEW local status are styled as editable.
                         CellStylize(cell, !(keyword.LocalStatus == SEMObjectStatus.NEW));
                         e.Value = keyword.Name;
@@ -295,7 +295,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
                     case PhoenixKeywordProperty.Pause:
                         e.Value = PhoenixObjectUtils.GetPaused(keyword.Pause);
                         break;
-                    case PhoenixKeywordProperty.MaxPrice:
+                    case PhoenixKeywordProperty.Price:
                         e.Value = PhoenixObjectUtils.GetKeywordPrice(keyword);
                         // With no keyword bid, the tooltip shows the ad group bid that applies
                         // instead; a bid set on the keyword clears that tooltip.
@@ -384,7 +384,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
 
             switch (property)
             {
-                case PhoenixKeywordProperty.Name:
+                case PhoenixKeywordProperty.Keyword:
                     // Pasted names are cut to 80 characters, even though the name column limits
                     // typed input to 40.
                     if (cellValue.Length > 80)
@@ -406,7 +406,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
 
                     // Same rule as Pause: an unset match type is always treated as a change.
                     return (matchType != (com.phoenix.v2.KeywordTypeMatchType)propertyValue || !matchType.HasValue);
-                case PhoenixKeywordProperty.MaxPrice:
+                case PhoenixKeywordProperty.Price:
                     // Text that does not parse as a number shows an error and leaves the keyword
                     // unchanged.
                     if (!PhoenixObjectUtils.TryGetDoubleValue(cellValue, out propertyValue))

@@ -109,7 +109,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
         {
             DataGridViewTextBoxColumn nameColumn = new EditorGridView.EditorGridViewColumn.EditorGridViewTextBoxEditButtonColumn();
             this.SetColumnFilterHeader(nameColumn);
-            nameColumn.Name = PhoenixKeywordProperty.Name.ToString();
+            nameColumn.Name = PhoenixKeywordProperty.Keyword.ToString();
             nameColumn.SortMode = DataGridViewColumnSortMode.Automatic;
             nameColumn.ReadOnly = false;
             nameColumn.Frozen = true;
@@ -281,7 +281,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
                     case PhoenixKeywordProperty.AdGroupStatus:
                         e.Value = MaterialStatus.MaterialStatusEngine.GetAdGroupStatusText(keyword.ParentAdGroup.Status);
                         break;
-                    case PhoenixKeywordProperty.Name:
+                    case PhoenixKeywordProperty.Keyword:
                         // A keyword still in the Added state is styled differently from keywords
                         // already known remotely. The same state decides whether the name shows an
                         // edit button.
@@ -381,7 +381,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
             cellValue = PhoenixObjectUtils.NormalizedString(cellValue);
             switch (columnType)
             {                
-                case PhoenixKeywordProperty.Name:
+                case PhoenixKeywordProperty.Keyword:
                     // The name is cut to 80 characters here, while the column's MaxInputLength is
                     // 40. Pasted or imported text can still reach this path, so the 80-character
                     // cap is the last bound the value meets before it is saved.

@@ -229,10 +229,10 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
             Control ctrl;
             switch (keywordProperty)
             {
-                case PhoenixKeywordProperty.Name:
+                case PhoenixKeywordProperty.Keyword:
                     ctrl = this.txtKeywordName;
                     break;
-                case PhoenixKeywordProperty.MaxPrice:
+                case PhoenixKeywordProperty.Price:
                     ctrl = this.txtPrice;
                     break;
                 case PhoenixKeywordProperty.Pause:

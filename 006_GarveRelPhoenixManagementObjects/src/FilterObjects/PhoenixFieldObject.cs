@@ -197,7 +197,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.FilterObjects
 
             KeywordName = new PhoenixFieldObject(SR.Filter_FieldObject_KeywordName, PhoenixKeywordProperty.Keyword.ToString());
             KeywordStatus = new PhoenixFieldObject(SR.Filter_FieldObject_KeywordStatus, PhoenixKeywordProperty.Status.ToString());
-            KeywordPrice = new PhoenixFieldObject(SR.Filter_FieldObject_KeywordPrice, PhoenixKeywordProperty.MaxPrice.ToString());
+            KeywordPrice = new PhoenixFieldObject(SR.Filter_FieldObject_KeywordPrice, PhoenixKeywordProperty.Price.ToString());
             MatchType = new PhoenixFieldObject(SR.Filter_FieldObject_MatchType, PhoenixKeywordProperty.MatchType.ToString());
 
             AdTitle = new PhoenixFieldObject(SR.Filter_FieldObject_AdTitle, PhoenixAdProperty.Title.ToString());

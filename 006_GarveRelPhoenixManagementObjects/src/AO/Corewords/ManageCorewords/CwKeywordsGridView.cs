@@ -73,7 +73,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO.Corewords.ManageCorewords
             this._indexColumnKwName = indexCol++;
             DataGridViewColumn cKwName = new DataGridViewTextBoxColumn()
             {
-                Name = PhoenixKeywordProperty.Name.ToString(),
+                Name = PhoenixKeywordProperty.Keyword.ToString(),
                 ToolTipText = SR.Keyword_Column_Name,
                 HeaderText = SR.Keyword_Column_Name,
                 ReadOnly = true,
