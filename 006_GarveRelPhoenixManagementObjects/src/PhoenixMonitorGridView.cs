@@ -125,14 +125,14 @@ namespace GarveRel.PhoenixManagementObjects.Design
             this.AppendParentColumns();
             DataGridViewComboxEditColumn statusColumn = new DataGridViewComboxEditColumn();
             this.SetColumnFilterHeader(statusColumn);
-            statusColumn.Name = PhoenixKeywordProperty.Status.ToString();
+            statusColumn.Name = PhoenixKeywordProperty.KeywordStatus.ToString();
             statusColumn.SortMode = DataGridViewColumnSortMode.Automatic;
             statusColumn.ReadOnly = true;
             base.ColumnTypeDict.Add(statusColumn, ObjectColumnType.KeywordStatus);
             this.gridColumns.Add(statusColumn);
             var pauseColumn = new EditorGridView.EditorGridViewColumn.EditorGridViewComboxEditButtonColumn();
             this.SetColumnFilterHeader(pauseColumn);
-            pauseColumn.Name = PhoenixKeywordProperty.CommonPaused.ToString();
+            pauseColumn.Name = PhoenixKeywordProperty.Pause.ToString();
             pauseColumn.SortMode = DataGridViewColumnSortMode.Automatic;
             pauseColumn.ReadOnly = false;
             base.ColumnTypeDict.Add(pauseColumn, ObjectColumnType.CommonPaused);
@@ -288,10 +288,10 @@ namespace GarveRel.PhoenixManagementObjects.Design
                         PhoenixDataGridViewBase.CellStylize(cell, keyword.LocalStatus != SEMObjectStatus.Added);
                         e.Value = keyword.Name;                        
                         break;                  
-                    case PhoenixKeywordProperty.Status:
+                    case PhoenixKeywordProperty.KeywordStatus:
                         e.Value = MaterialStatus.MaterialStatusEngine.GetKeywordStatusText(keyword.Status);
                         break;
-                    case PhoenixKeywordProperty.CommonPaused:
+                    case PhoenixKeywordProperty.Pause:
                         e.Value = PhoenixObjectUtils.GetPaused(keyword.Pause);
                         break;
                     case PhoenixKeywordProperty.Price:
@@ -391,7 +391,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
                     }
                     propertyValue = cellValue;
                     return keyword.Name != cellValue;
-                case PhoenixKeywordProperty.CommonPaused:
+                case PhoenixKeywordProperty.Pause:
                     propertyValue = PhoenixObjectUtils.GetPaused(cellValue);
                     // Compares the nullable Pause with the parsed bool. When Pause is null the
                     // inequality is already true, so the second test never changes the result; any
@@ -443,7 +443,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
                 comboControl.Items.Clear();
                 switch (this.editProperty)
                 {
-                    case PhoenixKeywordProperty.CommonPaused:
+                    case PhoenixKeywordProperty.Pause:
                         comboControl.Items.AddRange(PhoenixObjectUtils.PAUSED);
                         break;
                     case PhoenixKeywordProperty.MatchType:

@@ -30,9 +30,9 @@ namespace GarveRel.PhoenixManagementObjects.Design.EditTool
         {
             return new List<EditPropertyObject>
             {
-                new EditPropertyObject(SR.EditTool_AdvancedEdit_KeywordName, PhoenixKeywordProperty.Word.ToString()),
-                new EditPropertyObject(SR.EditTool_AdvancedEdit_KeywordLinkUrl, PhoenixKeywordProperty.PcDestinationUrl.ToString()),
-                new EditPropertyObject(SR.EditTool_AdvancedEdit_KeywordMobileLinkUrl, PhoenixKeywordProperty.MobileDestinationUrl.ToString()),
+                new EditPropertyObject(SR.EditTool_AdvancedEdit_KeywordName, PhoenixKeywordProperty.Keyword.ToString()),
+                new EditPropertyObject(SR.EditTool_AdvancedEdit_KeywordLinkUrl, PhoenixKeywordProperty.LinkUrl.ToString()),
+                new EditPropertyObject(SR.EditTool_AdvancedEdit_KeywordMobileLinkUrl, PhoenixKeywordProperty.MobileLinkUrl.ToString()),
             };
         }
 
@@ -43,8 +43,8 @@ namespace GarveRel.PhoenixManagementObjects.Design.EditTool
         {
             return new List<string>
             {
-                PhoenixKeywordProperty.PcDestinationUrl.ToString(),
-                PhoenixKeywordProperty.MobileDestinationUrl.ToString()
+                PhoenixKeywordProperty.LinkUrl.ToString(),
+                PhoenixKeywordProperty.MobileLinkUrl.ToString()
             };
         }
 
@@ -55,11 +55,11 @@ namespace GarveRel.PhoenixManagementObjects.Design.EditTool
         /// </summary>
         protected override IEnumerable<SEMObjectBase> GetAvailableSemObjs(IEnumerable<SEMObjectBase> semObjs, string property, bool needCopy)
         {
-            if (property == PhoenixKeywordProperty.Word.ToString())
+            if (property == PhoenixKeywordProperty.Keyword.ToString())
             {
                 return needCopy ? semObjs : semObjs.Where(o => o.LocalStatus == SEMObjectStatus.Created).ToList();
             }
-            else if (property == PhoenixKeywordProperty.PcDestinationUrl.ToString())
+            else if (property == PhoenixKeywordProperty.LinkUrl.ToString())
             {
                 return semObjs.Where(o => DeviceUtils.HasPCUrl((o as PhoenixOrderItem).CampaignDevice)).ToList();
             }

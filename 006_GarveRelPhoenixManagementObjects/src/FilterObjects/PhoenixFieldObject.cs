@@ -196,7 +196,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.FilterObjects
             AdGroupMaxPrice = new PhoenixFieldObject(SR.Filter_FieldObject_AdGroupMaxPrice, PhoenixAdGroupProperty.MaxPrice.ToString());
 
             KeywordName = new PhoenixFieldObject(SR.Filter_FieldObject_KeywordName, PhoenixKeywordProperty.Keyword.ToString());
-            KeywordStatus = new PhoenixFieldObject(SR.Filter_FieldObject_KeywordStatus, PhoenixKeywordProperty.Status.ToString());
+            KeywordStatus = new PhoenixFieldObject(SR.Filter_FieldObject_KeywordStatus, PhoenixKeywordProperty.KeywordStatus.ToString());
             KeywordPrice = new PhoenixFieldObject(SR.Filter_FieldObject_KeywordPrice, PhoenixKeywordProperty.Price.ToString());
             MatchType = new PhoenixFieldObject(SR.Filter_FieldObject_MatchType, PhoenixKeywordProperty.MatchType.ToString());
 

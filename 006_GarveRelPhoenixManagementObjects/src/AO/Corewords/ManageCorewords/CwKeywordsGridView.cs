@@ -109,7 +109,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO.Corewords.ManageCorewords
             this._indexColumnQuality = indexCol++;
             DataGridViewImageColumn cQuality = new DataGridViewImageColumn
             {
-                Name = PhoenixKeywordProperty.Status.ToString(),
+                Name = PhoenixKeywordProperty.KeywordStatus.ToString(),
                 ToolTipText = SR.Keyword_Column_Quality,
                 HeaderText = SR.Keyword_Column_Quality,
                 SortMode = DataGridViewColumnSortMode.Automatic,
