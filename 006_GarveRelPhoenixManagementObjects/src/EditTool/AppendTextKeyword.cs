@@ -57,7 +57,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.EditTool
         {
             if (property == PhoenixKeywordProperty.Keyword.ToString())
             {
-                return needCopy ? semObjs : semObjs.Where(o => o.LocalStatus == SEMObjectStatus.Created).ToList();
+                return needCopy ? semObjs : semObjs.Where(o => o.LocalStatus == SEMObjectStatus.New).ToList();
             }
             else if (property == PhoenixKeywordProperty.LinkUrl.ToString())
             {
