@@ -1,17 +1,9 @@
-using GarveRel.Search.Infrastructure.EventPattern;
-using GarveRel.Search.Interface;
 using GarveRel.Search.Presentation.Controls;
-using GarveRel.Search.Presentation.Infrastructure;
 using GarveRel.SEMObjectManagement;
 using GarveRel.SEMObjects;
 using GarveRel.SEMObjects.Design;
 using GarveRel.SEMObjects.Design.EditorGridView.EditorGridViewColumn;
-using GarveRel.SEMObjects.Design.EditorGridView.MouseKeyDown;
-using GarveRel.SEMSearch.Models;
-using GarveRel.SEMSearch.Models.Presentation.Controls;
-using GarveRel.SEMSearch.Models.SearchManager;
 using GarveRel.Shared.CultureChanger;
-using GarveRel.Shared.EventDispatcher;
 using GarveRel.Shared.TraceControl;
 using System;
 using System.Collections.Generic;
@@ -129,7 +121,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
             tagColumn.Tag = SR.Filter_FieldObject_FolderName;
             // The column Name must equal the enum member name, because cell filling and edit
             // handling parse it back with Enum.Parse.
-            tagColumn.Name = PhoenixFolderProperty.FolderName.ToString();
+            tagColumn.Name = PhoenixFolderProperty.Name.ToString();
             tagColumn.ToolTipText = tagColumn.HeaderText = SR.Folder_Column_Name;
             tagColumn.SortMode = DataGridViewColumnSortMode.Automatic;
             tagColumn.ReadOnly = false;
@@ -209,7 +201,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
                         e.Value = GetImageAndToolTipByLocalStatus(folder.LocalStatus, out localStatusString);
                         GridView[e.ColumnIndex, e.RowIndex].ToolTipText = localStatusString;
                         break;
-                    case PhoenixFolderProperty.FolderName:
+                    case PhoenixFolderProperty.Name:
                         e.Value = folder.Name;
                         break;
                     case PhoenixFolderProperty.KeywordCount:
@@ -232,7 +224,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
             PhoenixFolder folder = this.SEMObjectCollection[rowIndex] as PhoenixFolder;
             switch (property)
             {
-                case PhoenixFolderProperty.FolderName:
+                case PhoenixFolderProperty.Name:
                     cellValue = PhoenixObjectUtils.NormalizedString(cellValue);
                     // The limit counts bytes, not characters, so a name can be under 30 characters
                     // and still be rejected.

@@ -12,7 +12,6 @@ using GarveRel.SEMObjects;
 using GarveRel.SEMObjects.Design;
 using System.Linq;
 using GarveRel.SEMObjects.Design.Performance;
-using GarveRel.PhoenixManagementObjects.ValueObjects;
 using com.phoenix.v2;
 namespace GarveRel.PhoenixManagementObjects.Design
 {
@@ -110,7 +109,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
         {
             DataGridViewTextBoxColumn nameColumn = new EditorGridView.EditorGridViewColumn.EditorGridViewTextBoxEditButtonColumn();
             this.SetColumnFilterHeader(nameColumn);
-            nameColumn.Name = PhoenixKeywordProperty.Name.ToString();
+            nameColumn.Name = PhoenixKeywordProperty.Keyword.ToString();
             nameColumn.SortMode = DataGridViewColumnSortMode.Automatic;
             nameColumn.ReadOnly = false;
             nameColumn.Frozen = true;
@@ -126,14 +125,14 @@ namespace GarveRel.PhoenixManagementObjects.Design
             this.AppendParentColumns();
             DataGridViewComboxEditColumn statusColumn = new DataGridViewComboxEditColumn();
             this.SetColumnFilterHeader(statusColumn);
-            statusColumn.Name = PhoenixKeywordProperty.Status.ToString();
+            statusColumn.Name = PhoenixKeywordProperty.KeywordStatus.ToString();
             statusColumn.SortMode = DataGridViewColumnSortMode.Automatic;
             statusColumn.ReadOnly = true;
             base.ColumnTypeDict.Add(statusColumn, ObjectColumnType.KeywordStatus);
             this.gridColumns.Add(statusColumn);
             var pauseColumn = new EditorGridView.EditorGridViewColumn.EditorGridViewComboxEditButtonColumn();
             this.SetColumnFilterHeader(pauseColumn);
-            pauseColumn.Name = PhoenixKeywordProperty.CommonPaused.ToString();
+            pauseColumn.Name = PhoenixKeywordProperty.Pause.ToString();
             pauseColumn.SortMode = DataGridViewColumnSortMode.Automatic;
             pauseColumn.ReadOnly = false;
             base.ColumnTypeDict.Add(pauseColumn, ObjectColumnType.CommonPaused);
@@ -282,17 +281,17 @@ namespace GarveRel.PhoenixManagementObjects.Design
                     case PhoenixKeywordProperty.AdGroupStatus:
                         e.Value = MaterialStatus.MaterialStatusEngine.GetAdGroupStatusText(keyword.ParentAdGroup.Status);
                         break;
-                    case PhoenixKeywordProperty.Name:
+                    case PhoenixKeywordProperty.Keyword:
                         // A keyword still in the Added state is styled differently from keywords
                         // already known remotely. The same state decides whether the name shows an
                         // edit button.
                         PhoenixDataGridViewBase.CellStylize(cell, keyword.LocalStatus != SEMObjectStatus.Added);
                         e.Value = keyword.Name;                        
                         break;                  
-                    case PhoenixKeywordProperty.Status:
+                    case PhoenixKeywordProperty.KeywordStatus:
                         e.Value = MaterialStatus.MaterialStatusEngine.GetKeywordStatusText(keyword.Status);
                         break;
-                    case PhoenixKeywordProperty.CommonPaused:
+                    case PhoenixKeywordProperty.Pause:
                         e.Value = PhoenixObjectUtils.GetPaused(keyword.Pause);
                         break;
                     case PhoenixKeywordProperty.Price:
@@ -382,7 +381,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
             cellValue = PhoenixObjectUtils.NormalizedString(cellValue);
             switch (columnType)
             {                
-                case PhoenixKeywordProperty.Name:
+                case PhoenixKeywordProperty.Keyword:
                     // The name is cut to 80 characters here, while the column's MaxInputLength is
                     // 40. Pasted or imported text can still reach this path, so the 80-character
                     // cap is the last bound the value meets before it is saved.
@@ -392,7 +391,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
                     }
                     propertyValue = cellValue;
                     return keyword.Name != cellValue;
-                case PhoenixKeywordProperty.CommonPaused:
+                case PhoenixKeywordProperty.Pause:
                     propertyValue = PhoenixObjectUtils.GetPaused(cellValue);
                     // Compares the nullable Pause with the parsed bool. When Pause is null the
                     // inequality is already true, so the second test never changes the result; any
@@ -444,7 +443,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
                 comboControl.Items.Clear();
                 switch (this.editProperty)
                 {
-                    case PhoenixKeywordProperty.CommonPaused:
+                    case PhoenixKeywordProperty.Pause:
                         comboControl.Items.AddRange(PhoenixObjectUtils.PAUSED);
                         break;
                     case PhoenixKeywordProperty.MatchType:

@@ -2,11 +2,9 @@ using System;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using GarveRel.SEMObjects;
-using EditorControlLib.ConcreteControls;
 using GarveRel.SEMObjects.Design;
 using GarveRel.Shared;
 using System.Linq;
-using GarveRel.Shared.Diagnostics;
 using GarveRel.Shared.CultureChanger;
 namespace GarveRel.PhoenixManagementObjects.Design.AO
 {
@@ -231,10 +229,10 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
             Control ctrl;
             switch (keywordProperty)
             {
-                case PhoenixKeywordProperty.Name:
+                case PhoenixKeywordProperty.Keyword:
                     ctrl = this.txtKeywordName;
                     break;
-                case PhoenixKeywordProperty.MaxPrice:
+                case PhoenixKeywordProperty.Price:
                     ctrl = this.txtPrice;
                     break;
                 case PhoenixKeywordProperty.Pause:

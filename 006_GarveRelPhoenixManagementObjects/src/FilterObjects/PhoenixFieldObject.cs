@@ -1,8 +1,6 @@
 using System;
-using GarveRel.SEMObjectManagement.Enums;
 using GarveRel.PhoenixManagementObjects;
 using GarveRel.Shared.CultureChanger;
-using GarveRel.PhoenixManagementObjects.Design.Enums;
 using GarveRel.SEMObjects.Design;
 
 namespace GarveRel.PhoenixManagementObjects.Design.FilterObjects
@@ -198,8 +196,8 @@ namespace GarveRel.PhoenixManagementObjects.Design.FilterObjects
             AdGroupMaxPrice = new PhoenixFieldObject(SR.Filter_FieldObject_AdGroupMaxPrice, PhoenixAdGroupProperty.MaxPrice.ToString());
 
             KeywordName = new PhoenixFieldObject(SR.Filter_FieldObject_KeywordName, PhoenixKeywordProperty.Keyword.ToString());
-            KeywordStatus = new PhoenixFieldObject(SR.Filter_FieldObject_KeywordStatus, PhoenixKeywordProperty.Status.ToString());
-            KeywordPrice = new PhoenixFieldObject(SR.Filter_FieldObject_KeywordPrice, PhoenixKeywordProperty.MaxPrice.ToString());
+            KeywordStatus = new PhoenixFieldObject(SR.Filter_FieldObject_KeywordStatus, PhoenixKeywordProperty.KeywordStatus.ToString());
+            KeywordPrice = new PhoenixFieldObject(SR.Filter_FieldObject_KeywordPrice, PhoenixKeywordProperty.Price.ToString());
             MatchType = new PhoenixFieldObject(SR.Filter_FieldObject_MatchType, PhoenixKeywordProperty.MatchType.ToString());
 
             AdTitle = new PhoenixFieldObject(SR.Filter_FieldObject_AdTitle, PhoenixAdProperty.Title.ToString());
