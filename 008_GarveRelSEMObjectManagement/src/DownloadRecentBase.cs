@@ -62,11 +62,11 @@ namespace GarveRel.SEMObjectManagement
         {
             resultLength = new Dictionary<SEMObjectDetailType, int>();
             resultLength.Clear();
-            resultLength.Add(SEMObjectDetailType.BudgetStatus, 13);
-            resultLength.Add(SEMObjectDetailType.MobileBidratio, 14);
-            resultLength.Add(SEMObjectDetailType.LocationTarget, 15);
-            resultLength.Add(SEMObjectDetailType.KeywordGrade, 9);
-            resultLength.Add(SEMObjectDetailType.NegativeCustomWord, 17);
+            resultLength.Add(SEMObjectDetailType.PhoenixKeyword, 13);
+            resultLength.Add(SEMObjectDetailType.PhoenixCampaign, 14);
+            resultLength.Add(SEMObjectDetailType.PhoenixAd, 15);
+            resultLength.Add(SEMObjectDetailType.PhoenixAdGroup, 9);
+            resultLength.Add(SEMObjectDetailType.PhoenixSublinkAd, 17);
 
             Condition = condition;
             if (Condition != null)
@@ -269,7 +269,7 @@ namespace GarveRel.SEMObjectManagement
 
         protected void TryGetServerStatus(IEnumerable<SEMObjectBase> items)
         {
-            SEMObjectServerStatus status = SEMObjectServerStatus.Common;
+            SEMObjectServerStatus status = SEMObjectServerStatus.Nothing;
             foreach (var item in items)
             {
                 if (changedItems.TryGetValue(item.ID, out status))

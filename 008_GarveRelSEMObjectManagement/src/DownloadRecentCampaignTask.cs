@@ -114,7 +114,7 @@ namespace GarveRel.SEMObjectManagement
                 {
                     return;
                 }
-                SEMObjectManagementManager.Manager.Merge(account, mergeObejcts, SEMObjectDetailType.PhoenixCampaign);
+                SEMObjectManagementManager.Manager.Merge(account, mergeObejcts, SEMObjectDetailType.PhoenixCampaign, true, false);
                 // Count includes deleted campaigns as well as changed ones.
                 DownloadRecentManager.Instance.TaskResult.CampaignsCount = mergeObejcts.Count();
             }

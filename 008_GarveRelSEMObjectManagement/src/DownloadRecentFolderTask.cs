@@ -40,7 +40,7 @@ namespace GarveRel.SEMObjectManagement
 			children = null;
 			try
 			{
-				children = PhoenixOnlineService.OnlineService.GetChildObjects(account, account, SEMObjectDetailType.OnlineFolder);
+				children = PhoenixOnlineService.OnlineService.GetChildObjects(account, account, SEMObjectDetailType.PhoenixFolder);
 			}
 			catch(Exception e)
 			{
@@ -84,13 +84,13 @@ namespace GarveRel.SEMObjectManagement
 			if (hasException)
 				return;
 			RefreshProgress(SR.UpdateFolder_Recent);
-			SEMObjectManagementManager.Manager.Merge(account, downloadedFolders.Cast<SEMObjectBase>(), SEMObjectDetailType.OnlineFolder, false, false);
+			SEMObjectManagementManager.Manager.Merge(account, downloadedFolders.Cast<SEMObjectBase>(), SEMObjectDetailType.PhoenixFolder, false, false);
             DownloadRecentManager.Instance.TaskResult.MonitorFolderCount = downloadedFolders.Count;
 			if (hasException)
 				return;
 			RefreshProgress(SR.UpdateMonitor_Recent);
 			// If GetMonitorKeywords returned null, Count() will throw here.
-			SEMObjectManagementManager.Manager.Merge(account, children, SEMObjectDetailType.MonitorKeyword, false, false);
+			SEMObjectManagementManager.Manager.Merge(account, children, SEMObjectDetailType.PhoenixMonitor, false, false);
             // Uses += while the folder count above is assigned, so keyword counts accumulate
             // across runs on the shared TaskResult.
             DownloadRecentManager.Instance.TaskResult.MonitorKeywordCount += children.Count();

@@ -42,7 +42,7 @@ namespace GarveRel.SEMObjectManagement
             {
                 // Service failures are logged and rethrown, so this task stops before waiting or
                 // writing anything.
-                children = PhoenixOnlineService.OnlineService.GetChildObjects(account, account, SEMObjectDetailType.PhoenixCampaign);
+                children = PhoenixOnlineService.OnlineService.GetChildObjects(account, account, SEMObjectDetailType.PhoenixFolder);
             }
             catch (Exception ex)
             {
@@ -57,7 +57,7 @@ namespace GarveRel.SEMObjectManagement
 
             try
             {
-                // children is reused here: it now holds the monitored keywords, not the campaigns.
+                // children is reused here: it now holds the monitored keywords, not the folders.
                 // The folders were already copied into downloadedFolders above.
                 children = PhoenixOnlineService.OnlineService.GetMonitorKeywords(account);
             }

@@ -310,7 +310,7 @@ namespace GarveRel.SEMObjectManagement
                     ThrowFailException();
                 }
 
-                SEMAccountGroup parentUser = reportWorkerCondition.Account.ParentUser;
+                SEMUserBase parentUser = reportWorkerCondition.Account.ParentUser;
 
                 DateTime serverDateTime;
                 string serverInformation;
