@@ -148,7 +148,7 @@ namespace GarveRel.SEMObjectManagement
                 // 如果当前对象设备状态为移动设备，
                 // 那么说明它不是搜索端的实体，
                 // 由于它是只读的，因此过滤掉
-                if (device == DeviceStatus.Mobile)
+                if (device == DeviceStatus.OnlyM)
                 {
                     return false;
                 }
@@ -168,7 +168,7 @@ namespace GarveRel.SEMObjectManagement
         /// <returns></returns>
         protected override bool TryGetEntityPropertyName(SEMObjectType objType, string filterName, out string entityPropertyName)
         {
-            // Maps a filter-only name, such as FarLinkUrl, to the entity property that actually
+            // Maps a filter-only name, such as KeywordLinkUrl, to the entity property that actually
             // holds the value, such as LinkUrl.
             return PhoenixFilterSpecialPropertyUtility.TryGetEntityPropertyName(objType, filterName, out entityPropertyName);
         }
@@ -196,20 +196,20 @@ namespace GarveRel.SEMObjectManagement
         /// </summary> 
         private static readonly Dictionary<string, string> s_filterNameToEntityName = 
             new Dictionary<string, string> {
-                {PhoenixKeywordProperty.FarLinkUrl.ToString(), PhoenixKeywordProperty.LinkUrl.ToString()},
-                {PhoenixKeywordProperty.MobileFarLinkUrl.ToString(), PhoenixKeywordProperty.MobileLinkUrl.ToString()},
-                {PhoenixAdProperty.FarLinkUrl.ToString(), PhoenixAdProperty.LinkUrl.ToString()},
-                {PhoenixAdProperty.MobileFarLinkUrl.ToString(), PhoenixAdProperty.MobileLinkUrl.ToString()}
+                {PhoenixKeywordProperty.KeywordLinkUrl.ToString(), PhoenixKeywordProperty.LinkUrl.ToString()},
+                {PhoenixKeywordProperty.KeywordMobileLinkUrl.ToString(), PhoenixKeywordProperty.MobileLinkUrl.ToString()},
+                {PhoenixAdProperty.AdLinkUrl.ToString(), PhoenixAdProperty.LinkUrl.ToString()},
+                {PhoenixAdProperty.AdMobileLinkUrl.ToString(), PhoenixAdProperty.MobileLinkUrl.ToString()}
             };
 
         /// <summary>
-        /// Folders use their own map so that a keyword FolderId filter resolves to the folder's
-        /// FolderId property.
+        /// Folders use their own map so that a keyword FolderName filter resolves to the folder's
+        /// Name property.
         /// </summary>
         private static readonly Dictionary<string, string> s_folderFilterNameToEntityName =
          new Dictionary<string, string>
          {
-             {PhoenixKeywordProperty.FolderId.ToString(), PhoenixFolderProperty.FolderId.ToString()}
+             {PhoenixKeywordProperty.FolderName.ToString(), PhoenixFolderProperty.Name.ToString()}
 
          };
 
@@ -229,7 +229,7 @@ namespace GarveRel.SEMObjectManagement
         private static HashSet<String> s_monitorKeywordProerty = new HashSet<String>()
         {
                 PhoenixKeywordProperty.LocalStatus.ToString(),
-                PhoenixKeywordProperty.PriceFarToMonitor.ToString()
+                PhoenixKeywordProperty.Price.ToString()
         };
 
         /// <summary>
@@ -238,32 +238,32 @@ namespace GarveRel.SEMObjectManagement
         /// </summary>
         private static HashSet<String> s_allPerformanceProerty = new HashSet<String>()
         {
-                PhoenixPerformanceProperty.Activefeedback.ToString(),
-                PhoenixPerformanceProperty.Allfeedback.ToString(),
-                PhoenixPerformanceProperty.Attentionfeedback.ToString(),
-                PhoenixPerformanceProperty.Click.ToString(),
-                PhoenixPerformanceProperty.CtrRate.ToString(),
-                PhoenixPerformanceProperty.DisplayCost.ToString(),
-                PhoenixPerformanceProperty.Impression.ToString(),
-                PhoenixPerformanceProperty.PassivefeedBack.ToString()
+                PhoenixPerformanceProperty.AvgCPC.ToString(),
+                PhoenixPerformanceProperty.AvgCPM.ToString(),
+                PhoenixPerformanceProperty.AvgPosition.ToString(),
+                PhoenixPerformanceProperty.Clicks.ToString(),
+                PhoenixPerformanceProperty.CTR.ToString(),
+                PhoenixPerformanceProperty.Cost.ToString(),
+                PhoenixPerformanceProperty.Impressions.ToString(),
+                PhoenixPerformanceProperty.Conversion.ToString()
         };
 
 /// <summary>
 /// 设备属性
 /// </summary>
-public static readonly string CAMPAIGN_DEVICE = PhoenixKeywordProperty.Device.ToString();
+public static readonly string CAMPAIGN_DEVICE = PhoenixKeywordProperty.CampaignDevice.ToString();
 /// <summary>
 /// CAMPAIGN_DEVICE comes from the keyword enum and DEVICE from the campaign enum;
 /// PredicateIgnoreOnlyM tries them in that order.
 /// </summary>
-public static readonly string DEVICE = PhoenixCampaignProperty.DEVICE.ToString();
+public static readonly string DEVICE = PhoenixCampaignProperty.Device.ToString();
 
         // 与IsIgnoreOnlyM对应的过滤属性
         private static HashSet<String> s_allIgnoreOnlyMProerty = new HashSet<String>()
         {
-                PhoenixKeywordProperty.FarLinkUrl.ToString(),
-                PhoenixKeywordProperty.MobileDestinationUrl.ToString(),
-                PhoenixAdProperty.FarLinkUrl.ToString(),
+                PhoenixKeywordProperty.KeywordLinkUrl.ToString(),
+                PhoenixKeywordProperty.MobileLinkUrl.ToString(),
+                PhoenixAdProperty.AdLinkUrl.ToString(),
                 PhoenixAdProperty.ShowUrl.ToString(),
                 PhoenixCampaignProperty.Device.ToString()
         };

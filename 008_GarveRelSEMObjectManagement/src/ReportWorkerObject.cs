@@ -447,7 +447,7 @@ namespace GarveRel.SEMObjectManagement
                                                 return;
                                             }
                                             //开始创建性能信息
-                                            if (this.rwCondition.TaskType == WorkgroupType.HelpService)
+                                            if (this.rwCondition.TaskType == WorkgroupType.PhoenixReport)
                                             {
                                                 SEMObjectManagementManager.Manager.CreatePerformance(workgroup.ResultGroup);
                                             }

@@ -6,5 +6,13 @@ namespace GarveRel.SEMObjects
     /// </summary>
     public abstract class SEMFolderBase : SEMObjectBase
     {
+        protected SEMFolderBase()
+        {
+        }
+
+        protected SEMFolderBase(long id)
+            : base(id)
+        {
+        }
     }
 }

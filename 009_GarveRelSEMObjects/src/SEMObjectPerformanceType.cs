@@ -42,6 +42,11 @@ namespace GarveRel.SEMObjects
         PerfBeidouTrade = 20,//十大行业
         PerfBeidouGroupMarket = 21,//通投类目
         PerfBeidouUseProfile = 22,
+        // The detail reports the report worker and the report facade ask for besides the above.
+        CampaignLocalDetail = 23,
+        GroupLocalDetail = 24,
+        AccountRegion = 25,
+        AdRegion = 26,
         #endregion
     }
 

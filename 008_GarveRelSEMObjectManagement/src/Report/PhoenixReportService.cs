@@ -90,15 +90,15 @@ namespace GarveRel.SEMObjectManagement.Report
         {
             switch (type)
             {
-                case SEMObjectPerformanceType.Keyword:
+                case SEMObjectPerformanceType.PerfPhoenixKeyword:
                     return _keywordsDateRangeReport;
-                case SEMObjectPerformanceType.Ad:
+                case SEMObjectPerformanceType.PerfPhoenixAd:
                     return _adsDateRangeReport;
-                case SEMObjectPerformanceType.Adgroup:
+                case SEMObjectPerformanceType.PerfPhoenixAdgroup:
                     return _adgroupsDateRangeReport;
-                case SEMObjectPerformanceType.Campaign:
+                case SEMObjectPerformanceType.PerfPhoenixCampaign:
                     return _campaignsDateRangeReport;
-                case SEMObjectPerformanceType.Account:
+                case SEMObjectPerformanceType.PerfPhoenixAccount:
                     return _accountDateRangeReport;
                 default:
                     throw new ArgumentException("SEMObjectPerformanceType 参数出错");
@@ -139,7 +139,7 @@ namespace GarveRel.SEMObjectManagement.Report
         {
             _latestUsedCountValue = 0;
             _allReportDateRangeUsedCount.Clear();
-            foreach (SEMObjectPerformanceType type in new[] { SEMObjectPerformanceType.Account, SEMObjectPerformanceType.Campaign, SEMObjectPerformanceType.Adgroup, SEMObjectPerformanceType.Ad, SEMObjectPerformanceType.Keyword })
+            foreach (SEMObjectPerformanceType type in new[] { SEMObjectPerformanceType.PerfPhoenixAccount, SEMObjectPerformanceType.PerfPhoenixCampaign, SEMObjectPerformanceType.PerfPhoenixAdgroup, SEMObjectPerformanceType.PerfPhoenixAd, SEMObjectPerformanceType.PerfPhoenixKeyword })
             {
                 _allReportDateRangeUsedCount.Add(type, new Dictionary<ReportDateRange, int>());
             }
@@ -149,7 +149,7 @@ namespace GarveRel.SEMObjectManagement.Report
         private void InitIncompleteReportDateRange()
         {
             _incompleteReportDateRange.Clear();
-            foreach (SEMObjectPerformanceType type in new[] { SEMObjectPerformanceType.Account, SEMObjectPerformanceType.Campaign, SEMObjectPerformanceType.Adgroup, SEMObjectPerformanceType.Ad, SEMObjectPerformanceType.Keyword })
+            foreach (SEMObjectPerformanceType type in new[] { SEMObjectPerformanceType.PerfPhoenixAccount, SEMObjectPerformanceType.PerfPhoenixCampaign, SEMObjectPerformanceType.PerfPhoenixAdgroup, SEMObjectPerformanceType.PerfPhoenixAd, SEMObjectPerformanceType.PerfPhoenixKeyword })
             {
                 _incompleteReportDateRange.Add(type, new List<ReportDateRange>());
             }
@@ -337,7 +337,7 @@ namespace GarveRel.SEMObjectManagement.Report
                         _nowLoading = true;
                         // The loader's return value is ignored, so on failure the method still
                         // returns true with whatever days are already cached.
-                        PhoenixReportLoader.LoadeDateRangeReport(SEMObjectPerformanceType.Account,
+                        PhoenixReportLoader.LoadeDateRangeReport(SEMObjectPerformanceType.PerfPhoenixAccount,
                                                                  requestDateRage, OnPageAccountDailyRawReportLoaded, false);
 
                         CheckAccountDailyCacheReportComplete(requestDateRage);
@@ -497,7 +497,7 @@ namespace GarveRel.SEMObjectManagement.Report
         //获得固定期数列表
         private List<CommonDateRange> GetFixedCommonDateRangeList()
         {
-            return new List<CommonDateRange> { CommonDateRange.Today, CommonDateRange.Yesterday, CommonDateRange.Last7Days, CommonDateRange.Last14Days, CommonDateRange.Last30Days };
+            return new List<CommonDateRange> { CommonDateRange.Yesterday, CommonDateRange.Last7Days, CommonDateRange.LastWeek, CommonDateRange.ThisMonth, CommonDateRange.LastMonth };
         }
 
         private List<ReportDateRange> GetFixedDateRangeList()

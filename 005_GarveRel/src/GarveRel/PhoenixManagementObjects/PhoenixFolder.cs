@@ -11,7 +11,7 @@ namespace GarveRel.PhoenixManagementObjects
     /// its monitors (PhoenixMonitor). MonitorCount and LocalMonitorCount are the stored counts of
     /// its monitors online and on this machine.
     /// </summary>
-    public class PhoenixFolder : SEMObjectBase
+    public class PhoenixFolder : SEMFolderBase
     {
         public PhoenixFolder()
         {
