@@ -1,0 +1,50 @@
+using System.Linq;
+using GarveRel.PhoenixManagementObjects;
+using GarveRel.SEMObjectManagement;
+using GarveRel.SEMObjects;
+using Xunit;
+
+namespace GarveRel.Tests
+{
+    /// <summary>
+    /// The Phoenix object list's filter: filter-only columns read the entity's property, PC columns
+    /// leave out what runs on mobile only, and the report columns test the object's performance.
+    /// </summary>
+    public class PhoenixFilterTests
+    {
+        private static PhoenixOrderItem Keyword(long id, DeviceStatus device, string linkUrl, long? clicks)
+        {
+            var campaign = new PhoenixCampaign(id) { Device = device };
+            var adGroup = new PhoenixAdGroup(id) { ParentCampaign = campaign };
+            var keyword = new PhoenixOrderItem(id) { ParentAdGroup = adGroup, Keyword = "k" + id, LinkUrl = linkUrl };
+            if (clicks != null)
+            {
+                keyword.Performance = new SEMObjectSimplePerfBase { Clicks = clicks };
+            }
+            return keyword;
+        }
+
+        [Theory]
+        // The keyword link column is the keyword's LinkUrl, and keywords of mobile-only campaigns are left out.
+        [InlineData("KeywordLinkUrl", FilterComparer.Equal, "http://a.example.com", "1")]
+        // The clicks column tests the performance; an object without one never matches.
+        [InlineData("Clicks", FilterComparer.Bigger, "5", "1,2")]
+        // A plain column is tested on every object, whatever its campaign's devices.
+        [InlineData("Keyword", FilterComparer.LeftLike, "k", "1,2,3")]
+        public void PhoenixFilterAppliesTheColumnsSpecialRules(string column, FilterComparer comparer, string value, string expected)
+        {
+            var keywords = new[]
+            {
+                Keyword(1, DeviceStatus.All, "http://a.example.com", 10),
+                Keyword(2, DeviceStatus.OnlyM, "http://a.example.com", 20),
+                Keyword(3, DeviceStatus.All, "http://b.example.com", null)
+            };
+
+            var predicate = new PhoenixFilterExpressionBuilder()
+                .Build(SEMObjectType.OrderItem, new[] { new FilterElement(column, value, comparer) }, FilterLogicalOperator.And)
+                .Compile();
+
+            Assert.Equal(expected, string.Join(",", keywords.Where(predicate).Select(k => k.ID)));
+        }
+    }
+}
