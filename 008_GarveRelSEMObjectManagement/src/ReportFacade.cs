@@ -7,6 +7,7 @@ using GarveRel.SEMObjects;
 using GarveRel.SEMObjectManagement.Report.PerfOrder;
 using GarveRel.SEMObjectManagement.Dashboard.PerfOrder;
 using GarveRel.Beidou;
+using DataPerfOrderManager = GarveRel.SEMObjectManagement.Report.PerfOrder.DataPerfOrderManager;
 
 namespace GarveRel.SEMObjectManagement
 {
