@@ -63,8 +63,8 @@ namespace GarveRel.SEMObjectManagement
             resultLength = new Dictionary<SEMObjectDetailType, int>();
             resultLength.Clear();
             resultLength.Add(SEMObjectDetailType.PhoenixKeyword, 13);
-            resultLength.Add(SEMObjectDetailType.PhoenixCampaign, 14);
-            resultLength.Add(SEMObjectDetailType.PhoenixAd, 15);
+            resultLength.Add(SEMObjectDetailType.PhoenixAd, 14);
+            resultLength.Add(SEMObjectDetailType.PhoenixCampaign, 15);
             resultLength.Add(SEMObjectDetailType.PhoenixAdGroup, 9);
             resultLength.Add(SEMObjectDetailType.PhoenixSublinkAd, 17);
 
