@@ -2,7 +2,7 @@
 // (Phoenix) and AccountFileService.getAccountFileId (Beidou) have built, and the report files of
 // ReportService, all computed from the Store when asked for and served under /files/ (with byte
 // ranges, as the downloaders resume). Layouts are those the program's readers take apart:
-// 008 Download{Account,Campaign,Adgroup,Keyword,Creative}Task (Phoenix: one zipped GB2312 tab file
+// 008 Download{Account,Campaign,Adgroup,Keyword,Creative,SublinkAd}Task (Phoenix: one zipped GB2312 tab file
 // each), BeidouDownloadTask (one zip of UTF-8 tab files) and BeidouPerformanceFileUtil (reports).
 using System;
 using System.Collections.Generic;
@@ -147,6 +147,11 @@ namespace AdServer
             entries["creative"] = PhoenixZip("creative", stamp, "campaignId\tadgroupId\tcreativeId\ttitle\tdescription1\tdescription2\tpcDestinationUrl\tpcDisplayUrl\tmobileDestinationUrl\tmobileDisplayUrl\tpause\tstatus\ttemp",
                 creatives.Select(o => Row(campaignOf[(long)o["adgroupId"]], o["adgroupId"], o["creativeId"], o["title"], o["description1"], o["description2"], o["pcDestinationUrl"],
                     o["pcDisplayUrl"], o["mobileDestinationUrl"], o["mobileDisplayUrl"], o["pause"], o["status"], 0)));
+            // The sublinks (the new creatives): optype 0 is a sublink online, then five description/URL pairs.
+            List<JObject> sublinks = Store.Items(user, Store.PSublink).Children<JObject>().Where(o => campaignOf.ContainsKey(Store.ToLong(o["adgroupId"]) ?? 0)).ToList();
+            entries["sublink"] = PhoenixZip("sublink", stamp, "campaignId\tadgroupId\tsublinkId\tpause\tstatus\toptype\tdescription1\turl1\tdescription2\turl2\tdescription3\turl3\tdescription4\turl4\tdescription5\turl5",
+                sublinks.Select(o => Row(new object[] { campaignOf[(long)o["adgroupId"]], o["adgroupId"], o["sublinkId"], o["pause"], o["status"], 0 }
+                    .Concat(Enumerable.Range(0, 5).SelectMany(i => { JToken info = Store.Many(o["sublinkInfos"]).ElementAtOrDefault(i); return new object[] { info == null ? null : info["description"], info == null ? null : info["destinationUrl"] }; })).ToArray())));
             return NewJob(user, entries);
         }
 
@@ -161,6 +166,9 @@ namespace AdServer
                 paths[level + "FilePath"] = server.BaseUrl + "/files/" + job.Files[level];
                 paths[level + "FileMd5"] = Hash(job.Files[level]);
             }
+            // The sublinks come as the first of the new creatives' files.
+            paths["newCreativeFilePaths"] = new JArray(server.BaseUrl + "/files/" + job.Files["sublink"]);
+            paths["newCreativeFileMd5s"] = new JArray(Hash(job.Files["sublink"]));
             return paths;
         }
 
