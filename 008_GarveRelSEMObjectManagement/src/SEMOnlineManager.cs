@@ -217,7 +217,7 @@ namespace GarveRel.SEMObjectManagement
             //update local status
             SEMObjectManagementManager.Manager.UpdateObjects(updatedObjects, "LocalStatus", SEMObjectStatus.NotChanged);
             //更新LocalState，有效的状态都设为0
-            SEMObjectManagementManager.Manager.UpdateObjects(updatedObjects, "LocalState", updatedObjects.Select(item => (SEMObjectStates)((short)item.LocalState & ~(0x3C)) ));
+            SEMObjectManagementManager.Manager.UpdateObjects(updatedObjects, "LocalState", updatedObjects.Select(item => (SEMObjectStates)((long)item.LocalState & ~(0x3C)) ));
             //Touch上传的对象及父对象，以在下载的时候更新
             SEMObjectManagementManager.Manager.SetParentState(updatedObjects, 0);
             // This lock is static, so parent updates from all upload workers and all manager
