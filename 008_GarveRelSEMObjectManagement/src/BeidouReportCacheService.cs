@@ -64,14 +64,14 @@ namespace GarveRel.SEMObjectManagement
         {
             ReportObjectKey key = new BeidouReportObjectKey(semObj.ID, semObj.ParentID);
 
-            // These aggregate types are keyed by name rather than ID, which must match the keys
+            // Keywords, interests, trades and sites are keyed by name rather than ID, which must match the keys
             // the performance rows produce.
             switch (semObj.ObjectDetailType)
             {
-                case SEMObjectDetailType.Beidou_Account_Combine:
-                case SEMObjectDetailType.Beidou_Account_Construct_TradeCompare:
-                case SEMObjectDetailType.Beidou_XianTree_T_HangYe:
-                case SEMObjectDetailType.Beidou_Account_Construct_Round:
+                case SEMObjectDetailType.BeidouQTWord:
+                case SEMObjectDetailType.BeidouInterest:
+                case SEMObjectDetailType.BeidouTrade:
+                case SEMObjectDetailType.BeidouSiteAdd:
                     key = new BeidouReportObjectKey(semObj.Name, semObj.ParentID);
                     break;
             }
@@ -92,7 +92,7 @@ namespace GarveRel.SEMObjectManagement
             // group.
             switch (semObj.ObjectDetailType)
             {
-                case SEMObjectDetailType.Beidou_XianTree_T_HangYe:
+                case SEMObjectDetailType.BeidouTrade:
                     BeidouTrade trade = semObj as BeidouTrade;
 
                     if (trade == null || trade.Trade == null)

@@ -20,9 +20,9 @@ namespace GarveRel.SEMObjectManagement
             new List<string>() { 
             "LocalState",
             BeidouAdGroupProperty.Status.ToString(),
-            BeidouAdGroupProperty.State.ToString(),
+            BeidouAdGroupProperty.AdGroupStatus.ToString(),
             "AdType",
-            BeidouCampaignProperty.SubState.ToString(),
+            BeidouCampaignProperty.CampaignStatus.ToString(),
             //在这里不能使用SEMObjectPropertyName.CurrentStatus的原因在于这个解析会把三个状态全部都拿过来解析成业务状态，区分单元与计划状态和创意状态重要。
             //这里要注意下单元状态的解析
         };
@@ -44,21 +44,21 @@ namespace GarveRel.SEMObjectManagement
         static void InitPerf()
         {
             Performance = new HashSet<string>();
-            Performance.Add(BeidouPerfProperty.Pv.ToString());//展现量
-            Performance.Add(BeidouPerfProperty.CPA.ToString());//CPA平均转化成本
+            Performance.Add(BeidouPerfProperty.Srchs.ToString());//展现量
+            Performance.Add("CPA");//CPA平均转化成本
             Performance.Add( "SrsurForDouble");
-            Performance.Add(BeidouPerfProperty.Click.ToString());//点击量	
+            Performance.Add(BeidouPerfProperty.Clicks.ToString());//点击量	
             Performance.Add(BeidouPerfProperty.ACP.ToString());//平均点击价格	
             Performance.Add(BeidouPerfProperty.Cost.ToString());//消费
-            Performance.Add(BeidouPerfProperty.Ctr.ToString());//点击率
-            Performance.Add(BeidouPerfProperty.Atc.ToString());//投资回报率
-            Performance.Add(BeidouPerfProperty.Cpc.ToString());//平均点击成本
-            Performance.Add(BeidouPerfProperty.Revenue.ToString());//投资回报	
-            Performance.Add(BeidouPerfProperty.Cpm.ToString());//千次展现成本
+            Performance.Add(BeidouPerfProperty.CTR.ToString());//点击率
+            Performance.Add("Atc");//投资回报率
+            Performance.Add("Cpc");//平均点击成本
+            Performance.Add("Revenue");//投资回报	
+            Performance.Add(BeidouPerfProperty.CPM.ToString());//千次展现成本
 
-            Performance.Add(BeidouPerfProperty.AverageBid.ToString());//目标关键词平均排名
+            Performance.Add("AverageBid");//目标关键词平均排名
 
-            Performance.Add(BeidouPerfProperty.sumBid.ToString());//目标关键词最高排名
+            Performance.Add("sumBid");//目标关键词最高排名
         }
         /// <summary>
         /// 判断该参数是不是与状态未通过相关的状态参数

@@ -31,31 +31,31 @@ namespace GarveRel.SEMObjectManagement.Beidou
         private BeidouCombineChildMaterialManager()
         {
             // Every detail type that can be queued needs an entry here and in dicGroupCount, or
-            // the lookup in QueueObjectList throws. Logo and local images share the BeidouImage
-            // entry.
+            // the lookup in QueueObjectList throws. Interests and interest tabs share the
+            // BeidouExcludeInterest entry.
             this.dicChildObjs = new Dictionary<SEMObjectDetailType, Dictionary<UploadType, List<SEMObjectBase>>>();
-            this.dicChildObjs.Add(SEMObjectDetailType.BeidouKeywordPackage, this.GetEmptyDic());
-            this.dicChildObjs.Add(SEMObjectDetailType.BeidouIdea, this.GetEmptyDic());
-            this.dicChildObjs.Add(SEMObjectDetailType.BeidouSixSideImage, this.GetEmptyDic());
-            this.dicChildObjs.Add(SEMObjectDetailType.BeidouKeyword, this.GetEmptyDic());
-            this.dicChildObjs.Add(SEMObjectDetailType.BeidouFrontImage, this.GetEmptyDic());
-            this.dicChildObjs.Add(SEMObjectDetailType.BeidouChain, this.GetEmptyDic());
-            this.dicChildObjs.Add(SEMObjectDetailType.BeidouForcusChain, this.GetEmptyDic());
-            this.dicChildObjs.Add(SEMObjectDetailType.BeidouImage, this.GetEmptyDic());
-            this.dicChildObjs.Add(SEMObjectDetailType.BeidouMobileAddress, this.GetEmptyDic());
-            this.dicChildObjs.Add(SEMObjectDetailType.BeidouPhoneNumber, this.GetEmptyDic());
+            this.dicChildObjs.Add(SEMObjectDetailType.BeidouExcludeWord, this.GetEmptyDic());
+            this.dicChildObjs.Add(SEMObjectDetailType.BeidouWordAd, this.GetEmptyDic());
+            this.dicChildObjs.Add(SEMObjectDetailType.BeidouImageAd, this.GetEmptyDic());
+            this.dicChildObjs.Add(SEMObjectDetailType.BeidouQTWord, this.GetEmptyDic());
+            this.dicChildObjs.Add(SEMObjectDetailType.BeidouTrade, this.GetEmptyDic());
+            this.dicChildObjs.Add(SEMObjectDetailType.BeidouSiteAdd, this.GetEmptyDic());
+            this.dicChildObjs.Add(SEMObjectDetailType.BeidouExcludeSite, this.GetEmptyDic());
+            this.dicChildObjs.Add(SEMObjectDetailType.BeidouExcludeInterest, this.GetEmptyDic());
+            this.dicChildObjs.Add(SEMObjectDetailType.BeidouExcludeIp, this.GetEmptyDic());
+            this.dicChildObjs.Add(SEMObjectDetailType.BeidouExcludePeople, this.GetEmptyDic());
 
             this.dicGroupCount = new Dictionary<SEMObjectDetailType, Dictionary<UploadType, int>>();
-            this.dicGroupCount.Add(SEMObjectDetailType.BeidouKeywordPackage, this.GetEmptyGroupCountDic());
-            this.dicGroupCount.Add(SEMObjectDetailType.BeidouIdea, this.GetEmptyGroupCountDic());
-            this.dicGroupCount.Add(SEMObjectDetailType.BeidouSixSideImage, this.GetEmptyGroupCountDic());
-            this.dicGroupCount.Add(SEMObjectDetailType.BeidouKeyword, this.GetEmptyGroupCountDic());
-            this.dicGroupCount.Add(SEMObjectDetailType.BeidouFrontImage, this.GetEmptyGroupCountDic());
-            this.dicGroupCount.Add(SEMObjectDetailType.BeidouChain, this.GetEmptyGroupCountDic());
-            this.dicGroupCount.Add(SEMObjectDetailType.BeidouForcusChain, this.GetEmptyGroupCountDic());
-            this.dicGroupCount.Add(SEMObjectDetailType.BeidouImage, this.GetEmptyGroupCountDic());
-            this.dicGroupCount.Add(SEMObjectDetailType.BeidouMobileAddress, this.GetEmptyGroupCountDic());
-            this.dicGroupCount.Add(SEMObjectDetailType.BeidouPhoneNumber, this.GetEmptyGroupCountDic());
+            this.dicGroupCount.Add(SEMObjectDetailType.BeidouExcludeWord, this.GetEmptyGroupCountDic());
+            this.dicGroupCount.Add(SEMObjectDetailType.BeidouWordAd, this.GetEmptyGroupCountDic());
+            this.dicGroupCount.Add(SEMObjectDetailType.BeidouImageAd, this.GetEmptyGroupCountDic());
+            this.dicGroupCount.Add(SEMObjectDetailType.BeidouQTWord, this.GetEmptyGroupCountDic());
+            this.dicGroupCount.Add(SEMObjectDetailType.BeidouTrade, this.GetEmptyGroupCountDic());
+            this.dicGroupCount.Add(SEMObjectDetailType.BeidouSiteAdd, this.GetEmptyGroupCountDic());
+            this.dicGroupCount.Add(SEMObjectDetailType.BeidouExcludeSite, this.GetEmptyGroupCountDic());
+            this.dicGroupCount.Add(SEMObjectDetailType.BeidouExcludeInterest, this.GetEmptyGroupCountDic());
+            this.dicGroupCount.Add(SEMObjectDetailType.BeidouExcludeIp, this.GetEmptyGroupCountDic());
+            this.dicGroupCount.Add(SEMObjectDetailType.BeidouExcludePeople, this.GetEmptyGroupCountDic());
         }
 
         private Dictionary<UploadType, List<SEMObjectBase>> GetEmptyDic()
@@ -104,21 +104,21 @@ namespace GarveRel.SEMObjectManagement.Beidou
         {
             switch (type)
             {
-                case SEMObjectDetailType.BeidouKeywordPackage:
+                case SEMObjectDetailType.BeidouExcludeWord:
                     return 500;
-                case SEMObjectDetailType.BeidouSixSideImage:
+                case SEMObjectDetailType.BeidouImageAd:
                     return 20;
-                case SEMObjectDetailType.BeidouIdea:
+                case SEMObjectDetailType.BeidouWordAd:
                     return 20;
-                case SEMObjectDetailType.BeidouKeyword:
-                case SEMObjectDetailType.BeidouChain:
-                case SEMObjectDetailType.BeidouFrontImage:
-                case SEMObjectDetailType.BeidouForcusChain:
-                case SEMObjectDetailType.BeidouLogoImage:
-                case SEMObjectDetailType.BeidouLocalImage:
-                case SEMObjectDetailType.BeidouImage:
-                case SEMObjectDetailType.BeidouMobileAddress:
-                case SEMObjectDetailType.BeidouPhoneNumber:
+                case SEMObjectDetailType.BeidouQTWord:
+                case SEMObjectDetailType.BeidouSiteAdd:
+                case SEMObjectDetailType.BeidouTrade:
+                case SEMObjectDetailType.BeidouExcludeSite:
+                case SEMObjectDetailType.BeidouInterestTab:
+                case SEMObjectDetailType.BeidouInterest:
+                case SEMObjectDetailType.BeidouExcludeInterest:
+                case SEMObjectDetailType.BeidouExcludeIp:
+                case SEMObjectDetailType.BeidouExcludePeople:
                     return 500;
                 default:
                     return -1;
@@ -126,16 +126,16 @@ namespace GarveRel.SEMObjectManagement.Beidou
         }
 
         /// <summary>
-        /// Image types flush after 50 queue calls and other types after 100, so a trickle of small
+        /// Interest types flush after 50 queue calls and other types after 100, so a trickle of small
         /// additions is still uploaded regularly.
         /// </summary>
         private int GetMaxGroupCount(SEMObjectDetailType type)
         {
             switch (type)
             {
-                case SEMObjectDetailType.BeidouLogoImage:
-                case SEMObjectDetailType.BeidouLocalImage:
-                case SEMObjectDetailType.BeidouImage:
+                case SEMObjectDetailType.BeidouInterestTab:
+                case SEMObjectDetailType.BeidouInterest:
+                case SEMObjectDetailType.BeidouExcludeInterest:
                     return 50;
                 default:
                     return MaxGroupCount;
@@ -172,11 +172,11 @@ namespace GarveRel.SEMObjectManagement.Beidou
         /// <remarks></remarks>
         public Dictionary<UploadType, List<SEMObjectBase>> OnWorkItemQueued(List<SEMObjectBase> items, SEMObjectDetailType type)
         {
-            // Logo and local images are buffered together with ordinary images, because only
-            // BeidouImage has a buffer.
-            if (type == SEMObjectDetailType.BeidouLogoImage || type == SEMObjectDetailType.BeidouLocalImage)
+            // Interests and interest tabs are buffered together with exclude interests, because
+            // only BeidouExcludeInterest has a buffer (they are sent in one list).
+            if (type == SEMObjectDetailType.BeidouInterestTab || type == SEMObjectDetailType.BeidouInterest)
             {
-                type = SEMObjectDetailType.BeidouImage;
+                type = SEMObjectDetailType.BeidouExcludeInterest;
             }
       
 
@@ -222,7 +222,7 @@ namespace GarveRel.SEMObjectManagement.Beidou
 
             List<SEMObjectBase> outItems;
 
-            // Flush when the buffer reaches the size limit, for example when 20 ideas have
+            // Flush when the buffer reaches the size limit, for example when 20 word ads have
             // gathered against a limit of 20. The batch can go over the limit, because the whole
             // buffer is returned.
             if (tempLst.Count >= max)
@@ -257,10 +257,10 @@ namespace GarveRel.SEMObjectManagement.Beidou
         {
             List<List<SEMObjectBase>> groupedLst = new List<List<SEMObjectBase>>();
 
-            // These image types are returned as one group, with no size limit.
-            if (type == SEMObjectDetailType.BeidouFrontImage ||
-                type == SEMObjectDetailType.BeidouLocalImage ||
-                type == SEMObjectDetailType.BeidouLogoImage)
+            // Trades and interests are returned as one group, with no size limit.
+            if (type == SEMObjectDetailType.BeidouTrade ||
+                type == SEMObjectDetailType.BeidouInterest ||
+                type == SEMObjectDetailType.BeidouInterestTab)
             {
                 groupedLst.Add(items.ToList());
 
@@ -272,7 +272,7 @@ namespace GarveRel.SEMObjectManagement.Beidou
             //计算取得的条数
             int groupCount = items.Count / max;
             // Always makes items.Count / max + 1 groups, so when the count is an exact multiple
-            // the last group is empty. For example, 40 ideas with max 20 give groups of 20, 20 and
+            // the last group is empty. For example, 40 word ads with max 20 give groups of 20, 20 and
             // 0.
             for (int i = 0; i < groupCount + 1; i++)
             {

@@ -2,6 +2,7 @@ using GarveRel.Beidou;
 using GarveRel.Beidou.Entity;
 using GarveRel.Beidou.Performance;
 using GarveRel.SEMObjects;
+using GarveRel.DataAccess;
 using System;
 using System.Collections.Generic;
 using System.Data;

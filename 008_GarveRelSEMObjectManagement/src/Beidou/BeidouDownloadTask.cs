@@ -548,7 +548,7 @@ namespace GarveRel.SEMObjectManagement.Beidou
                         int intDevice = DownloadTaskUtil.ConvertString2Int(para[7]) ?? 0;
                         // Any non-zero or unparsable device code is treated as mobile, except that
                         // an unparsable code becomes 0 and therefore PC.
-                        campaign.Device = intDevice == 0 ? Beidou.DeviceType.PC : Beidou.DeviceType.MobileDevice;
+                        campaign.Device = intDevice == 0 ? Beidou.DeviceType.All : Beidou.DeviceType.OnlyM;
                         double ratio = DownloadTaskUtil.ConvertString2Double(para[8]) / 100;
                         // The ratio arrives as a percent, so 80 becomes 0.8. A missing or zero
                         // value is stored as 1, meaning no adjustment.
@@ -629,7 +629,7 @@ namespace GarveRel.SEMObjectManagement.Beidou
                     {
                         continue;
                     }
-                    // A missing pair type defaults to 3 (MIX), not to 5, so it is never ignored.
+                    // A missing pair type defaults to 3 (no targeting), not to 5, so it is never ignored.
                     int pairType = DownloadTaskUtil.ConvertString2Int(para[9]) ?? 3;
                     //如果物料id为5，表示物料是短暂存在的，其相关的关键词，新词，匹配推广对应的关键词都不应该入库
                     if (pairType == 5)
@@ -662,19 +662,19 @@ namespace GarveRel.SEMObjectManagement.Beidou
 
                     if (pairType == 1)
                     {
-                        adgroup.AdGroupTargetType = Beidou.AdgroupTargetInfoType.V06;
+                        adgroup.AdGroupTargetType = Beidou.AdgroupTargetInfoType.Retargeting;
                     }
                     else if (pairType == 2)
                     {
-                        adgroup.AdGroupTargetType = Beidou.AdgroupTargetInfoType.CLASSIC;
+                        adgroup.AdGroupTargetType = Beidou.AdgroupTargetInfoType.Query;
                     }
                     else if (pairType == 3)
                     {
-                        adgroup.AdGroupTargetType = Beidou.AdgroupTargetInfoType.MIX;
+                        adgroup.AdGroupTargetType = Beidou.AdgroupTargetInfoType.None;
                     }
                     else if (pairType == 4)
                     {
-                        adgroup.AdGroupTargetType = Beidou.AdgroupTargetInfoType.MIX700;
+                        adgroup.AdGroupTargetType = Beidou.AdgroupTargetInfoType.Visiting;
                     }
                     #endregion
 
@@ -732,14 +732,14 @@ namespace GarveRel.SEMObjectManagement.Beidou
 
                     int interestType = DownloadTaskUtil.ConvertString2Int(para[17]) ?? 0;
                     // Only 1 means interest targeting is set. Anything else, including a missing
-                    // value, is NOT_SET_INTEREST.
+                    // value, is All (no interest targeting).
                     if (interestType == 1)
                     {
-                        adgroup.AdGroupInterestType = Beidou.AdgroupInterestInfoType.API_INTEREST;
+                        adgroup.AdGroupInterestType = Beidou.AdgroupInterestInfoType.Custom;
                     }
                     else
                     {
-                        adgroup.AdGroupInterestType = Beidou.AdgroupInterestInfoType.NOT_SET_INTEREST;
+                        adgroup.AdGroupInterestType = Beidou.AdgroupInterestInfoType.All;
                     }
                     adgroup.LocalStatus = SEMObjectStatus.Normal;
 
@@ -914,9 +914,9 @@ namespace GarveRel.SEMObjectManagement.Beidou
                     {
                         Beidou.BeidouCreativeType type = (Beidou.BeidouCreativeType)creativeType.Value;
                         Beidou.BeidouCreative creative = null;
-                        // Only the two plain-text types become word creatives. Every other type is
+                        // Only plain-text (word) creatives become word creatives. Every other type is
                         // handled as an image creative.
-                        if (type == Beidou.BeidouCreativeType.PlainText || type == Beidou.BeidouCreativeType.PlainTextMobileDuanxin)
+                        if (type == Beidou.BeidouCreativeType.Word)
                         {
                             creative = new Beidou.BeidouWordCreative();
                         }
@@ -972,8 +972,8 @@ namespace GarveRel.SEMObjectManagement.Beidou
                         creative.Width = DownloadTaskUtil.ConvertString2Int(para[11]) ?? 0;
                         creative.Height = DownloadTaskUtil.ConvertString2Int(para[12]) ?? 0;
                         creative.LocalStatus = SEMObjectStatus.Normal;
-                        creative.ImageStatus = Beidou.BeidouCreativeImageStatus.NOT_DOWNLOAD;
-                        if (type == Beidou.BeidouCreativeType.PlainText || type == Beidou.BeidouCreativeType.PlainTextMobileDuanxin)
+                        creative.ImageStatus = Beidou.BeidouCreativeImageStatus.Original;
+                        if (type == Beidou.BeidouCreativeType.Word)
                         {
                             adtitle.Add(creative);
                         }
@@ -1051,9 +1051,9 @@ namespace GarveRel.SEMObjectManagement.Beidou
                     qt.DisplayStatus = DownloadTaskUtil.ConvertString2Int(para[4]);
                     qt.LocalStatus = SEMObjectStatus.Normal;
                     var mm = DownloadTaskUtil.ConvertString2Int(para[5]);
-                    // A match model of 0 or a missing one gives Common. Any other value gives
-                    // Precise.
-                    qt.MatchModel = mm.HasValue ? mm.Value == 0 ? Beidou.MatchingModel.Common : Beidou.MatchingModel.Precise : Beidou.MatchingModel.Common;
+                    // A match model of 0 or a missing one gives Standard. Any other value gives
+                    // Advanced.
+                    qt.MatchModel = mm.HasValue ? mm.Value == 0 ? Beidou.MatchingModel.Standard : Beidou.MatchingModel.Advanced : Beidou.MatchingModel.Standard;
                     qts.Add(qt);
                     if (hasException) return;
                     CheckThrowCanceledException();

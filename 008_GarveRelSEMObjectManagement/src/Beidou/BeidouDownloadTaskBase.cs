@@ -21,6 +21,11 @@ namespace GarveRel.SEMObjectManagement.Beidou
         protected const int bufSize = 1024 * 10; //10K
 
         /// <summary>
+        /// The whole of the download's progress: the completed length is reported out of 100.
+        /// </summary>
+        protected const int HUNDRED = 100;
+
+        /// <summary>
         /// The folder the downloaded files go to.
         /// </summary>
         public static string _path;

@@ -7,6 +7,7 @@ namespace GarveRel.SEMObjectManagement.Beidou
     using GarveRel.SEMObjects;
     using GarveRel.Shared;
     using GarveRel.Shared.CultureChanger;
+    using SR = GarveRel.SEMObjectManagement.SR;
     using System;
     using System.Collections.Generic;
     using System.IO;

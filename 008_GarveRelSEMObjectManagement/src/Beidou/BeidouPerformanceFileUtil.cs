@@ -78,27 +78,27 @@ namespace GarveRel.SEMObjectManagement.Beidou
                 {
                     // Account cost reports are read but not converted, so they always return an
                     // empty list. Types not listed here do the same.
-                    case SEMObjectPerformanceType.BeidouAccountCost:
+                    case SEMObjectPerformanceType.PerfBeidouAccount:
                         break;
-                    case SEMObjectPerformanceType.BeidouAd:
+                    case SEMObjectPerformanceType.PerfBeidouAd:
                         results = ProcessBeidouAd(csvLines).ToList();
                         break;
-                    case SEMObjectPerformanceType.BeidouAdGroup:
+                    case SEMObjectPerformanceType.PerfBeidouAdGroup:
                         results = ProcessBeidouAdGroup(csvLines).ToList();
                         break;
-                    case SEMObjectPerformanceType.BeidouCampaign:
+                    case SEMObjectPerformanceType.PerfBeidouCampaign:
                         results = ProcessBeidouCampaign(csvLines).ToList();
                         break;
-                    case SEMObjectPerformanceType.BeidouDisplayInterest:
+                    case SEMObjectPerformanceType.PerfBeidouDisplayInterest:
                         results = ProcessBeidouDisplayInterest(csvLines).ToList();
                         break;
-                    case SEMObjectPerformanceType.BeidouDisplaySite:
+                    case SEMObjectPerformanceType.PerfBeidouDisplaySite:
                         results = ProcessBeidouDisplaySite(csvLines).ToList();
                         break;
-                    case SEMObjectPerformanceType.BeidouKeyword:
+                    case SEMObjectPerformanceType.PerfBeidouKeyword:
                         results = ProcessBeidouKeyword(csvLines).ToList();
                         break;
-                    case SEMObjectPerformanceType.BeidouTrade:
+                    case SEMObjectPerformanceType.PerfBeidouTrade:
                         results = ProcessBeidouTrade(csvLines).ToList();
                         break;
                     default:

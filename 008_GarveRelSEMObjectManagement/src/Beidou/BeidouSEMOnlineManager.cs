@@ -189,24 +189,24 @@ namespace GarveRel.SEMObjectManagement.Beidou
         {
             uploadHandlers = new Dictionary<SEMObjectDetailType, Action<WorkTask>>();
 
-            uploadHandlers.Add(SEMObjectDetailType.VisistTarget, this.UploadVT);
-            uploadHandlers.Add(SEMObjectDetailType.RegionTarget, this.UploadRT);
-            uploadHandlers.Add(SEMObjectDetailType.GroupSetTargetInfo, this.UploadSetTargetInfo);
-            uploadHandlers.Add(SEMObjectDetailType.PhoenixCampaign, this.UploadCampaign);
-            uploadHandlers.Add(SEMObjectDetailType.PhoenixAccount, this.UploadAccount);
-            uploadHandlers.Add(SEMObjectDetailType.PhoenixAdGroup, this.UploadAdgroup);
-            uploadHandlers.Add(SEMObjectDetailType.NormallCreative, this.UploadCreative); // 创意作为组的子结构一起上传
-            uploadHandlers.Add(SEMObjectDetailType.ImageCreative, this.UploadCreative);
-            uploadHandlers.Add(SEMObjectDetailType.QTTarget, this.UploadQT);
-            uploadHandlers.Add(SEMObjectDetailType.ExcludeSites, this.UploadSites);
-            uploadHandlers.Add(SEMObjectDetailType.ExcludeWebSite, this.UploadTrades);
-            uploadHandlers.Add(SEMObjectDetailType.SpecialExlcudeSite, this.UploadExcludeSites);
-            uploadHandlers.Add(SEMObjectDetailType.AddInterest, this.UploadInterest);
-            uploadHandlers.Add(SEMObjectDetailType.ExcludeInterest, this.UploadExcludeInterest);
+            uploadHandlers.Add(SEMObjectDetailType.BeidouGroupPeople, this.UploadVT);
+            uploadHandlers.Add(SEMObjectDetailType.BeidouRTRelation, this.UploadRT);
+            uploadHandlers.Add(SEMObjectDetailType.Unknown, this.UploadSetTargetInfo);
+            uploadHandlers.Add(SEMObjectDetailType.BeidouCampaign, this.UploadCampaign);
+            uploadHandlers.Add(SEMObjectDetailType.BeidouAccount, this.UploadAccount);
+            uploadHandlers.Add(SEMObjectDetailType.BeidouAdGroup, this.UploadAdgroup);
+            uploadHandlers.Add(SEMObjectDetailType.BeidouWordAd, this.UploadCreative); // 创意作为组的子结构一起上传
+            uploadHandlers.Add(SEMObjectDetailType.BeidouImageAd, this.UploadCreative);
+            uploadHandlers.Add(SEMObjectDetailType.BeidouQTWord, this.UploadQT);
+            uploadHandlers.Add(SEMObjectDetailType.BeidouSiteAdd, this.UploadSites);
+            uploadHandlers.Add(SEMObjectDetailType.BeidouTrade, this.UploadTrades);
+            uploadHandlers.Add(SEMObjectDetailType.BeidouExcludeSite, this.UploadExcludeSites);
+            uploadHandlers.Add(SEMObjectDetailType.BeidouInterest, this.UploadInterest);
+            uploadHandlers.Add(SEMObjectDetailType.BeidouExcludeInterest, this.UploadExcludeInterest);
 
-            uploadHandlers.Add(SEMObjectDetailType.ExcludeQTTarget, this.UploadExcludeQT);
-            uploadHandlers.Add(SEMObjectDetailType.ExcludeIP, this.UploadMaterial);
-            uploadHandlers.Add(SEMObjectDetailType.ExcludePeople, this.UploadMaterial);
+            uploadHandlers.Add(SEMObjectDetailType.BeidouExcludeWord, this.UploadExcludeQT);
+            uploadHandlers.Add(SEMObjectDetailType.BeidouExcludeIp, this.UploadMaterial);
+            uploadHandlers.Add(SEMObjectDetailType.BeidouExcludePeople, this.UploadMaterial);
         }
         #endregion
 
@@ -402,8 +402,8 @@ namespace GarveRel.SEMObjectManagement.Beidou
             // Campaign and account tasks fan out to their children after they finish. Deleted,
             // read-only and failed-new objects are skipped, because their children cannot be
             // uploaded under them.
-            if (workItem.TaskType == SEMObjectDetailType.PhoenixCampaign ||
-                workItem.TaskType == SEMObjectDetailType.PhoenixAccount)
+            if (workItem.TaskType == SEMObjectDetailType.BeidouCampaign ||
+                workItem.TaskType == SEMObjectDetailType.BeidouAccount)
             {
                 if (workItem.Task.Count > 0 && !IsCancelPending())
                 {
@@ -428,7 +428,7 @@ namespace GarveRel.SEMObjectManagement.Beidou
                         IEnumerable<SEMObjectBase> children = null;
                         // For the account level, the UI selection replaces the account's children,
                         // so only selected campaigns are uploaded.
-                        if (workItem.TaskType == SEMObjectDetailType.PhoenixAccount && campaignSelectedFromUI != null)
+                        if (workItem.TaskType == SEMObjectDetailType.BeidouAccount && campaignSelectedFromUI != null)
                         {
                             children = campaignSelectedFromUI.Cast<SEMObjectBase>();
                         }
@@ -444,7 +444,7 @@ namespace GarveRel.SEMObjectManagement.Beidou
                     }
                 }
             }
-            else if (workItem.TaskType == SEMObjectDetailType.PhoenixAdGroup)
+            else if (workItem.TaskType == SEMObjectDetailType.BeidouAdGroup)
             {
                 // 创意需要依附于推广组下上传
                 if (workItem.Task.Count > 0 && !IsCancelPending())
@@ -473,7 +473,7 @@ namespace GarveRel.SEMObjectManagement.Beidou
                             continue;
                         }
 
-                        if ((adg.DisplayType & AdgroupDisplayTypes.网盟推广) ==AdgroupDisplayTypes.网盟推广)
+                        if ((adg.DisplayType & AdgroupDisplayTypes.Text) ==AdgroupDisplayTypes.Text)
                         {
                             var childrenCreatives = from ch in obj.Children
                                            where ch.LocalStatus == SEMObjectStatus.Adding
@@ -506,11 +506,11 @@ namespace GarveRel.SEMObjectManagement.Beidou
                         }
 
                         //单独推广组推广范围
-                        if (adg.ChangedTarget && adg.AdGroupTargetType == AdgroupTargetInfoType.关闭)
+                        if (adg.ChangedTarget && adg.AdGroupTargetType == AdgroupTargetInfoType.None)
                         {
                             OnWorkItemQueued(obj, WorkerProc, null);
                         }
-                        else if (adg.AdGroupTargetType == AdgroupTargetInfoType.指定人群定向)
+                        else if (adg.AdGroupTargetType == AdgroupTargetInfoType.Query)
                         {
                             // With changed crowd targeting all QT targets are sent, because the
                             // target setting is replaced as a whole. Otherwise only pending ones
@@ -540,7 +540,7 @@ namespace GarveRel.SEMObjectManagement.Beidou
                         {
                             // Region targets go only when region or targeting changed and the
                             // group has at least one.
-                            if (adg.AdGroupTargetType == AdgroupTargetInfoType.区域定向 &&
+                            if (adg.AdGroupTargetType == AdgroupTargetInfoType.Retargeting &&
                                 (adg.RTChanged||adg.ChangedTarget)&&
                                 (adg.AdGroupRT != null && adg.AdGroupRT.Count()>0)
                                 )
@@ -549,7 +549,7 @@ namespace GarveRel.SEMObjectManagement.Beidou
                             }
 
                             //访客定向
-                            if (adg.AdGroupTargetType == AdgroupTargetInfoType.访客定向)
+                            if (adg.AdGroupTargetType == AdgroupTargetInfoType.Visiting)
                             {
                                 // People exclusions are queued here only if no visitor target was
                                 // sent. Otherwise UploadSetTargetInfo queues them after the
@@ -577,19 +577,19 @@ namespace GarveRel.SEMObjectManagement.Beidou
 
 
 
-                        if (adg.TargetRangeType == AdgroupTargetRangeType.剔除网站)
+                        if (adg.TargetRangeType == AdgroupTargetRangeType.Custom)
                         {
                             //站点列表
                             if ((dicConfigError & 2) == 2)
                             {
-                                if (adg.CampDevice != DeviceType.移动设备)
+                                if (adg.CampDevice != DeviceType.OnlyM)
                                 {
                                     ProcessFailForGroupConfig(adg, adg.AdgroupSite.Where(x => !(x.LocalStatus == SEMObjectStatus.UnChanged)).Cast<SEMObjectBase>().ToList());
                                 }
                             }
                             else
                             {
-                                if (adg.CampDevice != DeviceType.移动设备)
+                                if (adg.CampDevice != DeviceType.OnlyM)
                                 {
                                     var allSites = from ch in adg.AdgroupSite
                                                    where !(ch.LocalStatus == SEMObjectStatus.UnChanged)
@@ -602,7 +602,7 @@ namespace GarveRel.SEMObjectManagement.Beidou
                             }
                             
                             //行业列表
-                            if (adg.DisplayType != AdgroupDisplayTypes.站内定投)
+                            if (adg.DisplayType != AdgroupDisplayTypes.Fix)
                             {
                                 if ((dicConfigError & 2) == 2)
                                 {
@@ -622,7 +622,7 @@ namespace GarveRel.SEMObjectManagement.Beidou
                             }
                         }
 
-                        if (adg.AdGroupInterestType == AdgroupInterestInfoType.指定定向)
+                        if (adg.AdGroupInterestType == AdgroupInterestInfoType.Custom)
                         {
                             // Exclusions are always uploaded with interests. On an interest
                             // failure (bit 4) only the changed interests are reported failed, and
@@ -693,7 +693,7 @@ namespace GarveRel.SEMObjectManagement.Beidou
                         }
                         // For visitor targeted groups, people exclusions are handled in the branch
                         // above, so they are skipped here to avoid sending them twice.
-                        if (adg.AdGroupTargetType != AdgroupTargetInfoType.访客定向)
+                        if (adg.AdGroupTargetType != AdgroupTargetInfoType.Visiting)
                         {
                             var allpeople = from ch in adg.AdgroupExcludePeople
                                             where ch.LocalStatus == SEMObjectStatus.Adding
@@ -712,7 +712,7 @@ namespace GarveRel.SEMObjectManagement.Beidou
 
             // Each finished ad group lowers its progress count, unless it is already marked -1 as
             // failed.
-            if (workItem.TaskType == SEMObjectDetailType.PhoenixAdGroup)
+            if (workItem.TaskType == SEMObjectDetailType.BeidouAdGroup)
             {
                 foreach (SEMObjectBase item in workItem.FinishedTask)
                 {
@@ -972,7 +972,7 @@ namespace GarveRel.SEMObjectManagement.Beidou
                 // A failed ad group is marked -1 so its progress is not counted as done.
                 if (serivceException != null && serivceException.FailedObjectMessages!=null 
                     && serivceException.FailedObjectMessages.Keys.Count>0 
-                    && serivceException.FailedObjectMessages.Keys.FirstOrDefault().ObjectDetailType == SEMObjectDetailType.PhoenixAdGroup)
+                    && serivceException.FailedObjectMessages.Keys.FirstOrDefault().ObjectDetailType == SEMObjectDetailType.BeidouAdGroup)
                 {
                     foreach (var obj in serivceException.FailedObjectMessages.Keys)
                     {
@@ -985,7 +985,7 @@ namespace GarveRel.SEMObjectManagement.Beidou
             else
             {
                 var errObjs = new List<SEMObjectBase>(uploadException.ErrorObjects);
-                if (errObjs.Count > 0 && errObjs.FirstOrDefault().ObjectDetailType == SEMObjectDetailType.PhoenixAdGroup)
+                if (errObjs.Count > 0 && errObjs.FirstOrDefault().ObjectDetailType == SEMObjectDetailType.BeidouAdGroup)
                 {
                     // 整树上传失败
                     foreach (var obj in errObjs)
@@ -1002,7 +1002,7 @@ namespace GarveRel.SEMObjectManagement.Beidou
             // Ad groups are marked unchanged as soon as they succeed. Any that failed later are
             // put back to Modified, so the next upload sends them again.
             if (defaultSOEx != null && defaultSOEx.FailedObjectMessages != null && defaultSOEx.FailedObjectMessages.Keys.Count > 0 &&
-                defaultSOEx.FailedObjectMessages.Keys.First().ObjectDetailType == SEMObjectDetailType.PhoenixAdGroup)
+                defaultSOEx.FailedObjectMessages.Keys.First().ObjectDetailType == SEMObjectDetailType.BeidouAdGroup)
             {
                 // 推广组在成功之后就直接识别为成功了，因此如果有失败的话需要回滚复原状态
                 lock (SEMObjectManagementManager.Manager)
@@ -1034,7 +1034,7 @@ namespace GarveRel.SEMObjectManagement.Beidou
                             // added to failedParent, gets the child's first validation error, and
                             // is set to Modified. Trades with no parent are added to failedParent
                             // themselves.
-                            if (soex.FailedObjectMessages.Keys.Count > 0 && soex.FailedObjectMessages.Keys.First().ObjectDetailType == SEMObjectDetailType.ExcludeWebSite)
+                            if (soex.FailedObjectMessages.Keys.Count > 0 && soex.FailedObjectMessages.Keys.First().ObjectDetailType == SEMObjectDetailType.BeidouTrade)
                             {
                                 List<GarveRel.SEMObjects.SEMObjectBase> tempTradeChildList = new List<GarveRel.SEMObjects.SEMObjectBase>();
                                 List<SEMObjectValidationResult> tempTradeChildValidationList = new List<SEMObjectValidationResult>();
@@ -1081,8 +1081,8 @@ namespace GarveRel.SEMObjectManagement.Beidou
                                 // Same parent flagging for interests and interest exclusions. Add
                                 // and exclude parents keep separate error lists, because the two
                                 // lists are paired with their own objects.
-                                if (soex.FailedObjectMessages.Keys.First().ObjectDetailType == SEMObjectDetailType.ExcludeInterest
-                                    || soex.FailedObjectMessages.Keys.First().ObjectDetailType == SEMObjectDetailType.AddInterest)
+                                if (soex.FailedObjectMessages.Keys.First().ObjectDetailType == SEMObjectDetailType.BeidouExcludeInterest
+                                    || soex.FailedObjectMessages.Keys.First().ObjectDetailType == SEMObjectDetailType.BeidouInterest)
                                 {
                                     List<GarveRel.SEMObjects.SEMObjectBase> tempInterestChildList = new List<GarveRel.SEMObjects.SEMObjectBase>();
                                     List<SEMObjectValidationResult> tempInroErrorValidationList = new List<SEMObjectValidationResult>();
@@ -1153,18 +1153,18 @@ namespace GarveRel.SEMObjectManagement.Beidou
                                             }
                                         }
                                     }
-                                    SEMObjectManagementManager.Manager.BatchSetObjectsValidationErrors(tempInterestChildList.Where(x => x.ObjectDetailType == SEMObjectDetailType.AddInterest),
+                                    SEMObjectManagementManager.Manager.BatchSetObjectsValidationErrors(tempInterestChildList.Where(x => x.ObjectDetailType == SEMObjectDetailType.BeidouInterest),
                                         tempInroErrorValidationList,
                                         ErrorState, true);
-                                    SEMObjectManagementManager.Manager.BatchSetObjectsValidationErrors(tempInterestChildList.Where(x => x.ObjectDetailType == SEMObjectDetailType.ExcludeInterest),
+                                    SEMObjectManagementManager.Manager.BatchSetObjectsValidationErrors(tempInterestChildList.Where(x => x.ObjectDetailType == SEMObjectDetailType.BeidouExcludeInterest),
                                         tempOutroErrorValidationList,
                                         ErrorState, true);
 
                                     SEMObjectManagementManager.Manager.UpdateObjects(
-                                        tempInterestChildList.Where(x => x.LocalStatus == SEMObjectStatus.UnChanged && x.ObjectDetailType == SEMObjectDetailType.AddInterest),
+                                        tempInterestChildList.Where(x => x.LocalStatus == SEMObjectStatus.UnChanged && x.ObjectDetailType == SEMObjectDetailType.BeidouInterest),
                                         "LocalStatus", SEMObjectStatus.Modified);
                                     SEMObjectManagementManager.Manager.UpdateObjects(
-                                        tempInterestChildList.Where(x => x.LocalStatus == SEMObjectStatus.UnChanged && x.ObjectDetailType == SEMObjectDetailType.ExcludeInterest),
+                                        tempInterestChildList.Where(x => x.LocalStatus == SEMObjectStatus.UnChanged && x.ObjectDetailType == SEMObjectDetailType.BeidouExcludeInterest),
                                         "LocalStatus", SEMObjectStatus.Modified);
                                 }
                             }
@@ -1308,7 +1308,7 @@ namespace GarveRel.SEMObjectManagement.Beidou
             var toUpdate = objectsToUpdate.ToList();
             if (toUpdate.FirstOrDefault() is BeidouCreative)
             {
-                SEMObjectManagementManager.Manager.UpdateObjects(toUpdate, "ImageStatus", BeidouCreativeImageStatus.审核通过);
+                SEMObjectManagementManager.Manager.UpdateObjects(toUpdate, "ImageStatus", BeidouCreativeImageStatus.Original);
             }
             if (toUpdate.FirstOrDefault() is BeidouAdGroup)
             {
@@ -1410,26 +1410,26 @@ namespace GarveRel.SEMObjectManagement.Beidou
                         {
                             switch (type)
                             {
-                                case SEMObjectDetailType.PhoenixCampaign:
+                                case SEMObjectDetailType.BeidouCampaign:
                                     newIds = BeidouOnlineService.OnlineService.CreateCampaignService(CurrentAccount).CreateObjects(parentObject, objsToUpload, out noChangedList);
                                     break;
-                                case SEMObjectDetailType.PhoenixAdGroup:
+                                case SEMObjectDetailType.BeidouAdGroup:
                                     newIds = BeidouOnlineService.OnlineService.CreateAdgroupService(CurrentAccount).CreateObjects(parentObject, objsToUpload);
                                     break;
-                                case SEMObjectDetailType.NormallCreative:
-                                case SEMObjectDetailType.ImageCreative:
+                                case SEMObjectDetailType.BeidouWordAd:
+                                case SEMObjectDetailType.BeidouImageAd:
                                     newIds = BeidouOnlineService.OnlineService.CreateCreativeService(CurrentAccount).CreateObjects(parentObject, objsToUpload, out campaignStatusList);
                                     break;
-                                case SEMObjectDetailType.ExcludeSites:
+                                case SEMObjectDetailType.BeidouSiteAdd:
                                     BeidouOnlineService.OnlineService.CreateAdgroupConfgiService(CurrentAccount).AddSites(objsToUpload);
                                     break;
-                                case SEMObjectDetailType.ExcludeWebSite:
+                                case SEMObjectDetailType.BeidouTrade:
                                     BeidouOnlineService.OnlineService.CreateAdgroupConfgiService(CurrentAccount).AddTrades(objsToUpload);
                                     break;
-                                case SEMObjectDetailType.SpecialExlcudeSite:
+                                case SEMObjectDetailType.BeidouExcludeSite:
                                     BeidouOnlineService.OnlineService.CreateAdgroupConfgiService(CurrentAccount).AddExcludeSites(objsToUpload);
                                     break;
-                                case SEMObjectDetailType.QTTarget:
+                                case SEMObjectDetailType.BeidouQTWord:
                                     groupConfigOperator=BeidouOnlineService.OnlineService.CreateAdgroupConfgiService(CurrentAccount);
                                     groupConfigOperator.ProgressChanged = new Action<IEnumerable<SEMObjectBase>>((sucObjs) =>
                                         {
@@ -1437,17 +1437,17 @@ namespace GarveRel.SEMObjectManagement.Beidou
                                         });
                                     groupConfigOperator.AddQT(objsToUpload);
                                     break;
-                                case SEMObjectDetailType.ExcludeQTTarget:
+                                case SEMObjectDetailType.BeidouExcludeWord:
                                     BeidouOnlineService.OnlineService.CreateAdgroupConfgiService(CurrentAccount).AddExcludeQT(objsToUpload);
                                     break;
-                                case SEMObjectDetailType.ExcludeIP:
+                                case SEMObjectDetailType.BeidouExcludeIp:
                                     BeidouOnlineService.OnlineService.CreateAdgroupConfgiService(CurrentAccount).AddExcludeIP(objsToUpload);
                                     break;
-                                case SEMObjectDetailType.ExcludePeople:
+                                case SEMObjectDetailType.BeidouExcludePeople:
                                     BeidouOnlineService.OnlineService.CreateAdgroupConfgiService(CurrentAccount).AddExcludePeople(objsToUpload);
                                     break;
-                                case SEMObjectDetailType.AddInterest:
-                                case SEMObjectDetailType.ExcludeInterest:
+                                case SEMObjectDetailType.BeidouInterest:
+                                case SEMObjectDetailType.BeidouExcludeInterest:
                                     // Interests that conflict with a failed opposite-side delete
                                     // are reported failed and removed from the batch.
                                     ProcessFailForGroupConfig(parentObject, objsToUpload.Where(x => noAddIts.Contains(x.ID)).ToList());
@@ -1462,7 +1462,7 @@ namespace GarveRel.SEMObjectManagement.Beidou
                     catch (SEMObjectOnlineServiceCreateException createException)
                     {
                         ExceptionHandler.LogError(createException);
-                        if (type == SEMObjectDetailType.ExcludeWebSite)
+                        if (type == SEMObjectDetailType.BeidouTrade)
                         {
                             ProcessExceptionForTrade(createException);
                         }
@@ -1483,19 +1483,19 @@ namespace GarveRel.SEMObjectManagement.Beidou
 
                     if (newIds != null && newIds.Count() != 0)
                     {
-                        if (type == SEMObjectDetailType.PhoenixAdGroup)
+                        if (type == SEMObjectDetailType.BeidouAdGroup)
                         {
                             UpdateUploadAdgroupIds(objsToUpload, newIds);
                         }
                         SEMObjectManagementManager.Manager.UpdateObjectIds(objsToUpload, newIds);
                     }
                     // Sites and trades get their local update later, after their prices are set.
-                    if (upCount > 0 && type != SEMObjectDetailType.ExcludeWebSite && type != SEMObjectDetailType.ExcludeSites)
+                    if (upCount > 0 && type != SEMObjectDetailType.BeidouTrade && type != SEMObjectDetailType.BeidouSiteAdd)
                     {
-                        if (type == SEMObjectDetailType.ExcludeInterest || type == SEMObjectDetailType.AddInterest)
+                        if (type == SEMObjectDetailType.BeidouExcludeInterest || type == SEMObjectDetailType.BeidouInterest)
                         {
-                            UpdateLocalObjects(objsToUpload.Where(x => x.ObjectDetailType == SEMObjectDetailType.AddInterest));
-                            UpdateLocalObjects(objsToUpload.Where(x => x.ObjectDetailType == SEMObjectDetailType.ExcludeInterest));
+                            UpdateLocalObjects(objsToUpload.Where(x => x.ObjectDetailType == SEMObjectDetailType.BeidouInterest));
+                            UpdateLocalObjects(objsToUpload.Where(x => x.ObjectDetailType == SEMObjectDetailType.BeidouExcludeInterest));
                         }
                         else
                         {
@@ -1514,7 +1514,7 @@ namespace GarveRel.SEMObjectManagement.Beidou
 
                         // QT targets report progress through the operator callback, so they are
                         // kept out of FinishedTask to avoid counting them twice.
-                        if (objsToUpload.FirstOrDefault().ObjectDetailType != SEMObjectDetailType.QTTarget)
+                        if (objsToUpload.FirstOrDefault().ObjectDetailType != SEMObjectDetailType.BeidouQTWord)
                         {
                             lock (workitem.FinishedTask)
                             {
@@ -1529,7 +1529,7 @@ namespace GarveRel.SEMObjectManagement.Beidou
                     // New ad groups need a second call to apply target, range and interest
                     // settings. Its per-group errors are turned into masks that gate the children
                     // queued later.
-                    if (type == SEMObjectDetailType.PhoenixAdGroup)
+                    if (type == SEMObjectDetailType.BeidouAdGroup)
                     {
                         SEMObjectOnlineServiceException sex = null;
                         List<BeidouAdGroup> AdGroups = null;
@@ -1538,9 +1538,9 @@ namespace GarveRel.SEMObjectManagement.Beidou
                         try
                         {
                             objs.UpdateAdditionalObjects(objsToUpload.Cast<BeidouAdGroup>().
-                                Where(x => x.AdGroupInterestType!=AdgroupInterestInfoType.关闭 || 
-                                    x.AdGroupTargetType!=AdgroupTargetInfoType.关闭||
-                                    x.TargetRangeType!=AdgroupTargetRangeType.不设置)
+                                Where(x => x.AdGroupInterestType!=AdgroupInterestInfoType.All || 
+                                    x.AdGroupTargetType!=AdgroupTargetInfoType.None||
+                                    x.TargetRangeType!=AdgroupTargetRangeType.All)
                                 .Cast<SEMObjectBase>().ToList()
                                 ,null
                                 , out AdGroups, out ExAdGroups);
@@ -1582,7 +1582,7 @@ namespace GarveRel.SEMObjectManagement.Beidou
                         }
                     }
                     // 需要手动调用把地域定向设置上
-                    if (type == SEMObjectDetailType.PhoenixAdGroup)
+                    if (type == SEMObjectDetailType.BeidouAdGroup)
                     {
                         SEMObjectOnlineServiceException regionUpdateException = null;
                         var adgWithRegionList = objsToUpload.Where(x=>!(((BeidouAdGroup)x).RegionTarget==null)).ToList();
@@ -1626,13 +1626,13 @@ namespace GarveRel.SEMObjectManagement.Beidou
                             }
                         }
                     }
-                    else if (type == SEMObjectDetailType.ExcludeWebSite || type == SEMObjectDetailType.ExcludeSites)
+                    else if (type == SEMObjectDetailType.BeidouTrade || type == SEMObjectDetailType.BeidouSiteAdd)
                     {
                         SEMObjectOnlineServiceException tradeException = null;
                         try
                         {
                             var op = BeidouOnlineService.OnlineService.CreateAdgroupConfgiService(CurrentAccount);
-                            if(type==SEMObjectDetailType.ExcludeWebSite)
+                            if(type==SEMObjectDetailType.BeidouTrade)
                             {
                                 op.UpdateTradePrice(objsToUpload.Cast<BeidouTrade>().Where(x => x.Price != null).Cast<SEMObjectBase>().ToList());
                             }
@@ -1653,7 +1653,7 @@ namespace GarveRel.SEMObjectManagement.Beidou
                             lock (workitem.FinishedTask)
                             {
                                 // Trade progress is reported at once and not through FinishedTask.
-                                if (objsToUpload.FirstOrDefault().ObjectDetailType == SEMObjectDetailType.ExcludeWebSite)
+                                if (objsToUpload.FirstOrDefault().ObjectDetailType == SEMObjectDetailType.BeidouTrade)
                                 {
 
                                     OnProgressChanged(new SEMManagementProgressEventArgs(objsToUpload.ToList()));
@@ -1663,7 +1663,7 @@ namespace GarveRel.SEMObjectManagement.Beidou
                                     workitem.FinishedTask.AddRange(objsToUpload);                                    
                                 }
                             }
-                            if (type == SEMObjectDetailType.ExcludeWebSite)
+                            if (type == SEMObjectDetailType.BeidouTrade)
                             {
                                 // 修改出价后，更改标记
                                 var changedItem = objsToUpload.Cast<BeidouTrade>().Where(x => x.PriceChanged).ToList();
@@ -1798,16 +1798,16 @@ namespace GarveRel.SEMObjectManagement.Beidou
                     {
                         switch (type)
                         {
-                            case SEMObjectDetailType.PhoenixCampaign:
+                            case SEMObjectDetailType.BeidouCampaign:
                                 BeidouOnlineService.OnlineService.CreateCampaignService(CurrentAccount)
                                     .UpdateObjects(objsToUpload, GetOriginalObjects(CurrentAccount, objsToUpload), out noCreativesLayer);
                                 break;
-                            case SEMObjectDetailType.PhoenixAdGroup:
+                            case SEMObjectDetailType.BeidouAdGroup:
                                 BeidouOnlineService.OnlineService.CreateAdgroupService(CurrentAccount)
                                     .UpdateAdditionalObjects(objsToUpload,GetOriginalObjects(CurrentAccount, objsToUpload), out AdGroups, out ExAdGroups);
                                 break;
-                            case SEMObjectDetailType.NormallCreative:
-                            case SEMObjectDetailType.ImageCreative:
+                            case SEMObjectDetailType.BeidouWordAd:
+                            case SEMObjectDetailType.BeidouImageAd:
 
                                 // Creatives with Status 0 first get a status update based on their
                                 // backup, then a content update. The others get only a status
@@ -1824,7 +1824,7 @@ namespace GarveRel.SEMObjectManagement.Beidou
                                     BeidouOnlineService.OnlineService.CreateCreativeService(CurrentAccount).UpdateObjectsStatus(creativeObjsToUpload, out noCreatives, false);
                                 }
                                 break;
-                            case SEMObjectDetailType.QTTarget:
+                            case SEMObjectDetailType.BeidouQTWord:
                                 var op = BeidouOnlineService.OnlineService.CreateAdgroupConfgiService(CurrentAccount);
                                 op.ProgressChanged = new Action<IEnumerable<SEMObjectBase>>((sucObjs) =>
                                 {
@@ -1832,10 +1832,10 @@ namespace GarveRel.SEMObjectManagement.Beidou
                                 });
                                 op.UpdateQT(objsToUpload);
                                 break;
-                            case SEMObjectDetailType.ExcludeSites:
+                            case SEMObjectDetailType.BeidouSiteAdd:
                                 BeidouOnlineService.OnlineService.CreateAdgroupConfgiService(CurrentAccount).UpdateSitePrice(objsToUpload);
                                 break;
-                            case SEMObjectDetailType.ExcludeWebSite:
+                            case SEMObjectDetailType.BeidouTrade:
                                 // Only trades whose price really differs from the backup are sent.
                                 // The call is skipped when none differ.
                                 var changedTrade = objsToUpload.Cast<BeidouTrade>().Where(x => x.PriceChanged).Cast<SEMObjectBase>().ToList();
@@ -1857,7 +1857,7 @@ namespace GarveRel.SEMObjectManagement.Beidou
                         HandleError(parentObject, uploadException);
                     }
 
-                    if (type == SEMObjectDetailType.PhoenixAdGroup)
+                    if (type == SEMObjectDetailType.BeidouAdGroup)
                     {
                         // Uses every modified ad group, including failed ones, so each failed one
                         // gets its mask. configErrors lines up with this list, not with
@@ -1964,7 +1964,7 @@ namespace GarveRel.SEMObjectManagement.Beidou
                             }
                             SEMObjectManagementManager.Manager.UpdateObjectsWithOutStatus(objsToUpload, "Status", campaignStatusList);
                         }
-                        if (objsToUpload.FirstOrDefault().ObjectDetailType == SEMObjectDetailType.ExcludeWebSite)
+                        if (objsToUpload.FirstOrDefault().ObjectDetailType == SEMObjectDetailType.BeidouTrade)
                         {
                             // 通知界面修改成功
                             OnProgressChanged(new SEMManagementProgressEventArgs(objsToUpload.Where(x => (!failedParent.Contains(x.ID))).ToList()));
@@ -1976,7 +1976,7 @@ namespace GarveRel.SEMObjectManagement.Beidou
                                 SEMObjectManagementManager.Manager.UpdateObjects(tradeList, "PriceChanged", false);
                             }
                         }
-                        else if (objsToUpload.FirstOrDefault().ObjectDetailType != SEMObjectDetailType.QTTarget)
+                        else if (objsToUpload.FirstOrDefault().ObjectDetailType != SEMObjectDetailType.BeidouQTWord)
                         {
                             workitem.FinishedTask.AddRange(objsToUpload);
                         }
@@ -2026,16 +2026,16 @@ namespace GarveRel.SEMObjectManagement.Beidou
                     {
                         switch (type)
                         {
-                            case SEMObjectDetailType.PhoenixCampaign:
+                            case SEMObjectDetailType.BeidouCampaign:
                                 BeidouOnlineService.OnlineService.CreateCampaignService(CurrentAccount)
                                     .UpdateObjects(objsToUpload,null, out noCreativesLayer);
                                 break;
-                            case SEMObjectDetailType.PhoenixAdGroup:
+                            case SEMObjectDetailType.BeidouAdGroup:
                                 BeidouOnlineService.OnlineService.CreateAdgroupService(CurrentAccount)
                                     .UpdateObjects(objsToUpload,null, out ExAdGroups, out AdGroups);
                                 break;
 
-                            case SEMObjectDetailType.QTTarget:
+                            case SEMObjectDetailType.BeidouQTWord:
                                 var op = BeidouOnlineService.OnlineService.CreateAdgroupConfgiService(CurrentAccount);
                                 op.ProgressChanged = new Action<IEnumerable<SEMObjectBase>>((sucObjs) =>
                                 {
@@ -2043,30 +2043,30 @@ namespace GarveRel.SEMObjectManagement.Beidou
                                 });
                                 op.DeleteQT(objsToUpload);
                                 break;
-                            case SEMObjectDetailType.ExcludeQTTarget:
+                            case SEMObjectDetailType.BeidouExcludeWord:
                                 BeidouOnlineService.OnlineService.CreateAdgroupConfgiService(CurrentAccount).DeleteExcludeQT(objsToUpload);
                                 break;
-                            case SEMObjectDetailType.ExcludeIP:
+                            case SEMObjectDetailType.BeidouExcludeIp:
                                 BeidouOnlineService.OnlineService.CreateAdgroupConfgiService(CurrentAccount).DeleteExcludeIP(objsToUpload);
                                 break;
-                            case SEMObjectDetailType.ExcludePeople:
+                            case SEMObjectDetailType.BeidouExcludePeople:
                                 BeidouOnlineService.OnlineService.CreateAdgroupConfgiService(CurrentAccount).DeleteExcludePeople(objsToUpload);
                                 break;
-                            case SEMObjectDetailType.NormallCreative:
-                            case SEMObjectDetailType.ImageCreative:
+                            case SEMObjectDetailType.BeidouWordAd:
+                            case SEMObjectDetailType.BeidouImageAd:
                                 BeidouOnlineService.OnlineService.CreateCreativeService(CurrentAccount).DeleteObjects(objsToUpload);
                                 break;
-                            case SEMObjectDetailType.ExcludeSites:
+                            case SEMObjectDetailType.BeidouSiteAdd:
                                 BeidouOnlineService.OnlineService.CreateAdgroupConfgiService(CurrentAccount).DeleteSites(objsToUpload);
                                 break;
-                            case SEMObjectDetailType.ExcludeWebSite:
+                            case SEMObjectDetailType.BeidouTrade:
                                 BeidouOnlineService.OnlineService.CreateAdgroupConfgiService(CurrentAccount).DeleteTrades(objsToUpload);
                                 break;
-                            case SEMObjectDetailType.SpecialExlcudeSite:
+                            case SEMObjectDetailType.BeidouExcludeSite:
                                 BeidouOnlineService.OnlineService.CreateAdgroupConfgiService(CurrentAccount).DeleteExcludeSites(objsToUpload);
                                 break;
-                            case SEMObjectDetailType.AddInterest:
-                            case SEMObjectDetailType.ExcludeInterest:
+                            case SEMObjectDetailType.BeidouInterest:
+                            case SEMObjectDetailType.BeidouExcludeInterest:
                                 BeidouOnlineService.OnlineService.CreateInterestService(CurrentAccount).UpdateInterest(
                                     objsToUpload, UpdateOperater.Del);
                                 break;
@@ -2077,11 +2077,11 @@ namespace GarveRel.SEMObjectManagement.Beidou
                         ExceptionHandler.LogError(ex);
                         // Trade and interest failures are remapped first, so errors land on the
                         // objects to report and conflicting adds are held back.
-                        if (type == SEMObjectDetailType.ExcludeWebSite)
+                        if (type == SEMObjectDetailType.BeidouTrade)
                         {
                             ProcessExceptionForTrade(ex);
                         }
-                        if (type == SEMObjectDetailType.AddInterest || type == SEMObjectDetailType.ExcludeInterest)
+                        if (type == SEMObjectDetailType.BeidouInterest || type == SEMObjectDetailType.BeidouExcludeInterest)
                         {
                             ProcessExceptionForIT(ex);
                         }
@@ -2096,7 +2096,7 @@ namespace GarveRel.SEMObjectManagement.Beidou
                     }
                     if (upCount > 0)
                     {
-                        if (objsToUpload.FirstOrDefault().ObjectDetailType == SEMObjectDetailType.ExcludeWebSite)
+                        if (objsToUpload.FirstOrDefault().ObjectDetailType == SEMObjectDetailType.BeidouTrade)
                         {
                             lock (workitem.FinishedTask)
                             {
@@ -2105,21 +2105,21 @@ namespace GarveRel.SEMObjectManagement.Beidou
                             // 解决行业不在覆盖范围内的问题
                             SEMObjectManagementManager.Manager.DeleteObjects(GetToDeleteTrade(objsToUpload.Cast<BeidouTrade>().ToList()).Cast<BeidouTrade>());
                         }
-                        else if (objsToUpload.FirstOrDefault().ObjectDetailType == SEMObjectDetailType.AddInterest
-                            || objsToUpload.FirstOrDefault().ObjectDetailType == SEMObjectDetailType.ExcludeInterest)
+                        else if (objsToUpload.FirstOrDefault().ObjectDetailType == SEMObjectDetailType.BeidouInterest
+                            || objsToUpload.FirstOrDefault().ObjectDetailType == SEMObjectDetailType.BeidouExcludeInterest)
                         {
                             List<SEMObjectBase> toDeleteObjects = objsToUpload.ToList();
                             lock (workitem.FinishedTask)
                             {
                                 workitem.FinishedTask.AddRange(toDeleteObjects);
                             }
-                            SEMObjectManagementManager.Manager.DeleteObjects(BeidouUtility.GetToDeleteInterest(toDeleteObjects.Where(x=>x.ObjectDetailType==SEMObjectDetailType.AddInterest).ToList()));
-                            SEMObjectManagementManager.Manager.DeleteObjects(BeidouUtility.GetToDeleteInterest(toDeleteObjects.Where(x => x.ObjectDetailType == SEMObjectDetailType.ExcludeInterest).ToList()));
+                            SEMObjectManagementManager.Manager.DeleteObjects(BeidouUtility.GetToDeleteInterest(toDeleteObjects.Where(x=>x.ObjectDetailType==SEMObjectDetailType.BeidouInterest).ToList()));
+                            SEMObjectManagementManager.Manager.DeleteObjects(BeidouUtility.GetToDeleteInterest(toDeleteObjects.Where(x => x.ObjectDetailType == SEMObjectDetailType.BeidouExcludeInterest).ToList()));
                         }
                         else
                         {
                             SEMObjectManagementManager.Manager.DeleteObjects(objsToUpload);
-                            if (objsToUpload.FirstOrDefault().ObjectDetailType != SEMObjectDetailType.QTTarget)
+                            if (objsToUpload.FirstOrDefault().ObjectDetailType != SEMObjectDetailType.BeidouQTWord)
                             {
                                 lock (workitem.FinishedTask)
                                 {
@@ -2130,7 +2130,7 @@ namespace GarveRel.SEMObjectManagement.Beidou
                     }
                     if (uploadException != null)
                     {
-                        if (type == SEMObjectDetailType.PhoenixAdGroup)
+                        if (type == SEMObjectDetailType.BeidouAdGroup)
                         {
                             foreach (var obj in ((SEMObjectOnlineServiceException)uploadException).FailedObjectMessages.Keys)
                             {
@@ -2146,7 +2146,7 @@ namespace GarveRel.SEMObjectManagement.Beidou
                 {
                     if (exc is SEMObjectOnlineServiceException)
                     {
-                        if (type == SEMObjectDetailType.PhoenixAdGroup)
+                        if (type == SEMObjectDetailType.BeidouAdGroup)
                         {
                             foreach (var obj in ((SEMObjectOnlineServiceException)uploadException).FailedObjectMessages.Keys)
                             {
@@ -2383,10 +2383,10 @@ namespace GarveRel.SEMObjectManagement.Beidou
         {
             if (!IsCancelPending() && TestOnlineService())
             {
-                if (workItem.Task != null && ((BeidouAdGroup)workItem.Parent).AdGroupTargetType != AdgroupTargetInfoType.关闭)
+                if (workItem.Task != null && ((BeidouAdGroup)workItem.Parent).AdGroupTargetType != AdgroupTargetInfoType.None)
                 {
                     var workTask = workItem.Task;
-                    if (((BeidouAdGroup)workItem.Parent).AdGroupTargetType == AdgroupTargetInfoType.指定人群定向)
+                    if (((BeidouAdGroup)workItem.Parent).AdGroupTargetType == AdgroupTargetInfoType.Query)
                         workTask.Clear();
 
                     this.NotifyIgnoredUploadObjects(workTask.Where(item => IsIgnoredUploadObject(item)));
@@ -2407,7 +2407,7 @@ namespace GarveRel.SEMObjectManagement.Beidou
                             // children are queued.
                             System.Threading.Thread.Sleep(2000);
 
-                            if (parentGroup.AdGroupTargetType == AdgroupTargetInfoType.指定人群定向)
+                            if (parentGroup.AdGroupTargetType == AdgroupTargetInfoType.Query)
                             {
                                 // The slot is released before queuing children, so this worker
                                 // does not wait in OnWorkItemQueued's throttle for its own slot.
@@ -2426,11 +2426,11 @@ namespace GarveRel.SEMObjectManagement.Beidou
                                         qts.Cast<SEMObjectBase>().ToList());
                                 }
                             }
-                            else if (parentGroup.AdGroupTargetType == AdgroupTargetInfoType.区域定向)
+                            else if (parentGroup.AdGroupTargetType == AdgroupTargetInfoType.Retargeting)
                             {
                                 SEMObjectManagementManager.Manager.UpdateObjectWithOutStatus(workItem.Parent, "RTChanged", false);
                             }
-                            else if (parentGroup.AdGroupTargetType == AdgroupTargetInfoType.访客定向)
+                            else if (parentGroup.AdGroupTargetType == AdgroupTargetInfoType.Visiting)
                             {
                                 SEMObjectManagementManager.Manager.UpdateObjectWithOutStatus(parentGroup, "VTChanged", false);
                             }
@@ -2441,11 +2441,11 @@ namespace GarveRel.SEMObjectManagement.Beidou
                             // resends the target setting.
                             SEMObjectManagementManager.Manager.UpdateObjectWithOutStatus(workItem.Parent, "ChangedTarget", true);
 
-                            if (parentGroup.AdGroupTargetType == AdgroupTargetInfoType.区域定向)
+                            if (parentGroup.AdGroupTargetType == AdgroupTargetInfoType.Retargeting)
                             {
                                 SEMObjectManagementManager.Manager.UpdateObjectWithOutStatus(workItem.Parent, "RTChanged", true);
                             }
-                            if (parentGroup.AdGroupTargetType == AdgroupTargetInfoType.访客定向)
+                            if (parentGroup.AdGroupTargetType == AdgroupTargetInfoType.Visiting)
                             {
                                 SEMObjectManagementManager.Manager.UpdateObjectWithOutStatus(workItem.Parent, "VTChanged", true);
                             }
@@ -2460,7 +2460,7 @@ namespace GarveRel.SEMObjectManagement.Beidou
                         {
                             // Runs on success and failure, so people exclusions are queued even if
                             // the visitor target fails.
-                            if (parentGroup.AdGroupTargetType == AdgroupTargetInfoType.访客定向)
+                            if (parentGroup.AdGroupTargetType == AdgroupTargetInfoType.Visiting)
                             {
                                 lock (syncObject)
                                 {
@@ -2484,8 +2484,8 @@ namespace GarveRel.SEMObjectManagement.Beidou
                             OnProgressChanged(new SEMManagementProgressEventArgs(objsToUpload.Where(x => !(x.LocalStatus == SEMObjectStatus.UnChanged)).ToList()));
                             // Visitor and region objects are left in their local state after the
                             // target setting is sent.
-                            if (parentGroup.AdGroupTargetType != AdgroupTargetInfoType.访客定向 && 
-                                parentGroup.AdGroupTargetType != AdgroupTargetInfoType.区域定向)
+                            if (parentGroup.AdGroupTargetType != AdgroupTargetInfoType.Visiting && 
+                                parentGroup.AdGroupTargetType != AdgroupTargetInfoType.Retargeting)
                             {
                                 UpdateLocalObjects(objsToUpload);
                             }
@@ -2604,7 +2604,7 @@ namespace GarveRel.SEMObjectManagement.Beidou
             SEMObjectOnlineServiceException createEx = new SEMObjectOnlineServiceException();
             Dictionary<SEMObjectBase, string> errMap = new Dictionary<SEMObjectBase, string>();
             string errorCode = "-1_Code";
-            if (type == SEMObjectDetailType.QTTarget && adg.ChangedTarget)
+            if (type == SEMObjectDetailType.BeidouQTWord && adg.ChangedTarget)
             {
                 foreach (var item in adg.AdGroupQTTarget.ToList())
                 {
@@ -2614,7 +2614,7 @@ namespace GarveRel.SEMObjectManagement.Beidou
                     }
                 }
             }
-            else if (type == SEMObjectDetailType.Trade && adg.ChangedRange && adg.TargetRangeType == AdgroupTargetRangeType.剔除网站)
+            else if (type == SEMObjectDetailType.BeidouTrade && adg.ChangedRange && adg.TargetRangeType == AdgroupTargetRangeType.Custom)
             {
                 foreach (var item in BeidouUtility.getAvailbleTradeForCount(adg.AdgroupTrade.ToList()))
                 {
@@ -2631,8 +2631,8 @@ namespace GarveRel.SEMObjectManagement.Beidou
                     }
                 }
             }
-            else if (type == SEMObjectDetailType.Interest && adg.InterestTypeChanged
-                     && adg.AdGroupInterestType == AdgroupInterestInfoType.指定定向)
+            else if (type == SEMObjectDetailType.BeidouInterest && adg.InterestTypeChanged
+                     && adg.AdGroupInterestType == AdgroupInterestInfoType.Custom)
             {
                 foreach (var item in BeidouUtility.getAvailbleInterest(adg.AdgroupInterest.Cast<SEMObjectBase>().ToList()))
                 {
@@ -2690,8 +2690,8 @@ namespace GarveRel.SEMObjectManagement.Beidou
                 nonRetryObjsEx.FailedObjectMessages = nonRetryObjs;
                 // QT, Trade and Interest failures also go through processFailAfterSet, so pending
                 // sibling settings of the ad group are flagged too.
-                if (type == SEMObjectDetailType.QTTarget || type == SEMObjectDetailType.Trade
-                    || type == SEMObjectDetailType.Interest)
+                if (type == SEMObjectDetailType.BeidouQTWord || type == SEMObjectDetailType.BeidouTrade
+                    || type == SEMObjectDetailType.BeidouInterest)
                 {
                     processFailAfterSet(nonRetryObjsEx, type);
                 }
@@ -2748,8 +2748,8 @@ namespace GarveRel.SEMObjectManagement.Beidou
                     // After the last round, configuration-type tasks also report the still-pending
                     // children of the ad group, because the group itself may already be marked
                     // unchanged.
-                    if (task.TaskType == SEMObjectDetailType.QTTarget || task.TaskType == SEMObjectDetailType.Trade
-                    || task.TaskType == SEMObjectDetailType.Interest)
+                    if (task.TaskType == SEMObjectDetailType.BeidouQTWord || task.TaskType == SEMObjectDetailType.BeidouTrade
+                    || task.TaskType == SEMObjectDetailType.BeidouInterest)
                     {
                         processFailAfterSet(ex, task.TaskType);
                     }
@@ -2807,7 +2807,7 @@ namespace GarveRel.SEMObjectManagement.Beidou
             // marked changed.
             if (isAdd)
             {
-                targetchanged = !string.IsNullOrEmpty(errorMsg) && adg.AdGroupTargetType!=AdgroupTargetInfoType.关闭;
+                targetchanged = !string.IsNullOrEmpty(errorMsg) && adg.AdGroupTargetType!=AdgroupTargetInfoType.None;
             }
             else
             {
@@ -2822,7 +2822,7 @@ namespace GarveRel.SEMObjectManagement.Beidou
             bool rangechanged = false;
             if (isAdd)
             {
-                rangechanged = !string.IsNullOrEmpty(errorMsg) && adg.TargetRangeType!=AdgroupTargetRangeType.不设置;
+                rangechanged = !string.IsNullOrEmpty(errorMsg) && adg.TargetRangeType!=AdgroupTargetRangeType.All;
             }
             else
             {
@@ -2837,7 +2837,7 @@ namespace GarveRel.SEMObjectManagement.Beidou
             bool interestchanged = false;
             if (isAdd)
             {
-                interestchanged = adg.AdGroupInterestType != AdgroupInterestInfoType.不设置 && !string.IsNullOrEmpty(errorMsg);
+                interestchanged = adg.AdGroupInterestType != AdgroupInterestInfoType.All && !string.IsNullOrEmpty(errorMsg);
             }
             else
             {
@@ -2998,12 +2998,12 @@ namespace GarveRel.SEMObjectManagement.Beidou
                 BeidouAdGroup parent = item.Parent as BeidouAdGroup;
                 if (parent != null)
                 {
-                    if (item.ObjectDetailType == SEMObjectDetailType.AddInterest)
+                    if (item.ObjectDetailType == SEMObjectDetailType.BeidouInterest)
                     {
                         tmpList.AddRange(parent.AdgroupExcludeInterest.Where(x => x.InterestID == (item as BeidouInterest).InterestID
                             && x.LocalStatus == SEMObjectStatus.Adding).Select(y => y.ID));
                     }
-                    else if (item.ObjectDetailType == SEMObjectDetailType.ExcludeInterest)
+                    else if (item.ObjectDetailType == SEMObjectDetailType.BeidouExcludeInterest)
                     {
                         tmpList.AddRange(parent.AdgroupInterest.Where(x => x.InterestID == (item as BeidouExcludeInterest).InterestID
                             && x.LocalStatus == SEMObjectStatus.Adding).Select(y => y.ID));

@@ -11,6 +11,8 @@ namespace GarveRel.SEMObjectManagement.Beidou
     {
         Add,
         Update,
-        Delete
+        Delete,
+        // A list sent as it is, not batched by the combine manager.
+        Single
     }
 }

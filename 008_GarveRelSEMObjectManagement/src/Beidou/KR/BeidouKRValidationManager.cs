@@ -4,6 +4,7 @@ using System.Linq;
 
 using GarveRel.SEMObjects;
 using GarveRel.Beidou.Entity;
+using GarveRel.Algorithms;
 
 namespace GarveRel.SEMObjectManagement.Beidou.KR
 {
@@ -148,11 +149,11 @@ namespace GarveRel.SEMObjectManagement.Beidou.KR
                         qt.Name = keyword;
                         if (isAdvanceMatchModel)
                         {
-                            qt.MatchModel = ((adgroup.AdGroupQueryType & 0x1) != 1) ? MatchingModel.WideMatch : MatchingModel.ExactMatch;
+                            qt.MatchModel = ((adgroup.AdGroupQueryType & 0x1) != 1) ? MatchingModel.Standard : MatchingModel.Advanced;
                         }
                         else
                         {
-                            qt.MatchModel = MatchingModel.WideMatch;
+                            qt.MatchModel = MatchingModel.Standard;
                         }
                         convertedObjects.Add(qt);
                     }
