@@ -1,0 +1,118 @@
+using System.Collections.Generic;
+using System.Linq;
+using GarveRel.Beidou.Entity;
+using GarveRel.SEMObjectManagement.Beidou;
+using GarveRel.SEMObjectManagement.Beidou.KR;
+using GarveRel.SEMObjects;
+using Xunit;
+
+namespace GarveRel.Tests
+{
+    // The combine manager and the KR validation manager are singletons: these tests must not run
+    // side by side with each other.
+    [Collection("BeidouSingletons")]
+    public class BeidouUploadTests
+    {
+        private static List<SEMObjectBase> WordAds(int count, SEMObjectStatus status)
+        {
+            return Enumerable.Range(0, count)
+                .Select(i => (SEMObjectBase)new BeidouWordCreative { ID = i + 1, LocalStatus = status })
+                .ToList();
+        }
+
+        // Under load the online manager hands each group's changed children to the combine
+        // manager, which holds them until a batch is full (20 word ads) and then gives the whole
+        // batch back, new ones to add and changed ones to update.
+        [Fact]
+        public void CombineManagerGivesBackWordAdsOnceABatchIsFull()
+        {
+            var manager = BeidouCombineChildMaterialManager.Manager;
+            manager.Reset();
+
+            Assert.Empty(manager.OnWorkItemQueued(WordAds(15, SEMObjectStatus.New), SEMObjectDetailType.BeidouWordAd));
+            var full = manager.OnWorkItemQueued(WordAds(5, SEMObjectStatus.New), SEMObjectDetailType.BeidouWordAd);
+            var changed = manager.OnWorkItemQueued(WordAds(3, SEMObjectStatus.Changed), SEMObjectDetailType.BeidouWordAd);
+
+            Assert.Equal(new[] { UploadType.Add }, full.Keys.ToArray());
+            Assert.Equal(20, full[UploadType.Add].Count);
+            Assert.Empty(changed);
+            Assert.Equal(new[] { 3 }, manager.GetAllRemainList().Select(l => l.Count));
+            manager.Reset();
+        }
+
+        // Interests and exclude interests are sent in one list, so they share one buffer; and each
+        // kind of child the online manager queues has a buffer (none throws).
+        [Fact]
+        public void CombineManagerKeepsInterestsWithExcludeInterests()
+        {
+            var manager = BeidouCombineChildMaterialManager.Manager;
+            manager.Reset();
+            var queued = new SEMObjectBase[]
+            {
+                new BeidouInterest { ID = 1, LocalStatus = SEMObjectStatus.New },
+                new BeidouExcludeInterest { ID = 2, LocalStatus = SEMObjectStatus.New },
+                new BeidouTrade { ID = 3, LocalStatus = SEMObjectStatus.New },
+                new BeidouSite { ID = 4, LocalStatus = SEMObjectStatus.New },
+                new BeidouExcludeSite { ID = 5, LocalStatus = SEMObjectStatus.New },
+                new BeidouExcludeWord { ID = 6, LocalStatus = SEMObjectStatus.New },
+                new BeidouExcludeIp { ID = 7, LocalStatus = SEMObjectStatus.New },
+                new BeidouExcludePeople { ID = 8, LocalStatus = SEMObjectStatus.New },
+                new BeidouImageCreative { ID = 9, LocalStatus = SEMObjectStatus.New },
+            };
+
+            foreach (var item in queued)
+            {
+                Assert.Empty(manager.OnWorkItemQueued(new List<SEMObjectBase> { item }, item.ObjectDetailType));
+            }
+
+            var remain = manager.GetAllRemainList();
+            Assert.Equal(8, remain.Count);
+            Assert.Contains(remain, l => l.Select(o => o.ID).OrderBy(id => id).SequenceEqual(new long[] { 1, 2 }));
+            manager.Reset();
+        }
+
+        // A flushed batch is cut into upload lists of at most the type's size; trades and
+        // interests go as one list whatever their number.
+        [Theory]
+        [InlineData(SEMObjectDetailType.BeidouWordAd, 45, new[] { 20, 20, 5 })]
+        [InlineData(SEMObjectDetailType.BeidouTrade, 600, new[] { 600 })]
+        [InlineData(SEMObjectDetailType.BeidouExcludeWord, 501, new[] { 500, 1 })]
+        public void CombineManagerCutsBatchesByTheTypesSize(SEMObjectDetailType type, int count, int[] sizes)
+        {
+            var lists = BeidouCombineChildMaterialManager.Manager.GetUploadList(WordAds(count, SEMObjectStatus.New), type);
+
+            Assert.Equal(sizes, lists.Select(l => l.Count));
+        }
+
+        private static BeidouAdGroup GroupWithKeywords(params string[] names)
+        {
+            var group = new BeidouAdGroup { ID = 100, Name = "g" };
+            foreach (var name in names)
+            {
+                group.AdGroupQTTarget.Add(new BeidouQTWord { Name = name, LocalStatus = SEMObjectStatus.Original });
+            }
+            return group;
+        }
+
+        // Keyword recommendation adds keywords to ad groups: a keyword the group already targets
+        // is ignored (one deleted locally no longer counts); in replace mode every keyword is new
+        // and the group's current ones are deleted.
+        [Theory]
+        [InlineData(false, "c", "a", "")]
+        [InlineData(true, "a,c", "", "a")]
+        public void KRValidationSortsKeywordsIntoNewIgnoredAndDeleted(bool replace, string expectedNew, string expectedIgnored, string expectedDeleted)
+        {
+            var group = GroupWithKeywords("a", "b");
+            group.AdGroupQTTarget.First(q => q.Name == "b").LocalStatus = SEMObjectStatus.Deleted;
+            var manager = BeidouKRValidationManager.Instance;
+            manager.Reset();
+
+            manager.ValidateForImport(new List<SEMObjectBase> { group }, new List<string> { "a", "c" }, replace, false);
+
+            Assert.Equal(expectedNew, string.Join(",", manager.NewKeywords.Select(k => k.Name)));
+            Assert.Equal(expectedIgnored, string.Join(",", manager.IgnoreKeywords.Select(k => k.Name)));
+            Assert.Equal(expectedDeleted, string.Join(",", manager.DeleteKeywords.Select(k => k.Name)));
+            manager.Reset();
+        }
+    }
+}
