@@ -362,7 +362,7 @@ namespace GarveRel.SEMObjectManagement
             // Clears only the bits of state and keeps every other LocalState bit. For example, a
             // LocalState of 0x0006 with a state of 0x0002 gives 0x0004.
             UpdateObject(semObject, "LocalState",
-                (SEMObjectStates)((short)semObject.LocalState & ~(short)state));
+                (SEMObjectStates)((long)semObject.LocalState & ~(long)state));
             this.ResetBatchParentsState(new SEMObjectBase[] { semObject }, state);
         }
 
@@ -376,7 +376,7 @@ namespace GarveRel.SEMObjectManagement
                 // Per-object masking that mirrors ResetObjectState. The list order matches
                 // semObjs, and UpdateObjects depends on that order to pair each value with its
                 // object.
-                objectStates.Add((SEMObjectStates)(short)(x.LocalState & ~state));
+                objectStates.Add((SEMObjectStates)(long)(x.LocalState & ~state));
             }
 
             UpdateObjects(semObjs, "LocalState", objectStates);
@@ -439,12 +439,12 @@ namespace GarveRel.SEMObjectManagement
                 // set and no child still holds either form of the state. If any child keeps the
                 // state, the parent keeps its flag.
                 if (!isParentsHasSelfState[index] && !isParentsHasDescendantState[index] &&
-                    (short)((short)iParents[index].LocalState & (short)descendantState) == (short)descendantState)
+                    (long)((long)iParents[index].LocalState & (long)descendantState) == (long)descendantState)
                 {
                     updateParents.Add(iParents[index]);
                     // Removes only the descendant bits from the parent and leaves its other state
                     // bits as they are.
-                    updateStates.Add((SEMObjectStates)(short)((short)iParents[index].LocalState & ~(short)descendantState));
+                    updateStates.Add((SEMObjectStates)(long)((long)iParents[index].LocalState & ~(long)descendantState));
                 }
             }
 
@@ -464,26 +464,26 @@ namespace GarveRel.SEMObjectManagement
 
             // Both the pending and saved forms of a child change map to the saved form on the
             // parent. Several flags can be combined, and a child with none of them gives IDLE.
-            if ((short)(childState & SEMObjectStates.ADDED) == (short)SEMObjectStates.ADDED ||
-                (short)(childState & SEMObjectStates.SAVEADDED) == (short)SEMObjectStates.SAVEADDED)
+            if ((long)(childState & SEMObjectStates.ADDED) == (long)SEMObjectStates.ADDED ||
+                (long)(childState & SEMObjectStates.SAVEADDED) == (long)SEMObjectStates.SAVEADDED)
             {
                 parentState |= SEMObjectStates.SAVEADDED;
             }
 
-            if ((short)(childState & SEMObjectStates.DELETED) == (short)SEMObjectStates.DELETED ||
-               (short)(childState & SEMObjectStates.SAVEDELETED) == (short)SEMObjectStates.SAVEDELETED)
+            if ((long)(childState & SEMObjectStates.DELETED) == (long)SEMObjectStates.DELETED ||
+               (long)(childState & SEMObjectStates.SAVEDELETED) == (long)SEMObjectStates.SAVEDELETED)
             {
                 parentState |= SEMObjectStates.SAVEDELETED;
             }
 
-            if ((short)(childState & SEMObjectStates.PUBLISHED) == (short)SEMObjectStates.PUBLISHED ||
-                (short)(childState & SEMObjectStates.SAVEPUBLISHED) == (short)SEMObjectStates.SAVEPUBLISHED)
+            if ((long)(childState & SEMObjectStates.PUBLISHED) == (long)SEMObjectStates.PUBLISHED ||
+                (long)(childState & SEMObjectStates.SAVEPUBLISHED) == (long)SEMObjectStates.SAVEPUBLISHED)
             {
                 parentState |= SEMObjectStates.SAVEPUBLISHED;
             }
 
-            if ((short)(childState & SEMObjectStates.UPDATED) == (short)SEMObjectStates.UPDATED ||
-                (short)(childState & SEMObjectStates.SAVEUPDATED) == (short)SEMObjectStates.SAVEUPDATED)
+            if ((long)(childState & SEMObjectStates.UPDATED) == (long)SEMObjectStates.UPDATED ||
+                (long)(childState & SEMObjectStates.SAVEUPDATED) == (long)SEMObjectStates.SAVEUPDATED)
             {
                 parentState |= SEMObjectStates.SAVEUPDATED;
             }
@@ -515,7 +515,7 @@ namespace GarveRel.SEMObjectManagement
 
         public void ResetObjectStatus(SEMObjectBase semObject, SEMObjectStatus status)
         {
-            // Clears the status bits in byte width, while state flags use short. The cast width
+            // Clears the status bits in byte width, while state flags use long. The cast width
             // must match each enum's underlying range.
             UpdateObject(semObject, "SEMObjectStatus",
                 (SEMObjectStatus)((byte)semObject.LocalStatus & ~(byte)status));

@@ -35,7 +35,7 @@ namespace GarveRel.SEMObjectManagement
             // All four summary bits are cleared and written back first. The later passes OR bits
             // into the current LocalState, so a flag whose children no longer qualify stays
             // cleared. Without this step a stale UIChildrenChecked would never go away.
-            IEnumerable<SEMObjectStates> temp = Enumerable.Select<SEMObjectBase, SEMObjectStates>(groups, j => (SEMObjectStates)((short)j.LocalState & ~(short)(SEMObjectStates.UIChildrenChecked | SEMObjectStates.UIChildrenUnChecked | SEMObjectStates.UIMSChildrenChecked | SEMObjectStates.UIMSChildrenUnChecked)));
+            IEnumerable<SEMObjectStates> temp = Enumerable.Select<SEMObjectBase, SEMObjectStates>(groups, j => (SEMObjectStates)((long)j.LocalState & ~(long)(SEMObjectStates.UIChildrenChecked | SEMObjectStates.UIChildrenUnChecked | SEMObjectStates.UIMSChildrenChecked | SEMObjectStates.UIMSChildrenUnChecked)));
             _uniqueInstance.UpdateObjects(groups, "LocalState", temp);
 
 
@@ -47,7 +47,7 @@ namespace GarveRel.SEMObjectManagement
                 newSetCheckStateItems = Enumerable.Where<SEMObjectBase>(groups,
                     j =>
                     Enumerable.Any<SEMObjectBase>((j as Beidou.Entity.BeidouAdGroup).RealAllChildren,
-                        child => (short)((short)child.LocalState & (short)SEMObjectStates.UIChecked) == (short)SEMObjectStates.UIChecked
+                        child => (long)((long)child.LocalState & (long)SEMObjectStates.UIChecked) == (long)SEMObjectStates.UIChecked
                         ));
             }
             else
@@ -58,8 +58,8 @@ namespace GarveRel.SEMObjectManagement
                 newSetCheckStateItems = Enumerable.Where<SEMObjectBase>(groups,
                        j =>
                        Enumerable.Any<SEMObjectBase>((j as Beidou.Entity.BeidouCampaign).RealAllChildren,
-                           child => (short)((short)child.LocalState & (short)SEMObjectStates.UIChecked) == (short)SEMObjectStates.UIChecked
-                           || (short)((short)child.LocalState & (short)SEMObjectStates.UIChildrenChecked) == (short)SEMObjectStates.UIChildrenChecked
+                           child => (long)((long)child.LocalState & (long)SEMObjectStates.UIChecked) == (long)SEMObjectStates.UIChecked
+                           || (long)((long)child.LocalState & (long)SEMObjectStates.UIChildrenChecked) == (long)SEMObjectStates.UIChildrenChecked
                            ));
             }
 
@@ -67,7 +67,7 @@ namespace GarveRel.SEMObjectManagement
             {
                 // This Select runs lazily, so it reads LocalState after the clearing update above
                 // and ORs UIChildrenChecked into the cleared value.
-                temp = Enumerable.Select<SEMObjectBase, SEMObjectStates>(newSetCheckStateItems, j => (SEMObjectStates)((short)j.LocalState | (short)SEMObjectStates.UIChildrenChecked));
+                temp = Enumerable.Select<SEMObjectBase, SEMObjectStates>(newSetCheckStateItems, j => (SEMObjectStates)((long)j.LocalState | (long)SEMObjectStates.UIChildrenChecked));
                 _uniqueInstance.UpdateObjects(newSetCheckStateItems, "LocalState", temp);
             }
 
@@ -77,7 +77,7 @@ namespace GarveRel.SEMObjectManagement
                 oldSetCheckStateItems = Enumerable.Where<SEMObjectBase>(groups,
                     j =>
                     Enumerable.Any<SEMObjectBase>((j as Beidou.Entity.BeidouAdGroup).RealAllChildren,
-                        child => (short)((short)child.LocalState & (short)SEMObjectStates.UIUnChecked) == (short)SEMObjectStates.UIUnChecked
+                        child => (long)((long)child.LocalState & (long)SEMObjectStates.UIUnChecked) == (long)SEMObjectStates.UIUnChecked
                         ));
             }
             else
@@ -85,8 +85,8 @@ namespace GarveRel.SEMObjectManagement
                 oldSetCheckStateItems = Enumerable.Where<SEMObjectBase>(groups,
                 j =>
                 Enumerable.Any<SEMObjectBase>((j as Beidou.Entity.BeidouCampaign).RealAllChildren,
-                    child => (short)((short)child.LocalState & (short)SEMObjectStates.UIUnChecked) == (short)SEMObjectStates.UIUnChecked
-                    || (short)((short)child.LocalState & (short)SEMObjectStates.UIChildrenUnChecked) == (short)SEMObjectStates.UIChildrenUnChecked
+                    child => (long)((long)child.LocalState & (long)SEMObjectStates.UIUnChecked) == (long)SEMObjectStates.UIUnChecked
+                    || (long)((long)child.LocalState & (long)SEMObjectStates.UIChildrenUnChecked) == (long)SEMObjectStates.UIChildrenUnChecked
                     ));
             }
 
@@ -94,7 +94,7 @@ namespace GarveRel.SEMObjectManagement
             // children are mixed. The passes are independent and do not exclude each other.
             if (Enumerable.Count<SEMObjectBase>((oldSetCheckStateItems)) > 0)
             {
-                temp = Enumerable.Select<SEMObjectBase, SEMObjectStates>(oldSetCheckStateItems, j => (SEMObjectStates)((short)j.LocalState | (short)SEMObjectStates.UIChildrenUnChecked));
+                temp = Enumerable.Select<SEMObjectBase, SEMObjectStates>(oldSetCheckStateItems, j => (SEMObjectStates)((long)j.LocalState | (long)SEMObjectStates.UIChildrenUnChecked));
                 _uniqueInstance.UpdateObjects(oldSetCheckStateItems, "LocalState", temp);
             }
 
@@ -104,7 +104,7 @@ namespace GarveRel.SEMObjectManagement
                 newSetMsCheckStateItems = Enumerable.Where<SEMObjectBase>(groups,
                     j =>
                     Enumerable.Any<SEMObjectBase>((j as Beidou.Entity.BeidouAdGroup).RealAllChildren,
-                        child => (short)((short)child.LocalState & (short)SEMObjectStates.UIMSChecked) == (short)SEMObjectStates.UIMSChecked
+                        child => (long)((long)child.LocalState & (long)SEMObjectStates.UIMSChecked) == (long)SEMObjectStates.UIMSChecked
                         ));
             }
             else
@@ -112,14 +112,14 @@ namespace GarveRel.SEMObjectManagement
                 newSetMsCheckStateItems = Enumerable.Where<SEMObjectBase>(groups,
                  j =>
                  Enumerable.Any<SEMObjectBase>((j as Beidou.Entity.BeidouCampaign).RealAllChildren,
-                         child => (short)((short)child.LocalState & (short)SEMObjectStates.UIMSChecked) == (short)SEMObjectStates.UIMSChecked
-                         || (short)((short)child.LocalState & (short)SEMObjectStates.UIMSChildrenChecked) == (short)SEMObjectStates.UIMSChildrenChecked
+                         child => (long)((long)child.LocalState & (long)SEMObjectStates.UIMSChecked) == (long)SEMObjectStates.UIMSChecked
+                         || (long)((long)child.LocalState & (long)SEMObjectStates.UIMSChildrenChecked) == (long)SEMObjectStates.UIMSChildrenChecked
                          ));
             }
 
             if (Enumerable.Count<SEMObjectBase>((newSetMsCheckStateItems)) > 0)
             {
-                temp = Enumerable.Select<SEMObjectBase, SEMObjectStates>(newSetMsCheckStateItems, j => (SEMObjectStates)((short)j.LocalState | (short)SEMObjectStates.UIMSChildrenChecked));
+                temp = Enumerable.Select<SEMObjectBase, SEMObjectStates>(newSetMsCheckStateItems, j => (SEMObjectStates)((long)j.LocalState | (long)SEMObjectStates.UIMSChildrenChecked));
                 _uniqueInstance.UpdateObjects(newSetMsCheckStateItems, "LocalState", temp);
             }
 
@@ -129,7 +129,7 @@ namespace GarveRel.SEMObjectManagement
                 oldSetMsCheckStateItems = Enumerable.Where<SEMObjectBase>(groups,
                     j =>
                     Enumerable.Any<SEMObjectBase>((j as Beidou.Entity.BeidouAdGroup).RealAllChildren,
-                        child => (short)((short)child.LocalState & (short)SEMObjectStates.UIMSUnChecked) == (short)SEMObjectStates.UIMSUnChecked
+                        child => (long)((long)child.LocalState & (long)SEMObjectStates.UIMSUnChecked) == (long)SEMObjectStates.UIMSUnChecked
                         ));
             }
             else
@@ -137,14 +137,14 @@ namespace GarveRel.SEMObjectManagement
                 oldSetMsCheckStateItems = Enumerable.Where<SEMObjectBase>(groups,
                  j =>
                  Enumerable.Any<SEMObjectBase>((j as Beidou.Entity.BeidouCampaign).RealAllChildren,
-                     child => (short)((short)child.LocalState & (short)SEMObjectStates.UIMSUnChecked) == (short)SEMObjectStates.UIMSUnChecked
-                     || (short)((short)child.LocalState & (short)SEMObjectStates.UIMSChildrenUnChecked) == (short)SEMObjectStates.UIMSChildrenUnChecked
+                     child => (long)((long)child.LocalState & (long)SEMObjectStates.UIMSUnChecked) == (long)SEMObjectStates.UIMSUnChecked
+                     || (long)((long)child.LocalState & (long)SEMObjectStates.UIMSChildrenUnChecked) == (long)SEMObjectStates.UIMSChildrenUnChecked
                      ));
             }
 
             if (Enumerable.Count<SEMObjectBase>((oldSetMsCheckStateItems)) > 0)
             {
-                temp = Enumerable.Select<SEMObjectBase, SEMObjectStates>(oldSetMsCheckStateItems, j => (SEMObjectStates)((short)j.LocalState | (short)SEMObjectStates.UIMSChildrenUnChecked));
+                temp = Enumerable.Select<SEMObjectBase, SEMObjectStates>(oldSetMsCheckStateItems, j => (SEMObjectStates)((long)j.LocalState | (long)SEMObjectStates.UIMSChildrenUnChecked));
                 _uniqueInstance.UpdateObjects(oldSetMsCheckStateItems, "LocalState", temp);
             }
 
@@ -429,10 +429,10 @@ namespace GarveRel.SEMObjectManagement
                                 // LocalState New plus UIChecked becomes New plus UIChecked plus
                                 // ValidationError. Objects with different other bits therefore
                                 // land in separate buckets.
-                                state = (SEMObjectStates)((short)state | (short)SEMObjectStates.ValidationError);
+                                state = (SEMObjectStates)((long)state | (long)SEMObjectStates.ValidationError);
                                 if (this.hasWarning(results))
                                 {
-                                    state = (SEMObjectStates)((short)state | (short)SEMObjectStates.ValidationWarning);
+                                    state = (SEMObjectStates)((long)state | (long)SEMObjectStates.ValidationWarning);
                                 }
                                 if (!lookup_set_state.TryGetValue(state, out list_set_state))
                                 {
@@ -444,8 +444,8 @@ namespace GarveRel.SEMObjectManagement
                             }
                             else if (this.isOnlyWarning(results))
                             {
-                                state = (SEMObjectStates)((short)state & ~(short)SEMObjectStates.ValidationError);
-                                state = (SEMObjectStates)((short)state | (short)SEMObjectStates.ValidationWarning);
+                                state = (SEMObjectStates)((long)state & ~(long)SEMObjectStates.ValidationError);
+                                state = (SEMObjectStates)((long)state | (long)SEMObjectStates.ValidationWarning);
                                 if (!lookup_set_state.TryGetValue(state, out list_set_state))
                                 {
                                     list_set_state = new List<SEMObjectBase>();
@@ -457,7 +457,7 @@ namespace GarveRel.SEMObjectManagement
                             {
                                 if (semObj.ObjectHasValidationWarning() && !this.hasWarning(results))
                                 {
-                                    state = (SEMObjectStates)((short)state & ~(short)SEMObjectStates.ValidationWarning);
+                                    state = (SEMObjectStates)((long)state & ~(long)SEMObjectStates.ValidationWarning);
                                     if (!lookup_set_state.TryGetValue(state, out list_set_state))
                                     {
                                         list_set_state = new List<SEMObjectBase>();
@@ -468,7 +468,7 @@ namespace GarveRel.SEMObjectManagement
 
                                 if (!semObj.ObjectHasValidationWarning() && this.hasWarning(results))
                                 {
-                                    state = (SEMObjectStates)((short)state | (short)SEMObjectStates.ValidationWarning);
+                                    state = (SEMObjectStates)((long)state | (long)SEMObjectStates.ValidationWarning);
                                     if (!lookup_set_state.TryGetValue(state, out list_set_state))
                                     {
                                         list_set_state = new List<SEMObjectBase>();

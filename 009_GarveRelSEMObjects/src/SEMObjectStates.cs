@@ -3,11 +3,11 @@ namespace GarveRel.SEMObjects
     using System;
 
     /// <summary>
-    /// Bit flags stored in a short. The highest flag is 0x4000 (0x8000 is the last free bit), so the combinations fit. Descendent
-    /// bits mark problems below the object and are separate from its own bits.
+    /// Bit flags stored in a long (the store's LocalState columns are INTEGER). Every flag has its own bit, so the
+    /// combinations fit. Descendent bits mark problems below the object and are separate from its own bits.
     /// </summary>
     [Flags]
-    public enum SEMObjectStates : short
+    public enum SEMObjectStates : long
     {
         /// <summary>
         /// 普通状态
@@ -82,6 +82,78 @@ namespace GarveRel.SEMObjects
         /// The last upload of the object went through (free bit 0x4000).
         /// </summary>
         UploadedSuccessfully = 0x4000,
+        /// <summary>
+        /// Added locally, not yet saved.
+        /// </summary>
+        ADDED = 0x8000,
+        /// <summary>
+        /// Added, saved (on a parent: a child below it was added).
+        /// </summary>
+        SAVEADDED = 0x10000,
+        /// <summary>
+        /// Deleted locally, not yet saved.
+        /// </summary>
+        DELETED = 0x20000,
+        /// <summary>
+        /// Deleted, saved (on a parent: a child below it was deleted).
+        /// </summary>
+        SAVEDELETED = 0x40000,
+        /// <summary>
+        /// Published, not yet saved.
+        /// </summary>
+        PUBLISHED = 0x80000,
+        /// <summary>
+        /// Published, saved (on a parent: a child below it was published).
+        /// </summary>
+        SAVEPUBLISHED = 0x100000,
+        /// <summary>
+        /// Changed locally, not yet saved.
+        /// </summary>
+        UPDATED = 0x200000,
+        /// <summary>
+        /// Changed, saved (on a parent: a child below it was changed).
+        /// </summary>
+        SAVEUPDATED = 0x400000,
+        /// <summary>
+        /// Checked in the object tree.
+        /// </summary>
+        UIChecked = 0x800000,
+        /// <summary>
+        /// Unchecked in the object tree.
+        /// </summary>
+        UIUnChecked = 0x1000000,
+        /// <summary>
+        /// Some child below the object is checked in the object tree.
+        /// </summary>
+        UIChildrenChecked = 0x2000000,
+        /// <summary>
+        /// Some child below the object is unchecked in the object tree.
+        /// </summary>
+        UIChildrenUnChecked = 0x4000000,
+        /// <summary>
+        /// Checked in the multi-select tree.
+        /// </summary>
+        UIMSChecked = 0x8000000,
+        /// <summary>
+        /// Unchecked in the multi-select tree.
+        /// </summary>
+        UIMSUnChecked = 0x10000000,
+        /// <summary>
+        /// Some child below the object is checked in the multi-select tree.
+        /// </summary>
+        UIMSChildrenChecked = 0x20000000,
+        /// <summary>
+        /// Some child below the object is unchecked in the multi-select tree.
+        /// </summary>
+        UIMSChildrenUnChecked = 0x40000000,
+        /// <summary>
+        /// Not uploaded yet: waits for an upload.
+        /// </summary>
+        UnchangedUpload = 0x80000000L,
+        /// <summary>
+        /// Changed again while an upload of it was running.
+        /// </summary>
+        DirtyWhenUpload = 0x100000000L,
         // Names the object-management code gives the flags above.
         None = Normal,
         IDLE = Normal,

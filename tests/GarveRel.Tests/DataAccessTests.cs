@@ -27,7 +27,7 @@ namespace GarveRel.Tests
 
         // Like SEMObjectStatus and SEMObjectStates, which the mappings unbox from the reader.
         private enum ByteStatus : byte { Original, New, Changed }
-        private enum ShortState : short { None, Error = 64 }
+        private enum LongState : long { None, Error = 64, DirtyWhenUpload = 0x100000000L }
 
         [Fact]
         public void StoreWritesAndReadsBackRowsWithTheTypesTheMappingsCast()
@@ -41,7 +41,7 @@ namespace GarveRel.Tests
                 new Dictionary<string, object>
                 {
                     { "Id", 9000000001L }, { "ParentId", 7L }, { "Name", "it's a plan" }, { "Budget", 12.5 },
-                    { "Pause", true }, { "ShowProb", null }, { "LocalStatus", ByteStatus.Changed }, { "LocalState", ShortState.Error },
+                    { "Pause", true }, { "ShowProb", null }, { "LocalStatus", ByteStatus.Changed }, { "LocalState", LongState.Error | LongState.DirtyWhenUpload },
                     { "LastUpdateTime", updated },
                 });
 
@@ -55,7 +55,7 @@ namespace GarveRel.Tests
                 Assert.True((bool)reader["Pause"]);
                 Assert.Equal(DBNull.Value, reader["ShowProb"]);
                 Assert.Equal(ByteStatus.Changed, (ByteStatus)reader["LocalStatus"]);
-                Assert.Equal(ShortState.Error, (ShortState)reader["LocalState"]);
+                Assert.Equal(LongState.Error | LongState.DirtyWhenUpload, (LongState)reader["LocalState"]);
                 Assert.Equal(updated, (DateTime)reader["LastUpdateTime"]);
                 Assert.False(reader.Read());
             }

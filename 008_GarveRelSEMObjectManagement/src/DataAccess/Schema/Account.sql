@@ -1,7 +1,7 @@
 -- Tables of an account's local store (one database file per user, see LocationInstance.PathUsedDB).
 -- Columns and declared types are the ones the entity mappings (ConvertReaderTo...) read, typed
 -- so that their casts hold: TINYINT reads back as Byte (SEMObjectStatus, SEMObjectServerStatus),
--- SMALLINT as Int16 (SEMObjectStates), INT as Int32, INTEGER as Int64 (ids), BOOLEAN as Boolean,
+-- SMALLINT as Int16, INT as Int32, INTEGER as Int64 (ids, SEMObjectStates), BOOLEAN as Boolean,
 -- DATETIME as DateTime, DOUBLE as Double, TEXT as String (lists and XML blobs as text).
 -- Every statement may run again on an existing database.
 
@@ -12,7 +12,7 @@ CREATE TABLE IF NOT EXISTS User (
     Password TEXT,
     UserRoles TEXT,
     LocalStatus TINYINT NOT NULL DEFAULT 0,
-    LocalState SMALLINT NOT NULL DEFAULT 0,
+    LocalState INTEGER NOT NULL DEFAULT 0,
     ServerStatus TINYINT NOT NULL DEFAULT 0,
     HasChangedChild BOOLEAN NOT NULL DEFAULT 0,
     LastUpdateTime DATETIME NOT NULL
@@ -33,7 +33,7 @@ CREATE TABLE IF NOT EXISTS Account (
     ReviewedServerSideChange BOOLEAN NOT NULL DEFAULT 0,
     LastDownloadDate DATETIME,
     LocalStatus TINYINT NOT NULL DEFAULT 0,
-    LocalState SMALLINT NOT NULL DEFAULT 0,
+    LocalState INTEGER NOT NULL DEFAULT 0,
     ServerStatus TINYINT NOT NULL DEFAULT 0,
     HasChangedChild BOOLEAN NOT NULL DEFAULT 0,
     LastUpdateTime DATETIME NOT NULL
@@ -56,7 +56,7 @@ CREATE TABLE IF NOT EXISTS Campaign (
     BudgetOfflineTime TEXT,
     LastDownloadDate DATETIME,
     LocalStatus TINYINT NOT NULL DEFAULT 0,
-    LocalState SMALLINT NOT NULL DEFAULT 0,
+    LocalState INTEGER NOT NULL DEFAULT 0,
     ServerStatus TINYINT NOT NULL DEFAULT 0,
     HasChangedChild BOOLEAN NOT NULL DEFAULT 0,
     LastUpdateTime DATETIME NOT NULL
@@ -74,7 +74,7 @@ CREATE TABLE IF NOT EXISTS AdGroup (
     AdGroupStatus TEXT,
     MaxPrice DOUBLE,
     LocalStatus TINYINT NOT NULL DEFAULT 0,
-    LocalState SMALLINT NOT NULL DEFAULT 0,
+    LocalState INTEGER NOT NULL DEFAULT 0,
     ServerStatus TINYINT NOT NULL DEFAULT 0,
     HasChangedChild BOOLEAN NOT NULL DEFAULT 0,
     LastUpdateTime DATETIME NOT NULL
@@ -98,7 +98,7 @@ CREATE TABLE IF NOT EXISTS Keyword (
     Quality INT,
     Blob TEXT,
     LocalStatus TINYINT NOT NULL DEFAULT 0,
-    LocalState SMALLINT NOT NULL DEFAULT 0,
+    LocalState INTEGER NOT NULL DEFAULT 0,
     ServerStatus TINYINT NOT NULL DEFAULT 0,
     HasChangedChild BOOLEAN NOT NULL DEFAULT 0,
     LastUpdateTime DATETIME NOT NULL
@@ -119,7 +119,7 @@ CREATE TABLE IF NOT EXISTS Creative (
     AdStatus TEXT,
     Blob TEXT,
     LocalStatus TINYINT NOT NULL DEFAULT 0,
-    LocalState SMALLINT NOT NULL DEFAULT 0,
+    LocalState INTEGER NOT NULL DEFAULT 0,
     ServerStatus TINYINT NOT NULL DEFAULT 0,
     HasChangedChild BOOLEAN NOT NULL DEFAULT 0,
     LastUpdateTime DATETIME NOT NULL
@@ -138,7 +138,7 @@ CREATE TABLE IF NOT EXISTS SublinkAd (
     SublinkAdStatus TEXT,
     Blob TEXT,
     LocalStatus TINYINT NOT NULL DEFAULT 0,
-    LocalState SMALLINT NOT NULL DEFAULT 0,
+    LocalState INTEGER NOT NULL DEFAULT 0,
     ServerStatus TINYINT NOT NULL DEFAULT 0,
     HasChangedChild BOOLEAN NOT NULL DEFAULT 0,
     LastUpdateTime DATETIME NOT NULL
@@ -154,7 +154,7 @@ CREATE TABLE IF NOT EXISTS Monitor (
     AdGroupId INTEGER,
     CampaignId INTEGER,
     LocalStatus TINYINT NOT NULL DEFAULT 0,
-    LocalState SMALLINT NOT NULL DEFAULT 0,
+    LocalState INTEGER NOT NULL DEFAULT 0,
     ServerStatus TINYINT NOT NULL DEFAULT 0,
     HasChangedChild BOOLEAN NOT NULL DEFAULT 0,
     LastUpdateTime DATETIME NOT NULL
