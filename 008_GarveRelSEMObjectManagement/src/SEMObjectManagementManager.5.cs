@@ -716,5 +716,14 @@ namespace GarveRel.SEMObjectManagement
 
             return result;
         }
+
+        /// <summary>
+        /// 取得所有的Users: those of the user's search engine, or of the editor's engine when user is null.
+        /// </summary>
+        public IEnumerable<SEMObjectBase> GetAllUsers(SEMObjectBase user)
+        {
+            return this.GetAllUsers(user != null ? user.SearchEngineID
+                : (SEMObjectServicesContainer.IsPhoenixEditor ? SearchEngineType.Phoenix : SearchEngineType.Beidou));
+        }
     }
 }

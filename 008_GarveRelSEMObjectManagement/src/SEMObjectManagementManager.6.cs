@@ -418,7 +418,7 @@ namespace GarveRel.SEMObjectManagement
             SEMObjectDetailType objectType)
         {
             ReportWorkerCondition condition = new ReportWorkerCondition(
-                CurrentAccount, WorkgroupType.Workgroup1,
+                CurrentAccount, WorkgroupType.BeidouReport,
                 startDate, endDate,
                 perfType, statRange, statRangeIDs);
 
@@ -446,7 +446,7 @@ namespace GarveRel.SEMObjectManagement
                     }
                     else
                     {
-                        List<PerfCheckContent> check = ReportFacade.Facade.CheckDownloadData(obj, SEMObjectDetailType.BeidouKeyword, startDate, endDate);
+                        List<PerfCheckContent> check = ReportFacade.Facade.CheckDownloadData(obj, SEMObjectDetailType.BeidouQTWord, startDate, endDate);
                         if (check != null)
                         {
                             foreach (PerfCheckContent ck in check)
@@ -556,13 +556,13 @@ namespace GarveRel.SEMObjectManagement
         public void DeletePerformance()
         {
             DataServiceFactroy.CreateDataService(currentAccount, this.serviceProvider).Delete.DropTableTmpPerf();
-            DataPerfOrderManager.Manager.PrepareData();
+            GarveRel.SEMObjectManagement.Dashboard.PerfOrder.DataPerfOrderManager.Manager.PrepareData();
         }
 
         public void DeletePerformance(DateTime deadline)
         {
             DataServiceFactroy.CreateDataService(currentAccount, this.serviceProvider).Delete.DeletePerformance(deadline);
-            DataPerfOrderManager.Manager.PrepareData();
+            GarveRel.SEMObjectManagement.Dashboard.PerfOrder.DataPerfOrderManager.Manager.PrepareData();
         }
 
         public IEnumerable<PerformanceOrderObject> GetPerfOrder(DateTime startDate, DateTime endDate, SEMAccountBase account)
@@ -632,7 +632,7 @@ namespace GarveRel.SEMObjectManagement
             // The property is taken from the first object. With an empty sequence a null object is
             // passed in.
             PropertyDescriptor prop = SEMObjectComponent.GetPropertyThreadSafe(semObjects.FirstOrDefault(),
-                PhoenixKeywordProperty.IsMonitored.ToString());
+                PhoenixKeywordProperty.MonitorsCount.ToString());
 
             // The changing and changed notifications bracket the copy and the monitor build, so
             // listeners see one change. The new value of each object is its MonitorsCount.

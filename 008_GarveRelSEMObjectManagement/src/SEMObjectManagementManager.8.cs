@@ -23,10 +23,10 @@ namespace GarveRel.SEMObjectManagement
         public void SetParentStateByChildren(IEnumerable<SEMObjectBase> groups)
         {
             // This is the recursion stop: nothing is done for a null or empty batch, or for a
-            // batch of plans.
+            // batch of accounts.
             if (groups == null
                 || Enumerable.Count<SEMObjectBase>(groups) == 0
-                || Enumerable.FirstOrDefault<SEMObjectBase>((groups)).ObjectDetailType == SEMObjectDetailType.Plan)
+                || Enumerable.FirstOrDefault<SEMObjectBase>((groups)).ObjectDetailType == SEMObjectDetailType.BeidouAccount)
             {
                 return;
             }
@@ -46,7 +46,7 @@ namespace GarveRel.SEMObjectManagement
                 // here.
                 newSetCheckStateItems = Enumerable.Where<SEMObjectBase>(groups,
                     j =>
-                    Enumerable.Any<SEMObjectBase>((j as Beidou.Entity.BeidouAdGroup).RealAllChildren,
+                    Enumerable.Any<SEMObjectBase>((j as GarveRel.Beidou.Entity.BeidouAdGroup).RealAllChildren,
                         child => (long)((long)child.LocalState & (long)SEMObjectStates.UIChecked) == (long)SEMObjectStates.UIChecked
                         ));
             }
@@ -57,7 +57,7 @@ namespace GarveRel.SEMObjectManagement
                 // campaign once the recursion reaches that level.
                 newSetCheckStateItems = Enumerable.Where<SEMObjectBase>(groups,
                        j =>
-                       Enumerable.Any<SEMObjectBase>((j as Beidou.Entity.BeidouCampaign).RealAllChildren,
+                       Enumerable.Any<SEMObjectBase>((j as GarveRel.Beidou.Entity.BeidouCampaign).RealAllChildren,
                            child => (long)((long)child.LocalState & (long)SEMObjectStates.UIChecked) == (long)SEMObjectStates.UIChecked
                            || (long)((long)child.LocalState & (long)SEMObjectStates.UIChildrenChecked) == (long)SEMObjectStates.UIChildrenChecked
                            ));
@@ -76,7 +76,7 @@ namespace GarveRel.SEMObjectManagement
             {
                 oldSetCheckStateItems = Enumerable.Where<SEMObjectBase>(groups,
                     j =>
-                    Enumerable.Any<SEMObjectBase>((j as Beidou.Entity.BeidouAdGroup).RealAllChildren,
+                    Enumerable.Any<SEMObjectBase>((j as GarveRel.Beidou.Entity.BeidouAdGroup).RealAllChildren,
                         child => (long)((long)child.LocalState & (long)SEMObjectStates.UIUnChecked) == (long)SEMObjectStates.UIUnChecked
                         ));
             }
@@ -84,7 +84,7 @@ namespace GarveRel.SEMObjectManagement
             {
                 oldSetCheckStateItems = Enumerable.Where<SEMObjectBase>(groups,
                 j =>
-                Enumerable.Any<SEMObjectBase>((j as Beidou.Entity.BeidouCampaign).RealAllChildren,
+                Enumerable.Any<SEMObjectBase>((j as GarveRel.Beidou.Entity.BeidouCampaign).RealAllChildren,
                     child => (long)((long)child.LocalState & (long)SEMObjectStates.UIUnChecked) == (long)SEMObjectStates.UIUnChecked
                     || (long)((long)child.LocalState & (long)SEMObjectStates.UIChildrenUnChecked) == (long)SEMObjectStates.UIChildrenUnChecked
                     ));
@@ -103,7 +103,7 @@ namespace GarveRel.SEMObjectManagement
             {
                 newSetMsCheckStateItems = Enumerable.Where<SEMObjectBase>(groups,
                     j =>
-                    Enumerable.Any<SEMObjectBase>((j as Beidou.Entity.BeidouAdGroup).RealAllChildren,
+                    Enumerable.Any<SEMObjectBase>((j as GarveRel.Beidou.Entity.BeidouAdGroup).RealAllChildren,
                         child => (long)((long)child.LocalState & (long)SEMObjectStates.UIMSChecked) == (long)SEMObjectStates.UIMSChecked
                         ));
             }
@@ -111,7 +111,7 @@ namespace GarveRel.SEMObjectManagement
             {
                 newSetMsCheckStateItems = Enumerable.Where<SEMObjectBase>(groups,
                  j =>
-                 Enumerable.Any<SEMObjectBase>((j as Beidou.Entity.BeidouCampaign).RealAllChildren,
+                 Enumerable.Any<SEMObjectBase>((j as GarveRel.Beidou.Entity.BeidouCampaign).RealAllChildren,
                          child => (long)((long)child.LocalState & (long)SEMObjectStates.UIMSChecked) == (long)SEMObjectStates.UIMSChecked
                          || (long)((long)child.LocalState & (long)SEMObjectStates.UIMSChildrenChecked) == (long)SEMObjectStates.UIMSChildrenChecked
                          ));
@@ -128,7 +128,7 @@ namespace GarveRel.SEMObjectManagement
             {
                 oldSetMsCheckStateItems = Enumerable.Where<SEMObjectBase>(groups,
                     j =>
-                    Enumerable.Any<SEMObjectBase>((j as Beidou.Entity.BeidouAdGroup).RealAllChildren,
+                    Enumerable.Any<SEMObjectBase>((j as GarveRel.Beidou.Entity.BeidouAdGroup).RealAllChildren,
                         child => (long)((long)child.LocalState & (long)SEMObjectStates.UIMSUnChecked) == (long)SEMObjectStates.UIMSUnChecked
                         ));
             }
@@ -136,7 +136,7 @@ namespace GarveRel.SEMObjectManagement
             {
                 oldSetMsCheckStateItems = Enumerable.Where<SEMObjectBase>(groups,
                  j =>
-                 Enumerable.Any<SEMObjectBase>((j as Beidou.Entity.BeidouCampaign).RealAllChildren,
+                 Enumerable.Any<SEMObjectBase>((j as GarveRel.Beidou.Entity.BeidouCampaign).RealAllChildren,
                      child => (long)((long)child.LocalState & (long)SEMObjectStates.UIMSUnChecked) == (long)SEMObjectStates.UIMSUnChecked
                      || (long)((long)child.LocalState & (long)SEMObjectStates.UIMSChildrenUnChecked) == (long)SEMObjectStates.UIMSChildrenUnChecked
                      ));
@@ -150,7 +150,7 @@ namespace GarveRel.SEMObjectManagement
 
             // This recursion runs only after all four passes have been written. The parents then
             // see the final summary bits of this level. The recursion ends when the parent set is
-            // null or empty, or when its first item is at Plan level.
+            // null or empty, or when its first item is at account level.
             SetParentStateByChildren(GetObjectsParent(groups));
 
         }

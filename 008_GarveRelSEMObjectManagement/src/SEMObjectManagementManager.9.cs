@@ -135,7 +135,7 @@ namespace GarveRel.SEMObjectManagement
                 SEMObjectDetailType.PhoenixAdGroup,
                 SEMObjectDetailType.BeidouAdGroup,
                 SEMObjectDetailType.PhoenixKeyword,
-                SEMObjectDetailType.KeyWordForBeidou
+                SEMObjectDetailType.BeidouQTWord
         };
     }
 }

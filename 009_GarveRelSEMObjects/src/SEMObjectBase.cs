@@ -193,6 +193,13 @@ namespace GarveRel.SEMObjects
 		}
 
     /// <summary>
+    /// The syntax validation service of the object's site; null without a site or without one registered.
+    /// </summary>
+		public ISEMObjectSyntaxValidation SyntaxValidation {
+			get { return GetService<ISEMObjectSyntaxValidation>(); }
+		}
+
+    /// <summary>
     /// Gets or sets children duplicate helper
     /// </summary>
 		public ISEMObjectDuplicateHelper ChildrenDuplicateHelper {

@@ -1,7 +1,7 @@
 namespace GarveRel.SEMObjects
 {
     /// <summary>
-    /// Values are grouped by engine: the Phoenix types are 40100 to 42100, the Beidou types 50100
+    /// Values are grouped by engine: the Phoenix types are 40100 to 42200, the Beidou types 50100
     /// to 56400, and the KT types 44000 to 44300.
     /// </summary>
     public enum SEMObjectDetailType
@@ -21,11 +21,20 @@ namespace GarveRel.SEMObjects
         /// A real-time unit: an ad group that keyword suggestions are asked for by its own id.
         /// </summary>
         REALTIMEUNIT = 40700,
+        /// <summary>
+        /// Negative keywords of a campaign, and of an ad group.
+        /// </summary>
+        CAMPAIGNNEGATIVEKEYWORD = 40800,
+        ADGROUPNEGATIVEKEYWORD = 40900,
         PhoenixFolder = 41000,
         PhoenixMonitor = 41100,
         PhoenixSublinkAd = 41200,
 
         PhoenixNews = 42100,
+        /// <summary>
+        /// A schedule (the hours an object runs) kept as an object of the account.
+        /// </summary>
+        SCHEDULE = 42200,
 
         BeidouUser = 50100,
         BeidouAccount = 50200,
@@ -41,6 +50,10 @@ namespace GarveRel.SEMObjects
         BeidouImageAd = 53600,
         BeidouWordAd = 53700,
         BeidouGroupPeople = 53800,
+        /// <summary>
+        /// One item of a creative's people targeting (not validated in memory).
+        /// </summary>
+        Beidou_CreativePeopleItem = 53810,
         BeidouRTRelation = 53900,
         BeidouInterest = 55000,
         BeidouExcludeInterest = 55100,

@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
+using GarveRel.Beidou;
 using GarveRel.DataAccess.Core;
+using GarveRel.PhoenixManagementObjects;
 using GarveRel.SEMObjects;
 
 namespace GarveRel.DataAccess
@@ -67,6 +69,53 @@ namespace GarveRel.DataAccess
                 {
                     { "@OrderDate", r.Key }, { "@RequestDate", r.Value }, { "@PerfType", SEMObjectPerformanceType.Undefine }
                 }).ToList());
+        }
+
+        /// <summary>
+        /// Stores the performance rows read from the report files of the results (each a tab-separated report
+        /// with a header row, as the report jobs download it) and records the days of requests as downloaded.
+        /// A result without a file adds no rows.
+        /// </summary>
+        public void CreatePerf(SEMAccountBase account, IEnumerable<ReportResult> results, Dictionary<DateTime, DateTime> requests)
+        {
+            var perfs = new List<SEMObjectPerfBase>();
+            foreach (ReportResult result in results ?? Enumerable.Empty<ReportResult>())
+            {
+                perfs.AddRange(PhoenixReportFile.Read(result));
+            }
+            PerfStore.Save(this.dataService.Store.ConnectionString, perfs);
+            CreatePerfOrders(requests);
+        }
+
+        /// <summary>
+        /// Stores the performance rows (those of the same report, day and object replaced) and records the
+        /// days of requests as downloaded.
+        /// </summary>
+        public void CreatePerf(List<PerfPhoenixBase> perfList, Dictionary<DateTime, DateTime> requests)
+        {
+            PerfStore.Save(this.dataService.Store.ConnectionString, perfList == null ? null : perfList.Cast<SEMObjectPerfBase>());
+            CreatePerfOrders(requests);
+        }
+
+        /// <summary>
+        /// Stores the Beidou performance rows of a report of the type and records its days (the keys of
+        /// perfOrder, requested at their values) as downloaded for each level object of materialIds, or for the
+        /// whole account (level 0) without them.
+        /// </summary>
+        public void BeidouCreatePerf(List<PerfBeidouBase> perfList, List<long> materialIds, Dictionary<DateTime, DateTime> perfOrder, SEMObjectPerformanceType perfType)
+        {
+            PerfStore.Save(this.dataService.Store.ConnectionString, perfList == null ? null : perfList.Cast<SEMObjectPerfBase>());
+            if (perfOrder == null || perfOrder.Count == 0)
+            {
+                return;
+            }
+            List<long> levels = materialIds ?? new List<long> { 0L };
+            SQLiteHelper.ExecuteBatch(this.dataService.Store.ConnectionString,
+                "INSERT OR REPLACE INTO PerformanceOrder (OrderDate, RequestDate, PerfType, LevelId) VALUES (@OrderDate, @RequestDate, @PerfType, @LevelId)",
+                levels.SelectMany(level => perfOrder.Select(r => (IDictionary<string, object>)new Dictionary<string, object>
+                {
+                    { "@OrderDate", r.Key }, { "@RequestDate", r.Value }, { "@PerfType", perfType }, { "@LevelId", level }
+                })).ToList());
         }
     }
 }

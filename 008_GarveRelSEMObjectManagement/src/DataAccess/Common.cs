@@ -63,6 +63,24 @@ namespace GarveRel.DataAccess
             return users;
         }
 
+        /// <summary>
+        /// Makes sure the account's store has the tables that keep performance (PerfData, PerformanceOrder),
+        /// creating what it lacks. One table holds every day and distribution, so the dates and the
+        /// distribution asked for need no table of their own. Nothing happens without an account.
+        /// </summary>
+        public void EnsurePerformanceTableExist(SEMAccountBase account, DateTime startDate, DateTime endDate, DistributionTypes showType)
+        {
+            if (account == null)
+            {
+                return;
+            }
+            SEMObjectStore store = new DataService(account, null).Store;
+            using (Microsoft.Data.Sqlite.SqliteConnection connection = SQLiteConnectionPoolManager.GetConnection(store.ConnectionString))
+            {
+                SQLiteSchema.EnsureSchema(connection, SQLiteSchema.Account);
+            }
+        }
+
         private static string GetCommonConnectionString()
         {
             return commonConnectionString.Value;

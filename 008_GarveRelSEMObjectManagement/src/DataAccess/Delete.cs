@@ -89,5 +89,14 @@ namespace GarveRel.DataAccess
             this.dataService.Forget(this.dataService.Store.Load(table.DetailType, null, null));
             SQLiteHelper.ExecuteNonQuery(this.dataService.Store.ConnectionString, "DELETE FROM [" + table.Name + "]", new Dictionary<string, object>());
         }
+
+        /// <summary>
+        /// Drops the performance downloaded into the store: its rows and its orders go, so that every day
+        /// counts as not downloaded.
+        /// </summary>
+        public void DropTableTmpPerf()
+        {
+            PerfStore.Clear(this.dataService.Store.ConnectionString);
+        }
     }
 }

@@ -180,6 +180,95 @@ namespace GarveRel.DataAccess
             return orders;
         }
 
+        /// <summary>
+        /// One page of the parent's children of the filter's detail type (the parent's child type without a
+        /// filter) that match the filter's predicate: count of them from index start on (all from start when
+        /// count is not positive). TotalCount counts all that match.
+        /// </summary>
+        public SEMObjectCommandResult<SEMObjectBase> GetObjects(SEMObjectBase parent, int start, int count, SEMObjectFilter filter)
+        {
+            return GetObjectWithReport(parent, start, count, filter, null);
+        }
+
+        /// <summary>
+        /// GetObjects, with each object of the page given the performance that reportCallback finds for it.
+        /// </summary>
+        public SEMObjectCommandResult<SEMObjectBase> GetObjectWithReport(SEMObjectBase parent, int start, int count, SEMObjectFilter filter,
+            Func<SEMObjectBase, SEMObjectSimplePerfBase> reportCallback)
+        {
+            if (parent == null)
+            {
+                return new SEMObjectCommandResult<SEMObjectBase>(0, 0, new List<SEMObjectBase>());
+            }
+            SEMObjectDetailType childType = filter != null ? filter.ObjectDetailType : parent.ChildObjectDetailType;
+            List<SEMObjectBase> all = GetChildObjects(parent, childType, filter != null ? filter.SearchPredict : null);
+            IEnumerable<SEMObjectBase> rest = all.Skip(Math.Max(start, 0));
+            List<SEMObjectBase> page = (count > 0 ? rest.Take(count) : rest).ToList();
+            if (reportCallback != null)
+            {
+                foreach (SEMObjectBase semObject in page)
+                {
+                    semObject.Performance = reportCallback(semObject);
+                }
+            }
+            return new SEMObjectCommandResult<SEMObjectBase>(all.Count, page.Count, page);
+        }
+
+        /// <summary>
+        /// A name for a new child of the type under the parent that none of its children of the type has: the
+        /// type's text followed by the smallest number from 1 on that is free (names compared regardless of case).
+        /// </summary>
+        public string GetUniqueObjectname(SEMObjectBase parent, SEMObjectDetailType objectType)
+        {
+            var names = new HashSet<string>(GetChildObjects(parent, objectType, null).Where(o => o.Name != null).Select(o => o.Name),
+                StringComparer.CurrentCultureIgnoreCase);
+            string typeName = objectType.ToString();
+            bool isBeidou = typeName.StartsWith("Beidou", StringComparison.Ordinal);
+            SEMObjectType type;
+            string baseName = Enum.TryParse(typeName.Substring(isBeidou ? 6 : typeName.StartsWith("Phoenix", StringComparison.Ordinal) ? 7 : 0), true, out type)
+                ? (isBeidou ? SEMObjectUtils.GetBeidouObjectTypeText(type) : SEMObjectUtils.GetObjectTypeText(type))
+                : null;
+            if (string.IsNullOrEmpty(baseName))
+            {
+                baseName = typeName;
+            }
+            int number = 1;
+            while (names.Contains(baseName + number))
+            {
+                number++;
+            }
+            return baseName + number;
+        }
+
+        /// <summary>
+        /// The performance rows of the type stored for the days from startDate to endDate: page pageIndex (0
+        /// first) of pageSize rows, or all of them when either is negative.
+        /// </summary>
+        public SEMObjectCommandResult<SEMObjectPerfBase> GetPerformance(int pageIndex, int pageSize, SEMObjectPerformanceType type, DateTime startDate, DateTime endDate)
+        {
+            var all = new List<SEMObjectPerfBase>();
+            if (this.dataService.Store != null)
+            {
+                PerfStore.Read(this.dataService.Store.ConnectionString, type, startDate, endDate, null, null, all.AddRange);
+            }
+            List<SEMObjectPerfBase> page = pageIndex < 0 || pageSize < 0 ? all : all.Skip(pageIndex * pageSize).Take(pageSize).ToList();
+            return new SEMObjectCommandResult<SEMObjectPerfBase>(all.Count, page.Count, page);
+        }
+
+        /// <summary>
+        /// Reads the Beidou performance rows of the type from start to end, handing them to pageLoaded in pages;
+        /// isCanceled is called before each page (it throws to stop), progress after it.
+        /// </summary>
+        public void QueryReportDataFromDB_Beidou(SEMObjectPerformanceType type, DateTime start, DateTime end,
+            Action isCanceled, Action<int, int, int> progress, Action<List<SEMObjectPerfBase>> pageLoaded)
+        {
+            if (this.dataService.Store == null)
+            {
+                return;
+            }
+            PerfStore.Read(this.dataService.Store.ConnectionString, type, start, end, isCanceled, progress, pageLoaded);
+        }
+
         private List<PerformanceOrderObject> ReadPerfOrders(string condition, IDictionary<string, object> parameters, Func<PerformanceOrderObject> create)
         {
             var orders = new List<PerformanceOrderObject>();

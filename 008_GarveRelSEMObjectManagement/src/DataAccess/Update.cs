@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
+using GarveRel.PhoenixManagementObjects;
 using GarveRel.SEMObjects;
 
 namespace GarveRel.DataAccess
@@ -362,6 +363,60 @@ namespace GarveRel.DataAccess
         private static List<SEMObjectBase> ToList(IEnumerable<SEMObjectBase> semObjects)
         {
             return semObjects == null ? new List<SEMObjectBase>() : semObjects.Where(o => o != null).ToList();
+        }
+
+        /// <summary>
+        /// Stores the performance rows again (those of the same report, day and object replaced) and records
+        /// the days of requests as downloaded.
+        /// </summary>
+        public void UpdatePerf(List<SEMObjectPerfBase> perfList, Dictionary<DateTime, DateTime> requests)
+        {
+            PerfStore.Save(this.dataService.Store.ConnectionString, perfList);
+            this.dataService.Add.CreatePerfOrders(requests);
+        }
+
+        /// <summary>
+        /// Sets HasChangedChild of the objects from their children (one of them changed or with a changed
+        /// child), and with isIncludeParent that of their ancestors too.
+        /// </summary>
+        public void UpdateObjectStatus(IEnumerable<SEMObjectBase> semObjs, bool isIncludeParent)
+        {
+            List<SEMObjectBase> list = ToList(semObjs);
+            if (list.Count == 0)
+            {
+                return;
+            }
+            var values = new List<object>();
+            foreach (SEMObjectBase semObj in list)
+            {
+                values.Add(SEMObjectTable.GetChildTables(semObj.ObjectDetailType).Any(
+                    table => this.dataService.Query.GetChildObjects(semObj, table.DetailType, null)
+                        .Any(c => c.LocalStatus != SEMObjectStatus.Original || c.HasChangedChild)));
+            }
+            SetValues(list, "HasChangedChild", values, false);
+            if (isIncludeParent)
+            {
+                UpdateParentsStatusByChildren(list);
+            }
+        }
+
+        /// <summary>
+        /// Gives each object the monitors of the account's store that watch it (their MaterialId is its id),
+        /// so that its MonitorsCount counts them.
+        /// </summary>
+        public void RefreshMonitorObjects(IEnumerable<SEMObjectBase> semObjs)
+        {
+            List<SEMObjectBase> list = ToList(semObjs);
+            if (list.Count == 0 || this.dataService.Store == null || SEMObjectTable.Get(SEMObjectDetailType.PhoenixMonitor) == null)
+            {
+                return;
+            }
+            ILookup<long, SEMObjectBase> monitors = this.dataService.Track(this.dataService.Store.Load(SEMObjectDetailType.PhoenixMonitor, null, null))
+                .OfType<PhoenixMonitor>().ToLookup(m => m.MaterialId, m => (SEMObjectBase)m);
+            foreach (SEMObjectBase semObj in list)
+            {
+                semObj.Monitors = monitors[semObj.ID].ToList();
+            }
         }
     }
 }

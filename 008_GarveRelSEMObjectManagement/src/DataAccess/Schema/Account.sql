@@ -187,3 +187,19 @@ CREATE TABLE IF NOT EXISTS PerformanceOrder (
     LevelId INTEGER NOT NULL DEFAULT 0,
     PRIMARY KEY (OrderDate, PerfType, LevelId)
 );
+
+-- Performance rows of the downloaded reports, one a day and report row: PerfType is the
+-- SEMObjectPerformanceType, RowKey the row's report key (object ids, and the distribution of a
+-- Phoenix row), LevelId the ad group (Beidou) or campaign (Phoenix) the row belongs to, MaterialId
+-- the Beidou material. ClrType and Data hold the row object (its type and its properties as JSON).
+CREATE TABLE IF NOT EXISTS PerfData (
+    PerfType INT NOT NULL,
+    PerfDate DATETIME NOT NULL,
+    RowKey TEXT NOT NULL,
+    LevelId INTEGER NOT NULL DEFAULT 0,
+    MaterialId INTEGER NOT NULL DEFAULT 0,
+    ClrType TEXT NOT NULL,
+    Data TEXT NOT NULL,
+    PRIMARY KEY (PerfType, PerfDate, RowKey)
+);
+CREATE INDEX IF NOT EXISTS IX_PerfData_Date ON PerfData (PerfType, PerfDate);
