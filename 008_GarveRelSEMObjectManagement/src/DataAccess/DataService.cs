@@ -80,7 +80,15 @@ namespace GarveRel.DataAccess
 
         public Business Business
         {
-            get { lock (syncRoot) { return business ?? (business = new Business(this)); } }
+            get
+            {
+                lock (syncRoot)
+                {
+                    // A Beidou account's store has the Beidou operations too (BeidouBusiness).
+                    return business ?? (business = this.Account != null && this.Account.SearchEngineID == SearchEngineType.Beidou
+                        ? new BeidouBusiness(this) : new Business(this));
+                }
+            }
         }
 
         public Common Common

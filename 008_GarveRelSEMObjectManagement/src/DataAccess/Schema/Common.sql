@@ -17,3 +17,18 @@ CREATE TABLE IF NOT EXISTS News (
     UpdateDate DATETIME,
     ClientAddDate DATETIME
 );
+
+-- Beidou regions and categories, as the Beidou code service lists them (RegionCategoryUtil):
+-- RegionId, Name, ParentId and Type of each region; each category as the XML of its CategoryType,
+-- numbered in the order the service lists them.
+CREATE TABLE IF NOT EXISTS Region (
+    RegionId INT NOT NULL PRIMARY KEY,
+    Name TEXT,
+    ParentId INT,
+    Type INT
+);
+
+CREATE TABLE IF NOT EXISTS Category (
+    Seq INT NOT NULL PRIMARY KEY,
+    Data TEXT
+);
