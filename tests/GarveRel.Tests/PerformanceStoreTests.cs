@@ -1,0 +1,126 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using GarveRel.Beidou;
+using GarveRel.Beidou.Performance;
+using GarveRel.DataAccess;
+using GarveRel.PhoenixManagementObjects;
+using GarveRel.SEMObjectManagement;
+using GarveRel.SEMObjects;
+using Xunit;
+
+namespace GarveRel.Tests
+{
+    // The account store's performance rows and orders, its pages of objects and new names (part 008 DataAccess),
+    // and the duplicate helper the manager's validation uses.
+    public class PerformanceStoreTests : IDisposable
+    {
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "ps-" + Guid.NewGuid().ToString("N"));
+
+        public PerformanceStoreTests()
+        {
+            Directory.CreateDirectory(dir);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(dir, true);
+        }
+
+        private DataService CreateService(long accountId)
+        {
+            ConnectionManager.AddDBFullName(null, DatabaseType.Account, Path.Combine(dir, "FC_" + accountId + ".s3db"));
+            return DataServiceFactroy.CreateDataService(new PhoenixAccount { ID = accountId, ParentID = 5, Name = "account" }, null);
+        }
+
+        [Fact]
+        public void PerformanceDownloadedAgainReplacesTheDaysRowAndDroppingForgetsRowsAndOrders()
+        {
+            DataService service = CreateService(91);
+            var day = new DateTime(2026, 11, 3);
+            service.Add.CreatePerf(new List<PerfPhoenixBase>
+            {
+                new PerfPhoenixKeyword { Date = day, AccountID = 91, CampaignID = 1, AdGroupID = 2, KeywordID = 3, Keyword = "flowers", Clicks = 4, Cost = 1.5 },
+                new PerfPhoenixKeyword { Date = day, AccountID = 91, CampaignID = 1, AdGroupID = 2, KeywordID = 4, Keyword = "roses", Clicks = 1 },
+            }, new Dictionary<DateTime, DateTime> { { day, day.AddDays(1) } });
+            service.Update.UpdatePerf(new List<SEMObjectPerfBase>
+            {
+                new PerfPhoenixKeyword { Date = day, AccountID = 91, CampaignID = 1, AdGroupID = 2, KeywordID = 3, Keyword = "flowers", Clicks = 9, Cost = null },
+            }, new Dictionary<DateTime, DateTime>());
+
+            List<PerfPhoenixKeyword> rows = service.Query.GetPerformance(-1, -1, SEMObjectPerformanceType.PerfPhoenixKeyword, day, day)
+                .Result.Cast<PerfPhoenixKeyword>().OrderBy(r => r.KeywordID).ToList();
+            Assert.Equal(new long[] { 3, 4 }, rows.Select(r => r.KeywordID));
+            Assert.Equal(9, rows[0].Clicks);
+            Assert.Null(rows[0].Cost);
+            Assert.Equal(day, rows[0].Date);
+            Assert.Empty(service.Query.GetPerformance(-1, -1, SEMObjectPerformanceType.PerfPhoenixKeyword, day.AddDays(1), day.AddDays(5)).Result);
+            Assert.Equal(new[] { day }, service.Query.GetAllPerfOrder().Select(o => o.OrderDate));
+
+            service.Delete.DropTableTmpPerf();
+            Assert.Empty(service.Query.GetPerformance(-1, -1, SEMObjectPerformanceType.PerfPhoenixKeyword, day, day).Result);
+            Assert.Empty(service.Query.GetAllPerfOrder());
+        }
+
+        [Fact]
+        public void BeidouReportIsOrderedPerLevelObjectAndReadBackInPages()
+        {
+            DataService service = CreateService(92);
+            var day = new DateTime(2026, 11, 4);
+            List<PerfBeidouBase> rows = Enumerable.Range(1, 1001)
+                .Select(i => (PerfBeidouBase)new PerfBeidouAdgroup { Date = day, CampaignID = 7, AdGroupID = i, Clicks = i }).ToList();
+            service.Add.BeidouCreatePerf(rows, new List<long> { 5, 6 }, new Dictionary<DateTime, DateTime> { { day, day } }, SEMObjectPerformanceType.PerfBeidouAdGroup);
+
+            var pages = new List<int>();
+            service.Query.QueryReportDataFromDB_Beidou(SEMObjectPerformanceType.PerfBeidouAdGroup, day, day, null, null, page => pages.Add(page.Count));
+            Assert.Equal(new[] { 1000, 1 }, pages);
+            Assert.Single(service.Query.GetAllPerfOrder(SEMObjectPerformanceType.PerfBeidouAdGroup, 6));
+            Assert.Empty(service.Query.GetAllPerfOrder(SEMObjectPerformanceType.PerfBeidouAdGroup, 7));
+            Assert.Empty(service.Query.GetAllPerfOrder());
+        }
+
+        [Fact]
+        public void ObjectsComeInPagesOfTheFilterAndNewNamesTakeTheFirstFreeNumber()
+        {
+            DataService service = CreateService(93);
+            var account = (PhoenixAccount)service.Account;
+            string typeText = SEMObjectUtils.GetObjectTypeText(SEMObjectType.Campaign);
+            service.Add.InsertDB(new SEMObjectBase[]
+            {
+                account,
+                new PhoenixCampaign { ID = 11, ParentID = 93, Name = typeText + "1" },
+                new PhoenixCampaign { ID = 12, ParentID = 93, Name = typeText + "2" },
+                new PhoenixCampaign { ID = 13, ParentID = 93, Name = "spring" },
+                new PhoenixCampaign { ID = 14, ParentID = 93, Name = typeText + "4" },
+            });
+
+            var filter = new SEMObjectFilter(null, null, SEMObjectDetailType.PhoenixCampaign, o => o.ID != 13);
+            SEMObjectCommandResult<SEMObjectBase> page = service.Query.GetObjects(account, 1, 2, filter);
+            Assert.Equal(3, page.TotalCount);
+            Assert.Equal(new long[] { 12, 14 }, page.Result.Select(o => o.ID));
+            Assert.Equal(typeText + "3", service.Query.GetUniqueObjectname(account, SEMObjectDetailType.PhoenixCampaign));
+        }
+
+        [Fact]
+        public void DuplicateHelperFindsSiblingsOfTheSameNameWhileItLives()
+        {
+            var campaign = new PhoenixCampaign { ID = 1, Name = "plan" };
+            var first = new PhoenixAdGroup { ID = 2, ParentID = 1, Name = "Shoes" };
+            var second = new PhoenixAdGroup { ID = 3, ParentID = 1, Name = "shoes" };
+            var other = new PhoenixAdGroup { ID = 4, ParentID = 1, Name = "boots" };
+            campaign.Children.AddRange(new SEMObjectBase[] { first, second, other });
+            foreach (SEMObjectBase child in campaign.Children)
+            {
+                child.Parent = campaign;
+            }
+
+            using (new SEMObjectDuplicateHelperManager(new SEMObjectBase[] { first, other }))
+            {
+                Assert.True(campaign.ChildrenDuplicateHelper.HasDuplicate(first));
+                Assert.False(campaign.ChildrenDuplicateHelper.HasDuplicate(other));
+            }
+            Assert.Null(campaign.ChildrenDuplicateHelper);
+        }
+    }
+}
