@@ -1,13 +1,12 @@
 using System;
-using System.Collections.Generic;
-using System.Linq;
+using GarveRel.SEMObjectManagement.Report.PerfOrder;
 using GarveRel.SEMObjects;
 
 namespace GarveRel.SEMObjectManagement.Dashboard.PerfOrder
 {
     /// <summary>
-    /// The perf orders of the current account's dashboard performance (the days downloaded, see
-    /// SEMObjectManagementManager.GetAllPerfOrder), held in memory. PrepareData reads them again from the store,
+    /// The perf orders of the current account's dashboard performance (the days downloaded, PerfType
+    /// Undefine at level 0 in the store), held as a DataPerfOrder. PrepareData reads them again from the store,
     /// after the orders changed or the account did.
     /// </summary>
     public sealed class DataPerfOrderManager
@@ -15,8 +14,7 @@ namespace GarveRel.SEMObjectManagement.Dashboard.PerfOrder
         private static readonly DataPerfOrderManager manager = new DataPerfOrderManager();
 
         private readonly object syncRoot = new object();
-        private DateRangeSet completePerfDateRangeSet = new DateRangeSet();
-        private bool isPrepared;
+        private DataPerfOrder currentDataPerfOrder;
 
         private DataPerfOrderManager()
         {
@@ -28,19 +26,19 @@ namespace GarveRel.SEMObjectManagement.Dashboard.PerfOrder
         }
 
         /// <summary>
-        /// The days of the current account whose performance has been downloaded (a copy).
+        /// The orders of the current account, read on first use.
         /// </summary>
-        public DateRangeSet CompletePerfDateRangeSet
+        public DataPerfOrder CurrentDataPerfOrder
         {
             get
             {
                 lock (this.syncRoot)
                 {
-                    if (!this.isPrepared)
+                    if (this.currentDataPerfOrder == null)
                     {
                         PrepareData();
                     }
-                    return new DateRangeSet(this.completePerfDateRangeSet);
+                    return this.currentDataPerfOrder;
                 }
             }
         }
@@ -50,13 +48,11 @@ namespace GarveRel.SEMObjectManagement.Dashboard.PerfOrder
         /// </summary>
         public void PrepareData()
         {
-            SEMAccountBase account = SEMObjectManagementManager.Manager.CurrentAccount;
-            IEnumerable<PerformanceOrderObject> orders = account == null ? null
-                : SEMObjectManagementManager.Manager.GetAllPerfOrder(account);
+            var order = new DataPerfOrder();
+            order.PrepareAllPerfOrder(DataPerfOrderKey.CreateKey(0, SEMObjectPerformanceType.Undefine));
             lock (this.syncRoot)
             {
-                this.completePerfDateRangeSet = new DateRangeSet((orders ?? Enumerable.Empty<PerformanceOrderObject>()).Select(o => o.OrderDate));
-                this.isPrepared = true;
+                this.currentDataPerfOrder = order;
             }
         }
     }
