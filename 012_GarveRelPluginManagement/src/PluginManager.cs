@@ -67,7 +67,7 @@ namespace GarveRel.PluginManagement
         /// </summary>
         private readonly List<string> FullTrustAssemblyNames = new List<string>()
         {
-            "GarveRel.dll",
+            "GarveRel.exe",
         };
 
         /// <summary>
@@ -828,7 +828,7 @@ namespace GarveRel.PluginManagement
                 throw new System.ArgumentNullException("assembly");
             }
             Assembly hostAssembly;
-            if (assemblyFileName.EndsWith(".dll"))
+            if (assemblyFileName.EndsWith(".dll") || assemblyFileName.EndsWith(".exe"))
             {
                 hostAssembly = Assembly.ReflectionOnlyLoadFrom(assemblyFileName);
             }

@@ -14,6 +14,7 @@ using GarveRel.Beidou.Design.EditTool.AdvancedEditObject.ReplaceText;
 using System.Text.RegularExpressions;
 using static GarveRel.Shared.TaskRunner;
 using GarveRel.Beidou.Design.EditTool.AdvancedEditObject;
+using GarveRel.PhoenixManagementObjects.Design.EditTool;
 
 namespace GarveRel.Beidou.Design.EditTool
 {

@@ -18,6 +18,7 @@ using GarveRel.SEMObjects.Design;
 using GarveRel.Beidou.Entity;
 using GarveRel.Beidou.Design.EditTool.AdvancedEditObject.ReplaceUrl;
 using GarveRel.Beidou.Design.EditTool.AdvancedEditObject;
+using GarveRel.PhoenixManagementObjects.Design.EditTool;
 
 namespace GarveRel.Beidou.Design.EditTool
 {

@@ -570,33 +570,33 @@ namespace GarveRel.Beidou.Design.TabPages.PicCreativeTabPage
                 // earlier download failure no longer applies.
                 if (creative.ImageStatus == BeidouCreativeImageStatus.NoNeed)
                 {
-                    DoSetProperty("ImageStatus", BeidouCreativeImageStatus.UnCommited);
+                    SetProperty("ImageStatus", BeidouCreativeImageStatus.UnCommited);
                     creative.DownloadImgFailed = false;
                 }
                 if (ImageTool.UpdateAdType != creative.AdType)
                 {
-                    DoSetProperty("AdType", ImageTool.UpdateAdType);
+                    SetProperty("AdType", ImageTool.UpdateAdType);
                 }
                 if (!string.IsNullOrEmpty(imageUploadTitle))
                 {
-                    DoSetProperty("Title", imageUploadTitle);
+                    SetProperty("Title", imageUploadTitle);
                 }
 
                 // 本地文件替换在线文件
                 if (!string.IsNullOrEmpty(creative.ImageOnlineURL))
                 {
-                    DoSetProperty("ImageOnlineURL", string.Empty);
+                    SetProperty("ImageOnlineURL", string.Empty);
                 }
 
                 // 自动替换在线图片文件的情况下，也需要清理掉referUrl
                 if (!string.IsNullOrEmpty(creative.UrlParameter))
                 {
-                    DoSetProperty("UrlParameter", string.Empty);
+                    SetProperty("UrlParameter", string.Empty);
                 }
 
                 // ImageURI is written last, after the online URL and UrlParameter are cleared, so
                 // the uploaded local file becomes the only image source.
-                DoSetProperty("ImageURI", ImageTool.UpdateImageURI);
+                SetProperty("ImageURI", ImageTool.UpdateImageURI);
 
             }
         }

@@ -10,6 +10,7 @@ using GarveRel.Beidou.Design.FilterObjects;
 using GarveRel.Beidou.Entity;
 using GarveRel.SEMObjects.Design;
 using GarveRel.SEMObjects.Design.EditorGridView;
+using GarveRel.SEMObjects.Design.EditorGridView.EditorGridViewColumn;
 using GarveRel.Search.Presentation.Controls;
 using GarveRel.Shared.CultureChanger;
 using GarveRel.Shared.TraceControl;
@@ -540,7 +541,7 @@ namespace GarveRel.Beidou.Design.TabPages.PicCreativeTabPage
                         e.Value = imageCreative.MobileShowUrl;
                         break;
                     case BeidouImageCreativeProperty.Status:        // 状态
-                        e.Value = imageCreative.Status.ToString().GetAdStatusText();
+                        e.Value = MaterialStatusEngine.GetAdStatusText(imageCreative.Status.ToString());
                         break;
                     case BeidouImageCreativeProperty.Pause:        // 推广
                         e.Value = BeidouObjectUtils.GetPaused(imageCreative.Pause);

@@ -8,6 +8,7 @@ using GarveRel.Beidou.Entity;
 using GarveRel.SEMObjectManagement;
 using GarveRel.SEMObjects;
 using GarveRel.SEMObjects.Design;
+using GarveRel.SEMObjects.Design.EditorGridView;
 using GarveRel.SEMObjects.Design.EditorGridView.EditorGridViewColumn;
 using GarveRel.Shared.TraceControl;
 using GarveRel.Beidou.Design.FilterObjects;
