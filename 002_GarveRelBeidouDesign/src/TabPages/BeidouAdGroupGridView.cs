@@ -887,15 +887,12 @@ namespace GarveRel.Beidou.Design.TabPages
                 columns.Add(BeidouAdGroupProperty.Name.ToString());
                 columns.Add(BeidouAdGroupProperty.CampaignName.ToString());
                 columns.Add(BeidouPerfProperty.Srchs.ToString());
-                columns.Add(BeidouPerfProperty.CtrForMaterial.ToString());
+                columns.Add(BeidouPerfProperty.CTR.ToString());
                 columns.Add(BeidouPerfProperty.Clicks.ToString());
-                columns.Add(BeidouPerfProperty.Cpc.ToString());
+                columns.Add(BeidouPerfProperty.ACP.ToString());
                 columns.Add(BeidouPerfProperty.Cost.ToString());
                 columns.Add(BeidouPerfProperty.CPM.ToString());
-                columns.Add(BeidouPerfProperty.Conversion.ToString());
-                columns.Add(BeidouPerfProperty.ConversionRate.ToString());
-                columns.Add(BeidouPerfProperty.Averageposition.ToString());
-                columns.Add(BeidouPerfProperty.SearchImpression.ToString());
+                columns.Add(BeidouPerfProperty.DirectTrans.ToString());
             }
             else
             {

@@ -284,7 +284,7 @@ namespace GarveRel.Beidou.Design.TabPages
             // BeidouPerfProperty through ToString, which is what FillGridViewCell parses back.
             EditorGridViewTextBoxColumnBase column = new EditorGridViewTextBoxColumnBase {
                 IsFilterColumn = true,
-                Name = BeidouPerfProperty.IMP.ToString(),
+                Name = BeidouPerfProperty.Srchs.ToString(),
                 HeaderText = "展现次数",
                 ToolTipText = "展现次数",
                 SortMode = DataGridViewColumnSortMode.Automatic,
@@ -293,7 +293,7 @@ namespace GarveRel.Beidou.Design.TabPages
             };
             EditorGridViewTextBoxColumnBase column2 = new EditorGridViewTextBoxColumnBase {
                 IsFilterColumn = true,
-                Name = BeidouPerfProperty.SRCHUV.ToString(),
+                Name = BeidouPerfProperty.Srchuv.ToString(),
                 HeaderText = "展现独立访客",
                 ToolTipText = "展现独立访客",
                 SortMode = DataGridViewColumnSortMode.Automatic,
@@ -302,7 +302,7 @@ namespace GarveRel.Beidou.Design.TabPages
             };
             EditorGridViewTextBoxColumnBase column3 = new EditorGridViewTextBoxColumnBase {
                 IsFilterColumn = true,
-                Name = BeidouPerfProperty.SRSUR.ToString(),
+                Name = BeidouPerfProperty.Srsur.ToString(),
                 HeaderText = "展现频次",
                 ToolTipText = "展现频次",
                 SortMode = DataGridViewColumnSortMode.Automatic,
@@ -311,7 +311,7 @@ namespace GarveRel.Beidou.Design.TabPages
             };
             EditorGridViewTextBoxColumnBase column4 = new EditorGridViewTextBoxColumnBase {
                 IsFilterColumn = true,
-                Name = BeidouPerfProperty.CLICK.ToString(),
+                Name = BeidouPerfProperty.Clicks.ToString(),
                 SortMode = DataGridViewColumnSortMode.Automatic,
                 HeaderText = "点击次数",
                 ToolTipText = "点击次数",
@@ -320,7 +320,7 @@ namespace GarveRel.Beidou.Design.TabPages
             };
             EditorGridViewTextBoxColumnBase column5 = new EditorGridViewTextBoxColumnBase {
                 IsFilterColumn = true,
-                Name = BeidouPerfProperty.CLICKUV.ToString(),
+                Name = BeidouPerfProperty.Clickuv.ToString(),
                 HeaderText = "点击独立访客",
                 ToolTipText = "点击独立访客",
                 SortMode = DataGridViewColumnSortMode.Automatic,
@@ -338,7 +338,7 @@ namespace GarveRel.Beidou.Design.TabPages
             };
             EditorGridViewTextBoxColumnBase column7 = new EditorGridViewTextBoxColumnBase {
                 IsFilterColumn = true,
-                Name = BeidouPerfProperty.CUSUR.ToString(),
+                Name = BeidouPerfProperty.Cusur.ToString(),
                 HeaderText = "独立访客点击率",
                 ToolTipText = "独立访客点击率",
                 SortMode = DataGridViewColumnSortMode.Automatic,
@@ -356,7 +356,7 @@ namespace GarveRel.Beidou.Design.TabPages
             };
             EditorGridViewTextBoxColumnBase column9 = new EditorGridViewTextBoxColumnBase {
                 IsFilterColumn = true,
-                Name = BeidouPerfProperty.COCUR.ToString(),
+                Name = BeidouPerfProperty.Cocur.ToString(),
                 HeaderText = "平均独立访客点击价格",
                 ToolTipText = "平均独立访客点击价格",
                 SortMode = DataGridViewColumnSortMode.Automatic,
@@ -374,7 +374,7 @@ namespace GarveRel.Beidou.Design.TabPages
             };
             EditorGridViewTextBoxColumnBase column11 = new EditorGridViewTextBoxColumnBase {
                 IsFilterColumn = true,
-                Name = BeidouPerfProperty.COST.ToString(),
+                Name = BeidouPerfProperty.Cost.ToString(),
                 SortMode = DataGridViewColumnSortMode.Automatic,
                 HeaderText = "总费用",
                 ToolTipText = "总费用",
@@ -383,7 +383,7 @@ namespace GarveRel.Beidou.Design.TabPages
             };
             EditorGridViewTextBoxColumnBase column12 = new EditorGridViewTextBoxColumnBase {
                 IsFilterColumn = true,
-                Name = BeidouPerfProperty.DIRECT_TRANS.ToString(),
+                Name = BeidouPerfProperty.DirectTrans.ToString(),
                 SortMode = DataGridViewColumnSortMode.Automatic,
                 HeaderText = "直接转化",
                 ToolTipText = "直接转化",
@@ -392,7 +392,7 @@ namespace GarveRel.Beidou.Design.TabPages
             };
             EditorGridViewTextBoxColumnBase column13 = new EditorGridViewTextBoxColumnBase {
                 IsFilterColumn = true,
-                Name = BeidouPerfProperty.IN_DIRECT_TRANS.ToString(),
+                Name = BeidouPerfProperty.InDirectTrans.ToString(),
                 SortMode = DataGridViewColumnSortMode.Automatic,
                 HeaderText = "间接转化",
                 ToolTipText = "间接转化",

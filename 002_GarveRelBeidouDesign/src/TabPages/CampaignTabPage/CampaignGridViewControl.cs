@@ -186,15 +186,15 @@ namespace GarveRel.Beidou.Design.TabPages.CampaignTabPage
             {
                 list.Add(BeidouCampaignProperty.Name.ToString());
                 list.Add(BeidouPerfProperty.Srchs.ToString());
-                list.Add(BeidouPerfProperty.SrchUv.ToString());
-                list.Add(BeidouPerfProperty.Clks.ToString());
-                list.Add(BeidouPerfProperty.ClkUv.ToString());
+                list.Add(BeidouPerfProperty.Srchuv.ToString());
+                list.Add(BeidouPerfProperty.Clicks.ToString());
+                list.Add(BeidouPerfProperty.Clickuv.ToString());
                 list.Add(BeidouPerfProperty.CTR.ToString());
                 list.Add(BeidouPerfProperty.ACP.ToString());
                 list.Add(BeidouPerfProperty.CPM.ToString());
                 list.Add(BeidouPerfProperty.Cost.ToString());
-                list.Add(BeidouPerfProperty.SrsUr.ToString());
-                list.Add(BeidouPerfProperty.CuSur.ToString());
+                list.Add(BeidouPerfProperty.Srsur.ToString());
+                list.Add(BeidouPerfProperty.Cusur.ToString());
                 return list;
             }
             list.AddRange(from j in this.campaignColumns select j.Name);

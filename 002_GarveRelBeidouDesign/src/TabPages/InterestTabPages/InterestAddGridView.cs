@@ -371,17 +371,12 @@ namespace GarveRel.Beidou.Design.TabPages.InterestTabPages
                 cols.Add(BeidouInterestProperty.CampaignName.ToString());
                 cols.Add(BeidouInterestProperty.AdGroupName.ToString());
 
-                cols.Add(BeidouPerfProperty.ResponseCount.ToString());
-                cols.Add(BeidouPerfProperty.ResponseRate.ToString());
-                cols.Add(BeidouPerfProperty.ResponseCost.ToString());
-                cols.Add(BeidouPerfProperty.ResponsePrice.ToString());
 
-                cols.Add(BeidouPerfProperty.ImpressCount.ToString());
-                cols.Add(BeidouPerfProperty.ClickCount.ToString());
-                cols.Add(BeidouPerfProperty.ClickRate.ToString());
-                cols.Add(BeidouPerfProperty.Costs.ToString());
-                cols.Add(BeidouPerfProperty.ConvertCount.ToString());
-                cols.Add(BeidouPerfProperty.ConvertRate.ToString());
+                cols.Add(BeidouPerfProperty.Srchs.ToString());
+                cols.Add(BeidouPerfProperty.Clicks.ToString());
+                cols.Add(BeidouPerfProperty.CTR.ToString());
+                cols.Add(BeidouPerfProperty.Cost.ToString());
+                cols.Add(BeidouPerfProperty.DirectTrans.ToString());
             }
             else
             {

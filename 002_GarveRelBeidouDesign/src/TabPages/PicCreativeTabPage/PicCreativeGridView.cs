@@ -924,26 +924,21 @@ namespace GarveRel.Beidou.Design.TabPages.PicCreativeTabPage
             List<string> defaultColumn = new List<string>();//默认的列
 
             defaultColumn.AddRange(this.requiredColumns.Select(j => j.Name));
-            // Perf mode lists most of its defaults by BeidouPerfProperty names instead of the
-            // creative columns. Any other mode shows every creative column.
+            // Perf mode shows a few creative columns by default; any other mode shows every
+            // creative column.
             if (this.isBeidouPerfMode)
             {
                 //Perf计划
                 defaultColumn.Add(BeidouImageCreativeProperty.Image.ToString());
                 defaultColumn.Add(BeidouImageCreativeProperty.CampaignName.ToString());
                 defaultColumn.Add(BeidouImageCreativeProperty.AdGroupName.ToString());
-                defaultColumn.Add(BeidouPerfProperty.CampaignStatus.ToString());
 
-                defaultColumn.Add(BeidouPerfProperty.AdGroupStatus.ToString());
-                defaultColumn.Add(BeidouPerfProperty.Status.ToString());
-                defaultColumn.Add(BeidouPerfProperty.PCAndMobile.ToString());
-                defaultColumn.Add(BeidouPerfProperty.CampaignPaused.ToString());
-                defaultColumn.Add(BeidouPerfProperty.AdgroupPaused.ToString());
-                defaultColumn.Add(BeidouPerfProperty.Paused.ToString());
-                defaultColumn.Add(BeidouPerfProperty.ShowUrl.ToString());
+                defaultColumn.Add(BeidouImageCreativeProperty.Status.ToString());
+                defaultColumn.Add(BeidouImageCreativeProperty.Pause.ToString());
+                defaultColumn.Add(BeidouImageCreativeProperty.ShowUrl.ToString());
 
-                defaultColumn.Add(BeidouPerfProperty.MobileLinkUrl.ToString());
-                defaultColumn.Add(BeidouPerfProperty.MobileShowUrl.ToString());
+                defaultColumn.Add(BeidouImageCreativeProperty.MobileLinkUrl.ToString());
+                defaultColumn.Add(BeidouImageCreativeProperty.MobileShowUrl.ToString());
             }
             else
             {

@@ -488,16 +488,10 @@ namespace GarveRel.Beidou.Design.TabPages.QTWordTabPage
                 colList.Add(BeidouQTWordProperty.CampaignName.ToString());
                 colList.Add(BeidouQTWordProperty.AdgroupName.ToString());
 
-                colList.Add(BeidouPerfProperty.Quality.ToString());
-                colList.Add(BeidouPerfProperty.CreativeCount.ToString());
-                colList.Add(BeidouPerfProperty.EffectiveCreativeCount.ToString());
                 colList.Add(BeidouPerfProperty.Srchs.ToString());
                 colList.Add(BeidouPerfProperty.Clicks.ToString());
                 colList.Add(BeidouPerfProperty.CTR.ToString());
-                colList.Add(BeidouPerfProperty.Consumption.ToString());
-                colList.Add(BeidouPerfProperty.MobileHighestPriceRatio.ToString());
-                colList.Add(BeidouPerfProperty.MobileProductPriceRatio.ToString());
-                colList.Add(BeidouPerfProperty.LocalLogScore.ToString());
+                colList.Add(BeidouPerfProperty.Cost.ToString());
             }
             else
             {

@@ -796,15 +796,12 @@ namespace GarveRel.Beidou.Design.TabPages.TextCreativeTabPage
                 columns.Add(BeidouWordCreativeProperty.CampaignName.ToString());
                 columns.Add(BeidouWordCreativeProperty.AdGroupName.ToString());
                 columns.Add(BeidouPerfProperty.Srchs.ToString());
-                columns.Add(BeidouPerfProperty.DirectImpression.ToString());
                 columns.Add(BeidouPerfProperty.Clicks.ToString());
-                columns.Add(BeidouPerfProperty.DirectClick.ToString());
                 columns.Add(BeidouPerfProperty.Cost.ToString());
-                columns.Add(BeidouPerfProperty.Transformation.ToString());
-                columns.Add(BeidouPerfProperty.Trans.ToString());
-                columns.Add(BeidouPerfProperty.Search.ToString());
-                columns.Add(BeidouPerfProperty.ClickAvgPrice.ToString());
-                columns.Add(BeidouPerfProperty.ClickRatio.ToString());
+                columns.Add(BeidouPerfProperty.DirectTrans.ToString());
+                columns.Add(BeidouPerfProperty.InDirectTrans.ToString());
+                columns.Add(BeidouPerfProperty.ACP.ToString());
+                columns.Add(BeidouPerfProperty.CTR.ToString());
             }
             else
             {

@@ -490,11 +490,10 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.DisplaySiteTabPage
                 defaultColumns.Add(BeidouPerfProperty.Srchs.ToString());
                 defaultColumns.Add(BeidouPerfProperty.Clicks.ToString());
                 defaultColumns.Add(BeidouPerfProperty.Cost.ToString());
-                defaultColumns.Add(BeidouPerfProperty.Cpc.ToString());
+                defaultColumns.Add(BeidouPerfProperty.ACP.ToString());
                 defaultColumns.Add(BeidouPerfProperty.CTR.ToString());
                 defaultColumns.Add(BeidouPerfProperty.CPM.ToString());
-                defaultColumns.Add(BeidouPerfProperty.Conversion.ToString());
-                defaultColumns.Add(BeidouPerfProperty.PricePerConversion.ToString());
+                defaultColumns.Add(BeidouPerfProperty.DirectTrans.ToString());
 
             }
             else

@@ -478,16 +478,12 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.SiteTabPage
                 solidCol.Add(BeidouSiteProperty.URL.ToString());
                 solidCol.Add(BeidouSiteProperty.CampaignName.ToString());
                 solidCol.Add(BeidouSiteProperty.AdGroupName.ToString());
-                solidCol.Add(BeidouPerfProperty.ShowIndex.ToString());
                 solidCol.Add(BeidouPerfProperty.Srchs.ToString());
-                solidCol.Add(BeidouPerfProperty.Clikcs.ToString());
-                solidCol.Add(BeidouPerfProperty.Click_Ratio.ToString());
+                solidCol.Add(BeidouPerfProperty.Clicks.ToString());
+                solidCol.Add(BeidouPerfProperty.CTR.ToString());
                 solidCol.Add(BeidouPerfProperty.Cost.ToString());
-                solidCol.Add(BeidouPerfProperty.Avg_Price.ToString());
-                solidCol.Add(BeidouPerfProperty.Convert.ToString());
-                solidCol.Add(BeidouPerfProperty.Convert_Ratio.ToString());
-                solidCol.Add(BeidouPerfProperty.Convert_Price.ToString());
-                solidCol.Add(BeidouPerfProperty.Avg_Rank.ToString());
+                solidCol.Add(BeidouPerfProperty.ACP.ToString());
+                solidCol.Add(BeidouPerfProperty.DirectTrans.ToString());
             }
             else
             {

@@ -520,15 +520,13 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.TradeTabPage
                 res.Add(BeidouTradeProperty.TradeCampaignText.ToString());
                 res.Add(BeidouTradeProperty.TradeAdgroupText.ToString());
                 res.Add(BeidouPerfProperty.Srchs.ToString());
-                res.Add(BeidouPerfProperty.Avgrank.ToString());
                 res.Add(BeidouPerfProperty.Clicks.ToString());
                 res.Add(BeidouPerfProperty.CTR.ToString());
                 res.Add(BeidouPerfProperty.Cost.ToString());
                 res.Add(BeidouPerfProperty.ACP.ToString());
                 res.Add(BeidouPerfProperty.CPM.ToString());
-                res.Add(BeidouPerfProperty.Avgprice.ToString());
-                res.Add(BeidouPerfProperty.ConversionPurchase.ToString());
-                res.Add(BeidouPerfProperty.EffectiveArrival.ToString());
+                res.Add(BeidouPerfProperty.ACP.ToString());
+                res.Add(BeidouPerfProperty.ArrivalRate.ToString());
             }
             else
             {
