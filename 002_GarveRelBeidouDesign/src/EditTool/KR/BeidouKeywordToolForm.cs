@@ -325,7 +325,7 @@ namespace GarveRel.Beidou.Design.EditTool.KR
                 // Deletions are marked in one call before any creation, and progress jumps by
                 // their full count. For example, 5 deletions and 12 new keywords in 2 groups
                 // report 0, then 5, then 5 plus each group's size up to 17.
-                SEMObjectManagementManager.Manager.UpdateObjects(deleteKeywords, "LocalStatus", SEMObjectStatus.TodoDelete);
+                SEMObjectManagementManager.Manager.UpdateObjects(deleteKeywords, "LocalStatus", SEMObjectStatus.Deleted);
                 index += deleteKeywords.Count;
                 validatePage.SetProcess("开始导入数据", index, totalCount);
 

@@ -158,9 +158,9 @@ namespace GarveRel.Beidou.Design.TabPages.ExcludeWordTabPage
                             // TryGetEditedValue reads this Tag, so a row's LocalState cell must
                             // have been filled before an edit on that row is committed.
                             row.Tag = ExcludeIp;
-                            if (ExcludeIp.LocalStatus == SEMObjectStatus.Locked)
+                            if (ExcludeIp.LocalStatus == SEMObjectStatus.Deleted)
                             {
-                                SEMObjectDesignUtils.SetRowStyle(row, defaultCellStyle, SEMObjectStatus.Locked);
+                                SEMObjectDesignUtils.SetRowStyle(row, defaultCellStyle, SEMObjectStatus.Deleted);
                             }
                             else
                             {

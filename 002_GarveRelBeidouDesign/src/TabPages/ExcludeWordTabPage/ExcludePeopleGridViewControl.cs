@@ -141,10 +141,10 @@ namespace GarveRel.Beidou.Design.TabPages.ExcludeWordTabPage
                         row.Tag = semObj;
 
 
-                        if (semObj.LocalStatus == SEMObjects.SEMObjectStatus.Error)
+                        if (semObj.LocalStatus == SEMObjects.SEMObjectStatus.Deleted)
                         {
                             SEMObjects.Design.SEMObjectDesignUtils.SetRowStyle(row,
-                                this.defaultCellStyle, SEMObjects.SEMObjectStatus.Error);
+                                this.defaultCellStyle, SEMObjects.SEMObjectStatus.Deleted);
                         }
                         else
                         {

@@ -116,7 +116,7 @@ namespace GarveRel.Beidou.Design.TabPages.ExcludeWordTabPage
             {
                 // The keyword can be edited only while the item is still new (LocalStatus is Add).
                 // For an existing item the box stays enabled but is read-only.
-                this.SetControlStatus(true, activeObject.LocalStatus != SEMObjectStatus.Add, true);
+                this.SetControlStatus(true, activeObject.LocalStatus != SEMObjectStatus.New, true);
                 this.SetLabelStatus(true);
             }
 

@@ -67,7 +67,7 @@ namespace GarveRel.Beidou.Design.TabPages.InterestTabPages
             {
                 // An unlocked entry is editable, but its name stays read-only unless the entry is
                 // still a local insert.
-                this.SetControlStatus(true, intrst.LocalStatus != SEMObjectStatus.Inserted);
+                this.SetControlStatus(true, intrst.LocalStatus != SEMObjectStatus.New);
                 SetLinkButtonStatus(true);
             }
 

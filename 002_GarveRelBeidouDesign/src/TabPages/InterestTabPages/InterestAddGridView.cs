@@ -317,7 +317,7 @@ namespace GarveRel.Beidou.Design.TabPages.InterestTabPages
                     //now let's handle parent status
                     if (adder.HasParentUpdate && item.LocalStatus != SEMObjectStatus.New)
                     {
-                        SEMObjectManagementManager.Manager.UpdateObject(item, BeidouTradeProperty.StringParentInterestID.ToString(), SEMObjectStatus.LocalChanged);
+                        SEMObjectManagementManager.Manager.UpdateObject(item, BeidouTradeProperty.StringParentInterestID.ToString(), SEMObjectStatus.Changed);
                         SEMObjectManagementManager.Manager.UpdateParentsStatusByChildren(new List<SEMObjectBase> { item });
                     }
                 }

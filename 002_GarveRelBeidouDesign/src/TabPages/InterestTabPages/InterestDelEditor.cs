@@ -307,7 +307,7 @@ namespace GarveRel.Beidou.Design.TabPages.InterestTabPages
                 // InterestID are listed, and rows in ForClient status are left out. A top-level
                 // interest with a null InterestID would match rows with a null parent, so the
                 // explicit null check keeps those out.
-                foreach (var subintrst in grp.AdgroupExcludeInterest.Where(i => i.ParentInterestID == intrst.InterestID && i.ParentInterestID != null && i.LocalStatus != SEMObjectStatus.ForClient))
+                foreach (var subintrst in grp.AdgroupExcludeInterest.Where(i => i.ParentInterestID == intrst.InterestID && i.ParentInterestID != null && i.LocalStatus != SEMObjectStatus.Deleted))
                 {
                     // Names are joined with commas and no trailing separator, e.g. three matches
                     // "A", "B", "C" give "A,B,C".

@@ -462,7 +462,7 @@ namespace GarveRel.Beidou.Design.TabPages.PicCreativeTabPage
                         }
                         else
                         {
-                            SEMObjectDesignUtils.SetRowStyle(row, defaultCellStyle, SEMObjectStatus.NONE);
+                            SEMObjectDesignUtils.SetRowStyle(row, defaultCellStyle, SEMObjectStatus.None);
                         }
                         // The row's Tag is set here when the status cell is filled. The hover
                         // preview, PushCellValue, TryGetEditedValue and the upload handler all

@@ -139,7 +139,7 @@ namespace GarveRel.Beidou.Design.TabPages.QTWordTabPage
             {
                 // The name box is editable only for a word whose LocalStatus is Acquired. Any
                 // other status leaves it read-only.
-                this.SetControlStatus(true, qtWord.LocalStatus != SEMObjectStatus.Acquired, true);
+                this.SetControlStatus(true, qtWord.LocalStatus != SEMObjectStatus.New, true);
                 this.SetLabelStatus(true);
             }
 

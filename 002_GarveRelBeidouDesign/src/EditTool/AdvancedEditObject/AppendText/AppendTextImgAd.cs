@@ -40,9 +40,9 @@ namespace GarveRel.Beidou.Design.EditTool.AdvancedEditObject.AppendText
 
             commonPropertyList = new List<EditPropertyObject>()
                 {
-                    new EditPropertyObject(targetLabelStr, BeidouCreativeProperty.TargetUrl.ToString()),
+                    new EditPropertyObject(targetLabelStr, BeidouCreativeProperty.LinkUrl.ToString()),
                     new EditPropertyObject(showLabelStr, BeidouCreativeProperty.ShowUrl.ToString()),
-                    new EditPropertyObject(targetShowLabelStr, new string[]{BeidouCreativeProperty.TargetUrl.ToString(),BeidouCreativeProperty.ShowUrl.ToString()}),
+                    new EditPropertyObject(targetShowLabelStr, new string[]{BeidouCreativeProperty.LinkUrl.ToString(),BeidouCreativeProperty.ShowUrl.ToString()}),
                 };
             // The mobile list and the all-URL entry are built only outside Common mode and stay
             // null otherwise; FillEditProCollection reads them only in modes where they were
@@ -51,16 +51,16 @@ namespace GarveRel.Beidou.Design.EditTool.AdvancedEditObject.AppendText
             {
                 mPropertyList = new List<EditPropertyObject>()
                 {
-                    new EditPropertyObject("移动点击链接", BeidouCreativeProperty.WapTargetUrl.ToString()),
+                    new EditPropertyObject("移动点击链接", BeidouCreativeProperty.MobileLinkUrl.ToString()),
                     new EditPropertyObject("移动显示链接", BeidouCreativeProperty.MobileShowUrl.ToString()),
-                    new EditPropertyObject("移动点击链接和移动显示链接", new string[]{BeidouCreativeProperty.WapTargetUrl.ToString(),BeidouCreativeProperty.MobileShowUrl.ToString()}),
+                    new EditPropertyObject("移动点击链接和移动显示链接", new string[]{BeidouCreativeProperty.MobileLinkUrl.ToString(),BeidouCreativeProperty.MobileShowUrl.ToString()}),
                 };
-                allPro = new EditPropertyObject("全部URL", new string[]{BeidouCreativeProperty.TargetUrl.ToString(),BeidouCreativeProperty.ShowUrl.ToString(),BeidouCreativeProperty.WapTargetUrl.ToString(),BeidouCreativeProperty.MobileShowUrl.ToString(), });
+                allPro = new EditPropertyObject("全部URL", new string[]{BeidouCreativeProperty.LinkUrl.ToString(),BeidouCreativeProperty.ShowUrl.ToString(),BeidouCreativeProperty.MobileLinkUrl.ToString(),BeidouCreativeProperty.MobileShowUrl.ToString(), });
             }
 
             var pros = new List<EditPropertyObject>()
             {
-                new EditPropertyObject("图片名称", BeidouImageCreativeProperty.Device.ToString()),
+                new EditPropertyObject("图片名称", BeidouImageCreativeProperty.ImgTitle.ToString()),
             };
 
             // The image-name entry always stays first; the link entries follow it in the order the
@@ -95,18 +95,18 @@ namespace GarveRel.Beidou.Design.EditTool.AdvancedEditObject.AppendText
         /// </summary>
         protected override IEnumerable<string> GetNeedHttpPrefixUrlProperties()
         {
-            return new List<string>() { BeidouCreativeProperty.TargetUrl.ToString(), BeidouCreativeProperty.WapTargetUrl.ToString() };
+            return new List<string>() { BeidouCreativeProperty.LinkUrl.ToString(), BeidouCreativeProperty.MobileLinkUrl.ToString() };
         }
 
         protected override IEnumerable<SEMObjectBase> GetAvailableSemObjs(IEnumerable<SEMObjectBase> semObjs, string property, bool needCopy)
         {
             // Desktop links are skipped on creatives whose campaign device is mobile-only. Every
             // other property, the mobile links included, needs only the update check.
-            if (property == BeidouCreativeProperty.TargetUrl.ToString() || property == BeidouCreativeProperty.ShowUrl.ToString())
+            if (property == BeidouCreativeProperty.LinkUrl.ToString() || property == BeidouCreativeProperty.ShowUrl.ToString())
             {
                 return semObjs.Where((o) =>
                 {
-                    return BeidouUtility.CanUpdateCreative(o as BeidouCreative) && (o as BeidouCreative).CampDevice != DeviceType.m;
+                    return BeidouUtility.CanUpdateCreative(o as BeidouCreative) && (o as BeidouCreative).CampDevice != DeviceType.OnlyM;
                 });// 非编辑状态下的创意不能修改
             }
             else

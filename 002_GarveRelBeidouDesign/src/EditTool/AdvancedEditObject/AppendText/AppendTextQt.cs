@@ -24,7 +24,7 @@ namespace GarveRel.Beidou.Design.EditTool.AdvancedEditObject.AppendText
         {
             return new List<EditPropertyObject>()
                 {
-                    new EditPropertyObject("关键词", BeidouQTWordProperty.QTText.ToString()),
+                    new EditPropertyObject("关键词", BeidouQTWordProperty.QTWordName.ToString()),
                 };
         }
 

@@ -39,9 +39,9 @@ namespace GarveRel.Beidou.Design.EditTool.AdvancedEditObject.AppendText
 
             comPros = new System.Collections.Generic.List<EditPropertyObject> 
             {
-                new EditPropertyObject(strIndex, BeidouCreativeProperty.CreativeIndexUrl.ToString()), 
+                new EditPropertyObject(strIndex, BeidouCreativeProperty.LinkUrl.ToString()), 
                 new EditPropertyObject(strShow, BeidouCreativeProperty.ShowUrl.ToString()),
-                new EditPropertyObject(strAll, new []{BeidouCreativeProperty.CreativeIndexUrl.ToString(),BeidouCreativeProperty.ShowUrl.ToString()}),
+                new EditPropertyObject(strAll, new []{BeidouCreativeProperty.LinkUrl.ToString(),BeidouCreativeProperty.ShowUrl.ToString()}),
             };
 
             // mPros and allPro stay null in Common mode; FillEditProCollection only reads them in
@@ -50,17 +50,17 @@ namespace GarveRel.Beidou.Design.EditTool.AdvancedEditObject.AppendText
             {
                 mPros = new System.Collections.Generic.List<EditPropertyObject>
                 {
-                    new EditPropertyObject("移动点击链接",BeidouCreativeProperty.MobileCreativeIndexUrl.ToString()), 
+                    new EditPropertyObject("移动点击链接",BeidouCreativeProperty.MobileLinkUrl.ToString()), 
                     new EditPropertyObject("移动显示链接",BeidouCreativeProperty.MobileShowUrl.ToString()), 
-                    new EditPropertyObject("移动点击链接和移动显示链接",new []{BeidouCreativeProperty.MobileCreativeIndexUrl.ToString(),BeidouCreativeProperty.MobileShowUrl.ToString()}), 
+                    new EditPropertyObject("移动点击链接和移动显示链接",new []{BeidouCreativeProperty.MobileLinkUrl.ToString(),BeidouCreativeProperty.MobileShowUrl.ToString()}), 
                 };
 
                 allPro = new EditPropertyObject(
                     "全部URL",
                     new[]
                     {
-                        BeidouCreativeProperty.CreativeIndexUrl.ToString(), BeidouCreativeProperty.ShowUrl.ToString(),
-                        BeidouCreativeProperty.MobileCreativeIndexUrl.ToString(),BeidouCreativeProperty.MobileShowUrl.ToString(),
+                        BeidouCreativeProperty.LinkUrl.ToString(), BeidouCreativeProperty.ShowUrl.ToString(),
+                        BeidouCreativeProperty.MobileLinkUrl.ToString(),BeidouCreativeProperty.MobileShowUrl.ToString(),
                     });
             }
             #endregion
@@ -109,8 +109,8 @@ namespace GarveRel.Beidou.Design.EditTool.AdvancedEditObject.AppendText
         {
             return new System.Collections.Generic.List<string>()
             {
-                BeidouCreativeProperty.CreativeIndexUrl.ToString(),
-                BeidouCreativeProperty.MobileCreativeIndexUrl.ToString()
+                BeidouCreativeProperty.LinkUrl.ToString(),
+                BeidouCreativeProperty.MobileLinkUrl.ToString()
             };
         }
 
@@ -121,7 +121,7 @@ namespace GarveRel.Beidou.Design.EditTool.AdvancedEditObject.AppendText
         /// </summary>
         protected override System.Collections.Generic.IEnumerable<SEMObjectBase> GetAvailableSemObjs(System.Collections.Generic.IEnumerable<SEMObjectBase> semObjs, string property, bool needCopy)
         {
-            if (property == BeidouCreativeProperty.CreativeIndexUrl.ToString() ||
+            if (property == BeidouCreativeProperty.LinkUrl.ToString() ||
                 property == BeidouCreativeProperty.ShowUrl.ToString())
             {
                 // An object that is not a BeidouCreative becomes null here and goes to

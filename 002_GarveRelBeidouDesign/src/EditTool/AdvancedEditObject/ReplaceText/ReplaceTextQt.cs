@@ -34,7 +34,7 @@ namespace GarveRel.Beidou.Design.EditTool.AdvancedEditObject.ReplaceText
 
         /// <summary>
         /// When a copy is needed every word is kept; otherwise only words with a local status of
-        /// SYNCED are kept. That filtered list is materialized at once.
+        /// Original (synchronized) are kept. That filtered list is materialized at once.
         /// </summary>
         protected override IEnumerable<SEMObjectBase> GetAvailableSemObjs(IEnumerable<SEMObjectBase> semObjs, string property, bool needCopy)
         {
@@ -42,7 +42,7 @@ namespace GarveRel.Beidou.Design.EditTool.AdvancedEditObject.ReplaceText
             {
                 return semObjs;
             }
-            return semObjs.Where(o => o.LocalStatus == SEMObjectStatus.SYNCED).ToList();
+            return semObjs.Where(o => o.LocalStatus == SEMObjectStatus.Original).ToList();
         }
 
         protected override string GetAvailableProperty(string property)

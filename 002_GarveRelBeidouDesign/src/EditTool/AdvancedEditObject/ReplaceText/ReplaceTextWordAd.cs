@@ -41,26 +41,26 @@ namespace GarveRel.Beidou.Design.EditTool.AdvancedEditObject.ReplaceText
 
             comPros = new List<EditPropertyObject> 
             {
-                new EditPropertyObject(strIndex, BeidouCreativeProperty.CreativeIndexUrl.ToString()), 
+                new EditPropertyObject(strIndex, BeidouCreativeProperty.LinkUrl.ToString()), 
                 new EditPropertyObject(strShow, BeidouCreativeProperty.ShowUrl.ToString()),
-                new EditPropertyObject(strAll, new []{BeidouCreativeProperty.CreativeIndexUrl.ToString(),BeidouCreativeProperty.ShowUrl.ToString()}),
+                new EditPropertyObject(strAll, new []{BeidouCreativeProperty.LinkUrl.ToString(),BeidouCreativeProperty.ShowUrl.ToString()}),
             };
 
             if (_mode != UIMode.Common)
             {
                 mPros = new List<EditPropertyObject> 
                 {
-                    new EditPropertyObject("移动点击链接",BeidouCreativeProperty.MobileCreativeIndexUrl.ToString()), 
+                    new EditPropertyObject("移动点击链接",BeidouCreativeProperty.MobileLinkUrl.ToString()), 
                     new EditPropertyObject("移动显示链接",BeidouCreativeProperty.MobileShowUrl.ToString()), 
-                    new EditPropertyObject("移动点击链接和移动显示链接",new []{BeidouCreativeProperty.MobileCreativeIndexUrl.ToString(),BeidouCreativeProperty.MobileShowUrl.ToString()}), 
+                    new EditPropertyObject("移动点击链接和移动显示链接",new []{BeidouCreativeProperty.MobileLinkUrl.ToString(),BeidouCreativeProperty.MobileShowUrl.ToString()}), 
                 };
 
                 allPro = new EditPropertyObject(
                     "全部URL",
                     new[]
                     {
-                        BeidouCreativeProperty.CreativeIndexUrl.ToString(), BeidouCreativeProperty.ShowUrl.ToString(),
-                        BeidouCreativeProperty.MobileCreativeIndexUrl.ToString(),BeidouCreativeProperty.MobileShowUrl.ToString(),
+                        BeidouCreativeProperty.LinkUrl.ToString(), BeidouCreativeProperty.ShowUrl.ToString(),
+                        BeidouCreativeProperty.MobileLinkUrl.ToString(),BeidouCreativeProperty.MobileShowUrl.ToString(),
                     });
             }
             #endregion
@@ -107,8 +107,8 @@ namespace GarveRel.Beidou.Design.EditTool.AdvancedEditObject.ReplaceText
         {
             return new List<string>()
             {
-                BeidouCreativeProperty.CreativeIndexUrl.ToString(),
-                BeidouCreativeProperty.MobileCreativeIndexUrl.ToString()
+                BeidouCreativeProperty.LinkUrl.ToString(),
+                BeidouCreativeProperty.MobileLinkUrl.ToString()
             };
         }
 
@@ -118,7 +118,7 @@ namespace GarveRel.Beidou.Design.EditTool.AdvancedEditObject.ReplaceText
         /// </summary>
         protected override IEnumerable<SEMObjectBase> GetAvailableSemObjs(IEnumerable<SEMObjectBase> semObjs, string property, bool needCopy)
         {
-            if (property == BeidouCreativeProperty.CreativeIndexUrl.ToString() ||
+            if (property == BeidouCreativeProperty.LinkUrl.ToString() ||
                 property == BeidouCreativeProperty.ShowUrl.ToString())
             {
                 return semObjs.Where(o => BeidouUtility.CanUpdateCreative(o as BeidouCreative) && (o as BeidouCreative).CampDevice != DeviceType.OnlyM);

@@ -49,7 +49,7 @@ namespace GarveRel.Beidou.Design.EditTool.AdvancedEditObject.ReplaceUrl
         /// </summary>
         protected override IEnumerable<SEMObjectBase> GetAvailableSemObjs(IEnumerable<SEMObjectBase> semObjs, string property)
         {
-            if (property == BeidouCreativeProperty.CreativeIndexUrl.ToString() ||
+            if (property == BeidouCreativeProperty.LinkUrl.ToString() ||
                 property == BeidouCreativeProperty.ShowUrl.ToString())
             {
                 return semObjs.Where(o => BeidouUtility.CanUpdateCreative(o as BeidouCreative) && (o as BeidouCreative).CampDevice != DeviceType.OnlyM).ToList();

@@ -86,7 +86,7 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.ExcludeSiteTabPage
             }
             else
             {
-                this.SetControlStatus(true, !(excludeSite.LocalStatus == SEMObjectStatus.Imported));
+                this.SetControlStatus(true, !(excludeSite.LocalStatus == SEMObjectStatus.Original));
                 this.SetLinkButtonStatus(true);
             }
 
@@ -296,7 +296,7 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.ExcludeSiteTabPage
             // 存在非导入状态的对象时只读
             foreach (SEMObjectBase excludeSite in (this.selectObject as SelectedObject).SEMObjects)
             {
-                if (excludeSite.LocalStatus != SEMObjectStatus.Imported)
+                if (excludeSite.LocalStatus != SEMObjectStatus.Original)
                 {
                     this.txtSite.ReadOnly = true;
                     return;

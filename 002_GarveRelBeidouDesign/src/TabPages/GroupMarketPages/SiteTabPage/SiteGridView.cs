@@ -305,10 +305,10 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.SiteTabPage
                             e.Value = beidouSite.URL;
                         }
                         DataGridViewCell siteUrlCell = dataGridView.Rows[e.RowIndex].Cells[e.ColumnIndex];
-                        // Only sites whose status is Waiting keep an editable address cell; once a
+                        // Only sites whose status is New keep an editable address cell; once a
                         // row is seen in another status the cell is made read-only and is never
                         // set back here.
-                        if (beidouSite.LocalStatus != SEMObjectStatus.Waiting && siteUrlCell.ReadOnly == false)
+                        if (beidouSite.LocalStatus != SEMObjectStatus.New && siteUrlCell.ReadOnly == false)
                         {
                             siteUrlCell.ReadOnly = true;
                         }
@@ -424,9 +424,9 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.SiteTabPage
             {
                 return -1;
             }
-            // A Waiting site returns 0, and every other case returns -1, as the summary above
+            // A New site returns 0, and every other case returns -1, as the summary above
             // describes.
-            if (site.LocalStatus == SEMObjectStatus.Waiting)
+            if (site.LocalStatus == SEMObjectStatus.New)
             {
                 return 0;
             }
