@@ -192,7 +192,7 @@ namespace GarveRel.Beidou.Design.TabPages
             {
                 Action action = delegate()
                 {
-                    ClipboardObject.SingletonInstance.IsAdGroupInClipboard(SearchEngineType.Baidu);
+                    ClipboardObject.SingletonInstance.IsAdGroupInClipboard(SearchEngineType.Beidou);
                 };
                 Invoke(action);
             }
@@ -268,8 +268,8 @@ namespace GarveRel.Beidou.Design.TabPages
                 }
 
                 this.isTarget = true;
-                TraceUtils.GetInstance().TraceCommand(this.GetType().Name, BeidouAdGroupProperty.AdGroupType.ToString());
-                this.SetProperty(BeidouAdGroupProperty.AdGroupType, type);
+                TraceUtils.GetInstance().TraceCommand(this.GetType().Name, BeidouAdGroupProperty.AdGroupTargetType.ToString());
+                this.SetProperty(BeidouAdGroupProperty.AdGroupTargetType, type);
 
                 if (needUpdateList.Count > 0)
                 {
@@ -361,15 +361,15 @@ namespace GarveRel.Beidou.Design.TabPages
                     this.pictureBoxBehavior.Tag = AdgroupTargetInfoType.None;
                     this.lblExcludePeople.Text = SR.ExcludeVTPeople;
                     break;
-                case AdgroupTargetInfoType.TRKEYWORD:
+                case AdgroupTargetInfoType.Query:
                     this.pictureBoxBehavior.BackgroundImage = SEMObjectDesignUtils.DicContextMenuImages[ContextMenuImage.IconEdit_Behavior];
-                    this.pictureBoxBehavior.Tag = AdgroupTargetInfoType.TRKEYWORD;
+                    this.pictureBoxBehavior.Tag = AdgroupTargetInfoType.Query;
                     this.toolTipForTarget.SetToolTip(this.pictureBoxBehavior, "添加关键词");
                     this.lblExcludePeople.Text = SR.ExcludeVTPeople;
                     break;
-                case AdgroupTargetInfoType.TRSEARCH:
+                case AdgroupTargetInfoType.Retargeting:
                     this.pictureBoxBehavior.BackgroundImage = SEMObjectDesignUtils.DicContextMenuImages[ContextMenuImage.IconEdit_Behavior_Search];
-                    this.pictureBoxBehavior.Tag = AdgroupTargetInfoType.TRSEARCH;
+                    this.pictureBoxBehavior.Tag = AdgroupTargetInfoType.Retargeting;
                     this.toolTipForTarget.SetToolTip(this.pictureBoxBehavior, "添加搜索关联");
                     this.lblExcludePeople.Text = SR.ExcludeVTPeople;
                     break;
@@ -430,8 +430,8 @@ namespace GarveRel.Beidou.Design.TabPages
                 }
 
                 // The trace records AdGroupType although the property written is AdGroupRangeType.
-                TraceUtils.GetInstance().TraceCommand(this.GetType().Name, BeidouAdGroupProperty.AdGroupType.ToString());
-                this.SetProperty(selObj, BeidouAdGroupProperty.AdGroupRangeType.ToString(), type);
+                TraceUtils.GetInstance().TraceCommand(this.GetType().Name, BeidouAdGroupProperty.AdGroupTargetType.ToString());
+                this.SetProperty(selObj, BeidouAdGroupProperty.TargetRangeType.ToString(), type);
 
                 if (needUpdateList.Count > 0)
                 {
@@ -958,14 +958,14 @@ namespace GarveRel.Beidou.Design.TabPages
             {
                 case AdgroupTargetInfoType.None:
                     return;
-                case AdgroupTargetInfoType.TRKEYWORD:
+                case AdgroupTargetInfoType.Query:
                     if (SwitchPage != null)
                     {
                         SwitchPage(SEMObjectType.BeidouKeyword, adGroup);
                     }
                     break;
 
-                case AdgroupTargetInfoType.TRSEARCH:
+                case AdgroupTargetInfoType.Retargeting:
                     // Account confirmation comes first, because the dialog loads data for the
                     // group's account.
                     if (this.ConfirmAccount != null && this.ConfirmAccount())
@@ -1080,7 +1080,7 @@ namespace GarveRel.Beidou.Design.TabPages
                 if (DialogResult.OK == dialog.ShowDialog())
                 {
                     String[] excludeIps = dialog.ExcludeIPs;
-                    base.SetProperty(BeidouAdGroupProperty.ExcludeIPs, excludeIps);
+                    base.SetProperty(BeidouAdGroupProperty.ExcludeIp, excludeIps);
                     lblExcludeIPsValue.Text = BeidouObjectUtils.GetExcludeIPDisplayText(excludeIps);
                     this.lblExcludeIPsValue.Tag = excludeIps;
                 }
@@ -1117,18 +1117,18 @@ namespace GarveRel.Beidou.Design.TabPages
                             {
                                 // Search-relation and VT targeting are only applied to
                                 // computer-device groups. Other groups keep their type.
-                                if (!((targetInfo == AdgroupTargetInfoType.TRSEARCH || targetInfo == AdgroupTargetInfoType.Visiting) && group.CampDevice != DeviceType.All))
+                                if (!((targetInfo == AdgroupTargetInfoType.Retargeting || targetInfo == AdgroupTargetInfoType.Visiting) && group.CampDevice != DeviceType.All))
                                     updateBehavior.Add(group);
                             }
 
                             //更新行为定向类型状态
-                            if (targetInfo == AdgroupTargetInfoType.TRKEYWORD && group.AdGroupQueryType != dialog.CheckResult)
+                            if (targetInfo == AdgroupTargetInfoType.Query && group.AdGroupQueryType != dialog.CheckResult)
                             {
                                 updateQuery.Add(group);
                             }
 
                             // Alive days are not applied when the query type is VTCURRENTQUERY.
-                            if (targetInfo == AdgroupTargetInfoType.TRKEYWORD && dialog.CheckResult != AdgroupQueryType.VTCURRENTQUERY)
+                            if (targetInfo == AdgroupTargetInfoType.Query && dialog.CheckResult != (int)AdgroupQueryInfoType.CT)
                             {
                                 if (group.QTAliveDays != dialog.AliveDaysResult)
                                 {
@@ -1189,7 +1189,7 @@ namespace GarveRel.Beidou.Design.TabPages
             SelectedObject selObj = this.selectObject as SelectedObject;
             BeidouAdGroup group =  selObj.ActiveObject as BeidouAdGroup;
             //判断显示性别排除定向
-            AdgroupExcludeGenderTypes type = AdgroupExcludeGenderTypes.NONE;
+            AdgroupExcludeGenderTypes type = AdgroupExcludeGenderTypes.None;
             // For mixed genders the dialog starts at NONE instead of the active group's value. The
             // literal must match what GetExcludeGenderTypeDisplayText returns for mixed values.
             if (!BeidouObjectUtils.GetExcludeGenderTypeDisplayText(selObj).Equals("<各异>"))
@@ -1201,10 +1201,10 @@ namespace GarveRel.Beidou.Design.TabPages
                 if (DialogResult.OK == dialog.ShowDialog())
                 {
                     AdgroupExcludeGenderTypes gender = dialog.ExcludeGenderType;
-                    base.SetProperty(BeidouAdGroupProperty.ExcludeGender, gender);
+                    base.SetProperty(BeidouAdGroupProperty.ExcludeGenderType, gender);
                     lblExcludeGenderValue.Text = BeidouObjectUtils.GetExcludeGenderType(gender);
 
-                    TraceUtils.GetInstance().TraceCommand(this.GetType().Name, BeidouAdGroupProperty.ExcludeGender.ToString());
+                    TraceUtils.GetInstance().TraceCommand(this.GetType().Name, BeidouAdGroupProperty.ExcludeGenderType.ToString());
                 }
             }
         }
@@ -1240,7 +1240,7 @@ namespace GarveRel.Beidou.Design.TabPages
                         List<SEMObjectBase> UpdateTotal = new List<SEMObjectBase>();
                         List<SEMObjectBase> RevertTotal = new List<SEMObjectBase>();
                         List<SEMObjectBase> UpdateGroup = new List<SEMObjectBase>();
-                        var interestgroup = interest.isAll() ? AdgroupInterestInfoType.ALL : AdgroupInterestInfoType.SELECTED;
+                        var interestgroup = interest.isAll() ? AdgroupInterestInfoType.All : AdgroupInterestInfoType.Custom;
                         // "All interests" needs only the type flag on groups not already ALL. No
                         // per-interest objects are created or removed.
                         if (interest.isAll())
@@ -1255,7 +1255,7 @@ namespace GarveRel.Beidou.Design.TabPages
                             }
                             SEMObjectManagementManager.Manager.UpdateObjects(UpdateGroup, "AdGroupInterestType", interestgroup);
                             SEMObjectManagementManager.Manager.UpdateObjects(UpdateGroup, "InterestTypeChanged", true);
-                            this.lblInterestValue.Text = BeidouObjectUtils.GetInterestInfoType(AdgroupInterestInfoType.ALL);
+                            this.lblInterestValue.Text = BeidouObjectUtils.GetInterestInfoType(AdgroupInterestInfoType.All);
                             return;
                         }
                         int groupCount = selObj.SEMObjects.Count;
@@ -1385,7 +1385,7 @@ namespace GarveRel.Beidou.Design.TabPages
                         }, null, false, true, true);
 
                         this.lblInterestValue.Text =
-                            BeidouObjectUtils.GetInterestInfoType(AdgroupInterestInfoType.SELECTED);
+                            BeidouObjectUtils.GetInterestInfoType(AdgroupInterestInfoType.Custom);
                     }
                 }
             }
@@ -1472,7 +1472,7 @@ namespace GarveRel.Beidou.Design.TabPages
                     (x as BeidouAdGroup).TargetRangeType == AdgroupTargetRangeType.EXCLUDE ||
                     type != AdgroupDisplayTypes.FLOATINGFRAMEPAUSE).ToList();
             }
-            else if(propertyName.Equals(BeidouAdGroupProperty.AdGroupRangeType.ToString()))
+            else if(propertyName.Equals(BeidouAdGroupProperty.TargetRangeType.ToString()))
             {
                 AdgroupTargetRangeType type = (AdgroupTargetRangeType)currentValue;
                 // INCLUDE reaches a non-computer group only if its display type is not

@@ -658,11 +658,11 @@ namespace GarveRel.Beidou.Design.TabPages
                     dialog.UpdateSelectStatus(adgroup);
                     if (DialogResult.OK == dialog.ShowDialog())
                     {
-                        var behaviorType = dialog.isAll() ? AdgroupInterestInfoType.All : AdgroupInterestInfoType.Unlimited;
+                        var behaviorType = dialog.isAll() ? AdgroupInterestInfoType.All : AdgroupInterestInfoType.Custom;
                         if (adgroup.AdGroupInterestType != behaviorType)
                         {
                             SEMObjectManagementManager.Manager.UpdateObject(adgroup,BeidouAdGroupProperty.AdGroupInterestType.ToString(), behaviorType);
-                            SEMObjectManagementManager.Manager.UpdateObject(adgroup, BeidouAdGroupProperty.InterestTypeChanged.ToString(),true);
+                            SEMObjectManagementManager.Manager.UpdateObject(adgroup, "InterestTypeChanged",true);
                         }
                         if (EnablePage != null)
                             EnablePage(SEMObjectType.People);
@@ -748,15 +748,15 @@ namespace GarveRel.Beidou.Design.TabPages
                     var oldQueryType = group.AdGroupQueryType;
                     var changed = false;
 
-                    if (comboResult == AdgroupTargetInfoType.DistinctiveInterest && group.AdGroupQueryType != behaviorEditor.CheckResult)
+                    if (comboResult == AdgroupTargetInfoType.Query && group.AdGroupQueryType != behaviorEditor.CheckResult)
                     {
-                        SEMObjectManagementManager.Manager.UpdateObject(group, BeidouAdGroupProperty.AdGroupQueryType.ToString(), behaviorEditor.CheckResult);
+                        SEMObjectManagementManager.Manager.UpdateObject(group, "AdGroupQueryType", behaviorEditor.CheckResult);
                         changed = true;
                     }
 
                     // Alive days apply only when the query type is not 2. The query type is read
                     // after the query-type update above.
-                    if (comboResult == AdgroupTargetInfoType.DistinctiveInterest
+                    if (comboResult == AdgroupTargetInfoType.Query
                         && group.AdGroupQueryType != 2)
                     {
                         var oldData = group.QTAliveDays;
@@ -925,7 +925,7 @@ namespace GarveRel.Beidou.Design.TabPages
             {
                 // Every copied object is cast to BeidouAdGroup, so the clipboard is expected to
                 // hold only ad groups here.
-                if (co.CopiedObjects.SEMObjects.Exists(x => (x as BeidouAdGroup).CampDevice == DeviceType.Both))
+                if (co.CopiedObjects.SEMObjects.Exists(x => (x as BeidouAdGroup).CampDevice == DeviceType.All))
                 {
                     ShowTip(BeidouMobileUtil.SwitchDeviceTipForCopy);
                 }

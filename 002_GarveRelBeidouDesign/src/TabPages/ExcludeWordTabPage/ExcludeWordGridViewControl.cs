@@ -404,7 +404,7 @@ namespace GarveRel.Beidou.Design.TabPages.ExcludeWordTabPage
             if (SelectedObject == null || SelectedObject.SEMObjects == null) return false;
             // Add-choose is enabled only if at least one selected word is not deleted,
             // disapproved, modified or renamed, and at least one selected word belongs to a
-            // qidong-type ad group. These are the same filters AddToQtword applies.
+            // keyword-targeting (Query) ad group. These are the same filters AddToQtword applies.
             if (SelectedObject.SEMObjects.Where(j => j.LocalStatus != SEMObjectStatus.Delete &&
                                                      (j.LocalState & SEMObjectLocalState.Disapproved) != SEMObjectLocalState.Disapproved &&
                                                      (j.LocalState & SEMObjectLocalState.Modified) != SEMObjectLocalState.Modified &&
@@ -412,7 +412,7 @@ namespace GarveRel.Beidou.Design.TabPages.ExcludeWordTabPage
             {
                 return false;
             }
-            if (SelectedObject.SEMObjects.Any(j => (j.Parent as BeidouAdGroup).AdGroupTargetType == AdgroupTargetInfoType.qidong)) return true;
+            if (SelectedObject.SEMObjects.Any(j => (j.Parent as BeidouAdGroup).AdGroupTargetType == AdgroupTargetInfoType.Query)) return true;
             return false;
         }
 
@@ -420,10 +420,10 @@ namespace GarveRel.Beidou.Design.TabPages.ExcludeWordTabPage
         {
             // The query is deferred, so it is evaluated again each time objs is enumerated inside
             // the background action, and the filters then see the objects' current state. Only
-            // words whose parent is a qidong-type ad group and which are not disapproved,
+            // words whose parent is a keyword-targeting (Query) ad group and which are not disapproved,
             // modified, renamed or deleted are moved.
             var objs = SelectedObject.SEMObjects
-                   .Where(r => r.Parent is BeidouAdGroup && (r.Parent as BeidouAdGroup).AdGroupTargetType == AdgroupTargetInfoType.qidong);
+                   .Where(r => r.Parent is BeidouAdGroup && (r.Parent as BeidouAdGroup).AdGroupTargetType == AdgroupTargetInfoType.Query);
             objs = objs.Where(r => (r.LocalState & SEMObjectLocalState.Disapproved) != SEMObjectLocalState.Disapproved && (r.LocalState & SEMObjectLocalState.Modified) != SEMObjectLocalState.Modified &&
                                    (r.LocalState & SEMObjectLocalState.Renamed) != SEMObjectLocalState.Renamed && r.LocalStatus != SEMObjectStatus.Delete);
 
