@@ -113,9 +113,9 @@ namespace GarveRel.Beidou.Design.TabPages.CampaignTabPage
                     // Only newly added campaigns that are currently on all devices and already
                     // have children trigger the tip; campaigns already submitted or without
                     // children switch silently.
-                    if (beidouCampaignSource.Where(x => x.LocalStatus == SEMObjectStatus.New && x.Device == DeviceType.BFL && x.Children.Count > 0).Count() > 0)
+                    if (beidouCampaignSource.Where(x => x.LocalStatus == SEMObjectStatus.New && x.Device == DeviceType.All && x.Children.Count > 0).Count() > 0)
                     {
-                        ShowTip(BeidouMobileUtil.SwitchDeviceTip);
+                        SageMessageBox.Show(this, BeidouMobileUtil.SwitchDeviceTip, "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     }
                 }
                 BeidouDeviceManager.SwitchCampaignsDevice(beidouCampaignSource, device);
@@ -619,11 +619,11 @@ namespace GarveRel.Beidou.Design.TabPages.CampaignTabPage
                 //只有有新增计划时，推广类型才可用
                 comboCampaignDevice.Enabled = selected.SEMObjects.Exists(x => x.LocalStatus == SEMObjectStatus.New);
                 //全部设备时，出价比例可用
-                txtMobilePriceRatio.Enabled = selected.SEMObjects.Exists(x => (x as BeidouCampaign).Device == DeviceType.BFL);
+                txtMobilePriceRatio.Enabled = selected.SEMObjects.Exists(x => (x as BeidouCampaign).Device == DeviceType.All);
 
                 // When no campaign targets all devices, the ratio fields are swapped for the
                 // mobile-device label in the same place.
-                bool haveNotAll = !selected.SEMObjects.Exists(x => (x as BeidouCampaign).Device == DeviceType.BFL);
+                bool haveNotAll = !selected.SEMObjects.Exists(x => (x as BeidouCampaign).Device == DeviceType.All);
                 lblMobileDevice.Visible = lblMobileDeviceValue.Visible = haveNotAll;
                 lblMobilePriceRatio.Visible = txtMobilePriceRatio.Visible = lblMobilePriceTip.Visible = !haveNotAll;
 
@@ -645,7 +645,7 @@ namespace GarveRel.Beidou.Design.TabPages.CampaignTabPage
                 return;
             }
             SelectedObject tempSelectedObject = new SelectedObject();
-            if (propertyName.Equals(BeidouCampaignProperty.MobileDevices.ToString()))
+            if (propertyName.Equals(BeidouCampaignProperty.MobileDevice.ToString()))
             {
                 // Mobile devices are written only to campaigns still in the Added state, which
                 // matches the rule that only new campaigns can change their device settings.
@@ -653,9 +653,9 @@ namespace GarveRel.Beidou.Design.TabPages.CampaignTabPage
             }
             else if (propertyName.Equals(BeidouCampaignProperty.MobilePriceRatio.ToString()))
             {
-                // The mobile bid ratio is written only to campaigns whose device is BFL; campaigns
+                // The mobile bid ratio is written only to campaigns whose device is All; campaigns
                 // on other devices in the same selection keep their ratio untouched.
-                tempSelectedObject.SEMObjects = selected.SEMObjects.Where(x => (x as BeidouCampaign).Device == DeviceType.BFL).ToList();
+                tempSelectedObject.SEMObjects = selected.SEMObjects.Where(x => (x as BeidouCampaign).Device == DeviceType.All).ToList();
             }
             else
             {
@@ -689,7 +689,7 @@ namespace GarveRel.Beidou.Design.TabPages.CampaignTabPage
                         c = this.txtName;
                         break;
                     }
-                case BeidouCampaignProperty.CampaignBudget:
+                case BeidouCampaignProperty.Budget:
                     {
                         c = this.txtBudget;
                         break;
@@ -753,7 +753,7 @@ namespace GarveRel.Beidou.Design.TabPages.CampaignTabPage
                     // while the OS list goes through SetProperty, which keeps only Added campaigns
                     // for MobileDevices but not for MobileOs.
                     SEMObjectManagementManager.Manager.UpdateObjects(selected.SEMObjects, "MobileDevice", mobileDevice);
-                    base.SetProperty(BeidouCampaignProperty.MobileOs.ToString(), mobileOS);
+                    base.SetProperty(BeidouCampaignProperty.MobileOS.ToString(), mobileOS);
                 }
             }
             SetControlValue();

@@ -486,7 +486,7 @@ namespace GarveRel.Beidou.Design.TabPages.CampaignTabPage
             BeidouCampaignProperty property = (BeidouCampaignProperty) Enum.Parse(typeof(BeidouCampaignProperty), base.GridView.Columns[e.ColumnIndex].Name);
             switch (property)
             {
-                case BeidouCampaignProperty.RowHeader:
+                case BeidouCampaignProperty.LocalState:
                 {
                     string str;
                     e.Value = this.GetImageAndToolTipByState(sEMObj.LocalState, out str);

@@ -162,7 +162,7 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.DisplaySiteTabPage
                 BeidouSiteProperty propertyIndex = (BeidouSiteProperty)Enum.Parse(typeof(BeidouSiteProperty), GridView.Columns[e.ColumnIndex].Name);
                 switch (propertyIndex)
                 {
-                    case BeidouSiteProperty.LocalStateSmallIcon:
+                    case BeidouSiteProperty.LocalState:
                         #region 状态
                         string stateToolTip;
                         e.Value = GetImageAndToolTipByState(displaySite.LocalState, out stateToolTip);
