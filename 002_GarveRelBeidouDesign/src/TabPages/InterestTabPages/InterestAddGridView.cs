@@ -67,7 +67,7 @@ namespace GarveRel.Beidou.Design.TabPages.InterestTabPages
 
             EditorGridViewTextBoxEditButtonColumn subInterestColumn = new EditorGridViewTextBoxEditButtonColumn()
             {
-                Name = BeidouInterestProperty.InterestID.ToString()
+                Name = BeidouInterestProperty.Name.ToString()
             };
             subInterestColumn.ToolTipText = subInterestColumn.HeaderText = "二级兴趣";
             subInterestColumn.SortMode = DataGridViewColumnSortMode.Automatic;
@@ -211,7 +211,7 @@ namespace GarveRel.Beidou.Design.TabPages.InterestTabPages
                         }
                         break;
 
-                    case BeidouInterestProperty.InterestID:
+                    case BeidouInterestProperty.Name:
                         if (subInterestCount == 0)
                         {
                             e.Value = "-";
@@ -317,7 +317,7 @@ namespace GarveRel.Beidou.Design.TabPages.InterestTabPages
                     //now let's handle parent status
                     if (adder.HasParentUpdate && item.LocalStatus != SEMObjectStatus.New)
                     {
-                        SEMObjectManagementManager.Manager.UpdateObject(item, BeidouTradeProperty.StringParentInterestID.ToString(), SEMObjectStatus.Changed);
+                        SEMObjectManagementManager.Manager.UpdateObject(item, BeidouInterestProperty.LocalStatus.ToString(), SEMObjectStatus.Changed);
                         SEMObjectManagementManager.Manager.UpdateParentsStatusByChildren(new List<SEMObjectBase> { item });
                     }
                 }
@@ -366,7 +366,7 @@ namespace GarveRel.Beidou.Design.TabPages.InterestTabPages
             if (isBeidouPerfMode)
             {
                 cols.Add(BeidouInterestProperty.InterestName.ToString());
-                cols.Add(BeidouInterestProperty.InterestID.ToString());
+                cols.Add(BeidouInterestProperty.Name.ToString());
 
                 cols.Add(BeidouInterestProperty.CampaignName.ToString());
                 cols.Add(BeidouInterestProperty.AdGroupName.ToString());

@@ -85,7 +85,7 @@ namespace GarveRel.Beidou.Design.TabPages.InterestTabPages
 
             // Named after InterestID so the fill code shows the sub-interest count here and not
             // the raw ID.
-            colSubInterestType.Name = BeidouExcludeInterestProperty.InterestID.ToString();
+            colSubInterestType.Name = BeidouExcludeInterestProperty.Name.ToString();
             colSubInterestType.ToolTipText = colSubInterestType.HeaderText = "二级兴趣";
             colSubInterestType.SortMode = DataGridViewColumnSortMode.Automatic;
             colSubInterestType.ReadOnly = true;
@@ -180,14 +180,14 @@ namespace GarveRel.Beidou.Design.TabPages.InterestTabPages
                 // Counts live (not Deleted) exclusions in the same ad group whose ParentInterestID
                 // is this row's InterestID, i.e. sub-interests currently excluded beneath it.
                 int currentresult = collection.Where(_ => _.LocalStatus != SEMObjectStatus.Deleted && _.ParentInterestID == beidouExcludeInterest.InterestID).Count();
-                // Total sub-interests available: zero for Static interests or when Children is
+                // Total sub-interests available: zero for Composition interests or when Children is
                 // null; otherwise the child count. With 3 of 5 children still excluded the cell
                 // reads "3/5".
-                int originalresult = beidouExcludeInterest.InterestType == BeidouInterestType.Static ? 0 : (beidouExcludeInterest.Interest.Children == null ? 0 : beidouExcludeInterest.Interest.Children.Count);
+                int originalresult = beidouExcludeInterest.InterestType == BeidouInterestType.Composition ? 0 : (beidouExcludeInterest.Interest.Children == null ? 0 : beidouExcludeInterest.Interest.Children.Count);
 
                 switch (property)
                 {
-                    case BeidouExcludeInterestProperty.State:
+                    case BeidouExcludeInterestProperty.LocalState:
                         {
                             e.Value = GetImageAndToolTipByState(beidouExcludeInterest.LocalState, out tooltip);
                             DataGridViewRow row = GridView.Rows[e.RowIndex];
@@ -226,7 +226,7 @@ namespace GarveRel.Beidou.Design.TabPages.InterestTabPages
                             }
                         } break;
 
-                    case BeidouExcludeInterestProperty.InterestID:
+                    case BeidouExcludeInterestProperty.Name:
                         {
                             // A zero total means there are no sub-interests to choose from, so a
                             // dash is shown in place of "0/0".

@@ -101,7 +101,7 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.TradeTabPage
             gridColumns.AddRange(GetRequiredColumn());
             EditorGridViewTextBoxColumn parentCol = new EditorGridViewTextBoxColumn();
             parentCol.IsFilterColumn = true;
-            parentCol.Name = BeidouTradeProperty.TradeParent.ToString();
+            parentCol.Name = BeidouTradeProperty.ParentCategoryName.ToString();
             parentCol.ToolTipText = parentCol.HeaderText = SR.GridView_ParentTrade;//设置为一个有效值，以免出现显示ColumnButton时闪烁
             parentCol.SortMode = DataGridViewColumnSortMode.Automatic;
             parentCol.ReadOnly = true;
@@ -110,7 +110,7 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.TradeTabPage
             gridColumns.Add(parentCol);
 
             EditorGridViewTextBoxEditButtonColumn textColumn = new EditorGridViewTextBoxEditButtonColumn();
-            textColumn.Name = BeidouTradeProperty.TradeText.ToString();
+            textColumn.Name = BeidouTradeProperty.TradeName.ToString();
             textColumn.ToolTipText = textColumn.HeaderText = SR.GridView_Trade;//设置为一个有效值，以免出现显示ColumnButton时闪烁
             textColumn.SortMode = DataGridViewColumnSortMode.Automatic;
             textColumn.ReadOnly = true;
@@ -119,7 +119,7 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.TradeTabPage
 
             EditorGridViewTextBoxColumn campaignCol = new EditorGridViewTextBoxColumn();
             campaignCol.IsFilterColumn = true;
-            campaignCol.Name = BeidouTradeProperty.TradeCampaignText.ToString();
+            campaignCol.Name = BeidouTradeProperty.CampaignName.ToString();
             campaignCol.ToolTipText = campaignCol.HeaderText = SR.GridView_Campaign;//设置为一个有效值，以免出现显示ColumnButton时闪烁
             campaignCol.SortMode = DataGridViewColumnSortMode.Automatic;
             campaignCol.ReadOnly = true;
@@ -128,7 +128,7 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.TradeTabPage
 
             EditorGridViewTextBoxColumn agCol = new EditorGridViewTextBoxColumn();
             agCol.IsFilterColumn = true;
-            agCol.Name = BeidouTradeProperty.TradeAdgroupText.ToString();
+            agCol.Name = BeidouTradeProperty.AdGroupName.ToString();
             agCol.ToolTipText = agCol.HeaderText = SR.GridView_AdGroup;//设置为一个有效值，以免出现显示ColumnButton时闪烁
             agCol.SortMode = DataGridViewColumnSortMode.Automatic;
             agCol.ReadOnly = true;
@@ -237,12 +237,6 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.TradeTabPage
                     string tooltip = string.Empty;
                     switch (property)
                     {
-                        case BeidouTradeProperty.TradeCount:
-                        case BeidouTradeProperty.TradeCampaignName:
-                        case BeidouTradeProperty.TradeAdgroupName:
-                        case BeidouTradeProperty.Status:
-                            break;
-
                         case BeidouTradeProperty.LocalState:
                             e.Value = GetImageAndToolTipByState(TradeTmp.LocalState, out tooltip);
                             DataGridViewRow gridRow = this.GridView.Rows[e.RowIndex];
@@ -266,7 +260,7 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.TradeTabPage
                             this.GridView[e.ColumnIndex, e.RowIndex].ToolTipText = tooltip;
                             break;
 
-                        case BeidouTradeProperty.TradeParent:
+                        case BeidouTradeProperty.ParentCategoryName:
                             if (string.IsNullOrEmpty(TradeTmp.ParentCategoryName))
                             {
                                 e.Value = TradeTmp.Name;
@@ -277,7 +271,7 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.TradeTabPage
                             }
                             break;
 
-                        case BeidouTradeProperty.TradeText:
+                        case BeidouTradeProperty.TradeName:
                             if (subTradeCount == 0)
                             {
                                 e.Value = "-";
@@ -288,7 +282,7 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.TradeTabPage
                             }
                             break;
 
-                        case BeidouTradeProperty.TradeCampaignText:
+                        case BeidouTradeProperty.CampaignName:
                             if (TradeTmp.Parent != null && TradeTmp.Parent.Parent != null)
                             {
                                 e.Value = TradeTmp.CampaignName;
@@ -299,7 +293,7 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.TradeTabPage
                             }
                             break;
 
-                        case BeidouTradeProperty.TradeAdgroupText:
+                        case BeidouTradeProperty.AdGroupName:
                             if (TradeTmp.Parent != null)
                             {
                                 e.Value = TradeTmp.AdGroupName;
@@ -515,10 +509,10 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.TradeTabPage
             // Otherwise it is all five trade columns, including price.
             if (isBeidouPerfMode)
             {
-                res.Add(BeidouTradeProperty.TradeParent.ToString());
-                res.Add(BeidouTradeProperty.TradeText.ToString());
-                res.Add(BeidouTradeProperty.TradeCampaignText.ToString());
-                res.Add(BeidouTradeProperty.TradeAdgroupText.ToString());
+                res.Add(BeidouTradeProperty.ParentCategoryName.ToString());
+                res.Add(BeidouTradeProperty.TradeName.ToString());
+                res.Add(BeidouTradeProperty.CampaignName.ToString());
+                res.Add(BeidouTradeProperty.AdGroupName.ToString());
                 res.Add(BeidouPerfProperty.Srchs.ToString());
                 res.Add(BeidouPerfProperty.Clicks.ToString());
                 res.Add(BeidouPerfProperty.CTR.ToString());
