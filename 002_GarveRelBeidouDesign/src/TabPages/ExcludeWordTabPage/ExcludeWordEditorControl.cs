@@ -153,12 +153,12 @@ namespace GarveRel.Beidou.Design.TabPages.ExcludeWordTabPage
         {
 
             // Enum.Parse throws if propertyName is not a BeidouQTWordProperty member. Any value
-            // other than Matill selects no control.
+            // other than QTWordName selects no control.
             BeidouQTWordProperty property = (BeidouQTWordProperty)Enum.Parse(typeof(BeidouQTWordProperty), propertyName);
             Control control;
             switch (property)
             {
-                case BeidouQTWordProperty.Matill:
+                case BeidouQTWordProperty.QTWordName:
                     control = this.txtQTWordName;
                     break;
                 default:

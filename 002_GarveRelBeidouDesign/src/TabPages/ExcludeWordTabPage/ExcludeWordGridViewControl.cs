@@ -77,7 +77,7 @@ namespace GarveRel.Beidou.Design.TabPages.ExcludeWordTabPage
             {
                 return -1;
             }
-            if (exword.MatchModel != MatchingModel.Exact)
+            if (exword.MatchModel != MatchingModel.Standard)
             {
                 return 0;
             }
@@ -155,12 +155,7 @@ namespace GarveRel.Beidou.Design.TabPages.ExcludeWordTabPage
 
                 switch (ewp)
                 {
-                    case BeidouExcludeWordProperty.Index:
-                        //No Need to Do Anything
-
-                        break;
-
-                    case BeidouExcludeWordProperty.AdGroupName:
+                    case BeidouExcludeWordProperty.AdgroupName:
                         // The ad group name is shown only when a parent exists.
                         e.Value = word.Parent != null ? word.AdgroupName : null;
                         break;

@@ -188,7 +188,7 @@ namespace GarveRel.Beidou.Design.TabPages.QTWordTabPage
             System.Windows.Forms.Control control;
             switch (property)
             {
-                case BeidouQTWordProperty.QTWord:
+                case BeidouQTWordProperty.QTWordName:
                     control = txtQTWordName;
                     break;
                 default:

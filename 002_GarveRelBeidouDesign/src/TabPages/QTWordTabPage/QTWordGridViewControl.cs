@@ -199,7 +199,7 @@ namespace GarveRel.Beidou.Design.TabPages.QTWordTabPage
                     GridView.Columns[e.ColumnIndex].Name);
                 switch (colName)
                 {
-                    case BeidouQTWordProperty.Status:
+                    case BeidouQTWordProperty.LocalState:
                         {
                             string tooltip;
                             e.Value = GetImageAndToolTipByState(QTWordTmp.LocalState, out tooltip);
@@ -220,7 +220,7 @@ namespace GarveRel.Beidou.Design.TabPages.QTWordTabPage
 
                             break;
                         }
-                    case BeidouQTWordProperty.State:
+                    case BeidouQTWordProperty.LocalStatus:
                         {
                             string tooltip;
                             e.Value = GetImageAndToolTipByLocalStatus(QTWordTmp.LocalStatus, out tooltip);

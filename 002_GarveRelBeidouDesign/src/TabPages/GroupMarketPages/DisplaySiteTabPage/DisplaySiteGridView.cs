@@ -64,7 +64,7 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.DisplaySiteTabPage
 
             EditorGridViewTextBoxEditButtonColumn displaySite = new EditorGridViewTextBoxEditButtonColumn();
             displaySite.IsFilterColumn = true;
-            displaySite.Name = ((BeidouDisplaySiteProperty)BeidouDisplaySiteProperty.DisplaySiteName).ToString();
+            displaySite.Name = ((BeidouDisplaySiteProperty)BeidouDisplaySiteProperty.URL).ToString();
             displaySite.ToolTipText = displaySite.HeaderText = SR.GridView_Site;
             displaySite.SortMode = DataGridViewColumnSortMode.Automatic;
             displaySite.ReadOnly = true;
@@ -189,7 +189,7 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.DisplaySiteTabPage
                         e.Value = GetImageAndToolTipByLocalStatus(displaySite.LocalStatus, out toolTip);
                         this.GridView[e.ColumnIndex, e.RowIndex].ToolTipText = toolTip;
                         break;
-                    case BeidouSiteProperty.Name:
+                    case BeidouSiteProperty.URL:
                         #region 显示网址
                         List<string> existURLs = (displaySite.Parent as BeidouAdGroup).AdgroupExcludeSite.Where(j => !(j.LocalStatus == SEMObjectStatus.Deleted)).Select(z => z.URL).ToList();
                         //单元层级-区域/网盟
@@ -483,7 +483,7 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.DisplaySiteTabPage
             // otherwise only the name columns follow the required ones.
             if (isBeidouPerfMode)
             {
-                defaultColumns.Add(BeidouDisplaySiteProperty.DisplaySiteName.ToString());
+                defaultColumns.Add(BeidouDisplaySiteProperty.URL.ToString());
                 defaultColumns.Add(BeidouDisplaySiteProperty.CampaignName.ToString());
                 defaultColumns.Add(BeidouDisplaySiteProperty.AdGroupName.ToString());
 

@@ -225,7 +225,7 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.ExcludeSiteTabPage
             Control controlItem;
             switch (beidouMaterialProperty)
             {
-                case BeidouExcludeSiteProperty.Site:
+                case BeidouExcludeSiteProperty.ExcludeSiteURL:
                     controlItem = this.txtSite;
                     break;
                 // Any other property gives null, so no control is picked for focus.

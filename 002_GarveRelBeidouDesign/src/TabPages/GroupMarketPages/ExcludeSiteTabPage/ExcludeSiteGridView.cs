@@ -208,11 +208,11 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.ExcludeSiteTabPage
                         e.Value = (excludeSite.Parent == null) ? null : excludeSite.AdGroupName;
                         return;
 
-                    case BeidouExcludeSiteProperty.Status:
+                    case BeidouExcludeSiteProperty.LocalStatus:
                         e.Value = base.GetImageAndToolTipByLocalStatus(excludeSite.LocalStatus, out toolTip);
                         GridView[e.ColumnIndex, e.RowIndex].ToolTipText = toolTip;
                         return;
-                    case BeidouExcludeSiteProperty.Function:
+                    case BeidouExcludeSiteProperty.LocalState:
                         e.Value = this.GetImageAndToolTipByState(excludeSite.LocalState, out toolTip);
                         DataGridViewRow sitedeleterow = this.GridView.Rows[e.RowIndex];
                         sitedeleterow.Cells[e.ColumnIndex].ToolTipText = toolTip;

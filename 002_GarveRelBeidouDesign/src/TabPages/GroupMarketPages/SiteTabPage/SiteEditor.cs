@@ -317,7 +317,7 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.SiteTabPage
                 case BeidouSiteProperty.URL:
                     control = txtSite;
                     break;
-                case BeidouSiteProperty.PriceFloat:
+                case BeidouSiteProperty.Price:
                     control = txtPrice;
                     break;
                 default:

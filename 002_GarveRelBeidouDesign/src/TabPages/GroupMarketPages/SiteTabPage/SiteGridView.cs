@@ -357,9 +357,9 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.SiteTabPage
                 UpdateSelectedObject(propertyName, propertyValue);
                 if (!String.IsNullOrEmpty(propertyName) && propertyName.Equals(BeidouSiteProperty.URL.ToString()))
                 {
-                    // Changing the address makes the earlier creative link invalid, so CreativeID
+                    // Changing the address makes the earlier industry link invalid, so TradeId
                     // is reset to -1 together with it.
-                    UpdateSelectedObject(BeidouSiteProperty.CreativeID.ToString(), -1L);
+                    UpdateSelectedObject(BeidouSiteProperty.TradeId.ToString(), -1L);
                 }
             }
         }
