@@ -14,14 +14,14 @@ namespace GarveRel.Beidou.Design.TabPages.PicCreativeTabPage
         #region SEMObjectPropertyUpdateBase 成员
 
         /// <summary>
-        /// Image and flash URL updates are routed here, and only creatives whose unit-level
+        /// Link and show URL updates are routed here, and only creatives whose unit-level
         /// CampDevice is All are kept. Any other property returns false so the base class handles
         /// it.
         /// </summary>
         protected override bool TryQeurySpecialUpdateData(IEnumerable<SEMObjectBase> semObjs, string propertyName, List<KeyValuePair<string, IEnumerable<SEMObjectBase>>> updateData)
         {
-            if (propertyName.Equals(BeidouImageCreativeProperty.ImageUrl.ToString())
-                || propertyName.Equals(BeidouImageCreativeProperty.FlashUrl.ToString()))
+            if (propertyName.Equals(BeidouImageCreativeProperty.LinkUrl.ToString())
+                || propertyName.Equals(BeidouImageCreativeProperty.ShowUrl.ToString()))
             {
                 // The cast assumes every object is a BeidouCreative. Any other type makes the
                 // as-cast null and throws here.

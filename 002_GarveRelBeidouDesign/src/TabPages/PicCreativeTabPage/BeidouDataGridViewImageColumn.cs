@@ -49,6 +49,11 @@ namespace GarveRel.Beidou.Design.TabPages.PicCreativeTabPage
         public EditButtonClickFunc EditButtonClickHandler;
 
         /// <summary>
+        /// Whether the column's Tag names a filter condition (as on the text columns).
+        /// </summary>
+        public bool IsFilterColumn { get; set; }
+
+        /// <summary>
         /// With no click handler this starts editing the current cell and returns BeginEdit;
         /// otherwise it runs the handler and returns Refresh.
         /// </summary>

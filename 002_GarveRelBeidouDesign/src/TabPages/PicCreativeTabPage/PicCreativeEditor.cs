@@ -450,13 +450,13 @@ namespace GarveRel.Beidou.Design.TabPages.PicCreativeTabPage
                 case BeidouImageCreativeProperty.ShowUrl:
                     selectedEditor = txtShowUrl;
                     break;
-                case BeidouImageCreativeProperty.DestinationUrl:
+                case BeidouImageCreativeProperty.LinkUrl:
                     selectedEditor = txtLinkUrl;
                     break;
                 case BeidouImageCreativeProperty.Pause:
                     selectedEditor = cbPaused;
                     break;
-                case BeidouImageCreativeProperty.MobileDestinationURL:
+                case BeidouImageCreativeProperty.MobileLinkUrl:
                     selectedEditor = txtMLinkUrl;
                     break;
                 case BeidouImageCreativeProperty.MobileShowUrl:
@@ -566,11 +566,11 @@ namespace GarveRel.Beidou.Design.TabPages.PicCreativeTabPage
                     ImageTool.DelLocalImg(creative);
                 }
 
-                // A creative whose image status was NoNeed must now commit the new image, and the
+                // A creative whose image status was Original must now commit the new image, and the
                 // earlier download failure no longer applies.
-                if (creative.ImageStatus == BeidouCreativeImageStatus.NoNeed)
+                if (creative.ImageStatus == BeidouCreativeImageStatus.Original)
                 {
-                    SetProperty("ImageStatus", BeidouCreativeImageStatus.UnCommited);
+                    SetProperty("ImageStatus", BeidouCreativeImageStatus.New);
                     creative.DownloadImgFailed = false;
                 }
                 if (ImageTool.UpdateAdType != creative.AdType)

@@ -449,9 +449,9 @@ namespace GarveRel.Beidou.Design.TabPages.PicCreativeTabPage
 
                 switch (operationColumn)
                 {
-                    // Imagestatus and LocalStatus return immediately after setting their value and
+                    // LocalState and LocalStatus return immediately after setting their value and
                     // tooltip. The other cases fall out of the switch.
-                    case BeidouImageCreativeProperty.Imagestatus:   //图片状态
+                    case BeidouImageCreativeProperty.LocalState:   //图片状态
                         e.Value = GetImageAndToolTipByState(imageCreative.LocalState, out tooltip);
                         DataGridViewRow row = ((this.GridView) as DataGridView).Rows[e.RowIndex];
                         row.Cells[e.ColumnIndex].ToolTipText = tooltip;
@@ -847,11 +847,11 @@ namespace GarveRel.Beidou.Design.TabPages.PicCreativeTabPage
                     ImageTool.DelLocalImg(imageCreative);
                 }
                 ((this.GridView) as DataGridView).Rows[rowIndex].Cells[columnIndex].Value = imageCreative.Image;
-                // A freshly uploaded picture that has not been reviewed is moved to Examining, and
+                // A freshly uploaded picture that has not been reviewed is marked New, and
                 // the download-failed flag is cleared so the cell stops showing the failure icon.
-                if (imageCreative.ImageStatus == BeidouCreativeImageStatus.NotExamined)
+                if (imageCreative.ImageStatus == BeidouCreativeImageStatus.Original)
                 {
-                    UpdateSelectedObject("ImageStatus", BeidouCreativeImageStatus.Examining);
+                    UpdateSelectedObject("ImageStatus", BeidouCreativeImageStatus.New);
                     imageCreative.DownloadImgFailed = false;
                 }
                 if (ImageTool.UpdateAdType != imageCreative.AdType)

@@ -474,10 +474,10 @@ namespace GarveRel.Beidou.Design.TabPages.TextCreativeTabPage
                 case BeidouWordCreativeProperty.Pause:
                     control = cbPaused;
                     break;
-                case BeidouWordCreativeProperty.MobileLinkURI:
+                case BeidouWordCreativeProperty.MobileLinkUrl:
                     control = txtMLinkUrl;
                     break;
-                case BeidouWordCreativeProperty.MobileShowurl:
+                case BeidouWordCreativeProperty.MobileShowUrl:
                     control = txtMShowUrl;
                     break;
 
@@ -639,7 +639,7 @@ namespace GarveRel.Beidou.Design.TabPages.TextCreativeTabPage
 
                                         // A creative that had no image is switched to Exist, and
                                         // its download-failed flag is cleared.
-                                        if (ad.ImageStatus == BeidouCreativeImageStatus.NotExist)
+                                        if (ad.ImageStatus == BeidouCreativeImageStatus.Original)
                                         {
                                             imageStatusToUpdate.Add(ad);
                                             ad.DownloadImgFailed = false;
@@ -680,7 +680,7 @@ namespace GarveRel.Beidou.Design.TabPages.TextCreativeTabPage
 
                                 if (imageStatusToUpdate.Count > 0)
                                 {
-                                    SEMObjectManagementManager.Manager.UpdateObjects(imageStatusToUpdate, "ImageStatus", BeidouCreativeImageStatus.Exist);
+                                    SEMObjectManagementManager.Manager.UpdateObjects(imageStatusToUpdate, "ImageStatus", BeidouCreativeImageStatus.New);
                                 }
 
                                 if (imageOnlineUrlToNull.Count > 0)
@@ -690,7 +690,7 @@ namespace GarveRel.Beidou.Design.TabPages.TextCreativeTabPage
 
                                 if (adTypeToMix.Count > 0)
                                 {
-                                    SEMObjectManagementManager.Manager.UpdateObjects(adTypeToMix, "AdType", BeidouCreativeType.Mix);
+                                    SEMObjectManagementManager.Manager.UpdateObjects(adTypeToMix, "AdType", BeidouCreativeType.Mixed);
                                 }
 
                                 // Cleanup progress stack
@@ -950,7 +950,7 @@ namespace GarveRel.Beidou.Design.TabPages.TextCreativeTabPage
                                 PicCreativeTabPage.ImageTool.DelLocalImg(ad);
                             }
 
-                            if (ad.ImageStatus == BeidouCreativeImageStatus.NotExist)
+                            if (ad.ImageStatus == BeidouCreativeImageStatus.Original)
                             {
                                 imageStatusToUpdate.Add(ad);
                                 ad.DownloadImgFailed = false;
@@ -983,7 +983,7 @@ namespace GarveRel.Beidou.Design.TabPages.TextCreativeTabPage
 
                     if (imageStatusToUpdate.Count > 0)
                     {
-                        SEMObjectManagementManager.Manager.UpdateObjects(imageStatusToUpdate, "ImageStatus", BeidouCreativeImageStatus.Exist);
+                        SEMObjectManagementManager.Manager.UpdateObjects(imageStatusToUpdate, "ImageStatus", BeidouCreativeImageStatus.New);
                     }
 
                     if (imageOnlineUrlToNull.Count > 0)
@@ -993,7 +993,7 @@ namespace GarveRel.Beidou.Design.TabPages.TextCreativeTabPage
 
                     if (adTypeToMix.Count > 0)
                     {
-                        SEMObjectManagementManager.Manager.UpdateObjects(adTypeToMix, "AdType", BeidouCreativeType.Mix);
+                        SEMObjectManagementManager.Manager.UpdateObjects(adTypeToMix, "AdType", BeidouCreativeType.Mixed);
                     }
 
                     TaskRunnerInstance.EndNewLevelProgressTask();

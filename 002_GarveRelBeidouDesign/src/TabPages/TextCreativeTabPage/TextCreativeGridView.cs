@@ -19,6 +19,7 @@ using GarveRel.SEMObjects.Design.EditorGridView.EditorGridViewColumn;
 using GarveRel.Search.Presentation.Controls;
 using GarveRel.Shared;
 using GarveRel.Shared.TraceControl;
+using ImageTool = GarveRel.Beidou.Design.TabPages.PicCreativeTabPage.ImageTool;
 
 #endregion
 
@@ -149,9 +150,6 @@ namespace GarveRel.Beidou.Design.TabPages.TextCreativeTabPage
                                              SortMode = DataGridViewColumnSortMode.Automatic,
                                              ReadOnly = false,
                                              MaxInputLength = 40,
-                                             Tag =
-                                                 BeidouConditionObject
-                                                 .WordCreativeDescriptionFirst
                                          };
             gridColumns.Add(description1Column);
 
@@ -171,7 +169,7 @@ namespace GarveRel.Beidou.Design.TabPages.TextCreativeTabPage
             var imgColumn = new BeidouDataGridViewImageColumn()
                                 {
                                     IsFilterColumn = true,
-                                    Name = BeidouWordCreativeProperty.ImageURI.ToString(),
+                                    Name = BeidouWordCreativeProperty.Image.ToString(),
                                     HeaderText = SR.GridView_AddIcon,
                                     ToolTipText = SR.GridView_AddIcon,
                                     SortMode = DataGridViewColumnSortMode.Automatic,
@@ -365,13 +363,6 @@ namespace GarveRel.Beidou.Design.TabPages.TextCreativeTabPage
                 var isPc = (wordCreative.CampDevice != DeviceType.OnlyM);
                 switch (columnName)
                 {
-                    case BeidouWordCreativeProperty.AdGroupId:
-                    case BeidouWordCreativeProperty.AdGroupStatus:
-                    case BeidouWordCreativeProperty.CampaignId:
-                    case BeidouWordCreativeProperty.CampaignStatus:
-                    case BeidouWordCreativeProperty.ProvinceName:
-                        break;
-
                     case BeidouWordCreativeProperty.AdGroupName:
                         e.Value = (wordCreative.Parent == null ? null : wordCreative.AdGroupName);
                         break;
@@ -453,7 +444,7 @@ namespace GarveRel.Beidou.Design.TabPages.TextCreativeTabPage
                         e.Value = wordCreative.Description2;
                         break;
 
-                    case BeidouWordCreativeProperty.ImageURI:
+                    case BeidouWordCreativeProperty.Image:
                         // SetImage presumably loads the image asynchronously. Until Image is set,
                         // a 1x1 blank bitmap fills the cell so a null value is never shown.
                         ImageTool.SetImage(wordCreative, e.RowIndex);
@@ -532,9 +523,9 @@ namespace GarveRel.Beidou.Design.TabPages.TextCreativeTabPage
 
                         // Only non-Pause edits reach this point, so pausing or resuming an ad does
                         // not change its review status.
-                        if (activeCreative.LocalStatus != SEMObjectStatus.New && activeCreative.Status != AdStatus.Initing)
+                        if (activeCreative.LocalStatus != SEMObjectStatus.New && activeCreative.Status != (int)BeidouCreativeStatus.Checking)
                         {
-                            UpdateSelectedObject(BeidouWordCreativeProperty.Status.ToString(), AdStatus.Initing);
+                            UpdateSelectedObject(BeidouWordCreativeProperty.Status.ToString(), (int)BeidouCreativeStatus.Checking);
                         }
                     }
                 }
@@ -727,16 +718,16 @@ namespace GarveRel.Beidou.Design.TabPages.TextCreativeTabPage
                         {
                             ImageTool.DelLocalImg(wcr);
                         }
-                        // The image status is set to Initing only when the creative had no image
+                        // The image status is set to New only when the creative had no image
                         // yet. The failed-download flag is also cleared so the new icon is shown
                         // instead of the failure icon.
-                        if (wcr.ImageStatus == BeidouCreativeImageStatus.None)
+                        if (wcr.ImageStatus == BeidouCreativeImageStatus.Original)
                         {
-                            UpdateSelectedObject("ImageStatus", BeidouCreativeImageStatus.Initing);
+                            UpdateSelectedObject("ImageStatus", BeidouCreativeImageStatus.New);
                             wcr.DownloadImgFailed = false;
                         }
-                        UpdateSelectedObject("AdType", BeidouCreativeType.PCPIC);
-                        UpdateSelectedObject(BeidouWordCreativeProperty.ImageURI.ToString(), imgFilePath);
+                        UpdateSelectedObject("AdType", BeidouCreativeType.Image);
+                        UpdateSelectedObject("ImageURI", imgFilePath);
                         // Clearing the cached bitmap makes the next cell fill reload the image
                         // from the new URI.
                         wcr.Image = null;
@@ -750,10 +741,10 @@ namespace GarveRel.Beidou.Design.TabPages.TextCreativeTabPage
                     // A changed icon on an existing creative sends it back to review. Unlike the
                     // text edit path, this write goes through the management manager for this
                     // creative rather than the selected object.
-                    if (wcr.LocalStatus != SEMObjectStatus.New && wcr.Status != AdStatus.Initing &&
+                    if (wcr.LocalStatus != SEMObjectStatus.New && wcr.Status != (int)BeidouCreativeStatus.Checking &&
                         BeidouUtility.CanUpdateCreative(wcr))
                     {
-                        SEMObjectManagementManager.Manager.UpdateObject(wcr, BeidouWordCreativeProperty.Status.ToString(), AdStatus.Initing);
+                        SEMObjectManagementManager.Manager.UpdateObject(wcr, BeidouWordCreativeProperty.Status.ToString(), (int)BeidouCreativeStatus.Checking);
                     }
                 }
             }
@@ -764,8 +755,8 @@ namespace GarveRel.Beidou.Design.TabPages.TextCreativeTabPage
                 if (!string.IsNullOrEmpty(wcr.ImageURI))
                 {
                     ImageTool.DelLocalImg(wcr);
-                    UpdateSelectedObject("AdType", BeidouCreativeType.PCText);
-                    UpdateSelectedObject(BeidouWordCreativeProperty.ImageURI.ToString(), string.Empty);
+                    UpdateSelectedObject("AdType", BeidouCreativeType.Word);
+                    UpdateSelectedObject("ImageURI", string.Empty);
                     wcr.Image = null;
 
                     if (!string.IsNullOrEmpty(wcr.ImageOnlineURL))
@@ -773,9 +764,9 @@ namespace GarveRel.Beidou.Design.TabPages.TextCreativeTabPage
                         UpdateSelectedObject("ImageOnlineURL", string.Empty);
                     }
                 }
-                if (wcr.LocalStatus != SEMObjectStatus.New && wcr.Status != AdStatus.Initing && BeidouUtility.CanUpdateCreative(wcr))
+                if (wcr.LocalStatus != SEMObjectStatus.New && wcr.Status != (int)BeidouCreativeStatus.Checking && BeidouUtility.CanUpdateCreative(wcr))
                 {
-                    SEMObjectManagementManager.Manager.UpdateObject(wcr, BeidouWordCreativeProperty.Status.ToString(), AdStatus.Initing);
+                    SEMObjectManagementManager.Manager.UpdateObject(wcr, BeidouWordCreativeProperty.Status.ToString(), (int)BeidouCreativeStatus.Checking);
                 }
             }
             return 0;
@@ -819,7 +810,7 @@ namespace GarveRel.Beidou.Design.TabPages.TextCreativeTabPage
         protected override bool IsNeedCopyToClipboardColumn(string columnName)
         {
             // Icon cells hold images, so they are left out when copying to the clipboard.
-            if (columnName == BeidouWordCreativeProperty.ImageURI.ToString())
+            if (columnName == BeidouWordCreativeProperty.Image.ToString())
             {
                 return false;
             }
@@ -828,8 +819,8 @@ namespace GarveRel.Beidou.Design.TabPages.TextCreativeTabPage
 
 
         /// <summary>
-        /// Returns 0 to show the edit button on PC link cells, and -1 to hide it. Only ComputerOnly
-        /// creatives that have a parent get the button.
+        /// Returns 0 to show the edit button on PC link cells, and -1 to hide it. Only creatives on
+        /// all devices (PC included) that have a parent get the button.
         /// </summary>
         protected int CheckPCUrlCellShowEditButton()
         {
@@ -841,7 +832,7 @@ namespace GarveRel.Beidou.Design.TabPages.TextCreativeTabPage
                     return -1;
                 }
                 var wcr = obj as BeidouCreative;
-                if (wcr.CampDevice == DeviceType.ComputerOnly)
+                if (wcr.CampDevice == DeviceType.All)
                 {
                     return 0;
                 }
