@@ -1555,7 +1555,7 @@ namespace GarveRel.Beidou.Design.TabPages
             // 
             resources.ApplyResources(this.txtUnitName, "txtUnitName");
             this.txtUnitName.AllowNullValue = false;
-            this.txtUnitName.BorderStyle = BorderStyle.FixedSingle;
+            this.txtUnitName.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.txtUnitName.DefaultMultiDisplayText = null;
             this.txtUnitName.DefaultSingleDisplayText = null;
             this.txtUnitName.GetMultiDefaultValueFunc = null;
@@ -1577,7 +1577,7 @@ namespace GarveRel.Beidou.Design.TabPages
             // 
             resources.ApplyResources(this.txtMaxPrice, "txtMaxPrice");
             this.txtMaxPrice.AllowNullValue = false;
-            this.txtMaxPrice.BorderStyle = BorderStyle.FixedSingle;
+            this.txtMaxPrice.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.txtMaxPrice.DefaultMultiDisplayText = null;
             this.txtMaxPrice.DefaultSingleDisplayText = null;
             this.txtMaxPrice.GetMultiDefaultValueFunc = null;

@@ -223,7 +223,7 @@ namespace GarveRel.Beidou.Design.TabPages.ExcludeWordTabPage
 
 
 
-            ExcludeIpColumns = new[]
+            ExcludeIpColumns = new DataGridViewColumn[]
                   {
                      editorKeywordStatusColumn,  
                      editorCampaignNameColumn, 

@@ -446,7 +446,7 @@ namespace GarveRel.Beidou.Design.TabPages.ExcludeWordTabPage
                 }
 
                 // Cast requires every collected object to be a BeidouExcludeWord.
-                List<BeidouQTWord> newQTWord = BeidouObjectUtils.CreateQTWord(arr.Cast<BeidouExcludeWord>().ToList());
+                List<SEMObjectBase> newQTWord = BeidouObjectUtils.CreateQTWord(arr.Cast<BeidouExcludeWord>().ToList());
 
                 SEMObjectManagementManager.Manager.CreateObjects(newQTWord);
                 // Every filtered excluded word is marked deleted, including those skipped above

@@ -400,7 +400,7 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.DisplaySiteTabPage
                 }
             };
 
-            TaskRunner.TaskRunnerInstance.RunAction_TotallyAsyn(act, false, true, SR.DisplaySite_AddToSelect);
+            TaskRunner.TaskRunnerInstance.RunAction_TotallyAsyn(act, false, true, SR.DisplaySite_AddToSelect, 0, true);
 
             this.RefreshGrid();
 
@@ -457,7 +457,7 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.DisplaySiteTabPage
                 }
             };
 
-            TaskRunner.TaskRunnerInstance.RunAction_TotallyAsyn(act, false, true, SR.DisplaySite_AddToExclude);
+            TaskRunner.TaskRunnerInstance.RunAction_TotallyAsyn(act, false, true, SR.DisplaySite_AddToExclude, 0, true);
 
             this.RefreshGrid();
 
