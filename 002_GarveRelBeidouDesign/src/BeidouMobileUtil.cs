@@ -234,7 +234,7 @@ namespace GarveRel.Beidou.Design
             {
                 var semobjectManager = GarveRel.SEMObjectManagement.SEMObjectManagementManager.Manager;
                 var account = semobjectManager.CurrentAccount;
-                listBOther.AddRange(semobjectManager.GetChildObjects(account, SEMObjectDetailType.BeidouCampaign));
+                listBOther.AddRange(semobjectManager.GetChildObjects(account, SEMObjectDetailType.BeidouCampaign, null));
             }
             else
             {

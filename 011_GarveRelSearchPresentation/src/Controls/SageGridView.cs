@@ -51,6 +51,24 @@ namespace GarveRel.Search.Presentation.Controls
         }
 
         /// <summary>
+        /// How many rows are selected now: none, one (Single) or several (Multiple).
+        /// </summary>
+        [Browsable(false)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public EditGridViewRowSelectionMode RowSelectionMode
+        {
+            get
+            {
+                int count = this.Rows.GetRowCount(DataGridViewElementStates.Selected);
+                if (count == 0)
+                {
+                    return EditGridViewRowSelectionMode.None;
+                }
+                return count == 1 ? EditGridViewRowSelectionMode.Single : EditGridViewRowSelectionMode.Multiple;
+            }
+        }
+
+        /// <summary>
         /// Row that was current before the current one.
         /// </summary>
         [Browsable(false)]

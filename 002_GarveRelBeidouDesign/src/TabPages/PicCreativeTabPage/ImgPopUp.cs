@@ -29,7 +29,14 @@ namespace GarveRel.Beidou.Design.TabPages.PicCreativeTabPage
             this.Padding = new Padding(1);
             this.AutoSize = true;
             this.Items.Add(this.host);
+            this.FocusOnOpen = true;
         }
+
+        /// <summary>
+        /// Whether the popup takes the keyboard focus when it opens; when off, the control it is
+        /// shown over keeps the focus.
+        /// </summary>
+        public bool FocusOnOpen { get; set; }
 
         /// <summary>
         /// Opens the popup at position (in the coordinates of control). imagePath is the local
@@ -54,6 +61,10 @@ namespace GarveRel.Beidou.Design.TabPages.PicCreativeTabPage
             this.pictureBox.Size = size;
             this.host.Size = size;
             this.Show(control, position);
+            if (!this.FocusOnOpen)
+            {
+                control.Focus();
+            }
         }
 
         protected override void OnClosed(ToolStripDropDownClosedEventArgs e)
