@@ -14,7 +14,7 @@ using GarveRel.Beidou.Design.EditTool.AdvancedEditObject.ReplaceText;
 using System.Text.RegularExpressions;
 using static GarveRel.Shared.TaskRunner;
 using GarveRel.Beidou.Design.EditTool.AdvancedEditObject;
-using GarveRel.PhoenixManagementObjects.Design.EditTool;
+using EditToolUtils = GarveRel.PhoenixManagementObjects.Design.EditTool.EditToolUtils;
 
 namespace GarveRel.Beidou.Design.EditTool
 {

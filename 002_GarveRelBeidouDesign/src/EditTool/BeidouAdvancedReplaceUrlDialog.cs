@@ -18,7 +18,7 @@ using GarveRel.SEMObjects.Design;
 using GarveRel.Beidou.Entity;
 using GarveRel.Beidou.Design.EditTool.AdvancedEditObject.ReplaceUrl;
 using GarveRel.Beidou.Design.EditTool.AdvancedEditObject;
-using GarveRel.PhoenixManagementObjects.Design.EditTool;
+using EditToolUtils = GarveRel.PhoenixManagementObjects.Design.EditTool.EditToolUtils;
 
 namespace GarveRel.Beidou.Design.EditTool
 {
