@@ -405,8 +405,8 @@ namespace GarveRel.Beidou.Design.TabPages
             if ((selObj.SelectMode == SourceMode.Multiple || selObj.SelectMode == SourceMode.SearchResult) || (adGroup.TargetRangeType != type))
             {
                 this.isSite = true;
-                // The site link is only offered for a single group whose range is not EXCLUDE.
-                if ((AdgroupTargetRangeType.EXCLUDE == type) || (selObj.SelectMode == SourceMode.Multiple || selObj.SelectMode == SourceMode.SearchResult))
+                // The site link is only offered for a single group whose range is not All.
+                if ((AdgroupTargetRangeType.All == type) || (selObj.SelectMode == SourceMode.Multiple || selObj.SelectMode == SourceMode.SearchResult))
                 {
                     this.lblSitesValue.Visible = false;
                 }
@@ -421,15 +421,15 @@ namespace GarveRel.Beidou.Design.TabPages
                     var group = groupTemp as BeidouAdGroup;
                     if (type != group.TargetRangeType)
                     {
-                        // Mirrors the AdGroupRangeType filter in SetProperty. A non-computer group
-                        // showing FLOATINGFRAMEPAUSE is not switched to INCLUDE, so it is not
-                        // flagged "ChangedRange" either.
-                        if(group.CampDevice == DeviceType.All || group.DisplayType != AdgroupDisplayTypes.FLOATINGFRAMEPAUSE || type != AdgroupTargetRangeType.INCLUDE)
+                        // Mirrors the TargetRangeType filter in SetProperty. A non-computer group
+                        // showing Float is not switched to Custom, so it is not flagged
+                        // "ChangedRange" either.
+                        if(group.CampDevice == DeviceType.All || group.DisplayType != AdgroupDisplayTypes.Float || type != AdgroupTargetRangeType.Custom)
                             needUpdateList.Add(group);
                     }
                 }
 
-                // The trace records AdGroupType although the property written is AdGroupRangeType.
+                // The trace records AdGroupTargetType although the property written is TargetRangeType.
                 TraceUtils.GetInstance().TraceCommand(this.GetType().Name, BeidouAdGroupProperty.AdGroupTargetType.ToString());
                 this.SetProperty(selObj, BeidouAdGroupProperty.TargetRangeType.ToString(), type);
 
@@ -504,7 +504,7 @@ namespace GarveRel.Beidou.Design.TabPages
 
             //更新投放网络编辑控件
             AdgroupTargetRangeType rangeType = BeidouObjectUtils.GetRangeType(this.cbSiteType.Text);
-            if (AdgroupTargetRangeType.EXCLUDE == rangeType)
+            if (AdgroupTargetRangeType.All == rangeType)
             {
                 this.lblSitesValue.Visible = false;
             }
@@ -1453,7 +1453,7 @@ namespace GarveRel.Beidou.Design.TabPages
 
         /// <summary>
         /// Narrows the groups a write applies to. A non-computer group is skipped when the write
-        /// would pair FLOATINGFRAMEPAUSE display with an INCLUDE site range. An empty selection
+        /// would pair Float display with a Custom site range. An empty selection
         /// writes nothing.
         /// </summary>
         protected override void SetProperty(object obj, string propertyName, object currentValue)
@@ -1466,21 +1466,20 @@ namespace GarveRel.Beidou.Design.TabPages
             if (propertyName.Equals(BeidouAdGroupProperty.DisplayType.ToString()))
             {
                 AdgroupDisplayTypes type = (AdgroupDisplayTypes) currentValue;
-                // FLOATINGFRAMEPAUSE reaches a non-computer group only if its range is EXCLUDE.
+                // Float reaches a non-computer group only if its range is All.
                 semObjects.SEMObjects = selObj.SEMObjects.Where(x =>
                     (x as BeidouAdGroup).CampDevice == DeviceType.All ||
-                    (x as BeidouAdGroup).TargetRangeType == AdgroupTargetRangeType.EXCLUDE ||
-                    type != AdgroupDisplayTypes.FLOATINGFRAMEPAUSE).ToList();
+                    (x as BeidouAdGroup).TargetRangeType == AdgroupTargetRangeType.All ||
+                    type != AdgroupDisplayTypes.Float).ToList();
             }
             else if(propertyName.Equals(BeidouAdGroupProperty.TargetRangeType.ToString()))
             {
                 AdgroupTargetRangeType type = (AdgroupTargetRangeType)currentValue;
-                // INCLUDE reaches a non-computer group only if its display type is not
-                // FLOATINGFRAMEPAUSE.
+                // Custom reaches a non-computer group only if its display type is not Float.
                 semObjects.SEMObjects = selObj.SEMObjects.Where(x =>
                     (x as BeidouAdGroup).CampDevice == DeviceType.All ||
-                    (x as BeidouAdGroup).DisplayType != AdgroupDisplayTypes.FLOATINGFRAMEPAUSE ||
-                    type != AdgroupTargetRangeType.INCLUDE).ToList();
+                    (x as BeidouAdGroup).DisplayType != AdgroupDisplayTypes.Float ||
+                    type != AdgroupTargetRangeType.Custom).ToList();
             }
             else
             {
