@@ -401,9 +401,9 @@ namespace GarveRel.Beidou.Design.TabPages.ExcludeWordTabPage
             // disapproved, modified or renamed, and at least one selected word belongs to a
             // keyword-targeting (Query) ad group. These are the same filters AddToQtword applies.
             if (SelectedObject.SEMObjects.Where(j => j.LocalStatus != SEMObjectStatus.Delete &&
-                                                     (j.LocalState & SEMObjectLocalState.Disapproved) != SEMObjectLocalState.Disapproved &&
-                                                     (j.LocalState & SEMObjectLocalState.Modified) != SEMObjectLocalState.Modified &&
-                                                     (j.LocalState & SEMObjectLocalState.Renamed) != SEMObjectLocalState.Renamed).Count() <= 0)
+                                                     (j.LocalState & SEMObjectStates.AUDITERROR) != SEMObjectStates.AUDITERROR &&
+                                                     (j.LocalState & SEMObjectStates.Modified) != SEMObjectStates.Modified &&
+                                                     (j.LocalState & SEMObjectStates.Renamed) != SEMObjectStates.Renamed).Count() <= 0)
             {
                 return false;
             }
@@ -419,8 +419,8 @@ namespace GarveRel.Beidou.Design.TabPages.ExcludeWordTabPage
             // modified, renamed or deleted are moved.
             var objs = SelectedObject.SEMObjects
                    .Where(r => r.Parent is BeidouAdGroup && (r.Parent as BeidouAdGroup).AdGroupTargetType == AdgroupTargetInfoType.Query);
-            objs = objs.Where(r => (r.LocalState & SEMObjectLocalState.Disapproved) != SEMObjectLocalState.Disapproved && (r.LocalState & SEMObjectLocalState.Modified) != SEMObjectLocalState.Modified &&
-                                   (r.LocalState & SEMObjectLocalState.Renamed) != SEMObjectLocalState.Renamed && r.LocalStatus != SEMObjectStatus.Delete);
+            objs = objs.Where(r => (r.LocalState & SEMObjectStates.AUDITERROR) != SEMObjectStates.AUDITERROR && (r.LocalState & SEMObjectStates.Modified) != SEMObjectStates.Modified &&
+                                   (r.LocalState & SEMObjectStates.Renamed) != SEMObjectStates.Renamed && r.LocalStatus != SEMObjectStatus.Delete);
 
             Action action = () =>
             {
