@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using GarveRel.LocationManagement;
@@ -59,6 +60,42 @@ namespace GarveRel.Tests
                 config.Save();
             }
             Assert.DoesNotContain(config.PluginInfos, p => p.Id == "test-plugin");
+        }
+
+        private class AnsweringManager : PluginManagerBase
+        {
+            public readonly List<PluginMessageCode> Received = new List<PluginMessageCode>();
+
+            public override PluginResult MessageProc(PluginMessage message)
+            {
+                Received.Add(message.MessageCode);
+                return new PluginResult("answer", true);
+            }
+        }
+
+        [Fact]
+        public void RemoteLoader_PassesOnlyAllowedMessagesToTheEditor()
+        {
+            AnsweringManager manager = new AnsweringManager();
+            RemoteLoader loader = new RemoteLoader();
+            loader.SetManager(manager);
+            loader.SetValidMessageCodes(new List<PluginMessageCode>
+            {
+                PluginMessageCode.Request_GetAccountData, PluginMessageCode.PluginMessageParamMsg,
+            });
+
+            PluginResult allowed = loader.CallEditor(new PluginMessage(PluginMessageCode.Request_GetAccountData, null));
+            PluginResult refused = loader.CallEditor(new PluginMessage(PluginMessageCode.Request_DeleteCampaign, null));
+            PluginResult noPlugin = loader.CallEditor(new PluginMessage(PluginMessageCode.PluginMessageParamMsg,
+                new PluginMessageParameter()));
+            PluginResult nothing = loader.CallEditor(null);
+
+            Assert.True(allowed.Success);
+            Assert.Equal("answer", allowed.Result);
+            Assert.False(refused.Success);
+            Assert.False(noPlugin.Success);
+            Assert.False(nothing.Success);
+            Assert.Equal(new List<PluginMessageCode> { PluginMessageCode.Request_GetAccountData }, manager.Received);
         }
     }
 }
