@@ -8,6 +8,7 @@ using GarveRel.Beidou.Entity;
 using GarveRel.SEMObjectManagement;
 using GarveRel.SEMObjects;
 using GarveRel.SEMObjects.Design;
+using GarveRel.SEMObjects.Design.EditorGridView;
 using GarveRel.SEMObjects.Design.EditorGridView.EditorGridViewColumn;
 using GarveRel.Shared.TraceControl;
 using GarveRel.Beidou.Design.FilterObjects;
@@ -304,10 +305,10 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.SiteTabPage
                             e.Value = beidouSite.URL;
                         }
                         DataGridViewCell siteUrlCell = dataGridView.Rows[e.RowIndex].Cells[e.ColumnIndex];
-                        // Only sites whose status is Waiting keep an editable address cell; once a
+                        // Only sites whose status is New keep an editable address cell; once a
                         // row is seen in another status the cell is made read-only and is never
                         // set back here.
-                        if (beidouSite.LocalStatus != SEMObjectStatus.Waiting && siteUrlCell.ReadOnly == false)
+                        if (beidouSite.LocalStatus != SEMObjectStatus.New && siteUrlCell.ReadOnly == false)
                         {
                             siteUrlCell.ReadOnly = true;
                         }
@@ -356,9 +357,9 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.SiteTabPage
                 UpdateSelectedObject(propertyName, propertyValue);
                 if (!String.IsNullOrEmpty(propertyName) && propertyName.Equals(BeidouSiteProperty.URL.ToString()))
                 {
-                    // Changing the address makes the earlier creative link invalid, so CreativeID
+                    // Changing the address makes the earlier industry link invalid, so TradeId
                     // is reset to -1 together with it.
-                    UpdateSelectedObject(BeidouSiteProperty.CreativeID.ToString(), -1L);
+                    UpdateSelectedObject(BeidouSiteProperty.TradeId.ToString(), -1L);
                 }
             }
         }
@@ -423,9 +424,9 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.SiteTabPage
             {
                 return -1;
             }
-            // A Waiting site returns 0, and every other case returns -1, as the summary above
+            // A New site returns 0, and every other case returns -1, as the summary above
             // describes.
-            if (site.LocalStatus == SEMObjectStatus.Waiting)
+            if (site.LocalStatus == SEMObjectStatus.New)
             {
                 return 0;
             }
@@ -477,16 +478,12 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.SiteTabPage
                 solidCol.Add(BeidouSiteProperty.URL.ToString());
                 solidCol.Add(BeidouSiteProperty.CampaignName.ToString());
                 solidCol.Add(BeidouSiteProperty.AdGroupName.ToString());
-                solidCol.Add(BeidouPerfProperty.ShowIndex.ToString());
                 solidCol.Add(BeidouPerfProperty.Srchs.ToString());
-                solidCol.Add(BeidouPerfProperty.Clikcs.ToString());
-                solidCol.Add(BeidouPerfProperty.Click_Ratio.ToString());
+                solidCol.Add(BeidouPerfProperty.Clicks.ToString());
+                solidCol.Add(BeidouPerfProperty.CTR.ToString());
                 solidCol.Add(BeidouPerfProperty.Cost.ToString());
-                solidCol.Add(BeidouPerfProperty.Avg_Price.ToString());
-                solidCol.Add(BeidouPerfProperty.Convert.ToString());
-                solidCol.Add(BeidouPerfProperty.Convert_Ratio.ToString());
-                solidCol.Add(BeidouPerfProperty.Convert_Price.ToString());
-                solidCol.Add(BeidouPerfProperty.Avg_Rank.ToString());
+                solidCol.Add(BeidouPerfProperty.ACP.ToString());
+                solidCol.Add(BeidouPerfProperty.DirectTrans.ToString());
             }
             else
             {
