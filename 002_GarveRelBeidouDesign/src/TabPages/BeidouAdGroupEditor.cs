@@ -192,7 +192,7 @@ namespace GarveRel.Beidou.Design.TabPages
             {
                 Action action = delegate()
                 {
-                    ClipboardObject.SingletonInstance.IsAdGroupInClipboard(SearchEngineType.Baidu);
+                    ClipboardObject.SingletonInstance.IsAdGroupInClipboard(SearchEngineType.Beidou);
                 };
                 Invoke(action);
             }
@@ -268,8 +268,8 @@ namespace GarveRel.Beidou.Design.TabPages
                 }
 
                 this.isTarget = true;
-                TraceUtils.GetInstance().TraceCommand(this.GetType().Name, BeidouAdGroupProperty.AdGroupType.ToString());
-                this.SetProperty(BeidouAdGroupProperty.AdGroupType, type);
+                TraceUtils.GetInstance().TraceCommand(this.GetType().Name, BeidouAdGroupProperty.AdGroupTargetType.ToString());
+                this.SetProperty(BeidouAdGroupProperty.AdGroupTargetType, type);
 
                 if (needUpdateList.Count > 0)
                 {
@@ -361,15 +361,15 @@ namespace GarveRel.Beidou.Design.TabPages
                     this.pictureBoxBehavior.Tag = AdgroupTargetInfoType.None;
                     this.lblExcludePeople.Text = SR.ExcludeVTPeople;
                     break;
-                case AdgroupTargetInfoType.TRKEYWORD:
+                case AdgroupTargetInfoType.Query:
                     this.pictureBoxBehavior.BackgroundImage = SEMObjectDesignUtils.DicContextMenuImages[ContextMenuImage.IconEdit_Behavior];
-                    this.pictureBoxBehavior.Tag = AdgroupTargetInfoType.TRKEYWORD;
+                    this.pictureBoxBehavior.Tag = AdgroupTargetInfoType.Query;
                     this.toolTipForTarget.SetToolTip(this.pictureBoxBehavior, "添加关键词");
                     this.lblExcludePeople.Text = SR.ExcludeVTPeople;
                     break;
-                case AdgroupTargetInfoType.TRSEARCH:
+                case AdgroupTargetInfoType.Retargeting:
                     this.pictureBoxBehavior.BackgroundImage = SEMObjectDesignUtils.DicContextMenuImages[ContextMenuImage.IconEdit_Behavior_Search];
-                    this.pictureBoxBehavior.Tag = AdgroupTargetInfoType.TRSEARCH;
+                    this.pictureBoxBehavior.Tag = AdgroupTargetInfoType.Retargeting;
                     this.toolTipForTarget.SetToolTip(this.pictureBoxBehavior, "添加搜索关联");
                     this.lblExcludePeople.Text = SR.ExcludeVTPeople;
                     break;
@@ -405,8 +405,8 @@ namespace GarveRel.Beidou.Design.TabPages
             if ((selObj.SelectMode == SourceMode.Multiple || selObj.SelectMode == SourceMode.SearchResult) || (adGroup.TargetRangeType != type))
             {
                 this.isSite = true;
-                // The site link is only offered for a single group whose range is not EXCLUDE.
-                if ((AdgroupTargetRangeType.EXCLUDE == type) || (selObj.SelectMode == SourceMode.Multiple || selObj.SelectMode == SourceMode.SearchResult))
+                // The site link is only offered for a single group whose range is not All.
+                if ((AdgroupTargetRangeType.All == type) || (selObj.SelectMode == SourceMode.Multiple || selObj.SelectMode == SourceMode.SearchResult))
                 {
                     this.lblSitesValue.Visible = false;
                 }
@@ -421,17 +421,17 @@ namespace GarveRel.Beidou.Design.TabPages
                     var group = groupTemp as BeidouAdGroup;
                     if (type != group.TargetRangeType)
                     {
-                        // Mirrors the AdGroupRangeType filter in SetProperty. A non-computer group
-                        // showing FLOATINGFRAMEPAUSE is not switched to INCLUDE, so it is not
-                        // flagged "ChangedRange" either.
-                        if(group.CampDevice == DeviceType.All || group.DisplayType != AdgroupDisplayTypes.FLOATINGFRAMEPAUSE || type != AdgroupTargetRangeType.INCLUDE)
+                        // Mirrors the TargetRangeType filter in SetProperty. A non-computer group
+                        // showing Float is not switched to Custom, so it is not flagged
+                        // "ChangedRange" either.
+                        if(group.CampDevice == DeviceType.All || group.DisplayType != AdgroupDisplayTypes.Float || type != AdgroupTargetRangeType.Custom)
                             needUpdateList.Add(group);
                     }
                 }
 
-                // The trace records AdGroupType although the property written is AdGroupRangeType.
-                TraceUtils.GetInstance().TraceCommand(this.GetType().Name, BeidouAdGroupProperty.AdGroupType.ToString());
-                this.SetProperty(selObj, BeidouAdGroupProperty.AdGroupRangeType.ToString(), type);
+                // The trace records AdGroupTargetType although the property written is TargetRangeType.
+                TraceUtils.GetInstance().TraceCommand(this.GetType().Name, BeidouAdGroupProperty.AdGroupTargetType.ToString());
+                this.SetProperty(selObj, BeidouAdGroupProperty.TargetRangeType.ToString(), type);
 
                 if (needUpdateList.Count > 0)
                 {
@@ -504,7 +504,7 @@ namespace GarveRel.Beidou.Design.TabPages
 
             //更新投放网络编辑控件
             AdgroupTargetRangeType rangeType = BeidouObjectUtils.GetRangeType(this.cbSiteType.Text);
-            if (AdgroupTargetRangeType.EXCLUDE == rangeType)
+            if (AdgroupTargetRangeType.All == rangeType)
             {
                 this.lblSitesValue.Visible = false;
             }
@@ -958,14 +958,14 @@ namespace GarveRel.Beidou.Design.TabPages
             {
                 case AdgroupTargetInfoType.None:
                     return;
-                case AdgroupTargetInfoType.TRKEYWORD:
+                case AdgroupTargetInfoType.Query:
                     if (SwitchPage != null)
                     {
                         SwitchPage(SEMObjectType.BeidouKeyword, adGroup);
                     }
                     break;
 
-                case AdgroupTargetInfoType.TRSEARCH:
+                case AdgroupTargetInfoType.Retargeting:
                     // Account confirmation comes first, because the dialog loads data for the
                     // group's account.
                     if (this.ConfirmAccount != null && this.ConfirmAccount())
@@ -1080,7 +1080,7 @@ namespace GarveRel.Beidou.Design.TabPages
                 if (DialogResult.OK == dialog.ShowDialog())
                 {
                     String[] excludeIps = dialog.ExcludeIPs;
-                    base.SetProperty(BeidouAdGroupProperty.ExcludeIPs, excludeIps);
+                    base.SetProperty(BeidouAdGroupProperty.ExcludeIp, excludeIps);
                     lblExcludeIPsValue.Text = BeidouObjectUtils.GetExcludeIPDisplayText(excludeIps);
                     this.lblExcludeIPsValue.Tag = excludeIps;
                 }
@@ -1117,18 +1117,18 @@ namespace GarveRel.Beidou.Design.TabPages
                             {
                                 // Search-relation and VT targeting are only applied to
                                 // computer-device groups. Other groups keep their type.
-                                if (!((targetInfo == AdgroupTargetInfoType.TRSEARCH || targetInfo == AdgroupTargetInfoType.Visiting) && group.CampDevice != DeviceType.All))
+                                if (!((targetInfo == AdgroupTargetInfoType.Retargeting || targetInfo == AdgroupTargetInfoType.Visiting) && group.CampDevice != DeviceType.All))
                                     updateBehavior.Add(group);
                             }
 
                             //更新行为定向类型状态
-                            if (targetInfo == AdgroupTargetInfoType.TRKEYWORD && group.AdGroupQueryType != dialog.CheckResult)
+                            if (targetInfo == AdgroupTargetInfoType.Query && group.AdGroupQueryType != dialog.CheckResult)
                             {
                                 updateQuery.Add(group);
                             }
 
                             // Alive days are not applied when the query type is VTCURRENTQUERY.
-                            if (targetInfo == AdgroupTargetInfoType.TRKEYWORD && dialog.CheckResult != AdgroupQueryType.VTCURRENTQUERY)
+                            if (targetInfo == AdgroupTargetInfoType.Query && dialog.CheckResult != (int)AdgroupQueryInfoType.CT)
                             {
                                 if (group.QTAliveDays != dialog.AliveDaysResult)
                                 {
@@ -1189,7 +1189,7 @@ namespace GarveRel.Beidou.Design.TabPages
             SelectedObject selObj = this.selectObject as SelectedObject;
             BeidouAdGroup group =  selObj.ActiveObject as BeidouAdGroup;
             //判断显示性别排除定向
-            AdgroupExcludeGenderTypes type = AdgroupExcludeGenderTypes.NONE;
+            AdgroupExcludeGenderTypes type = AdgroupExcludeGenderTypes.None;
             // For mixed genders the dialog starts at NONE instead of the active group's value. The
             // literal must match what GetExcludeGenderTypeDisplayText returns for mixed values.
             if (!BeidouObjectUtils.GetExcludeGenderTypeDisplayText(selObj).Equals("<各异>"))
@@ -1201,10 +1201,10 @@ namespace GarveRel.Beidou.Design.TabPages
                 if (DialogResult.OK == dialog.ShowDialog())
                 {
                     AdgroupExcludeGenderTypes gender = dialog.ExcludeGenderType;
-                    base.SetProperty(BeidouAdGroupProperty.ExcludeGender, gender);
+                    base.SetProperty(BeidouAdGroupProperty.ExcludeGenderType, gender);
                     lblExcludeGenderValue.Text = BeidouObjectUtils.GetExcludeGenderType(gender);
 
-                    TraceUtils.GetInstance().TraceCommand(this.GetType().Name, BeidouAdGroupProperty.ExcludeGender.ToString());
+                    TraceUtils.GetInstance().TraceCommand(this.GetType().Name, BeidouAdGroupProperty.ExcludeGenderType.ToString());
                 }
             }
         }
@@ -1240,7 +1240,7 @@ namespace GarveRel.Beidou.Design.TabPages
                         List<SEMObjectBase> UpdateTotal = new List<SEMObjectBase>();
                         List<SEMObjectBase> RevertTotal = new List<SEMObjectBase>();
                         List<SEMObjectBase> UpdateGroup = new List<SEMObjectBase>();
-                        var interestgroup = interest.isAll() ? AdgroupInterestInfoType.ALL : AdgroupInterestInfoType.SELECTED;
+                        var interestgroup = interest.isAll() ? AdgroupInterestInfoType.All : AdgroupInterestInfoType.Custom;
                         // "All interests" needs only the type flag on groups not already ALL. No
                         // per-interest objects are created or removed.
                         if (interest.isAll())
@@ -1255,7 +1255,7 @@ namespace GarveRel.Beidou.Design.TabPages
                             }
                             SEMObjectManagementManager.Manager.UpdateObjects(UpdateGroup, "AdGroupInterestType", interestgroup);
                             SEMObjectManagementManager.Manager.UpdateObjects(UpdateGroup, "InterestTypeChanged", true);
-                            this.lblInterestValue.Text = BeidouObjectUtils.GetInterestInfoType(AdgroupInterestInfoType.ALL);
+                            this.lblInterestValue.Text = BeidouObjectUtils.GetInterestInfoType(AdgroupInterestInfoType.All);
                             return;
                         }
                         int groupCount = selObj.SEMObjects.Count;
@@ -1385,7 +1385,7 @@ namespace GarveRel.Beidou.Design.TabPages
                         }, null, false, true, true);
 
                         this.lblInterestValue.Text =
-                            BeidouObjectUtils.GetInterestInfoType(AdgroupInterestInfoType.SELECTED);
+                            BeidouObjectUtils.GetInterestInfoType(AdgroupInterestInfoType.Custom);
                     }
                 }
             }
@@ -1453,7 +1453,7 @@ namespace GarveRel.Beidou.Design.TabPages
 
         /// <summary>
         /// Narrows the groups a write applies to. A non-computer group is skipped when the write
-        /// would pair FLOATINGFRAMEPAUSE display with an INCLUDE site range. An empty selection
+        /// would pair Float display with a Custom site range. An empty selection
         /// writes nothing.
         /// </summary>
         protected override void SetProperty(object obj, string propertyName, object currentValue)
@@ -1466,21 +1466,20 @@ namespace GarveRel.Beidou.Design.TabPages
             if (propertyName.Equals(BeidouAdGroupProperty.DisplayType.ToString()))
             {
                 AdgroupDisplayTypes type = (AdgroupDisplayTypes) currentValue;
-                // FLOATINGFRAMEPAUSE reaches a non-computer group only if its range is EXCLUDE.
+                // Float reaches a non-computer group only if its range is All.
                 semObjects.SEMObjects = selObj.SEMObjects.Where(x =>
                     (x as BeidouAdGroup).CampDevice == DeviceType.All ||
-                    (x as BeidouAdGroup).TargetRangeType == AdgroupTargetRangeType.EXCLUDE ||
-                    type != AdgroupDisplayTypes.FLOATINGFRAMEPAUSE).ToList();
+                    (x as BeidouAdGroup).TargetRangeType == AdgroupTargetRangeType.All ||
+                    type != AdgroupDisplayTypes.Float).ToList();
             }
-            else if(propertyName.Equals(BeidouAdGroupProperty.AdGroupRangeType.ToString()))
+            else if(propertyName.Equals(BeidouAdGroupProperty.TargetRangeType.ToString()))
             {
                 AdgroupTargetRangeType type = (AdgroupTargetRangeType)currentValue;
-                // INCLUDE reaches a non-computer group only if its display type is not
-                // FLOATINGFRAMEPAUSE.
+                // Custom reaches a non-computer group only if its display type is not Float.
                 semObjects.SEMObjects = selObj.SEMObjects.Where(x =>
                     (x as BeidouAdGroup).CampDevice == DeviceType.All ||
-                    (x as BeidouAdGroup).DisplayType != AdgroupDisplayTypes.FLOATINGFRAMEPAUSE ||
-                    type != AdgroupTargetRangeType.INCLUDE).ToList();
+                    (x as BeidouAdGroup).DisplayType != AdgroupDisplayTypes.Float ||
+                    type != AdgroupTargetRangeType.Custom).ToList();
             }
             else
             {
@@ -1555,7 +1554,7 @@ namespace GarveRel.Beidou.Design.TabPages
             // 
             resources.ApplyResources(this.txtUnitName, "txtUnitName");
             this.txtUnitName.AllowNullValue = false;
-            this.txtUnitName.BorderStyle = BorderStyle.FixedSingle;
+            this.txtUnitName.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.txtUnitName.DefaultMultiDisplayText = null;
             this.txtUnitName.DefaultSingleDisplayText = null;
             this.txtUnitName.GetMultiDefaultValueFunc = null;
@@ -1577,7 +1576,7 @@ namespace GarveRel.Beidou.Design.TabPages
             // 
             resources.ApplyResources(this.txtMaxPrice, "txtMaxPrice");
             this.txtMaxPrice.AllowNullValue = false;
-            this.txtMaxPrice.BorderStyle = BorderStyle.FixedSingle;
+            this.txtMaxPrice.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.txtMaxPrice.DefaultMultiDisplayText = null;
             this.txtMaxPrice.DefaultSingleDisplayText = null;
             this.txtMaxPrice.GetMultiDefaultValueFunc = null;
