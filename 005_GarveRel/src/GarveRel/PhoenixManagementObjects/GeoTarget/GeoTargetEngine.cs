@@ -62,8 +62,8 @@ namespace GarveRel.PhoenixManagementObjects.GeoTarget
             try
             {
                 char splitor = '\t';
-                // A line needs at least seven tab-separated fields: code, type, parent code, text,
-                // API value, order and a display flag.
+                // A line needs at least seven tab-separated fields: code, type, parent code, API
+                // value, text, order and a display flag.
                 const int partsLength = 7;
 
                 Assembly currentAssembly = Assembly.GetExecutingAssembly();
