@@ -1,6 +1,10 @@
+using System;
+using GarveRel.Beidou.Design.BaseControl.BeidouObjectToPreview;
+using GarveRel.Beidou.Manager;
 using GarveRel.Beidou.OnlineService.UploadError;
 using GarveRel.PhoenixManagementObjects;
 using GarveRel.PhoenixManagementObjects.MaterialStatus;
+using GarveRel.Search.AdManagement.KeywordsAssemble;
 using Xunit;
 
 namespace GarveRel.Tests
@@ -58,6 +62,71 @@ namespace GarveRel.Tests
             Assert.Equal(8202, BeidouUploadErrorEngine.Instance.GetUploadErrorByCode(8202).Code);
             Assert.Equal(1, BeidouUploadErrorEngine.Instance.GetUploadErrorByCode(424242).Code);
             Assert.False(BeidouNeedRetryUploadErrorEngine.Instance.NeedRetry(8202));
+        }
+            // The trade tree holds the trades the code counts as its own.
+        [Fact]
+        public void BeidouTradeLists_HoldTheOwnTrades()
+        {
+            Assert.True(BeidouTradeEngine.Instance.StaticTradeDict.ContainsKey(260));
+            Assert.True(BeidouTradeEngine.Instance.IsBaiduOwnTrade(260));
+            Assert.False(BeidouTradeEngine.Instance.IsMobileOnlyTrade(260));
+        }
+
+        // Each mobile OS type lands in its own dictionary.
+        [Fact]
+        public void BeidouMobileOSList_SortsByOSType()
+        {
+            Assert.Equal(MobileOSType.iOS, BeidouMobileOSEngine.Instance.StaticiOSDict[1].OSType);
+            Assert.Equal(MobileOSType.Android, BeidouMobileOSEngine.Instance.StaticAndroidDict[2].OSType);
+        }
+
+        // Each AO idea text takes as many values as its idea class passes it.
+        [Theory]
+        [InlineData(102, 2)]
+        [InlineData(201, 3)]
+        [InlineData(-103, 3)]
+        [InlineData(-104, 1)]
+        [InlineData(202, 2)]
+        [InlineData(-202, 4)]
+        [InlineData(3031, 1)]
+        [InlineData(301, 1)]
+        public void AOIdeaMapping_TextsTakeTheValuesGiven(long id, int count)
+        {
+            object[] values = new object[count];
+            for (int i = 0; i < count; i++)
+                values[i] = "v" + i;
+            string text = string.Format(AOIdeaDisplayMappings.Instance.GetIdeaDisplayText(id), values);
+            Assert.Contains("v" + (count - 1), text);
+        }
+
+        [Fact]
+        public void PriceWords_LoadOneWordPerLine()
+        {
+            string[] words = AssembleWordsUtility.GetPriceWordsArray();
+            Assert.NotEmpty(words);
+            Assert.All(words, w => Assert.True(w.IndexOfAny(new[] { '\r', '\n' }) < 0));
+        }
+
+        // The creative preview fills the middle section of its template and leaves the page
+        // head around it.
+        [Fact]
+        public void BeidouAdTemplate_FillsTheCreative()
+        {
+            Type type = typeof(BeidouAdToPreviewBase).Assembly.GetType("GarveRel.Beidou.Design.BaseControl.BeidouObjectToPreview.BeidouAdToPreview");
+            BeidouAdToPreviewBase preview = (BeidouAdToPreviewBase)Activator.CreateInstance(type, true);
+            string html = preview.GetBeidouObjectHTML("T<1>", "img.png", "D1", "D2", "show.example", "http://link.example/");
+            Assert.Contains("<html>", html);
+            Assert.Contains("T&lt;1&gt;", html);
+            Assert.Contains("href=\"http://link.example/\"", html);
+            Assert.Contains("src=\"img.png\"", html);
+        }
+
+        [Fact]
+        public void BeidouPreviewTemplates_HoldTheirPlaceholders()
+        {
+            Assert.Contains("{title}", GarveRel.Beidou.Design.AdPreviewTemplateDefinition.PreviewTempStr_Normal_PC());
+            Assert.Contains("{mobileLinkUrl}", GarveRel.Beidou.Design.AdPreviewTemplateDefinition.PreviewTempStr_Normal_Mobile());
+            Assert.Contains("{App_Preview_Bg}", GarveRel.Beidou.Design.AdPreviewTemplateDefinition.PreviewTempStr_Normal_APP());
         }
     }
 }
