@@ -5,6 +5,7 @@ using GarveRel.Beidou.OnlineService.UploadError;
 using GarveRel.PhoenixManagementObjects;
 using GarveRel.PhoenixManagementObjects.MaterialStatus;
 using GarveRel.Search.AdManagement.KeywordsAssemble;
+using PhoenixPreview = GarveRel.PhoenixManagementObjects.Design.AdPreviewTemplateDefinition;
 using Xunit;
 
 namespace GarveRel.Tests
@@ -127,6 +128,23 @@ namespace GarveRel.Tests
             Assert.Contains("{title}", GarveRel.Beidou.Design.AdPreviewTemplateDefinition.PreviewTempStr_Normal_PC());
             Assert.Contains("{mobileLinkUrl}", GarveRel.Beidou.Design.AdPreviewTemplateDefinition.PreviewTempStr_Normal_Mobile());
             Assert.Contains("{App_Preview_Bg}", GarveRel.Beidou.Design.AdPreviewTemplateDefinition.PreviewTempStr_Normal_APP());
+        }
+            // Every Phoenix preview style finds its template, with the ad's placeholders in it.
+        [Fact]
+        public void PhoenixPreviewTemplates_HoldTheirPlaceholders()
+        {
+            string[] templates =
+            {
+                PhoenixPreview.PreviewTempStr_Normal_PP(), PhoenixPreview.PreviewTempStr_Normal_PPIM(),
+                PhoenixPreview.PreviewTempStr_Normal_Right(), PhoenixPreview.PreviewTempStr_Normal_PP_Sec(),
+                PhoenixPreview.PreviewTempStr_Normal_PPIM_Sec(), PhoenixPreview.PreviewTempStr_Normal_Right_Sec(),
+                PhoenixPreview.PreviewTempStr_Sublink_PP(), PhoenixPreview.PreviewTempStr_Sublink_PPIM(),
+                PhoenixPreview.PreviewTempStr_Sublink_PP_Sec(), PhoenixPreview.PreviewTempStr_Sublink_PPIM_Sec(),
+            };
+            Assert.All(templates, t => Assert.Contains("{title}", t));
+            Assert.Contains("{mobileLinkUrl}", PhoenixPreview.PreviewTempStr_Normal_Mobile());
+            Assert.Contains("{mobileLinkUrl}", PhoenixPreview.PreviewTempStr_Normal_Mobile_Sec());
+            Assert.Contains("{sublinkNames}", PhoenixPreview.PreviewTempStr_Sublink_PP());
         }
     }
 }
