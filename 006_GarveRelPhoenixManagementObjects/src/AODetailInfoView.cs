@@ -10,6 +10,7 @@ using GarveRel.PhoenixManagementObjects.Design.AO;
 using GarveRel.DataAccess;
 using GarveRel.Shared.TraceManage;
 using GarveRel.Shared.CultureChanger;
+using GarveRel.PhoenixManagementObjects.Design.Properties;
 
 namespace GarveRel.PhoenixManagementObjects.Design
 {

@@ -63,17 +63,17 @@ namespace GarveRel.PhoenixManagementObjects.Design
             {
                 this.NeedColumns.Add(SR.AdGroup_Column_Name.ToLower(), PhoenixKeywordProperty.AdGroupName.ToString());
             }
-            this.NeedColumns.Add(SR.Keyword_Column_Name.ToLower(), PhoenixKeywordProperty.Content.ToString());
+            this.NeedColumns.Add(SR.Keyword_Column_Name.ToLower(), PhoenixKeywordProperty.Keyword.ToString());
             this.NeedColumns.Add(SR.Keyword_Column_Type.ToLower(), PhoenixKeywordProperty.MatchType.ToString());
           
 
             this.NeedColumnExcludeParent = new Dictionary<string, string>();
-            this.NeedColumnExcludeParent.Add(SR.Keyword_Column_Name.ToLower(), PhoenixKeywordProperty.Content.ToString());
+            this.NeedColumnExcludeParent.Add(SR.Keyword_Column_Name.ToLower(), PhoenixKeywordProperty.Keyword.ToString());
             this.NeedColumnExcludeParent.Add(SR.Keyword_Column_Type.ToLower(), PhoenixKeywordProperty.MatchType.ToString());
 
             // NameColumn is the property that names each row, which for keywords is the keyword
             // text.
-            NameColumn = PhoenixKeywordProperty.Content.ToString();
+            NameColumn = PhoenixKeywordProperty.Keyword.ToString();
         }
 
     }

@@ -40,7 +40,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
             AddAdColumn(SR.Ad_Column_Title, PhoenixAdProperty.Title);
             AddAdColumn(SR.Ad_Column_Description1, PhoenixAdProperty.Description1);
             AddAdColumn(SR.Ad_Column_Description2, PhoenixAdProperty.Description2);
-            if (this.GetTargetCampaignDevice() == DeviceStatus.PC)
+            if (this.GetTargetCampaignDevice() == DeviceStatus.All)
             {
                 AddAdColumn(SR.Ad_Column_LinkUrl, PhoenixAdProperty.PCLinkUrl);
                 AddAdColumn(SR.Ad_Column_ShowUrl, PhoenixAdProperty.PCShowUrl);
@@ -206,7 +206,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
                 row[index++] = ad.Title;
                 row[index++] = ad.Description1;
                 row[index++] = ad.Description2;
-                if (this.GetTargetCampaignDevice() == DeviceStatus.PC)
+                if (this.GetTargetCampaignDevice() == DeviceStatus.All)
                 {
                     row[index++] = ad.PCLinkUrl;
                     row[index++] = ad.PCShowUrl;

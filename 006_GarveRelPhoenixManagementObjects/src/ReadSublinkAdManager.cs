@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using GarveRel.SEMObjects;
 using GarveRel.SEMObjects.Design;
+using SR = GarveRel.PhoenixManagementObjects.Design.SR;
 
 namespace GarveRel.PhoenixManagementObjects.Design
 {

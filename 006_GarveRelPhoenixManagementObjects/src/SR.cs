@@ -5179,6 +5179,14 @@ namespace GarveRel.PhoenixManagementObjects.Design
             }
         }
 
+        internal static string Sublink_Column_Name
+        {
+            get
+            {
+                return Keys_SR.GetString(Keys_SR.Sublink_Column_Name);
+            }
+        }
+
         internal static string Sublink_Column_Name1
         {
             get
@@ -5216,6 +5224,14 @@ namespace GarveRel.PhoenixManagementObjects.Design
             get
             {
                 return Keys_SR.GetString(Keys_SR.Sublink_Column_Name5);
+            }
+        }
+
+        internal static string Sublink_Column_Url
+        {
+            get
+            {
+                return Keys_SR.GetString(Keys_SR.Sublink_Column_Url);
             }
         }
 
@@ -6100,11 +6116,13 @@ namespace GarveRel.PhoenixManagementObjects.Design
             internal const string Security_Code_Loading = "Security_Code_Loading";
             internal const string Security_Code_ServerError = "Security_Code_ServerError";
             internal const string Security_Code_Wrong = "Security_Code_Wrong";
+            internal const string Sublink_Column_Name = "Sublink_Column_Name";
             internal const string Sublink_Column_Name1 = "Sublink_Column_Name1";
             internal const string Sublink_Column_Name2 = "Sublink_Column_Name2";
             internal const string Sublink_Column_Name3 = "Sublink_Column_Name3";
             internal const string Sublink_Column_Name4 = "Sublink_Column_Name4";
             internal const string Sublink_Column_Name5 = "Sublink_Column_Name5";
+            internal const string Sublink_Column_Url = "Sublink_Column_Url";
             internal const string Sublink_Column_Paused = "Sublink_Column_Paused";
             internal const string Sublink_Column_Status = "Sublink_Column_Status";
             internal const string Sublink_Column_Url1 = "Sublink_Column_Url1";

@@ -35,7 +35,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
             // enum later.
             switch (status)
             {
-                case SEMObjectServerStatus.Published:
+                case SEMObjectServerStatus.Nothing:
                 default:
                     return Publish;
             }

@@ -44,6 +44,16 @@ namespace GarveRel.SEMObjects
     public abstract string Token { get; }
 
     /// <summary>
+    /// The user's accounts: its children.
+    /// </summary>
+    [Browsable(false)]
+    [XmlIgnore]
+    public SEMObjectCollection<SEMObjectBase> Accounts
+    {
+      get { return this.Children; }
+    }
+
+    /// <summary>
     /// The role levels the login returned.
     /// </summary>
     [Browsable(false)]

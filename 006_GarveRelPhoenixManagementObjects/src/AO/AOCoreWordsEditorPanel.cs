@@ -109,7 +109,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
                 // local status the name turns read-only, while bid and pause stay editable.
                 SetControlStatus(
                     true,
-                    keyObj.LocalStatus != SEMObjectStatus.Draft,
+                    keyObj.LocalStatus != SEMObjectStatus.New,
                     true);
             }
             // Must be reset on every path; if it stayed true, later user changes to the pause box

@@ -3,6 +3,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
     using GarveRel.PhoenixManagementObjects.Design.AO.Corewords;
     using GarveRel.PhoenixManagementObjects.Design.AO.Corewords.ManageCorewords;
     using GarveRel.PhoenixManagementObjects.Design.EditTool;
+    using GarveRel.PhoenixManagementObjects.Design.Properties;
     using GarveRel.SEMObjectManagement;
     using GarveRel.SEMObjectManagement.AO;
     using GarveRel.SEMObjects;
@@ -21,6 +22,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
     using System.Linq;
     using System.Threading;
     using System.Windows.Forms;
+    using SR = GarveRel.PhoenixManagementObjects.Design.SR;
 
     /// <summary>
     /// A panel showing the core-words idea with an info line, filter, toolbar, grid and a

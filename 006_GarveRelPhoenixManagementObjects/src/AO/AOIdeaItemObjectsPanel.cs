@@ -6,6 +6,7 @@ using GarveRel.SEMObjects.Design;
 using GarveRel.Search.Presentation;
 using GarveRel.Search.Presentation.Controls;
 using GarveRel.SEMObjectManagement.AO;
+using GarveRel.PhoenixManagementObjects.Design.Properties;
 namespace GarveRel.PhoenixManagementObjects.Design.AO
 {
     /// <summary>

@@ -106,7 +106,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
 				return;
 			}
 			// The save and the trace happen before the dialog closes with OK.
-			SEMObjectManagementManager.Manager.UpdateObject(Idea.DataItems[0].Target, PhoenixCampaignProperty.scheduletimeinfo.ToString(), currentSchedules);
+			SEMObjectManagementManager.Manager.UpdateObject(Idea.DataItems[0].Target, PhoenixCampaignProperty.Schedule.ToString(), currentSchedules);
 			TraceUtils.GetInstance().TraceAccountOptimization(Idea.ID);
 			base.DialogResult = DialogResult.OK;
 			base.Close();

@@ -9,6 +9,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
     using System.ComponentModel;
     using System.Drawing;
     using System.Windows.Forms;
+    using SR = GarveRel.PhoenixManagementObjects.Design.SR;
 
     public class BudgetEditDialog : SageForm
     {

@@ -8,6 +8,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
     using System.Linq;
 
     using GarveRel.SEMObjectManagement;
+    using SR = GarveRel.PhoenixManagementObjects.Design.SR;
 
     /// <summary>
     /// Filter bar for core-keyword analysis: one label per FilterType shows that category's count,

@@ -6,6 +6,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
     using System.Drawing;
     using System.Windows.Forms;
     using GarveRel.PhoenixManagementObjects.Design.Chart;
+    using GarveRel.Search.Presentation.CommonGraphicsUtils;
 
     class DataInfoPanel:BaseDataInfoPanel
     {

@@ -1,3 +1,4 @@
+using GarveRel.PhoenixManagementObjects.Design.Properties;
 
 namespace GarveRel.PhoenixManagementObjects.Design.AO
 {

@@ -7,6 +7,7 @@ using GarveRel.SEMObjects.Design;
 using GarveRel.SEMObjects;
 using GarveRel.SEMObjectManagement.AO;
 using GarveRel.Shared.CultureChanger;
+using GarveRel.PhoenixManagementObjects.Design.Properties;
 
 namespace GarveRel.PhoenixManagementObjects.Design.AO
 {

@@ -18,6 +18,7 @@ using GarveRel.PhoenixManagementObjects.AO.Online;
 using System.IO;
 
 using GarveRel.PhoenixManagementObjects;
+using GarveRel.PhoenixManagementObjects.Design.Properties;
 
 #endregion
 

@@ -7,6 +7,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.CreateObjectsControl
     using GarveRel.PhoenixManagementObjects.MaterialStatus;
     using GarveRel.SEMObjects;
     using GarveRel.SEMObjects.Design;
+    using SR = GarveRel.PhoenixManagementObjects.Design.SR;
 
     public partial class CreatePhoenixAdGroup : CreateObjectBase
     {

@@ -4,6 +4,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard
     using System.Collections.Generic;
     using System.Drawing;
     using System.Linq;
+    using GarveRel.Search.Presentation.CommonGraphicsUtils;
     using GarveRel.PhoenixManagementObjects.Design.Chart;
 
     internal class DataInfoPanel : GarveRel.PhoenixManagementObjects.Design.Chart.BaseDataInfoPanel

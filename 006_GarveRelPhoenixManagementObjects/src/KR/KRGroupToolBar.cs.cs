@@ -10,6 +10,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR
     using System.Drawing;
     using System.Linq.Expressions;
     using System.Windows.Forms;
+    using SR = GarveRel.PhoenixManagementObjects.Design.SR;
 
     /// <summary>
     /// Group strip for keyword research results. Every click hands ResultFilterHandler a predicate,

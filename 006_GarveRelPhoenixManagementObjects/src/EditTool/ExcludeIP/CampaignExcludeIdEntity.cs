@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using GarveRel.SEMObjects.Design.Utils;
 using GarveRel.PhoenixManagementObjects;
 
 namespace GarveRel.PhoenixManagementObjects.Design.EditTool.ExcludeIP

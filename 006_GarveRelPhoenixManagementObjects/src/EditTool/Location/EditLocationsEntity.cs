@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using GarveRel.SEMObjects.Design.Utils;
 using GarveRel.PhoenixManagementObjects;
 using GarveRel.PhoenixManagementObjects.GeoTarget;
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using GarveRel.SEMObjects;
+using GarveRel.SEMObjects.Design.Utils;
 
 namespace GarveRel.PhoenixManagementObjects.Design.EditTool.NegativeWord
 {

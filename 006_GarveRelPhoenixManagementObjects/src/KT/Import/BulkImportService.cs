@@ -10,6 +10,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KT.Import
     using System.Collections.Generic;
     using System.Linq;
     using System.Windows.Forms;
+    using SR = GarveRel.PhoenixManagementObjects.Design.SR;
 
     public class BulkImportService
     {

@@ -19,6 +19,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KT.Keyword
     using System.Text;
     using System.Threading;
     using System.Windows.Forms;
+    using SR = GarveRel.PhoenixManagementObjects.Design.SR;
 
     public class KTKeywordsGridView : EditorGridView
     {
