@@ -23,10 +23,10 @@ namespace GarveRel.PhoenixManagementObjects.Design
             List<SEMObjectBase> parentList = new List<SEMObjectBase>();
             // Tile view or a campaign-level parent covers every campaign in the account; otherwise
             // only the campaign above the current parent counts.
-            if (currentViewMode == SEMViewMode.Tile || parent.ObjectDetailType == SEMObjectDetailType.Campaign)
+            if (currentViewMode == SEMViewMode.Tile || parent.ObjectDetailType == SEMObjectDetailType.PhoenixCampaign)
             {
                 var account = SEMObjectManagementManager.Manager.CurrentAccount as SEMAccountBase;
-                parentList.AddRange(SEMObjectManagementManager.Manager.GetChildObjects(account, SEMObjectDetailType.CampaignList, null));
+                parentList.AddRange(SEMObjectManagementManager.Manager.GetChildObjects(account, SEMObjectDetailType.PhoenixCampaign, null));
             }
             else
             {

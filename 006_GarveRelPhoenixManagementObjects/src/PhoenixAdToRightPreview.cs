@@ -36,7 +36,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
 
         protected override string TemplateName
         {
-            get { return "GarveRel.PhoenixManagementObjects.Design.PhoenixObjectToPreview." + SEMObjects.Design.Properties.SR.Phoenix_Right_HTML_Template; }
+            get { return "GarveRel.PhoenixManagementObjects.Design.PhoenixObjectToPreview." + SR.Phoenix_Right_HTML_Template; }
         }
 
         protected override string GetAdPreviewCore(string template, string title, string des1, string des2, string showURL, string linkURL)

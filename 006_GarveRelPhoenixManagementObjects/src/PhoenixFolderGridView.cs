@@ -37,14 +37,14 @@ namespace GarveRel.PhoenixManagementObjects.Design
         }
 
         public PhoenixFolderGridView(SEMObjectBase parent, string filter)
-            : base(SEMObjectDetailType.Folder, null, parent, filter)
+            : base(SEMObjectDetailType.PhoenixFolder, null, parent, filter)
         {
             SubscribeCultureChangedEvent();
         }
 
         //quick editor...
         public PhoenixFolderGridView(QuickEditorSourceObject sourceObj)
-            : base(sourceObj, SEMObjectDetailType.Folder, null) {
+            : base(sourceObj, SEMObjectDetailType.PhoenixFolder, null) {
                 SubscribeCultureChangedEvent();
         }
 

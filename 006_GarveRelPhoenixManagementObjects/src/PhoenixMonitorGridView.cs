@@ -28,13 +28,13 @@ namespace GarveRel.PhoenixManagementObjects.Design
         {
         }
         public PhoenixMonitorGridView(SEMObjectBase parent, string filter)
-            : base(SEMObjectDetailType.Keyword, null, parent, filter)
+            : base(SEMObjectDetailType.PhoenixKeyword, null, parent, filter)
         {
             this.SubscribeCultureChangedEvent();
             this.InitSEMObjectPropertyUpdate();
         }
         public PhoenixMonitorGridView(QuickEditorSourceObject sourceObj)
-            : base(sourceObj, SEMObjectDetailType.Keyword, null)
+            : base(sourceObj, SEMObjectDetailType.PhoenixKeyword, null)
         {
             this.SubscribeCultureChangedEvent();
             this.InitSEMObjectPropertyUpdate();
@@ -538,12 +538,12 @@ namespace GarveRel.PhoenixManagementObjects.Design
             if (!PerformanceBase.ShowPerformance)
             {
                 keywordsList = SEMObjectManagementManager.Manager.GetChildObjects(
-                    parent, SEMObjectDetailType.OrderItem);
+                    parent, SEMObjectDetailType.PhoenixKeyword);
             }
             else
             {
                 SEMObjectFilter filter = new SEMObjectFilter(string.Empty, string.Empty,
-                     SEMObjectDetailType.OrderItem, null);
+                     SEMObjectDetailType.PhoenixKeyword, null);
                 var getResult = SEMObjectManagementManager.Manager.GetObjects(parent,
                     0, -1, filter, PerformanceBase.SelectedDistributionType, PerformanceBase.StartDate, PerformanceBase.EndDate);
                 keywordsList = new List<SEMObjectBase>(getResult.Result); 
@@ -554,12 +554,12 @@ namespace GarveRel.PhoenixManagementObjects.Design
             if (!PerformanceBase.ShowPerformance)
             {
                 monitorsList = SEMObjectManagementManager.Manager.GetChildObjects(
-                    this.SEMObjectParent, SEMObjectDetailType.Keyword, this.MergeFilterPredict());
+                    this.SEMObjectParent, SEMObjectDetailType.PhoenixKeyword, this.MergeFilterPredict());
             }
             else
             {
                 SEMObjectFilter filter = new SEMObjectFilter(string.Empty, string.Empty,
-                     SEMObjectDetailType.Keyword, this.MergeFilterPredict());
+                     SEMObjectDetailType.PhoenixKeyword, this.MergeFilterPredict());
                 var getResult = SEMObjectManagementManager.Manager.GetObjects(this.SEMObjectParent,
                     0, -1, filter, PerformanceBase.SelectedDistributionType, PerformanceBase.StartDate, PerformanceBase.EndDate);
                 monitorsList = new List<SEMObjectBase>(getResult.Result);

@@ -32,14 +32,14 @@ namespace GarveRel.PhoenixManagementObjects.Design
         }
 
         public PhoenixTextAdGridView(SEMObjectBase parent, string filter)
-            : base(SEMObjectDetailType.TEXT_AD, null, parent, filter)
+            : base(SEMObjectDetailType.PhoenixAd, null, parent, filter)
         {
             SubscribeCultureChangedEvent();
             InitSEMObjectPropertyUpdate();
         }
 
         public PhoenixTextAdGridView(QuickEditorSourceObject sourceObj)
-            : base(sourceObj, SEMObjectDetailType.TEXT_AD, null)
+            : base(sourceObj, SEMObjectDetailType.PhoenixAd, null)
         {
             SubscribeCultureChangedEvent();
             InitSEMObjectPropertyUpdate();
@@ -111,7 +111,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
                 {
                     switch (editProperty)
                     {
-                        case PhoenixAdProperty.ObjPause:
+                        case PhoenixAdProperty.Pause:
                             // The pause combo gets its choices from PhoenixObjectUtils.PAUSED, the
                             // same helper that turns the stored state into cell text and back.
                             comboboxControl.Items.AddRange(PhoenixObjectUtils.PAUSED);
@@ -145,8 +145,8 @@ namespace GarveRel.PhoenixManagementObjects.Design
         {
             bool isDeviceAllColumnNeeded = ColumnNeededUtils.IsDeviceAllColumnNeeded();
             // Both PC URL columns are shown or hidden together from one device check.
-            SetColumnFixedVisible(PhoenixAdProperty.ObjPCLinkUrl.ToString(), isDeviceAllColumnNeeded);
-            SetColumnFixedVisible(PhoenixAdProperty.ObjPCShowUrl.ToString(), isDeviceAllColumnNeeded);
+            SetColumnFixedVisible(PhoenixAdProperty.PCLinkUrl.ToString(), isDeviceAllColumnNeeded);
+            SetColumnFixedVisible(PhoenixAdProperty.PCShowUrl.ToString(), isDeviceAllColumnNeeded);
 
             UpdateParentCampaignColumnsVisible();
             UpdateParentAdGroupColumnsVisible();
@@ -159,7 +159,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
         {
             DataGridViewTextBoxColumn titleColumn = new EditorGridViewTextBoxEditButtonColumn();
             SetColumnFilterHeader(titleColumn);
-            titleColumn.Name = PhoenixAdProperty.ObjTitle.ToString();
+            titleColumn.Name = PhoenixAdProperty.Title.ToString();
             titleColumn.SortMode = DataGridViewColumnSortMode.Automatic;
             titleColumn.ReadOnly = false;
             // Freezing the title keeps it in view while the other columns scroll sideways.
@@ -170,7 +170,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
 
             DataGridViewTextBoxColumn description1Column = new EditorGridViewTextBoxEditButtonColumn();
             SetColumnFilterHeader(description1Column);
-            description1Column.Name = PhoenixAdProperty.ObjDescription1.ToString();
+            description1Column.Name = PhoenixAdProperty.Description1.ToString();
             description1Column.SortMode = DataGridViewColumnSortMode.Automatic;
             description1Column.ReadOnly = false;
             description1Column.MaxInputLength = 80;
@@ -179,38 +179,38 @@ namespace GarveRel.PhoenixManagementObjects.Design
 
             DataGridViewTextBoxColumn description2Column = new EditorGridViewTextBoxEditButtonColumn();
             SetColumnFilterHeader(description2Column);
-            description2Column.Name = PhoenixAdProperty.ObjDescription2.ToString();
+            description2Column.Name = PhoenixAdProperty.Description2.ToString();
             description2Column.SortMode = DataGridViewColumnSortMode.Automatic;
             description2Column.ReadOnly = false;
             description2Column.MaxInputLength = 80;
             this.ColumnTypeDict.Add(description2Column, ObjectColumnType.AdDescription2);
             this.gridColumns.Add(description2Column);
 
-            var pcLinkUrlColumn = EditorColumnsBuildUtils.CreateLinkUrlColumn(PhoenixAdProperty.ObjPCLinkUrl.ToString());
+            var pcLinkUrlColumn = EditorColumnsBuildUtils.CreateLinkUrlColumn(PhoenixAdProperty.PCLinkUrl.ToString());
             SetColumnFilterHeader(pcLinkUrlColumn);
             pcLinkUrlColumn.ShowEditButtonFuncHandler = new ShowColumnEditButtonFunc(CheckPCUrlCellShowEditButton);
             this.ColumnTypeDict.Add(pcLinkUrlColumn, ObjectColumnType.AdLinkUrl);
             this.gridColumns.Add(pcLinkUrlColumn);
 
-            var pcShowUrlColumn = EditorColumnsBuildUtils.CreateShowUrlColumn(PhoenixAdProperty.ObjPCShowUrl.ToString());
+            var pcShowUrlColumn = EditorColumnsBuildUtils.CreateShowUrlColumn(PhoenixAdProperty.PCShowUrl.ToString());
             SetColumnFilterHeader(pcShowUrlColumn);
             pcShowUrlColumn.ShowEditButtonFuncHandler = new ShowColumnEditButtonFunc(CheckPCUrlCellShowEditButton);
             this.ColumnTypeDict.Add(pcShowUrlColumn, ObjectColumnType.AdShowUrl);
             this.gridColumns.Add(pcShowUrlColumn);
 
-            var mobileLinkUrlColumn = EditorColumnsBuildUtils.CreateLinkUrlColumn(PhoenixAdProperty.ObjMobileLinkUrl.ToString());
+            var mobileLinkUrlColumn = EditorColumnsBuildUtils.CreateLinkUrlColumn(PhoenixAdProperty.MobileLinkUrl.ToString());
             SetColumnFilterHeader(mobileLinkUrlColumn);
             this.ColumnTypeDict.Add(mobileLinkUrlColumn, ObjectColumnType.AdMLinkUrl);
             this.gridColumns.Add(mobileLinkUrlColumn);
 
-            var mobileShowUrlColumn = EditorColumnsBuildUtils.CreateShowUrlColumn(PhoenixAdProperty.ObjMobileShowUrl.ToString());
+            var mobileShowUrlColumn = EditorColumnsBuildUtils.CreateShowUrlColumn(PhoenixAdProperty.MobileShowUrl.ToString());
             SetColumnFilterHeader(mobileShowUrlColumn);
             this.ColumnTypeDict.Add(mobileShowUrlColumn, ObjectColumnType.AdMShowUrl);
             this.gridColumns.Add(mobileShowUrlColumn);
 
             DataGridViewTextBoxColumn statusColumn = new DataGridViewTextBoxColumn();
             SetColumnFilterHeader(statusColumn);
-            statusColumn.Name = PhoenixAdProperty.ObjStatus.ToString();
+            statusColumn.Name = PhoenixAdProperty.AdStatus.ToString();
             statusColumn.SortMode = DataGridViewColumnSortMode.Automatic;
             statusColumn.ReadOnly = true;
             statusColumn.Width = 90;
@@ -219,7 +219,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
 
             EditorGridViewComboxEditButtonColumn pausedColumn = new EditorGridViewComboxEditButtonColumn();
             SetColumnFilterHeader(pausedColumn);
-            pausedColumn.Name = PhoenixAdProperty.ObjPause.ToString();
+            pausedColumn.Name = PhoenixAdProperty.Pause.ToString();
             pausedColumn.SortMode = DataGridViewColumnSortMode.Automatic;
             pausedColumn.ReadOnly = false;
             pausedColumn.Width = 90;
@@ -247,7 +247,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
             cellValue = PhoenixObjectUtils.NormalizedString(cellValue);
             switch (property)
             {
-                case PhoenixAdProperty.ObjTitle:
+                case PhoenixAdProperty.Title:
                     // The grid's MaxInputLength stops typing past the limit but not pasted or
                     // filled text, so the value is cut here too; a 60-character title is stored as
                     // its first 50 characters.
@@ -258,44 +258,44 @@ namespace GarveRel.PhoenixManagementObjects.Design
                     propertyValue = cellValue;
                     // The change test reads Title, while the cell is filled from Name.
                     return ad.Title != cellValue;
-                case PhoenixAdProperty.ObjDescription1:
+                case PhoenixAdProperty.Description1:
                     if (cellValue.Length > 80)
                     {
                         cellValue = cellValue.Substring(0, 80);
                     }
                     propertyValue = cellValue;
                     return ad.Description1 != cellValue;
-                case PhoenixAdProperty.ObjDescription2:
+                case PhoenixAdProperty.Description2:
                     if (cellValue.Length > 80)
                     {
                         cellValue = cellValue.Substring(0, 80);
                     }
                     propertyValue = cellValue;
                     return ad.Description2 != cellValue;
-                case PhoenixAdProperty.ObjPause:
+                case PhoenixAdProperty.Pause:
                     propertyValue = PhoenixObjectUtils.GetPaused(cellValue);
                     bool? oldPause = ad.Pause;
                     bool newPause = (bool)propertyValue;
                     // An ad whose pause state was never set counts as changed, so the first choice
                     // is written even when it matches the default shown in the cell.
                     return oldPause != newPause || !(oldPause.HasValue);
-                case PhoenixAdProperty.ObjPCLinkUrl:
+                case PhoenixAdProperty.PCLinkUrl:
                     // The prefix is added before the 1024 limit, so any prefix counts toward that
                     // length.
                     cellValue = SEMObjectDesignUtils.AutoHttpPrefix(cellValue);
                     TrimString(ref cellValue, 1024);
                     propertyValue = cellValue;
                     return ad.PCLinkUrl != cellValue;
-                case PhoenixAdProperty.ObjPCShowUrl:
+                case PhoenixAdProperty.PCShowUrl:
                     TrimString(ref cellValue, 36);
                     propertyValue = cellValue;
                     return ad.PCShowUrl != cellValue;
-                case PhoenixAdProperty.ObjMobileLinkUrl:
+                case PhoenixAdProperty.MobileLinkUrl:
                     cellValue = SEMObjectDesignUtils.AutoHttpPrefix(cellValue);
                     TrimString(ref cellValue, 1024);
                     propertyValue = cellValue;
                     return ad.MobileLinkUrl != cellValue;
-                case PhoenixAdProperty.ObjMobileShowUrl:
+                case PhoenixAdProperty.MobileShowUrl:
                     TrimString(ref cellValue, 36);
                     propertyValue = cellValue;
                     return ad.MobileShowUrl != cellValue;
@@ -332,7 +332,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
                     case PhoenixAdProperty.LocalStatus:
                         LocalStatusCellNeedValue(e, ad);
                         break;
-                    case PhoenixAdProperty.LocalStateType:
+                    case PhoenixAdProperty.LocalState:
                         LocalStateCellNeedValue(e, ad);
                         break;
                     case PhoenixAdProperty.CampaignName:
@@ -344,36 +344,36 @@ namespace GarveRel.PhoenixManagementObjects.Design
                     case PhoenixAdProperty.AdGroupStatus:
                         e.Value = MaterialStatusEngine.GetAdGroupStatusText(ad.ParentAdGroup.Status);
                         break;
-                    case PhoenixAdProperty.ObjTitle:
+                    case PhoenixAdProperty.Title:
                         e.Value = ad.Name;
                         break;
-                    case PhoenixAdProperty.ObjDescription1:
+                    case PhoenixAdProperty.Description1:
                         e.Value = ad.Description1;
                         break;
-                    case PhoenixAdProperty.ObjDescription2:
+                    case PhoenixAdProperty.Description2:
                         e.Value = ad.Description2;
                         break;
-                    case PhoenixAdProperty.ObjStatus:
+                    case PhoenixAdProperty.AdStatus:
                         e.Value = MaterialStatusEngine.GetAdStatusText(ad.Status);
                         break;
-                    case PhoenixAdProperty.ObjPCLinkUrl:
+                    case PhoenixAdProperty.PCLinkUrl:
                         e.Value = CampaignDeviceUtils.GetPCUrl(ad.CampaignDevice, ad.PCLinkUrl);
                         // The PC URL cells are made read-only per row from the parent campaign's
                         // device setting, so the same column can be editable on one row and locked
                         // on another.
                         cell.ReadOnly = DeviceUtils.CheckPCUrlEditControlReadOnly(ad.CampaignDevice);
                         break;
-                    case PhoenixAdProperty.ObjPCShowUrl:
+                    case PhoenixAdProperty.PCShowUrl:
                         e.Value = CampaignDeviceUtils.GetPCUrl(ad.CampaignDevice, ad.PCShowUrl);
                         cell.ReadOnly = DeviceUtils.CheckPCUrlEditControlReadOnly(ad.CampaignDevice);
                         break;
-                    case PhoenixAdProperty.ObjMobileLinkUrl:
+                    case PhoenixAdProperty.MobileLinkUrl:
                         e.Value = ad.MobileLinkUrl;
                         break;
-                    case PhoenixAdProperty.ObjMobileShowUrl:
+                    case PhoenixAdProperty.MobileShowUrl:
                         e.Value = ad.MobileShowUrl;
                         break;
-                    case PhoenixAdProperty.ObjPause:
+                    case PhoenixAdProperty.Pause:
                         e.Value = PhoenixObjectUtils.GetPaused(ad.Pause);
                         break;
                 }

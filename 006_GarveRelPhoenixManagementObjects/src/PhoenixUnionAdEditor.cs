@@ -550,10 +550,10 @@ namespace GarveRel.PhoenixManagementObjects.Design
                 case PhoenixAdProperty.Title:
                     ctrl = this.txtTitle;
                     break;
-                case PhoenixAdProperty.Des1:
+                case PhoenixAdProperty.Description1:
                     ctrl = this.txtDescription1;
                     break;
-                case PhoenixAdProperty.Des2:
+                case PhoenixAdProperty.Description2:
                     ctrl = this.txtDescription2;
                     break;
                 case PhoenixAdProperty.PCLinkUrl:

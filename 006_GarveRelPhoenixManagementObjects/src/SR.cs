@@ -4939,6 +4939,14 @@ namespace GarveRel.PhoenixManagementObjects.Design
             }
         }
 
+        internal static string Phoenix_Right_HTML_Template
+        {
+            get
+            {
+                return Keys_SR.GetString(Keys_SR.Phoenix_Right_HTML_Template);
+            }
+        }
+
         internal static string Property_ExcludeWord_Exact
         {
             get
@@ -6086,6 +6094,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
             internal const string Performance_Trans = "Performance_Trans";
             internal const string Phoenix_PP_HTML_Template = "Phoenix_PP_HTML_Template";
             internal const string Phoenix_PPIM_HTML_Template = "Phoenix_PPIM_HTML_Template";
+            internal const string Phoenix_Right_HTML_Template = "Phoenix_Right_HTML_Template";
             internal const string Property_ExcludeWord_Exact = "Property_ExcludeWord_Exact";
             internal const string Property_ExcludeWord_Phrase = "Property_ExcludeWord_Phrase";
             internal const string Property_Pause_Paused = "Property_Pause_Paused";

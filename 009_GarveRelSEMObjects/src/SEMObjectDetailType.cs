@@ -21,6 +21,10 @@ namespace GarveRel.SEMObjects
         /// A real-time unit: an ad group that keyword suggestions are asked for by its own id.
         /// </summary>
         REALTIMEUNIT = 40700,
+        /// <summary>
+        /// The level of the dashboard ranking whose items are PhoenixOrderItem objects.
+        /// </summary>
+        PhoenixOrderItem = 40800,
         PhoenixFolder = 41000,
         PhoenixMonitor = 41100,
         PhoenixSublinkAd = 41200,

@@ -370,7 +370,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
             strip.EnableCut = pageGridView.CanCut();
             // Paste is offered only when the clipboard holds ads, so other object types cannot be
             // pasted into the ad grid.
-            strip.EnablePaste = ClipboardEngine.IsClipboardEffective() && ClipboardObject.SingletonInstance.ObjectDetailType == SEMObjectDetailType.Ad;
+            strip.EnablePaste = ClipboardEngine.IsClipboardEffective() && ClipboardObject.SingletonInstance.ObjectDetailType == SEMObjectDetailType.PhoenixAd;
         }
 
         /// <summary>

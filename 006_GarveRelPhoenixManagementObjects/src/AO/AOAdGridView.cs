@@ -68,7 +68,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
         {
             // Pasting is allowed only when the clipboard holds text ads, since the two detail
             // types are compared as integers.
-            return ClipboardEngine.IsClipboardEffective() && (int)ClipboardObject.SingletonInstance.ObjectDetailType == (int)SEMObjectDetailType.TEXT_AD;
+            return ClipboardEngine.IsClipboardEffective() && (int)ClipboardObject.SingletonInstance.ObjectDetailType == (int)SEMObjectDetailType.PhoenixAd;
         }
     }
 }

@@ -160,7 +160,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
             long adgroupId = (long)item.Properties["recmunitid"];
 
             #region retrieving adgroup
-            SEMObjectBase adgroup = SEMObjectManagementManager.Manager.GetObject(adgroupId, SEMObjectDetailType.AdoGroup);
+            SEMObjectBase adgroup = SEMObjectManagementManager.Manager.GetObject(adgroupId, SEMObjectDetailType.PhoenixAdGroup);
             if (adgroup != null && adgroup.LocalStatus != SEMObjectStatus.Deleted)
             {
                 return adgroup; 
@@ -168,7 +168,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
             #endregion
 
             #region retrieving campaign
-            SEMObjectBase camp = SEMObjectManagementManager.Manager.GetObject(campId, SEMObjectDetailType.Campaign);
+            SEMObjectBase camp = SEMObjectManagementManager.Manager.GetObject(campId, SEMObjectDetailType.PhoenixCampaign);
             if (camp == null || camp.LocalStatus == SEMObjectStatus.Deleted)
             {
                 camp = (from x in SEMObjectManagementManager.Manager.CurrentAccount.Children
@@ -258,7 +258,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
                 // null idea.
                 if (ideaId != -1)
                 {
-                    idea = SEMObjectManagementManager.Manager.GetObject(ideaId, SEMObjects.SEMObjectDetailType.Idea);
+                    idea = SEMObjectManagementManager.Manager.GetObject(ideaId, SEMObjects.SEMObjectDetailType.PhoenixAd);
                 }
                 parent = ideaItem.Target;
                 target = parent;
@@ -266,7 +266,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
             else if (ideaItem.ObjectDetailType == SEMObjects.SEMObjectDetailType.Rcmd_ModifyAd)
             {
                 var ideaId = (long)ideaItem.Properties["ideaid"];
-                idea = SEMObjectManagementManager.Manager.GetObject(ideaId, SEMObjects.SEMObjectDetailType.Idea);
+                idea = SEMObjectManagementManager.Manager.GetObject(ideaId, SEMObjects.SEMObjectDetailType.PhoenixAd);
                 parent = ideaItem.Target.Parent;
                 target = ideaItem.Target;
             }

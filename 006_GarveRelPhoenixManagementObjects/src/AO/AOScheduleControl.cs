@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using System.Drawing;
 
 using GarveRel.Search.Presentation.Controls;
+using GarveRel.PhoenixManagementObjects.Design.Utils;
 using GarveRel.Shared;
 
 namespace GarveRel.PhoenixManagementObjects.Design.AO

@@ -21,7 +21,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.Estimate
         }
 
         public EstimateKeywordEditor(SelectedObject sourceSEMObjs)
-            : base(sourceSEMObjs)
+            : base(sourceSEMObjs, null)
         {
             // Monitoring folders are turned off for estimate editing.
             DisableMonitoringFolders = true;

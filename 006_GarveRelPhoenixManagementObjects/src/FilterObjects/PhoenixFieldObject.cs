@@ -204,7 +204,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.FilterObjects
             AdDescription1 = new PhoenixFieldObject(SR.Filter_FieldObject_AdDescription1, PhoenixAdProperty.Description1.ToString());
             AdDescription2 = new PhoenixFieldObject(SR.Filter_FieldObject_AdDescription2, PhoenixAdProperty.Description2.ToString());
             AdShowUrl = new PhoenixFieldObject(SR.Filter_FieldObject_AdShowUrl, PhoenixAdProperty.ShowUrl.ToString());
-            AdStatus = new PhoenixFieldObject(SR.Filter_FieldObject_AdStatus, PhoenixAdProperty.Status.ToString());
+            AdStatus = new PhoenixFieldObject(SR.Filter_FieldObject_AdStatus, PhoenixAdProperty.AdStatus.ToString());
 
             EditingStatus = new PhoenixFieldObject(SR.Filter_FieldObject_EditingStatus, PhoenixKeywordProperty.EditStatus.ToString());
             ValidationStatus = new PhoenixFieldObject(SR.Filter_FieldObject_ValidationStatus, PhoenixKeywordProperty.ValidationStatus.ToString());

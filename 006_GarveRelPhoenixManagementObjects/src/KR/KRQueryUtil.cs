@@ -68,7 +68,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR
 
             switch (localFilterSEMObject.ObjectDetailType)
             {
-                case SEMObjectDetailType.Account:
+                case SEMObjectDetailType.PhoenixAccount:
                     {
                         AccountOrCampaignLocalFilterRatio = (double)(KRCustomQueryResultCount - countAfterFilter) / KRCustomQueryResultCount;
                     }
@@ -153,7 +153,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR
 
             switch (localFilterSEMObject.ObjectDetailType)
             {
-                case SEMObjectDetailType.Account:
+                case SEMObjectDetailType.PhoenixAccount:
                     {
                         extraNumber = LastAddSpecificKRQueryRecords.Values.Sum();
                     }

@@ -285,7 +285,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR
             newKeywords = SEMObjectManagementManager.Manager.GetChildObjects(semObjct, SEMObjectDetailType.KEYWORD_RT, null).Where(x => x.LocalStatus == SEMObjectStatus.ADD).ToArray();
             string[] negativeWord = null;
             string[] exctNegativeWord = null;
-            if (SEMObjectDetailType.CAMPAIGN == semObjct.ObjectDetailType)
+            if (SEMObjectDetailType.PhoenixCampaign == semObjct.ObjectDetailType)
             {
                 //计划类型
                 PhoenixManagementObjects.PhoenixObjects.PhoenixCampaign currentCampaign = semObjct as PhoenixManagementObjects.PhoenixObjects.PhoenixCampaign;
@@ -295,7 +295,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR
                     exctNegativeWord = currentCampaign.ExactNegativeWord;
                 }
             }
-            else if (SEMObjectDetailType.ADGROUP == semObjct.ObjectDetailType)
+            else if (SEMObjectDetailType.PhoenixAdGroup == semObjct.ObjectDetailType)
             {
                 //单元类型，要合并上层计划的
                 PhoenixManagementObjects.PhoenixObjects.PhoenixAdGroup currentAdGrp = semObjct as PhoenixManagementObjects.PhoenixObjects.PhoenixAdGroup;
@@ -592,15 +592,15 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR
             long ret = 0;
             if (null != sourceObject)
             {
-                if (SEMObjectDetailType.ACCOUNT == sourceObject.ObjectDetailType)
+                if (SEMObjectDetailType.PhoenixAccount == sourceObject.ObjectDetailType)
                 {
                     ret = 0;
                 }
-                else if (SEMObjectDetailType.CAMPAIGN == sourceObject.ObjectDetailType)
+                else if (SEMObjectDetailType.PhoenixCampaign == sourceObject.ObjectDetailType)
                 {
                     ret = sourceObject.ID;
                 }
-                else if (SEMObjectDetailType.ADGROUP == sourceObject.ObjectDetailType)
+                else if (SEMObjectDetailType.PhoenixAdGroup == sourceObject.ObjectDetailType)
                 {
                     // For an ad group the campaign ID is its ParentID.
                     ret = sourceObject.ParentID;
@@ -624,15 +624,15 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR
             long ret = 0;
             if (null != sourceObject)
             {
-                if (SEMObjectDetailType.ACCOUNT == sourceObject.ObjectDetailType)
+                if (SEMObjectDetailType.PhoenixAccount == sourceObject.ObjectDetailType)
                 {
                     ret = 0;
                 }
-                else if (SEMObjectDetailType.CAMPAIGN == sourceObject.ObjectDetailType)
+                else if (SEMObjectDetailType.PhoenixCampaign == sourceObject.ObjectDetailType)
                 {
                     ret = 0;
                 }
-                else if (SEMObjectDetailType.ADGROUP == sourceObject.ObjectDetailType)
+                else if (SEMObjectDetailType.PhoenixAdGroup == sourceObject.ObjectDetailType)
                 {
                     ret = sourceObject.ID;
                 }

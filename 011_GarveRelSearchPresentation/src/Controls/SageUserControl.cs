@@ -47,6 +47,21 @@ namespace GarveRel.Search.Presentation.Controls
             }
         }
 
+        /// <summary>
+        /// Whether a border line is drawn: true draws it on all four sides, false on none.
+        /// </summary>
+        [DefaultValue(false)]
+        public bool HasBorder
+        {
+            get { return this.borderAnchor != EditorBorderAnchorStyles.None; }
+            set
+            {
+                this.BorderAnchor = value
+                    ? EditorBorderAnchorStyles.Left | EditorBorderAnchorStyles.Top | EditorBorderAnchorStyles.Right | EditorBorderAnchorStyles.Bottom
+                    : EditorBorderAnchorStyles.None;
+            }
+        }
+
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);

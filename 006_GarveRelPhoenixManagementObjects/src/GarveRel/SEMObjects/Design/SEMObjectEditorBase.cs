@@ -109,7 +109,7 @@ namespace GarveRel.SEMObjects.Design
         /// <summary>
         /// Whether a border line is drawn under the editor.
         /// </summary>
-        public bool HasBorder
+        public new bool HasBorder
         {
             get { return BorderAnchor != EditorBorderAnchorStyles.None; }
             set { BorderAnchor = value ? EditorBorderAnchorStyles.Bottom : EditorBorderAnchorStyles.None; }
