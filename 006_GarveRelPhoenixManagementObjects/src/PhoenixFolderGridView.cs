@@ -132,7 +132,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
             gridColumns.Add(tagColumn);
 
             DataGridViewTextBoxColumn monitorCountColumn = new DataGridViewTextBoxColumn();
-            monitorCountColumn.Name = PhoenixFolderProperty.KeywordCount.ToString();
+            monitorCountColumn.Name = PhoenixFolderProperty.MonitorCount.ToString();
             monitorCountColumn.HeaderText = SR.Folder_Column_KeywordCount;
             monitorCountColumn.ToolTipText = SR.Folder_ToolTip_KeywordCount;
             monitorCountColumn.SortMode = DataGridViewColumnSortMode.Automatic;
@@ -142,7 +142,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
             gridColumns.Add(monitorCountColumn);
 
             DataGridViewTextBoxColumn localMonitorCountColumn = new DataGridViewTextBoxColumn();
-            localMonitorCountColumn.Name = PhoenixFolderProperty.LocalKeywordCount.ToString();
+            localMonitorCountColumn.Name = PhoenixFolderProperty.LocalMonitorCount.ToString();
             localMonitorCountColumn.HeaderText = SR.Folder_Column_LocalKeywordCount;
             localMonitorCountColumn.ToolTipText = SR.Folder_ToolTip_LocalKeywordCount;
             localMonitorCountColumn.SortMode = DataGridViewColumnSortMode.Automatic;
@@ -177,7 +177,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
                 PhoenixFolderProperty property = (PhoenixFolderProperty)Enum.Parse(typeof(PhoenixFolderProperty), this.GridView.Columns[e.ColumnIndex].Name);
                 switch (property)
                 {
-                    case PhoenixFolderProperty.SemObjectStatus:
+                    case PhoenixFolderProperty.LocalState:
                         string localStateString;
                         // The tooltip text comes back through the out parameter and goes onto the
                         // same cell as the image.
@@ -195,7 +195,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
                             SEMObjectDesignUtils.SetRowStyle(row, defaultCellStyle, SEMObjectStatus.New);
                         }
                         break;
-                    case PhoenixFolderProperty.SemObjectStatusPublish:
+                    case PhoenixFolderProperty.LocalStatus:
 
                         string localStatusString;
                         e.Value = GetImageAndToolTipByLocalStatus(folder.LocalStatus, out localStatusString);
@@ -204,10 +204,10 @@ namespace GarveRel.PhoenixManagementObjects.Design
                     case PhoenixFolderProperty.Name:
                         e.Value = folder.Name;
                         break;
-                    case PhoenixFolderProperty.KeywordCount:
+                    case PhoenixFolderProperty.MonitorCount:
                         e.Value = folder.MonitorCount.ToString();
                         break;
-                    case PhoenixFolderProperty.LocalKeywordCount:
+                    case PhoenixFolderProperty.LocalMonitorCount:
                         e.Value = folder.LocalMonitorCount.ToString();
                         break;
                 }

@@ -317,10 +317,10 @@ namespace GarveRel.PhoenixManagementObjects.Design
 
                 switch (roundUrlAdColumn)
                 {
-                    case PhoenixSublinkAdProperty.AdGroup:
+                    case PhoenixSublinkAdProperty.LocalState:
                         LocalStateCellNeedValue(e, sublink);
                         break;
-                    case PhoenixSublinkAdProperty.Campaign:
+                    case PhoenixSublinkAdProperty.LocalStatus:
                         LocalStatusCellNeedValue(e, sublink);
                         break;
                     case PhoenixSublinkAdProperty.Sublink1:
@@ -359,15 +359,14 @@ namespace GarveRel.PhoenixManagementObjects.Design
                     case PhoenixSublinkAdProperty.Pause:
                         e.Value = PhoenixObjectUtils.GetPaused((bool?)sublink.Pause);
                         break;
-                    case PhoenixSublinkAdProperty.ParentAdGroup:
-                        // ParentAdGroup is shown from Parent.Parent and ParentCampaign from
-                        // Parent; the shown code does no other mapping.
+                    case PhoenixSublinkAdProperty.CampaignName:
+                        // The campaign is the parent of the sublink's ad group.
                         e.Value = (sublink.Parent.Parent.Name);
                         break;
-                    case PhoenixSublinkAdProperty.ParentCampaign:
+                    case PhoenixSublinkAdProperty.AdGroupName:
                         e.Value = (sublink.Parent.Name);
                         break;
-                    case PhoenixSublinkAdProperty.ParentCampaignStatus:
+                    case PhoenixSublinkAdProperty.AdGroupStatus:
                         e.Value = MaterialStatusEngine.GetAdGroupStatusText(sublink.ParentAdGroup.Status);
                         break;
                 }

@@ -124,27 +124,27 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
             {
                 foreach (AOIdeaBase idea in ideaList)
                 {
-                    if (idea.OptimizeType == OptimizeType.TimeOpt)
+                    if (idea.OptimizeType == OptimizeType.OptimizeShowTime)
                     {
                         forOptTime.Add(idea);
                     }
-                    else if (idea.OptimizeType == OptimizeType.KeywordOpt)
+                    else if (idea.OptimizeType == OptimizeType.OptimizeKeywords)
                     {
                         forOptKeyword.Add(idea);
                     }
-                    else if (idea.OptimizeType == OptimizeType.BidOpt)
+                    else if (idea.OptimizeType == OptimizeType.OptimizePrice)
                     {
                         forOptBid.Add(idea);
                     }
-                    else if (idea.OptimizeType == OptimizeType.QualityOpt)
+                    else if (idea.OptimizeType == OptimizeType.OptimizeQuality)
                     {
                         forOptQuality.Add(idea);
                     }
-                    else if (idea.OptimizeType == OptimizeType.AddCreativeOpt)
+                    else if (idea.OptimizeType == OptimizeType.OptimizeCreative)
                     {
                         forOptCreative.Add(idea);
                     }
-                    else if (idea.OptimizeType == OptimizeType.LeftKeywordsOpt)
+                    else if (idea.OptimizeType == OptimizeType.OptimizeLeftKeywords)
                     {
                         forOptLeftKeywords.Add(idea);
                     }

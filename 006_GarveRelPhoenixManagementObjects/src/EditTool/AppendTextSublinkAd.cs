@@ -40,11 +40,11 @@ namespace GarveRel.PhoenixManagementObjects.Design.EditTool
             return new List<EditPropertyObject>
             {
                 new EditPropertyObject(SR.EditTool_AdvancedEdit_SublinkAd_All_Names, 
-                    new string[]{PhoenixSublinkAdProperty.Sublink1Name.ToString(), 
-                        PhoenixSublinkAdProperty.Sublink2Name.ToString(), 
-                        PhoenixSublinkAdProperty.Sublink3Name.ToString(), 
-                        PhoenixSublinkAdProperty.Sublink4Name.ToString(), 
-                        PhoenixSublinkAdProperty.Sublink5Name.ToString()}),
+                    new string[]{PhoenixSublinkAdProperty.Sublink1.ToString(), 
+                        PhoenixSublinkAdProperty.Sublink2.ToString(), 
+                        PhoenixSublinkAdProperty.Sublink3.ToString(), 
+                        PhoenixSublinkAdProperty.Sublink4.ToString(), 
+                        PhoenixSublinkAdProperty.Sublink5.ToString()}),
 
                 new EditPropertyObject(SR.EditTool_AdvancedEdit_SublinkAd_All_URLs, 
                     new string[]{PhoenixSublinkAdProperty.Sublink1URL.ToString(), 

@@ -17,11 +17,11 @@ namespace GarveRel.PhoenixManagementObjects.Design.EditTool
         /// </summary>
         static List<string> s_nameProperties = new List<string>
             {
-                PhoenixSublinkAdProperty.Sublink1Name.ToString(),
-                PhoenixSublinkAdProperty.Sublink2Name.ToString(),
-                PhoenixSublinkAdProperty.Sublink3Name.ToString(),
-                PhoenixSublinkAdProperty.Sublink4Name.ToString(),
-                PhoenixSublinkAdProperty.Sublink5Name.ToString()
+                PhoenixSublinkAdProperty.Sublink1.ToString(),
+                PhoenixSublinkAdProperty.Sublink2.ToString(),
+                PhoenixSublinkAdProperty.Sublink3.ToString(),
+                PhoenixSublinkAdProperty.Sublink4.ToString(),
+                PhoenixSublinkAdProperty.Sublink5.ToString()
             };
 
         /// <summary>

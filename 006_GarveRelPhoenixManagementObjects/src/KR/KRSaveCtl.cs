@@ -69,7 +69,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR
                             {
                                 BeforeExportClicked();
                             }
-                            this.OnExportClicked(PhoenixManagementObjects.KR.MatchType.Advance, false);
+                            this.OnExportClicked(PhoenixManagementObjects.KR.MatchType.BroadMatch, false);
                         }
                         catch (Exception ex)
                         {
@@ -105,7 +105,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR
                             }
                             // This passes the same match type as the main button; only the true
                             // flag differs.
-                            this.OnExportClicked(PhoenixManagementObjects.KR.MatchType.Advance, true);
+                            this.OnExportClicked(PhoenixManagementObjects.KR.MatchType.BroadMatch, true);
                         }
                         catch (Exception ex)
                         {
@@ -206,7 +206,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR
                         {
                             this.ignoreEvent = true;
                             // Unlike export, save has no callback that runs before the main one.
-                            this.OnSaveClicked(com.phoenix.v2.KeywordTypeMatchType.Advance, false);
+                            this.OnSaveClicked(com.phoenix.v2.KeywordTypeMatchType.AbroadMatch, false);
                         }
                         catch (Exception ex)
                         {
@@ -232,7 +232,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR
                         try
                         {
                             this.ignoreEvent = true;
-                            this.OnSaveClicked(com.phoenix.v2.KeywordTypeMatchType.Advance, true);
+                            this.OnSaveClicked(com.phoenix.v2.KeywordTypeMatchType.AbroadMatch, true);
                         }
                         catch (Exception ex)
                         {
@@ -258,7 +258,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR
                         try
                         {
                             this.ignoreEvent = true;
-                            this.OnSaveClicked(com.phoenix.v2.KeywordTypeMatchType.Phrase, true);
+                            this.OnSaveClicked(com.phoenix.v2.KeywordTypeMatchType.PhraseMatch, true);
                         }
                         catch (Exception ex)
                         {
@@ -284,7 +284,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR
                         try
                         {
                             this.ignoreEvent = true;
-                            this.OnSaveClicked(com.phoenix.v2.KeywordTypeMatchType.Exact, true);
+                            this.OnSaveClicked(com.phoenix.v2.KeywordTypeMatchType.ExactMatch, true);
                         }
                         catch (Exception ex)
                         {

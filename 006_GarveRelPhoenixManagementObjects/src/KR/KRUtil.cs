@@ -505,7 +505,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR
 
         public static string ParseKeyword(string value, out com.phoenix.v2.KeywordTypeMatchType matchType)
         {
-            matchType = KeywordTypeMatchType.BROAD;
+            matchType = KeywordTypeMatchType.AbroadMatch;
             if (string.IsNullOrEmpty(value))
             {
                 return string.Empty;
@@ -516,7 +516,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR
             if (value.StartsWith(EXACT_MATCH_CHARS[0][0].ToString()) && value.EndsWith(EXACT_MATCH_CHARS[0][1].ToString())
                 || value.StartsWith(EXACT_MATCH_CHARS[1][0].ToString()) && value.EndsWith(EXACT_MATCH_CHARS[1][1].ToString()))
             {
-                matchType = KeywordTypeMatchType.EXACT;
+                matchType = KeywordTypeMatchType.ExactMatch;
                 return value.Substring(1, value.Length - 2);
             }
             // A lone '"' both starts and ends with the quote, so the length check prevents a
@@ -524,7 +524,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR
             if (value.Length >= 2 && (value.StartsWith(PHRASE_MATCH_CHARS[0][0].ToString()) && value.EndsWith(PHRASE_MATCH_CHARS[0][1].ToString())
                 || value.StartsWith(PHRASE_MATCH_CHARS[1][0].ToString()) && value.EndsWith(PHRASE_MATCH_CHARS[1][1].ToString())))
             {
-                matchType = KeywordTypeMatchType.PHRASE;
+                matchType = KeywordTypeMatchType.PhraseMatch;
                 return value.Substring(1, value.Length - 2);
             }
             return value;

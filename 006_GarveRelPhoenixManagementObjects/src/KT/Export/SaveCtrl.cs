@@ -19,19 +19,19 @@ namespace GarveRel.PhoenixManagementObjects.Design.KT.Export
             // item.
             this.exportButton.ButtonClick += (sender, e) =>
             {
-                if (OnExportClicked != null) { OnExportClicked(KeywordTypeMatchType.KT_MATCH_TYPE_BROAD); }
+                if (OnExportClicked != null) { OnExportClicked(KeywordTypeMatchType.AbroadMatch); }
             };
             this.broadExportItem.Click += (sender, e) =>
             {
-                if (OnExportClicked != null) { OnExportClicked(KeywordTypeMatchType.KT_MATCH_TYPE_BROAD); }
+                if (OnExportClicked != null) { OnExportClicked(KeywordTypeMatchType.AbroadMatch); }
             };
             this.exactExportItem.Click += (sender, e) =>
             {
-                if (OnExportClicked != null) { OnExportClicked(KeywordTypeMatchType.KT_MATCH_TYPE_EXACT); }
+                if (OnExportClicked != null) { OnExportClicked(KeywordTypeMatchType.ExactMatch); }
             };
             this.phraseExportItem.Click += (sender, e) =>
             {
-                if (OnExportClicked != null) { OnExportClicked(KeywordTypeMatchType.KT_MATCH_TYPE_PHRASE); }
+                if (OnExportClicked != null) { OnExportClicked(KeywordTypeMatchType.PhraseMatch); }
             };
             this.exitBtn.Click += (sender, e) =>
             {

@@ -11,6 +11,7 @@ using GarveRel.SEMObjects;
 using GarveRel.SEMObjectManagement.KT.Monitor;
 using GarveRel.SEMObjectManagement.KT;
 using GarveRel.Shared.CultureChanger;
+using Monitor = GarveRel.SEMObjectManagement.KT.Monitor.Monitor;
 #endregion
 
 namespace GarveRel.PhoenixManagementObjects.Design.KT.Import

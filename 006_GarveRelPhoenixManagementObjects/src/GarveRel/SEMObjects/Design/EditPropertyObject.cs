@@ -1,5 +1,8 @@
 namespace GarveRel.SEMObjects.Design
 {
+    using System.Collections.Generic;
+    using System.Linq;
+
     /// <summary>
     /// A choice of the advanced edit tools: the text shown for it and the object properties it
     /// edits (one or several).
@@ -14,10 +17,10 @@ namespace GarveRel.SEMObjects.Design
         {
         }
 
-        public EditPropertyObject(string text, string[] properties)
+        public EditPropertyObject(string text, IEnumerable<string> properties)
         {
             this.text = text;
-            this.properties = properties ?? new string[0];
+            this.properties = properties == null ? new string[0] : properties.ToArray();
         }
 
         public string Text
