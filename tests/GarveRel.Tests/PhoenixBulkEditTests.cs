@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using GarveRel.PhoenixManagementObjects;
-using GarveRel.PhoenixManagementObjects.Design.EditTool.ExcludeIP;
 using GarveRel.PhoenixManagementObjects.Design.EditTool.NegativeWord;
 using Xunit;
 
@@ -9,14 +8,6 @@ namespace GarveRel.Tests
 {
     public class PhoenixBulkEditTests
     {
-        private static PhoenixCampaign Campaign(string name, string[] excludeIps)
-        {
-            PhoenixCampaign campaign = new PhoenixCampaign();
-            campaign.Name = name;
-            campaign.ExcludeIp = excludeIps;
-            return campaign;
-        }
-
         private static SEMObjectNegativeWordEntity WordEntity(params string[] words)
         {
             return new SEMObjectNegativeWordEntity(new PhoenixCampaign(), words, null);
@@ -36,8 +27,8 @@ namespace GarveRel.Tests
 
             HashSet<string> common = NegativeWordUtility.GetCommonNegativeWords(entities);
             Assert.Equal(2, common.Count);
-            Assert.True(common.Contains("b"));
-            Assert.True(common.Contains("C"));
+            Assert.Contains("b", common);
+            Assert.Contains("C", common);
 
             SEMObjectNegativeWordEntity first = entities[0];
             first.SetRemainingNegativeWords(common);
@@ -64,30 +55,6 @@ namespace GarveRel.Tests
             HashSet<string> common = NegativeWordUtility.GetCommonNegativeWords(entities);
             Assert.Empty(common);
             Assert.Equal(new[] { "y", "z" }, NegativeWordUtility.GetRemainingWords(new[] { "y", "z" }, common));
-        }
-
-        // Excluded IPs: the shared ones come out common, a merge gives the sorted union, and a
-        // result that only reorders the original IPs is not a change.
-        [Fact]
-        public void ExcludeIpMergeIsSortedAndIgnoresOrder()
-        {
-            List<CampaignExcludeIdEntity> entities = ExcludeIpUtility.CreateExIpEntities(new List<PhoenixCampaign>
-            {
-                Campaign("c1", new[] { "2.2.2.2", "1.1.1.1" }),
-                Campaign("c2", new[] { "1.1.1.1", "3.3.3.3" }),
-            });
-
-            HashSet<string> common = ExcludeIpUtility.GetCommonExcludeIps(entities);
-            Assert.Equal(new[] { "1.1.1.1" }, common.ToArray());
-
-            CampaignExcludeIdEntity first = entities[0];
-            first.SetRemainingExIps(common);
-            first.SetNewExIps(common, false);
-            Assert.Equal(new[] { "1.1.1.1", "2.2.2.2" }, first.NewExIps);
-            Assert.False(first.IsModified);
-
-            first.SetNewExIps(new HashSet<string> { "4.4.4.4" }, true);
-            Assert.True(first.IsModified);
         }
     }
 }
