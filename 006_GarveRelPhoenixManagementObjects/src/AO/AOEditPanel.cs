@@ -988,7 +988,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
             this.lblModify = new System.Windows.Forms.Label();
             this.txtBid = new GarveRel.SEMObjects.Design.SEMObjectInputTypePropertyEditor();
             this.splitLine = new System.Windows.Forms.Panel();
-            this.txtName = new GarveRel.PhoenixManagementObjects.Design.AO.PhoenixTextInputEditor();
+            this.txtName = new GarveRel.PhoenixManagementObjects.Design.PhoenixTextInputEditor();
             this.SuspendLayout();
             // 
             // lblMaterial

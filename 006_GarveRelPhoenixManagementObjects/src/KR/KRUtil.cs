@@ -171,7 +171,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR
                             if (idDict.ContainsKey(arrNewKeywordName[i].ToLower()))
                             {
                                 //同一词需要进行合并
-                                PhoenixObjects.PhoenixOrderItem objitem = idDict[arrNewKeywordName[i].ToLower()] as PhoenixObjects.PhoenixOrderItem;
+                                PhoenixOrderItem objitem = idDict[arrNewKeywordName[i].ToLower()] as PhoenixOrderItem;
                                 if (null != objitem)
                                 {
                                     com.phoenix.v2.KeywordTypeMatchType? matchType2 = objitem.MatchType;
@@ -189,7 +189,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR
                             }
                             else
                             {
-                                PhoenixObjects.PhoenixOrderItem newKeyword = PhoenixObjectUtils.CreateKeyword();
+                                PhoenixOrderItem newKeyword = PhoenixObjectUtils.CreateKeyword();
                                 newKeyword.Keyword = arrNewKeywordName[i];
                                 if (!matchTypeSpec)
                                 {
@@ -231,7 +231,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR
             {
                 return null;
             }
-            PhoenixObjects.PhoenixAdGroup adgroup = PhoenixObjectUtils.CreateAdGroup(campaign, true);
+            PhoenixAdGroup adgroup = PhoenixObjectUtils.CreateAdGroup(campaign, true);
             if (null == adgroup)
             {
                 LogUtil.Fatal("CreateNewAdgroup(account, campaign, adgroup.Name) failed!");
@@ -257,7 +257,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR
                 return null;
             }
 
-            PhoenixObjects.PhoenixCampaign newCampaign = PhoenixObjectUtils.CreateCampaign(account);
+            PhoenixCampaign newCampaign = PhoenixObjectUtils.CreateCampaign(account);
             if (null == newCampaign)
             {
                 LogUtil.Fatal("CreateNewCampaign(account, campaign.Name) failed!");
@@ -288,7 +288,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR
             if (SEMObjectDetailType.PhoenixCampaign == semObjct.ObjectDetailType)
             {
                 //计划类型
-                PhoenixManagementObjects.PhoenixObjects.PhoenixCampaign currentCampaign = semObjct as PhoenixManagementObjects.PhoenixObjects.PhoenixCampaign;
+                PhoenixManagementObjects.PhoenixCampaign currentCampaign = semObjct as PhoenixManagementObjects.PhoenixCampaign;
                 if (null != currentCampaign)
                 {
                     negativeWord = currentCampaign.ExcludeWord;
@@ -298,7 +298,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR
             else if (SEMObjectDetailType.PhoenixAdGroup == semObjct.ObjectDetailType)
             {
                 //单元类型，要合并上层计划的
-                PhoenixManagementObjects.PhoenixObjects.PhoenixAdGroup currentAdGrp = semObjct as PhoenixManagementObjects.PhoenixObjects.PhoenixAdGroup;
+                PhoenixManagementObjects.PhoenixAdGroup currentAdGrp = semObjct as PhoenixManagementObjects.PhoenixAdGroup;
                 if (null != currentAdGrp)
                 {
                     List<string> tmpNegativeWord = new List<string>();
@@ -358,7 +358,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR
             }
             foreach (var item in newKeywrds)
             {
-                PhoenixManagementObjects.PhoenixObjects.PhoenixOrderItem phoenixKeyword = item as PhoenixManagementObjects.PhoenixObjects.PhoenixOrderItem;
+                PhoenixManagementObjects.PhoenixOrderItem phoenixKeyword = item as PhoenixManagementObjects.PhoenixOrderItem;
                 if (null == phoenixKeyword)
                 {
                     continue;
