@@ -26,25 +26,25 @@ namespace GarveRel.PhoenixManagementObjects.Design.EditTool
         {
             return new List<EditPropertyObject>
             {
-                new EditPropertyObject(SR.EditTool_AdvancedEdit_AdName, PhoenixAdProperty.AdName.ToString()),
-                new EditPropertyObject(SR.EditTool_AdvancedEdit_AdDecription1, PhoenixAdProperty.AdDescription1.ToString()),
-                new EditPropertyObject(SR.EditTool_AdvancedEdit_AdDecription2, PhoenixAdProperty.AdDescription2.ToString()),
-                new EditPropertyObject(SR.EditTool_AdvancedEdit_AdNameAndDescription, new string[]{ PhoenixAdProperty.AdName.ToString(), PhoenixAdProperty.AdDescription1.ToString(), PhoenixAdProperty.AdDescription2.ToString()}),
+                new EditPropertyObject(SR.EditTool_AdvancedEdit_AdName, PhoenixAdProperty.Title.ToString()),
+                new EditPropertyObject(SR.EditTool_AdvancedEdit_AdDecription1, PhoenixAdProperty.Description1.ToString()),
+                new EditPropertyObject(SR.EditTool_AdvancedEdit_AdDecription2, PhoenixAdProperty.Description2.ToString()),
+                new EditPropertyObject(SR.EditTool_AdvancedEdit_AdNameAndDescription, new string[]{ PhoenixAdProperty.Title.ToString(), PhoenixAdProperty.Description1.ToString(), PhoenixAdProperty.Description2.ToString()}),
 
-                new EditPropertyObject(SR.EditTool_AdvancedEdit_AdLinkUrl, PhoenixAdProperty.AdPcDestinationUrl.ToString()),
-                new EditPropertyObject(SR.EditTool_AdvancedEdit_AdShowUrl, PhoenixAdProperty.AdPcDisplayUrl.ToString()),
-                new EditPropertyObject(SR.EditTool_AdvancedEdit_AdLinkUrlAndShowUrl, new string[]{PhoenixAdProperty.AdPcDestinationUrl.ToString(), PhoenixAdProperty.AdPcDisplayUrl.ToString()}),
+                new EditPropertyObject(SR.EditTool_AdvancedEdit_AdLinkUrl, PhoenixAdProperty.PCLinkUrl.ToString()),
+                new EditPropertyObject(SR.EditTool_AdvancedEdit_AdShowUrl, PhoenixAdProperty.PCShowUrl.ToString()),
+                new EditPropertyObject(SR.EditTool_AdvancedEdit_AdLinkUrlAndShowUrl, new string[]{PhoenixAdProperty.PCLinkUrl.ToString(), PhoenixAdProperty.PCShowUrl.ToString()}),
 
-                new EditPropertyObject(SR.EditTool_AdvancedEdit_AdMobileLinkUrl, PhoenixAdProperty.AdMobileDestinationUrl.ToString()),
-                new EditPropertyObject(SR.EditTool_AdvancedEdit_AdMobileShowUrl, PhoenixAdProperty.AdMobileDisplayUrl.ToString()),
-                new EditPropertyObject(SR.EditTool_AdvancedEdit_AdMobileLinkUrlAndMobileShowUrl, new string[]{PhoenixAdProperty.AdMobileDestinationUrl.ToString(), PhoenixAdProperty.AdMobileDisplayUrl.ToString()}),
+                new EditPropertyObject(SR.EditTool_AdvancedEdit_AdMobileLinkUrl, PhoenixAdProperty.MobileLinkUrl.ToString()),
+                new EditPropertyObject(SR.EditTool_AdvancedEdit_AdMobileShowUrl, PhoenixAdProperty.MobileShowUrl.ToString()),
+                new EditPropertyObject(SR.EditTool_AdvancedEdit_AdMobileLinkUrlAndMobileShowUrl, new string[]{PhoenixAdProperty.MobileLinkUrl.ToString(), PhoenixAdProperty.MobileShowUrl.ToString()}),
                 
                 new EditPropertyObject(SR.EditTool_AdvancedEdit_AdAllUrl, new string[]
                 { 
-                    PhoenixAdProperty.AdPcDestinationUrl.ToString(),
-                    PhoenixAdProperty.AdPcDisplayUrl.ToString(), 
-                    PhoenixAdProperty.AdMobileDestinationUrl.ToString(),
-                    PhoenixAdProperty.AdMobileDisplayUrl.ToString()
+                    PhoenixAdProperty.PCLinkUrl.ToString(),
+                    PhoenixAdProperty.PCShowUrl.ToString(), 
+                    PhoenixAdProperty.MobileLinkUrl.ToString(),
+                    PhoenixAdProperty.MobileShowUrl.ToString()
                 })
             };
         }
@@ -56,8 +56,8 @@ namespace GarveRel.PhoenixManagementObjects.Design.EditTool
         {
             return new List<string>
             {
-                PhoenixAdProperty.AdPcDestinationUrl.ToString(),
-                PhoenixAdProperty.AdMobileDestinationUrl.ToString()
+                PhoenixAdProperty.PCLinkUrl.ToString(),
+                PhoenixAdProperty.MobileLinkUrl.ToString()
             };
         }
 
@@ -67,7 +67,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.EditTool
         /// </summary>
         protected override IEnumerable<SEMObjectBase> GetAvailableSemObjs(IEnumerable<SEMObjectBase> semObjs, string property, bool needCopy)
         {
-            if (property == PhoenixAdProperty.AdPcDestinationUrl.ToString() || property == PhoenixAdProperty.AdPcDisplayUrl.ToString())
+            if (property == PhoenixAdProperty.PCLinkUrl.ToString() || property == PhoenixAdProperty.PCShowUrl.ToString())
             {
                 return semObjs.Where(o => DeviceUtils.HasPCUrl((o as PhoenixAd).CampaignDevice)).ToList();
             }

@@ -22,18 +22,18 @@ namespace GarveRel.PhoenixManagementObjects.Design.EditTool
             List<EditPropertyObject> propertyObjs = new List<EditPropertyObject>
             {
                 //PC显示URL
-                new EditPropertyObject(SR.EditTool_AdvancedEdit_AdLinkUrl, PhoenixAdProperty.AD_LINK_URL.ToString()),
+                new EditPropertyObject(SR.EditTool_AdvancedEdit_AdLinkUrl, PhoenixAdProperty.PCLinkUrl.ToString()),
 
                 //创意显示URL
-                new EditPropertyObject(SR.EditTool_AdvancedEdit_AdShowUrl, PhoenixAdProperty.AD_SHOW_URL.ToString()),
+                new EditPropertyObject(SR.EditTool_AdvancedEdit_AdShowUrl, PhoenixAdProperty.PCShowUrl.ToString()),
 
                 //移动访问URL
                 new EditPropertyObject(SR.EditTool_AdvancedEdit_AdMobileLinkUrl, 
-                    PhoenixAdProperty.MOBILE_AD_LINK_URL.ToString()),
+                    PhoenixAdProperty.MobileLinkUrl.ToString()),
 
                 //移动创意显示URL
                 new EditPropertyObject(SR.EditTool_AdvancedEdit_AdMobileShowUrl, 
-                    PhoenixAdProperty.MOBILE_AD_SHOW_URL.ToString()),
+                    PhoenixAdProperty.MobileShowUrl.ToString()),
             };
 
             return propertyObjs;
@@ -56,8 +56,8 @@ namespace GarveRel.PhoenixManagementObjects.Design.EditTool
         /// </summary>
         public override bool IsPropertyNeedHttpPrefix(string propertyName)
         {
-            if (propertyName == PhoenixAdProperty.AD_SHOW_URL.ToString() ||
-                propertyName == PhoenixAdProperty.MOBILE_AD_SHOW_URL.ToString())
+            if (propertyName == PhoenixAdProperty.PCShowUrl.ToString() ||
+                propertyName == PhoenixAdProperty.MobileShowUrl.ToString())
             {
                 return false;
             }
@@ -71,9 +71,9 @@ namespace GarveRel.PhoenixManagementObjects.Design.EditTool
         /// </summary>
         protected override IEnumerable<SEMObjectBase> GetAvailableSemObjs(IEnumerable<SEMObjectBase> semObjs, string property)
         {
-            if (property == PhoenixAdProperty.AD_LINK_URL.ToString() || property == PhoenixAdProperty.AD_SHOW_URL.ToString())
+            if (property == PhoenixAdProperty.PCLinkUrl.ToString() || property == PhoenixAdProperty.PCShowUrl.ToString())
             {
-                return semObjs.Where(o => ((o as PhoenixAd).CampaignDevice).HasPCUrl()).ToList();
+                return semObjs.Where(o => DeviceUtils.HasPCUrl((o as PhoenixAd).CampaignDevice)).ToList();
             }
             return semObjs;
         }

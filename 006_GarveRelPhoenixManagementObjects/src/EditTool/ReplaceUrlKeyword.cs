@@ -18,10 +18,10 @@ namespace GarveRel.PhoenixManagementObjects.Design.EditTool
             List<EditPropertyObject> propertyObjs = new List<EditPropertyObject>
             {
                 //PC访问URL
-                new EditPropertyObject(SR.EditTool_AdvancedEdit_KeywordLinkUrl, PhoenixKeywordProperty.LINK_URL.ToString()),
+                new EditPropertyObject(SR.EditTool_AdvancedEdit_KeywordLinkUrl, PhoenixKeywordProperty.PCLinkUrl.ToString()),
 
                 //移动访问URL
-                new EditPropertyObject(SR.EditTool_AdvancedEdit_KeywordMobileLinkUrl, PhoenixKeywordProperty.MOBILE_LINK_URL.ToString()),
+                new EditPropertyObject(SR.EditTool_AdvancedEdit_KeywordMobileLinkUrl, PhoenixKeywordProperty.MobileLinkUrl.ToString()),
             };
 
             return propertyObjs;
@@ -32,9 +32,9 @@ namespace GarveRel.PhoenixManagementObjects.Design.EditTool
         /// </summary>
         protected override IEnumerable<SEMObjectBase> GetAvailableSemObjs(IEnumerable<SEMObjectBase> semObjs, string property)
         {
-            if (property == PhoenixKeywordProperty.LINK_URL.ToString())
+            if (property == PhoenixKeywordProperty.PCLinkUrl.ToString())
             {
-                return semObjs.Where(o => ((o as PhoenixOrderItem).CampaignDevice).HasPCUrl()).ToList();
+                return semObjs.Where(o => DeviceUtils.HasPCUrl((o as PhoenixOrderItem).CampaignDevice)).ToList();
             }
             return semObjs;
         }

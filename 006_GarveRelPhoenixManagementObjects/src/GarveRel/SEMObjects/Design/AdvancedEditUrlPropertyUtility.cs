@@ -3,13 +3,13 @@ namespace GarveRel.SEMObjects.Design
     public static class AdvancedEditUrlPropertyUtility
     {
         /// <summary>
-        /// Returns false with a null target for anything other than the keyword PC link URL.
+        /// The keyword PC link URL is stored as LinkUrl; anything else returns false and null.
         /// </summary>
         public static bool TryQueryKeywordAvailableProperty(string sourceProperty, out string targetProperty)
         {
-            if (sourceProperty == PhoenixManagementObjects.PhoenixKeywordProperty.LINK_URL.ToString())
+            if (sourceProperty == PhoenixManagementObjects.PhoenixKeywordProperty.PCLinkUrl.ToString())
             {
-                targetProperty = PhoenixManagementObjects.PhoenixKeywordProperty.DEST_URL.ToString();
+                targetProperty = PhoenixManagementObjects.PhoenixKeywordProperty.LinkUrl.ToString();
                 return true;
             }
 
@@ -18,19 +18,19 @@ namespace GarveRel.SEMObjects.Design
         }
 
         /// <summary>
-        /// PC link maps to URL and PC display maps to DESTURL; every other ad property returns
-        /// false and null.
+        /// The PC link and PC display URLs of an ad are stored as LinkUrl and ShowUrl; every
+        /// other ad property returns false and null.
         /// </summary>
         public static bool TryQueryAdAvailableProperty(string sourceProperty, out string targetProperty)
         {
-            if (sourceProperty == PhoenixManagementObjects.PhoenixAdProperty.AD_LINK_URL.ToString())
+            if (sourceProperty == PhoenixManagementObjects.PhoenixAdProperty.PCLinkUrl.ToString())
             {
-                targetProperty = PhoenixManagementObjects.PhoenixAdProperty.URL.ToString();
+                targetProperty = PhoenixManagementObjects.PhoenixAdProperty.LinkUrl.ToString();
                 return true;
             }
-            if (sourceProperty == PhoenixManagementObjects.PhoenixAdProperty.AD_SHOW_URL.ToString())
+            if (sourceProperty == PhoenixManagementObjects.PhoenixAdProperty.PCShowUrl.ToString())
             {
-                targetProperty = PhoenixManagementObjects.PhoenixAdProperty.DESTURL.ToString();
+                targetProperty = PhoenixManagementObjects.PhoenixAdProperty.ShowUrl.ToString();
                 return true;
             }
             targetProperty = null;
