@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using GarveRel.PhoenixManagementObjects;
 using GarveRel.PhoenixManagementObjects.Design.EditTool.NegativeWord;
+using GarveRel.SEMObjects.Design;
 using Xunit;
 
 namespace GarveRel.Tests
@@ -55,6 +56,35 @@ namespace GarveRel.Tests
             HashSet<string> common = NegativeWordUtility.GetCommonNegativeWords(entities);
             Assert.Empty(common);
             Assert.Equal(new[] { "y", "z" }, NegativeWordUtility.GetRemainingWords(new[] { "y", "z" }, common));
+        }
+
+        // The advanced URL edit offers the PC URLs as the grid shows them and writes the stored
+        // properties behind them: the mapped names must be properties the objects have.
+        [Fact]
+        public void PcUrlEditsReachTheStoredUrls()
+        {
+            PhoenixAd ad = new PhoenixAd();
+            ad.LinkUrl = "http://link/";
+            ad.ShowUrl = "show.com";
+            PhoenixOrderItem keyword = new PhoenixOrderItem();
+            keyword.LinkUrl = "http://keyword/";
+
+            string target;
+            object value;
+            Assert.True(AdvancedEditUrlPropertyUtility.TryQueryAdAvailableProperty(PhoenixAdProperty.PCLinkUrl.ToString(), out target));
+            Assert.True(ad.GetValue(target, out value));
+            Assert.Equal("http://link/", value);
+
+            Assert.True(AdvancedEditUrlPropertyUtility.TryQueryAdAvailableProperty(PhoenixAdProperty.PCShowUrl.ToString(), out target));
+            Assert.True(ad.GetValue(target, out value));
+            Assert.Equal("show.com", value);
+
+            Assert.True(AdvancedEditUrlPropertyUtility.TryQueryKeywordAvailableProperty(PhoenixKeywordProperty.PCLinkUrl.ToString(), out target));
+            Assert.True(keyword.GetValue(target, out value));
+            Assert.Equal("http://keyword/", value);
+
+            Assert.False(AdvancedEditUrlPropertyUtility.TryQueryAdAvailableProperty(PhoenixAdProperty.MobileLinkUrl.ToString(), out target));
+            Assert.Null(target);
         }
     }
 }
