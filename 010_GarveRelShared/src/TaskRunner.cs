@@ -471,14 +471,6 @@ namespace GarveRel.Shared
             }
         }
 
-        /// <summary>
-        /// As the full overload, with no virtual seconds and the progress tasks on.
-        /// </summary>
-        public void RunAction_TotallyAsyn(Action action, bool supportCancel, bool showProgressDialog, string progressMsg)
-        {
-            this.RunAction_TotallyAsyn(action, supportCancel, showProgressDialog, progressMsg, 0, true);
-        }
-
         public void RunAction_TotallyAsyn(Action action, bool supportCancel, bool showProgressDialog,
             string progressMsg, int virtualSencond, bool enableProgressTask)
         {

@@ -941,7 +941,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KT.Keyword
                     KTDataService.KeywordServiceInstance.DeleteKeywords(selectedKeywords);
                 };
 
-                TaskRunner.TaskRunnerInstance.RunAction_TotallyAsyn(deleteKeywordsAction, false, true, SR.KT_Deleting_Keywords);
+                TaskRunner.TaskRunnerInstance.RunAction_TotallyAsyn(deleteKeywordsAction, false, true, SR.KT_Deleting_Keywords, 0, true);
                 TaskRunner.TaskRunnerInstance.EndProgressTask(totalPT);
                 TaskRunner.TaskRunnerInstance.EndNewLevelProgressTask();
                 TaskRunner.TaskRunnerInstance.EndAllProgressTasks();
