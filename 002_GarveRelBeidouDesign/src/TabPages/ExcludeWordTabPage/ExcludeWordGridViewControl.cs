@@ -77,7 +77,7 @@ namespace GarveRel.Beidou.Design.TabPages.ExcludeWordTabPage
             {
                 return -1;
             }
-            if (exword.MatchModel != MatchingModel.Exact)
+            if (exword.MatchModel != MatchingModel.Standard)
             {
                 return 0;
             }
@@ -155,12 +155,7 @@ namespace GarveRel.Beidou.Design.TabPages.ExcludeWordTabPage
 
                 switch (ewp)
                 {
-                    case BeidouExcludeWordProperty.Index:
-                        //No Need to Do Anything
-
-                        break;
-
-                    case BeidouExcludeWordProperty.AdGroupName:
+                    case BeidouExcludeWordProperty.AdgroupName:
                         // The ad group name is shown only when a parent exists.
                         e.Value = word.Parent != null ? word.AdgroupName : null;
                         break;
@@ -404,15 +399,15 @@ namespace GarveRel.Beidou.Design.TabPages.ExcludeWordTabPage
             if (SelectedObject == null || SelectedObject.SEMObjects == null) return false;
             // Add-choose is enabled only if at least one selected word is not deleted,
             // disapproved, modified or renamed, and at least one selected word belongs to a
-            // qidong-type ad group. These are the same filters AddToQtword applies.
+            // keyword-targeting (Query) ad group. These are the same filters AddToQtword applies.
             if (SelectedObject.SEMObjects.Where(j => j.LocalStatus != SEMObjectStatus.Delete &&
-                                                     (j.LocalState & SEMObjectLocalState.Disapproved) != SEMObjectLocalState.Disapproved &&
-                                                     (j.LocalState & SEMObjectLocalState.Modified) != SEMObjectLocalState.Modified &&
-                                                     (j.LocalState & SEMObjectLocalState.Renamed) != SEMObjectLocalState.Renamed).Count() <= 0)
+                                                     (j.LocalState & SEMObjectStates.AUDITERROR) != SEMObjectStates.AUDITERROR &&
+                                                     (j.LocalState & SEMObjectStates.Modified) != SEMObjectStates.Modified &&
+                                                     (j.LocalState & SEMObjectStates.Renamed) != SEMObjectStates.Renamed).Count() <= 0)
             {
                 return false;
             }
-            if (SelectedObject.SEMObjects.Any(j => (j.Parent as BeidouAdGroup).AdGroupTargetType == AdgroupTargetInfoType.qidong)) return true;
+            if (SelectedObject.SEMObjects.Any(j => (j.Parent as BeidouAdGroup).AdGroupTargetType == AdgroupTargetInfoType.Query)) return true;
             return false;
         }
 
@@ -420,12 +415,12 @@ namespace GarveRel.Beidou.Design.TabPages.ExcludeWordTabPage
         {
             // The query is deferred, so it is evaluated again each time objs is enumerated inside
             // the background action, and the filters then see the objects' current state. Only
-            // words whose parent is a qidong-type ad group and which are not disapproved,
+            // words whose parent is a keyword-targeting (Query) ad group and which are not disapproved,
             // modified, renamed or deleted are moved.
             var objs = SelectedObject.SEMObjects
-                   .Where(r => r.Parent is BeidouAdGroup && (r.Parent as BeidouAdGroup).AdGroupTargetType == AdgroupTargetInfoType.qidong);
-            objs = objs.Where(r => (r.LocalState & SEMObjectLocalState.Disapproved) != SEMObjectLocalState.Disapproved && (r.LocalState & SEMObjectLocalState.Modified) != SEMObjectLocalState.Modified &&
-                                   (r.LocalState & SEMObjectLocalState.Renamed) != SEMObjectLocalState.Renamed && r.LocalStatus != SEMObjectStatus.Delete);
+                   .Where(r => r.Parent is BeidouAdGroup && (r.Parent as BeidouAdGroup).AdGroupTargetType == AdgroupTargetInfoType.Query);
+            objs = objs.Where(r => (r.LocalState & SEMObjectStates.AUDITERROR) != SEMObjectStates.AUDITERROR && (r.LocalState & SEMObjectStates.Modified) != SEMObjectStates.Modified &&
+                                   (r.LocalState & SEMObjectStates.Renamed) != SEMObjectStates.Renamed && r.LocalStatus != SEMObjectStatus.Delete);
 
             Action action = () =>
             {
@@ -451,7 +446,7 @@ namespace GarveRel.Beidou.Design.TabPages.ExcludeWordTabPage
                 }
 
                 // Cast requires every collected object to be a BeidouExcludeWord.
-                List<BeidouQTWord> newQTWord = BeidouObjectUtils.CreateQTWord(arr.Cast<BeidouExcludeWord>().ToList());
+                List<SEMObjectBase> newQTWord = BeidouObjectUtils.CreateQTWord(arr.Cast<BeidouExcludeWord>().ToList());
 
                 SEMObjectManagementManager.Manager.CreateObjects(newQTWord);
                 // Every filtered excluded word is marked deleted, including those skipped above

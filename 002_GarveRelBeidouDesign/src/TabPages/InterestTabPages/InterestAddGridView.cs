@@ -67,7 +67,7 @@ namespace GarveRel.Beidou.Design.TabPages.InterestTabPages
 
             EditorGridViewTextBoxEditButtonColumn subInterestColumn = new EditorGridViewTextBoxEditButtonColumn()
             {
-                Name = BeidouInterestProperty.InterestID.ToString()
+                Name = BeidouInterestProperty.Name.ToString()
             };
             subInterestColumn.ToolTipText = subInterestColumn.HeaderText = "二级兴趣";
             subInterestColumn.SortMode = DataGridViewColumnSortMode.Automatic;
@@ -211,7 +211,7 @@ namespace GarveRel.Beidou.Design.TabPages.InterestTabPages
                         }
                         break;
 
-                    case BeidouInterestProperty.InterestID:
+                    case BeidouInterestProperty.Name:
                         if (subInterestCount == 0)
                         {
                             e.Value = "-";
@@ -317,7 +317,7 @@ namespace GarveRel.Beidou.Design.TabPages.InterestTabPages
                     //now let's handle parent status
                     if (adder.HasParentUpdate && item.LocalStatus != SEMObjectStatus.New)
                     {
-                        SEMObjectManagementManager.Manager.UpdateObject(item, BeidouTradeProperty.StringParentInterestID.ToString(), SEMObjectStatus.LocalChanged);
+                        SEMObjectManagementManager.Manager.UpdateObject(item, BeidouInterestProperty.LocalStatus.ToString(), SEMObjectStatus.Changed);
                         SEMObjectManagementManager.Manager.UpdateParentsStatusByChildren(new List<SEMObjectBase> { item });
                     }
                 }
@@ -366,22 +366,17 @@ namespace GarveRel.Beidou.Design.TabPages.InterestTabPages
             if (isBeidouPerfMode)
             {
                 cols.Add(BeidouInterestProperty.InterestName.ToString());
-                cols.Add(BeidouInterestProperty.InterestID.ToString());
+                cols.Add(BeidouInterestProperty.Name.ToString());
 
                 cols.Add(BeidouInterestProperty.CampaignName.ToString());
                 cols.Add(BeidouInterestProperty.AdGroupName.ToString());
 
-                cols.Add(BeidouPerfProperty.ResponseCount.ToString());
-                cols.Add(BeidouPerfProperty.ResponseRate.ToString());
-                cols.Add(BeidouPerfProperty.ResponseCost.ToString());
-                cols.Add(BeidouPerfProperty.ResponsePrice.ToString());
 
-                cols.Add(BeidouPerfProperty.ImpressCount.ToString());
-                cols.Add(BeidouPerfProperty.ClickCount.ToString());
-                cols.Add(BeidouPerfProperty.ClickRate.ToString());
-                cols.Add(BeidouPerfProperty.Costs.ToString());
-                cols.Add(BeidouPerfProperty.ConvertCount.ToString());
-                cols.Add(BeidouPerfProperty.ConvertRate.ToString());
+                cols.Add(BeidouPerfProperty.Srchs.ToString());
+                cols.Add(BeidouPerfProperty.Clicks.ToString());
+                cols.Add(BeidouPerfProperty.CTR.ToString());
+                cols.Add(BeidouPerfProperty.Cost.ToString());
+                cols.Add(BeidouPerfProperty.DirectTrans.ToString());
             }
             else
             {

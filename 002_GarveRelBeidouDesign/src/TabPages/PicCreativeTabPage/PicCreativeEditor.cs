@@ -450,13 +450,13 @@ namespace GarveRel.Beidou.Design.TabPages.PicCreativeTabPage
                 case BeidouImageCreativeProperty.ShowUrl:
                     selectedEditor = txtShowUrl;
                     break;
-                case BeidouImageCreativeProperty.DestinationUrl:
+                case BeidouImageCreativeProperty.LinkUrl:
                     selectedEditor = txtLinkUrl;
                     break;
                 case BeidouImageCreativeProperty.Pause:
                     selectedEditor = cbPaused;
                     break;
-                case BeidouImageCreativeProperty.MobileDestinationURL:
+                case BeidouImageCreativeProperty.MobileLinkUrl:
                     selectedEditor = txtMLinkUrl;
                     break;
                 case BeidouImageCreativeProperty.MobileShowUrl:
@@ -566,37 +566,37 @@ namespace GarveRel.Beidou.Design.TabPages.PicCreativeTabPage
                     ImageTool.DelLocalImg(creative);
                 }
 
-                // A creative whose image status was NoNeed must now commit the new image, and the
+                // A creative whose image status was Original must now commit the new image, and the
                 // earlier download failure no longer applies.
-                if (creative.ImageStatus == BeidouCreativeImageStatus.NoNeed)
+                if (creative.ImageStatus == BeidouCreativeImageStatus.Original)
                 {
-                    DoSetProperty("ImageStatus", BeidouCreativeImageStatus.UnCommited);
+                    SetProperty("ImageStatus", BeidouCreativeImageStatus.New);
                     creative.DownloadImgFailed = false;
                 }
                 if (ImageTool.UpdateAdType != creative.AdType)
                 {
-                    DoSetProperty("AdType", ImageTool.UpdateAdType);
+                    SetProperty("AdType", ImageTool.UpdateAdType);
                 }
                 if (!string.IsNullOrEmpty(imageUploadTitle))
                 {
-                    DoSetProperty("Title", imageUploadTitle);
+                    SetProperty("Title", imageUploadTitle);
                 }
 
                 // 本地文件替换在线文件
                 if (!string.IsNullOrEmpty(creative.ImageOnlineURL))
                 {
-                    DoSetProperty("ImageOnlineURL", string.Empty);
+                    SetProperty("ImageOnlineURL", string.Empty);
                 }
 
                 // 自动替换在线图片文件的情况下，也需要清理掉referUrl
                 if (!string.IsNullOrEmpty(creative.UrlParameter))
                 {
-                    DoSetProperty("UrlParameter", string.Empty);
+                    SetProperty("UrlParameter", string.Empty);
                 }
 
                 // ImageURI is written last, after the online URL and UrlParameter are cleared, so
                 // the uploaded local file becomes the only image source.
-                DoSetProperty("ImageURI", ImageTool.UpdateImageURI);
+                SetProperty("ImageURI", ImageTool.UpdateImageURI);
 
             }
         }

@@ -64,7 +64,7 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.DisplaySiteTabPage
 
             EditorGridViewTextBoxEditButtonColumn displaySite = new EditorGridViewTextBoxEditButtonColumn();
             displaySite.IsFilterColumn = true;
-            displaySite.Name = ((BeidouDisplaySiteProperty)BeidouDisplaySiteProperty.DisplaySiteName).ToString();
+            displaySite.Name = ((BeidouDisplaySiteProperty)BeidouDisplaySiteProperty.URL).ToString();
             displaySite.ToolTipText = displaySite.HeaderText = SR.GridView_Site;
             displaySite.SortMode = DataGridViewColumnSortMode.Automatic;
             displaySite.ReadOnly = true;
@@ -162,7 +162,7 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.DisplaySiteTabPage
                 BeidouSiteProperty propertyIndex = (BeidouSiteProperty)Enum.Parse(typeof(BeidouSiteProperty), GridView.Columns[e.ColumnIndex].Name);
                 switch (propertyIndex)
                 {
-                    case BeidouSiteProperty.LocalStateSmallIcon:
+                    case BeidouSiteProperty.LocalState:
                         #region 状态
                         string stateToolTip;
                         e.Value = GetImageAndToolTipByState(displaySite.LocalState, out stateToolTip);
@@ -189,7 +189,7 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.DisplaySiteTabPage
                         e.Value = GetImageAndToolTipByLocalStatus(displaySite.LocalStatus, out toolTip);
                         this.GridView[e.ColumnIndex, e.RowIndex].ToolTipText = toolTip;
                         break;
-                    case BeidouSiteProperty.Name:
+                    case BeidouSiteProperty.URL:
                         #region 显示网址
                         List<string> existURLs = (displaySite.Parent as BeidouAdGroup).AdgroupExcludeSite.Where(j => !(j.LocalStatus == SEMObjectStatus.Deleted)).Select(z => z.URL).ToList();
                         //单元层级-区域/网盟
@@ -400,7 +400,7 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.DisplaySiteTabPage
                 }
             };
 
-            TaskRunner.TaskRunnerInstance.RunAction_TotallyAsyn(act, false, true, SR.DisplaySite_AddToSelect);
+            TaskRunner.TaskRunnerInstance.RunAction_TotallyAsyn(act, false, true, SR.DisplaySite_AddToSelect, 0, true);
 
             this.RefreshGrid();
 
@@ -457,7 +457,7 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.DisplaySiteTabPage
                 }
             };
 
-            TaskRunner.TaskRunnerInstance.RunAction_TotallyAsyn(act, false, true, SR.DisplaySite_AddToExclude);
+            TaskRunner.TaskRunnerInstance.RunAction_TotallyAsyn(act, false, true, SR.DisplaySite_AddToExclude, 0, true);
 
             this.RefreshGrid();
 
@@ -483,18 +483,17 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.DisplaySiteTabPage
             // otherwise only the name columns follow the required ones.
             if (isBeidouPerfMode)
             {
-                defaultColumns.Add(BeidouDisplaySiteProperty.DisplaySiteName.ToString());
+                defaultColumns.Add(BeidouDisplaySiteProperty.URL.ToString());
                 defaultColumns.Add(BeidouDisplaySiteProperty.CampaignName.ToString());
                 defaultColumns.Add(BeidouDisplaySiteProperty.AdGroupName.ToString());
 
                 defaultColumns.Add(BeidouPerfProperty.Srchs.ToString());
                 defaultColumns.Add(BeidouPerfProperty.Clicks.ToString());
                 defaultColumns.Add(BeidouPerfProperty.Cost.ToString());
-                defaultColumns.Add(BeidouPerfProperty.Cpc.ToString());
+                defaultColumns.Add(BeidouPerfProperty.ACP.ToString());
                 defaultColumns.Add(BeidouPerfProperty.CTR.ToString());
                 defaultColumns.Add(BeidouPerfProperty.CPM.ToString());
-                defaultColumns.Add(BeidouPerfProperty.Conversion.ToString());
-                defaultColumns.Add(BeidouPerfProperty.PricePerConversion.ToString());
+                defaultColumns.Add(BeidouPerfProperty.DirectTrans.ToString());
 
             }
             else
