@@ -26,6 +26,10 @@ namespace GarveRel.SEMObjects
         /// </summary>
         CAMPAIGNNEGATIVEKEYWORD = 40800,
         ADGROUPNEGATIVEKEYWORD = 40900,
+        /// <summary>
+        /// The level of the dashboard ranking whose items are PhoenixOrderItem objects.
+        /// </summary>
+        PhoenixOrderItem = 40950,
         PhoenixFolder = 41000,
         PhoenixMonitor = 41100,
         PhoenixSublinkAd = 41200,
