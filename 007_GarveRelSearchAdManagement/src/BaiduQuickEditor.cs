@@ -131,7 +131,7 @@ namespace GarveRel.Search.AdManagement
             }
             else
             {
-                SwitchService.Instance.CurrentEngineType = SearchEngineType.Haohan;
+                SwitchService.Instance.CurrentEngineType = SearchEngineType.Beidou;
             }
             commandHandlers = new CommandHandlerMap();
             commandService = new Shared.MenuManage.MenuCommandService(this);
@@ -771,8 +771,8 @@ namespace GarveRel.Search.AdManagement
                 List<PhoenixNews> newsList = new List<PhoenixNews>();
                 // Only news whose status equals the Available enum value is fetched, newest first
                 // by update date.
-                string newsFilter = "Status=" + ((int)NewsDisplayStatus.Available).ToString();
-                string sortExpression = GarveRel.PhoenixManagementObjects.PhoenixNewsPropertyNames.UpdateDate + " DESC";
+                string newsFilter = "Status=" + ((int)NewsStatus.Online).ToString();
+                string sortExpression = nameof(PhoenixNews.UpdateDate) + " DESC";
 
                 using (var result =
                  DataServiceFactroy.CreateDataService(null, null).Common.GetNews(newsFilter, sortExpression))
@@ -833,7 +833,7 @@ namespace GarveRel.Search.AdManagement
                             {
                                 using (DownloadDialog downloadDialog = new DownloadDialog())
                                 {
-                                    if (DownloadManager.Manager.downloadType == DownloadType.HasDashboardDownload)
+                                    if (DownloadManager.Manager.downloadType == DownloadType.AllObjects)
                                     {
                                         // The grid is hidden while the download task is still
                                         // running.
@@ -1682,7 +1682,7 @@ namespace GarveRel.Search.AdManagement
                                 PhoenixAccount account = new PhoenixAccount(accountItem.userid);
                                 (account as SEMObjectBase).Name = accountItem.username;
                                 ktLoginUser.Children.AddRange
-                                    (PhoenixManagementObjects.PhoenixOnlineService.OnlineService.GetChildObjects(account, ktLoginUser, SEMObjectDetailType.PhoenixGetAllUnits));
+                                    (PhoenixManagementObjects.PhoenixOnlineService.OnlineService.GetChildObjects(account, ktLoginUser, SEMObjectDetailType.PhoenixAdGroup));
                             }
                             catch (Exception se)
                             {

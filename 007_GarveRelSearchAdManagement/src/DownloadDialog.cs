@@ -323,7 +323,7 @@ namespace GarveRel.Search.AdManagement
                 }
 
                 //下载完成信息的显示
-                if (DownloadManager.Manager.downloadType == DownloadType.DownAccount && DownloadTaskManager.Instance.IsProgressEnd)
+                if (DownloadManager.Manager.downloadType == DownloadType.AllObjects && DownloadTaskManager.Instance.IsProgressEnd)
                 {
                     // The setter hides the grid and shrinks the form. The report call below ends
                     // with SetGridViewVisible(true), which restores the height. The false flag
@@ -419,7 +419,7 @@ namespace GarveRel.Search.AdManagement
                 // closes so CloseForm can show them. Handled errors leave the dialog open.
                 if (!isClosed)
                 {
-                    if (DownloadManager.Manager.downloadType == DownloadType.DownAccount)
+                    if (DownloadManager.Manager.downloadType == DownloadType.AllObjects)
                     {
                         if (DownloadTaskManager.Instance.TaskResult.ErrorMessages.Count == 0)
                         {
@@ -863,7 +863,7 @@ namespace GarveRel.Search.AdManagement
                         onlineManager.Cancel();
 
                         //当单线程任务执行下载时的取消过程
-                        if (!isDisplayGridview && DownloadManager.Manager.downloadType == DownloadType.DownAccount)
+                        if (!isDisplayGridview && DownloadManager.Manager.downloadType == DownloadType.AllObjects)
                         {
                             DownloadTaskManager.Instance.Cancel();
                         }

@@ -54,10 +54,10 @@ namespace GarveRel.Search.AdManagement
             {
                 using (QuickAccountBuildLaunchForm dialog = new QuickAccountBuildLaunchForm())
                 {
-                    TraceUtils.GetInstance().TraceFastAddCampaign(TraceConstant.FastAddCampaignMark.OpenDialog);
+                    TraceUtils.GetInstance().TraceFastAddCampaign((int)FastAddCampaignStep.V7_FastAddCampaignStep_Show);
                     if (dialog.ShowDialog() == DialogResult.Yes)
                     {
-                        TraceUtils.GetInstance().TraceFastAddCampaign(TraceConstant.FastAddCampaignMark.IntoEOS);
+                        TraceUtils.GetInstance().TraceFastAddCampaign((int)FastAddCampaignStep.V7_FastAddCampaignStep_Next);
                         using (QuickAccountBuildWizard wizard = new QuickAccountBuildWizard())
                         {
                             // The schema is refreshed only if the wizard returned OK and actually
@@ -72,7 +72,7 @@ namespace GarveRel.Search.AdManagement
                     }
                     else
                     {
-                        TraceUtils.GetInstance().TraceFastAddCampaign(TraceConstant.FastAddCampaignMark.UserCancel);
+                        TraceUtils.GetInstance().TraceFastAddCampaign((int)FastAddCampaignStep.V7_FastAddCampaignStep_Canel);
                     }
                 }
             }

@@ -16,6 +16,8 @@ namespace GarveRel.SEMObjects
         /// <summary>网络推广</summary>
         Union = 0x02,
         /// <summary>所有方式</summary>
-        All = Search | Union
+        All = Search | Union,
+        /// <summary>The account's dashboard report (not a delivery mode; outside All)</summary>
+        Dashboard = 0x04
     }
 }

@@ -221,6 +221,19 @@ namespace GarveRel.Search.Presentation.Controls
                 return owner != null ? box.ShowDialog(owner) : box.ShowDialog();
             }
         }
+
+        /// <summary>
+        /// Show with the first button's text given (e.g. a plain "I know" in place of "OK").
+        /// </summary>
+        public static DialogResult Show2(IWin32Window owner, string text, string caption, MessageBoxButtons buttons,
+            MessageBoxIcon icon, string button1Text)
+        {
+            using (SageMessageBox box = new SageMessageBox(text, caption, buttons, icon, MessageBoxDefaultButton.Button1))
+            {
+                box.button1.Text = button1Text;
+                return owner != null ? box.ShowDialog(owner) : box.ShowDialog();
+            }
+        }
         #endregion
     }
 }
