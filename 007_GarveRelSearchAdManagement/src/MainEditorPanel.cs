@@ -548,7 +548,7 @@ namespace GarveRel.Search.AdManagement
                 // The session user is copied without its children so the background load fills a
                 // separate object and never adds campaigns to editorUser itself.
                 var ktLoginUser = new PhoenixUser();
-                user.CopyTo(ktLoginUser, includeChildren: false);
+                user.CopyTo(ktLoginUser, deepCopy: false);
                 // One shared ktLoginUser is reused for every account: Target is overwritten before
                 // each request, and campaigns from all accounts accumulate in a single Children
                 // list. Only the last failure is kept in LoadUserAccountListException, so an

@@ -398,7 +398,7 @@ namespace GarveRel.Search.AdManagement
 
             if (culture == null)
             {
-                string strUserCulture = ConfigManage.ConfigService.GetConfigService<IFileConfig>().GetAppSetting(LanguageUtil.EDITOR_USER_CULTURE);
+                string strUserCulture = ConfigService.GetConfigService<IFileConfig>().GetAppSetting(LanguageUtil.EDITOR_USER_CULTURE);
                 if (!string.IsNullOrEmpty(strUserCulture))
                     culture = new CultureInfo(strUserCulture);
             }

@@ -11,6 +11,7 @@ namespace GarveRel.Search.Presentation.Controls
     {
         private string styleName;
         private ToolStripStyle toolStripStyle;
+        private int itemPadding;
 
         public SageToolStrip()
         {
@@ -53,6 +54,38 @@ namespace GarveRel.Search.Presentation.Controls
                     renderer.ToolStripStyle = value;
                 }
                 this.Invalidate();
+            }
+        }
+
+        /// <summary>
+        /// Room in pixels on the left of each item (the gap between items); items added later get
+        /// it too.
+        /// </summary>
+        [DefaultValue(0)]
+        public int ItemPadding
+        {
+            get { return this.itemPadding; }
+            set
+            {
+                this.itemPadding = value;
+                foreach (ToolStripItem item in this.Items)
+                {
+                    this.ApplyItemPadding(item);
+                }
+            }
+        }
+
+        private void ApplyItemPadding(ToolStripItem item)
+        {
+            item.Margin = new Padding(this.itemPadding, item.Margin.Top, item.Margin.Right, item.Margin.Bottom);
+        }
+
+        protected override void OnItemAdded(ToolStripItemEventArgs e)
+        {
+            base.OnItemAdded(e);
+            if (this.itemPadding != 0)
+            {
+                this.ApplyItemPadding(e.Item);
             }
         }
 

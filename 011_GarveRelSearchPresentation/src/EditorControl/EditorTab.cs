@@ -19,6 +19,15 @@ namespace GarveRel.Search.Presentation.EditorControl
         private static readonly Color DISABLED_TEXT_COLOR = Color.DarkGray;
         private static readonly Color BORDER_COLOR = Color.FromArgb(183, 204, 223);
 
+        private Color selectedBorderColor = BORDER_COLOR;
+        private Color selectedTopLineColor = BORDER_COLOR;
+        private Color selectedBackColor = SELECTED_BACK_COLOR;
+        private Color selectedTextColor = SELECTED_TEXT_COLOR;
+        private Color normalBorderColor = BORDER_COLOR;
+        private Color normalBackColor = NORMAL_BACK_COLOR;
+        private Color normalTextColor = NORMAL_TEXT_COLOR;
+        private Color hoverTextColor = NORMAL_TEXT_COLOR;
+        private bool isMouseOver;
         private string lineText;
         private bool isSelectedStyle;
         private int tabHeight = 35;
@@ -99,6 +108,45 @@ namespace GarveRel.Search.Presentation.EditorControl
                     this.Invalidate();
                 }
             }
+        }
+
+        /// <summary>
+        /// Sets the tab's colours from HTML colour texts ("#5c81d8"); an empty text keeps that
+        /// colour as it is: the selected tab's border, top line, background and caption, the
+        /// unselected tab's border (and bottom line), background and caption, and the caption of
+        /// an unselected tab under the mouse.
+        /// </summary>
+        public void SetColors(string selectedBorder, string selectedTopLine, string selectedBack, string selectedText,
+            string normalBorder, string normalBack, string normalText, string hoverText)
+        {
+            this.selectedBorderColor = ParseColor(selectedBorder, this.selectedBorderColor);
+            this.selectedTopLineColor = ParseColor(selectedTopLine, this.selectedTopLineColor);
+            this.selectedBackColor = ParseColor(selectedBack, this.selectedBackColor);
+            this.selectedTextColor = ParseColor(selectedText, this.selectedTextColor);
+            this.normalBorderColor = ParseColor(normalBorder, this.normalBorderColor);
+            this.normalBackColor = ParseColor(normalBack, this.normalBackColor);
+            this.normalTextColor = ParseColor(normalText, this.normalTextColor);
+            this.hoverTextColor = ParseColor(hoverText, this.hoverTextColor);
+            this.Invalidate();
+        }
+
+        private static Color ParseColor(string html, Color current)
+        {
+            return string.IsNullOrEmpty(html) ? current : ColorTranslator.FromHtml(html);
+        }
+
+        protected override void OnMouseEnter(EventArgs e)
+        {
+            base.OnMouseEnter(e);
+            this.isMouseOver = true;
+            this.Invalidate();
+        }
+
+        protected override void OnMouseLeave(EventArgs e)
+        {
+            base.OnMouseLeave(e);
+            this.isMouseOver = false;
+            this.Invalidate();
         }
 
         /// <summary>The tab control the tab was added to.</summary>
@@ -215,20 +263,22 @@ namespace GarveRel.Search.Presentation.EditorControl
         /// </summary>
         protected virtual void PaintTab(Graphics g)
         {
-            using (SolidBrush backBrush = new SolidBrush(this.isSelectedStyle ? SELECTED_BACK_COLOR : NORMAL_BACK_COLOR))
+            using (SolidBrush backBrush = new SolidBrush(this.isSelectedStyle ? this.selectedBackColor : this.normalBackColor))
             {
                 g.FillRectangle(backBrush, this.ClientRectangle);
             }
 
-            using (Pen borderPen = new Pen(BORDER_COLOR))
+            using (Pen borderPen = new Pen(this.isSelectedStyle ? this.selectedBorderColor : this.normalBorderColor))
+            using (Pen topPen = new Pen(this.isSelectedStyle ? this.selectedTopLineColor : this.normalBorderColor))
             {
                 Rectangle rc = this.ClientRectangle;
-                g.DrawLine(borderPen, rc.Left, rc.Top, rc.Right - 1, rc.Top);
+                g.DrawLine(topPen, rc.Left, rc.Top, rc.Right - 1, rc.Top);
                 g.DrawLine(borderPen, rc.Left, rc.Top, rc.Left, rc.Bottom - 1);
                 g.DrawLine(borderPen, rc.Right - 1, rc.Top, rc.Right - 1, rc.Bottom - 1);
             }
 
-            Color textColor = !this.Enabled ? DISABLED_TEXT_COLOR : (this.isSelectedStyle ? SELECTED_TEXT_COLOR : NORMAL_TEXT_COLOR);
+            Color textColor = !this.Enabled ? DISABLED_TEXT_COLOR
+                : (this.isSelectedStyle ? this.selectedTextColor : (this.isMouseOver ? this.hoverTextColor : this.normalTextColor));
             using (SolidBrush textBrush = new SolidBrush(textColor))
             {
                 this.PaintLineText(g, textBrush);
@@ -236,7 +286,7 @@ namespace GarveRel.Search.Presentation.EditorControl
 
             if (!this.isSelectedStyle)
             {
-                this.PaintBottomLine(g, BORDER_COLOR);
+                this.PaintBottomLine(g, this.normalBorderColor);
             }
         }
 
