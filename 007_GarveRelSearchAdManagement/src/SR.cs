@@ -1141,6 +1141,51 @@ namespace GarveRel.Search.AdManagement
             get { return Keys_SR.GetString("EOS_Filter_Name"); }
         }
 
+        internal static string EOS_Business_Input_Title
+        {
+            get { return Keys_SR.GetString("EOS_Business_Input_Title"); }
+        }
+
+        internal static string EOS_Business_Suggest_Title
+        {
+            get { return Keys_SR.GetString("EOS_Business_Suggest_Title"); }
+        }
+
+        internal static string EOS_Region_Title
+        {
+            get { return Keys_SR.GetString("EOS_Region_Title"); }
+        }
+
+        internal static string EOS_Region_All
+        {
+            get { return Keys_SR.GetString("EOS_Region_All"); }
+        }
+
+        internal static string EOS_Budget_Title
+        {
+            get { return Keys_SR.GetString("EOS_Budget_Title"); }
+        }
+
+        internal static string EOS_Budget_Min
+        {
+            get { return Keys_SR.GetString("EOS_Budget_Min"); }
+        }
+
+        internal static string EOS_Budget_Max
+        {
+            get { return Keys_SR.GetString("EOS_Budget_Max"); }
+        }
+
+        internal static string EOS_Budget_NoLimit
+        {
+            get { return Keys_SR.GetString("EOS_Budget_NoLimit"); }
+        }
+
+        internal static string EOS_Budget_Error
+        {
+            get { return Keys_SR.GetString("EOS_Budget_Error"); }
+        }
+
         internal static string EOS_GET_MORE_WORD
         {
             get { return Keys_SR.GetString("EOS_GET_MORE_WORD"); }

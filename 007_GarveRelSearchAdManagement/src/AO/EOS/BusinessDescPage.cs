@@ -148,7 +148,7 @@ namespace GarveRel.Search.AdManagement.AO.EOS
                 result = null;
             }
             
-            if (result != null && result.Status == (EosResStatus)EosError.SUCCESS)
+            if (result != null && result.Status == EosResStatus.OK)
                 return result.UserType;
             return EosUSerType.Unknown;
         }
@@ -165,7 +165,7 @@ namespace GarveRel.Search.AdManagement.AO.EOS
                 result = null;
             }
             
-            if (result !=null && result.Status == (EosResStatus)EosError.SUCCESS)
+            if (result !=null && result.Status == EosResStatus.OK)
                 return result.words;
             return null;
         }
