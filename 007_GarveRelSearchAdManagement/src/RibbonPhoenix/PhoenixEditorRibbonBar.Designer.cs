@@ -374,30 +374,30 @@ namespace GarveRel.Search.AdManagement.RibbonPhoenix
         private void SetAllControlToolTipsKey()
         {
             //————account————
-            rbl_Open.ToolTipButtonKey = (int)RibbonObjectToolTipKeys.Open;
-            rmbs_Import.ToolTipMenuKey = (int)RibbonObjectToolTipKeys.Import;
-            rmbs_Export.ToolTipMenuKey = (int)RibbonObjectToolTipKeys.Export;
+            rbl_Open.ToolTipButtonKey = (int)RibbonButtonId.RTT_Open;
+            rmbs_Import.ToolTipMenuKey = (int)RibbonButtonId.RTT_Import;
+            rmbs_Export.ToolTipMenuKey = (int)RibbonButtonId.RTT_Export;
 
             //————upload/download————
-            rsbl_DownLoadAccount.ToolTipButtonKey = (int)RibbonObjectToolTipKeys.DownLoad;
-            rbl_UpdateUpdates.ToolTipButtonKey = (int)RibbonObjectToolTipKeys.Upload;
+            rsbl_DownLoadAccount.ToolTipButtonKey = (int)RibbonButtonId.RTT_DownLoadAccount;
+            rbl_UpdateUpdates.ToolTipButtonKey = (int)RibbonButtonId.RTT_UpdateUpdates;
 
             //————operate————
-            rbl_AdvancedSearch.ToolTipButtonKey = (int)RibbonObjectToolTipKeys.AdvancedSearch;
-            rsbl_DuplicateKeywords.ToolTipButtonKey = (int)RibbonObjectToolTipKeys.FilterDuplicateKeywords;
+            rbl_AdvancedSearch.ToolTipButtonKey = (int)RibbonButtonId.RTT_AdvancedSearch;
+            rsbl_DuplicateKeywords.ToolTipButtonKey = (int)RibbonButtonId.RTT_DupliacateKeywords;
 
             //————tools————
-            rsbl_KR.ToolTipButtonKey = (int)RibbonObjectToolTipKeys.KR;
-            rbl_SearchTermReport.ToolTipButtonKey = (int)RibbonObjectToolTipKeys.SearchTermReport;
-            rbl_FastAddCampaign.ToolTipButtonKey = (int)RibbonObjectToolTipKeys.FastAddCampaign;
-            rmbl_TwoDimensionalAnalysis.ToolTipMenuKey = (int)RibbonObjectToolTipKeys.TwoDimensionalAnalysis;
-            rmbl_Plugin.ToolTipMenuKey = (int)RibbonObjectToolTipKeys.PluginOther;
-            rbs_Lexicon.ToolTipButtonKey = (int)RibbonObjectToolTipKeys.Lexicon;
-            rbs_MonitorFolder.ToolTipButtonKey = (int)RibbonObjectToolTipKeys.MonitorFolder;
+            rsbl_KR.ToolTipButtonKey = (int)RibbonButtonId.RTT_KR;
+            rbl_SearchTermReport.ToolTipButtonKey = (int)RibbonButtonId.RTT_SearchTermReport;
+            rbl_FastAddCampaign.ToolTipButtonKey = (int)RibbonButtonId.RTT_FastAddCampaign;
+            rmbl_TwoDimensionalAnalysis.ToolTipMenuKey = (int)RibbonButtonId.RTT_DataAnalysis;
+            rmbl_Plugin.ToolTipMenuKey = (int)RibbonButtonId.RTT_Plugin;
+            rbs_Lexicon.ToolTipButtonKey = (int)RibbonButtonId.RTT_Lexicon;
+            rbs_MonitorFolder.ToolTipButtonKey = (int)RibbonButtonId.RTT_MonitorFolder;
 
-            rsbs_Settings.ToolTipMenuKey = (int)RibbonObjectToolTipKeys.Setting;
+            rsbs_Settings.ToolTipMenuKey = (int)RibbonButtonId.RTT_Settings;
             //help
-            rmbs_Feedbacks.ToolTipMenuKey = (int)RibbonObjectToolTipKeys.SuggestionsFeedback;
+            rmbs_Feedbacks.ToolTipMenuKey = (int)RibbonButtonId.RTT_Feedbacks;
         }
 
         //设置所有菜单项的点击事件响应（绑定）
@@ -670,15 +670,15 @@ namespace GarveRel.Search.AdManagement.RibbonPhoenix
             switch (pt)
             {
                 case AOPackageType.AddWords:
-                    return (int)RibbonObjectToolTipKeys.AddWords;
+                    return (int)RibbonButtonId.RTT_AddWords;
                 case AOPackageType.CoreWords:
-                    return (int)RibbonObjectToolTipKeys.CoreWords;
+                    return (int)RibbonButtonId.RTT_CoreWords;
                 case AOPackageType.ExpandBusiness:
-                    return (int)RibbonObjectToolTipKeys.CustomerExpansion;
+                    return (int)RibbonButtonId.RTT_CustomerExpansion;
                 case AOPackageType.QualityOptimization:
-                    return (int)RibbonObjectToolTipKeys.QualityOptimization;
+                    return (int)RibbonButtonId.RTT_QualityOptimization;
                 case AOPackageType.EffectDump:
-                    return (int)RibbonObjectToolTipKeys.EffectDump;
+                    return (int)RibbonButtonId.RTT_EffectRenew;
             }
 
             return -1;
