@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel.Design;
 using System.Drawing;
 using System.Windows.Forms;
+using GarveRel.Search.Presentation.Ribbon;
 
 namespace GarveRel.Shared.MenuManage
 {
@@ -15,6 +16,7 @@ namespace GarveRel.Shared.MenuManage
     {
         private readonly Control owner;
         private readonly Dictionary<ToolStripItem, MenuCommand> itemCommands = new Dictionary<ToolStripItem, MenuCommand>();
+        private readonly Dictionary<RibbonButtonBaseControl, MenuCommand> buttonCommands = new Dictionary<RibbonButtonBaseControl, MenuCommand>();
         private ToolStripDropDown shownMenu;
         private bool disposed;
 
@@ -41,6 +43,48 @@ namespace GarveRel.Shared.MenuManage
             this.itemCommands.Add(item, new MenuCommand(null, commandID));
             item.Click += new EventHandler(Item_Click);
             item.Disposed += new EventHandler(Item_Disposed);
+        }
+
+        /// <summary>
+        /// Binds a ribbon button to the command the same way: its ButtonClick runs the command,
+        /// and while the application is idle its Enabled follows the handler's UpdateCommand.
+        /// </summary>
+        public void AddUICommand(RibbonButtonBaseControl button, CommandID commandID)
+        {
+            if (this.buttonCommands.ContainsKey(button))
+            {
+                this.buttonCommands[button] = new MenuCommand(null, commandID);
+                return;
+            }
+            this.buttonCommands.Add(button, new MenuCommand(null, commandID));
+            button.ButtonClick += new EventHandler(Button_Click);
+            button.Disposed += new EventHandler(Button_Disposed);
+        }
+
+        private void Button_Click(object sender, EventArgs e)
+        {
+            RibbonButtonBaseControl button = sender as RibbonButtonBaseControl;
+            MenuCommand command;
+            if (button == null || !this.buttonCommands.TryGetValue(button, out command))
+            {
+                return;
+            }
+            ICommandHandler handler = (this.owner as ICommandHandler) ?? (button.FindForm() as ICommandHandler);
+            if (handler != null)
+            {
+                handler.Invoke(command);
+            }
+        }
+
+        private void Button_Disposed(object sender, EventArgs e)
+        {
+            RibbonButtonBaseControl button = sender as RibbonButtonBaseControl;
+            if (button != null)
+            {
+                button.ButtonClick -= new EventHandler(Button_Click);
+                button.Disposed -= new EventHandler(Button_Disposed);
+                this.buttonCommands.Remove(button);
+            }
         }
 
         /// <summary>
@@ -106,6 +150,12 @@ namespace GarveRel.Shared.MenuManage
                 item.Disposed -= new EventHandler(Item_Disposed);
             }
             this.itemCommands.Clear();
+            foreach (RibbonButtonBaseControl button in this.buttonCommands.Keys)
+            {
+                button.ButtonClick -= new EventHandler(Button_Click);
+                button.Disposed -= new EventHandler(Button_Disposed);
+            }
+            this.buttonCommands.Clear();
             this.shownMenu = null;
         }
 
@@ -181,6 +231,18 @@ namespace GarveRel.Shared.MenuManage
                 if (item.Owner != null && item.Owner.Visible)
                 {
                     this.UpdateItem(item);
+                }
+            }
+            foreach (KeyValuePair<RibbonButtonBaseControl, MenuCommand> pair in new List<KeyValuePair<RibbonButtonBaseControl, MenuCommand>>(this.buttonCommands))
+            {
+                if (!pair.Key.Visible)
+                {
+                    continue;
+                }
+                ICommandHandler handler = (this.owner as ICommandHandler) ?? (pair.Key.FindForm() as ICommandHandler);
+                if (handler != null && handler.UpdateCommand(pair.Value) && pair.Key.Enabled != pair.Value.Enabled)
+                {
+                    pair.Key.Enabled = pair.Value.Enabled;
                 }
             }
         }

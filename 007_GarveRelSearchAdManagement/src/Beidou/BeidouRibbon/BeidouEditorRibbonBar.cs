@@ -9,6 +9,7 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Globalization;
 using GarveRel.Search.AdManagement.RibbonPhoenix;
+using GarveRel.Search.AdManagement.Properties;
 
 namespace GarveRel.Search.AdManagement.Beidou.BeidouRibbon
 {
