@@ -157,7 +157,7 @@ namespace GarveRel.Search.AdManagement
                 case SEMObjectType.SiteAdd:
                     uploadInfo.ValidateSuccessSites++;
                     break;
-                case SEMObjectType.BeidouCT:
+                case SEMObjectType.BeidouKeyword:
                     //CT不再需要分计划更新提示与错误信息，按QT进行处理
                     break;
                 case SEMObjectType.Trade:
@@ -230,7 +230,7 @@ namespace GarveRel.Search.AdManagement
                 case SEMObjectType.SiteAdd:
                     uploadInfo.ValidateErrorSites++;
                     break;
-                case SEMObjectType.BeidouCT:
+                case SEMObjectType.BeidouKeyword:
                     //CT不再需要分计划更新提示与错误信息，按QT进行处理
                     break;
                 case SEMObjectType.Trade:

@@ -310,7 +310,7 @@ namespace GarveRel.Search.AdManagement
         {
             // This may run on a worker thread, so the app's culture is applied before SR strings
             // are formatted.
-            Thread.CurrentThread.CurrentCulture = Thread.CurrentThread.CurrentUICulture = CultureChanger.CultureChanger.CurrentCultureInfo;
+            Thread.CurrentThread.CurrentCulture = Thread.CurrentThread.CurrentUICulture = GarveRel.Shared.CultureChanger.CultureChanger.CurrentCultureInfo;
             if (downloadTask.WorkAccount != null)
             {
                 //强制更新下载细节报告
@@ -659,7 +659,7 @@ namespace GarveRel.Search.AdManagement
         {
             // SR strings are culture dependent, and this can be reached from handlers invoked off
             // the UI thread.
-            Thread.CurrentThread.CurrentCulture = Thread.CurrentThread.CurrentUICulture = CultureChanger.CultureChanger.CurrentCultureInfo;
+            Thread.CurrentThread.CurrentCulture = Thread.CurrentThread.CurrentUICulture = GarveRel.Shared.CultureChanger.CultureChanger.CurrentCultureInfo;
             // A null or empty message falls back to a status text. For item-status downloads with
             // no message, the label is left unchanged.
             if (string.IsNullOrEmpty(message))

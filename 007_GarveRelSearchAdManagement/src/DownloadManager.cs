@@ -357,7 +357,7 @@ namespace GarveRel.Search.AdManagement
                 SEMObjectServerStatus objectStatus = SEMObjectServerStatus.Nothing;
                 switch (currentObj.ObjectType)
                 {
-                    case PluginConsts.SEMOBJECTTYPE_ACCOUNT:
+                    case SEMObjectType.Account:
                         // The account message has the form "kind|count". For example,
                         // "keywordStatus|120" adds 120 to FinishedKeywords. int.Parse throws on a
                         // non-numeric count, a message without "|" fails on messages[1], and
@@ -385,7 +385,7 @@ namespace GarveRel.Search.AdManagement
                             }
                         }
                         break;
-                    case PluginConsts.SEMOBJECTTYPE_CAMPAIGN:
+                    case SEMObjectType.Campaign:
                         // Parsed as changed == null || (found && status != Unknown). With no
                         // change list every campaign counts; with one, only campaigns listed with
                         // a known status count.
@@ -398,7 +398,7 @@ namespace GarveRel.Search.AdManagement
                             LogUtil.Debug("downloadManager_ProgressChanged : FinishedCampaigns : " + this.downloadInfo.FinishedCampaigns);
                         }
                         break;
-                    case PluginConsts.SEMOBJECTTYPE_ADGROUP:
+                    case SEMObjectType.AdGroup:
                         if (changed == null || PhoenixOnlineService.AccountChangedList[downloadTask.WorkAccount.ID].AdgroupItems.TryGetValue(e.CurrentObject.ID, out objectStatus) && objectStatus != SEMObjectServerStatus.Nothing)
                         {
                             lock (downloadInfo)
@@ -436,7 +436,7 @@ namespace GarveRel.Search.AdManagement
                             }
                         }
                         break;
-                    case PluginConsts.SEMOBJECTTYPE_FOLDER:
+                    case SEMObjectType.Folder:
                         //目前不做增量控制
                         lock (downloadInfo)
                         {
@@ -539,16 +539,16 @@ namespace GarveRel.Search.AdManagement
             // event, not per object in ErrorObjects.
             switch (errorObject.ObjectType)
             {
-                case PluginConsts.SEMOBJECTTYPE_ACCOUNT:
+                case SEMObjectType.Account:
                     downloadInfo.FailedAccount += 1;
                     break;
-                case PluginConsts.SEMOBJECTTYPE_CAMPAIGN:
+                case SEMObjectType.Campaign:
                     this.downloadInfo.FailedCampaigns += 1;
                     break;
-                case PluginConsts.SEMOBJECTTYPE_ADGROUP:
+                case SEMObjectType.AdGroup:
                     this.downloadInfo.FailedAdGroups += 1;
                     break;
-                case PluginConsts.SEMOBJECTTYPE_FOLDER:
+                case SEMObjectType.Folder:
                     this.downloadInfo.FailedFolders += 1;
                     break;
                 default:
@@ -624,13 +624,13 @@ namespace GarveRel.Search.AdManagement
             //检查adgroup的云端数据是否更改
             if (DownloadRecentManager.Instance.changedItems.NeedServerAdgroupsData() && DownloadRecentManager.Instance.TaskResult.AdgroupCount > 0)
             {
-                List<SEMObjectBase> adgroups = SEMObjectManagementManager.Manager.GetChildObjects(account, PluginConsts.SEMOBJECTTYPEDETAIL_ADGROUPWIN, null);
+                List<SEMObjectBase> adgroups = SEMObjectManagementManager.Manager.GetChildObjects(account, SEMObjectDetailType.PhoenixAdGroup, null);
                 SEMObjectManagementManager.Manager.ValidateRelatedObjects(adgroups);
             }
             //校验已下载的云端数据中本地状态为Added或Modified的keywords
             if (DownloadRecentManager.Instance.changedItems.NeedServerKeywordsData() && DownloadRecentManager.Instance.TaskResult.KeywordCount > 0)
             {
-                List<SEMObjectBase> keywords = SEMObjectManagementManager.Manager.GetChildObjects(account, PluginConsts.SEMOBJECTTYPEDETAIL_KEYWORD, null);
+                List<SEMObjectBase> keywords = SEMObjectManagementManager.Manager.GetChildObjects(account, SEMObjectDetailType.PhoenixKeyword, null);
                 // Only keywords with local Added or Modified status are validated against the
                 // downloaded data.
                 SEMObjectManagementManager.Manager.ValidateInMemoryObjects(keywords.Where(x => x.LocalStatus == SEMObjectStatus.New || x.LocalStatus == SEMObjectStatus.Modified).ToList(), null, false);

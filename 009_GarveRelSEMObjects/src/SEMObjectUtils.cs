@@ -252,7 +252,7 @@ namespace GarveRel.SEMObjects
             }
         }
 
-        public static string GetObjectTypeText(SEMObjectType objectType)
+        public static string GetObjectTypeText(this SEMObjectType objectType)
         {
             // Rebuilds the labels when the thread culture differs from the one recorded, so they
             // follow culture changes.
