@@ -4939,6 +4939,14 @@ namespace GarveRel.PhoenixManagementObjects.Design
             }
         }
 
+        internal static string Phoenix_Right_HTML_Template
+        {
+            get
+            {
+                return Keys_SR.GetString(Keys_SR.Phoenix_Right_HTML_Template);
+            }
+        }
+
         internal static string Property_ExcludeWord_Exact
         {
             get
@@ -5179,6 +5187,14 @@ namespace GarveRel.PhoenixManagementObjects.Design
             }
         }
 
+        internal static string Sublink_Column_Name
+        {
+            get
+            {
+                return Keys_SR.GetString(Keys_SR.Sublink_Column_Name);
+            }
+        }
+
         internal static string Sublink_Column_Name1
         {
             get
@@ -5216,6 +5232,14 @@ namespace GarveRel.PhoenixManagementObjects.Design
             get
             {
                 return Keys_SR.GetString(Keys_SR.Sublink_Column_Name5);
+            }
+        }
+
+        internal static string Sublink_Column_Url
+        {
+            get
+            {
+                return Keys_SR.GetString(Keys_SR.Sublink_Column_Url);
             }
         }
 
@@ -6070,6 +6094,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
             internal const string Performance_Trans = "Performance_Trans";
             internal const string Phoenix_PP_HTML_Template = "Phoenix_PP_HTML_Template";
             internal const string Phoenix_PPIM_HTML_Template = "Phoenix_PPIM_HTML_Template";
+            internal const string Phoenix_Right_HTML_Template = "Phoenix_Right_HTML_Template";
             internal const string Property_ExcludeWord_Exact = "Property_ExcludeWord_Exact";
             internal const string Property_ExcludeWord_Phrase = "Property_ExcludeWord_Phrase";
             internal const string Property_Pause_Paused = "Property_Pause_Paused";
@@ -6100,11 +6125,13 @@ namespace GarveRel.PhoenixManagementObjects.Design
             internal const string Security_Code_Loading = "Security_Code_Loading";
             internal const string Security_Code_ServerError = "Security_Code_ServerError";
             internal const string Security_Code_Wrong = "Security_Code_Wrong";
+            internal const string Sublink_Column_Name = "Sublink_Column_Name";
             internal const string Sublink_Column_Name1 = "Sublink_Column_Name1";
             internal const string Sublink_Column_Name2 = "Sublink_Column_Name2";
             internal const string Sublink_Column_Name3 = "Sublink_Column_Name3";
             internal const string Sublink_Column_Name4 = "Sublink_Column_Name4";
             internal const string Sublink_Column_Name5 = "Sublink_Column_Name5";
+            internal const string Sublink_Column_Url = "Sublink_Column_Url";
             internal const string Sublink_Column_Paused = "Sublink_Column_Paused";
             internal const string Sublink_Column_Status = "Sublink_Column_Status";
             internal const string Sublink_Column_Url1 = "Sublink_Column_Url1";

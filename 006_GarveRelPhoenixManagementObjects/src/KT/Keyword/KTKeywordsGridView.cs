@@ -19,6 +19,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KT.Keyword
     using System.Text;
     using System.Threading;
     using System.Windows.Forms;
+    using SR = GarveRel.PhoenixManagementObjects.Design.SR;
 
     public class KTKeywordsGridView : EditorGridView
     {
@@ -940,7 +941,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KT.Keyword
                     KTDataService.KeywordServiceInstance.DeleteKeywords(selectedKeywords);
                 };
 
-                TaskRunner.TaskRunnerInstance.RunAction_TotallyAsyn(deleteKeywordsAction, false, true, SR.KT_Deleting_Keywords);
+                TaskRunner.TaskRunnerInstance.RunAction_TotallyAsyn(deleteKeywordsAction, false, true, SR.KT_Deleting_Keywords, 0, true);
                 TaskRunner.TaskRunnerInstance.EndProgressTask(totalPT);
                 TaskRunner.TaskRunnerInstance.EndNewLevelProgressTask();
                 TaskRunner.TaskRunnerInstance.EndAllProgressTasks();
