@@ -72,5 +72,9 @@ namespace GarveRel.SEMObjects
         // Site kinds that BeidouUtility.IsExcludeType counts as exclusion types (no statistics).
         BeidouSite = 56500,
         BeidouComplexSite = 56600,
+        /// <summary>
+        /// The Beidou performance by platform (a grid of performance only).
+        /// </summary>
+        PlatformData = 56700,
     }
 }

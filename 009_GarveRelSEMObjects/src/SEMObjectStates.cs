@@ -154,6 +154,10 @@ namespace GarveRel.SEMObjects
         /// Changed again while an upload of it was running.
         /// </summary>
         DirtyWhenUpload = 0x100000000L,
+        /// <summary>
+        /// The object's name (a word's text) was changed locally, not yet uploaded.
+        /// </summary>
+        Renamed = 0x200000000L,
         // Names the object-management code gives the flags above.
         None = Normal,
         IDLE = Normal,
@@ -164,6 +168,32 @@ namespace GarveRel.SEMObjects
         DownloadFailed = DownloadError,
         InvalidateDownload = DownloadError,
         Upload = UploadError,
-        InvalidateUpload = UploadError
+        InvalidateUpload = UploadError,
+        // Names the editors' grids, trees and dashboard give the flags above.
+        DownloadFailure = DownloadError,
+        UploadFailure = UploadError,
+        ValidationFailure = ValidationError,
+        ImeError = ValidationError,
+        ReserveError = Error,
+        WebError = Error,
+        OperationFailure = Error,
+        ValidationUnpassed = ValidationWarning,
+        ImeWarning = ValidationWarning,
+        Modified = UPDATED,
+        Delete = DELETED,
+        /// <summary>
+        /// Loading the object's data: it is locked meanwhile.
+        /// </summary>
+        DataLoadingState = Locked,
+        // The Beidou tree's names: Account* are the object's own flags, Campaign* the flags of
+        // the objects below it.
+        AccountError = Error,
+        AccountWarning = ValidationWarning,
+        AccountDownloadError = DownloadError,
+        AccountUploadError = UploadError,
+        CampaignError = DescendentError,
+        CampaignWarning = DescendentWarning,
+        CampaignDownloadError = DescendentDownloadError,
+        CampaignUploadError = DescendentUploadError
     }
 }

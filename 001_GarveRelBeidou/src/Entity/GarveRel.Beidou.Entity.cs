@@ -18,7 +18,9 @@ namespace GarveRel.Beidou.Entity
 
     /// <summary>
     /// None is 0 and Fix, Float, Patch and Text are separate bits, so several display types can be
-    /// set at once.
+    /// set at once. Mobile, SearchDynamic and XianduanPlusOnly are kinds of group the editor shows
+    /// but does not target by site or trade; NotSupportTypeNow marks a type the server gave that
+    /// this editor does not support. Their bits (0x10 to 0x80) are above the four the server takes.
     /// </summary>
     [Flags]
     public enum AdgroupDisplayTypes : short
@@ -27,7 +29,11 @@ namespace GarveRel.Beidou.Entity
         Float = 2,
         None = 0,
         Patch = 4,
-        Text = 8
+        Text = 8,
+        Mobile = 0x10,
+        SearchDynamic = 0x20,
+        XianduanPlusOnly = 0x40,
+        NotSupportTypeNow = 0x80
     }
 
     /// <summary>
@@ -69,10 +75,17 @@ namespace GarveRel.Beidou.Entity
         Visiting = 2
     }
 
+    /// <summary>
+    /// Custom and All are the site ranges the server takes (isAllSite); KeywordBased and
+    /// KeywordBasedAndDistinctiveBehavior target by keywords (and, for the latter, by behaviour too)
+    /// instead of by site, with values of their own.
+    /// </summary>
     public enum AdgroupTargetRangeType
     {
         All = 1,
-        Custom = 0
+        Custom = 0,
+        KeywordBased = 2,
+        KeywordBasedAndDistinctiveBehavior = 3
     }
 
     /// <summary>

@@ -91,6 +91,31 @@ namespace GarveRel.DataAccess
         }
 
         /// <summary>
+        /// Removes the monitors that watch the objects (their MaterialId is the object's id) from
+        /// the store, and forgets them.
+        /// </summary>
+        public void DeleteMonitors(IEnumerable<SEMObjectBase> semObjects)
+        {
+            SEMObjectTable table = SEMObjectTable.Get(SEMObjectDetailType.PhoenixMonitor);
+            if (table == null || semObjects == null)
+            {
+                return;
+            }
+            var monitors = new List<SEMObjectBase>();
+            foreach (SEMObjectBase semObject in semObjects.Where(o => o != null))
+            {
+                monitors.AddRange(this.dataService.Store.Load(table.DetailType, "MaterialId = @materialId",
+                    new Dictionary<string, object> { { "@materialId", semObject.ID } }));
+            }
+            if (monitors.Count == 0)
+            {
+                return;
+            }
+            this.dataService.Store.Delete(monitors, false);
+            this.dataService.Forget(monitors);
+        }
+
+        /// <summary>
         /// Drops the performance downloaded into the store: its rows and its orders go, so that every day
         /// counts as not downloaded.
         /// </summary>

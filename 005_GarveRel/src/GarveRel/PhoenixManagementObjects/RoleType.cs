@@ -7,6 +7,11 @@ namespace GarveRel.PhoenixManagementObjects
     {
         Inner = 0,
         Outer = 1,
-        Agent = 2
+        Agent = 2,
+        // The user kinds the online services take as ucType: a customer of direct sales (an outer
+        // user), an agent, and a master (manager) account.
+        SEM_SALE = Outer,
+        SEM_AGENT = Agent,
+        SEM_MASTER = 3
     }
 }

@@ -44,6 +44,18 @@ namespace GarveRel.SEMObjectManagement.Dashboard.PerfOrder
         }
 
         /// <summary>
+        /// Drops the orders held, so that they are read again from the store on next use (after
+        /// the store was replaced).
+        /// </summary>
+        public void RemoveData()
+        {
+            lock (this.syncRoot)
+            {
+                this.currentDataPerfOrder = null;
+            }
+        }
+
+        /// <summary>
         /// Reads the orders of the current account from its store; without an account no day is downloaded.
         /// </summary>
         public void PrepareData()

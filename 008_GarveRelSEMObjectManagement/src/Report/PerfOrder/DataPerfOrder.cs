@@ -21,6 +21,22 @@ namespace GarveRel.SEMObjectManagement.Report.PerfOrder
             get { return GetPerfDateRangeSetClone(PerfDateRangeSetType.Complete); }
         }
 
+        /// <summary>
+        /// Whether the day is among those held as having no impressions (NoImpression).
+        /// </summary>
+        public bool IsNoImpression(DateTime dt)
+        {
+            return IsContainData(dt.Date, PerfDateRangeSetType.NoImpression);
+        }
+
+        /// <summary>
+        /// Whether the day is among those held as having no conversions (NoConversion).
+        /// </summary>
+        public bool IsNoConversion(DateTime dt)
+        {
+            return IsContainData(dt.Date, PerfDateRangeSetType.NoConversion);
+        }
+
         protected override void CreatePerfDateRangeSet(IEnumerable<ReportOrderObject> order)
         {
             List<ReportOrderObject> orders = (order ?? Enumerable.Empty<ReportOrderObject>()).ToList();
