@@ -58,7 +58,7 @@ namespace GarveRel.DataAccess
         /// </summary>
         public void CreateUser(SEMObjectBase user, SEMObjectBase account)
         {
-            account.ParentID = user.ID;
+            account.Parent = user;
             var store = new SEMObjectStore(DataService.GetDBFullName((SEMAccountBase)account));
             LocationUtils.EnsureDirectory(Path.GetDirectoryName(store.DBFullName));
             store.Save(new[] { user, account });

@@ -1,0 +1,85 @@
+using System;
+using System.IO;
+using System.Linq;
+using GarveRel.DataAccess;
+using GarveRel.LocationManagement;
+using GarveRel.PhoenixManagementObjects;
+using GarveRel.SEMObjects;
+using Xunit;
+
+namespace GarveRel.Tests
+{
+    // Tests the users kept in the account stores (part 008, DataAccess Common and Delete).
+    public class UserStoreTests : IDisposable
+    {
+        private readonly long accountId = 900000000000L + new Random().Next(1000000);
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "us-" + Guid.NewGuid().ToString("N"));
+
+        public UserStoreTests()
+        {
+            Directory.CreateDirectory(dir);
+        }
+
+        public void Dispose()
+        {
+            string file = Path.Combine(LocationInstance.PathUsedDB, LocationUtils.GetDBFileName(accountId.ToString()));
+            SQLiteConnectionPoolManager.CloseConnection(ConnectionManager.GetConnectionString(file));
+            File.Delete(file);
+            Directory.Delete(dir, true);
+        }
+
+        [Fact]
+        public void CreatedUserIsFoundByItsAccountAndDeletedWithItsStore()
+        {
+            Common common = DataServiceFactroy.CreateDataService().Common;
+            var user = new PhoenixUser("user-" + accountId, "secret");
+            common.CreateUser(user, new PhoenixAccount(accountId) { Name = "account" });
+
+            SEMObjectBase found = common.GetUserByAccountId(accountId);
+            Assert.Equal("user-" + accountId, ((PhoenixUser)found).UserName);
+            Assert.Equal(accountId, found.Children.Single().ID);
+            Assert.Equal(found.ID, common.GetLastUser(accountId, found.ID).Single().ID);
+            Assert.Empty(common.GetLastUser(accountId, found.ID + 1));
+
+            common.DeleteUser(found);
+            Assert.Null(common.GetUserByAccountId(accountId));
+        }
+
+        [Fact]
+        public void RefreshUserTakesARestoredStoreAndRefusesAFileThatIsNoStore()
+        {
+            Common common = DataServiceFactroy.CreateDataService().Common;
+            string restored = Path.Combine(dir, "restored.s3db");
+            var user = new PhoenixUser("restored-" + accountId, "secret");
+            var account = new PhoenixAccount(accountId + 1) { Name = "account", ParentID = user.ID };
+            new SEMObjectStore(restored).Save(new SEMObjectBase[] { user, account });
+            SQLiteConnectionPoolManager.CloseConnection(ConnectionManager.GetConnectionString(restored));
+            string broken = Path.Combine(dir, "broken.s3db");
+            File.WriteAllText(broken, "not a database");
+
+            Assert.True(common.RefreshUser(restored));
+            Assert.Equal(restored, ConnectionManager.GetDBFullName(user, DatabaseType.Account));
+            Assert.False(common.RefreshUser(broken));
+            SQLiteConnectionPoolManager.CloseConnection(ConnectionManager.GetConnectionString(restored));
+        }
+
+        [Fact]
+        public void DeleteMonitorsRemovesOnlyTheMonitorsOfTheObjects()
+        {
+            var account = new PhoenixAccount(accountId + 2) { ParentID = 5 };
+            ConnectionManager.AddDBFullName(null, DatabaseType.Account, Path.Combine(dir, "monitors.s3db"));
+            DataService service = DataServiceFactroy.CreateDataService(account, null);
+            service.Store.Save(new SEMObjectBase[]
+            {
+                new PhoenixMonitor { ID = 1, ParentID = 50, MaterialId = 10 },
+                new PhoenixMonitor { ID = 2, ParentID = 50, MaterialId = 11 }
+            });
+
+            service.Delete.DeleteMonitors(new SEMObjectBase[] { new PhoenixOrderItem { ID = 10 } });
+
+            Assert.Equal(new long[] { 2 }, service.Store.Load(SEMObjectDetailType.PhoenixMonitor, null, null).Select(m => m.ID).ToArray());
+            SQLiteConnectionPoolManager.CloseConnection(service.Store.ConnectionString);
+            ConnectionManager.RemoveDBFullName(null, DatabaseType.Account);
+        }
+    }
+}
