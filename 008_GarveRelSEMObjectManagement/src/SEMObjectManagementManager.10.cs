@@ -29,6 +29,18 @@ namespace GarveRel.SEMObjectManagement
         }
 
         /// <summary>
+        /// Whether one of the user's role levels is of the Outer role type (PhoenixRoleMapEngine).
+        /// </summary>
+        public bool IsOuterRole(SEMUserBase user)
+        {
+            if (user == null || user.UserRoles == null)
+            {
+                return false;
+            }
+            return user.UserRoles.Any(level => PhoenixRoleMapEngine.Instance.GetRoleTypeByLevel(level) == RoleType.Outer);
+        }
+
+        /// <summary>
         /// The user that owns the account of that id, with its accounts as children; null when no
         /// local store holds the account.
         /// </summary>
