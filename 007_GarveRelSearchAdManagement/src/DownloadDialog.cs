@@ -310,7 +310,7 @@ namespace GarveRel.Search.AdManagement
         {
             // This may run on a worker thread, so the app's culture is applied before SR strings
             // are formatted.
-            Thread.CurrentThread.CurrentCulture = Thread.CurrentThread.CurrentUICulture = CultureChanger.CultureChanger.CurrentCultureInfo;
+            Thread.CurrentThread.CurrentCulture = Thread.CurrentThread.CurrentUICulture = GarveRel.Shared.CultureChanger.CultureChanger.CurrentCultureInfo;
             if (downloadTask.WorkAccount != null)
             {
                 //强制更新下载细节报告
@@ -323,7 +323,7 @@ namespace GarveRel.Search.AdManagement
                 }
 
                 //下载完成信息的显示
-                if (DownloadManager.Manager.downloadType == DownloadType.DownAccount && DownloadTaskManager.Instance.IsProgressEnd)
+                if (DownloadManager.Manager.downloadType == DownloadType.AllObjects && DownloadTaskManager.Instance.IsProgressEnd)
                 {
                     // The setter hides the grid and shrinks the form. The report call below ends
                     // with SetGridViewVisible(true), which restores the height. The false flag
@@ -419,7 +419,7 @@ namespace GarveRel.Search.AdManagement
                 // closes so CloseForm can show them. Handled errors leave the dialog open.
                 if (!isClosed)
                 {
-                    if (DownloadManager.Manager.downloadType == DownloadType.DownAccount)
+                    if (DownloadManager.Manager.downloadType == DownloadType.AllObjects)
                     {
                         if (DownloadTaskManager.Instance.TaskResult.ErrorMessages.Count == 0)
                         {
@@ -659,7 +659,7 @@ namespace GarveRel.Search.AdManagement
         {
             // SR strings are culture dependent, and this can be reached from handlers invoked off
             // the UI thread.
-            Thread.CurrentThread.CurrentCulture = Thread.CurrentThread.CurrentUICulture = CultureChanger.CultureChanger.CurrentCultureInfo;
+            Thread.CurrentThread.CurrentCulture = Thread.CurrentThread.CurrentUICulture = GarveRel.Shared.CultureChanger.CultureChanger.CurrentCultureInfo;
             // A null or empty message falls back to a status text. For item-status downloads with
             // no message, the label is left unchanged.
             if (string.IsNullOrEmpty(message))
@@ -863,7 +863,7 @@ namespace GarveRel.Search.AdManagement
                         onlineManager.Cancel();
 
                         //当单线程任务执行下载时的取消过程
-                        if (!isDisplayGridview && DownloadManager.Manager.downloadType == DownloadType.DownAccount)
+                        if (!isDisplayGridview && DownloadManager.Manager.downloadType == DownloadType.AllObjects)
                         {
                             DownloadTaskManager.Instance.Cancel();
                         }

@@ -171,7 +171,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR
                             if (idDict.ContainsKey(arrNewKeywordName[i].ToLower()))
                             {
                                 //同一词需要进行合并
-                                PhoenixObjects.PhoenixOrderItem objitem = idDict[arrNewKeywordName[i].ToLower()] as PhoenixObjects.PhoenixOrderItem;
+                                PhoenixOrderItem objitem = idDict[arrNewKeywordName[i].ToLower()] as PhoenixOrderItem;
                                 if (null != objitem)
                                 {
                                     com.phoenix.v2.KeywordTypeMatchType? matchType2 = objitem.MatchType;
@@ -189,7 +189,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR
                             }
                             else
                             {
-                                PhoenixObjects.PhoenixOrderItem newKeyword = PhoenixObjectUtils.CreateKeyword();
+                                PhoenixOrderItem newKeyword = PhoenixObjectUtils.CreateKeyword();
                                 newKeyword.Keyword = arrNewKeywordName[i];
                                 if (!matchTypeSpec)
                                 {
@@ -231,7 +231,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR
             {
                 return null;
             }
-            PhoenixObjects.PhoenixAdGroup adgroup = PhoenixObjectUtils.CreateAdGroup(campaign, true);
+            PhoenixAdGroup adgroup = PhoenixObjectUtils.CreateAdGroup(campaign, true);
             if (null == adgroup)
             {
                 LogUtil.Fatal("CreateNewAdgroup(account, campaign, adgroup.Name) failed!");
@@ -257,7 +257,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR
                 return null;
             }
 
-            PhoenixObjects.PhoenixCampaign newCampaign = PhoenixObjectUtils.CreateCampaign(account);
+            PhoenixCampaign newCampaign = PhoenixObjectUtils.CreateCampaign(account);
             if (null == newCampaign)
             {
                 LogUtil.Fatal("CreateNewCampaign(account, campaign.Name) failed!");
@@ -285,20 +285,20 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR
             newKeywords = SEMObjectManagementManager.Manager.GetChildObjects(semObjct, SEMObjectDetailType.KEYWORD_RT, null).Where(x => x.LocalStatus == SEMObjectStatus.ADD).ToArray();
             string[] negativeWord = null;
             string[] exctNegativeWord = null;
-            if (SEMObjectDetailType.CAMPAIGN == semObjct.ObjectDetailType)
+            if (SEMObjectDetailType.PhoenixCampaign == semObjct.ObjectDetailType)
             {
                 //计划类型
-                PhoenixManagementObjects.PhoenixObjects.PhoenixCampaign currentCampaign = semObjct as PhoenixManagementObjects.PhoenixObjects.PhoenixCampaign;
+                PhoenixManagementObjects.PhoenixCampaign currentCampaign = semObjct as PhoenixManagementObjects.PhoenixCampaign;
                 if (null != currentCampaign)
                 {
                     negativeWord = currentCampaign.ExcludeWord;
                     exctNegativeWord = currentCampaign.ExactNegativeWord;
                 }
             }
-            else if (SEMObjectDetailType.ADGROUP == semObjct.ObjectDetailType)
+            else if (SEMObjectDetailType.PhoenixAdGroup == semObjct.ObjectDetailType)
             {
                 //单元类型，要合并上层计划的
-                PhoenixManagementObjects.PhoenixObjects.PhoenixAdGroup currentAdGrp = semObjct as PhoenixManagementObjects.PhoenixObjects.PhoenixAdGroup;
+                PhoenixManagementObjects.PhoenixAdGroup currentAdGrp = semObjct as PhoenixManagementObjects.PhoenixAdGroup;
                 if (null != currentAdGrp)
                 {
                     List<string> tmpNegativeWord = new List<string>();
@@ -358,7 +358,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR
             }
             foreach (var item in newKeywrds)
             {
-                PhoenixManagementObjects.PhoenixObjects.PhoenixOrderItem phoenixKeyword = item as PhoenixManagementObjects.PhoenixObjects.PhoenixOrderItem;
+                PhoenixManagementObjects.PhoenixOrderItem phoenixKeyword = item as PhoenixManagementObjects.PhoenixOrderItem;
                 if (null == phoenixKeyword)
                 {
                     continue;
@@ -505,7 +505,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR
 
         public static string ParseKeyword(string value, out com.phoenix.v2.KeywordTypeMatchType matchType)
         {
-            matchType = KeywordTypeMatchType.BROAD;
+            matchType = KeywordTypeMatchType.AbroadMatch;
             if (string.IsNullOrEmpty(value))
             {
                 return string.Empty;
@@ -516,7 +516,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR
             if (value.StartsWith(EXACT_MATCH_CHARS[0][0].ToString()) && value.EndsWith(EXACT_MATCH_CHARS[0][1].ToString())
                 || value.StartsWith(EXACT_MATCH_CHARS[1][0].ToString()) && value.EndsWith(EXACT_MATCH_CHARS[1][1].ToString()))
             {
-                matchType = KeywordTypeMatchType.EXACT;
+                matchType = KeywordTypeMatchType.ExactMatch;
                 return value.Substring(1, value.Length - 2);
             }
             // A lone '"' both starts and ends with the quote, so the length check prevents a
@@ -524,7 +524,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR
             if (value.Length >= 2 && (value.StartsWith(PHRASE_MATCH_CHARS[0][0].ToString()) && value.EndsWith(PHRASE_MATCH_CHARS[0][1].ToString())
                 || value.StartsWith(PHRASE_MATCH_CHARS[1][0].ToString()) && value.EndsWith(PHRASE_MATCH_CHARS[1][1].ToString())))
             {
-                matchType = KeywordTypeMatchType.PHRASE;
+                matchType = KeywordTypeMatchType.PhraseMatch;
                 return value.Substring(1, value.Length - 2);
             }
             return value;
@@ -592,15 +592,15 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR
             long ret = 0;
             if (null != sourceObject)
             {
-                if (SEMObjectDetailType.ACCOUNT == sourceObject.ObjectDetailType)
+                if (SEMObjectDetailType.PhoenixAccount == sourceObject.ObjectDetailType)
                 {
                     ret = 0;
                 }
-                else if (SEMObjectDetailType.CAMPAIGN == sourceObject.ObjectDetailType)
+                else if (SEMObjectDetailType.PhoenixCampaign == sourceObject.ObjectDetailType)
                 {
                     ret = sourceObject.ID;
                 }
-                else if (SEMObjectDetailType.ADGROUP == sourceObject.ObjectDetailType)
+                else if (SEMObjectDetailType.PhoenixAdGroup == sourceObject.ObjectDetailType)
                 {
                     // For an ad group the campaign ID is its ParentID.
                     ret = sourceObject.ParentID;
@@ -624,15 +624,15 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR
             long ret = 0;
             if (null != sourceObject)
             {
-                if (SEMObjectDetailType.ACCOUNT == sourceObject.ObjectDetailType)
+                if (SEMObjectDetailType.PhoenixAccount == sourceObject.ObjectDetailType)
                 {
                     ret = 0;
                 }
-                else if (SEMObjectDetailType.CAMPAIGN == sourceObject.ObjectDetailType)
+                else if (SEMObjectDetailType.PhoenixCampaign == sourceObject.ObjectDetailType)
                 {
                     ret = 0;
                 }
-                else if (SEMObjectDetailType.ADGROUP == sourceObject.ObjectDetailType)
+                else if (SEMObjectDetailType.PhoenixAdGroup == sourceObject.ObjectDetailType)
                 {
                     ret = sourceObject.ID;
                 }
