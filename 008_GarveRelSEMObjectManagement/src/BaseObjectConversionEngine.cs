@@ -57,5 +57,28 @@ namespace GarveRel.SEMObjectManagement
             }
             return results;
         }
+
+        /// <summary>
+        /// Converts the children of from, with their own children, into a new child collection of
+        /// to: each child keeps its detail type and gets to as its parent while it is converted,
+        /// and children that convert to null are left out. A source without children leaves the
+        /// target's own collection in place.
+        /// </summary>
+        protected void ConvertChildren(SEMObjectBase from, SEMObjectBase to)
+        {
+            if (from.Children == null || from.Children.Count == 0)
+            {
+                return;
+            }
+            to.Children = new SEMObjectCollection<SEMObjectBase>(to);
+            foreach (SEMObjectBase child in from.Children)
+            {
+                SEMObjectBase converted = ConvertTo(child, to, child.ObjectDetailType, true);
+                if (converted != null)
+                {
+                    to.Children.Add(converted);
+                }
+            }
+        }
     }
 }

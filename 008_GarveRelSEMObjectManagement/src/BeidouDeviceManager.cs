@@ -51,7 +51,7 @@ namespace GarveRel.SEMObjectManagement
                     {
                         campaigns.Add(aGroup);
                         bigGroup.AddRange(aGroup.ImageCreatives.Cast<SEMObjectBase>());
-                        if ((aGroup.DisplayType & BeidouCreativeDisplayType.Text) == BeidouCreativeDisplayType.Text)
+                        if ((aGroup.DisplayType & AdgroupDisplayTypes.Text) == AdgroupDisplayTypes.Text)
                         {
                             smallGroup.AddRange(aGroup.WordCreatives);
                         }

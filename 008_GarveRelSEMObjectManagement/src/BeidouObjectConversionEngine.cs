@@ -40,8 +40,8 @@ namespace GarveRel.SEMObjectManagement
             converters.Add(SEMObjectDetailType.BeidouTrade, FromBeidouTrade);
             converters.Add(SEMObjectDetailType.BeidouSite, FromBeidouSite);
             converters.Add(SEMObjectDetailType.BeidouExcludeSite, FromBeidouExSite);
-            converters.Add(SEMObjectDetailType.BeidouPeople, FromBeidouPeople);
-            converters.Add(SEMObjectDetailType.BeidouRT, FromBeidouRT);
+            converters.Add(SEMObjectDetailType.BeidouGroupPeople, FromBeidouPeople);
+            converters.Add(SEMObjectDetailType.BeidouRTRelation, FromBeidouRT);
             converters.Add(SEMObjectDetailType.BeidouInterest, FromBeidouInterest);
             converters.Add(SEMObjectDetailType.BeidouExcludeInterest, FromBeidouExcludeInterest);
             converters.Add(SEMObjectDetailType.BeidouExcludeIp, FromBeidouExcludeIp);
@@ -118,16 +118,16 @@ namespace GarveRel.SEMObjectManagement
             target.AdGroupTargetType = adgroup.AdGroupTargetType;
             target.TargetRangeType = adgroup.TargetRangeType;
             // The changed flags are derived from the copied types rather than copied, so the new
-            // group reports any targeting type other than None or NotSpecify as changed and it
-            // gets written out.
+            // group reports any targeting type other than None, and any range or interest type
+            // other than All, as changed and it gets written out.
             target.ChangedTarget = adgroup.AdGroupTargetType != AdgroupTargetInfoType.None;
             target.AliveDays = adgroup.AliveDays;
             target.QTAliveDays = adgroup.QTAliveDays;
 
-            target.ChangedRange = adgroup.TargetRangeType != AdgroupTargetRangeType.NotSpecify;
+            target.ChangedRange = adgroup.TargetRangeType != AdgroupTargetRangeType.All;
 
             target.AdGroupInterestType = adgroup.AdGroupInterestType;
-            target.InterestTypeChanged = adgroup.AdGroupInterestType != AdgroupInterestInfoType.NotSpecify;
+            target.InterestTypeChanged = adgroup.AdGroupInterestType != AdgroupInterestInfoType.All;
 
             if (adgroup.RegionTarget != null && adgroup.RegionTarget.Length > 0)
             {
@@ -138,16 +138,16 @@ namespace GarveRel.SEMObjectManagement
             //是否跨账户同步
             bool includeSystemInterest = currentAccountId == adgroup.AccountId;
             #region 定向
-            // Interests are copied only when the interest type is InterestOnly, while exclusion
+            // Interests are copied only when the interest type is Custom, while exclusion
             // interests below are copied under any interest type.
-            if (adgroup.AdGroupInterestType == AdgroupInterestInfoType.InterestOnly &&
+            if (adgroup.AdGroupInterestType == AdgroupInterestInfoType.Custom &&
                 adgroup.AdgroupInterest != null && adgroup.AdgroupInterest.Count > 0)
             {
                 target.AdgroupInterest = new SEMObjectCollection<BeidouInterest>(target);
                 foreach (BeidouInterest item in adgroup.AdgroupInterest)
                 {
                     //系统兴趣无跨账户同步功能
-                    if (item.InterestType == BeidouInterestType.Default || includeSystemInterest)
+                    if (item.InterestType == BeidouInterestType.Single || includeSystemInterest)
                     {
                         BeidouInterest newItem = ConvertTo(item, false) as BeidouInterest;
                         if (newItem != null)
@@ -164,7 +164,7 @@ namespace GarveRel.SEMObjectManagement
                 foreach (BeidouExcludeInterest item in adgroup.AdgroupExcludeInterest)
                 {
                     //系统兴趣无跨账户同步功能
-                    if (item.InterestType == BeidouInterestType.Default || includeSystemInterest)
+                    if (item.InterestType == BeidouInterestType.Single || includeSystemInterest)
                     {
                         BeidouExcludeInterest newItem =
                             ConvertTo(item, false) as BeidouExcludeInterest;
@@ -177,9 +177,9 @@ namespace GarveRel.SEMObjectManagement
             }
             #endregion
 
-            // Trades and sites are copied only when the range is Specify; exclusion sites, words
+            // Trades and sites are copied only when the range is Custom; exclusion sites, words
             // and IPs below are copied regardless of range.
-            if (adgroup.TargetRangeType == AdgroupTargetRangeType.Specify)
+            if (adgroup.TargetRangeType == AdgroupTargetRangeType.Custom)
             {
                 if (adgroup.AdgroupTrade != null && adgroup.AdgroupTrade.Count > 0)
                 {
@@ -201,10 +201,10 @@ namespace GarveRel.SEMObjectManagement
 
                 BeidouCampaign camp = toParent as BeidouCampaign;
                 // Sites are copied only when both the source group's campaign and the destination
-                // campaign are PC. With no BeidouCampaign as toParent, camp is null and no sites
+                // campaign are for all devices (PC). With no BeidouCampaign as toParent, camp is null and no sites
                 // are copied.
                 if (adgroup.AdgroupSite != null && adgroup.AdgroupSite.Count > 0
-                    && adgroup.CampDevice == DeviceType.PC && camp != null && camp.Device == DeviceType.PC)
+                    && adgroup.CampDevice == DeviceType.All && camp != null && camp.Device == DeviceType.All)
                 {
                     target.AdgroupSite = new SEMObjectCollection<BeidouSite>(target);
                     foreach (BeidouSite site in adgroup.AdgroupSite)
@@ -248,7 +248,7 @@ namespace GarveRel.SEMObjectManagement
             // collections on the source are left behind.
             switch (adgroup.AdGroupTargetType)
             {
-                case AdgroupTargetInfoType.QTWord:
+                case AdgroupTargetInfoType.Query:
                     if (adgroup.AdGroupQTTarget != null && adgroup.AdGroupQTTarget.Count > 0)
                     {
                         target.AdGroupQTTarget = new SEMObjectCollection<BeidouGroupTargetBase>(target);
@@ -273,7 +273,7 @@ namespace GarveRel.SEMObjectManagement
                         {
                             // This collection is created without an owner, unlike the other
                             // targeting collections, which pass target.
-                            target.AdGroupRT = new SEMObjectCollection<BeidouGroupTargetBase>();
+                            target.AdGroupRT = new SEMObjectCollection<BeidouGroupTargetBase>(null);
                             foreach (BeidouRTRelation item in adgroup.AdGroupRT)
                             {
                                 BeidouRTRelation newItem = ConvertTo(item, false) as BeidouRTRelation;
@@ -286,14 +286,14 @@ namespace GarveRel.SEMObjectManagement
                         }
                     }
                     break;
-                case AdgroupTargetInfoType.PeopleOrientation:
+                case AdgroupTargetInfoType.Visiting:
                     if (adgroup.AdGroupPeople != null && adgroup.AdGroupPeople.Count > 0)
                     {                        
                         // Audience targeting follows the same same-account rule as retargeting,
                         // and VTChanged is set only when the audiences are actually copied.
                         if (includeSystemInterest)
                         {
-                            target.AdGroupPeople = new SEMObjectCollection<BeidouGroupTargetBase>();
+                            target.AdGroupPeople = new SEMObjectCollection<BeidouGroupTargetBase>(null);
                             foreach (BeidouPeople item in adgroup.AdGroupPeople)
                             {
                                 BeidouPeople newItem = ConvertTo(item, false) as BeidouPeople;
@@ -392,10 +392,10 @@ namespace GarveRel.SEMObjectManagement
             target.LinkUrl = ad.LinkUrl;
             target.MobileLinkUrl = ad.MobileLinkUrl;
             target.MobileShowUrl = ad.MobileShowUrl;
-            // Status 0 and NotSpecify image status mark the copy as new material that has not been
-            // submitted or reviewed.
+            // Status 0 and the New image status mark the copy as new material that has not been
+            // submitted or reviewed; its image is sent with it on upload.
             target.Status = 0;
-            target.ImageStatus = BeidouCreativeImageStatus.NotSpecify;
+            target.ImageStatus = BeidouCreativeImageStatus.New;
             target.ImageOnlineURL = ad.ImageOnlineURL;
             target.Width = ad.Width;
             target.Height = ad.Height;
@@ -428,7 +428,7 @@ namespace GarveRel.SEMObjectManagement
             target.ShowUrl = ad.ShowUrl;
             target.LinkUrl = ad.LinkUrl;
             target.Status = 0;
-            target.ImageStatus = BeidouCreativeImageStatus.NotSpecify;
+            target.ImageStatus = BeidouCreativeImageStatus.New;
             target.ImageOnlineURL = ad.ImageOnlineURL;
             target.Width = ad.Width;
             target.Height = ad.Height;
@@ -466,7 +466,7 @@ namespace GarveRel.SEMObjectManagement
             target.EndTime = null;
             // Accounts not on the mobile white list always get a PC campaign, whatever device the
             // source used.
-            target.Device = BeidouMobileWhiteListService.Instance.IsMobileList() ? camp.Device : DeviceType.PC;
+            target.Device = BeidouMobileWhiteListService.Instance.IsMobileList() ? camp.Device : DeviceType.All;
             // The effective mobile price ratio is copied, not the stored one.
             target.MobilePriceRatio = camp.RealMobilePriceRatio;
             target.MobileDevice = camp.MobileDevice;
@@ -498,17 +498,17 @@ namespace GarveRel.SEMObjectManagement
             //fcwinapp169-44b4-31fc-517e-364b8cd432b4
             BeidouAdGroup adgp = toParent as BeidouAdGroup;
             // Match modes are kept only when the destination group targets by keyword with the
-            // Precise flag set in its query type bitmask. Abstract is then turned into Broad, and
-            // every other case falls back to Broad. A null toParent, as from the two-argument
-            // ConvertTo, always yields Broad.
-            if(adgp != null && adgp.AdGroupTargetType == AdgroupTargetInfoType.QTWord 
-                && (adgp.AdGroupQueryType & (int)MatchingModel.Precise) == (int)MatchingModel.Precise)
+            // Advanced (precise) flag set in its query type bitmask. None is then turned into Standard,
+            // and every other case falls back to Standard. A null toParent, as from the two-argument
+            // ConvertTo, always yields Standard.
+            if(adgp != null && adgp.AdGroupTargetType == AdgroupTargetInfoType.Query 
+                && (adgp.AdGroupQueryType & (int)MatchingModel.Advanced) == (int)MatchingModel.Advanced)
             {
-                target.MatchModel = (qt.MatchModel == MatchingModel.Abstract)?MatchingModel.Broad:qt.MatchModel;
+                target.MatchModel = (qt.MatchModel == MatchingModel.None)?MatchingModel.Standard:qt.MatchModel;
             }
             else
             {
-                target.MatchModel = MatchingModel.Broad;
+                target.MatchModel = MatchingModel.Standard;
             }
             #endregion
             target.Name = qt.Name;
@@ -608,9 +608,9 @@ namespace GarveRel.SEMObjectManagement
             BeidouInterest target = new BeidouInterest();
             BeidouInterest interest = (BeidouInterest)from;
             target.InterestType = interest.InterestType;
-            // Default interests are copied by their Interest value. Other types are copied by id
+            // Single (system) interests are copied by their Interest value. Other types are copied by id
             // and name, so the id only makes sense inside the same account.
-            if (interest.InterestType == BeidouInterestType.Default)
+            if (interest.InterestType == BeidouInterestType.Single)
             {
                 target.Interest = interest.Interest;
             }
@@ -627,9 +627,9 @@ namespace GarveRel.SEMObjectManagement
             BeidouExcludeInterest target = new BeidouExcludeInterest();
             BeidouExcludeInterest interest = (BeidouExcludeInterest)from;
             target.InterestType = interest.InterestType;
-            // Same split as for interests: default entries by value, account-specific ones by id
+            // Same split as for interests: single entries by value, account-specific ones by id
             // and name.
-            if (interest.InterestType == BeidouInterestType.Default)
+            if (interest.InterestType == BeidouInterestType.Single)
             {
                 target.Interest = interest.Interest;
             }

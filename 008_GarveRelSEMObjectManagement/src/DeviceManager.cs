@@ -56,7 +56,7 @@ namespace GarveRel.SEMObjectManagement
             int totalMaxProcess = maxProcess + packetPreTime;
 
             // 获取当前账户信息
-            IManageableAccount currentAccount = SEMObjectManagementManager.Manager.CurrentAccount;
+            SEMAccountBase currentAccount = SEMObjectManagementManager.Manager.CurrentAccount;
 
             //
             // 监视发布进度的进度条
@@ -114,7 +114,7 @@ namespace GarveRel.SEMObjectManagement
 
                 // 修改设备属性
                 SEMObjectManagementManager.Manager.UpdateObjects
-                    (needUpdateCampaigns.Cast<SEMObjectBase>(), PhoenixCampaignProperty.DEVICE.ToString(), targetDevice);
+                    (needUpdateCampaigns.Cast<SEMObjectBase>(), PhoenixCampaignProperty.Device.ToString(), targetDevice);
                 // This addition is never shown before the jump to the maximum below; it only keeps
                 // the running total in step.
                 currentPackCount += needUpdateCampaigns.Count;
@@ -136,7 +136,7 @@ namespace GarveRel.SEMObjectManagement
         {
             // Only All to Mobile needs URLs copied; any other pair leaves the mobile URL fields
             // alone.
-            return fromDevice == DeviceStatus.All && toDevice == DeviceStatus.Mobile;
+            return fromDevice == DeviceStatus.All && toDevice == DeviceStatus.OnlyM;
         }
 
         /// <summary>

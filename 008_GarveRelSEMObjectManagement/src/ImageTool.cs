@@ -35,10 +35,10 @@ namespace GarveRel.SEMObjectManagement
                         ThreadPool.QueueUserWorkItem(waitCallback, new ThreadObject(item.ImageFullName, null));
                     }
                     //再release内存
-                    if (item.AdType != BeidouCreativeType.HtmlAdResource)
+                    if (item.AdType != BeidouCreativeType.Flash)
                     {
-                        // HTML resources are skipped here because only image creatives hold a
-                        // bitmap to dispose.
+                        // Flash creatives are skipped here: they show the one shared flash icon,
+                        // not a bitmap of their own to dispose.
                         item.Image.Dispose();
                     }
                     item.Image = null;

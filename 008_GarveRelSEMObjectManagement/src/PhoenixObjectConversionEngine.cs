@@ -134,7 +134,7 @@ namespace GarveRel.SEMObjectManagement
 			phoenixCampaign.MobilePriceRatio = sourceCampaign.MobilePriceRatio;
 			// A mobile-only campaign falls back to all devices when the account lacks mobile-only
 			// access. The ratio is reset to 1.0, so bids are no longer scaled.
-			if (sourceCampaign.Device == DeviceStatus.Mobile && !MobilePhoenixManager.Manager.CanAccessMobileOnlyDevice())
+			if (sourceCampaign.Device == DeviceStatus.OnlyM && !MobilePhoenixManager.Manager.CanAccessMobileOnlyDevice())
 			{
 				phoenixCampaign.Device = DeviceStatus.All;
 				phoenixCampaign.MobilePriceRatio = 1.0;

@@ -12,6 +12,8 @@ namespace GarveRel.Shared
 
         public static readonly string BeidouMobileWhiteListPath = Path.Combine(LocationInstance.PathCache, "BeidouMobileWhiteList");
 
+        public static readonly string BeidouAccountListPath = Path.Combine(LocationInstance.PathCache, "BeidouAccountList");
+
         public static readonly string BeidouAdMakerPath = Path.Combine(LocationInstance.PathCache, "BeidouAdMaker");
 
         public static readonly string KRIndustryTreePath = Path.Combine(LocationInstance.PathCache, "KRIndustryTree");
