@@ -17,7 +17,7 @@ namespace GarveRel.SEMObjectManagement
             }
             foreach (int level in user.UserRoles)
             {
-                if (PhoenixRoleMapEngine.Instance.GetRoleTypeByLevel(level) == RoleType.Outer)
+                if (PhoenixRoleMapEngine.Instance.GetRoleTypeByLevel(level) == GarveRel.PhoenixManagementObjects.RoleType.Outer)
                 {
                     return true;
                 }
