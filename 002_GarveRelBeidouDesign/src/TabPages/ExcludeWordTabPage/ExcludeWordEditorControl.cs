@@ -116,7 +116,7 @@ namespace GarveRel.Beidou.Design.TabPages.ExcludeWordTabPage
             {
                 // The keyword can be edited only while the item is still new (LocalStatus is Add).
                 // For an existing item the box stays enabled but is read-only.
-                this.SetControlStatus(true, activeObject.LocalStatus != SEMObjectStatus.Add, true);
+                this.SetControlStatus(true, activeObject.LocalStatus != SEMObjectStatus.New, true);
                 this.SetLabelStatus(true);
             }
 
@@ -153,12 +153,12 @@ namespace GarveRel.Beidou.Design.TabPages.ExcludeWordTabPage
         {
 
             // Enum.Parse throws if propertyName is not a BeidouQTWordProperty member. Any value
-            // other than Matill selects no control.
+            // other than QTWordName selects no control.
             BeidouQTWordProperty property = (BeidouQTWordProperty)Enum.Parse(typeof(BeidouQTWordProperty), propertyName);
             Control control;
             switch (property)
             {
-                case BeidouQTWordProperty.Matill:
+                case BeidouQTWordProperty.QTWordName:
                     control = this.txtQTWordName;
                     break;
                 default:

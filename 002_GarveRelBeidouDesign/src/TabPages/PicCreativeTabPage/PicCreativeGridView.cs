@@ -10,6 +10,7 @@ using GarveRel.Beidou.Design.FilterObjects;
 using GarveRel.Beidou.Entity;
 using GarveRel.SEMObjects.Design;
 using GarveRel.SEMObjects.Design.EditorGridView;
+using GarveRel.SEMObjects.Design.EditorGridView.EditorGridViewColumn;
 using GarveRel.Search.Presentation.Controls;
 using GarveRel.Shared.CultureChanger;
 using GarveRel.Shared.TraceControl;
@@ -448,9 +449,9 @@ namespace GarveRel.Beidou.Design.TabPages.PicCreativeTabPage
 
                 switch (operationColumn)
                 {
-                    // Imagestatus and LocalStatus return immediately after setting their value and
+                    // LocalState and LocalStatus return immediately after setting their value and
                     // tooltip. The other cases fall out of the switch.
-                    case BeidouImageCreativeProperty.Imagestatus:   //图片状态
+                    case BeidouImageCreativeProperty.LocalState:   //图片状态
                         e.Value = GetImageAndToolTipByState(imageCreative.LocalState, out tooltip);
                         DataGridViewRow row = ((this.GridView) as DataGridView).Rows[e.RowIndex];
                         row.Cells[e.ColumnIndex].ToolTipText = tooltip;
@@ -461,7 +462,7 @@ namespace GarveRel.Beidou.Design.TabPages.PicCreativeTabPage
                         }
                         else
                         {
-                            SEMObjectDesignUtils.SetRowStyle(row, defaultCellStyle, SEMObjectStatus.NONE);
+                            SEMObjectDesignUtils.SetRowStyle(row, defaultCellStyle, SEMObjectStatus.None);
                         }
                         // The row's Tag is set here when the status cell is filled. The hover
                         // preview, PushCellValue, TryGetEditedValue and the upload handler all
@@ -540,7 +541,7 @@ namespace GarveRel.Beidou.Design.TabPages.PicCreativeTabPage
                         e.Value = imageCreative.MobileShowUrl;
                         break;
                     case BeidouImageCreativeProperty.Status:        // 状态
-                        e.Value = imageCreative.Status.ToString().GetAdStatusText();
+                        e.Value = MaterialStatusEngine.GetAdStatusText(imageCreative.Status.ToString());
                         break;
                     case BeidouImageCreativeProperty.Pause:        // 推广
                         e.Value = BeidouObjectUtils.GetPaused(imageCreative.Pause);
@@ -846,11 +847,11 @@ namespace GarveRel.Beidou.Design.TabPages.PicCreativeTabPage
                     ImageTool.DelLocalImg(imageCreative);
                 }
                 ((this.GridView) as DataGridView).Rows[rowIndex].Cells[columnIndex].Value = imageCreative.Image;
-                // A freshly uploaded picture that has not been reviewed is moved to Examining, and
+                // A freshly uploaded picture that has not been reviewed is marked New, and
                 // the download-failed flag is cleared so the cell stops showing the failure icon.
-                if (imageCreative.ImageStatus == BeidouCreativeImageStatus.NotExamined)
+                if (imageCreative.ImageStatus == BeidouCreativeImageStatus.Original)
                 {
-                    UpdateSelectedObject("ImageStatus", BeidouCreativeImageStatus.Examining);
+                    UpdateSelectedObject("ImageStatus", BeidouCreativeImageStatus.New);
                     imageCreative.DownloadImgFailed = false;
                 }
                 if (ImageTool.UpdateAdType != imageCreative.AdType)
@@ -923,26 +924,21 @@ namespace GarveRel.Beidou.Design.TabPages.PicCreativeTabPage
             List<string> defaultColumn = new List<string>();//默认的列
 
             defaultColumn.AddRange(this.requiredColumns.Select(j => j.Name));
-            // Perf mode lists most of its defaults by BeidouPerfProperty names instead of the
-            // creative columns. Any other mode shows every creative column.
+            // Perf mode shows a few creative columns by default; any other mode shows every
+            // creative column.
             if (this.isBeidouPerfMode)
             {
                 //Perf计划
                 defaultColumn.Add(BeidouImageCreativeProperty.Image.ToString());
                 defaultColumn.Add(BeidouImageCreativeProperty.CampaignName.ToString());
                 defaultColumn.Add(BeidouImageCreativeProperty.AdGroupName.ToString());
-                defaultColumn.Add(BeidouPerfProperty.CampaignStatus.ToString());
 
-                defaultColumn.Add(BeidouPerfProperty.AdGroupStatus.ToString());
-                defaultColumn.Add(BeidouPerfProperty.Status.ToString());
-                defaultColumn.Add(BeidouPerfProperty.PCAndMobile.ToString());
-                defaultColumn.Add(BeidouPerfProperty.CampaignPaused.ToString());
-                defaultColumn.Add(BeidouPerfProperty.AdgroupPaused.ToString());
-                defaultColumn.Add(BeidouPerfProperty.Paused.ToString());
-                defaultColumn.Add(BeidouPerfProperty.ShowUrl.ToString());
+                defaultColumn.Add(BeidouImageCreativeProperty.Status.ToString());
+                defaultColumn.Add(BeidouImageCreativeProperty.Pause.ToString());
+                defaultColumn.Add(BeidouImageCreativeProperty.ShowUrl.ToString());
 
-                defaultColumn.Add(BeidouPerfProperty.MobileLinkUrl.ToString());
-                defaultColumn.Add(BeidouPerfProperty.MobileShowUrl.ToString());
+                defaultColumn.Add(BeidouImageCreativeProperty.MobileLinkUrl.ToString());
+                defaultColumn.Add(BeidouImageCreativeProperty.MobileShowUrl.ToString());
             }
             else
             {
