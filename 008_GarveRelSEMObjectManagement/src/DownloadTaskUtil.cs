@@ -611,6 +611,15 @@ namespace GarveRel.SEMObjectManagement
             return full.StartsWith(root, StringComparison.OrdinalIgnoreCase);
         }
         #endregion
+
+        /// <summary>
+        /// Splits a report line at each separator and keeps the empty fields, so the fields stay at
+        /// the header's positions: "a\t\tb" gives ["a", "", "b"].
+        /// </summary>
+        public static string[] ParseCSVNoRemoveEmpty(string input, string seperator)
+        {
+            return input.Split(new string[] { seperator }, StringSplitOptions.None);
+        }
     }
 }
 

@@ -10,6 +10,15 @@ namespace GarveRel.SEMObjects
         ExpandBusiness = 2,
         QualityOptimization = 3,
         CoreWords = 4,
-        AddWords = 5
+        AddWords = 5,
+        /// <summary>The packages below are not served by number in a package request.</summary>
+        File = 6,
+        Local = 7,
+        CoreWordExtension = 8,
+        UserInfo = 9,
+        Competitor = 10,
+        FeedBack = 11,
+        /// <summary>No package: a filter of this type matches none.</summary>
+        UnKnown = -1
     }
 }

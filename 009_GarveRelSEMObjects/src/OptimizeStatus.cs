@@ -7,6 +7,8 @@ namespace GarveRel.SEMObjects
     {
         None = 0,
         Partial = 1,
-        Finished = 2
+        Finished = 2,
+        /// <summary>The suggested keyword stands already under the suggested place.</summary>
+        Exist = 3
     }
 }

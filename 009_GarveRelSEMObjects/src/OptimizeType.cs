@@ -11,6 +11,9 @@ namespace GarveRel.SEMObjects
         OptimizePrice = 3,
         OptimizeQuality = 4,
         OptimizeCreative = 5,
-        OptimizeLeftKeywords = 6
+        OptimizeLeftKeywords = 6,
+        IdeaNeedUpdate = 7,
+        NewIdeaType_PainPoint = 8,
+        Increase = 9
     }
 }

@@ -13,6 +13,20 @@ namespace GarveRel.SEMObjects
         Price = 5,
         Quality = 6,
         NewKeyword = 7,
-        CoreWords = 8
+        CoreWords = 8,
+        ExchangeKeyword = 9,
+        AccountSuppliment = 10,
+        PlanSuppliment = 11,
+        KeywordSuppliment = 12,
+        RecommendKeyword = 13,
+        NewUnitType = 14,
+        PlanShareLowest = 15,
+        KeywordOfCoreWords = 16,
+        MoreKeyword = 17,
+        Pause = 18,
+        DPA = 19,
+        MODIFY_BAD_KEYWORD = 20,
+        Word = 21,
+        FinishPlan = 22
     }
 }

@@ -13,28 +13,28 @@ namespace GarveRel.SEMObjectManagement.AO
         {
             var ideaItem = idea.DataItems[0];
 
-            // A missing budget type property counts as Standard, which then requires suggestBudget
+            // A missing budget type property counts as Daily, which then requires suggestBudget
             // to be present.
-            BudgetType budgetType = BudgetType.Standard;
+            BudgetType budgetType = BudgetType.Daily;
             if (ideaItem.Properties.ContainsKey(AOItemProperties.budgetTypeProperty))
             {
                 budgetType = (BudgetType)ideaItem.Properties[AOItemProperties.budgetTypeProperty];
             }
 
-            // Auto budget is applied by clearing the budget to null; any other type than Auto or
-            // Standard changes nothing but is still marked optimized.
-            if (budgetType == BudgetType.Auto)
+            // An unlimited budget is applied by clearing the budget to null; any other type than Unlimited or
+            // Daily changes nothing but is still marked optimized.
+            if (budgetType == BudgetType.Unlimited)
             {
                 SEMObjectManagementManager.Manager.UpdateObject(ideaItem.Target, PhoenixAccountProperty.Budget.ToString(), null);
             }
-            else if (budgetType == BudgetType.Standard)
+            else if (budgetType == BudgetType.Daily)
             {
                 SEMObjectManagementManager.Manager.UpdateObject(
                     ideaItem.Target, PhoenixAccountProperty.Budget.ToString(),
                      (double)ideaItem.Properties[AOItemProperties.suggestBudget]);
             }
 
-            ideaItem.Status = OptimizeStatus.Optimized;
+            ideaItem.Status = OptimizeStatus.Finished;
 
         }
     }

@@ -94,7 +94,7 @@ namespace GarveRel.SEMObjectManagement.AO
                 if (packageRes.aostatus == 0)
                 {
                     count = 0;
-                    // Every package is created here as Empty before any worker starts, because
+                    // Every package is created here as Initial before any worker starts, because
                     // workers look up their package through GetPackage in this list.
                     packages = new List<AOPackage>();
                     if (packageRes.aoPackageItems != null)
@@ -194,7 +194,7 @@ namespace GarveRel.SEMObjectManagement.AO
                     if (HasException)
                         return;
 
-                    // If the idea manager has no package of this type yet, an Empty one is
+                    // If the idea manager has no package of this type yet, an Initial one is
                     // registered here so the chart data has somewhere to live.
                     AOIdeaManager aoIdeaMgr = AOIdeaEngine.Instance.GetAOIdeaManager(CurrentAccount);
                     AOPackage package = aoIdeaMgr.GetAOPackage((AOPackageType)pkgid);
@@ -202,7 +202,7 @@ namespace GarveRel.SEMObjectManagement.AO
                     {
                         package = new AOPackage();
                         package.PackageType = (AOPackageType)pkgid;
-                        package.Status = AOPackageStatus.Empty;
+                        package.Status = AOPackageStatus.Initial;
                         aoIdeaMgr.AddPackage(package);
                     }
 
@@ -246,7 +246,7 @@ namespace GarveRel.SEMObjectManagement.AO
                 {
                     LogUtil.Error(ex.Message);
                     AOPackage package = GetPackage(pkgItem.pkgid);
-                    package.Status = AOPackageStatus.Failed;
+                    package.Status = AOPackageStatus.DownLoadFailed;
                     status = DownloadStatus.Failed;
 
                     // A package that failed but already holds some ideas is still registered, so
@@ -282,7 +282,7 @@ namespace GarveRel.SEMObjectManagement.AO
             AOPackage package = GetPackage(pkgItem.pkgid);
             if (package != null)
             {
-                package.Status = AOPackageStatus.Finished;
+                package.Status = AOPackageStatus.DownLoadCompleted;
                 package.LastUpdateTime = DateTime.Now;
                 package.UpdatedCount = pkgItem.newoptnum;
             }
@@ -292,7 +292,7 @@ namespace GarveRel.SEMObjectManagement.AO
                 return;
 
             // Only finished packages get a timer counter entry.
-            if (package.Status == AOPackageStatus.Finished)
+            if (package.Status == AOPackageStatus.DownLoadCompleted)
             {
                 AOTimerController.Instance.AddCounterEntry(CurrentAccount, (AOPackageType)pkgItem.pkgid);
             }
@@ -316,7 +316,7 @@ namespace GarveRel.SEMObjectManagement.AO
             AOPackage package = GetPackage(pkgItem.pkgid);
             if (package != null)
             {
-                package.Status = AOPackageStatus.Finished;
+                package.Status = AOPackageStatus.DownLoadCompleted;
                 package.LastUpdateTime = DateTime.Now;
                 // The core words package holds at most one idea, so its item count is the number
                 // of suggested words. With no idea the count is 0.
@@ -333,7 +333,7 @@ namespace GarveRel.SEMObjectManagement.AO
             if (HasException)
                 return;
 
-            if (package.Status == AOPackageStatus.Finished)
+            if (package.Status == AOPackageStatus.DownLoadCompleted)
             {
                 AOTimerController.Instance.AddCounterEntry(CurrentAccount, AOPackageType.CoreWords);
             }
@@ -650,7 +650,7 @@ namespace GarveRel.SEMObjectManagement.AO
         {
             return new AOPackage()
             {
-                Status = AOPackageStatus.Empty,
+                Status = AOPackageStatus.Initial,
                 PackageType = (AOPackageType)pkgItem.pkgid
             };
         }
@@ -720,9 +720,9 @@ namespace GarveRel.SEMObjectManagement.AO
 
                     idea = new AOAccountIdea();
                     idea.ID = resItem.opttypeid;
-                    idea.PackageType = AOPackageType.Budget;
+                    idea.PackageType = AOPackageType.ExpandBusiness;
                     idea.SuggestType = SuggestType.AccountSuppliment;
-                    idea.OptimizeType = OptimizeType.BudgetSuppliment;
+                    idea.OptimizeType = OptimizeType.OptimizeShowTime;
 
                     ideaItem = new AOAccountIdeaItem(CurrentAccount.ID);
                     ideaItem.AddEntry("suggestbudget", double.Parse(detailRes.detailresitems[0].data["suggestbudget"]));
@@ -756,8 +756,8 @@ namespace GarveRel.SEMObjectManagement.AO
                     long planid = long.Parse(planDataDict["planid"]);
                     idea = new AOPlanIdea();
                     idea.SuggestType = SuggestType.AccountSuppliment;
-                    idea.PackageType = AOPackageType.Budget;
-                    idea.OptimizeType = OptimizeType.BudgetSuppliment;
+                    idea.PackageType = AOPackageType.ExpandBusiness;
+                    idea.OptimizeType = OptimizeType.OptimizeShowTime;
                     idea.ID = 202;
                     ideaItem = new AOPlanIdeaItem(planid);
                     ideaItem.AddEntry("suggestbudget", double.Parse(detailRes.detailresitems[0].data["suggestbudget"]));
@@ -786,8 +786,8 @@ namespace GarveRel.SEMObjectManagement.AO
                 {
                     idea = new AOKeywordIdea();
                     idea.SuggestType = SuggestType.KeywordSuppliment;
-                    idea.PackageType = AOPackageType.Budget;
-                    idea.OptimizeType = OptimizeType.KeywordSuppliment;
+                    idea.PackageType = AOPackageType.ExpandBusiness;
+                    idea.OptimizeType = OptimizeType.OptimizeKeywords;
                     idea.ID = 203;
                     // Each detail row has its own try block. A row with a missing key or an
                     // unparseable number is skipped and marks the download Failed, while the
@@ -821,7 +821,7 @@ namespace GarveRel.SEMObjectManagement.AO
                         return;
                     idea = new AOKeywordIdea();
                     idea.SuggestType = SuggestType.RecommendKeyword;
-                    idea.PackageType = AOPackageType.Budget;
+                    idea.PackageType = AOPackageType.ExpandBusiness;
                     idea.OptimizeType = OptimizeType.IdeaNeedUpdate;
                     idea.ID = 204;
                     foreach (DetailResItem drItem in detailRes.detailresitems)
@@ -853,7 +853,7 @@ namespace GarveRel.SEMObjectManagement.AO
                         return;
                     idea = new AOKeywordIdea();
                     idea.SuggestType = SuggestType.ExchangeKeyword;
-                    idea.PackageType = AOPackageType.Budget;
+                    idea.PackageType = AOPackageType.ExpandBusiness;
                     idea.OptimizeType = OptimizeType.IdeaNeedUpdate;
                     idea.ID = 205;
                     foreach (DetailResItem drItem in detailRes.detailresitems)
@@ -892,9 +892,9 @@ namespace GarveRel.SEMObjectManagement.AO
                         return;
                     idea = new AOAccountIdea();
                     idea.ID = resItem.opttypeid;
-                    idea.PackageType = AOPackageType.IdeaNeedUpdate;
+                    idea.PackageType = AOPackageType.EffectDump;
                     idea.SuggestType = SuggestType.AccountSuppliment;
-                    idea.OptimizeType = OptimizeType.BudgetSuppliment;
+                    idea.OptimizeType = OptimizeType.OptimizeShowTime;
                     ideaItem = new AOAccountIdeaItem(CurrentAccount.ID);
                     ideaItem.AddEntry("offtime", AODownloadUtil.ConvertUnixTimeStampToDateTime(resItem.data["offtime"]));
                     ideaItem.AddEntry("suggestbudget", double.Parse(detailRes.detailresitems[0].data["suggestbudget"]));
@@ -916,8 +916,8 @@ namespace GarveRel.SEMObjectManagement.AO
                     long planid = long.Parse(planDataDict["planid"]);
                     idea = new AOPlanIdea();
                     idea.SuggestType = SuggestType.AccountSuppliment;
-                    idea.PackageType = AOPackageType.IdeaNeedUpdate;
-                    idea.OptimizeType = OptimizeType.BudgetSuppliment;
+                    idea.PackageType = AOPackageType.EffectDump;
+                    idea.OptimizeType = OptimizeType.OptimizeShowTime;
                     idea.ID = 103;
                     ideaItem = new AOPlanIdeaItem(planid);
 
@@ -942,8 +942,8 @@ namespace GarveRel.SEMObjectManagement.AO
                     long planid = long.Parse(planDataDict["planid"]);
                     idea = new AOPlanIdea();
                     idea.SuggestType = SuggestType.PlanShareLowest;
-                    idea.PackageType = AOPackageType.IdeaNeedUpdate;
-                    idea.OptimizeType = OptimizeType.BudgetSuppliment;
+                    idea.PackageType = AOPackageType.EffectDump;
+                    idea.OptimizeType = OptimizeType.OptimizeShowTime;
                     idea.ID = 104;
                     ideaItem = new AOPlanIdeaItem(planid);
 
@@ -958,7 +958,7 @@ namespace GarveRel.SEMObjectManagement.AO
                         return;
                     idea = new AOKeywordIdea();
                     idea.SuggestType = SuggestType.RecommendKeyword;
-                    idea.PackageType = AOPackageType.IdeaNeedUpdate;
+                    idea.PackageType = AOPackageType.EffectDump;
                     idea.OptimizeType = OptimizeType.IdeaNeedUpdate;
                     idea.AddProperty("begindate", AODownloadUtil.ConvertUnixTimeStampToDateTime(detailRes.commData["begindate"]).ToString());
                     idea.AddProperty("enddate", AODownloadUtil.ConvertUnixTimeStampToDateTime(detailRes.commData["enddate"]).ToString());
@@ -996,8 +996,8 @@ namespace GarveRel.SEMObjectManagement.AO
                         return;
                     idea = new AOPlanIdea();
                     idea.SuggestType = SuggestType.PlanSuppliment;
-                    idea.PackageType = AOPackageType.IdeaNeedUpdate;
-                    idea.OptimizeType = OptimizeType.BudgetSuppliment;
+                    idea.PackageType = AOPackageType.EffectDump;
+                    idea.OptimizeType = OptimizeType.OptimizeShowTime;
                     idea.AddProperty("begindate", AODownloadUtil.ConvertUnixTimeStampToDateTime(detailRes.commData["begindate"]).ToString());
                     idea.AddProperty("enddate", AODownloadUtil.ConvertUnixTimeStampToDateTime(detailRes.commData["enddate"]).ToString());
                     idea.AddProperty("decrtype", resItem.data["decrtype"]);
@@ -1028,7 +1028,7 @@ namespace GarveRel.SEMObjectManagement.AO
                         return;
                     idea = new AOKeywordIdea();
                     idea.SuggestType = SuggestType.ExchangeKeyword;
-                    idea.PackageType = AOPackageType.IdeaNeedUpdate;
+                    idea.PackageType = AOPackageType.EffectDump;
                     idea.OptimizeType = OptimizeType.IdeaNeedUpdate;
                     idea.ID = resItem.opttypeid;
                     idea.AddProperty("begindate", AODownloadUtil.ConvertUnixTimeStampToDateTime(detailRes.commData["begindate"]).ToString());
@@ -1066,8 +1066,8 @@ namespace GarveRel.SEMObjectManagement.AO
                         return;
                     idea = new AOUnitIdea();
                     idea.SuggestType = SuggestType.PlanSuppliment;
-                    idea.PackageType = AOPackageType.IdeaNeedUpdate;
-                    idea.OptimizeType = OptimizeType.BudgetSuppliment;
+                    idea.PackageType = AOPackageType.EffectDump;
+                    idea.OptimizeType = OptimizeType.OptimizeShowTime;
                     idea.AddProperty("begindate", AODownloadUtil.ConvertUnixTimeStampToDateTime(detailRes.commData["begindate"]).ToString());
                     idea.AddProperty("enddate", AODownloadUtil.ConvertUnixTimeStampToDateTime(detailRes.commData["enddate"]).ToString());
                     idea.AddProperty("decrtype", resItem.data["decrtype"]);
@@ -1098,7 +1098,7 @@ namespace GarveRel.SEMObjectManagement.AO
                         return;
                     idea = new AOKeywordIdea();
                     idea.SuggestType = SuggestType.ExchangeKeyword;
-                    idea.PackageType = AOPackageType.IdeaNeedUpdate;
+                    idea.PackageType = AOPackageType.EffectDump;
                     idea.OptimizeType = OptimizeType.IdeaNeedUpdate;
                     idea.AddProperty("begindate", AODownloadUtil.ConvertUnixTimeStampToDateTime(detailRes.commData["begindate"]).ToString());
                     idea.AddProperty("enddate", AODownloadUtil.ConvertUnixTimeStampToDateTime(detailRes.commData["enddate"]).ToString());
@@ -1137,7 +1137,7 @@ namespace GarveRel.SEMObjectManagement.AO
                         return;
                     idea = new AOKeywordIdea();
                     idea.SuggestType = SuggestType.ExchangeKeyword;
-                    idea.PackageType = AOPackageType.IdeaNeedUpdate;
+                    idea.PackageType = AOPackageType.EffectDump;
                     idea.OptimizeType = OptimizeType.IdeaNeedUpdate;
                     idea.AddProperty("begindate", AODownloadUtil.ConvertUnixTimeStampToDateTime(detailRes.commData["begindate"]).ToString());
                     idea.AddProperty("enddate", AODownloadUtil.ConvertUnixTimeStampToDateTime(detailRes.commData["enddate"]).ToString());
@@ -1176,8 +1176,8 @@ namespace GarveRel.SEMObjectManagement.AO
                         return;
                     idea = new AOKeywordIdea();
                     idea.SuggestType = SuggestType.KeywordSuppliment;
-                    idea.PackageType = AOPackageType.IdeaNeedUpdate;
-                    idea.OptimizeType = OptimizeType.BudgetSuppliment;
+                    idea.PackageType = AOPackageType.EffectDump;
+                    idea.OptimizeType = OptimizeType.OptimizeShowTime;
                     idea.AddProperty("begindate", AODownloadUtil.ConvertUnixTimeStampToDateTime(detailRes.commData["begindate"]).ToString());
                     idea.AddProperty("enddate", AODownloadUtil.ConvertUnixTimeStampToDateTime(detailRes.commData["enddate"]).ToString());
                     idea.AddProperty("decrtype", resItem.data["decrtype"]);
@@ -1212,7 +1212,7 @@ namespace GarveRel.SEMObjectManagement.AO
                         return;
                     idea = new AOKeywordIdea();
                     idea.SuggestType = SuggestType.ExchangeKeyword;
-                    idea.PackageType = AOPackageType.IdeaNeedUpdate;
+                    idea.PackageType = AOPackageType.EffectDump;
                     idea.OptimizeType = OptimizeType.IdeaNeedUpdate;
                     idea.AddProperty("begindate", AODownloadUtil.ConvertUnixTimeStampToDateTime(detailRes.commData["begindate"]).ToString());
                     idea.AddProperty("enddate", AODownloadUtil.ConvertUnixTimeStampToDateTime(detailRes.commData["enddate"]).ToString());
@@ -1250,7 +1250,7 @@ namespace GarveRel.SEMObjectManagement.AO
                         return;
                     idea = new AOKeywordIdea();
                     idea.SuggestType = SuggestType.ExchangeKeyword;
-                    idea.PackageType = AOPackageType.IdeaNeedUpdate;
+                    idea.PackageType = AOPackageType.EffectDump;
                     idea.OptimizeType = OptimizeType.IdeaNeedUpdate;
                     idea.AddProperty("begindate", AODownloadUtil.ConvertUnixTimeStampToDateTime(detailRes.commData["begindate"]).ToString());
                     idea.AddProperty("enddate", AODownloadUtil.ConvertUnixTimeStampToDateTime(detailRes.commData["enddate"]).ToString());
@@ -1288,8 +1288,8 @@ namespace GarveRel.SEMObjectManagement.AO
                         return;
                     idea = new AOKeywordIdea();
                     idea.SuggestType = SuggestType.PlanSuppliment;
-                    idea.PackageType = AOPackageType.IdeaNeedUpdate;
-                    idea.OptimizeType = OptimizeType.BudgetSuppliment;
+                    idea.PackageType = AOPackageType.EffectDump;
+                    idea.OptimizeType = OptimizeType.OptimizeShowTime;
                     idea.AddProperty("begindate", AODownloadUtil.ConvertUnixTimeStampToDateTime(detailRes.commData["begindate"]).ToString());
                     idea.AddProperty("enddate", AODownloadUtil.ConvertUnixTimeStampToDateTime(detailRes.commData["enddate"]).ToString());
                     idea.AddProperty("decrtype", resItem.data["decrtype"]);
@@ -1324,7 +1324,7 @@ namespace GarveRel.SEMObjectManagement.AO
                         return;
                     idea = new AOKeywordIdea();
                     idea.SuggestType = SuggestType.ExchangeKeyword;
-                    idea.PackageType = AOPackageType.IdeaNeedUpdate;
+                    idea.PackageType = AOPackageType.EffectDump;
                     idea.OptimizeType = OptimizeType.IdeaNeedUpdate;
                     idea.AddProperty("begindate", AODownloadUtil.ConvertUnixTimeStampToDateTime(detailRes.commData["begindate"]).ToString());
                     idea.AddProperty("enddate", AODownloadUtil.ConvertUnixTimeStampToDateTime(detailRes.commData["enddate"]).ToString());
@@ -1361,8 +1361,8 @@ namespace GarveRel.SEMObjectManagement.AO
                         return;
                     idea = new AOKeywordIdea();
                     idea.SuggestType = SuggestType.KeywordSuppliment;
-                    idea.PackageType = AOPackageType.IdeaNeedUpdate;
-                    idea.OptimizeType = OptimizeType.KeywordSuppliment;
+                    idea.PackageType = AOPackageType.EffectDump;
+                    idea.OptimizeType = OptimizeType.OptimizeKeywords;
                     idea.AddProperty("begindate", AODownloadUtil.ConvertUnixTimeStampToDateTime(detailRes.commData["begindate"]).ToString());
                     idea.AddProperty("enddate", AODownloadUtil.ConvertUnixTimeStampToDateTime(detailRes.commData["enddate"]).ToString());
                     idea.AddProperty("decrtype", resItem.data["decrtype"]);
@@ -1404,7 +1404,7 @@ namespace GarveRel.SEMObjectManagement.AO
                     idea = new AOKeywordIdea();
                     idea.ID = resItem.opttypeid;
                     idea.SuggestType = SuggestType.ExchangeKeyword;
-                    idea.PackageType = AOPackageType.NewIdeaType;
+                    idea.PackageType = AOPackageType.QualityOptimization;
                     idea.OptimizeType = OptimizeType.NewIdeaType_PainPoint;
                     idea.AddProperty("count", resItem.data["count"]);
                     foreach (DetailResItem drItem in detailRes.detailresitems)
@@ -1439,8 +1439,8 @@ namespace GarveRel.SEMObjectManagement.AO
                     idea = new AOUnitIdea();
                     idea.ID = resItem.opttypeid;
                     idea.SuggestType = SuggestType.NewUnitType;
-                    idea.PackageType = AOPackageType.NewIdeaType;
-                    idea.OptimizeType = OptimizeType.NewIdeaType_AddIdea;
+                    idea.PackageType = AOPackageType.QualityOptimization;
+                    idea.OptimizeType = OptimizeType.OptimizeCreative;
                     foreach (DetailResItem drItem in detailRes.detailresitems)
                     {
                         try
@@ -1476,8 +1476,8 @@ namespace GarveRel.SEMObjectManagement.AO
                     idea = new AOKeywordIdea();
                     idea.ID = resItem.opttypeid;
                     idea.SuggestType = SuggestType.NewUnitType;
-                    idea.PackageType = AOPackageType.NewIdeaType;
-                    idea.OptimizeType = OptimizeType.NewIdeaType_QualityScore;
+                    idea.PackageType = AOPackageType.QualityOptimization;
+                    idea.OptimizeType = OptimizeType.OptimizeQuality;
                     // Example: "11_word" converts to 13, which falls in [10,20), so startype is 1.
                     // "21_word" converts to 22, which falls outside that range, so startype is 2.
                     int startype = (quality >= 10 && quality < 20) ? 1 : 2;
@@ -1544,7 +1544,7 @@ namespace GarveRel.SEMObjectManagement.AO
                     idea.ID = detailReq.opttypeid;
                     idea.SuggestType = SuggestType.KeywordOfCoreWords;
                     idea.PackageType = AOPackageType.CoreWords;
-                    idea.OptimizeType = OptimizeType.NoType;
+                    idea.OptimizeType = OptimizeType.Unknown;
                     AOIdeaManager aoIdeaMgr = AOIdeaEngine.Instance.GetAOIdeaManager(CurrentAccount);
                     // The region comes first from the response, then from the manager's current
                     // region, and otherwise defaults to "1".
@@ -1629,8 +1629,8 @@ namespace GarveRel.SEMObjectManagement.AO
                         return;
                     idea = new AOKeywordIdea();
                     idea.SuggestType = SuggestType.ExchangeKeyword;
-                    idea.PackageType = AOPackageType.NewKeyword;
-                    idea.OptimizeType = OptimizeType.NoType;
+                    idea.PackageType = AOPackageType.AddWords;
+                    idea.OptimizeType = OptimizeType.Unknown;
                     idea.AddProperty("optmd5", resItem.optmd5.ToString());
                     idea.AddProperty("opttime", resItem.opttime.ToString());
                     idea.AddProperty("totalnum", resItem.data["totalnum"]);
@@ -1669,8 +1669,8 @@ namespace GarveRel.SEMObjectManagement.AO
                         return;
                     idea = new AOKeywordIdea();
                     idea.SuggestType = SuggestType.ExchangeKeyword;
-                    idea.PackageType = AOPackageType.NewKeyword;
-                    idea.OptimizeType = OptimizeType.NoType;
+                    idea.PackageType = AOPackageType.AddWords;
+                    idea.OptimizeType = OptimizeType.Unknown;
                     idea.AddProperty("optmd5", resItem.optmd5.ToString());
                     idea.AddProperty("opttime", resItem.opttime.ToString());
                     idea.AddProperty("totalnum", resItem.data["totalnum"]);
@@ -1709,8 +1709,8 @@ namespace GarveRel.SEMObjectManagement.AO
                         return;
                     idea = new AOKeywordIdea();
                     idea.SuggestType = SuggestType.ExchangeKeyword;
-                    idea.PackageType = AOPackageType.NewKeyword;
-                    idea.OptimizeType = OptimizeType.NoType;
+                    idea.PackageType = AOPackageType.AddWords;
+                    idea.OptimizeType = OptimizeType.Unknown;
                     idea.AddProperty("optmd5", resItem.optmd5.ToString());
                     idea.AddProperty("opttime", resItem.opttime.ToString());
                     idea.AddProperty("totalnum", resItem.data["totalnum"]);
@@ -1750,8 +1750,8 @@ namespace GarveRel.SEMObjectManagement.AO
                         return;
                     idea = new AOKeywordIdea();
                     idea.SuggestType = SuggestType.ExchangeKeyword;
-                    idea.PackageType = AOPackageType.NewKeyword;
-                    idea.OptimizeType = OptimizeType.NoType;
+                    idea.PackageType = AOPackageType.AddWords;
+                    idea.OptimizeType = OptimizeType.Unknown;
                     idea.AddProperty("optmd5", resItem.optmd5.ToString());
                     idea.AddProperty("opttime", resItem.opttime.ToString());
                     idea.AddProperty("totalnum", resItem.data["totalnum"]);
@@ -1943,7 +1943,7 @@ namespace GarveRel.SEMObjectManagement.AO
             }
 
             package.LastUpdateTime = DateTime.Now;
-            package.Status = AOPackageStatus.Finished;
+            package.Status = AOPackageStatus.DownLoadCompleted;
             AOIdeaManager aoIdeaMgr = AOIdeaEngine.Instance.GetAOIdeaManager(CurrentAccount);
             aoIdeaMgr.AddPackage(package);
         }

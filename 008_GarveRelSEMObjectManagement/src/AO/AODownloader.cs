@@ -3,6 +3,7 @@ using System.Linq;
 using System.Threading;
 using GarveRel.SEMObjects;
 using GarveRel.Shared;
+using CultureChanger = GarveRel.Shared.CultureChanger;
 using static GarveRel.PhoenixManagementObjects.PhoenixOnlineService;
 using GarveRel.PhoenixManagementObjects;
 
@@ -126,16 +127,16 @@ namespace GarveRel.SEMObjectManagement.AO
                         AOPackage pkg = ideaMgr.GetAOPackage((AOPackageType)pkgids[i]);
                         if (pkg != null)
                         {
-                            if (pkg.Status == AOPackageStatus.InProcess ||
+                            if (pkg.Status == AOPackageStatus.Downloading ||
                                 pkg.Status == AOPackageStatus.Initial)
                             {
                                 if (isFailed)
                                 {
-                                    pkg.Status = AOPackageStatus.Failed;
+                                    pkg.Status = AOPackageStatus.DownLoadFailed;
                                 }
                                 else
                                 {
-                                    pkg.Status = AOPackageStatus.Ready;
+                                    pkg.Status = AOPackageStatus.DownLoadCompleted;
                                     pkg.LastUpdateTime = DateTime.Now;
                                     //添加Counter
                                     AOTimerController.Instance.AddCounterEntry(CurrentAccount, pkg.PackageType);
@@ -237,7 +238,7 @@ namespace GarveRel.SEMObjectManagement.AO
                     }
 
                     package = ideaMgr.GetAOPackage(package.PackageType);
-                    package.Status = AOPackageStatus.InProcess;
+                    package.Status = AOPackageStatus.Downloading;
                 }
             }
         }

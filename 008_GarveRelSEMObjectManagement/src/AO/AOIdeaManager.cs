@@ -47,8 +47,8 @@ namespace GarveRel.SEMObjectManagement.AO
                 {
                     packages.Add(package);
                 }
-                else if (package.Status == AOPackageStatus.Exception ||
-                    (package.Status == AOPackageStatus.Downloaded && existPackge.Status == AOPackageStatus.Waiting))
+                else if (package.Status == AOPackageStatus.DownLoadFailed ||
+                    (package.Status == AOPackageStatus.DownLoadCompleted && existPackge.Status == AOPackageStatus.Downloading))
                 {
                     packages.Remove(existPackge);
                     packages.Add(package);
@@ -336,7 +336,7 @@ namespace GarveRel.SEMObjectManagement.AO
             {
                 idea.OptimizeStrategy = AOStrategyFactory.Instance.GetStrategy(idea.ObjectDetailType);
 
-                if (idea.ObjectDetailType == SEMObjectDetailType.CompetitorExpansionTermMatch)
+                if (idea.ObjectDetailType == SEMObjectDetailType.PhoenixKeyword)
                 {
                     idea.IdeaShowStrategy = AODisplayStrategyFactory.Instance.GetStrategy(idea.ObjectDetailType);
                 }

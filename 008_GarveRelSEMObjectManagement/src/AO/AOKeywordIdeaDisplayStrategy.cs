@@ -92,7 +92,7 @@ namespace GarveRel.SEMObjectManagement.AO
                     case 503:
                     case 504:
                         {
-                            if (item.Status == OptimizeStatus.Optimized)
+                            if (item.Status == OptimizeStatus.Finished)
                             {
                                 continue;
                             }

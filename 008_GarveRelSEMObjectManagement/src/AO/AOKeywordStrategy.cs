@@ -31,7 +31,7 @@ namespace GarveRel.SEMObjectManagement.AO
                         // Tracing runs once per item, so an idea with n items is traced n times.
                         idea.DataItems.ForEach(x =>
                         {
-                            x.Status = OptimizeStatus.Optimized;
+                            x.Status = OptimizeStatus.Finished;
                             //跟踪推广方案优化
                             TraceUtils.GetInstance().TraceAccountOptimization(idea.ID);
                         });
@@ -43,7 +43,7 @@ namespace GarveRel.SEMObjectManagement.AO
                         SEMObjectManagementManager.Manager.UpdateObjects(idea.DataItems.Select(x => x.Target), PhoenixKeywordProperty.Pause.ToString(), false);
                         idea.DataItems.ForEach(x =>
                         {
-                            x.Status = OptimizeStatus.Optimized;
+                            x.Status = OptimizeStatus.Finished;
                             //跟踪推广方案优化
                             TraceUtils.GetInstance().TraceAccountOptimization(idea.ID);
                         });
@@ -61,7 +61,7 @@ namespace GarveRel.SEMObjectManagement.AO
                         SEMObjectManagementManager.Manager.UpdateObjects(idea.DataItems.Select(x => x.Target), null, null);
                         idea.DataItems.ForEach(x =>
                         {
-                            x.Status = OptimizeStatus.Optimized;
+                            x.Status = OptimizeStatus.Finished;
                             //跟踪推广方案优化
                             TraceUtils.GetInstance().TraceAccountOptimization(idea.ID);
                         });
@@ -82,7 +82,7 @@ namespace GarveRel.SEMObjectManagement.AO
 
                         idea.DataItems.ForEach(x =>
                         {
-                            x.Status = OptimizeStatus.Optimized;
+                            x.Status = OptimizeStatus.Finished;
                             //跟踪推广方案优化
                             TraceUtils.GetInstance().TraceAccountOptimization(idea.ID);
                         });

@@ -1,5 +1,6 @@
 using System;
 using GarveRel.SEMObjects;
+using GarveRel.PhoenixManagementObjects;
 using GarveRel.PhoenixManagementObjects.AO.Online;
 using static GarveRel.PhoenixManagementObjects.PhoenixOnlineService;
 

@@ -18,25 +18,25 @@ namespace GarveRel.SEMObjectManagement.AO
             {
                 case SuggestType.Budget:
                     item = idea.DataItems[0];                    
-                     BudgetType type=BudgetType.Finite;
-                    // A missing "bgttype" entry leaves the budget type as Finite.
+                     BudgetType type=BudgetType.Daily;
+                    // A missing "bgttype" entry leaves the budget type as Daily.
                     if (item.Properties.ContainsKey("bgttype"))
                     {
                        type = (BudgetType)item.Properties["bgttype"];
                     }
 
-                    if (type == BudgetType.Infinite)//无限预算
+                    if (type == BudgetType.Unlimited)//无限预算
                     {
                         // An unlimited budget is written as null rather than as a number.
                         SEMObjectManagementManager.Manager.UpdateObject(item.Target, PhoenixCampaignProperty.Budget.ToString(), null);
                     }
-                    else if(type == BudgetType.Finite)//有限预算
+                    else if(type == BudgetType.Daily)//有限预算
                     {
                       // The cast unboxes, so "suggestbudget" must hold a boxed double; any other
                       // boxed numeric type throws InvalidCastException.
                       SEMObjectManagementManager.Manager.UpdateObject(item.Target, PhoenixCampaignProperty.Budget.ToString(), (double)item.Properties["suggestbudget"]);
                     }
-                     item.Status = OptimizeStatus.Succeel; 
+                     item.Status = OptimizeStatus.Finished; 
                     break;
                 case SuggestType.Schedule:
                     item = idea.DataItems[0];
@@ -54,7 +54,7 @@ namespace GarveRel.SEMObjectManagement.AO
                     // Status false is written to all targets in one batch call, and only then are
                     // the items marked.
                     SEMObjectManagementManager.Manager.UpdateObjects(idea.DataItems.Select(x => x.Target), PhoenixCampaignProperty.Status.ToString(), false);
-                    idea.DataItems.ForEach(x => { x.Status = OptimizeStatus.Succeel; });
+                    idea.DataItems.ForEach(x => { x.Status = OptimizeStatus.Finished; });
                     break;
                 default:
                     break;
@@ -70,7 +70,7 @@ namespace GarveRel.SEMObjectManagement.AO
             var p = item.Target as PhoenixCampaign;
             if (p.Budget==null||p.Budget.Value >= (double)item.Properties["suggestbudget"])
             {
-                item.Status = OptimizeStatus.Succeel;
+                item.Status = OptimizeStatus.Finished;
             }
         }
 
@@ -83,7 +83,7 @@ namespace GarveRel.SEMObjectManagement.AO
             var p = item.Target as PhoenixCampaign;
             if (p.Schedule == null ||!ScheduleUtil.HasIntersectCollection(p.Schedule,(com.phoenix.v2.ScheduleTypeSchedule[])item.Properties["suggestcyc"]))
             {
-                item.Status = OptimizeStatus.Succeel;
+                item.Status = OptimizeStatus.Finished;
             }
         }
 

@@ -47,7 +47,7 @@ namespace GarveRel.SEMObjectManagement.AO
             {
                 return accountStrategy;
             }
-            else if (objectDetailType == SEMObjectDetailType.Promotion) //计划
+            else if (objectDetailType == SEMObjectDetailType.PhoenixCampaign) //计划
             {
                 return planStrategy;
             }

@@ -11,7 +11,7 @@ namespace GarveRel.SEMObjectManagement.AO
             // MaxPrice is set to false on all targets in one batch. The trace call below then runs
             // once per item, with the same idea ID each time.
             SEMObjectManagementManager.Manager.UpdateObjects(idea.DataItems.Select(x => x.Target), PhoenixAdGroupProperty.MaxPrice.ToString(), false);
-            idea.DataItems.ForEach(x => { x.Status = OptimizeStatus.Succeel;
+            idea.DataItems.ForEach(x => { x.Status = OptimizeStatus.Finished;
             GarveRel.Shared.TraceManage.TraceUtils.GetInstance().TraceAccountOptimization(idea.ID);
             });
         }

@@ -31,11 +31,11 @@ namespace GarveRel.SEMObjectManagement.Dashboard.Report
             {
                 // The update path and the create path both pass the requested date range and the
                 // time the download finished.
-                SEMObjectManagementManager.Manager.UpdatePerformance(accountPerfs.Cast<GarveRel.PhoenixManagementObjects.PerfPhoenixBase>().ToList(), Condition.RequestPara.StartDate, Condition.RequestPara.EndDate, downloadTime, Condition.Account);
+                SEMObjectManagementManager.Manager.UpdatePerformance(accountPerfs.Cast<GarveRel.PhoenixManagementObjects.PerfPhoenixBase>().ToList(), Condition.RequestPara.StartDate, Condition.RequestPara.EndDate, downloadTime, Condition.RequestPara.Account);
             }
             else
             {
-                SEMObjectManagementManager.Manager.CreatePerformance(accountPerfs.Cast<GarveRel.PhoenixManagementObjects.PerfPhoenixBase>().ToList(), Condition.RequestPara.StartDate, Condition.RequestPara.EndDate, downloadTime, Condition.Account);
+                SEMObjectManagementManager.Manager.CreatePerformance(accountPerfs.Cast<GarveRel.PhoenixManagementObjects.PerfPhoenixBase>().ToList(), Condition.RequestPara.StartDate, Condition.RequestPara.EndDate, downloadTime, Condition.RequestPara.Account);
             }
             base.ProcessFile();
         }
@@ -125,7 +125,7 @@ namespace GarveRel.SEMObjectManagement.Dashboard.Report
                                 {
                                     // Any value starting with the search label is marked search;
                                     // every other value is marked alliance.
-                                    perf.Distribution = items[i].StartsWith("搜索") ? (int)Distribution.BaiduSearch : (int)Distribution.BaiduAlliance;
+                                    perf.Distribution = items[i].StartsWith("搜索") ? (int)GarveRel.SEMObjects.DistributionTypes.Search : (int)GarveRel.SEMObjects.DistributionTypes.Union;
                                 }
                                 else if (i == colClicks)
                                 {

@@ -30,9 +30,9 @@ namespace GarveRel.SEMObjectManagement.Dashboard.Report
             var perf = this.ProcessAdgroupPerf();
             if (perf == null || perf.Count == 0) return;
             if (this.isUpdate)
-                SEMObjectManagementManager.Manager.UpdatePerformance(perf.Cast<PerfPhoenixBase>().ToList(), this.Condition.RequestPara.StartDate, this.Condition.RequestPara.EndDate, this.downloadTime, this.Condition.Account);
+                SEMObjectManagementManager.Manager.UpdatePerformance(perf.Cast<PerfPhoenixBase>().ToList(), this.Condition.RequestPara.StartDate, this.Condition.RequestPara.EndDate, this.downloadTime, this.Condition.RequestPara.Account);
             else
-                SEMObjectManagementManager.Manager.CreatePerformance(perf.Cast<PerfPhoenixBase>().ToList(), this.Condition.RequestPara.StartDate, this.Condition.RequestPara.EndDate, this.downloadTime,this.Condition.Account);
+                SEMObjectManagementManager.Manager.CreatePerformance(perf.Cast<PerfPhoenixBase>().ToList(), this.Condition.RequestPara.StartDate, this.Condition.RequestPara.EndDate, this.downloadTime,this.Condition.RequestPara.Account);
             base.ProcessFile();
         }
 

@@ -35,11 +35,11 @@ namespace GarveRel.SEMObjectManagement.Dashboard.Report
             List<PerfPhoenixKeyword> lstOfKeyword = this.ProcessKwPerf();
             if (isUpate)
             {
-                SEMObjectManagementManager.Manager.UpdatePerformance(lstOfKeyword.Cast<PerfPhoenixBase>().ToList(), this.Condition.RequestPara.StartDate, this.Condition.RequestPara.EndDate, this.downloadTime, this.Condition.Account);
+                SEMObjectManagementManager.Manager.UpdatePerformance(lstOfKeyword.Cast<PerfPhoenixBase>().ToList(), this.Condition.RequestPara.StartDate, this.Condition.RequestPara.EndDate, this.downloadTime, this.Condition.RequestPara.Account);
             }
             else
             {
-                SEMObjectManagementManager.Manager.CreatePerformance(lstOfKeyword.Cast<PerfPhoenixBase>().ToList(), this.Condition.RequestPara.StartDate, this.Condition.RequestPara.EndDate, this.downloadTime, this.Condition.Account);
+                SEMObjectManagementManager.Manager.CreatePerformance(lstOfKeyword.Cast<PerfPhoenixBase>().ToList(), this.Condition.RequestPara.StartDate, this.Condition.RequestPara.EndDate, this.downloadTime, this.Condition.RequestPara.Account);
             }
             base.ProcessFile();
         }

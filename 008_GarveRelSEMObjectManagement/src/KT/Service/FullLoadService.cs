@@ -18,9 +18,9 @@ namespace GarveRel.SEMObjectManagement.KT.Service
 
             ALLKTCategory allCategory = KTObjectManagementManager.Manager.GetCategoriesForUser(KTObjectManagementManager.Manager.CurrentUser);
 
-            // Any status other than NotLoaded means the tree is already built; 0 is returned and
+            // Any status other than Initial means the tree is already built; 0 is returned and
             // nothing is loaded twice.
-            if (allCategory.LoadStatus != LoadStatus.NotLoaded)
+            if (allCategory.LoadStatus != LoadStatus.Initial)
             {
                 return 0;
             }
@@ -121,15 +121,15 @@ namespace GarveRel.SEMObjectManagement.KT.Service
                 KTCategory ktcat = cat as KTCategory;
                 // The as-casts here assume every child is a KTCategory and every grandchild a
                 // KTSecondCategory; any other type leaves the cast null and throws on use.
-                ktcat.LoadStatus = LoadStatus.OnlineLoaded;
+                ktcat.LoadStatus = LoadStatus.Completed;
                 foreach (var secCat in ktcat.Children)
                 {
-                    (secCat as KTSecondCategory).LoadStatus = LoadStatus.OnlineLoaded;
+                    (secCat as KTSecondCategory).LoadStatus = LoadStatus.Completed;
                 }
             }
 
-            // The root is marked last, so a failure partway through leaves it NotLoaded.
-            allCat.LoadStatus = LoadStatus.OnlineLoaded;
+            // The root is marked last, so a failure partway through leaves it Initial.
+            allCat.LoadStatus = LoadStatus.Completed;
         }
 
         private void BuildCategoryCache(SEMKTObjectCollection<SEMCategoryBase> categories)

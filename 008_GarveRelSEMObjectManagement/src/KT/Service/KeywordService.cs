@@ -180,13 +180,13 @@ namespace GarveRel.SEMObjectManagement.KT.Service
             }
             if (!category.HasLoaded())
             {
-                if (category.ObjectDetailType == SEMKT_OBJECT_DETAIL_TYPE.DETAIL_KT_CATEGORY)
+                if (category.ObjectDetailType == SEMObjectDetailType.KTCategory)
                 {
                     List<KTCategory> categoryList = new List<KTCategory>();
                     categoryList.Add(category as KTCategory);
                     LoadKeywordsForCategory(categoryList);
                 }
-                else if (category.ObjectDetailType == SEMKT_OBJECT_DETAIL_TYPE.DETAIL_KT_SECONDCATEGORY)
+                else if (category.ObjectDetailType == SEMObjectDetailType.KTSecondCategory)
                 {
                     LoadKeywordsForCategory(category as KTSecondCategory);
                 }

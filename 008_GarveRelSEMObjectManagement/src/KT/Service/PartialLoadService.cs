@@ -18,7 +18,7 @@ namespace GarveRel.SEMObjectManagement.KT.Service
 
             ALLKTCategory allCategory = KTObjectManagementManager.Manager.GetCategoriesForUser(KTObjectManagementManager.Manager.CurrentUser);
             // Already loaded or loading: returns 0 without touching the tree.
-            if (allCategory.LoadStatus != LoadStatus.NotLoaded)
+            if (allCategory.LoadStatus != LoadStatus.Initial)
             {
                 return 0;
             }

@@ -42,7 +42,7 @@ namespace GarveRel.SEMObjectManagement.KT.Service
                 categoriesForUser.LoadStatus = LoadStatus.Partial;
                 return num2;
             }
-            categoriesForUser.LoadStatus = LoadStatus.SelfCompleted;
+            categoriesForUser.LoadStatus = LoadStatus.Completed;
             return num2;
         }
 

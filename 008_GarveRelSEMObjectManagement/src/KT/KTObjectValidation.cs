@@ -1,0 +1,50 @@
+using System.Text;
+
+using GarveRel.PhoenixManagementObjects;
+using GarveRel.PhoenixManagementObjects.KT;
+
+namespace GarveRel.SEMObjectManagement.KT
+{
+    /// <summary>
+    /// The keyword tool's limits on its local keywords: a keyword's length (as an account keyword's)
+    /// and the number of keywords one second-level category holds.
+    /// </summary>
+    public static class KTObjectValidation
+    {
+        /// <summary>The most keywords one second-level category holds.</summary>
+        public const int MaxKeywordsOfSecondCategory = 5000;
+
+        private static readonly Encoding CNEncoding = Encoding.GetEncoding("GB2312");
+
+        /// <summary>
+        /// True when the keyword is not empty and fits the account keyword's length, counted in
+        /// GB2312 bytes (a Chinese character counts two), as the keyword's syntax validator counts it.
+        /// </summary>
+        public static bool ValidateKeywordMaxLength(string keyword)
+        {
+            if (string.IsNullOrEmpty(keyword))
+            {
+                return false;
+            }
+            return CNEncoding.GetByteCount(keyword) <= PhoenixOrderItemSyntaxValidator.MaxKeywordLength;
+        }
+
+        /// <summary>
+        /// 0 when the category takes all count new keywords, 1 when it is not full yet but the new
+        /// keywords would pass the cap (only the first ones that fit may be added), 2 when it is full.
+        /// </summary>
+        public static int ValidateKeywordsCountOfSecondCategoy(int count, KTSecondCategory secondCategory)
+        {
+            int existing = secondCategory.Children.Count;
+            if (existing >= MaxKeywordsOfSecondCategory)
+            {
+                return 2;
+            }
+            if (existing + count > MaxKeywordsOfSecondCategory)
+            {
+                return 1;
+            }
+            return 0;
+        }
+    }
+}
