@@ -627,7 +627,7 @@ namespace GarveRel.SEMObjectManagement.AO
         #endregion
 
         /// <summary>
-        /// The user's role maps to the ucType code: sale is 1, agent is 2 and master is 3. Any
+        /// The user's role maps to the ucType code: inner (sales) staff is 1, agent is 2 and the outer (master) user is 3. Any
         /// other role is sent as 2, the same as agent.
         /// </summary>
         private int GetUCType()
@@ -635,11 +635,11 @@ namespace GarveRel.SEMObjectManagement.AO
             RoleType role = SEMObjectManagementManager.Manager.GetUserType(CurrentAccount.Parent as SEMUserBase);
             switch (role)
             {
-                case RoleType.SEM_SALE:
+                case RoleType.Inner:
                     return 1;
-                case RoleType.SEM_AGENT:
+                case RoleType.Agent:
                     return 2;
-                case RoleType.SEM_MASTER:
+                case RoleType.Outer:
                     return 3;
                 default:
                     return 2;

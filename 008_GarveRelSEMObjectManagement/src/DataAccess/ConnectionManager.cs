@@ -7,7 +7,7 @@ namespace GarveRel.DataAccess
 {
     /// <summary>
     /// The database files of the local store, by user and kind: a user's account store, the
-    /// common store (no user), a user's keyword tool store. The tables of an account store are
+    /// common store (no user), a user's keyword tool store. The tables of an account or keyword tool store are
     /// created when it is first opened.
     /// </summary>
     public static class ConnectionManager
@@ -23,6 +23,10 @@ namespace GarveRel.DataAccess
             if (type == DatabaseType.Account)
             {
                 SQLiteConnectionPoolManager.RegisterSchema(GetConnectionString(dbFullName), SQLiteSchema.Account);
+            }
+            else if (type == DatabaseType.KT)
+            {
+                SQLiteConnectionPoolManager.RegisterSchema(GetConnectionString(dbFullName), SQLiteSchema.KT);
             }
         }
 

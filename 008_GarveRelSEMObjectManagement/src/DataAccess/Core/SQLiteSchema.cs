@@ -20,6 +20,11 @@ namespace GarveRel.DataAccess.Core
         /// </summary>
         public const string Common = "Common";
 
+        /// <summary>
+        /// A user's keyword tool store (Schema/KT.sql).
+        /// </summary>
+        public const string KT = "KT";
+
         private const string ResourcePrefix = "GarveRel.DataAccess.Schema.";
 
         /// <summary>
