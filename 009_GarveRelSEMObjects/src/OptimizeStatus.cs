@@ -1,7 +1,8 @@
 namespace GarveRel.SEMObjects
 {
     /// <summary>
-    /// Values rise with progress, from None to Finished.
+    /// Values rise with progress, from None to Finished; Exist, after them, marks a suggestion that
+    /// stands already.
     /// </summary>
     public enum OptimizeStatus
     {

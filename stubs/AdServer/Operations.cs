@@ -112,7 +112,7 @@ namespace AdServer
             E("NewCreativeService", "deleteSublink", Store.PSublink, Verb.Delete, "sublinkIds", null),
         };
 
-        /// <summary>The SOAP services: Phoenix v2/v3 on slot 0 and 4, Beidou on slot 1, news on its own address.</summary>
+        /// <summary>The SOAP services: Phoenix v2/v3 on slot 0 and 4, Beidou on slot 1, account optimisation on slot 3 (Ao), news on its own address.</summary>
         public static readonly Op[] Soap =
         {
             C("EditorService", "getAccountList", (s, c) => { c.Response["accountLists"] = s.AccountList(c.User); c.Response["ulevelid"] = 1; }),
@@ -205,6 +205,7 @@ namespace AdServer
             C("NewsService", "getLatestNews", (s, c) => c.Response["newsArr"] = s.LatestNews(c)),
             C("MobileService", "getMobileInfo", (s, c) => s.MobileInfo(c, Store.Phoenix)),
             C("MobileService", "getBeidouMobileInfo", (s, c) => s.MobileInfo(c, Store.Beidou)),
+            C("ProductService", "api", (s, c) => c.Response["responseData"] = Ao.Api(s, c)),
         };
 
         /// <summary>Runs a table row's verb on the store.</summary>
