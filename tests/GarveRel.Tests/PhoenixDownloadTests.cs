@@ -1,0 +1,119 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using GarveRel.DataAccess;
+using GarveRel.PhoenixManagementObjects;
+using GarveRel.SEMObjectManagement;
+using GarveRel.SEMObjects;
+using Xunit;
+
+namespace GarveRel.Tests
+{
+    /// <summary>
+    /// The Phoenix download and upload jobs, against the stand-in server that OnlineJobsTests starts.
+    /// </summary>
+    public class PhoenixDownloadTests : IDisposable
+    {
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "dl-" + Guid.NewGuid().ToString("N"));
+        private readonly PhoenixUser user = new PhoenixUser("alice", "alice-pass-1");
+        private readonly PhoenixAccount account;
+
+        public PhoenixDownloadTests()
+        {
+            // Starts the stand-in server and points the services at it.
+            new OnlineJobsTests();
+            Directory.CreateDirectory(dir);
+            account = new PhoenixAccount(user, 7001);
+            ConnectionManager.AddDBFullName(user, DatabaseType.Account, Path.Combine(dir, "FC_7001.s3db"));
+        }
+
+        public void Dispose()
+        {
+            DataServiceFactroy.CreateDataService(account, null).Business.Unload(false);
+            Directory.Delete(dir, true);
+        }
+
+        private DownloadTaskManager DownloadAll()
+        {
+            DownloadTaskManager manager = DownloadTaskManager.Instance;
+            manager.Reset();
+            manager.DownloadAccount = account;
+            manager.Campaigns = null;
+            manager.IsIncludedFolders = false;
+            manager.Download();
+            return manager;
+        }
+
+        // The whole account: the server builds its files, each kind of object downloads and goes
+        // into the account's store side by side.
+        [Fact]
+        public void TheFullDownloadStoresTheObjectsOfTheServersFiles()
+        {
+            DownloadTaskManager manager = DownloadAll();
+
+            Query stored = DataServiceFactroy.CreateDataService(account, null).Query;
+            Assert.Empty(manager.TaskResult.ErrorMessages);
+            Assert.Equal(PhoenixOnlineService.OnlineService.GetChildObjects(account, account, SEMObjectDetailType.PhoenixCampaign).Select(c => c.ID).OrderBy(id => id),
+                stored.GetObjectsByObjectDetailTypeFromDB(SEMObjectDetailType.PhoenixCampaign).Result.Select(c => c.ID).OrderBy(id => id));
+            int keywords = stored.GetObjectsByObjectDetailTypeFromDB(SEMObjectDetailType.PhoenixKeyword).Result.Count();
+            Assert.True(keywords >= 3);
+            Assert.Equal(keywords, manager.TaskResult.KeywordCount);
+        }
+
+        // A campaign changed on this machine goes to the server.
+        [Fact]
+        public void TheUploadSendsTheChangedCampaign()
+        {
+            DownloadAll();
+            var campaign = (PhoenixCampaign)DataServiceFactroy.CreateDataService(account, null).Query
+                .GetChildObjects(account, SEMObjectDetailType.PhoenixCampaign, null).Single(c => c.ID == 10102);
+            string name = "Bags " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            campaign.Name = name;
+            campaign.LocalStatus = SEMObjectStatus.Changed;
+            SEMOnlineManager uploader = SEMOnlineManager.GetTransientPhoenixOnlineManager();
+            var done = new System.Threading.ManualResetEvent(false);
+            uploader.StatusChanged += (s, e) => { if (uploader.Status == OnlineManagerStatus.WorkCompleted) done.Set(); };
+
+            uploader.UploadChanges(account, new Dictionary<SEMObjectDetailType, HashSet<SEMObjectBase>> { { SEMObjectDetailType.PhoenixCampaign, new HashSet<SEMObjectBase> { campaign } } });
+
+            Assert.True(done.WaitOne(30000));
+            Assert.Contains(name, PhoenixOnlineService.OnlineService.GetChildObjects(account, account, SEMObjectDetailType.PhoenixCampaign).Select(c => c.Name));
+        }
+
+        private static ChangedItemsForAccount Changes()
+        {
+            return new ChangedItemsForAccount
+            {
+                CampaignItems = new Dictionary<long, SEMObjectServerStatus>(),
+                AdgroupItems = new Dictionary<long, SEMObjectServerStatus>(),
+                KeywordItems = new Dictionary<long, SEMObjectServerStatus>(),
+                AdItems = new Dictionary<long, SEMObjectServerStatus>(),
+                SublinkAdItems = new Dictionary<long, SEMObjectServerStatus>(),
+                DeletedCampaigns = new Dictionary<long, SEMObjectBase>()
+            };
+        }
+
+        // Only new or changed objects need the server's files; deletions are known already, so with
+        // nothing else changed no request is sent and every kind of object gets no file.
+        [Theory]
+        [InlineData(SEMObjectServerStatus.Modified, true)]
+        [InlineData(SEMObjectServerStatus.Deleted, false)]
+        public void TheRecentDownloadAsksTheServerForFilesOnlyWhenSomethingNewOrChanged(SEMObjectServerStatus status, bool asked)
+        {
+            ChangedItemsForAccount changes = Changes();
+            changes.CampaignItems.Add(1, status);
+            DownloadRecentManager.Instance.changedItems = changes;
+            var steps = new List<string>();
+
+            var pre = new DownloadRecentPre(account, user, null, false) { RefreshProgress = steps.Add };
+            pre.Start();
+
+            Assert.True(pre.downloadCompelete);
+            Assert.Equal(3, steps.Count);
+            Assert.Equal(5, pre.FileUrlDictionary.Count);
+            Assert.Equal(asked, !string.IsNullOrEmpty(pre.FileUrlDictionary[SEMObjectDetailType.PhoenixCampaign].Value));
+            Assert.Equal(asked, !string.IsNullOrEmpty(pre.FileKey));
+        }
+    }
+}
