@@ -26,6 +26,10 @@ namespace GarveRel.SEMObjects
         /// </summary>
         CAMPAIGNNEGATIVEKEYWORD = 40800,
         ADGROUPNEGATIVEKEYWORD = 40900,
+        /// <summary>
+        /// The level of the dashboard ranking whose items are PhoenixOrderItem objects.
+        /// </summary>
+        PhoenixOrderItem = 40950,
         PhoenixFolder = 41000,
         PhoenixMonitor = 41100,
         PhoenixSublinkAd = 41200,
@@ -72,5 +76,9 @@ namespace GarveRel.SEMObjects
         // Site kinds that BeidouUtility.IsExcludeType counts as exclusion types (no statistics).
         BeidouSite = 56500,
         BeidouComplexSite = 56600,
+        /// <summary>
+        /// The Beidou performance by platform (a grid of performance only).
+        /// </summary>
+        PlatformData = 56700,
     }
 }
