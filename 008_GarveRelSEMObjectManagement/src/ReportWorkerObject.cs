@@ -310,7 +310,7 @@ namespace GarveRel.SEMObjectManagement
                     ThrowFailException();
                 }
 
-                SEMAccountGroup parentUser = reportWorkerCondition.Account.ParentUser;
+                SEMUserBase parentUser = reportWorkerCondition.Account.ParentUser;
 
                 DateTime serverDateTime;
                 string serverInformation;
@@ -447,7 +447,7 @@ namespace GarveRel.SEMObjectManagement
                                                 return;
                                             }
                                             //开始创建性能信息
-                                            if (this.rwCondition.TaskType == WorkgroupType.HelpService)
+                                            if (this.rwCondition.TaskType == WorkgroupType.PhoenixReport)
                                             {
                                                 SEMObjectManagementManager.Manager.CreatePerformance(workgroup.ResultGroup);
                                             }
