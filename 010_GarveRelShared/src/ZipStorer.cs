@@ -7,8 +7,9 @@ namespace GarveRel.Shared
     using System.Text;
 
     /// <summary>
-    /// Reads zip archives: the central directory lists the entries, and ExtractFile writes one
-    /// entry to a file (stored, or deflated through DeflateStream).
+    /// Reads and writes zip archives: the central directory lists the entries, and ExtractFile writes one
+    /// entry to a file (stored, or deflated through DeflateStream). Create starts a new archive,
+    /// AddFile and AddStream append entries, and Close writes the central directory.
     /// </summary>
     public class ZipStorer : IDisposable
     {
@@ -33,6 +34,8 @@ namespace GarveRel.Shared
             public uint HeaderOffset;
             public uint Crc32;
             public DateTime ModifyTime;
+            public string Comment;
+            public bool EncodeUTF8;
 
             public override string ToString()
             {
@@ -46,9 +49,113 @@ namespace GarveRel.Shared
 
         private Stream zipFileStream;
         private byte[] centralDirImage;
+        private FileAccess access;
+        private string comment = string.Empty;
+        private List<ZipFileEntry> files = new List<ZipFileEntry>();
+        private static uint[] crcTable;
+
+        /// <summary>
+        /// True to write the names and comments of new entries in UTF-8 (and flag them so).
+        /// </summary>
+        public bool EncodeUTF8 = false;
 
         private ZipStorer()
         {
+        }
+
+        /// <summary>
+        /// Creates a new zip file (an existing file is overwritten).
+        /// </summary>
+        /// <param name="filename">path of the zip file</param>
+        /// <param name="comment">comment of the archive</param>
+        public static ZipStorer Create(string filename, string comment)
+        {
+            ZipStorer zip = new ZipStorer();
+            zip.comment = comment ?? string.Empty;
+            zip.zipFileStream = new FileStream(filename, FileMode.Create, FileAccess.ReadWrite);
+            zip.access = FileAccess.Write;
+            return zip;
+        }
+
+        /// <summary>
+        /// Tells whether a file exists and is a zip archive whose central directory can be read.
+        /// </summary>
+        public static bool CheckIsZipFile(string filename)
+        {
+            if (string.IsNullOrEmpty(filename) || !File.Exists(filename))
+            {
+                return false;
+            }
+
+            try
+            {
+                using (ZipStorer zip = Open(filename, FileAccess.Read))
+                {
+                    return true;
+                }
+            }
+            catch (InvalidDataException)
+            {
+                return false;
+            }
+            catch (IOException)
+            {
+                return false;
+            }
+            catch (UnauthorizedAccessException)
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Adds the content of a file as a new entry.
+        /// </summary>
+        /// <param name="method">Store or Deflate</param>
+        /// <param name="pathname">path of the file to add</param>
+        /// <param name="filenameInZip">name of the entry in the archive</param>
+        /// <param name="comment">comment of the entry</param>
+        public void AddFile(Compression method, string pathname, string filenameInZip, string comment)
+        {
+            if (this.access == FileAccess.Read)
+            {
+                throw new InvalidOperationException("Writing is not allowed");
+            }
+
+            using (FileStream stream = new FileStream(pathname, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+            {
+                this.AddStream(method, filenameInZip, stream, File.GetLastWriteTime(pathname), comment);
+            }
+        }
+
+        /// <summary>
+        /// Adds the content of a stream, from its current position to its end, as a new entry.
+        /// </summary>
+        /// <param name="method">Store or Deflate</param>
+        /// <param name="filenameInZip">name of the entry in the archive</param>
+        /// <param name="source">stream to read</param>
+        /// <param name="modTime">modification time of the entry</param>
+        /// <param name="comment">comment of the entry</param>
+        public void AddStream(Compression method, string filenameInZip, Stream source, DateTime modTime, string comment)
+        {
+            if (this.access == FileAccess.Read)
+            {
+                throw new InvalidOperationException("Writing is not allowed");
+            }
+
+            ZipFileEntry zfe = new ZipFileEntry();
+            zfe.Method = method;
+            zfe.EncodeUTF8 = this.EncodeUTF8;
+            zfe.FilenameInZip = NormalizedFilename(filenameInZip);
+            zfe.Comment = comment ?? string.Empty;
+            zfe.ModifyTime = modTime;
+            zfe.HeaderOffset = (uint)this.zipFileStream.Position;
+
+            this.WriteLocalHeader(ref zfe);
+            this.Store(ref zfe, source);
+            this.UpdateCrcAndSizes(ref zfe);
+
+            this.files.Add(zfe);
         }
 
         /// <summary>
@@ -60,6 +167,7 @@ namespace GarveRel.Shared
         {
             ZipStorer zip = new ZipStorer();
             zip.zipFileStream = new FileStream(filename, FileMode.Open, access == FileAccess.Read ? FileAccess.Read : FileAccess.ReadWrite);
+            zip.access = FileAccess.Read;
 
             if (zip.ReadFileInfo())
             {
@@ -233,6 +341,10 @@ namespace GarveRel.Shared
         {
             if (this.zipFileStream != null)
             {
+                if (this.access != FileAccess.Read)
+                {
+                    this.WriteCentralDir();
+                }
                 this.zipFileStream.Flush();
                 this.zipFileStream.Dispose();
                 this.zipFileStream = null;
@@ -316,6 +428,192 @@ namespace GarveRel.Shared
             }
 
             return false;
+        }
+
+        private static string NormalizedFilename(string filename)
+        {
+            string name = filename.Replace('\\', '/');
+            int pos = name.IndexOf(':');
+            if (pos >= 0)
+            {
+                name = name.Remove(0, pos + 1);
+            }
+            return name.Trim('/');
+        }
+
+        private Encoding EntryEncoding(ZipFileEntry zfe)
+        {
+            return zfe.EncodeUTF8 ? Encoding.UTF8 : DefaultEncoding;
+        }
+
+        private static ushort EntryFlags(ZipFileEntry zfe)
+        {
+            return (ushort)(zfe.EncodeUTF8 ? 0x0800 : 0);
+        }
+
+        /// <summary>
+        /// Local file header; CRC and sizes are written as zero and set by UpdateCrcAndSizes.
+        /// </summary>
+        private void WriteLocalHeader(ref ZipFileEntry zfe)
+        {
+            byte[] encodedName = this.EntryEncoding(zfe).GetBytes(zfe.FilenameInZip);
+
+            BinaryWriter writer = new BinaryWriter(this.zipFileStream);
+            writer.Write(LocalHeaderSignature);
+            writer.Write((ushort)20);                       // version needed to extract
+            writer.Write(EntryFlags(zfe));
+            writer.Write((ushort)zfe.Method);
+            writer.Write(DateTimeToDosTime(zfe.ModifyTime));
+            writer.Write((uint)0);                          // crc32
+            writer.Write((uint)0);                          // compressed size
+            writer.Write((uint)0);                          // uncompressed size
+            writer.Write((ushort)encodedName.Length);
+            writer.Write((ushort)0);                        // extra field length
+            writer.Write(encodedName);
+            writer.Flush();
+        }
+
+        /// <summary>
+        /// Copies the source to the archive (deflated or stored), counting sizes and the CRC-32.
+        /// </summary>
+        private void Store(ref ZipFileEntry zfe, Stream source)
+        {
+            uint[] table = CrcTable;
+            uint crc = 0xffffffff;
+            long totalRead = 0;
+            long start = this.zipFileStream.Position;
+
+            Stream outStream = zfe.Method == Compression.Store
+                ? this.zipFileStream
+                : new DeflateStream(this.zipFileStream, CompressionMode.Compress, true);
+            try
+            {
+                byte[] buffer = new byte[16384];
+                int bytesRead;
+                while ((bytesRead = source.Read(buffer, 0, buffer.Length)) > 0)
+                {
+                    totalRead += bytesRead;
+                    for (int i = 0; i < bytesRead; i++)
+                    {
+                        crc = table[(crc ^ buffer[i]) & 0xff] ^ (crc >> 8);
+                    }
+                    outStream.Write(buffer, 0, bytesRead);
+                }
+            }
+            finally
+            {
+                if (outStream != this.zipFileStream)
+                {
+                    outStream.Dispose();
+                }
+            }
+
+            this.zipFileStream.Flush();
+            zfe.FileSize = (uint)totalRead;
+            zfe.CompressedSize = (uint)(this.zipFileStream.Position - start);
+            zfe.Crc32 = crc ^ 0xffffffff;
+        }
+
+        private void UpdateCrcAndSizes(ref ZipFileEntry zfe)
+        {
+            long lastPosition = this.zipFileStream.Position;
+
+            this.zipFileStream.Seek(zfe.HeaderOffset + 14, SeekOrigin.Begin);
+            BinaryWriter writer = new BinaryWriter(this.zipFileStream);
+            writer.Write(zfe.Crc32);
+            writer.Write(zfe.CompressedSize);
+            writer.Write(zfe.FileSize);
+            writer.Flush();
+
+            this.zipFileStream.Seek(lastPosition, SeekOrigin.Begin);
+        }
+
+        /// <summary>
+        /// Writes the central directory of the added entries and the end of central directory record.
+        /// </summary>
+        private void WriteCentralDir()
+        {
+            this.zipFileStream.Seek(0, SeekOrigin.End);
+            long centralOffset = this.zipFileStream.Position;
+
+            BinaryWriter writer = new BinaryWriter(this.zipFileStream);
+            foreach (ZipFileEntry zfe in this.files)
+            {
+                Encoding encoder = this.EntryEncoding(zfe);
+                byte[] encodedName = encoder.GetBytes(zfe.FilenameInZip);
+                byte[] encodedComment = encoder.GetBytes(zfe.Comment ?? string.Empty);
+
+                writer.Write(CentralDirEntrySignature);
+                writer.Write((ushort)20);                   // version made by
+                writer.Write((ushort)20);                   // version needed to extract
+                writer.Write(EntryFlags(zfe));
+                writer.Write((ushort)zfe.Method);
+                writer.Write(DateTimeToDosTime(zfe.ModifyTime));
+                writer.Write(zfe.Crc32);
+                writer.Write(zfe.CompressedSize);
+                writer.Write(zfe.FileSize);
+                writer.Write((ushort)encodedName.Length);
+                writer.Write((ushort)0);                    // extra field length
+                writer.Write((ushort)encodedComment.Length);
+                writer.Write((ushort)0);                    // disk number start
+                writer.Write((ushort)0);                    // internal attributes
+                writer.Write((uint)0);                      // external attributes
+                writer.Write(zfe.HeaderOffset);
+                writer.Write(encodedName);
+                writer.Write(encodedComment);
+            }
+
+            long centralSize = this.zipFileStream.Position - centralOffset;
+            byte[] archiveComment = (this.EncodeUTF8 ? Encoding.UTF8 : DefaultEncoding).GetBytes(this.comment);
+
+            writer.Write(EndOfCentralDirSignature);
+            writer.Write((ushort)0);                        // number of this disk
+            writer.Write((ushort)0);                        // disk with the central directory
+            writer.Write((ushort)this.files.Count);
+            writer.Write((ushort)this.files.Count);
+            writer.Write((uint)centralSize);
+            writer.Write((uint)centralOffset);
+            writer.Write((ushort)archiveComment.Length);
+            writer.Write(archiveComment);
+            writer.Flush();
+
+            this.files.Clear();
+            this.access = FileAccess.Read;
+        }
+
+        private static uint[] CrcTable
+        {
+            get
+            {
+                if (crcTable == null)
+                {
+                    uint[] table = new uint[256];
+                    for (uint i = 0; i < 256; i++)
+                    {
+                        uint c = i;
+                        for (int k = 0; k < 8; k++)
+                        {
+                            c = (c & 1) != 0 ? 0xEDB88320 ^ (c >> 1) : c >> 1;
+                        }
+                        table[i] = c;
+                    }
+                    crcTable = table;
+                }
+                return crcTable;
+            }
+        }
+
+        /// <summary>
+        /// Converts a DateTime to an MS-DOS date and time (date in the high word).
+        /// </summary>
+        private static uint DateTimeToDosTime(DateTime dt)
+        {
+            if (dt.Year < 1980)
+            {
+                dt = new DateTime(1980, 1, 1);
+            }
+            return (uint)((dt.Second / 2) | (dt.Minute << 5) | (dt.Hour << 11)
+                | (dt.Day << 16) | (dt.Month << 21) | ((dt.Year - 1980) << 25));
         }
 
         private static void ReadFully(Stream stream, byte[] buffer, int count)

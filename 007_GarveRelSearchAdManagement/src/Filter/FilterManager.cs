@@ -1268,8 +1268,8 @@ namespace GarveRel.Search.AdManagement.Filter
                     break;
                 case SEMObjectType.Ad:
                     // Average position applies to ads only when the selected distribution includes
-                    // the Computer flag.
-                    enablePerformanceAvgShowPos = (PerformanceBase.SelectedDistributionType & SchemeDistributionType.Computer) == SchemeDistributionType.Computer;
+                    // the Search flag.
+                    enablePerformanceAvgShowPos = (PerformanceBase.SelectedDistributionType & DistributionTypes.Search) == DistributionTypes.Search;
                     properties = FilterHelper.FilterObjects.ConditionType.AdsCondition;
                     break;
                 case SEMObjectType.SublinkKeyword:
