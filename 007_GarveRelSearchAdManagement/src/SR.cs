@@ -2406,6 +2406,111 @@ namespace GarveRel.Search.AdManagement
             get { return Keys_SR.GetString("Import_UpdateSublinkAdYes"); }
         }
 
+        internal static string Feedback_Form_Title
+        {
+            get { return Keys_SR.GetString("Feedback_Form_Title"); }
+        }
+
+        internal static string Feedback_Form_Prompt
+        {
+            get { return Keys_SR.GetString("Feedback_Form_Prompt"); }
+        }
+
+        internal static string Feedback_Form_IncludeScreenshot
+        {
+            get { return Keys_SR.GetString("Feedback_Form_IncludeScreenshot"); }
+        }
+
+        internal static string Feedback_Form_Send
+        {
+            get { return Keys_SR.GetString("Feedback_Form_Send"); }
+        }
+
+        internal static string Feedback_Form_Cancel
+        {
+            get { return Keys_SR.GetString("Feedback_Form_Cancel"); }
+        }
+
+        internal static string Feedback_Submit_Success
+        {
+            get { return Keys_SR.GetString("Feedback_Submit_Success"); }
+        }
+
+        internal static string Feedback_Submit_Failed(object arg0)
+        {
+            return Keys_SR.GetString("Feedback_Submit_Failed", arg0);
+        }
+
+        internal static string ImportProcess_PreScanStart
+        {
+            get { return Keys_SR.GetString("ImportProcess_PreScanStart"); }
+        }
+
+        internal static string ImportProcess_PreScanEnd
+        {
+            get { return Keys_SR.GetString("ImportProcess_PreScanEnd"); }
+        }
+
+        internal static string ImportProcess_ValidateStart
+        {
+            get { return Keys_SR.GetString("ImportProcess_ValidateStart"); }
+        }
+
+        internal static string ImportProcess_ValidateProcess
+        {
+            get { return Keys_SR.GetString("ImportProcess_ValidateProcess"); }
+        }
+
+        internal static string ImportProcess_ValidateEnd
+        {
+            get { return Keys_SR.GetString("ImportProcess_ValidateEnd"); }
+        }
+
+        internal static string ImportProcess_OperationStart
+        {
+            get { return Keys_SR.GetString("ImportProcess_OperationStart"); }
+        }
+
+        internal static string ImportProcess_OperationEnd
+        {
+            get { return Keys_SR.GetString("ImportProcess_OperationEnd"); }
+        }
+
+        internal static string ImportProcess_CreatingParent
+        {
+            get { return Keys_SR.GetString("ImportProcess_CreatingParent"); }
+        }
+
+        internal static string ImportProcess_Creating
+        {
+            get { return Keys_SR.GetString("ImportProcess_Creating"); }
+        }
+
+        internal static string ImportProcess_Deleting
+        {
+            get { return Keys_SR.GetString("ImportProcess_Deleting"); }
+        }
+
+        internal static string ImportProcess_Updating
+        {
+            get { return Keys_SR.GetString("ImportProcess_Updating"); }
+        }
+
+        internal static string ImportProcess_ValidateError
+        {
+            get { return Keys_SR.GetString("ImportProcess_ValidateError"); }
+        }
+
+        internal static string ImportProcess_OperationError
+        {
+            get { return Keys_SR.GetString("ImportProcess_OperationError"); }
+        }
+
+        internal static string ImportProcess_InvalidDate
+        {
+            get { return Keys_SR.GetString("ImportProcess_InvalidDate"); }
+        }
+
         internal static string Import_ValidatePageTitle(object arg0)
         {
             return Keys_SR.GetString("Import_ValidatePageTitle", arg0);
