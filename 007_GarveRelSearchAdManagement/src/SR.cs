@@ -1126,6 +1126,51 @@ namespace GarveRel.Search.AdManagement
             get { return Keys_SR.GetString("EOS_ADS_HINT"); }
         }
 
+        internal static string EOS_Business_Info
+        {
+            get { return Keys_SR.GetString("EOS_Business_Info"); }
+        }
+
+        internal static string EOS_Business_NetworkError
+        {
+            get { return Keys_SR.GetString("EOS_Business_NetworkError"); }
+        }
+
+        internal static string EOS_Business_ParamError
+        {
+            get { return Keys_SR.GetString("EOS_Business_ParamError"); }
+        }
+
+        internal static string EOS_Business_Empty
+        {
+            get { return Keys_SR.GetString("EOS_Business_Empty"); }
+        }
+
+        internal static string EOS_Business_Column_Trade
+        {
+            get { return Keys_SR.GetString("EOS_Business_Column_Trade"); }
+        }
+
+        internal static string EOS_Business_Column_FirstBusiness
+        {
+            get { return Keys_SR.GetString("EOS_Business_Column_FirstBusiness"); }
+        }
+
+        internal static string EOS_Business_Column_SecondBusiness
+        {
+            get { return Keys_SR.GetString("EOS_Business_Column_SecondBusiness"); }
+        }
+
+        internal static string EOS_Business_Column_ExampleWords
+        {
+            get { return Keys_SR.GetString("EOS_Business_Column_ExampleWords"); }
+        }
+
+        internal static string EOS_Business_Column_Delete
+        {
+            get { return Keys_SR.GetString("EOS_Business_Column_Delete"); }
+        }
+
         internal static string EOS_Business_Desc_Title
         {
             get { return Keys_SR.GetString("EOS_Business_Desc_Title"); }
