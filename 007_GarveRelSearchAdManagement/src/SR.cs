@@ -3621,6 +3621,51 @@ namespace GarveRel.Search.AdManagement
             return Keys_SR.GetString("ST_Save_Negativewords_SuccessInfo_Negative_Campaign", arg0, arg1);
         }
 
+        internal static string ST_Setting_Target
+        {
+            get { return Keys_SR.GetString("ST_Setting_Target"); }
+        }
+
+        internal static string ST_Setting_Device
+        {
+            get { return Keys_SR.GetString("ST_Setting_Device"); }
+        }
+
+        internal static string ST_Setting_Date
+        {
+            get { return Keys_SR.GetString("ST_Setting_Date"); }
+        }
+
+        internal static string ST_Setting_Generate
+        {
+            get { return Keys_SR.GetString("ST_Setting_Generate"); }
+        }
+
+        internal static string ST_Setting_Selected(object arg0, object arg1)
+        {
+            return Keys_SR.GetString("ST_Setting_Selected", arg0, arg1);
+        }
+
+        internal static string ST_Device_All
+        {
+            get { return Keys_SR.GetString("ST_Device_All"); }
+        }
+
+        internal static string ST_Device_Computer
+        {
+            get { return Keys_SR.GetString("ST_Device_Computer"); }
+        }
+
+        internal static string ST_Device_Mobile
+        {
+            get { return Keys_SR.GetString("ST_Device_Mobile"); }
+        }
+
+        internal static string ST_Target_Delete
+        {
+            get { return Keys_SR.GetString("ST_Target_Delete"); }
+        }
+
         internal static string ST_Target_Account
         {
             get { return Keys_SR.GetString("ST_Target_Account"); }
