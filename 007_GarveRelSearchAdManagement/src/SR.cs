@@ -2696,6 +2696,36 @@ namespace GarveRel.Search.AdManagement
             get { return Keys_SR.GetString("KeywordsAdd_SelectInfo"); }
         }
 
+        internal static string KeywordsAssemble_Form_Title
+        {
+            get { return Keys_SR.GetString("KeywordsAssemble_Form_Title"); }
+        }
+
+        internal static string KeywordsAssemble_Back
+        {
+            get { return Keys_SR.GetString("KeywordsAssemble_Back"); }
+        }
+
+        internal static string KeywordsAssemble_Query_PV
+        {
+            get { return Keys_SR.GetString("KeywordsAssemble_Query_PV"); }
+        }
+
+        internal static string KeywordsAssemble_Remove_Selected
+        {
+            get { return Keys_SR.GetString("KeywordsAssemble_Remove_Selected"); }
+        }
+
+        internal static string KeywordsAssemble_Select_All
+        {
+            get { return Keys_SR.GetString("KeywordsAssemble_Select_All"); }
+        }
+
+        internal static string KeywordsAssemble_Selected_Count(object arg0, object arg1)
+        {
+            return Keys_SR.GetString("KeywordsAssemble_Selected_Count", arg0, arg1);
+        }
+
         internal static string KeywordsAssemble_Column_Daily_PV
         {
             get { return Keys_SR.GetString("KeywordsAssemble_Column_Daily_PV"); }

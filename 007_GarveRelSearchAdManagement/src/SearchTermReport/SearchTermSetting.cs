@@ -116,7 +116,7 @@ namespace GarveRel.Search.AdManagement.SearchTermReport
             }
 
             SEMObjectBase first = objects.First();
-            if (this.setting.TargetSEMObjectDetailType == SEMObjectDetailType.offlineAccount || first.ObjectType == SEMObjectType.Account)
+            if (first.ObjectType == SEMObjectType.Account)
             {
                 return string.Format(SR.ST_Target_Account, first.Name);
             }
