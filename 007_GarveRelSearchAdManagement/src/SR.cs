@@ -2681,6 +2681,26 @@ namespace GarveRel.Search.AdManagement
             get { return Keys_SR.GetString("KR_Save_Keywords_Progress_Bar_Title"); }
         }
 
+        internal static string KR_Selected_Keyword_Count(object arg0, object arg1)
+        {
+            return Keys_SR.GetString("KR_Selected_Keyword_Count", arg0, arg1);
+        }
+
+        internal static string KR_Selected_Keyword_Clear
+        {
+            get { return Keys_SR.GetString("KR_Selected_Keyword_Clear"); }
+        }
+
+        internal static string KR_Query_Input_Hint
+        {
+            get { return Keys_SR.GetString("KR_Query_Input_Hint"); }
+        }
+
+        internal static string KR_Query_Input_Button
+        {
+            get { return Keys_SR.GetString("KR_Query_Input_Button"); }
+        }
+
         internal static string KR_TEXT
         {
             get { return Keys_SR.GetString("KR_TEXT"); }
