@@ -1126,6 +1126,51 @@ namespace GarveRel.Search.AdManagement
             get { return Keys_SR.GetString("EOS_ADS_HINT"); }
         }
 
+        internal static string EOS_Business_Info
+        {
+            get { return Keys_SR.GetString("EOS_Business_Info"); }
+        }
+
+        internal static string EOS_Business_NetworkError
+        {
+            get { return Keys_SR.GetString("EOS_Business_NetworkError"); }
+        }
+
+        internal static string EOS_Business_ParamError
+        {
+            get { return Keys_SR.GetString("EOS_Business_ParamError"); }
+        }
+
+        internal static string EOS_Business_Empty
+        {
+            get { return Keys_SR.GetString("EOS_Business_Empty"); }
+        }
+
+        internal static string EOS_Business_Column_Trade
+        {
+            get { return Keys_SR.GetString("EOS_Business_Column_Trade"); }
+        }
+
+        internal static string EOS_Business_Column_FirstBusiness
+        {
+            get { return Keys_SR.GetString("EOS_Business_Column_FirstBusiness"); }
+        }
+
+        internal static string EOS_Business_Column_SecondBusiness
+        {
+            get { return Keys_SR.GetString("EOS_Business_Column_SecondBusiness"); }
+        }
+
+        internal static string EOS_Business_Column_ExampleWords
+        {
+            get { return Keys_SR.GetString("EOS_Business_Column_ExampleWords"); }
+        }
+
+        internal static string EOS_Business_Column_Delete
+        {
+            get { return Keys_SR.GetString("EOS_Business_Column_Delete"); }
+        }
+
         internal static string EOS_Business_Desc_Title
         {
             get { return Keys_SR.GetString("EOS_Business_Desc_Title"); }
@@ -2406,6 +2451,111 @@ namespace GarveRel.Search.AdManagement
             get { return Keys_SR.GetString("Import_UpdateSublinkAdYes"); }
         }
 
+        internal static string Feedback_Form_Title
+        {
+            get { return Keys_SR.GetString("Feedback_Form_Title"); }
+        }
+
+        internal static string Feedback_Form_Prompt
+        {
+            get { return Keys_SR.GetString("Feedback_Form_Prompt"); }
+        }
+
+        internal static string Feedback_Form_IncludeScreenshot
+        {
+            get { return Keys_SR.GetString("Feedback_Form_IncludeScreenshot"); }
+        }
+
+        internal static string Feedback_Form_Send
+        {
+            get { return Keys_SR.GetString("Feedback_Form_Send"); }
+        }
+
+        internal static string Feedback_Form_Cancel
+        {
+            get { return Keys_SR.GetString("Feedback_Form_Cancel"); }
+        }
+
+        internal static string Feedback_Submit_Success
+        {
+            get { return Keys_SR.GetString("Feedback_Submit_Success"); }
+        }
+
+        internal static string Feedback_Submit_Failed(object arg0)
+        {
+            return Keys_SR.GetString("Feedback_Submit_Failed", arg0);
+        }
+
+        internal static string ImportProcess_PreScanStart
+        {
+            get { return Keys_SR.GetString("ImportProcess_PreScanStart"); }
+        }
+
+        internal static string ImportProcess_PreScanEnd
+        {
+            get { return Keys_SR.GetString("ImportProcess_PreScanEnd"); }
+        }
+
+        internal static string ImportProcess_ValidateStart
+        {
+            get { return Keys_SR.GetString("ImportProcess_ValidateStart"); }
+        }
+
+        internal static string ImportProcess_ValidateProcess
+        {
+            get { return Keys_SR.GetString("ImportProcess_ValidateProcess"); }
+        }
+
+        internal static string ImportProcess_ValidateEnd
+        {
+            get { return Keys_SR.GetString("ImportProcess_ValidateEnd"); }
+        }
+
+        internal static string ImportProcess_OperationStart
+        {
+            get { return Keys_SR.GetString("ImportProcess_OperationStart"); }
+        }
+
+        internal static string ImportProcess_OperationEnd
+        {
+            get { return Keys_SR.GetString("ImportProcess_OperationEnd"); }
+        }
+
+        internal static string ImportProcess_CreatingParent
+        {
+            get { return Keys_SR.GetString("ImportProcess_CreatingParent"); }
+        }
+
+        internal static string ImportProcess_Creating
+        {
+            get { return Keys_SR.GetString("ImportProcess_Creating"); }
+        }
+
+        internal static string ImportProcess_Deleting
+        {
+            get { return Keys_SR.GetString("ImportProcess_Deleting"); }
+        }
+
+        internal static string ImportProcess_Updating
+        {
+            get { return Keys_SR.GetString("ImportProcess_Updating"); }
+        }
+
+        internal static string ImportProcess_ValidateError
+        {
+            get { return Keys_SR.GetString("ImportProcess_ValidateError"); }
+        }
+
+        internal static string ImportProcess_OperationError
+        {
+            get { return Keys_SR.GetString("ImportProcess_OperationError"); }
+        }
+
+        internal static string ImportProcess_InvalidDate
+        {
+            get { return Keys_SR.GetString("ImportProcess_InvalidDate"); }
+        }
+
         internal static string Import_ValidatePageTitle(object arg0)
         {
             return Keys_SR.GetString("Import_ValidatePageTitle", arg0);
@@ -2531,6 +2681,26 @@ namespace GarveRel.Search.AdManagement
             get { return Keys_SR.GetString("KR_Save_Keywords_Progress_Bar_Title"); }
         }
 
+        internal static string KR_Selected_Keyword_Count(object arg0, object arg1)
+        {
+            return Keys_SR.GetString("KR_Selected_Keyword_Count", arg0, arg1);
+        }
+
+        internal static string KR_Selected_Keyword_Clear
+        {
+            get { return Keys_SR.GetString("KR_Selected_Keyword_Clear"); }
+        }
+
+        internal static string KR_Query_Input_Hint
+        {
+            get { return Keys_SR.GetString("KR_Query_Input_Hint"); }
+        }
+
+        internal static string KR_Query_Input_Button
+        {
+            get { return Keys_SR.GetString("KR_Query_Input_Button"); }
+        }
+
         internal static string KR_TEXT
         {
             get { return Keys_SR.GetString("KR_TEXT"); }
@@ -2544,6 +2714,36 @@ namespace GarveRel.Search.AdManagement
         internal static string KeywordsAdd_SelectInfo
         {
             get { return Keys_SR.GetString("KeywordsAdd_SelectInfo"); }
+        }
+
+        internal static string KeywordsAssemble_Form_Title
+        {
+            get { return Keys_SR.GetString("KeywordsAssemble_Form_Title"); }
+        }
+
+        internal static string KeywordsAssemble_Back
+        {
+            get { return Keys_SR.GetString("KeywordsAssemble_Back"); }
+        }
+
+        internal static string KeywordsAssemble_Query_PV
+        {
+            get { return Keys_SR.GetString("KeywordsAssemble_Query_PV"); }
+        }
+
+        internal static string KeywordsAssemble_Remove_Selected
+        {
+            get { return Keys_SR.GetString("KeywordsAssemble_Remove_Selected"); }
+        }
+
+        internal static string KeywordsAssemble_Select_All
+        {
+            get { return Keys_SR.GetString("KeywordsAssemble_Select_All"); }
+        }
+
+        internal static string KeywordsAssemble_Selected_Count(object arg0, object arg1)
+        {
+            return Keys_SR.GetString("KeywordsAssemble_Selected_Count", arg0, arg1);
         }
 
         internal static string KeywordsAssemble_Column_Daily_PV
@@ -3469,6 +3669,51 @@ namespace GarveRel.Search.AdManagement
         internal static string ST_Save_Negativewords_SuccessInfo_Negative_Campaign(object arg0, object arg1)
         {
             return Keys_SR.GetString("ST_Save_Negativewords_SuccessInfo_Negative_Campaign", arg0, arg1);
+        }
+
+        internal static string ST_Setting_Target
+        {
+            get { return Keys_SR.GetString("ST_Setting_Target"); }
+        }
+
+        internal static string ST_Setting_Device
+        {
+            get { return Keys_SR.GetString("ST_Setting_Device"); }
+        }
+
+        internal static string ST_Setting_Date
+        {
+            get { return Keys_SR.GetString("ST_Setting_Date"); }
+        }
+
+        internal static string ST_Setting_Generate
+        {
+            get { return Keys_SR.GetString("ST_Setting_Generate"); }
+        }
+
+        internal static string ST_Setting_Selected(object arg0, object arg1)
+        {
+            return Keys_SR.GetString("ST_Setting_Selected", arg0, arg1);
+        }
+
+        internal static string ST_Device_All
+        {
+            get { return Keys_SR.GetString("ST_Device_All"); }
+        }
+
+        internal static string ST_Device_Computer
+        {
+            get { return Keys_SR.GetString("ST_Device_Computer"); }
+        }
+
+        internal static string ST_Device_Mobile
+        {
+            get { return Keys_SR.GetString("ST_Device_Mobile"); }
+        }
+
+        internal static string ST_Target_Delete
+        {
+            get { return Keys_SR.GetString("ST_Target_Delete"); }
         }
 
         internal static string ST_Target_Account
