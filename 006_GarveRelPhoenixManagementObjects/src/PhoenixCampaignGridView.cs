@@ -6,6 +6,7 @@ using GarveRel.SEMObjects;
 using GarveRel.SEMObjects.Design;
 using com.phoenix.v2;
 using GarveRel.SEMObjects.Design.EditorGridView;
+using EditorGridViewColumn = GarveRel.SEMObjects.Design.EditorGridView.EditorGridViewColumn;
 using GarveRel.PhoenixManagementObjects.MaterialStatus;
 using GarveRel.PhoenixManagementObjects.Design.EditTool;
 using GarveRel.Shared.Extension;

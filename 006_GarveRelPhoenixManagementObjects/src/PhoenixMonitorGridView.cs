@@ -10,6 +10,7 @@ using GarveRel.Shared.CultureChanger;
 using GarveRel.SEMObjectManagement;
 using GarveRel.SEMObjects;
 using GarveRel.SEMObjects.Design;
+using EditorGridView = GarveRel.SEMObjects.Design.EditorGridView;
 using System.Linq;
 using GarveRel.SEMObjects.Design.Performance;
 using com.phoenix.v2;
