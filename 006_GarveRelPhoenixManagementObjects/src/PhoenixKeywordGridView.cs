@@ -8,6 +8,7 @@ using GarveRel.SEMObjectManagement;
 using GarveRel.SEMObjects;
 using GarveRel.SEMObjects.Design;
 using GarveRel.PhoenixManagementObjects.MaterialStatus;
+using GarveRel.SEMObjects.Design.EditorGridView;
 using GarveRel.SEMObjects.Design.EditorGridView.EditorGridViewColumn;
 using GarveRel.Shared.TraceControl;
 using GarveRel.Search.Presentation;

@@ -12,6 +12,7 @@ using GarveRel.SEMObjects;
 using System.Threading;
 using GarveRel.Shared.CultureChanger;
 using static GarveRel.Shared.TaskRunner;
+using TaskRunner = GarveRel.Shared.TaskRunner;
 
 namespace GarveRel.PhoenixManagementObjects.Design.KT.Export
 {

@@ -4,6 +4,7 @@ using GarveRel.SEMObjectManagement.KT;
 using GarveRel.SEMObjectManagement.KT.Service;
 using GarveRel.SEMObjects;
 using static GarveRel.Shared.TaskRunner;
+using TaskRunner = GarveRel.Shared.TaskRunner;
 using com.phoenix.v2;
 using System.Collections.Generic;
 using System.Linq;

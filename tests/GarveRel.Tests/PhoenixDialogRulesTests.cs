@@ -1,0 +1,33 @@
+using System.Linq;
+using GarveRel.PhoenixManagementObjects;
+using GarveRel.PhoenixManagementObjects.Design.AO;
+using GarveRel.PhoenixManagementObjects.Design.KT;
+using Xunit;
+
+namespace GarveRel.Tests
+{
+    public class PhoenixDialogRulesTests
+    {
+        [Theory]
+        [InlineData("一级目录,二级目录,关键词", new[] { "一级目录", "二级目录", "关键词" })]
+        [InlineData("a,\"b,c\",d", new[] { "a", "b,c", "d" })]
+        [InlineData("\"say \"\"hi\"\"\",x", new[] { "say \"hi\"", "x" })]
+        [InlineData("a,,", new[] { "a", "", "" })]
+        public void CSVParser_SplitsFieldsHonouringQuotes(string line, string[] expected)
+        {
+            Assert.Equal(expected, CSVUtil.CSVParser(line).Cast<string>().ToArray());
+        }
+
+        [Theory]
+        [InlineData(PhoenixKeywordQualityDefinition.PC_QUALITY_ONE_STAR_HARD, 1)]
+        [InlineData(PhoenixKeywordQualityDefinition.PC_QUALITY_TWO_STAR_EASY, 2)]
+        [InlineData(PhoenixKeywordQualityDefinition.PC_QUALITY_THREE_STAR, 3)]
+        public void StarFilter_GroupsQualityCodesByStars(int code, int stars)
+        {
+            var item = new AOKeywordIdeaItem(1);
+            item.AddEntry("showqstat", code);
+            Assert.Equal(stars, StarKWFilterCtrl.GetStarLevel(item));
+            Assert.Equal(0, StarKWFilterCtrl.GetStarLevel(new AOKeywordIdeaItem(2)));
+        }
+    }
+}
