@@ -1,6 +1,7 @@
 using System.Linq;
 using GarveRel.PhoenixManagementObjects;
 using GarveRel.PhoenixManagementObjects.Design.AO;
+using GarveRel.PhoenixManagementObjects.Design.EditTool;
 using GarveRel.PhoenixManagementObjects.Design.KT;
 using Xunit;
 
@@ -28,6 +29,22 @@ namespace GarveRel.Tests
             item.AddEntry("showqstat", code);
             Assert.Equal(stars, StarKWFilterCtrl.GetStarLevel(item));
             Assert.Equal(0, StarKWFilterCtrl.GetStarLevel(new AOKeywordIdeaItem(2)));
+        }
+
+        [Fact]
+        public void ExcludeKeywordEditor_OnSeveralAdGroups_ShowsSharedWordsAndKeepsTheOthers()
+        {
+            var first = new PhoenixAdGroup { ID = 1, Name = "one", ExcludeWord = new[] { "a", "b" } };
+            var second = new PhoenixAdGroup { ID = 2, Name = "two", ExcludeWord = new[] { "A", "c" } };
+            using (var editor = new PhoenixExcludeKeywordEditor(new[] { first, second }))
+            {
+                Assert.Equal(new[] { "a" }, editor.ExcludeWords, System.StringComparer.OrdinalIgnoreCase);
+
+                // Merging the shared word back leaves each ad group's own words, so nothing changes.
+                System.Collections.Generic.List<GarveRel.SEMObjects.SEMObjectBase> objects;
+                System.Collections.Generic.List<object> values;
+                Assert.False(editor.TryGetNegativeWordsNeedUpdate(out objects, out values));
+            }
         }
     }
 }
