@@ -9,6 +9,30 @@ namespace GarveRel.Tests
 {
     public class PhoenixDialogRulesTests
     {
+        private sealed class AdvanceExcludeIpRule : PhoenixAdvanceExcludeIpEditor
+        {
+            public AdvanceExcludeIpRule() : base(null) { }
+
+            public bool Accepts(string entry)
+            {
+                return this.IsValidEntry(entry);
+            }
+        }
+
+        [Theory]
+        [InlineData("10.0.0.*", true)]
+        [InlineData("10.0.0.1-10.0.0.9", true)]
+        [InlineData("10.0.0.9-10.0.0.1", false)]
+        [InlineData("10.0.0.*-10.0.0.9", false)]
+        [InlineData("10.0.0.256", false)]
+        public void AdvanceExcludeIp_AcceptsAddressesAndAscendingRanges(string entry, bool accepted)
+        {
+            using (var rule = new AdvanceExcludeIpRule())
+            {
+                Assert.Equal(accepted, rule.Accepts(entry));
+            }
+        }
+
         [Theory]
         [InlineData("一级目录,二级目录,关键词", new[] { "一级目录", "二级目录", "关键词" })]
         [InlineData("a,\"b,c\",d", new[] { "a", "b,c", "d" })]

@@ -8,6 +8,8 @@ namespace GarveRel.SEMObjects.Design
     /// </summary>
     public class DataGridViewComboxEditCell : DataGridViewTextBoxCell
     {
+        private static readonly bool IsMono = Type.GetType("Mono.Runtime") != null;
+
         public override Type EditType
         {
             get { return typeof(DataGridViewComboxControl); }
@@ -15,11 +17,19 @@ namespace GarveRel.SEMObjects.Design
 
         public override void InitializeEditingControl(int rowIndex, object initialFormattedValue, DataGridViewCellStyle dataGridViewCellStyle)
         {
-            base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
-            DataGridViewComboxControl control = this.DataGridView.EditingControl as DataGridViewComboxControl;
-            if (control != null)
+            DataGridViewComboxControl combo = this.DataGridView == null ? null : this.DataGridView.EditingControl as DataGridViewComboxControl;
+            // Mono's text cell puts a text box of its own in place of any other editing control,
+            // so there the combo is set up here only.
+            if (combo == null || !IsMono)
             {
-                control.EditingControlFormattedValue = initialFormattedValue;
+                base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
+            }
+            if (combo != null)
+            {
+                combo.EditingControlDataGridView = this.DataGridView;
+                combo.EditingControlRowIndex = rowIndex;
+                combo.ApplyCellStyleToEditingControl(dataGridViewCellStyle);
+                combo.EditingControlFormattedValue = initialFormattedValue;
             }
         }
     }
