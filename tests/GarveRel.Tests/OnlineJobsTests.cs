@@ -76,6 +76,29 @@ namespace GarveRel.Tests
             BeidouOnlineService.OnlineService.OnlineTimeOut = slots.AllMappings[1].TimeOut * 1000;
         }
 
+        [Fact]
+        public void AODownloadBuildsBudgetSuggestionsForTheCampaignsThatSpentTheirBudget()
+        {
+            PhoenixAccount account = Alice();
+            Newtonsoft.Json.Linq.JObject campaign = Server.Store.Find(Server.Store.FindUser("alice"), AdServer.Store.PCampaign, 10101);
+            Newtonsoft.Json.Linq.JToken budget = campaign["budget"];
+            campaign["budget"] = 20.0;   // its creatives cost 23.7 a day
+            try
+            {
+                var task = new GarveRel.SEMObjectManagement.AO.AODownloadTask(account);
+                task.DownloadAOPackages(new[] { (int)AOPackageType.ExpandBusiness });
+                Assert.Equal(GarveRel.SEMObjectManagement.AO.DownloadStatus.Finished, task.Status);
+                AOPackage package = GarveRel.SEMObjectManagement.AO.AOIdeaEngine.Instance.GetAOIdeaManager(account).GetAOPackage(AOPackageType.ExpandBusiness);
+                Assert.Equal(AOPackageStatus.DownLoadCompleted, package.Status);
+                AOIdeaBase plans = package.AOIdeaList.Single(i => i.ID == 202);
+                AOIdeaItemBase item = plans.SubIdeaList.Single().DataItems.Single();
+                Assert.Equal(10101L, item.ID);
+                Assert.Equal(30.0, (double)item.Properties["suggestbudget"]);
+                Assert.Equal(1, package.UpdatedCount);
+            }
+            finally { campaign["budget"] = budget; }
+        }
+
         static PhoenixAccount Alice()
         {
             PhoenixUser user = new PhoenixUser("alice", "alice-pass-1");

@@ -627,7 +627,7 @@ namespace GarveRel.SEMObjectManagement.AO
         #endregion
 
         /// <summary>
-        /// The user's role maps to the ucType code: inner (sales) staff is 1, agent is 2 and the outer (master) user is 3. Any
+        /// The user's role maps to the ucType code: sale is 1, agent is 2 and master is 3. Any
         /// other role is sent as 2, the same as agent.
         /// </summary>
         private int GetUCType()
@@ -635,11 +635,11 @@ namespace GarveRel.SEMObjectManagement.AO
             RoleType role = SEMObjectManagementManager.Manager.GetUserType(CurrentAccount.Parent as SEMUserBase);
             switch (role)
             {
-                case RoleType.Inner:
+                case RoleType.SEM_SALE:
                     return 1;
-                case RoleType.Agent:
+                case RoleType.SEM_AGENT:
                     return 2;
-                case RoleType.Outer:
+                case RoleType.SEM_MASTER:
                     return 3;
                 default:
                     return 2;
