@@ -828,8 +828,32 @@ namespace GarveRel.Beidou.Design
             {
                 all.Append("贴片+");
             }
-            // Strips the trailing "+": Fixed and Suspend give "固定+悬浮". A nonzero value with none
-            // of the three known flags still leaves the builder empty, and Substring then throws.
+            if ((type & AdgroupDisplayTypes.Text) == AdgroupDisplayTypes.Text)
+            {
+                all.Append("文字+");
+            }
+            if ((type & AdgroupDisplayTypes.Mobile) == AdgroupDisplayTypes.Mobile)
+            {
+                all.Append("移动+");
+            }
+            if ((type & AdgroupDisplayTypes.SearchDynamic) == AdgroupDisplayTypes.SearchDynamic)
+            {
+                all.Append("搜索动态+");
+            }
+            if ((type & AdgroupDisplayTypes.XianduanPlusOnly) == AdgroupDisplayTypes.XianduanPlusOnly)
+            {
+                all.Append(AdgroupDisplayTypes.XianduanPlusOnly.ToString() + "+");
+            }
+            if ((type & AdgroupDisplayTypes.NotSupportTypeNow) == AdgroupDisplayTypes.NotSupportTypeNow)
+            {
+                all.Append("暂不支持+");
+            }
+            // Strips the trailing "+": Fixed and Suspend give "固定+悬浮". Bits no flag names are
+            // shown as their number.
+            if (all.Length == 0)
+            {
+                return ((int)type).ToString();
+            }
             return all.ToString().Substring(0, all.ToString().Length - 1);
         }
 

@@ -190,7 +190,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
         /// </summary>
         private static IEnumerable<T> GetAllowabledObjects<T>(IEnumerable<T> semObjects) where T : SEMObjectBase
         {
-            return semObjects.Where(semObject => !(semObject.LocalStatus.HasFlag(SEMLocalStatus.LocalDeleted) && semObject.LocalStatus.HasFlag(SEMLocalStatus.Adding)));
+            return semObjects.Where(semObject => !(semObject.LocalStatus.HasFlag(SEMObjectStatus.LocalDeleted) && semObject.LocalStatus.HasFlag(SEMObjectStatus.Adding)));
         }
     }
 }

@@ -461,14 +461,14 @@ namespace GarveRel.PhoenixManagementObjects.Design
             // Delete and revert go through the command service, while validate is wired directly
             // to its click handler.
             base.ContentContextMenuStrip.Items.Clear();
-            this.deleteMenuItem = new TraceControl.TraceToolStripMenuItem("PhoenixMonitorGridView->deleteMenuItem");
+            this.deleteMenuItem = new GarveRel.Shared.TraceControl.TraceToolStripMenuItem("PhoenixMonitorGridView->deleteMenuItem");
             this.deleteMenuItem.Text = SR.Monitor_ToolStrip_Delete;
             this.deleteMenuItem.Image = SEMObjectDesignUtils.DicContextMenuImages[ContextMenuImage.DeleteMonitor];
             base.commandService.AddUICommand(this.deleteMenuItem, SEMObjectDesignUtils.DELETE_MONITOR_COMMAND);
-            this.validationMenuItem = new TraceControl.TraceToolStripMenuItem("PhoenixMonitorGridView->validationMenuItem", SR.Keyword_ToolStrip_Validate);
+            this.validationMenuItem = new GarveRel.Shared.TraceControl.TraceToolStripMenuItem("PhoenixMonitorGridView->validationMenuItem", SR.Keyword_ToolStrip_Validate);
             this.validationMenuItem.Image = SEMObjectDesignUtils.DicContextMenuImages[ContextMenuImage.Validation];
             this.validationMenuItem.Click += new EventHandler(this.validationSEMObjectMenu_Click);
-            this.revertMenuItem = new TraceControl.TraceToolStripMenuItem("PhoenixMonitorGridView->revertMenuItem", SR.Keyword_ToolStrip_Revert);
+            this.revertMenuItem = new GarveRel.Shared.TraceControl.TraceToolStripMenuItem("PhoenixMonitorGridView->revertMenuItem", SR.Keyword_ToolStrip_Revert);
             this.revertMenuItem.Image = SEMObjectDesignUtils.DicContextMenuImages[ContextMenuImage.Revert];
             base.commandService.AddUICommand(this.revertMenuItem, SEMObjectDesignUtils.REVERT_MONITOR_COMMAND);
             base.ContentContextMenuStrip.Items.Add(this.deleteMenuItem);
@@ -539,7 +539,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
             if (!PerformanceBase.ShowPerformance)
             {
                 keywordsList = SEMObjectManagementManager.Manager.GetChildObjects(
-                    parent, SEMObjectDetailType.PhoenixKeyword);
+                    parent, SEMObjectDetailType.PhoenixKeyword, null);
             }
             else
             {

@@ -168,6 +168,20 @@ namespace GarveRel.PhoenixManagementObjects.Design
 			this.comboBoxPaused.Items.AddRange(PhoenixObjectUtils.PAUSED);
 		}
 
+		private void BindEvent()
+		{
+			foreach (var edit in this._allEdits) {
+				edit.TextChanged += new EventHandler(edit_TextChanged);
+			}
+			foreach (var edit in this._allUrlEdits) {
+				edit.Leave += new EventHandler(urlEdit_Leave);
+			}
+			foreach (var button in this._onlineBtns) {
+				button.Click += new EventHandler(btnOnlineUrl_Click);
+			}
+			this.comboBoxPaused.SelectedIndexChanged += new EventHandler(comboBoxPaused_SelectedIndexChanged);
+		}
+
 		private void InitSublinkAdPreview()
 		{
 			this.SublinkAdPreviewTool = new SublinkAdPreviewTool();

@@ -36,6 +36,27 @@ namespace GarveRel.SEMObjectManagement
         /// </summary>
         public Expression<Func<SEMObjectBase, bool>> PredictExpression { get; private set; }
 
+        /// <summary>
+        /// The grid column names of the conditions, nested filters' included, in order.
+        /// </summary>
+        public IEnumerable<string> ColumnNames
+        {
+            get
+            {
+                foreach (FilterElement element in this.filterElements)
+                {
+                    yield return element.ColumnName;
+                }
+                foreach (FilterExpression nested in this.filterExpressions)
+                {
+                    foreach (string name in nested.ColumnNames)
+                    {
+                        yield return name;
+                    }
+                }
+            }
+        }
+
         public void AddFilterElement(FilterElement filterElement)
         {
             if (filterElement != null)

@@ -437,7 +437,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
                     AOIdeaItemBase ideaItem = selectedItems[0];
                     // Only Core items with a target open the dialog. Others return silently after
                     // the user has already confirmed.
-                    if (ideaItem.ObjectDetailType != AOIdeaDetailType.Core || ideaItem.Target == null)
+                    if (ideaItem.ObjectDetailType != SEMObjectDetailType.Core || ideaItem.Target == null)
                     {
                         return;
                     }

@@ -64,11 +64,31 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
             this.GridView.StyleName = "EditorGridView";
             this.GridView.OffSetWidth = false;
             this.BtnHead_CorrectX = 6;
+            this.GridView.Scroll += (sender, e) => this.CheckScrollToEnd();
 
         }
         #endregion
 
         #region public Function
+        /// <summary>
+        /// Raised when the grid is scrolled and by CheckScrollToEnd: true when its last row is shown.
+        /// </summary>
+        public event Action<bool> ScrollToEnd;
+
+        /// <summary>
+        /// Tells ScrollToEnd whether the last row is shown now (also true when there is no row).
+        /// </summary>
+        public void CheckScrollToEnd()
+        {
+            Action<bool> handler = this.ScrollToEnd;
+            if (handler != null)
+            {
+                int rowCount = this.GridView.RowCount;
+                handler(rowCount == 0
+                    || this.GridView.FirstDisplayedScrollingRowIndex + this.GridView.DisplayedRowCount(false) >= rowCount);
+            }
+        }
+
         /// <summary>
         /// Refresh datagridview
         /// </summary>

@@ -122,6 +122,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
         protected void InitEvent()
         {
             gridView.SelectObjectsChanged += GridView_SelectChanged;
+            gridView.ScrollToEnd += GridView_ScrollToEnd;
             editPanel.SEMObjectPropertyChanged += EditPanel_SEMObjectPropertyChanged;
         }
 

@@ -253,7 +253,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
                 return;
 
             //if sem object is deleted, remove its treenode
-            if ((adObject.LocalState & ObjectState.Deleted) == ObjectState.Deleted)
+            if ((adObject.LocalState & SEMObjectStates.DELETED) == SEMObjectStates.DELETED)
             {
                 //Find tree node of sem object
                 TreeNode deletedNode = this.FindObjectTreeNode(adObject, true);
@@ -665,7 +665,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
                         {
                             // Recursion stops at leafLevel and at locally deleted objects. A
                             // deleted object's node is still added, but without children.
-                            if (isRecursiveLoad && ((childObj.LocalState & ObjectState.Deleted) != ObjectState.Deleted))
+                            if (isRecursiveLoad && ((childObj.LocalState & SEMObjectStates.DELETED) != SEMObjectStates.DELETED))
                             {
                                 LoadChildNode(newNode, true);
                             }

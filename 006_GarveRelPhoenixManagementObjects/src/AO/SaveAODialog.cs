@@ -140,11 +140,11 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
                     newKeywordCount += idea.DataItems.Count;
                     break;
                 case SuggestType.EnableOptimization:
-                    if (idea.ObjectDetailType == ObjectDetailType.Unit)
+                    if (idea.ObjectDetailType == SEMObjectDetailType.Unit)
                         enableUnitCount += idea.DataItems.Count;
-                    else if (idea.ObjectDetailType == ObjectDetailType.Plan)
+                    else if (idea.ObjectDetailType == SEMObjectDetailType.Plan)
                         enablePlanCount += idea.DataItems.Count;
-                    else if (idea.ObjectDetailType == ObjectDetailType.Keywords)
+                    else if (idea.ObjectDetailType == SEMObjectDetailType.Keywords)
                         enableKeywordsCount += idea.DataItems.Count;
                     break;
                 default:

@@ -90,18 +90,18 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
 
         /// <summary>
         /// Maps the parent user's role to the numeric ucType sent in the request; any role not
-        /// listed is sent as 2, the same as RoleOne.
+        /// listed is sent as 2, the same as SEM_AGENT.
         /// </summary>
         private int GetUCType()
         {
             RoleType userType = SEMObjectManagementManager.Manager.GetUserType(SEMObjectManagementManager.Manager.CurrentAccount.Parent as SEMUserBase);
             switch (userType)
             {
-                case RoleType.RoleAgent:
+                case RoleType.SEM_SALE:
                     return 1;
-                case RoleType.RoleOne:
+                case RoleType.SEM_AGENT:
                     return 2;
-                case RoleType.RoleTwo:
+                case RoleType.SEM_MASTER:
                     return 3;
                 default:
                     return 2;

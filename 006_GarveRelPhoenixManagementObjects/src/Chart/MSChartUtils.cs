@@ -21,23 +21,23 @@ namespace GarveRel.PhoenixManagementObjects.Design.Chart
             return axis.ValueToPixelPosition(axis.ScaleView.ViewMaximum);
         }
 
-        public static double GetLeft(ChartArea chartArea)
+        public static double GetLeft(this ChartArea chartArea)
         {
             return GetMinPos(chartArea.AxisX);
         }
 
-        public static double GetRight(ChartArea chartArea)
+        public static double GetRight(this ChartArea chartArea)
         {
             return GetMaxPos(chartArea.AxisX);
         }
 
-        public static double GetTop(ChartArea chartArea)
+        public static double GetTop(this ChartArea chartArea)
         {
             // The top edge comes from the Y view maximum because pixel y grows downward.
             return GetMaxPos(chartArea.AxisY);
         }
 
-        public static double GetBottom(ChartArea chartArea)
+        public static double GetBottom(this ChartArea chartArea)
         {
             // The bottom edge comes from the Y view minimum, the larger pixel y.
             return GetMinPos(chartArea.AxisY);

@@ -253,7 +253,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.CreateObjectsControl
 			double budget;
 			// The budget is set only when the editor holds a value that parses as a double. An
 			// empty or unparsable entry leaves Budget at the campaign's default.
-			if (this.tbBudget.CurrentValue != null && double.TryParse(this.tbBudget.CurrentValue.ToString(), out budget))
+			if (this.tbBudget.CurrentString != null && double.TryParse(this.tbBudget.CurrentString.ToString(), out budget))
 			{
 				campaign.Budget = budget;
 			}

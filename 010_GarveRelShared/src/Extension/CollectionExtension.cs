@@ -21,6 +21,14 @@ namespace GarveRel.Shared.Extension
         }
 
         /// <summary>
+        /// Number of items in the collection; 0 when it is null.
+        /// </summary>
+        public static int GetCount<T>(this IEnumerable<T> source)
+        {
+            return source == null ? 0 : source.Count();
+        }
+
+        /// <summary>
         /// True when both hold the same values in the same order. Null and empty count as the same
         /// (no value). Items are equal when Equals says so, else when they are of one type and all
         /// their public properties are equal in the same way (e.g. the schedule items of the

@@ -29,6 +29,15 @@ namespace GarveRel.Search.Presentation.Controls
         }
 
         #region 属性
+        /// <summary>
+        /// The grid's vertical scroll bar, for owners that follow its scrolling.
+        /// </summary>
+        [Browsable(false)]
+        public new ScrollBar VerticalScrollBar
+        {
+            get { return base.VerticalScrollBar; }
+        }
+
         [DefaultValue("GridView")]
         public string StyleName
         {

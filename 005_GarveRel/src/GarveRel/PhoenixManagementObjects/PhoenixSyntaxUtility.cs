@@ -27,7 +27,7 @@ namespace GarveRel.PhoenixManagementObjects
         /// <summary>
         /// The text as shown, without line-break marks.
         /// </summary>
-        public static string TrimWildcardAndEnter(string value)
+        public static string TrimWildcardAndEnter(this string value)
         {
             return RemoveAllEnter(TrimWildcard(value));
         }

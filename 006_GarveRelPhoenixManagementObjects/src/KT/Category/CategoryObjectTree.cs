@@ -71,7 +71,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KT.Category
         {
             this.treeViewObject = new LabelEditTreeView();
             this.treeViewObject.Dock = DockStyle.Fill;
-            this.treeViewObject.BorderStyle = BorderStyle.None;
+            this.treeViewObject.BorderStyle = System.Windows.Forms.BorderStyle.None;
             this.treeViewObject.Name = "CategoryTreeView";
             this.treeViewObject.ShowNodeToolTips = true;
             this.treeViewObject.AllowDrop = true;

@@ -420,7 +420,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KT.Keyword
         protected override void BuildMenuItem()
         {
             this.contextMenuStripContent = new SageContextMenuStrip();
-            this.contextMenuStripContent.StyleName = "ContextMenu";
+            ((SageContextMenuStrip)this.contextMenuStripContent).StyleName = "ContextMenu";
 
             //Modify
             ToolStripMenuItem modifyItem = new TraceToolStripMenuItem("KTKeywordsGridView->modifyItem", SR.KT_Modify_Keywords);

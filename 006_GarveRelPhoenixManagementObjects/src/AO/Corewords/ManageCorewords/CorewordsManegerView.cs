@@ -614,19 +614,19 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO.Corewords.ManageCorewords
         }
 
         /// <summary>
-        /// Maps the parent user's role to the ucType number sent online: NORMAL is 1, AGENCY is 2,
-        /// SUBAGENCY is 3, and any other role is sent as 2.
+        /// Maps the parent user's role to the ucType number sent online: SEM_SALE is 1, SEM_AGENT is 2,
+        /// SEM_MASTER is 3, and any other role is sent as 2.
         /// </summary>
         private int GetUCType()
         {
             var currentUserType = SEMObjectManagementManager.Manager.GetUserType(SEMObjectManagementManager.Manager.CurrentAccount.Parent as SEMUserBase);
             switch (currentUserType)
             {
-                case SEMObjects.RoleType.NORMAL:
+                case RoleType.SEM_SALE:
                     return 1;
-                case SEMObjects.RoleType.AGENCY:
+                case RoleType.SEM_AGENT:
                     return 2;
-                case SEMObjects.RoleType.SUBAGENCY:
+                case RoleType.SEM_MASTER:
                     return 3;
                 default:
                     return 2;

@@ -207,7 +207,7 @@ namespace GarveRel.SEMObjects.Design
         /// Whether the object is locked (its local state carries the Locked flag), so it may
         /// not be edited.
         /// </summary>
-        public static bool IsLocked(SEMObjectBase semObject)
+        public static bool IsLocked(this SEMObjectBase semObject)
         {
             return semObject != null && (semObject.LocalState & SEMObjectStates.Locked) == SEMObjectStates.Locked;
         }
@@ -215,7 +215,7 @@ namespace GarveRel.SEMObjects.Design
         /// <summary>
         /// Puts "http://" before a URL that has no http or https prefix; an empty URL stays empty.
         /// </summary>
-        public static string AutoHttpPrefix(string url)
+        public static string AutoHttpPrefix(this string url)
         {
             if (string.IsNullOrEmpty(url))
             {
@@ -232,7 +232,7 @@ namespace GarveRel.SEMObjects.Design
         /// <summary>
         /// AutoHttpPrefix for the URLs of Beidou objects.
         /// </summary>
-        public static string BeidouAutoHttpPrefix(string url)
+        public static string BeidouAutoHttpPrefix(this string url)
         {
             return AutoHttpPrefix(url);
         }
@@ -240,7 +240,7 @@ namespace GarveRel.SEMObjects.Design
         /// <summary>
         /// Takes a leading "http://" or "https://" off a URL.
         /// </summary>
-        public static string AutoRemoveHttpPrefix(string url)
+        public static string AutoRemoveHttpPrefix(this string url)
         {
             if (string.IsNullOrEmpty(url))
             {
@@ -261,7 +261,7 @@ namespace GarveRel.SEMObjects.Design
         /// Length of a text in GB2312 bytes, the measure of the platforms' length limits (a
         /// Chinese character counts 2); null counts 0.
         /// </summary>
-        public static int GetByteCount(string value)
+        public static int GetByteCount(this string value)
         {
             if (string.IsNullOrEmpty(value))
             {

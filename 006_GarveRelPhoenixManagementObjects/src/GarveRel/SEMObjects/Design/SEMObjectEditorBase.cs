@@ -133,7 +133,8 @@ namespace GarveRel.SEMObjects.Design
 
         /// <summary>
         /// Makes the boxes report their entries to SEMObjectInputTypePropertyEditor_ValueChanged
-        /// and their focus to EditFocusedCallback / EditLeavedCallback. A box is connected once.
+        /// and their focus to EditFocusedCallback / EditLeavedCallback. A box is connected once
+        /// (also when its editor connected its focus itself).
         /// </summary>
         protected void ChildControlBehaveManagement(params SEMObjectInputTypePropertyEditor[] edits)
         {
@@ -144,8 +145,10 @@ namespace GarveRel.SEMObjects.Design
                     continue;
                 }
                 edit.ValueChanged += SEMObjectInputTypePropertyEditor_ValueChanged;
-                edit.FocusedCallback += OnEditFocused;
-                edit.LeavedCallback += OnEditLeaved;
+                edit.FocusedCallback -= TextBoxFocusedCallback;
+                edit.FocusedCallback += TextBoxFocusedCallback;
+                edit.LeavedCallback -= TextBoxLeavedCallback;
+                edit.LeavedCallback += TextBoxLeavedCallback;
             }
         }
 
@@ -165,7 +168,7 @@ namespace GarveRel.SEMObjects.Design
             }
         }
 
-        private void OnEditFocused(string propertyName)
+        protected void TextBoxFocusedCallback(string propertyName)
         {
             Action<string> callback = EditFocusedCallback;
             if (callback != null)
@@ -174,7 +177,7 @@ namespace GarveRel.SEMObjects.Design
             }
         }
 
-        private void OnEditLeaved(string propertyName)
+        protected void TextBoxLeavedCallback(string propertyName)
         {
             Action<string> callback = EditLeavedCallback;
             if (callback != null)
@@ -319,12 +322,9 @@ namespace GarveRel.SEMObjects.Design
                 {
                     continue;
                 }
-                int[] indices = errors == null ? null : errors.GetErrorResultIndices(edit.PropertyName);
-                edit.BackColor = indices != null && indices.Length > 0 ? ErrorBackColor : System.Drawing.SystemColors.Window;
+                edit.SetErrorInfo(errors);
             }
         }
-
-        private static readonly System.Drawing.Color ErrorBackColor = System.Drawing.Color.FromArgb(255, 235, 235);
 
         /// <summary>
         /// Puts the focus on the first input box that can take it.

@@ -219,6 +219,17 @@ namespace GarveRel.SEMObjects.Design
             previousString = CurrentString;
         }
 
+        private static readonly System.Drawing.Color ErrorBackColor = System.Drawing.Color.FromArgb(255, 235, 235);
+
+        /// <summary>
+        /// Colours the box when the list holds an error of its property, else gives it the window colour.
+        /// </summary>
+        public void SetErrorInfo(SEMObjectPropertyErrorResultList errors)
+        {
+            int[] indices = errors == null ? null : errors.GetErrorResultIndices(PropertyName);
+            BackColor = indices != null && indices.Length > 0 ? ErrorBackColor : System.Drawing.SystemColors.Window;
+        }
+
         /// <summary>
         /// Commits the entry as if the user had left the box.
         /// </summary>
