@@ -102,6 +102,10 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard
         /// </summary>
         private ToolStripItem errorImageItem;
         /// <summary>
+        /// 当前账户的验证错误列表.
+        /// </summary>
+        private SEMObjectPropertyErrorResultList errorResult = new SEMObjectPropertyErrorResultList();
+        /// <summary>
         /// 当前账户.
         /// </summary>
         private SEMAccountBase currentAccount;

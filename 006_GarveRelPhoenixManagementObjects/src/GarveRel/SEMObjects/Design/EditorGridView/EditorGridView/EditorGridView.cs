@@ -315,5 +315,18 @@ namespace GarveRel.SEMObjects.Design.EditorGridView.EditorGridView
             }
             this.columnSelectionMenu.Show(Cursor.Position);
         }
+
+        /// <summary>
+        /// Drops the column menu after the header texts changed; the next right click on the
+        /// header builds it with the new texts.
+        /// </summary>
+        protected void RebuildHeaderContextMenu()
+        {
+            if (this.columnSelectionMenu != null)
+            {
+                this.columnSelectionMenu.Dispose();
+                this.columnSelectionMenu = null;
+            }
+        }
     }
 }
