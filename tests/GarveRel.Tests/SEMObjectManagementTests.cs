@@ -122,5 +122,19 @@ namespace GarveRel.Tests
             Assert.Contains(missing, r => r.IsContainDateTime(d.AddDays(5)));
             Assert.DoesNotContain(missing, r => r.IsContainDateTime(d.AddDays(2)) || r.IsContainDateTime(d.AddDays(4)));
         }
+
+        // The grid asks a filter which columns it tests (e.g. whether a performance column is
+        // among them): nested filters' columns count too, with their casing kept.
+        [Fact]
+        public void FilterColumnNamesIncludeNestedFilters()
+        {
+            var nested = new FilterExpression(FilterLogicalOperator.Or);
+            nested.AddFilterElement(new FilterElement("Clicks", 1, FilterComparer.Bigger));
+            var filter = new FilterExpression();
+            filter.AddFilterElement(new FilterElement("Name", "shoe", FilterComparer.Equal));
+            filter.AddFilterExpression(nested);
+
+            Assert.Equal(new[] { "Name", "Clicks" }, filter.ColumnNames.ToArray());
+        }
     }
 }
