@@ -74,5 +74,18 @@ namespace GarveRel.Tests
         {
             Assert.Equal(expected, GarveRel.Beidou.Design.BeidouSyntaxUtility.ReplaceWildcard(text, "<u>", "</u>", ignoreCase));
         }
+
+        // The display-type text of an ad group names every flag it has, the newer ones too, in
+        // the grid and the filter lists; bits no flag names show as the number.
+        [Theory]
+        [InlineData(GarveRel.Beidou.Entity.AdgroupDisplayTypes.None, "无")]
+        [InlineData(GarveRel.Beidou.Entity.AdgroupDisplayTypes.Fix | GarveRel.Beidou.Entity.AdgroupDisplayTypes.Float, "固定+悬浮")]
+        [InlineData(GarveRel.Beidou.Entity.AdgroupDisplayTypes.Text, "文字")]
+        [InlineData(GarveRel.Beidou.Entity.AdgroupDisplayTypes.Patch | GarveRel.Beidou.Entity.AdgroupDisplayTypes.Mobile, "贴片+移动")]
+        [InlineData((GarveRel.Beidou.Entity.AdgroupDisplayTypes)0x100, "256")]
+        public void DisplayTypeTextNamesEveryFlag(GarveRel.Beidou.Entity.AdgroupDisplayTypes type, string expected)
+        {
+            Assert.Equal(expected, GarveRel.Beidou.Design.BeidouObjectUtils.GetDisplayType(type));
+        }
     }
 }
