@@ -10,6 +10,37 @@ namespace GarveRel.SEMObjects
         ExpandBusiness = 2,
         QualityOptimization = 3,
         CoreWords = 4,
-        AddWords = 5
+        AddWords = 5,
+        // Names the optimisation screens give the same packages.
+        /// <summary>No package chosen: the default (0) of an unset package.</summary>
+        None = All,
+        AORoiPackage = EffectDump,
+        AOExtensionPackage = ExpandBusiness,
+        AOQualityPackage = QualityOptimization,
+        AOExSuggestPackage = CoreWords,
+        AOCoreWords = CoreWords,
+        CoreWord = CoreWords,
+        COREWORD = CoreWords,
+        AOExSearchPackage = AddWords,
+        AddWord = AddWords,
+        // Packages and idea kinds with no value above; 100 onwards so they meet none of the others.
+        /// <summary>A package whose kind the client does not know.</summary>
+        UnknownPackage = 100,
+        Sample = 101,
+        Ideatype = 102,
+        TradeMark = 103,
+        /// <summary>Words the user added by hand, not tied to a recommendation.</summary>
+        NoAutoRelation = 104,
+        NewCustomRecommend = 105,
+        GenericSuggestion = 106,
+        /// <summary>Ideas that add a unit, a group or a plan.</summary>
+        AddunitIdea = 107,
+        AddgroupIdea = 108,
+        AddplanIdea = 109,
+        /// <summary>The region, time, creative and idea packages of the ribbon.</summary>
+        RegionPackage = 110,
+        TimePackage = 111,
+        CreativePackage = 112,
+        IdeaPackage = 113
     }
 }

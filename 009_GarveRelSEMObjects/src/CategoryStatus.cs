@@ -7,6 +7,14 @@ namespace GarveRel.SEMObjects
     {
         None = 0,
         Add = 1,
-        Edit = 2
+        Edit = 2,
+        /// <summary>Not known yet: the library has not been read for this category.</summary>
+        Unknown = 3,
+        // Names the keyword-library screens give the same states.
+        Normal = None,
+        NoChange = None,
+        New = Add,
+        Modified = Edit,
+        Update = Edit
     }
 }

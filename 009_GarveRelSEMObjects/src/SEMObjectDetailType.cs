@@ -76,5 +76,60 @@ namespace GarveRel.SEMObjects
         // Site kinds that BeidouUtility.IsExcludeType counts as exclusion types (no statistics).
         BeidouSite = 56500,
         BeidouComplexSite = 56600,
+        /// <summary>
+        /// Pages of the Beidou editor that pick the exclusion page beside them.
+        /// </summary>
+        BeidouExecutionUnit = 56700,
+        BeidouDevice = 56800,
+
+        // Names the Phoenix screens give the same types.
+        Account = PhoenixAccount,
+        AccountObject = PhoenixAccount,
+        Campaign = PhoenixCampaign,
+        CampaignPC = PhoenixCampaign,
+        BCampaignObject = PhoenixCampaign,
+        Adgroup = PhoenixAdGroup,
+        AdgroupPC = PhoenixAdGroup,
+        AKeywordGroupObject = PhoenixAdGroup,
+        Idea = PhoenixAd,
+        Ideas = PhoenixAd,
+        Keyword = PhoenixKeyword,
+        KeywordPC = PhoenixKeyword,
+        AdGroupRT = REALTIMEUNIT,
+        KTFirstCategory = KTCategory,
+
+        /// <summary>
+        /// Real-time campaigns and keywords, beside the real-time unit (40700).
+        /// </summary>
+        CampaignRT = 40710,
+        KeywordRT = 40720,
+        KEYWORD_RT = KeywordRT,
+        /// <summary>
+        /// Ad groups as the performance grid shows them, with their regions.
+        /// </summary>
+        AdgroupPerformanceOfPhoenix = 40410,
+        PhoenixAdGroupRegion = 40420,
+        /// <summary>
+        /// Ad suggestions of the optimiser: a new ad, or a change to an ad.
+        /// </summary>
+        Rcmd_NewAd = 40510,
+        Rcmd_ModifyAd = 40520,
+
+        /// <summary>
+        /// Levels of the dashboard ranking, and its colour-signs view.
+        /// </summary>
+        Rank_Account = 43000,
+        Rank_Campaign = 43010,
+        Rank_PresetCampaign = 43020,
+        Rank_CampaignFolder = 43030,
+        Rank_Adgroup = 43040,
+        Rank_Creative = 43050,
+        Rank_Keyword = 43060,
+        ColorSigns = 43100,
+
+        /// <summary>
+        /// The root of the optional negative keywords in the keyword library.
+        /// </summary>
+        OptionalNegativeKeywordRoot = 44400,
     }
 }

@@ -36,6 +36,8 @@ namespace GarveRel.SEMObjects
         Delete = Deleted,
         DELETE = Deleted,
         ToBeDeleted = Deleted,
-        RemoveComplete = Deleted
+        RemoveComplete = Deleted,
+        /// <summary>Lost: deleted here, listed after the others.</summary>
+        Lose = Deleted
     }
 }

@@ -82,5 +82,31 @@ namespace GarveRel.SEMObjects
         /// No object type: the default (0) of an unset type, e.g. a page or parent not chosen yet.
         /// </summary>
         Unknown = 0,
+
+        // Names the Phoenix and keyword-library screens give the same types.
+        Adgroup = AdGroup,
+        Ideas = Ad,
+        Keyword = OrderItem,
+        PhoenixFolder = Folder,
+        Group = Folder,
+        ADVOSearchPlanObject = Campaign,
+        KTCategory = Category,
+        KTFirstCategory = Category,
+        KTSecondCategory = SecondCategory,
+        KTLocalKeywordGroup = SecondCategory,
+        KTAllCategory = AllCategory,
+        KTRootCategory = AllCategory,
+        KTCategoryRoot = AllCategory,
+
+        /// <summary>
+        /// The colour-signs view of the dashboard ranking.
+        /// </summary>
+        ColorSigns = 70,
+        /// <summary>
+        /// Beidou exclusion pages: by title, by region package, by device.
+        /// </summary>
+        TitleFile = 71,
+        RegionPkgs = 72,
+        Device = 73,
     }
 }

@@ -199,7 +199,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
                 return;
             }
             SelectedObject selection = selectObject as SelectedObject;
-            if (this.idea.ObjectDetailType == PhoenixObjectDetailType.PhoenixKeyword)
+            if (this.idea.ObjectDetailType == SEMObjectDetailType.PhoenixKeyword)
             {
                 PhoenixOrderItem keyword = selection.ActiveObject as PhoenixOrderItem;
                 if (selection.SelectMode != SourceMode.AllSelected && selection.SelectMode != SourceMode.PartSelected)
@@ -211,7 +211,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
                 }
                 base.SetProperty(PhoenixKeywordProperty.Pause, PhoenixObjectUtils.GetPaused(this.cbPause.Text));
             }
-            else if (this.idea.ObjectDetailType == PhoenixObjectDetailType.PhoenixCampaign)
+            else if (this.idea.ObjectDetailType == SEMObjectDetailType.PhoenixCampaign)
             {
                 PhoenixCampaign campaign = selection.ActiveObject as PhoenixCampaign;
                 if (selection.SelectMode != SourceMode.AllSelected && selection.SelectMode != SourceMode.PartSelected)
@@ -223,7 +223,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
                 }
                 base.SetProperty(PhoenixKeywordProperty.Pause, PhoenixObjectUtils.GetPaused(this.cbPause.Text));
             }
-            else if (this.idea.ObjectDetailType == PhoenixObjectDetailType.PhoenixAdGroup)
+            else if (this.idea.ObjectDetailType == SEMObjectDetailType.PhoenixAdGroup)
             {
                 PhoenixAdGroup adgroup = selection.ActiveObject as PhoenixAdGroup;
                 if (selection.SelectMode != SourceMode.AllSelected && selection.SelectMode != SourceMode.PartSelected)
@@ -295,7 +295,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
         {
             this.ignoreEvent = true;
             SelectedObject selection = selectObject as SelectedObject;
-            if (this.idea.ObjectDetailType == PhoenixObjectDetailType.PhoenixKeyword)
+            if (this.idea.ObjectDetailType == SEMObjectDetailType.PhoenixKeyword)
             {
                 PhoenixOrderItem keyword = selection.ActiveObject as PhoenixOrderItem;
 
@@ -303,12 +303,12 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
                 this.cbMatch.Text = PhoenixObjectUtils.GetKeywordType(keyword.MatchType);
                 this.txtBid.SetSource(selection);
             }
-            else if (this.idea.ObjectDetailType == PhoenixObjectDetailType.PhoenixCampaign)
+            else if (this.idea.ObjectDetailType == SEMObjectDetailType.PhoenixCampaign)
             {
                 PhoenixCampaign campaign = selection.ActiveObject as PhoenixCampaign;
                 this.cbPause.Text = PhoenixObjectUtils.GetPaused(campaign.Pause);
             }
-            else if (this.idea.ObjectDetailType == PhoenixObjectDetailType.PhoenixAdGroup)
+            else if (this.idea.ObjectDetailType == SEMObjectDetailType.PhoenixAdGroup)
             {
                 PhoenixAdGroup adgroup = selection.ActiveObject as PhoenixAdGroup;
                 this.cbPause.Text = PhoenixObjectUtils.GetPaused(adgroup.Pause);
@@ -328,7 +328,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
         {
             this.ignoreEvent = true;
             SelectedObject selection = selectObject as SelectedObject;
-            if (this.idea.ObjectDetailType == PhoenixObjectDetailType.PhoenixKeyword)
+            if (this.idea.ObjectDetailType == SEMObjectDetailType.PhoenixKeyword)
             {
                 this.txtBid.SetKeywordPrice(selection);
 
@@ -338,13 +338,13 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
                 text = PhoenixObjectUtils.GetKeywordType(selection);
                 this.cbMatch.Text = string.IsNullOrEmpty(text) ? null : text;
             }
-            else if (this.idea.ObjectDetailType == PhoenixObjectDetailType.PhoenixCampaign)
+            else if (this.idea.ObjectDetailType == SEMObjectDetailType.PhoenixCampaign)
             {
                 string text = string.Empty;
                 text = PhoenixObjectUtils.GetPaused(selection);
                 this.cbPause.Text = string.IsNullOrEmpty(text) ? null : text;
             }
-            else if (this.idea.ObjectDetailType == PhoenixObjectDetailType.PhoenixAdGroup)
+            else if (this.idea.ObjectDetailType == SEMObjectDetailType.PhoenixAdGroup)
             {
                 string text = string.Empty;
                 text = PhoenixObjectUtils.GetPaused(selection);
@@ -393,7 +393,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
         {
             this.ignoreEvent = true;
             SelectedObject selection = selectObject as SelectedObject;
-            if (this.idea.ObjectDetailType == PhoenixObjectDetailType.PhoenixKeyword)
+            if (this.idea.ObjectDetailType == SEMObjectDetailType.PhoenixKeyword)
             {
                 this.txtBid.SetKeywordPrice(selection);
 
@@ -403,13 +403,13 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
                 text = PhoenixObjectUtils.GetKeywordType(selection);
                 this.cbMatch.Text = string.IsNullOrEmpty(text) ? null : text;
             }
-            else if (this.idea.ObjectDetailType == PhoenixObjectDetailType.PhoenixCampaign)
+            else if (this.idea.ObjectDetailType == SEMObjectDetailType.PhoenixCampaign)
             {
                 string text = string.Empty;
                 text = PhoenixObjectUtils.GetPaused(selection);
                 this.cbPause.Text = string.IsNullOrEmpty(text) ? null : text;
             }
-            else if (this.idea.ObjectDetailType == PhoenixObjectDetailType.PhoenixAdGroup)
+            else if (this.idea.ObjectDetailType == SEMObjectDetailType.PhoenixAdGroup)
             {
                 string text = string.Empty;
                 text = PhoenixObjectUtils.GetPaused(selection);
@@ -525,11 +525,11 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
                 {
                     if (index == 0)
                     {
-                        if (this.idea.ObjectDetailType == PhoenixObjectDetailType.PhoenixKeyword)
+                        if (this.idea.ObjectDetailType == SEMObjectDetailType.PhoenixKeyword)
                         {
                             strName = item.Properties["showword"] as string;
                         }
-                        else if (this.idea.ObjectDetailType == PhoenixObjectDetailType.PhoenixCampaign)
+                        else if (this.idea.ObjectDetailType == SEMObjectDetailType.PhoenixCampaign)
                         {
                             strName = item.Properties["planname"] as string;
                         }
@@ -541,11 +541,11 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
                     else
                     {
                         string tmpName = null;
-                        if (this.idea.ObjectDetailType == PhoenixObjectDetailType.PhoenixKeyword)
+                        if (this.idea.ObjectDetailType == SEMObjectDetailType.PhoenixKeyword)
                         {
                             tmpName = item.Properties["showword"] as string;
                         }
-                        else if (this.idea.ObjectDetailType == PhoenixObjectDetailType.PhoenixCampaign)
+                        else if (this.idea.ObjectDetailType == SEMObjectDetailType.PhoenixCampaign)
                         {
                             tmpName = item.Properties["planname"] as string;
                         }

@@ -140,7 +140,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KT.Keyword
 
             // Marks a keyword list still loading, unless a search query is active, so the toolbar
             // can reflect that state.
-            if (this.currCategory.ObjectDetailType == SEMSearchCategoryType.KW_LIST && !this.currCategory.HasLoaded() && !this.IsQuerying())
+            if (this.currCategory.ObjectDetailType == SEMObjectDetailType.KTSecondCategory && !this.currCategory.HasLoaded() && !this.IsQuerying())
             {
                 isQuerying = true;
             }
@@ -177,7 +177,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KT.Keyword
             var category = this.GetCurrentCategory();
             // A KW_LIST with no children has nothing to refresh. Other category types are checked
             // later in DoRefresh by loading their keywords.
-            if (category == null || (category.ObjectDetailType == SEMSearchCategoryType.KW_LIST && category.Children.Count == 0)) //no category || empty
+            if (category == null || (category.ObjectDetailType == SEMObjectDetailType.KTSecondCategory && category.Children.Count == 0)) //no category || empty
             {
                 SageMessageBox.Show(SR.KT_Empty_Category,
                     SR.MessageBox_Caption_Information,
@@ -270,9 +270,9 @@ namespace GarveRel.PhoenixManagementObjects.Design.KT.Keyword
                     Thread.CurrentThread.CurrentUICulture = Thread.CurrentThread.CurrentCulture = CultureChanger.CurrentCultureInfo;
                     waitHandle.WaitOne();
                     // Only the first quota keywords are queried when the list exceeds the
-                    // remaining quota. A KW_CAT category bypasses the cap and sends the whole
+                    // remaining quota. A first-level category bypasses the cap and sends the whole
                     // list.
-                    if (needUpdatedKeywords.Count > quotes && category.ObjectDetailType != SEMSearchCategoryType.KW_CAT)
+                    if (needUpdatedKeywords.Count > quotes && category.ObjectDetailType != SEMObjectDetailType.KTCategory)
                     {
                         KeywordAttrService.Instance.GetKeywordAttributes(needUpdatedKeywords.Take(quotes));
                     }
