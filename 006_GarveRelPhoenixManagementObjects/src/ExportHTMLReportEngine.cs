@@ -185,12 +185,12 @@ namespace GarveRel.PhoenixManagementObjects.Design
         }
 
         /// <summary>
-        /// Leaves out only objects both added and deleted locally, which never existed remotely;
-        /// objects that are only deleted are still exported.
+        /// Leaves out objects deleted locally: the Deleted status (3) holds the bit of Adding (1)
+        /// too, so both flags are set on it and on no other status.
         /// </summary>
         private static IEnumerable<T> GetAllowabledObjects<T>(IEnumerable<T> semObjects) where T : SEMObjectBase
         {
-            return semObjects.Where(semObject => !(semObject.LocalStatus.HasFlag(SEMLocalStatus.LocalDeleted) && semObject.LocalStatus.HasFlag(SEMLocalStatus.Adding)));
+            return semObjects.Where(semObject => !(semObject.LocalStatus.HasFlag(SEMObjectStatus.LocalDeleted) && semObject.LocalStatus.HasFlag(SEMObjectStatus.Adding)));
         }
     }
 }

@@ -692,7 +692,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
             if (parent == null) return 0;
             // A parent marked ApiDelete contributes nothing, so the counts for deleted subtrees
             // are dropped at every level of the recursion.
-            if ((byte) (parent.LocalStatus & LocalStatus.ApiDelete) == (byte) LocalStatus.ApiDelete) return 0;//这个return很关键
+            if ((byte) (parent.LocalStatus & SEMObjectStatus.ApiDelete) == (byte)SEMObjectStatus.ApiDelete) return 0;//这个return很关键
 
             // Ad group children live in separate collections (Keywords, SublinkAds, Children), so
             // ad groups are counted by a dedicated routine instead of the generic Children walk.
@@ -723,7 +723,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
                 }
                 else
                 {
-                    result = parent.Children.Where(item => !((byte)(item.LocalStatus & LocalStatus.ApiDelete) == (byte)LocalStatus.ApiDelete)).Count();
+                    result = parent.Children.Where(item => !((byte)(item.LocalStatus & SEMObjectStatus.ApiDelete) == (byte)SEMObjectStatus.ApiDelete)).Count();
                 }
             }
             // Parents of any other type, for example keywords or ads, yield 0.
@@ -741,18 +741,18 @@ namespace GarveRel.PhoenixManagementObjects.Design
                 var adgroupTmp = adgroup as PhoenixAdGroup;
                 // Only Keywords is counted here. An ad group typed PhoenixAdGroup is assumed to be
                 // a PhoenixAdGroup instance, since the cast result is used without a null check.
-                return adgroupTmp.Keywords.Where(item => !((byte)(item.LocalStatus & LocalStatus.ApiDelete) == (byte)LocalStatus.ApiDelete)).Count();
+                return adgroupTmp.Keywords.Where(item => !((byte)(item.LocalStatus & SEMObjectStatus.ApiDelete) == (byte)SEMObjectStatus.ApiDelete)).Count();
             }
             if (SEMObjectDetailType.PhoenixAd == semObjectDetailType)
             {
                 // Normal ads are taken from Children, while keywords and sublink ads come from
                 // their own collections.
-                return adgroup.Children.Where(item=>!((byte) (item.LocalStatus & LocalStatus.ApiDelete) == (byte) LocalStatus.ApiDelete)).Count();
+                return adgroup.Children.Where(item=>!((byte) (item.LocalStatus & SEMObjectStatus.ApiDelete) == (byte)SEMObjectStatus.ApiDelete)).Count();
             }
             if (SEMObjectDetailType.PhoenixSublinkAd == semObjectDetailType)
             {
                 var adgroupTmp = adgroup as PhoenixAdGroup;
-                return adgroupTmp.SublinkAds.Where(item => !((byte)(item.LocalStatus & LocalStatus.ApiDelete) == (byte)LocalStatus.ApiDelete)).Count();
+                return adgroupTmp.SublinkAds.Where(item => !((byte)(item.LocalStatus & SEMObjectStatus.ApiDelete) == (byte)SEMObjectStatus.ApiDelete)).Count();
             }
             return 0;
         }

@@ -28,6 +28,7 @@ using GarveRel.Shared.TraceManage;
 using static GarveRel.SEMObjectManagement.SEMOnlineManager;
 using System.Globalization;
 using System.Windows.Forms;
+using GarveRel.PhoenixManagementObjects.Design.AO;
 
 #endregion using
 

@@ -24,19 +24,33 @@ namespace GarveRel.SEMObjects
         UnChanged = Original,
         Unchanged = Original,
         Syncronized = Original,
+        Unmodified = Original,
+        NormalFromDb = Original,
+        Active = Original,
         /// <summary>Created locally, not yet on the server (unpublished, offline).</summary>
         Adding = New,
         AddButNoId = New,
         NeedAdd = New,
         Offline = New,
+        Added = New,
+        ADD = New,
+        NEW = New,
         /// <summary>Changed locally since the last download.</summary>
         Modified = Changed,
         NeedUpdate = Changed,
+        Edited = Changed,
+        /// <summary>Shown in italics in the optimisation tree.</summary>
+        Dirty = Changed,
         /// <summary>Deleted locally; the deletion is uploaded or done.</summary>
         Delete = Deleted,
         DELETE = Deleted,
         ToBeDeleted = Deleted,
         RemoveComplete = Deleted,
+        /// <summary>Gone: the trees show no node (or a struck-out one) for it.</summary>
+        Invisible = Deleted,
+        Inexistence = Deleted,
+        ApiDelete = Deleted,
+        LocalDeleted = Deleted,
         /// <summary>Lost: deleted here, listed after the others.</summary>
         Lose = Deleted
     }

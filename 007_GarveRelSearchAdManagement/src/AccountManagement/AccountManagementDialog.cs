@@ -27,6 +27,7 @@ using GarveRel.PhoenixManagementObjects.Design.Dashboard;
 using GarveRel.PhoenixManagementObjects.Design.Dashboard.Rank;
 using System.Threading;
 using GarveRel.Search.AdManagement.SearchTermReport;
+using GarveRel.PhoenixManagementObjects.Design.AO;
 
 namespace GarveRel.Search.AdManagement.AccountManagement
 {

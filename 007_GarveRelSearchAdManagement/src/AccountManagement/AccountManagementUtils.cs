@@ -15,6 +15,7 @@ using GarveRel.Beidou.Performance;
 using GarveRel.Search.AdManagement.AccountManagement;
 using GarveRel.Search.AdManagement.SearchTermReport;
 using GarveRel.Search.AdManagement.Performance;
+using GarveRel.PhoenixManagementObjects.Design.AO;
 
 namespace GarveRel.Search.AdManagement.AccountManagement 
 {
