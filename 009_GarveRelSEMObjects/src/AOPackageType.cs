@@ -11,18 +11,6 @@ namespace GarveRel.SEMObjects
         QualityOptimization = 3,
         CoreWords = 4,
         AddWords = 5,
-        // Names the optimisation screens give the same packages.
-        /// <summary>No package chosen: the default (0) of an unset package.</summary>
-        None = All,
-        AORoiPackage = EffectDump,
-        AOExtensionPackage = ExpandBusiness,
-        AOQualityPackage = QualityOptimization,
-        AOExSuggestPackage = CoreWords,
-        AOCoreWords = CoreWords,
-        CoreWord = CoreWords,
-        COREWORD = CoreWords,
-        AOExSearchPackage = AddWords,
-        AddWord = AddWords,
         // Packages and idea kinds with no value above; 100 onwards so they meet none of the others.
         /// <summary>A package whose kind the client does not know.</summary>
         UnknownPackage = 100,

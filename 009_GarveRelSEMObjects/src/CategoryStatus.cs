@@ -9,12 +9,6 @@ namespace GarveRel.SEMObjects
         Add = 1,
         Edit = 2,
         /// <summary>Not known yet: the library has not been read for this category.</summary>
-        Unknown = 3,
-        // Names the keyword-library screens give the same states.
-        Normal = None,
-        NoChange = None,
-        New = Add,
-        Modified = Edit,
-        Update = Edit
+        Unknown = 3
     }
 }

@@ -82,28 +82,11 @@ namespace GarveRel.SEMObjects
         BeidouExecutionUnit = 56700,
         BeidouDevice = 56800,
 
-        // Names the Phoenix screens give the same types.
-        Account = PhoenixAccount,
-        AccountObject = PhoenixAccount,
-        Campaign = PhoenixCampaign,
-        CampaignPC = PhoenixCampaign,
-        BCampaignObject = PhoenixCampaign,
-        Adgroup = PhoenixAdGroup,
-        AdgroupPC = PhoenixAdGroup,
-        AKeywordGroupObject = PhoenixAdGroup,
-        Idea = PhoenixAd,
-        Ideas = PhoenixAd,
-        Keyword = PhoenixKeyword,
-        KeywordPC = PhoenixKeyword,
-        AdGroupRT = REALTIMEUNIT,
-        KTFirstCategory = KTCategory,
-
         /// <summary>
         /// Real-time campaigns and keywords, beside the real-time unit (40700).
         /// </summary>
         CampaignRT = 40710,
         KeywordRT = 40720,
-        KEYWORD_RT = KeywordRT,
         /// <summary>
         /// Ad groups as the performance grid shows them, with their regions.
         /// </summary>

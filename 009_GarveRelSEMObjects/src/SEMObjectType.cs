@@ -83,21 +83,6 @@ namespace GarveRel.SEMObjects
         /// </summary>
         Unknown = 0,
 
-        // Names the Phoenix and keyword-library screens give the same types.
-        Adgroup = AdGroup,
-        Ideas = Ad,
-        Keyword = OrderItem,
-        PhoenixFolder = Folder,
-        Group = Folder,
-        ADVOSearchPlanObject = Campaign,
-        KTCategory = Category,
-        KTFirstCategory = Category,
-        KTSecondCategory = SecondCategory,
-        KTLocalKeywordGroup = SecondCategory,
-        KTAllCategory = AllCategory,
-        KTRootCategory = AllCategory,
-        KTCategoryRoot = AllCategory,
-
         /// <summary>
         /// The colour-signs view of the dashboard ranking.
         /// </summary>

@@ -105,7 +105,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
             pnlAOFlashChart.Controls.Clear();
             AOPackageType packageType = AOSourceObject.Instance.CurrentAOFilter.PackageType;
             if (packageType == AOPackageType.NewCustomRecommend
-                || packageType == AOPackageType.None)
+                || packageType == AOPackageType.All)
             {
                 this.pnlAOFlashChart.Visible = false;
                 return;

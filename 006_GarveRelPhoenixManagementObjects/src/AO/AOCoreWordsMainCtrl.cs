@@ -58,7 +58,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
         /// </summary>
         public void Activate()
         {
-            AOPackage package = AOIdeaEngine.Instance.CurrentAOIdeaManager.GetAOPackage(AOPackageType.AOCoreWords);
+            AOPackage package = AOIdeaEngine.Instance.CurrentAOIdeaManager.GetAOPackage(AOPackageType.CoreWords);
             if (package == null || package.IsEmpty())
             {
                 this.idea = this.CreateNewCoreWordsIdea();   // 数据包为空 防止用户未先激活AO 数据为空
@@ -230,7 +230,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
         {
             AOCoreWordsIdea idea = new AOCoreWordsIdea();
             idea.ID = 0x191;
-            idea.PackageType = AOPackageType.AOCoreWords;
+            idea.PackageType = AOPackageType.CoreWords;
             idea.SuggestType = SuggestType.General;
             idea.OptimizeType = OptimizeType.OneClick;
             // -1 means the manager has no region yet. The idea then stores "1", the same fallback
@@ -442,7 +442,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
                         return;
                     }
                     // The cast needs "prefideaid" boxed as a long.
-                    prefIdea = SEMObjectManagementManager.Manager.GetObject((long)ideaItem.Properties["prefideaid"], SEMObjectDetailType.Idea);
+                    prefIdea = SEMObjectManagementManager.Manager.GetObject((long)ideaItem.Properties["prefideaid"], SEMObjectDetailType.PhoenixAd);
 
                     parent = ideaItem.Target.Parent;
                     target = ideaItem.Target;
@@ -624,7 +624,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
                             }
                             else
                             {
-                                AOPackage aOPackage = AOIdeaEngine.Instance.CurrentAOIdeaManager.GetAOPackage(AOPackageType.AOCoreWords);
+                                AOPackage aOPackage = AOIdeaEngine.Instance.CurrentAOIdeaManager.GetAOPackage(AOPackageType.CoreWords);
                                 AOIdeaEngine.Instance.CurrentAOIdeaManager.DataBind(aOPackage);
                             }
                             TaskRunnerInstance.ReportProgress(100, 100);

@@ -347,7 +347,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
                     {
                         // Status text is filled only when the target is an ad group. For other
                         // target types the cell stays empty.
-                        if(obj.ObjectDetailType == SEMObjectDetailType.AdGroupRT)
+                        if(obj.ObjectDetailType == SEMObjectDetailType.REALTIMEUNIT)
                         {
                             e.Value = MaterialStatusEngine.GetCampaignStatusText((obj.Parent as PhoenixCampaign).Status);
                             return;
@@ -355,7 +355,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
                     }
                     else if(propertyName.Equals("AdGroupStatus"))
                     {
-                        if(obj.ObjectDetailType == SEMObjectDetailType.AdGroupRT)
+                        if(obj.ObjectDetailType == SEMObjectDetailType.REALTIMEUNIT)
                         {
                             e.Value = MaterialStatusEngine.GetAdGroupStatusText((obj as PhoenixAdGroup).Status);
                             return;
@@ -928,7 +928,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
             {
                 switch (this.idea.ObjectDetailType)
                 {
-                    case SEMObjectDetailType.AdGroupRT:
+                    case SEMObjectDetailType.REALTIMEUNIT:
                         return (item.Properties[ "unitname"] as string).Contains(this.QuickSearchText);
                     case SEMObjectDetailType.CampaignRT:
                         return (item.Properties[ "planname"] as string).Contains(this.QuickSearchText);

@@ -43,7 +43,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
             if (AOSourceObject.Instance.CurrentAOFilter == null)
             {
                 AOFilter filter = new AOFilter();
-                filter.PackageType = AOPackageType.CoreWord;
+                filter.PackageType = AOPackageType.CoreWords;
                 filter.Parent = SEMObjectManagementManager.Manager.CurrentAccount;
                 AOSourceObject.Instance.CurrentAOFilter = filter;
             }
@@ -128,7 +128,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
                 this.pnlMain.Controls.Add(this.mainCtrl);
                 this.mainCtrl.ActivateControl();
             }
-            else if (type == AOPackageType.CoreWord)
+            else if (type == AOPackageType.CoreWords)
             {
                 if (this.coreWordsMainCtrl == null)
                 {
@@ -139,7 +139,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
                 this.pnlMain.Controls.Add(this.coreWordsMainCtrl);
                 this.coreWordsMainCtrl.Activate();
             }
-            else if (type == AOPackageType.AddWord)
+            else if (type == AOPackageType.AddWords)
             {
                 if (this.addWordsMainCtrl == null)
                 {
@@ -178,7 +178,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
         {
             // For core keywords, the point is aligned with the grid. For example, pnlMain at Y 35
             // plus a grid at Y 100 gives Y 135. X comes from this control's own Location.
-            if (AOSourceObject.Instance.CurrentAOFilter != null && AOSourceObject.Instance.CurrentAOFilter.PackageType == AOPackageType.CoreWord)
+            if (AOSourceObject.Instance.CurrentAOFilter != null && AOSourceObject.Instance.CurrentAOFilter.PackageType == AOPackageType.CoreWords)
             {
                 if (this.coreWordsMainCtrl != null)
                 {

@@ -25,7 +25,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
         public event Action<IEnumerable<SEMObjectBase>> NodeValueChanged;
 
 
-        protected SEMObjectType leafLevel = SEMObjectType.ADVOSearchPlanObject;
+        protected SEMObjectType leafLevel = SEMObjectType.Campaign;
         protected SEMObjectType expandLevel = SEMObjectType.Campaign;
 
         protected IDictionary<SEMObjectDetailType, int> dicObjTypeImages;
@@ -159,8 +159,8 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
 
             // Only campaigns and ad groups are handled by update, select, remove and reload. All
             // other objects are ignored by those paths.
-            return (adObject.ObjectDetailType == SEMObjectDetailType.AKeywordGroupObject
-                    || adObject.ObjectDetailType == SEMObjectDetailType.BCampaignObject);
+            return (adObject.ObjectDetailType == SEMObjectDetailType.PhoenixAdGroup
+                    || adObject.ObjectDetailType == SEMObjectDetailType.PhoenixCampaign);
         }
 
         protected virtual SEMObjectBase FindObjectParent(SEMObjectBase child)
@@ -411,7 +411,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
             // A Group's children are removed depth first, before the group's own node. This way
             // nested campaigns and ad groups leave the tree even when the group itself is not a
             // shown type.
-            if (adObject.ObjectType == SEMObjectType.Group)
+            if (adObject.ObjectType == SEMObjectType.Folder)
             {
                 //Remove child nodes.
                 foreach (SEMObjectBase semObject in adObject.Children)
@@ -518,9 +518,9 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
             Search.Presentation.Theme runtimeTheme = Search.Presentation.PresentationServiceContainer.GetService<Search.Presentation.ThemeService>().RuntimeTheme;
             if (runtimeTheme != null)
             {
-                dicObjTypeImages.Add(SEMObjectDetailType.AccountObject, runtimeTheme.GetPixel16ImageIndex("Account_16.png"));
-                dicObjTypeImages.Add(SEMObjectDetailType.BCampaignObject, runtimeTheme.GetPixel16ImageIndex("Campaign_16.png"));
-                dicObjTypeImages.Add(SEMObjectDetailType.AKeywordGroupObject, runtimeTheme.GetPixel16ImageIndex("AdGroup_16.png"));
+                dicObjTypeImages.Add(SEMObjectDetailType.PhoenixAccount, runtimeTheme.GetPixel16ImageIndex("Account_16.png"));
+                dicObjTypeImages.Add(SEMObjectDetailType.PhoenixCampaign, runtimeTheme.GetPixel16ImageIndex("Campaign_16.png"));
+                dicObjTypeImages.Add(SEMObjectDetailType.PhoenixAdGroup, runtimeTheme.GetPixel16ImageIndex("AdGroup_16.png"));
             }
             // This runs even when no theme was found, and in that case it dereferences a null
             // theme.
@@ -846,7 +846,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
             TreeNode newAdObjTreeNode = null;
             switch (adObject.ObjectDetailType)
             {
-                case SEMObjectDetailType.BCampaignObject:
+                case SEMObjectDetailType.PhoenixCampaign:
                     {
                         foreach (TreeNode treeNodeOflevel1 in treeViewObject.Nodes)
                         {
@@ -858,7 +858,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
                         }
                         break;
                     }
-                case SEMObjectDetailType.AKeywordGroupObject:
+                case SEMObjectDetailType.PhoenixAdGroup:
                     {
                         foreach (TreeNode treeNodeOflevel1 in treeViewObject.Nodes)
                         {

@@ -100,19 +100,19 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
 
             switch (type)
             {
-                case SEMObjects.AOPackageType.AOExtensionPackage:
+                case SEMObjects.AOPackageType.ExpandBusiness:
                     return SR.AO_Expand_Customer_Package;
 
-                case SEMObjects.AOPackageType.AORoiPackage:
+                case SEMObjects.AOPackageType.EffectDump:
                     return SR.AO_Effect_Dump_Package;
 
-                case SEMObjects.AOPackageType.AOQualityPackage:
+                case SEMObjects.AOPackageType.QualityOptimization:
                     return SR.AO_Quality_Optimization_Package;
 
-                case SEMObjects.AOPackageType.AOExSuggestPackage:
+                case SEMObjects.AOPackageType.CoreWords:
                     return SR.AO_Core_Words_Package;
 
-                case SEMObjects.AOPackageType.AOExSearchPackage:
+                case SEMObjects.AOPackageType.AddWords:
                     return SR.AO_Add_Words_Package;
             }
             // An unlisted package type gives an empty label.

@@ -73,14 +73,14 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR
                         AccountOrCampaignLocalFilterRatio = (double)(KRCustomQueryResultCount - countAfterFilter) / KRCustomQueryResultCount;
                     }
                     break;
-                case SEMObjectDetailType.CampaignPC:
+                case SEMObjectDetailType.PhoenixCampaign:
                     {
                         AccountOrCampaignLocalFilterRatio = (double)(KRCustomQueryResultCount - countAfterFilter) / KRCustomQueryResultCount;
                     }
                     break;
                 // Ad groups keep their own ratio, with no lower bound, while accounts and
                 // campaigns share one clamped value.
-                case SEMObjectDetailType.AdgroupPC:
+                case SEMObjectDetailType.PhoenixAdGroup:
                     {
                         if (LocalFilterRatio.ContainsKey(localFilterSEMObject))
                         {
@@ -114,11 +114,11 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR
             if (localFilterSEMObject != null)
             {
                 // Only active keywords count; the total stays 0 when there is no filter object.
-                allKeywordsInFilterObject = SEMObjectManagementManager.Manager.GetChildObjects(localFilterSEMObject, SEMObjectDetailType.KeywordPC)
+                allKeywordsInFilterObject = SEMObjectManagementManager.Manager.GetChildObjects(localFilterSEMObject, SEMObjectDetailType.PhoenixKeyword)
                     .Where((x) => x.LocalStatus == SEMObjectStatus.Active).Count();
             }
 
-            if (localFilterSEMObject != null && (int)(SEMObjectDetailType.AdgroupPC) == (int)(localFilterSEMObject.ObjectDetailType)
+            if (localFilterSEMObject != null && (int)(SEMObjectDetailType.PhoenixAdGroup) == (int)(localFilterSEMObject.ObjectDetailType)
                 && LocalFilterRatio.ContainsKey(localFilterSEMObject))
             {
                 // For example 300 plus 100 active keywords at a ratio of 0.45 gives 345; the cast
@@ -158,7 +158,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR
                         extraNumber = LastAddSpecificKRQueryRecords.Values.Sum();
                     }
                     break;
-                case SEMObjectDetailType.CampaignPC:
+                case SEMObjectDetailType.PhoenixCampaign:
                     {
                         var adgroups = localFilterSEMObject.Children;
                         foreach (var adgroup in adgroups)
@@ -170,7 +170,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR
                         }
                     }
                     break;
-                case SEMObjectDetailType.AdgroupPC:
+                case SEMObjectDetailType.PhoenixAdGroup:
                     {
                         if (LastAddSpecificKRQueryRecords.ContainsKey(localFilterSEMObject))
                         {

@@ -41,7 +41,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard.Rank
         private ToolStripLabel SortTipLabel;
         DateTime[] dateRange;
 
-        private SEMObjectDetailType semObjectType = SEMObjectDetailType.Keyword;
+        private SEMObjectDetailType semObjectType = SEMObjectDetailType.PhoenixKeyword;
         private int showCount = 10;
         private PhoenixFolder currentFolder;
         bool isCountChanged;
@@ -440,7 +440,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard.Rank
 
                             // The filter is not used again after this assignment within this
                             // method.
-                            filter.ObjectDetailType = SEMObjectDetailType.Account;
+                            filter.ObjectDetailType = SEMObjectDetailType.PhoenixAccount;
 
                             var lastDate = dateRange[1];
 
@@ -468,7 +468,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard.Rank
                             // returned nothing. It shows zeros when no download is needed for the
                             // range. It shows nulls, meaning no data yet, when a download is still
                             // pending.
-                            if (semObjectType == SEMObjectDetailType.Account &&
+                            if (semObjectType == SEMObjectDetailType.PhoenixAccount &&
                                 dashGridView.TotalDataCollection.Count == 0)
                             {
                                 //如果是账户，放入一条记录
@@ -891,7 +891,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard.Rank
             ts1.Click += new EventHandler(level_Changed);
             // Each Tag is the level applied on click. The account item starts checked, although
             // the button caption starts as the keyword level.
-            ts1.Tag = SEMObjectDetailType.Account;
+            ts1.Tag = SEMObjectDetailType.PhoenixAccount;
             ts1.Checked = true;
             tsList.Add(ts1);
 
@@ -899,28 +899,28 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard.Rank
             ToolStripMenuItem ts2 = new TraceToolStripMenuItem("DashBoardRank->campaign", level_campaign);
             ts2.Enabled = this.Enabled;
             ts2.Click += new EventHandler(level_Changed);
-            ts2.Tag = SEMObjectDetailType.Campaign;
+            ts2.Tag = SEMObjectDetailType.PhoenixCampaign;
             tsList.Add(ts2);
 
             //组
             ToolStripMenuItem ts3 = new TraceToolStripMenuItem("DashBoardRank->adgroup", level_adgroup);
             ts3.Enabled = this.Enabled;
             ts3.Click += new EventHandler(level_Changed);
-            ts3.Tag = SEMObjectDetailType.Adgroup;
+            ts3.Tag = SEMObjectDetailType.PhoenixAdGroup;
             tsList.Add(ts3);
 
             //关键字
             ToolStripMenuItem ts4 = new TraceToolStripMenuItem("DashBoardRank->kw", level_kw);
             ts4.Enabled = this.Enabled;
             ts4.Click += new EventHandler(level_Changed);
-            ts4.Tag = SEMObjectDetailType.Keyword;
+            ts4.Tag = SEMObjectDetailType.PhoenixKeyword;
             tsList.Add(ts4);
 
             //创意
             ToolStripMenuItem ts5 = new TraceToolStripMenuItem("DashBoardRank->ad", level_ad);
             ts5.Enabled = this.Enabled;
             ts5.Click += new EventHandler(level_Changed);
-            ts5.Tag = SEMObjectDetailType.Ideas;
+            ts5.Tag = SEMObjectDetailType.PhoenixAd;
             tsList.Add(ts5);
 
             //监测客户
@@ -1084,23 +1084,23 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard.Rank
             SEMObjectType objectType = SEMObjectType.Account;      //不包括账户
             switch (semObjectType)
             {
-                case SEMObjectDetailType.Account:
+                case SEMObjectDetailType.PhoenixAccount:
                     objectType = SEMObjectType.Account;
                     break;
-                case SEMObjectDetailType.Campaign:
+                case SEMObjectDetailType.PhoenixCampaign:
                     objectType = SEMObjectType.Campaign;
                     break;
-                case SEMObjectDetailType.Adgroup:
-                    objectType = SEMObjectType.Adgroup;
+                case SEMObjectDetailType.PhoenixAdGroup:
+                    objectType = SEMObjectType.AdGroup;
                     break;
-                case SEMObjectDetailType.Ideas:
-                    objectType = SEMObjectType.Ideas;
+                case SEMObjectDetailType.PhoenixAd:
+                    objectType = SEMObjectType.Ad;
                     break;
-                case SEMObjectDetailType.Keyword:
-                    objectType = SEMObjectType.Keyword;
+                case SEMObjectDetailType.PhoenixKeyword:
+                    objectType = SEMObjectType.OrderItem;
                     break;
                 case SEMObjectDetailType.PhoenixFolder:
-                    objectType = SEMObjectType.PhoenixFolder;
+                    objectType = SEMObjectType.Folder;
                     break;
                 case SEMObjectDetailType.ColorSigns:
                     objectType = SEMObjectType.ColorSigns;

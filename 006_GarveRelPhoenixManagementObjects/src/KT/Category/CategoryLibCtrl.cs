@@ -121,7 +121,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KT.Category
                 // than from the menu items' enabled state. No selection, a category or the
                 // category root adds a top-level category; any other selection adds a second-level
                 // one.
-                if (lastSelectedObject == null || lastSelectedObject.ObjectType == SEMObjectType.Category || lastSelectedObject.ObjectType == SEMObjectType.KTCategoryRoot)
+                if (lastSelectedObject == null || lastSelectedObject.ObjectType == SEMObjectType.Category || lastSelectedObject.ObjectType == SEMObjectType.AllCategory)
                 {
                     this.AddCategory();
                 }

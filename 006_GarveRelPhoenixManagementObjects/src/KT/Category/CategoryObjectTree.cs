@@ -104,7 +104,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KT.Category
             if (currentTheme != null)
             {
                 dicObjTypeImages.Add(SEMObjectDetailType.KTAllCategory, currentTheme.GetPixel16ImageIndex("display_all.png"));
-                dicObjTypeImages.Add(SEMObjectDetailType.KTFirstCategory, currentTheme.GetPixel16ImageIndex("first_catalog.png"));
+                dicObjTypeImages.Add(SEMObjectDetailType.KTCategory, currentTheme.GetPixel16ImageIndex("first_catalog.png"));
                 dicObjTypeImages.Add(SEMObjectDetailType.KTSecondCategory, currentTheme.GetPixel16ImageIndex("second_catalog.png"));
             }
             this.treeViewObject.ImageList = currentTheme.Pixel16ImageList;
@@ -118,7 +118,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KT.Category
             this.sourceNode = (TreeNode)e.Item;
             SEMCategoryBase cat = (this.sourceNode.Tag) as SEMCategoryBase;
             // The root category is never dragged; every other node with a category starts a move.
-            if (cat != null && cat.ObjectType != SEMObjectType.KTAllCategory)
+            if (cat != null && cat.ObjectType != SEMObjectType.AllCategory)
             {
                 this.DoDragDrop(e.Item, DragDropEffects.Move);
             }
@@ -146,7 +146,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KT.Category
                 return;
             }
 
-            if (fromcat.ObjectType == SEMObjectType.KTSecondCategory)
+            if (fromcat.ObjectType == SEMObjectType.SecondCategory)
             {
                 // The name clash is checked before the move, against the target's children as they
                 // were, so the moved category is not compared with itself.
@@ -181,9 +181,9 @@ namespace GarveRel.PhoenixManagementObjects.Design.KT.Category
                 SEMCategoryBase fromCat = (this.sourceNode.Tag) as SEMCategoryBase;
                 // Both kinds of dragged category may be dropped only on a first-level category;
                 // the root and second-level nodes refuse the drop.
-                if (fromCat.ObjectType==SEMObjectType.KTFirstCategory)
+                if (fromCat.ObjectType==SEMObjectType.Category)
                 {
-                    if (toCat.ObjectType==SEMObjectType.KTFirstCategory)
+                    if (toCat.ObjectType==SEMObjectType.Category)
                     {
                         e.Effect = DragDropEffects.Move;
                     }
@@ -194,7 +194,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KT.Category
                 }
                 else
                 {
-                    if(toCat.ObjectType==SEMObjectType.KTFirstCategory)
+                    if(toCat.ObjectType==SEMObjectType.Category)
                     {
                         e.Effect = DragDropEffects.Move;
                     }
@@ -455,11 +455,11 @@ namespace GarveRel.PhoenixManagementObjects.Design.KT.Category
         {
             // Rename and add-second-level are disabled on the root; add-first-level is disabled on
             // a second-level node.
-            bool isAllCategory = this.selectedCategory.ObjectType == SEMObjectType.KTAllCategory;
+            bool isAllCategory = this.selectedCategory.ObjectType == SEMObjectType.AllCategory;
             this.treeViewObject.ContextMenuStrip.Items["UpdateCategory"].Enabled = !isAllCategory;
             this.treeViewObject.ContextMenuStrip.Items["AddSecondCategory"].Enabled = !isAllCategory;
             
-            bool isSecondCategory = this.selectedCategory.ObjectType == SEMObjectType.KTSecondCategory;
+            bool isSecondCategory = this.selectedCategory.ObjectType == SEMObjectType.SecondCategory;
             this.treeViewObject.ContextMenuStrip.Items["AddCategory"].Enabled = !isSecondCategory;
             this.treeViewObject.ContextMenuStrip.Show(p);
         }
@@ -627,7 +627,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KT.Category
                     if (!this.prevCatName.Equals(e.Label))
                     {
                         currentEditCategory.Name = e.Label;
-                        currentEditCategory.Status = CategoryStatus.Update;
+                        currentEditCategory.Status = CategoryStatus.Edit;
 
                         try
                         {
@@ -640,7 +640,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KT.Category
                             // on both the category and the node.
                             this.currentEditCategory.Name = this.prevCatName;
                             seletedNode.Text = this.prevCatName;
-                            currentEditCategory.Status = CategoryStatus.NoChange;
+                            currentEditCategory.Status = CategoryStatus.None;
                             this.currEditParentCategory = null;
                             this.currentEditCategory = null;
                             return ;
@@ -664,7 +664,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KT.Category
             SEMCategoryBase cat = node.Tag as SEMCategoryBase;
             if (cat != null && this.treeViewObject != null)
             {
-                if (cat.Status != CategoryStatus.NoChange)
+                if (cat.Status != CategoryStatus.None)
                 {
                     // A new Font is created for every node whose status is not NoChange, and all
                     // later nodes share none of them; the bold style marks a changed category in
@@ -672,12 +672,12 @@ namespace GarveRel.PhoenixManagementObjects.Design.KT.Category
                     Font boldFont = new Font((this.treeViewObject).Font, FontStyle.Bold);
                     node.NodeFont = boldFont;
                     node.ForeColor = (this.treeViewObject).ForeColor;
-                    if (cat.ObjectType == SEMObjectType.KTSecondCategory)
+                    if (cat.ObjectType == SEMObjectType.SecondCategory)
                     {
                         // A changed second-level category also marks its parent: the parent's
                         // status is copied from the child only while the parent is still NoChange,
                         // so an existing Add or Update status on the parent is kept.
-                        if (cat.ParentCategory.Status == CategoryStatus.NoChange)
+                        if (cat.ParentCategory.Status == CategoryStatus.None)
                         {
                             cat.ParentCategory.Status = cat.Status;
                             node.Parent.NodeFont = boldFont;
@@ -722,7 +722,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KT.Category
             {
                 // A null category builds the placeholder node, which has no Tag and is remembered
                 // in emptyNode for selection checks.
-                TreeNode empty = new TreeNode(SR.KT_No_Category, this.dicObjTypeImages[SEMObjectDetailType.KTFirstCategory],this.dicObjTypeImages[SEMObjectDetailType.KTFirstCategory]);
+                TreeNode empty = new TreeNode(SR.KT_No_Category, this.dicObjTypeImages[SEMObjectDetailType.KTCategory],this.dicObjTypeImages[SEMObjectDetailType.KTCategory]);
                 empty.Tag = null;
                 this.emptyNode = empty;
                 return empty;
@@ -873,9 +873,9 @@ namespace GarveRel.PhoenixManagementObjects.Design.KT.Category
             }
             // A refreshed category is marked Update unless it already has a status, so it is shown
             // in bold.
-            if (category.Status == CategoryStatus.NoChange)
+            if (category.Status == CategoryStatus.None)
             {
-                category.Status = CategoryStatus.Update;
+                category.Status = CategoryStatus.Edit;
             }
             UpdateTreeNodeStateImage(selectNode);
 

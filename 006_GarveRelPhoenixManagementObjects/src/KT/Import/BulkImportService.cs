@@ -37,7 +37,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KT.Import
                 // are merged subcategory by subcategory.
                 if (!categories.ContainsKey(category2.Name))
                 {
-                    category2.Status = CategoryStatus.New;
+                    category2.Status = CategoryStatus.Add;
                     categoriesForInsert.Add(category2);
                 }
                 else
@@ -66,7 +66,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KT.Import
                         if (!HasExistSecondCategory(item.Name, categories[category3.Name]))
                         {
                             item.ParentID = categories[category3.Name].ID;
-                            item.Status = CategoryStatus.New;
+                            item.Status = CategoryStatus.Add;
                             insertedSecondCategories.Add(item);
                             secondCategoriesOfLib.Add(item);
                         }
@@ -92,7 +92,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KT.Import
                     // The cast assumes every child of a new category is a KTSecondCategory; any
                     // other child type would give null here and throw.
                     category5.ParentID = category4.ID;
-                    category5.Status = CategoryStatus.New;
+                    category5.Status = CategoryStatus.Add;
                     insertedSecondCategories.Add(category5);
                 }
             }

@@ -159,7 +159,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KT.KRTool
             this.panelKRResult.Controls.Add(querySucceed);
             querySucceed.SetKRResultSet(this.FilterKRResult(KRFinder.Instance.KeywordQueryResult));
             // Keywords can be added only when the current category is a local keyword group.
-            querySucceed.CanAddKeywords = (this.GetCurrentCategory().ObjectType == SEMObjectType.KTLocalKeywordGroup);
+            querySucceed.CanAddKeywords = (this.GetCurrentCategory().ObjectType == SEMObjectType.SecondCategory);
             querySucceed.AddKeywordsHandler += this.OnAddMultiKeywords;
         }
 
@@ -348,7 +348,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KT.KRTool
             SEMCategoryBase category = this.GetCurrentCategory();
             // In a local keyword group, words already present as children are removed so they are
             // not suggested again. Each child is treated as a KTLocalKeyword.
-            if (category.ObjectType == SEMObjectType.KTLocalKeywordGroup)
+            if (category.ObjectType == SEMObjectType.SecondCategory)
             {
                 foreach (SEMObjectBase item in category.Children)
                 {
@@ -371,7 +371,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KT.KRTool
             {
                 KRQuerySucceed querySucceed = this.panelKRResult.Controls[0] as KRQuerySucceed;
                 querySucceed.SetKRResultSet(this.FilterKRResult(KRFinder.Instance.KeywordQueryResult));
-                querySucceed.CanAddKeywords = (category.ObjectType == SEMObjectType.KTLocalKeywordGroup);
+                querySucceed.CanAddKeywords = (category.ObjectType == SEMObjectType.SecondCategory);
             }
         }
     }

@@ -132,7 +132,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KT.Keyword
         {
             // In a KTCategory view the keywords already belong to the shown category. Elsewhere a
             // double-click jumps to the keyword's parent category.
-            if (SEMObjectType.KTCategory == GetCurrentCategory().ObjectType)
+            if (SEMObjectType.Category == GetCurrentCategory().ObjectType)
             {
                 return;
             }
@@ -160,9 +160,9 @@ namespace GarveRel.PhoenixManagementObjects.Design.KT.Keyword
         {
             // Only a Normal category is switched to Modified and reported. A category that is
             // already modified, or in any other state, raises no further tree update.
-            if (parent.Status == CategoryStatus.Normal)
+            if (parent.Status == CategoryStatus.None)
             {
-                parent.Status = CategoryStatus.Modified;
+                parent.Status = CategoryStatus.Edit;
 
                 if (this.NeedUpdateTreeNode != null)
                 {
@@ -225,7 +225,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KT.Keyword
                 // When the view is not a single KTCategory, for example the root, the tree node to
                 // mark is the keyword's own parent, taken from the cache.
                 SEMCategoryBase parent = this.GetCurrentCategory();
-                if (parent.ObjectType != SEMObjectType.KTCategory)
+                if (parent.ObjectType != SEMObjectType.Category)
                 {
                     parent = KTCategoryCache.Instance.Get(keyword.Parent.ID);
                 }
@@ -491,7 +491,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KT.Keyword
             {
                 SEMCategoryBase category = this.GetCurrentCategory();
                 //如果正在刷关键词则不做进度纺车
-                if (IsQuerying != null && category.ObjectType == SEMObjectType.KTRootCategory && !IsQuerying() && !category.HasLoaded())
+                if (IsQuerying != null && category.ObjectType == SEMObjectType.AllCategory && !IsQuerying() && !category.HasLoaded())
                 {
                     return true;
                 }
@@ -530,9 +530,9 @@ namespace GarveRel.PhoenixManagementObjects.Design.KT.Keyword
             // Paste is allowed only for keywords on the clipboard, and only into a KTCategory. A
             // root or other view cannot receive pasted keywords.
             if ((null != clipboardObject.CopiedObjects) &&
-                (SEMObjectType.Keyword == clipboardObject.ObjectType) &&
+                (SEMObjectType.OrderItem == clipboardObject.ObjectType) &&
                 (null != currentCategory) &&
-                (SEMObjectType.KTCategory == currentCategory.ObjectType))
+                (SEMObjectType.Category == currentCategory.ObjectType))
             {
                 return true;
             }
@@ -578,8 +578,8 @@ namespace GarveRel.PhoenixManagementObjects.Design.KT.Keyword
             clipboardObject.CopiedObjects = selectedObject;
             clipboardObject.CampaignLevel = false;
             clipboardObject.ClipboardType = type;
-            clipboardObject.ObjectDetailType = SEMObjectDetailType.Keyword;
-            clipboardObject.ObjectType = SEMObjectType.Keyword;
+            clipboardObject.ObjectDetailType = SEMObjectDetailType.PhoenixKeyword;
+            clipboardObject.ObjectType = SEMObjectType.OrderItem;
             // The deep copy flag makes paste create new objects instead of moving the copied ones.
             clipboardObject.DeepCopy = true; // 只有这样复制，粘贴时才产生新的对象
             // 保存到系统剪贴板

@@ -554,7 +554,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO.Corewords.ManageCorewords
                         if (this.NeedRefresh)
                         {
                             AODownloadTask task = new AODownloadTask(SEMObjectManagementManager.Manager.CurrentAccount);
-                            task.DownloadAOPackages((int)AOPackageType.COREWORD);
+                            task.DownloadAOPackages((int)AOPackageType.CoreWords);
                             if (task.Status == DownloadStatus.Failed)
                             {
                                 // Appended so an earlier message about deleted words is kept. The
@@ -563,7 +563,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO.Corewords.ManageCorewords
                             }
                             else
                             {
-                                AOPackage aoPackage = AOIdeaEngine.Instance.CurrentAOIdeaManager.GetAOPackage(AOPackageType.COREWORD);
+                                AOPackage aoPackage = AOIdeaEngine.Instance.CurrentAOIdeaManager.GetAOPackage(AOPackageType.CoreWords);
                                 AOIdeaEngine.Instance.CurrentAOIdeaManager.DataBind(aoPackage);
                             }
                         }
