@@ -1,8 +1,8 @@
 namespace GarveRel.SEMObjects
 {
     /// <summary>
-    /// Values are grouped by engine: the Phoenix types are 40100 to 42200, the Beidou types 50100
-    /// to 56400, and the KT types 44000 to 44300.
+    /// Values are grouped by engine: the Phoenix types are 40100 to 42200 (the dashboard ranking
+    /// levels 43000 to 43100), the Beidou types 50100 to 56800, and the KT types 44000 to 44400.
     /// </summary>
     public enum SEMObjectDetailType
     {
