@@ -417,7 +417,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
             AOFilter filter = new AOFilter();
             filter.Parent = QuickEditorSourceObject.Instance.CurrentParent;
             // The package is taken from line 1; if line 1 has no idea, the filter uses
-            // UnknownPackage.
+            // UnKnown.
             AOIdeaBase currentIdea = lblIdea1ViewDetail.Tag as AOIdeaBase;
             if (currentIdea != null)
             {
@@ -425,7 +425,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
             }
             else
             {
-                filter.PackageType = AOPackageType.UnknownPackage;
+                filter.PackageType = AOPackageType.UnKnown;
             }
             
             return filter;

@@ -11,9 +11,16 @@ namespace GarveRel.SEMObjects
         QualityOptimization = 3,
         CoreWords = 4,
         AddWords = 5,
+        /// <summary>The packages below are not served by number in a package request.</summary>
+        File = 6,
+        Local = 7,
+        CoreWordExtension = 8,
+        UserInfo = 9,
+        Competitor = 10,
+        FeedBack = 11,
+        /// <summary>No package: a filter of this type matches none.</summary>
+        UnKnown = -1,
         // Packages and idea kinds with no value above; 100 onwards so they meet none of the others.
-        /// <summary>A package whose kind the client does not know.</summary>
-        UnknownPackage = 100,
         Sample = 101,
         Ideatype = 102,
         TradeMark = 103,

@@ -2,7 +2,7 @@ namespace GarveRel.SEMObjects
 {
     /// <summary>
     /// Values are grouped by engine: the Phoenix types are 40100 to 42200 (the dashboard ranking
-    /// levels 43000 to 43100), the Beidou types 50100 to 56800, and the KT types 44000 to 44400.
+    /// levels 43000 to 43100), the Beidou types 50100 to 56900, and the KT types 44000 to 44400.
     /// </summary>
     public enum SEMObjectDetailType
     {
@@ -77,10 +77,14 @@ namespace GarveRel.SEMObjects
         BeidouSite = 56500,
         BeidouComplexSite = 56600,
         /// <summary>
+        /// The Beidou performance by platform (a grid of performance only).
+        /// </summary>
+        PlatformData = 56700,
+        /// <summary>
         /// Pages of the Beidou editor that pick the exclusion page beside them.
         /// </summary>
-        BeidouExecutionUnit = 56700,
-        BeidouDevice = 56800,
+        BeidouExecutionUnit = 56800,
+        BeidouDevice = 56900,
 
         /// <summary>
         /// Real-time campaigns and keywords, beside the real-time unit (40700).
