@@ -692,7 +692,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
             if (parent == null) return 0;
             // A parent marked ApiDelete contributes nothing, so the counts for deleted subtrees
             // are dropped at every level of the recursion.
-            if ((byte) (parent.LocalStatus & SEMObjectStatus.ApiDelete) == (byte) SEMObjectStatus.ApiDelete) return 0;//这个return很关键
+            if ((byte) (parent.LocalStatus & SEMObjectStatus.ApiDelete) == (byte)SEMObjectStatus.ApiDelete) return 0;//这个return很关键
 
             // Ad group children live in separate collections (Keywords, SublinkAds, Children), so
             // ad groups are counted by a dedicated routine instead of the generic Children walk.
@@ -747,7 +747,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
             {
                 // Normal ads are taken from Children, while keywords and sublink ads come from
                 // their own collections.
-                return adgroup.Children.Where(item=>!((byte) (item.LocalStatus & SEMObjectStatus.ApiDelete) == (byte) SEMObjectStatus.ApiDelete)).Count();
+                return adgroup.Children.Where(item=>!((byte) (item.LocalStatus & SEMObjectStatus.ApiDelete) == (byte)SEMObjectStatus.ApiDelete)).Count();
             }
             if (SEMObjectDetailType.PhoenixSublinkAd == semObjectDetailType)
             {

@@ -1,8 +1,8 @@
 namespace GarveRel.SEMObjects
 {
     /// <summary>
-    /// Values are grouped by engine: the Phoenix types are 40100 to 42200, the Beidou types 50100
-    /// to 56400, and the KT types 44000 to 44300.
+    /// Values are grouped by engine: the Phoenix types are 40100 to 42200 (the dashboard ranking
+    /// levels 43000 to 43100), the Beidou types 50100 to 56900, and the KT types 44000 to 44400.
     /// </summary>
     public enum SEMObjectDetailType
     {
@@ -80,5 +80,43 @@ namespace GarveRel.SEMObjects
         /// The Beidou performance by platform (a grid of performance only).
         /// </summary>
         PlatformData = 56700,
+        /// <summary>
+        /// Pages of the Beidou editor that pick the exclusion page beside them.
+        /// </summary>
+        BeidouExecutionUnit = 56800,
+        BeidouDevice = 56900,
+
+        /// <summary>
+        /// Real-time campaigns and keywords, beside the real-time unit (40700).
+        /// </summary>
+        CampaignRT = 40710,
+        KeywordRT = 40720,
+        /// <summary>
+        /// Ad groups as the performance grid shows them, with their regions.
+        /// </summary>
+        AdgroupPerformanceOfPhoenix = 40410,
+        PhoenixAdGroupRegion = 40420,
+        /// <summary>
+        /// Ad suggestions of the optimiser: a new ad, or a change to an ad.
+        /// </summary>
+        Rcmd_NewAd = 40510,
+        Rcmd_ModifyAd = 40520,
+
+        /// <summary>
+        /// Levels of the dashboard ranking, and its colour-signs view.
+        /// </summary>
+        Rank_Account = 43000,
+        Rank_Campaign = 43010,
+        Rank_PresetCampaign = 43020,
+        Rank_CampaignFolder = 43030,
+        Rank_Adgroup = 43040,
+        Rank_Creative = 43050,
+        Rank_Keyword = 43060,
+        ColorSigns = 43100,
+
+        /// <summary>
+        /// The root of the optional negative keywords in the keyword library.
+        /// </summary>
+        OptionalNegativeKeywordRoot = 44400,
     }
 }

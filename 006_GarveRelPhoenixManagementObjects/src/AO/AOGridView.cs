@@ -367,7 +367,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
                     {
                         // Status text is filled only when the target is an ad group. For other
                         // target types the cell stays empty.
-                        if(obj.ObjectDetailType == SEMObjectDetailType.AdGroupRT)
+                        if(obj.ObjectDetailType == SEMObjectDetailType.REALTIMEUNIT)
                         {
                             e.Value = MaterialStatusEngine.GetCampaignStatusText((obj.Parent as PhoenixCampaign).Status);
                             return;
@@ -375,7 +375,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
                     }
                     else if(propertyName.Equals("AdGroupStatus"))
                     {
-                        if(obj.ObjectDetailType == SEMObjectDetailType.AdGroupRT)
+                        if(obj.ObjectDetailType == SEMObjectDetailType.REALTIMEUNIT)
                         {
                             e.Value = MaterialStatusEngine.GetAdGroupStatusText((obj as PhoenixAdGroup).Status);
                             return;
@@ -948,7 +948,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
             {
                 switch (this.idea.ObjectDetailType)
                 {
-                    case SEMObjectDetailType.AdGroupRT:
+                    case SEMObjectDetailType.REALTIMEUNIT:
                         return (item.Properties[ "unitname"] as string).Contains(this.QuickSearchText);
                     case SEMObjectDetailType.CampaignRT:
                         return (item.Properties[ "planname"] as string).Contains(this.QuickSearchText);
