@@ -140,11 +140,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KT.Keyword
 
             // Marks a keyword list still loading, unless a search query is active, so the toolbar
             // can reflect that state.
-<<<<<<< HEAD
-            if (this.currCategory.ObjectDetailType == SEMObjectDetailType.KW_LIST && !this.currCategory.HasLoaded() && !this.IsQuerying())
-=======
             if (this.currCategory.ObjectDetailType == SEMObjectDetailType.KTSecondCategory && !this.currCategory.HasLoaded() && !this.IsQuerying())
->>>>>>> main
             {
                 isQuerying = true;
             }
@@ -181,11 +177,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KT.Keyword
             var category = this.GetCurrentCategory();
             // A KW_LIST with no children has nothing to refresh. Other category types are checked
             // later in DoRefresh by loading their keywords.
-<<<<<<< HEAD
-            if (category == null || (category.ObjectDetailType == SEMObjectDetailType.KW_LIST && category.Children.Count == 0)) //no category || empty
-=======
             if (category == null || (category.ObjectDetailType == SEMObjectDetailType.KTSecondCategory && category.Children.Count == 0)) //no category || empty
->>>>>>> main
             {
                 SageMessageBox.Show(SR.KT_Empty_Category,
                     SR.MessageBox_Caption_Information,
@@ -280,11 +272,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KT.Keyword
                     // Only the first quota keywords are queried when the list exceeds the
                     // remaining quota. A first-level category bypasses the cap and sends the whole
                     // list.
-<<<<<<< HEAD
-                    if (needUpdatedKeywords.Count > quotes && category.ObjectDetailType != SEMObjectDetailType.KW_CAT)
-=======
                     if (needUpdatedKeywords.Count > quotes && category.ObjectDetailType != SEMObjectDetailType.KTCategory)
->>>>>>> main
                     {
                         KeywordAttrService.Instance.GetKeywordAttributes(needUpdatedKeywords.Take(quotes));
                     }
