@@ -106,7 +106,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
             return ad;
         }
 
-        private static PhoenixOrderItem CreateKeyword(SEMObjectBase parent, EosRecmWord word)
+        private static PhoenixOrderItem CreateKeyword(SEMObjectBase parent, GarveRel.PhoenixManagementObjects.AO.Online.EosRecmWord word)
         {
             PhoenixOrderItem keyword = PhoenixObjectUtils.CreateKeyword();
             keyword.Name = word.showword;

@@ -554,7 +554,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO.Corewords.ManageCorewords
                         if (this.NeedRefresh)
                         {
                             AODownloadTask task = new AODownloadTask(SEMObjectManagementManager.Manager.CurrentAccount);
-                            task.DownloadAOPackages((int)AOPackageType.CoreWords);
+                            task.DownloadAOPackages(new int[] { (int)AOPackageType.CoreWords });
                             if (task.Status == DownloadStatus.Failed)
                             {
                                 // Appended so an earlier message about deleted words is kept. The
