@@ -35,6 +35,11 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR
         public KRUserResult[] KeywordQueryResult { get; private set; }
 
         /// <summary>
+        /// The region codes the queries are limited to; null queries all regions.
+        /// </summary>
+        public int[] SearchRegion { get; set; }
+
+        /// <summary>
         /// The keywords chosen so far, in the order chosen.
         /// </summary>
         public List<string> DictSelectedKeywords
@@ -77,6 +82,10 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR
                     query.UserSeedFilter.MatchType = KRQueryUtil.KRQueryMatchType;
                     query.UserSeedFilter.MatchTypeSpecified = true;
                     query.UserSeed.Keyword = queryWords;
+                    if (SearchRegion != null)
+                    {
+                        query.UserSeedFilter.SearchRegion = SearchRegion;
+                    }
                     results = KRKeywordDataManager.Instance.GetKRUserResults(account, query);
                 }
             }

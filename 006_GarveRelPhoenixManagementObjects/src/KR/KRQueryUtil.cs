@@ -114,7 +114,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR
             if (localFilterSEMObject != null)
             {
                 // Only active keywords count; the total stays 0 when there is no filter object.
-                allKeywordsInFilterObject = SEMObjectManagementManager.Manager.GetChildObjects(localFilterSEMObject, SEMObjectDetailType.PhoenixKeyword)
+                allKeywordsInFilterObject = SEMObjectManagementManager.Manager.GetChildObjects(localFilterSEMObject, SEMObjectDetailType.PhoenixKeyword, null)
                     .Where((x) => x.LocalStatus == SEMObjectStatus.Active).Count();
             }
 

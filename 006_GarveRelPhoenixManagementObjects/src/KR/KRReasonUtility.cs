@@ -244,7 +244,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR
                 // bit 0 dropped; for example 6 is "110", which becomes "11".
                 var binaryFlag1 = Convert.ToString(item.Flag1, 2);
                 // A Flag1 of 0 gives "0" and an empty key; a negative value gives 32 digits.
-                return new string(binaryFlag1.ToCharArray(0, binaryFlag1.Length - 1).Reverse().ToArray());
+                return new string(Enumerable.Reverse(binaryFlag1.ToCharArray(0, binaryFlag1.Length - 1)).ToArray());
             }
             else
             {

@@ -103,7 +103,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR
             return ret;
         }
 
-        private static string GetPVDisplayStr(long pv)
+        public static string GetPVDisplayStr(long pv)
         {
             string ret = string.Empty;
             // Display buckets: below 5 shows "<5", 5..10 shows "10", 11..1000 rounds up to the

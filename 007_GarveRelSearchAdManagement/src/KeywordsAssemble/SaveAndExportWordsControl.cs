@@ -178,7 +178,7 @@ namespace GarveRel.Search.AdManagement.KeywordsAssemble
                 string strPV;
                 if (selectWordsModel.TryGetPV(wordNotMatch, out pv))
                 {
-                    strPV = KRGridViewUtils.GetPVDisplayStr(pv);
+                    strPV = KRResultUtil.GetPVDisplayStr(pv);
                 }
                 else
                 {

@@ -129,7 +129,7 @@ namespace GarveRel.Search.AdManagement.AO.EOS
         /// </summary>
         public void QueryMoreKeywords(object sender, EventArgs e)
         {
-            TraceManage.TraceUtils.GetInstance().TraceFastAddCampaign(6);
+            Shared.TraceManage.TraceUtils.GetInstance().TraceFastAddCampaign(6);
             string[] seletectKeywordArr = krSelectedKeywordCtrl.GetSelectedKeywordsWithoutSort();
             int len = seletectKeywordArr.Length;
             int count = len > 10 ? 10 : len;
