@@ -18,7 +18,9 @@ namespace GarveRel.Beidou
         ExcludeSiteURL = 3,
         LocalState = 1,
         LocalStatus = 0,
-        URL = 2
+        URL = 2,
+        AdgroupId = 6,
+        CampaignId = 7
     }
 
     public enum BeidouPerfDataProperty
@@ -66,14 +68,16 @@ namespace GarveRel.Beidou
         ParentCateName = 21,
         Srchs = 0,
         Srchuv = 6,
-        Srsur = 8
+        Srsur = 8,
+        Quantity = 23
     }
 
     public enum BeidouStatRange
     {
         Account = 1,
         AdGroup = 3,
-        Campaign = 2
+        Campaign = 2,
+        Word = 4
     }
 
     public enum BeidouTradeProperty
@@ -88,6 +92,7 @@ namespace GarveRel.Beidou
         ParentCategoryName = 2,
         Price = 10,
         TradeName = 4,
-        TradePrice = 5
+        TradePrice = 5,
+        TradeStatus = 11
     }
 }

@@ -194,7 +194,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
             this.gridColumns.Add(scheduleColumn);
 
             EditorGridViewColumn.EditorGridViewTextBoxEditButtonColumn locationColumn = new EditorGridViewColumn.EditorGridViewTextBoxEditButtonColumn();
-            locationColumn.Name = PhoenixCampaignProperty.Location.ToString();
+            locationColumn.Name = PhoenixCampaignProperty.RegionTarget.ToString();
             locationColumn.SortMode = DataGridViewColumnSortMode.Automatic;
             locationColumn.ReadOnly = true;
             locationColumn.EditButtonClickHandler = LocationClickEventHandler;
@@ -307,7 +307,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
                 return false;
             }
 
-            return campaign.LocalStatus == SEMObjectStatus.NormalFromDb
+            return campaign.LocalStatus == SEMObjectStatus.Normal
                 && MobilePhoenixManager.Manager.CanAccessMobileOnlyDevice();
         }
 
@@ -517,7 +517,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
                         e.Value = campaign.ExcludeIp.GetCount();
                         break;
 
-                    case PhoenixCampaignProperty.Location:
+                    case PhoenixCampaignProperty.RegionTarget:
                         e.Value = PhoenixObjectUtils.GetRegionTargetDisplayText(campaign.RegionTarget, SEMObjectDetailType.PhoenixCampaign);
                         break;
                     case PhoenixCampaignProperty.Schedule:
@@ -616,7 +616,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
                     string[] excludeIP = this.GridView[columnIndex, rowIndex].Tag as string[];
                     propertyValue = excludeIP;
                     return !campaign.ExcludeIp.DeepEquals(excludeIP);
-                case PhoenixCampaignProperty.Location:
+                case PhoenixCampaignProperty.RegionTarget:
                     string[] targetText = this.GridView[columnIndex, rowIndex].Tag as string[];
                     propertyValue = targetText;
                     return !campaign.RegionTarget.DeepEquals(targetText);

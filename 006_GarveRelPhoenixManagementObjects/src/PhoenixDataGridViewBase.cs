@@ -302,7 +302,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
                     columnNamePerformance == PhoenixPerformanceProperty.AvgPosition ||
                     columnNamePerformance == PhoenixPerformanceProperty.CTR ||
                     columnNamePerformance == PhoenixPerformanceProperty.Impressions ||
-                    columnNamePerformance == PhoenixPerformanceProperty.ConversionsTransactions)
+                    columnNamePerformance == PhoenixPerformanceProperty.Conversion)
                 {
                     // Rows alternate: row 0 is white, row 1 pink, row 2 white, and so on. Shading
                     // is applied even when the row has no object or no performance data.
@@ -338,7 +338,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
                                 e.Value = PhoenixObjectUtils.GetValue(perfPhoenixBase.AvgCPC);
                                 break;
                             //转化总数
-                            case PhoenixPerformanceProperty.ConversionsTransactions:
+                            case PhoenixPerformanceProperty.Conversion:
                                 e.Value = GetDisplayValue(perfPhoenixBase, PhoenixObjectUtils.GetValue(perfPhoenixBase.Conversion));
                                 break;
                             //平均千次展现成本
@@ -409,7 +409,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
                 true);
 
             DataGridViewColumn dataGridViewPerformanceTransaction = GenerateNewDataGridViewTextColumn(
-                PhoenixPerformanceProperty.ConversionsTransactions.ToString(),
+                PhoenixPerformanceProperty.Conversion.ToString(),
                 SR.Performance_Trans,
                 SR.Performance_Trans,
                 DataGridViewColumnSortMode.Automatic,
@@ -547,7 +547,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
                 {
                     Color color;
                     // Any local status other than Unmodified counts as a pending local change.
-                    bool hasModify = semObj.LocalStatus != SEMObjectStatus.Unmodified;
+                    bool hasModify = semObj.LocalStatus != SEMObjectStatus.Unchanged;
                     switch (semObj.ServerStatus)
                     {
                         case SEMObjectServerStatus.Suspended:
@@ -693,7 +693,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
             }
             else
             {
-                SEMObjectDesignUtils.SetRowStyle(row, defaultCellStyle, SEMObjectStatus.Unmodified);
+                SEMObjectDesignUtils.SetRowStyle(row, defaultCellStyle, SEMObjectStatus.Unchanged);
             }
 
             // Sync colouring runs after SetRowStyle, so its background colour is the one that ends
@@ -821,7 +821,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
 
             // For URL columns, the status image in a cell is copied as a short code instead of an
             // image: 1, 2, 3, or "-" for the empty-value image.
-            if (columnName == PhoenixKeywordProperty.PcUrl.ToString() || columnName == PhoenixKeywordProperty.MobileUrl.ToString())
+            if (columnName == PhoenixKeywordProperty.PCLinkUrl.ToString() || columnName == PhoenixKeywordProperty.MobileLinkUrl.ToString())
             {
                 if (inValue != null)
                 {

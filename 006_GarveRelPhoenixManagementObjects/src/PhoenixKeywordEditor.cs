@@ -502,7 +502,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
             Control control;
             switch (newKeywordProp)
             {
-                case PhoenixKeywordProperty.Title:
+                case PhoenixKeywordProperty.Keyword:
                     control = this.txtKeywordName;
                     break;
                 case PhoenixKeywordProperty.Price:
@@ -514,10 +514,10 @@ namespace GarveRel.PhoenixManagementObjects.Design
                 case PhoenixKeywordProperty.MatchType:
                     control = this.cbMatchType;
                     break;
-                case PhoenixKeywordProperty.OriginalDestinationUrl:
+                case PhoenixKeywordProperty.LinkUrl:
                     control = this.txtLinkUrl;
                     break;
-                case PhoenixKeywordProperty.OriginalMobileDestinationUrl:
+                case PhoenixKeywordProperty.MobileLinkUrl:
                     control = this.txtMLinkUrl;
                     break;
                 default:

@@ -120,7 +120,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
             // needed.
             bool allow = ColumnNeededUtils.IsDeviceAllColumnNeeded();
 
-            SetColumnFixedVisible(PhoenixKeywordProperty.QualityGrade.ToString(), allow);
+            SetColumnFixedVisible(PhoenixKeywordProperty.Quality.ToString(), allow);
             SetColumnFixedVisible(PhoenixKeywordProperty.PCLinkUrl.ToString(), allow);
             UpdateParentCampaignColumnsVisible();
             UpdateParentAdGroupColumnsVisible();
@@ -145,7 +145,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
 
             DataGridViewComboxEditColumn colStatus = new DataGridViewComboxEditColumn();
             SetColumnFilterHeader(colStatus);
-            colStatus.Name = PhoenixKeywordProperty.MaterialStatus.ToString();
+            colStatus.Name = PhoenixKeywordProperty.KeywordStatus.ToString();
             colStatus.SortMode = DataGridViewColumnSortMode.Automatic;
             colStatus.ReadOnly = true;
             colStatus.Width = 90;
@@ -181,7 +181,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
 
             DataGridViewImageColumn colQuality = new DataGridViewImageColumn();
             SetColumnFilterHeader(colQuality);
-            colQuality.Name = PhoenixKeywordProperty.QualityGrade.ToString();
+            colQuality.Name = PhoenixKeywordProperty.Quality.ToString();
             colQuality.SortMode = DataGridViewColumnSortMode.Automatic;
             colQuality.ReadOnly = true;
             colQuality.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleLeft;
@@ -194,7 +194,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
 
             DataGridViewImageColumn colMobileGrade = new DataGridViewImageColumn();
             SetColumnFilterHeader(colMobileGrade);
-            colMobileGrade.Name = PhoenixKeywordProperty.MobileQualityGrade.ToString();
+            colMobileGrade.Name = PhoenixKeywordProperty.MobileQuality.ToString();
             colMobileGrade.SortMode = DataGridViewColumnSortMode.Automatic;
             colMobileGrade.ReadOnly = true;
             colMobileGrade.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleLeft;
@@ -236,7 +236,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
 
             // 0 shows the edit button and -1 hides it; only new keywords can have their name
             // edited.
-            if (TryCheckShowCellEditButton(out current) && current.LocalStatus == SEMObjectStatus.NEW)
+            if (TryCheckShowCellEditButton(out current) && current.LocalStatus == SEMObjectStatus.New)
             {
                 return 0;
             }
@@ -267,7 +267,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
 
                 switch (prop)
                 {
-                    case PhoenixKeywordProperty.LocalStateGrade:
+                    case PhoenixKeywordProperty.LocalState:
                         LocalStateCellNeedValue(e, keyword);
                         break;
                     case PhoenixKeywordProperty.LocalStatus:
@@ -287,10 +287,10 @@ namespace GarveRel.PhoenixManagementObjects.Design
                         break;
                     case PhoenixKeywordProperty.Keyword:
                         // Only names of keywords still in NEW local status are styled as editable.
-                        CellStylize(cell, !(keyword.LocalStatus == SEMObjectStatus.NEW));
+                        CellStylize(cell, !(keyword.LocalStatus == SEMObjectStatus.New));
                         e.Value = keyword.Name;
                         break;
-                    case PhoenixKeywordProperty.MaterialStatus:
+                    case PhoenixKeywordProperty.KeywordStatus:
                         e.Value = MaterialStatusEngine.GetKeywordStatusText(keyword.Status);
                         break;
                     case PhoenixKeywordProperty.Pause:
@@ -326,7 +326,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
                     case PhoenixKeywordProperty.MatchType:
                         e.Value = PhoenixObjectUtils.GetKeywordType(keyword.MatchType);
                         break;
-                    case PhoenixKeywordProperty.QualityGrade:
+                    case PhoenixKeywordProperty.Quality:
                         // Campaigns whose device has no PC quality get a placeholder image and no
                         // tooltip, not a star rating.
                         if (DeviceUtils.HasPCQuality(keyword.CampaignDevice))
@@ -340,7 +340,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
                             cell.ToolTipText = string.Empty;
                         }
                         break;
-                    case PhoenixKeywordProperty.MobileQualityGrade:
+                    case PhoenixKeywordProperty.MobileQuality:
                         e.Value = PhoenixObjectUtils.GetMobileQualityStarImage(keyword.MobileQuality);
                         GridView[e.ColumnIndex, e.RowIndex].ToolTipText = PhoenixObjectUtils.GetMobileQualityTooltips(keyword.MobileQuality);
                         break;

@@ -196,7 +196,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
             base.SetColumnFixedVisible(PhoenixKeywordProperty.PCLinkUrl.ToString(), isShow);
             // The folder column is shown only when the parent is an ad group.
             bool isFolderColumnShow = this.SEMObjectParent != null && this.SEMObjectParent.ObjectType == SEMObjectType.AdGroup;
-            base.SetColumnFixedVisible(PhoenixKeywordProperty.CommonFolder.ToString(), isFolderColumnShow);
+            base.SetColumnFixedVisible(PhoenixKeywordProperty.FolderName.ToString(), isFolderColumnShow);
             base.UpdateColumnsVisible();
         }
         protected override DeviceStatus GetCampaignDevice(SEMObjectBase semObj)
@@ -221,7 +221,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
         protected DataGridViewColumn GetCommonFolderColumn()
         {
             DataGridViewColumn res = this.GenerateNewDataGridViewTextColumn(
-                PhoenixKeywordProperty.CommonFolder.ToString(),
+                PhoenixKeywordProperty.FolderName.ToString(),
                 SR.Folder_Column_Name, SR.Folder_Column_Name, DataGridViewColumnSortMode.Automatic, 
                 true, true);
             res.Tag = SR.Filter_FieldObject_FolderName;
@@ -267,7 +267,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
                 var cell = this.GridView[e.ColumnIndex, e.RowIndex];
                 switch (columnType)
                 {
-                    case PhoenixKeywordProperty.State:
+                    case PhoenixKeywordProperty.LocalState:
                         this.LocalStateCellNeedValue(e, keyword);
                         break;
                     case PhoenixKeywordProperty.LocalStatus:
@@ -286,7 +286,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
                         // A keyword still in the Added state is styled differently from keywords
                         // already known remotely. The same state decides whether the name shows an
                         // edit button.
-                        PhoenixDataGridViewBase.CellStylize(cell, keyword.LocalStatus != SEMObjectStatus.Added);
+                        PhoenixDataGridViewBase.CellStylize(cell, keyword.LocalStatus != SEMObjectStatus.New);
                         e.Value = keyword.Name;                        
                         break;                  
                     case PhoenixKeywordProperty.KeywordStatus:
@@ -345,7 +345,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
                         e.Value = PhoenixObjectUtils.GetMobileQualityStarImage(keyword.MobileQuality);
                         this.GridView[e.ColumnIndex, e.RowIndex].ToolTipText = PhoenixObjectUtils.GetMobileQualityTooltips(keyword.MobileQuality);
                         break;
-                    case PhoenixKeywordProperty.CommonFolder:
+                    case PhoenixKeywordProperty.FolderName:
                         e.Value = monitor.ParentFolder.Name;
                         break;
                     default:
@@ -631,7 +631,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
             }
             // Only a keyword added locally can have its name edited through the button; 0 marks
             // the first selected row.
-            if (selectObject.MonitorObject.LocalStatus == SEMObjectStatus.Added)
+            if (selectObject.MonitorObject.LocalStatus == SEMObjectStatus.New)
             {
                 return 0;
             }

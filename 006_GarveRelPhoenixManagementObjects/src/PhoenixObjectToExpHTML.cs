@@ -305,7 +305,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
                                     HTMLTranslation.TranslationNamedEntity(
                                         PhoenixObjectUtils.GetRegionTargetDisplayText(account.RegionTarget,
                                                                                       SEMObjectDetailType.PhoenixAccount))))
-              .Append(string.Format(SectionAccountDupFormat, PhoenixAccountProperty.ExcludeIP.GetText(),
+              .Append(string.Format(SectionAccountDupFormat, PhoenixAccountProperty.ExcludeIp.GetText(),
                                     HTMLTranslation.TranslationNamedEntity(
                                         PhoenixObjectUtils.GetAdvanceExcludeIPDisplayText(account.ExcludeIp))));
 
@@ -376,7 +376,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
                                                PhoenixObjectUtils.GetExcludeWordDisplayText(phoenixObj.ExcludeWord,
                                                                                             phoenixObj.
                                                                                                 ExactNegativeWord)))
-                         .Append(string.Format(SectionCampaignDupFormat, PhoenixCampaignProperty.ExcludeIP.GetText(),
+                         .Append(string.Format(SectionCampaignDupFormat, PhoenixCampaignProperty.ExcludeIp.GetText(),
                                                PhoenixObjectUtils.GetExcludeIPDisplayText(phoenixObj.ExcludeIp)))
                          .Append(string.Format(SectionCampaignDupFormat,
                                                PhoenixCampaignProperty.BudgetOfflineTime.GetText(), offlineTimeShow)) //财务下线时间。

@@ -25,11 +25,11 @@ namespace GarveRel.PhoenixManagementObjects.Design
 		/// </summary>
 		private static readonly PhoenixSublinkAdProperty[] ALL_NAME_PROPERTIES
 			= new PhoenixSublinkAdProperty[] {
-				PhoenixSublinkAdProperty.SublinkAdName1,
-				PhoenixSublinkAdProperty.SublinkAdName2,
-				PhoenixSublinkAdProperty.SublinkAdName3,
-				PhoenixSublinkAdProperty.SublinkAdName4,
-				PhoenixSublinkAdProperty.SublinkAdName5};
+				PhoenixSublinkAdProperty.Sublink1,
+				PhoenixSublinkAdProperty.Sublink2,
+				PhoenixSublinkAdProperty.Sublink3,
+				PhoenixSublinkAdProperty.Sublink4,
+				PhoenixSublinkAdProperty.Sublink5};
 
 		/// <summary>
 		/// Index-aligned with the URL edits and URL count labels in the same way as the name
@@ -37,11 +37,11 @@ namespace GarveRel.PhoenixManagementObjects.Design
 		/// </summary>
 		private static readonly PhoenixSublinkAdProperty[] ALL_URL_PROPERTIES
 			= new PhoenixSublinkAdProperty[] {
-				PhoenixSublinkAdProperty.LinkUrl1,
-				PhoenixSublinkAdProperty.LinkUrl2,
-				PhoenixSublinkAdProperty.LinkUrl3,
-				PhoenixSublinkAdProperty.LinkUrl4,
-				PhoenixSublinkAdProperty.LinkUrl5};
+				PhoenixSublinkAdProperty.Sublink1URL,
+				PhoenixSublinkAdProperty.Sublink2URL,
+				PhoenixSublinkAdProperty.Sublink3URL,
+				PhoenixSublinkAdProperty.Sublink4URL,
+				PhoenixSublinkAdProperty.Sublink5URL};
 
 		private const int SUBLINK_COUNT = 5;
 		private const int EDITS_COUNT = 10;

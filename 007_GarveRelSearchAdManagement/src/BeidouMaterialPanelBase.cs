@@ -708,15 +708,15 @@ namespace GarveRel.Search.AdManagement
                 switch (this.sourceObject.CurrentParentType)
                 {
                     case SEMObjectType.Campaign:
-                        isPass = (this.sourceObject.CurrentParent.Children.Where(cam => cam.Children.Where(adgroup => ((BeidouAdGroup)adgroup).AdGroupTargetType == GarveRel.Beidou.Entity.AdgroupTargetInfoType.KeyWord).Count() > 0).Count() > 0);
+                        isPass = (this.sourceObject.CurrentParent.Children.Where(cam => cam.Children.Where(adgroup => ((BeidouAdGroup)adgroup).AdGroupTargetType == GarveRel.Beidou.Entity.AdgroupTargetInfoType.Query).Count() > 0).Count() > 0);
                         text = "账户下";
                         break;
                     case SEMObjectType.AdGroup:
-                        isPass = (this.sourceObject.CurrentParent.Children.Where(adgroup => ((BeidouAdGroup)adgroup).AdGroupTargetType == GarveRel.Beidou.Entity.AdgroupTargetInfoType.KeyWord).Count() > 0);
+                        isPass = (this.sourceObject.CurrentParent.Children.Where(adgroup => ((BeidouAdGroup)adgroup).AdGroupTargetType == GarveRel.Beidou.Entity.AdgroupTargetInfoType.Query).Count() > 0);
                         text = "推广计划下";
                         break;
                     case SEMObjectType.BeidouAdgroupCreative:
-                        isPass = ((BeidouAdGroup)this.sourceObject.CurrentParent).AdGroupTargetType == GarveRel.Beidou.Entity.AdgroupTargetInfoType.KeyWord;
+                        isPass = ((BeidouAdGroup)this.sourceObject.CurrentParent).AdGroupTargetType == GarveRel.Beidou.Entity.AdgroupTargetInfoType.Query;
                         break;
                 }
                 if (!isPass)
@@ -772,15 +772,15 @@ namespace GarveRel.Search.AdManagement
                 {
                     case SEMObjectType.Campaign:
                         // Interest targeting needs a group whose interest type is Choosing.
-                        isPass = (this.sourceObject.CurrentParent.Children.Where(cam => cam.Children.Where(adgroup => ((BeidouAdGroup)adgroup).AdGroupInterestType == GarveRel.Beidou.Entity.AdgroupInterestInfoType.Choosing).Count() > 0).Count() > 0);
+                        isPass = (this.sourceObject.CurrentParent.Children.Where(cam => cam.Children.Where(adgroup => ((BeidouAdGroup)adgroup).AdGroupInterestType == GarveRel.Beidou.Entity.AdgroupInterestInfoType.Custom).Count() > 0).Count() > 0);
                         text = "账户下";
                         break;
                     case SEMObjectType.AdGroup:
-                        isPass = (this.sourceObject.CurrentParent.Children.Where(adgroup => ((BeidouAdGroup)adgroup).AdGroupInterestType == GarveRel.Beidou.Entity.AdgroupInterestInfoType.Choosing).Count() > 0);
+                        isPass = (this.sourceObject.CurrentParent.Children.Where(adgroup => ((BeidouAdGroup)adgroup).AdGroupInterestType == GarveRel.Beidou.Entity.AdgroupInterestInfoType.Custom).Count() > 0);
                         text = "推广计划下";
                         break;
                     case SEMObjectType.BeidouAdgroupCreative:
-                        isPass = ((BeidouAdGroup)this.sourceObject.CurrentParent).AdGroupInterestType == GarveRel.Beidou.Entity.AdgroupInterestInfoType.Choosing;
+                        isPass = ((BeidouAdGroup)this.sourceObject.CurrentParent).AdGroupInterestType == GarveRel.Beidou.Entity.AdgroupInterestInfoType.Custom;
                         break;
                 }
                 if (!isPass)

@@ -373,8 +373,8 @@ namespace GarveRel.Search.AdManagement
                 {
                     if (adgroup == null || SEMObjectStatus.Deleted == adgroup.LocalStatus) continue;
                     //请求类型为"搜索精确",设备类型不为移动推广的adgroup，所包含的网址才会正常执行
-                    if ((adgroup as BeidouAdGroup).TargetRangeType != AdgroupTargetRangeType.Exact
-                        || (adgroup as BeidouAdGroup).CampDevice != DeviceType.Computer) continue;
+                    if ((adgroup as BeidouAdGroup).TargetRangeType != AdgroupTargetRangeType.Custom
+                        || (adgroup as BeidouAdGroup).CampDevice != DeviceType.PC) continue;
                     SEMObjectCollection<BeidouSite> adgsite = (adgroup as BeidouAdGroup).AdgroupSite;
                     if (adgsite == null || 0 == adgsite.Count) continue;
                     List<SEMObjectBase> sites = adgsite.Where(ad => SEMObjectStatus.Deleted != ad.LocalStatus).Cast<SEMObjectBase>().ToList();
@@ -397,7 +397,7 @@ namespace GarveRel.Search.AdManagement
                 {
                     if (adgroup == null || SEMObjectStatus.Deleted == adgroup.LocalStatus) continue;
                     //请求类型为"搜索精确",显示方式不为百青藤专用的adgroup，所包含的行业才会正常执行
-                    if ((adgroup as BeidouAdGroup).TargetRangeType != AdgroupTargetRangeType.Exact
+                    if ((adgroup as BeidouAdGroup).TargetRangeType != AdgroupTargetRangeType.Custom
                         || (adgroup as BeidouAdGroup).DisplayType == AdgroupDisplayTypes.AdgroupQingTeng) continue;
                     SEMObjectCollection<BeidouTrade> adgtrade = (adgroup as BeidouAdGroup).AdgroupTrade;
                     if (adgtrade == null || 0 == adgtrade.Count) continue;
@@ -466,7 +466,7 @@ namespace GarveRel.Search.AdManagement
                 {
                     if (adgroup == null || SEMObjectStatus.Deleted == adgroup.LocalStatus) continue;
                     //如果受访URL类型不为普通则略过
-                    if ((adgroup as BeidouAdGroup).AdGroupTargetType != AdgroupTargetInfoType.normal) continue;
+                    if ((adgroup as BeidouAdGroup).AdGroupTargetType != AdgroupTargetInfoType.None) continue;
                     SEMObjectCollection<BeidouGroupTargetBase> adgQTTarget = (adgroup as BeidouAdGroup).AdGroupQTTarget;
                     if (adgQTTarget == null || 0 == adgQTTarget.Count) continue;
                     List<SEMObjectBase> qts = adgQTTarget.Where(ad => SEMObjectStatus.Deleted != ad.LocalStatus).Cast<SEMObjectBase>().ToList();

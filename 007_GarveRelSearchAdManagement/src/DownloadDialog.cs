@@ -352,7 +352,7 @@ namespace GarveRel.Search.AdManagement
                 case OnlineManagerStatus.WorkCompleted:
                 case OnlineManagerStatus.CancelPending:
                 case OnlineManagerStatus.Failed:
-                case OnlineManagerStatus.Cancel:
+                case OnlineManagerStatus.Canceled:
                     SetCancelButtonEnabled(false);
                     break;
                 default:
@@ -384,7 +384,7 @@ namespace GarveRel.Search.AdManagement
             // Success and Cancel fill the bar and swap Cancel for Close before CloseForm decides
             // whether the form actually closes.
             case OnlineManagerStatus.WorkCompleted://下载成功
-            case OnlineManagerStatus.Cancel://下载被取消、增值服务到期的情况
+            case OnlineManagerStatus.Canceled://下载被取消、增值服务到期的情况
                 SetCancelButtonEnabled(false);//关闭取消按钮
                 SetCancelButtonVisible(false);
                 SetCloseButtonEnabled(true);
@@ -545,7 +545,7 @@ namespace GarveRel.Search.AdManagement
                 // closes.
                 if (onlineManager.Status != OnlineManagerStatus.Failed)
                 {
-                    if (onlineManager.Status == OnlineManagerStatus.Cancel)
+                    if (onlineManager.Status == OnlineManagerStatus.Canceled)
                     {
                         SageMessageBox.Show(this, SR.Download_Recent_Changed_Null_Result, SR.MessageBox_Caption_Information, MessageBoxButtons.OK, MessageBoxIcon.Information);
                     }

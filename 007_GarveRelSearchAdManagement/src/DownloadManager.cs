@@ -270,7 +270,7 @@ namespace GarveRel.Search.AdManagement
                     break;
                 // An error records no download dates and always blocks the follow-up dashboard
                 // download.
-                case OnlineManagerStatus.Error:
+                case OnlineManagerStatus.Failed:
                     downloadInfo.CanShowReviewedServerSideChange = true;
                     OnDownloadFinished(new SEMManagementProgressEventArgs(downloadTask.WorkAccount, string.Empty));
                     lock (PhoenixOnlineService.AccountChangedList)

@@ -187,7 +187,7 @@ namespace GarveRel.Search.AdManagement
                         SageMessageBox.Show(SR.EOS_Schema_Running, SR.MessageBox_Caption_Information, MessageBoxButtons.OK, MessageBoxIcon.Information);
                         return true;
                     }
-                    else if (schemaStatus == EosSchemaStatus.Finished)//评分已完成
+                    else if (schemaStatus == EosSchemaStatus.Ready)//评分已完成
                     {//获取评分结果
                         // A finished score is offered to the user first. Accepting loads the
                         // results. Declining drops them through FinishTask and falls through to
@@ -195,9 +195,9 @@ namespace GarveRel.Search.AdManagement
                         DialogResult r = SageMessageBox.Show(SR.EOS_Schama_Ready, SR.MessageBox_Caption_Question, MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
                         if (r == DialogResult.OK)
                         {//获取账户
-                            using (LoadingForm dialog = new LoadingForm(FetchOperationType.GetTaskSchemaResult))
+                            using (LoadingForm dialog = new LoadingForm(FetchOperationType.Schema))
                             {
-                                dialog.SchemaStatus = EosSchemaStatus.Finished;
+                                dialog.SchemaStatus = EosSchemaStatus.Ready;
                                 r = dialog.ShowDialog();
                                 // The task is closed and the tree refreshed only when loading
                                 // succeeded and campaigns exist. If the user cancels the loading
@@ -633,7 +633,7 @@ namespace GarveRel.Search.AdManagement
                     getState = PhoenixOnlineService.OnlineService.GetTaskState(account);
                 }
 
-                if (getState.State.SchemaStatus == EosSchemaStatus.Finished)
+                if (getState.State.SchemaStatus == EosSchemaStatus.Ready)
                 {
                     PhoenixOnlineService.OnlineService.GetSchema(account);
                     PhoenixOnlineService.OnlineService.FinishTask(account);
@@ -649,7 +649,7 @@ namespace GarveRel.Search.AdManagement
                     getState = PhoenixOnlineService.OnlineService.GetTaskState(account);
                 }
 
-                if (getState.State.SchemaStatus == EosSchemaStatus.Finished)
+                if (getState.State.SchemaStatus == EosSchemaStatus.Ready)
                 {
                     PhoenixOnlineService.OnlineService.GetSchema(account);
                     PhoenixOnlineService.OnlineService.FinishTask(account);
@@ -664,7 +664,7 @@ namespace GarveRel.Search.AdManagement
                     getState = PhoenixOnlineService.OnlineService.GetTaskState(account);
                 }
 
-                if (getState.State.SchemaStatus == EosSchemaStatus.Finished)
+                if (getState.State.SchemaStatus == EosSchemaStatus.Ready)
                 {
                     PhoenixOnlineService.OnlineService.GetSchema(account);
                 }

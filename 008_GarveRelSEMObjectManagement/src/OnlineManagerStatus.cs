@@ -18,6 +18,13 @@ namespace GarveRel.SEMObjectManagement
         WorkCompleted,
         CancelPending,
         Canceled,
-        NotNeedWork
+        NotNeedWork,
+        Waiting,
+        Authorizing,
+        HasWarning,
+        Failed,
+        Timeout,
+        FinishedWithErrors,
+        DownloadChangesFinished
     }
 }

@@ -18,6 +18,7 @@ namespace GarveRel.SEMObjects
         /// <summary>所有方式</summary>
         All = Search | Union,
         /// <summary>The account's dashboard report (not a delivery mode; outside All)</summary>
-        Dashboard = 0x04
+        Dashboard = 0x04,
+        PhoenixFieldStrategy = 0x08
     }
 }

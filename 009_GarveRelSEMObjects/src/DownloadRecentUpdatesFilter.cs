@@ -11,6 +11,9 @@ namespace GarveRel.SEMObjects
         Nothing,
         Downloaded_From_Baidu,
         NoConflict,
-        Conflict
+        Conflict,
+        New,
+        Modified,
+        Unmodifiedsuccess
     }
 }

@@ -20,6 +20,7 @@ namespace GarveRel.SEMObjects
         IsNot,
         In,
         REGEXP,
-        NOTREGEXP
+        NOTREGEXP,
+        OfcontainLatin
     }
 }

@@ -10,6 +10,8 @@ namespace GarveRel.SEMObjects
         Partial = 1,
         Finished = 2,
         /// <summary>The suggested keyword stands already under the suggested place.</summary>
-        Exist = 3
+        Exist = 3,
+        Adopted = 4,
+        Deleted = 5
     }
 }

@@ -14,6 +14,7 @@ namespace GarveRel.SEMObjects
         OptimizeLeftKeywords = 6,
         IdeaNeedUpdate = 7,
         NewIdeaType_PainPoint = 8,
-        Increase = 9
+        Increase = 9,
+        OneClick = 10
     }
 }

@@ -48,6 +48,8 @@ namespace GarveRel.SEMObjects
         AccountRegion = 25,
         AdRegion = 26,
         #endregion
+        MatchType = 27,
+        Consumption = 28
     }
 
     public static class SEMObjectPerformanceTypeUtils

@@ -36,6 +36,12 @@ namespace GarveRel.SEMObjects
         Delete = Deleted,
         DELETE = Deleted,
         ToBeDeleted = Deleted,
-        RemoveComplete = Deleted
+        RemoveComplete = Deleted,
+        Error = 10,
+        Invalid = 11,
+        Invisible = 12,
+        Lose = 13,
+        Pause = 14,
+        Modified_Created = 15
     }
 }

@@ -7,6 +7,11 @@ namespace GarveRel.SEMObjects
     {
         PhoenixReport,
         BeidouReport,
-        BeidouUnionSite
+        BeidouUnionSite,
+        Account,
+        Performance,
+        KeywordPerformance,
+        PerfGroupReport,
+        EditorSearch
     }
 }

@@ -33,7 +33,14 @@ namespace GarveRel.Beidou.Entity
         Mobile = 0x10,
         SearchDynamic = 0x20,
         XianduanPlusOnly = 0x40,
-        NotSupportTypeNow = 0x80
+        NotSupportTypeNow = 0x80,
+        AdgroupCommon = 0x100,
+        AdgroupQingTeng = 0x200,
+        PcOnly = 0x400,
+        SLIDE = 0x800,
+        Slot = 0x1000,
+        Spot = 0x2000,
+        Suppended = 0x4000
     }
 
     /// <summary>
@@ -52,7 +59,9 @@ namespace GarveRel.Beidou.Entity
     public enum AdgroupInterestInfoType
     {
         All = 1,
-        Custom = 0
+        Custom = 0,
+        INVALID = 2,
+        since1Year = 3
     }
 
     public enum AdgroupQueryInfoType
@@ -72,7 +81,9 @@ namespace GarveRel.Beidou.Entity
         None = 0,
         Query = 1,
         Retargeting = 3,
-        Visiting = 2
+        Visiting = 2,
+        KeywordNoPlanCover = 4,
+        Special = 5
     }
 
     /// <summary>
@@ -85,7 +96,12 @@ namespace GarveRel.Beidou.Entity
         All = 1,
         Custom = 0,
         KeywordBased = 2,
-        KeywordBasedAndDistinctiveBehavior = 3
+        KeywordBasedAndDistinctiveBehavior = 3,
+        Double = 4,
+        NotSet = 5,
+        PcDevice = 6,
+        RANGE_TRADE = 7,
+        TargetBaiduPic = 8
     }
 
     /// <summary>
@@ -120,7 +136,10 @@ namespace GarveRel.Beidou.Entity
         Status = 5,
         TargetRangeType = 10,
         TradeAdd = 0x16,
-        VTChanged = 0x11
+        VTChanged = 0x11,
+        AdGroupId = 27,
+        AdGroupType = 28,
+        CampaignId = 29
     }
 
     /// <summary>
@@ -178,7 +197,10 @@ namespace GarveRel.Beidou.Entity
         Schedule = 11,
         ShowProb = 12,
         StartTime = 5,
-        Status = 15
+        Status = 15,
+        Id = 23,
+        SubLinks = 24,
+        UserStatus = 25
     }
 
     /// <summary>
@@ -201,7 +223,8 @@ namespace GarveRel.Beidou.Entity
     public enum BeidouCreativeImageStatus
     {
         New = 1,
-        Original = 0
+        Original = 0,
+        COMPLETE = 2
     }
 
     public enum BeidouCreativeProperty
@@ -276,7 +299,9 @@ namespace GarveRel.Beidou.Entity
         IpAddress = 3,
         LocalState = 1,
         LocalStatus = 0,
-        Name = 2
+        Name = 2,
+        AdgroupId = 6,
+        CampaignId = 7
     }
 
     public enum BeidouExcludePeopleProperty
@@ -322,7 +347,11 @@ namespace GarveRel.Beidou.Entity
         ShowUrl = 9,
         Size = 7,
         Status = 10,
-        Title = 12
+        Title = 12,
+        AdgroupId = 16,
+        CampaignId = 17,
+        PicUrlOrName = 18,
+        Url = 19
     }
 
     public enum BeidouInterestProperty
@@ -366,7 +395,9 @@ namespace GarveRel.Beidou.Entity
         SitePrice = 4,
         SiteURL = 3,
         TradeId = 8,
-        URL = 2
+        URL = 2,
+        AdgroupId = 9,
+        CampaignId = 10
     }
 
     public enum BeidouWordCreativeProperty
@@ -389,7 +420,11 @@ namespace GarveRel.Beidou.Entity
         ShowUrl = 13,
         Status = 14,
         Title = 2,
-        WordCreativeName = 5
+        WordCreativeName = 5,
+        AdgroupId = 19,
+        CampaignId = 20,
+        ICD = 21,
+        ImageFullName = 22
     }
 
     /// <summary>
@@ -398,7 +433,8 @@ namespace GarveRel.Beidou.Entity
     public enum DeviceType
     {
         All = 0,
-        OnlyM = 1
+        OnlyM = 1,
+        PC = 2
     }
 
     /// <summary>
@@ -408,7 +444,9 @@ namespace GarveRel.Beidou.Entity
     {
         Advanced = 1,
         None = 2,
-        Standard = 0
+        Standard = 0,
+        EXACT = 3,
+        MODIFIED = 4
     }
 
     /// <summary>

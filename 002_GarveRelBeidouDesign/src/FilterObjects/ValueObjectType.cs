@@ -6,7 +6,8 @@ namespace GarveRel.Beidou.Design.FilterObjects
     /// currency, paused status, text and any text. Every member has an explicit contiguous number,
     /// so inserting a member in the middle would shift nothing else, but renumbering an existing
     /// one changes what its integer means. Two gender entries, 10 and 11, are separated by the
-    /// advanced variant.
+    /// advanced variant. Members from 24 on name the kinds the local-status searches (DataType,
+    /// Status) and the navigation search panel use.
     /// </summary>
     public enum ValueObjectType
     {
@@ -128,7 +129,17 @@ namespace GarveRel.Beidou.Design.FilterObjects
         /// <summary>
         /// 任意文本
         /// </summary>
-        AnyText=23
-
+        AnyText=23,
+        DataType = 24,
+        Status = 25,
+        BudgetStatus = 26,
+        SchedulerStatus = 27,
+        SchedulerPauseStatus = 28,
+        QTWalicyType = 29,
+        QTWordMatchType = 30,
+        QTWordParamType = 31,
+        SiteCategory = 32,
+        SiteStatus = 33,
+        Compound = 34
     }
 }

@@ -276,7 +276,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
                 objects.AddRange(
                     from x in needEnableItems
                     select x.Target);
-                SEMObjectManagementManager.Manager.UpdateObjects(objects, PhoenixKeywordProperty.PauseStat.ToString(), false);
+                SEMObjectManagementManager.Manager.UpdateObjects(objects, PhoenixKeywordProperty.Pause.ToString(), false);
             }
         }
 

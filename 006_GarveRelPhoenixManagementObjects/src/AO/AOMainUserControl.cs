@@ -80,7 +80,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
             // The checks run in priority order. No package means the offer-to-download view. A
             // running download beats a failed one. A failed download is shown only when it left
             // nothing to display; otherwise the existing suggestions appear.
-            if (package == null || package.Status == AOPackageStatus.None)
+            if (package == null || package.Status == AOPackageStatus.Initial)
             {
                 InitInfoView infoView = new InitInfoView();
                 infoView.Dock = DockStyle.Fill;
@@ -102,7 +102,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
                 return;
             }
 
-            if (package.Status == AOPackageStatus.Failed && package.IsEmpty())
+            if (package.Status == AOPackageStatus.DownLoadFailed && package.IsEmpty())
             {
                 DownloadAOFailedView failedView = new DownloadAOFailedView();
                 failedView.Dock = DockStyle.Fill;

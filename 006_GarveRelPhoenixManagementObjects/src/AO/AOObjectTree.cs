@@ -747,7 +747,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
             {
                 // Dirty items are shown in italics and invisible ones in gray with a strikeout.
                 // Every other status resets to the regular font and the tree's default color.
-                if (data.LocalStatus == SEMObjectStatus.Dirty)
+                if (data.LocalStatus == SEMObjectStatus.Changed)
                 {
                     Font newFont = new Font(tagObjTreeView.Font, FontStyle.Italic);
                     node.NodeFont = newFont;

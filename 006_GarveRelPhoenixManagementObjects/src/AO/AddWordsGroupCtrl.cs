@@ -681,7 +681,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
             // data items are set on this placeholder.
             idea.ID = currentAddwordsType.GetHashCode();
             idea.PackageType = AOPackageType.NoAutoRelation;
-            idea.OptimizeType = OptimizeType.None;
+            idea.OptimizeType = OptimizeType.Unknown;
             idea.SuggestType = SuggestType.SearchWordPackage;
             return idea;
         }

@@ -127,13 +127,13 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
             switch (wmatch)
             {
                 case 15:
-                    return com.phoenix.v2.KeywordTypeMatchType.Phrase;
+                    return com.phoenix.v2.KeywordTypeMatchType.PhraseMatch;
                 case 31:
                     return com.phoenix.v2.KeywordTypeMatchType.BroadDq;
                 case 63:
-                    return com.phoenix.v2.KeywordTypeMatchType.Broad;
+                    return com.phoenix.v2.KeywordTypeMatchType.AbroadMatch;
                 default:
-                    return com.phoenix.v2.KeywordTypeMatchType.Phrase;
+                    return com.phoenix.v2.KeywordTypeMatchType.PhraseMatch;
             }
         }
     }

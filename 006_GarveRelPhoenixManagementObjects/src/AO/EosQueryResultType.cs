@@ -10,5 +10,10 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
         Failed,
         NeedVCode,
         FailedByVCode,
+        LOADING,
+        CANCELED,
+        NETWORK_ERROR,
+        INVALID_PARAMETER,
+        EXCEED_QUOTA
     }
 }

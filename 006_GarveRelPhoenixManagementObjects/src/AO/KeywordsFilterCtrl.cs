@@ -103,7 +103,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
             col.HeaderCell = new EditorGridViewCheckBoxColumnHeaderCell();
             // Column names must stay equal to EosRecmWordProperty names, since cell filling and
             // GetSortFunc map columns back to properties by name.
-            col.Name = EosRecmWordProperty.CheckStatus.ToString();
+            col.Name = EosRecmWordProperty.Selected.ToString();
             col.HeaderText = col.ToolTipText = string.Empty;
             col.SortMode = DataGridViewColumnSortMode.Automatic;
             col.ReadOnly = true;
@@ -113,7 +113,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
             gridColumns[0] = col;
 
             DataGridViewColumn dgvcKeyword = new DataGridViewTextBoxColumn();
-            dgvcKeyword.Name = EosRecmWordProperty.Keyword.ToString();
+            dgvcKeyword.Name = EosRecmWordProperty.Name.ToString();
             dgvcKeyword.HeaderText = SR.EOS_Columns_Keywords;
             dgvcKeyword.ToolTipText = SR.EOS_Columns_Keywords;
             dgvcKeyword.SortMode = DataGridViewColumnSortMode.Automatic;
@@ -124,7 +124,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
             gridColumns[1] = dgvcKeyword;
 
             DataGridViewColumn procPV = new DataGridViewTextBoxColumn();
-            procPV.Name = EosRecmWordProperty.DayPv.ToString();
+            procPV.Name = EosRecmWordProperty.PV.ToString();
             procPV.HeaderText = SR.EOS_Columns_PV;
             procPV.ToolTipText = SR.EOS_Columns_PV;
             procPV.SortMode = DataGridViewColumnSortMode.Automatic;
@@ -276,11 +276,11 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
                     EosRecmWordProperty Property = (EosRecmWordProperty)Enum.Parse(typeof(EosRecmWordProperty), this.keywordsGridView.Columns[e.ColumnIndex].Name);
                     switch (Property)
                     {
-                        case EosRecmWordProperty.CheckStatus:
+                        case EosRecmWordProperty.Selected:
                             e.Value = recmInfo.Selected; //是否被选中
                             break;
 
-                        case EosRecmWordProperty.Keyword: //关键词
+                        case EosRecmWordProperty.Name: //关键词
                             e.Value = recmInfo.Name;
                             currentRow.Cells[e.ColumnIndex].ToolTipText = recmInfo.Name;
                             // The row Tag is only assigned here, when the Keyword cell value is
@@ -288,7 +288,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
                             currentRow.Tag = recmInfo;
                             break;
 
-                        case EosRecmWordProperty.DayPv:
+                        case EosRecmWordProperty.PV:
                             e.Value = recmInfo.PV;
                             break;
 
@@ -461,15 +461,15 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
             }
 
             Func<EosRecmWord, object> sortFunc = null;
-            if (columnName.Equals(EosRecmWordProperty.CheckStatus.ToString()))
+            if (columnName.Equals(EosRecmWordProperty.Selected.ToString()))
             {
                 sortFunc = item => item.Selected;
             }
-            else if (columnName.Equals(EosRecmWordProperty.Keyword.ToString()))
+            else if (columnName.Equals(EosRecmWordProperty.Name.ToString()))
             {
                 sortFunc = item => item.Name;
             }
-            else if (columnName.Equals(EosRecmWordProperty.DayPv.ToString()))
+            else if (columnName.Equals(EosRecmWordProperty.PV.ToString()))
             {
                 sortFunc = item => item.PV;
             }

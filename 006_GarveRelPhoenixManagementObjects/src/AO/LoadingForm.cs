@@ -281,9 +281,9 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO {
 				throw new NullReferenceException("未能提交方案，请确认选中关键词");
 			}
 			EosResult result1 = EosDataManager.Instance.SubmitTaskForSchema(SEMObjectManagementManager.Manager.CurrentAccount, SchemaTastRequest);
-			if (result1.Status == EosResStatus.Exceed_Task_Max_Limit) {
+			if (result1.Status == EosResStatus.ReachTaskCountLimit) {
 				throw new Exception(SR.EOS_Schema_Task_Exceeds_Limit);
-			} else if (result1.Status != EosResStatus.Normal) {
+			} else if (result1.Status != EosResStatus.OK) {
 				throw new Exception(SR.EOS_Schema_Created_Fail);
 			}
 			progress += 5;
@@ -301,13 +301,13 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO {
 					return;
 				}
 				EosTaskStateResult result2 = EosDataManager.Instance.GetTaskState(SEMObjectManagementManager.Manager.CurrentAccount);
-				if (result2.Status != EosResStatus.Normal) {
+				if (result2.Status != EosResStatus.OK) {
 					throw new Exception(SR.EOS_Schema_Fetch_State_Fail);
 				} else {
 					if (result2.State.SchemaStatus == EosSchemaStatus.Failed) {
 						throw new Exception(SR.EOS_Schema_Created_Fail);
 					}
-					statePass = result2.State.SchemaStatus != EosSchemaStatus.Initial && result2.State.SchemaStatus != EosSchemaStatus.Processing;
+					statePass = result2.State.SchemaStatus != EosSchemaStatus.Initial && result2.State.SchemaStatus != EosSchemaStatus.Running;
 					// Each poll adds 5 with no upper bound here; ReportProgress clamps the bar,
 					// and SaveSchema later caps the value at 70.
 					progress += 5;
@@ -332,7 +332,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO {
 				// The raw status is cast to the enum; any value other than Normal is treated as a
 				// fetch failure.
 				EosResStatus resStatus = (EosResStatus)eosSchema.status;
-				if (resStatus != EosResStatus.Normal) {
+				if (resStatus != EosResStatus.OK) {
 					throw new Exception(SR.EOS_Schema_Fetch_Fail);
 				}
 			} catch (Exception ex) {

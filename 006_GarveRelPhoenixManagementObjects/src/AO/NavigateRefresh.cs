@@ -138,11 +138,11 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
             // Order matters: a missing or never-downloaded package shows the init prompt. A Failed
             // status wins over an in-progress download.
             if (professionalAO == null ||
-                professionalAO.Status == AOPackageStatus.None)
+                professionalAO.Status == AOPackageStatus.Initial)
             {
                 this.SetInitState();
             }
-            else if (professionalAO.Status == AOPackageStatus.Failed)
+            else if (professionalAO.Status == AOPackageStatus.DownLoadFailed)
             {
                 this.SetDownloadFailedState();
             }

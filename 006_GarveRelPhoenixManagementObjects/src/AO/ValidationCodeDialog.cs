@@ -148,7 +148,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
                 // Uses the current account both for the call and for the request built in
                 // GetValidationRequest.
                 EosValidationCodeResult result = EosDataManager.Instance.GetValidationCode(SEMObjectManagementManager.Manager.CurrentAccount, GetValidationRequest());
-                if (result.Status == EosResStatus.success)
+                if (result.Status == EosResStatus.OK)
                 {
                     this.SetValidationCode(result.ValidationCode);
                     this.getVCodeSuccessful = true;

@@ -97,7 +97,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
             RoleType userType = SEMObjectManagementManager.Manager.GetUserType(SEMObjectManagementManager.Manager.CurrentAccount.Parent as SEMUserBase);
             switch (userType)
             {
-                case RoleType.RoleAgent:
+                case RoleType.Agent:
                     return 1;
                 case RoleType.RoleOne:
                     return 2;

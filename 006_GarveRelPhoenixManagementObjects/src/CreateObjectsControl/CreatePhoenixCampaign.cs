@@ -200,7 +200,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.CreateObjectsControl
 			this.comboxShowProb.Items.AddRange(PhoenixObjectUtils.SHOW_PROB);
 			// The name is limited to 30 and must not be empty. The budget below allows up to
 			// 9999999 and may be left empty.
-			this.txbName.SetControlBaseValue(SR.Campaign_Editor_PlanName_Default, SR.Editor_MultiSelected_Value, PhoenixCampaignProperty.CampaignName.ToString(), 30);
+			this.txbName.SetControlBaseValue(SR.Campaign_Editor_PlanName_Default, SR.Editor_MultiSelected_Value, PhoenixCampaignProperty.Name.ToString(), 30);
 			this.txbName.AllowNullValue = false;
 			// Both editors are bound to the shared static template, a new campaign in
 			// SourceMode.New, not to the campaign being created.

@@ -592,9 +592,9 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard
                 DashboardManager.Instance.Download(request);
                 using (DownloadReportDialog dlg = new DownloadReportDialog())
                 {
-                    if (DashboardManager.Instance.Status == OnlineManagerStatus.Downloading)
+                    if (DashboardManager.Instance.Status == OnlineManagerStatus.Working)
                     {
-                        DownloadManager.Instance.Status = OnlineManagerStatus.Downloading;
+                        DownloadManager.Instance.Status = OnlineManagerStatus.Working;
                     }
                     dlg.DownloadCompleted = SetPromt;
                     dlg.AccountConfirm = ConfirmAccount;
@@ -609,7 +609,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard
                 // closes; a missing entry counts as failure.
                 if (DashboardManager.Instance.DownloadQueue.TryGetValue(currentAccount.ID, out accountState) && accountState != null)
                 {
-                    if (accountState.CurrentState == DashboardState.Succeeded)
+                    if (accountState.CurrentState == DashboardState.Succeed)
                     {
                         //下载表示成功
                         DashBoardConfig.Instance.IsRefreshSuc = true;
@@ -786,13 +786,13 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard
 
                 switch (state.CurrentState)
                 {                 
-                    case DashboardState.Ready:
+                    case DashboardState.Init:
                         lblPrompt.Text = SR.DASHBOARD_REFRESH_INIT;
                         lblPrompt.Font = new Font(this.FontFamilyName, 9f, FontStyle.Bold, GraphicsUnit.Point, ((byte)(134)));
                         EnableImgBox();
                         btnRefresh.Enabled = true;
                         break;
-                    case DashboardState.Succeeded:
+                    case DashboardState.Succeed:
                         // For a succeeded refresh the state pushes its countdown to
                         // RefreshSuccessUI, which updates the prompt.
                         state.RefreshUI = RefreshSuccessUI;
@@ -801,7 +801,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard
                     case DashboardState.Failed:
                         RefreshFailedUI();
                         break;
-                    case DashboardState.Running:
+                    case DashboardState.Getting:
                         lblPrompt.Text = SR.DASHBOARD_GETING_THE_LATEST;
                         DisableImgBox();
                         btnRefresh.Enabled = true;
@@ -928,7 +928,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard
             this.errorImageItem = null;
 
             // 如果预算修改，显示修改图标
-            if (status == SEMObjectStatus.Edited)
+            if (status == SEMObjectStatus.Changed)
             {
                 // 添加图片
                 this.editImageItem = new ToolStripLabel();
@@ -1346,9 +1346,9 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard
                 if (DialogResult.OK == editor.ShowDialog())
                 {
                     var excludeIPs = editor.ExcludeIPs;
-                    base.SetProperty(PhoenixAccountProperty.ExcludeIPs, excludeIPs);
+                    base.SetProperty(PhoenixAccountProperty.ExcludeIp, excludeIPs);
                     labExcludeIPValue.Text = PhoenixObjectUtils.GetAdvanceExcludeIPDisplayText(excludeIPs);
-                    TraceUtils.GetInstance().TraceCommand(this.GetType().Name, PhoenixAccountProperty.ExcludeIPs.ToString());
+                    TraceUtils.GetInstance().TraceCommand(this.GetType().Name, PhoenixAccountProperty.ExcludeIp.ToString());
                 }
             }
 

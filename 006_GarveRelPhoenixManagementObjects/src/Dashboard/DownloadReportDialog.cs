@@ -110,10 +110,10 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard
         /// </summary>
         private void DownloadReportDialog_FormClosing(object sender, FormClosingEventArgs e)
         {
-            if (DashboardManager.Instance.Status == OnlineManagerStatus.Running)
+            if (DashboardManager.Instance.Status == OnlineManagerStatus.Working)
             {
                 CancelWork();
-                if (DashboardManager.Instance.Status == OnlineManagerStatus.Finished
+                if (DashboardManager.Instance.Status == OnlineManagerStatus.WorkCompleted
                     || DashboardManager.Instance.Status == OnlineManagerStatus.Idle)
                 {
                     e.Cancel = false;
@@ -180,7 +180,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard
             Thread.CurrentThread.CurrentCulture = Thread.CurrentThread.CurrentUICulture = CultureChanger.CurrentCultureInfo;
             if (string.IsNullOrEmpty(message))
             {
-                if (DashboardManager.Instance.Status == OnlineManagerStatus.Cancel)
+                if (DashboardManager.Instance.Status == OnlineManagerStatus.Canceled)
                 {
                     lblCurrentInfo.Text = SR.DASHBOARD_Download_Cancel;
                 }
@@ -203,16 +203,16 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard
         {
             switch (status)
             {
-                case OnlineManagerStatus.Running:
+                case OnlineManagerStatus.Working:
                     SetCancelButtonEnabled(true);
                     break;
-                case OnlineManagerStatus.Finished:
+                case OnlineManagerStatus.WorkCompleted:
                 case OnlineManagerStatus.Timeout:
                     SetCancelButtonEnabled(false);
                     SetProgressBar(100, 100);
                     CloseForm(status);
                     break;
-                case OnlineManagerStatus.Error:
+                case OnlineManagerStatus.Failed:
                     SetCancelButtonEnabled(false);
                     // Application.UseWaitCursor applies to every open form, so it is cleared
                     // before closing.
@@ -220,7 +220,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard
                     EnableForm();
                     CloseForm(status);
                     break;
-                case OnlineManagerStatus.Cancel:
+                case OnlineManagerStatus.Canceled:
                     SetCancelButtonEnabled(false);
                     // The whole form is disabled while the cancel is carried out, so no further
                     // input is taken.
@@ -328,7 +328,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard
 
             if (!this.IsDisposed)
             {
-                if (status != OnlineManagerStatus.Error)
+                if (status != OnlineManagerStatus.Failed)
                 {
                     if (DashboardManager.Instance.ErrorMessages.Count > 0)
                     {
@@ -400,18 +400,18 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard
 
         private void CancelWork()
         {
-            if (DashboardManager.Instance.Status == OnlineManagerStatus.Running)
+            if (DashboardManager.Instance.Status == OnlineManagerStatus.Working)
             {
                 if (DialogResult.Yes == SageMessageBox.Show(SR.Download_CancelWarning, SR.MessageBox_Caption_Question, MessageBoxButtons.YesNo, MessageBoxIcon.Question))
                 {
                     // The status is checked again because the download can end while the question
                     // box is open.
-                    if (DashboardManager.Instance.Status == OnlineManagerStatus.Running)
+                    if (DashboardManager.Instance.Status == OnlineManagerStatus.Working)
                     {
                         InnerCancelWork();
                     }
                 }
-                if (DashboardManager.Instance.Status == OnlineManagerStatus.Finished
+                if (DashboardManager.Instance.Status == OnlineManagerStatus.WorkCompleted
                  || DashboardManager.Instance.Status == OnlineManagerStatus.Idle)
                 {
                     if (!this.IsDisposed)
@@ -424,13 +424,13 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard
 
         private void InnerCancelWork()
         {
-            if (DashboardManager.Instance.Status == OnlineManagerStatus.Running)
+            if (DashboardManager.Instance.Status == OnlineManagerStatus.Working)
             {
                 // The status is checked again under the lock so that concurrent callers issue
                 // Cancel only once.
                 lock (DashboardManager.Instance)
                 {
-                    if (DashboardManager.Instance.Status == OnlineManagerStatus.Running)
+                    if (DashboardManager.Instance.Status == OnlineManagerStatus.Working)
                     {
                         DashboardManager.Instance.Cancel();
                     }

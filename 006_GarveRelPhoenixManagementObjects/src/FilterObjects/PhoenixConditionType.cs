@@ -42,11 +42,11 @@ namespace GarveRel.PhoenixManagementObjects.Design.FilterObjects
 
 			// Enum ToString gives the member name, for example "Clicks". These entries therefore
 			// always match the enum members.
-			AvgPositoinCondition = PhoenixPerformanceProperty.SumOfPosition.ToString();
+			AvgPositoinCondition = PhoenixPerformanceProperty.AvgPosition.ToString();
 			PerformanceCondition.Add(PhoenixPerformanceProperty.Clicks.ToString());
 			PerformanceCondition.Add(PhoenixPerformanceProperty.Cost.ToString());
 			PerformanceCondition.Add(PhoenixPerformanceProperty.Impressions.ToString());
-			PerformanceCondition.Add(PhoenixPerformanceProperty.ACP.ToString());
+			PerformanceCondition.Add(PhoenixPerformanceProperty.AvgCPC.ToString());
 			PerformanceCondition.Add(PhoenixPerformanceProperty.CTR.ToString());
 			PerformanceCondition.Add(PhoenixPerformanceProperty.AvgCPM.ToString());
 			PerformanceCondition.Add(PhoenixPerformanceProperty.Quality.ToString());
@@ -60,7 +60,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.FilterObjects
 			CampaignCondition.Add("ShowProb");
 			CampaignCondition.Add("CampaignStatus");
 			// Taken from the enum so that the name stays in step with the campaign property.
-			CampaignCondition.Add(PhoenixCampaignProperty.LogOfDevice.ToString());
+			CampaignCondition.Add(PhoenixCampaignProperty.Device.ToString());
 			CampaignCondition.Add("KeywordCount");
 			CampaignCondition.Add("AdCount");
 
@@ -85,7 +85,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.FilterObjects
             // The keyword list holds both "LinkUrl" and "KeywordLinkUrl". They are separate names,
             // and each is matched on its own.
             KeywordCondition.Add("LinkUrl");
-            KeywordCondition.Add(PhoenixKeywordProperty.LogOfMobileLinkURL.ToString());
+            KeywordCondition.Add(PhoenixKeywordProperty.MobileLinkUrl.ToString());
 			KeywordCondition.Add("KeywordStatus");
 			KeywordCondition.Add("Quality");
 			KeywordCondition.Add(PhoenixKeywordProperty.MobileQuality.ToString());
@@ -104,8 +104,8 @@ namespace GarveRel.PhoenixManagementObjects.Design.FilterObjects
 			AdsCondition.Add("Description2");
 			AdsCondition.Add("ShowUrl");
 			AdsCondition.Add("LinkUrl");
-			AdsCondition.Add(PhoenixAdProperty.LogOfMobileShowURL.ToString());
-			AdsCondition.Add(PhoenixAdProperty.LogOfMobileLinkURL.ToString());
+			AdsCondition.Add(PhoenixAdProperty.MobileShowUrl.ToString());
+			AdsCondition.Add(PhoenixAdProperty.MobileLinkUrl.ToString());
 			AdsCondition.Add("AdStatus");
 
 			// Sublink ads list each numbered sublink and its URL in pairs, 1 to 5, followed by the
@@ -148,7 +148,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.FilterObjects
 			MonitorCondition.Add("Quality");
 			MonitorCondition.Add(PhoenixKeywordProperty.MobileQuality.ToString());
 			MonitorCondition.Add("KeywordLinkUrl");
-			MonitorCondition.Add(PhoenixKeywordProperty.LogOfMobileLinkURL.ToString());
+			MonitorCondition.Add(PhoenixKeywordProperty.MobileLinkUrl.ToString());
 		}
 
 	}

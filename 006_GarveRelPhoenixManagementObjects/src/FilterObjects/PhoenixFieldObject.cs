@@ -178,18 +178,18 @@ namespace GarveRel.PhoenixManagementObjects.Design.FilterObjects
 
             // FolderName reads PhoenixMonitorProperty.Name, the only field here keyed by that
             // enum.
-            FolderName = new PhoenixFieldObject(SR.Filter_FieldObject_FolderName, PhoenixMonitorProperty.Name.ToString());
+            FolderName = new PhoenixFieldObject(SR.Filter_FieldObject_FolderName, PhoenixMonitorProperty.FolderName.ToString());
             // Campaign and ad group names are read through PhoenixKeywordProperty, so the key is
             // the keyword-level column, not a PhoenixCampaignProperty or PhoenixAdGroupProperty
             // member.
             CampaignName = new PhoenixFieldObject(SR.Filter_FieldObject_CampaignName, PhoenixKeywordProperty.CampaignName.ToString());
             // The campaign device field is keyed by PositionPreference; the label and the key
             // differ in wording.
-            CampaignDevice = new PhoenixFieldObject(SR.Filter_FieldObject_CampaignDevice, PhoenixCampaignProperty.PositionPreference.ToString());
+            CampaignDevice = new PhoenixFieldObject(SR.Filter_FieldObject_CampaignDevice, PhoenixCampaignProperty.Device.ToString());
             CampaignMobilePriceRatio = new PhoenixFieldObject(SR.Filter_FieldObject_CampaignMobilePriceRatio, PhoenixCampaignProperty.MobilePriceRatio.ToString());
             CampaignStatus = new PhoenixFieldObject(SR.Filter_FieldObject_CampaignStatus, PhoenixCampaignProperty.Status.ToString());
             CampaignBudget = new PhoenixFieldObject(SR.Filter_FieldObject_CampaignBudget, PhoenixCampaignProperty.Budget.ToString());
-            ShowProbType = new PhoenixFieldObject(SR.Filter_FieldObject_ShowProbType, PhoenixCampaignProperty.ShowProbType.ToString());
+            ShowProbType = new PhoenixFieldObject(SR.Filter_FieldObject_ShowProbType, PhoenixCampaignProperty.ShowProb.ToString());
 
             AdGroupName = new PhoenixFieldObject(SR.Filter_FieldObject_AdGroupName, PhoenixKeywordProperty.AdGroupName.ToString());
             AdGroupStatus = new PhoenixFieldObject(SR.Filter_FieldObject_AdGroupStatus, PhoenixAdGroupProperty.Status.ToString());
@@ -206,9 +206,9 @@ namespace GarveRel.PhoenixManagementObjects.Design.FilterObjects
             AdShowUrl = new PhoenixFieldObject(SR.Filter_FieldObject_AdShowUrl, PhoenixAdProperty.ShowUrl.ToString());
             AdStatus = new PhoenixFieldObject(SR.Filter_FieldObject_AdStatus, PhoenixAdProperty.AdStatus.ToString());
 
-            EditingStatus = new PhoenixFieldObject(SR.Filter_FieldObject_EditingStatus, PhoenixKeywordProperty.EditStatus.ToString());
-            ValidationStatus = new PhoenixFieldObject(SR.Filter_FieldObject_ValidationStatus, PhoenixKeywordProperty.ValidationStatus.ToString());
-            Paused = new PhoenixFieldObject(SR.Filter_FieldObject_Paused, PhoenixKeywordProperty.IsPaused.ToString());
+            EditingStatus = new PhoenixFieldObject(SR.Filter_FieldObject_EditingStatus, PhoenixKeywordProperty.LocalStatus.ToString());
+            ValidationStatus = new PhoenixFieldObject(SR.Filter_FieldObject_ValidationStatus, PhoenixKeywordProperty.KeywordStatus.ToString());
+            Paused = new PhoenixFieldObject(SR.Filter_FieldObject_Paused, PhoenixKeywordProperty.Pause.ToString());
             AnyTextField = new PhoenixFieldObject(SR.Filter_FieldObject_AnyTextField, PhoenixKeywordProperty.AnyTextField.ToString());
 
             AdLinkUrl = new PhoenixFieldObject(SR.Filter_FieldObject_AdLinkUrl, PhoenixAdProperty.LinkUrl.ToString());
@@ -233,8 +233,8 @@ namespace GarveRel.PhoenixManagementObjects.Design.FilterObjects
             KeywordCountInGroup = new PhoenixFieldObject(SR.Filter_FieldObject_KeywordCountInGroup, PhoenixAdGroupProperty.KeywordCount.ToString());
             AdCountInGroup = new PhoenixFieldObject(SR.Filter_FieldObject_AdCountInGroup, PhoenixAdGroupProperty.AdCount.ToString());
 
-            Sublink = new PhoenixFieldObject(SR.Filter_FieldObject_Sublink, PhoenixSublinkAdProperty.Text.ToString());
-            SublinkURL = new PhoenixFieldObject(SR.Filter_FieldObject_Sublink_URL, PhoenixSublinkAdProperty.Link.ToString());
+            Sublink = new PhoenixFieldObject(SR.Filter_FieldObject_Sublink, PhoenixSublinkAdProperty.Sublink.ToString());
+            SublinkURL = new PhoenixFieldObject(SR.Filter_FieldObject_Sublink_URL, PhoenixSublinkAdProperty.SublinkURL.ToString());
             Sublink1 = new PhoenixFieldObject(SR.Filter_FieldObject_Sublink1, PhoenixSublinkAdProperty.Sublink1.ToString());
             Sublink1URL = new PhoenixFieldObject(SR.Filter_FieldObject_Sublink1_URL, PhoenixSublinkAdProperty.Sublink1URL.ToString());
             Sublink2 = new PhoenixFieldObject(SR.Filter_FieldObject_Sublink2, PhoenixSublinkAdProperty.Sublink2.ToString());
@@ -245,7 +245,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.FilterObjects
             Sublink4URL = new PhoenixFieldObject(SR.Filter_FieldObject_Sublink4_URL, PhoenixSublinkAdProperty.Sublink4URL.ToString());
             Sublink5 = new PhoenixFieldObject(SR.Filter_FieldObject_Sublink5, PhoenixSublinkAdProperty.Sublink5.ToString());
             Sublink5URL = new PhoenixFieldObject(SR.Filter_FieldObject_Sublink5_URL, PhoenixSublinkAdProperty.Sublink5URL.ToString());
-            SublinkAdStatus = new PhoenixFieldObject(SR.Filter_FieldObject_Sublink_Status, PhoenixSublinkAdProperty.Status.ToString());
+            SublinkAdStatus = new PhoenixFieldObject(SR.Filter_FieldObject_Sublink_Status, PhoenixSublinkAdProperty.SublinkAdStatus.ToString());
 
             // These two use fixed literal names instead of SR resources, so their Name stays the
             // same when the culture changes.

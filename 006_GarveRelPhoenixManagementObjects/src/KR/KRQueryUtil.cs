@@ -115,7 +115,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR
             {
                 // Only active keywords count; the total stays 0 when there is no filter object.
                 allKeywordsInFilterObject = SEMObjectManagementManager.Manager.GetChildObjects(localFilterSEMObject, SEMObjectDetailType.KeywordPC)
-                    .Where((x) => x.LocalStatus == SEMObjectStatus.Active).Count();
+                    .Where((x) => x.LocalStatus == SEMObjectStatus.Normal).Count();
             }
 
             if (localFilterSEMObject != null && (int)(SEMObjectDetailType.AdgroupPC) == (int)(localFilterSEMObject.ObjectDetailType)

@@ -282,7 +282,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR
                 return krQueryResult;
             }
             // Only keywords added locally and not yet uploaded are used to hide suggestions.
-            newKeywords = SEMObjectManagementManager.Manager.GetChildObjects(semObjct, SEMObjectDetailType.KEYWORD_RT, null).Where(x => x.LocalStatus == SEMObjectStatus.ADD).ToArray();
+            newKeywords = SEMObjectManagementManager.Manager.GetChildObjects(semObjct, SEMObjectDetailType.KEYWORD_RT, null).Where(x => x.LocalStatus == SEMObjectStatus.New).ToArray();
             string[] negativeWord = null;
             string[] exctNegativeWord = null;
             if (SEMObjectDetailType.PhoenixCampaign == semObjct.ObjectDetailType)

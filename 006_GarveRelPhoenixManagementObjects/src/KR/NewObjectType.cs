@@ -11,5 +11,6 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR
         None = 0,
         NewCampaign = 1,
         NewAdGroup = 2,
+        Always = 3
     }
 }

@@ -153,7 +153,7 @@ namespace GarveRel.Search.AdManagement.AO
 
             previousSearchText = buzDesc;
             //获取行业推荐请求
-            using (LoadingForm f = new LoadingForm(FetchOperationType.RECM_TRADE_LIST))
+            using (LoadingForm f = new LoadingForm(FetchOperationType.Business))
             {
                 f.RecmTradeRequest = GetRecmTradeRequest(previousSearchText);
                 if (f.ShowDialog() == DialogResult.OK)
@@ -432,7 +432,7 @@ namespace GarveRel.Search.AdManagement.AO
             // cancelled.
             EosQueryResultType flag = default(EosQueryResultType);
 
-            using (LoadingForm f = new LoadingForm(FetchOperationType.RECM_KEYWORD))
+            using (LoadingForm f = new LoadingForm(FetchOperationType.Keywords))
             {
                 f.RecmWordRequest = GetRecmKeywordRequest();
 

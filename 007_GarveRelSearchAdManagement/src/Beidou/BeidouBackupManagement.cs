@@ -464,7 +464,7 @@ namespace GarveRel.Search.AdManagement.Beidou
             beidouAdGroup.ChangedRange = !(beidouAdGroup.TargetRangeType == AdgroupTargetRangeType.Custom);
             beidouAdGroup.ChangedTarget = !(beidouAdGroup.AdGroupTargetType == AdgroupTargetInfoType.None);
             beidouAdGroup.InterestTypeChanged = beidouAdGroup.AdGroupInterestType != AdgroupInterestInfoType.INVALID;
-            beidouAdGroup.VTChanged = beidouAdGroup.AdGroupTargetType == AdgroupTargetInfoType.BEIDOUPEOPLE;
+            beidouAdGroup.VTChanged = beidouAdGroup.AdGroupTargetType == AdgroupTargetInfoType.Visiting;
             beidouAdGroup.RTChanged = beidouAdGroup.AdGroupTargetType == AdgroupTargetInfoType.Retargeting;
             return beidouAdGroup;
         }
@@ -1008,7 +1008,7 @@ namespace GarveRel.Search.AdManagement.Beidou
                                     // entries.
                                     switch (adgroup.AdGroupTargetType)
                                     {
-                                        case AdgroupTargetInfoType.BEIDOUQT:
+                                        case AdgroupTargetInfoType.Query:
                                             foreach (var qTarget in adgroup.AdGroupQTTarget)
                                             {
                                                 myStream.WriteLine(QtTag);
@@ -1022,7 +1022,7 @@ namespace GarveRel.Search.AdManagement.Beidou
                                                 myStream.WriteLine(this.GetObjectSaveString(rtTarget));
                                             }
                                             break;
-                                        case AdgroupTargetInfoType.BEIDOUPEOPLE:
+                                        case AdgroupTargetInfoType.Visiting:
                                             foreach (var PeopleTarget in adgroup.AdGroupPeople)
                                             {
                                                 myStream.WriteLine(VtTag);
@@ -1071,7 +1071,7 @@ namespace GarveRel.Search.AdManagement.Beidou
                                     }
                                     // Interests are written only for the NORMAL interest type.
                                     // Excluded interests are always written.
-                                    if (adgroup.AdGroupInterestType == AdgroupInterestInfoType.NORMAL)
+                                    if (adgroup.AdGroupInterestType == AdgroupInterestInfoType.All)
                                     {
                                         foreach (var Intrst in adgroup.AdgroupInterest)
                                         {

@@ -13,6 +13,7 @@ namespace GarveRel.Search.AdManagement.Controls
         Delete,
         Import,
         Both,
+        Sitelink
     }
 
     /// <summary>

@@ -510,12 +510,12 @@ namespace GarveRel.Search.AdManagement.Controls
                 // Inexistence is bold, struck out and gray; a server deletion is struck out and
                 // gray. A normal object is bold only when a child changed. Each branch creates a
                 // new Font.
-                if (adObj.LocalStatus != SEMObjectStatus.Normal && adObj.LocalStatus != SEMObjectStatus.Inexistence)
+                if (adObj.LocalStatus != SEMObjectStatus.Normal && adObj.LocalStatus != SEMObjectStatus.Deleted)
                 {
                     Font newFont = new Font(AccountsTreeView.Font, FontStyle.Bold);
                     node.NodeFont = newFont;
                 }
-                else if (adObj.LocalStatus == SEMObjectStatus.Inexistence)
+                else if (adObj.LocalStatus == SEMObjectStatus.Deleted)
                 {
                     Font newFont = new Font(AccountsTreeView.Font, FontStyle.Bold | FontStyle.Strikeout);
                     node.ForeColor = Color.Gray;
@@ -678,7 +678,7 @@ namespace GarveRel.Search.AdManagement.Controls
 
             // Folders that no longer exist locally are not shown; the rest are sorted by name. The
             // parent's Tag is expected to be an account.
-            var children = (semObj as SEMAccountBase).Folders.Where(chd => chd.LocalStatus != SEMObjectStatus.Inexistence).OrderBy(chd => chd.Name);
+            var children = (semObj as SEMAccountBase).Folders.Where(chd => chd.LocalStatus != SEMObjectStatus.Deleted).OrderBy(chd => chd.Name);
 
             if (children.Count() > 0)
             {
@@ -727,7 +727,7 @@ namespace GarveRel.Search.AdManagement.Controls
             {
                 // Inexistence is tested as a flag here. Such objects are kept when
                 // loadDeletedObject is true, which is the default.
-                if (this.loadDeletedObject || ((SEMObjectStatus.Inexistence & semObj.LocalStatus) != SEMObjectStatus.Inexistence))
+                if (this.loadDeletedObject || ((SEMObjectStatus.Deleted & semObj.LocalStatus) != SEMObjectStatus.Deleted))
                 {
                     allowableObj = semObj.ObjectType <= SEMObjectType.SemKeywordVersion;
                 }

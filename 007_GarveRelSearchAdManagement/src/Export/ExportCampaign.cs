@@ -42,7 +42,7 @@ namespace GarveRel.Search.AdManagement.Export
             }
 
             if ((ExportType & ExportOptions.HasProperty) == ExportOptions.HasProperty) {
-                ExportColumns.Add(PhoenixCampaignProperty.CampaignPausedStatus.ToString(), SR.ExportColumnName_CampaignStatus);
+                ExportColumns.Add(PhoenixCampaignProperty.CampaignStatus.ToString(), SR.ExportColumnName_CampaignStatus);
                 ExportColumns.Add(PhoenixCampaignProperty.Pause.ToString(), SR.ExportColumnName_CampaignPause);
                 ExportColumns.Add(PhoenixCampaignProperty.Budget.ToString(), SR.ExportColumnName_CampaignBudget);
                 ExportColumns.Add(PhoenixCampaignProperty.ShowProb.ToString(), SR.ExportColumnName_CampaignShowProb);
@@ -88,7 +88,7 @@ namespace GarveRel.Search.AdManagement.Export
                         columnValue.Append(campaign.Name).Append('\t');
                         break;
 
-                    case PhoenixCampaignProperty.CampaignPausedStatus:
+                    case PhoenixCampaignProperty.CampaignStatus:
                         columnValue.Append(MaterialStatusEngine.GetCampaignStatusText(campaign.Status)).Append('\t');
                         break;
 

@@ -34,7 +34,7 @@ namespace GarveRel.Search.AdManagement.Export
                 // devices.
                 bool hasQualityScore = ExportManagement.Instance.ExportDeviceStatus == DeviceStatus.All;
 
-                ExportColumns.Add(PhoenixKeywordProperty.KeywordPausedStatus.ToString(), SR.ExportColumnName_KeywordStatus);
+                ExportColumns.Add(PhoenixKeywordProperty.KeywordStatus.ToString(), SR.ExportColumnName_KeywordStatus);
                 ExportColumns.Add(PhoenixKeywordProperty.MonitorsCount.ToString(), SR.ExportColumnName_MonitorsCount);
                 ExportColumns.Add(PhoenixKeywordProperty.Pause.ToString(), SR.ExportColumnName_KeywordPause);
                 ExportColumns.Add(PhoenixKeywordProperty.Price.ToString(), SR.ExportColumnName_KeywordPrice);
@@ -77,7 +77,7 @@ namespace GarveRel.Search.AdManagement.Export
                         columnValue.Append(keyword.Name).Append('\t');
                         break;
 
-                    case PhoenixKeywordProperty.KeywordPausedStatus:
+                    case PhoenixKeywordProperty.KeywordStatus:
                         columnValue.Append(MaterialStatusEngine.GetKeywordStatusText(keyword.Status)).Append('\t');
                         break;
 

@@ -56,7 +56,7 @@ namespace GarveRel.Search.AdManagement.Export
 
                 // The PC link URL column exists only for PC device status, while the mobile link
                 // URL column is added whenever keyword properties are exported.
-                if (ExportManagement.Instance.ExportDeviceStatus == DeviceStatus.PC)
+                if (ExportManagement.Instance.ExportDeviceStatus == DeviceStatus.PCOnly)
                 {
                     ExportColumns.Add(PhoenixMonitorProperty.LinkUrl.ToString(), SR.ExportColumnName_KeywordLinkUrl);
                 }

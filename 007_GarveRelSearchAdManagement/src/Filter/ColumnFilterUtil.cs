@@ -153,20 +153,20 @@ namespace GarveRel.Search.AdManagement.Filter
                 case ValueObjectType.CampaignDevice:
                     return new ColumnFilterRadioControl(phoenixCondtion, index, existColumnConditions);
 
-                case ValueObjectType.PCQuality:
+                case ValueObjectType.KeywordQuality:
                     return new ColumnFilterPCQualityControl(phoenixCondtion, index, existColumnConditions);
-                case ValueObjectType.MobileQuality:
+                case ValueObjectType.KeywordMobileQuality:
                     return new ColumnFilterMobileQualityControl(phoenixCondtion, index, existColumnConditions);
                 case ValueObjectType.Currency:
                 case ValueObjectType.OneDecimal:
-                case ValueObjectType.TwoDecimals:
+                case ValueObjectType.Float2:
                 case ValueObjectType.ThreeDecimals:
                 case ValueObjectType.FourDecimals:
                 case ValueObjectType.Rate:
                 case ValueObjectType.Competitiveness:
                     return new ColumnFilterDoubleControl(phoenixCondtion, index, existColumnConditions);
 
-                case ValueObjectType.Ratio:
+                case ValueObjectType.Percent:
                     return new ColumnFilterPercentControl(phoenixCondtion, index, existColumnConditions);
 
                 case ValueObjectType.Int:
@@ -189,7 +189,7 @@ namespace GarveRel.Search.AdManagement.Filter
         {
             switch (phoenixCondition.AttributeObject.OperatorType)
             {
-                case OperatorType.Property:
+                case OperatorType.ListProperty:
                     return FilterHelper.FilterObjects.OperatorType.ListProperty.FirstOrDefault(oper =>
                     {
                         // This unboxing cast needs oper.Value to hold a boxed FilterComparer. Any
@@ -238,9 +238,9 @@ namespace GarveRel.Search.AdManagement.Filter
                     return FilterHelper.FilterObjects.ValueType.KeywordStatus;
                 case ValueObjectType.AdStatus:
                     return FilterHelper.FilterObjects.ValueType.AdStatus;
-                case ValueObjectType.PCQuality:
+                case ValueObjectType.KeywordQuality:
                     return FilterHelper.FilterObjects.ValueType.KeywordQuality;
-                case ValueObjectType.MobileQuality:
+                case ValueObjectType.KeywordMobileQuality:
                     return FilterHelper.FilterObjects.ValueType.KeywordMobileQuality;
                 case ValueObjectType.SublinkAdStatus:
                     return FilterHelper.FilterObjects.ValueType.SublinkAdStatus;

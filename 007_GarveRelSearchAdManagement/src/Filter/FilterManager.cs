@@ -244,7 +244,7 @@ namespace GarveRel.Search.AdManagement.Filter
             IEnumerable<ConditionObject> conds = new ConditionObject[] { 
                 new ConditionObject { 
                     ValueObjectType = ValueObjectType.Int, 
-                    PropertyName = SEMObjectCacheFilterPropety.FilterNumber.ToString().ToLower(),
+                    PropertyName = SEMObjectCacheFilterPropety.CacheFilterNumber.ToString().ToLower(),
                     Operator = FilterComparer.Equal,
                     Value = FilterNumber
                 }
@@ -456,7 +456,7 @@ namespace GarveRel.Search.AdManagement.Filter
                 ConditionObject condition = item.Value.FirstOrDefault();
                 string op = "";
                 string value = "";
-                if (obj.AttributeObject.OperatorType == OperatorType.Enumerable)
+                if (obj.AttributeObject.OperatorType == OperatorType.ListProperty)
                 {
                     var conditionvalue = condition.Value as IEnumerable<object>;
                     var allvalueCollections = ColumnFilterUtil.GetCollectionByValueType(obj.ValueObject.ValueType);
@@ -762,7 +762,7 @@ namespace GarveRel.Search.AdManagement.Filter
                 {
                     ValueObjectType = ValueObjectType.AnyText,
                     PropertyName = null,
-                    Operator = isExact ? FilterComparer.Equal : FilterComparer.PartEqual,
+                    Operator = isExact ? FilterComparer.Equal : FilterComparer.MiddleLike,
                     Value = queryString
                 };
             }
@@ -772,7 +772,7 @@ namespace GarveRel.Search.AdManagement.Filter
                 {
                     ValueObjectType = ValueObjectType.Sublink,
                     PropertyName = null,
-                    Operator = isExact ? FilterComparer.Equal : FilterComparer.PartEqual,
+                    Operator = isExact ? FilterComparer.Equal : FilterComparer.MiddleLike,
                     Value = queryString
                 };
             }
@@ -800,7 +800,7 @@ namespace GarveRel.Search.AdManagement.Filter
                 {
                     ValueObjectType = ValueObjectType.NameField,
                     PropertyName = propertyName,
-                    Operator = isExact ? FilterComparer.Equal : FilterComparer.PartEqual,
+                    Operator = isExact ? FilterComparer.Equal : FilterComparer.MiddleLike,
                     Value = queryString
                 };
             }
@@ -1049,7 +1049,7 @@ namespace GarveRel.Search.AdManagement.Filter
             FilterExpression expression;
             // Negated comparisons join their elements with Or, all others with And. A multi-value
             // or multi-field condition expands into several elements under this one expression.
-            if (condition.Operator == FilterComparer.NotEqual || condition.Operator == FilterComparer.NotPartEqual)
+            if (condition.Operator == FilterComparer.NotEqual || condition.Operator == FilterComparer.NotLike)
             {
                 expression = new FilterExpression(FilterLogicalOperator.Or);
             }
@@ -1079,6 +1079,7 @@ namespace GarveRel.Search.AdManagement.Filter
                 case ValueObjectType.DevicePrefer:
                 case ValueObjectType.PhraseType:
                 case ValueObjectType.DownloadRecentFilter:
+                case ValueObjectType.Enum:
                     elements = AnalyzeEnumCondition(condition);
                     break;
                 case ValueObjectType.NameField:
@@ -1095,6 +1096,7 @@ namespace GarveRel.Search.AdManagement.Filter
                 case ValueObjectType.Int:
                 case ValueObjectType.StatusMessage:
                 case ValueObjectType.SublinkLength:
+                case ValueObjectType.Regex:
                     elements = AnalyzeNormalCondition(condition);
                     break;
                 case ValueObjectType.KeywordQuality:
@@ -1306,7 +1308,7 @@ namespace GarveRel.Search.AdManagement.Filter
             var propertyList1 = properties.ToList();
             // Always allowed for every object type, so a cache filter condition is never dropped.
             // SetCacheFilter writes the same lower-cased name, and the match ignores case anyway.
-            propertyList1.Add(SEMObjectCacheFilterPropety.FilterNumber.ToString().ToLower());
+            propertyList1.Add(SEMObjectCacheFilterPropety.CacheFilterNumber.ToString().ToLower());
             properties = propertyList1;
             //处理恒真恒不真部分
             using (IEnumerator<FilterElement> iterator = elements.GetEnumerator())

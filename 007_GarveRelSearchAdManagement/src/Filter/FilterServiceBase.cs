@@ -173,6 +173,8 @@ namespace GarveRel.Search.AdManagement.Filter.Beidou
                 case ValueObjectType.QTWordDisplayStatus:
                 case ValueObjectType.ImageCreativeSize:
                 case ValueObjectType.WordCreativeImg:
+                case ValueObjectType.DataType:
+                case ValueObjectType.Status:
                     elements = AnalyzeEnumCondition(condition);
                     break;
                 case ValueObjectType.Int:

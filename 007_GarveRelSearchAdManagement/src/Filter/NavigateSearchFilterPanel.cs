@@ -330,21 +330,21 @@ namespace GarveRel.Search.AdManagement.Filter
             //临时条件，不保存到用户数据中
             IEnumerable<ConditionObject> notIncludeWildcardsConditions = new ConditionObject[]{ new ConditionObject()
                 {
-                    ValueObjectType=PhoenixManagementObjects.Design.FilterObjects.ValueObjectType.Title,
+                    ValueObjectType=PhoenixManagementObjects.Design.FilterObjects.ValueObjectType.Text,
                     PropertyName="Title",
                     Operator=FilterComparer.REGEXP,
                     Value="\\{[^}]*\\}"
                 },
                 new ConditionObject()
                 {
-                    ValueObjectType=PhoenixManagementObjects.Design.FilterObjects.ValueObjectType.Title,
+                    ValueObjectType=PhoenixManagementObjects.Design.FilterObjects.ValueObjectType.Text,
                     PropertyName="Description1",
                     Operator=FilterComparer.REGEXP,
                     Value="\\{[^}]*\\}"
                 },
                 new ConditionObject()
                 {
-                    ValueObjectType=PhoenixManagementObjects.Design.FilterObjects.ValueObjectType.Title,
+                    ValueObjectType=PhoenixManagementObjects.Design.FilterObjects.ValueObjectType.Text,
                     PropertyName="Description2",
                     Operator=FilterComparer.REGEXP,
                     Value="\\{[^}]*\\}"

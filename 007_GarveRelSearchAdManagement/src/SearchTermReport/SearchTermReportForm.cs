@@ -385,8 +385,8 @@ namespace GarveRel.Search.AdManagement.SearchTermReport
                         }
                     }
 
-                    String matchUpdateText = isExactNegative ? PhoenixCampaignProperty.pause_negativewords.ToString() : PhoenixCampaignProperty.pause_exact_negativewords.ToString();
-                    String matchWithOuIdText = !isExactNegative ? PhoenixCampaignProperty.pause_negativewords.ToString() : PhoenixCampaignProperty.pause_exact_negativewords.ToString();
+                    String matchUpdateText = isExactNegative ? PhoenixCampaignProperty.ExcludeWord.ToString() : PhoenixCampaignProperty.ExactNegativeWord.ToString();
+                    String matchWithOuIdText = !isExactNegative ? PhoenixCampaignProperty.ExcludeWord.ToString() : PhoenixCampaignProperty.ExactNegativeWord.ToString();
 
                     List<string[]> negativeValues = new List<string[]>();
                     List<SEMObjectBase> matchUpdateObjects = new List<SEMObjectBase>();

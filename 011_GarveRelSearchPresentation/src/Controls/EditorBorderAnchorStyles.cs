@@ -13,5 +13,6 @@ namespace GarveRel.Search.Presentation.Controls
         Top = 4,
         Right = 8,
         Bottom = 16,
+        All = Left | Top | Right | Bottom
     }
 }

@@ -12,6 +12,10 @@ namespace GarveRel.PhoenixManagementObjects
         LastMonth = 4,
         MaxDateRange = 5,
         CustomDateRange = 6,
-        NullDateRange = 7
+        NullDateRange = 7,
+        ForJihua = 8,
+        OriginDateRange = 9,
+        SearchMarketingReport = 10,
+        Today = 11
     }
 }

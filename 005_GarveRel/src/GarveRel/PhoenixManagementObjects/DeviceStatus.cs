@@ -6,6 +6,8 @@ namespace GarveRel.PhoenixManagementObjects
     public enum DeviceStatus
     {
         All = 0,
-        OnlyM = 1
+        OnlyM = 1,
+        PCOnly = 2,
+        None = 3
     }
 }

@@ -6,6 +6,8 @@ namespace GarveRel.PhoenixManagementObjects
     public enum EosRecmWordType
     {
         Expand = 0,
-        Template = 1
+        Template = 1,
+        ALL = 2,
+        Second = 3
     }
 }

@@ -12,6 +12,10 @@ namespace GarveRel.PhoenixManagementObjects
         ImportSucceful = 4,
         ImportPartSucceful = 5,
         Failed = 6,
-        ImportFailed = 7
+        ImportFailed = 7,
+        NotReady = 8,
+        NoTask = 9,
+        NoProfile = 10,
+        Timeout = 11
     }
 }

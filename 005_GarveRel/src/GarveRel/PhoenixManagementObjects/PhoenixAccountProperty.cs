@@ -23,6 +23,7 @@ namespace GarveRel.PhoenixManagementObjects
         IsSpecialBidPriceAccount = 14,
         MinSpecialBidPriceRatio = 15,
         BudgetType = 16,
-        WeeklyBudget = 17
+        WeeklyBudget = 17,
+        Monitor_Account_Name = 18
     }
 }

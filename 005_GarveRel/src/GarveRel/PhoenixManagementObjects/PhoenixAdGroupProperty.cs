@@ -19,6 +19,9 @@ namespace GarveRel.PhoenixManagementObjects
         Status = 10,
         ExactNegativeWord = 11,
         ServerStatus = 12,
-        DownloadRecentFilter = 13
+        DownloadRecentFilter = 13,
+        CampaignId = 14,
+        AdGroupId = 15,
+        AdGroupName = 16
     }
 }

@@ -28,6 +28,8 @@ namespace GarveRel.PhoenixManagementObjects
         PCLinkUrlForSort = 19,
         PCShowUrlForSort = 20,
         ServerStatus = 21,
-        DownloadRecentFilter = 22
+        DownloadRecentFilter = 22,
+        CampaignId = 23,
+        AdGroupId = 24
     }
 }

@@ -34,6 +34,11 @@ namespace GarveRel.PhoenixManagementObjects
         PCLinkUrlForSort = 25,
         MobileQuality = 26,
         ServerStatus = 27,
-        DownloadRecentFilter = 28
+        DownloadRecentFilter = 28,
+        CampaignId = 29,
+        AdGroupId = 30,
+        KeywordId = 31,
+        DateTime = 32,
+        Bid = 33
     }
 }

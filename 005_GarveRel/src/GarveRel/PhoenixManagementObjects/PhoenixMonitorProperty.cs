@@ -25,6 +25,7 @@ namespace GarveRel.PhoenixManagementObjects
         EstimateRank = 16,
         RegionTarget = 17,
         KeywordInFoldersCount = 18,
-        MobileLinkUrl = 19
+        MobileLinkUrl = 19,
+        MonitorsCount = 20
     }
 }

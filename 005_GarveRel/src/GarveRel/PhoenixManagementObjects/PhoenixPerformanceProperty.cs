@@ -23,6 +23,9 @@ namespace GarveRel.PhoenixManagementObjects
         _ShowUrl = 14,
         _Keyword = 15,
         _Distribution = 16,
-        Conversion = 17
+        Conversion = 17,
+        Quality = 18,
+        Description = 19,
+        DestinationUrl = 20
     }
 }

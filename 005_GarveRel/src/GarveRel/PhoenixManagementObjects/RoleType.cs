@@ -12,6 +12,8 @@ namespace GarveRel.PhoenixManagementObjects
         // user), an agent, and a master (manager) account.
         SEM_SALE = Outer,
         SEM_AGENT = Agent,
-        SEM_MASTER = 3
+        SEM_MASTER = 3,
+        RoleOne = 4,
+        RoleTwo = 5
     }
 }

@@ -472,7 +472,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KT.Category
             this.treeViewObject.Nodes.Add(this.RootNode);
             // The placeholder is shown only when categories have been loaded and there are none;
             // an unloaded set shows an empty root instead.
-            if (allCategory.LoadStatus != LoadStatus.UnLoad && allCategory.Children.Count == 0)
+            if (allCategory.LoadStatus != LoadStatus.Initial && allCategory.Children.Count == 0)
             {
                 this.AddEmptyCategory();
             }

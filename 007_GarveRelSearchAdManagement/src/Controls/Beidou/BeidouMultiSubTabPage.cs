@@ -378,19 +378,19 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
                     // An account counts as showing on PC when any campaign has at least one ad
                     // group not limited to MobileOnly. An account with no campaigns, or campaigns
                     // with no ad groups, gives false.
-                    pcCampaign = parent.Children.Where(item => item.Children.Any(group => ((BeidouAdGroup)group).DisplayType != AdgroupDisplayTypes.MobileOnly)).Count() != 0;
+                    pcCampaign = parent.Children.Where(item => item.Children.Any(group => ((BeidouAdGroup)group).DisplayType != AdgroupDisplayTypes.Mobile)).Count() != 0;
                     mobileCampaign = parent.Children.Where(item => item.Children.Any(group => ((BeidouAdGroup)group).CampDevice != DeviceType.PC)).Count() != 0;
                 }
                 else if (parent is BeidouCampaign)
                 {
                     pcCampaignOnlyConstruct = parent.Children.Any(x => ((BeidouAdGroup)x).TargetRangeType == AdgroupTargetRangeType.PcDevice); ;
-                    pcCampaign = parent.Children.Any(item => ((BeidouAdGroup)item).DisplayType != AdgroupDisplayTypes.MobileOnly);
+                    pcCampaign = parent.Children.Any(item => ((BeidouAdGroup)item).DisplayType != AdgroupDisplayTypes.Mobile);
                     mobileCampaign = parent.Children.Any(item => ((BeidouAdGroup)item).CampDevice != DeviceType.PC);
                 }
                 else if (parent is BeidouAdGroup)
                 {
                     pcCampaignOnlyConstruct = ((BeidouAdGroup)parent).TargetRangeType == AdgroupTargetRangeType.PcDevice;
-                    pcCampaign = ((BeidouAdGroup)parent).DisplayType != AdgroupDisplayTypes.MobileOnly;
+                    pcCampaign = ((BeidouAdGroup)parent).DisplayType != AdgroupDisplayTypes.Mobile;
                     mobileCampaign = ((BeidouAdGroup)parent).CampDevice != DeviceType.PC;
 
                 }
@@ -502,17 +502,17 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
                 {
                     var campaigns = SEMObjectManagementManager.Manager.GetChildObjects(parent, SEMObjectDetailType.BeidouCampaign);
                     pcCampaignOnlyConstruct = campaigns.Any(x => ((BeidouAdGroup)x).TargetRangeType == AdgroupTargetRangeType.PcDevice);
-                    pcCampaign = parent.Children.Where(item => item.Children.Any(group => ((BeidouAdGroup)group).DisplayType != AdgroupDisplayTypes.MobileOnly)).Count() != 0;
+                    pcCampaign = parent.Children.Where(item => item.Children.Any(group => ((BeidouAdGroup)group).DisplayType != AdgroupDisplayTypes.Mobile)).Count() != 0;
                 }
                 else if (parent is BeidouCampaign)
                 {
                     pcCampaignOnlyConstruct = parent.Children.Any(x => ((BeidouAdGroup)x).TargetRangeType == AdgroupTargetRangeType.PcDevice); ;
-                    pcCampaign = parent.Children.Any(item => ((BeidouAdGroup)item).DisplayType != AdgroupDisplayTypes.MobileOnly);
+                    pcCampaign = parent.Children.Any(item => ((BeidouAdGroup)item).DisplayType != AdgroupDisplayTypes.Mobile);
                 }
                 else if (parent is BeidouAdGroup)
                 {
                     pcCampaignOnlyConstruct = ((BeidouAdGroup)parent).TargetRangeType == AdgroupTargetRangeType.PcDevice;
-                    pcCampaign = ((BeidouAdGroup)parent).DisplayType != AdgroupDisplayTypes.MobileOnly;
+                    pcCampaign = ((BeidouAdGroup)parent).DisplayType != AdgroupDisplayTypes.Mobile;
                 }
                 // With no PcDevice target range the result is true (read-only). With PcDevice
                 // range and every ad group MobileOnly it is false. With PcDevice range and some PC

@@ -29,7 +29,7 @@ namespace GarveRel.Search.AdManagement.Controls.ObjectTree
             // Ad groups are the deepest level loaded. Nodes are expanded down to campaigns.
             leafLevel = SEMObjectType.AdGroup;
             expandLevel = SEMObjectType.Campaign;
-            searchEngine = SearchEngineType.Norvell;
+            searchEngine = SearchEngineType.Phoenix;
 
             this.Load += new EventHandler(PhoenixAdObjectTree_Load);
 

@@ -47,21 +47,21 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
             // columns must match, in order, the fields the subclass's GetExportPropertyValue
             // writes.
             AddPropertyColumn();
-            ExportColumns.Add(BeidouPerfProperty.Pv.ToString(), "展现次数");
-            ExportColumns.Add(BeidouPerfProperty.Uv.ToString(), "展现独立访客");
+            ExportColumns.Add(BeidouPerfProperty.Srchs.ToString(), "展现次数");
+            ExportColumns.Add(BeidouPerfProperty.Srchuv.ToString(), "展现独立访客");
             ExportColumns.Add(BeidouPerfProperty.Quantity.ToString(), "展现频次");
             ExportColumns.Add(BeidouPerfProperty.Clicks.ToString(), "点击次数");
             ExportColumns.Add(BeidouPerfProperty.Clickuv.ToString(), "点击独立访客");
             // The rate is exported as a count of ten-thousandths, as the header says. For example,
             // a column value of 125 means a click rate of 125 × 1/10000 = 1.25%.
             ExportColumns.Add(BeidouPerfProperty.CTR.ToString(), "点击率(1/10000:点击率=列值×1/10000)");
-            ExportColumns.Add(BeidouPerfProperty.ClickUvRate.ToString(), "独立访客点击率(1/10000:独立访客点击率=列值×1/10000)");
-            ExportColumns.Add(BeidouPerfProperty.AvgPrice.ToString(), "平均点击价格");
-            ExportColumns.Add(BeidouPerfProperty.ClickUvPrice.ToString(), "平均独立访客点击价格");
-            ExportColumns.Add(BeidouPerfProperty.AvgCost.ToString(), "千次展现成本");
+            ExportColumns.Add(BeidouPerfProperty.Cusur.ToString(), "独立访客点击率(1/10000:独立访客点击率=列值×1/10000)");
+            ExportColumns.Add(BeidouPerfProperty.ACP.ToString(), "平均点击价格");
+            ExportColumns.Add(BeidouPerfProperty.Cocur.ToString(), "平均独立访客点击价格");
+            ExportColumns.Add(BeidouPerfProperty.CPM.ToString(), "千次展现成本");
             ExportColumns.Add(BeidouPerfProperty.Cost.ToString(), "总费用");
-            ExportColumns.Add(BeidouPerfProperty.DirectShow.ToString(), "直接转化");
-            ExportColumns.Add(BeidouPerfProperty.IndirectShow.ToString(), "间接转化");
+            ExportColumns.Add(BeidouPerfProperty.DirectTrans.ToString(), "直接转化");
+            ExportColumns.Add(BeidouPerfProperty.InDirectTrans.ToString(), "间接转化");
         }
 
         /// <summary>
@@ -128,20 +128,20 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
                         // BeidouExportManagement, not against this row's date. The other metrics
                         // below use the row's own date.
                         case BeidouPerfProperty.CTR:
-                        case BeidouPerfProperty.ClickUvRate:
+                        case BeidouPerfProperty.Cusur:
                             sb.Append(BeidouObjectUtils.GetPerfDisplayValueExtend(beidouBase, perfProperty, BeidouExportManagement.Instance.EndTime)).Append('\t');
                             break;
-                        case BeidouPerfProperty.Pv:
-                        case BeidouPerfProperty.Uv:
+                        case BeidouPerfProperty.Srchs:
+                        case BeidouPerfProperty.Srchuv:
                         case BeidouPerfProperty.Quantity:
                         case BeidouPerfProperty.Clicks:
                         case BeidouPerfProperty.Clickuv:
                         case BeidouPerfProperty.Cost:
-                        case BeidouPerfProperty.AvgPrice:
-                        case BeidouPerfProperty.AvgCost:
-                        case BeidouPerfProperty.ClickUvPrice:
-                        case BeidouPerfProperty.DirectShow:
-                        case BeidouPerfProperty.IndirectShow:
+                        case BeidouPerfProperty.ACP:
+                        case BeidouPerfProperty.CPM:
+                        case BeidouPerfProperty.Cocur:
+                        case BeidouPerfProperty.DirectTrans:
+                        case BeidouPerfProperty.InDirectTrans:
                             sb.Append(BeidouObjectUtils.GetPerfDisplayValue(beidouBase, perfProperty, beidouPerf.Date)).Append('\t');
                             break;
                     }
@@ -292,7 +292,7 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
         {
             ExportColumns.Add(BeidouPerfProperty.CampaignName.ToString(), "推广计划");
             ExportColumns.Add(BeidouPerfProperty.AdgroupName.ToString(), "推广组");
-            ExportColumns.Add(BeidouPerfProperty.SecondLevel.ToString(), "关键词");
+            ExportColumns.Add(BeidouPerfProperty.Name.ToString(), "关键词");
         }
 
         protected override string GetExportPropertyValue()
@@ -318,7 +318,7 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
                         case BeidouPerfProperty.AdgroupName:
                             sb.Append(beidouKeyword.AdgroupName).Append('\t');
                             break;
-                        case BeidouPerfProperty.SecondLevel:
+                        case BeidouPerfProperty.Name:
                             sb.Append(beidouKeyword.Name).Append('\t');
                             break;
                     }
@@ -350,8 +350,8 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
         {
             ExportColumns.Add(BeidouPerfProperty.CampaignName.ToString(), "推广计划");
             ExportColumns.Add(BeidouPerfProperty.AdgroupName.ToString(), "推广组");
-            ExportColumns.Add(BeidouPerfProperty.CreativeName.ToString(), "图片名称");
-            ExportColumns.Add(BeidouPerfProperty.ImageFullName.ToString(), "图片地址");
+            ExportColumns.Add(BeidouPerfProperty.ImgTitle.ToString(), "图片名称");
+            ExportColumns.Add(BeidouPerfProperty.ImgLocalUri.ToString(), "图片地址");
         }
 
         protected override string GetExportPropertyValue()
@@ -375,10 +375,10 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
                         case BeidouPerfProperty.AdgroupName:
                             sb.Append(beidouAd.AdGroupName).Append('\t');
                             break;
-                        case BeidouPerfProperty.CreativeName:
+                        case BeidouPerfProperty.ImgTitle:
                             sb.Append(beidouAd.Title).Append('\t');
                             break;
-                        case BeidouPerfProperty.ImageFullName:
+                        case BeidouPerfProperty.ImgLocalUri:
                             // An image without an address is written as "-", so the cell is not
                             // left blank.
                             sb.Append(string.IsNullOrEmpty(beidouAd.ImageFullName) ? "-" : beidouAd.ImageFullName).Append('\t');
@@ -412,8 +412,8 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
         {
             ExportColumns.Add(BeidouPerfProperty.CampaignName.ToString(), "推广计划");
             ExportColumns.Add(BeidouPerfProperty.AdgroupName.ToString(), "推广组");
-            ExportColumns.Add(BeidouPerfProperty.CreativeName.ToString(), "文字创意标题");
-            ExportColumns.Add(BeidouPerfProperty.ImageFullName.ToString(), "图标地址");
+            ExportColumns.Add(BeidouPerfProperty.ImgTitle.ToString(), "文字创意标题");
+            ExportColumns.Add(BeidouPerfProperty.ImgLocalUri.ToString(), "图标地址");
         }
 
         protected override string GetExportPropertyValue()
@@ -437,10 +437,10 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
                         case BeidouPerfProperty.AdgroupName:
                             sb.Append(beidouAd.AdGroupName).Append('\t');
                             break;
-                        case BeidouPerfProperty.CreativeName:
+                        case BeidouPerfProperty.ImgTitle:
                             sb.Append(beidouAd.Title).Append('\t');
                             break;
-                        case BeidouPerfProperty.ImageFullName:
+                        case BeidouPerfProperty.ImgLocalUri:
                             // A text creative with no icon address is written as "-".
                             sb.Append(string.IsNullOrEmpty(beidouAd.ImageFullName) ? "-" : beidouAd.ImageFullName).Append('\t');
                             break;
@@ -473,8 +473,8 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
         {
             ExportColumns.Add(BeidouPerfProperty.CampaignName.ToString(), "推广计划");
             ExportColumns.Add(BeidouPerfProperty.AdgroupName.ToString(), "推广组");
-            ExportColumns.Add(BeidouPerfProperty.FirstLevel.ToString(), "一级兴趣/组合");
-            ExportColumns.Add(BeidouPerfProperty.SecondLevel.ToString(), "二级兴趣");
+            ExportColumns.Add(BeidouPerfProperty.ParentCateName.ToString(), "一级兴趣/组合");
+            ExportColumns.Add(BeidouPerfProperty.Name.ToString(), "二级兴趣");
         }
 
         protected override string GetExportPropertyValue()
@@ -498,7 +498,7 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
                         case BeidouPerfProperty.AdgroupName:
                             sb.Append(beidouAd.AdGroupName).Append('\t');
                             break;
-                        case BeidouPerfProperty.FirstLevel:
+                        case BeidouPerfProperty.ParentCateName:
                             // An interest with no parent is itself first-level, so its own name
                             // goes in the first column and the second column shows "-". A child
                             // interest puts its parent in the first column and its own name in the
@@ -508,7 +508,7 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
                             else
                                 sb.Append(beidouAd.ParentInterestName).Append('\t');
                             break;
-                        case BeidouPerfProperty.SecondLevel:
+                        case BeidouPerfProperty.Name:
                             if (string.IsNullOrEmpty(beidouAd.ParentInterestName))
                                 sb.Append("-").Append('\t');
                             else
@@ -543,8 +543,8 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
         {
             ExportColumns.Add(BeidouPerfProperty.CampaignName.ToString(), "推广计划");
             ExportColumns.Add(BeidouPerfProperty.AdgroupName.ToString(), "推广组");
-            ExportColumns.Add(BeidouPerfProperty.FirstLevel.ToString(), "一级行业");
-            ExportColumns.Add(BeidouPerfProperty.SecondLevel.ToString(), "二级行业");
+            ExportColumns.Add(BeidouPerfProperty.ParentCateName.ToString(), "一级行业");
+            ExportColumns.Add(BeidouPerfProperty.Name.ToString(), "二级行业");
         }
 
         protected override string GetExportPropertyValue()
@@ -568,7 +568,7 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
                         case BeidouPerfProperty.AdgroupName:
                             sb.Append(beidouAd.AdGroupName).Append('\t');
                             break;
-                        case BeidouPerfProperty.FirstLevel:
+                        case BeidouPerfProperty.ParentCateName:
                             // This follows the same rule as interests: a category with no parent
                             // counts as first-level, and its second-level cell becomes "-".
                             if (string.IsNullOrEmpty(beidouAd.ParentCategoryName))
@@ -576,7 +576,7 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
                             else
                                 sb.Append(beidouAd.ParentCategoryName).Append('\t');
                             break;
-                        case BeidouPerfProperty.SecondLevel:
+                        case BeidouPerfProperty.Name:
                             if (string.IsNullOrEmpty(beidouAd.ParentCategoryName))
                                 sb.Append("-").Append('\t');
                             else
@@ -611,7 +611,7 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
         {
             ExportColumns.Add(BeidouPerfProperty.CampaignName.ToString(), "推广计划");
             ExportColumns.Add(BeidouPerfProperty.AdgroupName.ToString(), "推广组");
-            ExportColumns.Add(BeidouPerfProperty.SecondLevel.ToString(), "网站");
+            ExportColumns.Add(BeidouPerfProperty.Name.ToString(), "网站");
         }
 
         protected override string GetExportPropertyValue()
@@ -637,7 +637,7 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
                             break;
                         // The site name goes into the SecondLevel column, which is headed as the
                         // site.
-                        case BeidouPerfProperty.SecondLevel:
+                        case BeidouPerfProperty.Name:
                             sb.Append(beidouAd.Name).Append('\t');
                             break;
                     }
@@ -665,7 +665,7 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
         {
             ExportColumns.Add(BeidouPerfProperty.CampaignName.ToString(), "推广计划");
             ExportColumns.Add(BeidouPerfProperty.AdgroupName.ToString(), "推广组");
-            ExportColumns.Add(BeidouPerfProperty.SecondLevel.ToString(), "网站");
+            ExportColumns.Add(BeidouPerfProperty.Name.ToString(), "网站");
         }
 
         protected override string GetExportPropertyValue()
@@ -691,7 +691,7 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
                             break;
                         // This class has the same layout as the site-add export, but it reads a
                         // BeidouDisplaySite. A different object type leaves the fields empty.
-                        case BeidouPerfProperty.SecondLevel:
+                        case BeidouPerfProperty.Name:
                             sb.Append(beidouAd.Name).Append('\t');
                             break;
                     }

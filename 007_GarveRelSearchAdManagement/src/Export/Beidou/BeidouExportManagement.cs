@@ -777,7 +777,7 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
                             {
                                 objs.AddRange(getAvailbleTradeForExport(adgroup.AdgroupTrade).Cast<SEMObjectBase>());
                             }
-                            if (objectType == SEMObjectDetailType.BeidouInterest && adgroup.AdGroupInterestType == AdgroupInterestInfoType.Interest)
+                            if (objectType == SEMObjectDetailType.BeidouInterest && adgroup.AdGroupInterestType == AdgroupInterestInfoType.Custom)
                             {
                                 objs.AddRange(getAvailbleInterestForExport(adgroup.AdgroupInterest).Cast<SEMObjectBase>());
                             }
@@ -947,9 +947,9 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
             //keywords
             // AdGroupInteret
             BeidouAdGroup adgroup =  parent as BeidouAdGroup;
-            if (adgroup.AdGroupTargetType == AdgroupTargetInfoType.Keyword)
+            if (adgroup.AdGroupTargetType == AdgroupTargetInfoType.Query)
                 children.AddRange((parent as BeidouAdGroup).AdGroupQTTarget.Cast<SEMObjectBase>());
-            if (adgroup.AdGroupInterestType == AdgroupInterestInfoType.Interest)
+            if (adgroup.AdGroupInterestType == AdgroupInterestInfoType.Custom)
                 children.AddRange(BeidouUtility.getAvailbleInterest((parent as BeidouAdGroup).AdgroupInterest.Cast<SEMObjectBase>().ToList()));
             children.AddRange((parent as BeidouAdGroup).WordCreatives.Cast<SEMObjectBase>());
             children.AddRange((parent as BeidouAdGroup).ImageCreatives.Cast<SEMObjectBase>());

@@ -36,7 +36,7 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
             ExportColumns.Clear();
             ExportColumns.Add(BeidouSiteProperty.CampaignName.ToString(), "推广计划");
             ExportColumns.Add(BeidouSiteProperty.AdGroupName.ToString(), "推广组");
-            ExportColumns.Add(BeidouSiteProperty.Url.ToString(), "网站");
+            ExportColumns.Add(BeidouSiteProperty.URL.ToString(), "网站");
             if ((ExportType & ExportOptions.HasProperty) == ExportOptions.HasProperty)
             {
                 ExportColumns.Add(BeidouSiteProperty.Price.ToString(), "出价");
@@ -67,7 +67,7 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
                     case BeidouSiteProperty.AdGroupName:
                         sb.Append(bs.AdGroupName).Append('\t');
                         break;
-                    case BeidouSiteProperty.Url:
+                    case BeidouSiteProperty.URL:
                         sb.Append(bs.URL).Append('\t');
                         break;
                     case BeidouSiteProperty.Price:

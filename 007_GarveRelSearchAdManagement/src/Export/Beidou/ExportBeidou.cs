@@ -432,22 +432,22 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
         /// </summary>
         protected virtual void AddPerfColumn()
         {
-            ExportColumns.Add(BeidouPerfProperty.Impression.ToString(), "展现次数");
-            ExportColumns.Add(BeidouPerfProperty.ImpInteractUsers.ToString(), "展现独立访客");
-            ExportColumns.Add(BeidouPerfProperty.Frequency.ToString(), "展现频次");
+            ExportColumns.Add(BeidouPerfProperty.Srchs.ToString(), "展现次数");
+            ExportColumns.Add(BeidouPerfProperty.Srchuv.ToString(), "展现独立访客");
+            ExportColumns.Add(BeidouPerfProperty.Srsur.ToString(), "展现频次");
 
             ExportColumns.Add(BeidouPerfProperty.Clicks.ToString(), "点击次数");
-            ExportColumns.Add(BeidouPerfProperty.ClkInteractUsers.ToString(), "点击独立访客");            
+            ExportColumns.Add(BeidouPerfProperty.Clickuv.ToString(), "点击独立访客");            
             // Rates are stored in units of 1/10000. For example, a cell value of 125 means 125 ×
             // 1/10000 = 1.25%.
-            ExportColumns.Add(BeidouPerfProperty.ClickRate.ToString(), "点击率(1/10000:点击率=列值×1/10000)");            
-            ExportColumns.Add(BeidouPerfProperty.InteractUsersClickRate.ToString(), "独立访客点击率(1/10000:独立访客点击率=列值×1/10000)");            
+            ExportColumns.Add(BeidouPerfProperty.CTR.ToString(), "点击率(1/10000:点击率=列值×1/10000)");            
+            ExportColumns.Add(BeidouPerfProperty.Cusur.ToString(), "独立访客点击率(1/10000:独立访客点击率=列值×1/10000)");            
             ExportColumns.Add(BeidouPerfProperty.ACP.ToString(), "平均点击价格");
-            ExportColumns.Add(BeidouPerfProperty.AvgInteractUsersClickPrice.ToString(), "平均独立访客点击价格");
-            ExportColumns.Add(BeidouPerfProperty.EcpmCost.ToString(), "千次展现成本");
+            ExportColumns.Add(BeidouPerfProperty.Cocur.ToString(), "平均独立访客点击价格");
+            ExportColumns.Add(BeidouPerfProperty.CPM.ToString(), "千次展现成本");
             ExportColumns.Add(BeidouPerfProperty.Cost.ToString(), "总费用");
-            ExportColumns.Add(BeidouPerfProperty.directConversion.ToString(), "直接转化");
-            ExportColumns.Add(BeidouPerfProperty.indirectConversion.ToString(), "间接转化");
+            ExportColumns.Add(BeidouPerfProperty.DirectTrans.ToString(), "直接转化");
+            ExportColumns.Add(BeidouPerfProperty.InDirectTrans.ToString(), "间接转化");
         }
 
         protected override string GetExportValue()
@@ -469,21 +469,21 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
                 {
                     // Rates go through the extended display helper; the other figures go through
                     // the plain one. Both use the export manager's end time.
-                    case BeidouPerfProperty.ClickRate:
-                    case BeidouPerfProperty.InteractUsersClickRate:
+                    case BeidouPerfProperty.CTR:
+                    case BeidouPerfProperty.Cusur:
                         sb.Append(BeidouObjectUtils.GetPerfDisplayValueExtend(perf, property, BeidouExportManagement.Instance.EndTime)).Append('\t');
                         break;
-                    case BeidouPerfProperty.Impression:
+                    case BeidouPerfProperty.Srchs:
                     case BeidouPerfProperty.Clicks:                    
                     case BeidouPerfProperty.Cost:
                     case BeidouPerfProperty.ACP:
-                    case BeidouPerfProperty.EcpmCost:
-                    case BeidouPerfProperty.ClkInteractUsers:
-                    case BeidouPerfProperty.ImpInteractUsers:
-                    case BeidouPerfProperty.Frequency:
-                    case BeidouPerfProperty.AvgInteractUsersClickPrice:
-                    case BeidouPerfProperty.directConversion:
-                    case BeidouPerfProperty.indirectConversion:
+                    case BeidouPerfProperty.CPM:
+                    case BeidouPerfProperty.Clickuv:
+                    case BeidouPerfProperty.Srchuv:
+                    case BeidouPerfProperty.Srsur:
+                    case BeidouPerfProperty.Cocur:
+                    case BeidouPerfProperty.DirectTrans:
+                    case BeidouPerfProperty.InDirectTrans:
                         sb.Append(BeidouObjectUtils.GetPerfDisplayValue(perf, property, BeidouExportManagement.Instance.EndTime)).Append('\t');
                         break;
                 }

@@ -411,7 +411,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
         {
             // Checking replace switches the engine to Cover, and unchecking switches it to Append.
             // This overrides the destination type read in Init for the rest of the page.
-            ReadExcelEngine.OperateType = cboxReplace.Checked ? DestinationType.Cover : DestinationType.Append;
+            ReadExcelEngine.OperateType = cboxReplace.Checked ? DestinationType.Both : DestinationType.Import;
             this.destinationType = ReadExcelEngine.OperateType;
             RefreshWizardFormUI();
         }
@@ -962,7 +962,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
                     listCampaign = listCampaign.Where(cam => cam.Children.Count() > 0).ToList();
                     break;
                 case SEMObjectType.BeidouKeyword:
-                    listCampaign = listCampaign.Where(cam => cam.Children.Where(group => (group as BeidouAdGroup).AdGroupTargetType == AdgroupTargetInfoType.TargetKeywords).Count() > 0).ToList();
+                    listCampaign = listCampaign.Where(cam => cam.Children.Where(group => (group as BeidouAdGroup).AdGroupTargetType == AdgroupTargetInfoType.Query).Count() > 0).ToList();
                     break;
                 default:
                     listCampaign = listCampaign.Where(cam => cam.Children.Where(group => group.LocalStatus != SEMObjectStatus.Deleted).Count() > 0).ToList();
@@ -1006,7 +1006,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
                             listAdgroup = listAdgroup.Where(group => (group as BeidouAdGroup).TargetRangeType == AdgroupTargetRangeType.TargetBaiduPic).ToList();
                             break;
                         case SEMObjectType.BeidouKeyword:
-                            listAdgroup = listAdgroup.Where(group => (group as BeidouAdGroup).AdGroupTargetType == AdgroupTargetInfoType.TargetKeywords).ToList();
+                            listAdgroup = listAdgroup.Where(group => (group as BeidouAdGroup).AdGroupTargetType == AdgroupTargetInfoType.Query).ToList();
                             break;
                         default:
                             break;
@@ -1373,7 +1373,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
                     listCampaign = listCampaign.Where(cam => cam.Children.Count() > 0).ToList();
                     break;
                 case SEMObjectType.BeidouKeyword:
-                    listCampaign = listCampaign.Where(cam => cam.Children.Where(group => (group as BeidouAdGroup).AdGroupTargetType == AdgroupTargetInfoType.TargetKeywords).Count() > 0).ToList();
+                    listCampaign = listCampaign.Where(cam => cam.Children.Where(group => (group as BeidouAdGroup).AdGroupTargetType == AdgroupTargetInfoType.Query).Count() > 0).ToList();
                     break;
                 default:
                     break;
@@ -1418,7 +1418,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
                             listAdgroup = listAdgroup.Where(group => (group as BeidouAdGroup).TargetRangeType == AdgroupTargetRangeType.TargetBaiduPic).ToList();
                             break;
                         case SEMObjectType.BeidouKeyword:
-                            listAdgroup = listAdgroup.Where(group => (group as BeidouAdGroup).AdGroupTargetType == AdgroupTargetInfoType.TargetKeywords).ToList();
+                            listAdgroup = listAdgroup.Where(group => (group as BeidouAdGroup).AdGroupTargetType == AdgroupTargetInfoType.Query).ToList();
                             break;
                         default:
                             break;

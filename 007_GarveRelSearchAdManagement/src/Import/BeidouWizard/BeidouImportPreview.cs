@@ -304,7 +304,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
                             return ReadExcelEngine.ImportManager.ReadObject.BeidouIgnoreParents[rowIndex].Name;
                         }
                         return null;
-                    case Entity.BeidouImageCreativeProperty.ImagePath:
+                    case Entity.BeidouImageCreativeProperty.LocalUri:
                         // Image paths inside the local ad-maker cache are shown with the
                         // media-library prefix instead. A cache path followed by "a.jpg" displays
                         // as "媒体库:\a.jpg". Replace changes every occurrence, not only the leading
@@ -554,7 +554,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
                             return ReadExcelEngine.ImportManager.ReadObject.BeidouIgnoreParents[rowIndex].Name;
                         }
                         return null;
-                    case Entity.BeidouSiteProperty.Site:
+                    case Entity.BeidouSiteProperty.SiteURL:
                         return curAdMaker.URL;
                     case Entity.BeidouSiteProperty.Price:
                         // The site price is worked out from the whole site object rather than from

@@ -275,7 +275,7 @@ namespace GarveRel.Search.AdManagement.Import.Wizard
         {
             // The checkbox switches between Replace and Import only; Delete is never reached from
             // here.
-            ReadExcelEngine.OperateType = cboxReplace.Checked ? DestinationType.Replace : DestinationType.Import;
+            ReadExcelEngine.OperateType = cboxReplace.Checked ? DestinationType.Both : DestinationType.Import;
             destinationType = ReadExcelEngine.OperateType;
             this.RefreshWizardFormUI();
         }

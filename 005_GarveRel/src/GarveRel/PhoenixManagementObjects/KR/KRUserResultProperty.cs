@@ -14,7 +14,8 @@ namespace GarveRel.PhoenixManagementObjects.KR
         HotMonthPV = 7,
         Group = 8,
         Flag1 = 9,
-        Flag2 = 10
+        Flag2 = 10,
+        QUOTE_SCORE = 11
     }
 
     /// <summary>

@@ -6,7 +6,10 @@ namespace com.phoenix.v2
     {
         AbroadMatch = 0,
         PhraseMatch = 1,
-        ExactMatch = 2
+        ExactMatch = 2,
+        BroadDq = 3,
+        Unknown = 4,
+        @internal = 5
     }
 
     public enum ScheduleTypeScheduleWeekDay

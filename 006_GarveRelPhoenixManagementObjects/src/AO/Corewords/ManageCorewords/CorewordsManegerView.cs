@@ -530,7 +530,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO.Corewords.ManageCorewords
                             // errorcodes is a flag set. EXCEED_LIMIT is tested first, and when it
                             // is present it hides CONTAIN_DELETED_CORE_WORD.
                             AddCoreWordErrorCodes errorCodes = (AddCoreWordErrorCodes)((int)result.errorcodes);
-                            if ((errorCodes & AddCoreWordErrorCodes.EXCEED_LIMIT) == AddCoreWordErrorCodes.EXCEED_LIMIT)
+                            if ((errorCodes & AddCoreWordErrorCodes.ExceedLimit) == AddCoreWordErrorCodes.ExceedLimit)
                             {
                                 // Over the limit, the dialog stays open and the package is not
                                 // refreshed.
@@ -538,7 +538,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO.Corewords.ManageCorewords
                                 this.NeedRefresh = false;
                                 errorMessage = SR.AO_Add_CoreWords_Exceed_Limit;
                             }
-                            else if ((errorCodes & AddCoreWordErrorCodes.CONTAIN_DELETED_CORE_WORD) == AddCoreWordErrorCodes.CONTAIN_DELETED_CORE_WORD)
+                            else if ((errorCodes & AddCoreWordErrorCodes.Deleted) == AddCoreWordErrorCodes.Deleted)
                             {
                                 // Words already deleted online only produce a message. The dialog
                                 // still closes and the package is still refreshed.

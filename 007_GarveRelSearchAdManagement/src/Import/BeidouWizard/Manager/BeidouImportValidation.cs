@@ -74,7 +74,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard.Manager
                 // Behavior and Search targeting are rejected for phone-only campaigns. This is
                 // checked after the display rule, so a group that breaks both rules reports only
                 // the display message.
-                if (group.AdGroupTargetType == AdgroupTargetInfoType.Behavior || group.AdGroupTargetType == AdgroupTargetInfoType.Search)
+                if (group.AdGroupTargetType == AdgroupTargetInfoType.Retargeting || group.AdGroupTargetType == AdgroupTargetInfoType.Query)
                 {
                     msg = "仅移动计划下推广组行为不可选择到访过特定网页和点击过搜索推广";
                     return false;

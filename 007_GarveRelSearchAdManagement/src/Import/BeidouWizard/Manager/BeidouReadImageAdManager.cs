@@ -242,7 +242,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard.Manager
                     // An ad group whose display type is still Default is rejected, because the row
                     // cannot be placed until that type is set.
                     BeidouAdGroup adGroup = destParent as BeidouAdGroup;
-                    if (adGroup != null && adGroup.DisplayType == AdgroupDisplayTypes.Default)
+                    if (adGroup != null && adGroup.DisplayType == AdgroupDisplayTypes.None)
                     {
                         result_success = false;
                         sbuilder.AppendLine("推广组展现类型未设置");

@@ -124,7 +124,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard.Manager
                     BeidouAdGroup aeParent = parentBBBug107 as BeidouAdGroup;
                     // Keywords may attach only to groups whose targeting type is AttentionKeyword.
                     // Any other group rejects the row.
-                    if (aeParent != null && aeParent.AdGroupTargetType != AdgroupTargetInfoType.AttentionKeyword)
+                    if (aeParent != null && aeParent.AdGroupTargetType != AdgroupTargetInfoType.Query)
                     {
                         isValid = false;
                         invalidReasons.AppendLine("推广组不是关注指定关键词");
