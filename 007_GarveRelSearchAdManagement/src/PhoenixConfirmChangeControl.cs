@@ -83,6 +83,16 @@ namespace GarveRel.Search.AdManagement
             return link;
         }
 
+        /// <summary>
+        /// Turns the bar to the warning colour, to point the user at the changes still to review
+        /// (an upload waits for them). The editor panel sets the bar's usual colour again each
+        /// time the bar is shown.
+        /// </summary>
+        public static void SetColor_Warning()
+        {
+            Instance.BackColor = Color.FromArgb(255, 199, 206);
+        }
+
         private void lnkConfirm_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             if (this.ConfirmChanged != null)

@@ -141,7 +141,7 @@ namespace GarveRel.Search.AdManagement.Filter.Beidou
 
         private static void GiveTipForDelete(object sender, EventArgs e)
         {
-            SageMessageBox.Show("对高级搜索进行升级后，新版本不支持原搜索模板的使用，由此给您带来不便，请谅解！", SR.MessageBox_Caption_Information, MessageBoxButtons.OK, MessageBoxIcon.Information);
+            SageMessageBox.Show("对高级搜索进行升级后，新版本不支持原搜索模板的使用，由此给您带来不便，请谅解！", AdManagement.SR.MessageBox_Caption_Information, MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
     }
 }

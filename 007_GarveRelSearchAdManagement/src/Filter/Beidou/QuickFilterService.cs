@@ -28,7 +28,7 @@ namespace GarveRel.Search.AdManagement.Filter.Beidou
             // Returns null, not an empty dictionary, when no filter is stored.
             if (filter == null)
                 return null;
-            var name = SR.FilterItem_QuickSearch + filter.Name;
+            var name = AdManagement.SR.FilterItem_QuickSearch + filter.Name;
             return new Dictionary<string, Filter>() { { name, filter } };
         }
 
