@@ -19,6 +19,23 @@ namespace GarveRel.SEMObjects
         Competitor = 10,
         FeedBack = 11,
         /// <summary>No package: a filter of this type matches none.</summary>
-        UnKnown = -1
+        UnKnown = -1,
+        // Packages and idea kinds with no value above; 100 onwards so they meet none of the others.
+        Sample = 101,
+        Ideatype = 102,
+        TradeMark = 103,
+        /// <summary>Words the user added by hand, not tied to a recommendation.</summary>
+        NoAutoRelation = 104,
+        NewCustomRecommend = 105,
+        GenericSuggestion = 106,
+        /// <summary>Ideas that add a unit, a group or a plan.</summary>
+        AddunitIdea = 107,
+        AddgroupIdea = 108,
+        AddplanIdea = 109,
+        /// <summary>The region, time, creative and idea packages of the ribbon.</summary>
+        RegionPackage = 110,
+        TimePackage = 111,
+        CreativePackage = 112,
+        IdeaPackage = 113
     }
 }
