@@ -22,5 +22,26 @@ namespace GarveRel.Shared
                 return milliSeconds + ":" + Convert.ToBase64String(mac);
             }
         }
+
+        /// <summary>
+        /// The key the local store is encrypted with. The stores here are plain SQLite files
+        /// (see SQLiteConnectionPoolManager.DecrptDB), so there is no key: the empty string.
+        /// </summary>
+        public static string GetSaltKey()
+        {
+            return string.Empty;
+        }
+
+        /// <summary>
+        /// The machine key a backup carries: a SHA-256 of this machine's name, in hex.
+        /// </summary>
+        public static string GetMID()
+        {
+            using (var sha = SHA256.Create())
+            {
+                byte[] hash = sha.ComputeHash(Encoding.UTF8.GetBytes(Environment.MachineName));
+                return BitConverter.ToString(hash).Replace("-", string.Empty);
+            }
+        }
     }
 }
