@@ -222,7 +222,7 @@ namespace GarveRel.Search.AdManagement
 						{
 							// The keyword tool can change both keyword and ad group lists, so
 							// either page type is reloaded.
-							if(this.editorPane.CurrentPage.PageDetailType == SEMObjectType.BeidouKeywordGenericTabPage || this.editorPane.CurrentPage.PageDetailType == SEMObjectType.BeidouAdGroupTabPage)
+							if(this.editorPane.CurrentPage.PageType == SEMObjectType.BeidouKeyword || this.editorPane.CurrentPage.PageType == SEMObjectType.AdGroup)
 							{
 								this.editorPane.CurrentPage.ActiveControl();
 							}
@@ -381,7 +381,7 @@ namespace GarveRel.Search.AdManagement
                     #region 自选地域制定行业判断
                     // Pasting industry targets into a group whose network range is Full is
                     // rejected, because a full-network group cannot carry chosen industries.
-                    if (this.sourceObject.CurrentParent is BeidouAdGroup && this.editorPane.CurrentPage is BeidouMultiSubTabPage && (this.editorPane.CurrentPage as BeidouMultiSubTabPage).PageType == SEMObjectType.BeidouAdGroupMarketTarget)
+                    if (this.sourceObject.CurrentParent is BeidouAdGroup && this.editorPane.CurrentPage is BeidouMultiSubTabPage && (this.editorPane.CurrentPage as BeidouMultiSubTabPage).PageType == SEMObjectType.GroupMarket)
                     {
                         if ((this.sourceObject.CurrentParent as BeidouAdGroup).TargetRangeType == AdgroupTargetRangeType.All)
                         {
@@ -389,7 +389,7 @@ namespace GarveRel.Search.AdManagement
                             return false;
                         }
                     }
-                    else if (this.editorPane.CurrentPage is BeidouMultiSubTabPage && (this.editorPane.CurrentPage as BeidouMultiSubTabPage).PageType == SEMObjectType.BeidouAdGroupGenericTabPage)
+                    else if (this.editorPane.CurrentPage is BeidouMultiSubTabPage && (this.editorPane.CurrentPage as BeidouMultiSubTabPage).PageType == SEMObjectType.AdGroup)
                     {
                         var multiPage = (this.editorPane.CurrentPage as BeidouMultiSubTabPage).SubTabPage.CurrentPage as BeidouGenericTabPage;
                         if (this.sourceObject.CurrentParent != null)
@@ -426,7 +426,7 @@ namespace GarveRel.Search.AdManagement
                             }
                         }
                     }
-                    else if (this.editorPane.CurrentPage is BeidouMultiSubTabPage && (this.editorPane.CurrentPage as BeidouMultiSubTabPage).PageType == SEMObjectType.BeidouExWordTarget)
+                    else if (this.editorPane.CurrentPage is BeidouMultiSubTabPage && (this.editorPane.CurrentPage as BeidouMultiSubTabPage).PageType == SEMObjectType.QtWordDel)
                     {
                         var multiPage = (this.editorPane.CurrentPage as BeidouMultiSubTabPage).SubTabPage.CurrentPage as BeidouGenericTabPage;
                         if (this.sourceObject.CurrentParent != null)

@@ -56,7 +56,7 @@ namespace GarveRel.Search.AdManagement
                     // ParentLockedException from this point on is logged and shown, and the method
                     // still returns true.
                     sourceObject.LeastParentTypeLevelup();
-                    if (targetPageType == SEMObjectType.AdGroup || targetPageType == SEMObjectType.BeidouAdInfo)
+                    if (targetPageType == SEMObjectType.AdGroup || targetPageType == SEMObjectType.WordAd)
                     {
                         BeidouMultiSubTabPage beidouMultiPage = editorPane.CurrentPages[3] as BeidouMultiSubTabPage;
                         if (beidouMultiPage != null)
@@ -64,7 +64,7 @@ namespace GarveRel.Search.AdManagement
                             beidouMultiPage.SubTabPage.CurrentPage.AddSEMObject();
                         }
                     }
-                    else if (targetPageType == SEMObjectType.BeidouWordInfo || targetPageType == SEMObjectType.BeidouExcludedWordInfo)
+                    else if (targetPageType == SEMObjectType.QTWord || targetPageType == SEMObjectType.QtWordDel)
                     {
                         BeidouMultiSubTabPage beidouMultiPage = editorPane.CurrentPages[1] as BeidouMultiSubTabPage;
                         if (beidouMultiPage != null)
@@ -137,7 +137,7 @@ namespace GarveRel.Search.AdManagement
                             }
                         }
                     }
-                    else if (targetPageType == SEMObjectType.BeidouNegative || targetPageType == SEMObjectType.BeidouPositive)
+                    else if (targetPageType == SEMObjectType.ExcludeInterest || targetPageType == SEMObjectType.Interest)
                     { 
                         BeidouMultiSubTabPage beidouMultiPage = editorPane.CurrentPages[0] as BeidouMultiSubTabPage;
                         // Interest lists are passed straight through, without the TradeID matching
@@ -159,7 +159,7 @@ namespace GarveRel.Search.AdManagement
                             SEMObjectManagementManager.Manager.UpdateObjects(this.ToBeUpdate, "LocalStatus", SEMObjectStatus.Modified);
                         }
                     }
-                    else if(targetPageType == SEMObjectType.BeidouWordInfo)
+                    else if(targetPageType == SEMObjectType.QTWord)
                     {
                         if(sourceObject.CurrentParent.ObjectDetailType == SEMObjectDetailType.BeidouAdGroup)
                         {
@@ -231,7 +231,7 @@ namespace GarveRel.Search.AdManagement
                     return false;
                 }
             }
-            else if (targetPageType == SEMObjectType.BeidouAdInfo)
+            else if (targetPageType == SEMObjectType.WordAd)
             {
                 // Adding ads requires at least one ad group in scope whose DisplayType includes
                 // the Text flag.
@@ -278,7 +278,7 @@ namespace GarveRel.Search.AdManagement
                 }
                 isBeidouAdd = false;
             }
-            else if (isBeidouAdd && (targetChildrenType == SEMObjectType.BeidouNegative || targetChildrenType == SEMObjectType.BeidouPositive))
+            else if (isBeidouAdd && (targetChildrenType == SEMObjectType.ExcludeInterest || targetChildrenType == SEMObjectType.Interest))
             {
                 // If the account is not confirmed, the interest dialog is never shown and the add
                 // is cancelled. isBeidouAdd is left set in that case.
@@ -323,7 +323,7 @@ namespace GarveRel.Search.AdManagement
                 // once with the flag cleared.
                 ignoreEvent = true;
                 BeidouMultiSubTabPage multiPage = null;
-                if (targetPageType == SEMObjectType.AdGroup || targetPageType == SEMObjectType.BeidouAdInfo)
+                if (targetPageType == SEMObjectType.AdGroup || targetPageType == SEMObjectType.WordAd)
                 {
                     // The length guards stop indexing past the pages that are present. Index 3
                     // holds ad group and ad pages, 2 holds trade and site pages, and 1 holds
@@ -349,7 +349,7 @@ namespace GarveRel.Search.AdManagement
                         }
                     }
                 }
-                else if (targetPageType == SEMObjectType.BeidouWordInfo || targetPageType == SEMObjectType.BeidouExcludedWordInfo)
+                else if (targetPageType == SEMObjectType.QTWord || targetPageType == SEMObjectType.QtWordDel)
                 {
                     if (editorPane.CurrentPages.Length > 2)
                     {

@@ -29,7 +29,7 @@ namespace GarveRel.Search.AdManagement
         /// </summary>
         bool Beidou_CheckCanAdd(SEMObjectType targetPageType)
         {
-            if (targetPageType == SEMObjectType.BD_KeywordPage)
+            if (targetPageType == SEMObjectType.BeidouKeyword)
             {
                 var res = true;
                 string text = null;
@@ -74,7 +74,7 @@ namespace GarveRel.Search.AdManagement
                     return false;
                 }
             }
-            else if (targetPageType == SEMObjectType.BD_PhrasePage)
+            else if (targetPageType == SEMObjectType.QTWord)
             {
                 var res = true;
                 string text = null;
@@ -155,7 +155,7 @@ namespace GarveRel.Search.AdManagement
                     return false;
                 }
             }
-            else if (targetPageType == SEMObjectType.BD_ImagePage)
+            else if (targetPageType == SEMObjectType.ImageAd)
             {
                 var res = true;
                 string text = null;
@@ -196,7 +196,7 @@ namespace GarveRel.Search.AdManagement
                     return false;
                 }
             }
-            else if (targetPageType == SEMObjectType.BD_TxtPage)
+            else if (targetPageType == SEMObjectType.WordAd)
             {
                 var res = true;
                 string text = null;
@@ -235,8 +235,8 @@ namespace GarveRel.Search.AdManagement
                     return false;
                 }
             }
-            else if (targetPageType == SEMObjectType.BD_FilterSitePage
-                || targetPageType == SEMObjectType.BD_Word_ExcludePage)
+            else if (targetPageType == SEMObjectType.SiteDel
+                || targetPageType == SEMObjectType.QtWordDel)
             {
                 var res = true;
                 string text = null;
@@ -266,11 +266,11 @@ namespace GarveRel.Search.AdManagement
                     // Both page types share one existence check and differ only in the message
                     // text. If a new page type is added to the condition above, it must also get a
                     // message here, or it returns false with nothing shown.
-                    if (targetPageType == SEMObjectType.BD_FilterSitePage)
+                    if (targetPageType == SEMObjectType.SiteDel)
                     {
                         SageMessageBox.Show(text + "没有推广组，无法添加过滤网站。", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     }
-                    else if (targetPageType == SEMObjectType.BD_Word_ExcludePage)
+                    else if (targetPageType == SEMObjectType.QtWordDel)
                     {
                         SageMessageBox.Show(text + "没有推广组，无法添加排除关键词。", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     }

@@ -511,25 +511,25 @@ namespace GarveRel.Search.AdManagement {
         /// </summary>
         bool Begin_BatchImgAd(MenuCommand command)
         {
-            return Beidou_BulkAddSEMObject(SEMObjectType.ImageAd, SEMObjectDetailType.BEIDOUIMGADBULK);
+            return Beidou_BulkAddSEMObject(SEMObjectType.ImageAd, SEMObjectDetailType.BeidouImageAd);
         }
 
         bool Begin_BatchWordAd(MenuCommand command)
         {
-            return Beidou_BulkAddSEMObject(SEMObjectType.WordAd, SEMObjectDetailType.BEIDOUWORDBULK);
+            return Beidou_BulkAddSEMObject(SEMObjectType.WordAd, SEMObjectDetailType.BeidouWordAd);
         }
         bool Begin_BatchSiteAdd(MenuCommand command)
         {
-            return Beidou_BulkAddSEMObject(SEMObjectType.SiteAdd, SEMObjectDetailType.BEIDOUSITEBULK);
+            return Beidou_BulkAddSEMObject(SEMObjectType.SiteAdd, SEMObjectDetailType.BeidouSiteAdd);
         }
 
         bool Begin_BatchAdGroup(MenuCommand command)
         {
-            return Beidou_BulkAddSEMObject(SEMObjectType.AdGroup, SEMObjectDetailType.BEIDOUGRPBULK);
+            return Beidou_BulkAddSEMObject(SEMObjectType.AdGroup, SEMObjectDetailType.BeidouAdGroup);
         }
         bool Begin_BatchQTWord(MenuCommand command)
         {
-            return Beidou_BulkAddSEMObject(SEMObjectType.QTWord, SEMObjectDetailType.BEIDOUQTWORDBULK);
+            return Beidou_BulkAddSEMObject(SEMObjectType.QTWord, SEMObjectDetailType.BeidouQTWord);
         }
 
         #endregion

@@ -150,7 +150,7 @@ namespace GarveRel.Search.AdManagement
 				SEMObjectType objectDetailType = singletonInstance.ObjectType;
 				if (Beidou_ExchangParent(objectType, objectDetailType))
 				{
-					if (sourceObject.CurrentParent is BeidouAdGroup && editorPane.CurrentPage is BeidouMultiSubTabPage && (editorPane.CurrentPage as BeidouMultiSubTabPage).PageType == SEMObjectType.BEIDOUADGROUPTARGETINDUSTRY)
+					if (sourceObject.CurrentParent is BeidouAdGroup && editorPane.CurrentPage is BeidouMultiSubTabPage && (editorPane.CurrentPage as BeidouMultiSubTabPage).PageType == SEMObjectType.GroupMarket)
 					{
 						BeidouAdGroup beidouAdGroup = sourceObject.CurrentParent as BeidouAdGroup;
 						if (beidouAdGroup.TargetRangeType == AdgroupTargetRangeType.All)
@@ -161,7 +161,7 @@ namespace GarveRel.Search.AdManagement
 					}
 					else
 					{
-						if (editorPane.CurrentPage is BeidouMultiSubTabPage && (editorPane.CurrentPage as BeidouMultiSubTabPage).PageType == SEMObjectType.BEIDOUADGROUPSITE)
+						if (editorPane.CurrentPage is BeidouMultiSubTabPage && (editorPane.CurrentPage as BeidouMultiSubTabPage).PageType == SEMObjectType.SiteAdd)
 						{
 							BeidouGenericTabPage beidouGenericTabPage = (editorPane.CurrentPage as BeidouMultiSubTabPage).SubTabPage.CurrentPage as BeidouGenericTabPage;
 							if (sourceObject.CurrentParent != null)
@@ -193,7 +193,7 @@ namespace GarveRel.Search.AdManagement
 						}
 						else
 						{
-							if (editorPane.CurrentPage is BeidouGenericTabPage && (editorPane.CurrentPage as BeidouGenericTabPage).PageType == SEMObjectType.BEIDOUADGROUPKEYWORD)
+							if (editorPane.CurrentPage is BeidouGenericTabPage && (editorPane.CurrentPage as BeidouGenericTabPage).PageType == SEMObjectType.BeidouKeyword)
 							{
 								BeidouGenericTabPage beidouGenericTabPage = editorPane.CurrentPage as BeidouGenericTabPage;
 								if (sourceObject.CurrentParent != null)

@@ -183,7 +183,7 @@ namespace GarveRel.Search.AdManagement
                     // This runs before the per-type branches, so a branch that returns false later
                     // still leaves the level-up applied.
                     this.sourceObject.LeastParentTypeLevelup();
-                    if (targetPageType == SEMObjectType.ImageAd || targetPageType == SEMObjectType.BeidouWord)
+                    if (targetPageType == SEMObjectType.ImageAd || targetPageType == SEMObjectType.WordAd)
                     {
                         //推广组创意
                         var tabControl = this.editorPane.CurrentPages[3] as BeidouMultiSubTabPage;
@@ -250,7 +250,7 @@ namespace GarveRel.Search.AdManagement
                         }
 
                     }
-                    else if (targetPageType == SEMObjectType.BeidouIT)
+                    else if (targetPageType == SEMObjectType.Interest)
                     {
                         var currentPage = this.editorPane.CurrentPage as BeidouGenericTabPage;
                         if (ToBeRevert.Count > 0)
@@ -263,7 +263,7 @@ namespace GarveRel.Search.AdManagement
                             SEMObjectManagementManager.Manager.UpdateObjects(ToBeUpdate, "LocalStatus", SEMObjectStatus.New);
 
                     }
-                    else if (targetPageType == SEMObjectType.BeidouITExclude)
+                    else if (targetPageType == SEMObjectType.ExcludeInterest)
                     {
                         if (ToBeRevert.Count > 0)
                             SEMObjectManagementManager.Manager.RevertObjects(ToBeRevert);
@@ -347,7 +347,7 @@ namespace GarveRel.Search.AdManagement
         {
             var parent = this.sourceObject.CurrentParent;
             //如果是文字创意，判断是否存在展现类型为固定的推广组，没有，不允许
-            if (targetPageType == SEMObjectType.BeidouWord)
+            if (targetPageType == SEMObjectType.WordAd)
             {
                 // A word creative needs a group whose DisplayType includes the Word flag. The test
                 // is bitwise, so a DisplayType combining Word with other flags passes. Parent
@@ -402,7 +402,7 @@ namespace GarveRel.Search.AdManagement
             //添加排除兴趣
             else if (isBeidouAdd)
             {
-                if (targetChildrenType == SEMObjectType.BeidouIT || targetChildrenType == SEMObjectType.BeidouITExclude)
+                if (targetChildrenType == SEMObjectType.Interest || targetChildrenType == SEMObjectType.ExcludeInterest)
                 {
                     if (AccountConfirmManagement.ConfirmAccount())
                     {
@@ -453,7 +453,7 @@ namespace GarveRel.Search.AdManagement
                 // the pages are in their final state.
                 ignoreEvent = true;
                 BeidouMultiSubTabPage subPageCon = null;
-                if (targetPageType == SEMObjectType.ImageAd || targetPageType == SEMObjectType.BeidouWord)
+                if (targetPageType == SEMObjectType.ImageAd || targetPageType == SEMObjectType.WordAd)
                 {
                     // The length is checked before index 3 is read, and for the targeting page
                     // before index 2, so that fewer pages do not throw.
@@ -467,7 +467,7 @@ namespace GarveRel.Search.AdManagement
                 }
                 else if (targetPageType == SEMObjectType.GroupMarket ||
                     targetPageType == SEMObjectType.SiteAdd ||
-                    targetPageType == SEMObjectType.BeidouDevice)
+                    targetPageType == SEMObjectType.Device)
                 {
                     if (editorPane.CurrentPages.Length > 3)
                     {
@@ -702,7 +702,7 @@ namespace GarveRel.Search.AdManagement
             #endregion
 
             #region 添加关注指定关键词（行为）  关键词兴趣定向
-            if (targetPageType == SEMObjectType.BeidouAdGroupKeyWord)
+            if (targetPageType == SEMObjectType.BeidouKeyword)
             {
                 bool isPass = true; string text = null;
                 switch (this.sourceObject.CurrentParentType)
@@ -765,7 +765,7 @@ namespace GarveRel.Search.AdManagement
             #endregion
 
             #region 兴趣
-            if (targetPageType == SEMObjectType.BeidouIT)
+            if (targetPageType == SEMObjectType.Interest)
             {
                 bool isPass = true; string text = null;
                 switch (this.sourceObject.CurrentParentType)
@@ -797,7 +797,7 @@ namespace GarveRel.Search.AdManagement
             #endregion
 
             #region 文字创意
-            if (targetPageType == SEMObjectType.BeidouWord)
+            if (targetPageType == SEMObjectType.WordAd)
             {
                 bool isPass = true; string text = null;
                 switch (this.sourceObject.CurrentParentType)
@@ -830,9 +830,9 @@ namespace GarveRel.Search.AdManagement
             // The exclusion types only need at least one group under the parent. With any other
             // parent type, including a single ad group, the check passes.
             if (targetPageType == SEMObjectType.SiteDel ||
-                targetPageType == SEMObjectType.BeidouAdExclude ||
-                targetPageType == SEMObjectType.BeidouITExclude ||
-                targetPageType == SEMObjectType.BeidouIP ||
+                targetPageType == SEMObjectType.QtWordDel ||
+                targetPageType == SEMObjectType.ExcludeInterest ||
+                targetPageType == SEMObjectType.ExcludeIp ||
                 targetPageType == SEMObjectType.ExcludePeople)
             {
                 bool isPass = true; string text = null;
@@ -873,19 +873,19 @@ namespace GarveRel.Search.AdManagement
                  case SEMObjectType.SiteDel:
                      text = SR.BeidouTreePanel_MenuItem_AddExcludeSite;
                      break;
-                 case SEMObjectType.BeidouAdExclude:
+                 case SEMObjectType.QtWordDel:
                      text = SR.BeidouTreePanel_MenuItem_AddExcludeWord;
                      break;
-                 case SEMObjectType.BeidouITExclude:
+                 case SEMObjectType.ExcludeInterest:
                      text = SR.BeidouTreePanel_MenuItem_AddExcludeIT;
                      break;
-                 case SEMObjectType.BeidouIP:
+                 case SEMObjectType.ExcludeIp:
                      text = SR.BeidouTreePanel_MenuItem_AddExcludeIP;
                      break;
                  case SEMObjectType.ExcludePeople:
                      text = SR.BeidouTreePanel_MenuItem_AddExcludePeople;
                      break;
-                 case SEMObjectType.BeidouDevice:
+                 case SEMObjectType.Device:
                      break;
              }
              return text;

@@ -159,7 +159,7 @@ namespace GarveRel.Search.AdManagement
                         // Keywords and excluded words add nothing to any counter here.
                         case SEMObjectType.BeidouKeyword:
                             break;
-                        case SEMObjectType.Site:
+                        case SEMObjectType.SiteAdd:
                             this.UploadInfo.FinishedSites += count;
                             this.UploadInfo.PublishCompleteCount += count;
                             break;
@@ -175,7 +175,7 @@ namespace GarveRel.Search.AdManagement
                             this.UploadInfo.FinishedTrades += BeidouUtility.getAvailbleTradeForCount(e.SEMObjects.Cast<BeidouTrade>().ToList()).Count;
                             this.UploadInfo.PublishCompleteCount += BeidouUtility.getAvailbleTradeForCount(e.SEMObjects.Cast<BeidouTrade>().ToList()).Count;
                             break;
-                        case SEMObjectType.Qualification:
+                        case SEMObjectType.QTWord:
                             this.UploadInfo.FinishedQTs += count;
                             this.UploadInfo.PublishCompleteCount += count;
                             break;
@@ -189,16 +189,16 @@ namespace GarveRel.Search.AdManagement
                             this.UploadInfo.FinishedExcludeIPs += count;
                             this.UploadInfo.PublishCompleteCount += count;
                             break;
-                        case SEMObjectType.InterestWord:
-                        case SEMObjectType.ExcludeInterestWord:
+                        case SEMObjectType.Interest:
+                        case SEMObjectType.ExcludeInterest:
                             // Interest batches may mix both kinds. Each counter takes only its own
                             // detail type, while completion counts the usable entries of the whole
                             // batch.
-                            this.UploadInfo.FinishedInterests += BeidouUtility.getAvailbleInterest(e.SEMObjects.Where(x => x.ObjectDetailType == SEMObjectDetailType.Master).ToList()).Count;
-                            this.UploadInfo.FinishedExcludeInterests += BeidouUtility.getAvailbleInterest(e.SEMObjects.Where(x => x.ObjectDetailType == SEMObjectDetailType.BeidouExcludeMaster).ToList()).Count;
+                            this.UploadInfo.FinishedInterests += BeidouUtility.getAvailbleInterest(e.SEMObjects.Where(x => x.ObjectDetailType == SEMObjectDetailType.BeidouInterest).ToList()).Count;
+                            this.UploadInfo.FinishedExcludeInterests += BeidouUtility.getAvailbleInterest(e.SEMObjects.Where(x => x.ObjectDetailType == SEMObjectDetailType.BeidouExcludeInterest).ToList()).Count;
                             this.UploadInfo.PublishCompleteCount += BeidouUtility.getAvailbleInterest(e.SEMObjects.ToList()).Count;
                             break;
-                        case SEMObjectType.BeidouCrowdValue:
+                        case SEMObjectType.ExcludePeople:
                             this.UploadInfo.FinishedExcludePeople += count;
                             this.UploadInfo.PublishCompleteCount += count;
                             break;
@@ -229,7 +229,7 @@ namespace GarveRel.Search.AdManagement
                             // Objects already marked Invalid get no message and no failure count.
                             // They still add to the completion count below, because that uses
                             // ErrorObjects.
-                            if (_sem.LocalStatus == SEMObjectStatus.Invalid)
+                            if (_sem.LocalStatus == SEMObjectStatus.Unknown)
                             {
                                 continue;
                             }
@@ -374,23 +374,23 @@ namespace GarveRel.Search.AdManagement
                             && obj.GetParentByParentType<SEMCampaignBase>() == semObject);
                         this.UploadInfo.FailedWordAds += this.UploadObjects.Count(obj => obj.ObjectDetailType == SEMObjectDetailType.BeidouWordAd
                             && obj.GetParentByParentType<SEMCampaignBase>() == semObject);
-                        this.UploadInfo.FailedSites += this.UploadObjects.Count(obj => obj.ObjectDetailType == SEMObjectDetailType.Site
+                        this.UploadInfo.FailedSites += this.UploadObjects.Count(obj => obj.ObjectDetailType == SEMObjectDetailType.BeidouSiteAdd
                             && obj.GetParentByParentType<SEMCampaignBase>() == semObject);
                         this.UploadInfo.FailedTrades += this.UploadObjects.Count(obj => obj.ObjectDetailType == SEMObjectDetailType.BeidouTrade
                             && obj.GetParentByParentType<SEMCampaignBase>() == semObject);
                         this.UploadInfo.FailedExcludeSites += this.UploadObjects.Count(obj => obj.ObjectDetailType == SEMObjectDetailType.BeidouExcludeSite
                             && obj.GetParentByParentType<SEMCampaignBase>() == semObject);
-                        this.UploadInfo.FailedQTs += this.UploadObjects.Count(obj => obj.ObjectDetailType == SEMObjectDetailType.Qualification
+                        this.UploadInfo.FailedQTs += this.UploadObjects.Count(obj => obj.ObjectDetailType == SEMObjectDetailType.BeidouQTWord
                             && obj.GetParentByParentType<SEMCampaignBase>() == semObject);
-                        this.UploadInfo.FailedExcludeWords += this.UploadObjects.Count(obj => obj.ObjectDetailType == SEMObjectDetailType.Backup
+                        this.UploadInfo.FailedExcludeWords += this.UploadObjects.Count(obj => obj.ObjectDetailType == SEMObjectDetailType.BeidouExcludeWord
                             && obj.GetParentByParentType<SEMCampaignBase>() == semObject);
-                        this.UploadInfo.FailedInterests += this.UploadObjects.Count(obj => obj.ObjectDetailType == SEMObjectDetailType.Master
+                        this.UploadInfo.FailedInterests += this.UploadObjects.Count(obj => obj.ObjectDetailType == SEMObjectDetailType.BeidouInterest
                             && obj.GetParentByParentType<SEMCampaignBase>() == semObject);
-                        this.UploadInfo.FailedExcludeInterests += this.UploadObjects.Count(obj => obj.ObjectDetailType == SEMObjectDetailType.BeidouExcludeMaster
+                        this.UploadInfo.FailedExcludeInterests += this.UploadObjects.Count(obj => obj.ObjectDetailType == SEMObjectDetailType.BeidouExcludeInterest
                             && obj.GetParentByParentType<SEMCampaignBase>() == semObject);
                         this.UploadInfo.FailedExcludeIPs += this.UploadObjects.Count(obj => obj.ObjectDetailType == SEMObjectDetailType.BeidouExcludeIp
                             && obj.GetParentByParentType<SEMCampaignBase>() == semObject);
-                        this.UploadInfo.FailedExcludePeople += this.UploadObjects.Count(obj => obj.ObjectDetailType == SEMObjectDetailType.BeidouCrowdValue
+                        this.UploadInfo.FailedExcludePeople += this.UploadObjects.Count(obj => obj.ObjectDetailType == SEMObjectDetailType.BeidouExcludePeople
                             && obj.GetParentByParentType<SEMCampaignBase>() == semObject);
                     }
 
@@ -405,23 +405,23 @@ namespace GarveRel.Search.AdManagement
                             && obj.GetParentByParentType<SEMAdGroupBase>() == semObject);
                         this.UploadInfo.FailedWordAds += this.UploadObjects.Count(obj => obj.ObjectDetailType == SEMObjectDetailType.BeidouWordAd
                           && obj.GetParentByParentType<SEMAdGroupBase>() == semObject);
-                        this.UploadInfo.FailedSites += this.UploadObjects.Count(obj => obj.ObjectDetailType == SEMObjectDetailType.Site
+                        this.UploadInfo.FailedSites += this.UploadObjects.Count(obj => obj.ObjectDetailType == SEMObjectDetailType.BeidouSiteAdd
                             && obj.GetParentByParentType<SEMAdGroupBase>() == semObject);
                         this.UploadInfo.FailedTrades += this.UploadObjects.Count(obj => obj.ObjectDetailType == SEMObjectDetailType.BeidouTrade
                             && obj.GetParentByParentType<SEMAdGroupBase>() == semObject);
                         this.UploadInfo.FailedExcludeSites += this.UploadObjects.Count(obj => obj.ObjectDetailType == SEMObjectDetailType.BeidouExcludeSite
                             && obj.GetParentByParentType<SEMAdGroupBase>() == semObject);
-                        this.UploadInfo.FailedQTs += this.UploadObjects.Count(obj => obj.ObjectDetailType == SEMObjectDetailType.Qualification
+                        this.UploadInfo.FailedQTs += this.UploadObjects.Count(obj => obj.ObjectDetailType == SEMObjectDetailType.BeidouQTWord
                             && obj.GetParentByParentType<SEMAdGroupBase>() == semObject);
-                        this.UploadInfo.FailedExcludeWords += this.UploadObjects.Count(obj => obj.ObjectDetailType == SEMObjectDetailType.Backup
+                        this.UploadInfo.FailedExcludeWords += this.UploadObjects.Count(obj => obj.ObjectDetailType == SEMObjectDetailType.BeidouExcludeWord
                             && obj.GetParentByParentType<SEMAdGroupBase>() == semObject);
-                        this.UploadInfo.FailedInterests += this.UploadObjects.Count(obj => obj.ObjectDetailType == SEMObjectDetailType.Master
+                        this.UploadInfo.FailedInterests += this.UploadObjects.Count(obj => obj.ObjectDetailType == SEMObjectDetailType.BeidouInterest
                             && obj.GetParentByParentType<SEMAdGroupBase>() == semObject);
-                        this.UploadInfo.FailedExcludeInterests += this.UploadObjects.Count(obj => obj.ObjectDetailType == SEMObjectDetailType.BeidouExcludeMaster
+                        this.UploadInfo.FailedExcludeInterests += this.UploadObjects.Count(obj => obj.ObjectDetailType == SEMObjectDetailType.BeidouExcludeInterest
                             && obj.GetParentByParentType<SEMAdGroupBase>() == semObject);
                         this.UploadInfo.FailedExcludeIPs += this.UploadObjects.Count(obj => obj.ObjectDetailType == SEMObjectDetailType.BeidouExcludeIp
                             && obj.GetParentByParentType<SEMAdGroupBase>() == semObject);
-                        this.UploadInfo.FailedExcludePeople += this.UploadObjects.Count(obj => obj.ObjectDetailType == SEMObjectDetailType.BeidouCrowdValue
+                        this.UploadInfo.FailedExcludePeople += this.UploadObjects.Count(obj => obj.ObjectDetailType == SEMObjectDetailType.BeidouExcludePeople
                             && obj.GetParentByParentType<SEMAdGroupBase>() == semObject);
                     }
 
@@ -432,10 +432,10 @@ namespace GarveRel.Search.AdManagement
                 case SEMObjectType.WordAd:
                     this.UploadInfo.FailedWordAds += 1;
                     break;
-                case SEMObjectType.Qualification:
+                case SEMObjectType.QTWord:
                     this.UploadInfo.FailedQTs += 1;
                     break;
-                case SEMObjectType.Site:
+                case SEMObjectType.SiteAdd:
                     this.UploadInfo.FailedSites += 1;
                     break;
                 case SEMObjectType.Trade:
@@ -447,7 +447,7 @@ namespace GarveRel.Search.AdManagement
                 case SEMObjectType.Backup:
                     this.UploadInfo.FailedExcludeWords += 1;
                     break;
-                case SEMObjectType.InterestWord:
+                case SEMObjectType.Interest:
                     BeidouInterest inter = semObject as BeidouInterest;
                     // An interest that has child interests is not counted itself; only a leaf
                     // interest adds one failure.
@@ -455,7 +455,7 @@ namespace GarveRel.Search.AdManagement
                     else
                         this.UploadInfo.FailedInterests += 1;
                     break;
-                case SEMObjectType.ExcludeInterestWord:
+                case SEMObjectType.ExcludeInterest:
                     BeidouExcludeInterest einter = semObject as BeidouExcludeInterest;
                     // Same rule for excluded interests.
                     if (einter.Interest != null && einter.Interest.Children != null && einter.Interest.Children.Count > 0) { }
@@ -465,7 +465,7 @@ namespace GarveRel.Search.AdManagement
                 case SEMObjectType.ExcludeIp:
                     this.UploadInfo.FailedExcludeIPs += 1;
                     break;
-                case SEMObjectType.BeidouCrowdValue:
+                case SEMObjectType.ExcludePeople:
                     this.UploadInfo.FailedExcludePeople += 1;
                     break;
             }

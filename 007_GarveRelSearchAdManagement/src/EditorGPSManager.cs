@@ -1362,7 +1362,7 @@ namespace GarveRel.Search.AdManagement
 
             if (conditions.Count() > 0)
             {
-                FilterManager.Instance.SetAdvanceFilter(type, filterName, conditions, SEMObjectType.AdKeyword);
+                FilterManager.Instance.SetAdvanceFilter(type, filterName, conditions, SEMObjectType.OrderItem);
             }
         }
         #endregion
@@ -1443,7 +1443,7 @@ namespace GarveRel.Search.AdManagement
 
             // Conditions are null because the duplicate-keyword filter is picked by its template
             // type, not by conditions.
-            FilterManager.Instance.SetAdvanceFilter(FilterTemplateType.RecommendKeyword, filterName, null, SEMObjectType.AdKeyword);
+            FilterManager.Instance.SetAdvanceFilter(FilterTemplateType.RecommendKeyword, filterName, null, SEMObjectType.OrderItem);
         }
         #endregion
 

@@ -290,7 +290,7 @@ namespace GarveRel.Search.AdManagement
         /// </summary>
         private bool BulkDeleteKeyword()
         {
-            return BulkProcessSEMObject(SEMObjectType.OrderItem, SEMObjectDetailType.KEYWORD_ADD, DestinationType.Delete);
+            return BulkProcessSEMObject(SEMObjectType.OrderItem, SEMObjectDetailType.PhoenixKeyword, DestinationType.Delete);
         }
 
         /// <summary>
@@ -604,22 +604,22 @@ namespace GarveRel.Search.AdManagement
         }
         private bool Begin_BulkAddAdGroup(MenuCommand command)
         {
-            return BulkAddSEMObject(SEMObjectType.AdGroup, SEMObjectDetailType.ADGROUP_ADD);
+            return BulkAddSEMObject(SEMObjectType.AdGroup, SEMObjectDetailType.PhoenixAdGroup);
         }
 
         private bool Begin_BulkAddKeyoword(MenuCommand command)
         {
-            return BulkAddSEMObject(SEMObjectType.OrderItem, SEMObjectDetailType.KEYWORD_ADD);
+            return BulkAddSEMObject(SEMObjectType.OrderItem, SEMObjectDetailType.PhoenixKeyword);
         }
 
         private bool Begin_BulkAddAd(MenuCommand command)
         {
-            return BulkAddSEMObject(SEMObjectType.Ad, SEMObjectDetailType.TEXTAD_ADD);
+            return BulkAddSEMObject(SEMObjectType.Ad, SEMObjectDetailType.PhoenixAd);
         }
 
         private bool Begin_BulkAddsSublinkAd(MenuCommand command)
         {
-            return BulkAddSEMObject(SEMObjectType.SublinkAd, SEMObjectDetailType.SUBLINKAD_ADD);
+            return BulkAddSEMObject(SEMObjectType.SublinkAd, SEMObjectDetailType.PhoenixSublinkAd);
         }
 
         private bool Begin_BulkDeleteKeyoword(MenuCommand command)

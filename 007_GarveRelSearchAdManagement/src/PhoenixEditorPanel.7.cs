@@ -203,14 +203,14 @@ namespace GarveRel.Search.AdManagement
                 return;
             switch (QuickEditorSourceObject.Instance.CurrentParent.ObjectType)
             {
-                case SEMObjectType.CampaignType:
-                    this.editorPane.SwitchCurrentPage(SEMObjectType.CampaignType);
+                case SEMObjectType.Campaign:
+                    this.editorPane.SwitchCurrentPage(SEMObjectType.Campaign);
                     break;
-                case SEMObjectType.AdgroupType:
-                    this.editorPane.SwitchCurrentPage(SEMObjectType.AdgroupType);
+                case SEMObjectType.AdGroup:
+                    this.editorPane.SwitchCurrentPage(SEMObjectType.AdGroup);
                     break;
-                case SEMObjectType.AccountType:
-                    this.editorPane.SwitchCurrentPage(SEMObjectType.AccountType);
+                case SEMObjectType.Account:
+                    this.editorPane.SwitchCurrentPage(SEMObjectType.Account);
                     break;
                 default:
                     TreeView treeView = sender as TreeView;
@@ -284,7 +284,7 @@ namespace GarveRel.Search.AdManagement
             SEMObjectType objectType = QuickEditorSourceObject.Instance.CurrentParent.ObjectType;
             switch (objectType)
             {
-                case SEMObjectType.AccountType:
+                case SEMObjectType.Account:
                 // Both account and template selections open the templates page in the monitor
                 // tree.
                 case SEMObjectType.AccountRwTemplatesType:
@@ -412,7 +412,7 @@ namespace GarveRel.Search.AdManagement
                 return;
             // The duplicate-keyword view is only valid on the keyword page. Anywhere else the
             // advanced filter and the flag are cleared.
-            if (this.editorPane.CurrentGenericTabPage != null && this.editorPane.CurrentPage.PageDetailType == SEMObjectDetailType.KeywordType)
+            if (this.editorPane.CurrentGenericTabPage != null && this.editorPane.CurrentPage.PageDetailType == SEMObjectDetailType.PhoenixKeyword)
             {
                 this.ShowDuplicateKeyword();
             }
@@ -440,14 +440,14 @@ namespace GarveRel.Search.AdManagement
                 this.ignoreEvent = true;
                 if (FilterManager.Instance.IsShowDuplicateKeyword)
                 {
-                    this.editorPane.SwitchCurrentPage(SEMObjectType.KeywordType);
+                    this.editorPane.SwitchCurrentPage(SEMObjectType.OrderItem);
                     this.ShowDuplicateKeyword();
                 }
                 if (FilterManager.Instance.IsNotIncludeWildcards)
-                    this.editorPane.SwitchCurrentPage(SEMObjectType.CreativeType);
+                    this.editorPane.SwitchCurrentPage(SEMObjectType.Ad);
                 if (FilterManager.Instance.IsShowKeywordQuality)
                 {
-                    this.editorPane.SwitchCurrentPage(SEMObjectType.KeywordType);
+                    this.editorPane.SwitchCurrentPage(SEMObjectType.OrderItem);
                     if (sourceObject.CurrentParent != SEMObjectManagementManager.Manager.CurrentAccount)
                         this.phoenixMiddlePanel.SetNavigateLink(SEMObjectManagementManager.Manager.CurrentAccount);
                     this.ignoreEvent = false;

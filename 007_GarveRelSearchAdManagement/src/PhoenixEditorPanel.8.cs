@@ -257,7 +257,7 @@ namespace GarveRel.Search.AdManagement
         private void SwitchToKeywordTab()
         {
             SwitchMode(SEMViewMode.Editor);
-            this.editorPane.SwitchCurrentPage(SEMObjectType.SEMKeywordContainer);
+            this.editorPane.SwitchCurrentPage(SEMObjectType.OrderItem);
         }
 
         private void LocateOriginLevel()

@@ -127,7 +127,7 @@ namespace GarveRel.Search.AdManagement
 														// only on the linked monitor page. In account view,
 														// at line 121, any page whose editor allows advanced
 														// editing qualifies.
-														enabled = (sEMObjectGenericNoControlEditorBase.CanAdvancedEditor() && this.editorPane.CurrentPage.PageType == GarveRel.SEMObjects.SEMObjectType.LinkedMonitor);
+														enabled = (sEMObjectGenericNoControlEditorBase.CanAdvancedEditor() && this.editorPane.CurrentPage.PageType == GarveRel.SEMObjects.SEMObjectType.Monitor);
 													}
 													else
 													{
@@ -162,7 +162,7 @@ namespace GarveRel.Search.AdManagement
 															// This follows the same view and page rules as
 															// advanced replace above, so keep the two branches
 															// in step.
-															enabled = (sEMObjectGenericNoControlEditorBase3.CanAdvancedEditor() && this.editorPane.CurrentPage.PageType == GarveRel.SEMObjects.SEMObjectType.LinkedMonitor);
+															enabled = (sEMObjectGenericNoControlEditorBase3.CanAdvancedEditor() && this.editorPane.CurrentPage.PageType == GarveRel.SEMObjects.SEMObjectType.Monitor);
 														}
 														else
 														{
@@ -211,7 +211,7 @@ namespace GarveRel.Search.AdManagement
 																	// view. Campaign view allows the WapLink and linked
 																	// monitor pages. Account view allows keyword, ad,
 																	// keyword monitor and sublink ad pages.
-																	enabled = ((this.editorPane.CurrentPage.PageType == GarveRel.SEMObjects.SEMObjectType.WapLink || this.editorPane.CurrentPage.PageType == GarveRel.SEMObjects.SEMObjectType.LinkedMonitor) && sEMObjectGenericNoControlEditorBase5.CanAdvancedEditor());
+																	enabled = ((this.editorPane.CurrentPage.PageType == GarveRel.SEMObjects.SEMObjectType.WapLink || this.editorPane.CurrentPage.PageType == GarveRel.SEMObjects.SEMObjectType.Monitor) && sEMObjectGenericNoControlEditorBase5.CanAdvancedEditor());
 																}
 																else
 																{

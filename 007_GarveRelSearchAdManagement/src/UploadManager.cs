@@ -479,7 +479,7 @@ namespace GarveRel.Search.AdManagement
                         obj => obj.GetParentByParentType<SEMAdGroupBase>() == semObject));
                     // Only an ad group or a folder failure adds its queued web links to
                     // FailedMonitors. A campaign failure does not.
-                    UploadInfo.FailedMonitors += (UploadObjects[SEMObjectDetailType.WebLink].Count(
+                    UploadInfo.FailedMonitors += (UploadObjects[SEMObjectDetailType.PhoenixMonitor].Count(
                         obj => obj.GetParentByParentType<SEMAdGroupBase>() == semObject));
 
                     break;
@@ -494,7 +494,7 @@ namespace GarveRel.Search.AdManagement
                     break;
                 case SEMObjectType.Folder:
                     UploadInfo.FailedFolders += 1;
-                    UploadInfo.FailedMonitors += (UploadObjects[SEMObjectDetailType.WebLink].Count(
+                    UploadInfo.FailedMonitors += (UploadObjects[SEMObjectDetailType.PhoenixMonitor].Count(
                         obj => obj.GetParentByParentType<SEMFolderBase>() == semObject));
                     break;
                 case SEMObjectType.Monitor:

@@ -1,8 +1,8 @@
 namespace GarveRel.SEMObjects
 {
     /// <summary>
-    /// Values are grouped by engine: the Phoenix types are 40100 to 42200 (the dashboard ranking
-    /// levels 43000 to 43100), the Beidou types 50100 to 56900, and the KT types 44000 to 44400.
+    /// Values are grouped by engine: the Phoenix types are 40100 to 42460 (the dashboard ranking
+    /// levels 43000 to 43100), the Beidou types 50100 to 57270, and the KT types 44000 to 44700.
     /// </summary>
     public enum SEMObjectDetailType
     {
@@ -118,5 +118,65 @@ namespace GarveRel.SEMObjects
         /// The root of the optional negative keywords in the keyword library.
         /// </summary>
         OptionalNegativeKeywordRoot = 44400,
+
+        /// <summary>
+        /// Phoenix pages, reports and object kinds of the editor, after SCHEDULE (42200).
+        /// </summary>
+        SpecialAccountDetail = 42300,
+        AccountChart = 42310,
+        AccountGroup = 42320,
+        BasicInfo = 42330,
+        PhoenixIdeaGroup = 42340,
+        LINK = 42350,
+        URL_LINK = 42360,
+        SITE = 42370,
+        SEM_WM_ACCOUNT = 42380,
+        AdGroup_Performance_Data = 42390,
+        DuplicateKeywordType = 42400,
+        OptimizerViewType = 42410,
+        ActionLogType = 42420,
+        SEM_Corewords = 42430,
+        SEM_ReferWord = 42440,
+        offlineMobileAd = 42450,
+        PlanQSScoreIdeaPerformance = 42460,
+
+        /// <summary>
+        /// Beidou pages, reports and object kinds of the editor, after BeidouDevice (56900).
+        /// </summary>
+        BEIDOU_VT = 57000,
+        BudgetType = 57010,
+        Beidou_Controls = 57020,
+        BeidouExcludeDefault = 57030,
+        OptimizationObject = 57040,
+        BeidouSpecialAccountDetail = 57050,
+        MOBILE = 57060,
+        IDEA = 57070,
+        FEEDS = 57080,
+        MOBILE_PREVIEW_PAIR = 57090,
+        MOBILE_PISQ_TEXT = 57100,
+        PISQ_PIC = 57110,
+        PISQ_TEXT = 57120,
+        PREVIEW = 57130,
+        ETARGET = 57140,
+        MULTI_ADGROUP = 57150,
+        BEIDOU_LINK = 57160,
+        AREA = 57170,
+        STRATEGY = 57180,
+        AUDIENCE = 57190,
+        BEIDOU_TargetObject = 57200,
+        BeidouKeywordStat = 57210,
+        BeidouRelevanceSite = 57220,
+        BeidouUnitPerformance = 57230,
+        BeidouUnitSchedule = 57240,
+        BeidouProjectPerformance = 57250,
+        BeidouProjectSchedule = 57260,
+        BeidouProjectRegionalArea = 57270,
+
+        /// <summary>
+        /// Account, campaign and ad group as the KT tree shows them, after OptionalNegativeKeywordRoot (44400).
+        /// </summary>
+        KTAccount = 44500,
+        KTCampaign = 44600,
+        KTAdGroup = 44700,
     }
 }

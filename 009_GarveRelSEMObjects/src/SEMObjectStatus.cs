@@ -1,7 +1,7 @@
 namespace GarveRel.SEMObjects
 {
     /// <summary>
-    /// Stored in one byte. Unknown is 9, which leaves a gap after Submitted.
+    /// Stored in one byte. Unknown is 9, which leaves a gap after Modified_Created.
     /// </summary>
     public enum SEMObjectStatus : byte
     {
@@ -13,6 +13,12 @@ namespace GarveRel.SEMObjects
         /// Handed to a status setter to mean "sent to the server"; it is not kept as a local status.
         /// </summary>
         Submitted = 0x04,
+        /// <summary>
+        /// Failed on the server, paused, and the filter value for objects modified or created locally.
+        /// </summary>
+        Error = 0x05,
+        Pause = 0x06,
+        Modified_Created = 0x07,
         Unknown = 0x09,
         // Names the object-management code gives the same states.
         /// <summary>In step with the server: nothing to upload.</summary>

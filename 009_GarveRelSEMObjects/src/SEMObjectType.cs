@@ -30,7 +30,7 @@ namespace GarveRel.SEMObjects
 
         #region 北斗中的几种对象
         /// <summary>
-        /// The Beidou values run from 30 to 39 and 50 to 52, and continue at 60 to 64 below.
+        /// The Beidou values run from 30 to 39 and 50 to 52, and continue at 60 to 64 and 200 and up below.
         /// </summary>
         GroupMarket = 30,
         ImageAd = 36,
@@ -93,5 +93,63 @@ namespace GarveRel.SEMObjects
         TitleFile = 71,
         RegionPkgs = 72,
         Device = 73,
+
+        /// <summary>
+        /// Phoenix pages, filters and object kinds of the editor that no object type above names: 100 and up.
+        /// </summary>
+        GlobalMonitorLink = 100,
+        Phone = 101,
+        Location = 102,
+        KeywordDuplicateinAccount = 103,
+        CampaignNegativeKeyword = 104,
+        AdGroupNegativeKeyword = 105,
+        Regional = 106,
+        MediaKeyword = 107,
+        AccountRwTemplatesType = 108,
+        WapLink = 109,
+        SEM_ReferWord = 110,
+        SEM_Corewords = 111,
+        offlineMobileAd = 112,
+        AccountGroup = 113,
+        LINK = 114,
+        URL_LINK = 115,
+        SITE = 116,
+        SublinkKeyword = 117,
+
+        /// <summary>
+        /// Beidou pages, filters and object kinds of the editor that no object type above names: 200 and up.
+        /// </summary>
+        BeidouAdManageRoot = 200,
+        BD_TopicKeywordPage = 201,
+        MOBILE_KEYWORD = 202,
+        BEIDOU_LOCEXD = 203,
+        BeidouAdgroupCreative = 204,
+        Org = 205,
+        AccountSetting = 206,
+        SiteCheckListSetting = 207,
+        Mobile = 208,
+        Statistics = 209,
+        Schedule = 210,
+        Idea = 211,
+        Feed = 212,
+        MOBILE_PREVIEW_PAIR = 213,
+        MOBILE_PISQ_TEXT = 214,
+        PISQ_TEXT = 215,
+        PISQ_PIC = 216,
+        PREVIEW = 217,
+        ETARGET = 218,
+        MULTI_ADGROUP = 219,
+        AREA = 220,
+        STRATEGY = 221,
+        AUDIENCE = 222,
+        Beidou_ExcludePlatformWordPackage = 223,
+        Beidou_ExcludeMobilePlatformWordPackage = 224,
+        Beidou_ExcludeMobileCrowd = 225,
+        Beidou_DuplicateinAccount = 226,
+        BeidouPasterAD = 227,
+        BeidouCampaign = 228,
+        BeidouAdgroup = 229,
+        Backup = 230,
+        Beidou_InterestGroup = 231,
     }
 }

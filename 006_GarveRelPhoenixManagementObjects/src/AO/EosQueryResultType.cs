@@ -10,5 +10,14 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
         Failed,
         NeedVCode,
         FailedByVCode,
+        /// <summary>
+        /// A query is under way; it was cancelled; the network failed; the service refused the
+        /// parameters; the day's quota is used up.
+        /// </summary>
+        LOADING,
+        CANCELED,
+        NETWORK_ERROR,
+        INVALID_PARAMETER,
+        EXCEED_QUOTA,
     }
 }

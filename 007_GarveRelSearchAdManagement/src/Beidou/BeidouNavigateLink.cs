@@ -221,14 +221,14 @@ namespace GarveRel.Search.AdManagement.Beidou
                 ArrangeNavigateLabelLocationForCampaign();
             }
             else if (SEMObjectType.AdGroup == semObj.ObjectType ||
-                SEMObjectType.ExactKeyword == semObj.ObjectType ||
-                SEMObjectType.BroadKeyword == semObj.ObjectType ||
+                SEMObjectType.BeidouKeyword == semObj.ObjectType ||
+                SEMObjectType.BeidouKeyword == semObj.ObjectType ||
                 SEMObjectType.WordAd == semObj.ObjectType ||
                 SEMObjectType.ImageAd == semObj.ObjectType ||
-                SEMObjectType.FlashCreative == semObj.ObjectType ||
+                SEMObjectType.ImageAd == semObj.ObjectType ||
                 SEMObjectType.LocalKeyword == semObj.ObjectType ||
-                SEMObjectType.LocalCreative == semObj.ObjectType ||
-                SEMObjectType.NotExactKeyword == semObj.ObjectType)
+                SEMObjectType.ImageAd == semObj.ObjectType ||
+                SEMObjectType.BeidouKeyword == semObj.ObjectType)
             {
                 linklbl1.Visible = true;
                 lblCampaignArrow.Visible = true;

@@ -97,7 +97,7 @@ namespace GarveRel.Search.AdManagement.Controls
                     duplicateManager = new BeidouDuplicateImageAdManager();
                     deleteManager = new BeidouDeleteImageAdManager();
                     break;
-                case SEMObjectDetailType.BeidouWord:
+                case SEMObjectDetailType.BeidouWordAd:
                     importManager = new BeidouReadWordAdManager(templatePara.Expara);
                     // Same carry-over of default links as for image ads, applied only when the
                     // previous import manager is also a word-ad manager.
@@ -138,22 +138,22 @@ namespace GarveRel.Search.AdManagement.Controls
                     duplicateManager = new BeidouDuplicateQTWordManager();
                     deleteManager = new BeidouDeleteQTWordManager();
                     break;
-                case SEMObjectDetailType.KeywordTemplate:
+                case SEMObjectDetailType.PhoenixAdGroup:
                     importManager = new ReadAdGroupManager(templatePara.Expara);
                     duplicateManager = new DuplicatePhoenixAdGroupManager();
                     deleteManager = new DeletedPhoenixAdGroupManager();
                     break;
-                case SEMObjectDetailType.SummaryTemplate:
+                case SEMObjectDetailType.PhoenixAd:
                     importManager = new ReadAdManager(templatePara.Expara);
                     duplicateManager = new DuplicatePhoenixAdManager();
                     deleteManager = new DeletePhoenixAdManager();
                     break;
-                case SEMObjectDetailType.KeywordQueryTempalte:
+                case SEMObjectDetailType.PhoenixKeyword:
                     importManager = new ReadPhoenixKeywordManager(templatePara.Expara);
                     duplicateManager = new DuplicatePhoenixKeywordManager();
                     deleteManager = new DeletedPhoenixKeywordManager();
                     break;
-                case SEMObjectDetailType.AdLinkTemplate:
+                case SEMObjectDetailType.PhoenixSublinkAd:
                     importManager = new ReadSublinkAdManager(templatePara.Expara);
                     duplicateManager = new DuplicatePhoenixSublinkAdManager();
                     // Sublink ads also use the plain base delete manager.

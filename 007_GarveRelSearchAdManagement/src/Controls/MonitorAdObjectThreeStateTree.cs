@@ -64,7 +64,7 @@ namespace GarveRel.Search.AdManagement.Controls
                 objectLoaded -= value;
             }
         }
-        protected SEMObjectType _leafLevel = SEMObjectType.SemKeywordVersion;
+        protected SEMObjectType _leafLevel = SEMObjectType.OrderItem;
         private TreeNode loadingNode = new TreeNode(SR.AccountView_Loading);
 
         protected SearchEngineType? searchEngine = null;
@@ -109,7 +109,7 @@ namespace GarveRel.Search.AdManagement.Controls
             imageList.Images.Add(currentTheme.GetPixel16Image("Account_Error_16.png"));
 
             dicObjTypeImages.Add(SEMObjectDetailType.PhoenixAccount, 0);
-            dicObjTypeImages.Add(SEMObjectDetailType.SemUserBase, 1);
+            dicObjTypeImages.Add(SEMObjectDetailType.PhoenixUser, 1);
 
             dicObjStatusImages.Add(SEMObjectImageStatus.Locked, 2);
             dicObjStatusImages.Add(SEMObjectImageStatus.Download, 3);
@@ -232,7 +232,7 @@ namespace GarveRel.Search.AdManagement.Controls
         public void LoadAdObjects()
         {
             // A call while a load is already running is ignored by BackGroundWorkLoadAdObjects.
-            this.BackGroundWorkLoadAdObjects(new LoadArgs(null, SEMObjectType.SemKeywordVersion));
+            this.BackGroundWorkLoadAdObjects(new LoadArgs(null, SEMObjectType.OrderItem));
         }
 
         private void loadWorkder_DoWork(object sender, DoWorkEventArgs e)
@@ -398,7 +398,7 @@ namespace GarveRel.Search.AdManagement.Controls
         {
             return adObject != null &&
                 adObject.ObjectType >= SEMObjectType.Account &&
-                adObject.ObjectType <= SEMObjectType.SemKeywordVersion;
+                adObject.ObjectType <= SEMObjectType.OrderItem;
         }
 
         protected virtual TreeNodeCollection GetAccountsNodes()
@@ -415,7 +415,7 @@ namespace GarveRel.Search.AdManagement.Controls
             List<SEMObjectBase> paths = null;
             switch (adObject.ObjectType)
             {
-                case SEMObjectType.SemKeywordVersion:
+                case SEMObjectType.OrderItem:
                     paths = new List<SEMObjectBase>(2);
                     paths.Add(adObject.Parent);
                     paths.Add(adObject);
@@ -603,7 +603,7 @@ namespace GarveRel.Search.AdManagement.Controls
                     case SEMObjectDetailType.PhoenixAccount:
                         imgStus = SEMObjectImageStatus.AccountError;
                         break;
-                    case SEMObjectDetailType.SemUserBase:
+                    case SEMObjectDetailType.PhoenixUser:
                         imgStus = SEMObjectImageStatus.FolderError;
                         break;
 
@@ -617,7 +617,7 @@ namespace GarveRel.Search.AdManagement.Controls
                     case SEMObjectDetailType.PhoenixAccount:
                         imgStus = SEMObjectImageStatus.AccountWarning;
                         break;
-                    case SEMObjectDetailType.SemUserBase:
+                    case SEMObjectDetailType.PhoenixUser:
                         imgStus = SEMObjectImageStatus.FolderWarning;
                         break;
                 }
@@ -729,7 +729,7 @@ namespace GarveRel.Search.AdManagement.Controls
                 // loadDeletedObject is true, which is the default.
                 if (this.loadDeletedObject || ((SEMObjectStatus.Inexistence & semObj.LocalStatus) != SEMObjectStatus.Inexistence))
                 {
-                    allowableObj = semObj.ObjectType <= SEMObjectType.SemKeywordVersion;
+                    allowableObj = semObj.ObjectType <= SEMObjectType.OrderItem;
                 }
             }
 

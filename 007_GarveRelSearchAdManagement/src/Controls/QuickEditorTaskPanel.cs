@@ -348,7 +348,7 @@ namespace GarveRel.Search.AdManagement.Controls
             {
                 // Only the account root gets the add-folder item; other monitor nodes get just the
                 // paste item.
-                case SEMObjectType.AccountRoot:
+                case SEMObjectType.Account:
                     this.objectContextMenu.DropDownItems.Add(this.addfolderMenuItem);
                     this.objectContextMenu.DropDownItems.Add(new ToolStripSeparator());
                     break;
@@ -371,7 +371,7 @@ namespace GarveRel.Search.AdManagement.Controls
         {
             switch (selectedObj.ObjectType)
             {
-                case SEMObjectType.AccountRoot:
+                case SEMObjectType.Account:
                     this.objectContextMenu.DropDownItems.Add(this.addCampaignMenuItem);
                     this.objectContextMenu.DropDownItems.Add(new ToolStripSeparator());
                     this.objectContextMenu.DropDownItems.Add(this.addAdGroupMenuItem);
@@ -420,11 +420,11 @@ namespace GarveRel.Search.AdManagement.Controls
             {
                 this.monitorObjectTree.SelectTreeNode(obj);
             }
-            else if (obj.ObjectType == SEMObjectType.MonitorLink)
+            else if (obj.ObjectType == SEMObjectType.Monitor)
             {
                 this.monitorObjectTree.SelectTreeNode(obj.Parent);
             }
-            else if ((int)obj.ObjectType <= (int)SEMObjectType.GlobalKeyword)
+            else if ((int)obj.ObjectType <= (int)SEMObjectType.OrderItem)
             {
                 this.adObjectTree.SelectTreeNode(obj);
             }
@@ -487,7 +487,7 @@ namespace GarveRel.Search.AdManagement.Controls
         {
             // Uses the same enum-order rule as NeedShowSpecify, but only searches the ad tree,
             // never the monitor tree.
-            if ((int)obj.ObjectType <= (int)SEMObjectType.GlobalKeyword)
+            if ((int)obj.ObjectType <= (int)SEMObjectType.OrderItem)
             {
                 this.adObjectTree.SelectTreeNode(obj);
             }

@@ -39,8 +39,8 @@ namespace GarveRel.Search.AdManagement.Controls {
             if (sourceObj.CurrentViewMode == SEMViewMode.Unified)    // 统一视图
                 return new SEMObjectTabPageBase[] {
                            new SEMObjectGenericTabPage (sourceObj, 
-                                                        SEMObjectType.KT_WORD,
-                                                        SEMObjectDetailType.KT_WORD),
+                                                        SEMObjectType.OrderItem,
+                                                        SEMObjectDetailType.PhoenixKeyword),
                            new SEMObjectGenericMultiTabPage (new SEMObjectTabPageBase[] {
                                                                  new SEMObjectGenericTabPage (sourceObj,
                                                                                               SEMObjectType.LINK,

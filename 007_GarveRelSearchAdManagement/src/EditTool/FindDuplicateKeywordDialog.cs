@@ -28,7 +28,7 @@ namespace GarveRel.Search.AdManagement.EditTool
             // checked, and a later Find then saves AdGroupObject.
             switch (FilterHelper.CustomFilter.DuplicateCondition.ObjectType)
             {
-                case SEMObjects.SEMObjectType.AccountBaiduObject:
+                case SEMObjects.SEMObjectType.Account:
                     this.rbAccount.Checked = true;
                     break;
                 case SEMObjects.SEMObjectType.Campaign:
@@ -73,7 +73,7 @@ namespace GarveRel.Search.AdManagement.EditTool
             }
             else
             {
-                FilterHelper.CustomFilter.DuplicateCondition.ObjectType = SEMObjects.SEMObjectType.AccountBaiduObject;
+                FilterHelper.CustomFilter.DuplicateCondition.ObjectType = SEMObjects.SEMObjectType.Account;
             }
             if (cboxDelete.Checked)
             {

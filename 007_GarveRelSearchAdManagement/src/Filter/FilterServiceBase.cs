@@ -284,7 +284,7 @@ namespace GarveRel.Search.AdManagement.Filter.Beidou
                 case SEMObjectType.Trade:
                     propertiesOfCurrentType = BeidouFilterHelper.FilterObjects.ConditionType.TradeCondition;
                     break;
-                case SEMObjectType.Site:
+                case SEMObjectType.SiteAdd:
                     propertiesOfCurrentType = BeidouFilterHelper.FilterObjects.ConditionType.SiteCondition;
                     break;
                 default:

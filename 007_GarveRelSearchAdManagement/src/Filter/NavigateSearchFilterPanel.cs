@@ -260,8 +260,8 @@ namespace GarveRel.Search.AdManagement.Filter
         #region 初始化数据
         private void InitData()
         {
-            currentType = SEMObjectType.CrealKeyword;
-            currentDetailType = SEMObjectDetailType.SixEleven;
+            currentType = SEMObjectType.Unknown;
+            currentDetailType = SEMObjectDetailType.Unknown;
             if (SEMObjectServicesContainer.IsPhoenixEditor)
             {
                 FilterHelper.LoadFilter();
@@ -1033,7 +1033,7 @@ namespace GarveRel.Search.AdManagement.Filter
             // element is dropped, and non-text elements mark hasUnAvailable.
             switch (this.currentType)
             {
-                case SEMObjectType.Beidou_Default:
+                case SEMObjectType.Unknown:
                     availableProperty = new List<string>();
                     break;
                 case SEMObjectType.Campaign:
@@ -1054,7 +1054,7 @@ namespace GarveRel.Search.AdManagement.Filter
                 case SEMObjectType.Trade:
                     availableProperty = BeidouFilterHelper.FilterObjects.ConditionType.TradeCondition;
                     break;
-                case SEMObjectType.Beidou_AreaGroup:
+                case SEMObjectType.SiteAdd:
                     availableProperty = BeidouFilterHelper.FilterObjects.ConditionType.SiteCondition;
                     break;
                 case SEMObjectType.SiteDel:
@@ -1069,7 +1069,7 @@ namespace GarveRel.Search.AdManagement.Filter
                 case SEMObjectType.DisplaySite:
                     availableProperty = BeidouFilterHelper.FilterObjects.ConditionType.DisplaySiteCondition;
                     break;
-                case SEMObjectType.Beidou_ExcludeQueryWord:
+                case SEMObjectType.QtWordDel:
                     availableProperty = BeidouFilterHelper.FilterObjects.ConditionType.ExcludeQTWordCondition;
                     break;
                 default:

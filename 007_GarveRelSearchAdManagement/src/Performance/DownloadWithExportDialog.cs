@@ -329,7 +329,7 @@ namespace GarveRel.Search.AdManagement.Performance
                             objTypeFileNameMapping.Add(SEMObjectDetailType.BeidouUnitPerformance, BeidouExportManagement.GetBeidouExportFileName(accountName, SEMObjectDetailType.BeidouUnitPerformance, exportBeginTime, exportEndTime));
                             objTypeFileNameMapping.Add(SEMObjectDetailType.BeidouUnitSchedule, BeidouExportManagement.GetBeidouExportFileName(accountName, SEMObjectDetailType.BeidouUnitSchedule, exportBeginTime, exportEndTime));
                             break;
-                        case SEMObjectDetailType.BeidouProject:
+                        case SEMObjectDetailType.BeidouCampaign:
                             objTypeFileNameMapping.Add(SEMObjectDetailType.BeidouProjectPerformance, BeidouExportManagement.GetBeidouExportFileName(accountName, SEMObjectDetailType.BeidouProjectPerformance, exportBeginTime, exportEndTime));
                             objTypeFileNameMapping.Add(SEMObjectDetailType.BeidouProjectSchedule, BeidouExportManagement.GetBeidouExportFileName(accountName, SEMObjectDetailType.BeidouProjectSchedule, exportBeginTime, exportEndTime));
                             objTypeFileNameMapping.Add(SEMObjectDetailType.BeidouProjectRegionalArea, BeidouExportManagement.GetBeidouExportFileName(accountName, SEMObjectDetailType.BeidouProjectRegionalArea, exportBeginTime, exportEndTime));

@@ -389,7 +389,7 @@ namespace GarveRel.Search.AdManagement.SearchTermReport
                     return SEMObjectType.Account;
 
                 case SEMObjectDetailType.PhoenixKeyword:
-                    return SEMObjectType.SEM_Keywords;
+                    return SEMObjectType.OrderItem;
                 case SEMObjectDetailType.SEM_ReferWord:
                     return SEMObjectType.SEM_ReferWord;
 

@@ -75,19 +75,19 @@ namespace GarveRel.Search.AdManagement.SearchTermReport
             this.targetOptionGridView.Rows.Clear();
             this.targetOptionGridView.Rows.Add(5);
 
-            this.targetOptionGridView.Rows[0].Tag = SEMObjectDetailType.offlineAd;
-            this.targetOptionGridView.Rows[0].Cells[0].Value = " " + SEMObjectUtils.GetObjectTypeText(SEMObjectType.offlineAdGroup);
+            this.targetOptionGridView.Rows[0].Tag = SEMObjectDetailType.PhoenixAd;
+            this.targetOptionGridView.Rows[0].Cells[0].Value = " " + SEMObjectUtils.GetObjectTypeText(SEMObjectType.AdGroup);
 
-            this.targetOptionGridView.Rows[1].Tag = SEMObjectDetailType.offlineCampaign;
-            this.targetOptionGridView.Rows[1].Cells[0].Value = " " + SEMObjectUtils.GetObjectTypeText(SEMObjectType.offlineCampaign);
+            this.targetOptionGridView.Rows[1].Tag = SEMObjectDetailType.PhoenixCampaign;
+            this.targetOptionGridView.Rows[1].Cells[0].Value = " " + SEMObjectUtils.GetObjectTypeText(SEMObjectType.Campaign);
 
-            this.targetOptionGridView.Rows[2].Tag = SEMObjectDetailType.offlineKeyword;
-            this.targetOptionGridView.Rows[2].Cells[0].Value = " " + SEMObjectUtils.GetObjectTypeText(SEMObjectType.offlineKeyword);
+            this.targetOptionGridView.Rows[2].Tag = SEMObjectDetailType.PhoenixKeyword;
+            this.targetOptionGridView.Rows[2].Cells[0].Value = " " + SEMObjectUtils.GetObjectTypeText(SEMObjectType.OrderItem);
 
             this.targetOptionGridView.Rows[3].Tag = SEMObjectDetailType.offlineMobileAd;
             this.targetOptionGridView.Rows[3].Cells[0].Value = " " + SEMObjectUtils.GetObjectTypeText(SEMObjectType.offlineMobileAd);
 
-            this.targetOptionGridView.Rows[4].Tag = SEMObjectDetailType.offlineAccount;
+            this.targetOptionGridView.Rows[4].Tag = SEMObjectDetailType.PhoenixAccount;
             // The account name is read once, when the control is built, so CurrentAccount must
             // exist by then and the label does not follow later account changes.
             this.targetOptionGridView.Rows[4].Cells[0].Value = " " + string.Format(SR.ST_Target_Account, SEMObjectManagementManager.Manager.CurrentAccount.Name);
@@ -110,26 +110,26 @@ namespace GarveRel.Search.AdManagement.SearchTermReport
                 SEMObjectDetailType semObjectDetailType = (SEMObjectDetailType)this.targetOptionGridView.Rows[e.RowIndex].Tag;
                 switch (semObjectDetailType)
                 {
-                    case SEMObjectDetailType.offlineAccount:
+                    case SEMObjectDetailType.PhoenixAccount:
                         TraceUtils.GetInstance().TraceClickActionMain(3004);
                         break;
                     case SEMObjectDetailType.offlineMobileAd:
                         TraceUtils.GetInstance().TraceClickActionMain(3005);
                         break;
-                    case SEMObjectDetailType.offlineKeyword:
+                    case SEMObjectDetailType.PhoenixKeyword:
                         TraceUtils.GetInstance().TraceClickActionMain(3006);
                         break;
-                    case SEMObjectDetailType.offlineCampaign:
+                    case SEMObjectDetailType.PhoenixCampaign:
                         TraceUtils.GetInstance().TraceClickActionMain(3007);
                         break;
-                    case SEMObjectDetailType.offlineAd:
+                    case SEMObjectDetailType.PhoenixAd:
                         TraceUtils.GetInstance().TraceClickActionMain(3008);
                         break;
                 }
 
                 // Account level needs no dialog: the selection is replaced with a one-item list
                 // holding the current account.
-                if (semObjectDetailType == SEMObjectDetailType.offlineAccount)
+                if (semObjectDetailType == SEMObjectDetailType.PhoenixAccount)
                 {
                     this.reportSetting.TargetSEMObjectDetailType = semObjectDetailType;
                     this.reportSetting.SelectedSEMObjects = new List<SEMObjectBase>() { SEMObjectManagementManager.Manager.CurrentAccount };
@@ -187,19 +187,19 @@ namespace GarveRel.Search.AdManagement.SearchTermReport
 
             switch (this.reportSetting.TargetSEMObjectDetailType)
             {
-                case SEMObjectDetailType.offlineAd:
+                case SEMObjectDetailType.PhoenixAd:
                     this.targetOptionGridView.Rows[0].Selected = true;
                     break;
-                case SEMObjectDetailType.offlineCampaign:
+                case SEMObjectDetailType.PhoenixCampaign:
                     this.targetOptionGridView.Rows[1].Selected = true;
                     break;
-                case SEMObjectDetailType.offlineKeyword:
+                case SEMObjectDetailType.PhoenixKeyword:
                     this.targetOptionGridView.Rows[2].Selected = true;
                     break;
                 case SEMObjectDetailType.offlineMobileAd:
                     this.targetOptionGridView.Rows[3].Selected = true;
                     break;
-                case SEMObjectDetailType.offlineAccount:
+                case SEMObjectDetailType.PhoenixAccount:
                     this.targetOptionGridView.Rows[4].Selected = true;
                     break;
             }

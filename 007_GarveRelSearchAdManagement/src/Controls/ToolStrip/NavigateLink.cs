@@ -100,7 +100,7 @@ namespace GarveRel.Search.AdManagement.Controls.ToolStrip
 
             currentObj = semObj;
 
-            if (SEMObjectType.SubmitArea == semObj.ObjectType)//account 
+            if (SEMObjectType.Account == semObj.ObjectType)//account 
             {
                 this.lblNavi1.Visible = true;
                 // In workspace view the account level gets a different text.
@@ -122,9 +122,9 @@ namespace GarveRel.Search.AdManagement.Controls.ToolStrip
                 SEMObjectType.AdGroup == semObj.ObjectType ||
                 SEMObjectType.OrderItem == semObj.ObjectType ||
                 SEMObjectType.Ad == semObj.ObjectType ||
-                SEMObjectType.WapCreative == semObj.ObjectType ||
                 SEMObjectType.Ad == semObj.ObjectType ||
-                SEMObjectType.Sitelink == semObj.ObjectType ||
+                SEMObjectType.Ad == semObj.ObjectType ||
+                SEMObjectType.SublinkAd == semObj.ObjectType ||
                 SEMObjectType.Phone == semObj.ObjectType ||
                 SEMObjectType.Location == semObj.ObjectType)
             {
@@ -135,7 +135,7 @@ namespace GarveRel.Search.AdManagement.Controls.ToolStrip
                 // Walks up to the account without including it. A folder ancestor becomes the
                 // link; a campaign, the object itself or an ancestor, becomes the second label.
                 SEMObjectBase parent = semObj;
-                while (parent != null && parent.ObjectType != SEMObjectType.SubmitArea)
+                while (parent != null && parent.ObjectType != SEMObjectType.Account)
                 {
                     if (parent.ObjectType == SEMObjectType.Folder)
                     {
@@ -153,7 +153,7 @@ namespace GarveRel.Search.AdManagement.Controls.ToolStrip
                 // set.
                 this.ArrangeNavigateLabelLocation();
             }
-            else if (SEMObjectType.CampaignNegativeWordList == semObj.ObjectType)//campaignnegative
+            else if (SEMObjectType.NegativeOrderItem == semObj.ObjectType)//campaignnegative
             {
                 this.lblNavi1.Visible = true;
                 this.lblNavi1.Text = semObj.Name;
@@ -199,7 +199,7 @@ namespace GarveRel.Search.AdManagement.Controls.ToolStrip
         {
             // Only the account label comes from resources; folder and campaign names are object
             // data and need no refresh.
-            if (this.currentObj != null && this.currentObj.ObjectType == SEMObjectType.SubmitArea)
+            if (this.currentObj != null && this.currentObj.ObjectType == SEMObjectType.Account)
             {
                 this.lblNavi1.Text = SR.NavigateLinkAccountText;
             }

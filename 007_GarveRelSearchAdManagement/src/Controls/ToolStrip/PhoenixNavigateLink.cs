@@ -271,13 +271,13 @@ namespace GarveRel.Search.AdManagement.Controls.ToolStrip
             //AdGroup
             if (semObj.ObjectType == SEMObjectType.AdGroup
                 || semObj.ObjectType == SEMObjectType.OrderItem
-                || semObj.ObjectType == SEMObjectType.PRIVATECREATIVE
-                || semObj.ObjectType == SEMObjectType.PAUSEDPRIVATECREATIVE
-                || semObj.ObjectType == SEMObjectType.IDEAKEYWORD
-                || semObj.ObjectType == SEMObjectType.PAUSEDIDEAKEYWORD
-                || semObj.ObjectType == SEMObjectType.SPECIALKEYWORD
-                || semObj.ObjectType == SEMObjectType.MOBILEPLACEKEYWORD
-                || semObj.ObjectType == SEMObjectType.MOBILEPLACEADGROUP)
+                || semObj.ObjectType == SEMObjectType.Ad
+                || semObj.ObjectType == SEMObjectType.Ad
+                || semObj.ObjectType == SEMObjectType.OrderItem
+                || semObj.ObjectType == SEMObjectType.OrderItem
+                || semObj.ObjectType == SEMObjectType.OrderItem
+                || semObj.ObjectType == SEMObjectType.OrderItem
+                || semObj.ObjectType == SEMObjectType.AdGroup)
             {
                 linklbl1.Visible = true;
                 lblCampaignArrow.Visible = true;

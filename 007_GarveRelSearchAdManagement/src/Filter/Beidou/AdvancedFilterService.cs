@@ -139,13 +139,13 @@ namespace GarveRel.Search.AdManagement.Filter.Beidou
                     case SEMObjectType.DisplaySite:
                         availableConditions = BeidouFilterHelper.FilterObjects.ConditionType.DisplaySiteCondition;
                         break;
-                    case SEMObjectType.InterestWord:
+                    case SEMObjectType.Interest:
                         availableConditions = BeidouFilterHelper.FilterObjects.ConditionType.InterestCondition;
                         break;
-                    case SEMObjectType.Ip:
+                    case SEMObjectType.ExcludeIp:
                         availableConditions = BeidouFilterHelper.FilterObjects.ConditionType.TradeCondition;
                         break;
-                    case SEMObjectType.Area:
+                    case SEMObjectType.AREA:
                         availableConditions = BeidouFilterHelper.FilterObjects.ConditionType.SiteCondition;
                         break;
                     default:

@@ -75,9 +75,9 @@ namespace GarveRel.Search.AdManagement.Filter.Beidou
         {
             switch (type)
             {
-                case SEMObjectType.Beidou_ExcludeCrowd:
+                case SEMObjectType.ExcludePeople:
                 case SEMObjectType.Beidou_ExcludePlatformWordPackage:
-                case SEMObjectType.Beidou_ExcludeRegion:
+                case SEMObjectType.RegionPkgs:
                 case SEMObjectType.Beidou_ExcludeMobilePlatformWordPackage:
                 case SEMObjectType.Beidou_ExcludeMobileCrowd:
                     return BeidouFilterServiceContainer.ExcludeContainer;

@@ -59,7 +59,7 @@ namespace GarveRel.Search.AdManagement.Filter.Beidou
                     queryField = BeidouFieldObject.AdGroupName.Value; break;
                 // Ads and keywords share one condition on the BeidouAd value object type instead
                 // of on a named Beidou field.
-                case SEMObjectType.BeidouAd:
+                case SEMObjectType.Ad:
                 case SEMObjectType.BeidouKeyword:
                     return new ConditionObject()
                     {

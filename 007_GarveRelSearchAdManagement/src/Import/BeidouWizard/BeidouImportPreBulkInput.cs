@@ -195,7 +195,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
                 {
                     bulkInputSize = 10000;
                 }
-                else if (titleObject.ObjectType == SEMObjectType.BaiduSite || titleObject.ObjectType == SEMObjectType.IPRight)
+                else if (titleObject.ObjectType == SEMObjectType.SiteAdd || titleObject.ObjectType == SEMObjectType.ExcludeIp)
                 {
                     bulkInputSize = 5000;
                 }
@@ -246,7 +246,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
                 objectName = "推广组";
             }
             this.PageTitle = SR.Bulk_Replace_Form_Title(objectName);
-            if (objectType == SEMObjectType.IPRight)
+            if (objectType == SEMObjectType.ExcludeIp)
             {
                 this.labDescription1.Text = SR.Bulk_Update_Description(objectName);
             }
@@ -261,7 +261,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
             {
                 this.cboxReplace.Text = "用这些关键词替换目标推广组的关键词配置";
             }
-            else if (objectType == SEMObjectType.IPRight)
+            else if (objectType == SEMObjectType.ExcludeIp)
             {
                 this.cboxReplace.Text = SR.Beidou_Bulk_Update_Replace(objectName);
             }
@@ -694,7 +694,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
                         sampleMessage[1] = "例如：推广计划_1,推广组_1,abc.com,1.00";
                     }
                     break;
-                case SEMObjectType.BaiduSite:
+                case SEMObjectType.SiteAdd:
                     if (!incloudParent)
                     {
                         sampleMessage[0] = "格式：网站主域或二级域名(必填)";
@@ -718,7 +718,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
                         sampleMessage[1] = "例如：推广计划_1,推广组_1,汽车";
                     }
                     break;
-                case SEMObjectType.IPRight:
+                case SEMObjectType.ExcludeIp:
                     if (!incloudParent)
                     {
                         sampleMessage[0] = "格式：IP地址";
@@ -958,7 +958,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
                 case SEMObjectType.Website:
                     listCampaign = listCampaign.Where(cam => cam.Children.Where(group => (group as BeidouAdGroup).TargetRangeType == AdgroupTargetRangeType.TargetBaiduPic).Count() > 0).ToList();
                     break;
-                case SEMObjectType.BaiduSite:
+                case SEMObjectType.SiteAdd:
                     listCampaign = listCampaign.Where(cam => cam.Children.Count() > 0).ToList();
                     break;
                 case SEMObjectType.BeidouKeyword:
@@ -1369,7 +1369,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
                 case SEMObjectType.Website:
                     listCampaign = listCampaign.Where(cam => cam.Children.Where(group => (group as BeidouAdGroup).TargetRangeType == AdgroupTargetRangeType.TargetBaiduPic).Count() > 0).ToList();
                     break;
-                case SEMObjectType.BaiduSite:
+                case SEMObjectType.SiteAdd:
                     listCampaign = listCampaign.Where(cam => cam.Children.Count() > 0).ToList();
                     break;
                 case SEMObjectType.BeidouKeyword:

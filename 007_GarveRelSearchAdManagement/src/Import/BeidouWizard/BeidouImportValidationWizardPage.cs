@@ -247,7 +247,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
                     {
                         DealWithSiteInExclude();
                     }
-                    else if (title != null && title.ObjectType == GarveRel.SEMObjects.SEMObjectType.AdgroupExWordTarget)
+                    else if (title != null && title.ObjectType == GarveRel.SEMObjects.SEMObjectType.QtWordDel)
                     {
                         DealWithWordInExclude();
                     }

@@ -595,7 +595,7 @@ namespace GarveRel.Search.AdManagement.Import.Wizard
             switch (detailType)
             {
                 case SEMObjectDetailType.PhoenixKeyword:
-                case SEMObjectDetailType.BaiduLocalKeyword:
+                case SEMObjectDetailType.KTLocalKeyword:
                     return PhoenixObjectUtils.NormalizedString;
                 default:
                     return PhoenixObjectUtils.GetTrimString;
