@@ -351,7 +351,7 @@ namespace GarveRel.Search.AdManagement
 					// deeper than what exists, the missing parent must be created before pasting.
 					// Cancelling that prompt aborts the paste and returns false.
 					this.sourceObject.UpdateLeastParentType();
-					if (this.sourceObject.LeastCreateSEMObjectType != SEMObjectType.BeidouAdManageRoot)
+					if (this.sourceObject.LeastCreateSEMObjectType != SEMObjectType.Account)
 					{
 						if (this.sourceObject.LeastCreateSEMObjectType < clipboardObject.ObjectType)
 						{

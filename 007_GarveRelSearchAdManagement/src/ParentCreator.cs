@@ -105,13 +105,13 @@ namespace GarveRel.Search.AdManagement
         {
             switch (type)
             {
-                case SEMObjectType.Campaign:
+                case SEMObjectType.Campaign when GarveRel.SEMObjectManagement.SEMObjectServicesContainer.IsPhoenixEditor:
                     return SEMObjectDesignUtils.ADD_CAMPAIGN_ADGROUP_COMMAND;
-                case SEMObjectType.AdGroup:
+                case SEMObjectType.AdGroup when GarveRel.SEMObjectManagement.SEMObjectServicesContainer.IsPhoenixEditor:
                     return SEMObjectDesignUtils.ADD_ADGROUP_COMMAND;
-                case SEMObjectType.BeidouCampaign:
+                case SEMObjectType.Campaign:
                     return SEMObjectDesignUtils.BEIDOU_ADD_CAMPAIGN_COMMAND;
-                case SEMObjectType.BeidouAdgroup:
+                case SEMObjectType.AdGroup:
                     return SEMObjectDesignUtils.BEIDOU_ADD_ADGROUP_COMMAND;
                 default:
                     return null;

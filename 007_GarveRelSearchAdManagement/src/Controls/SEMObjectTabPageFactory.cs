@@ -69,7 +69,7 @@ namespace GarveRel.Search.AdManagement.Controls {
             // This is the fallback for every mode except Unified and Beidou.
             return new SEMObjectTabPageBase[] {
                        new SEMObjectGenericTabPage (sourceObj, 
-                                                    SEMObjectType.SITE,
+                                                    SEMObjectType.Website,
                                                     SEMObjectDetailType.SITE),
                        new SEMObjectGenericTabPage (sourceObj,
                                                     SEMObjectType.User,
