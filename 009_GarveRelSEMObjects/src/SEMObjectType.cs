@@ -30,7 +30,7 @@ namespace GarveRel.SEMObjects
 
         #region 北斗中的几种对象
         /// <summary>
-        /// The Beidou values run from 30 to 39 and 50 to 52, and continue at 60 to 64 below.
+        /// The Beidou values run from 30 to 39 and 50 to 52, and continue at 60 to 64 and 200 and up below.
         /// </summary>
         GroupMarket = 30,
         ImageAd = 36,
@@ -93,5 +93,64 @@ namespace GarveRel.SEMObjects
         TitleFile = 71,
         RegionPkgs = 72,
         Device = 73,
+
+        /// <summary>
+        /// Phoenix pages, filters and object kinds of the editor that no type above names. They fill
+        /// 13 to 20 and 22 to 29, since the filters take every value below GroupMarket (30) for Phoenix.
+        /// </summary>
+        GlobalMonitorLink = 13,
+        Phone = 14,
+        Location = 15,
+        KeywordDuplicateinAccount = 16,
+        CampaignNegativeKeyword = 17,
+        AdGroupNegativeKeyword = 18,
+        Regional = 19,
+        MediaKeyword = 20,
+        AccountRwTemplatesType = 22,
+        WapLink = 23,
+        SEM_ReferWord = 24,
+        SEM_Corewords = 25,
+        offlineMobileAd = 26,
+        LINK = 27,
+        URL_LINK = 28,
+        SublinkKeyword = 29,
+
+        /// <summary>
+        /// A group of accounts in the editor tree (of neither engine).
+        /// </summary>
+        AccountGroup = 100,
+
+        /// <summary>
+        /// Beidou pages, filters and object kinds of the editor that no type above names: 200 and up.
+        /// </summary>
+        BD_TopicKeywordPage = 200,
+        MOBILE_KEYWORD = 201,
+        BEIDOU_LOCEXD = 202,
+        BeidouAdgroupCreative = 203,
+        Org = 204,
+        AccountSetting = 205,
+        SiteCheckListSetting = 206,
+        Mobile = 207,
+        Statistics = 208,
+        Schedule = 209,
+        Idea = 210,
+        Feed = 211,
+        MOBILE_PREVIEW_PAIR = 212,
+        MOBILE_PISQ_TEXT = 213,
+        PISQ_TEXT = 214,
+        PISQ_PIC = 215,
+        PREVIEW = 216,
+        ETARGET = 217,
+        MULTI_ADGROUP = 218,
+        AREA = 219,
+        STRATEGY = 220,
+        AUDIENCE = 221,
+        Beidou_ExcludePlatformWordPackage = 222,
+        Beidou_ExcludeMobilePlatformWordPackage = 223,
+        Beidou_ExcludeMobileCrowd = 224,
+        Beidou_DuplicateinAccount = 225,
+        BeidouPasterAD = 226,
+        Backup = 227,
+        Beidou_InterestGroup = 228,
     }
 }
