@@ -6,6 +6,7 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 using com.phoenix.v2;
+using GarveRel.Algorithms;
 using GarveRel.Beidou.Design.TabPages;
 using GarveRel.Beidou.Entity;
 using GarveRel.PhoenixManagementObjects;
@@ -18,6 +19,7 @@ using GarveRel.Search.AdManagement.Controls;
 using GarveRel.Shared;
 using GarveRel.Shared.CultureChanger;
 using GarveRel.Shared.Extension;
+using PicCreativeTabPage = GarveRel.Beidou.Design.TabPages.PicCreativeTabPage;
 
 namespace GarveRel.Search.AdManagement.Import
 {
@@ -1886,7 +1888,7 @@ namespace GarveRel.Search.AdManagement.Import
                             BeidouAdGroup oldAdGroup = update.OldObject as BeidouAdGroup;
                             BeidouAdGroup newAdGroup = update.NewObject as BeidouAdGroup;
                             //判断线上数据
-                            if ((semObj.ObjectDetailType == SEMObjectDetailType.BeidouAdGroup) && ((DisplayType)((short)(newAdGroup.DisplayType & oldAdGroup.ServerDisplayType)) != oldAdGroup.ServerDisplayType))
+                            if ((semObj.ObjectDetailType == SEMObjectDetailType.BeidouAdGroup) && ((AdgroupDisplayTypes)((short)(newAdGroup.DisplayType & oldAdGroup.ServerDisplayType)) != oldAdGroup.ServerDisplayType))
                             {
                                 ImportManager.ReadObject.BeidouIgnoreObjects.Add(semObj);
                                 ImportManager.InvalidReasons.Add(ImportManager.InvalidReasons.Count, @"线上已有的展现类型不可更改");

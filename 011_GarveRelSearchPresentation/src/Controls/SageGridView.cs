@@ -29,6 +29,15 @@ namespace GarveRel.Search.Presentation.Controls
         }
 
         #region 属性
+        /// <summary>
+        /// The grid's horizontal scroll bar, for callers that show or size it.
+        /// </summary>
+        [Browsable(false)]
+        public new ScrollBar HorizontalScrollBar
+        {
+            get { return base.HorizontalScrollBar; }
+        }
+
         [DefaultValue("GridView")]
         public string StyleName
         {

@@ -1,3 +1,4 @@
+using System.Drawing;
 using System.Windows.Forms;
 using GarveRel.Search.AdManagement.Import.Wizard;
 
@@ -43,6 +44,28 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
             set { linksPanel.Visible = value; }
         }
 
+        /// <summary>
+        /// Keeps the box from growing wider than the given width when the page's layout shifts.
+        /// </summary>
+        public void SetMaxWidth(int width)
+        {
+            MaximumSize = new Size(width, MaximumSize.Height);
+        }
+
+        /// <summary>
+        /// Shows the link rows of the show type: 0 the default (PC) links, 1 the default and the
+        /// mobile links, 2 the mobile links only.
+        /// </summary>
+        public void ResetUI(int showType)
+        {
+            bool showDefault = showType == 0 || showType == 1;
+            bool showMobile = showType == 1 || showType == 2;
+            SetRowVisible(clickLinkBox, showDefault);
+            SetRowVisible(showLinkBox, showDefault);
+            SetRowVisible(mobileClickLinkBox, showMobile);
+            SetRowVisible(mobileShowLinkBox, showMobile);
+        }
+
         public string DefaultClickLink
         {
             get { return clickLinkBox.Text.Trim(); }
@@ -63,6 +86,17 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
             get { return mobileShowLinkBox.Text.Trim(); }
         }
 
+        private void SetRowVisible(TextBox box, bool visible)
+        {
+            box.Visible = visible;
+            // AddLinkRow keeps the row's caption in the box's Tag.
+            Control label = box.Tag as Control;
+            if (label != null)
+            {
+                label.Visible = visible;
+            }
+        }
+
         private void AddLinkRow(string caption, TextBox box)
         {
             Label label = new Label();
@@ -70,6 +104,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
             label.AutoSize = true;
             label.Anchor = AnchorStyles.Left;
             box.Dock = DockStyle.Fill;
+            box.Tag = label;
             linksPanel.Controls.Add(label);
             linksPanel.Controls.Add(box);
         }
