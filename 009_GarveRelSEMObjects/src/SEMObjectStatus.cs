@@ -52,6 +52,10 @@ namespace GarveRel.SEMObjects
         ApiDelete = Deleted,
         LocalDeleted = Deleted,
         /// <summary>Lost: deleted here, listed after the others.</summary>
-        Lose = Deleted
+        Lose = Deleted,
+        Error = 10,
+        Invalid = 11,
+        Pause = 12,
+        Modified_Created = 13
     }
 }
