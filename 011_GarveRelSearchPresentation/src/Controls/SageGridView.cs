@@ -38,6 +38,15 @@ namespace GarveRel.Search.Presentation.Controls
             get { return base.HorizontalScrollBar; }
         }
 
+        /// <summary>
+        /// The grid's vertical scroll bar, for owners that follow its scrolling.
+        /// </summary>
+        [Browsable(false)]
+        public new ScrollBar VerticalScrollBar
+        {
+            get { return base.VerticalScrollBar; }
+        }
+
         [DefaultValue("GridView")]
         public string StyleName
         {

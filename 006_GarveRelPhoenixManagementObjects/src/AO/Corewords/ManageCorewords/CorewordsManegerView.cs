@@ -554,7 +554,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO.Corewords.ManageCorewords
                         if (this.NeedRefresh)
                         {
                             AODownloadTask task = new AODownloadTask(SEMObjectManagementManager.Manager.CurrentAccount);
-                            task.DownloadAOPackages((int)AOPackageType.CoreWords);
+                            task.DownloadAOPackages(new int[] { (int)AOPackageType.CoreWords });
                             if (task.Status == DownloadStatus.Failed)
                             {
                                 // Appended so an earlier message about deleted words is kept. The
@@ -614,19 +614,19 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO.Corewords.ManageCorewords
         }
 
         /// <summary>
-        /// Maps the parent user's role to the ucType number sent online: NORMAL is 1, AGENCY is 2,
-        /// SUBAGENCY is 3, and any other role is sent as 2.
+        /// Maps the parent user's role to the ucType number sent online: SEM_SALE is 1, SEM_AGENT is 2,
+        /// SEM_MASTER is 3, and any other role is sent as 2.
         /// </summary>
         private int GetUCType()
         {
             var currentUserType = SEMObjectManagementManager.Manager.GetUserType(SEMObjectManagementManager.Manager.CurrentAccount.Parent as SEMUserBase);
             switch (currentUserType)
             {
-                case SEMObjects.RoleType.NORMAL:
+                case RoleType.SEM_SALE:
                     return 1;
-                case SEMObjects.RoleType.AGENCY:
+                case RoleType.SEM_AGENT:
                     return 2;
-                case SEMObjects.RoleType.SUBAGENCY:
+                case RoleType.SEM_MASTER:
                     return 3;
                 default:
                     return 2;
