@@ -158,6 +158,10 @@ namespace GarveRel.SEMObjects
         /// The object's name (a word's text) was changed locally, not yet uploaded.
         /// </summary>
         Renamed = 0x200000000L,
+        /// <summary>
+        /// The object's children are loaded in the tree that shows it.
+        /// </summary>
+        LevelLoaded = 0x400000000L,
         // Names the object-management code gives the flags above.
         None = Normal,
         IDLE = Normal,

@@ -436,14 +436,14 @@ namespace GarveRel.Search.AdManagement.Controls {
 				return SEMObjectImageStatus.Locked;
 			}
 			if ((semObj.LocalState & SEMObjectStates.DownloadError) == SEMObjectStates.DownloadError
-				|| (semObj.LocalState & SEMStateType.AdabandonDownload) == SEMStateType.AdabandonDownload) {
+				|| (semObj.LocalState & SEMObjectStates.DescendentDownloadError) == SEMObjectStates.DescendentDownloadError) {
 				return SEMObjectImageStatus.DownloadError;
 			}
 			if ((semObj.LocalState & SEMObjectStates.UploadError) == SEMObjectStates.UploadError
-				|| (semObj.LocalState & SEMStateType.AdabandonUpload) == SEMStateType.AdabandonUpload) {
+				|| (semObj.LocalState & SEMObjectStates.DescendentUploadError) == SEMObjectStates.DescendentUploadError) {
 				return SEMObjectImageStatus.UploadError;
 			}
-			if ((semObj.LocalState & SEMStateType.CriticalError) == SEMStateType.CriticalError
+			if ((semObj.LocalState & SEMObjectStates.DescendentError) == SEMObjectStates.DescendentError
 				|| (semObj.LocalState & SEMObjectStates.Error) == SEMObjectStates.Error) {
 				switch (semObj.ObjectDetailType) {
 					case SEMObjectDetailType.PhoenixAccount:
@@ -670,7 +670,7 @@ namespace GarveRel.Search.AdManagement.Controls {
 			this.components = new Container();
 			this.AccountsTreeView = new ThreeStateTreeView();
 			this.SuspendLayout();
-			this.AccountsTreeView.BorderStyle = BorderStyle.None;
+			this.AccountsTreeView.BorderStyle = System.Windows.Forms.BorderStyle.None;
 			this.AccountsTreeView.Dock = DockStyle.Fill;
 			this.AccountsTreeView.Location = new Point(0, 0);
 			this.AccountsTreeView.Name = "AccountsTreeView";

@@ -88,8 +88,8 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
             SEMObjectDetailType semObjectDetailType)
         {
             this.Text = BeidouUtility.IsExcludeType(semObjectDetailType) ?
-                semObjectType.GetBeidouExcludeObjectTypeText()
-                : semObjectType.GetBeidouObjectTypeText();
+                SEMObjectUtils.GetBeidouExcludeObjectTypeText(semObjectType)
+                : SEMObjectUtils.GetBeidouObjectTypeText(semObjectType);
             waiting = true;
             PageType = semObjectType;
             PageDetailType = semObjectDetailType;
@@ -462,7 +462,7 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
                 {
                     BeidouFilterServiceContainer.GetContainer(PageType).
                           GetService(FilterType.ColumnFilter)
-                          .BuildDlg(x, y);
+                          .BuildDlg(new object[] { x, y });
                 };
             }
         }
@@ -753,7 +753,7 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
         {
             BeidouFilterServiceContainer.GetContainer(PageType).
               GetService(FilterType.ColumnFilter)
-              .BuildDlg(r, arg);
+              .BuildDlg(new object[] { r, arg });
         }
         #endregion
     }
