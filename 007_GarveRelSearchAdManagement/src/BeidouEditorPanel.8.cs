@@ -55,7 +55,7 @@ namespace GarveRel.Search.AdManagement
                     // The parent type level goes up before the page adds the object. Any
                     // ParentLockedException from this point on is logged and shown, and the method
                     // still returns true.
-                    sourceObject.LeastParentTypeLevelup();
+                    sourceObject.UpdateLeastParentType();
                     if (targetPageType == SEMObjectType.AdGroup || targetPageType == SEMObjectType.BeidouAdInfo)
                     {
                         BeidouMultiSubTabPage beidouMultiPage = editorPane.CurrentPages[3] as BeidouMultiSubTabPage;
@@ -91,7 +91,7 @@ namespace GarveRel.Search.AdManagement
                                     listRevert = (sourceObject.CurrentParent as BeidouAdGroup).AdgroupTrade.Where(j =>
                                         ids.Contains(j.TradeID)).Cast<SEMObjectBase>().ToList();
                                     SEMObjectManagementManager.Manager.RevertObjects(listRevert);
-                                    (beidouMultiPage.SubTabPage.CurrentPage as BeidouGenericTabPage).PageGridView.RefreshGrid();
+                                    (beidouMultiPage.SubTabPage.CurrentPage as BeidouGenericTabPage).PageGridView.GridRefresh();
                                 }
 
                                 if (this.ToAddTrade.Count > 0)
@@ -103,7 +103,7 @@ namespace GarveRel.Search.AdManagement
                                     var ids = ToDelTrade.Select(j => (j as BeidouTrade).TradeID).ToList();
                                     var delTrade = (sourceObject.CurrentParent as BeidouAdGroup).AdgroupTrade.Where(j =>
                                         ids.Contains(j.TradeID)).Cast<SEMObjectBase>().ToList();
-                                    (beidouMultiPage.SubTabPage.CurrentPage as BeidouGenericTabPage).PageGridView.DeleteObjectsForBeidou(delTrade);
+                                    ((beidouMultiPage.SubTabPage.CurrentPage as BeidouGenericTabPage).PageGridView as SEMObjectGenericGridViewBase).DeleteObjectsForBeidou(delTrade);
                                 }
                                 if (this.ToBeUpdate.Count > 0)
                                 {
@@ -152,7 +152,7 @@ namespace GarveRel.Search.AdManagement
                         }
                         if (this.ToDelTrade.Count > 0)
                         {
-                            (beidouMultiPage.SubTabPage.CurrentPage as BeidouGenericTabPage).PageGridView.DeleteObjectsForBeidou(this.ToDelTrade);
+                            ((beidouMultiPage.SubTabPage.CurrentPage as BeidouGenericTabPage).PageGridView as SEMObjectGenericGridViewBase).DeleteObjectsForBeidou(this.ToDelTrade);
                         }
                         if (this.ToBeUpdate.Count > 0)
                         {

@@ -13,6 +13,8 @@ using GarveRel.Search.AdManagement.Filter;
 using GarveRel.Search.AdManagement.Filter.Beidou;
 using GarveRel.Search.Presentation;
 using GarveRel.Search.Presentation.Controls;
+using ConditionObject = GarveRel.Search.AdManagement.Filter.Beidou.ConditionObject;
+using FilterNameObject = GarveRel.Search.AdManagement.Filter.Beidou.FilterNameObject;
 
 namespace GarveRel.Search.AdManagement
 {

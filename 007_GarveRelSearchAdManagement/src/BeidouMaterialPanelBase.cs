@@ -182,7 +182,7 @@ namespace GarveRel.Search.AdManagement
                 {
                     // This runs before the per-type branches, so a branch that returns false later
                     // still leaves the level-up applied.
-                    this.sourceObject.LeastParentTypeLevelup();
+                    this.sourceObject.UpdateLeastParentType();
                     if (targetPageType == SEMObjectType.ImageAd || targetPageType == SEMObjectType.BeidouWord)
                     {
                         //推广组创意

@@ -151,7 +151,7 @@ namespace GarveRel.Search.AdManagement
                     // The level-up runs before AddSEMObject so the page adds under the adjusted
                     // parent level; a locked parent raises ParentLockedException, which is logged
                     // and shown without aborting the caller.
-                    sourceObject.LeastParentTypeLevelup();
+                    sourceObject.UpdateLeastParentType();
                     editorPane.CurrentPage.AddSEMObject();
                 }
                 catch (ParentLockedException ex)
@@ -541,7 +541,7 @@ namespace GarveRel.Search.AdManagement
             // control is flagged with the warning colour.
             if (!(SEMObjectManagementManager.Manager.CurrentAccount as PhoenixAccount).ReviewedServerSideChange)
             {
-                GarveRel.PhoenixManagementObjects.Design.PhoenixConfirmChangeControl.SetColor_Warning();
+                PhoenixConfirmChangeControl.SetColor_Warning();
                 SageMessageBox.Show(SR.Download_AccountIsNotReviewedServerSideChange, SR.MessageBox_Caption_Information, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return true;
             }

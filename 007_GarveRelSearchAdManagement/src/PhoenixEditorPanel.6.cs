@@ -26,6 +26,7 @@ namespace GarveRel.Search.AdManagement
     using Presentation.Controls;
     using Presentation.EditorControl;
     using PluginManagement;
+    using PluginInterface;
 
     public partial class PhoenixEditorPanel : MainEditorPanel
     {

@@ -46,7 +46,7 @@ namespace GarveRel.Search.AdManagement
             this.ribbonBar.PluginMenu.Items.Add((ToolStripItem)toolStripMenuItem1);
             // These editor-manager hooks are attached each time the menu is rebuilt.
             EditorManager.Instance.CheckUserPassword += new Func<bool>(AccountConfirmManagement.CheckCurrentUserPassword);
-            EditorManager.Instance.OnGetSelectedObjects += new EditorManager.GetSelectedObjectsHandler((Func<IEnumerable<SEMObjectBase>>)(() => (IEnumerable<SEMObjectBase>)this.editorPane.CurrentPage.PageGridView.SelectedObject));
+            EditorManager.Instance.OnGetSelectedObjects += new EditorManager.GetSelectedObjectsHandler(() => this.editorPane.CurrentPage.PageGridView.SelectedObject);
             if (PluginManager.Instance.LocalPlugins != null)
             {
                 foreach (PluginDecorator localPlugin in PluginManager.Instance.LocalPlugins)

@@ -332,7 +332,7 @@ namespace GarveRel.Search.AdManagement
         /// </summary>
         private void InitializeComponent()
         {
-            this.splitMainLayout = new GarveRel.PhoenixManagementObjects.Design.PhoenixSplitContainer();
+            this.splitMainLayout = new GarveRel.Search.Presentation.Controls.EditorSplitContainer();
             this.ribbonBar = new GarveRel.Search.AdManagement.RibbonPhoenix.PhoenixEditorRibbonBar();
             this.splitMainLayout.SuspendLayout();
             this.SuspendLayout();

@@ -18,7 +18,7 @@ namespace GarveRel.Search.AdManagement
 {
 	public partial class PhoenixEditorPanel : MainEditorPanel
 	{
-		private GarveRel.PhoenixManagementObjects.Design.PhoenixSplitContainer splitMainLayout;
+		private GarveRel.Search.Presentation.Controls.EditorSplitContainer splitMainLayout;
 		private GarveRel.Search.AdManagement.RibbonPhoenix.PhoenixEditorRibbonBar ribbonBar;
 		private HashSet<System.ComponentModel.Design.CommandID> _alwaysEnabledCommandIds;
 		private GarveRel.SEMObjects.SEMObjectType[] _materialSEMObjectTypes;

@@ -1,3 +1,4 @@
+using AOSourceObject = GarveRel.PhoenixManagementObjects.Design.AO.AOSourceObject;
 #region using
 
 using System;

@@ -44,6 +44,14 @@ namespace GarveRel.SEMObjectManagement
             }
         }
 
+        public void AddFilterElement(IEnumerable<FilterElement> elements)
+        {
+            foreach (FilterElement filterElement in elements)
+            {
+                this.AddFilterElement(filterElement);
+            }
+        }
+
         public void AddFilterExpression(FilterExpression filterExpression)
         {
             if (filterExpression != null)

@@ -1,3 +1,4 @@
+using AOSourceObject = GarveRel.PhoenixManagementObjects.Design.AO.AOSourceObject;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -436,14 +436,14 @@ namespace GarveRel.Search.AdManagement.Controls {
 				return SEMObjectImageStatus.Locked;
 			}
 			if ((semObj.LocalState & SEMObjectStates.DownloadError) == SEMObjectStates.DownloadError
-				|| (semObj.LocalState & SEMStateType.AdabandonDownload) == SEMStateType.AdabandonDownload) {
+				|| (semObj.LocalState & SEMObjectStates.AdabandonDownload) == SEMObjectStates.AdabandonDownload) {
 				return SEMObjectImageStatus.DownloadError;
 			}
 			if ((semObj.LocalState & SEMObjectStates.UploadError) == SEMObjectStates.UploadError
-				|| (semObj.LocalState & SEMStateType.AdabandonUpload) == SEMStateType.AdabandonUpload) {
+				|| (semObj.LocalState & SEMObjectStates.AdabandonUpload) == SEMObjectStates.AdabandonUpload) {
 				return SEMObjectImageStatus.UploadError;
 			}
-			if ((semObj.LocalState & SEMStateType.CriticalError) == SEMStateType.CriticalError
+			if ((semObj.LocalState & SEMObjectStates.CriticalError) == SEMObjectStates.CriticalError
 				|| (semObj.LocalState & SEMObjectStates.Error) == SEMObjectStates.Error) {
 				switch (semObj.ObjectDetailType) {
 					case SEMObjectDetailType.PhoenixAccount:

@@ -84,7 +84,7 @@ namespace GarveRel.Search.AdManagement.Controls {
             base.OnLoad(e);
             // Objects load only at run time, so the designer shows an empty tree.
             if (LicenseManager.UsageMode == LicenseUsageMode.Runtime) {
-                adObjectThreeStateTree.LoadAdObjects(SEMObjectType.Account);
+                adObjectThreeStateTree.LoadAdObjects(SEMObjectType.Account, null, false);
             }
         }
 

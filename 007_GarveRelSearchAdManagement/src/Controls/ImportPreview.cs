@@ -11,6 +11,7 @@ namespace GarveRel.Search.AdManagement.Controls
     using GarveRel.Search.Presentation.Controls;
     using GarveRel.SEMObjects;
     using GarveRel.SEMObjects.Design;
+    using SR = GarveRel.Search.AdManagement.SR;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;
@@ -142,9 +143,9 @@ namespace GarveRel.Search.AdManagement.Controls
         {
             // Detail starts open for Deleted previews during a delete operation, and for New
             // previews otherwise. Every other combination starts collapsed.
-            if ((ReadExcelEngine.OperateType != OperateObjectType.DeleteObject) || (ImportPreviewType.Deleted != importType))
+            if ((ReadExcelEngine.OperateType != DestinationType.Delete) || (ImportPreviewType.Deleted != importType))
             {
-                if ((ReadExcelEngine.OperateType == OperateObjectType.DeleteObject) || (importType != ImportPreviewType.New))
+                if ((ReadExcelEngine.OperateType == DestinationType.Delete) || (importType != ImportPreviewType.New))
                 {
                     this.HideDetail();
                     return;
@@ -1196,7 +1197,7 @@ namespace GarveRel.Search.AdManagement.Controls
                         case ImportPreviewType.Ignored:
                             // The wording depends on the global operate type read when the title
                             // is built.
-                            if (ReadExcelEngine.OperateType == OperateObjectType.DeleteObject)
+                            if (ReadExcelEngine.OperateType == DestinationType.Delete)
                             {
                                 this.frontTitle = SR.Import_IgnoredDeleteKeywords(count.ToString());
                             }

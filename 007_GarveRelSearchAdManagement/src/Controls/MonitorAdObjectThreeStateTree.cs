@@ -335,7 +335,7 @@ namespace GarveRel.Search.AdManagement.Controls
                         // Adds a placeholder so the expand arrow shows, and Expand then triggers
                         // BeforeExpand to load the folders. Skipped when the leaf level is the
                         // account itself or its level is already loaded.
-                        if (_leafLevel != SEMObjectType.Account && (SEMObjectState.LevelLoaded & SEMObjectManagementManager.Manager.CurrentAccount.LocalState) != SEMObjectState.LevelLoaded)
+                        if (_leafLevel != SEMObjectType.Account && (SEMObjectStates.LevelLoaded & SEMObjectManagementManager.Manager.CurrentAccount.LocalState) != SEMObjectStates.LevelLoaded)
                         {
                             gNode.Nodes.Add(this.CreateDelayLoadTreeNode());
                             gNode.Expand();
@@ -583,20 +583,20 @@ namespace GarveRel.Search.AdManagement.Controls
                 return SEMObjectImageStatus.Locked;
             }
 
-            if ((SEMObjectState.NOTFind & semObj.LocalState) == SEMObjectState.NOTFind || 
-                (SEMObjectState.ChildLostResultCode & semObj.LocalState) == SEMObjectState.ChildLostResultCode)
+            if ((SEMObjectStates.NOTFind & semObj.LocalState) == SEMObjectStates.NOTFind || 
+                (SEMObjectStates.ChildLostResultCode & semObj.LocalState) == SEMObjectStates.ChildLostResultCode)
             {
                 return SEMObjectImageStatus.DownloadError;
             }
 
-            if ((SEMObjectState.NOTPost & semObj.LocalState) == SEMObjectState.NOTPost || 
-                (SEMObjectState.ChildFailResultCode & semObj.LocalState) == SEMObjectState.ChildFailResultCode)
+            if ((SEMObjectStates.NOTPost & semObj.LocalState) == SEMObjectStates.NOTPost || 
+                (SEMObjectStates.ChildFailResultCode & semObj.LocalState) == SEMObjectStates.ChildFailResultCode)
             {
                 return SEMObjectImageStatus.UploadError;
             }
 
-            if ((SEMObjectState.ChildLost & semObj.LocalState) == SEMObjectState.ChildLost ||
-                (SEMObjectState.ChildFailure & semObj.LocalState) == SEMObjectState.ChildFailure)
+            if ((SEMObjectStates.ChildLost & semObj.LocalState) == SEMObjectStates.ChildLost ||
+                (SEMObjectStates.ChildFailure & semObj.LocalState) == SEMObjectStates.ChildFailure)
             {
                 switch (semObj.ObjectDetailType)
                 {
@@ -609,8 +609,8 @@ namespace GarveRel.Search.AdManagement.Controls
 
                 }
             }
-            else if ((SEMObjectState.UpdateExisting & semObj.LocalState) == SEMObjectState.UpdateExisting ||
-               (SEMObjectState.ChildChanged & semObj.LocalState) == SEMObjectState.ChildChanged)
+            else if ((SEMObjectStates.UpdateExisting & semObj.LocalState) == SEMObjectStates.UpdateExisting ||
+               (SEMObjectStates.ChildChanged & semObj.LocalState) == SEMObjectStates.ChildChanged)
             {
                 switch (semObj.ObjectDetailType)
                 {
@@ -692,7 +692,7 @@ namespace GarveRel.Search.AdManagement.Controls
                         // A child gets a placeholder only if it is above the leaf level and its
                         // own level is not loaded yet, so the expand arrow appears only where more
                         // can load.
-                        if (child.ObjectType != _leafLevel && !((SEMObjectState.LevelLoaded & child.LocalState) == SEMObjectState.LevelLoaded))
+                        if (child.ObjectType != _leafLevel && !((SEMObjectStates.LevelLoaded & child.LocalState) == SEMObjectStates.LevelLoaded))
                         {
                             childNode.Nodes.Add(this.CreateDelayLoadTreeNode());
                         }

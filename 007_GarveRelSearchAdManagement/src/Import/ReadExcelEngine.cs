@@ -18,6 +18,7 @@ using GarveRel.Search.AdManagement.Controls;
 using GarveRel.Shared;
 using GarveRel.Shared.CultureChanger;
 using GarveRel.Shared.Extension;
+using GarveRel.Algorithms;
 
 namespace GarveRel.Search.AdManagement.Import
 {
@@ -1886,7 +1887,7 @@ namespace GarveRel.Search.AdManagement.Import
                             BeidouAdGroup oldAdGroup = update.OldObject as BeidouAdGroup;
                             BeidouAdGroup newAdGroup = update.NewObject as BeidouAdGroup;
                             //判断线上数据
-                            if ((semObj.ObjectDetailType == SEMObjectDetailType.BeidouAdGroup) && ((DisplayType)((short)(newAdGroup.DisplayType & oldAdGroup.ServerDisplayType)) != oldAdGroup.ServerDisplayType))
+                            if ((semObj.ObjectDetailType == SEMObjectDetailType.BeidouAdGroup) && ((AdgroupDisplayTypes)((short)(newAdGroup.DisplayType & oldAdGroup.ServerDisplayType)) != oldAdGroup.ServerDisplayType))
                             {
                                 ImportManager.ReadObject.BeidouIgnoreObjects.Add(semObj);
                                 ImportManager.InvalidReasons.Add(ImportManager.InvalidReasons.Count, @"线上已有的展现类型不可更改");

@@ -7,6 +7,7 @@ namespace GarveRel.Search.AdManagement.SearchTermReport
     using GarveRel.SEMObjects.Design.EditorGridView;
     using GarveRel.SEMObjects.Design.EditorGridView.EditorGridViewColumn;
     using GarveRel.Shared.TraceManage;
+    using SR = GarveRel.Search.AdManagement.SR;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;

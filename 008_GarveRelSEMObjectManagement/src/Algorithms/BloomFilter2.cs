@@ -8,13 +8,13 @@ namespace GarveRel.Algorithms
     /// misses an added string, and answers true for a string never added only rarely (a false
     /// positive rate of about one in a thousand at the expected count).
     /// </summary>
-    public class BloomFilter2
+    public class BloomFilter2 : IDisposable
     {
         private const int BitsPerItem = 16;
         private const int HashCount = 8;
         private const int MinimumBits = 64;
 
-        private readonly BitArray bits;
+        private BitArray bits;
 
         public BloomFilter2(int expectedCount)
         {
@@ -22,14 +22,32 @@ namespace GarveRel.Algorithms
             bits = new BitArray((int)Math.Min(size, int.MaxValue));
         }
 
-        public void Add(string item)
+        /// <summary>
+        /// Adds the string; true when it was not in the filter before (some bit was still unset).
+        /// </summary>
+        public bool Add(string item)
         {
             uint h1, h2;
             Hash(item, out h1, out h2);
+            bool added = false;
             for (int i = 0; i < HashCount; i++)
             {
-                bits[Index(h1, h2, i)] = true;
+                int index = Index(h1, h2, i);
+                if (!bits[index])
+                {
+                    bits[index] = true;
+                    added = true;
+                }
             }
+            return added;
+        }
+
+        /// <summary>
+        /// Lets go of the bit array (large for big imports) before the filter itself is dropped.
+        /// </summary>
+        public void Dispose()
+        {
+            bits = null;
         }
 
         public bool Existed(string item)

@@ -63,7 +63,7 @@ namespace GarveRel.Shared.MenuManage
         /// Throws if handlers is null. The params constructor receives an empty array when it is
         /// given no arguments, so nothing is added.
         /// </summary>
-        public void AddHandlers(CommandHandlerInfo[] handlers)
+        public void AddHandlers(params CommandHandlerInfo[] handlers)
         {
             foreach (CommandHandlerInfo handler in handlers)
             {
@@ -164,7 +164,7 @@ namespace GarveRel.Shared.MenuManage
         /// 添加命令名称
         /// </summary>
         /// <param name="cmdNames"></param>
-        public void AddCommandNames(CommandNameInfo[] cmdNames)
+        public void AddCommandNames(params CommandNameInfo[] cmdNames)
         {
             // Names are stored separately from handlers, so a name can be given before its handler
             // exists, and a later name for the same ID replaces the earlier one.

@@ -124,6 +124,15 @@ namespace GarveRel.Search.Presentation.Controls
         }
 
         /// <summary>
+        /// The grid's horizontal scroll bar, for callers that switch it on or off.
+        /// </summary>
+        [Browsable(false)]
+        public new ScrollBar HorizontalScrollBar
+        {
+            get { return base.HorizontalScrollBar; }
+        }
+
+        /// <summary>
         /// Height of every row, the ones to come included.
         /// </summary>
         [Browsable(false)]

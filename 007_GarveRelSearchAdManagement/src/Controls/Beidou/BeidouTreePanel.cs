@@ -170,7 +170,7 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
                 Image down = this.theme.GetPixel16Image("Shrink_Arrow_Down.png");
                 Image up = this.theme.GetPixel16Image("Shrink_Arrow_Up.png");
                 GPSBar.SetArrowImages(down, up);
-                Beidou.BeidouGPSManager.Manager.InitNodes(this.treeViewGPS);
+                BeidouGPSManager.Manager.InitNodes(this.treeViewGPS);
                 GPSBar.IsArrowDown = true;
                 UpdateShowTree();
             }
@@ -710,7 +710,7 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
             SyncStatus status;
             // Reopens the dialog of a sync that belongs to the newly current account. Both dialogs
             // are modal, so this method does not return until they close.
-            if (GarveRel.SEMObjectManagement.ServerSycnUtils.IsSyncedAccount(SEMObjectManagementManager.Manager.CurrentAccount, out status))
+            if (ServerSycnUtils.IsSyncedAccount(SEMObjectManagementManager.Manager.CurrentAccount, out status))
             {
                 switch (status)
                 {

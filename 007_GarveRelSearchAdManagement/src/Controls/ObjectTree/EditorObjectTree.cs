@@ -766,7 +766,7 @@ namespace GarveRel.Search.AdManagement.Controls.ObjectTree
                 // A logically deleted object is looked up with deepFind true. Its children are
                 // dropped, and its node is removed entirely only once it is also deleted on the
                 // server.
-                if ((adObject.LocalState & SEMObjectState.AdLogicDeleted) == SEMObjectState.AdLogicDeleted)
+                if ((adObject.LocalState & SEMObjectStates.AdLogicDeleted) == SEMObjectStates.AdLogicDeleted)
                 {
                     TreeNode node1 = FindObjectTreeNode(adObject, true);
                     if (node1 != null)

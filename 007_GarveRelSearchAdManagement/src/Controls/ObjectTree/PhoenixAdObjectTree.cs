@@ -588,7 +588,7 @@ namespace GarveRel.Search.AdManagement.Controls.ObjectTree
                 return status;
             }
             if ((semObj.LocalState & SEMObjectStates.Error) == SEMObjectStates.Error ||
-                        (semObj.LocalState & SEMObjectLocalState.ObjectIni) == SEMObjectLocalState.ObjectIni)
+                        (semObj.LocalState & SEMObjectStates.ObjectIni) == SEMObjectStates.ObjectIni)
             {
                 switch (semObj.ObjectDetailType)
                 {
@@ -605,7 +605,7 @@ namespace GarveRel.Search.AdManagement.Controls.ObjectTree
                 return status;
             }
             if ((semObj.LocalState & SEMObjectStates.ValidationWarning) == SEMObjectStates.ValidationWarning ||
-                        (semObj.LocalState & SEMObjectLocalState.Quota) == SEMObjectLocalState.Quota)
+                        (semObj.LocalState & SEMObjectStates.Quota) == SEMObjectStates.Quota)
             {
                 switch (semObj.ObjectDetailType)
                 {

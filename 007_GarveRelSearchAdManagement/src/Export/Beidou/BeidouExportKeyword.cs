@@ -1,6 +1,8 @@
 using System;
 using System.Linq;
 using System.Text;
+using MaterialStatus = GarveRel.Beidou.MaterialStatus;
+using BeidouObjectUtils = GarveRel.Beidou.Design.BeidouObjectUtils;
 using GarveRel.SEMObjects;
 using GarveRel.Beidou.Entity;
 using GarveRel.Beidou;

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Text;
+using BeidouObjectUtils = GarveRel.Beidou.Design.BeidouObjectUtils;
 using GarveRel.SEMObjects;
 using GarveRel.Beidou.Entity;
 using GarveRel.Beidou;

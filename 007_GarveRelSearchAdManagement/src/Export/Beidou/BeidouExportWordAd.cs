@@ -1,6 +1,8 @@
 using System;
 using System.Linq;
 using System.Text;
+using Design = GarveRel.Beidou.Design;
+using MaterialStatus = GarveRel.Beidou.MaterialStatus;
 using GarveRel.SEMObjects;
 using GarveRel.Beidou.Entity;
 using GarveRel.Beidou;

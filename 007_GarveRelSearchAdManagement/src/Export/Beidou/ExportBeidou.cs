@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using MaterialStatusEngine = GarveRel.Beidou.MaterialStatus.MaterialStatusEngine;
 using System.Text;
 using GarveRel.SEMObjects;
 using GarveRel.Beidou.Entity;

@@ -4,6 +4,7 @@ namespace GarveRel.Search.AdManagement.Filter.Beidou
     using GarveRel.Search.Presentation;
     using GarveRel.Search.Presentation.Controls;
     using GarveRel.SEMObjects;
+    using SR = GarveRel.Search.AdManagement.SR;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;

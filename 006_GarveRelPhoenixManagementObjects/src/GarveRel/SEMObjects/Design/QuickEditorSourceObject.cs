@@ -99,6 +99,16 @@ namespace GarveRel.SEMObjects.Design
         public bool PerformanceIsComplete { get; set; }
 
         /// <summary>
+        /// Whether the keyword page shows the duplicate keywords (the duplicate-keyword filter).
+        /// </summary>
+        public bool IsShowDuplicateKeyword { get; set; }
+
+        /// <summary>
+        /// True while the editor applies a column filter.
+        /// </summary>
+        public bool IsColumnFilter { get; set; }
+
+        /// <summary>
         /// The first container level that is missing below the current parent and has to be
         /// created before a lower object can be added; Account when the chain down to an ad
         /// group exists. Refreshed by UpdateLeastParentType.
