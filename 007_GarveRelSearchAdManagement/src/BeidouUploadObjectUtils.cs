@@ -74,7 +74,7 @@ namespace GarveRel.Search.AdManagement
 
             // The filter matches objects whose LocalStatus is 0. It is built here but not read
             // again in this class.
-            FilterElement semobjstateFilter = new FilterElement("LocalStatus", 0);
+            FilterElement semobjstateFilter = new FilterElement("LocalStatus", 0, FilterComparer.Equal);
             filterExpression.AddFilterElement(semobjstateFilter);
             this.validateSemanticService = (ISEMObjectSemanticValidation)SEMObjectServicesContainer.GeneralServiceContainer.GetService(typeof(ISEMObjectSemanticValidation));
             this.validateSyntaxService = (ISEMObjectSyntaxValidation)SEMObjectServicesContainer.GeneralServiceContainer.GetService(typeof(ISEMObjectSyntaxValidation));

@@ -61,7 +61,7 @@ namespace GarveRel.Search.AdManagement
             // ones. After n calls, one completion raises UpdateNewsCompleted n times, and
             // completions of unrelated tasks raise it too.
             TaskRunner.TaskRunnerInstance.RunWorkerCompleted += OnUpdateNewsCompleted;
-            TaskRunner.TaskRunnerInstance.RunAction(() => { this.UpdateNews(); });
+            TaskRunner.TaskRunnerInstance.RunAction(() => { this.UpdateNews(); }, false, false, false);
         }
 
         private void OnUpdateNewsCompleted(object sender, RunWorkerCompletedEventArgs e)

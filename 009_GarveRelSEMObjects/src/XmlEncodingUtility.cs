@@ -143,7 +143,7 @@ namespace GarveRel.SEMObjects
             return str;
         }
 
-        public static T GetObjectFromXml<T>(string xml) where T : class
+        public static T GetObjectFromXml<T>(this string xml) where T : class
         {
             if (string.IsNullOrEmpty(xml))
             {

@@ -31,7 +31,7 @@ namespace GarveRel.Search.AdManagement.AO
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(KeywordSelectPage));
             this.pnlMain = new System.Windows.Forms.Panel();
             this.keywordsGridView = new GarveRel.PhoenixManagementObjects.Design.AO.KeywordsFilterCtrl();
-            this.keywordSearch = new GarveRel.PhoenixManagementObjects.Design.AO.QuickSearchCtrl();
+            this.keywordSearch = new GarveRel.PhoenixManagementObjects.Design.AO.Corewords.Utils.QuickSearchCtrl();
             this.lblSelectedKeywords = new System.Windows.Forms.Label();
             this.lblKeywordsTotal = new System.Windows.Forms.Label();
             this.pnlMain.SuspendLayout();
@@ -87,7 +87,7 @@ namespace GarveRel.Search.AdManagement.AO
 
         private System.Windows.Forms.Panel pnlMain;
         private GarveRel.PhoenixManagementObjects.Design.AO.KeywordsFilterCtrl keywordsGridView;
-        private GarveRel.PhoenixManagementObjects.Design.AO.QuickSearchCtrl keywordSearch;
+        private GarveRel.PhoenixManagementObjects.Design.AO.Corewords.Utils.QuickSearchCtrl keywordSearch;
         private System.Windows.Forms.Label lblSelectedKeywords;
         private System.Windows.Forms.Label lblKeywordsTotal;
 

@@ -670,7 +670,7 @@ namespace GarveRel.Search.AdManagement.Controls {
 			this.components = new Container();
 			this.AccountsTreeView = new ThreeStateTreeView();
 			this.SuspendLayout();
-			this.AccountsTreeView.BorderStyle = BorderStyle.None;
+			this.AccountsTreeView.BorderStyle = System.Windows.Forms.BorderStyle.None;
 			this.AccountsTreeView.Dock = DockStyle.Fill;
 			this.AccountsTreeView.Location = new Point(0, 0);
 			this.AccountsTreeView.Name = "AccountsTreeView";

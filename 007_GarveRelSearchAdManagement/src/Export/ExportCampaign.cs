@@ -93,11 +93,11 @@ namespace GarveRel.Search.AdManagement.Export
                         break;
 
                     case PhoenixCampaignProperty.Pause:
-                        columnValue.Append(campaign.Pause.GetPaused()).Append('\t');
+                        columnValue.Append(PhoenixObjectUtils.GetPaused(campaign.Pause)).Append('\t');
                         break;
 
                     case PhoenixCampaignProperty.Budget:
-                        columnValue.Append(campaign.Budget.GetCampaignPrice()).Append('\t');
+                        columnValue.Append(PhoenixObjectUtils.GetCampaignPrice(campaign.Budget)).Append('\t');
                         break;
 
                     case PhoenixCampaignProperty.RegionTarget:

@@ -82,7 +82,7 @@ namespace GarveRel.Search.AdManagement.Export
                         break;
 
                     case PhoenixKeywordProperty.Pause:
-                        columnValue.Append(keyword.Pause.GetPaused()).Append('\t');
+                        columnValue.Append(PhoenixObjectUtils.GetPaused(keyword.Pause)).Append('\t');
                         break;
 
                     case PhoenixKeywordProperty.Quality:
@@ -107,7 +107,7 @@ namespace GarveRel.Search.AdManagement.Export
                         break;
 
                     case PhoenixKeywordProperty.MonitorsCount:
-                        columnValue.Append(keyword.MonitorsCount.GetValue<int>()).Append('\t');
+                        columnValue.Append(PhoenixObjectUtils.GetValue(keyword.MonitorsCount)).Append('\t');
                         break;
 
                     case PhoenixKeywordProperty.KeywordLinkUrl:

@@ -59,7 +59,7 @@ namespace GarveRel.Search.AdManagement.Filter.Beidou
 
         public abstract Dictionary<string, Filter> GetFilterName(SEMObjectType objectType);
 
-        public abstract void BuildDlg(object[] args);
+        public abstract void BuildDlg(params object[] args);
 
         public abstract void Search(object[] args);
 

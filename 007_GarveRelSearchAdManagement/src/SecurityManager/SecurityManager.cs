@@ -584,7 +584,7 @@ namespace GarveRel.Search.AdManagement.SecurityManager
                 TaskRunner.TaskRunnerInstance.ReportMessage(null, SR.InitDownloadAccountList);
                 TaskRunner.TaskRunnerInstance.BeginAllProgressTasks();
                 TaskRunner.TaskRunnerInstance.BeginNewLevelProgressTask();
-                int tscTask = TaskRunner.TaskRunnerInstance.AddProgressTask(0.1);
+                var tscTask = TaskRunner.TaskRunnerInstance.AddProgressTask(0.1);
                 TaskRunner.TaskRunnerInstance.EndProgressTask(tscTask);
                 result = GetAccountListAction(out message,needGetWMList);
                 TaskRunner.TaskRunnerInstance.EndNewLevelProgressTask();

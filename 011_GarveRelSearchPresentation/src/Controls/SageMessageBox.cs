@@ -192,6 +192,21 @@ namespace GarveRel.Search.Presentation.Controls
             return Show(null, text, caption, buttons, icon, defaultButton);
         }
 
+        /// <summary>
+        /// Show with the box named by boxType (its Name and AccessibleName), so that a caller and
+        /// UI automation can tell one kind of question from another.
+        /// </summary>
+        public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon,
+            MessageBoxDefaultButton defaultButton, string boxType)
+        {
+            using (SageMessageBox box = new SageMessageBox(text, caption, buttons, icon, defaultButton))
+            {
+                box.Name = boxType;
+                box.AccessibleName = boxType;
+                return box.ShowDialog();
+            }
+        }
+
         public static DialogResult Show(IWin32Window owner, string text)
         {
             return Show(owner, text, string.Empty, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1);

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -158,6 +159,14 @@ namespace GarveRel.Search.Presentation.EditorControl
         public bool ContainsTab(EditorTab tab)
         {
             return this.tabs.Contains(tab);
+        }
+
+        /// <summary>
+        /// The tabs in their order along the row, for painting between them.
+        /// </summary>
+        protected IEnumerable<ILayout> GetChildrenLayout()
+        {
+            return this.tabs.Cast<ILayout>();
         }
 
         /// <summary>

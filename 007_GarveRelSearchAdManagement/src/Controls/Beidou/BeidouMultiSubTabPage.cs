@@ -373,7 +373,7 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
             {
                 if (parent is BeidouAccount)
                 {
-                    var campaigns = SEMObjectManagementManager.Manager.GetChildObjects(parent, SEMObjectDetailType.BeidouCampaign);
+                    var campaigns = SEMObjectManagementManager.Manager.GetChildObjects(parent, SEMObjectDetailType.BeidouCampaign, null);
                     pcCampaignOnlyConstruct = campaigns.Any(x => ((BeidouAdGroup)x).TargetRangeType == AdgroupTargetRangeType.PcDevice);
                     // An account counts as showing on PC when any campaign has at least one ad
                     // group not limited to MobileOnly. An account with no campaigns, or campaigns
@@ -500,7 +500,7 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
                 }
                 if (parent is BeidouAccount)
                 {
-                    var campaigns = SEMObjectManagementManager.Manager.GetChildObjects(parent, SEMObjectDetailType.BeidouCampaign);
+                    var campaigns = SEMObjectManagementManager.Manager.GetChildObjects(parent, SEMObjectDetailType.BeidouCampaign, null);
                     pcCampaignOnlyConstruct = campaigns.Any(x => ((BeidouAdGroup)x).TargetRangeType == AdgroupTargetRangeType.PcDevice);
                     pcCampaign = parent.Children.Where(item => item.Children.Any(group => ((BeidouAdGroup)group).DisplayType != AdgroupDisplayTypes.MobileOnly)).Count() != 0;
                 }

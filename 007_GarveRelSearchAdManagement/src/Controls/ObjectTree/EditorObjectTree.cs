@@ -370,7 +370,7 @@ namespace GarveRel.Search.AdManagement.Controls.ObjectTree
 
         private void InitializeTreeViewObject()
         {
-            treeViewObject.BorderStyle = BorderStyle.None;
+            treeViewObject.BorderStyle = System.Windows.Forms.BorderStyle.None;
             treeViewObject.Name = "AccountsTreeView";
             treeViewObject.ShowNodeToolTips = true;
             treeViewObject.Dock = DockStyle.Fill;

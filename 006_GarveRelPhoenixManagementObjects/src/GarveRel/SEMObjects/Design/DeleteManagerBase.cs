@@ -5,10 +5,17 @@ namespace GarveRel.SEMObjects.Design
     /// <summary>
     /// Describes the columns a sheet of objects to delete must have: lower-cased header text
     /// mapped to the property it fills, with and without the parent (campaign, ad group) columns,
-    /// and the property that names each row.
+    /// and the property that names each row. Used as it is for object types that have no delete
+    /// columns of their own: it asks for no columns.
     /// </summary>
-    public abstract class DeleteManagerBase
+    public class DeleteManagerBase
     {
+        public DeleteManagerBase()
+        {
+            this.NeedColumns = new Dictionary<string, string>();
+            this.NeedColumnExcludeParent = new Dictionary<string, string>();
+        }
+
         /// <summary>
         /// Columns including the parent columns.
         /// </summary>
@@ -33,10 +40,20 @@ namespace GarveRel.SEMObjects.Design
         /// Builds NeedColumns, NeedColumnExcludeParent and NameColumn (again after a culture
         /// change, since the headers are localized).
         /// </summary>
-        public abstract void CreateNeedColumns();
+        public virtual void CreateNeedColumns()
+        {
+            this.NeedColumns = new Dictionary<string, string>();
+            this.NeedColumnExcludeParent = new Dictionary<string, string>();
+        }
 
-        public abstract Dictionary<string, string> GetNeedColumnsWithParent(bool includeParent);
+        public virtual Dictionary<string, string> GetNeedColumnsWithParent(bool includeParent)
+        {
+            return includeParent ? this.NeedColumns : this.NeedColumnExcludeParent;
+        }
 
-        public abstract int GetColumnLength(bool includeParent);
+        public virtual int GetColumnLength(bool includeParent)
+        {
+            return this.GetNeedColumnsWithParent(includeParent).Count;
+        }
     }
 }
