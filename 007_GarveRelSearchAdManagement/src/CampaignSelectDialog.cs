@@ -513,7 +513,7 @@ namespace GarveRel.Search.AdManagement
                         }
                         else
                         {
-                            serverCampaigns = Beidou.OnlineService.Manager.BeidouOnlineService.OnlineService.GetChildObjects(SEMObjectManagementManager.Manager.CurrentAccount, SEMObjectManagementManager.Manager.CurrentAccount, SEMObjectDetailType.BeidouSpecialAccountDetail).ToList();
+                            serverCampaigns = GarveRel.Beidou.OnlineService.Manager.BeidouOnlineService.OnlineService.GetChildObjects(SEMObjectManagementManager.Manager.CurrentAccount, SEMObjectManagementManager.Manager.CurrentAccount, SEMObjectDetailType.BeidouSpecialAccountDetail).ToList();
                         }
                     }
                     catch (Exception ex)
