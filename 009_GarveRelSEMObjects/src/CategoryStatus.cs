@@ -7,6 +7,8 @@ namespace GarveRel.SEMObjects
     {
         None = 0,
         Add = 1,
-        Edit = 2
+        Edit = 2,
+        /// <summary>Not known yet: the library has not been read for this category.</summary>
+        Unknown = 3
     }
 }

@@ -530,7 +530,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO.Corewords.ManageCorewords
                             // errorcodes is a flag set. EXCEED_LIMIT is tested first, and when it
                             // is present it hides CONTAIN_DELETED_CORE_WORD.
                             AddCoreWordErrorCodes errorCodes = (AddCoreWordErrorCodes)((int)result.errorcodes);
-                            if ((errorCodes & AddCoreWordErrorCodes.EXCEED_LIMIT) == AddCoreWordErrorCodes.EXCEED_LIMIT)
+                            if ((errorCodes & AddCoreWordErrorCodes.ExceedLimit) == AddCoreWordErrorCodes.ExceedLimit)
                             {
                                 // Over the limit, the dialog stays open and the package is not
                                 // refreshed.
@@ -538,7 +538,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO.Corewords.ManageCorewords
                                 this.NeedRefresh = false;
                                 errorMessage = SR.AO_Add_CoreWords_Exceed_Limit;
                             }
-                            else if ((errorCodes & AddCoreWordErrorCodes.CONTAIN_DELETED_CORE_WORD) == AddCoreWordErrorCodes.CONTAIN_DELETED_CORE_WORD)
+                            else if ((errorCodes & AddCoreWordErrorCodes.Deleted) == AddCoreWordErrorCodes.Deleted)
                             {
                                 // Words already deleted online only produce a message. The dialog
                                 // still closes and the package is still refreshed.
@@ -554,7 +554,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO.Corewords.ManageCorewords
                         if (this.NeedRefresh)
                         {
                             AODownloadTask task = new AODownloadTask(SEMObjectManagementManager.Manager.CurrentAccount);
-                            task.DownloadAOPackages((int)AOPackageType.COREWORD);
+                            task.DownloadAOPackages((int)AOPackageType.CoreWords);
                             if (task.Status == DownloadStatus.Failed)
                             {
                                 // Appended so an earlier message about deleted words is kept. The
@@ -563,7 +563,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO.Corewords.ManageCorewords
                             }
                             else
                             {
-                                AOPackage aoPackage = AOIdeaEngine.Instance.CurrentAOIdeaManager.GetAOPackage(AOPackageType.COREWORD);
+                                AOPackage aoPackage = AOIdeaEngine.Instance.CurrentAOIdeaManager.GetAOPackage(AOPackageType.CoreWords);
                                 AOIdeaEngine.Instance.CurrentAOIdeaManager.DataBind(aoPackage);
                             }
                         }
