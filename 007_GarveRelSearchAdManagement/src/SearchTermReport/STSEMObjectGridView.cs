@@ -8,6 +8,7 @@ using System.Drawing;
 using System.ComponentModel;
 using GarveRel.PhoenixManagementObjects;
 using GarveRel.Shared;
+using FastReflectionUtils = GarveRel.DataAccess.FastReflection.ReflectionPropertyInfoCache;
 
 namespace GarveRel.Search.AdManagement.SearchTermReport
 {
