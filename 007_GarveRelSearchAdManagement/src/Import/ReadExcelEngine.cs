@@ -6,6 +6,7 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 using com.phoenix.v2;
+using GarveRel.Algorithms;
 using GarveRel.Beidou.Design.TabPages;
 using GarveRel.Beidou.Entity;
 using GarveRel.PhoenixManagementObjects;
@@ -18,7 +19,6 @@ using GarveRel.Search.AdManagement.Controls;
 using GarveRel.Shared;
 using GarveRel.Shared.CultureChanger;
 using GarveRel.Shared.Extension;
-using GarveRel.Algorithms;
 using PicCreativeTabPage = GarveRel.Beidou.Design.TabPages.PicCreativeTabPage;
 
 namespace GarveRel.Search.AdManagement.Import

@@ -23,7 +23,7 @@ namespace GarveRel.Algorithms
         }
 
         /// <summary>
-        /// Adds the string; true when it was not in the filter before (some bit was still unset).
+        /// Adds the string; false when it was (as far as the filter can tell) already in.
         /// </summary>
         public bool Add(string item)
         {
@@ -43,7 +43,7 @@ namespace GarveRel.Algorithms
         }
 
         /// <summary>
-        /// Lets go of the bit array (large for big imports) before the filter itself is dropped.
+        /// Lets go of the bit array, which can be large; the filter is not used afterwards.
         /// </summary>
         public void Dispose()
         {

@@ -29,6 +29,24 @@ namespace GarveRel.Search.Presentation.Controls
         }
 
         #region 属性
+        /// <summary>
+        /// The grid's horizontal scroll bar, for callers that show or size it.
+        /// </summary>
+        [Browsable(false)]
+        public new ScrollBar HorizontalScrollBar
+        {
+            get { return base.HorizontalScrollBar; }
+        }
+
+        /// <summary>
+        /// The grid's vertical scroll bar, for owners that follow its scrolling.
+        /// </summary>
+        [Browsable(false)]
+        public new ScrollBar VerticalScrollBar
+        {
+            get { return base.VerticalScrollBar; }
+        }
+
         [DefaultValue("GridView")]
         public string StyleName
         {
@@ -121,15 +139,6 @@ namespace GarveRel.Search.Presentation.Controls
                 this.groupRowFont = value;
                 this.Invalidate();
             }
-        }
-
-        /// <summary>
-        /// The grid's horizontal scroll bar, for callers that switch it on or off.
-        /// </summary>
-        [Browsable(false)]
-        public new ScrollBar HorizontalScrollBar
-        {
-            get { return base.HorizontalScrollBar; }
         }
 
         /// <summary>
