@@ -1849,6 +1849,11 @@ namespace GarveRel.PhoenixManagementObjects.Design
             return Keys_SR.GetString(Keys_SR.Browser_Error, arg0);
         }
 
+        internal static string Budget_OutOfRange(object arg0, object arg1)
+        {
+            return Keys_SR.GetString(Keys_SR.Budget_OutOfRange, arg0, arg1);
+        }
+
         internal static string Budget_account
         {
             get
@@ -5709,6 +5714,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
             internal const string AO_ViewDetail = "AO_ViewDetail";
             internal const string AO_ViewMore = "AO_ViewMore";
             internal const string Browser_Error = "Browser_Error";
+            internal const string Budget_OutOfRange = "Budget_OutOfRange";
             internal const string Budget_account = "Budget_account";
             internal const string Budget_Change = "Budget_Change";
             internal const string Budget_day = "Budget_day";

@@ -1141,19 +1141,19 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
         /// </summary>
         private int GetQualityRank(int showQ)
         {
-            switch (showQ)
+            switch (PhoenixKeywordQualityDefinition.GetPCQualityType(showQ))
             {
-                case (int)QualityType.BelowMeidum:
+                case PhoenixKeywordQualityType.OneStarHard:
                     return 1;
-                case (int)QualityType.ActiveMedium:
+                case PhoenixKeywordQualityType.OneStar:
                     return 2;
-                case (int)QualityType.Medium:
+                case PhoenixKeywordQualityType.OneStarEasy:
                     return 3;
-                case (int)QualityType.ActiveHigh:
+                case PhoenixKeywordQualityType.TwoStar:
                     return 4;
-                case (int)QualityType.High:
+                case PhoenixKeywordQualityType.TwoStarEasy:
                     return 5;
-                case (int)QualityType.NewSix:
+                case PhoenixKeywordQualityType.ThreeStar:
                     return 6;
                 default:
                     return 0;

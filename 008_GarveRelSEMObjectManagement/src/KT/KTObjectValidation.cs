@@ -1,5 +1,7 @@
 using System.Text;
 
+using GarveRel.SEMObjects;
+
 using GarveRel.PhoenixManagementObjects;
 using GarveRel.PhoenixManagementObjects.KT;
 
@@ -45,6 +47,70 @@ namespace GarveRel.SEMObjectManagement.KT
                 return 1;
             }
             return 0;
+        }
+
+        /// <summary>
+        /// Checks the current user's keyword library against both limits; see Validate(ALLKTCategory).
+        /// </summary>
+        public static int Validate()
+        {
+            return Validate(KTObjectManagementManager.Manager.GetCategoriesForCurrentUser());
+        }
+
+        /// <summary>
+        /// Marks every second-level category holding more than MaxKeywordsOfSecondCategory
+        /// keywords, and every loaded keyword that is empty or too long, with SyntaxValidationFail,
+        /// and clears the mark on those that pass, so the views show the library's faults.
+        /// Returns the number of objects marked.
+        /// </summary>
+        public static int Validate(ALLKTCategory library)
+        {
+            int failed = 0;
+            if (library == null)
+            {
+                return failed;
+            }
+            foreach (KTCategory category in library.Categories)
+            {
+                foreach (SEMObjectBase child in category.Children)
+                {
+                    KTSecondCategory secondCategory = child as KTSecondCategory;
+                    if (secondCategory == null)
+                    {
+                        continue;
+                    }
+                    if (Mark(secondCategory, secondCategory.NotLoadKwTotCount <= MaxKeywordsOfSecondCategory))
+                    {
+                        failed++;
+                    }
+                    if (!secondCategory.HasLoaded())
+                    {
+                        continue;
+                    }
+                    foreach (SEMLocalKeywordBase keyword in secondCategory.GetKeywords())
+                    {
+                        KTLocalKeyword ktKeyword = keyword as KTLocalKeyword;
+                        if (ktKeyword != null && Mark(ktKeyword, ValidateKeywordMaxLength(ktKeyword.Keyword)))
+                        {
+                            failed++;
+                        }
+                    }
+                }
+            }
+            return failed;
+        }
+
+        /// <summary>Sets or clears the object's validation-failure state; true when it fails.</summary>
+        private static bool Mark(SEMObjectBase obj, bool valid)
+        {
+            SEMObjectStates state = valid
+                ? obj.LocalState & ~SEMObjectStates.SyntaxValidationFail
+                : obj.LocalState | SEMObjectStates.SyntaxValidationFail;
+            if (state != obj.LocalState)
+            {
+                obj.LocalState = state;
+            }
+            return !valid;
         }
     }
 }
