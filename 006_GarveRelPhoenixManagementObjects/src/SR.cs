@@ -1854,6 +1854,11 @@ namespace GarveRel.PhoenixManagementObjects.Design
             return Keys_SR.GetString(Keys_SR.Budget_OutOfRange, arg0, arg1);
         }
 
+        internal static string NegativeKeyword_TooLong(object arg0, object arg1, object arg2)
+        {
+            return Keys_SR.GetString(Keys_SR.NegativeKeyword_TooLong, arg0, arg1, arg2);
+        }
+
         internal static string Budget_account
         {
             get
@@ -5715,6 +5720,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
             internal const string AO_ViewMore = "AO_ViewMore";
             internal const string Browser_Error = "Browser_Error";
             internal const string Budget_OutOfRange = "Budget_OutOfRange";
+            internal const string NegativeKeyword_TooLong = "NegativeKeyword_TooLong";
             internal const string Budget_account = "Budget_account";
             internal const string Budget_Change = "Budget_Change";
             internal const string Budget_day = "Budget_day";

@@ -55,10 +55,10 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
             this.tvAdGroups.Nodes.Clear();
             if (account != null)
             {
-                foreach (PhoenixCampaign campaign in account.Children.OfType<PhoenixCampaign>())
+                foreach (SEMCampaignBase campaign in account.Children.OfType<SEMCampaignBase>())
                 {
                     TreeNode campaignNode = new TreeNode(campaign.Name) { Tag = campaign };
-                    foreach (PhoenixAdGroup adGroup in campaign.Children.OfType<PhoenixAdGroup>())
+                    foreach (SEMAdGroupBase adGroup in campaign.Children.OfType<SEMAdGroupBase>())
                     {
                         TreeNode adGroupNode = new TreeNode(adGroup.Name) { Tag = adGroup };
                         campaignNode.Nodes.Add(adGroupNode);

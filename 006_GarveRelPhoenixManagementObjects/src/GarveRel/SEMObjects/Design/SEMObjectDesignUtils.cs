@@ -289,6 +289,92 @@ namespace GarveRel.SEMObjects.Design
         }
 
         /// <summary>
+        /// Level of an object of the type in the account tree: 0 user, 1 account, 2 campaign or
+        /// folder, 3 ad group or monitor, 4 the objects under an ad group.
+        /// </summary>
+        private static int GetTreeLevel(SEMObjectType type)
+        {
+            switch (type)
+            {
+                case SEMObjectType.User:
+                    return 0;
+                case SEMObjectType.Account:
+                    return 1;
+                case SEMObjectType.Campaign:
+                case SEMObjectType.Folder:
+                    return 2;
+                case SEMObjectType.AdGroup:
+                case SEMObjectType.Monitor:
+                    return 3;
+                default:
+                    return 4;
+            }
+        }
+
+        /// <summary>
+        /// How many levels the parent of new targetChildrenType objects lies below currentParent:
+        /// 0 when currentParent is that parent, -n when it is currentParent's n-th ancestor, and
+        /// a positive count when it must be picked below currentParent (or there is no parent).
+        /// </summary>
+        public static int NeedSelectParent(SEMObjectBase currentParent, SEMObjectType targetChildrenType)
+        {
+            int parentLevel = GetTreeLevel(targetChildrenType) - 1;
+            int currentLevel = currentParent == null ? -1 : GetTreeLevel(currentParent.ObjectType);
+            return parentLevel - currentLevel;
+        }
+
+        /// <summary>
+        /// The parent for targetChildrenType objects derived from currentParent by climbing up;
+        /// needSelectParent is true (and dstParent is currentParent) when it lies below
+        /// currentParent, so the user must pick it.
+        /// </summary>
+        public static void TryExchangeParent(SEMObjectBase currentParent, SEMObjectType targetChildrenType, out SEMObjectBase dstParent, out bool needSelectParent)
+        {
+            dstParent = currentParent;
+            int deltaLevel = NeedSelectParent(currentParent, targetChildrenType);
+            needSelectParent = deltaLevel > 0;
+            for (; deltaLevel < 0 && dstParent != null; deltaLevel++)
+            {
+                dstParent = dstParent.Parent;
+            }
+            if (dstParent == null)
+            {
+                needSelectParent = true;
+            }
+        }
+
+        /// <summary>
+        /// As TryExchangeParent, but when the parent must be picked below currentParent the user
+        /// is asked: an ad group through the ad group selector. cancel is true when the user
+        /// cancels or no such dialog serves the level. pageType is the page now shown; the parent
+        /// does not depend on it.
+        /// </summary>
+        public static void TryExchangeParent(SEMObjectBase currentParent, SEMObjectType targetChildrenType, out SEMObjectBase dstParent, out bool cancel, SEMObjectType pageType)
+        {
+            bool needSelectParent;
+            TryExchangeParent(currentParent, targetChildrenType, out dstParent, out needSelectParent);
+            cancel = false;
+            if (!needSelectParent)
+            {
+                return;
+            }
+            dstParent = null;
+            cancel = true;
+            if (GetTreeLevel(targetChildrenType) - 1 != GetTreeLevel(SEMObjectType.AdGroup))
+            {
+                return;
+            }
+            using (GarveRel.PhoenixManagementObjects.Design.AO.AdGroupSelectorDialog dialog = new GarveRel.PhoenixManagementObjects.Design.AO.AdGroupSelectorDialog(currentParent))
+            {
+                if (dialog.ShowDialog() == DialogResult.OK && dialog.SelectedAdGroup != null)
+                {
+                    dstParent = dialog.SelectedAdGroup;
+                    cancel = false;
+                }
+            }
+        }
+
+        /// <summary>
         /// Validates the objects with all their properties and their children, and stores the
         /// resulting states.
         /// </summary>
