@@ -257,7 +257,7 @@ namespace GarveRel.Search.AdManagement
         private void SwitchToKeywordTab()
         {
             SwitchMode(SEMViewMode.Editor);
-            this.editorPane.SwitchCurrentPage(SEMObjectType.SEMKeywordContainer);
+            this.editorPane.SwitchCurrentPage(SEMObjectType.OrderItem);
         }
 
         private void LocateOriginLevel()
@@ -332,7 +332,7 @@ namespace GarveRel.Search.AdManagement
         /// </summary>
         private void InitializeComponent()
         {
-            this.splitMainLayout = new GarveRel.PhoenixManagementObjects.Design.PhoenixSplitContainer();
+            this.splitMainLayout = new GarveRel.Search.Presentation.Controls.EditorSplitContainer();
             this.ribbonBar = new GarveRel.Search.AdManagement.RibbonPhoenix.PhoenixEditorRibbonBar();
             this.splitMainLayout.SuspendLayout();
             this.SuspendLayout();

@@ -64,7 +64,7 @@ namespace GarveRel.Search.AdManagement.Controls
                 objectLoaded -= value;
             }
         }
-        protected SEMObjectType _leafLevel = SEMObjectType.SemKeywordVersion;
+        protected SEMObjectType _leafLevel = SEMObjectType.OrderItem;
         private TreeNode loadingNode = new TreeNode(SR.AccountView_Loading);
 
         protected SearchEngineType? searchEngine = null;
@@ -109,7 +109,7 @@ namespace GarveRel.Search.AdManagement.Controls
             imageList.Images.Add(currentTheme.GetPixel16Image("Account_Error_16.png"));
 
             dicObjTypeImages.Add(SEMObjectDetailType.PhoenixAccount, 0);
-            dicObjTypeImages.Add(SEMObjectDetailType.SemUserBase, 1);
+            dicObjTypeImages.Add(SEMObjectDetailType.PhoenixUser, 1);
 
             dicObjStatusImages.Add(SEMObjectImageStatus.Locked, 2);
             dicObjStatusImages.Add(SEMObjectImageStatus.Download, 3);
@@ -232,7 +232,7 @@ namespace GarveRel.Search.AdManagement.Controls
         public void LoadAdObjects()
         {
             // A call while a load is already running is ignored by BackGroundWorkLoadAdObjects.
-            this.BackGroundWorkLoadAdObjects(new LoadArgs(null, SEMObjectType.SemKeywordVersion));
+            this.BackGroundWorkLoadAdObjects(new LoadArgs(null, SEMObjectType.OrderItem));
         }
 
         private void loadWorkder_DoWork(object sender, DoWorkEventArgs e)
@@ -335,7 +335,7 @@ namespace GarveRel.Search.AdManagement.Controls
                         // Adds a placeholder so the expand arrow shows, and Expand then triggers
                         // BeforeExpand to load the folders. Skipped when the leaf level is the
                         // account itself or its level is already loaded.
-                        if (_leafLevel != SEMObjectType.Account && (SEMObjectState.LevelLoaded & SEMObjectManagementManager.Manager.CurrentAccount.LocalState) != SEMObjectState.LevelLoaded)
+                        if (_leafLevel != SEMObjectType.Account && (SEMObjectStates.LevelLoaded & SEMObjectManagementManager.Manager.CurrentAccount.LocalState) != SEMObjectStates.LevelLoaded)
                         {
                             gNode.Nodes.Add(this.CreateDelayLoadTreeNode());
                             gNode.Expand();
@@ -398,7 +398,7 @@ namespace GarveRel.Search.AdManagement.Controls
         {
             return adObject != null &&
                 adObject.ObjectType >= SEMObjectType.Account &&
-                adObject.ObjectType <= SEMObjectType.SemKeywordVersion;
+                adObject.ObjectType <= SEMObjectType.OrderItem;
         }
 
         protected virtual TreeNodeCollection GetAccountsNodes()
@@ -415,7 +415,7 @@ namespace GarveRel.Search.AdManagement.Controls
             List<SEMObjectBase> paths = null;
             switch (adObject.ObjectType)
             {
-                case SEMObjectType.SemKeywordVersion:
+                case SEMObjectType.OrderItem:
                     paths = new List<SEMObjectBase>(2);
                     paths.Add(adObject.Parent);
                     paths.Add(adObject);
@@ -583,41 +583,41 @@ namespace GarveRel.Search.AdManagement.Controls
                 return SEMObjectImageStatus.Locked;
             }
 
-            if ((SEMObjectState.NOTFind & semObj.LocalState) == SEMObjectState.NOTFind || 
-                (SEMObjectState.ChildLostResultCode & semObj.LocalState) == SEMObjectState.ChildLostResultCode)
+            if ((SEMObjectStates.DownloadError & semObj.LocalState) == SEMObjectStates.DownloadError || 
+                (SEMObjectStates.DescendentDownloadError & semObj.LocalState) == SEMObjectStates.DescendentDownloadError)
             {
                 return SEMObjectImageStatus.DownloadError;
             }
 
-            if ((SEMObjectState.NOTPost & semObj.LocalState) == SEMObjectState.NOTPost || 
-                (SEMObjectState.ChildFailResultCode & semObj.LocalState) == SEMObjectState.ChildFailResultCode)
+            if ((SEMObjectStates.UploadError & semObj.LocalState) == SEMObjectStates.UploadError || 
+                (SEMObjectStates.DescendentUploadError & semObj.LocalState) == SEMObjectStates.DescendentUploadError)
             {
                 return SEMObjectImageStatus.UploadError;
             }
 
-            if ((SEMObjectState.ChildLost & semObj.LocalState) == SEMObjectState.ChildLost ||
-                (SEMObjectState.ChildFailure & semObj.LocalState) == SEMObjectState.ChildFailure)
+            if ((SEMObjectStates.Error & semObj.LocalState) == SEMObjectStates.Error ||
+                (SEMObjectStates.DescendentError & semObj.LocalState) == SEMObjectStates.DescendentError)
             {
                 switch (semObj.ObjectDetailType)
                 {
                     case SEMObjectDetailType.PhoenixAccount:
                         imgStus = SEMObjectImageStatus.AccountError;
                         break;
-                    case SEMObjectDetailType.SemUserBase:
+                    case SEMObjectDetailType.PhoenixUser:
                         imgStus = SEMObjectImageStatus.FolderError;
                         break;
 
                 }
             }
-            else if ((SEMObjectState.UpdateExisting & semObj.LocalState) == SEMObjectState.UpdateExisting ||
-               (SEMObjectState.ChildChanged & semObj.LocalState) == SEMObjectState.ChildChanged)
+            else if ((SEMObjectStates.ValidationWarning & semObj.LocalState) == SEMObjectStates.ValidationWarning ||
+               (SEMObjectStates.DescendentWarning & semObj.LocalState) == SEMObjectStates.DescendentWarning)
             {
                 switch (semObj.ObjectDetailType)
                 {
                     case SEMObjectDetailType.PhoenixAccount:
                         imgStus = SEMObjectImageStatus.AccountWarning;
                         break;
-                    case SEMObjectDetailType.SemUserBase:
+                    case SEMObjectDetailType.PhoenixUser:
                         imgStus = SEMObjectImageStatus.FolderWarning;
                         break;
                 }
@@ -692,7 +692,7 @@ namespace GarveRel.Search.AdManagement.Controls
                         // A child gets a placeholder only if it is above the leaf level and its
                         // own level is not loaded yet, so the expand arrow appears only where more
                         // can load.
-                        if (child.ObjectType != _leafLevel && !((SEMObjectState.LevelLoaded & child.LocalState) == SEMObjectState.LevelLoaded))
+                        if (child.ObjectType != _leafLevel && !((SEMObjectStates.LevelLoaded & child.LocalState) == SEMObjectStates.LevelLoaded))
                         {
                             childNode.Nodes.Add(this.CreateDelayLoadTreeNode());
                         }
@@ -729,7 +729,7 @@ namespace GarveRel.Search.AdManagement.Controls
                 // loadDeletedObject is true, which is the default.
                 if (this.loadDeletedObject || ((SEMObjectStatus.Deleted & semObj.LocalStatus) != SEMObjectStatus.Deleted))
                 {
-                    allowableObj = semObj.ObjectType <= SEMObjectType.SemKeywordVersion;
+                    allowableObj = semObj.ObjectType <= SEMObjectType.OrderItem;
                 }
             }
 

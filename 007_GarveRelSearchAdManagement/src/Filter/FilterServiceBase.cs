@@ -59,7 +59,7 @@ namespace GarveRel.Search.AdManagement.Filter.Beidou
 
         public abstract Dictionary<string, Filter> GetFilterName(SEMObjectType objectType);
 
-        public abstract void BuildDlg(object[] args);
+        public abstract void BuildDlg(params object[] args);
 
         public abstract void Search(object[] args);
 
@@ -286,7 +286,7 @@ namespace GarveRel.Search.AdManagement.Filter.Beidou
                 case SEMObjectType.Trade:
                     propertiesOfCurrentType = BeidouFilterHelper.FilterObjects.ConditionType.TradeCondition;
                     break;
-                case SEMObjectType.Site:
+                case SEMObjectType.SiteAdd:
                     propertiesOfCurrentType = BeidouFilterHelper.FilterObjects.ConditionType.SiteCondition;
                     break;
                 default:

@@ -260,8 +260,8 @@ namespace GarveRel.Search.AdManagement.Filter
         #region 初始化数据
         private void InitData()
         {
-            currentType = SEMObjectType.CrealKeyword;
-            currentDetailType = SEMObjectDetailType.SixEleven;
+            currentType = SEMObjectType.Unknown;
+            currentDetailType = SEMObjectDetailType.Unknown;
             if (SEMObjectServicesContainer.IsPhoenixEditor)
             {
                 FilterHelper.LoadFilter();
@@ -289,7 +289,7 @@ namespace GarveRel.Search.AdManagement.Filter
               {
                   ValueObjectType = PhoenixManagementObjects.Design.FilterObjects.ValueObjectType.EditingStatus,
                   PropertyName = "LocalStatus",
-                  Operator = FilterComparer.Equals,
+                  Operator = FilterComparer.Equal,
                   Value = new List<object>() { 0 }
               };
                 localChangedItemsToolStripMenuItem.Tag = conditionObject;
@@ -300,7 +300,7 @@ namespace GarveRel.Search.AdManagement.Filter
                 {
                     ValueObjectType = GarveRel.Beidou.Design.FilterObjects.ValueObjectType.EditingStatus,
                     PropertyName = "LocalStatus",
-                    Operator = FilterComparer.Equals,
+                    Operator = FilterComparer.Equal,
                     Value = new List<object>() { SEMObjectStatus.Modified_Created}
                 };
                 localChangedItemsToolStripMenuItem.Tag = beiduConditionObject;
@@ -912,7 +912,7 @@ namespace GarveRel.Search.AdManagement.Filter
             // Equals and NotEquals elements are ANDed, and every other operator ORs its elements.
             // For example, LocalState OfcontainLatin with three values gives three elements joined
             // by Or.
-            if (condition.Operator == FilterComparer.Equals || condition.Operator == FilterComparer.NotEqual)
+            if (condition.Operator == FilterComparer.Equal || condition.Operator == FilterComparer.NotEqual)
             {
                 rFilterExpression = new FilterExpression(FilterLogicalOperator.And);
             }
@@ -1033,7 +1033,7 @@ namespace GarveRel.Search.AdManagement.Filter
             // element is dropped, and non-text elements mark hasUnAvailable.
             switch (this.currentType)
             {
-                case SEMObjectType.Beidou_Default:
+                case SEMObjectType.Unknown:
                     availableProperty = new List<string>();
                     break;
                 case SEMObjectType.Campaign:
@@ -1054,7 +1054,7 @@ namespace GarveRel.Search.AdManagement.Filter
                 case SEMObjectType.Trade:
                     availableProperty = BeidouFilterHelper.FilterObjects.ConditionType.TradeCondition;
                     break;
-                case SEMObjectType.Beidou_AreaGroup:
+                case SEMObjectType.SiteAdd:
                     availableProperty = BeidouFilterHelper.FilterObjects.ConditionType.SiteCondition;
                     break;
                 case SEMObjectType.SiteDel:
@@ -1069,7 +1069,7 @@ namespace GarveRel.Search.AdManagement.Filter
                 case SEMObjectType.DisplaySite:
                     availableProperty = BeidouFilterHelper.FilterObjects.ConditionType.DisplaySiteCondition;
                     break;
-                case SEMObjectType.Beidou_ExcludeQueryWord:
+                case SEMObjectType.QtWordDel:
                     availableProperty = BeidouFilterHelper.FilterObjects.ConditionType.ExcludeQTWordCondition;
                     break;
                 default:
