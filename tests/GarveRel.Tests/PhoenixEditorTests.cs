@@ -1,0 +1,75 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using GarveRel.PhoenixManagementObjects;
+using GarveRel.PhoenixManagementObjects.Design;
+using GarveRel.SEMObjects;
+using GarveRel.SEMObjects.Design;
+using Xunit;
+
+namespace GarveRel.Tests
+{
+    public class PhoenixEditorTests
+    {
+        // The editors hand their writes to SetProperty; these record them instead of storing.
+        private sealed class RecordingCampaignEditor : PhoenixCampaignEditor
+        {
+            public readonly List<KeyValuePair<string, object>> Written = new List<KeyValuePair<string, object>>();
+
+            protected override void SetProperty(object obj, string propertyName, object currentValue)
+            {
+                Written.Add(new KeyValuePair<string, object>(propertyName, currentValue));
+            }
+        }
+
+        private sealed class RecordingAccountEditor : PhoenixAccountEditor
+        {
+            public readonly List<KeyValuePair<string, object>> Written = new List<KeyValuePair<string, object>>();
+
+            protected override void SetProperty(object obj, string propertyName, object currentValue)
+            {
+                Written.Add(new KeyValuePair<string, object>(propertyName, currentValue));
+            }
+        }
+
+        [Fact]
+        public void ACampaignBudgetEnteredInTheEditorIsWrittenAsANumber()
+        {
+            PhoenixCampaign campaign = new PhoenixCampaign(new PhoenixAccount(7)) { CampaignName = "Summer sandals", Budget = 100 };
+            using (RecordingCampaignEditor editor = new RecordingCampaignEditor())
+            {
+                editor.SetSource(new SelectedObject(campaign.Parent, new List<SEMObjectBase> { campaign }));
+                editor.SetControlValue();
+                SEMObjectInputTypePropertyEditor budget = editor.Controls.OfType<SEMObjectInputTypePropertyEditor>()
+                    .Single(box => box.PropertyName == "Budget");
+                Assert.Equal("100.00", budget.Text);
+
+                budget.Text = "120";
+                budget.ReportCurrentValue();
+
+                Assert.Equal(new[] { new KeyValuePair<string, object>("Budget", 120d) }, editor.Written);
+            }
+        }
+
+        [Fact]
+        public void ChoosingNoLimitForTheAccountClearsItsBudgetAfterTheType()
+        {
+            PhoenixAccount account = new PhoenixAccount(7) { BudgetType = PhoenixAccount.BUDGET_DAY, Budget = 300 };
+            using (RecordingAccountEditor editor = new RecordingAccountEditor())
+            {
+                editor.SetSource(new SelectedObject(null, new List<SEMObjectBase> { account }));
+                editor.SetControlValue();
+                ComboBox budgetType = editor.Controls.OfType<ComboBox>().Single();
+                Assert.Equal(PhoenixAccount.BUDGET_DAY, budgetType.SelectedIndex);
+
+                budgetType.SelectedIndex = PhoenixAccount.NO_LIMIT;
+
+                Assert.Equal(new[]
+                {
+                    new KeyValuePair<string, object>("BudgetType", PhoenixAccount.NO_LIMIT),
+                    new KeyValuePair<string, object>("Budget", null),
+                }, editor.Written);
+            }
+        }
+    }
+}
