@@ -11,6 +11,7 @@ namespace GarveRel.Search.AdManagement.Controls
     using GarveRel.Search.Presentation.Controls;
     using GarveRel.SEMObjects;
     using GarveRel.SEMObjects.Design;
+    using SR = GarveRel.Search.AdManagement.SR;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;

@@ -3,26 +3,29 @@ using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 
-namespace GarveRel.Search.AdManagement.Controls
+namespace GarveRel.Shared
 {
     /// <summary>
-    /// Wraps event handlers so that events raised on a worker thread run on the control's UI thread.
-    /// The same wrapper is returned for the same control and handler, so a handler added with
-    /// += can be taken off again with -=.
+    /// Wraps an event handler of a control so that events raised on a worker thread run on the
+    /// control's UI thread, and not at all once the control is disposed. The same handler of the
+    /// same control always gets the same wrapper, so "-= control.SafeEventHandler(h)" detaches
+    /// what "+=" attached.
     /// </summary>
-    public static class ControlEventExtensions
+    public static class SafeEventHandlerExtensions
     {
         private static readonly ConditionalWeakTable<Control, Dictionary<Delegate, Delegate>> wrappers =
             new ConditionalWeakTable<Control, Dictionary<Delegate, Delegate>>();
 
         public static EventHandler<T> SafeEventHandler<T>(this Control control, EventHandler<T> handler) where T : EventArgs
         {
-            return (EventHandler<T>)GetWrapper(control, handler, () => new EventHandler<T>((sender, e) => Run(control, handler, sender, e, () => handler(sender, e))));
+            return (EventHandler<T>)GetWrapper(control, handler,
+                () => new EventHandler<T>((sender, e) => Run(control, () => handler(sender, e))));
         }
 
         public static EventHandler SafeEventHandler(this Control control, EventHandler handler)
         {
-            return (EventHandler)GetWrapper(control, handler, () => new EventHandler((sender, e) => Run(control, handler, sender, e, () => handler(sender, e))));
+            return (EventHandler)GetWrapper(control, handler,
+                () => new EventHandler((sender, e) => Run(control, () => handler(sender, e))));
         }
 
         private static Delegate GetWrapper(Control control, Delegate handler, Func<Delegate> create)
@@ -34,13 +37,13 @@ namespace GarveRel.Search.AdManagement.Controls
                 if (!map.TryGetValue(handler, out wrapper))
                 {
                     wrapper = create();
-                    map.Add(handler, wrapper);
+                    map[handler] = wrapper;
                 }
                 return wrapper;
             }
         }
 
-        private static void Run(Control control, Delegate handler, object sender, EventArgs e, Action invokeHere)
+        private static void Run(Control control, Action action)
         {
             if (control.IsDisposed)
             {
@@ -48,11 +51,11 @@ namespace GarveRel.Search.AdManagement.Controls
             }
             if (control.InvokeRequired)
             {
-                control.BeginInvoke(handler, sender, e);
+                control.BeginInvoke(action);
             }
             else
             {
-                invokeHere();
+                action();
             }
         }
     }
