@@ -435,9 +435,9 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
                     SEMObjectBase target;
                     SEMObjectBase prefIdea;
                     AOIdeaItemBase ideaItem = selectedItems[0];
-                    // Only Core items with a target open the dialog. Others return silently after
+                    // Only core-word (keyword) items with a target open the dialog. Others return silently after
                     // the user has already confirmed.
-                    if (ideaItem.ObjectDetailType != SEMObjectDetailType.Core || ideaItem.Target == null)
+                    if (ideaItem.ObjectDetailType != SEMObjectDetailType.PhoenixKeyword || ideaItem.Target == null)
                     {
                         return;
                     }

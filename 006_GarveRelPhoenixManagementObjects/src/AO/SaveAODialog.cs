@@ -140,11 +140,11 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
                     newKeywordCount += idea.DataItems.Count;
                     break;
                 case SuggestType.EnableOptimization:
-                    if (idea.ObjectDetailType == SEMObjectDetailType.Unit)
+                    if (idea.ObjectDetailType == SEMObjectDetailType.PhoenixAdGroup)
                         enableUnitCount += idea.DataItems.Count;
-                    else if (idea.ObjectDetailType == SEMObjectDetailType.Plan)
+                    else if (idea.ObjectDetailType == SEMObjectDetailType.PhoenixCampaign)
                         enablePlanCount += idea.DataItems.Count;
-                    else if (idea.ObjectDetailType == SEMObjectDetailType.Keywords)
+                    else if (idea.ObjectDetailType == SEMObjectDetailType.PhoenixKeyword)
                         enableKeywordsCount += idea.DataItems.Count;
                     break;
                 default:

@@ -218,7 +218,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KT.Import
             
             SEMObjectBase Merged = null;
             //ktsecondcategory merge
-            if ((left.ObjectDetailType == SEMObjectDetailType.KT_GROUP) && (right.ObjectDetailType == SEMObjectDetailType.KT_GROUP))
+            if ((left.ObjectDetailType == SEMObjectDetailType.KTSecondCategory) && (right.ObjectDetailType == SEMObjectDetailType.KTSecondCategory))
             {
                 // For sub-categories, the children are concatenated with the left side first and
                 // no deduplication, and the parent is taken from the left side.
@@ -230,7 +230,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KT.Import
                 return Merged;
             }
             //ktcategory merge
-            if ((left.ObjectDetailType == SEMObjectDetailType.KT_CAMP) && (right.ObjectDetailType == SEMObjectDetailType.KT_CAMP))
+            if ((left.ObjectDetailType == SEMObjectDetailType.KTCategory) && (right.ObjectDetailType == SEMObjectDetailType.KTCategory))
             {
                 // For categories, the children of both sides are deduplicated by name, recursing
                 // so that same-named sub-categories are combined too. The parent is not copied.
