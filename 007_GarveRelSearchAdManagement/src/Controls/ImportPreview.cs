@@ -21,7 +21,6 @@ namespace GarveRel.Search.AdManagement.Controls
     using System.Linq;
     using System.Threading;
     using System.Windows.Forms;
-    using SR = GarveRel.Search.AdManagement.SR;
 
     public class ImportPreview : UserControl
     {

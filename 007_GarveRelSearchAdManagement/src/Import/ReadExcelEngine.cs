@@ -1091,7 +1091,7 @@ namespace GarveRel.Search.AdManagement.Import
                         // The first item decides the type for the whole slice, so each slice is
                         // assumed to hold a single detail type.
                         if ((SEMObjectDetailType.BeidouImageAd == furedchilds.First().ObjectDetailType) ||
-                            (SEMObjectDetailType.Beidou_MobileImageCreative == furedchilds.First().ObjectDetailType)
+                            (SEMObjectDetailType.BeidouImageAd == furedchilds.First().ObjectDetailType)
                             )
                         {
                             BeidouCreative bd = null;
@@ -1244,7 +1244,7 @@ namespace GarveRel.Search.AdManagement.Import
                     {
                         SetNullPropertyDefaultValue(oneBatch);
                     }
-                    if (SEMObjectDetailType.Beidou_MobileImageCreative == oneBatch.First().ObjectDetailType)
+                    if (SEMObjectDetailType.BeidouImageAd == oneBatch.First().ObjectDetailType)
                     {
                         BeidouCreative bd = null;
                         foreach (SEMObjectBase itemd in oneBatch)
@@ -1357,7 +1357,7 @@ namespace GarveRel.Search.AdManagement.Import
                 {
                     importObject.UpdateObjectParents.Add(obj.NewObject.Parent);
                 }
-                if (obj.NewObject.ObjectDetailType == SEMObjectDetailType.Beidou_MobileImageCreative)
+                if (obj.NewObject.ObjectDetailType == SEMObjectDetailType.BeidouImageAd)
                 {
                     //导入 移动图文需清空节点缓存Image
                     var beidouBD = obj.OldObject as BeidouCreative;
@@ -1646,7 +1646,7 @@ namespace GarveRel.Search.AdManagement.Import
         /// </summary>
         private static void UpdateParentsStatusByChildren(List<SEMObjectBase> children)
         {
-            if (children.Count>0 && children.First().ObjectDetailType != SEMObjectDetailType.Sitelink)
+            if (children.Count>0 && children.First().ObjectDetailType != SEMObjectDetailType.PhoenixSublinkAd)
             {
                 List<bool> list = new List<bool>(children.Count);
                 for (int j = 0; j < children.Count; j++)
@@ -1878,7 +1878,7 @@ namespace GarveRel.Search.AdManagement.Import
                     update.OldObject = cacheSembase;
                     update.NewObject = semObj;
                     bool isOldBeidou = (importList.First().ObjectDetailType == SEMObjectDetailType.BeidouImageAd ||
-                                        importList.First().ObjectDetailType == SEMObjectDetailType.Beidou_MobileImageCreative);
+                                        importList.First().ObjectDetailType == SEMObjectDetailType.BeidouImageAd);
                     //check duplicate updatable keywords
                     bool existedString = !importSet.Existed(isOldBeidou ? duplicateManager.UpdatebleStringForInput(semObj) : duplicateManager.UpdatebleString(semObj));
                     if (existedString)
@@ -1992,7 +1992,7 @@ namespace GarveRel.Search.AdManagement.Import
                     currentKey = duplicateManager.ComparableString(cached);
                     // Image creatives are never added to the filter, so duplicatborf keeps
                     // whatever value the previous item set.
-                    if (cached.ObjectDetailType != SEMObjectDetailType.BeidouImageAd && cached.ObjectDetailType != SEMObjectDetailType.Beidou_MobileImageCreative)
+                    if (cached.ObjectDetailType != SEMObjectDetailType.BeidouImageAd && cached.ObjectDetailType != SEMObjectDetailType.BeidouImageAd)
                         duplicatborf = importSet.Add(currentKey);
                     if (duplicatborf)
                     {
@@ -2010,7 +2010,7 @@ namespace GarveRel.Search.AdManagement.Import
                 {
                     // For image creatives neither currentKey nor duplicatborf is recomputed, so
                     // the previous object's values are reused.
-                    if (cached.ObjectDetailType != SEMObjectDetailType.BeidouImageAd && cached.ObjectDetailType != SEMObjectDetailType.Beidou_MobileImageCreative)
+                    if (cached.ObjectDetailType != SEMObjectDetailType.BeidouImageAd && cached.ObjectDetailType != SEMObjectDetailType.BeidouImageAd)
                     {
                         currentKey = duplicateManager.ComparableString(cached);
                         duplicatborf = importSet.Existed(currentKey);
