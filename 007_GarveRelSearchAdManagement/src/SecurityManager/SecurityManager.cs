@@ -584,7 +584,7 @@ namespace GarveRel.Search.AdManagement.SecurityManager
                 TaskRunner.TaskRunnerInstance.ReportMessage(null, SR.InitDownloadAccountList);
                 TaskRunner.TaskRunnerInstance.BeginAllProgressTasks();
                 TaskRunner.TaskRunnerInstance.BeginNewLevelProgressTask();
-                int tscTask = TaskRunner.TaskRunnerInstance.AddProgressTask(0.1);
+                var tscTask = TaskRunner.TaskRunnerInstance.AddProgressTask(0.1);
                 TaskRunner.TaskRunnerInstance.EndProgressTask(tscTask);
                 result = GetAccountListAction(out message,needGetWMList);
                 TaskRunner.TaskRunnerInstance.EndNewLevelProgressTask();
@@ -652,7 +652,7 @@ namespace GarveRel.Search.AdManagement.SecurityManager
                 message = e.Message;
                 // Exception types are checked in this order. A message containing "cancel" is only
                 // considered after the network types.
-                if (e is LoginBlockedException || e is LoginVerifyException)
+                if (e is LoginBlockedException || e is FutherVerifyException)
                 {
                     System.Diagnostics.Debug.WriteLine("密保问题正确，获取账户列表时，账户密码报错。。");
                     Shared.LogUtil.Error("密保问题正确，获取账户列表时，账户密码报错。。--zk");
