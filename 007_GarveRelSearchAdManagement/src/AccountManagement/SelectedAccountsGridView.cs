@@ -33,11 +33,11 @@ namespace GarveRel.Search.AdManagement.AccountManagement
             nameColumn.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
             nameColumn.ReadOnly = true;
             removeColumn.Width = 30;
+            this.Columns.AddRange(new DataGridViewColumn[] { nameColumn, removeColumn });
             removeColumn.LinkBehavior = LinkBehavior.NeverUnderline;
             removeColumn.LinkColor = Color.Gray;
             removeColumn.ActiveLinkColor = Color.Gray;
             removeColumn.TrackVisitedState = false;
-            this.Columns.AddRange(new DataGridViewColumn[] { nameColumn, removeColumn });
         }
 
         /// <summary>
