@@ -1,81 +1,91 @@
-#region usings
-
 using System;
 using System.Collections.Generic;
-using System.Drawing;
 using System.Windows.Forms;
 using GarveRel.Search.Presentation.Controls;
 using com.phoenix.v2;
 
-#endregion
-
 namespace GarveRel.Search.AdManagement.AccountManagement
 {
     /// <summary>
-    /// The right-hand list of the admin account dialog: the accounts picked so far, one a row, each
-    /// with a remove link. Removing takes the account out of the list the dialog handed over and
-    /// tells the dialog through OnRemoveAccount.
+    /// The right-hand list of the admin account dialog: the accounts picked so far, one a row,
+    /// each with a remove mark. Clicking the mark (or pressing Delete on selected rows) takes the
+    /// accounts off the list and tells the dialog through OnRemoveAccount.
     /// </summary>
     public class SelectedAccountsGridView : SageGridView
     {
-        private const string RemoveText = "×";
+        private const string RemoveMark = "×";
+
         private readonly DataGridViewTextBoxColumn nameColumn = new DataGridViewTextBoxColumn();
         private readonly DataGridViewLinkColumn removeColumn = new DataGridViewLinkColumn();
         private List<AccountList> accounts = new List<AccountList>();
 
         /// <summary>
-        /// Raised with the accounts the user removed from the list.
+        /// Accounts the user took off the list.
         /// </summary>
         public event Action<IEnumerable<AccountList>> OnRemoveAccount;
 
         public SelectedAccountsGridView()
         {
-            nameColumn.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
-            nameColumn.ReadOnly = true;
-            removeColumn.Width = 30;
-            this.Columns.AddRange(new DataGridViewColumn[] { nameColumn, removeColumn });
-            removeColumn.LinkBehavior = LinkBehavior.NeverUnderline;
-            removeColumn.LinkColor = Color.Gray;
-            removeColumn.ActiveLinkColor = Color.Gray;
-            removeColumn.TrackVisitedState = false;
+            this.nameColumn.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
+            this.nameColumn.ReadOnly = true;
+            this.removeColumn.Width = 30;
+            this.removeColumn.ReadOnly = true;
+            this.Columns.AddRange(new DataGridViewColumn[] { this.nameColumn, this.removeColumn });
         }
 
         /// <summary>
-        /// Shows the given accounts; the list is kept, and a removal takes the account out of it.
+        /// Shows the given accounts (none when null). The list is kept, not copied: a removal takes
+        /// the account out of the dialog's own list of picks, which the dialog does not do itself.
         /// </summary>
-        public void UpdateAccounts(List<AccountList> accountList)
+        public void UpdateAccounts(List<AccountList> selectedAccounts)
         {
-            accounts = accountList ?? new List<AccountList>();
-            this.RowCount = 0;
-            this.RowCount = accounts.Count;
+            this.accounts = selectedAccounts ?? new List<AccountList>();
+            this.RowCount = this.accounts.Count;
             this.Invalidate();
         }
 
         protected override void OnCellValueNeeded(DataGridViewCellValueEventArgs e)
         {
             base.OnCellValueNeeded(e);
-            if (e.RowIndex < 0 || e.RowIndex >= accounts.Count)
-            {
+            if (e.RowIndex < 0 || e.RowIndex >= this.accounts.Count)
                 return;
-            }
-            e.Value = e.ColumnIndex == nameColumn.Index ? (object)accounts[e.RowIndex].username : RemoveText;
+            e.Value = e.ColumnIndex == this.removeColumn.Index ? RemoveMark : this.accounts[e.RowIndex].username;
         }
 
         protected override void OnCellContentClick(DataGridViewCellEventArgs e)
         {
             base.OnCellContentClick(e);
-            if (e.ColumnIndex != removeColumn.Index || e.RowIndex < 0 || e.RowIndex >= accounts.Count)
+            if (e.ColumnIndex == this.removeColumn.Index && e.RowIndex >= 0 && e.RowIndex < this.accounts.Count)
             {
+                this.Remove(new List<AccountList> { this.accounts[e.RowIndex] });
+            }
+        }
+
+        protected override void OnKeyDown(KeyEventArgs e)
+        {
+            base.OnKeyDown(e);
+            if (e.KeyCode != Keys.Delete)
                 return;
-            }
-            AccountList removed = accounts[e.RowIndex];
-            accounts.RemoveAt(e.RowIndex);
-            this.RowCount = accounts.Count;
-            this.Invalidate();
-            if (OnRemoveAccount != null)
+            List<AccountList> removed = new List<AccountList>();
+            foreach (DataGridViewRow row in this.SelectedRows)
             {
-                OnRemoveAccount(new[] { removed });
+                if (row.Index >= 0 && row.Index < this.accounts.Count)
+                    removed.Add(this.accounts[row.Index]);
             }
+            if (removed.Count > 0)
+                this.Remove(removed);
+        }
+
+        private void Remove(List<AccountList> removed)
+        {
+            foreach (AccountList account in removed)
+            {
+                this.accounts.Remove(account);
+            }
+            this.RowCount = this.accounts.Count;
+            this.Invalidate();
+            if (this.OnRemoveAccount != null)
+                this.OnRemoveAccount(removed);
         }
     }
 }
