@@ -34,11 +34,12 @@ namespace GarveRel.Search.AdManagement.AccountManagement
         }
 
         /// <summary>
-        /// Shows the given accounts (none when null).
+        /// Shows the given accounts (none when null). The list is kept, not copied: a removal takes
+        /// the account out of the dialog's own list of picks, which the dialog does not do itself.
         /// </summary>
         public void UpdateAccounts(List<AccountList> selectedAccounts)
         {
-            this.accounts = selectedAccounts == null ? new List<AccountList>() : new List<AccountList>(selectedAccounts);
+            this.accounts = selectedAccounts ?? new List<AccountList>();
             this.RowCount = this.accounts.Count;
             this.Invalidate();
         }
