@@ -424,19 +424,19 @@ namespace GarveRel.Search.AdManagement.Beidou
             beidouAdGroup.Name = strArr[2];
             beidouAdGroup.ParentID = long.Parse(strArr[3]);
             beidouAdGroup.DisplayType = (AdgroupDisplayTypes)((short)int.Parse(strArr[4]));
-            string[] excludeIps = strArr[5].GetStringArray();
+            string[] excludeIps = XmlEncodingUtility.GetStringArray(strArr[5]);
             // An empty exclude-IP list is accepted, and so is a first element of the literal
             // "null". Both add no IPs.
             if(excludeIps != null && excludeIps.Length > 0 && excludeIps[0] != "null")
             {
                 foreach(string ip in excludeIps)
                 {
-                    BeidouExcludeIp _ip = ip.CreateExIp();
+                    BeidouExcludeIp _ip = BeidouObjectUtils.CreateExIp(ip);
                     _ip.Parent = beidouAdGroup;
                     beidouAdGroup.AdGroupExcludeIp.Add(_ip);
                 }
             }
-            beidouAdGroup.RegionTarget = strArr[6].GetObjectFromXml<int[]>();
+            beidouAdGroup.RegionTarget = XmlEncodingUtility.GetObjectFromXml<int[]>(strArr[6]);
             beidouAdGroup.AdGroupTargetType = (AdgroupTargetInfoType)int.Parse(strArr[7]);
             beidouAdGroup.TargetRangeType = (AdgroupTargetRangeType)int.Parse(strArr[8]);
             if(string.IsNullOrEmpty(strArr[9]))
@@ -482,7 +482,7 @@ namespace GarveRel.Search.AdManagement.Beidou
             beidouCampaign.Name = strArr[(int)CampColumIndex.CAMP_NAME].ToString();
             beidouCampaign.Budget = double.Parse(strArr[(int)CampColumIndex.BUDGET]);
             beidouCampaign.Pause = bool.Parse(strArr[(int)CampColumIndex.PAUSE]);
-            beidouCampaign.Schedule = strArr[(int)CampColumIndex.SCHEDULE].GetObjectFromXml<GarveRel.Beidou.OnlineService.Proxy.ScheduleType[]>();
+            beidouCampaign.Schedule = XmlEncodingUtility.GetObjectFromXml<GarveRel.Beidou.OnlineService.Proxy.ScheduleType[]>(strArr[(int)CampColumIndex.SCHEDULE]);
             beidouCampaign.ParentID = long.Parse(strArr[(int)CampColumIndex.PARENT_ID]);
             if (strArr.Length > 7)
             {
@@ -518,7 +518,7 @@ namespace GarveRel.Search.AdManagement.Beidou
                 _sb.Append(_campaign.Name).Append(SpitCharacter)
                     .Append(_campaign.Budget).Append(SpitCharacter)
                     .Append(_campaign.Pause).Append(SpitCharacter)
-                    .Append(_campaign.Schedule == null ? null : _campaign.Schedule.GetDBXml().Replace("'", "")).Append(SpitCharacter)
+                    .Append(_campaign.Schedule == null ? null : XmlEncodingUtility.GetDBXml(_campaign.Schedule).Replace("'", "")).Append(SpitCharacter)
                     .Append((int)-1).Append(SpitCharacter)
                     .Append(!_campaign.StartTime.HasValue ? null : _campaign.StartTime.Value.Ticks.ToString()).Append(SpitCharacter)
                     .Append(!_campaign.EndTime.HasValue ? null : _campaign.EndTime.Value.Ticks.ToString()).Append(SpitCharacter)
@@ -538,8 +538,8 @@ namespace GarveRel.Search.AdManagement.Beidou
                     .Append(_adgroup.Name).Append("!")
                     .Append(_adgroup.ParentID).Append("!")
                     .Append((int)_adgroup.DisplayType).Append("!")
-                    .Append(_adgroup.AdGroupExcludeIp.Select(x => x.Name).ToArray().GetDBXml().Replace("'", "")).Append("!")
-                    .Append(_adgroup.RegionTarget == null ? null : _adgroup.RegionTarget.GetDBXml().Replace("'", "")).Append("!")
+                    .Append(XmlEncodingUtility.GetDBXml(_adgroup.AdGroupExcludeIp.Select(x => x.Name).ToArray()).Replace("'", "")).Append("!")
+                    .Append(_adgroup.RegionTarget == null ? null : XmlEncodingUtility.GetDBXml(_adgroup.RegionTarget).Replace("'", "")).Append("!")
                     .Append((int)_adgroup.AdGroupTargetType).Append("!")
                     .Append((int)_adgroup.TargetRangeType).Append("!")
                     .Append(_adgroup.AliveDays).Append("!")

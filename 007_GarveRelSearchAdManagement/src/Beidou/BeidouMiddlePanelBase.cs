@@ -1,6 +1,8 @@
 using System;
+using System.Drawing;
 using System.Windows.Forms;
 using GarveRel.SEMObjects;
+using GarveRel.SEMObjects.Design;
 
 namespace GarveRel.Search.AdManagement.Beidou
 {
@@ -56,5 +58,24 @@ namespace GarveRel.Search.AdManagement.Beidou
         public abstract void ResetQuickSearchText();
 
         public abstract void UpdateAccountButton(SEMObjectBase semObj);
+
+        /// <summary>
+        /// Image and tool tip of the account button for semObj (the account shown; null when
+        /// none is open): the open-account image and the account's name, or the plain account
+        /// image and the no-account text.
+        /// </summary>
+        protected static void GetAccountButtonImageAndToolTip(SEMObjectBase semObj, out Image image, out string toolTip)
+        {
+            if (semObj == null)
+            {
+                image = SEMObjectDesignUtils.DicContextMenuImages[ContextMenuImage.Account];
+                toolTip = SR.NavigateNoAccount;
+            }
+            else
+            {
+                image = SEMObjectDesignUtils.DicContextMenuImages[ContextMenuImage.AccountOpen];
+                toolTip = semObj.Name;
+            }
+        }
     }
 }

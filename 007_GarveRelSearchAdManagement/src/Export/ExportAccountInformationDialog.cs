@@ -158,7 +158,7 @@ namespace GarveRel.Search.AdManagement.Export
             {
                 // The worker thread takes the application's culture so text and numbers match the
                 // UI language.
-                Thread.CurrentThread.CurrentUICulture = Thread.CurrentThread.CurrentCulture = CultureChanger.CultureChanger.CurrentCultureInfo;
+                Thread.CurrentThread.CurrentUICulture = Thread.CurrentThread.CurrentCulture = Shared.CultureChanger.CultureChanger.CurrentCultureInfo;
                 TaskRunner.TaskRunnerInstance.ReportMessage(null, GetReportMessage());
                 // Progress is set to 100 up front; nothing further is reported while the file is
                 // written.

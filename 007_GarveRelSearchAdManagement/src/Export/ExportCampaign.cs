@@ -93,15 +93,15 @@ namespace GarveRel.Search.AdManagement.Export
                         break;
 
                     case PhoenixCampaignProperty.Pause:
-                        columnValue.Append(campaign.Pause.GetPaused()).Append('\t');
+                        columnValue.Append(PhoenixObjectUtils.GetPaused(campaign.Pause)).Append('\t');
                         break;
 
                     case PhoenixCampaignProperty.Budget:
-                        columnValue.Append(campaign.Budget.GetCampaignPrice()).Append('\t');
+                        columnValue.Append(PhoenixObjectUtils.GetCampaignPrice(campaign.Budget)).Append('\t');
                         break;
 
                     case PhoenixCampaignProperty.RegionTarget:
-                        string regionText = campaign.RegionTarget.GetRegionFullText("|");
+                        string regionText = PhoenixObjectUtils.GetRegionFullText(campaign.RegionTarget, "|");
                         columnValue.Append(regionText).Append('\t');
                         break;
 
@@ -115,7 +115,7 @@ namespace GarveRel.Search.AdManagement.Export
                         break;
 
                     case PhoenixCampaignProperty.ShowProb:
-                        columnValue.Append(campaign.ShowProb.GetShowProb()).Append('\t');
+                        columnValue.Append(PhoenixObjectUtils.GetShowProb(campaign.ShowProb)).Append('\t');
                         break;
 
                     case PhoenixCampaignProperty.ExcludeWord:
@@ -134,7 +134,7 @@ namespace GarveRel.Search.AdManagement.Export
 
                     case PhoenixCampaignProperty.BudgetOfflineTime:
                         // A missing offline time is written as "0" rather than as an empty cell.
-                        columnValue.Append(campaign.BudgetOfflineTime == null ? "0" : campaign.BudgetOfflineTime.GetCampaignBudgetOfflineTime()).Append('\t');
+                        columnValue.Append(campaign.BudgetOfflineTime == null ? "0" : PhoenixObjectUtils.GetCampaignBudgetOfflineTime(campaign.BudgetOfflineTime)).Append('\t');
                         break;
 
                     case PhoenixCampaignProperty.Device:

@@ -82,7 +82,7 @@ namespace GarveRel.Search.AdManagement.Export
                         break;
 
                     case PhoenixKeywordProperty.Pause:
-                        columnValue.Append(keyword.Pause.GetPaused()).Append('\t');
+                        columnValue.Append(PhoenixObjectUtils.GetPaused(keyword.Pause)).Append('\t');
                         break;
 
                     case PhoenixKeywordProperty.Quality:
@@ -99,15 +99,15 @@ namespace GarveRel.Search.AdManagement.Export
                         break;
 
                     case PhoenixKeywordProperty.MatchType:
-                        columnValue.Append(keyword.MatchType.GetKeywordType()).Append('\t');
+                        columnValue.Append(PhoenixObjectUtils.GetKeywordType(keyword.MatchType)).Append('\t');
                         break;
 
                     case PhoenixKeywordProperty.Price:
-                        columnValue.Append(keyword.GetKeywordPrice()).Append('\t');
+                        columnValue.Append(PhoenixObjectUtils.GetKeywordPrice(keyword)).Append('\t');
                         break;
 
                     case PhoenixKeywordProperty.MonitorsCount:
-                        columnValue.Append(keyword.MonitorsCount.GetValue<int>()).Append('\t');
+                        columnValue.Append(PhoenixObjectUtils.GetValue((long?)keyword.MonitorsCount)).Append('\t');
                         break;
 
                     case PhoenixKeywordProperty.KeywordLinkUrl:

@@ -96,7 +96,7 @@ namespace GarveRel.Search.AdManagement.Export
                         sb.Append(PhoenixObjectUtils.GetValue(keyword.AvgCPM)).Append('\t');
                         break;
                     case PhoenixPerformanceProperty.Conversion:
-                        sb.Append(PhoenixObjectUtils.GetValue<long>(keyword.Conversion)).Append('\t');
+                        sb.Append(PhoenixObjectUtils.GetValue(keyword.Conversion)).Append('\t');
                         // This switch has no default, so a column key outside these cases writes
                         // no tab and shifts every later cell one column left.
                         break;

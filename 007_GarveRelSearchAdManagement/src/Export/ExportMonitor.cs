@@ -124,7 +124,7 @@ namespace GarveRel.Search.AdManagement.Export
                         sb.Append(PhoenixObjectUtils.GetKeywordPrice(item)).Append('\t');
                         break;
                     case PhoenixMonitorProperty.MonitorsCount:
-                        sb.Append(PhoenixObjectUtils.GetValue<int>(monitor.MonitorsCount)).Append('\t');
+                        sb.Append(PhoenixObjectUtils.GetValue((long?)monitor.MonitorsCount)).Append('\t');
                         break;
                     case PhoenixMonitorProperty.LinkUrl:
                         // A missing URL still writes its tab, so later cells keep their columns.

@@ -161,7 +161,7 @@ namespace GarveRel.Search.AdManagement.Export
 						break;
 
 					case PhoenixPerformanceProperty.Conversion:
-						content.Append(PhoenixObjectUtils.GetValue<long>(ad.Conversion)).Append('\t');
+						content.Append(PhoenixObjectUtils.GetValue(ad.Conversion)).Append('\t');
 						break;
 				}
 			}

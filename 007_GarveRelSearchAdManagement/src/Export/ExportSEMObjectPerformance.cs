@@ -76,11 +76,11 @@ namespace GarveRel.Search.AdManagement.Export
                     {
                         //费用
                         case PhoenixPerformanceProperty.Cost:
-                            sb.Append(p.Cost.GetValue()).Append("\t");
+                            sb.Append(PhoenixObjectUtils.GetValue(p.Cost)).Append("\t");
                             break;
                         //平均点击价格
                         case PhoenixPerformanceProperty.AvgCPC:
-                            sb.Append(p.AvgCPC.GetValue()).Append("\t");
+                            sb.Append(PhoenixObjectUtils.GetValue(p.AvgCPC)).Append("\t");
                             break;
                         //点击
                         case PhoenixPerformanceProperty.Clicks:
@@ -94,16 +94,16 @@ namespace GarveRel.Search.AdManagement.Export
                         case PhoenixPerformanceProperty.CTR:
                             // CTR is written through GetPercent, unlike the money columns, which
                             // use GetValue.
-                            sb.Append(p.CTR.GetPercent()).Append("\t");
+                            sb.Append(PhoenixObjectUtils.GetPercent(p.CTR)).Append("\t");
                             break;
                         //千次展现价格
                         case PhoenixPerformanceProperty.AvgCPM:
-                            sb.Append(p.AvgCPM.GetValue()).Append("\t");
+                            sb.Append(PhoenixObjectUtils.GetValue(p.AvgCPM)).Append("\t");
                             break;
                         //转化
                         case PhoenixPerformanceProperty.Conversion:
                             // Conversion is written as a long.
-                            sb.Append(p.Conversion.GetValue<long>()).Append("\t");
+                            sb.Append(PhoenixObjectUtils.GetValue(p.Conversion)).Append("\t");
                             break;
                     }
                 }

@@ -711,7 +711,7 @@ namespace GarveRel.Search.AdManagement.Filter
             FilterComparer operatorCompare = conditionObject.Operator;
             List<object> valueI = new List<object>();
 
-            if (conditionObject.Operator == FilterComparer.Equals || conditionObject.Operator == FilterComparer.NotEqual)
+            if (conditionObject.Operator == FilterComparer.Equal || conditionObject.Operator == FilterComparer.NotEqual)
             {
                 int j = int.Parse(conditionObject.Value.ToString());
                 if (j == (int)1)
@@ -729,7 +729,7 @@ namespace GarveRel.Search.AdManagement.Filter
             }
             else
             {
-                operatorCompare = FilterComparer.Equals;
+                operatorCompare = FilterComparer.Equal;
             }
 
             ConditionObject result = new ConditionObject()

@@ -268,7 +268,7 @@ namespace GarveRel.Search.AdManagement.Filter
                 {
                     ValueObjectType = phoenixCondition.ValueObject.ValueType,
                     PropertyName = phoenixCondition.FieldObject.Value,
-                    Operator = FilterComparer.Equals,
+                    Operator = FilterComparer.Equal,
                     Value = minValue,
                 };
                 condidionList.Add(condition);

@@ -129,7 +129,7 @@ namespace GarveRel.Search.AdManagement.Filter.Beidou
                     expression = new FilterExpression(FilterLogicalOperator.And);
                 }
 
-                expression.AddFilterElement(GetFilterElements(condition));
+                GetFilterElements(condition).ForEach(expression.AddFilterElement);
                 expression.BuildPredictExpression(type);
                 expression.CurrentPredictObjectType = type;
                 // Sub-expressions that render to an empty string are left out.

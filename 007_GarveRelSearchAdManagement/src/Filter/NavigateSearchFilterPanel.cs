@@ -289,7 +289,7 @@ namespace GarveRel.Search.AdManagement.Filter
               {
                   ValueObjectType = PhoenixManagementObjects.Design.FilterObjects.ValueObjectType.EditingStatus,
                   PropertyName = "LocalStatus",
-                  Operator = FilterComparer.Equals,
+                  Operator = FilterComparer.Equal,
                   Value = new List<object>() { 0 }
               };
                 localChangedItemsToolStripMenuItem.Tag = conditionObject;
@@ -300,7 +300,7 @@ namespace GarveRel.Search.AdManagement.Filter
                 {
                     ValueObjectType = GarveRel.Beidou.Design.FilterObjects.ValueObjectType.EditingStatus,
                     PropertyName = "LocalStatus",
-                    Operator = FilterComparer.Equals,
+                    Operator = FilterComparer.Equal,
                     Value = new List<object>() { SEMObjectStatus.Modified_Created}
                 };
                 localChangedItemsToolStripMenuItem.Tag = beiduConditionObject;
@@ -912,7 +912,7 @@ namespace GarveRel.Search.AdManagement.Filter
             // Equals and NotEquals elements are ANDed, and every other operator ORs its elements.
             // For example, LocalState OfcontainLatin with three values gives three elements joined
             // by Or.
-            if (condition.Operator == FilterComparer.Equals || condition.Operator == FilterComparer.NotEqual)
+            if (condition.Operator == FilterComparer.Equal || condition.Operator == FilterComparer.NotEqual)
             {
                 rFilterExpression = new FilterExpression(FilterLogicalOperator.And);
             }

@@ -361,19 +361,19 @@ namespace GarveRel.Search.AdManagement.Performance
             string tempDateRangeValue = string.Empty;
             switch (commonDateRange)
             {
-                case CommonDateRange.ForYesterday:
+                case CommonDateRange.Yesterday:
                     tempDateRangeValue = SR.DateRange_Yesterday;
                     break;
-                case CommonDateRange.ForLast7Days:
+                case CommonDateRange.Last7Days:
                     tempDateRangeValue = SR.DateRange_Last7Days;
                     break;
-                case CommonDateRange.ForLastWeek:
+                case CommonDateRange.LastWeek:
                     tempDateRangeValue = SR.DateRange_LastWeek;
                     break;
-                case CommonDateRange.ForCurrentMonth:
+                case CommonDateRange.ThisMonth:
                     tempDateRangeValue = SR.DateRange_ThisMonth;
                     break;
-                case CommonDateRange.ForLastMonth:
+                case CommonDateRange.LastMonth:
                     tempDateRangeValue = SR.DateRange_LastMonth;
                     break;
             }

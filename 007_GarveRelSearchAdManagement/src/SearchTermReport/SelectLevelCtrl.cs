@@ -8,6 +8,7 @@ namespace GarveRel.Search.AdManagement.SearchTermReport
     using GarveRel.SEMObjects.Design.EditorGridView.EditorGridViewColumn;
     using GarveRel.Shared.TraceManage;
     using System;
+    using SR = GarveRel.Search.AdManagement.SR;
     using System.Collections.Generic;
     using System.ComponentModel;
     using System.Drawing;

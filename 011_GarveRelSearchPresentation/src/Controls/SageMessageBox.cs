@@ -192,6 +192,19 @@ namespace GarveRel.Search.Presentation.Controls
             return Show(null, text, caption, buttons, icon, defaultButton);
         }
 
+        /// <summary>
+        /// Show with the box's form named boxName, so a kind of question can be told apart from the others.
+        /// </summary>
+        public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon,
+            MessageBoxDefaultButton defaultButton, string boxName)
+        {
+            using (SageMessageBox box = new SageMessageBox(text, caption, buttons, icon, defaultButton))
+            {
+                box.Name = boxName;
+                return box.ShowDialog();
+            }
+        }
+
         public static DialogResult Show(IWin32Window owner, string text)
         {
             return Show(owner, text, string.Empty, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1);

@@ -4,6 +4,7 @@ using System.Text;
 using GarveRel.SEMObjects;
 using GarveRel.Beidou.Entity;
 using GarveRel.Beidou;
+using GarveRel.Beidou.Design;
 
 namespace GarveRel.Search.AdManagement.Export.Beidou
 {

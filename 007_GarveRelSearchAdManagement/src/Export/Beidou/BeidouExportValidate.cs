@@ -60,13 +60,13 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
             // LocalState is a flag set and several flags may be present at once; checks run in
             // priority order, so an object with both an upload error and a validation warning
             // reports the upload error.
-            if ((ExportObject.LocalState & SEMObjects.SEMObjectLocalState.UploadError) == SEMObjects.SEMObjectLocalState.UploadError)
+            if ((ExportObject.LocalState & SEMObjects.SEMObjectStates.UploadError) == SEMObjects.SEMObjectStates.UploadError)
                 return "上传错误";
-            if ((ExportObject.LocalState & SEMObjects.SEMObjectLocalState.DownloadError) == SEMObjects.SEMObjectLocalState.DownloadError)
+            if ((ExportObject.LocalState & SEMObjects.SEMObjectStates.DownloadError) == SEMObjects.SEMObjectStates.DownloadError)
                 return "下载错误";
-            if ((ExportObject.LocalState & SEMObjects.SEMObjectLocalState.ValidateError) == SEMObjects.SEMObjectLocalState.ValidateError)
+            if ((ExportObject.LocalState & SEMObjects.SEMObjectStates.ValidationError) == SEMObjects.SEMObjectStates.ValidationError)
                 return "验证错误";
-            if ((ExportObject.LocalState & SEMObjects.SEMObjectLocalState.ValidateWarning) == SEMObjects.SEMObjectLocalState.ValidateWarning)
+            if ((ExportObject.LocalState & SEMObjects.SEMObjectStates.ValidationWarning) == SEMObjects.SEMObjectStates.ValidationWarning)
                 return "验证警告";
             // Reached only when none of the four error or warning flags is set.
             return "正常";

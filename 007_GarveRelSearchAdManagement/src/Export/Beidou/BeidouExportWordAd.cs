@@ -4,6 +4,8 @@ using System.Text;
 using GarveRel.SEMObjects;
 using GarveRel.Beidou.Entity;
 using GarveRel.Beidou;
+using Design = GarveRel.Beidou.Design;
+using MaterialStatus = GarveRel.Beidou.MaterialStatus;
 
 namespace GarveRel.Search.AdManagement.Export.Beidou
 {

@@ -6,6 +6,7 @@ using GarveRel.SEMObjects;
 using GarveRel.Beidou.Entity;
 using GarveRel.Beidou;
 using GarveRel.Beidou.Design;
+using GarveRel.Beidou.MaterialStatus;
 using GarveRel.Beidou.OnlineService.Proxy;
 namespace GarveRel.Search.AdManagement.Export.Beidou
 {

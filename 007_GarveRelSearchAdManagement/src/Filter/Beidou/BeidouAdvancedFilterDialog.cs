@@ -5,6 +5,7 @@ namespace GarveRel.Search.AdManagement.Filter.Beidou
     using GarveRel.Search.Presentation.Controls;
     using GarveRel.SEMObjects;
     using System;
+    using SR = GarveRel.Search.AdManagement.SR;
     using System.Collections.Generic;
     using System.ComponentModel;
     using System.Drawing;
