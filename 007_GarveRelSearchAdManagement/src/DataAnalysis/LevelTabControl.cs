@@ -7,12 +7,13 @@ using System.Windows.Forms;
 
 namespace GarveRel.Search.AdManagement.DataAnalysis
 {
-    internal class LevelTabControl : EditorTabControl
+    internal class LevelTabControl : TopLevelStyleTabControl
     {
         private const int TOP_TAB_HEIGHT = 30;
         private const int DARK_LINE_HEIGHT = 2;
 
         public LevelTabControl()
+            : base(TOP_TAB_HEIGHT, DARK_LINE_HEIGHT)
         {
             // The tab strip height is 30 for the white tab area plus 2 for the dark line, 32 in
             // all.

@@ -407,7 +407,7 @@ namespace GarveRel.Search.AdManagement.SearchTermReport
                 // The sort key is read by reflection from the property whose name equals the
                 // column name. Every sortable column's Name must therefore be a property name on
                 // the row objects.
-                return FastReflectionUtils.GetPropertyAccessor(x, columnName).GetValue(x);
+                return GarveRel.DataAccess.FastReflection.ReflectionPropertyInfoCache.GetPropertyAccessor(x, columnName).GetValue(x);
             };
             return GetProperty;
         }

@@ -161,6 +161,14 @@ namespace GarveRel.Search.Presentation.EditorControl
         }
 
         /// <summary>
+        /// The tabs in the row, from the left.
+        /// </summary>
+        protected IEnumerable<ILayout> GetChildrenLayout()
+        {
+            return this.tabs.ToArray();
+        }
+
+        /// <summary>
         /// Places the tabs from the left of the row, each standing on the dark line, after their
         /// captions or sizes changed.
         /// </summary>
