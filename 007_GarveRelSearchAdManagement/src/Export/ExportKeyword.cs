@@ -99,15 +99,15 @@ namespace GarveRel.Search.AdManagement.Export
                         break;
 
                     case PhoenixKeywordProperty.MatchType:
-                        columnValue.Append(PhoenixObjectUtils.GetKeywordType(keyword.MatchType)).Append('\t');
+                        columnValue.Append(keyword.MatchType.GetKeywordType()).Append('\t');
                         break;
 
                     case PhoenixKeywordProperty.Price:
-                        columnValue.Append(PhoenixObjectUtils.GetKeywordPrice(keyword)).Append('\t');
+                        columnValue.Append(keyword.GetKeywordPrice()).Append('\t');
                         break;
 
                     case PhoenixKeywordProperty.MonitorsCount:
-                        columnValue.Append(PhoenixObjectUtils.GetValue((long?)keyword.MonitorsCount)).Append('\t');
+                        columnValue.Append(PhoenixObjectUtils.GetValue(keyword.MonitorsCount)).Append('\t');
                         break;
 
                     case PhoenixKeywordProperty.KeywordLinkUrl:

@@ -6,6 +6,7 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 using com.phoenix.v2;
+using GarveRel.Algorithms;
 using GarveRel.Beidou.Design.TabPages;
 using GarveRel.Beidou.Entity;
 using GarveRel.PhoenixManagementObjects;
@@ -18,6 +19,7 @@ using GarveRel.Search.AdManagement.Controls;
 using GarveRel.Shared;
 using GarveRel.Shared.CultureChanger;
 using GarveRel.Shared.Extension;
+using PicCreativeTabPage = GarveRel.Beidou.Design.TabPages.PicCreativeTabPage;
 
 namespace GarveRel.Search.AdManagement.Import
 {
@@ -1089,7 +1091,7 @@ namespace GarveRel.Search.AdManagement.Import
                         // The first item decides the type for the whole slice, so each slice is
                         // assumed to hold a single detail type.
                         if ((SEMObjectDetailType.BeidouImageAd == furedchilds.First().ObjectDetailType) ||
-                            (PhoenixObjectType.Beidou_MobileImageCreative == furedchilds.First().ObjectDetailType)
+                            (SEMObjectDetailType.Beidou_MobileImageCreative == furedchilds.First().ObjectDetailType)
                             )
                         {
                             BeidouCreative bd = null;
@@ -1242,7 +1244,7 @@ namespace GarveRel.Search.AdManagement.Import
                     {
                         SetNullPropertyDefaultValue(oneBatch);
                     }
-                    if (PhoenixObjectType.Beidou_MobileImageCreative == oneBatch.First().ObjectDetailType)
+                    if (SEMObjectDetailType.Beidou_MobileImageCreative == oneBatch.First().ObjectDetailType)
                     {
                         BeidouCreative bd = null;
                         foreach (SEMObjectBase itemd in oneBatch)
@@ -1355,7 +1357,7 @@ namespace GarveRel.Search.AdManagement.Import
                 {
                     importObject.UpdateObjectParents.Add(obj.NewObject.Parent);
                 }
-                if (obj.NewObject.ObjectDetailType == PhoenixObjectType.Beidou_MobileImageCreative)
+                if (obj.NewObject.ObjectDetailType == SEMObjectDetailType.Beidou_MobileImageCreative)
                 {
                     //导入 移动图文需清空节点缓存Image
                     var beidouBD = obj.OldObject as BeidouCreative;
@@ -1644,7 +1646,7 @@ namespace GarveRel.Search.AdManagement.Import
         /// </summary>
         private static void UpdateParentsStatusByChildren(List<SEMObjectBase> children)
         {
-            if (children.Count>0 && children.First().ObjectDetailType != PhoenixObjectType.Sitelink)
+            if (children.Count>0 && children.First().ObjectDetailType != SEMObjectDetailType.Sitelink)
             {
                 List<bool> list = new List<bool>(children.Count);
                 for (int j = 0; j < children.Count; j++)
@@ -1876,7 +1878,7 @@ namespace GarveRel.Search.AdManagement.Import
                     update.OldObject = cacheSembase;
                     update.NewObject = semObj;
                     bool isOldBeidou = (importList.First().ObjectDetailType == SEMObjectDetailType.BeidouImageAd ||
-                                        importList.First().ObjectDetailType == PhoenixObjectType.Beidou_MobileImageCreative);
+                                        importList.First().ObjectDetailType == SEMObjectDetailType.Beidou_MobileImageCreative);
                     //check duplicate updatable keywords
                     bool existedString = !importSet.Existed(isOldBeidou ? duplicateManager.UpdatebleStringForInput(semObj) : duplicateManager.UpdatebleString(semObj));
                     if (existedString)
@@ -1886,7 +1888,7 @@ namespace GarveRel.Search.AdManagement.Import
                             BeidouAdGroup oldAdGroup = update.OldObject as BeidouAdGroup;
                             BeidouAdGroup newAdGroup = update.NewObject as BeidouAdGroup;
                             //判断线上数据
-                            if ((semObj.ObjectDetailType == SEMObjectDetailType.BeidouAdGroup) && ((DisplayType)((short)(newAdGroup.DisplayType & oldAdGroup.ServerDisplayType)) != oldAdGroup.ServerDisplayType))
+                            if ((semObj.ObjectDetailType == SEMObjectDetailType.BeidouAdGroup) && ((AdgroupDisplayTypes)((short)(newAdGroup.DisplayType & oldAdGroup.ServerDisplayType)) != oldAdGroup.ServerDisplayType))
                             {
                                 ImportManager.ReadObject.BeidouIgnoreObjects.Add(semObj);
                                 ImportManager.InvalidReasons.Add(ImportManager.InvalidReasons.Count, @"线上已有的展现类型不可更改");
@@ -1990,7 +1992,7 @@ namespace GarveRel.Search.AdManagement.Import
                     currentKey = duplicateManager.ComparableString(cached);
                     // Image creatives are never added to the filter, so duplicatborf keeps
                     // whatever value the previous item set.
-                    if (cached.ObjectDetailType != SEMObjectDetailType.BeidouImageAd && cached.ObjectDetailType != PhoenixObjectType.Beidou_MobileImageCreative)
+                    if (cached.ObjectDetailType != SEMObjectDetailType.BeidouImageAd && cached.ObjectDetailType != SEMObjectDetailType.Beidou_MobileImageCreative)
                         duplicatborf = importSet.Add(currentKey);
                     if (duplicatborf)
                     {
@@ -2008,7 +2010,7 @@ namespace GarveRel.Search.AdManagement.Import
                 {
                     // For image creatives neither currentKey nor duplicatborf is recomputed, so
                     // the previous object's values are reused.
-                    if (cached.ObjectDetailType != SEMObjectDetailType.BeidouImageAd && cached.ObjectDetailType != PhoenixObjectType.Beidou_MobileImageCreative)
+                    if (cached.ObjectDetailType != SEMObjectDetailType.BeidouImageAd && cached.ObjectDetailType != SEMObjectDetailType.Beidou_MobileImageCreative)
                     {
                         currentKey = duplicateManager.ComparableString(cached);
                         duplicatborf = importSet.Existed(currentKey);

@@ -7,8 +7,8 @@ namespace GarveRel.Search.AdManagement.SearchTermReport
     using GarveRel.SEMObjects.Design.EditorGridView;
     using GarveRel.SEMObjects.Design.EditorGridView.EditorGridViewColumn;
     using GarveRel.Shared.TraceManage;
-    using System;
     using SR = GarveRel.Search.AdManagement.SR;
+    using System;
     using System.Collections.Generic;
     using System.ComponentModel;
     using System.Drawing;

@@ -193,14 +193,16 @@ namespace GarveRel.Search.Presentation.Controls
         }
 
         /// <summary>
-        /// Show with the box's form named boxName, so a kind of question can be told apart from the others.
+        /// Show with the box named by boxType (its Name and AccessibleName), so that a caller and
+        /// UI automation can tell one kind of question from another.
         /// </summary>
         public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon,
-            MessageBoxDefaultButton defaultButton, string boxName)
+            MessageBoxDefaultButton defaultButton, string boxType)
         {
             using (SageMessageBox box = new SageMessageBox(text, caption, buttons, icon, defaultButton))
             {
-                box.Name = boxName;
+                box.Name = boxType;
+                box.AccessibleName = boxType;
                 return box.ShowDialog();
             }
         }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -161,11 +162,11 @@ namespace GarveRel.Search.Presentation.EditorControl
         }
 
         /// <summary>
-        /// The tabs in the row, from the left.
+        /// The tabs in their order along the row, for painting between them.
         /// </summary>
         protected IEnumerable<ILayout> GetChildrenLayout()
         {
-            return this.tabs.ToArray();
+            return this.tabs.Cast<ILayout>();
         }
 
         /// <summary>

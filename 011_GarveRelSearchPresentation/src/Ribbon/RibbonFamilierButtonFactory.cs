@@ -3,14 +3,13 @@ using System.Windows.Forms;
 namespace GarveRel.Search.Presentation.Ribbon
 {
     /// <summary>
-    /// Ribbon-look buttons for use outside the ribbon bar (e.g. in the report panels).
+    /// Makes the ribbon-style buttons that panels outside the ribbon use.
     /// </summary>
     public static class RibbonFamilierButtonFactory
     {
         /// <summary>
-        /// A small menu button that shows only its text and the drop-down triangle: the left
-        /// padding has no room for an image (the default small button keeps 22 for one). The
-        /// caller shows its own popup on MouseDown.
+        /// A small menu button of text and drop-down triangle only: no room is kept for an image
+        /// on the left (5 pixels instead of 22), 14 pixels on the right for the triangle.
         /// </summary>
         public static RibbonMenuButtonSmall CreateSimpleSmallMenuButton()
         {

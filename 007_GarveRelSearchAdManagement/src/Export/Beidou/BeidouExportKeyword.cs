@@ -1,11 +1,11 @@
 using System;
 using System.Linq;
 using System.Text;
+using MaterialStatus = GarveRel.Beidou.MaterialStatus;
+using BeidouObjectUtils = GarveRel.Beidou.Design.BeidouObjectUtils;
 using GarveRel.SEMObjects;
 using GarveRel.Beidou.Entity;
 using GarveRel.Beidou;
-using GarveRel.Beidou.Design;
-using MaterialStatus = GarveRel.Beidou.MaterialStatus;
 
 namespace GarveRel.Search.AdManagement.Export.Beidou
 {

@@ -1,10 +1,10 @@
 using System;
 using System.Linq;
 using System.Text;
+using BeidouObjectUtils = GarveRel.Beidou.Design.BeidouObjectUtils;
 using GarveRel.SEMObjects;
 using GarveRel.Beidou.Entity;
 using GarveRel.Beidou;
-using GarveRel.Beidou.Design;
 
 namespace GarveRel.Search.AdManagement.Export.Beidou
 {

@@ -1,12 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using MaterialStatusEngine = GarveRel.Beidou.MaterialStatus.MaterialStatusEngine;
 using System.Text;
 using GarveRel.SEMObjects;
 using GarveRel.Beidou.Entity;
 using GarveRel.Beidou;
 using GarveRel.Beidou.Design;
-using GarveRel.Beidou.MaterialStatus;
 using GarveRel.Beidou.OnlineService.Proxy;
 namespace GarveRel.Search.AdManagement.Export.Beidou
 {

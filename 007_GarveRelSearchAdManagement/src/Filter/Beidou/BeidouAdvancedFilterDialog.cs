@@ -4,8 +4,8 @@ namespace GarveRel.Search.AdManagement.Filter.Beidou
     using GarveRel.Search.Presentation;
     using GarveRel.Search.Presentation.Controls;
     using GarveRel.SEMObjects;
-    using System;
     using SR = GarveRel.Search.AdManagement.SR;
+    using System;
     using System.Collections.Generic;
     using System.ComponentModel;
     using System.Drawing;
