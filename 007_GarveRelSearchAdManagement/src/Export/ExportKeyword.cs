@@ -99,11 +99,11 @@ namespace GarveRel.Search.AdManagement.Export
                         break;
 
                     case PhoenixKeywordProperty.MatchType:
-                        columnValue.Append(keyword.MatchType.GetKeywordType()).Append('\t');
+                        columnValue.Append(PhoenixObjectUtils.GetKeywordType(keyword.MatchType)).Append('\t');
                         break;
 
                     case PhoenixKeywordProperty.Price:
-                        columnValue.Append(keyword.GetKeywordPrice()).Append('\t');
+                        columnValue.Append(PhoenixObjectUtils.GetKeywordPrice(keyword)).Append('\t');
                         break;
 
                     case PhoenixKeywordProperty.MonitorsCount:
