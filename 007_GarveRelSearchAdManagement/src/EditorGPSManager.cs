@@ -1225,9 +1225,9 @@ namespace GarveRel.Search.AdManagement
                     PropertyName = "LocalState",
                     Operator = FilterComparer.Equal,
                     Value = new List<object>() { 
-                    (int)UIDownloadSEMObjectState.VersionNoEqual,
-                    (int)UIDownloadSEMObjectState.HttpReqFail,
-                    (int)UIDownloadSEMObjectState.ParseObjectFail
+                    (int)SEMObjectStates.ValidationError,
+                    (int)SEMObjectStates.DownloadError,
+                    (int)SEMObjectStates.UploadError
                     }
                 };
                 conditions.Add(condition);
@@ -1240,7 +1240,7 @@ namespace GarveRel.Search.AdManagement
                     ValueObjectType = ValueObjectType.Int,
                     PropertyName = "LocalState",
                     Operator = FilterComparer.Equal,
-                    Value = new List<object>(){(int)UIDownloadSEMObjectState.VersionNoEqual}
+                    Value = new List<object>(){(int)SEMObjectStates.ValidationError}
                 };
                 conditions.Add(condition);
             }
@@ -1252,7 +1252,7 @@ namespace GarveRel.Search.AdManagement
                     ValueObjectType = PhoenixConditionObject.ValidationStatus.ValueObject.ValueType,
                     PropertyName = PhoenixConditionObject.ValidationStatus.FieldObject.Value,
                     Operator = FilterComparer.Equal,
-                    Value = new List<object>() { (int)UIDownloadSEMObjectState.HttpReqFail }
+                    Value = new List<object>() { (int)SEMObjectStates.DownloadError }
                 };
                 conditions.Add(condition);
             }
@@ -1264,7 +1264,7 @@ namespace GarveRel.Search.AdManagement
                     ValueObjectType = PhoenixConditionObject.ValidationStatus.ValueObject.ValueType,
                     PropertyName = PhoenixConditionObject.ValidationStatus.FieldObject.Value,
                     Operator = FilterComparer.Equal,
-                    Value = new List<object>() { (int)UIDownloadSEMObjectState.ParseObjectFail }
+                    Value = new List<object>() { (int)SEMObjectStates.UploadError }
                 };
                 conditions.Add(condition);
             }

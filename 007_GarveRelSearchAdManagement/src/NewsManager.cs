@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using GarveRel.PhoenixManagementObjects;
 using GarveRel.Shared;
 
@@ -117,7 +118,7 @@ namespace GarveRel.Search.AdManagement
                      // The local list goes to the service along with an output list. IDs the
                      // service puts in lastestNewIDList are left untouched locally in the loop
                      // below.
-                     List<PhoenixNews> serverNewsList = OnlineService.GetLastestNews(null, clientNewsList, lastestNewIDList);
+                     List<PhoenixNews> serverNewsList = OnlineService.GetLastestNews(null, clientNewsList, lastestNewIDList)?.ToList();
                      if (serverNewsList != null)
                      {
                          foreach (PhoenixNews news in serverNewsList) //清理链接两边的空格

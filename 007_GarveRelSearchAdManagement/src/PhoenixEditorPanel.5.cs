@@ -26,7 +26,6 @@ using GarveRel.Search.Presentation.Controls;
 using GarveRel.Shared;
 using GarveRel.Shared.MenuManage;
 using MenuCommandService = GarveRel.Shared.MenuManage.MenuCommandService;
-using SearchTermConfiguration = GarveRel.DataAccess.Objects.SearchTermConfiguration;
 using GarveRel.Search.Presentation.Ribbon;
 using System.Collections;
 using System.Drawing;
@@ -119,9 +118,9 @@ namespace GarveRel.Search.AdManagement
 
             // Folder pages select folders, not keywords, so the report is run on the keywords they
             // link to.
-            if (editorPane.CurrentGenericTabPage.PageDetailType == Presentation.ViewPage.PageDetailType.BusinessFolderType)
+            if (editorPane.CurrentGenericTabPage.PageDetailType == SEMObjectDetailType.PhoenixFolder)
                 objectList = PhoenixObjectUtils.GetFoldersLinkedKeywordObjects(editorPane.CurrentGenericTabPage.SelectedObject);
-            else if (editorPane.CurrentGenericTabPage.PageDetailType == Presentation.ViewPage.PageDetailType.MonitorFolderType)
+            else if (editorPane.CurrentGenericTabPage.PageDetailType == SEMObjectDetailType.PhoenixMonitor)
                 objectList = PhoenixObjectUtils.GetLinkedMonitorObjects(editorPane.CurrentGenericTabPage.SelectedObject).SEMObjects;
             
             if (objectList != null && 0 < objectList.Count)
@@ -306,7 +305,7 @@ namespace GarveRel.Search.AdManagement
                 if (hasAds)
                 {
                     Point p = this.EditorPanel.GetAdControlTabLocation();
-                    FloatFormManager.Instance.OpenNewFloatForm(GarveRel.PhoenixManagementObjects.Design.AO.EOS.FloatFormType.NotifyFloatForm, p, SR.EOS_ADS_HINT, MainWindowEventUtils.MainWindow);
+                    FloatFormManager.Instance.OpenNewFloatForm(FloatFormType.NotifyFloatForm, p, SR.EOS_ADS_HINT, MainWindowEventUtils.MainWindow);
                 }
             }
         }

@@ -19,5 +19,7 @@ namespace GarveRel.PhoenixManagementObjects
         public NewsClientStatus ClientStatus { get; set; }
         public DateTime AddDate { get; set; }
         public DateTime UpdateDate { get; set; }
+        /// <summary>When this machine first took the item in; a row read back keeps its stored date.</summary>
+        public DateTime ClientAddDate { get; set; } = DateTime.Now;
     }
 }
