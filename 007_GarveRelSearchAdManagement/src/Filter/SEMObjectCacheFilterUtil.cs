@@ -5,24 +5,28 @@ using GarveRel.SEMObjects;
 namespace GarveRel.Search.AdManagement.Filter
 {
     /// <summary>
-    /// Marks a set of objects for the cache filter: each call takes a new number, writes it into
-    /// the CacheFilterNumber of every object given and returns it, so that a filter on
-    /// CacheFilterNumber equal to that number (FilterManager.SetCacheFilter) shows exactly that set.
+    /// Marks a set of objects for the cache filter (FilterManager.SetCacheFilter): the objects
+    /// get a fresh CacheFilterNumber, and the filter then keeps the objects carrying that number.
     /// </summary>
     public static class SEMObjectCacheFilterUtil
     {
-        // 0 is the number of an object never marked, so numbers handed out start at 1.
-        private static int lastNumber;
+        // 0 is the number every object starts with, so numbers handed out start at 1.
+        private static int s_lastNumber;
 
-        public static int SetCacheFilterNumber(IEnumerable<SEMObjectBase> objects)
+        /// <summary>
+        /// Gives the objects a number no earlier call gave, and returns it.
+        /// </summary>
+        public static int SetCacheFilterNumber(IEnumerable<SEMObjectBase> semObjects)
         {
-            int number = Interlocked.Increment(ref lastNumber);
-            if (objects != null)
+            int number = Interlocked.Increment(ref s_lastNumber);
+            if (semObjects != null)
             {
-                foreach (SEMObjectBase obj in objects)
+                foreach (SEMObjectBase obj in semObjects)
                 {
                     if (obj != null)
+                    {
                         obj.CacheFilterNumber = number;
+                    }
                 }
             }
             return number;
