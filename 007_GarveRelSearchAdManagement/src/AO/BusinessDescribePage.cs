@@ -51,7 +51,7 @@ namespace GarveRel.Search.AdManagement.AO
         private System.ComponentModel.IContainer components;
         private Label label1;
         private Label label2;
-        private QuickSearchCtrl buzSearch;
+        private GarveRel.PhoenixManagementObjects.Design.AO.Corewords.Utils.QuickSearchCtrl buzSearch;
         private Label label3;
         private Panel pnlBuzInfo;
         private Panel pnlSelBuz;
@@ -631,7 +631,7 @@ namespace GarveRel.Search.AdManagement.AO
             ComponentResourceManager resources = new ComponentResourceManager(typeof(BusinessDescribePage));
             this.label1 = new Label();
             this.label2 = new Label();
-            this.buzSearch = new QuickSearchCtrl(false);
+            this.buzSearch = new GarveRel.PhoenixManagementObjects.Design.AO.Corewords.Utils.QuickSearchCtrl(false);
             this.label3 = new Label();
             this.pnlBuzInfo = new Panel();
             this.pnlSelBuz = new Panel();

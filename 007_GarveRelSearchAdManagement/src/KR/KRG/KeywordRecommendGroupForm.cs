@@ -29,6 +29,8 @@ using GarveRel.Shared.TraceControl;
 
 #endregion
 
+using KRGCtl = GarveRel.PhoenixManagementObjects.Design.KR.KRG.KRGCtl;
+
 namespace GarveRel.Search.AdManagement.KR.KRG
 {
     public partial class KeywordRecommendGroupForm : SageForm

@@ -15,6 +15,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO.Corewords.Utils
         private readonly Button buttonSearch;
         private string comment;
         private bool showingComment;
+        private readonly bool searchEmptyText = true;
 
         /// <summary>
         /// Receives the trimmed text of each search.
@@ -39,6 +40,34 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO.Corewords.Utils
             this.Controls.Add(this.textInput);
             this.Controls.Add(this.buttonSearch);
             this.Height = this.textInput.PreferredHeight;
+        }
+
+        /// <summary>
+        /// searchEmptyText false: a search with an empty box is not handed to onSearch.
+        /// </summary>
+        public QuickSearchCtrl(bool searchEmptyText)
+            : this()
+        {
+            this.searchEmptyText = searchEmptyText;
+        }
+
+        /// <summary>
+        /// Sets the width of the whole control; the box takes what the button leaves.
+        /// </summary>
+        public void SetWidth(int width)
+        {
+            this.Width = width;
+        }
+
+        /// <summary>
+        /// Empties the box and shows the hint again, as on a new visit.
+        /// </summary>
+        public void Init()
+        {
+            this.showingComment = false;
+            this.textInput.Text = string.Empty;
+            this.textInput.ForeColor = SystemColors.WindowText;
+            this.ShowComment();
         }
 
         /// <summary>Hint shown in the empty box.</summary>
@@ -75,7 +104,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO.Corewords.Utils
         private void DoSearch()
         {
             Action<string> handler = this.onSearch;
-            if (handler != null)
+            if (handler != null && (this.searchEmptyText || this.SearchText.Length > 0))
             {
                 handler(this.SearchText);
             }

@@ -1,0 +1,100 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+
+namespace GarveRel.Search.AdManagement.KR
+{
+    /// <summary>
+    /// Choice of the recommendation query of the keyword recommendation form. The seed-word page
+    /// (index 0) takes the seed words, one a line or separated by commas, and hands them to
+    /// DoKeywordSeedQuery on the query button or Enter.
+    /// </summary>
+    public class KRQueryTypeCtl : UserControl
+    {
+        private static readonly char[] WordSeparators = new char[] { '\r', '\n', ',', '，' };
+
+        private readonly TabControl tabQueryType;
+        private readonly TabPage pageKeywordSeed;
+        private readonly TextBox txtSeedWords;
+        private readonly Button btnQuery;
+
+        /// <summary>
+        /// Gets the seed words of a query.
+        /// </summary>
+        public Action<string[]> DoKeywordSeedQuery;
+
+        public KRQueryTypeCtl()
+        {
+            this.tabQueryType = new TabControl();
+            this.pageKeywordSeed = new TabPage("关键词推荐");
+            this.txtSeedWords = new TextBox();
+            this.btnQuery = new Button();
+
+            this.txtSeedWords.Location = new System.Drawing.Point(6, 6);
+            this.txtSeedWords.KeyDown += this.TxtSeedWords_KeyDown;
+
+            this.btnQuery.Text = "推荐";
+            this.btnQuery.Width = 60;
+            this.btnQuery.UseVisualStyleBackColor = true;
+            this.btnQuery.Click += delegate { this.QuerySeedWords(); };
+
+            this.pageKeywordSeed.Controls.Add(this.txtSeedWords);
+            this.pageKeywordSeed.Controls.Add(this.btnQuery);
+            this.tabQueryType.TabPages.Add(this.pageKeywordSeed);
+            this.tabQueryType.Dock = DockStyle.Fill;
+            this.Controls.Add(this.tabQueryType);
+        }
+
+        public void SetSelectedIndex(int index)
+        {
+            if (index >= 0 && index < this.tabQueryType.TabPages.Count)
+            {
+                this.tabQueryType.SelectedIndex = index;
+            }
+        }
+
+        /// <summary>
+        /// Lays the seed box and the query button out across the page's width.
+        /// </summary>
+        public void ResetSize()
+        {
+            int width = this.pageKeywordSeed.ClientSize.Width;
+            this.btnQuery.Location = new System.Drawing.Point(Math.Max(6, width - this.btnQuery.Width - 6), 5);
+            this.txtSeedWords.Width = Math.Max(20, this.btnQuery.Left - 12);
+        }
+
+        /// <summary>
+        /// The trimmed, non-empty seed words typed, each once.
+        /// </summary>
+        public static string[] ParseSeedWords(string text)
+        {
+            if (string.IsNullOrEmpty(text))
+            {
+                return new string[0];
+            }
+            return text.Split(WordSeparators)
+                .Select(w => w.Trim())
+                .Where(w => w.Length > 0)
+                .Distinct()
+                .ToArray();
+        }
+
+        private void QuerySeedWords()
+        {
+            string[] words = ParseSeedWords(this.txtSeedWords.Text);
+            if (words.Length > 0 && this.DoKeywordSeedQuery != null)
+            {
+                this.DoKeywordSeedQuery(words);
+            }
+        }
+
+        private void TxtSeedWords_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Return)
+            {
+                e.SuppressKeyPress = true;
+                this.QuerySeedWords();
+            }
+        }
+    }
+}
