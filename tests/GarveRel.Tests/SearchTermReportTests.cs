@@ -28,5 +28,45 @@ namespace GarveRel.Tests
             Assert.Equal(expected, isRecm);
             Assert.Equal(expectedParent, parentId);
         }
+
+        [Fact]
+        public void InputLinesAreTrimmedWithoutBlanksOrRepeats()
+        {
+            List<string> words = null;
+
+            int n = STReportUtil.GetValidInputLine(new[] { " a ", "", "b", "a", "  " }, ref words);
+
+            Assert.Equal(2, n);
+            Assert.Equal(new[] { "a", "b" }, words);
+        }
+
+        [Fact]
+        public void NegativeWordsAddOnlyWordsTheTargetLacks()
+        {
+            var valid = new Dictionary<long, List<string>>();
+            int saved = 0;
+
+            int total = STReportUtil.GetValidNegativeWords(new List<string> { "a", "b" }, new List<string> { "B", "c" }, ref valid, 7, ref saved);
+
+            Assert.Equal(3, total);
+            Assert.Equal(1, saved);
+            Assert.Equal(new[] { "a", "b", "c" }, valid[7]);
+        }
+
+        [Fact]
+        public void ReportRowsAreReadByHeaderName()
+        {
+            string text = "date\tcampaignId\tcampaign\tadgroupId\tadgroup\tkeywordId\tkeyword\tsearchTerm\tclick\timpression\r\n"
+                + "20261201\t1\tC\t2\tG\t3\tK\tcheap k\t4\t50\r\n";
+
+            var rows = STDataManager.Parse(text);
+
+            Assert.Single(rows);
+            Assert.Equal("cheap k", rows[0].SearchTerm);
+            Assert.Equal(2L, rows[0].AdgroupID);
+            Assert.Equal(3L, rows[0].KeywordID);
+            Assert.Equal(4, rows[0].TermClick);
+            Assert.Equal(50, rows[0].TermImpression);
+        }
     }
 }

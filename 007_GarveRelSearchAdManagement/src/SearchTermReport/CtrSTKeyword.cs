@@ -43,14 +43,13 @@ namespace GarveRel.Search.AdManagement.SearchTermReport
             foreach (ComboBox combo in new[] { comboCampaign, comboAdgroup, comboMatchType })
             {
                 combo.DropDownStyle = ComboBoxStyle.DropDownList;
-                combo.DisplayMember = "Name";
             }
+            comboCampaign.DisplayMember = comboAdgroup.DisplayMember = "Name";
             comboCampaign.SetBounds(4, 190, 252, 21);
             comboAdgroup.SetBounds(4, 216, 252, 21);
             comboMatchType.SetBounds(4, 242, 252, 21);
             comboCampaign.Items.AddRange(account.Children.Cast<object>().ToArray());
             comboCampaign.SelectedIndexChanged += comboCampaign_SelectedIndexChanged;
-            comboMatchType.DisplayMember = null;
             comboMatchType.Items.AddRange(new object[] { KeywordTypeMatchType.ExactMatch, KeywordTypeMatchType.PhraseMatch, KeywordTypeMatchType.AbroadMatch });
             comboMatchType.SelectedIndex = 0;
 
