@@ -632,7 +632,7 @@ namespace GarveRel.Search.AdManagement
             }
 
             var trace = TraceUtils.GetInstance();
-            trace.TraceCommand(TraceCommand.AccountSwitchEndTime);
+            trace.TraceCommand(2105);
             // Falls back to AccountId 0 in the trace when no account is current.
             if (SEMObjectManagementManager.Manager.CurrentAccount != null)
             {

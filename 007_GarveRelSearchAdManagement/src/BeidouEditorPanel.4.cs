@@ -38,7 +38,7 @@ namespace GarveRel.Search.AdManagement
         {
             // Only the keyword ranking page gets this cancel handling; on any other page, or with
             // no page open, the event does nothing.
-            if (this.editorPane.CurrentPage != null && this.editorPane.CurrentPage.PageDetailType == EditorPageManager.KEYWORD_OPEN_RANKING_PAGE)
+            if (this.editorPane.CurrentPage != null && this.editorPane.CurrentPage.PageDetailType == SEMObjectDetailType.Rank_Keyword)
             {
                 SEMObjectGenericGridViewBase grid = this.editorPane.CurrentPage.PageGridView as SEMObjectGenericGridViewBase;
                 if (grid != null && grid.SEMObjectCollection != null)
