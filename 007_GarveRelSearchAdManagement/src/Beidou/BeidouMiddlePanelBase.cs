@@ -1,6 +1,12 @@
 using System;
+using System.Collections.Generic;
+using System.Drawing;
 using System.Windows.Forms;
+using GarveRel.Search.AdManagement.Controls.Beidou;
+using GarveRel.Search.AdManagement.Controls.ObjectTree;
+using GarveRel.Search.Presentation;
 using GarveRel.SEMObjects;
+using GarveRel.SEMObjects.Design;
 
 namespace GarveRel.Search.AdManagement.Beidou
 {
@@ -56,5 +62,49 @@ namespace GarveRel.Search.AdManagement.Beidou
         public abstract void ResetQuickSearchText();
 
         public abstract void UpdateAccountButton(SEMObjectBase semObj);
+
+        /// <summary>
+        /// The theme's 16x16 image of each state image (the same files as the object tree's node
+        /// images, EditorObjectTree.InitTreeViewNodeImageData).
+        /// </summary>
+        private static readonly Dictionary<SEMObjectImageStatus, string> StatusImageNames = new Dictionary<SEMObjectImageStatus, string>
+        {
+            { SEMObjectImageStatus.AdGroupError, "AdGroup_Error_16.png" },
+            { SEMObjectImageStatus.CampaignWarning, "BeidouCampWarn.gif" },
+            { SEMObjectImageStatus.AdGroupWarning, "BeidouGroupWarn.gif" },
+            { SEMObjectImageStatus.AccountError, "Account_Error_16.png" },
+            { SEMObjectImageStatus.CampaignError, "Campaign_Error_16.png" },
+            { SEMObjectImageStatus.Locked, "Lock_16.png" },
+            { SEMObjectImageStatus.Download, "Download_16.png" },
+            { SEMObjectImageStatus.DownloadError, "Download_Error_16.png" },
+            { SEMObjectImageStatus.Upload, "Upload_16.png" },
+            { SEMObjectImageStatus.UploadError, "Upload_Error_16.png" },
+            { SEMObjectImageStatus.FolderError, "Folder_Error_16" },
+            { SEMObjectImageStatus.FolderWarning, "Folder_Warning_16.png" },
+            { SEMObjectImageStatus.AccountNew, "AddNewAccount_16.png" },
+        };
+
+        /// <summary>
+        /// The image and tooltip of the account button for semObj (the current account): the same
+        /// state image and tooltip as the account's node in the Beidou object tree. An account
+        /// with no state image gets the plain account image; with no account the tooltip is empty.
+        /// </summary>
+        protected static void GetAccountButtonImageAndToolTip(SEMObjectBase semObj, out Image image, out string toolTip)
+        {
+            SEMObjectImageStatus? status = semObj == null ? null : BeidouObjectTree.ImageStatusOf(semObj);
+            ThemeService themeService = PresentationServiceContainer.GetService<ThemeService>();
+            Theme theme = themeService == null ? null : themeService.RuntimeTheme;
+
+            image = null;
+            if (theme != null)
+            {
+                image = theme.GetPixel16Image(status.HasValue ? StatusImageNames[status.Value] : "Account_16.png");
+            }
+            if (image == null)
+            {
+                image = SEMObjectDesignUtils.DicContextMenuImages[ContextMenuImage.Account];
+            }
+            toolTip = semObj == null ? string.Empty : BeidouObjectTree.ToolTipTextOf(semObj);
+        }
     }
 }

@@ -469,8 +469,14 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
             if (node == null || !(node.Tag is SEMObjectBase))
                 return;
 
-            var objSemBase = node.Tag as SEMObjectBase;
+            node.ToolTipText = ToolTipTextOf(node.Tag as SEMObjectBase);
+        }
 
+        /// <summary>
+        /// The tooltip of an object's node (also used for the account button of the middle panels).
+        /// </summary>
+        public static string ToolTipTextOf(SEMObjectBase objSemBase)
+        {
             var tempStatusText = string.Empty;
 
             var status = objSemBase.LocalStatus;
@@ -558,7 +564,7 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
 
             // The tooltip is never left null. An object with no status or state text gets an empty
             // tooltip.
-            node.ToolTipText = string.IsNullOrEmpty(toolTipText) ? string.Empty : toolTipText;
+            return string.IsNullOrEmpty(toolTipText) ? string.Empty : toolTipText;
         }
 
         protected override void UpdateAllObjectTreeNodeToolTipText(TreeNodeCollection nodes)
@@ -576,6 +582,15 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
         }
 
         protected override SEMObjectImageStatus? GetImageStatus(SEMObjectBase semObj)
+        {
+            return ImageStatusOf(semObj);
+        }
+
+        /// <summary>
+        /// The state image of an object's node, or null for its plain type image (also used for
+        /// the account button of the middle panels).
+        /// </summary>
+        public static SEMObjectImageStatus? ImageStatusOf(SEMObjectBase semObj)
         {
             SEMObjectImageStatus? tempStatus = null;
 
