@@ -85,26 +85,38 @@ namespace GarveRel.Search.AdManagement.Beidou
         };
 
         /// <summary>
-        /// The image and tooltip of the account button for semObj (the current account): the same
-        /// state image and tooltip as the account's node in the Beidou object tree. An account
-        /// with no state image gets the plain account image; with no account the tooltip is empty.
+        /// Image and tool tip of the account button for semObj (the account shown; null when
+        /// none is open). With no account: the plain account image and the no-account text.
+        /// Else the state image and tooltip of the account's node in the Beidou object tree
+        /// (BeidouObjectTree.ImageStatusOf / ToolTipTextOf); an account with no state image gets the
+        /// open-account image, and one with no status or state text its name as tooltip.
         /// </summary>
         protected static void GetAccountButtonImageAndToolTip(SEMObjectBase semObj, out Image image, out string toolTip)
         {
-            SEMObjectImageStatus? status = semObj == null ? null : BeidouObjectTree.ImageStatusOf(semObj);
-            ThemeService themeService = PresentationServiceContainer.GetService<ThemeService>();
-            Theme theme = themeService == null ? null : themeService.RuntimeTheme;
-
-            image = null;
-            if (theme != null)
+            if (semObj == null)
             {
-                image = theme.GetPixel16Image(status.HasValue ? StatusImageNames[status.Value] : "Account_16.png");
+                image = SEMObjectDesignUtils.DicContextMenuImages[ContextMenuImage.Account];
+                toolTip = SR.NavigateNoAccount;
+                return;
+            }
+
+            SEMObjectImageStatus? status = BeidouObjectTree.ImageStatusOf(semObj);
+            image = null;
+            if (status.HasValue)
+            {
+                ThemeService themeService = PresentationServiceContainer.GetService<ThemeService>();
+                Theme theme = themeService == null ? null : themeService.RuntimeTheme;
+                image = theme == null ? null : theme.GetPixel16Image(StatusImageNames[status.Value]);
             }
             if (image == null)
             {
-                image = SEMObjectDesignUtils.DicContextMenuImages[ContextMenuImage.Account];
+                image = SEMObjectDesignUtils.DicContextMenuImages[ContextMenuImage.AccountOpen];
             }
-            toolTip = semObj == null ? string.Empty : BeidouObjectTree.ToolTipTextOf(semObj);
+            toolTip = BeidouObjectTree.ToolTipTextOf(semObj);
+            if (string.IsNullOrEmpty(toolTip))
+            {
+                toolTip = semObj.Name;
+            }
         }
     }
 }

@@ -64,9 +64,9 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
                 return "上传错误";
             if ((ExportObject.LocalState & SEMObjects.SEMObjectStates.DownloadError) == SEMObjects.SEMObjectStates.DownloadError)
                 return "下载错误";
-            if ((ExportObject.LocalState & SEMObjects.SEMObjectStates.ValidateError) == SEMObjects.SEMObjectStates.ValidateError)
+            if ((ExportObject.LocalState & SEMObjects.SEMObjectStates.ValidationError) == SEMObjects.SEMObjectStates.ValidationError)
                 return "验证错误";
-            if ((ExportObject.LocalState & SEMObjects.SEMObjectStates.ValidateWarning) == SEMObjects.SEMObjectStates.ValidateWarning)
+            if ((ExportObject.LocalState & SEMObjects.SEMObjectStates.ValidationWarning) == SEMObjects.SEMObjectStates.ValidationWarning)
                 return "验证警告";
             // Reached only when none of the four error or warning flags is set.
             return "正常";
