@@ -1,6 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
+using GarveRel.Search.AdManagement.Controls.Beidou;
+using GarveRel.Search.AdManagement.Controls.ObjectTree;
+using GarveRel.Search.Presentation;
 using GarveRel.SEMObjects;
 using GarveRel.SEMObjects.Design;
 
@@ -60,9 +64,32 @@ namespace GarveRel.Search.AdManagement.Beidou
         public abstract void UpdateAccountButton(SEMObjectBase semObj);
 
         /// <summary>
+        /// The theme's 16x16 image of each state image (the same files as the object tree's node
+        /// images, EditorObjectTree.InitTreeViewNodeImageData).
+        /// </summary>
+        private static readonly Dictionary<SEMObjectImageStatus, string> StatusImageNames = new Dictionary<SEMObjectImageStatus, string>
+        {
+            { SEMObjectImageStatus.AdGroupError, "AdGroup_Error_16.png" },
+            { SEMObjectImageStatus.CampaignWarning, "BeidouCampWarn.gif" },
+            { SEMObjectImageStatus.AdGroupWarning, "BeidouGroupWarn.gif" },
+            { SEMObjectImageStatus.AccountError, "Account_Error_16.png" },
+            { SEMObjectImageStatus.CampaignError, "Campaign_Error_16.png" },
+            { SEMObjectImageStatus.Locked, "Lock_16.png" },
+            { SEMObjectImageStatus.Download, "Download_16.png" },
+            { SEMObjectImageStatus.DownloadError, "Download_Error_16.png" },
+            { SEMObjectImageStatus.Upload, "Upload_16.png" },
+            { SEMObjectImageStatus.UploadError, "Upload_Error_16.png" },
+            { SEMObjectImageStatus.FolderError, "Folder_Error_16" },
+            { SEMObjectImageStatus.FolderWarning, "Folder_Warning_16.png" },
+            { SEMObjectImageStatus.AccountNew, "AddNewAccount_16.png" },
+        };
+
+        /// <summary>
         /// Image and tool tip of the account button for semObj (the account shown; null when
-        /// none is open): the open-account image and the account's name, or the plain account
-        /// image and the no-account text.
+        /// none is open). With no account: the plain account image and the no-account text.
+        /// Else the state image and tooltip of the account's node in the Beidou object tree
+        /// (BeidouObjectTree.ImageStatusOf / ToolTipTextOf); an account with no state image gets the
+        /// open-account image, and one with no status or state text its name as tooltip.
         /// </summary>
         protected static void GetAccountButtonImageAndToolTip(SEMObjectBase semObj, out Image image, out string toolTip)
         {
@@ -70,10 +97,24 @@ namespace GarveRel.Search.AdManagement.Beidou
             {
                 image = SEMObjectDesignUtils.DicContextMenuImages[ContextMenuImage.Account];
                 toolTip = SR.NavigateNoAccount;
+                return;
             }
-            else
+
+            SEMObjectImageStatus? status = BeidouObjectTree.ImageStatusOf(semObj);
+            image = null;
+            if (status.HasValue)
+            {
+                ThemeService themeService = PresentationServiceContainer.GetService<ThemeService>();
+                Theme theme = themeService == null ? null : themeService.RuntimeTheme;
+                image = theme == null ? null : theme.GetPixel16Image(StatusImageNames[status.Value]);
+            }
+            if (image == null)
             {
                 image = SEMObjectDesignUtils.DicContextMenuImages[ContextMenuImage.AccountOpen];
+            }
+            toolTip = BeidouObjectTree.ToolTipTextOf(semObj);
+            if (string.IsNullOrEmpty(toolTip))
+            {
                 toolTip = semObj.Name;
             }
         }
