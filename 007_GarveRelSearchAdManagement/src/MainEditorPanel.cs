@@ -150,6 +150,15 @@ namespace GarveRel.Search.AdManagement
             CultureChanger.Instance.cultureChanged -= new CultureChangedEventHandler(this.CultureChangedHandler);
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                this.UnsubscribeCultureChangedEvent();
+            }
+            base.Dispose(disposing);
+        }
+
         private void SubscribeCultureChangedEvent()
         {
             // Mapping instance is initialised before the culture subscription, so it is ready

@@ -79,5 +79,21 @@ namespace GarveRel.Tests
                 Directory.Delete(dir, true);
             }
         }
+
+        [Fact]
+        public void SavingTheUsersSettingsKeepsTheSectionsThatDidNotChange()
+        {
+            // As InitializeEditorID does: read the service slots, change the trace serial, save.
+            IFileConfig config = ConfigService.GetConfigService<IFileConfig>();
+            Assert.Equal(6, config.GetUserConfig<EngineSandBoxSection>().AllMappings.Count);
+            config.GetUserConfig<EditorTraceSection>().SerialNumber = Guid.NewGuid().ToString("N");
+            config.Save(false);
+
+            ExeConfigurationFileMap map = new ExeConfigurationFileMap();
+            map.ExeConfigFilename = Path.Combine(GarveRel.LocationManagement.LocationInstance.PathCustomerSetting, GarveRel.LocationManagement.LocationInstance.ConfigFileName);
+            Configuration saved = ConfigurationManager.OpenMappedExeConfiguration(map, ConfigurationUserLevel.None);
+            Assert.Equal(6, ((EngineSandBoxSection)saved.GetSection(typeof(EngineSandBoxSection).Name)).AllMappings.Count);
+            Assert.NotNull(saved.AppSettings.Settings["TimeOut"]);
+        }
     }
 }

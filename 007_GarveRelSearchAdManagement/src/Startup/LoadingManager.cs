@@ -61,6 +61,8 @@ namespace GarveRel.Search.AdManagement.Startup
                 if (this.tool == null)
                 {
                     this.tool = new LoadingTool<LoadingUiForm>(() => new LoadingUiForm());
+                    // Waits until the loading screen has loaded on its own thread.
+                    LoadingUiForm form = this.tool.LoadingForm;
                 }
             }
         }

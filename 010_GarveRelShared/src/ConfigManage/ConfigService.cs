@@ -79,7 +79,8 @@ namespace GarveRel.Shared.ConfigManage
             {
                 lock (syncObject)
                 {
-                    Configuration.Save(ConfigurationSaveMode.Modified, forceSaveAll);
+                    // Full writes every section, so one read but not changed stays in the file.
+                    Configuration.Save(ConfigurationSaveMode.Full, forceSaveAll);
                 }
             }
             catch (ConfigurationErrorsException e)

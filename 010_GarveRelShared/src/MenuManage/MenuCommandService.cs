@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.Design;
 using System.Drawing;
+using System.Threading;
 using System.Windows.Forms;
 using GarveRel.Search.Presentation.Ribbon;
 
@@ -19,6 +20,9 @@ namespace GarveRel.Shared.MenuManage
         private readonly Dictionary<RibbonButtonBaseControl, MenuCommand> buttonCommands = new Dictionary<RibbonButtonBaseControl, MenuCommand>();
         private ToolStripDropDown shownMenu;
         private bool disposed;
+        // Mono raises Application.Idle for every thread's message loop; the commands are updated
+        // only on the thread that made this service.
+        private readonly Thread uiThread = Thread.CurrentThread;
 
         /// <summary>
         /// owner: the control that handles the commands (an ICommandHandler); null lets each item
@@ -221,7 +225,7 @@ namespace GarveRel.Shared.MenuManage
 
         private void Application_Idle(object sender, EventArgs e)
         {
-            if (this.disposed)
+            if (this.disposed || Thread.CurrentThread != this.uiThread)
             {
                 return;
             }

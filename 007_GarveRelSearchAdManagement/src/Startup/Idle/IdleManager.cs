@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using System.Windows.Forms;
 
 namespace GarveRel.Search.AdManagement.Startup.Idle
@@ -20,9 +21,16 @@ namespace GarveRel.Search.AdManagement.Startup.Idle
             {
                 return;
             }
+            Thread thread = Thread.CurrentThread;
             EventHandler onIdle = null;
             onIdle = delegate(object idleSender, EventArgs idleArgs)
             {
+                // Mono raises Application.Idle for every thread's message loop; the handler waits
+                // for the posting thread's.
+                if (Thread.CurrentThread != thread)
+                {
+                    return;
+                }
                 Application.Idle -= onIdle;
                 handler(sender, e);
             };
