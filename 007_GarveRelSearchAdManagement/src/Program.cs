@@ -41,6 +41,9 @@ namespace GarveRel.Search.AdManagement
 
             string changeLogVersion = args.Length > 0 ? args[0] : null;
 
+            // The online services' timeouts and batch sizes from the option configuration.
+            LoginManager.RegisterOnlineService();
+
             // The main window closes the loading screen at the end of its OnLoad.
             LoadingManager.Manager.BeginLoading();
             Application.Run(new BaiduQuickEditor(changeLogVersion, phoenixEditor));
