@@ -146,8 +146,7 @@ namespace GarveRel.SEMObjects.Design
             {
                 if (this.contextMenuStripContent == null)
                 {
-                    this.contextMenuStripContent = new ContextMenuStrip();
-                    this.contextMenuStripContent.Name = ContextMenuStripStyleName;
+                    this.contextMenuStripContent = new SageContextMenuStrip { StyleName = ContextMenuStripStyleName };
                 }
                 return this.contextMenuStripContent;
             }
