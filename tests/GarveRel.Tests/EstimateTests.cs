@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using GarveRel.PhoenixManagementObjects;
 using GarveRel.PhoenixManagementObjects.Estimate;
+using GarveRel.Search.AdManagement.Estimate;
 using GarveRel.SEMObjects;
 using Xunit;
 
@@ -42,6 +43,18 @@ namespace GarveRel.Tests
             {
                 store.UpdateSEMObject -= handler;
                 store.Clear();
+            }
+        }
+
+        // The estimate tool opens on all regions: the region code looked up by its "all
+        // locations" text in the region list.
+        [Fact]
+        public void EstimateToolStartsOnAllRegions()
+        {
+            using (var tool = new EstimateTool())
+            {
+                var regions = (System.Windows.Forms.LinkLabel)typeof(EstimateTool).GetField("RegionTargetsEdit", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(tool);
+                Assert.Equal(new[] { "0" }, (string[])regions.Tag);
             }
         }
     }
