@@ -252,7 +252,8 @@ namespace GarveRel.SEMObjects.Design.EditorGridView.EditorGridView
                 this.gridView.ClearSelection();
                 this.gridView.Rows[e.RowIndex].Selected = true;
             }
-            if (this.contextMenuStripContent == null)
+            // A grid may make the menu empty before (to style it); it is filled on first use.
+            if (this.contextMenuStripContent == null || this.contextMenuStripContent.Items.Count == 0)
             {
                 BuildMenuItem();
             }
