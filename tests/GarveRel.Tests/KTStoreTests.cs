@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using GarveRel.DataAccess;
+using GarveRel.LocationManagement;
 using GarveRel.PhoenixManagementObjects;
 using GarveRel.PhoenixManagementObjects.KT;
 using GarveRel.SEMObjectManagement;
@@ -44,6 +45,27 @@ namespace GarveRel.Tests
             store.KTCategoryService.Insert(new SEMCategoryBase[] { secondCategory });
             store.KTKeywordService.CreateKeywords(secondCategory, keywords.Select(k => new KTLocalKeyword { Keyword = k }).ToList());
             return secondCategory;
+        }
+
+        [Fact]
+        public void UserOpeningTheKeywordLibraryGetsItsOwnStoreFromTheTemplate()
+        {
+            PhoenixUser user = new PhoenixUser("kt-" + Guid.NewGuid().ToString("N"), "pass");
+            string file = LocationUtils.GetKTDBFullName(user.ID.ToString());
+            try
+            {
+                KTObjectManagementManager.Manager.CurrentUser = user;
+
+                DALDataService own = new DALDataService(KTDataService.GetKTDBFullName(user));
+                own.KTCategoryService.Insert(new SEMCategoryBase[] { new KTCategory { Name = "shoes" } });
+                Assert.Equal(file, KTDataService.GetKTDBFullName(user));
+                Assert.Equal(new[] { "shoes" }, own.KTCategoryService.GetAllCategories(false).Select(c => c.Name));
+            }
+            finally
+            {
+                SQLiteConnectionPoolManager.CloseConnection(ConnectionManager.GetConnectionString(file));
+                File.Delete(file);
+            }
         }
 
         [Fact]
