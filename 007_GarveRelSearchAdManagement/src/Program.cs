@@ -44,6 +44,11 @@ namespace GarveRel.Search.AdManagement
             // The online services' timeouts and batch sizes from the option configuration.
             LoginManager.RegisterOnlineService();
 
+            // This thread's Windows Forms context is made before the loading screen's thread makes
+            // any control: under Mono the context that work posts back to belongs to the first
+            // thread that makes one, and the loading screen's thread ends after loading.
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+
             // The main window closes the loading screen at the end of its OnLoad.
             LoadingManager.Manager.BeginLoading();
             Application.Run(new BaiduQuickEditor(changeLogVersion, phoenixEditor));

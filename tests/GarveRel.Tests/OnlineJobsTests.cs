@@ -7,6 +7,12 @@ using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Security.Cryptography;
+using System.Globalization;
+using System.Threading;
+using System.Windows.Forms;
+using GarveRel.Search.AdManagement;
+using GarveRel.Search.AdManagement.AccountManagement;
+using GarveRel.Search.AdManagement.SecurityManager;
 using GarveRel.Beidou.Entity;
 using AccountFileServiceEncap = GarveRel.Beidou.OnlineService.AccountFileServiceEncap;
 using GarveRel.Beidou.OnlineService.Manager;
@@ -257,6 +263,73 @@ namespace GarveRel.Tests
             byte[] file = new WebClient().DownloadData(path.Value);
 
             Assert.Equal(path.Key, BitConverter.ToString(MD5.Create().ComputeHash(file)).Replace("-", ""), StringComparer.OrdinalIgnoreCase);
+        }
+
+        /// <summary>
+        /// The program as Program.Main starts it: its account dialog opens, "add account" brings
+        /// the sign-in dialog, the user signs in against the stand-in and the dialog then lists the
+        /// user's account; the menu's Exit closes the program.
+        /// </summary>
+        [Fact]
+        public void TheProgramSignsInThroughItsWindowAndListsTheAccount()
+        {
+            var listed = new List<string>();
+            int step = 0, ticks = 0;
+            var driver = new System.Windows.Forms.Timer { Interval = 500 };
+            driver.Tick += (sender, e) =>
+            {
+                ticks++;
+                Form top = Application.OpenForms.Cast<Form>().LastOrDefault();
+                if (top is UserLoginDialog && step == 1)
+                {
+                    step = 2;
+                    Field<TextBox>(top, "textBoxUserName").Text = "alice";
+                    Field<TextBox>(top, "textBoxPassword").Text = "alice-pass-1";
+                    top.BeginInvoke(new Action(Field<Button>(top, "buttonLogin").PerformClick));
+                }
+                else if (top is AccountManagementDialog)
+                {
+                    if (step == 0)
+                    {
+                        step = 1;
+                        top.BeginInvoke(new Action(Field<ToolStripButton>(top, "tsBtnAddAccount").PerformClick));
+                    }
+                    else if (step == 2 && (Field<DataGridView>(top, "dgvAccounts").RowCount > 0 || ticks > 120))
+                    {
+                        // The list is read once the account list download has filled it (or after a minute).
+                        step = 3;
+                        listed.AddRange(Field<DataGridView>(top, "dgvAccounts").Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells[0].Value)));
+                        top.Close();
+                    }
+                }
+                else if (top is BaiduQuickEditor && step == 3)
+                {
+                    step = 4;
+                    driver.Stop();
+                    MainEditorPanel panel = top.Controls.Cast<Control>().SelectMany(c => c.Controls.Cast<Control>()).OfType<MainEditorPanel>().First();
+                    top.BeginInvoke(new Action(() => panel.ExitApp(panel, EventArgs.Empty)));
+                }
+            };
+            driver.Start();
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture, uiCulture = Thread.CurrentThread.CurrentUICulture;
+            try
+            {
+                typeof(BaiduQuickEditor).Assembly.EntryPoint.Invoke(null, new object[] { new string[0] });
+            }
+            finally
+            {
+                driver.Dispose();
+                Thread.CurrentThread.CurrentCulture = culture;
+                Thread.CurrentThread.CurrentUICulture = uiCulture;
+            }
+
+            Assert.Equal(4, step);
+            Assert.Contains("alice", listed);
+        }
+
+        static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
         }
     }
 }

@@ -32,11 +32,12 @@ namespace GarveRel.Tests
         public void CreatedUserIsFoundByItsAccountAndDeletedWithItsStore()
         {
             Common common = DataServiceFactroy.CreateDataService().Common;
-            var user = new PhoenixUser("user-" + accountId, "secret");
+            var user = new PhoenixUser("user-" + accountId, "secret", new[] { 1, 7 }, false);
             common.CreateUser(user, new PhoenixAccount(accountId) { Name = "account" });
 
             SEMObjectBase found = common.GetUserByAccountId(accountId);
             Assert.Equal("user-" + accountId, ((PhoenixUser)found).UserName);
+            Assert.Equal(new[] { 1, 7 }, ((PhoenixUser)found).UserRoles);
             Assert.Equal(accountId, found.Children.Single().ID);
             Assert.Equal(found.ID, common.GetLastUser(accountId, found.ID).Single().ID);
             Assert.Empty(common.GetLastUser(accountId, found.ID + 1));

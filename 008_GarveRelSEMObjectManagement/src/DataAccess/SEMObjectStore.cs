@@ -357,7 +357,12 @@ namespace GarveRel.DataAccess
                 {
                     return value.ToString();
                 }
-                return XmlEncodingUtility.GetDBXml(value);
+                // Other objects are kept as their XML, as the readers' GetObjectFromXml takes it.
+                using (var writer = new System.IO.StringWriter())
+                {
+                    XmlEncodingUtility.GetXmlSerializer(value.GetType()).Serialize(writer, value);
+                    return writer.ToString();
+                }
             }
             if (type == "DOUBLE")
             {
