@@ -1,11 +1,15 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
+using GarveRel.Beidou.Entity;
 using GarveRel.Search.AdManagement;
 using GarveRel.Search.AdManagement.Controls;
 using GarveRel.Search.AdManagement.Startup.Idle;
 using GarveRel.Search.Presentation.Controls;
+using GarveRel.SEMObjectManagement;
+using GarveRel.SEMObjects;
 using GarveRel.SEMObjects.Design.Performance;
 using Xunit;
 
@@ -157,6 +161,35 @@ namespace GarveRel.Tests
             }
             Assert.Equal(new[] { DownloadRecentType.New, DownloadRecentType.Success, DownloadRecentType.Modified }, kinds.ToArray());
             Assert.Equal(1, confirmed);
+        }
+
+        private class AccountTree : AdObjectThreeStateTree
+        {
+            public void Show(IEnumerable<SEMObjectBase> users) { LoadAdObjects((TreeNode)null, users); }
+        }
+
+        [Fact]
+        public void ObjectTreeShowsTheCurrentBeidouAccount()
+        {
+            var user = new BeidouUser("tree-user", "pass");
+            var account = new BeidouAccount(user, 8101) { Name = "beidou account" };
+            user.Children.Add(account);
+            SEMObjectManagementManager.Manager.CurrentUser = user;
+            SEMObjectManagementManager.Manager.SetCurrentAccountWithoutEventFire(account);
+            try
+            {
+                using (var tree = new AccountTree())
+                {
+                    tree.Show(new SEMObjectBase[] { user });
+
+                    Assert.Same(account, tree.AccountsTreeView.Nodes[0].Tag);
+                }
+            }
+            finally
+            {
+                SEMObjectManagementManager.Manager.SetCurrentAccountWithoutEventFire(null);
+                SEMObjectManagementManager.Manager.CurrentUser = null;
+            }
         }
     }
 }

@@ -1,5 +1,10 @@
 using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using GarveRel.PhoenixManagementObjects;
 using GarveRel.Search.AdManagement.SearchTermReport;
+using GarveRel.SEMObjectManagement;
+using GarveRel.SEMObjects;
 using Xunit;
 
 namespace GarveRel.Tests
@@ -67,6 +72,44 @@ namespace GarveRel.Tests
             Assert.Equal(3L, rows[0].KeywordID);
             Assert.Equal(4, rows[0].TermClick);
             Assert.Equal(50, rows[0].TermImpression);
+        }
+    
+
+        [Fact]
+        public void TargetDialogListsTheChosenObjectsEachWithADeleteLink()
+        {
+            var setting = new STSetting();
+            setting.SelectedSEMObjects = new List<SEMObjectBase> { new PhoenixCampaign { ID = 1, Name = "c1" }, new PhoenixCampaign { ID = 2, Name = "c2" } };
+            // The report's level menu is open only with an account open.
+            SEMObjectManagementManager.Manager.SetCurrentAccountWithoutEventFire(new PhoenixAccount(new PhoenixUser("st-user", "pass"), 7101));
+            try
+            {
+                using (var dialog = new STReportTargetSelectDialog(setting, SEMObjectDetailType.PhoenixCampaign))
+                {
+                    dialog.Show();
+                    DataGridView list = (DataGridView)Descendants(dialog).OfType<STTargetSelectionGridView>().Single().Controls[0];
+
+                    Assert.Equal(new[] { "c1", "c2" }, list.Rows.Cast<DataGridViewRow>().Select(row => (string)row.Cells[0].FormattedValue));
+                    Assert.All(list.Rows.Cast<DataGridViewRow>(), row => Assert.False(string.IsNullOrEmpty((string)row.Cells[1].FormattedValue)));
+                    dialog.Close();
+                }
+            }
+            finally
+            {
+                SEMObjectManagementManager.Manager.SetCurrentAccountWithoutEventFire(null);
+            }
+        }
+
+        private static IEnumerable<Control> Descendants(Control control)
+        {
+            foreach (Control child in control.Controls)
+            {
+                yield return child;
+                foreach (Control grandChild in Descendants(child))
+                {
+                    yield return grandChild;
+                }
+            }
         }
     }
 }

@@ -39,8 +39,6 @@ namespace GarveRel.Search.AdManagement.AO
             this.grid.Columns.Add(NewTextColumn(SR.EOS_Business_Column_SecondBusiness, 40));
             DataGridViewLinkColumn deleteColumn = new DataGridViewLinkColumn();
             deleteColumn.HeaderText = SR.EOS_Business_Column_Delete;
-            deleteColumn.Text = SR.EOS_Business_Column_Delete;
-            deleteColumn.UseColumnTextForLinkValue = true;
             deleteColumn.FillWeight = 20;
             this.grid.Columns.Add(deleteColumn);
 
@@ -62,7 +60,9 @@ namespace GarveRel.Search.AdManagement.AO
             this.grid.Rows.Clear();
             foreach (EosSecondBusiness business in this.dataCollection)
             {
-                int index = this.grid.Rows.Add(business.FirstBuzName, business.Name);
+                // The link text is the row's value: Mono's link column cannot take Text before it
+                // is in a grid, and its cells ignore UseColumnTextForLinkValue.
+                int index = this.grid.Rows.Add(business.FirstBuzName, business.Name, SR.EOS_Business_Column_Delete);
                 this.grid.Rows[index].Tag = business;
             }
         }

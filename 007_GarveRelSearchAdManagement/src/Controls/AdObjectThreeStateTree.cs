@@ -65,9 +65,9 @@ namespace GarveRel.Search.AdManagement.Controls {
 			dicObjTypeImages.Add(SEMObjectDetailType.PhoenixAccount, theme.GetPixel16ImageIndex("Account_16.png"));
 			dicObjTypeImages.Add(SEMObjectDetailType.PhoenixCampaign, theme.GetPixel16ImageIndex("Campaign_16.png"));
 			dicObjTypeImages.Add(SEMObjectDetailType.PhoenixAdGroup, theme.GetPixel16ImageIndex("AdGroup_16.png"));
-			dicObjTypeImages.Add(SEMObjectDetailType.PhoenixAccount, theme.GetPixel16ImageIndex("Account_16.png"));
-			dicObjTypeImages.Add(SEMObjectDetailType.PhoenixCampaign, theme.GetPixel16ImageIndex("Campaign_16.png"));
-			dicObjTypeImages.Add(SEMObjectDetailType.PhoenixAdGroup, theme.GetPixel16ImageIndex("AdGroup_16.png"));
+			dicObjTypeImages.Add(SEMObjectDetailType.BeidouAccount, theme.GetPixel16ImageIndex("Account_16.png"));
+			dicObjTypeImages.Add(SEMObjectDetailType.BeidouCampaign, theme.GetPixel16ImageIndex("Campaign_16.png"));
+			dicObjTypeImages.Add(SEMObjectDetailType.BeidouAdGroup, theme.GetPixel16ImageIndex("AdGroup_16.png"));
 
 			dicObjStatusImages.Add(SEMObjectImageStatus.CampaignError, theme.GetPixel16ImageIndex("Campaign_Error_16.png"));
 			dicObjStatusImages.Add(SEMObjectImageStatus.AdGroupError, theme.GetPixel16ImageIndex("AdGroup_Error_16.png"));
@@ -427,7 +427,7 @@ namespace GarveRel.Search.AdManagement.Controls {
 		}
 		/// <summary>
 		/// The order sets which state wins: Locked, then download failure, then upload failure,
-		/// then error, then warning. Semo types match no error or warning case, so they return null
+		/// then error, then warning. Beidou types match no error or warning case, so they return null
 		/// and the caller falls back to the type icon.
 		/// </summary>
 		private SEMObjectImageStatus? GetImageStatus(SEMObjectBase semObj) {

@@ -133,11 +133,12 @@ namespace GarveRel.Search.AdManagement.SearchTermReport
             {
                 SortMode = DataGridViewColumnSortMode.NotSortable,
                 ReadOnly = true,
-                LinkBehavior = LinkBehavior.NeverUnderline,
                 Resizable = DataGridViewTriState.False,
                 Frozen = true,
                 Width = 50
             };
+            // Set on the cell template: Mono's column setter reaches for a grid the column is not in yet.
+            ((DataGridViewLinkCell)column.CellTemplate).LinkBehavior = LinkBehavior.NeverUnderline;
             columns.Add(column);
 
 

@@ -40,9 +40,9 @@ namespace GarveRel.Search.AdManagement.SearchTermReport
             DataGridViewTextBoxColumn nameColumn = new DataGridViewTextBoxColumn();
             nameColumn.FillWeight = 85;
             this.gridView.Columns.Add(nameColumn);
+            // The link text comes through CellValueNeeded: Mono's link column throws when Text or
+            // UseColumnTextForLinkValue is set before it is in a grid, and its cells ignore the latter.
             DataGridViewLinkColumn deleteColumn = new DataGridViewLinkColumn();
-            deleteColumn.Text = SR.ST_Target_Delete;
-            deleteColumn.UseColumnTextForLinkValue = true;
             deleteColumn.FillWeight = 15;
             this.gridView.Columns.Add(deleteColumn);
 
@@ -82,6 +82,10 @@ namespace GarveRel.Search.AdManagement.SearchTermReport
             if (e.ColumnIndex == NameColumnIndex && e.RowIndex >= 0 && e.RowIndex < this.dataCollection.Count)
             {
                 e.Value = this.dataCollection[e.RowIndex].Name;
+            }
+            else if (e.ColumnIndex == DeleteColumnIndex && e.RowIndex >= 0 && e.RowIndex < this.dataCollection.Count)
+            {
+                e.Value = SR.ST_Target_Delete;
             }
         }
 
