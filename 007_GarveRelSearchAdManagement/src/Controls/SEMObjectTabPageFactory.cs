@@ -85,46 +85,45 @@ namespace GarveRel.Search.AdManagement.Controls {
                                                               SEMObjectType semObjectType)
         {
             switch (semObjectType) {
-                // Both mobile sub-types map to the same pair of sub-tabs, so whichever of the two
-                // is requested, both tabs come back, the preview pair always first.
-                case SEMObjectType.MOBILE_PREVIEW_PAIR:
-                case SEMObjectType.MOBILE_PISQ_TEXT:
+                // Either creative type brings back both creative sub-tabs, the image ads first.
+                case SEMObjectType.ImageAd:
+                case SEMObjectType.WordAd:
                     return new SEMObjectTabPageBase[] {
                                new BeidouGenericTabPage(sourceObj, 
-                                                        SEMObjectType.MOBILE_PREVIEW_PAIR,
-                                                        SEMObjectDetailType.MOBILE_PREVIEW_PAIR) {
+                                                        SEMObjectType.ImageAd,
+                                                        SEMObjectDetailType.BeidouImageAd) {
                                    // Sub-tab pages turn off their top line, as nested pages do.
                                    HasTopLine = false
                                },
  
                                new BeidouGenericTabPage(sourceObj, 
-                                                        SEMObjectType.MOBILE_PISQ_TEXT,
-                                                        SEMObjectDetailType.MOBILE_PISQ_TEXT) {
+                                                        SEMObjectType.WordAd,
+                                                        SEMObjectDetailType.BeidouWordAd) {
                                    HasTopLine = false
                                },
                        };
 
-                // Any of the three picture, text or preview types yields the same three sub-tabs,
-                // always in the order picture, text, preview.
-                case SEMObjectType.PISQ_TEXT:
-                case SEMObjectType.PISQ_PIC:
-                case SEMObjectType.PREVIEW:
+                // Any of the three network types yields the same three sub-tabs, always in the
+                // order sites, trades, sites shown on.
+                case SEMObjectType.Trade:
+                case SEMObjectType.SiteAdd:
+                case SEMObjectType.DisplaySite:
                     return new SEMObjectTabPageBase[] {
                                new BeidouGenericTabPage(sourceObj, 
-                                                        SEMObjectType.PISQ_PIC,
-                                                        SEMObjectDetailType.PISQ_PIC) {
+                                                        SEMObjectType.SiteAdd,
+                                                        SEMObjectDetailType.BeidouSiteAdd) {
                                    HasTopLine = false
                                },
 
                                new BeidouGenericTabPage(sourceObj, 
-                                                        SEMObjectType.PISQ_TEXT,
-                                                        SEMObjectDetailType.PISQ_TEXT) {
+                                                        SEMObjectType.Trade,
+                                                        SEMObjectDetailType.BeidouTrade) {
                                    HasTopLine = false
                                },
 
                                new BeidouGenericTabPage(sourceObj, 
-                                                        SEMObjectType.PREVIEW,
-                                                        SEMObjectDetailType.PREVIEW) {
+                                                        SEMObjectType.DisplaySite,
+                                                        SEMObjectDetailType.BeidouDisplaySite) {
                                    HasTopLine = false
                                },
                        };
@@ -136,32 +135,31 @@ namespace GarveRel.Search.AdManagement.Controls {
         }
 
         /// <summary>
-        /// Targeting, groups, the two multi-sub-tab pages, creatives, then campaigns. Links and
-        /// campaigns reuse the search object types, but pair them with Beidou-specific detail
-        /// types.
+        /// Interests, groups, the two multi-sub-tab pages (network at index 2, creatives at
+        /// index 3, which the Beidou editor reads by index), keywords, then campaigns.
         /// </summary>
         static SEMObjectTabPageBase[] GetBediouTabPages (QuickEditorSourceObject sourceObj)
         {
             return new SEMObjectTabPageBase[] {
                        new BeidouGenericTabPage(sourceObj, 
-                                                SEMObjectType.ETARGET,
-                                                SEMObjectDetailType.ETARGET),
+                                                SEMObjectType.Interest,
+                                                SEMObjectDetailType.BeidouInterest),
                        
                        new BeidouGenericTabPage(sourceObj, 
                                                 SEMObjectType.AdGroup,
-                                                SEMObjectDetailType.PhoenixAdGroup),
+                                                SEMObjectDetailType.BeidouAdGroup),
                        
                        new BeidouMultiSubTabPage (sourceObj, 
-                                                  SEMObjectType.MULTI_ADGROUP,
-                                                  SEMObjectDetailType.MULTI_ADGROUP),
+                                                  SEMObjectType.GroupMarket,
+                                                  SEMObjectDetailType.BeidouGroupMarket),
 
                        new BeidouMultiSubTabPage (sourceObj, 
-                                                  SEMObjectType.LINK,
-                                                  SEMObjectDetailType.BEIDOU_LINK),
+                                                  SEMObjectType.Ad,
+                                                  SEMObjectDetailType.BeidouAd),
 
                        new BeidouGenericTabPage(sourceObj, 
-                                                SEMObjectType.Ad,
-                                                SEMObjectDetailType.PhoenixAd),
+                                                SEMObjectType.QTWord,
+                                                SEMObjectDetailType.BeidouQTWord),
 
                        new BeidouGenericTabPage(sourceObj, 
                                                 SEMObjectType.Campaign,
@@ -177,24 +175,24 @@ namespace GarveRel.Search.AdManagement.Controls {
         {
             return new SEMObjectTabPageBase[] {
                        new BeidouGenericTabPage(sourceObj, 
-                                                SEMObjectType.OrderItem,
-                                                SEMObjectDetailType.PhoenixKeyword),
+                                                SEMObjectType.QtWordDel,
+                                                SEMObjectDetailType.BeidouExcludeWord),
 
                        new BeidouGenericTabPage(sourceObj, 
-                                                SEMObjectType.Interest,
-                                                SEMObjectDetailType.BeidouInterest),
+                                                SEMObjectType.ExcludeInterest,
+                                                SEMObjectDetailType.BeidouExcludeInterest),
 
                         new BeidouGenericTabPage(sourceObj, 
-                                                 SEMObjectType.AREA,
-                                                 SEMObjectDetailType.AREA),
+                                                 SEMObjectType.SiteDel,
+                                                 SEMObjectDetailType.BeidouExcludeSite),
 
                         new BeidouGenericTabPage(sourceObj, 
-                                                 SEMObjectType.STRATEGY,
-                                                 SEMObjectDetailType.STRATEGY),
+                                                 SEMObjectType.ExcludeIp,
+                                                 SEMObjectDetailType.BeidouExcludeIp),
 
                         new BeidouGenericTabPage(sourceObj, 
-                                                 SEMObjectType.AUDIENCE,
-                                                 SEMObjectDetailType.AUDIENCE),
+                                                 SEMObjectType.ExcludePeople,
+                                                 SEMObjectDetailType.BeidouExcludePeople),
                    };
         }     
     }

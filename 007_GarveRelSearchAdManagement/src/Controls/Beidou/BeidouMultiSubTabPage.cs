@@ -52,15 +52,15 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
             this.waiting = true;
             // These top-level types are mapped onto a type that has sub-editors. Text is set
             // before the mapping, so the caption still reflects the requested type.
-            if (semObjectType == SEMObjectType.Org)
+            if (semObjectType == SEMObjectType.Ad)
             {
-                semObjectType = SEMObjectType.AdGroup;
-                semObjectDetailType = SEMObjectDetailType.BeidouAdGroup;
+                semObjectType = SEMObjectType.ImageAd;
+                semObjectDetailType = SEMObjectDetailType.BeidouImageAd;
             }
-            else if (semObjectType == SEMObjectType.AccountSetting)
+            else if (semObjectType == SEMObjectType.GroupMarket)
             {
-                semObjectType = SEMObjectType.BeidouKeyword;
-                semObjectDetailType = SEMObjectDetailType.BeidouQTWord;
+                semObjectType = SEMObjectType.SiteAdd;
+                semObjectDetailType = SEMObjectDetailType.BeidouSiteAdd;
             }
             else if (semObjectType == SEMObjectType.SiteCheckListSetting)
             {

@@ -156,8 +156,8 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
             dialogService = PresentationServiceContainer.GetService<DialogService>();
             sourceObject = QuickEditorSourceObject.Instance;
             // The quick editor source object is a shared singleton, so creating this panel sets
-            // tree view mode for everyone using it.
-            sourceObject.CurrentViewMode = SEMViewMode.Quick_Tree;
+            // the Beidou view mode for everyone using it.
+            sourceObject.CurrentViewMode = SEMViewMode.Beidou;
 
             #region GPS show tree
             // The exclude tree has no filter templates, so their bar and tree are only set up for

@@ -142,10 +142,10 @@ namespace GarveRel.Search.AdManagement.Filter.Beidou
                     case SEMObjectType.Interest:
                         availableConditions = BeidouFilterHelper.FilterObjects.ConditionType.InterestCondition;
                         break;
-                    case SEMObjectType.ExcludeIp:
+                    case SEMObjectType.Trade:
                         availableConditions = BeidouFilterHelper.FilterObjects.ConditionType.TradeCondition;
                         break;
-                    case SEMObjectType.AREA:
+                    case SEMObjectType.SiteAdd:
                         availableConditions = BeidouFilterHelper.FilterObjects.ConditionType.SiteCondition;
                         break;
                     default:

@@ -38,7 +38,6 @@ namespace GarveRel.SEMObjects.Design
         Program,
         QuickEdit,
         QuickView,
-        Quick_Tree,
         SageView,
         SimpleView,
         Single,
