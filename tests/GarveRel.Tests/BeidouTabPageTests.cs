@@ -2,8 +2,10 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using GarveRel.Beidou.Design.TabPages.CampaignTabPage;
+using GarveRel.Search.AdManagement.Controls;
 using GarveRel.Search.AdManagement.Controls.Beidou;
 using GarveRel.Search.Presentation.Controls;
+using GarveRel.SEMObjectManagement;
 using GarveRel.SEMObjects;
 using GarveRel.SEMObjects.Design;
 using GarveRel.SEMObjects.Design.EditorGridView.EditorGridView;
@@ -35,6 +37,53 @@ namespace GarveRel.Tests
                 object addItem = typeof(CampaignGridViewControl).GetField("addMenuItem", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(grid);
                 Assert.Contains(addItem, menu.Items.Cast<object>());
                 menu.Close();
+            }
+        }
+
+        // The Beidou tree puts the shared source object in the Beidou view, so the editor pane
+        // builds the Beidou pages; every page of the editor and of the exclusion editor (and every
+        // sub page of the network and creative pages) opens with its grid.
+        [Fact]
+        public void BeidouEditorPanesOpenEveryPage()
+        {
+            QuickEditorSourceObject source = QuickEditorSourceObject.Instance;
+            bool wasPhoenix = SEMObjectServicesContainer.IsPhoenixEditor;
+            SEMViewMode oldMode = source.CurrentViewMode;
+            SEMObjectServicesContainer.IsPhoenixEditor = false;
+            try
+            {
+                using (var form = new Form())
+                using (new BeidouTreePanel(false))
+                {
+                    var pane = new SEMObjectEditorPane(source);
+                    var excludePane = new SEMObjectEditorPane(source, true);
+                    form.Controls.Add(pane);
+                    form.Controls.Add(excludePane);
+                    form.Show();
+                    pane.SetParent();
+                    excludePane.SetParent();
+                    Assert.Equal(6, pane.CurrentPages.Length);
+                    Assert.Equal(5, excludePane.CurrentPages.Length);
+                    foreach (SEMObjectTabPageBase page in pane.CurrentPages.Concat(excludePane.CurrentPages))
+                    {
+                        page.ActiveControl();
+                        Assert.NotNull(page.PageGridView);
+                        var multi = page as BeidouMultiSubTabPage;
+                        if (multi != null)
+                        {
+                            foreach (SEMObjectTabPageBase sub in multi.SubTabPage.CurrentPages)
+                            {
+                                sub.ActiveControl();
+                                Assert.NotNull(sub.PageGridView);
+                            }
+                        }
+                    }
+                }
+            }
+            finally
+            {
+                SEMObjectServicesContainer.IsPhoenixEditor = wasPhoenix;
+                source.CurrentViewMode = oldMode;
             }
         }
     }
