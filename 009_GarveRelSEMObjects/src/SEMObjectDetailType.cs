@@ -150,8 +150,6 @@ namespace GarveRel.SEMObjects
         OptimizationObject = 57040,
         BeidouSpecialAccountDetail = 57050,
         MOBILE = 57060,
-        IDEA = 57070,
-        FEEDS = 57080,
         BEIDOU_TargetObject = 57200,
         BeidouKeywordStat = 57210,
         BeidouRelevanceSite = 57220,

@@ -40,20 +40,18 @@ namespace GarveRel.Tests
             }
         }
 
-        // The Beidou tree puts the shared source object in the Beidou view, so the editor pane
-        // builds the Beidou pages; every page of the editor and of the exclusion editor (and every
-        // sub page of the network and creative pages) opens with its grid.
+        // In the Beidou view the editor pane builds the Beidou pages: every page of the editor and
+        // of the exclusion editor (and every sub page of the network and creative pages) opens
+        // with its grid.
         [Fact]
         public void BeidouEditorPanesOpenEveryPage()
         {
-            QuickEditorSourceObject source = QuickEditorSourceObject.Instance;
+            var source = new QuickEditorSourceObject { CurrentViewMode = SEMViewMode.Beidou };
             bool wasPhoenix = SEMObjectServicesContainer.IsPhoenixEditor;
-            SEMViewMode oldMode = source.CurrentViewMode;
             SEMObjectServicesContainer.IsPhoenixEditor = false;
             try
             {
                 using (var form = new Form())
-                using (new BeidouTreePanel(false))
                 {
                     var pane = new SEMObjectEditorPane(source);
                     var excludePane = new SEMObjectEditorPane(source, true);
@@ -83,7 +81,6 @@ namespace GarveRel.Tests
             finally
             {
                 SEMObjectServicesContainer.IsPhoenixEditor = wasPhoenix;
-                source.CurrentViewMode = oldMode;
             }
         }
     }

@@ -119,42 +119,42 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
             {
                 SubTabPage.ReloadPages(type);
             }
-            // The index for each type follows the order the pages are built in: ad group and
-            // keyword at 0, creative and idea at 1, feed at 2. Any other type leaves PageType and
+            // The index for each type follows the order the pages are built in: image ad and site
+            // at 0, word ad and trade at 1, shown-on site at 2. Any other type leaves PageType and
             // the grid and editor unchanged.
             switch (type)
             {
-                case SEMObjectType.AdGroup:
-                    this.PageType = SEMObjectType.AdGroup;
-                    this.PageDetailType = SEMObjectDetailType.BeidouAdGroup;
+                case SEMObjectType.ImageAd:
+                    this.PageType = SEMObjectType.ImageAd;
+                    this.PageDetailType = SEMObjectDetailType.BeidouImageAd;
                     this.PageGridView = SubTabPage.CurrentPages[0].PageGridView;
                     this.PageEditor = SubTabPage.CurrentPages[0].PageEditor;
                     break;
 
-                case SEMObjectType.Ad:
-                    this.PageType = SEMObjectType.Ad;
-                    this.PageDetailType = SEMObjectDetailType.BeidouAd;
+                case SEMObjectType.WordAd:
+                    this.PageType = SEMObjectType.WordAd;
+                    this.PageDetailType = SEMObjectDetailType.BeidouWordAd;
                     this.PageGridView = SubTabPage.CurrentPages[1].PageGridView;
                     this.PageEditor = SubTabPage.CurrentPages[1].PageEditor;
                     break;
 
-                case SEMObjectType.BeidouKeyword:
-                    this.PageType = SEMObjectType.BeidouKeyword;
-                    this.PageDetailType = SEMObjectDetailType.BeidouQTWord;
+                case SEMObjectType.SiteAdd:
+                    this.PageType = SEMObjectType.SiteAdd;
+                    this.PageDetailType = SEMObjectDetailType.BeidouSiteAdd;
                     this.PageGridView = SubTabPage.CurrentPages[0].PageGridView;
                     this.PageEditor = SubTabPage.CurrentPages[0].PageEditor;
                     break;
 
-                case SEMObjectType.Idea:
-                    this.PageType = SEMObjectType.Idea;
-                    this.PageDetailType = SEMObjectDetailType.IDEA;
+                case SEMObjectType.Trade:
+                    this.PageType = SEMObjectType.Trade;
+                    this.PageDetailType = SEMObjectDetailType.BeidouTrade;
                     this.PageGridView = SubTabPage.CurrentPages[1].PageGridView;
                     this.PageEditor = SubTabPage.CurrentPages[1].PageEditor;
                     break;
 
-                case SEMObjectType.Feed:
-                    this.PageType = SEMObjectType.Feed;
-                    this.PageDetailType = SEMObjectDetailType.FEEDS;
+                case SEMObjectType.DisplaySite:
+                    this.PageType = SEMObjectType.DisplaySite;
+                    this.PageDetailType = SEMObjectDetailType.BeidouDisplaySite;
                     this.PageGridView = SubTabPage.CurrentPages[2].PageGridView;
                     this.PageEditor = SubTabPage.CurrentPages[2].PageEditor;
                     break;
