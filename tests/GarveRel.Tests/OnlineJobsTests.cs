@@ -13,6 +13,8 @@ using System.Windows.Forms;
 using GarveRel.Search.AdManagement;
 using GarveRel.Search.AdManagement.AccountManagement;
 using GarveRel.Search.AdManagement.SecurityManager;
+using GarveRel.Search.AdManagement.Startup;
+using GarveRel.Shared.CultureChanger;
 using GarveRel.Beidou.Entity;
 using AccountFileServiceEncap = GarveRel.Beidou.OnlineService.AccountFileServiceEncap;
 using GarveRel.Beidou.OnlineService.Manager;
@@ -266,14 +268,16 @@ namespace GarveRel.Tests
         }
 
         /// <summary>
-        /// The program as Program.Main starts it: its account dialog opens, "add account" brings
-        /// the sign-in dialog, the user signs in against the stand-in and the dialog then lists the
-        /// user's account; the menu's Exit closes the program.
+        /// The program as Program.Main starts it (loading screen, main window with its Phoenix
+        /// panel): its account dialog opens, "add account" brings the sign-in dialog, the user signs
+        /// in against the stand-in and the dialog then lists the user's account; the menu's Exit
+        /// closes the program, whose panels then no longer hear culture changes.
         /// </summary>
         [Fact]
         public void TheProgramSignsInThroughItsWindowAndListsTheAccount()
         {
             var listed = new List<string>();
+            MainEditorPanel panel = null;
             int step = 0, ticks = 0;
             var driver = new System.Windows.Forms.Timer { Interval = 500 };
             driver.Tick += (sender, e) =>
@@ -306,7 +310,7 @@ namespace GarveRel.Tests
                 {
                     step = 4;
                     driver.Stop();
-                    MainEditorPanel panel = top.Controls.Cast<Control>().SelectMany(c => c.Controls.Cast<Control>()).OfType<MainEditorPanel>().First();
+                    panel = top.Controls.Cast<Control>().SelectMany(c => c.Controls.Cast<Control>()).OfType<MainEditorPanel>().First();
                     top.BeginInvoke(new Action(() => panel.ExitApp(panel, EventArgs.Empty)));
                 }
             };
@@ -324,7 +328,11 @@ namespace GarveRel.Tests
             }
 
             Assert.Equal(4, step);
+            Assert.IsType<PhoenixMainTabPanel>(panel);
+            Assert.True(panel.IsDisposed);
+            Assert.False(LoadingManager.Manager.IsLoading);
             Assert.Contains("alice", listed);
+            CultureChanger.Instance.ApplyCulture(CultureChanger.CurrentCultureInfo);
         }
 
         static T Field<T>(object owner, string name)
