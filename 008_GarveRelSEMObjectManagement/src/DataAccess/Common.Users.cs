@@ -17,6 +17,25 @@ namespace GarveRel.DataAccess
     {
         private static readonly SearchEngineType[] userEngines = { SearchEngineType.Phoenix, SearchEngineType.Beidou };
 
+        // The user object the program last took for each stored user (by type and id): the one
+        // made at sign-in or read with its accounts. GetAllUsers hands out that object, so what the
+        // sign-in sets on the users it reads (password, session) reaches the user of the open account.
+        private static readonly Dictionary<string, SEMObjectBase> knownUsers = new Dictionary<string, SEMObjectBase>();
+
+        private static SEMObjectBase KnownUser(SEMObjectBase user, bool replace)
+        {
+            lock (knownUsers)
+            {
+                SEMObjectBase known;
+                string key = user.GetType().Name + ":" + user.ID;
+                if (replace || !knownUsers.TryGetValue(key, out known))
+                {
+                    knownUsers[key] = known = user;
+                }
+                return known;
+            }
+        }
+
         /// <summary>
         /// The user that owns the account of that id, with the accounts of its store as children;
         /// null when no store holds the account.
@@ -35,7 +54,7 @@ namespace GarveRel.DataAccess
                         : store.Load(GetUserType(engine), "AccountId = @accountId", parameters).FirstOrDefault();
                     if (user != null)
                     {
-                        return WithAccounts(store, engine, user);
+                        return KnownUser(WithAccounts(store, engine, user), true);
                     }
                 }
             }
@@ -62,6 +81,7 @@ namespace GarveRel.DataAccess
             var store = new SEMObjectStore(DataService.GetDBFullName((SEMAccountBase)account));
             LocationUtils.EnsureDirectory(Path.GetDirectoryName(store.DBFullName));
             store.Save(new[] { user, account });
+            KnownUser(user, true);
         }
 
         /// <summary>

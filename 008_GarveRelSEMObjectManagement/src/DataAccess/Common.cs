@@ -56,7 +56,7 @@ namespace GarveRel.DataAccess
                 {
                     if (ids.Add(user.ID))
                     {
-                        users.Add(user);
+                        users.Add(KnownUser(user, false));
                     }
                 }
             }
