@@ -316,6 +316,7 @@ namespace GarveRel.Tests
             };
             driver.Start();
             CultureInfo culture = Thread.CurrentThread.CurrentCulture, uiCulture = Thread.CurrentThread.CurrentUICulture;
+            SynchronizationContext context = SynchronizationContext.Current;
             try
             {
                 typeof(BaiduQuickEditor).Assembly.EntryPoint.Invoke(null, new object[] { new string[0] });
@@ -323,6 +324,8 @@ namespace GarveRel.Tests
             finally
             {
                 driver.Dispose();
+                // Program.Main gave this thread a Windows Forms context; the next tests run without a message loop.
+                SynchronizationContext.SetSynchronizationContext(context);
                 Thread.CurrentThread.CurrentCulture = culture;
                 Thread.CurrentThread.CurrentUICulture = uiCulture;
             }
