@@ -117,8 +117,9 @@ namespace GarveRel.SEMObjectManagement
 
         /// <summary>
         /// Downloads the changes of the account given to InitDownload into its local store, then
-        /// reports the end (ProcessEnded, StatusChanged WorkCompleted). A failure is added to
-        /// TaskResult's errors and thrown; a cancel throws FailedException.
+        /// reports the end (ProcessEnded, StatusChanged DownloadChangesFinished, then
+        /// WorkCompleted). A failure is added to TaskResult's errors and thrown; a cancel throws
+        /// FailedException.
         /// </summary>
         public void Download()
         {
@@ -198,6 +199,8 @@ namespace GarveRel.SEMObjectManagement
             OnProcessEnded(new ProgressEndedArgs(this.TaskResult, string.Empty));
             if (this.StatusChanged != null)
             {
+                // The download manager reloads the account and ends its download on DownloadChangesFinished.
+                this.StatusChanged(OnlineManagerStatus.DownloadChangesFinished);
                 this.StatusChanged(OnlineManagerStatus.WorkCompleted);
             }
         }

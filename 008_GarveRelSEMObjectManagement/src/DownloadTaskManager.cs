@@ -97,7 +97,8 @@ namespace GarveRel.SEMObjectManagement
 
         /// <summary>
         /// Downloads DownloadAccount (Campaigns only, when set) into its local store, then reports
-        /// the end (ProcessEnded, StatusChanged WorkCompleted). A cancel throws FailedException.
+        /// the end (ProcessEnded, StatusChanged DownloadChangesFinished, then WorkCompleted). A
+        /// cancel throws FailedException.
         /// </summary>
         public void Download()
         {
@@ -184,6 +185,8 @@ namespace GarveRel.SEMObjectManagement
             OnProcessEnded(new ProgressEndedArgs(this.TaskResult, string.Empty));
             if (this.StatusChanged != null)
             {
+                // The download manager reloads the account and ends its download on DownloadChangesFinished.
+                this.StatusChanged(OnlineManagerStatus.DownloadChangesFinished);
                 this.StatusChanged(OnlineManagerStatus.WorkCompleted);
             }
         }

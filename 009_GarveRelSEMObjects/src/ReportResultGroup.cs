@@ -25,9 +25,15 @@ namespace GarveRel.SEMObjects
             this.results = new List<ReportResult>();
         }
 
+        /// <summary>
+        /// The works of a group append from their own threads, so the list is locked.
+        /// </summary>
         public void AppendResultItem(ReportResult result)
         {
-            this.results.Add(result);
+            lock (this.results)
+            {
+                this.results.Add(result);
+            }
         }
 
         /// <summary>
@@ -35,7 +41,10 @@ namespace GarveRel.SEMObjects
         /// </summary>
         public void AppendResultItem(IEnumerable<ReportResult> result)
         {
-            this.results.AddRange(result);
+            lock (this.results)
+            {
+                this.results.AddRange(result);
+            }
         }
 
         /// <summary>

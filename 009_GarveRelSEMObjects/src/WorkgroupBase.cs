@@ -162,7 +162,6 @@ namespace GarveRel.SEMObjects
                                         detailWork.Start();
 
                                         // 检查是否已经处于Cancel状态，如果已经Cancel，则不记录结果
-                                        // 只读结果集为数组，况且这里只写其中某一项，所以不需要遍历数组，所以线程安全
                                         if (!cancel)
                                         {
                                             // A result is appended only when the group is not

@@ -31,8 +31,15 @@ namespace GarveRel.Shared
             return File.Exists(GetCacheFilePath(key));
         }
 
+        /// <summary>
+        /// The stored entry of the key; null when none is stored.
+        /// </summary>
         protected override CacheData<TValue> GetPersistentData(string key)
         {
+            if (!PersistentDataExists(key))
+            {
+                return null;
+            }
             using (FileStream stream = File.OpenRead(GetCacheFilePath(key)))
             {
                 return (CacheData<TValue>)new BinaryFormatter().Deserialize(stream);

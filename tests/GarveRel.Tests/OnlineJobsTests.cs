@@ -14,6 +14,11 @@ using GarveRel.Search.AdManagement;
 using GarveRel.Search.AdManagement.AccountManagement;
 using GarveRel.Search.AdManagement.SecurityManager;
 using GarveRel.Search.AdManagement.Startup;
+using GarveRel.Search.AdManagement.RibbonPhoenix;
+using GarveRel.Search.Presentation.Controls;
+using GarveRel.Search.Presentation.Ribbon;
+using GarveRel.LocationManagement;
+using GarveRel.SEMObjectManagement;
 using GarveRel.Shared.CultureChanger;
 using GarveRel.Beidou.Entity;
 using AccountFileServiceEncap = GarveRel.Beidou.OnlineService.AccountFileServiceEncap;
@@ -269,51 +274,125 @@ namespace GarveRel.Tests
 
         /// <summary>
         /// The program as Program.Main starts it (loading screen, main window with its Phoenix
-        /// panel): its account dialog opens, "add account" brings the sign-in dialog, the user signs
-        /// in against the stand-in and the dialog then lists the user's account; the menu's Exit
-        /// closes the program, whose panels then no longer hear culture changes.
+        /// panel), against the stand-in: its account dialog opens, "add account" brings the
+        /// sign-in dialog, the user signs in and the dialog lists the user's account. Opening the
+        /// account asks to download it and for the password again; the download fills the open
+        /// account. A campaign's budget, changed as the budget dialog changes it, is published
+        /// with the ribbon's upload button (campaign choice, check, publish) and the stand-in then
+        /// holds it. The menu's Exit closes the program, whose panels then no longer hear culture
+        /// changes.
         /// </summary>
         [Fact]
-        public void TheProgramSignsInThroughItsWindowAndListsTheAccount()
+        public void TheProgramSignsInDownloadsAndUploadsAChangeThroughItsWindow()
         {
+            // An account store left by an earlier run would skip the download question.
+            File.Delete(Path.Combine(LocationInstance.PathUsedDB, LocationUtils.GetDBFileName("7001")));
             var listed = new List<string>();
+            var downloaded = new List<string>();
+            var afterUpload = new List<SEMObjectBase>();
             MainEditorPanel panel = null;
             int step = 0, ticks = 0;
+            Exception failure = null;
             var driver = new System.Windows.Forms.Timer { Interval = 500 };
             driver.Tick += (sender, e) =>
             {
                 ticks++;
-                Form top = Application.OpenForms.Cast<Form>().LastOrDefault();
-                if (top is UserLoginDialog && step == 1)
+                if (ticks > 600)
                 {
-                    step = 2;
-                    Field<TextBox>(top, "textBoxUserName").Text = "alice";
-                    Field<TextBox>(top, "textBoxPassword").Text = "alice-pass-1";
-                    top.BeginInvoke(new Action(Field<Button>(top, "buttonLogin").PerformClick));
-                }
-                else if (top is AccountManagementDialog)
-                {
-                    if (step == 0)
-                    {
-                        step = 1;
-                        top.BeginInvoke(new Action(Field<ToolStripButton>(top, "tsBtnAddAccount").PerformClick));
-                    }
-                    else if (step == 2 && (Field<DataGridView>(top, "dgvAccounts").RowCount > 0 || ticks > 120))
-                    {
-                        // The list is read once the account list download has filled it (or after a minute).
-                        step = 3;
-                        listed.AddRange(Field<DataGridView>(top, "dgvAccounts").Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells[0].Value)));
-                        top.Close();
-                    }
-                }
-                else if (top is BaiduQuickEditor && step == 3)
-                {
-                    step = 4;
+                    // Five minutes: the program is stuck; it is closed and the steps tell where.
                     driver.Stop();
-                    panel = top.Controls.Cast<Control>().SelectMany(c => c.Controls.Cast<Control>()).OfType<MainEditorPanel>().First();
-                    top.BeginInvoke(new Action(() => panel.ExitApp(panel, EventArgs.Empty)));
+                    Application.Exit();
+                    return;
+                }
+                try
+                {
+                    Form top = Application.OpenForms.Cast<Form>().LastOrDefault();
+                    SEMObjectManagementManager manager = SEMObjectManagementManager.Manager;
+                    if (top is UserLoginDialog && (step == 1 || step == 4))
+                    {
+                        // The sign-in of a new user, later the password asked again before the download.
+                        step++;
+                        Field<TextBox>(top, "textBoxUserName").Text = "alice";
+                        Field<TextBox>(top, "textBoxPassword").Text = "alice-pass-1";
+                        top.BeginInvoke(new Action(Field<Button>(top, "buttonLogin").PerformClick));
+                    }
+                    else if (top is AccountManagementDialog)
+                    {
+                        DataGridView accounts = Field<DataGridView>(top, "dgvAccounts");
+                        if (step == 0)
+                        {
+                            step = 1;
+                            top.BeginInvoke(new Action(Field<ToolStripButton>(top, "tsBtnAddAccount").PerformClick));
+                        }
+                        else if (step == 2 && (accounts.RowCount > 0 || ticks > 120))
+                        {
+                            // The list is read once the account list download has filled it (or after a minute).
+                            step = 3;
+                            listed.AddRange(accounts.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells[0].Value)));
+                            top.BeginInvoke(new Action(Field<Button>(top, "btnOpenAccount").PerformClick));
+                        }
+                    }
+                    else if (top is SageMessageBox)
+                    {
+                        // Yes to the download of the empty account; OK to a notice.
+                        step = step == 3 ? 4 : step;
+                        top.BeginInvoke(new Action(Field<Button>(top, "button1").PerformClick));
+                    }
+                    else if (top is BaiduQuickEditor && step == 5 && manager.CurrentAccount.Children.Count > 0 && !ServerSycnUtils.IsSyncing())
+                    {
+                        step = 6;
+                        downloaded.AddRange(manager.CurrentAccount.Children.Select(c => c.Name));
+                        manager.UpdateObject(manager.CurrentAccount.Children.Single(c => c.ID == 10101), "Budget", 321.5);
+                        RibbonButtonLarge upload = Field<RibbonButtonLarge>(All(top).OfType<PhoenixEditorRibbonBar>().First(), "rbl_UpdateUpdates");
+                        MethodInfo press = typeof(RibbonButtonBaseControl).GetMethod("PerformButtonClick", BindingFlags.NonPublic | BindingFlags.Instance);
+                        top.BeginInvoke(new Action(() => press.Invoke(upload, null)));
+                    }
+                    else if (top is CampaignSelectDialog && step == 6)
+                    {
+                        step = 7;
+                        top.BeginInvoke(new Action(Field<Button>(top, "btnOK").PerformClick));
+                    }
+                    else if (top is UploadDialog)
+                    {
+                        // Publish once the check has passed, Close once the publish has ended.
+                        Button publish = Field<Button>(top, "btnPublish"), close = Field<Button>(top, "btnCancel");
+                        if (step == 7 && publish.Enabled)
+                        {
+                            step = 8;
+                            top.BeginInvoke(new Action(publish.PerformClick));
+                        }
+                        else if (step == 8 && close.Enabled)
+                        {
+                            step = 9;
+                            top.BeginInvoke(new Action(close.PerformClick));
+                        }
+                    }
+                    else if (top is BaiduQuickEditor && step == 9)
+                    {
+                        afterUpload.AddRange(manager.CurrentAccount.Children);
+                        driver.Stop();
+                        panel = All(top).OfType<MainEditorPanel>().First();
+                        top.BeginInvoke(new Action(() => panel.ExitApp(panel, EventArgs.Empty)));
+                    }
+                }
+                catch (Exception ex)
+                {
+                    // Mono lets an exception of a timer's handler leave the message loop; it is kept
+                    // for the report, and the next tick reads the forms again (the loading screen's
+                    // thread may have changed them while they were read).
+                    failure = ex;
                 }
             };
+            // Under Mono, Windows Forms posts work back (a background worker's completion) through one
+            // control, made by the first thread that made a control, and gives a timer to the first
+            // thread that makes a window while its own thread has none. In the program's own process
+            // both are its main thread; here earlier tests made controls on other threads, so this
+            // thread makes that control, as the program's thread would, and gets it back afterwards.
+            FieldInfo postingControl = typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.Static | BindingFlags.NonPublic);
+            object earlierPostingControl = postingControl.GetValue(null);
+            var anchor = new Control();
+            anchor.CreateControl();
+            postingControl.SetValue(null, anchor);
             driver.Start();
             CultureInfo culture = Thread.CurrentThread.CurrentCulture, uiCulture = Thread.CurrentThread.CurrentUICulture;
             SynchronizationContext context = SynchronizationContext.Current;
@@ -324,18 +403,31 @@ namespace GarveRel.Tests
             finally
             {
                 driver.Dispose();
+                postingControl.SetValue(null, earlierPostingControl);
+                anchor.Dispose();
                 // Program.Main gave this thread a Windows Forms context; the next tests run without a message loop.
                 SynchronizationContext.SetSynchronizationContext(context);
                 Thread.CurrentThread.CurrentCulture = culture;
                 Thread.CurrentThread.CurrentUICulture = uiCulture;
             }
 
-            Assert.Equal(4, step);
+            Assert.True(step == 9, "stopped after step " + step + ": " + failure);
+            Assert.Contains("alice", listed);
+            Assert.Subset(new HashSet<string>(downloaded), new HashSet<string> { "Spring shoes", "Bags" });    // (other tests add campaigns)
+            PhoenixCampaign held = (PhoenixCampaign)PhoenixOnlineService.OnlineService.GetChildObjects(Alice(), Alice(), SEMObjectDetailType.PhoenixCampaign).Single(c => c.ID == 10101);
+            Assert.Equal((double?)321.5, held.Budget);
+            // The account reloaded after the publish holds each campaign once, the published one in step.
+            Assert.Equal(afterUpload.Select(c => c.ID).Distinct().Count(), afterUpload.Count);
+            Assert.Equal(SEMObjectStatus.Original, afterUpload.Single(c => c.ID == 10101).LocalStatus);
             Assert.IsType<PhoenixMainTabPanel>(panel);
             Assert.True(panel.IsDisposed);
             Assert.False(LoadingManager.Manager.IsLoading);
-            Assert.Contains("alice", listed);
             CultureChanger.Instance.ApplyCulture(CultureChanger.CurrentCultureInfo);
+        }
+
+        static IEnumerable<Control> All(Control control)
+        {
+            return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
         }
 
         static T Field<T>(object owner, string name)

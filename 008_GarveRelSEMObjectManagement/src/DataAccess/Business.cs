@@ -34,7 +34,8 @@ namespace GarveRel.DataAccess
             ServiceDataManager.SetAccountState(account.ID, SEMObjectTreeState.SW_StateLoadingObjectTree);
             try
             {
-                this.dataService.Track(new SEMObjectBase[] { account });
+                // The account's user is the one in memory (signed in), not a copy read from the store.
+                this.dataService.Track(account.Parent == null ? new SEMObjectBase[] { account } : new[] { account, account.Parent });
                 var level = new List<SEMObjectBase> { account };
                 while (level.Count > 0)
                 {
@@ -76,6 +77,11 @@ namespace GarveRel.DataAccess
         public void Reload()
         {
             this.dataService.ForgetAll();
+            if (this.dataService.Account != null)
+            {
+                // The account's children are read again: the ones loaded before are forgotten.
+                this.dataService.Account.Children = null;
+            }
             Load();
         }
 

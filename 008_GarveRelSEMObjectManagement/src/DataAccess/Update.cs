@@ -318,7 +318,9 @@ namespace GarveRel.DataAccess
                 {
                     SetProperty(semObject, propertyName, values[i]);
                 }
-                if (withStatus && semObject.LocalStatus == SEMObjectStatus.Original)
+                // Setting the object's own status or state does not mark it changed.
+                if (withStatus && semObject.LocalStatus == SEMObjectStatus.Original
+                    && propertyName != LocalStatusProperty && propertyName != LocalStateProperty)
                 {
                     semObject.LocalStatus = SEMObjectStatus.Changed;
                     changed.Add(semObject);
@@ -327,7 +329,7 @@ namespace GarveRel.DataAccess
             Write(() =>
             {
                 this.dataService.Store.SaveProperty(semObjects, propertyName);
-                if (changed.Count > 0 && propertyName != LocalStatusProperty)
+                if (changed.Count > 0)
                 {
                     this.dataService.Store.SaveProperty(changed, LocalStatusProperty);
                 }
