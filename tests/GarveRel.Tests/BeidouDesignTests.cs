@@ -9,11 +9,6 @@ namespace GarveRel.Tests
 {
     public class BeidouDesignTests
     {
-        private static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-        }
-
         private static void Click(Control control)
         {
             typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
@@ -29,13 +24,13 @@ namespace GarveRel.Tests
             category.CategoryFilter = c => reported = c;
             category.Cate = 1;
 
-            Click(Field<Label>(category, "lblGoldRush"));
+            Click(FormReading.Field<Label>(category, "lblGoldRush"));
 
             Assert.Equal(KRCategory.GoldRush, reported);
             Assert.Equal(KRCategory.GoldRush, category.CurrentCategory);
-            Assert.Same(Field<Image>(category, "GoldRush_Disable"), Field<PictureBox>(category, "picBoxGoldRush").Image);
-            Assert.NotNull(Field<Image>(category, "GoldRush_Disable"));
-            Assert.False(Field<Label>(category, "lblGoldRush").Enabled);
+            Assert.Same(FormReading.Field<Image>(category, "GoldRush_Disable"), FormReading.Field<PictureBox>(category, "picBoxGoldRush").Image);
+            Assert.NotNull(FormReading.Field<Image>(category, "GoldRush_Disable"));
+            Assert.False(FormReading.Field<Label>(category, "lblGoldRush").Enabled);
         }
 
         // Cate 0 offers only gold-rush and all; any value other than 0 or 1 hides the control.
@@ -56,7 +51,7 @@ namespace GarveRel.Tests
                 Assert.Equal(visible, category.Visible);
                 if (visible)
                 {
-                    Assert.Equal(othersShown, Field<Label>(category, "lblOthers").Visible);
+                    Assert.Equal(othersShown, FormReading.Field<Label>(category, "lblOthers").Visible);
                     Assert.Equal(KRCategory.All, category.CurrentCategory);
                 }
             }

@@ -312,50 +312,50 @@ namespace GarveRel.Tests
                     {
                         // The sign-in of a new user, later the password asked again before the download.
                         step++;
-                        Field<TextBox>(top, "textBoxUserName").Text = "alice";
-                        Field<TextBox>(top, "textBoxPassword").Text = "alice-pass-1";
-                        top.BeginInvoke(new Action(Field<Button>(top, "buttonLogin").PerformClick));
+                        FormReading.Field<TextBox>(top, "textBoxUserName").Text = "alice";
+                        FormReading.Field<TextBox>(top, "textBoxPassword").Text = "alice-pass-1";
+                        top.BeginInvoke(new Action(FormReading.Field<Button>(top, "buttonLogin").PerformClick));
                     }
                     else if (top is AccountManagementDialog)
                     {
-                        DataGridView accounts = Field<DataGridView>(top, "dgvAccounts");
+                        DataGridView accounts = FormReading.Field<DataGridView>(top, "dgvAccounts");
                         if (step == 0)
                         {
                             step = 1;
-                            top.BeginInvoke(new Action(Field<ToolStripButton>(top, "tsBtnAddAccount").PerformClick));
+                            top.BeginInvoke(new Action(FormReading.Field<ToolStripButton>(top, "tsBtnAddAccount").PerformClick));
                         }
                         else if (step == 2 && (accounts.RowCount > 0 || ticks > 120))
                         {
                             // The list is read once the account list download has filled it (or after a minute).
                             step = 3;
                             listed.AddRange(accounts.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells[0].Value)));
-                            top.BeginInvoke(new Action(Field<Button>(top, "btnOpenAccount").PerformClick));
+                            top.BeginInvoke(new Action(FormReading.Field<Button>(top, "btnOpenAccount").PerformClick));
                         }
                     }
                     else if (top is SageMessageBox)
                     {
                         // Yes to the download of the empty account; OK to a notice.
                         step = step == 3 ? 4 : step;
-                        top.BeginInvoke(new Action(Field<Button>(top, "button1").PerformClick));
+                        top.BeginInvoke(new Action(FormReading.Field<Button>(top, "button1").PerformClick));
                     }
                     else if (top is BaiduQuickEditor && step == 5 && manager.CurrentAccount.Children.Count > 0 && !ServerSycnUtils.IsSyncing())
                     {
                         step = 6;
                         downloaded.AddRange(manager.CurrentAccount.Children.Select(c => c.Name));
                         manager.UpdateObject(manager.CurrentAccount.Children.Single(c => c.ID == 10101), "Budget", 321.5);
-                        RibbonButtonLarge upload = Field<RibbonButtonLarge>(All(top).OfType<PhoenixEditorRibbonBar>().First(), "rbl_UpdateUpdates");
+                        RibbonButtonLarge upload = FormReading.Field<RibbonButtonLarge>(FormReading.Descendants(top).OfType<PhoenixEditorRibbonBar>().First(), "rbl_UpdateUpdates");
                         MethodInfo press = typeof(RibbonButtonBaseControl).GetMethod("PerformButtonClick", BindingFlags.NonPublic | BindingFlags.Instance);
                         top.BeginInvoke(new Action(() => press.Invoke(upload, null)));
                     }
                     else if (top is CampaignSelectDialog && step == 6)
                     {
                         step = 7;
-                        top.BeginInvoke(new Action(Field<Button>(top, "btnOK").PerformClick));
+                        top.BeginInvoke(new Action(FormReading.Field<Button>(top, "btnOK").PerformClick));
                     }
                     else if (top is UploadDialog)
                     {
                         // Publish once the check has passed, Close once the publish has ended.
-                        Button publish = Field<Button>(top, "btnPublish"), close = Field<Button>(top, "btnCancel");
+                        Button publish = FormReading.Field<Button>(top, "btnPublish"), close = FormReading.Field<Button>(top, "btnCancel");
                         if (step == 7 && publish.Enabled)
                         {
                             step = 8;
@@ -371,7 +371,7 @@ namespace GarveRel.Tests
                     {
                         afterUpload.AddRange(manager.CurrentAccount.Children);
                         driver.Stop();
-                        panel = All(top).OfType<MainEditorPanel>().First();
+                        panel = FormReading.Descendants(top).OfType<MainEditorPanel>().First();
                         top.BeginInvoke(new Action(() => panel.ExitApp(panel, EventArgs.Empty)));
                     }
                 }
@@ -423,16 +423,6 @@ namespace GarveRel.Tests
             Assert.True(panel.IsDisposed);
             Assert.False(LoadingManager.Manager.IsLoading);
             CultureChanger.Instance.ApplyCulture(CultureChanger.CurrentCultureInfo);
-        }
-
-        static IEnumerable<Control> All(Control control)
-        {
-            return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
-        }
-
-        static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
         }
     }
 }

@@ -87,7 +87,7 @@ namespace GarveRel.Tests
                 using (var dialog = new STReportTargetSelectDialog(setting, SEMObjectDetailType.PhoenixCampaign))
                 {
                     dialog.Show();
-                    DataGridView list = (DataGridView)Descendants(dialog).OfType<STTargetSelectionGridView>().Single().Controls[0];
+                    DataGridView list = (DataGridView)FormReading.Descendants(dialog).OfType<STTargetSelectionGridView>().Single().Controls[0];
 
                     Assert.Equal(new[] { "c1", "c2" }, list.Rows.Cast<DataGridViewRow>().Select(row => (string)row.Cells[0].FormattedValue));
                     Assert.All(list.Rows.Cast<DataGridViewRow>(), row => Assert.False(string.IsNullOrEmpty((string)row.Cells[1].FormattedValue)));
@@ -100,16 +100,5 @@ namespace GarveRel.Tests
             }
         }
 
-        private static IEnumerable<Control> Descendants(Control control)
-        {
-            foreach (Control child in control.Controls)
-            {
-                yield return child;
-                foreach (Control grandChild in Descendants(child))
-                {
-                    yield return grandChild;
-                }
-            }
-        }
     }
 }
