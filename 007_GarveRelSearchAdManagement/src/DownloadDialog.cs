@@ -300,6 +300,11 @@ namespace GarveRel.Search.AdManagement
         private void DownloadDialog_Load(object sender, EventArgs e)
         {
             InitializeOnlineEvents();
+            // A download that ended before the dialog loaded sent its end unheard.
+            if (downloadInfo.HasFinished)
+            {
+                CloseForm();
+            }
         }
 
         #region UI表现层方法
