@@ -310,7 +310,7 @@ namespace AdServer
                     Reply(ctx, 200, "application/octet-stream", new byte[] { 0, 0x0a, 0, version, 0, 0, 0, 0 });
                     return;
                 }
-                bool session = (long?)request["ucid"] == (long?)user["ucid"] && (string)request["st"] == (string)user["session"] && user["session"] != null;
+                bool session = (long?)request["ucid"] == (long?)user["ucid"] && Store.HasSession(user, (string)request["st"]);
                 switch (method)
                 {
                     case "preLogin":
@@ -323,8 +323,7 @@ namespace AdServer
                             answer = new JObject(new JProperty("retcode", 132), new JProperty("ucid", 0), new JProperty("st", null), new JProperty("istoken", 0));
                             break;
                         }
-                        user["session"] = Guid.NewGuid().ToString("N");
-                        answer = new JObject(new JProperty("retcode", 0), new JProperty("ucid", user["ucid"]), new JProperty("st", user["session"]),
+                        answer = new JObject(new JProperty("retcode", 0), new JProperty("ucid", user["ucid"]), new JProperty("st", Store.NewSession(user)),
                             new JProperty("istoken", (bool?)user["isToken"] == true ? 1 : 0));
                         break;
                     case "verifyQuestion":

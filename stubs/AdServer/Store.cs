@@ -102,6 +102,8 @@ namespace AdServer
         }
 
         /// <summary>The lock every call holds while it reads or changes the store.</summary>
+        private readonly HashSet<string> sessions = new HashSet<string>();
+
         public object Gate { get { return gate; } }
 
         public IEnumerable<JObject> Users { get { return root["users"].Children<JObject>(); } }
@@ -118,8 +120,22 @@ namespace AdServer
         {
             JObject user = FindUser(name);
             if (user == null || string.IsNullOrEmpty(password)) return null;
-            if ((string)user["password"] == password || (string)user["session"] == password) return user;
+            if ((string)user["password"] == password || HasSession(user, password)) return user;
             return null;
+        }
+
+        /// <summary>A new session for the user; the ones handed out before stay valid while the server runs.</summary>
+        public string NewSession(JObject user)
+        {
+            string session = Guid.NewGuid().ToString("N");
+            user["session"] = session;
+            sessions.Add((string)user["username"] + "\n" + session);
+            return session;
+        }
+
+        public bool HasSession(JObject user, string session)
+        {
+            return session != null && (sessions.Contains((string)user["username"] + "\n" + session) || (string)user["session"] == session);
         }
 
         public long NewId() { return nextId++; }
