@@ -288,7 +288,7 @@ namespace GarveRel.Tests
             // An account store left by an earlier run would skip the download question.
             File.Delete(Path.Combine(LocationInstance.PathUsedDB, LocationUtils.GetDBFileName("7001")));
             var listed = new List<string>();
-            var downloaded = new List<string>();
+            var downloaded = new List<long>();
             var afterUpload = new List<SEMObjectBase>();
             MainEditorPanel panel = null;
             int step = 0, ticks = 0;
@@ -297,9 +297,9 @@ namespace GarveRel.Tests
             driver.Tick += (sender, e) =>
             {
                 ticks++;
-                if (ticks > 600)
+                if (ticks > 360)
                 {
-                    // Five minutes: the program is stuck; it is closed and the steps tell where.
+                    // Three minutes: the program is stuck; it is closed and the steps tell where.
                     driver.Stop();
                     Application.Exit();
                     return;
@@ -341,7 +341,7 @@ namespace GarveRel.Tests
                     else if (top is BaiduQuickEditor && step == 5 && manager.CurrentAccount.Children.Count > 0 && !ServerSycnUtils.IsSyncing())
                     {
                         step = 6;
-                        downloaded.AddRange(manager.CurrentAccount.Children.Select(c => c.Name));
+                        downloaded.AddRange(manager.CurrentAccount.Children.Select(c => c.ID));
                         manager.UpdateObject(manager.CurrentAccount.Children.Single(c => c.ID == 10101), "Budget", 321.5);
                         RibbonButtonLarge upload = FormReading.Field<RibbonButtonLarge>(FormReading.Descendants(top).OfType<PhoenixEditorRibbonBar>().First(), "rbl_UpdateUpdates");
                         MethodInfo press = typeof(RibbonButtonBaseControl).GetMethod("PerformButtonClick", BindingFlags.NonPublic | BindingFlags.Instance);
@@ -413,7 +413,7 @@ namespace GarveRel.Tests
 
             Assert.True(step == 9, "stopped after step " + step + ": " + failure);
             Assert.Contains("alice", listed);
-            Assert.Subset(new HashSet<string>(downloaded), new HashSet<string> { "Spring shoes", "Bags" });    // (other tests add campaigns)
+            Assert.Subset(new HashSet<long>(downloaded), new HashSet<long> { 10101, 10102 });    // (other tests add and rename campaigns)
             PhoenixCampaign held = (PhoenixCampaign)PhoenixOnlineService.OnlineService.GetChildObjects(Alice(), Alice(), SEMObjectDetailType.PhoenixCampaign).Single(c => c.ID == 10101);
             Assert.Equal((double?)321.5, held.Budget);
             // The account reloaded after the publish holds each campaign once, the published one in step.
