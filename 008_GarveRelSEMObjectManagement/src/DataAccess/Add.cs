@@ -22,11 +22,11 @@ namespace GarveRel.DataAccess
         }
 
         /// <summary>
-        /// Stores the objects (new rows, or the rows of their ids replaced) and keeps them as
-        /// loaded.
+        /// Stores new objects (each under an id of its own, GiveFreeIds) and keeps them as loaded.
         /// </summary>
         public void Insert(List<SEMObjectBase> semObjects)
         {
+            this.dataService.Store.GiveFreeIds(semObjects);
             InsertDB(semObjects);
         }
 

@@ -49,6 +49,31 @@ namespace GarveRel.DataAccess
         }
 
         /// <summary>
+        /// Gives new objects ids of their own: an object whose id is negative (not yet online) and
+        /// taken, by a stored row of its table or by an object before it, gets the next free id
+        /// below the table's smallest (new objects start at -1, so two of them shared a row).
+        /// </summary>
+        public void GiveFreeIds(IEnumerable<SEMObjectBase> semObjects)
+        {
+            foreach (var group in GroupByTable(semObjects))
+            {
+                object min = SQLiteHelper.ExecuteScalar(this.ConnectionString, "SELECT MIN(Id) FROM [" + group.Key.Name + "]", null);
+                long next = Math.Min(0L, min == null || min is DBNull ? 0L : Convert.ToInt64(min)) - 1;
+                var taken = new HashSet<long>();
+                foreach (SEMObjectBase semObject in group.Value)
+                {
+                    if (semObject.ID < 0 && (taken.Contains(semObject.ID) || Convert.ToInt64(SQLiteHelper.ExecuteScalar(this.ConnectionString,
+                        "SELECT COUNT(*) FROM [" + group.Key.Name + "] WHERE Id = @id", new Dictionary<string, object> { { "@id", semObject.ID } })) > 0))
+                    {
+                        semObject.ID = next;
+                    }
+                    taken.Add(semObject.ID);
+                    next = Math.Min(next, semObject.ID) - 1;
+                }
+            }
+        }
+
+        /// <summary>
         /// Writes one property of each object into its column; values pairs with semObjects one to
         /// one. A property that has no column is not stored.
         /// </summary>
