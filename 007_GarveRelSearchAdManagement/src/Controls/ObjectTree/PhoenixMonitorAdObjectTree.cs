@@ -199,8 +199,11 @@ namespace GarveRel.Search.AdManagement.Controls.ObjectTree
             }
 
             // Grouping by ParentID makes each AddNewNodes call receive only siblings of one
-            // parent. ToList materializes the group before it is posted.
-            var objEnumable = e.Components.Cast<SEMObjectBase>().GroupBy(semObj => semObj.ParentID, semObj => semObj);
+            // parent. ToList materializes the group before it is posted. Only objects the tree has
+            // a node image for are added: new ad groups and keywords (the keyword tools save
+            // them) have no node here, and looking up their image threw.
+            var objEnumable = e.Components.Cast<SEMObjectBase>().Where(semObj => dicObjTypeImages.ContainsKey(semObj.ObjectDetailType))
+                .GroupBy(semObj => semObj.ParentID, semObj => semObj);
             foreach (var ojbGroup in objEnumable)
             {
                 //更新树中节点
