@@ -1,13 +1,15 @@
 using System;
 using System.Linq;
 using System.Windows.Forms;
+using GarveRel.Search.Presentation.Controls;
 
 namespace GarveRel.Search.AdManagement.KR
 {
     /// <summary>
     /// Choice of the recommendation query of the keyword recommendation form. The seed-word page
     /// (index 0) takes the seed words, one a line or separated by commas, and hands them to
-    /// DoKeywordSeedQuery on the query button or Enter.
+    /// DoKeywordSeedQuery on the query button or Enter; a query without a word is refused with a
+    /// message.
     /// </summary>
     public class KRQueryTypeCtl : UserControl
     {
@@ -82,7 +84,13 @@ namespace GarveRel.Search.AdManagement.KR
         private void QuerySeedWords()
         {
             string[] words = ParseSeedWords(this.txtSeedWords.Text);
-            if (words.Length > 0 && this.DoKeywordSeedQuery != null)
+            if (words.Length == 0)
+            {
+                SageMessageBox.Show(this, GarveRel.PhoenixManagementObjects.Design.SR.KT_Keywords_Empty_Info,
+                    SR.MessageBox_Caption_Warning, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return;
+            }
+            if (this.DoKeywordSeedQuery != null)
             {
                 this.DoKeywordSeedQuery(words);
             }
