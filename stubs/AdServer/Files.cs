@@ -231,6 +231,8 @@ namespace AdServer
         {
             request = request ?? new JObject();
             bool phoenix = platform == Store.Phoenix;
+            if (phoenix && SearchTerms.Asked(request))
+                return NewJob(user, new Dictionary<string, string> { { "report", AddFile("report.csv", Utf8.GetBytes(SearchTerms.Report(Store, user, request))) } });
             int level = (int)(Store.ToLong(request[phoenix ? "levelOfDetails" : "reportType"]) ?? 0);
             string depth = phoenix
                 ? (level == 2 ? "account" : level == 5 ? "adgroup" : level == 7 ? "creative" : level == 11 ? "keyword" : "campaign")

@@ -130,7 +130,7 @@ namespace AdServer
             XElement request = body.Elements().First();
             XElement auth = doc.Root.Element(SoapNs + "Header")?.Elements().FirstOrDefault(e => e.Name.LocalName == "AuthHeader");
 
-            Op op = Operations.Soap.FirstOrDefault(o => o.Service == service && o.Method == method);
+            Op op = Operations.Soap.Concat(Words.Soap).FirstOrDefault(o => o.Service == service && o.Method == method);
             if (op == null)
             {
                 SoapFault(ctx, "soap:Client", "operation " + service + "." + method + " is not served by the stand-in server");
