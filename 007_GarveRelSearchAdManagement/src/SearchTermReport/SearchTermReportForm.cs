@@ -385,8 +385,9 @@ namespace GarveRel.Search.AdManagement.SearchTermReport
                         }
                     }
 
-                    String matchUpdateText = isExactNegative ? PhoenixCampaignProperty.ExcludeWord.ToString() : PhoenixCampaignProperty.ExactNegativeWord.ToString();
-                    String matchWithOuIdText = !isExactNegative ? PhoenixCampaignProperty.ExcludeWord.ToString() : PhoenixCampaignProperty.ExactNegativeWord.ToString();
+                    // The chosen kind's list takes the words; the other kind's list loses the same words.
+                    String matchUpdateText = isExactNegative ? PhoenixCampaignProperty.ExactNegativeWord.ToString() : PhoenixCampaignProperty.ExcludeWord.ToString();
+                    String matchWithOuIdText = !isExactNegative ? PhoenixCampaignProperty.ExactNegativeWord.ToString() : PhoenixCampaignProperty.ExcludeWord.ToString();
 
                     List<string[]> negativeValues = new List<string[]>();
                     List<SEMObjectBase> matchUpdateObjects = new List<SEMObjectBase>();
