@@ -88,10 +88,6 @@ namespace GarveRel.PhoenixManagementObjects.Design
             CultureChanger.Instance.cultureChanged += new CultureChangedEventHandler(CultureChangedHandler);
         }
 
-        /// <summary>
-        /// The menu items are created in BuildMenuItem, so this handler assumes that method has
-        /// already run.
-        /// </summary>
         private void CultureChangedHandler(object sender, CultureChangeEvent e)
         {
             this.UpdateColumnsText();

@@ -21,9 +21,13 @@ namespace GarveRel.SEMObjects
         {
         }
 
+        /// <summary>
+        /// An account's AccountId is its own id.
+        /// </summary>
         protected SEMAccountBase(long id)
             : base(id)
         {
+            AccountId = id;
         }
 
         public override SEMObjectType ObjectType

@@ -105,13 +105,13 @@ namespace GarveRel.SEMObjects
         /// <summary>
         /// Levels of the dashboard ranking, and its colour-signs view.
         /// </summary>
-        Rank_Account = 43000,
-        Rank_Campaign = 43010,
+        Rank_Account = PhoenixAccount,
+        Rank_Campaign = PhoenixCampaign,
         Rank_PresetCampaign = 43020,
-        Rank_CampaignFolder = 43030,
-        Rank_Adgroup = 43040,
-        Rank_Creative = 43050,
-        Rank_Keyword = 43060,
+        Rank_CampaignFolder = ColorSigns,
+        Rank_Adgroup = PhoenixAdGroup,
+        Rank_Creative = PhoenixAd,
+        Rank_Keyword = PhoenixKeyword,
         ColorSigns = 43100,
 
         /// <summary>
@@ -127,9 +127,9 @@ namespace GarveRel.SEMObjects
         AccountGroup = 42320,
         BasicInfo = 42330,
         PhoenixIdeaGroup = 42340,
-        LINK = 42350,
-        URL_LINK = 42360,
-        SITE = 42370,
+        LINK = PhoenixAd,
+        URL_LINK = PhoenixSublinkAd,
+        SITE = PhoenixFolder,
         SEM_WM_ACCOUNT = 42380,
         AdGroup_Performance_Data = 42390,
         DuplicateKeywordType = 42400,

@@ -111,8 +111,8 @@ namespace GarveRel.SEMObjects
         SEM_ReferWord = 24,
         SEM_Corewords = 25,
         offlineMobileAd = 26,
-        LINK = 27,
-        URL_LINK = 28,
+        LINK = Ad,
+        URL_LINK = SublinkAd,
         SublinkKeyword = 29,
 
         /// <summary>

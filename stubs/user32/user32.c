@@ -1,8 +1,8 @@
 /*
- * Stand-in for the system-menu calls of the Windows-only user32.dll that
+ * Stand-in for the calls of the Windows-only user32.dll that
  * GarveRel.Search.AdManagement.BeidouUploadDialog binds through DllImport to grey its close
- * item. Mono loads this library for those two entry points only (the dllmap in App.config,
- * i.e. GarveRel.exe.config, maps user32.dll's GetSystemMenu and EnableMenuItem here; the
+ * item, and of the object trees that set their scroll position. Mono loads this library for those entry points only (the dllmap in App.config,
+ * i.e. GarveRel.exe.config, maps user32.dll's GetSystemMenu, EnableMenuItem and SetScrollPos here; the
  * other user32 calls are left as they are).
  *  - GetSystemMenu: the window's system menu (restore, move, size, minimise, maximise, close,
  *    all enabled at first), one per window handle, kept for the process; bRevert non-zero puts
@@ -10,7 +10,11 @@
  *  - EnableMenuItem: sets an item's state (MF_ENABLED, MF_GRAYED, MF_DISABLED), found by
  *    command id or, with MF_BYPOSITION, by position, and returns its previous state, or -1
  *    when the menu has no such item.
- * The X11 window of Mono's Windows Forms has no system menu, so the close box stays on screen.
+ *  - SetScrollPos: the position of a window's scroll bar (SB_HORZ, SB_VERT), which the object
+ *    trees put back to the left after they are rebuilt; kept per window and bar, the previous
+ *    position returned (0 at first).
+ * The X11 window of Mono's Windows Forms has no system menu, so the close box stays on screen,
+ * and its scroll bars are Mono's own, which the kept position does not move.
  * Build: gcc -shared -fPIC -O2 -o stubs/user32/libuser32.so stubs/user32/user32.c
  */
 #include <pthread.h>
@@ -82,6 +86,38 @@ int EnableMenuItem(void *hMenu, unsigned int uIDEnableItem, unsigned int uEnable
     if (item >= 0 && menu < menus + menu_count) {
         previous = (int)menu->state[item];
         menu->state[item] = uEnable & MF_STATE_MASK;
+    }
+    pthread_mutex_unlock(&lock);
+    return previous;
+}
+
+struct scroll_position {
+    void *window;
+    int bar;
+    int position;
+};
+
+static struct scroll_position scrolls[MAX_WINDOWS];
+static int scroll_count;
+
+int SetScrollPos(void *hWnd, int nBar, int nPos, int bRedraw)
+{
+    int i, previous = 0;
+    (void)bRedraw;
+    pthread_mutex_lock(&lock);
+    for (i = 0; i < scroll_count; i++) {
+        if (scrolls[i].window == hWnd && scrolls[i].bar == nBar)
+            break;
+    }
+    if (i == scroll_count && scroll_count < MAX_WINDOWS) {
+        scrolls[i].window = hWnd;
+        scrolls[i].bar = nBar;
+        scrolls[i].position = 0;
+        scroll_count++;
+    }
+    if (i < scroll_count) {
+        previous = scrolls[i].position;
+        scrolls[i].position = nPos;
     }
     pthread_mutex_unlock(&lock);
     return previous;

@@ -40,6 +40,29 @@ namespace GarveRel.Tests
             }
         }
 
+        // The mode a click in the account tree sets is the one the page factory builds the
+        // account's pages for, and a campaign made the parent shows its ad groups' page; the
+        // monitor tree's mode gets the folder and monitor pages.
+        [Fact]
+        public void TheAccountTreeGetsItsPagesAndAParentShowsItsChildren()
+        {
+            var source = new QuickEditorSourceObject { CurrentViewMode = SEMViewMode.Grid };
+            using (var form = new Form())
+            {
+                var pane = new SEMObjectEditorPane(source);
+                form.Controls.Add(pane);
+                form.Show();
+                source.CurrentParent = new GarveRel.PhoenixManagementObjects.PhoenixCampaign();
+                pane.SetParent();
+                Assert.Equal(new[] { SEMObjectType.OrderItem, SEMObjectType.Ad, SEMObjectType.AdGroup, SEMObjectType.Campaign, SEMObjectType.Account },
+                    pane.CurrentPages.Select(page => page.PageType).ToArray());
+                Assert.Equal(SEMObjectType.AdGroup, pane.CurrentPage.PageType);
+            }
+            source.CurrentViewMode = SEMViewMode.MonitorView;
+            Assert.Equal(new[] { SEMObjectType.Folder, SEMObjectType.Monitor },
+                SEMObjectTabPageFactory.GetTabPages(source).Select(page => page.PageType).ToArray());
+        }
+
         // In the Beidou view the editor pane builds the Beidou pages: every page of the editor and
         // of the exclusion editor (and every sub page of the network and creative pages) opens
         // with its grid.

@@ -16,6 +16,7 @@ using GarveRel.Search.AdManagement.SecurityManager;
 using GarveRel.Search.AdManagement.Startup;
 using GarveRel.Search.AdManagement.RibbonPhoenix;
 using GarveRel.Search.Presentation.Controls;
+using GarveRel.Search.AdManagement.Controls.ObjectTree;
 using GarveRel.Search.Presentation.Ribbon;
 using GarveRel.LocationManagement;
 using GarveRel.SEMObjectManagement;
@@ -289,6 +290,7 @@ namespace GarveRel.Tests
             File.Delete(Path.Combine(LocationInstance.PathUsedDB, LocationUtils.GetDBFileName("7001")));
             var listed = new List<string>();
             var downloaded = new List<long>();
+            var inTree = new List<long>();
             var afterUpload = new List<SEMObjectBase>();
             MainEditorPanel panel = null;
             int step = 0, ticks = 0;
@@ -310,7 +312,7 @@ namespace GarveRel.Tests
                     SEMObjectManagementManager manager = SEMObjectManagementManager.Manager;
                     if (top is UserLoginDialog && (step == 1 || step == 4))
                     {
-                        // The sign-in of a new user, later the password asked again before the download.
+                        // The sign-in of a new user, later the password if it is asked again before the download.
                         step++;
                         FormReading.Field<TextBox>(top, "textBoxUserName").Text = "alice";
                         FormReading.Field<TextBox>(top, "textBoxPassword").Text = "alice-pass-1";
@@ -338,10 +340,13 @@ namespace GarveRel.Tests
                         step = step == 3 ? 4 : step;
                         top.BeginInvoke(new Action(FormReading.Field<Button>(top, "button1").PerformClick));
                     }
-                    else if (top is BaiduQuickEditor && step == 5 && manager.CurrentAccount.Children.Count > 0 && !ServerSycnUtils.IsSyncing())
+                    else if (top is BaiduQuickEditor && (step == 4 || step == 5) && manager.CurrentAccount.Children.Count > 0 && !ServerSycnUtils.IsSyncing())
                     {
                         step = 6;
                         downloaded.AddRange(manager.CurrentAccount.Children.Select(c => c.ID));
+                        // The account tree shows the campaigns with their ad groups.
+                        TreeView tree = FormReading.Descendants(FormReading.Descendants(top).OfType<PhoenixAdObjectTree>().First()).OfType<TreeView>().First();
+                        inTree.AddRange(tree.Nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(n.Nodes.Cast<TreeNode>())).Select(n => ((SEMObjectBase)n.Tag).ID));
                         manager.UpdateObject(manager.CurrentAccount.Children.Single(c => c.ID == 10101), "Budget", 321.5);
                         RibbonButtonLarge upload = FormReading.Field<RibbonButtonLarge>(FormReading.Descendants(top).OfType<PhoenixEditorRibbonBar>().First(), "rbl_UpdateUpdates");
                         MethodInfo press = typeof(RibbonButtonBaseControl).GetMethod("PerformButtonClick", BindingFlags.NonPublic | BindingFlags.Instance);
@@ -414,6 +419,7 @@ namespace GarveRel.Tests
             Assert.True(step == 9, "stopped after step " + step + ": " + failure);
             Assert.Contains("alice", listed);
             Assert.Subset(new HashSet<long>(downloaded), new HashSet<long> { 10101, 10102 });    // (other tests add and rename campaigns)
+            Assert.Subset(new HashSet<long>(inTree), new HashSet<long> { 10101, 10102, 10201, 10202 });
             PhoenixCampaign held = (PhoenixCampaign)PhoenixOnlineService.OnlineService.GetChildObjects(Alice(), Alice(), SEMObjectDetailType.PhoenixCampaign).Single(c => c.ID == 10101);
             Assert.Equal((double?)321.5, held.Budget);
             // The account reloaded after the publish holds each campaign once, the published one in step.

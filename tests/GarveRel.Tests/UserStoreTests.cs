@@ -35,7 +35,10 @@ namespace GarveRel.Tests
             var user = new PhoenixUser("user-" + accountId, "secret", new[] { 1, 7 }, false);
             common.CreateUser(user, new PhoenixAccount(accountId) { Name = "account" });
 
+            // The signed-in user holds its stored account, as the tree and the account dialog read it.
+            Assert.Equal(accountId, common.GetAllUsers(SearchEngineType.Phoenix).Single(u => u.ID == user.ID).Children.Single().ID);
             SEMObjectBase found = common.GetUserByAccountId(accountId);
+            Assert.Same(user, found);
             Assert.Equal("user-" + accountId, ((PhoenixUser)found).UserName);
             Assert.Equal(new[] { 1, 7 }, ((PhoenixUser)found).UserRoles);
             Assert.Equal(accountId, found.Children.Single().ID);

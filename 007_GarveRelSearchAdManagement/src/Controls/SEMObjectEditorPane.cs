@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using GarveRel.Search.AdManagement.Controls.Beidou;
 using GarveRel.Search.Presentation;
@@ -164,11 +166,11 @@ namespace GarveRel.Search.AdManagement.Controls
             {
                 return;
             }
+            // The editors' handlers load the page, and only while there is a parent to show.
             if (SelectedTabPageChanged != null)
             {
                 SelectedTabPageChanged(currentPage.PageType, currentPage.PageDetailType);
             }
-            currentPage.ActiveControl();
         }
 
         #region 分页刷新Reload等操作
@@ -184,13 +186,14 @@ namespace GarveRel.Search.AdManagement.Controls
 
         /// <summary>
         /// Shows the objects under the source object's current parent: builds the pages on first
-        /// use, stays on the current page unless it lists objects above the parent, and loads it.
+        /// use, stays on the current page unless it lists objects above the parent, and loads it
+        /// (not without a parent).
         /// </summary>
         public void SetParent()
         {
             LoadPages();
             SwitchCurrentPage();
-            if (currentPage != null)
+            if (currentPage != null && sourceObj.CurrentParent != null)
             {
                 currentPage.ActiveControl();
             }
@@ -213,7 +216,7 @@ namespace GarveRel.Search.AdManagement.Controls
             {
                 SwitchCurrentPage();
             }
-            if (currentPage != null)
+            if (currentPage != null && sourceObj.CurrentParent != null)
             {
                 currentPage.ActiveControl();
             }
@@ -253,26 +256,36 @@ namespace GarveRel.Search.AdManagement.Controls
         }
 
         /// <summary>
-        /// Stays on the current page unless it is missing or its PageType is lower than the
-        /// source's current parent type; in that case it moves to the parent type's page.
+        /// Stays on the current page unless it is missing or lists no objects under the source's
+        /// current parent (its PageType is not below the parent's type); in that case it moves to
+        /// the page of the parent's children (campaigns of an account, ad groups of a campaign,
+        /// keywords of an ad group, monitors of a folder), else to the nearest page below it.
         /// </summary>
         private void SwitchCurrentPage()
         {
-            SEMObjectType type;
-            if (currentPage == null || currentPage.PageType < sourceObj.CurrentParentType)
+            SEMObjectType parentType = sourceObj.CurrentParentType;
+            if ((currentPage == null || currentPage.PageType <= parentType) && currentPages != null)
             {
-                type = sourceObj.CurrentParentType;
+                SEMObjectType type;
+                if (!childTypes.TryGetValue(parentType, out type) || !currentPages.Any(page => page.PageType == type))
+                {
+                    type = currentPages.Select(page => page.PageType).Where(pageType => pageType > parentType).DefaultIfEmpty(parentType).Min();
+                }
+                SwitchCurrentPage(type);
             }
-            else
-            {
-                type = currentPage.PageType;
-            }
-            SwitchCurrentPage(type);
             if (currentPage == null && currentPages != null && currentPages.Length > 0)
             {
                 SelectPage(currentPages[0]);
             }
         }
+
+        private static readonly Dictionary<SEMObjectType, SEMObjectType> childTypes = new Dictionary<SEMObjectType, SEMObjectType>
+        {
+            { SEMObjectType.Account, SEMObjectType.Campaign },
+            { SEMObjectType.Campaign, SEMObjectType.AdGroup },
+            { SEMObjectType.AdGroup, SEMObjectType.OrderItem },
+            { SEMObjectType.Folder, SEMObjectType.Monitor },
+        };
 
         /// <summary>
         /// 根据类型切换分页: the page of that type (or the page holding a sub page of that type)
@@ -352,11 +365,12 @@ namespace GarveRel.Search.AdManagement.Controls
         }
 
         /// <summary>
-        /// Empties the current page (no parent selected): its grid and editor show nothing.
+        /// Empties the current page (no parent selected): its grid and editor show nothing. A page
+        /// not loaded yet (no editor) has nothing to empty.
         /// </summary>
         public virtual void ClearCurrentAdPagePage()
         {
-            if (currentPage != null)
+            if (currentPage != null && currentPage.PageEditor != null)
             {
                 currentPage.DisabledTabPage();
             }

@@ -34,8 +34,8 @@ namespace GarveRel.Search.AdManagement.Controls {
 
         private static SEMObjectTabPageBase[] GetPhoenixTabPages (QuickEditorSourceObject sourceObj)
         {
-            // The Unified view gets keywords, a combined ad tab, units, campaigns and a dashboard;
-            // every other non-Beidou mode gets only sites and users.
+            // The Unified view (the account tree) gets keywords, a combined ad tab, units, campaigns
+            // and a dashboard; the monitor tree gets its folders and monitors.
             if (sourceObj.CurrentViewMode == SEMViewMode.Unified)    // 统一视图
                 return new SEMObjectTabPageBase[] {
                            new SEMObjectGenericTabPage (sourceObj, 
@@ -66,14 +66,14 @@ namespace GarveRel.Search.AdManagement.Controls {
                            new DashboardTabPage (sourceObj),
                        };
 
-            // This is the fallback for every mode except Unified and Beidou.
+            // This is the fallback for every mode except Unified and Beidou: the monitor tree.
             return new SEMObjectTabPageBase[] {
                        new SEMObjectGenericTabPage (sourceObj, 
-                                                    SEMObjectType.Website,
+                                                    SEMObjectType.Folder,
                                                     SEMObjectDetailType.SITE),
                        new SEMObjectGenericTabPage (sourceObj,
-                                                    SEMObjectType.User,
-                                                    SEMObjectDetailType.PhoenixUser),
+                                                    SEMObjectType.Monitor,
+                                                    SEMObjectDetailType.PhoenixMonitor),
                    };
         }
 

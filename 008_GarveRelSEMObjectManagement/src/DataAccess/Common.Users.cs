@@ -54,7 +54,7 @@ namespace GarveRel.DataAccess
                         : store.Load(GetUserType(engine), "AccountId = @accountId", parameters).FirstOrDefault();
                     if (user != null)
                     {
-                        return KnownUser(WithAccounts(store, engine, user), true);
+                        return GetAllUsers(engine).First(u => u.ID == user.ID);
                     }
                 }
             }
@@ -81,7 +81,11 @@ namespace GarveRel.DataAccess
             var store = new SEMObjectStore(DataService.GetDBFullName((SEMAccountBase)account));
             LocationUtils.EnsureDirectory(Path.GetDirectoryName(store.DBFullName));
             store.Save(new[] { user, account });
-            KnownUser(user, true);
+            SEMObjectBase known = KnownUser(user, true);
+            if (!known.Children.Any(a => a.ID == account.ID))
+            {
+                known.Children.Add(account);
+            }
         }
 
         /// <summary>
@@ -169,6 +173,21 @@ namespace GarveRel.DataAccess
         {
             user.Children.AddRange(store.LoadByParent(GetAccountType(engine), user.ID));
             return user;
+        }
+
+        /// <summary>
+        /// Makes the stored accounts the user's children: an account the user already holds stays
+        /// that object (the open account), an account no longer stored is dropped.
+        /// </summary>
+        private static void SetAccounts(SEMObjectBase user, List<SEMObjectBase> stored)
+        {
+            if (user.Children.Select(a => a.ID).OrderBy(id => id).SequenceEqual(stored.Select(a => a.ID).OrderBy(id => id)))
+            {
+                return;
+            }
+            List<SEMObjectBase> accounts = stored.Select(a => user.Children.FirstOrDefault(c => c.ID == a.ID) ?? a).ToList();
+            user.Children = null;
+            user.Children.AddRange(accounts);
         }
 
         private static string[] GetUserDBFullNames(SearchEngineType engine)

@@ -42,23 +42,30 @@ namespace GarveRel.DataAccess
         }
 
         /// <summary>
-        /// The users of the search engine stored in the downloaded account stores, each once.
+        /// The users of the search engine stored in the downloaded account stores, each once, with
+        /// the accounts of all their stores as children.
         /// </summary>
         public IEnumerable<SEMObjectBase> GetAllUsers(SearchEngineType searchEngine)
         {
             string[] files = searchEngine == SearchEngineType.Beidou ? LocationUtils.GetUsedBeidouDBFullNames() : LocationUtils.GetUsedDBFullNames();
-            SEMObjectDetailType userType = searchEngine == SearchEngineType.Beidou ? SEMObjectDetailType.BeidouUser : SEMObjectDetailType.PhoenixUser;
             var users = new List<SEMObjectBase>();
-            var ids = new HashSet<long>();
+            var accounts = new Dictionary<long, List<SEMObjectBase>>();
             foreach (string file in files.Where(File.Exists))
             {
-                foreach (SEMObjectBase user in new SEMObjectStore(file).Load(userType, null, null))
+                var store = new SEMObjectStore(file);
+                foreach (SEMObjectBase user in store.Load(GetUserType(searchEngine), null, null))
                 {
-                    if (ids.Add(user.ID))
+                    if (!accounts.ContainsKey(user.ID))
                     {
                         users.Add(KnownUser(user, false));
+                        accounts[user.ID] = new List<SEMObjectBase>();
                     }
+                    accounts[user.ID].AddRange(store.LoadByParent(GetAccountType(searchEngine), user.ID));
                 }
+            }
+            foreach (SEMObjectBase user in users)
+            {
+                SetAccounts(user, accounts[user.ID]);
             }
             return users;
         }

@@ -222,15 +222,20 @@ namespace GarveRel.DataAccess
         {
             var names = new HashSet<string>(GetChildObjects(parent, objectType, null).Where(o => o.Name != null).Select(o => o.Name),
                 StringComparer.CurrentCultureIgnoreCase);
-            string typeName = objectType.ToString();
-            bool isBeidou = typeName.StartsWith("Beidou", StringComparison.Ordinal);
-            SEMObjectType type;
-            string baseName = Enum.TryParse(typeName.Substring(isBeidou ? 6 : typeName.StartsWith("Phoenix", StringComparison.Ordinal) ? 7 : 0), true, out type)
-                ? (isBeidou ? SEMObjectUtils.GetBeidouObjectTypeText(type) : SEMObjectUtils.GetObjectTypeText(type))
-                : null;
+            string baseName = null;
+            // A detail type may stand under several names (one value): the first that names an object type counts.
+            foreach (string typeName in Enum.GetNames(typeof(SEMObjectDetailType)).Where(n => (SEMObjectDetailType)Enum.Parse(typeof(SEMObjectDetailType), n) == objectType))
+            {
+                bool isBeidou = typeName.StartsWith("Beidou", StringComparison.Ordinal);
+                SEMObjectType type;
+                if (baseName == null && Enum.TryParse(typeName.Substring(isBeidou ? 6 : typeName.StartsWith("Phoenix", StringComparison.Ordinal) ? 7 : 0), true, out type))
+                {
+                    baseName = isBeidou ? SEMObjectUtils.GetBeidouObjectTypeText(type) : SEMObjectUtils.GetObjectTypeText(type);
+                }
+            }
             if (string.IsNullOrEmpty(baseName))
             {
-                baseName = typeName;
+                baseName = objectType.ToString();
             }
             int number = 1;
             while (names.Contains(baseName + number))

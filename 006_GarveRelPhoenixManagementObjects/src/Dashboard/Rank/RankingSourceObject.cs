@@ -170,20 +170,20 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard.Rank
         }
 
         /// <summary>
-        /// Index order matches the comment: campaign 0, ad group 1, keyword 2, order item 3, ad 4,
-        /// monitor 5.
+        /// One entry for each level of the ranking, in the order of its menu: account 0, campaign 1,
+        /// ad group 2, keyword 3, ad 4, monitor folder 5.
         /// </summary>
         private Dictionary<SEMObjectDetailType, List<bool>> InitColumnIndexVisible()
         {
             // 计划，单元，关键词，创意，物料，监控
             return new Dictionary<SEMObjectDetailType, List<bool>>() 
             {
-                {SEMObjectDetailType.PhoenixCampaign, InitColumnIndexVisible(0)},
-                {SEMObjectDetailType.PhoenixAdGroup, InitColumnIndexVisible(1)},
-                {SEMObjectDetailType.PhoenixKeyword, InitColumnIndexVisible(2)},
-                {SEMObjectDetailType.PhoenixOrderItem, InitColumnIndexVisible(3)},
+                {SEMObjectDetailType.PhoenixAccount, InitColumnIndexVisible(0)},
+                {SEMObjectDetailType.PhoenixCampaign, InitColumnIndexVisible(1)},
+                {SEMObjectDetailType.PhoenixAdGroup, InitColumnIndexVisible(2)},
+                {SEMObjectDetailType.PhoenixKeyword, InitColumnIndexVisible(3)},
                 {SEMObjectDetailType.PhoenixAd, InitColumnIndexVisible(4)},
-                {SEMObjectDetailType.PhoenixMonitor, InitColumnIndexVisible(5)}
+                {SEMObjectDetailType.ColorSigns, InitColumnIndexVisible(5)}
             };
         }
 
@@ -214,12 +214,12 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard.Rank
             // 计划，单元，关键词，创意，物料，监控
             return new Dictionary<SEMObjectDetailType, int>() 
             {
-                {SEMObjectDetailType.PhoenixCampaign, InitSortIndex(0)},
-                {SEMObjectDetailType.PhoenixAdGroup, InitSortIndex(1)},
-                {SEMObjectDetailType.PhoenixKeyword, InitSortIndex(2)},
-                {SEMObjectDetailType.PhoenixOrderItem, InitSortIndex(3)},
+                {SEMObjectDetailType.PhoenixAccount, InitSortIndex(0)},
+                {SEMObjectDetailType.PhoenixCampaign, InitSortIndex(1)},
+                {SEMObjectDetailType.PhoenixAdGroup, InitSortIndex(2)},
+                {SEMObjectDetailType.PhoenixKeyword, InitSortIndex(3)},
                 {SEMObjectDetailType.PhoenixAd, InitSortIndex(4)},
-                {SEMObjectDetailType.PhoenixMonitor, InitSortIndex(5)}
+                {SEMObjectDetailType.ColorSigns, InitSortIndex(5)}
             };
         }
 
@@ -228,12 +228,12 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard.Rank
             // 计划，单元，关键词，创意，物料，监控
             return new Dictionary<SEMObjectDetailType, SortOrder>() 
             {
+                {SEMObjectDetailType.PhoenixAccount, SortOrder.Descending},
                 {SEMObjectDetailType.PhoenixCampaign, SortOrder.Descending},
                 {SEMObjectDetailType.PhoenixAdGroup, SortOrder.Descending},
                 {SEMObjectDetailType.PhoenixKeyword, SortOrder.Descending},
-                {SEMObjectDetailType.PhoenixOrderItem, SortOrder.Descending},
                 {SEMObjectDetailType.PhoenixAd, SortOrder.Descending},
-                {SEMObjectDetailType.PhoenixMonitor, SortOrder.Descending}
+                {SEMObjectDetailType.ColorSigns, SortOrder.Descending}
             };
         }
 
@@ -352,11 +352,11 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard.Rank
         // 为了向后兼容 添加上新的排序和列选择内容
         public void CheckWithUpdate()
         {
-            // Settings whose campaign entry already holds 7 flags are left as they are. Anything
+            // Settings whose account entry already holds 7 flags are left as they are. Anything
             // else, including a missing entry, counts as an older layout and is rebuilt.
-            if (LevelColumnVisible != null && LevelColumnVisible.Count > 0 && LevelColumnVisible.ContainsKey(SEMObjectDetailType.PhoenixCampaign))
+            if (LevelColumnVisible != null && LevelColumnVisible.Count > 0 && LevelColumnVisible.ContainsKey(SEMObjectDetailType.PhoenixAccount))
             {
-                if (LevelColumnVisible[SEMObjectDetailType.PhoenixCampaign].Count == 7)
+                if (LevelColumnVisible[SEMObjectDetailType.PhoenixAccount].Count == 7)
                     return;
             }
 

@@ -310,16 +310,18 @@ namespace GarveRel.SEMObjects.Design
         /// </summary>
         private SEMObjectType GetRowObjectType()
         {
-            string detailName = this.ObjectDetailType.ToString();
             SEMObjectType result = default(SEMObjectType);
             int best = 0;
-            foreach (SEMObjectType type in Enum.GetValues(typeof(SEMObjectType)))
+            // Every name of the detail type (one value may stand under several) and of each object type counts.
+            foreach (string detailName in Enum.GetNames(typeof(SEMObjectDetailType)).Where(n => (SEMObjectDetailType)Enum.Parse(typeof(SEMObjectDetailType), n) == this.ObjectDetailType))
             {
-                string name = type.ToString();
-                if (name.Length > best && detailName.IndexOf(name, StringComparison.OrdinalIgnoreCase) >= 0)
+                foreach (string name in Enum.GetNames(typeof(SEMObjectType)))
                 {
-                    best = name.Length;
-                    result = type;
+                    if (name.Length > best && detailName.IndexOf(name, StringComparison.OrdinalIgnoreCase) >= 0)
+                    {
+                        best = name.Length;
+                        result = (SEMObjectType)Enum.Parse(typeof(SEMObjectType), name);
+                    }
                 }
             }
             return result;

@@ -199,8 +199,8 @@ namespace GarveRel.SEMObjects.Design
         #region public methods
 
         /// <summary>
-        /// Shows the children of the source object's current parent (the columns are made the
-        /// first time).
+        /// Shows the children of the source object's current parent (the columns and the row
+        /// menu, whose texts the grids' culture handlers set again, are made the first time).
         /// </summary>
         public virtual void ShowSEMObjects(QuickEditorSourceObject sourceObject)
         {
@@ -214,6 +214,10 @@ namespace GarveRel.SEMObjects.Design
                 if (columns != null && columns.Length > 0)
                 {
                     this.GridViewColumns = columns;
+                }
+                if (this.ContentContextMenuStrip.Items.Count == 0)
+                {
+                    BuildMenuItem();
                 }
             }
             ApplyCustomerSettings();
