@@ -83,5 +83,45 @@ namespace GarveRel.Tests
                 SEMObjectServicesContainer.IsPhoenixEditor = wasPhoenix;
             }
         }
+
+        // The Beidou editors take their places from their .resx: docked under the grid of their
+        // page, each shows its controls inside it and apart from one another.
+        [Fact]
+        public void BeidouEditorsShowTheirControlsApart()
+        {
+            SEMObjectType[] types = { SEMObjectType.AdGroup, SEMObjectType.ImageAd, SEMObjectType.WordAd, SEMObjectType.SiteAdd,
+                SEMObjectType.Trade, SEMObjectType.DisplaySite, SEMObjectType.Interest, SEMObjectType.ExcludeInterest, SEMObjectType.SiteDel };
+            SEMObjectDetailType[] details = { SEMObjectDetailType.BeidouAdGroup, SEMObjectDetailType.BeidouImageAd, SEMObjectDetailType.BeidouWordAd,
+                SEMObjectDetailType.BeidouSiteAdd, SEMObjectDetailType.BeidouTrade, SEMObjectDetailType.BeidouDisplaySite,
+                SEMObjectDetailType.BeidouInterest, SEMObjectDetailType.BeidouExcludeInterest, SEMObjectDetailType.BeidouExcludeSite };
+            bool wasPhoenix = SEMObjectServicesContainer.IsPhoenixEditor;
+            SEMObjectServicesContainer.IsPhoenixEditor = false;
+            try
+            {
+                for (int t = 0; t < types.Length; t++)
+                {
+                    using (var form = new Form { ClientSize = new System.Drawing.Size(1062, 700) })
+                    using (var page = new BeidouGenericTabPage(new QuickEditorSourceObject { CurrentViewMode = SEMViewMode.Beidou }, types[t], details[t]))
+                    {
+                        page.Dock = DockStyle.Fill;
+                        form.Controls.Add(page);
+                        form.Show();
+                        page.ActiveControl();
+                        Control editor = page.PageEditor;
+                        Control[] shown = editor.Controls.Cast<Control>().Where(c => c.Visible).ToArray();
+                        for (int i = 0; i < shown.Length; i++)
+                        {
+                            Assert.True(editor.ClientRectangle.Contains(shown[i].Bounds), types[t] + ": " + shown[i].Name + " " + shown[i].Bounds);
+                            for (int j = i + 1; j < shown.Length; j++)
+                                Assert.False(shown[i].Bounds.IntersectsWith(shown[j].Bounds), types[t] + ": " + shown[i].Name + " / " + shown[j].Name);
+                        }
+                    }
+                }
+            }
+            finally
+            {
+                SEMObjectServicesContainer.IsPhoenixEditor = wasPhoenix;
+            }
+        }
     }
 }
