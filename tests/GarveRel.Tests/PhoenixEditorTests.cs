@@ -71,5 +71,31 @@ namespace GarveRel.Tests
                 }, editor.Written);
             }
         }
+
+        // The editors below the grid take their places from their .resx: docked under a grid in
+        // the editor pane of the main window, each shows its controls inside it and apart.
+        [Fact]
+        public void PhoenixEditorsShowTheirControlsApart()
+        {
+            Control[] editors = { new PhoenixAdGroupEditor(null, null), new PhoenixFolderEditor(null, null), new PhoenixKeywordEditor(null, null),
+                new PhoenixUnionAdEditor(null, null), new PhoenixSublinkAdEditor(), new GarveRel.PhoenixManagementObjects.Design.Dashboard.AccountOverview() };
+            foreach (Control editor in editors)
+            {
+                using (var form = new Form { ClientSize = new System.Drawing.Size(1072, 600) })
+                {
+                    form.Controls.Add(new DataGridView { Dock = DockStyle.Fill });
+                    editor.Dock = DockStyle.Bottom;
+                    form.Controls.Add(editor);
+                    form.Show();
+                    Control[] shown = editor.Controls.Cast<Control>().Where(c => c.Visible).ToArray();
+                    for (int i = 0; i < shown.Length; i++)
+                    {
+                        Assert.True(editor.ClientRectangle.Contains(shown[i].Bounds), editor.Name + ": " + shown[i].Name + " " + shown[i].Bounds);
+                        for (int j = i + 1; j < shown.Length; j++)
+                            Assert.False(shown[i].Bounds.IntersectsWith(shown[j].Bounds), editor.Name + ": " + shown[i].Name + " / " + shown[j].Name);
+                    }
+                }
+            }
+        }
     }
 }
