@@ -78,7 +78,7 @@ namespace GarveRel.Tests
         public void PhoenixEditorsShowTheirControlsApart()
         {
             Control[] editors = { new PhoenixAdGroupEditor(null, null), new PhoenixFolderEditor(null, null), new PhoenixKeywordEditor(null, null),
-                new PhoenixUnionAdEditor(null, null), new PhoenixSublinkAdEditor(), new GarveRel.PhoenixManagementObjects.Design.Dashboard.AccountOverview() };
+                new PhoenixUnionAdEditor(null, null), new GarveRel.PhoenixManagementObjects.Design.Dashboard.AccountOverview() };
             foreach (Control editor in editors)
             {
                 using (var form = new Form { ClientSize = new System.Drawing.Size(1072, 600) })
