@@ -213,6 +213,23 @@ namespace GarveRel.Tests
         }
 
         [Fact]
+        public void NewObjectsStoredTogetherKeepARowAndAnIdEach()
+        {
+            DataService service = CreateStoreService(82);
+            service.Add.InsertDB(new SEMObjectBase[] { service.Account, new StoreCampaign { ID = 1301, ParentID = 82, Name = "plan" } });
+            service.Add.Insert(new List<SEMObjectBase> { new StoreAdGroup { ID = -1, ParentID = 1301, Name = "earlier" } });
+            var first = new StoreAdGroup { ID = -1, ParentID = 1301, Name = "first" };
+            var second = new StoreAdGroup { ID = -1, ParentID = 1301, Name = "second" };
+
+            service.Add.Insert(new List<SEMObjectBase> { first, second });
+
+            Assert.Equal(new[] { "earlier", "first", "second" }, service.Store.LoadByParent(SEMObjectDetailType.BeidouAdGroup, 1301).Select(g => g.Name).OrderBy(n => n));
+            Assert.Equal(new[] { -3L, -2L, -1L }, new[] { -1L, first.ID, second.ID }.OrderBy(id => id));
+            Assert.Same(second, service.Query.GetObject(second.ID, SEMObjectDetailType.BeidouAdGroup));
+            service.Business.Unload(false);
+        }
+
+        [Fact]
         public void DownloadMergeKeepsTheServerCopyThatLocalEditsLeaveAndSyncedValuesChange()
         {
             DataService service = CreateStoreService(79);

@@ -27,6 +27,13 @@ using GarveRel.Beidou.OnlineService.Manager;
 using GarveRel.OptionConfig;
 using GarveRel.PhoenixManagementObjects;
 using GarveRel.PhoenixManagementObjects.OnlineService;
+using GarveRel.PhoenixManagementObjects.Estimate;
+using GarveRel.PhoenixManagementObjects.KR;
+using GarveRel.PhoenixManagementObjects.KR.Result;
+using GarveRel.Search.AdManagement.KR.KRG;
+using GarveRel.Search.AdManagement.SearchTermReport;
+using GarveRel.SEMObjectManagement.KR;
+using GarveRel.SEMObjectManagement.SearchTermReport;
 using GarveRel.SEMObjects;
 using GarveRel.Shared.ConfigManage;
 using Xunit;
@@ -232,6 +239,80 @@ namespace GarveRel.Tests
             Assert.Equal(3, state);
             Assert.Equal(7, rows.Length);    // a header, then a row per keyword and day
             Assert.Contains("\trunning shoes\t21\t18.90", rows[1]);
+        }
+
+        [Theory]
+        [InlineData(new[] { "shoes" }, new[] { "running shoes", "light running shoes", "trail shoes" })]
+        [InlineData(new[] { "shoes", "bags" }, new[] { "running shoes", "light running shoes", "trail shoes", "leather bags", "hand-made leather bags" })]
+        public void KeywordRecommendationsAreBuiltOfTheWordsOfTheStoresKeywordsAndCreatives(string[] seeds, string[] words)
+        {
+            // The sign-in's security manager joins the recommendation's request count to the services.
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(GarveRel.Search.AdManagement.SecurityManager.SecurityManager).TypeHandle);
+            KRUserQuery query = KRKeywordDataManager.Instance.CreateKRUserQuery();
+            query.UserSeed.Keyword = seeds;
+
+            KRUserResult[] results = KRKeywordDataManager.Instance.GetKRUserResults(Alice(), query);
+
+            Assert.Equal(words.OrderBy(w => w), results.Select(r => r.Word).OrderBy(w => w));
+            Assert.Equal(990, results.Single(r => r.Word == "running shoes").BroadPV);    // the keyword's and the creative title's daily impressions
+        }
+
+        [Fact]
+        public void KeywordGroupingPutsAWordIntoTheAdGroupSharingItsWordsOrANewOne()
+        {
+            SEMObjectManagementManager.Manager.SetCurrentAccountWithoutEventFire(Alice());
+            try
+            {
+                KRGQueryManager groups = KRGQueryManager.Instance;
+
+                int result = groups.DoQuery(new long[] { 10201, 10202 }, new[] { "light running shoes", "hiking boots" });
+
+                Assert.Equal(KRGQueryManager.GroupsReceived | KRGQueryManager.AttributesReceived, result);
+                Assert.Equal(new[] { "light running shoes" }, groups.KeyowrdGroupResult.Single(g => g.adgroupID == 10201).keywords);
+                AdGroupResult added = groups.KeyowrdGroupResult.Single(g => g.isNewAgroup);
+                Assert.Equal(new[] { "hiking boots" }, added.keywords);
+                Assert.Equal("boots", added.adGroupName);
+                Assert.Equal(7 * 570, groups.KeywordsAttr.Single(a => a.Word == "light running shoes").PV);
+            }
+            finally
+            {
+                SEMObjectManagementManager.Manager.SetCurrentAccountWithoutEventFire(null);
+                KRGQueryManager.DestroyKRGQueryManager();
+            }
+        }
+
+        [Fact]
+        public void AnEstimatedRankFollowsTheBidAmongTheBidsOnTheKeywordsWords()
+        {
+            Func<string, double, PhoenixEstimateKeyword> keyword = (word, bid) =>
+                new PhoenixEstimateKeyword { Keyword = word, MatchType = com.phoenix.v2.KeywordTypeMatchType.AbroadMatch, Price = bid };
+            PhoenixEstimateKeyword high = keyword("running shoes", 1.5), low = keyword("running shoes", 0.5), alone = keyword("hiking boots", 1.5);
+
+            EstimateKeywordManagement.Instance.Estimate(Alice(), new[] { high, low, alone }, null);
+
+            Assert.Equal("", high.phoenixEstimateResult.EstimateState);
+            Assert.Equal("1", GarveRel.PhoenixManagementObjects.Design.PhoenixObjectUtils.GetEstimateRank(high.phoenixEstimateResult));
+            Assert.Equal("3", GarveRel.PhoenixManagementObjects.Design.PhoenixObjectUtils.GetEstimateRank(low.phoenixEstimateResult));    // below "running shoes" at 1.20 and "trail shoes" at 0.90
+            Assert.Equal("1", GarveRel.PhoenixManagementObjects.Design.PhoenixObjectUtils.GetEstimateRank(alone.phoenixEstimateResult));
+        }
+
+        [Fact]
+        public void TheSearchTermReportListsTheSearchesThatBroughtUpEachKeyword()
+        {
+            var request = new com.phoenix.v2.ReportRequestType
+            {
+                reportType = com.phoenix.v2.ReportType.ST, performanceData = new[] { "click", "impression" },
+                levelOfDetails = com.phoenix.v2.LevelOfDetails.ST, levelOfDetailsSpecified = true,
+                unitOfTime = com.phoenix.v2.UnitOfTime.Summary, unitOfTimeSpecified = true,
+                startDate = DateTime.Today.AddDays(-7), endDate = DateTime.Today.AddDays(-1)
+            };
+
+            List<STResult> rows = STDataManager.Instance.GetSearchTermResult(request, new List<SEMObjectBase> { Alice() }, STReportRequestTypeUtil.ToHashString(request));
+
+            Assert.Equal(new[] { "light running shoes", "running shoes" }, rows.Where(r => r.KeywordID == 10301).Select(r => r.SearchTerm).OrderBy(t => t));
+            Assert.Equal(new[] { "trail shoes" }, rows.Where(r => r.KeywordID == 10302).Select(r => r.SearchTerm));
+            Assert.Contains(rows, r => r.KeywordID == 10303 && r.SearchTerm == "hand-made leather bags");
+            Assert.Equal(7 * 21, rows.Where(r => r.KeywordID == 10301).Sum(r => r.TermClick));    // a week of the keyword's clicks
         }
 
         [Fact]
