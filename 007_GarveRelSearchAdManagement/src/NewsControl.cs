@@ -146,6 +146,15 @@ namespace GarveRel.Search.AdManagement
             }
         }
 
+        /// <summary>
+        /// The size given to the constructor: the strip that hosts it (AutoSize) asks for this, and
+        /// Mono would measure only the padding and the drop-down button (the label fills the rest).
+        /// </summary>
+        public override Size GetPreferredSize(Size proposedSize)
+        {
+            return this.Size;
+        }
+
         private void ShowCurrent()
         {
             this.currentLabel.News = this.newsList.Count > 0 ? this.newsList[this.currentIndex] : null;

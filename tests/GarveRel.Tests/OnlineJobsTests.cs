@@ -19,6 +19,7 @@ using GarveRel.Search.Presentation.Controls;
 using GarveRel.Search.Presentation.Ribbon;
 using GarveRel.LocationManagement;
 using GarveRel.SEMObjectManagement;
+using GarveRel.DataAccess;
 using GarveRel.Shared.CultureChanger;
 using GarveRel.Beidou.Entity;
 using AccountFileServiceEncap = GarveRel.Beidou.OnlineService.AccountFileServiceEncap;
@@ -233,14 +234,39 @@ namespace GarveRel.Tests
             Assert.Contains("\trunning shoes\t21\t18.90", rows[1]);
         }
 
+        /// <summary>
+        /// The news bar's data as the main window's load brings it: NewsManager asks the news
+        /// service as the editor's built-in news user, keeps the news in the common store, and the
+        /// bar shows the online ones at its full width (Mono measured only its padding, 2 pixels).
+        /// The service then hands out nothing the client holds.
+        /// </summary>
         [Fact]
-        public void TheNewsTheClientLacksIsHandedOut()
+        public void TheNewsIsReadIntoTheNewsBar()
         {
-            PhoenixAccount account = Alice();
-            PhoenixNews[] news = PhoenixOnlineService.OnlineService.GetLastestNews(account, null, new List<long>()).ToArray();
+            string common = Path.Combine(Path.GetTempPath(), "common-" + Guid.NewGuid().ToString("N") + ".s3db");
+            File.Copy(LocationInstance.FullNameCommonDB, common);
+            string earlier = ConnectionManager.GetDBFullName(null, DatabaseType.Common);
+            ConnectionManager.AddDBFullName(null, DatabaseType.Common, common);
+            try
+            {
+                NewsManager.Instance.UpdateNews();
+                List<PhoenixNews> news;
+                using (var result = DataServiceFactroy.CreateDataService(null, null).Common.GetNews("Status=" + (int)NewsStatus.Online, "UpdateDate DESC"))
+                    news = result.Result.ToList();
+                var bar = new NewsControl(24, 200) { NewsList = news };
+                var strip = new ToolStrip();
+                strip.Items.Add(new ToolStripControlHost(bar) { AutoSize = true });
+                strip.PerformLayout();
 
-            Assert.Equal(new long[] { 1 }, news.Select(n => n.ID));
-            Assert.Empty(PhoenixOnlineService.OnlineService.GetLastestNews(account, news, new List<long>()));
+                Assert.Equal(new[] { "Budgets checked on upload", "Stand-in server" }, news.Select(n => n.Title));
+                Assert.Equal(200, bar.Width);
+                Assert.Empty(PhoenixOnlineService.OnlineService.GetLastestNews(null, news, new List<long>()));
+            }
+            finally
+            {
+                if (earlier == null) ConnectionManager.RemoveDBFullName(null, DatabaseType.Common);
+                else ConnectionManager.AddDBFullName(null, DatabaseType.Common, earlier);
+            }
         }
 
         [Fact]
