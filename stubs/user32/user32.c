@@ -1,9 +1,10 @@
 /*
- * Stand-in for the system-menu calls of the Windows-only user32.dll that
- * GarveRel.Search.AdManagement.BeidouUploadDialog binds through DllImport to grey its close
- * item. Mono loads this library for those two entry points only (the dllmap in App.config,
- * i.e. GarveRel.exe.config, maps user32.dll's GetSystemMenu and EnableMenuItem here; the
- * other user32 calls are left as they are).
+ * Stand-in for the calls of the Windows-only user32.dll that the program binds through DllImport
+ * for the system menu (GarveRel.Search.AdManagement.BeidouUploadDialog greys its close item) and
+ * for showing and hiding the main window (BaiduQuickEditor: to the tray and back). Mono loads this
+ * library for those entry points only (the dllmap in App.config, i.e. GarveRel.exe.config, maps
+ * user32.dll's GetSystemMenu, EnableMenuItem and ShowWindow here; the other user32 calls are left
+ * as they are).
  *  - GetSystemMenu: the window's system menu (restore, move, size, minimise, maximise, close,
  *    all enabled at first), one per window handle, kept for the process; bRevert non-zero puts
  *    the window's menu back to that default and returns NULL.
@@ -11,10 +12,16 @@
  *    command id or, with MF_BYPOSITION, by position, and returns its previous state, or -1
  *    when the menu has no such item.
  * The X11 window of Mono's Windows Forms has no system menu, so the close box stays on screen.
+ *  - ShowWindow: SW_HIDE (0) unmaps the window's top-level X11 window (the ancestor that is a
+ *    child of the root window: Mono's window handle is the client window inside it), any other
+ *    command maps it again; returns non-zero when the window was shown before. libX11 (which
+ *    Mono's Windows Forms loads too) is opened when first needed, on the display of $DISPLAY.
  * Build: gcc -shared -fPIC -O2 -o stubs/user32/libuser32.so stubs/user32/user32.c
  */
+#include <dlfcn.h>
 #include <pthread.h>
 #include <stddef.h>
+#include <stdint.h>
 
 #define MF_BYPOSITION 0x400u
 #define MF_STATE_MASK 0x3u
@@ -85,4 +92,72 @@ int EnableMenuItem(void *hMenu, unsigned int uIDEnableItem, unsigned int uEnable
     }
     pthread_mutex_unlock(&lock);
     return previous;
+}
+
+#define SW_HIDE 0
+
+typedef struct _XDisplay Display;
+typedef unsigned long XID;
+
+static Display *display;
+static int (*x_query_tree)(Display *, XID, XID *, XID *, XID **, unsigned int *);
+static int (*x_free)(void *);
+static int (*x_map_window)(Display *, XID);
+static int (*x_unmap_window)(Display *, XID);
+static int (*x_flush)(Display *);
+static XID hidden[MAX_WINDOWS];
+static int hidden_count;
+
+static int open_display(void)
+{
+    void *x11;
+    Display *(*x_open_display)(const char *);
+    if (display != NULL)
+        return 1;
+    x11 = dlopen("libX11.so.6", RTLD_NOW);
+    if (x11 == NULL)
+        return 0;
+    x_open_display = (Display *(*)(const char *))dlsym(x11, "XOpenDisplay");
+    x_query_tree = (int (*)(Display *, XID, XID *, XID *, XID **, unsigned int *))dlsym(x11, "XQueryTree");
+    x_free = (int (*)(void *))dlsym(x11, "XFree");
+    x_map_window = (int (*)(Display *, XID))dlsym(x11, "XMapWindow");
+    x_unmap_window = (int (*)(Display *, XID))dlsym(x11, "XUnmapWindow");
+    x_flush = (int (*)(Display *))dlsym(x11, "XFlush");
+    if (x_open_display == NULL || x_query_tree == NULL || x_free == NULL || x_map_window == NULL
+        || x_unmap_window == NULL || x_flush == NULL)
+        return 0;
+    display = x_open_display(NULL);
+    return display != NULL;
+}
+
+void *ShowWindow(void *hWnd, intptr_t nCmdShow)
+{
+    XID window = (XID)(uintptr_t)hWnd, root, parent, *children;
+    unsigned int count;
+    int i, was_shown = 1;
+    pthread_mutex_lock(&lock);
+    if (open_display()) {
+        while (x_query_tree(display, window, &root, &parent, &children, &count)) {
+            if (children != NULL)
+                x_free(children);
+            if (parent == root || parent == 0)
+                break;
+            window = parent;
+        }
+        for (i = 0; i < hidden_count && hidden[i] != window; i++)
+            ;
+        was_shown = i == hidden_count;
+        if (nCmdShow == SW_HIDE) {
+            x_unmap_window(display, window);
+            if (was_shown && hidden_count < MAX_WINDOWS)
+                hidden[hidden_count++] = window;
+        } else {
+            x_map_window(display, window);
+            if (!was_shown)
+                hidden[i] = hidden[--hidden_count];
+        }
+        x_flush(display);
+    }
+    pthread_mutex_unlock(&lock);
+    return (void *)(intptr_t)was_shown;
 }

@@ -207,9 +207,9 @@ namespace GarveRel.Search.AdManagement.AccountManagement
         {
             // Only acts when the process's main window is a BaiduQuickEditor; otherwise nothing
             // happens.
-            if (Control.FromHandle(Process.GetCurrentProcess().MainWindowHandle) is BaiduQuickEditor)
+            if (Utils.MainWindowEventUtils.MainWindow is BaiduQuickEditor)
             {
-                (Control.FromHandle(Process.GetCurrentProcess().MainWindowHandle) as BaiduQuickEditor).UpdateNotifyIconInfo(userName);
+                (Utils.MainWindowEventUtils.MainWindow as BaiduQuickEditor).UpdateNotifyIconInfo(userName);
             }
         }
 

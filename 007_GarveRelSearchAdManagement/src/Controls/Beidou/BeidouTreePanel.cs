@@ -782,9 +782,9 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
         {
             // The tray icon is updated only when the process main window is a BaiduQuickEditor.
             // Otherwise nothing happens.
-            if (Control.FromHandle(Process.GetCurrentProcess().MainWindowHandle) is BaiduQuickEditor)
+            if (Utils.MainWindowEventUtils.MainWindow is BaiduQuickEditor)
             {
-                (Control.FromHandle(Process.GetCurrentProcess().MainWindowHandle) as BaiduQuickEditor).UpdateNotifyIconInfo(userName);
+                (Utils.MainWindowEventUtils.MainWindow as BaiduQuickEditor).UpdateNotifyIconInfo(userName);
             }
         }
 
