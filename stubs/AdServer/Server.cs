@@ -30,6 +30,7 @@ namespace AdServer
 
         public Store Store { get; private set; }
         public Files Files { get; private set; }
+        public Traces Traces { get; private set; }
         public int Port { get; private set; }
         public string BaseUrl { get { return "http://127.0.0.1:" + Port; } }
         /// <summary>Write the store back to its file after each call that changed it.</summary>
@@ -40,6 +41,7 @@ namespace AdServer
             Store = store;
             Port = port;
             Files = new Files(this);
+            Traces = new Traces(store);
             listener.Prefixes.Add(BaseUrl + "/");
         }
 
@@ -70,6 +72,7 @@ namespace AdServer
             try
             {
                 string path = ctx.Request.Url.AbsolutePath;
+                if (path.EndsWith("/trace", StringComparison.Ordinal)) { Traces.Take(ctx); return; }
                 if (ctx.Request.HttpMethod == "GET" || ctx.Request.HttpMethod == "HEAD")
                 {
                     if (path.Contains("/files/")) Files.Serve(ctx);
@@ -99,7 +102,7 @@ namespace AdServer
             ctx.Response.Close();
         }
 
-        static byte[] ReadBody(HttpListenerRequest request)
+        internal static byte[] ReadBody(HttpListenerRequest request)
         {
             using (MemoryStream m = new MemoryStream())
             {

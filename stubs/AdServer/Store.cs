@@ -106,6 +106,9 @@ namespace AdServer
 
         public object Gate { get { return gate; } }
 
+        /// <summary>The store's file.</summary>
+        public string FileName { get { return path; } }
+
         public IEnumerable<JObject> Users { get { return root["users"].Children<JObject>(); } }
 
         public JArray News { get { return (JArray)(root["news"] ?? (root["news"] = new JArray())); } }

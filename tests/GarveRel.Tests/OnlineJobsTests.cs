@@ -305,8 +305,9 @@ namespace GarveRel.Tests
         /// account asks to download it and for the password again; the download fills the open
         /// account. A campaign's budget, changed as the budget dialog changes it, is published
         /// with the ribbon's upload button (campaign choice, check, publish) and the stand-in then
-        /// holds it. The menu's Exit closes the program, whose panels then no longer hear culture
-        /// changes.
+        /// holds it; the tray icon names the user and offers its settings; a feedback package
+        /// reaches the trace server and an empty one is refused. The menu's Exit closes the
+        /// program, whose panels then no longer hear culture changes.
         /// </summary>
         [Fact]
         public void TheProgramSignsInDownloadsAndUploadsAChangeThroughItsWindow()
@@ -316,6 +317,9 @@ namespace GarveRel.Tests
             var listed = new List<string>();
             var downloaded = new List<long>();
             var afterUpload = new List<SEMObjectBase>();
+            string trayText = null;
+            bool traySetting = false, feedbackSent = false, emptyFeedbackSent = true;
+            byte[] feedback = null;
             MainEditorPanel panel = null;
             int step = 0, ticks = 0;
             Exception failure = null;
@@ -396,6 +400,18 @@ namespace GarveRel.Tests
                     else if (top is BaiduQuickEditor && step == 9)
                     {
                         afterUpload.AddRange(manager.CurrentAccount.Children);
+                        NotifyIcon tray = FormReading.Field<NotifyIcon>(top, "notifyIcon");
+                        trayText = tray.Text;
+                        traySetting = tray.ContextMenuStrip.Items["Setting"].Enabled;
+                        // A feedback package as the feedback form has it built, sent by the trace client
+                        // that the program started; then an empty one.
+                        string package = Path.Combine(Path.GetTempPath(), "feedback-" + Guid.NewGuid().ToString("N") + ".zip");
+                        using (var screenshot = new System.Drawing.Bitmap(40, 30))
+                            FeedbackManagement.Instance.GenerateFeedbackPackage(screenshot, "The grid stays empty", null, package);
+                        feedback = File.ReadAllBytes(package);
+                        feedbackSent = GarveRel.Shared.TraceManage.TraceUtils.GetInstance().TraceFeedback(package);
+                        File.WriteAllBytes(package, new byte[0]);
+                        emptyFeedbackSent = GarveRel.Shared.TraceManage.TraceUtils.GetInstance().TraceFeedback(package);
                         driver.Stop();
                         panel = FormReading.Descendants(top).OfType<MainEditorPanel>().First();
                         top.BeginInvoke(new Action(() => panel.ExitApp(panel, EventArgs.Empty)));
@@ -445,6 +461,11 @@ namespace GarveRel.Tests
             // The account reloaded after the publish holds each campaign once, the published one in step.
             Assert.Equal(afterUpload.Select(c => c.ID).Distinct().Count(), afterUpload.Count);
             Assert.Equal(SEMObjectStatus.Original, afterUpload.Single(c => c.ID == 10101).LocalStatus);
+            Assert.EndsWith(" - alice", trayText);    // the tray icon names the open account's user and offers its settings
+            Assert.True(traySetting);
+            Assert.True(feedbackSent);    // the trace server that the configuration names has kept the package
+            Assert.Equal(feedback, File.ReadAllBytes(Directory.GetFiles(Server.Traces.Folder, "*-Feedback.zip").OrderBy(f => f).Last()));
+            Assert.False(emptyFeedbackSent);
             Assert.IsType<PhoenixMainTabPanel>(panel);
             Assert.True(panel.IsDisposed);
             Assert.False(LoadingManager.Manager.IsLoading);

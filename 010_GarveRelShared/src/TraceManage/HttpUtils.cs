@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
-using System.Configuration;
 using System.IO;
 using System.Net;
 using System.Text;
 using System.Web;
+using GarveRel.Shared.ConfigManage;
 
 namespace GarveRel.Shared.TraceManage
 {
@@ -30,10 +30,10 @@ namespace GarveRel.Shared.TraceManage
         private const int TimeoutMilliseconds = 15000;
 
         /// <summary>
-        /// The trace server; the appSettings key "TraceServerUrl" sets it, Pandora.config may
-        /// replace it (TraceUtils).
+        /// The trace server; the setting "TraceServerUrl" of the program's configuration sets it,
+        /// Pandora.config may replace it (TraceUtils).
         /// </summary>
-        public static string URL = ConfigurationManager.AppSettings["TraceServerUrl"] ?? "http://127.0.0.1:8300/trace";
+        public static string URL = ConfigService.GetConfigService<IFileConfig>()["TraceServerUrl"] ?? "http://127.0.0.1:8300/trace";
 
         private static readonly object syncObj = new object();
         private static HttpUtils instance;
