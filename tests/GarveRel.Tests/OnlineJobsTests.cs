@@ -20,6 +20,7 @@ using GarveRel.Search.AdManagement.Controls.ObjectTree;
 using GarveRel.Search.Presentation.Ribbon;
 using GarveRel.LocationManagement;
 using GarveRel.SEMObjectManagement;
+using GarveRel.DataAccess;
 using GarveRel.Shared.CultureChanger;
 using GarveRel.Beidou.Entity;
 using AccountFileServiceEncap = GarveRel.Beidou.OnlineService.AccountFileServiceEncap;
@@ -234,14 +235,39 @@ namespace GarveRel.Tests
             Assert.Contains("\trunning shoes\t21\t18.90", rows[1]);
         }
 
+        /// <summary>
+        /// The news bar's data as the main window's load brings it: NewsManager asks the news
+        /// service as the editor's built-in news user, keeps the news in the common store, and the
+        /// bar shows the online ones at its full width (Mono measured only its padding, 2 pixels).
+        /// The service then hands out nothing the client holds.
+        /// </summary>
         [Fact]
-        public void TheNewsTheClientLacksIsHandedOut()
+        public void TheNewsIsReadIntoTheNewsBar()
         {
-            PhoenixAccount account = Alice();
-            PhoenixNews[] news = PhoenixOnlineService.OnlineService.GetLastestNews(account, null, new List<long>()).ToArray();
+            string common = Path.Combine(Path.GetTempPath(), "common-" + Guid.NewGuid().ToString("N") + ".s3db");
+            File.Copy(LocationInstance.FullNameCommonDB, common);
+            string earlier = ConnectionManager.GetDBFullName(null, DatabaseType.Common);
+            ConnectionManager.AddDBFullName(null, DatabaseType.Common, common);
+            try
+            {
+                NewsManager.Instance.UpdateNews();
+                List<PhoenixNews> news;
+                using (var result = DataServiceFactroy.CreateDataService(null, null).Common.GetNews("Status=" + (int)NewsStatus.Online, "UpdateDate DESC"))
+                    news = result.Result.ToList();
+                var bar = new NewsControl(24, 200) { NewsList = news };
+                var strip = new ToolStrip();
+                strip.Items.Add(new ToolStripControlHost(bar) { AutoSize = true });
+                strip.PerformLayout();
 
-            Assert.Equal(new long[] { 1 }, news.Select(n => n.ID));
-            Assert.Empty(PhoenixOnlineService.OnlineService.GetLastestNews(account, news, new List<long>()));
+                Assert.Equal(new[] { "Budgets checked on upload", "Stand-in server" }, news.Select(n => n.Title));
+                Assert.Equal(200, bar.Width);
+                Assert.Empty(PhoenixOnlineService.OnlineService.GetLastestNews(null, news, new List<long>()));
+            }
+            finally
+            {
+                if (earlier == null) ConnectionManager.RemoveDBFullName(null, DatabaseType.Common);
+                else ConnectionManager.AddDBFullName(null, DatabaseType.Common, earlier);
+            }
         }
 
         [Fact]
@@ -280,8 +306,9 @@ namespace GarveRel.Tests
         /// account asks to download it and for the password again; the download fills the open
         /// account. A campaign's budget, changed as the budget dialog changes it, is published
         /// with the ribbon's upload button (campaign choice, check, publish) and the stand-in then
-        /// holds it. The menu's Exit closes the program, whose panels then no longer hear culture
-        /// changes.
+        /// holds it; the tray icon names the user and offers its settings; a feedback package
+        /// reaches the trace server and an empty one is refused. The menu's Exit closes the
+        /// program, whose panels then no longer hear culture changes.
         /// </summary>
         [Fact]
         public void TheProgramSignsInDownloadsAndUploadsAChangeThroughItsWindow()
@@ -292,6 +319,9 @@ namespace GarveRel.Tests
             var downloaded = new List<long>();
             var inTree = new List<long>();
             var afterUpload = new List<SEMObjectBase>();
+            string trayText = null;
+            bool traySetting = false, feedbackSent = false, emptyFeedbackSent = true;
+            byte[] feedback = null;
             MainEditorPanel panel = null;
             int step = 0, ticks = 0;
             Exception failure = null;
@@ -375,6 +405,18 @@ namespace GarveRel.Tests
                     else if (top is BaiduQuickEditor && step == 9)
                     {
                         afterUpload.AddRange(manager.CurrentAccount.Children);
+                        NotifyIcon tray = FormReading.Field<NotifyIcon>(top, "notifyIcon");
+                        trayText = tray.Text;
+                        traySetting = tray.ContextMenuStrip.Items["Setting"].Enabled;
+                        // A feedback package as the feedback form has it built, sent by the trace client
+                        // that the program started; then an empty one.
+                        string package = Path.Combine(Path.GetTempPath(), "feedback-" + Guid.NewGuid().ToString("N") + ".zip");
+                        using (var screenshot = new System.Drawing.Bitmap(40, 30))
+                            FeedbackManagement.Instance.GenerateFeedbackPackage(screenshot, "The grid stays empty", null, package);
+                        feedback = File.ReadAllBytes(package);
+                        feedbackSent = GarveRel.Shared.TraceManage.TraceUtils.GetInstance().TraceFeedback(package);
+                        File.WriteAllBytes(package, new byte[0]);
+                        emptyFeedbackSent = GarveRel.Shared.TraceManage.TraceUtils.GetInstance().TraceFeedback(package);
                         driver.Stop();
                         panel = FormReading.Descendants(top).OfType<MainEditorPanel>().First();
                         top.BeginInvoke(new Action(() => panel.ExitApp(panel, EventArgs.Empty)));
@@ -425,6 +467,11 @@ namespace GarveRel.Tests
             // The account reloaded after the publish holds each campaign once, the published one in step.
             Assert.Equal(afterUpload.Select(c => c.ID).Distinct().Count(), afterUpload.Count);
             Assert.Equal(SEMObjectStatus.Original, afterUpload.Single(c => c.ID == 10101).LocalStatus);
+            Assert.EndsWith(" - alice", trayText);    // the tray icon names the open account's user and offers its settings
+            Assert.True(traySetting);
+            Assert.True(feedbackSent);    // the trace server that the configuration names has kept the package
+            Assert.Equal(feedback, File.ReadAllBytes(Directory.GetFiles(Server.Traces.Folder, "*-Feedback.zip").OrderBy(f => f).Last()));
+            Assert.False(emptyFeedbackSent);
             Assert.IsType<PhoenixMainTabPanel>(panel);
             Assert.True(panel.IsDisposed);
             Assert.False(LoadingManager.Manager.IsLoading);
