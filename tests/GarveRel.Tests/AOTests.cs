@@ -1,13 +1,20 @@
+using System.Collections.Generic;
+using System.ComponentModel.Design;
+using System.Windows.Forms;
 using GarveRel.PhoenixManagementObjects;
+using GarveRel.Search.AdManagement.RibbonPhoenix;
+using GarveRel.Search.Presentation.Ribbon;
 using GarveRel.SEMObjectManagement.AO;
 using GarveRel.SEMObjects;
+using GarveRel.SEMObjects.Design;
+using GarveRel.Shared.MenuManage;
 using Xunit;
 
 namespace GarveRel.Tests
 {
     /// <summary>
     /// The account optimisation's package bookkeeping: which downloaded package takes the place of
-    /// the one the idea manager holds.
+    /// the one the idea manager holds; the ribbon's package entries.
     /// </summary>
     public class AOTests
     {
@@ -28,6 +35,50 @@ namespace GarveRel.Tests
 
             Assert.Same(replaced ? fresh : old, manager.GetAOPackage(AOPackageType.EffectDump));
             Assert.Equal(2, manager.Packages.Count);
+        }
+
+        [Fact]
+        public void EachPackageEntryOfTheRibbonHasItsTextAndOpensItsPackage()
+        {
+            using (PhoenixEditorRibbonBar ribbon = new PhoenixEditorRibbonBar())
+            using (CommandRecorder owner = new CommandRecorder())
+            using (MenuCommandService service = new MenuCommandService(owner))
+            {
+                ribbon.InitializeEventHandler(service);
+                List<string> texts = new List<string>();
+                foreach (string name in new[] { "rbs_package1", "rbs_package2" })
+                {
+                    RibbonButtonSmall button = FormReading.Field<RibbonButtonSmall>(ribbon, name);
+                    texts.Add(button.LineText);
+                    typeof(RibbonButtonBaseControl).GetMethod("PerformButtonClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(button, null);
+                }
+                foreach (string name in new[] { "mi_package3", "mi_package4", "mi_package5" })
+                {
+                    ToolStripMenuItem item = FormReading.Field<ToolStripMenuItem>(ribbon, name);
+                    texts.Add(item.Text);
+                    item.PerformClick();
+                }
+
+                Assert.DoesNotContain(texts, string.IsNullOrEmpty);
+                Assert.Equal(new[] { SEMObjectDesignUtils.CUSTOMER_EXPANSION, SEMObjectDesignUtils.EFFECT_DUMP, SEMObjectDesignUtils.QUALITY_OPTIMIZATION,
+                    SEMObjectDesignUtils.ADD_WORDS, SEMObjectDesignUtils.COREWORDS }, owner.Invoked);
+            }
+        }
+
+        private class CommandRecorder : Control, ICommandHandler
+        {
+            public readonly List<CommandID> Invoked = new List<CommandID>();
+
+            public bool Invoke(MenuCommand command)
+            {
+                Invoked.Add(command.CommandID);
+                return true;
+            }
+
+            public bool UpdateCommand(MenuCommand command)
+            {
+                return true;
+            }
         }
     }
 }
