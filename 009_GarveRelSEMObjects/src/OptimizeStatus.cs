@@ -1,8 +1,8 @@
 namespace GarveRel.SEMObjects
 {
     /// <summary>
-    /// Values rise with progress, from None to Finished; Exist, after them, marks a suggestion that
-    /// stands already.
+    /// Values rise with progress, from None to Finished. A suggestion that stands already (Exist: "exist
+    /// status==2") or was adopted is Finished, which the displays leave out.
     /// </summary>
     public enum OptimizeStatus
     {
@@ -10,8 +10,8 @@ namespace GarveRel.SEMObjects
         Partial = 1,
         Finished = 2,
         /// <summary>The suggested keyword stands already under the suggested place.</summary>
-        Exist = 3,
-        Adopted = 4,
+        Exist = Finished,
+        Adopted = Finished,
         Deleted = 5
     }
 }
