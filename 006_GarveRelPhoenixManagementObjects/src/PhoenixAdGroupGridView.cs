@@ -39,14 +39,14 @@ namespace GarveRel.PhoenixManagementObjects.Design
         }
 
         public PhoenixAdGroupGridView(SEMObjectBase parent, string filter)
-            : base(SEMObjectDetailType.PhoenixAdGroupRegion, null, parent, filter)
+            : base(SEMObjectDetailType.PhoenixAdGroup, null, parent, filter)
         {
             isExactNegativeWord = false;
             SubscribeCultureChangedEvent();
         }
 
         public PhoenixAdGroupGridView(QuickEditorSourceObject sourceObj)
-            : base(sourceObj, SEMObjectDetailType.PhoenixAdGroupRegion, null)
+            : base(sourceObj, SEMObjectDetailType.PhoenixAdGroup, null)
         {
             isExactNegativeWord = false;
             SubscribeCultureChangedEvent();

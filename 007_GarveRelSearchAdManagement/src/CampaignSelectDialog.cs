@@ -509,11 +509,11 @@ namespace GarveRel.Search.AdManagement
                     {
                         if (SEMObjectManagementManager.Manager.CurrentAccount.SearchEngineID == SearchEngineType.Phoenix)//信息流
                         {
-                            serverCampaigns = PhoenixUploadOnlineManager.GetAllCampaigns(SEMObjectManagementManager.Manager.CurrentAccount, SEMObjectManagementManager.Manager.CurrentAccount, SEMObjectDetailType.SpecialAccountDetail).ToList();
+                            serverCampaigns = PhoenixUploadOnlineManager.GetAllCampaigns(SEMObjectManagementManager.Manager.CurrentAccount, SEMObjectManagementManager.Manager.CurrentAccount, SEMObjectDetailType.PhoenixCampaign).ToList();
                         }
                         else
                         {
-                            serverCampaigns = GarveRel.Beidou.OnlineService.Manager.BeidouOnlineService.OnlineService.GetChildObjects(SEMObjectManagementManager.Manager.CurrentAccount, SEMObjectManagementManager.Manager.CurrentAccount, SEMObjectDetailType.BeidouSpecialAccountDetail).ToList();
+                            serverCampaigns = GarveRel.Beidou.OnlineService.Manager.BeidouOnlineService.OnlineService.GetChildObjects(SEMObjectManagementManager.Manager.CurrentAccount, SEMObjectManagementManager.Manager.CurrentAccount, SEMObjectDetailType.BeidouCampaign).ToList();
                         }
                     }
                     catch (Exception ex)
@@ -576,7 +576,7 @@ namespace GarveRel.Search.AdManagement
                 // With server campaigns listed, the local copy with the same ID replaces the
                 // server object through the ref parameter, so the row's Tag becomes the local
                 // object. A campaign that exists only on the server counts as allowed.
-                var load = SEMObjectManagementManager.Manager.GetObject(camp.ID, SEMObjectDetailType.SpecialAccountDetail);
+                var load = SEMObjectManagementManager.Manager.GetObject(camp.ID, SEMObjectDetailType.PhoenixCampaign);
                 if (load == null)
                 {
                     return true;

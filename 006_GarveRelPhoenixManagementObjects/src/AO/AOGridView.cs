@@ -367,7 +367,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
                     {
                         // Status text is filled only when the target is an ad group. For other
                         // target types the cell stays empty.
-                        if(obj.ObjectDetailType == SEMObjectDetailType.REALTIMEUNIT)
+                        if(obj.ObjectDetailType == SEMObjectDetailType.PhoenixAdGroup)
                         {
                             e.Value = MaterialStatusEngine.GetCampaignStatusText((obj.Parent as PhoenixCampaign).Status);
                             return;
@@ -375,7 +375,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
                     }
                     else if(propertyName.Equals("AdGroupStatus"))
                     {
-                        if(obj.ObjectDetailType == SEMObjectDetailType.REALTIMEUNIT)
+                        if(obj.ObjectDetailType == SEMObjectDetailType.PhoenixAdGroup)
                         {
                             e.Value = MaterialStatusEngine.GetAdGroupStatusText((obj as PhoenixAdGroup).Status);
                             return;
@@ -384,7 +384,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
                     else if(propertyName.Equals("KeywordStatus"))
                     {
                         // Keyword status is filled only for keyword targets.
-                        if (obj.ObjectDetailType == SEMObjectDetailType.KeywordRT)
+                        if (obj.ObjectDetailType == SEMObjectDetailType.PhoenixKeyword)
                         {
                             e.Value = MaterialStatusEngine.GetKeywordStatusText((obj as PhoenixOrderItem).Status);
                             return;
@@ -948,11 +948,11 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
             {
                 switch (this.idea.ObjectDetailType)
                 {
-                    case SEMObjectDetailType.REALTIMEUNIT:
+                    case SEMObjectDetailType.PhoenixAdGroup:
                         return (item.Properties[ "unitname"] as string).Contains(this.QuickSearchText);
-                    case SEMObjectDetailType.CampaignRT:
+                    case SEMObjectDetailType.PhoenixCampaign:
                         return (item.Properties[ "planname"] as string).Contains(this.QuickSearchText);
-                    case SEMObjectDetailType.KeywordRT:
+                    case SEMObjectDetailType.PhoenixKeyword:
                         return (item.Properties[ "showword"] as string).Contains(this.QuickSearchText);
                 }
             }

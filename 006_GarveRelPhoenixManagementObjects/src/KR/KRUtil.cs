@@ -282,7 +282,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR
                 return krQueryResult;
             }
             // Only keywords added locally and not yet uploaded are used to hide suggestions.
-            newKeywords = SEMObjectManagementManager.Manager.GetChildObjects(semObjct, SEMObjectDetailType.KeywordRT, null).Where(x => x.LocalStatus == SEMObjectStatus.ADD).ToArray();
+            newKeywords = SEMObjectManagementManager.Manager.GetChildObjects(semObjct, SEMObjectDetailType.PhoenixKeyword, null).Where(x => x.LocalStatus == SEMObjectStatus.ADD).ToArray();
             string[] negativeWord = null;
             string[] exctNegativeWord = null;
             if (SEMObjectDetailType.PhoenixCampaign == semObjct.ObjectDetailType)
