@@ -21,6 +21,7 @@ namespace GarveRel.Beidou.Entity
     /// set at once. Mobile, SearchDynamic and XianduanPlusOnly are kinds of group the editor shows
     /// but does not target by site or trade; NotSupportTypeNow marks a type the server gave that
     /// this editor does not support. Their bits (0x10 to 0x80) are above the four the server takes.
+    /// Slot is Patch (the import's "贴片").
     /// </summary>
     [Flags]
     public enum AdgroupDisplayTypes : short
@@ -38,7 +39,7 @@ namespace GarveRel.Beidou.Entity
         AdgroupQingTeng = 0x200,
         PcOnly = 0x400,
         SLIDE = 0x800,
-        Slot = 0x1000,
+        Slot = Patch,
         Spot = 0x2000,
         Suppended = 0x4000
     }
@@ -87,7 +88,8 @@ namespace GarveRel.Beidou.Entity
     }
 
     /// <summary>
-    /// Custom and All are the site ranges the server takes (isAllSite); KeywordBased and
+    /// Custom and All are the site ranges the server takes (isAllSite); Double is Custom (the
+    /// import's "自选" network). KeywordBased and
     /// KeywordBasedAndDistinctiveBehavior target by keywords (and, for the latter, by behaviour too)
     /// instead of by site, with values of their own.
     /// </summary>
@@ -97,7 +99,7 @@ namespace GarveRel.Beidou.Entity
         Custom = 0,
         KeywordBased = 2,
         KeywordBasedAndDistinctiveBehavior = 3,
-        Double = 4,
+        Double = Custom,
         NotSet = 5,
         PcDevice = 6,
         RANGE_TRADE = 7,
