@@ -40,28 +40,36 @@ namespace GarveRel.Tests
         [Fact]
         public void EachPackageEntryOfTheRibbonHasItsTextAndOpensItsPackage()
         {
-            using (PhoenixEditorRibbonBar ribbon = new PhoenixEditorRibbonBar())
-            using (CommandRecorder owner = new CommandRecorder())
-            using (MenuCommandService service = new MenuCommandService(owner))
+            try
             {
-                ribbon.InitializeEventHandler(service);
-                List<string> texts = new List<string>();
-                foreach (string name in new[] { "rbs_package1", "rbs_package2" })
+                using (PhoenixEditorRibbonBar ribbon = new PhoenixEditorRibbonBar())
+                using (CommandRecorder owner = new CommandRecorder())
+                using (MenuCommandService service = new MenuCommandService(owner))
                 {
-                    RibbonButtonSmall button = FormReading.Field<RibbonButtonSmall>(ribbon, name);
-                    texts.Add(button.LineText);
-                    typeof(RibbonButtonBaseControl).GetMethod("PerformButtonClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(button, null);
-                }
-                foreach (string name in new[] { "mi_package3", "mi_package4", "mi_package5" })
-                {
-                    ToolStripMenuItem item = FormReading.Field<ToolStripMenuItem>(ribbon, name);
-                    texts.Add(item.Text);
-                    item.PerformClick();
-                }
+                    ribbon.InitializeEventHandler(service);
+                    List<string> texts = new List<string>();
+                    foreach (string name in new[] { "rbs_package1", "rbs_package2" })
+                    {
+                        RibbonButtonSmall button = FormReading.Field<RibbonButtonSmall>(ribbon, name);
+                        texts.Add(button.LineText);
+                        typeof(RibbonButtonBaseControl).GetMethod("PerformButtonClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(button, null);
+                    }
+                    foreach (string name in new[] { "mi_package3", "mi_package4", "mi_package5" })
+                    {
+                        ToolStripMenuItem item = FormReading.Field<ToolStripMenuItem>(ribbon, name);
+                        texts.Add(item.Text);
+                        item.PerformClick();
+                    }
 
-                Assert.DoesNotContain(texts, string.IsNullOrEmpty);
-                Assert.Equal(new[] { SEMObjectDesignUtils.CUSTOMER_EXPANSION, SEMObjectDesignUtils.EFFECT_DUMP, SEMObjectDesignUtils.QUALITY_OPTIMIZATION,
-                    SEMObjectDesignUtils.ADD_WORDS, SEMObjectDesignUtils.COREWORDS }, owner.Invoked);
+                    Assert.DoesNotContain(texts, string.IsNullOrEmpty);
+                    Assert.Equal(new[] { SEMObjectDesignUtils.CUSTOMER_EXPANSION, SEMObjectDesignUtils.EFFECT_DUMP, SEMObjectDesignUtils.QUALITY_OPTIMIZATION,
+                        SEMObjectDesignUtils.ADD_WORDS, SEMObjectDesignUtils.COREWORDS }, owner.Invoked);
+                }
+            }
+            finally
+            {
+                // The ribbon subscribed to the AO refresh; a later window test must not reach this one.
+                AORefreshManager.Instance.UnRegisterEvent();
             }
         }
 
