@@ -468,12 +468,12 @@ namespace GarveRel.Tests
             Assert.Equal(afterUpload.Select(c => c.ID).Distinct().Count(), afterUpload.Count);
             Assert.Equal(SEMObjectStatus.Original, afterUpload.Single(c => c.ID == 10101).LocalStatus);
             Assert.EndsWith(" - alice", trayText);    // the tray icon names the open account's user and offers its settings
-            Assert.True(traySetting);
-            Assert.True(feedbackSent);    // the trace server that the configuration names has kept the package
+            Assert.True(traySetting, "the tray's Setting item is on");
+            Assert.True(feedbackSent, "the feedback package was sent");    // the trace server that the configuration names has kept the package
             Assert.Equal(feedback, File.ReadAllBytes(Directory.GetFiles(Server.Traces.Folder, "*-Feedback.zip").OrderBy(f => f).Last()));
             Assert.False(emptyFeedbackSent);
             Assert.IsType<PhoenixMainTabPanel>(panel);
-            Assert.True(panel.IsDisposed);
+            Assert.True(panel.IsDisposed, "the main panel is disposed after exit");
             Assert.False(LoadingManager.Manager.IsLoading);
             CultureChanger.Instance.ApplyCulture(CultureChanger.CurrentCultureInfo);
         }
