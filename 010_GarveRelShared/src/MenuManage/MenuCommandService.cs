@@ -51,7 +51,8 @@ namespace GarveRel.Shared.MenuManage
 
         /// <summary>
         /// Binds a ribbon button to the command the same way: its ButtonClick runs the command,
-        /// and while the application is idle its Enabled follows the handler's UpdateCommand.
+        /// and while the application is idle its Enabled follows each change of the handler's
+        /// UpdateCommand.
         /// </summary>
         public void AddUICommand(RibbonButtonBaseControl button, CommandID commandID)
         {
@@ -244,7 +245,11 @@ namespace GarveRel.Shared.MenuManage
                     continue;
                 }
                 ICommandHandler handler = (this.owner as ICommandHandler) ?? (pair.Key.FindForm() as ICommandHandler);
-                if (handler != null && handler.UpdateCommand(pair.Value) && pair.Key.Enabled != pair.Value.Enabled)
+                // Only a change of the command's state is shown: the ribbon sets its menu buttons
+                // from their menus inside UpdateCommand, and undoing that on every idle made the
+                // two turn the button over without end (under Mono no window then painted).
+                bool wasEnabled = pair.Value.Enabled;
+                if (handler != null && handler.UpdateCommand(pair.Value) && pair.Value.Enabled != wasEnabled)
                 {
                     pair.Key.Enabled = pair.Value.Enabled;
                 }
