@@ -4,8 +4,12 @@ using System.ComponentModel.Design;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Threading;
+using System.Windows.Forms;
+using GarveRel.Search.AdManagement.RibbonPhoenix;
+using GarveRel.Search.Presentation.Ribbon;
 using GarveRel.Shared;
 using GarveRel.Shared.MenuManage;
 using GarveRel.Shared.ProgressTask;
@@ -99,6 +103,38 @@ namespace GarveRel.Tests
             map.RemoveHandler(new CommandHandlerInfo(paste, null, null));
             Assert.False(map.UpdateCommand(new MenuCommand(null, paste)));
             Assert.Equal(new[] { "copy", "copy2" }, ran);
+        }
+
+        /// <summary>As PhoenixEditorPanel with no account open: the command is disabled, then the ribbon sets its menu buttons from their menus.</summary>
+        private class NoAccountPanel : Control, ICommandHandler
+        {
+            public PhoenixEditorRibbonBar Ribbon;
+            public bool Invoke(MenuCommand command) { return false; }
+            public bool UpdateCommand(MenuCommand command) { command.Enabled = false; Ribbon.CheckAllMenuButtonEnabled(); return true; }
+        }
+
+        [Fact]
+        public void IdleLeavesTheRibbonsMenuButtonsAsTheRibbonSetsThem()
+        {
+            using (var ribbon = new PhoenixEditorRibbonBar())
+            using (var panel = new NoAccountPanel { Ribbon = ribbon })
+            using (var service = new MenuCommandService(panel))
+            {
+                ribbon.InitializeEventHandler(service);
+                RibbonButtonBaseControl settings = FormReading.Field<RibbonButtonBaseControl>(ribbon, "rsbs_Settings");
+                MethodInfo idle = typeof(MenuCommandService).GetMethod("Application_Idle", BindingFlags.NonPublic | BindingFlags.Instance);
+                idle.Invoke(service, new object[] { null, EventArgs.Empty });
+                idle.Invoke(service, new object[] { null, EventArgs.Empty });
+                int changes = 0;
+                settings.EnabledChanged += (s, e) => changes++;
+
+                // Each idle turned the Settings button off (its command) and on again (its menu) without end.
+                idle.Invoke(service, new object[] { null, EventArgs.Empty });
+                idle.Invoke(service, new object[] { null, EventArgs.Empty });
+
+                Assert.Equal(0, changes);
+                Assert.True(settings.Enabled);
+            }
         }
 
         private class Work : SubThreadTaskBase
