@@ -8,6 +8,7 @@ using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
+using GarveRel.LocationManagement;
 using GarveRel.Search.AdManagement.RibbonPhoenix;
 using GarveRel.Search.Presentation.Ribbon;
 using GarveRel.Shared;
@@ -103,6 +104,21 @@ namespace GarveRel.Tests
             map.RemoveHandler(new CommandHandlerInfo(paste, null, null));
             Assert.False(map.UpdateCommand(new MenuCommand(null, paste)));
             Assert.Equal(new[] { "copy", "copy2" }, ran);
+        }
+
+        /// <summary>
+        /// The local log: LogUtil's logger is configured by the NLog.config shipped beside the program, whose rule
+        /// writes into the Log folder of the data folder.
+        /// </summary>
+        [Fact]
+        public void AnErrorIsLoggedInTheDataFoldersLog()
+        {
+            string mark = "logged " + Guid.NewGuid().ToString("N");
+            ExceptionHandler.LogError(new InvalidOperationException(mark));
+            LogUtil.Flush();
+
+            string log = Path.Combine(LocationInstance.PathCustomerSetting, "Log");
+            Assert.Contains(Directory.GetFiles(log, "*.log"), f => File.ReadAllText(f).Contains("System.InvalidOperationException:" + mark));
         }
 
         /// <summary>As PhoenixEditorPanel with no account open: the command is disabled, then the ribbon sets its menu buttons from their menus.</summary>
