@@ -9,7 +9,6 @@ using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using GarveRel.LocationManagement;
-using GarveRel.Search.AdManagement.RibbonPhoenix;
 using GarveRel.Search.Presentation.Ribbon;
 using GarveRel.Shared;
 using GarveRel.Shared.MenuManage;
@@ -121,35 +120,43 @@ namespace GarveRel.Tests
             Assert.Contains(Directory.GetFiles(log, "*.log"), f => File.ReadAllText(f).Contains("System.InvalidOperationException:" + mark));
         }
 
-        /// <summary>As PhoenixEditorPanel with no account open: the command is disabled, then the ribbon sets its menu buttons from their menus.</summary>
+        /// <summary>
+        /// As PhoenixEditorPanel.UpdateCommand with no account open: the command is disabled, then the ribbon sets its
+        /// menu button from its menu (PhoenixEditorRibbonBar.CheckMenuEnabled). (The Phoenix ribbon itself is not made
+        /// here: one made on a test's thread leaves the window test of OnlineJobsTests stalled.)
+        /// </summary>
         private class NoAccountPanel : Control, ICommandHandler
         {
-            public PhoenixEditorRibbonBar Ribbon;
+            public readonly RibbonSplitButtonSmall Settings = new RibbonSplitButtonSmall();
             public bool Invoke(MenuCommand command) { return false; }
-            public bool UpdateCommand(MenuCommand command) { command.Enabled = false; Ribbon.CheckAllMenuButtonEnabled(); return true; }
+            public bool UpdateCommand(MenuCommand command)
+            {
+                command.Enabled = false;
+                Settings.Enabled = Settings.Menu.Items.Cast<ToolStripItem>().Any(item => item.Enabled);
+                return true;
+            }
         }
 
         [Fact]
         public void IdleLeavesTheRibbonsMenuButtonsAsTheRibbonSetsThem()
         {
-            using (var ribbon = new PhoenixEditorRibbonBar())
-            using (var panel = new NoAccountPanel { Ribbon = ribbon })
+            using (var panel = new NoAccountPanel())
             using (var service = new MenuCommandService(panel))
             {
-                ribbon.InitializeEventHandler(service);
-                RibbonButtonBaseControl settings = FormReading.Field<RibbonButtonBaseControl>(ribbon, "rsbs_Settings");
+                panel.Settings.Menu.Items.Add(new ToolStripMenuItem("common settings"));
+                service.AddUICommand(panel.Settings, new CommandID(Guid.NewGuid(), 1));
                 MethodInfo idle = typeof(MenuCommandService).GetMethod("Application_Idle", BindingFlags.NonPublic | BindingFlags.Instance);
                 idle.Invoke(service, new object[] { null, EventArgs.Empty });
                 idle.Invoke(service, new object[] { null, EventArgs.Empty });
                 int changes = 0;
-                settings.EnabledChanged += (s, e) => changes++;
+                panel.Settings.EnabledChanged += (s, e) => changes++;
 
                 // Each idle turned the Settings button off (its command) and on again (its menu) without end.
                 idle.Invoke(service, new object[] { null, EventArgs.Empty });
                 idle.Invoke(service, new object[] { null, EventArgs.Empty });
 
                 Assert.Equal(0, changes);
-                Assert.True(settings.Enabled);
+                Assert.True(panel.Settings.Enabled);
             }
         }
 
