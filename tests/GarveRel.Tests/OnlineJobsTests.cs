@@ -331,8 +331,10 @@ namespace GarveRel.Tests
                 ticks++;
                 if (ticks > 360)
                 {
-                    // Three minutes: the program is stuck; it is closed and the steps tell where.
+                    // Three minutes: the program is stuck; it is closed (without the question of its tray
+                    // dialog, which nothing would answer) and the steps tell where.
                     driver.Stop();
+                    GarveRel.SEMObjects.Design.CustomerSettingHelper.QuickEditorSettings.QuickEditorForm.NeverNotified = true;
                     Application.Exit();
                     return;
                 }
