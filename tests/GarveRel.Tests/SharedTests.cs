@@ -4,8 +4,12 @@ using System.ComponentModel.Design;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Threading;
+using System.Windows.Forms;
+using GarveRel.LocationManagement;
+using GarveRel.Search.Presentation.Ribbon;
 using GarveRel.Shared;
 using GarveRel.Shared.MenuManage;
 using GarveRel.Shared.ProgressTask;
@@ -99,6 +103,61 @@ namespace GarveRel.Tests
             map.RemoveHandler(new CommandHandlerInfo(paste, null, null));
             Assert.False(map.UpdateCommand(new MenuCommand(null, paste)));
             Assert.Equal(new[] { "copy", "copy2" }, ran);
+        }
+
+        /// <summary>
+        /// The local log: LogUtil's logger is configured by the NLog.config shipped beside the program, whose rule
+        /// writes into the Log folder of the data folder.
+        /// </summary>
+        [Fact]
+        public void AnErrorIsLoggedInTheDataFoldersLog()
+        {
+            string mark = "logged " + Guid.NewGuid().ToString("N");
+            ExceptionHandler.LogError(new InvalidOperationException(mark));
+            LogUtil.Flush();
+
+            string log = Path.Combine(LocationInstance.PathCustomerSetting, "Log");
+            Assert.Contains(Directory.GetFiles(log, "*.log"), f => File.ReadAllText(f).Contains("System.InvalidOperationException:" + mark));
+        }
+
+        /// <summary>
+        /// As PhoenixEditorPanel.UpdateCommand with no account open: the command is disabled, then the ribbon sets its
+        /// menu button from its menu (PhoenixEditorRibbonBar.CheckMenuEnabled). (The Phoenix ribbon itself is not made
+        /// here: one made on a test's thread leaves the window test of OnlineJobsTests stalled.)
+        /// </summary>
+        private class NoAccountPanel : Control, ICommandHandler
+        {
+            public readonly RibbonSplitButtonSmall Settings = new RibbonSplitButtonSmall();
+            public bool Invoke(MenuCommand command) { return false; }
+            public bool UpdateCommand(MenuCommand command)
+            {
+                command.Enabled = false;
+                Settings.Enabled = Settings.Menu.Items.Cast<ToolStripItem>().Any(item => item.Enabled);
+                return true;
+            }
+        }
+
+        [Fact]
+        public void IdleLeavesTheRibbonsMenuButtonsAsTheRibbonSetsThem()
+        {
+            using (var panel = new NoAccountPanel())
+            using (var service = new MenuCommandService(panel))
+            {
+                panel.Settings.Menu.Items.Add(new ToolStripMenuItem("common settings"));
+                service.AddUICommand(panel.Settings, new CommandID(Guid.NewGuid(), 1));
+                MethodInfo idle = typeof(MenuCommandService).GetMethod("Application_Idle", BindingFlags.NonPublic | BindingFlags.Instance);
+                idle.Invoke(service, new object[] { null, EventArgs.Empty });
+                idle.Invoke(service, new object[] { null, EventArgs.Empty });
+                int changes = 0;
+                panel.Settings.EnabledChanged += (s, e) => changes++;
+
+                // Each idle turned the Settings button off (its command) and on again (its menu) without end.
+                idle.Invoke(service, new object[] { null, EventArgs.Empty });
+                idle.Invoke(service, new object[] { null, EventArgs.Empty });
+
+                Assert.Equal(0, changes);
+                Assert.True(panel.Settings.Enabled);
+            }
         }
 
         private class Work : SubThreadTaskBase
