@@ -5,7 +5,8 @@
 // Each request is kept where a run can look at it: a line in received.log (also written to the
 // console) and its body as a file, in the folder "<store>-trace" beside the store file. A feedback
 // that is not a zip package holding the feedback text, or a suggestion without text, is refused.
-// The answer is empty: no remote configuration (TraceType SAD) and no workaround text (Workaround).
+// The answer to the tactic configuration (TraceType SAD) is the user's tactics (Tactics.cs); any other
+// answer is empty (no workaround text for Workaround).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -22,10 +23,12 @@ namespace AdServer
         const string FeedbackText = "feedback.txt";
 
         readonly object gate = new object();
+        readonly Store store;
         int count;
 
         public Traces(Store store)
         {
+            this.store = store;
             Folder = Path.Combine(Path.GetDirectoryName(Path.GetFullPath(store.FileName)), Path.GetFileNameWithoutExtension(store.FileName) + "-trace");
         }
 
@@ -62,7 +65,10 @@ namespace AdServer
                 File.AppendAllText(Path.Combine(Folder, "received.log"), line + Environment.NewLine, Encoding.UTF8);
                 Console.WriteLine("trace: " + line);
             }
-            Server.Reply(ctx, refused == null ? 200 : 400, "text/plain; charset=utf-8", refused == null ? new byte[0] : Encoding.UTF8.GetBytes(refused));
+            string user;
+            fields.TryGetValue("UserName", out user);
+            string answer = refused ?? (type == Tactics.TraceType ? Tactics.Config(store, user) : "");
+            Server.Reply(ctx, refused == null ? 200 : 400, "text/plain; charset=utf-8", Encoding.UTF8.GetBytes(answer));
         }
 
         static string Decode(string s)

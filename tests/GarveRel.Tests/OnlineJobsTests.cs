@@ -258,6 +258,27 @@ namespace GarveRel.Tests
             Assert.Equal(990, results.Single(r => r.Word == "running shoes").BroadPV);    // the keyword's and the creative title's daily impressions
         }
 
+        [Theory]
+        [InlineData("alice", true)]
+        [InlineData("bob", false)]
+        public void KeywordAssemblyIsOfferedToTheUsersTheServerHandsItTo(string user, bool offered)
+        {
+            // A configuration saved today would be taken without asking the trace server.
+            File.Delete(Path.Combine(LocationUtils.GetGenaralUserFolder("SAD"), user + "_" + user + ".xml"));
+            string url = GarveRel.Shared.TraceManage.HttpUtils.URL;
+            GarveRel.Shared.TraceManage.HttpUtils.URL = Server.BaseUrl + "/trace";
+            try
+            {
+                GarveRel.Shared.TraceManage.TraceUtils.GetInstance().InitSmallAmountDataConfig(user, user);
+
+                Assert.Equal(offered, GarveRel.SEMObjectManagement.AO.SmallFlowManager.Instance.CanAccessKeywordsAssemble);
+            }
+            finally
+            {
+                GarveRel.Shared.TraceManage.HttpUtils.URL = url;
+            }
+        }
+
         [Fact]
         public void KeywordGroupingPutsAWordIntoTheAdGroupSharingItsWordsOrANewOne()
         {
