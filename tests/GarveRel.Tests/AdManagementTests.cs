@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using GarveRel.Beidou.Entity;
@@ -191,37 +190,6 @@ namespace GarveRel.Tests
                 SEMObjectManagementManager.Manager.SetCurrentAccountWithoutEventFire(null);
                 SEMObjectManagementManager.Manager.CurrentUser = null;
             }
-        }
-
-        [Fact]
-        public void AKeywordRecommendationWithoutASeedWordIsRefusedWithAMessage()
-        {
-            var query = new GarveRel.Search.AdManagement.KR.KRQueryTypeCtl();
-            string[] asked = null;
-            query.DoKeywordSeedQuery = words => asked = words;
-            FormReading.Field<TextBox>(query, "txtSeedWords").Text = " , ";
-            string shown = null;
-            // The refusal is a modal message box: another thread reads it and closes it.
-            var reader = new System.Threading.Thread(() =>
-            {
-                for (int i = 0; i < 100 && shown == null; i++)
-                {
-                    System.Threading.Thread.Sleep(100);
-                    SageMessageBox box = Application.OpenForms.OfType<SageMessageBox>().FirstOrDefault(f => f.Visible);
-                    if (box != null)
-                    {
-                        shown = FormReading.Descendants(box).OfType<Label>().First().Text;
-                        box.BeginInvoke(new Action(box.Close));
-                    }
-                }
-            });
-            reader.Start();
-
-            typeof(GarveRel.Search.AdManagement.KR.KRQueryTypeCtl).GetMethod("QuerySeedWords", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(query, null);
-            reader.Join();
-
-            Assert.Null(asked);
-            Assert.Equal("Kt keywords empty info", shown);
         }
     }
 }

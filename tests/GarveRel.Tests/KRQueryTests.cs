@@ -48,5 +48,37 @@ namespace GarveRel.Tests
                 Assert.Equal(isAdvanceChanged, grid.Rows[0].Selected);
             }
         }
+
+        [Fact]
+        public void AQueryWithoutASeedWordIsRefusedWithAMessage()
+        {
+            string[] asked = null;
+            string shown = null;
+            // The query runs on a thread of its own (a quit message another test leaves on its thread
+            // would end the message box's loop at once); another thread reads the box and closes it.
+            var user = new System.Threading.Thread(() =>
+            {
+                var query = new GarveRel.Search.AdManagement.KR.KRQueryTypeCtl();
+                query.DoKeywordSeedQuery = words => asked = words;
+                FormReading.Field<TextBox>(query, "txtSeedWords").Text = " , ";
+                query.GetType().GetMethod("QuerySeedWords", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(query, null);
+            }) { IsBackground = true };
+            user.SetApartmentState(System.Threading.ApartmentState.STA);
+            user.Start();
+            for (int i = 0; i < 100 && shown == null; i++)
+            {
+                System.Threading.Thread.Sleep(100);
+                var box = Application.OpenForms.OfType<GarveRel.Search.Presentation.Controls.SageMessageBox>().FirstOrDefault(f => f.Visible);
+                if (box != null)
+                {
+                    shown = FormReading.Descendants(box).OfType<Label>().First().Text;
+                    box.BeginInvoke(new System.Action(box.Close));
+                }
+            }
+
+            Assert.True(user.Join(10000));
+            Assert.Null(asked);
+            Assert.Equal("Kt keywords empty info", shown);
+        }
     }
 }

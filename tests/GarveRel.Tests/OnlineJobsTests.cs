@@ -93,6 +93,8 @@ namespace GarveRel.Tests
             phoenix.AOHostUrl = slots.AllMappings[3].Url;
             phoenix.HostUrlV3 = slots.AllMappings[4].Url;
             phoenix.JSONHostUrl = slots.AllMappings[5].Url;
+            // The trace server, as HttpUtils reads it from the configuration once (a test before may have read it unmoved).
+            GarveRel.Shared.TraceManage.HttpUtils.URL = ConfigService.GetConfigService<IFileConfig>()["TraceServerUrl"];
             phoenix.OnlineTimeOut = slots.AllMappings[0].TimeOut * 1000;
             BeidouOnlineService.OnlineService.HostUrl = slots.AllMappings[1].Url;
             BeidouOnlineService.OnlineService.OnlineTimeOut = slots.AllMappings[1].TimeOut * 1000;
@@ -265,18 +267,9 @@ namespace GarveRel.Tests
         {
             // A configuration saved today would be taken without asking the trace server.
             File.Delete(Path.Combine(LocationUtils.GetGenaralUserFolder("SAD"), user + "_" + user + ".xml"));
-            string url = GarveRel.Shared.TraceManage.HttpUtils.URL;
-            GarveRel.Shared.TraceManage.HttpUtils.URL = Server.BaseUrl + "/trace";
-            try
-            {
-                GarveRel.Shared.TraceManage.TraceUtils.GetInstance().InitSmallAmountDataConfig(user, user);
+            GarveRel.Shared.TraceManage.TraceUtils.GetInstance().InitSmallAmountDataConfig(user, user);
 
-                Assert.Equal(offered, GarveRel.SEMObjectManagement.AO.SmallFlowManager.Instance.CanAccessKeywordsAssemble);
-            }
-            finally
-            {
-                GarveRel.Shared.TraceManage.HttpUtils.URL = url;
-            }
+            Assert.Equal(offered, GarveRel.SEMObjectManagement.AO.SmallFlowManager.Instance.CanAccessKeywordsAssemble);
         }
 
         [Fact]
