@@ -15,6 +15,9 @@ namespace GarveRel.Search.AdManagement.AO
     /// from a page to its Next page and back, and keeps what the pages hand on to each other in
     /// Inputs. A page may stop a move in OnLeaveWizardPage and stop the closing in
     /// OnWizardClosing. The step bar at the top marks the current step (SetCurrentPageInfo).
+    /// Next and Finish follow the current page's NextCanBeEnabled and FinishCanBeEnabled, which
+    /// the pages answer as their input changes: they are asked again whenever the wizard's
+    /// thread is idle.
     /// </summary>
     public class EosWizardFrameForm : SageForm
     {
@@ -116,10 +119,28 @@ namespace GarveRel.Search.AdManagement.AO
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
+            Application.Idle += OnIdle;
             if (startPage != null)
             {
                 ShowPage(startPage);
             }
+        }
+
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            Application.Idle -= OnIdle;
+            base.OnFormClosed(e);
+        }
+
+        private void OnIdle(object sender, EventArgs e)
+        {
+            // Mono raises Application.Idle for every thread's message loop; only the wizard's own counts.
+            if (InvokeRequired || currentPage == null)
+            {
+                return;
+            }
+            NextEnabled = currentPage.NextCanBeEnabled();
+            FinishEnabled = currentPage.FinishCanBeEnabled();
         }
 
         private void ShowPage(EosWizardPage page)
@@ -249,6 +270,7 @@ namespace GarveRel.Search.AdManagement.AO
             ShowInTaskbar = false;
             StartPosition = FormStartPosition.CenterParent;
             ResumeLayout(false);
+            PerformLayout();
             LayoutButton(0);
         }
     }
