@@ -28,14 +28,14 @@ namespace GarveRel.Search.AdManagement
             this.lblHint.Text = SR.KR_Query_Input_Hint;
 
             this.textSeeds.Location = new Point(0, 20);
-            this.textSeeds.Size = new Size(200, 310);
+            this.textSeeds.Size = new Size(700, 56);
             this.textSeeds.Multiline = true;
             this.textSeeds.ScrollBars = ScrollBars.Vertical;
             this.textSeeds.WordWrap = false;
             this.textSeeds.TextChanged += (sender, e) => this.btnQuery.Enabled = this.GetKeywords().Length > 0;
 
-            this.btnQuery.Location = new Point(0, 338);
-            this.btnQuery.Size = new Size(200, 32);
+            this.btnQuery.Location = new Point(710, 20);
+            this.btnQuery.Size = new Size(170, 32);
             this.btnQuery.Text = SR.KR_Query_Input_Button;
             this.btnQuery.Enabled = false;
             this.btnQuery.Click += new EventHandler(this.btnQuery_Click);
@@ -43,7 +43,8 @@ namespace GarveRel.Search.AdManagement
             this.Controls.Add(this.lblHint);
             this.Controls.Add(this.textSeeds);
             this.Controls.Add(this.btnQuery);
-            this.Size = new Size(200, 370);
+            // A bar across the top of the keyword page, above the chosen keywords and the results.
+            this.Size = new Size(880, 80);
         }
 
         /// <summary>

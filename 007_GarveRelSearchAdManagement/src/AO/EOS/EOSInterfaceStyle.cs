@@ -7,8 +7,9 @@ namespace GarveRel.Search.AdManagement.AO.EOS
     /// <summary>
     /// Colours and fonts of the quick account build screens, and their flow layout: FlowLayout
     /// places the controls left to right in the order they were added, each Margin.Left after the
-    /// one before it and Margin.Top below the row above; a control whose right margin is
-    /// flowMargin ends its row. Plain panels inside are laid out the same way.
+    /// one before it and its right margin, and starts a new row, Margin.Top below the row above,
+    /// where a control would pass the container's right edge; a right margin of flowMargin so
+    /// ends its row. Plain panels inside are laid out the same way.
     /// </summary>
     public static class EOSInterfaceStyle
     {
@@ -26,21 +27,20 @@ namespace GarveRel.Search.AdManagement.AO.EOS
 
         public static void FlowLayout(Control.ControlCollection controls)
         {
+            int width = controls.Owner.ClientSize.Width;
             int x = 0;
             int rowTop = 0;
             int rowBottom = 0;
-            bool newRow = true;
             foreach (Control control in controls)
             {
-                if (newRow)
+                if (x > 0 && x + control.Margin.Left + control.Width > width)
                 {
                     x = 0;
                     rowTop = rowBottom;
                 }
                 control.Location = new Point(x + control.Margin.Left, rowTop + control.Margin.Top);
-                rowBottom = Math.Max(newRow ? rowTop : rowBottom, control.Bottom + control.Margin.Bottom);
-                newRow = control.Margin.Right == flowMargin;
-                x = control.Right + (newRow ? 0 : control.Margin.Right);
+                rowBottom = Math.Max(rowBottom, control.Bottom + control.Margin.Bottom);
+                x = control.Right + control.Margin.Right;
 
                 if (control.GetType() == typeof(Panel) && control.Controls.Count > 0)
                 {
