@@ -3,7 +3,8 @@
 // parameterJSON carries the request and responseData the answer, both JSON. Suggestions are worked
 // out from the store: package 2 finds the account (opttypeid 201) and the campaigns (202) whose
 // day's cost has reached 90% of their daily budget and suggests half as much budget again. The
-// other packages have no suggestions here; every package is ready at once (aostatus 0).
+// other packages have no suggestions here; every package is ready at once (aostatus 0). The quick
+// account build's service (EosAPI2DR) comes the same way and is answered by Eos.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -25,6 +26,8 @@ namespace AdServer
             string method = (string)call.Request["methodName"];
             JObject request = string.IsNullOrEmpty((string)call.Request["parameterJSON"]) ? new JObject() : JObject.Parse((string)call.Request["parameterJSON"]);
             JObject answer;
+            if ((string)call.Request["serviceName"] == Eos.Service)
+                return Eos.Api(server, call, method, request)?.ToString(Formatting.None);
             switch (method)
             {
                 case "getAoPackageStatus":
