@@ -12,6 +12,7 @@ using GarveRel.PhoenixManagementObjects.AO.Online;
 using System.Threading;
 using GarveRel.SEMObjects;
 using GarveRel.PhoenixManagementObjects.Design;
+using GarveRel.PhoenixManagementObjects.OnlineService;
 
 namespace GarveRel.PhoenixManagementObjects.Design.AO {
 	public partial class LoadingForm : SageForm {
@@ -264,11 +265,17 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO {
 				}
 			} catch (Exception ex) {
 				// Network-level failures get a generic message; any other exception, including the
-				// resource strings thrown by the helpers below, is shown with its own text.
+				// resource strings thrown by the helpers below, is shown with its own text. A refusal
+				// of the service comes as "code_code text _content content" (ErrorUtil): its text and
+				// content are shown, as the upload and download dialogs show them.
 				if (ex is System.Net.Sockets.SocketException || ex is System.Net.WebException || ex is InvalidOperationException) {
 					SafeShowDialog(SR.EOS_Web_Exception, SR.MessageBox_Caption_Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
 				} else {
-					SafeShowDialog(ex.Message, SR.MessageBox_Caption_Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
+					string message = ex.Message;
+					if (message.Contains(ErrorUtil.ERROR_CODE)) {
+						message = message.Substring(message.IndexOf(ErrorUtil.ERROR_CODE) + ErrorUtil.ERROR_CODE.Length);
+					}
+					SafeShowDialog(message.Replace(ErrorUtil.ERROR_CONTENT, string.Empty), SR.MessageBox_Caption_Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
 				}
 				this.saveSchemaSuccessful = false;
 			}
