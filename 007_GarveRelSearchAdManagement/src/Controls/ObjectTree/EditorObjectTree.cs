@@ -544,6 +544,11 @@ namespace GarveRel.Search.AdManagement.Controls.ObjectTree
                 {
                     nodeParent.Nodes.Add(node);
                 }
+                else if (nodeParent == null && adObject.ObjectType == SEMObjectType.Campaign)
+                {
+                    // The account trees show no account node: their campaigns are the root nodes.
+                    _treeViewObject.Nodes.Add(node);
+                }
             }
         }
 
