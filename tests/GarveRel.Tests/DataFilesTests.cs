@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using GarveRel.Beidou.Design.BaseControl.BeidouObjectToPreview;
 using GarveRel.Beidou.Manager;
 using GarveRel.Beidou.OnlineService.UploadError;
@@ -46,6 +47,16 @@ namespace GarveRel.Tests
             Assert.Equal(new[] { "1000", "2000" }, PhoenixUtility.ConvertServerApiValue2CodeV2(new[] { 1000, 2000 }));
             Assert.Equal(new[] { "200000", "300000" }, PhoenixUtility.ConvertServerApiValue2Code(new[] { "国外" }));
             Assert.Equal(new[] { "1000" }, PhoenixUtility.ConvertCode2ApiValue(new[] { "1000" }));
+        }
+
+        // The quick account build offers the home regions (c0's areas) and the ones abroad (c1) as
+        // groups of regions.
+        [Fact]
+        public void GeoTargetingsList_GivesTheAccountBuildItsRegionGroups()
+        {
+            var groups = GarveRel.PhoenixManagementObjects.AO.AOCwGeoTargetEngine.Instance.GeoTargets;
+
+            Assert.Equal(new[] { 1000, 2000, 200000, 300000 }, groups.SelectMany(g => g.Children).Select(r => r.Code));
         }
 
         // An error code from the server gets its text; an unknown one falls back to the general error.

@@ -94,24 +94,48 @@ namespace GarveRel.Tests
         [Fact]
         public void AODownloadBuildsBudgetSuggestionsForTheCampaignsThatSpentTheirBudget()
         {
+            // Roses' creative costs 46.5 a day of its budget of 50; the other campaigns spend less.
             PhoenixAccount account = Alice();
-            Newtonsoft.Json.Linq.JObject campaign = Server.Store.Find(Server.Store.FindUser("alice"), AdServer.Store.PCampaign, 10101);
-            Newtonsoft.Json.Linq.JToken budget = campaign["budget"];
-            campaign["budget"] = 20.0;   // its creatives cost 23.7 a day
+            var task = new GarveRel.SEMObjectManagement.AO.AODownloadTask(account);
+            task.DownloadAOPackages(new[] { (int)AOPackageType.ExpandBusiness });
+            Assert.Equal(GarveRel.SEMObjectManagement.AO.DownloadStatus.Finished, task.Status);
+            AOPackage package = GarveRel.SEMObjectManagement.AO.AOIdeaEngine.Instance.GetAOIdeaManager(account).GetAOPackage(AOPackageType.ExpandBusiness);
+            Assert.Equal(AOPackageStatus.DownLoadCompleted, package.Status);
+            AOIdeaBase plans = package.AOIdeaList.Single(i => i.ID == 202);
+            AOIdeaItemBase item = plans.SubIdeaList.Single().DataItems.Single();
+            Assert.Equal(10103L, item.ID);
+            Assert.Equal(75.0, (double)item.Properties["suggestbudget"]);
+            Assert.Equal(1, package.UpdatedCount);
+        }
+
+        /// <summary>
+        /// The quick account build's Finish as LoadingForm runs it: the chosen words submitted, the
+        /// task's state asked for until ready, the schema fetched and made into the campaigns the
+        /// editor saves; an empty choice is refused.
+        /// </summary>
+        [Fact]
+        public void TheQuickAccountBuildsSchemaMakesACampaignOfTheChosenWords()
+        {
+            PhoenixAccount account = Alice();
+            var eos = GarveRel.SEMObjectManagement.AO.EosDataManager.Instance;
+            var words = new List<string> { "fresh flowers delivered", "order fresh flowers" };
             try
             {
-                var task = new GarveRel.SEMObjectManagement.AO.AODownloadTask(account);
-                task.DownloadAOPackages(new[] { (int)AOPackageType.ExpandBusiness });
-                Assert.Equal(GarveRel.SEMObjectManagement.AO.DownloadStatus.Finished, task.Status);
-                AOPackage package = GarveRel.SEMObjectManagement.AO.AOIdeaEngine.Instance.GetAOIdeaManager(account).GetAOPackage(AOPackageType.ExpandBusiness);
-                Assert.Equal(AOPackageStatus.DownLoadCompleted, package.Status);
-                AOIdeaBase plans = package.AOIdeaList.Single(i => i.ID == 202);
-                AOIdeaItemBase item = plans.SubIdeaList.Single().DataItems.Single();
-                Assert.Equal(10101L, item.ID);
-                Assert.Equal(30.0, (double)item.Properties["suggestbudget"]);
-                Assert.Equal(1, package.UpdatedCount);
+                Assert.Equal(EosUSerType.OldAccount, eos.GetUserType(account).UserType);
+                Assert.Equal(EosResStatus.ParamError, eos.SubmitTaskForSchema(account, new GarveRel.PhoenixManagementObjects.AO.Online.EosSchemaTaskRequest(new List<string>(), 1, new List<int>())).Status);
+                Assert.Equal(EosResStatus.OK, eos.SubmitTaskForSchema(account, new GarveRel.PhoenixManagementObjects.AO.Online.EosSchemaTaskRequest(words, 1, new List<int> { 1000 })).Status);
+                Assert.Equal(EosSchemaStatus.Ready, eos.GetTaskState(account).State.SchemaStatus);
+
+                var campaigns = GarveRel.PhoenixManagementObjects.Design.AO.EOSObjectConvertUtil.ConvertEosSchemaToPhoenixCampaigns(null, eos.GetSchema(account));
+
+                PhoenixCampaign campaign = (PhoenixCampaign)campaigns.Single();
+                Assert.Equal("fresh flowers", campaign.Name);
+                PhoenixAdGroup group = (PhoenixAdGroup)campaign.Children.Single();
+                Assert.Equal(words, group.Keywords.Select(k => k.Name));
+                Assert.Equal("fresh flowers", ((PhoenixAd)group.Ads.Single()).Title);
+                Assert.Equal(EosSchemaStatus.ImportSucceful, eos.GetTaskState(account).State.SchemaStatus);
             }
-            finally { campaign["budget"] = budget; }
+            finally { eos.FinishTask(account); }
         }
 
         static PhoenixAccount Alice()

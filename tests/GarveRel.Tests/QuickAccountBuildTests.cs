@@ -30,6 +30,23 @@ namespace GarveRel.Tests
             }
         }
 
+        // A control that would pass the container's right edge starts a new row, whatever the
+        // right margin before it (the business page's panels have none).
+        [Fact]
+        public void FlowLayoutStartsARowWhereAControlWouldPassTheRightEdge()
+        {
+            using (Panel host = new Panel { Size = new System.Drawing.Size(100, 100) })
+            {
+                Label first = new Label { Size = new System.Drawing.Size(60, 20), Margin = new Padding(10, 5, 0, 0) };
+                Label second = new Label { Size = new System.Drawing.Size(40, 10), Margin = new Padding(10, 5, 0, 0) };
+                host.Controls.AddRange(new Control[] { first, second });
+
+                EOSInterfaceStyle.FlowLayout(host.Controls);
+
+                Assert.Equal(new System.Drawing.Point(10, 30), second.Location);
+            }
+        }
+
         [Theory]
         [InlineData("10", true, "", true, 10, -1)]
         [InlineData("10", false, "20", true, 10, 20)]
