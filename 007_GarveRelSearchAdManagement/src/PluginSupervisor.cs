@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using GarveRel.PluginManagement;
+using GarveRel.Search.Presentation.Controls;
 
 namespace GarveRel.Search.AdManagement
 {
@@ -28,7 +29,11 @@ namespace GarveRel.Search.AdManagement
             // An empty path installs nothing and leaves the grid as it is.
             if (!string.IsNullOrEmpty(path))
             {                
-                PluginManager.Instance.InstallPluginFromFolder(path);
+                // A folder without a readable config.xml is refused (InstallPluginFromFolder returns false).
+                if (!PluginManager.Instance.InstallPluginFromFolder(path))
+                {
+                    SageMessageBox.Show(this, Plugin.SR.InstallPluginFailed, this.Text);
+                }
                 // Reread the list after installing so the grid shows the newly installed add-ons.
                 pluginGridView.PluginInfos = PluginConfig.Instance.PluginInfos;
             }

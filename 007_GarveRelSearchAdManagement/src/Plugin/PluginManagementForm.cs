@@ -73,6 +73,21 @@ namespace GarveRel.Search.AdManagement.Plugin
             shutdownBtn.AutoSize = false;
             shutdownBtn.Click += new System.EventHandler(this.shutdownBtn_Click);
             this.Controls.Add(shutdownBtn);
+
+            // Install: PluginSupervisor installs a plugin from its folder; the list is reloaded when it closes.
+            SageButton installBtn = new SageButton();
+            installBtn.ExtraTextSize = new Size(4, 0);
+            installBtn.Text = SR.InstallPlugin;
+            installBtn.Width = 100;
+            installBtn.Top = shutdownBtn.Top;
+            installBtn.Left = shutdownBtn.Left - 110;
+            installBtn.AutoSize = false;
+            installBtn.Click += (sender, e) => { new PluginSupervisor().ShowDialog(this); reloadList(); };
+            this.Controls.Add(installBtn);
+
+            // The list scales itself to the form's font when added (under Mono, where 宋体 is another font, it grows), so
+            // the window is sized to hold it and the buttons below it.
+            this.ClientSize = new Size(this.pluginListCtrl.Right + this.pluginListCtrl.Left, shutdownBtn.Bottom + 15);
             
         }
         #endregion

@@ -47,6 +47,22 @@ namespace GarveRel.Search.AdManagement.Plugin
             }
         }
 
+        internal static string InstallPlugin
+        {
+            get
+            {
+                return Keys_SR.GetString(Keys_SR.InstallPlugin);
+            }
+        }
+
+        internal static string InstallPluginFailed
+        {
+            get
+            {
+                return Keys_SR.GetString(Keys_SR.InstallPluginFailed);
+            }
+        }
+
         internal static string PluginDesc
         {
             get
@@ -106,6 +122,10 @@ namespace GarveRel.Search.AdManagement.Plugin
             internal const string DisableInfo = "DisableInfo";
 
             internal const string Enable = "Enable";
+
+            internal const string InstallPlugin = "InstallPlugin";
+
+            internal const string InstallPluginFailed = "InstallPluginFailed";
 
             internal const string PluginDesc = "PluginDesc";
 
