@@ -27,6 +27,8 @@ using AccountFileServiceEncap = GarveRel.Beidou.OnlineService.AccountFileService
 using GarveRel.Beidou.OnlineService.Manager;
 using GarveRel.OptionConfig;
 using GarveRel.PhoenixManagementObjects;
+using GarveRel.PluginInterface;
+using GarveRel.PluginManagement;
 using GarveRel.PhoenixManagementObjects.OnlineService;
 using GarveRel.SEMObjects;
 using GarveRel.Shared.ConfigManage;
@@ -322,6 +324,7 @@ namespace GarveRel.Tests
             string trayText = null;
             bool traySetting = false, feedbackSent = false, emptyFeedbackSent = true;
             byte[] feedback = null;
+            List<PluginMaterialBase> campaignsForPlugins = null;
             MainEditorPanel panel = null;
             int step = 0, ticks = 0;
             Exception failure = null;
@@ -381,6 +384,8 @@ namespace GarveRel.Tests
                         RibbonButtonLarge upload = FormReading.Field<RibbonButtonLarge>(FormReading.Descendants(top).OfType<PhoenixEditorRibbonBar>().First(), "rbl_UpdateUpdates");
                         MethodInfo press = typeof(RibbonButtonBaseControl).GetMethod("PerformButtonClick", BindingFlags.NonPublic | BindingFlags.Instance);
                         top.BeginInvoke(new Action(() => press.Invoke(upload, null)));
+                        // What a plug-in is handed of the open account when it asks for its campaigns.
+                        campaignsForPlugins = PluginManager.Instance.MessageProc(new PluginMessage(PluginMessageCode.Request_GetCampaignData, new PluginGetParameter())).Result as List<PluginMaterialBase>;
                     }
                     else if (top is CampaignSelectDialog && step == 6)
                     {
@@ -462,6 +467,7 @@ namespace GarveRel.Tests
             Assert.Contains("alice", listed);
             Assert.Subset(new HashSet<long>(downloaded), new HashSet<long> { 10101, 10102 });    // (other tests add and rename campaigns)
             Assert.Subset(new HashSet<long>(inTree), new HashSet<long> { 10101, 10102, 10201, 10202 });
+            Assert.Subset(new HashSet<long>(campaignsForPlugins.Select(c => c.ID)), new HashSet<long> { 10101, 10102 });
             PhoenixCampaign held = (PhoenixCampaign)PhoenixOnlineService.OnlineService.GetChildObjects(Alice(), Alice(), SEMObjectDetailType.PhoenixCampaign).Single(c => c.ID == 10101);
             Assert.Equal((double?)321.5, held.Budget);
             // The account reloaded after the publish holds each campaign once, the published one in step.

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -60,6 +61,53 @@ namespace GarveRel.Tests
                 config.Save();
             }
             Assert.DoesNotContain(config.PluginInfos, p => p.Id == "test-plugin");
+        }
+
+        /// <summary>
+        /// The example plug-in (examples/KeywordCountPlugin, built before the tests) is installed from its folder as
+        /// the plug-in supervisor installs it, listed, loaded into the plug-in domain with its menu operation,
+        /// disabled (unloaded) and enabled again; a folder without config.xml is refused and adds nothing.
+        /// </summary>
+        [Fact]
+        public void PluginManager_InstallsTheExamplePluginFromItsFolderAndDisablesAndEnablesIt()
+        {
+            string example = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory,
+                "../../../../../examples/KeywordCountPlugin/bin/Debug/net48"));
+            string notAPlugin = Path.Combine(Path.GetTempPath(), "not-a-plugin-" + Guid.NewGuid());
+            Directory.CreateDirectory(notAPlugin);
+            File.WriteAllText(Path.Combine(notAPlugin, "readme.txt"), "no config.xml");
+            PluginManager manager = PluginManager.Instance;
+            int installed = manager.PluginInfos.Count;
+            try
+            {
+                Assert.False(manager.InstallPluginFromFolder(notAPlugin));
+                Assert.Equal(installed, manager.PluginInfos.Count);
+
+                Assert.True(manager.InstallPluginFromFolder(example));
+                PluginInfo info = manager.PluginInfos.Single(p => p.Id == "example-keyword-count");
+                Assert.Equal(PluginState.Enabled, info.State);
+                Assert.True(File.Exists(Path.Combine(info.Directory, "KeywordCountPlugin.dll")));
+                Assert.Equal(new[] { "Count keywords" }, Operations(manager, "Keyword count"));
+
+                manager.DisablePlugin(info.Id);
+                Assert.Equal(PluginState.Disabled, info.State);
+                Assert.Null(Operations(manager, "Keyword count"));
+
+                manager.EnablePlugin(info.Id);
+                Assert.Equal(new[] { "Count keywords" }, Operations(manager, "Keyword count"));
+            }
+            finally
+            {
+                Directory.Delete(notAPlugin, true);
+                manager.UninstallPlugin("example-keyword-count");
+            }
+            Assert.Equal(installed, manager.PluginInfos.Count);
+        }
+
+        private static string[] Operations(PluginManager manager, string pluginName)
+        {
+            PluginDecorator plugin = manager.RemotePlugins.FirstOrDefault(p => p.Name == pluginName);
+            return plugin == null ? null : plugin.GetOperations().Select(o => o.Name).ToArray();
         }
 
         private class AnsweringManager : PluginManagerBase
