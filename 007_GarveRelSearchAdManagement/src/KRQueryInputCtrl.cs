@@ -28,13 +28,13 @@ namespace GarveRel.Search.AdManagement
             this.lblHint.Text = SR.KR_Query_Input_Hint;
 
             this.textSeeds.Location = new Point(0, 20);
-            this.textSeeds.Size = new Size(700, 56);
+            this.textSeeds.Size = new Size(600, 40);
             this.textSeeds.Multiline = true;
             this.textSeeds.ScrollBars = ScrollBars.Vertical;
             this.textSeeds.WordWrap = false;
             this.textSeeds.TextChanged += (sender, e) => this.btnQuery.Enabled = this.GetKeywords().Length > 0;
 
-            this.btnQuery.Location = new Point(710, 20);
+            this.btnQuery.Location = new Point(610, 20);
             this.btnQuery.Size = new Size(170, 32);
             this.btnQuery.Text = SR.KR_Query_Input_Button;
             this.btnQuery.Enabled = false;
@@ -44,7 +44,7 @@ namespace GarveRel.Search.AdManagement
             this.Controls.Add(this.textSeeds);
             this.Controls.Add(this.btnQuery);
             // A bar across the top of the keyword page, above the chosen keywords and the results.
-            this.Size = new Size(880, 80);
+            this.Size = new Size(780, 64);
         }
 
         /// <summary>
