@@ -91,6 +91,9 @@ namespace GarveRel.Tests
             phoenix.OnlineTimeOut = slots.AllMappings[0].TimeOut * 1000;
             BeidouOnlineService.OnlineService.HostUrl = slots.AllMappings[1].Url;
             BeidouOnlineService.OnlineService.OnlineTimeOut = slots.AllMappings[1].TimeOut * 1000;
+            // The trace client takes its address from the configuration when first used, as at the
+            // program's start; other tests may have used it before the address was moved to the port.
+            GarveRel.Shared.TraceManage.HttpUtils.URL = ConfigService.GetConfigService<IFileConfig>()["TraceServerUrl"];
         }
 
         [Fact]
