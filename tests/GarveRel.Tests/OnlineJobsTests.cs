@@ -27,6 +27,8 @@ using AccountFileServiceEncap = GarveRel.Beidou.OnlineService.AccountFileService
 using GarveRel.Beidou.OnlineService.Manager;
 using GarveRel.OptionConfig;
 using GarveRel.PhoenixManagementObjects;
+using GarveRel.PluginInterface;
+using GarveRel.PluginManagement;
 using GarveRel.PhoenixManagementObjects.OnlineService;
 using GarveRel.PhoenixManagementObjects.Estimate;
 using GarveRel.PhoenixManagementObjects.KR;
@@ -98,29 +100,56 @@ namespace GarveRel.Tests
             phoenix.OnlineTimeOut = slots.AllMappings[0].TimeOut * 1000;
             BeidouOnlineService.OnlineService.HostUrl = slots.AllMappings[1].Url;
             BeidouOnlineService.OnlineService.OnlineTimeOut = slots.AllMappings[1].TimeOut * 1000;
+            // The trace client takes its address from the configuration when first used, as at the
+            // program's start; other tests may have used it before the address was moved to the port.
+            GarveRel.Shared.TraceManage.HttpUtils.URL = ConfigService.GetConfigService<IFileConfig>()["TraceServerUrl"];
         }
 
         [Fact]
         public void AODownloadBuildsBudgetSuggestionsForTheCampaignsThatSpentTheirBudget()
         {
+            // Roses' creative costs 46.5 a day of its budget of 50; the other campaigns spend less.
             PhoenixAccount account = Alice();
-            Newtonsoft.Json.Linq.JObject campaign = Server.Store.Find(Server.Store.FindUser("alice"), AdServer.Store.PCampaign, 10101);
-            Newtonsoft.Json.Linq.JToken budget = campaign["budget"];
-            campaign["budget"] = 20.0;   // its creatives cost 23.7 a day
+            var task = new GarveRel.SEMObjectManagement.AO.AODownloadTask(account);
+            task.DownloadAOPackages(new[] { (int)AOPackageType.ExpandBusiness });
+            Assert.Equal(GarveRel.SEMObjectManagement.AO.DownloadStatus.Finished, task.Status);
+            AOPackage package = GarveRel.SEMObjectManagement.AO.AOIdeaEngine.Instance.GetAOIdeaManager(account).GetAOPackage(AOPackageType.ExpandBusiness);
+            Assert.Equal(AOPackageStatus.DownLoadCompleted, package.Status);
+            AOIdeaBase plans = package.AOIdeaList.Single(i => i.ID == 202);
+            AOIdeaItemBase item = plans.SubIdeaList.Single().DataItems.Single();
+            Assert.Equal(10103L, item.ID);
+            Assert.Equal(75.0, (double)item.Properties["suggestbudget"]);
+            Assert.Equal(1, package.UpdatedCount);
+        }
+
+        /// <summary>
+        /// The quick account build's Finish as LoadingForm runs it: the chosen words submitted, the
+        /// task's state asked for until ready, the schema fetched and made into the campaigns the
+        /// editor saves; an empty choice is refused.
+        /// </summary>
+        [Fact]
+        public void TheQuickAccountBuildsSchemaMakesACampaignOfTheChosenWords()
+        {
+            PhoenixAccount account = Alice();
+            var eos = GarveRel.SEMObjectManagement.AO.EosDataManager.Instance;
+            var words = new List<string> { "fresh flowers delivered", "order fresh flowers" };
             try
             {
-                var task = new GarveRel.SEMObjectManagement.AO.AODownloadTask(account);
-                task.DownloadAOPackages(new[] { (int)AOPackageType.ExpandBusiness });
-                Assert.Equal(GarveRel.SEMObjectManagement.AO.DownloadStatus.Finished, task.Status);
-                AOPackage package = GarveRel.SEMObjectManagement.AO.AOIdeaEngine.Instance.GetAOIdeaManager(account).GetAOPackage(AOPackageType.ExpandBusiness);
-                Assert.Equal(AOPackageStatus.DownLoadCompleted, package.Status);
-                AOIdeaBase plans = package.AOIdeaList.Single(i => i.ID == 202);
-                AOIdeaItemBase item = plans.SubIdeaList.Single().DataItems.Single();
-                Assert.Equal(10101L, item.ID);
-                Assert.Equal(30.0, (double)item.Properties["suggestbudget"]);
-                Assert.Equal(1, package.UpdatedCount);
+                Assert.Equal(EosUSerType.OldAccount, eos.GetUserType(account).UserType);
+                Assert.Equal(EosResStatus.ParamError, eos.SubmitTaskForSchema(account, new GarveRel.PhoenixManagementObjects.AO.Online.EosSchemaTaskRequest(new List<string>(), 1, new List<int>())).Status);
+                Assert.Equal(EosResStatus.OK, eos.SubmitTaskForSchema(account, new GarveRel.PhoenixManagementObjects.AO.Online.EosSchemaTaskRequest(words, 1, new List<int> { 1000 })).Status);
+                Assert.Equal(EosSchemaStatus.Ready, eos.GetTaskState(account).State.SchemaStatus);
+
+                var campaigns = GarveRel.PhoenixManagementObjects.Design.AO.EOSObjectConvertUtil.ConvertEosSchemaToPhoenixCampaigns(null, eos.GetSchema(account));
+
+                PhoenixCampaign campaign = (PhoenixCampaign)campaigns.Single();
+                Assert.Equal("fresh flowers", campaign.Name);
+                PhoenixAdGroup group = (PhoenixAdGroup)campaign.Children.Single();
+                Assert.Equal(words, group.Keywords.Select(k => k.Name));
+                Assert.Equal("fresh flowers", ((PhoenixAd)group.Ads.Single()).Title);
+                Assert.Equal(EosSchemaStatus.ImportSucceful, eos.GetTaskState(account).State.SchemaStatus);
             }
-            finally { campaign["budget"] = budget; }
+            finally { eos.FinishTask(account); }
         }
 
         static PhoenixAccount Alice()
@@ -417,6 +446,7 @@ namespace GarveRel.Tests
             string trayText = null;
             bool traySetting = false, feedbackSent = false, emptyFeedbackSent = true;
             byte[] feedback = null;
+            List<PluginMaterialBase> campaignsForPlugins = null;
             MainEditorPanel panel = null;
             int step = 0, ticks = 0;
             Exception failure = null;
@@ -478,6 +508,8 @@ namespace GarveRel.Tests
                         RibbonButtonLarge upload = FormReading.Field<RibbonButtonLarge>(FormReading.Descendants(top).OfType<PhoenixEditorRibbonBar>().First(), "rbl_UpdateUpdates");
                         MethodInfo press = typeof(RibbonButtonBaseControl).GetMethod("PerformButtonClick", BindingFlags.NonPublic | BindingFlags.Instance);
                         top.BeginInvoke(new Action(() => press.Invoke(upload, null)));
+                        // What a plug-in is handed of the open account when it asks for its campaigns.
+                        campaignsForPlugins = PluginManager.Instance.MessageProc(new PluginMessage(PluginMessageCode.Request_GetCampaignData, new PluginGetParameter())).Result as List<PluginMaterialBase>;
                     }
                     else if (top is CampaignSelectDialog && step == 6)
                     {
@@ -559,6 +591,7 @@ namespace GarveRel.Tests
             Assert.Contains("alice", listed);
             Assert.Subset(new HashSet<long>(downloaded), new HashSet<long> { 10101, 10102 });    // (other tests add and rename campaigns)
             Assert.Subset(new HashSet<long>(inTree), new HashSet<long> { 10101, 10102, 10201, 10202 });
+            Assert.Subset(new HashSet<long>(campaignsForPlugins.Select(c => c.ID)), new HashSet<long> { 10101, 10102 });
             PhoenixCampaign held = (PhoenixCampaign)PhoenixOnlineService.OnlineService.GetChildObjects(Alice(), Alice(), SEMObjectDetailType.PhoenixCampaign).Single(c => c.ID == 10101);
             Assert.Equal((double?)321.5, held.Budget);
             // The account reloaded after the publish holds each campaign once, the published one in step.
