@@ -95,8 +95,6 @@ namespace GarveRel.Tests
             phoenix.AOHostUrl = slots.AllMappings[3].Url;
             phoenix.HostUrlV3 = slots.AllMappings[4].Url;
             phoenix.JSONHostUrl = slots.AllMappings[5].Url;
-            // The trace server, as HttpUtils reads it from the configuration once (a test before may have read it unmoved).
-            GarveRel.Shared.TraceManage.HttpUtils.URL = ConfigService.GetConfigService<IFileConfig>()["TraceServerUrl"];
             phoenix.OnlineTimeOut = slots.AllMappings[0].TimeOut * 1000;
             BeidouOnlineService.OnlineService.HostUrl = slots.AllMappings[1].Url;
             BeidouOnlineService.OnlineService.OnlineTimeOut = slots.AllMappings[1].TimeOut * 1000;
