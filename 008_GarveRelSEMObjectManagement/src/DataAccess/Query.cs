@@ -40,13 +40,19 @@ namespace GarveRel.DataAccess
 
         /// <summary>
         /// The children of the type under the parent that match the predicate (all of them
-        /// without one).
+        /// without one); objects further down (a campaign's keywords, an account's ad groups) are
+        /// those under each object between.
         /// </summary>
         public List<SEMObjectBase> GetChildObjects(SEMObjectBase parent, SEMObjectDetailType childType, Expression<Func<SEMObjectBase, bool>> searchPredicate)
         {
             if (parent == null || this.dataService.Store == null)
             {
                 return new List<SEMObjectBase>();
+            }
+            SEMObjectTable table = SEMObjectTable.Get(childType);
+            if (table != null && table.ParentType != parent.ObjectDetailType && SEMObjectTable.Get(table.ParentType) != null)
+            {
+                return GetChildObjects(parent, table.ParentType, null).SelectMany(between => GetChildObjects(between, childType, searchPredicate)).ToList();
             }
             List<SEMObjectBase> children = this.dataService.Track(this.dataService.Store.LoadByParent(childType, parent.ID));
             foreach (SEMObjectBase child in children)
