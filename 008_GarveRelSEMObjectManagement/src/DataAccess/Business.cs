@@ -22,7 +22,8 @@ namespace GarveRel.DataAccess
 
         /// <summary>
         /// Loads the account's objects from its store and hangs them under their parents, level
-        /// by level from the account's campaigns down.
+        /// by level from the account's campaigns down; without change notification, as loading
+        /// creates nothing.
         /// </summary>
         public void Load()
         {
@@ -32,6 +33,7 @@ namespace GarveRel.DataAccess
                 return;
             }
             ServiceDataManager.SetAccountState(account.ID, SEMObjectTreeState.SW_StateLoadingObjectTree);
+            using (new ChangeNotificationDisabler(this.dataService.ChangeService))
             try
             {
                 // The account's user is the one in memory (signed in), not a copy read from the store.

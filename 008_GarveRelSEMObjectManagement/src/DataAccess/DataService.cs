@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 
 using GarveRel.LocationManagement;
 using GarveRel.SEMObjects;
@@ -32,6 +33,16 @@ namespace GarveRel.DataAccess
         public SEMAccountBase Account { get; private set; }
 
         public IServiceProvider ServiceProvider { get; internal set; }
+
+        /// <summary>
+        /// The change service of the service provider, null without one. What the store itself
+        /// sets on loaded objects is set with it disabled, so that it does not come back to the
+        /// store as an edit.
+        /// </summary>
+        internal ISEMObjectChangeService ChangeService
+        {
+            get { return this.ServiceProvider == null ? null : this.ServiceProvider.GetService(typeof(ISEMObjectChangeService)) as ISEMObjectChangeService; }
+        }
 
         /// <summary>
         /// The store of the account; null without an account.
@@ -137,12 +148,14 @@ namespace GarveRel.DataAccess
         }
 
         /// <summary>
-        /// Keeps the objects as loaded; an object already loaded under the same type and id is
-        /// the one returned in its place.
+        /// Keeps the objects as loaded, each new one sited with the service provider (its
+        /// management service loads its children); an object already loaded under the same type
+        /// and id is the one returned in its place.
         /// </summary>
         internal List<SEMObjectBase> Track(IEnumerable<SEMObjectBase> semObjects)
         {
             var result = new List<SEMObjectBase>();
+            var added = new List<SEMObjectBase>();
             lock (syncRoot)
             {
                 foreach (SEMObjectBase semObject in semObjects)
@@ -162,8 +175,13 @@ namespace GarveRel.DataAccess
                     {
                         byId.Add(semObject.ID, semObject);
                         result.Add(semObject);
+                        added.Add(semObject);
                     }
                 }
+            }
+            if (this.ServiceProvider != null)
+            {
+                new CommandResultWrapper<SEMObjectBase>(new SEMObjectCommandResult<SEMObjectBase>(added.Count, added), this.ServiceProvider).Result.Count();
             }
             return result;
         }

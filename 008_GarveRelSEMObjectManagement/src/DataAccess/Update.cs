@@ -306,11 +306,12 @@ namespace GarveRel.DataAccess
 
         /// <summary>
         /// Sets the property of each object to its value, marks changed objects (withStatus) and
-        /// writes both into the store.
+        /// writes both into the store (the objects' own change notification is off meanwhile).
         /// </summary>
         private void SetValues(List<SEMObjectBase> semObjects, string propertyName, IList<object> values, bool withStatus)
         {
             var changed = new List<SEMObjectBase>();
+            using (new ChangeNotificationDisabler(this.dataService.ChangeService))
             for (int i = 0; i < semObjects.Count && i < values.Count; i++)
             {
                 SEMObjectBase semObject = semObjects[i];
