@@ -92,10 +92,11 @@ namespace GarveRel.SEMObjects
         CampaignRT = 40710,
         KeywordRT = 40720,
         /// <summary>
-        /// Ad groups as the performance grid shows them, with their regions.
+        /// Ad groups as the performance grid shows them; the ad group page's grid lists the ad
+        /// groups (with their regions) under this name.
         /// </summary>
         AdgroupPerformanceOfPhoenix = 40410,
-        PhoenixAdGroupRegion = 40420,
+        PhoenixAdGroupRegion = PhoenixAdGroup,
         /// <summary>
         /// Ad suggestions of the optimiser: a new ad, or a change to an ad.
         /// </summary>
