@@ -47,7 +47,8 @@ namespace GarveRel.DataAccess
                         foreach (SEMObjectTable table in SEMObjectTable.GetChildTables(parent.ObjectDetailType))
                         {
                             List<SEMObjectBase> children = this.dataService.Query.GetChildObjects(parent, table.DetailType, null);
-                            List<SEMObjectBase> missing = children.Where(c => !parent.HasChild(c)).ToList();
+                            // Children reads the ones the parent's site loads first (HasChild does not load).
+                            List<SEMObjectBase> missing = children.Where(c => !parent.Children.Contains(c)).ToList();
                             if (missing.Count > 0)
                             {
                                 parent.Children.AddRange(missing);

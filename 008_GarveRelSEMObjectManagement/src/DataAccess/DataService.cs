@@ -149,8 +149,8 @@ namespace GarveRel.DataAccess
 
         /// <summary>
         /// Keeps the objects as loaded, each new one sited with the service provider (its
-        /// management service loads its children); an object already loaded under the same type
-        /// and id is the one returned in its place.
+        /// management service loads its children and stores its changes); an object already
+        /// loaded under the same type and id is the one returned in its place.
         /// </summary>
         internal List<SEMObjectBase> Track(IEnumerable<SEMObjectBase> semObjects)
         {
@@ -181,7 +181,10 @@ namespace GarveRel.DataAccess
             }
             if (this.ServiceProvider != null)
             {
-                new CommandResultWrapper<SEMObjectBase>(new SEMObjectCommandResult<SEMObjectBase>(added.Count, added), this.ServiceProvider).Result.Count();
+                // Not a user: its children are the stored accounts Common gives it, which the
+                // manager could not load for it (it finds a user's account among its children).
+                List<SEMObjectBase> sited = added.Where(o => o.ObjectType != SEMObjectType.User).ToList();
+                new CommandResultWrapper<SEMObjectBase>(new SEMObjectCommandResult<SEMObjectBase>(sited.Count, sited), this.ServiceProvider).Result.Count();
             }
             return result;
         }

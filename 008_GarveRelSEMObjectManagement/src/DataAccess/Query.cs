@@ -50,7 +50,7 @@ namespace GarveRel.DataAccess
                 return new List<SEMObjectBase>();
             }
             SEMObjectTable table = SEMObjectTable.Get(childType);
-            if (table != null && table.ParentType != parent.ObjectDetailType && SEMObjectTable.Get(table.ParentType) != null)
+            if (table != null && table.ParentType != parent.ObjectDetailType && IsAbove(parent.ObjectDetailType, table.ParentType))
             {
                 return GetChildObjects(parent, table.ParentType, null).SelectMany(between => GetChildObjects(between, childType, searchPredicate)).ToList();
             }
@@ -60,6 +60,22 @@ namespace GarveRel.DataAccess
                 child.Parent = parent;
             }
             return searchPredicate == null ? children : children.Where(searchPredicate.Compile()).ToList();
+        }
+
+        /// <summary>
+        /// Whether the store keeps objects of the type under objects of the ancestor type, at any
+        /// depth.
+        /// </summary>
+        private static bool IsAbove(SEMObjectDetailType ancestor, SEMObjectDetailType type)
+        {
+            for (SEMObjectTable table = SEMObjectTable.Get(type); table != null; table = SEMObjectTable.Get(table.ParentType))
+            {
+                if (table.ParentType == ancestor)
+                {
+                    return true;
+                }
+            }
+            return false;
         }
 
         public SEMObjectCommandResult<SEMObjectBase> GetObjectsByParentFromDB(SEMObjectBase parent, SEMObjectDetailType childType)
