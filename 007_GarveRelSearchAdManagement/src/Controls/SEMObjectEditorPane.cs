@@ -235,6 +235,9 @@ namespace GarveRel.Search.AdManagement.Controls
                     // Cleared before Clear so the removed page is not kept as current and gets no
                     // TabPageLeave call.
                     currentPage = null;
+                    // No page selected first: Mono's tab control reads its selected page while the
+                    // focused page is removed, past the pages left.
+                    tcAds.SelectedIndex = -1;
                     tcAds.TabPages.Clear();
                     BuildCurrentPages();
                     ignoreEvent = oldIgnore;

@@ -118,6 +118,12 @@ namespace GarveRel.Shared.MenuManage
                         }
                     }
                     this.CloseContextMenu();
+                    if (menuItem.Owner == null)
+                    {
+                        // An item on no strip (the trees' context menu): its drop-down shows as a
+                        // menu of its own (Mono places a drop-down by its owner item's strip).
+                        menuItem.DropDown.OwnerItem = null;
+                    }
                     this.shownMenu = menuItem.DropDown;
                     this.shownMenu.Show(new Point(x, y));
                     return;
@@ -178,7 +184,9 @@ namespace GarveRel.Shared.MenuManage
             {
                 strip = ((ToolStripDropDown)strip).OwnerItem.Owner;
             }
-            Control control = strip;
+            // A drop-down shown on its own (the trees' context menu) leads through the control that
+            // made this service.
+            Control control = (Control)strip ?? this.owner;
             if (control is ContextMenuStrip && ((ContextMenuStrip)control).SourceControl != null)
             {
                 control = ((ContextMenuStrip)control).SourceControl;
@@ -188,7 +196,7 @@ namespace GarveRel.Shared.MenuManage
                 return null;
             }
             Control top = control.TopLevelControl ?? control.FindForm();
-            return top as ICommandHandler;
+            return (top as ICommandHandler) ?? (this.owner != null ? this.owner.TopLevelControl as ICommandHandler : null);
         }
 
         private void Item_Click(object sender, EventArgs e)
