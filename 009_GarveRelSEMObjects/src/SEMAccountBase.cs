@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
+using System.Linq;
 using System.Xml.Serialization;
 
 namespace GarveRel.SEMObjects
@@ -105,6 +107,20 @@ namespace GarveRel.SEMObjects
         public int FoldersCount
         {
             get { return Folders.Count; }
+        }
+
+        /// <summary>
+        /// Monitor folders are added to the folders (once they are read), the other objects to the
+        /// children.
+        /// </summary>
+        public override void AddChildren(IEnumerable<SEMObjectBase> children)
+        {
+            List<SEMObjectBase> list = children.ToList();
+            if (folders != null)
+            {
+                folders.AddRange(list.Where(c => c.ObjectType == SEMObjectType.Folder));
+            }
+            base.AddChildren(list.Where(c => c.ObjectType != SEMObjectType.Folder));
         }
 
         protected virtual void EnsureFolders()

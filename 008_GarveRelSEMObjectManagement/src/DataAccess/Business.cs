@@ -44,7 +44,8 @@ namespace GarveRel.DataAccess
                     var next = new List<SEMObjectBase>();
                     foreach (SEMObjectBase parent in level)
                     {
-                        foreach (SEMObjectTable table in SEMObjectTable.GetChildTables(parent.ObjectDetailType))
+                        // An account's monitor folders are its Folders, read when first asked for.
+                        foreach (SEMObjectTable table in SEMObjectTable.GetChildTables(parent.ObjectDetailType).Where(t => t.DetailType != SEMObjectDetailType.PhoenixFolder))
                         {
                             List<SEMObjectBase> children = this.dataService.Query.GetChildObjects(parent, table.DetailType, null);
                             // Children reads the ones the parent's site loads first (HasChild does not load).

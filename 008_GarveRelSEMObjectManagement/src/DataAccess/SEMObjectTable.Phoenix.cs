@@ -25,6 +25,8 @@ namespace GarveRel.DataAccess
                 reader => PhoenixAd.ConvertReaderToPhoenixAds(reader, false)));
             Register(new SEMObjectTable(SEMObjectDetailType.PhoenixSublinkAd, "SublinkAd", SEMObjectDetailType.PhoenixAdGroup,
                 reader => PhoenixSublinkAd.ConvertReaderToPhoenixSublinkAds(reader, false)));
+            Register(new SEMObjectTable(SEMObjectDetailType.PhoenixFolder, "Folder", SEMObjectDetailType.PhoenixAccount,
+                reader => PhoenixFolder.ConvertReaderToPhoenixFolders(reader)));
             Register(new SEMObjectTable(SEMObjectDetailType.PhoenixMonitor, "Monitor", SEMObjectDetailType.PhoenixFolder,
                 reader => PhoenixMonitor.ConvertReaderToPhoenixMonitors(reader, false)));
         }

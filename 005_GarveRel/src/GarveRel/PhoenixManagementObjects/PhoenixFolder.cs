@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Data;
 using System.Xml.Serialization;
 using GarveRel.SEMObjects;
 using GarveRel.Shared;
@@ -75,6 +77,29 @@ namespace GarveRel.PhoenixManagementObjects
         public int MonitorCount { get; set; }
 
         public int LocalMonitorCount { get; set; }
+
+        /// <summary>
+        /// The folders of the rows of the account store's Folder table.
+        /// </summary>
+        public static List<SEMObjectBase> ConvertReaderToPhoenixFolders(IDataReader reader)
+        {
+            var folders = new List<SEMObjectBase>();
+            while (reader.Read())
+            {
+                var folder = new PhoenixFolder((long)reader["Id"]);
+                folder.ParentID = (long)reader["ParentId"];
+                folder.Name = reader["Name"] as string;
+                folder.MonitorCount = reader["MonitorCount"] == DBNull.Value ? 0 : Convert.ToInt32(reader["MonitorCount"]);
+                folder.LocalMonitorCount = reader["LocalMonitorCount"] == DBNull.Value ? 0 : Convert.ToInt32(reader["LocalMonitorCount"]);
+                folder.LocalStatus = (SEMObjectStatus)reader["LocalStatus"];
+                folder.LocalState = (SEMObjectStates)reader["LocalState"];
+                folder.ServerStatus = (SEMObjectServerStatus)reader["ServerStatus"];
+                folder.HasChangedChild = (bool)reader["HasChangedChild"];
+                folder.LastUpdateTime = (DateTime)reader["LastUpdateTime"];
+                folders.Add(folder);
+            }
+            return folders;
+        }
 
         public override SEMObjectType ObjectType
         {

@@ -148,6 +148,20 @@ CREATE TABLE IF NOT EXISTS SublinkAd (
 );
 CREATE INDEX IF NOT EXISTS IX_SublinkAd_ParentId ON SublinkAd (ParentId);
 
+-- Monitor folders of the account (PhoenixFolder.ConvertReaderToPhoenixFolders); their monitors follow.
+CREATE TABLE IF NOT EXISTS Folder (
+    Id INTEGER NOT NULL PRIMARY KEY,
+    ParentId INTEGER NOT NULL,
+    Name TEXT,
+    MonitorCount INT,
+    LocalMonitorCount INT,
+    LocalStatus TINYINT NOT NULL DEFAULT 0,
+    LocalState INTEGER NOT NULL DEFAULT 0,
+    ServerStatus TINYINT NOT NULL DEFAULT 0,
+    HasChangedChild BOOLEAN NOT NULL DEFAULT 0,
+    LastUpdateTime DATETIME NOT NULL
+);
+
 CREATE TABLE IF NOT EXISTS Monitor (
     Id INTEGER NOT NULL PRIMARY KEY,
     ParentId INTEGER NOT NULL,
