@@ -97,6 +97,19 @@ namespace GarveRel.SEMObjects
       }
     }
 
+    /// <summary>
+    /// The children are the ads, so a Phoenix ad group's children load its ads (its
+    /// ChildObjectDetailType names its keywords, which Keywords holds).
+    /// </summary>
+    protected override void OnNewChildrenCollection()
+    {
+      base.OnNewChildrenCollection();
+      if (IsChildrenPopulated && SearchEngineID == SearchEngineType.Phoenix)
+      {
+        Children.ElementType = SEMObjectDetailType.PhoenixAd;
+      }
+    }
+
     protected virtual void OnNewKeywordsCollection()
     {
       if (keywords != null)

@@ -48,8 +48,9 @@ namespace GarveRel.DataAccess
                         foreach (SEMObjectTable table in SEMObjectTable.GetChildTables(parent.ObjectDetailType).Where(t => t.DetailType != SEMObjectDetailType.PhoenixFolder))
                         {
                             List<SEMObjectBase> children = this.dataService.Query.GetChildObjects(parent, table.DetailType, null);
-                            // Children reads the ones the parent's site loads first (HasChild does not load).
-                            List<SEMObjectBase> missing = children.Where(c => !parent.Children.Contains(c)).ToList();
+                            // A parent with a site loads its children through it, each kind into its own
+                            // collection; one without gets them here.
+                            List<SEMObjectBase> missing = parent.Site != null ? new List<SEMObjectBase>() : children.Where(c => !parent.HasChild(c)).ToList();
                             if (missing.Count > 0)
                             {
                                 parent.Children.AddRange(missing);
