@@ -526,9 +526,10 @@ namespace GarveRel.Search.AdManagement.Controls.ObjectTree
         protected override List<SEMObjectBase> BuildSearchPath(SEMObjectBase adObject)
         {
             List<SEMObjectBase> searchPath = null;
-            // Types other than Unit and Keyword give a null path.
+            // Types other than the account (the root), Unit and Keyword give a null path.
             switch (adObject.ObjectType)
             {
+                case SEMObjectType.Account:
                 case SEMObjectType.AdGroup:
                     searchPath = new List<SEMObjectBase>(1);
                     searchPath.Add(adObject);
