@@ -6,6 +6,10 @@ using System.Linq;
 using GarveRel.DataAccess;
 using GarveRel.DataAccess.Core;
 using GarveRel.DataAccess.FastReflection;
+using GarveRel.PhoenixManagementObjects;
+using GarveRel.PhoenixManagementObjects.Design;
+using GarveRel.Search.AdManagement.Export;
+using GarveRel.SEMObjectManagement;
 using GarveRel.SEMObjects;
 using Xunit;
 
@@ -254,6 +258,86 @@ namespace GarveRel.Tests
             Assert.Contains(ChangedMap.Instance.Values, c => c.ChangeObject == other);
             ChangedMap.Instance.Clear();
             reloaded.Business.Unload(false);
+        }
+
+        /// <summary>
+        /// Stores an account with a campaign, an ad group, two keywords and an ad, and loads it as
+        /// the program opens an account (the services container hands the objects their site).
+        /// </summary>
+        private PhoenixAccount StoreAndOpen(long id)
+        {
+            var account = new PhoenixAccount { ID = id, ParentID = 5, Name = "account" };
+            ConnectionManager.AddDBFullName(null, DatabaseType.Account, Path.Combine(dir, "FC_" + id + ".s3db"));
+            DataServiceFactroy.CreateDataService(account, null).Add.InsertDB(new SEMObjectBase[] {
+                account,
+                new PhoenixCampaign { ID = id * 10 + 1, ParentID = id, Name = "plan" },
+                new PhoenixAdGroup { ID = id * 10 + 2, ParentID = id * 10 + 1, Name = "unit", TrackingId = 0 },
+                new PhoenixOrderItem { ID = id * 10 + 3, ParentID = id * 10 + 2, Keyword = "running shoes", Price = 1.2, TrackingId = 0 },
+                new PhoenixOrderItem { ID = id * 10 + 4, ParentID = id * 10 + 2, Keyword = "trail shoes", Price = 0.9, TrackingId = 0 },
+                new PhoenixAd { ID = id * 10 + 5, ParentID = id * 10 + 2, Title = "light shoes" } });
+            DataServiceFactroy.CreateDataService(account, null).Business.Unload(false);
+            var opened = new PhoenixAccount { ID = id, ParentID = 5 };
+            DataServiceFactroy.CreateDataService(opened, SEMObjectServicesContainer.GeneralServiceContainer).Business.Load();
+            return opened;
+        }
+
+        private static string[] Page(SEMObjectBase parent, SEMObjectDetailType type)
+        {
+            return new SEMObjectVirtualCollection<SEMObjectBase>(parent, new SEMObjectFilter(string.Empty, type)).Select(o => o.Name).OrderBy(n => n).ToArray();
+        }
+
+        [Fact]
+        public void TheOpenAccountsPagesListTheObjectsUnderTheTreesNodes()
+        {
+            PhoenixAccount account = StoreAndOpen(8801);
+            SEMObjectBase campaign = account.Children.Single();
+            SEMObjectBase adGroup = campaign.Children.Single();
+
+            Assert.Equal(new[] { "running shoes", "trail shoes" }, Page(adGroup, SEMObjectDetailType.PhoenixKeyword));
+            Assert.Equal(new[] { "light shoes" }, Page(adGroup, SEMObjectDetailType.LINK));
+            Assert.Equal(new[] { "unit" }, Page(campaign, SEMObjectDetailType.PhoenixAdGroupRegion));
+            Assert.Equal(new[] { "running shoes", "trail shoes" }, Page(campaign, SEMObjectDetailType.PhoenixKeyword));
+            Assert.Equal(new[] { "unit" }, Page(account, SEMObjectDetailType.PhoenixAdGroup));
+            DataServiceFactroy.CreateDataService(account, null).Business.Unload(false);
+        }
+
+        [Fact]
+        public void TheAccountInformationExportListsEachObjectOnce()
+        {
+            PhoenixAccount account = StoreAndOpen(8802);
+            var stream = new MemoryStream();
+            using (var writer = new StreamWriter(stream))
+            {
+                ExportManagement.Instance.Run(writer, new[] { new SEMObjectCheckTypePair<SEMObjectBase, CheckType>(account, CheckType.Checked) }, ExportOptions.AccountInformation);
+            }
+            string[] lines = System.Text.Encoding.UTF8.GetString(stream.ToArray()).Split('\n');
+            Assert.Single(lines, l => l.Contains("running shoes"));
+            Assert.Single(lines, l => l.Contains("trail shoes"));
+            Assert.Single(lines, l => l.Contains("light shoes"));
+            DataServiceFactroy.CreateDataService(account, null).Business.Unload(false);
+        }
+
+        [Fact]
+        public void AFolderMadeInTheMonitorViewHoldsTheKeywordsPutInIt()
+        {
+            PhoenixAccount account = StoreAndOpen(8803);
+            SEMObjectBase adGroup = account.Children.Single().Children.Single();
+            SEMObjectManagementManager.Manager.SetCurrentAccountWithoutEventFire(account);
+            try
+            {
+                SEMObjectManagementManager.Manager.CreateObject(account, PhoenixObjectUtils.CreateFolder());
+                SEMObjectBase folder = account.Folders.Single();
+
+                SEMObjectManagementManager.Manager.AddObjectsToMonitor(folder, adGroup, SEMObjectDetailType.PhoenixKeyword, ((PhoenixAdGroup)adGroup).Keywords.Cast<SEMObjectBase>().ToList());
+
+                Assert.Equal(2, folder.Children.Count);
+                Assert.Single(Page(account, SEMObjectDetailType.PhoenixFolder));
+            }
+            finally
+            {
+                SEMObjectManagementManager.Manager.SetCurrentAccountWithoutEventFire(null);
+                DataServiceFactroy.CreateDataService(account, null).Business.Unload(false);
+            }
         }
     }
 }

@@ -171,7 +171,7 @@ namespace GarveRel.Tests
 
             Assert.Same(parent, child.Parent);
             Assert.Equal(1L, child.ParentID);
-            Assert.Equal(new[] { "GetObjects PhoenixAdGroup 0 -1", "Create C in P" }, store.Calls);
+            Assert.Equal(new[] { "GetObjects " + SEMObjectDetailType.PhoenixAdGroup + " 0 -1", "Create C in P" }, store.Calls);
             Assert.Equal(new[] { "Adding C", "Added C" }, changes.Calls);
         }
 
@@ -204,7 +204,7 @@ namespace GarveRel.Tests
             parent.Children.AddRange(new SEMObjectBase[] { new TestObject(2, "A"), new TestObject(3, "B") });
             parent.Children.Clear();
 
-            Assert.Equal(new[] { "GetObjects PhoenixAdGroup 0 -1", "CreateBatch A,B", "DeleteBatch A,B" }, store.Calls);
+            Assert.Equal(new[] { "GetObjects " + SEMObjectDetailType.PhoenixAdGroup + " 0 -1", "CreateBatch A,B", "DeleteBatch A,B" }, store.Calls);
             Assert.Equal(new[] { "AddingBatch A,B", "AddedBatch A,B", "RemovingBatch A,B", "RemovedBatch A,B" }, changes.Calls);
         }
 
