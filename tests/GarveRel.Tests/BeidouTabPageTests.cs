@@ -21,7 +21,8 @@ namespace GarveRel.Tests
         public void CampaignTabRowMenuIsTheBeidouCampaignMenu()
         {
             using (var form = new Form())
-            using (var page = new BeidouGenericTabPage(QuickEditorSourceObject.Instance, SEMObjectType.Campaign, SEMObjectDetailType.BeidouCampaign))
+            // (a source of its own: the shared one holds what earlier tests chose)
+            using (var page = new BeidouGenericTabPage(new QuickEditorSourceObject { CurrentViewMode = SEMViewMode.Beidou }, SEMObjectType.Campaign, SEMObjectDetailType.BeidouCampaign))
             {
                 form.Controls.Add(page);
                 form.Show();
