@@ -454,11 +454,12 @@ namespace GarveRel.Tests
                 ticks++;
                 if (ticks > 360)
                 {
-                    // Three minutes: the program is stuck; it is closed (without the question of its tray
-                    // dialog, which nothing would answer) and the steps tell where.
+                    // Three minutes: the program is stuck. Closing it would wait on its own questions (a
+                    // download still running, the tray), which nothing answers: the run ends here and says where.
                     driver.Stop();
-                    GarveRel.SEMObjects.Design.CustomerSettingHelper.QuickEditorSettings.QuickEditorForm.NeverNotified = true;
-                    Application.Exit();
+                    Console.Error.WriteLine("The window test is stuck after step " + step + " (" + failure + "); open: " +
+                        string.Join(", ", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + " [" + f.Text + "]")));
+                    Environment.Exit(1);
                     return;
                 }
                 try

@@ -258,16 +258,20 @@ namespace GarveRel.Search.AdManagement.Controls
             tcAds.TabPages.AddRange(currentPages);
         }
 
+        private SEMObjectType? shownParentType;
+
         /// <summary>
-        /// Stays on the current page unless it is missing or lists no objects under the source's
-        /// current parent (its PageType is not below the parent's type); in that case it moves to
+        /// Stays on the current page while the parent is of the type shown before (another ad
+        /// group keeps the creative page) and the page lists objects under it; else it moves to
         /// the page of the parent's children (campaigns of an account, ad groups of a campaign,
         /// keywords of an ad group, monitors of a folder), else to the nearest page below it.
         /// </summary>
         private void SwitchCurrentPage()
         {
             SEMObjectType parentType = sourceObj.CurrentParentType;
-            if ((currentPage == null || currentPage.PageType <= parentType) && currentPages != null)
+            bool sameLevel = shownParentType == parentType;
+            shownParentType = parentType;
+            if ((currentPage == null || currentPage.PageType <= parentType || !sameLevel) && currentPages != null)
             {
                 SEMObjectType type;
                 if (!childTypes.TryGetValue(parentType, out type) || !currentPages.Any(page => page.PageType == type))
