@@ -118,7 +118,12 @@ namespace AdServer
 
         // ---- Phoenix: one zipped tab file per level ----
 
-        public string PhoenixAccountFiles(JObject user, JToken campaignIds)
+        /// <summary>
+        /// The account's files (getAllObjects); with a time, those of what was added or changed since then
+        /// (getAllChangedObjects), in the layouts the DownloadRecent*Task readers take: one more column than the
+        /// full files each, the keywords' before the mobile quality, the sublinks' before the pairs.
+        /// </summary>
+        public string PhoenixAccountFiles(JObject user, JToken campaignIds, DateTime? since = null)
         {
             List<long> wanted = Store.Many(campaignIds).Select(t => Store.ToLong(t) ?? 0).ToList();
             JObject account = (JObject)Store.Platform(user, Store.Phoenix)["account"];
@@ -131,27 +136,30 @@ namespace AdServer
             List<JObject> creatives = Store.Items(user, Store.PCreative).Children<JObject>().Where(o => campaignOf.ContainsKey(Store.ToLong(o["adgroupId"]) ?? 0)).ToList();
 
             string stamp = DateTime.Now.ToString("yyyyMMdd-HHmmss");
+            Func<IEnumerable<JObject>, IEnumerable<JObject>> changed = list => since == null ? list : list.Where(o => Changes.After(o, since.Value)).ToList();
+            Func<string, string, IEnumerable<string>, int, string> zip = (level, header, rows, extra) => since == null ? PhoenixZip(level, stamp, header, rows)
+                : PhoenixZip(level, stamp, Insert(header, extra, "-"), rows.Select(r => Insert(r, extra, "0")));
             Dictionary<string, string> entries = new Dictionary<string, string>();
             entries["account"] = PhoenixZip("account", stamp, "userid\tbalance\tcost\tpayment\tbudgetType\tbudget\tregionTarget\texcludeIp\topenDomains\tregDomain\tbudgetOfflineTime\tweeklyBudget",
                 new[] { Row(account["userid"], account["balance"], account["cost"], account["payment"], account["budgetType"], account["budget"], List(account["regionTarget"]),
                     List(account["excludeIp"]), List(account["openDomains"]), account["regDomain"], "", List(account["weeklyBudget"])) });
-            entries["campaign"] = PhoenixZip("campaign", stamp, "campaignId\tcampaignName\tbudget\tregionTarget\texcludeIp\tnegativeWords\texactNegativeWords\tschedule\tbudgetOfflineTime\tshowProb\tdevice\tpriceRatio\tpause\tstatus",
-                campaigns.Select(o => Row(o["campaignId"], o["campaignName"], o["budget"], List(o["regionTarget"]), List(o["excludeIp"]), List(o["negativeWords"]), List(o["exactNegativeWords"]),
-                    string.Join("||", Store.Many(o["schedule"]).Select(s => s["weekDay"] + "**" + s["startHour"] + "**" + s["endHour"])), "", o["showProb"], o["device"], o["priceRatio"], o["pause"], o["status"])));
-            entries["adgroup"] = PhoenixZip("adgroup", stamp, "campaignId\tadgroupId\tadgroupName\tmaxPrice\tnegativeWords\texactNegativeWords\tpause\tstatus",
-                adgroups.Select(o => Row(o["campaignId"], o["adgroupId"], o["adgroupName"], o["maxPrice"], List(o["negativeWords"]), List(o["exactNegativeWords"]), o["pause"], o["status"])));
+            entries["campaign"] = zip("campaign", "campaignId\tcampaignName\tbudget\tregionTarget\texcludeIp\tnegativeWords\texactNegativeWords\tschedule\tbudgetOfflineTime\tshowProb\tdevice\tpriceRatio\tpause\tstatus",
+                changed(campaigns).Select(o => Row(o["campaignId"], o["campaignName"], o["budget"], List(o["regionTarget"]), List(o["excludeIp"]), List(o["negativeWords"]), List(o["exactNegativeWords"]),
+                    string.Join("||", Store.Many(o["schedule"]).Select(s => s["weekDay"] + "**" + s["startHour"] + "**" + s["endHour"])), "", o["showProb"], o["device"], o["priceRatio"], o["pause"], o["status"])), 14);
+            entries["adgroup"] = zip("adgroup", "campaignId\tadgroupId\tadgroupName\tmaxPrice\tnegativeWords\texactNegativeWords\tpause\tstatus",
+                changed(adgroups).Select(o => Row(o["campaignId"], o["adgroupId"], o["adgroupName"], o["maxPrice"], List(o["negativeWords"]), List(o["exactNegativeWords"]), o["pause"], o["status"])), 8);
             // The second-last flag column is 0: an object online (1 would be a draft).
-            entries["keyword"] = PhoenixZip("keyword", stamp, "campaignId\tadgroupId\tkeywordId\tkeyword\tprice\tpcDestinationUrl\tmobileDestinationUrl\tmatchType\tpause\tstatus\tquality\ttemp\tmobileQuality",
-                keywords.Select(o => Row(campaignOf[(long)o["adgroupId"]], o["adgroupId"], o["keywordId"], o["keyword"], o["price"], o["pcDestinationUrl"], o["mobileDestinationUrl"],
-                    o["matchType"], o["pause"], o["status"], o["quality"] ?? 0, 0, o["mobileQuality"] ?? 0)));
-            entries["creative"] = PhoenixZip("creative", stamp, "campaignId\tadgroupId\tcreativeId\ttitle\tdescription1\tdescription2\tpcDestinationUrl\tpcDisplayUrl\tmobileDestinationUrl\tmobileDisplayUrl\tpause\tstatus\ttemp",
-                creatives.Select(o => Row(campaignOf[(long)o["adgroupId"]], o["adgroupId"], o["creativeId"], o["title"], o["description1"], o["description2"], o["pcDestinationUrl"],
-                    o["pcDisplayUrl"], o["mobileDestinationUrl"], o["mobileDisplayUrl"], o["pause"], o["status"], 0)));
+            entries["keyword"] = zip("keyword", "campaignId\tadgroupId\tkeywordId\tkeyword\tprice\tpcDestinationUrl\tmobileDestinationUrl\tmatchType\tpause\tstatus\tquality\ttemp\tmobileQuality",
+                changed(keywords).Select(o => Row(campaignOf[(long)o["adgroupId"]], o["adgroupId"], o["keywordId"], o["keyword"], o["price"], o["pcDestinationUrl"], o["mobileDestinationUrl"],
+                    o["matchType"], o["pause"], o["status"], o["quality"] ?? 0, 0, o["mobileQuality"] ?? 0)), 12);
+            entries["creative"] = zip("creative", "campaignId\tadgroupId\tcreativeId\ttitle\tdescription1\tdescription2\tpcDestinationUrl\tpcDisplayUrl\tmobileDestinationUrl\tmobileDisplayUrl\tpause\tstatus\ttemp",
+                changed(creatives).Select(o => Row(campaignOf[(long)o["adgroupId"]], o["adgroupId"], o["creativeId"], o["title"], o["description1"], o["description2"], o["pcDestinationUrl"],
+                    o["pcDisplayUrl"], o["mobileDestinationUrl"], o["mobileDisplayUrl"], o["pause"], o["status"], 0)), 13);
             // The sublinks (the new creatives): optype 0 is a sublink online, then five description/URL pairs.
             List<JObject> sublinks = Store.Items(user, Store.PSublink).Children<JObject>().Where(o => campaignOf.ContainsKey(Store.ToLong(o["adgroupId"]) ?? 0)).ToList();
-            entries["sublink"] = PhoenixZip("sublink", stamp, "campaignId\tadgroupId\tsublinkId\tpause\tstatus\toptype\tdescription1\turl1\tdescription2\turl2\tdescription3\turl3\tdescription4\turl4\tdescription5\turl5",
-                sublinks.Select(o => Row(new object[] { campaignOf[(long)o["adgroupId"]], o["adgroupId"], o["sublinkId"], o["pause"], o["status"], 0 }
-                    .Concat(Enumerable.Range(0, 5).SelectMany(i => { JToken info = Store.Many(o["sublinkInfos"]).ElementAtOrDefault(i); return new object[] { info == null ? null : info["description"], info == null ? null : info["destinationUrl"] }; })).ToArray())));
+            entries["sublink"] = zip("sublink", "campaignId\tadgroupId\tsublinkId\tpause\tstatus\toptype\tdescription1\turl1\tdescription2\turl2\tdescription3\turl3\tdescription4\turl4\tdescription5\turl5",
+                changed(sublinks).Select(o => Row(new object[] { campaignOf[(long)o["adgroupId"]], o["adgroupId"], o["sublinkId"], o["pause"], o["status"], 0 }
+                    .Concat(Enumerable.Range(0, 5).SelectMany(i => { JToken info = Store.Many(o["sublinkInfos"]).ElementAtOrDefault(i); return new object[] { info == null ? null : info["description"], info == null ? null : info["destinationUrl"] }; })).ToArray())), 6);
             return NewJob(user, entries);
         }
 
@@ -170,6 +178,14 @@ namespace AdServer
             paths["newCreativeFilePaths"] = new JArray(server.BaseUrl + "/files/" + job.Files["sublink"]);
             paths["newCreativeFileMd5s"] = new JArray(Hash(job.Files["sublink"]));
             return paths;
+        }
+
+        /// <summary>A tab-joined row with a value put in at a column.</summary>
+        static string Insert(string row, int at, string value)
+        {
+            List<string> columns = row.Split('\t').ToList();
+            columns.Insert(at, value);
+            return string.Join("\t", columns);
         }
 
         string PhoenixZip(string level, string stamp, string header, IEnumerable<string> rows)

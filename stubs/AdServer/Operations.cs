@@ -121,7 +121,11 @@ namespace AdServer
             C("EditorService", "getOuterCounts", (s, c) => c.Response["count"] = s.OuterInfos(c).Count),
             C("EditorService", "getOuterInfos", (s, c) => c.Response["accountLists"] = s.OuterInfos(c)),
             C("BulkJobService", "getAllObjects", (s, c) => c.Response["fileId"] = s.Files.PhoenixAccountFiles(c.User, c.Request["campaignIds"])),
-            C("BulkJobService", "getAllChangedObjects", (s, c) => c.Response["fileId"] = s.Files.PhoenixAccountFiles(c.User, c.Request["campaignIds"])),
+            C("BulkJobService", "getAllChangedObjects", (s, c) => c.Response["fileId"] = s.Files.PhoenixAccountFiles(c.User, c.Request["campaignIds"], Changes.StartTime(c))),
+            C("BulkJobService", "getChangedCampaignId", Changes.Campaigns),
+            C("BulkJobService", "getChangedAdgroupId", Changes.Adgroups),
+            C("BulkJobService", "getChangedItemId", Changes.Items),
+            C("BulkJobService", "getChangedNewCreativeId", Changes.NewCreatives),
             C("BulkJobService", "getFileState", (s, c) => c.Response["isGenerated"] = s.Files.State((string)c.Request["fileId"], c)),
             C("BulkJobService", "getFilePath", (s, c) => c.Response["filePaths"] = s.Files.PhoenixPaths((string)c.Request["fileId"], c)),
             C("ReportService", "getProfessionalReportId", (s, c) => c.Response["reportId"] = s.Files.Report(c.User, Store.Phoenix, (JObject)c.Request["reportRequestType"])),
@@ -271,6 +275,7 @@ namespace AdServer
                         added[kind.Id] = store.NewId();
                         // A new object starts active (status 0) unless it is paused.
                         if (added["status"] == null) added["status"] = 0;
+                        Changes.Stamp(kind, added, true);
                         items.Add(added);
                         return added.DeepClone();
                     });
@@ -290,6 +295,7 @@ namespace AdServer
                             c.Failures.AddRange(refused);
                             return Refused(kind, item);
                         }
+                        Changes.Stamp(kind, merged, false);
                         stored.Replace(merged);
                         return merged.DeepClone();
                     });
@@ -325,6 +331,7 @@ namespace AdServer
                         if (stored == null)
                             return Fail(c, Store.CodeNotFound, kind.Id + " does not exist", "_param." + op.In + "[" + i + "]", id.ToString());
                         stored["status"] = 0;
+                        Changes.Stamp(kind, stored, false);
                         return stored.DeepClone();
                     }));
                     break;

@@ -165,12 +165,11 @@ namespace AdServer
             return pid.HasValue && Find(user, parent, pid.Value) != null;
         }
 
-        /// <summary>Removes an item and, with it, the items below it.</summary>
+        /// <summary>Removes an item and, first, the items below it (the change lists keep each one's ids).</summary>
         public void Delete(JObject user, Kind kind, long id)
         {
             JObject item = Find(user, kind, id);
             if (item == null) return;
-            item.Remove();
             foreach (Kind child in All.Where(k => k.Platform == kind.Platform && k.Parent == kind.Id))
             {
                 foreach (long cid in Items(user, child).Children<JObject>().Where(o => ToLong(o[kind.Id]) == id).Select(o => (long)o[child.Id]).ToList())
@@ -178,6 +177,8 @@ namespace AdServer
                     Delete(user, child, cid);
                 }
             }
+            Changes.Deleted(this, user, kind, item);
+            item.Remove();
         }
 
         /// <summary>The failures of one item against the validators' rules (empty when accepted).</summary>
