@@ -416,7 +416,7 @@ namespace AdServer
             double min = (int?)Store.ToLong(update["budgetType"] ?? account["budgetType"]) == 2 ? 388 : 50;
             double max = min == 388 ? 2100000 : 300000;
             if (budget.HasValue && budget.Value != 0 && (budget < min || budget > max))
-                c.Failures.Add(new Failure(Store.CodeRefused, "budget must be between " + min + " and " + max, "_param.accountInfoType.budget", budget.ToString()));
+                c.Failures.Add(new Failure(Store.CodeRange, "budget must be between " + min + " and " + max, "_param.accountInfoType.budget", budget.ToString()));
             else
                 foreach (JProperty p in update.Properties().Where(p => p.Name != "userid" && p.Value.Type != JTokenType.Null)) account[p.Name] = p.Value.DeepClone();
             c.Response["accountInfoType"] = account.DeepClone();

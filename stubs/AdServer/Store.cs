@@ -84,6 +84,8 @@ namespace AdServer
         static Rule Required(Kind k, string f) { return new Rule { Kind = k, Field = f, Min = 1, Max = int.MaxValue, IsLength = true, Required = true }; }
 
         public const int CodeRefused = 1, CodePasswordInvalid = 8202, CodeNotFound = 901;
+        /// <summary>Refusals by the rules: codes of the program's own upload error list (PhoenixUploadErrorEngine's UploadErrorList.txt).</summary>
+        public const int CodeRequired = 902, CodeLength = 903, CodeRange = 904;
         static readonly Encoding Gb2312 = Encoding.GetEncoding("GB2312");
         static readonly Regex Wildcard = new Regex(@"\{[^{}:]*:|[{}^]");
 
@@ -192,7 +194,7 @@ namespace AdServer
                 if (missing)
                 {
                     if (adding && rule.Required)
-                        failures.Add(new Failure(CodeRefused, rule.Field + " is required", position + "." + rule.Field, ""));
+                        failures.Add(new Failure(CodeRequired, rule.Field + " is required", position + "." + rule.Field, ""));
                     continue;
                 }
                 if (rule.IsLength)
@@ -200,13 +202,13 @@ namespace AdServer
                     string text = Wildcard.Replace((string)value ?? "", "");
                     int length = Gb2312.GetByteCount(text);
                     if (length < rule.Min || length > rule.Max)
-                        failures.Add(new Failure(CodeRefused, rule.Field + " must be " + rule.Min + " to " + rule.Max + " bytes long", position + "." + rule.Field, (string)value));
+                        failures.Add(new Failure(CodeLength, rule.Field + " must be " + rule.Min + " to " + rule.Max + " bytes long", position + "." + rule.Field, (string)value));
                 }
                 else
                 {
                     double? number = ToDouble(value);
                     if (!number.HasValue || number < rule.Min || number > rule.Max)
-                        failures.Add(new Failure(CodeRefused, rule.Field + " must be between " + rule.Min + " and " + rule.Max, position + "." + rule.Field, value.ToString()));
+                        failures.Add(new Failure(CodeRange, rule.Field + " must be between " + rule.Min + " and " + rule.Max, position + "." + rule.Field, value.ToString()));
                 }
             }
             return failures;
