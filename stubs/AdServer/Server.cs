@@ -325,6 +325,7 @@ namespace AdServer
                         }
                         answer = new JObject(new JProperty("retcode", 0), new JProperty("ucid", user["ucid"]), new JProperty("st", Store.NewSession(user)),
                             new JProperty("istoken", (bool?)user["isToken"] == true ? 1 : 0));
+                        if (SaveChanges) Store.Save();
                         break;
                     case "verifyQuestion":
                     case "sendSms":

@@ -104,8 +104,6 @@ namespace AdServer
         }
 
         /// <summary>The lock every call holds while it reads or changes the store.</summary>
-        private readonly HashSet<string> sessions = new HashSet<string>();
-
         public object Gate { get { return gate; } }
 
         public IEnumerable<JObject> Users { get { return root["users"].Children<JObject>(); } }
@@ -126,18 +124,19 @@ namespace AdServer
             return null;
         }
 
-        /// <summary>A new session for the user; the ones handed out before stay valid while the server runs.</summary>
+        /// <summary>A new session for the user; the ones handed out before stay valid, kept in the user's
+        /// "sessions" (saved with the store, so that a restart on the saved file keeps them).</summary>
         public string NewSession(JObject user)
         {
             string session = Guid.NewGuid().ToString("N");
             user["session"] = session;
-            sessions.Add((string)user["username"] + "\n" + session);
+            ((JArray)(user["sessions"] ?? (user["sessions"] = new JArray()))).Add(session);
             return session;
         }
 
         public bool HasSession(JObject user, string session)
         {
-            return session != null && (sessions.Contains((string)user["username"] + "\n" + session) || (string)user["session"] == session);
+            return session != null && ((string)user["session"] == session || Many(user["sessions"]).Any(s => (string)s == session));
         }
 
         public long NewId() { return nextId++; }
