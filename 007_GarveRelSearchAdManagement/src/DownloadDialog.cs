@@ -896,10 +896,10 @@ namespace GarveRel.Search.AdManagement
 
         private void DownloadDialog_FormClosing(object sender, FormClosingEventArgs e)
         {
-            // While the download is still Ready, a close asks the user to cancel and keeps the
-            // form open. An account switch sets isChangedAccount first, so that close goes through
-            // without the prompt.
-            if (onlineManager.Status == OnlineManagerStatus.Idle && !isChangedAccount)
+            // While the download is still Ready (Idle, not yet finished), a close asks the user
+            // to cancel and keeps the form open. An account switch sets isChangedAccount first, so
+            // that close goes through without the prompt.
+            if (onlineManager.Status == OnlineManagerStatus.Idle && !isChangedAccount && !downloadInfo.HasFinished)
             {
                 CancelWork();
                 e.Cancel = true;

@@ -269,9 +269,16 @@ namespace GarveRel.Search.AdManagement
                     downloadInfo.HasFinished = true;
                     break;
                 // An error records no download dates and always blocks the follow-up dashboard
-                // download.
+                // download. A download that fails or is cancelled ends as Canceled (the online
+                // manager's FailedException) or WorkCompleted without DownloadChangesFinished (any
+                // other error); the status download ends as WorkCompleted: each ends here.
                 case OnlineManagerStatus.Failed:
+                case OnlineManagerStatus.Canceled:
+                case OnlineManagerStatus.WorkCompleted:
                     downloadInfo.CanShowReviewedServerSideChange = true;
+                    // Known before the account reloads (which waits for the window thread), so
+                    // that a download dialog loading meanwhile, too late for this event, closes.
+                    downloadInfo.HasFinished = true;
                     OnDownloadFinished(new SEMManagementProgressEventArgs(downloadTask.WorkAccount, string.Empty));
                     lock (PhoenixOnlineService.AccountChangedList)
                     {
@@ -279,7 +286,6 @@ namespace GarveRel.Search.AdManagement
                     }
                     CurrentAccount = null;
                     isChangeCacheAccountFlag = true;
-                    downloadInfo.HasFinished = true;
                     this.CanDownloadDashboard = false;
                     break;
                 // Nothing changed on the server, so the local clock is recorded as the last
