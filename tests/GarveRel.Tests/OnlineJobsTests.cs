@@ -210,8 +210,54 @@ namespace GarveRel.Tests
             long id = error.SuccessfulIds.Single();
 
             Assert.Equal(new SEMObjectBase[] { refused }, error.FailedObjectMessages.Keys);
+            // The refusal (a budget under 50) shows the program's own text for its code, not the general error's.
+            string text = PhoenixUploadErrorEngine.Instance.GetUploadErrorByCode(AdServer.Store.CodeRange).Content;
+            Assert.NotEqual(PhoenixUploadErrorEngine.Instance.GetUploadErrorByCode(1).Content, text);
+            Assert.Contains(text, error.FailedObjectMessages[refused]);
             Assert.Contains(PhoenixOnlineService.OnlineService.GetChildObjects(account, account, SEMObjectDetailType.PhoenixCampaign),
                 c => c.ID == id && ((PhoenixCampaign)c).CampaignName == "Summer sandals");
+        }
+
+        [Fact]
+        public void TheLatestChangesAreListedFromTheTimeAskedFor()
+        {
+            PhoenixAccount account = Alice();
+            PhoenixOnlineService online = PhoenixOnlineService.OnlineService;
+            SEMObjectBase adgroup = online.GetChildObjects(account, online.GetChildObjects(account, account, SEMObjectDetailType.PhoenixCampaign).Single(c => c.ID == 10101), SEMObjectDetailType.PhoenixAdGroup).Single();
+            SEMObjectBase before = online.GetChildObjects(account, adgroup, SEMObjectDetailType.PhoenixKeyword).Single(k => k.ID == 10302);
+            PhoenixOrderItem keyword = (PhoenixOrderItem)online.GetChildObjects(account, adgroup, SEMObjectDetailType.PhoenixKeyword).Single(k => k.ID == 10302);
+            DateTime since = DateTime.Now;
+            account.LastDownloadDate = since;
+            keyword.Price = keyword.Price + 0.1;
+            online.UpdateObjects(account, adgroup, new SEMObjectBase[] { keyword }, new List<SEMObjectBase> { before });
+            Dictionary<long, DateTime?> endTimes;
+            List<com.phoenix.v3.ChangedCampaignIdType> all, campaigns;
+            List<com.phoenix.v3.ChangedAdgroupIdType> adgroups;
+            List<com.phoenix.v3.ChangedItemType> creatives, keywords;
+            List<com.phoenix.v3.ChangedNewCreativeType> sublinks;
+
+            online.DownloadChangedList(account, null, new Dictionary<DateTime?, List<long>> { { since, new List<long> { 10101, 10102 } } },
+                default(KeyValuePair<com.phoenix.v3.ChangedCampaignIdType[], DateTime?>), out endTimes, out all, out campaigns, out adgroups, out creatives, out keywords, out sublinks);
+
+            // Only the keyword changed since then, in its campaign; both campaigns are asked for up to the server's time.
+            Assert.Equal(new[] { "10302:" + (int)ChangedIdOperatorType.ItemUpdated }, keywords.Select(k => k.id + ":" + k.@operator));
+            Assert.Equal(new long[] { 10101 }, all.Select(c => c.campaignId).Distinct());
+            Assert.Empty(creatives);
+            Assert.All(new long[] { 10101, 10102 }, id => Assert.True(endTimes[id] >= since.AddSeconds(-1)));
+        }
+
+        [Fact]
+        public void ALatestUpdateThatFailsLeavesTheAccountNoLongerSyncing()
+        {
+            // A user the server does not know: the change list is refused.
+            PhoenixAccount account = new PhoenixAccount(new PhoenixUser("nobody", "nobody-pass"), 9999) { LastDownloadDate = DateTime.Now };
+            DownloadManager.Manager.Reset();
+
+            DownloadManager.Manager.Download(account, null, false, false);
+            for (int i = 0; i < 120 && ServerSycnUtils.IsSyncedAccount(account); i++) Thread.Sleep(500);
+
+            Assert.NotEmpty(DownloadRecentManager.Instance.TaskResult.ErrorMessages);
+            Assert.False(ServerSycnUtils.IsSyncedAccount(account));
         }
 
         [Fact]
