@@ -40,6 +40,29 @@ namespace GarveRel.Tests
             }
         }
 
+        // The mode a click in the account tree sets is the one the page factory builds the
+        // account's pages for, and a campaign made the parent shows its ad groups' page; the
+        // monitor tree's mode gets the folder and monitor pages.
+        [Fact]
+        public void TheAccountTreeGetsItsPagesAndAParentShowsItsChildren()
+        {
+            var source = new QuickEditorSourceObject { CurrentViewMode = SEMViewMode.Grid };
+            using (var form = new Form())
+            {
+                var pane = new SEMObjectEditorPane(source);
+                form.Controls.Add(pane);
+                form.Show();
+                source.CurrentParent = new GarveRel.PhoenixManagementObjects.PhoenixCampaign();
+                pane.SetParent();
+                Assert.Equal(new[] { SEMObjectType.OrderItem, SEMObjectType.Ad, SEMObjectType.AdGroup, SEMObjectType.Campaign, SEMObjectType.Account },
+                    pane.CurrentPages.Select(page => page.PageType).ToArray());
+                Assert.Equal(SEMObjectType.AdGroup, pane.CurrentPage.PageType);
+            }
+            source.CurrentViewMode = SEMViewMode.MonitorView;
+            Assert.Equal(new[] { SEMObjectType.Folder, SEMObjectType.Monitor },
+                SEMObjectTabPageFactory.GetTabPages(source).Select(page => page.PageType).ToArray());
+        }
+
         // In the Beidou view the editor pane builds the Beidou pages: every page of the editor and
         // of the exclusion editor (and every sub page of the network and creative pages) opens
         // with its grid.
@@ -74,6 +97,46 @@ namespace GarveRel.Tests
                                 sub.ActiveControl();
                                 Assert.NotNull(sub.PageGridView);
                             }
+                        }
+                    }
+                }
+            }
+            finally
+            {
+                SEMObjectServicesContainer.IsPhoenixEditor = wasPhoenix;
+            }
+        }
+
+        // The Beidou editors take their places from their .resx: docked under the grid of their
+        // page, each shows its controls inside it and apart from one another.
+        [Fact]
+        public void BeidouEditorsShowTheirControlsApart()
+        {
+            SEMObjectType[] types = { SEMObjectType.AdGroup, SEMObjectType.ImageAd, SEMObjectType.WordAd, SEMObjectType.SiteAdd,
+                SEMObjectType.Trade, SEMObjectType.DisplaySite, SEMObjectType.Interest, SEMObjectType.ExcludeInterest, SEMObjectType.SiteDel };
+            SEMObjectDetailType[] details = { SEMObjectDetailType.BeidouAdGroup, SEMObjectDetailType.BeidouImageAd, SEMObjectDetailType.BeidouWordAd,
+                SEMObjectDetailType.BeidouSiteAdd, SEMObjectDetailType.BeidouTrade, SEMObjectDetailType.BeidouDisplaySite,
+                SEMObjectDetailType.BeidouInterest, SEMObjectDetailType.BeidouExcludeInterest, SEMObjectDetailType.BeidouExcludeSite };
+            bool wasPhoenix = SEMObjectServicesContainer.IsPhoenixEditor;
+            SEMObjectServicesContainer.IsPhoenixEditor = false;
+            try
+            {
+                for (int t = 0; t < types.Length; t++)
+                {
+                    using (var form = new Form { ClientSize = new System.Drawing.Size(1062, 700) })
+                    using (var page = new BeidouGenericTabPage(new QuickEditorSourceObject { CurrentViewMode = SEMViewMode.Beidou }, types[t], details[t]))
+                    {
+                        page.Dock = DockStyle.Fill;
+                        form.Controls.Add(page);
+                        form.Show();
+                        page.ActiveControl();
+                        Control editor = page.PageEditor;
+                        Control[] shown = editor.Controls.Cast<Control>().Where(c => c.Visible).ToArray();
+                        for (int i = 0; i < shown.Length; i++)
+                        {
+                            Assert.True(editor.ClientRectangle.Contains(shown[i].Bounds), types[t] + ": " + shown[i].Name + " " + shown[i].Bounds);
+                            for (int j = i + 1; j < shown.Length; j++)
+                                Assert.False(shown[i].Bounds.IntersectsWith(shown[j].Bounds), types[t] + ": " + shown[i].Name + " / " + shown[j].Name);
                         }
                     }
                 }

@@ -16,15 +16,19 @@ using GarveRel.Search.AdManagement.SecurityManager;
 using GarveRel.Search.AdManagement.Startup;
 using GarveRel.Search.AdManagement.RibbonPhoenix;
 using GarveRel.Search.Presentation.Controls;
+using GarveRel.Search.AdManagement.Controls.ObjectTree;
 using GarveRel.Search.Presentation.Ribbon;
 using GarveRel.LocationManagement;
 using GarveRel.SEMObjectManagement;
+using GarveRel.DataAccess;
 using GarveRel.Shared.CultureChanger;
 using GarveRel.Beidou.Entity;
 using AccountFileServiceEncap = GarveRel.Beidou.OnlineService.AccountFileServiceEncap;
 using GarveRel.Beidou.OnlineService.Manager;
 using GarveRel.OptionConfig;
 using GarveRel.PhoenixManagementObjects;
+using GarveRel.PluginInterface;
+using GarveRel.PluginManagement;
 using GarveRel.PhoenixManagementObjects.OnlineService;
 using GarveRel.SEMObjects;
 using GarveRel.Shared.ConfigManage;
@@ -87,29 +91,56 @@ namespace GarveRel.Tests
             phoenix.OnlineTimeOut = slots.AllMappings[0].TimeOut * 1000;
             BeidouOnlineService.OnlineService.HostUrl = slots.AllMappings[1].Url;
             BeidouOnlineService.OnlineService.OnlineTimeOut = slots.AllMappings[1].TimeOut * 1000;
+            // The trace client takes its address from the configuration when first used, as at the
+            // program's start; other tests may have used it before the address was moved to the port.
+            GarveRel.Shared.TraceManage.HttpUtils.URL = ConfigService.GetConfigService<IFileConfig>()["TraceServerUrl"];
         }
 
         [Fact]
         public void AODownloadBuildsBudgetSuggestionsForTheCampaignsThatSpentTheirBudget()
         {
+            // Roses' creative costs 46.5 a day of its budget of 50; the other campaigns spend less.
             PhoenixAccount account = Alice();
-            Newtonsoft.Json.Linq.JObject campaign = Server.Store.Find(Server.Store.FindUser("alice"), AdServer.Store.PCampaign, 10101);
-            Newtonsoft.Json.Linq.JToken budget = campaign["budget"];
-            campaign["budget"] = 20.0;   // its creatives cost 23.7 a day
+            var task = new GarveRel.SEMObjectManagement.AO.AODownloadTask(account);
+            task.DownloadAOPackages(new[] { (int)AOPackageType.ExpandBusiness });
+            Assert.Equal(GarveRel.SEMObjectManagement.AO.DownloadStatus.Finished, task.Status);
+            AOPackage package = GarveRel.SEMObjectManagement.AO.AOIdeaEngine.Instance.GetAOIdeaManager(account).GetAOPackage(AOPackageType.ExpandBusiness);
+            Assert.Equal(AOPackageStatus.DownLoadCompleted, package.Status);
+            AOIdeaBase plans = package.AOIdeaList.Single(i => i.ID == 202);
+            AOIdeaItemBase item = plans.SubIdeaList.Single().DataItems.Single();
+            Assert.Equal(10103L, item.ID);
+            Assert.Equal(75.0, (double)item.Properties["suggestbudget"]);
+            Assert.Equal(1, package.UpdatedCount);
+        }
+
+        /// <summary>
+        /// The quick account build's Finish as LoadingForm runs it: the chosen words submitted, the
+        /// task's state asked for until ready, the schema fetched and made into the campaigns the
+        /// editor saves; an empty choice is refused.
+        /// </summary>
+        [Fact]
+        public void TheQuickAccountBuildsSchemaMakesACampaignOfTheChosenWords()
+        {
+            PhoenixAccount account = Alice();
+            var eos = GarveRel.SEMObjectManagement.AO.EosDataManager.Instance;
+            var words = new List<string> { "fresh flowers delivered", "order fresh flowers" };
             try
             {
-                var task = new GarveRel.SEMObjectManagement.AO.AODownloadTask(account);
-                task.DownloadAOPackages(new[] { (int)AOPackageType.ExpandBusiness });
-                Assert.Equal(GarveRel.SEMObjectManagement.AO.DownloadStatus.Finished, task.Status);
-                AOPackage package = GarveRel.SEMObjectManagement.AO.AOIdeaEngine.Instance.GetAOIdeaManager(account).GetAOPackage(AOPackageType.ExpandBusiness);
-                Assert.Equal(AOPackageStatus.DownLoadCompleted, package.Status);
-                AOIdeaBase plans = package.AOIdeaList.Single(i => i.ID == 202);
-                AOIdeaItemBase item = plans.SubIdeaList.Single().DataItems.Single();
-                Assert.Equal(10101L, item.ID);
-                Assert.Equal(30.0, (double)item.Properties["suggestbudget"]);
-                Assert.Equal(1, package.UpdatedCount);
+                Assert.Equal(EosUSerType.OldAccount, eos.GetUserType(account).UserType);
+                Assert.Equal(EosResStatus.ParamError, eos.SubmitTaskForSchema(account, new GarveRel.PhoenixManagementObjects.AO.Online.EosSchemaTaskRequest(new List<string>(), 1, new List<int>())).Status);
+                Assert.Equal(EosResStatus.OK, eos.SubmitTaskForSchema(account, new GarveRel.PhoenixManagementObjects.AO.Online.EosSchemaTaskRequest(words, 1, new List<int> { 1000 })).Status);
+                Assert.Equal(EosSchemaStatus.Ready, eos.GetTaskState(account).State.SchemaStatus);
+
+                var campaigns = GarveRel.PhoenixManagementObjects.Design.AO.EOSObjectConvertUtil.ConvertEosSchemaToPhoenixCampaigns(null, eos.GetSchema(account));
+
+                PhoenixCampaign campaign = (PhoenixCampaign)campaigns.Single();
+                Assert.Equal("fresh flowers", campaign.Name);
+                PhoenixAdGroup group = (PhoenixAdGroup)campaign.Children.Single();
+                Assert.Equal(words, group.Keywords.Select(k => k.Name));
+                Assert.Equal("fresh flowers", ((PhoenixAd)group.Ads.Single()).Title);
+                Assert.Equal(EosSchemaStatus.ImportSucceful, eos.GetTaskState(account).State.SchemaStatus);
             }
-            finally { campaign["budget"] = budget; }
+            finally { eos.FinishTask(account); }
         }
 
         static PhoenixAccount Alice()
@@ -279,14 +310,39 @@ namespace GarveRel.Tests
             Assert.Contains("\trunning shoes\t21\t18.90", rows[1]);
         }
 
+        /// <summary>
+        /// The news bar's data as the main window's load brings it: NewsManager asks the news
+        /// service as the editor's built-in news user, keeps the news in the common store, and the
+        /// bar shows the online ones at its full width (Mono measured only its padding, 2 pixels).
+        /// The service then hands out nothing the client holds.
+        /// </summary>
         [Fact]
-        public void TheNewsTheClientLacksIsHandedOut()
+        public void TheNewsIsReadIntoTheNewsBar()
         {
-            PhoenixAccount account = Alice();
-            PhoenixNews[] news = PhoenixOnlineService.OnlineService.GetLastestNews(account, null, new List<long>()).ToArray();
+            string common = Path.Combine(Path.GetTempPath(), "common-" + Guid.NewGuid().ToString("N") + ".s3db");
+            File.Copy(LocationInstance.FullNameCommonDB, common);
+            string earlier = ConnectionManager.GetDBFullName(null, DatabaseType.Common);
+            ConnectionManager.AddDBFullName(null, DatabaseType.Common, common);
+            try
+            {
+                NewsManager.Instance.UpdateNews();
+                List<PhoenixNews> news;
+                using (var result = DataServiceFactroy.CreateDataService(null, null).Common.GetNews("Status=" + (int)NewsStatus.Online, "UpdateDate DESC"))
+                    news = result.Result.ToList();
+                var bar = new NewsControl(24, 200) { NewsList = news };
+                var strip = new ToolStrip();
+                strip.Items.Add(new ToolStripControlHost(bar) { AutoSize = true });
+                strip.PerformLayout();
 
-            Assert.Equal(new long[] { 1 }, news.Select(n => n.ID));
-            Assert.Empty(PhoenixOnlineService.OnlineService.GetLastestNews(account, news, new List<long>()));
+                Assert.Equal(new[] { "Budgets checked on upload", "Stand-in server" }, news.Select(n => n.Title));
+                Assert.Equal(200, bar.Width);
+                Assert.Empty(PhoenixOnlineService.OnlineService.GetLastestNews(null, news, new List<long>()));
+            }
+            finally
+            {
+                if (earlier == null) ConnectionManager.RemoveDBFullName(null, DatabaseType.Common);
+                else ConnectionManager.AddDBFullName(null, DatabaseType.Common, earlier);
+            }
         }
 
         [Fact]
@@ -325,8 +381,9 @@ namespace GarveRel.Tests
         /// account asks to download it and for the password again; the download fills the open
         /// account. A campaign's budget, changed as the budget dialog changes it, is published
         /// with the ribbon's upload button (campaign choice, check, publish) and the stand-in then
-        /// holds it. The menu's Exit closes the program, whose panels then no longer hear culture
-        /// changes.
+        /// holds it; the tray icon names the user and offers its settings; a feedback package
+        /// reaches the trace server and an empty one is refused. The menu's Exit closes the
+        /// program, whose panels then no longer hear culture changes.
         /// </summary>
         [Fact]
         public void TheProgramSignsInDownloadsAndUploadsAChangeThroughItsWindow()
@@ -335,7 +392,12 @@ namespace GarveRel.Tests
             File.Delete(Path.Combine(LocationInstance.PathUsedDB, LocationUtils.GetDBFileName("7001")));
             var listed = new List<string>();
             var downloaded = new List<long>();
+            var inTree = new List<long>();
             var afterUpload = new List<SEMObjectBase>();
+            string trayText = null;
+            bool traySetting = false, feedbackSent = false, emptyFeedbackSent = true;
+            byte[] feedback = null;
+            List<PluginMaterialBase> campaignsForPlugins = null;
             MainEditorPanel panel = null;
             int step = 0, ticks = 0;
             Exception failure = null;
@@ -345,8 +407,10 @@ namespace GarveRel.Tests
                 ticks++;
                 if (ticks > 360)
                 {
-                    // Three minutes: the program is stuck; it is closed and the steps tell where.
+                    // Three minutes: the program is stuck; it is closed (without the question of its tray
+                    // dialog, which nothing would answer) and the steps tell where.
                     driver.Stop();
+                    GarveRel.SEMObjects.Design.CustomerSettingHelper.QuickEditorSettings.QuickEditorForm.NeverNotified = true;
                     Application.Exit();
                     return;
                 }
@@ -356,7 +420,7 @@ namespace GarveRel.Tests
                     SEMObjectManagementManager manager = SEMObjectManagementManager.Manager;
                     if (top is UserLoginDialog && (step == 1 || step == 4))
                     {
-                        // The sign-in of a new user, later the password asked again before the download.
+                        // The sign-in of a new user, later the password if it is asked again before the download.
                         step++;
                         FormReading.Field<TextBox>(top, "textBoxUserName").Text = "alice";
                         FormReading.Field<TextBox>(top, "textBoxPassword").Text = "alice-pass-1";
@@ -384,14 +448,19 @@ namespace GarveRel.Tests
                         step = step == 3 ? 4 : step;
                         top.BeginInvoke(new Action(FormReading.Field<Button>(top, "button1").PerformClick));
                     }
-                    else if (top is BaiduQuickEditor && step == 5 && manager.CurrentAccount.Children.Count > 0 && !ServerSycnUtils.IsSyncing())
+                    else if (top is BaiduQuickEditor && (step == 4 || step == 5) && manager.CurrentAccount.Children.Count > 0 && !ServerSycnUtils.IsSyncing())
                     {
                         step = 6;
                         downloaded.AddRange(manager.CurrentAccount.Children.Select(c => c.ID));
+                        // The account tree shows the campaigns with their ad groups.
+                        TreeView tree = FormReading.Descendants(FormReading.Descendants(top).OfType<PhoenixAdObjectTree>().First()).OfType<TreeView>().First();
+                        inTree.AddRange(tree.Nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(n.Nodes.Cast<TreeNode>())).Select(n => ((SEMObjectBase)n.Tag).ID));
                         manager.UpdateObject(manager.CurrentAccount.Children.Single(c => c.ID == 10101), "Budget", 321.5);
                         RibbonButtonLarge upload = FormReading.Field<RibbonButtonLarge>(FormReading.Descendants(top).OfType<PhoenixEditorRibbonBar>().First(), "rbl_UpdateUpdates");
                         MethodInfo press = typeof(RibbonButtonBaseControl).GetMethod("PerformButtonClick", BindingFlags.NonPublic | BindingFlags.Instance);
                         top.BeginInvoke(new Action(() => press.Invoke(upload, null)));
+                        // What a plug-in is handed of the open account when it asks for its campaigns.
+                        campaignsForPlugins = PluginManager.Instance.MessageProc(new PluginMessage(PluginMessageCode.Request_GetCampaignData, new PluginGetParameter())).Result as List<PluginMaterialBase>;
                     }
                     else if (top is CampaignSelectDialog && step == 6)
                     {
@@ -416,6 +485,18 @@ namespace GarveRel.Tests
                     else if (top is BaiduQuickEditor && step == 9)
                     {
                         afterUpload.AddRange(manager.CurrentAccount.Children);
+                        NotifyIcon tray = FormReading.Field<NotifyIcon>(top, "notifyIcon");
+                        trayText = tray.Text;
+                        traySetting = tray.ContextMenuStrip.Items["Setting"].Enabled;
+                        // A feedback package as the feedback form has it built, sent by the trace client
+                        // that the program started; then an empty one.
+                        string package = Path.Combine(Path.GetTempPath(), "feedback-" + Guid.NewGuid().ToString("N") + ".zip");
+                        using (var screenshot = new System.Drawing.Bitmap(40, 30))
+                            FeedbackManagement.Instance.GenerateFeedbackPackage(screenshot, "The grid stays empty", null, package);
+                        feedback = File.ReadAllBytes(package);
+                        feedbackSent = GarveRel.Shared.TraceManage.TraceUtils.GetInstance().TraceFeedback(package);
+                        File.WriteAllBytes(package, new byte[0]);
+                        emptyFeedbackSent = GarveRel.Shared.TraceManage.TraceUtils.GetInstance().TraceFeedback(package);
                         driver.Stop();
                         panel = FormReading.Descendants(top).OfType<MainEditorPanel>().First();
                         top.BeginInvoke(new Action(() => panel.ExitApp(panel, EventArgs.Empty)));
@@ -460,13 +541,20 @@ namespace GarveRel.Tests
             Assert.True(step == 9, "stopped after step " + step + ": " + failure);
             Assert.Contains("alice", listed);
             Assert.Subset(new HashSet<long>(downloaded), new HashSet<long> { 10101, 10102 });    // (other tests add and rename campaigns)
+            Assert.Subset(new HashSet<long>(inTree), new HashSet<long> { 10101, 10102, 10201, 10202 });
+            Assert.Subset(new HashSet<long>(campaignsForPlugins.Select(c => c.ID)), new HashSet<long> { 10101, 10102 });
             PhoenixCampaign held = (PhoenixCampaign)PhoenixOnlineService.OnlineService.GetChildObjects(Alice(), Alice(), SEMObjectDetailType.PhoenixCampaign).Single(c => c.ID == 10101);
             Assert.Equal((double?)321.5, held.Budget);
             // The account reloaded after the publish holds each campaign once, the published one in step.
             Assert.Equal(afterUpload.Select(c => c.ID).Distinct().Count(), afterUpload.Count);
             Assert.Equal(SEMObjectStatus.Original, afterUpload.Single(c => c.ID == 10101).LocalStatus);
+            Assert.EndsWith(" - alice", trayText);    // the tray icon names the open account's user and offers its settings
+            Assert.True(traySetting, "the tray's Setting item is on");
+            Assert.True(feedbackSent, "the feedback package was sent");    // the trace server that the configuration names has kept the package
+            Assert.Equal(feedback, File.ReadAllBytes(Directory.GetFiles(Server.Traces.Folder, "*-Feedback.zip").OrderBy(f => f).Last()));
+            Assert.False(emptyFeedbackSent);
             Assert.IsType<PhoenixMainTabPanel>(panel);
-            Assert.True(panel.IsDisposed);
+            Assert.True(panel.IsDisposed, "the main panel is disposed after exit");
             Assert.False(LoadingManager.Manager.IsLoading);
             CultureChanger.Instance.ApplyCulture(CultureChanger.CurrentCultureInfo);
         }
