@@ -84,6 +84,8 @@ namespace AdServer
         static Rule Required(Kind k, string f) { return new Rule { Kind = k, Field = f, Min = 1, Max = int.MaxValue, IsLength = true, Required = true }; }
 
         public const int CodeRefused = 1, CodePasswordInvalid = 8202, CodeNotFound = 901;
+        /// <summary>Refusals by the rules: codes of the program's own upload error list (PhoenixUploadErrorEngine's UploadErrorList.txt).</summary>
+        public const int CodeRequired = 902, CodeLength = 903, CodeRange = 904;
         static readonly Encoding Gb2312 = Encoding.GetEncoding("GB2312");
         static readonly Regex Wildcard = new Regex(@"\{[^{}:]*:|[{}^]");
 
@@ -102,8 +104,6 @@ namespace AdServer
         }
 
         /// <summary>The lock every call holds while it reads or changes the store.</summary>
-        private readonly HashSet<string> sessions = new HashSet<string>();
-
         public object Gate { get { return gate; } }
 
         /// <summary>The store's file.</summary>
@@ -127,18 +127,19 @@ namespace AdServer
             return null;
         }
 
-        /// <summary>A new session for the user; the ones handed out before stay valid while the server runs.</summary>
+        /// <summary>A new session for the user; the ones handed out before stay valid, kept in the user's
+        /// "sessions" (saved with the store, so that a restart on the saved file keeps them).</summary>
         public string NewSession(JObject user)
         {
             string session = Guid.NewGuid().ToString("N");
             user["session"] = session;
-            sessions.Add((string)user["username"] + "\n" + session);
+            ((JArray)(user["sessions"] ?? (user["sessions"] = new JArray()))).Add(session);
             return session;
         }
 
         public bool HasSession(JObject user, string session)
         {
-            return session != null && (sessions.Contains((string)user["username"] + "\n" + session) || (string)user["session"] == session);
+            return session != null && ((string)user["session"] == session || Many(user["sessions"]).Any(s => (string)s == session));
         }
 
         public long NewId() { return nextId++; }
@@ -168,12 +169,11 @@ namespace AdServer
             return pid.HasValue && Find(user, parent, pid.Value) != null;
         }
 
-        /// <summary>Removes an item and, with it, the items below it.</summary>
+        /// <summary>Removes an item and, first, the items below it (the change lists keep each one's ids).</summary>
         public void Delete(JObject user, Kind kind, long id)
         {
             JObject item = Find(user, kind, id);
             if (item == null) return;
-            item.Remove();
             foreach (Kind child in All.Where(k => k.Platform == kind.Platform && k.Parent == kind.Id))
             {
                 foreach (long cid in Items(user, child).Children<JObject>().Where(o => ToLong(o[kind.Id]) == id).Select(o => (long)o[child.Id]).ToList())
@@ -181,6 +181,8 @@ namespace AdServer
                     Delete(user, child, cid);
                 }
             }
+            Changes.Deleted(this, user, kind, item);
+            item.Remove();
         }
 
         /// <summary>The failures of one item against the validators' rules (empty when accepted).</summary>
@@ -194,7 +196,7 @@ namespace AdServer
                 if (missing)
                 {
                     if (adding && rule.Required)
-                        failures.Add(new Failure(CodeRefused, rule.Field + " is required", position + "." + rule.Field, ""));
+                        failures.Add(new Failure(CodeRequired, rule.Field + " is required", position + "." + rule.Field, ""));
                     continue;
                 }
                 if (rule.IsLength)
@@ -202,13 +204,13 @@ namespace AdServer
                     string text = Wildcard.Replace((string)value ?? "", "");
                     int length = Gb2312.GetByteCount(text);
                     if (length < rule.Min || length > rule.Max)
-                        failures.Add(new Failure(CodeRefused, rule.Field + " must be " + rule.Min + " to " + rule.Max + " bytes long", position + "." + rule.Field, (string)value));
+                        failures.Add(new Failure(CodeLength, rule.Field + " must be " + rule.Min + " to " + rule.Max + " bytes long", position + "." + rule.Field, (string)value));
                 }
                 else
                 {
                     double? number = ToDouble(value);
                     if (!number.HasValue || number < rule.Min || number > rule.Max)
-                        failures.Add(new Failure(CodeRefused, rule.Field + " must be between " + rule.Min + " and " + rule.Max, position + "." + rule.Field, value.ToString()));
+                        failures.Add(new Failure(CodeRange, rule.Field + " must be between " + rule.Min + " and " + rule.Max, position + "." + rule.Field, value.ToString()));
                 }
             }
             return failures;
