@@ -191,5 +191,38 @@ namespace GarveRel.Tests
                 SEMObjectManagementManager.Manager.CurrentUser = null;
             }
         }
+    
+
+        // The monitor tree lists the account's folders (its last level); a folder holding
+        // monitors loaded the monitors too, which the tree has no image for.
+        [Fact]
+        public void MonitorTreeShowsTheAccountsFolders()
+        {
+            var user = new GarveRel.PhoenixManagementObjects.PhoenixUser("monitor-user", "pass");
+            var account = new GarveRel.PhoenixManagementObjects.PhoenixAccount(user, 7101);
+            user.Children.Add(account);
+            var folder = new GarveRel.PhoenixManagementObjects.PhoenixFolder(7111) { Name = "watched" };
+            folder.Children.Add(new GarveRel.PhoenixManagementObjects.PhoenixMonitor { Name = "running shoes" });
+            account.Folders = SEMObjectCollection<SEMObjectBase>.GetEmptyCollection(account);
+            account.Folders.Add(folder);
+            SEMObjectManagementManager.Manager.CurrentUser = user;
+            SEMObjectManagementManager.Manager.SetCurrentAccountWithoutEventFire(account);
+            try
+            {
+                using (var tree = new GarveRel.Search.AdManagement.Controls.ObjectTree.PhoenixMonitorAdObjectTree())
+                {
+                    tree.LoadRootNode(true);
+
+                    TreeNode root = tree.GetTreeViewObject().Nodes[0];
+                    Assert.Same(folder, root.Nodes[0].Tag);
+                    Assert.Empty(root.Nodes[0].Nodes);
+                }
+            }
+            finally
+            {
+                SEMObjectManagementManager.Manager.SetCurrentAccountWithoutEventFire(null);
+                SEMObjectManagementManager.Manager.CurrentUser = null;
+            }
+        }
     }
 }

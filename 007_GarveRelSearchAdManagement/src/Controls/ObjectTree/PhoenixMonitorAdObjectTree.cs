@@ -28,7 +28,7 @@ namespace GarveRel.Search.AdManagement.Controls.ObjectTree
             // Reads dicObjTypeImages[PhoenixAccount], so the image maps must already be filled
             // here. The Dictionary indexer throws KeyNotFoundException when the key is absent.
             InitEmptyTreeViewRootNode();
-            leafLevel = SEMObjectType.OrderItem;
+            leafLevel = SEMObjectType.Folder;
             searchEngine = SearchEngineType.All;
             InitTreeVeiwStyleName();
         }
@@ -492,7 +492,7 @@ namespace GarveRel.Search.AdManagement.Controls.ObjectTree
                         // Every child's detail type must be a key of dicObjTypeImages, or the
                         // indexer throws.
                         TreeNode childNode = this.CreateObjectTreeNode(semChildObj, dicObjTypeImages[semChildObj.ObjectDetailType]);
-                        // Recursion stops at leafLevel (Keyword) and at children that are still
+                        // Recursion stops at leafLevel (folders) and at children that are still
                         // loading; those get a node without children.
                         if (semChildObj.ObjectType != leafLevel)
                         {
@@ -523,21 +523,20 @@ namespace GarveRel.Search.AdManagement.Controls.ObjectTree
 
         protected override bool IsEffectiveSEMObject(SEMObjectBase adObject)
         {
-            return adObject != null && (adObject.ObjectType == SEMObjectType.AdGroup || adObject.ObjectType == SEMObjectType.OrderItem);
+            return adObject != null && adObject.ObjectType == SEMObjectType.Folder;
         }
 
         protected override List<SEMObjectBase> BuildSearchPath(SEMObjectBase adObject)
         {
             List<SEMObjectBase> searchPath = null;
-            // Types other than the account (the root), Unit and Keyword give a null path.
+            // Types other than the account (the root) and its folders give a null path.
             switch (adObject.ObjectType)
             {
                 case SEMObjectType.Account:
-                case SEMObjectType.AdGroup:
                     searchPath = new List<SEMObjectBase>(1);
                     searchPath.Add(adObject);
                     break;
-                case SEMObjectType.OrderItem:
+                case SEMObjectType.Folder:
                     searchPath = new List<SEMObjectBase>(2);
                     searchPath.Add(adObject.Parent);
                     searchPath.Add(adObject);
