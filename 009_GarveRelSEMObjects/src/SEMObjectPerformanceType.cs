@@ -37,8 +37,10 @@ namespace GarveRel.SEMObjects
         PerfBeidouKeywordPack = 15,//扩展服务人群
         PerfBeidouRegion = 16,//地域定向
         PerfBeidouGender = 17,//性别定向
-        PerfBeidouSite = 18,//十大网站
-        PerfBeidouInterest = 19,//十大兴趣
+        // The site and interest reports (BeidouDetailWork's report types 7 and 8) are the ones
+        // the report file reader and the export read as the display site and interest reports.
+        PerfBeidouSite = PerfBeidouDisplaySite,//十大网站
+        PerfBeidouInterest = PerfBeidouDisplayInterest,//十大兴趣
         PerfBeidouTrade = 20,//十大行业
         PerfBeidouGroupMarket = 21,//通投类目
         PerfBeidouUseProfile = 22,
