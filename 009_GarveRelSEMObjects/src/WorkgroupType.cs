@@ -8,9 +8,10 @@ namespace GarveRel.SEMObjects
         PhoenixReport,
         BeidouReport,
         BeidouUnionSite,
-        Account,
-        Performance,
-        KeywordPerformance,
+        // The account and keyword performance downloads of the Phoenix view: the Phoenix report.
+        Account = PhoenixReport,
+        Performance = PhoenixReport,
+        KeywordPerformance = 3,
         PerfGroupReport,
         EditorSearch
     }
