@@ -15,7 +15,8 @@ namespace GarveRel.PhoenixManagementObjects
         NullDateRange = 7,
         ForJihua = 8,
         OriginDateRange = 9,
-        SearchMarketingReport = 10,
+        // The search marketing report that ForJihua stands for (both shown as Report_ViewSearchMarketingReport).
+        SearchMarketingReport = ForJihua,
         Today = 11
     }
 }
