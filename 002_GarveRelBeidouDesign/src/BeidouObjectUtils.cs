@@ -828,10 +828,6 @@ namespace GarveRel.Beidou.Design
             {
                 all.Append("贴片+");
             }
-            if ((type & AdgroupDisplayTypes.Text) == AdgroupDisplayTypes.Text)
-            {
-                all.Append("文字+");
-            }
             if ((type & AdgroupDisplayTypes.Mobile) == AdgroupDisplayTypes.Mobile)
             {
                 all.Append("移动+");

@@ -17,10 +17,12 @@ namespace GarveRel.Beidou.Entity
     }
 
     /// <summary>
-    /// None is 0 and Fix, Float, Patch and Text are separate bits, so several display types can be
-    /// set at once. Mobile, SearchDynamic and XianduanPlusOnly are kinds of group the editor shows
-    /// but does not target by site or trade; NotSupportTypeNow marks a type the server gave that
-    /// this editor does not support. Their bits (0x10 to 0x80) are above the four the server takes.
+    /// None is 0 and Fix, Float and Patch are separate bits, so several display types can be
+    /// set at once. Text is Fix: a group carries its word creatives only where it is fixed
+    /// (GetRealAllChildrenCollections), and the server gives no other bit for text. Mobile,
+    /// SearchDynamic and XianduanPlusOnly are kinds of group the editor shows but does not target
+    /// by site or trade; NotSupportTypeNow marks a type the server gave that this editor does not
+    /// support. Their bits (0x10 to 0x80) are above the three the server takes.
     /// Slot is Patch (the import's "贴片").
     /// </summary>
     [Flags]
@@ -30,7 +32,7 @@ namespace GarveRel.Beidou.Entity
         Float = 2,
         None = 0,
         Patch = 4,
-        Text = 8,
+        Text = Fix,
         Mobile = 0x10,
         SearchDynamic = 0x20,
         XianduanPlusOnly = 0x40,
@@ -436,7 +438,8 @@ namespace GarveRel.Beidou.Entity
     {
         All = 0,
         OnlyM = 1,
-        PC = 2
+        // A campaign on all devices (PC and mobile) is the PC campaign: sites, the PC ratio.
+        PC = All
     }
 
     /// <summary>

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using GarveRel.Beidou.Entity;
 using GarveRel.SEMObjects;
 
@@ -82,7 +83,7 @@ namespace GarveRel.Beidou.Design.FilterObjects
             this.AdGroupDisplayType_Advanced.Add(NewFlag(AdgroupDisplayTypes.Fix | AdgroupDisplayTypes.Float | AdgroupDisplayTypes.Patch));
             this.AdGroupExcludeGenderType = FlagList<AdgroupExcludeGenderTypes>(t => BeidouObjectUtils.GetExcludeGenderTypeDisplayText(t));
             this.AdGroupTargetRangeType = new List<ObjectBase>();
-            foreach (AdgroupTargetRangeType type in Enum.GetValues(typeof(AdgroupTargetRangeType)))
+            foreach (AdgroupTargetRangeType type in Enum.GetValues(typeof(AdgroupTargetRangeType)).Cast<AdgroupTargetRangeType>().Distinct())
             {
                 this.AdGroupTargetRangeType.Add(new ObjectBase(BeidouObjectUtils.GetRangeType(type), (int)type));
             }
@@ -114,7 +115,7 @@ namespace GarveRel.Beidou.Design.FilterObjects
                 new ObjectBase(BeidouObjectUtils.GetScheduleDisplayText(false), 0)
             };
             this.CampaignDevice = new List<ObjectBase>();
-            foreach (DeviceType type in Enum.GetValues(typeof(DeviceType)))
+            foreach (DeviceType type in Enum.GetValues(typeof(DeviceType)).Cast<DeviceType>().Distinct())
             {
                 this.CampaignDevice.Add(new ObjectBase(BeidouMobileUtil.GetCampaignDevice(type), (int)type));
             }
@@ -183,7 +184,7 @@ namespace GarveRel.Beidou.Design.FilterObjects
         private static List<ObjectBase> FlagList<T>(Func<T, string> name) where T : struct
         {
             List<ObjectBase> list = new List<ObjectBase>();
-            foreach (T value in Enum.GetValues(typeof(T)))
+            foreach (T value in Enum.GetValues(typeof(T)).Cast<T>().Distinct())
             {
                 if (Convert.ToInt32(value) != 0)
                 {
