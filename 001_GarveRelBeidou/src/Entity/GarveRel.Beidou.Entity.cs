@@ -59,12 +59,17 @@ namespace GarveRel.Beidou.Entity
         Unknown = 4
     }
 
+    /// <summary>
+    /// INVALID is All (a restored group's interest type counts as changed unless it is All, as a
+    /// new group's does) and since1Year is Custom (the upload sends a group's interests only then,
+    /// as the group counts them as its children only then).
+    /// </summary>
     public enum AdgroupInterestInfoType
     {
         All = 1,
         Custom = 0,
-        INVALID = 2,
-        since1Year = 3
+        INVALID = All,
+        since1Year = Custom
     }
 
     public enum AdgroupQueryInfoType
@@ -91,7 +96,8 @@ namespace GarveRel.Beidou.Entity
 
     /// <summary>
     /// Custom and All are the site ranges the server takes (isAllSite); Double is Custom (the
-    /// import's "自选" network). KeywordBased and
+    /// import's "自选" network), RANGE_TRADE is Custom (the export's trades, which a group has
+    /// only then) and NotSet is All (the site import's "投放网络为全网"). KeywordBased and
     /// KeywordBasedAndDistinctiveBehavior target by keywords (and, for the latter, by behaviour too)
     /// instead of by site, with values of their own.
     /// </summary>
@@ -102,9 +108,9 @@ namespace GarveRel.Beidou.Entity
         KeywordBased = 2,
         KeywordBasedAndDistinctiveBehavior = 3,
         Double = Custom,
-        NotSet = 5,
+        NotSet = All,
         PcDevice = 6,
-        RANGE_TRADE = 7,
+        RANGE_TRADE = Custom,
         TargetBaiduPic = 8
     }
 

@@ -133,7 +133,7 @@ namespace GarveRel.Beidou.Design.FilterObjects
                 new ObjectBase("自选地域", 1)
             };
             this.AdgroupInterest = new List<ObjectBase>();
-            foreach (AdgroupInterestInfoType type in Enum.GetValues(typeof(AdgroupInterestInfoType)))
+            foreach (AdgroupInterestInfoType type in Enum.GetValues(typeof(AdgroupInterestInfoType)).Cast<AdgroupInterestInfoType>().Distinct())
             {
                 this.AdgroupInterest.Add(new ObjectBase(BeidouObjectUtils.GetInterestInfoType(type), (int)type));
             }
