@@ -81,6 +81,35 @@ namespace GarveRel.Tests
         }
 
         [Fact]
+        public void TheSiteReportTheReportWorkAsksForIsReadAsDisplaySiteRows()
+        {
+            string file = Path.Combine(dir, "site.txt");
+            File.WriteAllText(file, "date\taccountId\taccount\tcampaignId\tcampaign\tgroupId\tgroup\tsite\tsrchs\tclks\tcost\tctr\tcpm\tacp\r\n"
+                + "20261104\t1\ta\t7\tc\t8\tg\tsports.example\t100\t3\t1.5\t0.03\t15\t0.5\r\n");
+            var report = new ReportResult(SEMObjectPerformanceType.PerfBeidouSite, DistributionTypes.Union);
+            report.SetFullNameReportFile(file);
+
+            PerfBeidouDisplaySite row = Assert.IsType<PerfBeidouDisplaySite>(Assert.Single(GarveRel.SEMObjectManagement.Beidou.BeidouPerformanceFileUtil.ProcessBeidouPerfReport(report)));
+            Assert.Equal("sports.example", row.Site);
+            Assert.Equal(3, row.Clicks);
+        }
+
+        [Fact]
+        public void ThePhoenixViewsPerformanceDownloadsArePhoenixReportWorks()
+        {
+            var day = new DateTime(2026, 11, 5);
+            foreach (WorkgroupType type in new[] { WorkgroupType.Account, WorkgroupType.Performance })
+            {
+                var condition = new ReportWorkerCondition(new PhoenixAccount { ID = 93, ParentID = 5, Name = "account" }, type, day, day);
+                typeof(ReportWorkerCondition).GetMethod("AppendDateRange", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance,
+                    null, new[] { typeof(DateTime), typeof(DateTime) }, null).Invoke(condition, new object[] { day, day });
+                WorkgroupCondition work = Assert.Single(condition.ToWorkgroupConditions());
+                Assert.IsNotType<BeidouDetailWorkCondition>(work);
+                Assert.Equal(WorkgroupType.PhoenixReport, work.WorkgroupType);
+            }
+        }
+
+        [Fact]
         public void ObjectsComeInPagesOfTheFilterAndNewNamesTakeTheFirstFreeNumber()
         {
             DataService service = CreateService(93);
