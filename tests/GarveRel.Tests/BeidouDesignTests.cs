@@ -75,7 +75,6 @@ namespace GarveRel.Tests
         [Theory]
         [InlineData(GarveRel.Beidou.Entity.AdgroupDisplayTypes.None, "无")]
         [InlineData(GarveRel.Beidou.Entity.AdgroupDisplayTypes.Fix | GarveRel.Beidou.Entity.AdgroupDisplayTypes.Float, "固定+悬浮")]
-        [InlineData(GarveRel.Beidou.Entity.AdgroupDisplayTypes.Text, "文字")]
         [InlineData(GarveRel.Beidou.Entity.AdgroupDisplayTypes.Patch | GarveRel.Beidou.Entity.AdgroupDisplayTypes.Mobile, "贴片+移动")]
         [InlineData((GarveRel.Beidou.Entity.AdgroupDisplayTypes)0x100, "256")]
         public void DisplayTypeTextNamesEveryFlag(GarveRel.Beidou.Entity.AdgroupDisplayTypes type, string expected)

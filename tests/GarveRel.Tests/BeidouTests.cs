@@ -1,5 +1,7 @@
 using GarveRel.Beidou.Entity;
+using System.Collections.Generic;
 using GarveRel.Beidou.MaterialStatus;
+using GarveRel.SEMObjects;
 using Xunit;
 
 namespace GarveRel.Tests
@@ -56,6 +58,20 @@ namespace GarveRel.Tests
         public void KeywordDisplayQualificationText(int? displayStatus, string text)
         {
             Assert.Equal(text, MaterialStatusEngine.GetQTWordDisplayStatusText(displayStatus));
+        }
+
+        // A fixed group (the server's display type 1) carries its word creatives: one with a word
+        // ad and no image ad has a creative.
+        [Fact]
+        public void AFixedGroupsWordAdIsItsCreative()
+        {
+            var group = new BeidouAdGroup { ID = 100, Name = "g", Price = 0.5, DisplayType = AdgroupDisplayTypes.Fix };
+            group.Children.Add(new BeidouWordCreative { ID = 1, Title = "t", LocalStatus = SEMObjectStatus.Original });
+            IEnumerable<SEMObjectValidationResult> result;
+
+            new BeidouAdGroupSyntaxValidator().TryValidate(group, out result);
+
+            Assert.DoesNotContain(result ?? new SEMObjectValidationResult[0], r => r.Message == BeidouAdGroupSyntaxValidator.NO_CREATIVE);
         }
     }
 }
