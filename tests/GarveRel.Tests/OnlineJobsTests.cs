@@ -27,7 +27,16 @@ using AccountFileServiceEncap = GarveRel.Beidou.OnlineService.AccountFileService
 using GarveRel.Beidou.OnlineService.Manager;
 using GarveRel.OptionConfig;
 using GarveRel.PhoenixManagementObjects;
+using GarveRel.PluginInterface;
+using GarveRel.PluginManagement;
 using GarveRel.PhoenixManagementObjects.OnlineService;
+using GarveRel.PhoenixManagementObjects.Estimate;
+using GarveRel.PhoenixManagementObjects.KR;
+using GarveRel.PhoenixManagementObjects.KR.Result;
+using GarveRel.Search.AdManagement.KR.KRG;
+using GarveRel.Search.AdManagement.SearchTermReport;
+using GarveRel.SEMObjectManagement.KR;
+using GarveRel.SEMObjectManagement.SearchTermReport;
 using GarveRel.SEMObjects;
 using GarveRel.Shared.ConfigManage;
 using Xunit;
@@ -89,29 +98,56 @@ namespace GarveRel.Tests
             phoenix.OnlineTimeOut = slots.AllMappings[0].TimeOut * 1000;
             BeidouOnlineService.OnlineService.HostUrl = slots.AllMappings[1].Url;
             BeidouOnlineService.OnlineService.OnlineTimeOut = slots.AllMappings[1].TimeOut * 1000;
+            // The trace client takes its address from the configuration when first used, as at the
+            // program's start; other tests may have used it before the address was moved to the port.
+            GarveRel.Shared.TraceManage.HttpUtils.URL = ConfigService.GetConfigService<IFileConfig>()["TraceServerUrl"];
         }
 
         [Fact]
         public void AODownloadBuildsBudgetSuggestionsForTheCampaignsThatSpentTheirBudget()
         {
+            // Roses' creative costs 46.5 a day of its budget of 50; the other campaigns spend less.
             PhoenixAccount account = Alice();
-            Newtonsoft.Json.Linq.JObject campaign = Server.Store.Find(Server.Store.FindUser("alice"), AdServer.Store.PCampaign, 10101);
-            Newtonsoft.Json.Linq.JToken budget = campaign["budget"];
-            campaign["budget"] = 20.0;   // its creatives cost 23.7 a day
+            var task = new GarveRel.SEMObjectManagement.AO.AODownloadTask(account);
+            task.DownloadAOPackages(new[] { (int)AOPackageType.ExpandBusiness });
+            Assert.Equal(GarveRel.SEMObjectManagement.AO.DownloadStatus.Finished, task.Status);
+            AOPackage package = GarveRel.SEMObjectManagement.AO.AOIdeaEngine.Instance.GetAOIdeaManager(account).GetAOPackage(AOPackageType.ExpandBusiness);
+            Assert.Equal(AOPackageStatus.DownLoadCompleted, package.Status);
+            AOIdeaBase plans = package.AOIdeaList.Single(i => i.ID == 202);
+            AOIdeaItemBase item = plans.SubIdeaList.Single().DataItems.Single();
+            Assert.Equal(10103L, item.ID);
+            Assert.Equal(75.0, (double)item.Properties["suggestbudget"]);
+            Assert.Equal(1, package.UpdatedCount);
+        }
+
+        /// <summary>
+        /// The quick account build's Finish as LoadingForm runs it: the chosen words submitted, the
+        /// task's state asked for until ready, the schema fetched and made into the campaigns the
+        /// editor saves; an empty choice is refused.
+        /// </summary>
+        [Fact]
+        public void TheQuickAccountBuildsSchemaMakesACampaignOfTheChosenWords()
+        {
+            PhoenixAccount account = Alice();
+            var eos = GarveRel.SEMObjectManagement.AO.EosDataManager.Instance;
+            var words = new List<string> { "fresh flowers delivered", "order fresh flowers" };
             try
             {
-                var task = new GarveRel.SEMObjectManagement.AO.AODownloadTask(account);
-                task.DownloadAOPackages(new[] { (int)AOPackageType.ExpandBusiness });
-                Assert.Equal(GarveRel.SEMObjectManagement.AO.DownloadStatus.Finished, task.Status);
-                AOPackage package = GarveRel.SEMObjectManagement.AO.AOIdeaEngine.Instance.GetAOIdeaManager(account).GetAOPackage(AOPackageType.ExpandBusiness);
-                Assert.Equal(AOPackageStatus.DownLoadCompleted, package.Status);
-                AOIdeaBase plans = package.AOIdeaList.Single(i => i.ID == 202);
-                AOIdeaItemBase item = plans.SubIdeaList.Single().DataItems.Single();
-                Assert.Equal(10101L, item.ID);
-                Assert.Equal(30.0, (double)item.Properties["suggestbudget"]);
-                Assert.Equal(1, package.UpdatedCount);
+                Assert.Equal(EosUSerType.OldAccount, eos.GetUserType(account).UserType);
+                Assert.Equal(EosResStatus.ParamError, eos.SubmitTaskForSchema(account, new GarveRel.PhoenixManagementObjects.AO.Online.EosSchemaTaskRequest(new List<string>(), 1, new List<int>())).Status);
+                Assert.Equal(EosResStatus.OK, eos.SubmitTaskForSchema(account, new GarveRel.PhoenixManagementObjects.AO.Online.EosSchemaTaskRequest(words, 1, new List<int> { 1000 })).Status);
+                Assert.Equal(EosSchemaStatus.Ready, eos.GetTaskState(account).State.SchemaStatus);
+
+                var campaigns = GarveRel.PhoenixManagementObjects.Design.AO.EOSObjectConvertUtil.ConvertEosSchemaToPhoenixCampaigns(null, eos.GetSchema(account));
+
+                PhoenixCampaign campaign = (PhoenixCampaign)campaigns.Single();
+                Assert.Equal("fresh flowers", campaign.Name);
+                PhoenixAdGroup group = (PhoenixAdGroup)campaign.Children.Single();
+                Assert.Equal(words, group.Keywords.Select(k => k.Name));
+                Assert.Equal("fresh flowers", ((PhoenixAd)group.Ads.Single()).Title);
+                Assert.Equal(EosSchemaStatus.ImportSucceful, eos.GetTaskState(account).State.SchemaStatus);
             }
-            finally { campaign["budget"] = budget; }
+            finally { eos.FinishTask(account); }
         }
 
         static PhoenixAccount Alice()
@@ -235,6 +271,92 @@ namespace GarveRel.Tests
             Assert.Contains("\trunning shoes\t21\t18.90", rows[1]);
         }
 
+        [Theory]
+        [InlineData(new[] { "shoes" }, new[] { "running shoes", "light running shoes", "trail shoes" })]
+        [InlineData(new[] { "shoes", "bags" }, new[] { "running shoes", "light running shoes", "trail shoes", "leather bags", "hand-made leather bags" })]
+        public void KeywordRecommendationsAreBuiltOfTheWordsOfTheStoresKeywordsAndCreatives(string[] seeds, string[] words)
+        {
+            // The sign-in's security manager joins the recommendation's request count to the services.
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(GarveRel.Search.AdManagement.SecurityManager.SecurityManager).TypeHandle);
+            KRUserQuery query = KRKeywordDataManager.Instance.CreateKRUserQuery();
+            query.UserSeed.Keyword = seeds;
+
+            KRUserResult[] results = KRKeywordDataManager.Instance.GetKRUserResults(Alice(), query);
+
+            Assert.Equal(words.OrderBy(w => w), results.Select(r => r.Word).OrderBy(w => w));
+            Assert.Equal(990, results.Single(r => r.Word == "running shoes").BroadPV);    // the keyword's and the creative title's daily impressions
+        }
+
+        [Theory]
+        [InlineData("alice", true)]
+        [InlineData("bob", false)]
+        public void KeywordAssemblyIsOfferedToTheUsersTheServerHandsItTo(string user, bool offered)
+        {
+            // A configuration saved today would be taken without asking the trace server.
+            File.Delete(Path.Combine(LocationUtils.GetGenaralUserFolder("SAD"), user + "_" + user + ".xml"));
+            GarveRel.Shared.TraceManage.TraceUtils.GetInstance().InitSmallAmountDataConfig(user, user);
+
+            Assert.Equal(offered, GarveRel.SEMObjectManagement.AO.SmallFlowManager.Instance.CanAccessKeywordsAssemble);
+        }
+
+        [Fact]
+        public void KeywordGroupingPutsAWordIntoTheAdGroupSharingItsWordsOrANewOne()
+        {
+            SEMObjectManagementManager.Manager.SetCurrentAccountWithoutEventFire(Alice());
+            try
+            {
+                KRGQueryManager groups = KRGQueryManager.Instance;
+
+                int result = groups.DoQuery(new long[] { 10201, 10202 }, new[] { "light running shoes", "hiking boots" });
+
+                Assert.Equal(KRGQueryManager.GroupsReceived | KRGQueryManager.AttributesReceived, result);
+                Assert.Equal(new[] { "light running shoes" }, groups.KeyowrdGroupResult.Single(g => g.adgroupID == 10201).keywords);
+                AdGroupResult added = groups.KeyowrdGroupResult.Single(g => g.isNewAgroup);
+                Assert.Equal(new[] { "hiking boots" }, added.keywords);
+                Assert.Equal("boots", added.adGroupName);
+                Assert.Equal(7 * 570, groups.KeywordsAttr.Single(a => a.Word == "light running shoes").PV);
+            }
+            finally
+            {
+                SEMObjectManagementManager.Manager.SetCurrentAccountWithoutEventFire(null);
+                KRGQueryManager.DestroyKRGQueryManager();
+            }
+        }
+
+        [Fact]
+        public void AnEstimatedRankFollowsTheBidAmongTheBidsOnTheKeywordsWords()
+        {
+            Func<string, double, PhoenixEstimateKeyword> keyword = (word, bid) =>
+                new PhoenixEstimateKeyword { Keyword = word, MatchType = com.phoenix.v2.KeywordTypeMatchType.AbroadMatch, Price = bid };
+            PhoenixEstimateKeyword high = keyword("running shoes", 1.5), low = keyword("running shoes", 0.5), alone = keyword("hiking boots", 1.5);
+
+            EstimateKeywordManagement.Instance.Estimate(Alice(), new[] { high, low, alone }, null);
+
+            Assert.Equal("", high.phoenixEstimateResult.EstimateState);
+            Assert.Equal("1", GarveRel.PhoenixManagementObjects.Design.PhoenixObjectUtils.GetEstimateRank(high.phoenixEstimateResult));
+            Assert.Equal("3", GarveRel.PhoenixManagementObjects.Design.PhoenixObjectUtils.GetEstimateRank(low.phoenixEstimateResult));    // below "running shoes" at 1.20 and "trail shoes" at 0.90
+            Assert.Equal("1", GarveRel.PhoenixManagementObjects.Design.PhoenixObjectUtils.GetEstimateRank(alone.phoenixEstimateResult));
+        }
+
+        [Fact]
+        public void TheSearchTermReportListsTheSearchesThatBroughtUpEachKeyword()
+        {
+            var request = new com.phoenix.v2.ReportRequestType
+            {
+                reportType = com.phoenix.v2.ReportType.ST, performanceData = new[] { "click", "impression" },
+                levelOfDetails = com.phoenix.v2.LevelOfDetails.ST, levelOfDetailsSpecified = true,
+                unitOfTime = com.phoenix.v2.UnitOfTime.Summary, unitOfTimeSpecified = true,
+                startDate = DateTime.Today.AddDays(-7), endDate = DateTime.Today.AddDays(-1)
+            };
+
+            List<STResult> rows = STDataManager.Instance.GetSearchTermResult(request, new List<SEMObjectBase> { Alice() }, STReportRequestTypeUtil.ToHashString(request));
+
+            Assert.Equal(new[] { "light running shoes", "running shoes" }, rows.Where(r => r.KeywordID == 10301).Select(r => r.SearchTerm).OrderBy(t => t));
+            Assert.Equal(new[] { "trail shoes" }, rows.Where(r => r.KeywordID == 10302).Select(r => r.SearchTerm));
+            Assert.Contains(rows, r => r.KeywordID == 10303 && r.SearchTerm == "hand-made leather bags");
+            Assert.Equal(7 * 21, rows.Where(r => r.KeywordID == 10301).Sum(r => r.TermClick));    // a week of the keyword's clicks
+        }
+
         /// <summary>
         /// The news bar's data as the main window's load brings it: NewsManager asks the news
         /// service as the editor's built-in news user, keeps the news in the common store, and the
@@ -322,6 +444,7 @@ namespace GarveRel.Tests
             string trayText = null;
             bool traySetting = false, feedbackSent = false, emptyFeedbackSent = true;
             byte[] feedback = null;
+            List<PluginMaterialBase> campaignsForPlugins = null;
             MainEditorPanel panel = null;
             int step = 0, ticks = 0;
             Exception failure = null;
@@ -331,8 +454,10 @@ namespace GarveRel.Tests
                 ticks++;
                 if (ticks > 360)
                 {
-                    // Three minutes: the program is stuck; it is closed and the steps tell where.
+                    // Three minutes: the program is stuck; it is closed (without the question of its tray
+                    // dialog, which nothing would answer) and the steps tell where.
                     driver.Stop();
+                    GarveRel.SEMObjects.Design.CustomerSettingHelper.QuickEditorSettings.QuickEditorForm.NeverNotified = true;
                     Application.Exit();
                     return;
                 }
@@ -381,6 +506,8 @@ namespace GarveRel.Tests
                         RibbonButtonLarge upload = FormReading.Field<RibbonButtonLarge>(FormReading.Descendants(top).OfType<PhoenixEditorRibbonBar>().First(), "rbl_UpdateUpdates");
                         MethodInfo press = typeof(RibbonButtonBaseControl).GetMethod("PerformButtonClick", BindingFlags.NonPublic | BindingFlags.Instance);
                         top.BeginInvoke(new Action(() => press.Invoke(upload, null)));
+                        // What a plug-in is handed of the open account when it asks for its campaigns.
+                        campaignsForPlugins = PluginManager.Instance.MessageProc(new PluginMessage(PluginMessageCode.Request_GetCampaignData, new PluginGetParameter())).Result as List<PluginMaterialBase>;
                     }
                     else if (top is CampaignSelectDialog && step == 6)
                     {
@@ -462,6 +589,7 @@ namespace GarveRel.Tests
             Assert.Contains("alice", listed);
             Assert.Subset(new HashSet<long>(downloaded), new HashSet<long> { 10101, 10102 });    // (other tests add and rename campaigns)
             Assert.Subset(new HashSet<long>(inTree), new HashSet<long> { 10101, 10102, 10201, 10202 });
+            Assert.Subset(new HashSet<long>(campaignsForPlugins.Select(c => c.ID)), new HashSet<long> { 10101, 10102 });
             PhoenixCampaign held = (PhoenixCampaign)PhoenixOnlineService.OnlineService.GetChildObjects(Alice(), Alice(), SEMObjectDetailType.PhoenixCampaign).Single(c => c.ID == 10101);
             Assert.Equal((double?)321.5, held.Budget);
             // The account reloaded after the publish holds each campaign once, the published one in step.
