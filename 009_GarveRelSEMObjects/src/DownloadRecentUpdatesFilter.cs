@@ -12,8 +12,10 @@ namespace GarveRel.SEMObjects
         Downloaded_From_Baidu,
         NoConflict,
         Conflict,
-        New,
-        Modified,
-        Unmodifiedsuccess
+        // The names the latest-changes filter (FilterManager) asks for: new on the server,
+        // changed here and there, downloaded and unchanged here.
+        New = NoConflict,
+        Modified = Conflict,
+        Unmodifiedsuccess = Downloaded_From_Baidu
     }
 }

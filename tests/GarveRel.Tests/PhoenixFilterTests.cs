@@ -1,6 +1,8 @@
 using System.Linq;
 using GarveRel.PhoenixManagementObjects;
 using GarveRel.SEMObjectManagement;
+using GarveRel.SEMObjects.Design.Performance;
+using GarveRel.Search.AdManagement.Filter;
 using GarveRel.SEMObjects;
 using Xunit;
 
@@ -45,6 +47,31 @@ namespace GarveRel.Tests
                 .Compile();
 
             Assert.Equal(expected, string.Join(",", keywords.Where(predicate).Select(k => k.ID)));
+        }
+
+        [Theory]
+        // The latest-changes bar's links: new on the server, downloaded and unchanged here, changed here and there.
+        [InlineData(DownloadRecentType.New, "1")]
+        [InlineData(DownloadRecentType.Success, "2")]
+        [InlineData(DownloadRecentType.Modified, "3")]
+        public void LatestChangesLinksShowTheObjectsTheDownloadMarked(DownloadRecentType type, string expected)
+        {
+            var keywords = new[] { Keyword(1, DeviceStatus.All, "", null), Keyword(2, DeviceStatus.All, "", null), Keyword(3, DeviceStatus.All, "", null) };
+            keywords[0].ServerStatus = SEMObjectServerStatus.New;
+            keywords[0].LocalStatus = SEMObjectStatus.Changed;
+            keywords[1].LocalStatus = SEMObjectStatus.Original;
+            keywords[2].ServerStatus = SEMObjectServerStatus.Modified;
+            keywords[2].LocalStatus = SEMObjectStatus.Changed;
+            try
+            {
+                FilterManager.Instance.SetDownloadRecentFilter(type);
+                var predicate = FilterManager.Instance.MergeFilter(SEMObjectType.OrderItem).BuildPredictExpression(SEMObjectType.OrderItem).Compile();
+                Assert.Equal(expected, string.Join(",", keywords.Where(predicate).Select(k => k.ID)));
+            }
+            finally
+            {
+                FilterManager.Instance.ClearFilter(false);
+            }
         }
     }
 }
