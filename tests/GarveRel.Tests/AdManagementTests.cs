@@ -4,8 +4,10 @@ using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
 using GarveRel.Beidou.Entity;
+using GarveRel.PhoenixManagementObjects;
 using GarveRel.Search.AdManagement;
 using GarveRel.Search.AdManagement.Controls;
+using GarveRel.Search.AdManagement.Export;
 using GarveRel.Search.AdManagement.Startup.Idle;
 using GarveRel.Search.Presentation.Controls;
 using GarveRel.SEMObjectManagement;
@@ -161,6 +163,14 @@ namespace GarveRel.Tests
             }
             Assert.Equal(new[] { DownloadRecentType.New, DownloadRecentType.Success, DownloadRecentType.Modified }, kinds.ToArray());
             Assert.Equal(1, confirmed);
+        }
+
+        [Fact]
+        public void DailyKeywordPerformanceRowHasACellUnderEachHeader()
+        {
+            string header = new ExportKeywordPerformance { IsHeader = true }.ExportToString();
+            string row = new ExportKeywordPerformance(new PerfPhoenixKeyword { Keyword = "k" }).ExportToString();
+            Assert.Equal(header.Split('\t').Length, row.Split('\t').Length);
         }
 
         private class AccountTree : AdObjectThreeStateTree

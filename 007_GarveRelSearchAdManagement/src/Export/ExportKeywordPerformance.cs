@@ -58,7 +58,8 @@ namespace GarveRel.Search.AdManagement.Export
                     case PhoenixPerformanceProperty._Title:
                         sb.Append('\t');
                         break;
-                    case PhoenixPerformanceProperty.Description:
+                    case PhoenixPerformanceProperty._Description1:
+                    case PhoenixPerformanceProperty._Description2:
                         sb.Append('\t');
                         break;
                     case PhoenixPerformanceProperty._ShowUrl:

@@ -25,7 +25,6 @@ namespace GarveRel.PhoenixManagementObjects
         _Distribution = 16,
         Conversion = 17,
         Quality = 18,
-        Description = 19,
         DestinationUrl = 20
     }
 }
