@@ -92,7 +92,6 @@ namespace GarveRel.Beidou
         ParentCategoryName = 2,
         Price = 10,
         TradeName = 4,
-        TradePrice = 5,
-        TradeStatus = 11
+        TradePrice = 5
     }
 }

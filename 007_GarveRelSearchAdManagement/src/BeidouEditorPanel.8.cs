@@ -107,7 +107,7 @@ namespace GarveRel.Search.AdManagement
                                 }
                                 if (this.ToBeUpdate.Count > 0)
                                 {
-                                    SEMObjectManagementManager.Manager.UpdateObjects(this.ToBeUpdate, BeidouTradeProperty.TradeStatus.ToString(), SEMObjectStatus.Modified);
+                                    SEMObjectManagementManager.Manager.UpdateObjects(this.ToBeUpdate, BeidouTradeProperty.LocalStatus.ToString(), SEMObjectStatus.Modified);
                                 }
 
                             }

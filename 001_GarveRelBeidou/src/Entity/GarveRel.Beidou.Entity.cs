@@ -148,7 +148,6 @@ namespace GarveRel.Beidou.Entity
         TradeAdd = 0x16,
         VTChanged = 0x11,
         AdGroupId = 27,
-        AdGroupType = 28,
         CampaignId = 29
     }
 
@@ -433,7 +432,6 @@ namespace GarveRel.Beidou.Entity
         WordCreativeName = 5,
         AdgroupId = 19,
         CampaignId = 20,
-        ICD = 21,
         ImageFullName = 22
     }
 

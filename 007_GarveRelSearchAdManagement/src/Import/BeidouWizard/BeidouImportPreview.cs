@@ -381,7 +381,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
                         return null;
                     case Entity.BeidouWordCreativeProperty.Title:
                         return curAdMaker.Title;
-                    case Entity.BeidouWordCreativeProperty.ICD:
+                    case Entity.BeidouWordCreativeProperty.Image:
                         return curAdMaker.UploadImgPath;
                     case Entity.BeidouWordCreativeProperty.Description1:
                         return curAdMaker.Description1;
@@ -615,7 +615,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
                         return BeidouObjectUtils.GetDisplayType(curAdMaker.TrueDisplayType);
                     case Entity.BeidouAdGroupProperty.TargetRangeType:
                         return BeidouObjectUtils.GetRangeType(curAdMaker.TargetRangeType);
-                    case Entity.BeidouAdGroupProperty.AdGroupType:
+                    case Entity.BeidouAdGroupProperty.AdGroupTargetType:
                         return BeidouObjectUtils.GetTargetInfoType(curAdMaker.AdGroupTargetType);
                     case Entity.BeidouAdGroupProperty.Price:
                         return BeidouObjectUtils.GetAdGroupPrice(curAdMaker.Price);
