@@ -18,16 +18,13 @@ namespace GarveRel.PhoenixManagementObjects.Design.EditTool
         {
             List<EditPropertyObject> propertyObjs = new List<EditPropertyObject>
             {
-                //PC的Url和URLb
-                //移动的Url和Urlb
-                //showUrl
                 new EditPropertyObject(SR.EditTool_AdvancedEdit_SublinkAd_All_URLs, new[]
                 {
-                    PhoenixSublinkAdProperty.LINK_URL.ToString(),
-                    PhoenixSublinkAdProperty.SHOW_URL.ToString(),
-                    PhoenixSublinkAdProperty.MOBILE_LINK_URL.ToString(),
-                    PhoenixSublinkAdProperty.MOBILE_SHOW_URL.ToString(),
-                    PhoenixSublinkAdProperty.AD_SHOW_URL.ToString(),
+                    PhoenixSublinkAdProperty.Sublink1URL.ToString(),
+                    PhoenixSublinkAdProperty.Sublink2URL.ToString(),
+                    PhoenixSublinkAdProperty.Sublink3URL.ToString(),
+                    PhoenixSublinkAdProperty.Sublink4URL.ToString(),
+                    PhoenixSublinkAdProperty.Sublink5URL.ToString(),
                 }),
             };
 

@@ -26,11 +26,6 @@ namespace GarveRel.PhoenixManagementObjects
         Sublink = 17,
         SublinkURL = 18,
         ServerStatus = 19,
-        DownloadRecentFilter = 20,
-        LINK_URL = 21,
-        SHOW_URL = 22,
-        MOBILE_LINK_URL = 23,
-        MOBILE_SHOW_URL = 24,
-        AD_SHOW_URL = 25
+        DownloadRecentFilter = 20
     }
 }
