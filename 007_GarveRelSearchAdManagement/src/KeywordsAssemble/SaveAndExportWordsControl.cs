@@ -90,9 +90,7 @@ namespace GarveRel.Search.AdManagement.KeywordsAssemble
 
         private void btnSave_PhraseMatch_Click(object sender, EventArgs e)
         {
-            // The @ prefix is needed because internal is a C# keyword; the phrase-match item maps
-            // to this value.
-            SaveKeywords(com.phoenix.v2.KeywordTypeMatchType.@internal, true);
+            SaveKeywords(com.phoenix.v2.KeywordTypeMatchType.PhraseMatch, true);
         }
 
         private void btnSave_ExactMatch_Click(object sender, EventArgs e)

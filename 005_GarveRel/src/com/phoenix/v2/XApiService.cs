@@ -8,8 +8,7 @@ namespace com.phoenix.v2
         PhraseMatch = 1,
         ExactMatch = 2,
         BroadDq = 3,
-        Unknown = 4,
-        @internal = 5
+        Unknown = 4
     }
 
     public enum ScheduleTypeScheduleWeekDay
