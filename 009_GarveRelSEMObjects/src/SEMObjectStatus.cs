@@ -54,7 +54,6 @@ namespace GarveRel.SEMObjects
         /// <summary>Lost: deleted here, listed after the others.</summary>
         Lose = Deleted,
         Error = 10,
-        Invalid = 11,
         Pause = 12,
         Modified_Created = 13
     }

@@ -12,8 +12,6 @@ namespace GarveRel.PhoenixManagementObjects
         // user), an agent, and a master (manager) account.
         SEM_SALE = Outer,
         SEM_AGENT = Agent,
-        SEM_MASTER = 3,
-        RoleOne = 4,
-        RoleTwo = 5
+        SEM_MASTER = 3
     }
 }
