@@ -1,7 +1,9 @@
 using System.Collections.Generic;
 using System.Linq;
 using GarveRel.PhoenixManagementObjects;
+using GarveRel.PhoenixManagementObjects.Design.EditTool;
 using GarveRel.PhoenixManagementObjects.Design.EditTool.NegativeWord;
+using GarveRel.SEMObjects;
 using GarveRel.SEMObjects.Design;
 using Xunit;
 
@@ -85,6 +87,17 @@ namespace GarveRel.Tests
 
             Assert.False(AdvancedEditUrlPropertyUtility.TryQueryAdAvailableProperty(PhoenixAdProperty.MobileLinkUrl.ToString(), out target));
             Assert.Null(target);
+        }
+
+        // The sublink ads' replace-URL entry covers the URLs a sublink ad holds.
+        [Fact]
+        public void SublinkUrlReplaceFindsTheSublinkUrls()
+        {
+            PhoenixSublinkAd sublinkAd = new PhoenixSublinkAd();
+            sublinkAd.Sublink2URL = "http://old/";
+            IAdvancedReplaceUrl replace = AdvancedEditObjectFactory.GetReplaceUrlObject(SEMObjectDetailType.PhoenixSublinkAd);
+            string[] properties = replace.GetEditProperties().Single().Properties;
+            Assert.Equal(1, replace.GetDeleteItemsCount(new SEMObjectBase[] { sublinkAd }, properties));
         }
     }
 }
