@@ -2,6 +2,8 @@ using System.Windows.Forms;
 using GarveRel.Algorithms;
 using GarveRel.Beidou.Design;
 using GarveRel.Beidou.Entity;
+using GarveRel.PhoenixManagementObjects;
+using GarveRel.PhoenixManagementObjects.Design;
 using GarveRel.SEMObjects;
 using GarveRel.SEMObjects.Design;
 using GarveRel.Search.AdManagement.Import.BeidouWizard;
@@ -30,10 +32,25 @@ namespace GarveRel.Tests
             var manager = new BeidouReadAdGroupManager(new ExParameter());
             manager.CreateNeedColumns();
             var adGroup = new BeidouAdGroup { AdGroupTargetType = AdgroupTargetInfoType.Query };
-            using (var preview = new BeidouImportPreview(new SEMObjectBase[] { adGroup }, SEMObjectDetailType.BeidouAdGroup, ImportPreviewType.New, false, manager.NeedColumns, false))
+            using (var preview = new BeidouImportPreview(new SEMObjectBase[] { adGroup }, SEMObjectDetailType.BeidouAdGroup, GarveRel.Search.AdManagement.Import.BeidouWizard.ImportPreviewType.New, false, manager.NeedColumns, false))
             {
                 DataGridView grid = Find<DataGridView>(preview);
                 Assert.Equal(BeidouObjectUtils.GetTargetInfoType(AdgroupTargetInfoType.Query), grid.Rows[0].Cells[BeidouAdGroupProperty.AdGroupTargetType.ToString()].Value);
+            }
+        }
+
+        // The Phoenix import's preview of new ad groups shows the campaign and ad group the rows name.
+        [Fact]
+        public void PhoenixAdGroupImportPreviewShowsTheParentAndName()
+        {
+            var manager = new ReadAdGroupManager(new ExParameter());
+            manager.CreateNeedColumns();
+            var adGroup = new PhoenixAdGroup(2) { Name = "Group", ParentCampaign = new PhoenixCampaign(1) { Name = "Plan" } };
+            using (var preview = new GarveRel.Search.AdManagement.Controls.ImportPreview(new SEMObjectBase[] { adGroup }, SEMObjectDetailType.PhoenixAdGroup, GarveRel.Search.AdManagement.Controls.ImportPreviewType.New, false, manager.NeedColumns, false))
+            {
+                DataGridViewCellCollection cells = Find<DataGridView>(preview).Rows[0].Cells;
+                Assert.Equal("Plan", cells[PhoenixAdGroupProperty.CampaignName.ToString()].Value);
+                Assert.Equal("Group", cells[PhoenixAdGroupProperty.Name.ToString()].Value);
             }
         }
 

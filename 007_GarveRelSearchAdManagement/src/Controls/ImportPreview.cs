@@ -782,12 +782,12 @@ namespace GarveRel.Search.AdManagement.Controls
             {
                 switch (nullable.Value)
                 {
-                    case PhoenixAdGroupProperty.CampaignId:
+                    case PhoenixAdGroupProperty.CampaignName:
                         // For a Phoenix ad group, the campaign name is read from the direct
                         // parent.
                         return group.Parent.Name;
 
-                    case PhoenixAdGroupProperty.AdGroupId:
+                    case PhoenixAdGroupProperty.Name:
                         return group.Name;
 
                     case PhoenixAdGroupProperty.Pause:
@@ -813,13 +813,13 @@ namespace GarveRel.Search.AdManagement.Controls
             {
                 switch (nullable.Value)
                 {
-                    case PhoenixKeywordProperty.CampaignId:
+                    case PhoenixKeywordProperty.CampaignName:
                         return item.Parent.Parent.Name;
 
-                    case PhoenixKeywordProperty.AdGroupId:
+                    case PhoenixKeywordProperty.AdGroupName:
                         return item.Parent.Name;
 
-                    case PhoenixKeywordProperty.KeywordId:
+                    case PhoenixKeywordProperty.Keyword:
                         return item.Name;
 
                     case PhoenixKeywordProperty.MatchType:
@@ -854,10 +854,10 @@ namespace GarveRel.Search.AdManagement.Controls
             {
                 switch (nullable.Value)
                 {
-                    case PhoenixAdProperty.CampaignId:
+                    case PhoenixAdProperty.CampaignName:
                         return ad.Parent.Parent.Name;
 
-                    case PhoenixAdProperty.AdGroupId:
+                    case PhoenixAdProperty.AdGroupName:
                         return ad.Parent.Name;
 
                     case PhoenixAdProperty.Title:

@@ -20,8 +20,6 @@ namespace GarveRel.PhoenixManagementObjects
         ExactNegativeWord = 11,
         ServerStatus = 12,
         DownloadRecentFilter = 13,
-        CampaignId = 14,
-        AdGroupId = 15,
         AdGroupName = 16
     }
 }

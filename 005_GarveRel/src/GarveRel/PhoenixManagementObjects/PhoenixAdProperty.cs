@@ -28,8 +28,6 @@ namespace GarveRel.PhoenixManagementObjects
         PCLinkUrlForSort = 19,
         PCShowUrlForSort = 20,
         ServerStatus = 21,
-        DownloadRecentFilter = 22,
-        CampaignId = 23,
-        AdGroupId = 24
+        DownloadRecentFilter = 22
     }
 }

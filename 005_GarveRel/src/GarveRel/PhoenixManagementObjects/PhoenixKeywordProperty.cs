@@ -37,7 +37,6 @@ namespace GarveRel.PhoenixManagementObjects
         DownloadRecentFilter = 28,
         CampaignId = 29,
         AdGroupId = 30,
-        KeywordId = 31,
         DateTime = 32,
         Bid = 33
     }
