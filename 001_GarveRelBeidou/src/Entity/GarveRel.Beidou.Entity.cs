@@ -233,7 +233,8 @@ namespace GarveRel.Beidou.Entity
     {
         New = 1,
         Original = 0,
-        COMPLETE = 2
+        // A copy's creative brought in with its image file: the image goes up with it.
+        COMPLETE = New
     }
 
     public enum BeidouCreativeProperty
