@@ -17,10 +17,12 @@ namespace GarveRel.Beidou.Entity
     }
 
     /// <summary>
-    /// None is 0 and Fix, Float, Patch and Text are separate bits, so several display types can be
-    /// set at once. Mobile, SearchDynamic and XianduanPlusOnly are kinds of group the editor shows
-    /// but does not target by site or trade; NotSupportTypeNow marks a type the server gave that
-    /// this editor does not support. Their bits (0x10 to 0x80) are above the four the server takes.
+    /// None is 0 and Fix, Float and Patch are separate bits, so several display types can be
+    /// set at once. Text is Fix: a group carries its word creatives only where it is fixed
+    /// (GetRealAllChildrenCollections), and the server gives no other bit for text. Mobile,
+    /// SearchDynamic and XianduanPlusOnly are kinds of group the editor shows but does not target
+    /// by site or trade; NotSupportTypeNow marks a type the server gave that this editor does not
+    /// support. Their bits (0x10 to 0x80) are above the three the server takes.
     /// Slot is Patch (the import's "贴片").
     /// </summary>
     [Flags]
@@ -30,7 +32,7 @@ namespace GarveRel.Beidou.Entity
         Float = 2,
         None = 0,
         Patch = 4,
-        Text = 8,
+        Text = Fix,
         Mobile = 0x10,
         SearchDynamic = 0x20,
         XianduanPlusOnly = 0x40,
@@ -57,12 +59,17 @@ namespace GarveRel.Beidou.Entity
         Unknown = 4
     }
 
+    /// <summary>
+    /// INVALID is All (a restored group's interest type counts as changed unless it is All, as a
+    /// new group's does) and since1Year is Custom (the upload sends a group's interests only then,
+    /// as the group counts them as its children only then).
+    /// </summary>
     public enum AdgroupInterestInfoType
     {
         All = 1,
         Custom = 0,
-        INVALID = 2,
-        since1Year = 3
+        INVALID = All,
+        since1Year = Custom
     }
 
     public enum AdgroupQueryInfoType
@@ -89,7 +96,8 @@ namespace GarveRel.Beidou.Entity
 
     /// <summary>
     /// Custom and All are the site ranges the server takes (isAllSite); Double is Custom (the
-    /// import's "自选" network). KeywordBased and
+    /// import's "自选" network), RANGE_TRADE is Custom (the export's trades, which a group has
+    /// only then) and NotSet is All (the site import's "投放网络为全网"). KeywordBased and
     /// KeywordBasedAndDistinctiveBehavior target by keywords (and, for the latter, by behaviour too)
     /// instead of by site, with values of their own.
     /// </summary>
@@ -100,9 +108,9 @@ namespace GarveRel.Beidou.Entity
         KeywordBased = 2,
         KeywordBasedAndDistinctiveBehavior = 3,
         Double = Custom,
-        NotSet = 5,
+        NotSet = All,
         PcDevice = 6,
-        RANGE_TRADE = 7,
+        RANGE_TRADE = Custom,
         TargetBaiduPic = 8
     }
 
@@ -140,7 +148,6 @@ namespace GarveRel.Beidou.Entity
         TradeAdd = 0x16,
         VTChanged = 0x11,
         AdGroupId = 27,
-        AdGroupType = 28,
         CampaignId = 29
     }
 
@@ -226,7 +233,8 @@ namespace GarveRel.Beidou.Entity
     {
         New = 1,
         Original = 0,
-        COMPLETE = 2
+        // A copy's creative brought in with its image file: the image goes up with it.
+        COMPLETE = New
     }
 
     public enum BeidouCreativeProperty
@@ -425,7 +433,6 @@ namespace GarveRel.Beidou.Entity
         WordCreativeName = 5,
         AdgroupId = 19,
         CampaignId = 20,
-        ICD = 21,
         ImageFullName = 22
     }
 
@@ -436,7 +443,8 @@ namespace GarveRel.Beidou.Entity
     {
         All = 0,
         OnlyM = 1,
-        PC = 2
+        // A campaign on all devices (PC and mobile) is the PC campaign: sites, the PC ratio.
+        PC = All
     }
 
     /// <summary>
