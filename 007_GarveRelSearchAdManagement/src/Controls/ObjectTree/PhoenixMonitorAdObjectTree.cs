@@ -526,9 +526,11 @@ namespace GarveRel.Search.AdManagement.Controls.ObjectTree
         protected override List<SEMObjectBase> BuildSearchPath(SEMObjectBase adObject)
         {
             List<SEMObjectBase> searchPath = null;
-            // Types other than Unit and Keyword give a null path.
+            // The account is a root node (CultureChangedHandler looks it up); types other than the
+            // account, Unit and Keyword give a null path.
             switch (adObject.ObjectType)
             {
+                case SEMObjectType.Account:
                 case SEMObjectType.AdGroup:
                     searchPath = new List<SEMObjectBase>(1);
                     searchPath.Add(adObject);
