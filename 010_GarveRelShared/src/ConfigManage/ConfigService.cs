@@ -60,6 +60,18 @@ namespace GarveRel.Shared.ConfigManage
             {
                 return GetAppSetting(key);
             }
+            set
+            {
+                KeyValueConfigurationCollection settings = Configuration.AppSettings.Settings;
+                if (settings[key] == null)
+                {
+                    settings.Add(key, value);
+                }
+                else
+                {
+                    settings[key].Value = value;
+                }
+            }
         }
 
         public string GetAppSetting(string key)

@@ -8,8 +8,8 @@ namespace GarveRel.Shared.ConfigManage
     /// </summary>
     public interface IFileConfig
     {
-        /// <summary>The appSettings value of key, or null when there is none.</summary>
-        string this[string key] { get; }
+        /// <summary>The appSettings value of key, or null when there is none; set adds or changes it (Save keeps it).</summary>
+        string this[string key] { get; set; }
 
         string GetAppSetting(string key);
 

@@ -1,5 +1,6 @@
 using System.Globalization;
 using System.Windows.Forms;
+using GarveRel.Shared.ConfigManage;
 
 namespace GarveRel.Shared.LanguageManage
 {
@@ -17,10 +18,14 @@ namespace GarveRel.Shared.LanguageManage
 
         /// <summary>
         /// Switches the running editor to the culture: new threads and the open windows (through
-        /// the culture changer's cultureChanged subscribers) take its texts.
+        /// the culture changer's cultureChanged subscribers) take its texts. The choice is kept
+        /// under EDITOR_USER_CULTURE in the user's settings, so the editor starts in it next time.
         /// </summary>
         public static void ApplyCulture(CultureInfo cultureInfo)
         {
+            IFileConfig config = ConfigService.GetConfigService<IFileConfig>();
+            config[EDITOR_USER_CULTURE] = cultureInfo.Name;
+            config.Save(false);
             Application.CurrentCulture = cultureInfo;
             CultureChanger.CultureChanger.Instance.ApplyCulture(cultureInfo);
         }
