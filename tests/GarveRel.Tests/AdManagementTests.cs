@@ -1,16 +1,29 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Drawing;
+using System.Globalization;
+using System.IO;
+using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using GarveRel.Beidou.Entity;
+using GarveRel.LocationManagement;
+using GarveRel.PhoenixManagementObjects;
 using GarveRel.Search.AdManagement;
 using GarveRel.Search.AdManagement.Controls;
+using GarveRel.Search.AdManagement.Controls.ObjectTree;
+using GarveRel.Search.AdManagement.Setting;
 using GarveRel.Search.AdManagement.Startup.Idle;
 using GarveRel.Search.Presentation.Controls;
 using GarveRel.SEMObjectManagement;
 using GarveRel.SEMObjects;
+using GarveRel.SEMObjects.Design;
 using GarveRel.SEMObjects.Design.Performance;
+using GarveRel.Shared.ConfigManage;
+using GarveRel.Shared.CultureChanger;
+using GarveRel.Shared.LanguageManage;
 using Xunit;
 
 namespace GarveRel.Tests
@@ -187,6 +200,79 @@ namespace GarveRel.Tests
             }
             finally
             {
+                SEMObjectManagementManager.Manager.SetCurrentAccountWithoutEventFire(null);
+                SEMObjectManagementManager.Manager.CurrentUser = null;
+            }
+        }
+
+        /// <summary>
+        /// The settings' OK with an account open (its monitor tree hears the language change, as in
+        /// the main window): the custom report range is kept for the account, and the chosen
+        /// language is kept in the user's configuration, where Program.Main reads the language it
+        /// starts in.
+        /// </summary>
+        [Fact]
+        public void SettingsOkKeepsTheReportRangeAndTheLanguageTheNextStartTakes()
+        {
+            var user = new PhoenixUser("settings-" + Guid.NewGuid().ToString("N"), "pass");
+            var account = new PhoenixAccount(user, 8201) { Name = "settings account" };
+            user.Children.Add(account);
+            SEMObjectManagementManager.Manager.CurrentUser = user;
+            SEMObjectManagementManager.Manager.SetCurrentAccountWithoutEventFire(account);
+            IFileConfig config = ConfigService.GetConfigService<IFileConfig>();
+            string keptLanguage = config[LanguageUtil.EDITOR_USER_CULTURE];
+            CultureInfo before = CultureChanger.CurrentCultureInfo, testCulture = Thread.CurrentThread.CurrentCulture;
+            Exception error = null;
+            // The dialog on a thread of its own, as the editor's window thread: OK ends in the
+            // restart notice, a modal message box that is closed from here.
+            var ui = new Thread(() =>
+            {
+                try
+                {
+                    Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
+                    using (new PhoenixMonitorAdObjectTree())
+                    using (var dialog = new SettingDialog(SettingDialog.SettingType.LocalReport))
+                    {
+                        FormReading.Descendants(dialog).OfType<ComboBox>().Single(c => c.Name == "cComboBoxLanguages").SelectedIndex = 0;    // 简体中文
+                        SEMObjectPerformanceOption report = FormReading.Descendants(dialog).OfType<SEMObjectPerformanceOption>().Single();
+                        FormReading.Field<RadioButton>(report, "rbtnCustomer").Checked = true;
+                        FormReading.Field<NumericUpDown>(report, "numericUpDown").Value = 45;
+                        typeof(SettingDialog).GetMethod("btnOK_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, new object[] { null, EventArgs.Empty });
+                    }
+                }
+                catch (Exception e)
+                {
+                    error = e;
+                }
+            });
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.IsBackground = true;
+            ui.Start();
+            try
+            {
+                while (!ui.Join(500))
+                {
+                    Form notice = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+                    if (notice != null)
+                    {
+                        notice.BeginInvoke(new Action(notice.Close));
+                    }
+                }
+                Assert.Null(error);
+                Assert.Equal(45, CustomerSettingHelper.QuickEditorSettings.ValidityPerfCustomerDays[account.AccountId]);
+                ExeConfigurationFileMap saved = new ExeConfigurationFileMap { ExeConfigFilename = Path.Combine(LocationInstance.PathCustomerSetting, LocationInstance.ConfigFileName) };
+                Assert.Equal("zh-CN", ConfigurationManager.OpenMappedExeConfiguration(saved, ConfigurationUserLevel.None).AppSettings.Settings[LanguageUtil.EDITOR_USER_CULTURE].Value);
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
+                Assert.Equal("zh-CN", ((CultureInfo)Product.GetType("GarveRel.Search.AdManagement.Program").GetMethod("GetPhoenixCulture", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null)).Name);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = testCulture;
+                CultureChanger.Instance.ApplyCulture(before);
+                config[LanguageUtil.EDITOR_USER_CULTURE] = keptLanguage ?? string.Empty;
+                config.Save(false);
+                CustomerSettingHelper.QuickEditorSettings.ValidityPerfCustomerDays.Remove(account.AccountId);
+                CustomerSettingHelper.QuickEditorSettings.ValidityPerfDateRangeType.Remove(account.AccountId);
                 SEMObjectManagementManager.Manager.SetCurrentAccountWithoutEventFire(null);
                 SEMObjectManagementManager.Manager.CurrentUser = null;
             }
