@@ -133,7 +133,7 @@ namespace AdServer
             XElement request = body.Elements().First();
             XElement auth = doc.Root.Element(SoapNs + "Header")?.Elements().FirstOrDefault(e => e.Name.LocalName == "AuthHeader");
 
-            Op op = Operations.Soap.FirstOrDefault(o => o.Service == service && o.Method == method);
+            Op op = Operations.Soap.Concat(Words.Soap).FirstOrDefault(o => o.Service == service && o.Method == method);
             if (op == null)
             {
                 SoapFault(ctx, "soap:Client", "operation " + service + "." + method + " is not served by the stand-in server");
@@ -328,6 +328,7 @@ namespace AdServer
                         }
                         answer = new JObject(new JProperty("retcode", 0), new JProperty("ucid", user["ucid"]), new JProperty("st", Store.NewSession(user)),
                             new JProperty("istoken", (bool?)user["isToken"] == true ? 1 : 0));
+                        if (SaveChanges) Store.Save();
                         break;
                     case "verifyQuestion":
                     case "sendSms":
@@ -419,7 +420,7 @@ namespace AdServer
             double min = (int?)Store.ToLong(update["budgetType"] ?? account["budgetType"]) == 2 ? 388 : 50;
             double max = min == 388 ? 2100000 : 300000;
             if (budget.HasValue && budget.Value != 0 && (budget < min || budget > max))
-                c.Failures.Add(new Failure(Store.CodeRefused, "budget must be between " + min + " and " + max, "_param.accountInfoType.budget", budget.ToString()));
+                c.Failures.Add(new Failure(Store.CodeRange, "budget must be between " + min + " and " + max, "_param.accountInfoType.budget", budget.ToString()));
             else
                 foreach (JProperty p in update.Properties().Where(p => p.Name != "userid" && p.Value.Type != JTokenType.Null)) account[p.Name] = p.Value.DeepClone();
             c.Response["accountInfoType"] = account.DeepClone();

@@ -6,6 +6,10 @@ using System.Linq;
 using GarveRel.DataAccess;
 using GarveRel.DataAccess.Core;
 using GarveRel.DataAccess.FastReflection;
+using GarveRel.PhoenixManagementObjects;
+using GarveRel.PhoenixManagementObjects.Design;
+using GarveRel.Search.AdManagement.Export;
+using GarveRel.SEMObjectManagement;
 using GarveRel.SEMObjects;
 using Xunit;
 
@@ -213,6 +217,23 @@ namespace GarveRel.Tests
         }
 
         [Fact]
+        public void NewObjectsStoredTogetherKeepARowAndAnIdEach()
+        {
+            DataService service = CreateStoreService(82);
+            service.Add.InsertDB(new SEMObjectBase[] { service.Account, new StoreCampaign { ID = 1301, ParentID = 82, Name = "plan" } });
+            service.Add.Insert(new List<SEMObjectBase> { new StoreAdGroup { ID = -1, ParentID = 1301, Name = "earlier" } });
+            var first = new StoreAdGroup { ID = -1, ParentID = 1301, Name = "first" };
+            var second = new StoreAdGroup { ID = -1, ParentID = 1301, Name = "second" };
+
+            service.Add.Insert(new List<SEMObjectBase> { first, second });
+
+            Assert.Equal(new[] { "earlier", "first", "second" }, service.Store.LoadByParent(SEMObjectDetailType.BeidouAdGroup, 1301).Select(g => g.Name).OrderBy(n => n));
+            Assert.Equal(new[] { -3L, -2L, -1L }, new[] { -1L, first.ID, second.ID }.OrderBy(id => id));
+            Assert.Same(second, service.Query.GetObject(second.ID, SEMObjectDetailType.BeidouAdGroup));
+            service.Business.Unload(false);
+        }
+
+        [Fact]
         public void DownloadMergeKeepsTheServerCopyThatLocalEditsLeaveAndSyncedValuesChange()
         {
             DataService service = CreateStoreService(79);
@@ -254,6 +275,86 @@ namespace GarveRel.Tests
             Assert.Contains(ChangedMap.Instance.Values, c => c.ChangeObject == other);
             ChangedMap.Instance.Clear();
             reloaded.Business.Unload(false);
+        }
+
+        /// <summary>
+        /// Stores an account with a campaign, an ad group, two keywords and an ad, and loads it as
+        /// the program opens an account (the services container hands the objects their site).
+        /// </summary>
+        private PhoenixAccount StoreAndOpen(long id)
+        {
+            var account = new PhoenixAccount { ID = id, ParentID = 5, Name = "account" };
+            ConnectionManager.AddDBFullName(null, DatabaseType.Account, Path.Combine(dir, "FC_" + id + ".s3db"));
+            DataServiceFactroy.CreateDataService(account, null).Add.InsertDB(new SEMObjectBase[] {
+                account,
+                new PhoenixCampaign { ID = id * 10 + 1, ParentID = id, Name = "plan" },
+                new PhoenixAdGroup { ID = id * 10 + 2, ParentID = id * 10 + 1, Name = "unit", TrackingId = 0 },
+                new PhoenixOrderItem { ID = id * 10 + 3, ParentID = id * 10 + 2, Keyword = "running shoes", Price = 1.2, TrackingId = 0 },
+                new PhoenixOrderItem { ID = id * 10 + 4, ParentID = id * 10 + 2, Keyword = "trail shoes", Price = 0.9, TrackingId = 0 },
+                new PhoenixAd { ID = id * 10 + 5, ParentID = id * 10 + 2, Title = "light shoes" } });
+            DataServiceFactroy.CreateDataService(account, null).Business.Unload(false);
+            var opened = new PhoenixAccount { ID = id, ParentID = 5 };
+            DataServiceFactroy.CreateDataService(opened, SEMObjectServicesContainer.GeneralServiceContainer).Business.Load();
+            return opened;
+        }
+
+        private static string[] Page(SEMObjectBase parent, SEMObjectDetailType type)
+        {
+            return new SEMObjectVirtualCollection<SEMObjectBase>(parent, new SEMObjectFilter(string.Empty, type)).Select(o => o.Name).OrderBy(n => n).ToArray();
+        }
+
+        [Fact]
+        public void TheOpenAccountsPagesListTheObjectsUnderTheTreesNodes()
+        {
+            PhoenixAccount account = StoreAndOpen(8801);
+            SEMObjectBase campaign = account.Children.Single();
+            SEMObjectBase adGroup = campaign.Children.Single();
+
+            Assert.Equal(new[] { "running shoes", "trail shoes" }, Page(adGroup, SEMObjectDetailType.PhoenixKeyword));
+            Assert.Equal(new[] { "light shoes" }, Page(adGroup, SEMObjectDetailType.LINK));
+            Assert.Equal(new[] { "unit" }, Page(campaign, SEMObjectDetailType.PhoenixAdGroupRegion));
+            Assert.Equal(new[] { "running shoes", "trail shoes" }, Page(campaign, SEMObjectDetailType.PhoenixKeyword));
+            Assert.Equal(new[] { "unit" }, Page(account, SEMObjectDetailType.PhoenixAdGroup));
+            DataServiceFactroy.CreateDataService(account, null).Business.Unload(false);
+        }
+
+        [Fact]
+        public void TheAccountInformationExportListsEachObjectOnce()
+        {
+            PhoenixAccount account = StoreAndOpen(8802);
+            var stream = new MemoryStream();
+            using (var writer = new StreamWriter(stream))
+            {
+                ExportManagement.Instance.Run(writer, new[] { new SEMObjectCheckTypePair<SEMObjectBase, CheckType>(account, CheckType.Checked) }, ExportOptions.AccountInformation);
+            }
+            string[] lines = System.Text.Encoding.UTF8.GetString(stream.ToArray()).Split('\n');
+            Assert.Single(lines, l => l.Contains("running shoes"));
+            Assert.Single(lines, l => l.Contains("trail shoes"));
+            Assert.Single(lines, l => l.Contains("light shoes"));
+            DataServiceFactroy.CreateDataService(account, null).Business.Unload(false);
+        }
+
+        [Fact]
+        public void AFolderMadeInTheMonitorViewHoldsTheKeywordsPutInIt()
+        {
+            PhoenixAccount account = StoreAndOpen(8803);
+            SEMObjectBase adGroup = account.Children.Single().Children.Single();
+            SEMObjectManagementManager.Manager.SetCurrentAccountWithoutEventFire(account);
+            try
+            {
+                SEMObjectManagementManager.Manager.CreateObject(account, PhoenixObjectUtils.CreateFolder());
+                SEMObjectBase folder = account.Folders.Single();
+
+                SEMObjectManagementManager.Manager.AddObjectsToMonitor(folder, adGroup, SEMObjectDetailType.PhoenixKeyword, ((PhoenixAdGroup)adGroup).Keywords.Cast<SEMObjectBase>().ToList());
+
+                Assert.Equal(2, folder.Children.Count);
+                Assert.Single(Page(account, SEMObjectDetailType.PhoenixFolder));
+            }
+            finally
+            {
+                SEMObjectManagementManager.Manager.SetCurrentAccountWithoutEventFire(null);
+                DataServiceFactroy.CreateDataService(account, null).Business.Unload(false);
+            }
         }
     }
 }

@@ -27,7 +27,16 @@ using AccountFileServiceEncap = GarveRel.Beidou.OnlineService.AccountFileService
 using GarveRel.Beidou.OnlineService.Manager;
 using GarveRel.OptionConfig;
 using GarveRel.PhoenixManagementObjects;
+using GarveRel.PluginInterface;
+using GarveRel.PluginManagement;
 using GarveRel.PhoenixManagementObjects.OnlineService;
+using GarveRel.PhoenixManagementObjects.Estimate;
+using GarveRel.PhoenixManagementObjects.KR;
+using GarveRel.PhoenixManagementObjects.KR.Result;
+using GarveRel.Search.AdManagement.KR.KRG;
+using GarveRel.Search.AdManagement.SearchTermReport;
+using GarveRel.SEMObjectManagement.KR;
+using GarveRel.SEMObjectManagement.SearchTermReport;
 using GarveRel.SEMObjects;
 using GarveRel.Shared.ConfigManage;
 using Xunit;
@@ -89,29 +98,56 @@ namespace GarveRel.Tests
             phoenix.OnlineTimeOut = slots.AllMappings[0].TimeOut * 1000;
             BeidouOnlineService.OnlineService.HostUrl = slots.AllMappings[1].Url;
             BeidouOnlineService.OnlineService.OnlineTimeOut = slots.AllMappings[1].TimeOut * 1000;
+            // The trace client takes its address from the configuration when first used, as at the
+            // program's start; other tests may have used it before the address was moved to the port.
+            GarveRel.Shared.TraceManage.HttpUtils.URL = ConfigService.GetConfigService<IFileConfig>()["TraceServerUrl"];
         }
 
         [Fact]
         public void AODownloadBuildsBudgetSuggestionsForTheCampaignsThatSpentTheirBudget()
         {
+            // Roses' creative costs 46.5 a day of its budget of 50; the other campaigns spend less.
             PhoenixAccount account = Alice();
-            Newtonsoft.Json.Linq.JObject campaign = Server.Store.Find(Server.Store.FindUser("alice"), AdServer.Store.PCampaign, 10101);
-            Newtonsoft.Json.Linq.JToken budget = campaign["budget"];
-            campaign["budget"] = 20.0;   // its creatives cost 23.7 a day
+            var task = new GarveRel.SEMObjectManagement.AO.AODownloadTask(account);
+            task.DownloadAOPackages(new[] { (int)AOPackageType.ExpandBusiness });
+            Assert.Equal(GarveRel.SEMObjectManagement.AO.DownloadStatus.Finished, task.Status);
+            AOPackage package = GarveRel.SEMObjectManagement.AO.AOIdeaEngine.Instance.GetAOIdeaManager(account).GetAOPackage(AOPackageType.ExpandBusiness);
+            Assert.Equal(AOPackageStatus.DownLoadCompleted, package.Status);
+            AOIdeaBase plans = package.AOIdeaList.Single(i => i.ID == 202);
+            AOIdeaItemBase item = plans.SubIdeaList.Single().DataItems.Single();
+            Assert.Equal(10103L, item.ID);
+            Assert.Equal(75.0, (double)item.Properties["suggestbudget"]);
+            Assert.Equal(1, package.UpdatedCount);
+        }
+
+        /// <summary>
+        /// The quick account build's Finish as LoadingForm runs it: the chosen words submitted, the
+        /// task's state asked for until ready, the schema fetched and made into the campaigns the
+        /// editor saves; an empty choice is refused.
+        /// </summary>
+        [Fact]
+        public void TheQuickAccountBuildsSchemaMakesACampaignOfTheChosenWords()
+        {
+            PhoenixAccount account = Alice();
+            var eos = GarveRel.SEMObjectManagement.AO.EosDataManager.Instance;
+            var words = new List<string> { "fresh flowers delivered", "order fresh flowers" };
             try
             {
-                var task = new GarveRel.SEMObjectManagement.AO.AODownloadTask(account);
-                task.DownloadAOPackages(new[] { (int)AOPackageType.ExpandBusiness });
-                Assert.Equal(GarveRel.SEMObjectManagement.AO.DownloadStatus.Finished, task.Status);
-                AOPackage package = GarveRel.SEMObjectManagement.AO.AOIdeaEngine.Instance.GetAOIdeaManager(account).GetAOPackage(AOPackageType.ExpandBusiness);
-                Assert.Equal(AOPackageStatus.DownLoadCompleted, package.Status);
-                AOIdeaBase plans = package.AOIdeaList.Single(i => i.ID == 202);
-                AOIdeaItemBase item = plans.SubIdeaList.Single().DataItems.Single();
-                Assert.Equal(10101L, item.ID);
-                Assert.Equal(30.0, (double)item.Properties["suggestbudget"]);
-                Assert.Equal(1, package.UpdatedCount);
+                Assert.Equal(EosUSerType.OldAccount, eos.GetUserType(account).UserType);
+                Assert.Equal(EosResStatus.ParamError, eos.SubmitTaskForSchema(account, new GarveRel.PhoenixManagementObjects.AO.Online.EosSchemaTaskRequest(new List<string>(), 1, new List<int>())).Status);
+                Assert.Equal(EosResStatus.OK, eos.SubmitTaskForSchema(account, new GarveRel.PhoenixManagementObjects.AO.Online.EosSchemaTaskRequest(words, 1, new List<int> { 1000 })).Status);
+                Assert.Equal(EosSchemaStatus.Ready, eos.GetTaskState(account).State.SchemaStatus);
+
+                var campaigns = GarveRel.PhoenixManagementObjects.Design.AO.EOSObjectConvertUtil.ConvertEosSchemaToPhoenixCampaigns(null, eos.GetSchema(account));
+
+                PhoenixCampaign campaign = (PhoenixCampaign)campaigns.Single();
+                Assert.Equal("fresh flowers", campaign.Name);
+                PhoenixAdGroup group = (PhoenixAdGroup)campaign.Children.Single();
+                Assert.Equal(words, group.Keywords.Select(k => k.Name));
+                Assert.Equal("fresh flowers", ((PhoenixAd)group.Ads.Single()).Title);
+                Assert.Equal(EosSchemaStatus.ImportSucceful, eos.GetTaskState(account).State.SchemaStatus);
             }
-            finally { campaign["budget"] = budget; }
+            finally { eos.FinishTask(account); }
         }
 
         static PhoenixAccount Alice()
@@ -212,8 +248,54 @@ namespace GarveRel.Tests
             long id = error.SuccessfulIds.Single();
 
             Assert.Equal(new SEMObjectBase[] { refused }, error.FailedObjectMessages.Keys);
+            // The refusal (a budget under 50) shows the program's own text for its code, not the general error's.
+            string text = PhoenixUploadErrorEngine.Instance.GetUploadErrorByCode(AdServer.Store.CodeRange).Content;
+            Assert.NotEqual(PhoenixUploadErrorEngine.Instance.GetUploadErrorByCode(1).Content, text);
+            Assert.Contains(text, error.FailedObjectMessages[refused]);
             Assert.Contains(PhoenixOnlineService.OnlineService.GetChildObjects(account, account, SEMObjectDetailType.PhoenixCampaign),
                 c => c.ID == id && ((PhoenixCampaign)c).CampaignName == "Summer sandals");
+        }
+
+        [Fact]
+        public void TheLatestChangesAreListedFromTheTimeAskedFor()
+        {
+            PhoenixAccount account = Alice();
+            PhoenixOnlineService online = PhoenixOnlineService.OnlineService;
+            SEMObjectBase adgroup = online.GetChildObjects(account, online.GetChildObjects(account, account, SEMObjectDetailType.PhoenixCampaign).Single(c => c.ID == 10101), SEMObjectDetailType.PhoenixAdGroup).Single();
+            SEMObjectBase before = online.GetChildObjects(account, adgroup, SEMObjectDetailType.PhoenixKeyword).Single(k => k.ID == 10302);
+            PhoenixOrderItem keyword = (PhoenixOrderItem)online.GetChildObjects(account, adgroup, SEMObjectDetailType.PhoenixKeyword).Single(k => k.ID == 10302);
+            DateTime since = DateTime.Now;
+            account.LastDownloadDate = since;
+            keyword.Price = keyword.Price + 0.1;
+            online.UpdateObjects(account, adgroup, new SEMObjectBase[] { keyword }, new List<SEMObjectBase> { before });
+            Dictionary<long, DateTime?> endTimes;
+            List<com.phoenix.v3.ChangedCampaignIdType> all, campaigns;
+            List<com.phoenix.v3.ChangedAdgroupIdType> adgroups;
+            List<com.phoenix.v3.ChangedItemType> creatives, keywords;
+            List<com.phoenix.v3.ChangedNewCreativeType> sublinks;
+
+            online.DownloadChangedList(account, null, new Dictionary<DateTime?, List<long>> { { since, new List<long> { 10101, 10102 } } },
+                default(KeyValuePair<com.phoenix.v3.ChangedCampaignIdType[], DateTime?>), out endTimes, out all, out campaigns, out adgroups, out creatives, out keywords, out sublinks);
+
+            // Only the keyword changed since then, in its campaign; both campaigns are asked for up to the server's time.
+            Assert.Equal(new[] { "10302:" + (int)ChangedIdOperatorType.ItemUpdated }, keywords.Select(k => k.id + ":" + k.@operator));
+            Assert.Equal(new long[] { 10101 }, all.Select(c => c.campaignId).Distinct());
+            Assert.Empty(creatives);
+            Assert.All(new long[] { 10101, 10102 }, id => Assert.True(endTimes[id] >= since.AddSeconds(-1)));
+        }
+
+        [Fact]
+        public void ALatestUpdateThatFailsLeavesTheAccountNoLongerSyncing()
+        {
+            // A user the server does not know: the change list is refused.
+            PhoenixAccount account = new PhoenixAccount(new PhoenixUser("nobody", "nobody-pass"), 9999) { LastDownloadDate = DateTime.Now };
+            DownloadManager.Manager.Reset();
+
+            DownloadManager.Manager.Download(account, null, false, false);
+            for (int i = 0; i < 120 && ServerSycnUtils.IsSyncedAccount(account); i++) Thread.Sleep(500);
+
+            Assert.NotEmpty(DownloadRecentManager.Instance.TaskResult.ErrorMessages);
+            Assert.False(ServerSycnUtils.IsSyncedAccount(account));
         }
 
         [Fact]
@@ -233,6 +315,92 @@ namespace GarveRel.Tests
             Assert.Equal(3, state);
             Assert.Equal(7, rows.Length);    // a header, then a row per keyword and day
             Assert.Contains("\trunning shoes\t21\t18.90", rows[1]);
+        }
+
+        [Theory]
+        [InlineData(new[] { "shoes" }, new[] { "running shoes", "light running shoes", "trail shoes" })]
+        [InlineData(new[] { "shoes", "bags" }, new[] { "running shoes", "light running shoes", "trail shoes", "leather bags", "hand-made leather bags" })]
+        public void KeywordRecommendationsAreBuiltOfTheWordsOfTheStoresKeywordsAndCreatives(string[] seeds, string[] words)
+        {
+            // The sign-in's security manager joins the recommendation's request count to the services.
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(GarveRel.Search.AdManagement.SecurityManager.SecurityManager).TypeHandle);
+            KRUserQuery query = KRKeywordDataManager.Instance.CreateKRUserQuery();
+            query.UserSeed.Keyword = seeds;
+
+            KRUserResult[] results = KRKeywordDataManager.Instance.GetKRUserResults(Alice(), query);
+
+            Assert.Equal(words.OrderBy(w => w), results.Select(r => r.Word).OrderBy(w => w));
+            Assert.Equal(990, results.Single(r => r.Word == "running shoes").BroadPV);    // the keyword's and the creative title's daily impressions
+        }
+
+        [Theory]
+        [InlineData("alice", true)]
+        [InlineData("bob", false)]
+        public void KeywordAssemblyIsOfferedToTheUsersTheServerHandsItTo(string user, bool offered)
+        {
+            // A configuration saved today would be taken without asking the trace server.
+            File.Delete(Path.Combine(LocationUtils.GetGenaralUserFolder("SAD"), user + "_" + user + ".xml"));
+            GarveRel.Shared.TraceManage.TraceUtils.GetInstance().InitSmallAmountDataConfig(user, user);
+
+            Assert.Equal(offered, GarveRel.SEMObjectManagement.AO.SmallFlowManager.Instance.CanAccessKeywordsAssemble);
+        }
+
+        [Fact]
+        public void KeywordGroupingPutsAWordIntoTheAdGroupSharingItsWordsOrANewOne()
+        {
+            SEMObjectManagementManager.Manager.SetCurrentAccountWithoutEventFire(Alice());
+            try
+            {
+                KRGQueryManager groups = KRGQueryManager.Instance;
+
+                int result = groups.DoQuery(new long[] { 10201, 10202 }, new[] { "light running shoes", "hiking boots" });
+
+                Assert.Equal(KRGQueryManager.GroupsReceived | KRGQueryManager.AttributesReceived, result);
+                Assert.Equal(new[] { "light running shoes" }, groups.KeyowrdGroupResult.Single(g => g.adgroupID == 10201).keywords);
+                AdGroupResult added = groups.KeyowrdGroupResult.Single(g => g.isNewAgroup);
+                Assert.Equal(new[] { "hiking boots" }, added.keywords);
+                Assert.Equal("boots", added.adGroupName);
+                Assert.Equal(7 * 570, groups.KeywordsAttr.Single(a => a.Word == "light running shoes").PV);
+            }
+            finally
+            {
+                SEMObjectManagementManager.Manager.SetCurrentAccountWithoutEventFire(null);
+                KRGQueryManager.DestroyKRGQueryManager();
+            }
+        }
+
+        [Fact]
+        public void AnEstimatedRankFollowsTheBidAmongTheBidsOnTheKeywordsWords()
+        {
+            Func<string, double, PhoenixEstimateKeyword> keyword = (word, bid) =>
+                new PhoenixEstimateKeyword { Keyword = word, MatchType = com.phoenix.v2.KeywordTypeMatchType.AbroadMatch, Price = bid };
+            PhoenixEstimateKeyword high = keyword("running shoes", 1.5), low = keyword("running shoes", 0.5), alone = keyword("hiking boots", 1.5);
+
+            EstimateKeywordManagement.Instance.Estimate(Alice(), new[] { high, low, alone }, null);
+
+            Assert.Equal("", high.phoenixEstimateResult.EstimateState);
+            Assert.Equal("1", GarveRel.PhoenixManagementObjects.Design.PhoenixObjectUtils.GetEstimateRank(high.phoenixEstimateResult));
+            Assert.Equal("3", GarveRel.PhoenixManagementObjects.Design.PhoenixObjectUtils.GetEstimateRank(low.phoenixEstimateResult));    // below "running shoes" at 1.20 and "trail shoes" at 0.90
+            Assert.Equal("1", GarveRel.PhoenixManagementObjects.Design.PhoenixObjectUtils.GetEstimateRank(alone.phoenixEstimateResult));
+        }
+
+        [Fact]
+        public void TheSearchTermReportListsTheSearchesThatBroughtUpEachKeyword()
+        {
+            var request = new com.phoenix.v2.ReportRequestType
+            {
+                reportType = com.phoenix.v2.ReportType.ST, performanceData = new[] { "click", "impression" },
+                levelOfDetails = com.phoenix.v2.LevelOfDetails.ST, levelOfDetailsSpecified = true,
+                unitOfTime = com.phoenix.v2.UnitOfTime.Summary, unitOfTimeSpecified = true,
+                startDate = DateTime.Today.AddDays(-7), endDate = DateTime.Today.AddDays(-1)
+            };
+
+            List<STResult> rows = STDataManager.Instance.GetSearchTermResult(request, new List<SEMObjectBase> { Alice() }, STReportRequestTypeUtil.ToHashString(request));
+
+            Assert.Equal(new[] { "light running shoes", "running shoes" }, rows.Where(r => r.KeywordID == 10301).Select(r => r.SearchTerm).OrderBy(t => t));
+            Assert.Equal(new[] { "trail shoes" }, rows.Where(r => r.KeywordID == 10302).Select(r => r.SearchTerm));
+            Assert.Contains(rows, r => r.KeywordID == 10303 && r.SearchTerm == "hand-made leather bags");
+            Assert.Equal(7 * 21, rows.Where(r => r.KeywordID == 10301).Sum(r => r.TermClick));    // a week of the keyword's clicks
         }
 
         /// <summary>
@@ -322,6 +490,7 @@ namespace GarveRel.Tests
             string trayText = null;
             bool traySetting = false, feedbackSent = false, emptyFeedbackSent = true;
             byte[] feedback = null;
+            List<PluginMaterialBase> campaignsForPlugins = null;
             MainEditorPanel panel = null;
             int step = 0, ticks = 0;
             Exception failure = null;
@@ -331,9 +500,12 @@ namespace GarveRel.Tests
                 ticks++;
                 if (ticks > 360)
                 {
-                    // Three minutes: the program is stuck; it is closed and the steps tell where.
+                    // Three minutes: the program is stuck. Closing it would wait on its own questions (a
+                    // download still running, the tray), which nothing answers: the run ends here and says where.
                     driver.Stop();
-                    Application.Exit();
+                    Console.Error.WriteLine("The window test is stuck after step " + step + " (" + failure + "); open: " +
+                        string.Join(", ", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + " [" + f.Text + "]")));
+                    Environment.Exit(1);
                     return;
                 }
                 try
@@ -381,6 +553,8 @@ namespace GarveRel.Tests
                         RibbonButtonLarge upload = FormReading.Field<RibbonButtonLarge>(FormReading.Descendants(top).OfType<PhoenixEditorRibbonBar>().First(), "rbl_UpdateUpdates");
                         MethodInfo press = typeof(RibbonButtonBaseControl).GetMethod("PerformButtonClick", BindingFlags.NonPublic | BindingFlags.Instance);
                         top.BeginInvoke(new Action(() => press.Invoke(upload, null)));
+                        // What a plug-in is handed of the open account when it asks for its campaigns.
+                        campaignsForPlugins = PluginManager.Instance.MessageProc(new PluginMessage(PluginMessageCode.Request_GetCampaignData, new PluginGetParameter())).Result as List<PluginMaterialBase>;
                     }
                     else if (top is CampaignSelectDialog && step == 6)
                     {
@@ -462,18 +636,19 @@ namespace GarveRel.Tests
             Assert.Contains("alice", listed);
             Assert.Subset(new HashSet<long>(downloaded), new HashSet<long> { 10101, 10102 });    // (other tests add and rename campaigns)
             Assert.Subset(new HashSet<long>(inTree), new HashSet<long> { 10101, 10102, 10201, 10202 });
+            Assert.Subset(new HashSet<long>(campaignsForPlugins.Select(c => c.ID)), new HashSet<long> { 10101, 10102 });
             PhoenixCampaign held = (PhoenixCampaign)PhoenixOnlineService.OnlineService.GetChildObjects(Alice(), Alice(), SEMObjectDetailType.PhoenixCampaign).Single(c => c.ID == 10101);
             Assert.Equal((double?)321.5, held.Budget);
             // The account reloaded after the publish holds each campaign once, the published one in step.
             Assert.Equal(afterUpload.Select(c => c.ID).Distinct().Count(), afterUpload.Count);
             Assert.Equal(SEMObjectStatus.Original, afterUpload.Single(c => c.ID == 10101).LocalStatus);
             Assert.EndsWith(" - alice", trayText);    // the tray icon names the open account's user and offers its settings
-            Assert.True(traySetting);
-            Assert.True(feedbackSent);    // the trace server that the configuration names has kept the package
+            Assert.True(traySetting, "the tray's Setting item is on");
+            Assert.True(feedbackSent, "the feedback package was sent");    // the trace server that the configuration names has kept the package
             Assert.Equal(feedback, File.ReadAllBytes(Directory.GetFiles(Server.Traces.Folder, "*-Feedback.zip").OrderBy(f => f).Last()));
             Assert.False(emptyFeedbackSent);
             Assert.IsType<PhoenixMainTabPanel>(panel);
-            Assert.True(panel.IsDisposed);
+            Assert.True(panel.IsDisposed, "the main panel is disposed after exit");
             Assert.False(LoadingManager.Manager.IsLoading);
             CultureChanger.Instance.ApplyCulture(CultureChanger.CurrentCultureInfo);
         }

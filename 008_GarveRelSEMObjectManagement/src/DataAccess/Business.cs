@@ -22,7 +22,8 @@ namespace GarveRel.DataAccess
 
         /// <summary>
         /// Loads the account's objects from its store and hangs them under their parents, level
-        /// by level from the account's campaigns down.
+        /// by level from the account's campaigns down; without change notification, as loading
+        /// creates nothing.
         /// </summary>
         public void Load()
         {
@@ -32,6 +33,7 @@ namespace GarveRel.DataAccess
                 return;
             }
             ServiceDataManager.SetAccountState(account.ID, SEMObjectTreeState.SW_StateLoadingObjectTree);
+            using (new ChangeNotificationDisabler(this.dataService.ChangeService))
             try
             {
                 // The account's user is the one in memory (signed in), not a copy read from the store.
@@ -42,10 +44,13 @@ namespace GarveRel.DataAccess
                     var next = new List<SEMObjectBase>();
                     foreach (SEMObjectBase parent in level)
                     {
-                        foreach (SEMObjectTable table in SEMObjectTable.GetChildTables(parent.ObjectDetailType))
+                        // An account's monitor folders are its Folders, read when first asked for.
+                        foreach (SEMObjectTable table in SEMObjectTable.GetChildTables(parent.ObjectDetailType).Where(t => t.DetailType != SEMObjectDetailType.PhoenixFolder))
                         {
                             List<SEMObjectBase> children = this.dataService.Query.GetChildObjects(parent, table.DetailType, null);
-                            List<SEMObjectBase> missing = children.Where(c => !parent.HasChild(c)).ToList();
+                            // A parent with a site loads its children through it, each kind into its own
+                            // collection; one without gets them here.
+                            List<SEMObjectBase> missing = parent.Site != null ? new List<SEMObjectBase>() : children.Where(c => !parent.HasChild(c)).ToList();
                             if (missing.Count > 0)
                             {
                                 parent.Children.AddRange(missing);

@@ -40,7 +40,8 @@ namespace GarveRel.DataAccess
 
         /// <summary>
         /// The children of the type under the parent that match the predicate (all of them
-        /// without one).
+        /// without one); objects further down (a campaign's keywords, an account's ad groups) are
+        /// those under each object between.
         /// </summary>
         public List<SEMObjectBase> GetChildObjects(SEMObjectBase parent, SEMObjectDetailType childType, Expression<Func<SEMObjectBase, bool>> searchPredicate)
         {
@@ -48,12 +49,33 @@ namespace GarveRel.DataAccess
             {
                 return new List<SEMObjectBase>();
             }
+            SEMObjectTable table = SEMObjectTable.Get(childType);
+            if (table != null && table.ParentType != parent.ObjectDetailType && IsAbove(parent.ObjectDetailType, table.ParentType))
+            {
+                return GetChildObjects(parent, table.ParentType, null).SelectMany(between => GetChildObjects(between, childType, searchPredicate)).ToList();
+            }
             List<SEMObjectBase> children = this.dataService.Track(this.dataService.Store.LoadByParent(childType, parent.ID));
             foreach (SEMObjectBase child in children)
             {
                 child.Parent = parent;
             }
             return searchPredicate == null ? children : children.Where(searchPredicate.Compile()).ToList();
+        }
+
+        /// <summary>
+        /// Whether the store keeps objects of the type under objects of the ancestor type, at any
+        /// depth.
+        /// </summary>
+        private static bool IsAbove(SEMObjectDetailType ancestor, SEMObjectDetailType type)
+        {
+            for (SEMObjectTable table = SEMObjectTable.Get(type); table != null; table = SEMObjectTable.Get(table.ParentType))
+            {
+                if (table.ParentType == ancestor)
+                {
+                    return true;
+                }
+            }
+            return false;
         }
 
         public SEMObjectCommandResult<SEMObjectBase> GetObjectsByParentFromDB(SEMObjectBase parent, SEMObjectDetailType childType)
