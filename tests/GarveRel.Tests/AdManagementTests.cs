@@ -223,6 +223,8 @@ namespace GarveRel.Tests
             string keptLanguage = config[LanguageUtil.EDITOR_USER_CULTURE];
             CultureInfo before = CultureChanger.CurrentCultureInfo, testCulture = Thread.CurrentThread.CurrentCulture;
             Exception error = null;
+            // Earlier tests' windows, closed on threads of their own, hear no language change here.
+            CultureChanger.Instance.ClearCultureEvent();
             // The dialog on a thread of its own, as the editor's window thread: OK ends in the
             // restart notice, a modal message box that is closed from here.
             var ui = new Thread(() =>
