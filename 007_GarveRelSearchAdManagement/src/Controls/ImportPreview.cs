@@ -813,12 +813,15 @@ namespace GarveRel.Search.AdManagement.Controls
             {
                 switch (nullable.Value)
                 {
+                    case PhoenixKeywordProperty.CampaignName:
                     case PhoenixKeywordProperty.CampaignId:
                         return item.Parent.Parent.Name;
 
+                    case PhoenixKeywordProperty.AdGroupName:
                     case PhoenixKeywordProperty.AdGroupId:
                         return item.Parent.Name;
 
+                    case PhoenixKeywordProperty.Keyword:
                     case PhoenixKeywordProperty.KeywordId:
                         return item.Name;
 
@@ -854,9 +857,11 @@ namespace GarveRel.Search.AdManagement.Controls
             {
                 switch (nullable.Value)
                 {
+                    case PhoenixAdProperty.CampaignName:
                     case PhoenixAdProperty.CampaignId:
                         return ad.Parent.Parent.Name;
 
+                    case PhoenixAdProperty.AdGroupName:
                     case PhoenixAdProperty.AdGroupId:
                         return ad.Parent.Name;
 

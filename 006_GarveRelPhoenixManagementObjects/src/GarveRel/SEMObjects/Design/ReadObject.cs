@@ -101,7 +101,8 @@ namespace GarveRel.SEMObjects.Design
         }
 
         /// <summary>
-        /// Empties every list and takes every group into the import again, before a new scan.
+        /// Empties every list and takes every group into the import again, before a new scan or
+        /// the validation; the rows the scan could not read stay for the validation page to show.
         /// </summary>
         public void Init()
         {
@@ -118,7 +119,6 @@ namespace GarveRel.SEMObjects.Design
             UpdateToDBSEMObjects = new List<SEMObjectBase>();
             UpdateInCacheSEMObjects = new List<SEMObjectBase>();
             UpdateObjectParents = new List<SEMObjectBase>();
-            UnRecognizedTable = null;
             KRQueryResult = null;
             CheckedKRResults = new List<string>();
             FinalNewCount = 0;
