@@ -107,7 +107,8 @@ namespace GarveRel.Search.AdManagement
             {
                 Validate(semObject, syntax, semantic);
             }
-            foreach (SEMObjectBase child in semObject.Children.ToList())
+            // An ad group's children are its ads; its keywords and sublinks are collections of their own.
+            foreach (SEMObjectBase child in semObject.GetAllChildrenCollections().SelectMany(c => c).ToList())
             {
                 Walk(child, syntax, semantic);
             }

@@ -26,5 +26,17 @@ namespace GarveRel.SEMObjects
     {
       get { return true; }
     }
+
+    /// <summary>
+    /// An ad group holds its keywords in Keywords (its children are its ads).
+    /// </summary>
+    public override void RemoveFromParent()
+    {
+      SEMAdGroupBase adGroup = Parent as SEMAdGroupBase;
+      if (adGroup != null && adGroup.IsKeywordsPopulated)
+      {
+        adGroup.Keywords.Remove(this);
+      }
+    }
   }
 }

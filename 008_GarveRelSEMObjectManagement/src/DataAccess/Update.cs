@@ -35,6 +35,15 @@ namespace GarveRel.DataAccess
         }
 
         /// <summary>
+        /// One text for all the objects (a status code); without this a text went to the overload
+        /// below as the sequence of its characters, and setting the first of them failed.
+        /// </summary>
+        public void UpdateObjects(IEnumerable<SEMObjectBase> semObjects, string propertyName, string propertyValue)
+        {
+            UpdateObjects(semObjects, propertyName, (object)propertyValue);
+        }
+
+        /// <summary>
         /// Sets each object's property to the value at its position in propertyValues.
         /// </summary>
         public void UpdateObjects(IEnumerable<SEMObjectBase> semObjects, string propertyName, IEnumerable propertyValues)
@@ -310,11 +319,21 @@ namespace GarveRel.DataAccess
         /// </summary>
         private void SetValues(List<SEMObjectBase> semObjects, string propertyName, IList<object> values, bool withStatus)
         {
+            // A new object that is deleted never reached the server, and one deleted once more has
+            // been deleted there (the upload's last step): both leave their parent and the store
+            // and keep their status.
+            List<SEMObjectBase> gone = semObjects.Where((o, i) => propertyName == LocalStatusProperty && i < values.Count
+                && Equals(values[i], SEMObjectStatus.Deleted) && (o.LocalStatus == SEMObjectStatus.New || o.LocalStatus == SEMObjectStatus.Deleted)).ToList();
+            Remove(gone);
             var changed = new List<SEMObjectBase>();
             using (new ChangeNotificationDisabler(this.dataService.ChangeService))
             for (int i = 0; i < semObjects.Count && i < values.Count; i++)
             {
                 SEMObjectBase semObject = semObjects[i];
+                if (gone.Contains(semObject))
+                {
+                    continue;
+                }
                 if (!semObject.SetValue(propertyName, values[i]))
                 {
                     SetProperty(semObject, propertyName, values[i]);
@@ -335,6 +354,22 @@ namespace GarveRel.DataAccess
                     this.dataService.Store.SaveProperty(changed, LocalStatusProperty);
                 }
             });
+        }
+
+        private void Remove(List<SEMObjectBase> semObjects)
+        {
+            if (semObjects.Count == 0)
+            {
+                return;
+            }
+            ISEMObjectChangeService changeService = this.dataService.ChangeService;
+            changeService.OnComponentsRemoving(semObjects);
+            using (new ChangeNotificationDisabler(changeService))
+            {
+                semObjects.ForEach(o => o.RemoveFromParent());
+            }
+            this.dataService.Delete.DeleteAllData(semObjects, false);
+            changeService.OnComponentsRemoved(semObjects);
         }
 
         private static void SetProperty(SEMObjectBase semObject, string propertyName, object value)

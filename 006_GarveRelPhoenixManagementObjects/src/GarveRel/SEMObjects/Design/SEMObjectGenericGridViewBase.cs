@@ -574,7 +574,8 @@ namespace GarveRel.SEMObjects.Design
             {
                 return;
             }
-            SEMObjectManagementManager.Manager.DeleteObjects(semObjects);
+            // A row already deleted waits for the upload (deleting it again removes it locally).
+            SEMObjectManagementManager.Manager.DeleteObjects(semObjects.Where(o => o.LocalStatus != SEMObjectStatus.Deleted));
             RefreshGrid();
         }
 
