@@ -115,11 +115,13 @@ namespace GarveRel.PhoenixManagementObjects.Design
                     case PhoenixAdProperty.Description2:
                         ad.Description2 = value;
                         break;
+                    // The PC columns are there only for a campaign with PC links; the ad has no parent
+                    // yet, so its PC setters could not read the campaign's device.
                     case PhoenixAdProperty.PCLinkUrl:
-                        ad.PCLinkUrl = SEMObjectDesignUtils.AutoHttpPrefix(value);
+                        ad.LinkUrl = SEMObjectDesignUtils.AutoHttpPrefix(value);
                         break;
                     case PhoenixAdProperty.PCShowUrl:
-                        ad.PCShowUrl = value;
+                        ad.ShowUrl = value;
                         break;
                     case PhoenixAdProperty.MobileLinkUrl:
                         ad.MobileLinkUrl = SEMObjectDesignUtils.AutoHttpPrefix(value);

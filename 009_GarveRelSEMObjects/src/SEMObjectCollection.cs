@@ -209,7 +209,9 @@ namespace GarveRel.SEMObjects
             {
                 Attach(item);
             }
-            list.AddRange(added);
+            // Loading the elements may already have fetched the new ones from the store.
+            var held = new HashSet<T>(list);
+            list.AddRange(added.Where(held.Add));
             if (notify)
             {
                 OnCollectionBatchChanged(new CollectionBatchChangeEventArgs(CollectionChangeAction.Add, added));

@@ -283,6 +283,11 @@ namespace GarveRel.Tests
         /// </summary>
         private PhoenixAccount StoreAndOpen(long id)
         {
+            return StoreAndOpen(dir, id);
+        }
+
+        internal static PhoenixAccount StoreAndOpen(string dir, long id)
+        {
             var account = new PhoenixAccount { ID = id, ParentID = 5, Name = "account" };
             ConnectionManager.AddDBFullName(null, DatabaseType.Account, Path.Combine(dir, "FC_" + id + ".s3db"));
             DataServiceFactroy.CreateDataService(account, null).Add.InsertDB(new SEMObjectBase[] {

@@ -1,10 +1,35 @@
+using System;
+using System.ComponentModel;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
 using GarveRel.Algorithms;
+using GarveRel.DataAccess;
+using GarveRel.PhoenixManagementObjects;
+using GarveRel.Search.AdManagement.Controls;
+using GarveRel.Search.AdManagement.Import;
+using GarveRel.Search.AdManagement.Import.Wizard;
+using GarveRel.SEMObjectManagement;
+using GarveRel.SEMObjects;
+using GarveRel.SEMObjects.Design;
 using Xunit;
 
 namespace GarveRel.Tests
 {
-    public class ImportTests
+    public class ImportTests : IDisposable
     {
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "im-" + Guid.NewGuid().ToString("N"));
+
+        public ImportTests()
+        {
+            Directory.CreateDirectory(dir);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(dir, true);
+        }
+
         // The import's duplicate check (ReadExcelEngine.BuildImportObjects) queues a stored child
         // for deletion when BloomFilter2.Add reports its key as already added.
         [Fact]
@@ -14,6 +39,96 @@ namespace GarveRel.Tests
             Assert.True(filter.Add("campaign\nadgroup\nkeyword\n"));
             Assert.True(filter.Add("campaign\nadgroup\nother\n"));
             Assert.False(filter.Add("campaign\nadgroup\nkeyword\n"));
+        }
+
+        /// <summary>
+        /// The bulk wizard as the tool strip opens it for the ad group: the pasted lines on its
+        /// input page, Next (the scan), the validation and Finish (the import into the store).
+        /// </summary>
+        private static ReadObject RunWizard(SEMObjectBase adGroup, SEMObjectType type, SEMObjectDetailType detailType, DestinationType destination, params string[] lines)
+        {
+            var title = new TitleObject { Account = adGroup.GetParentByParentType(SEMObjectType.Account), DestParent = adGroup, ObjectType = type, DetailType = detailType };
+            using (var wizard = new ImportWizard(title, destination))
+            {
+                var input = new ImportPreBulkInput(wizard);
+                IntPtr handle = input.Handle;    // the scan's end is reported on the page's thread
+                input.OnEnterWizardPage();
+                input.Controls.OfType<WizardInputTextBox>().Single().BulkInputTextBox.Text = string.Join("\r\n", lines);
+                input.OnLeaveWizardPage(new CancelEventArgs(), true);
+                if (destination == DestinationType.Delete)
+                {
+                    ReadExcelEngine.ValidateForDelete();
+                }
+                else
+                {
+                    ReadExcelEngine.ValidateForImport();
+                }
+                ReadExcelEngine.ImportObjects(ReadExcelEngine.ImportManager);
+                return ReadExcelEngine.ImportManager.ReadObject;
+            }
+        }
+
+        [Fact]
+        public void TheBulkWizardAddsThePastedKeywordsRefusesAMalformedLineAndDeletesOne()
+        {
+            PhoenixAccount account = DataAccessTests.StoreAndOpen(dir, 8901);
+            var adGroup = (PhoenixAdGroup)account.Children.Single().Children.Single();
+            SEMObjectManagementManager.Manager.CurrentUser = new PhoenixUser("wizard-user", string.Empty);    // no password: no keyword research
+            SEMObjectManagementManager.Manager.SetCurrentAccountWithoutEventFire(account);
+            try
+            {
+                ReadObject read = RunWizard(adGroup, SEMObjectType.OrderItem, SEMObjectDetailType.PhoenixKeyword, DestinationType.Import,
+                    "blue sneakers,,1.5", "red sneakers,,2", "a keyword far longer than the forty letters allowed,,1");
+
+                Assert.Equal(new[] { "blue sneakers/1.5", "red sneakers/2", "running shoes/1.2", "trail shoes/0.9" },
+                    adGroup.Keywords.Select(k => k.Name + "/" + ((PhoenixOrderItem)k).Price).OrderBy(k => k));
+                Assert.Equal(2, adGroup.Keywords.Where(k => k.Name.EndsWith("sneakers")).Select(k => k.ID).Where(id => id < 0).Distinct().Count());
+                System.Data.DataRow refused = read.UnRecognizedTable.Rows.Cast<System.Data.DataRow>().Single();
+                Assert.Equal("a keyword far longer than the forty letters allowed", refused[0]);
+                Assert.Contains("40", (string)refused[refused.Table.Columns.Count - 1]);
+
+                // A new keyword deleted leaves the ad group and the store; a downloaded one waits for the upload.
+                adGroup.Keywords.Single(k => k.Name == "trail shoes").LocalStatus = SEMObjectStatus.Original;
+                RunWizard(adGroup, SEMObjectType.OrderItem, SEMObjectDetailType.PhoenixKeyword, DestinationType.Delete, "red sneakers", "trail shoes");
+
+                Assert.Equal(new[] { "blue sneakers", "running shoes", "trail shoes" }, adGroup.Keywords.Select(k => k.Name).OrderBy(k => k));
+                Assert.Equal(SEMObjectStatus.Deleted, adGroup.Keywords.Single(k => k.Name == "trail shoes").LocalStatus);
+                Assert.DoesNotContain("red sneakers", DataServiceFactroy.CreateDataService(account, null).Store.LoadByParent(SEMObjectDetailType.PhoenixKeyword, adGroup.ID).Select(k => k.Name));
+            }
+            finally
+            {
+                SEMObjectManagementManager.Manager.SetCurrentAccountWithoutEventFire(null);
+                SEMObjectManagementManager.Manager.CurrentUser = null;
+                DataServiceFactroy.CreateDataService(account, null).Business.Unload(false);
+            }
+        }
+
+        // The creative page's bulk input: the PC link and show URL columns (a campaign for all
+        // devices) are read before the creative has its ad group; the ad group lists each new
+        // creative once (adding them loaded its ads from the store, the new ones among them).
+        [Fact]
+        public void TheBulkWizardAddsThePastedCreativesOnceEachAndRefusesAnOverlongTitle()
+        {
+            PhoenixAccount account = DataAccessTests.StoreAndOpen(dir, 8902);
+            var adGroup = (PhoenixAdGroup)account.Children.Single().Children.Single();
+            SEMObjectManagementManager.Manager.CurrentUser = new PhoenixUser("wizard-user", string.Empty);
+            SEMObjectManagementManager.Manager.SetCurrentAccountWithoutEventFire(account);
+            try
+            {
+                ReadObject read = RunWizard(adGroup, SEMObjectType.Ad, SEMObjectDetailType.PhoenixAd, DestinationType.Import,
+                    "Blue sneakers sale,Light and fast,Free delivery,http://alice-shop.example/blue,alice-shop.example",
+                    "A title far too long for any creative of this platform to take at all,d1,d2,http://alice-shop.example/x,alice-shop.example");
+
+                Assert.Equal(new[] { "Blue sneakers sale", "light shoes" }, adGroup.Children.Select(a => a.Name).OrderBy(n => n));
+                Assert.Equal("http://alice-shop.example/blue", ((PhoenixAd)adGroup.Children.First(a => a.Name == "Blue sneakers sale")).PCLinkUrl);
+                Assert.StartsWith("A title far too long", (string)read.UnRecognizedTable.Rows.Cast<System.Data.DataRow>().Single()[0]);
+            }
+            finally
+            {
+                SEMObjectManagementManager.Manager.SetCurrentAccountWithoutEventFire(null);
+                SEMObjectManagementManager.Manager.CurrentUser = null;
+                DataServiceFactroy.CreateDataService(account, null).Business.Unload(false);
+            }
         }
     }
 }

@@ -874,9 +874,11 @@ namespace GarveRel.Search.AdManagement.Controls
                     case PhoenixAdProperty.Description2:
                         return ad.Description2;
 
+                    case PhoenixAdProperty.PCShowUrl:
                     case PhoenixAdProperty.ShowUrl:
                         return ad.ShowUrl;
 
+                    case PhoenixAdProperty.PCLinkUrl:
                     case PhoenixAdProperty.LinkUrl:
                         return ad.LinkUrl;
 
