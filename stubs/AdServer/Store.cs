@@ -192,7 +192,8 @@ namespace AdServer
             foreach (Rule rule in Rules.Where(r => r.Kind == kind))
             {
                 JToken value = item[rule.Field];
-                bool missing = value == null || value.Type == JTokenType.Null;
+                // An optional text left empty is not given (the program's validators check the mobile urls only when entered).
+                bool missing = value == null || value.Type == JTokenType.Null || (!rule.Required && value.Type == JTokenType.String && (string)value == "");
                 if (missing)
                 {
                     if (adding && rule.Required)

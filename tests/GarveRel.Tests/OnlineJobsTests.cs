@@ -39,6 +39,7 @@ using GarveRel.SEMObjectManagement.KR;
 using GarveRel.SEMObjectManagement.SearchTermReport;
 using GarveRel.SEMObjects;
 using GarveRel.Shared.ConfigManage;
+using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace GarveRel.Tests
@@ -550,6 +551,13 @@ namespace GarveRel.Tests
                         TreeView tree = FormReading.Descendants(FormReading.Descendants(top).OfType<PhoenixAdObjectTree>().First()).OfType<TreeView>().First();
                         inTree.AddRange(tree.Nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(n.Nodes.Cast<TreeNode>())).Select(n => ((SEMObjectBase)n.Tag).ID));
                         manager.UpdateObject(manager.CurrentAccount.Children.Single(c => c.ID == 10101), "Budget", 321.5);
+                        // A keyword and a creative as the bulk input adds them (its mobile url columns left empty).
+                        SEMObjectBase group = manager.CurrentAccount.Children.Single(c => c.ID == 10101).Children.Single(g => g.ID == 10201);
+                        manager.CreateObject(group, new PhoenixOrderItem { Name = "blue sneakers", Price = 1.5 });
+                        PhoenixAd ad = GarveRel.PhoenixManagementObjects.Design.PhoenixObjectUtils.CreateAd();
+                        ad.Title = "Blue sneakers sale"; ad.Description1 = "Light and fast"; ad.LinkUrl = "http://alice-shop.example/blue";
+                        ad.ShowUrl = "alice-shop.example"; ad.MobileLinkUrl = ad.MobileShowUrl = string.Empty;
+                        manager.CreateObject(group, ad);
                         RibbonButtonLarge upload = FormReading.Field<RibbonButtonLarge>(FormReading.Descendants(top).OfType<PhoenixEditorRibbonBar>().First(), "rbl_UpdateUpdates");
                         MethodInfo press = typeof(RibbonButtonBaseControl).GetMethod("PerformButtonClick", BindingFlags.NonPublic | BindingFlags.Instance);
                         top.BeginInvoke(new Action(() => press.Invoke(upload, null)));
@@ -570,7 +578,7 @@ namespace GarveRel.Tests
                             step = 8;
                             top.BeginInvoke(new Action(publish.PerformClick));
                         }
-                        else if (step == 8 && close.Enabled)
+                        else if (step == 8 && ((UploadDialog)top).IsPublishComplete)
                         {
                             step = 9;
                             top.BeginInvoke(new Action(close.PerformClick));
@@ -642,6 +650,13 @@ namespace GarveRel.Tests
             // The account reloaded after the publish holds each campaign once, the published one in step.
             Assert.Equal(afterUpload.Select(c => c.ID).Distinct().Count(), afterUpload.Count);
             Assert.Equal(SEMObjectStatus.Original, afterUpload.Single(c => c.ID == 10101).LocalStatus);
+            // The new keyword and creative went up and are held as published.
+            JObject alice = Server.Store.FindUser("alice");
+            Assert.Contains(Server.Store.Items(alice, AdServer.Store.PKeyword), k => (string)k["keyword"] == "blue sneakers" && AdServer.Store.ToLong(k["adgroupId"]) == 10201);
+            Assert.Contains(Server.Store.Items(alice, AdServer.Store.PCreative), k => (string)k["title"] == "Blue sneakers sale" && AdServer.Store.ToLong(k["adgroupId"]) == 10201);
+            var group10201 = (SEMAdGroupBase)afterUpload.Single(c => c.ID == 10101).Children.Single(g => g.ID == 10201);
+            Assert.Equal(SEMObjectStatus.Original, group10201.Keywords.Single(k => k.Name == "blue sneakers").LocalStatus);
+            Assert.Equal(SEMObjectStatus.Original, group10201.Children.Single(a => a.Name == "Blue sneakers sale").LocalStatus);
             Assert.EndsWith(" - alice", trayText);    // the tray icon names the open account's user and offers its settings
             Assert.True(traySetting, "the tray's Setting item is on");
             Assert.True(feedbackSent, "the feedback package was sent");    // the trace server that the configuration names has kept the package
