@@ -655,8 +655,12 @@ namespace GarveRel.Tests
             Assert.Contains(Server.Store.Items(alice, AdServer.Store.PKeyword), k => (string)k["keyword"] == "blue sneakers" && AdServer.Store.ToLong(k["adgroupId"]) == 10201);
             Assert.Contains(Server.Store.Items(alice, AdServer.Store.PCreative), k => (string)k["title"] == "Blue sneakers sale" && AdServer.Store.ToLong(k["adgroupId"]) == 10201);
             var group10201 = (SEMAdGroupBase)afterUpload.Single(c => c.ID == 10101).Children.Single(g => g.ID == 10201);
-            Assert.Equal(SEMObjectStatus.Original, group10201.Keywords.Single(k => k.Name == "blue sneakers").LocalStatus);
-            Assert.Equal(SEMObjectStatus.Original, group10201.Children.Single(a => a.Name == "Blue sneakers sale").LocalStatus);
+            var keyword = (PhoenixOrderItem)group10201.Keywords.Single(k => k.Name == "blue sneakers");
+            var creative = (PhoenixAd)group10201.Children.Single(a => a.Name == "Blue sneakers sale");
+            Assert.Equal(SEMObjectStatus.Original, keyword.LocalStatus);
+            Assert.Equal(SEMObjectStatus.Original, creative.LocalStatus);
+            Assert.NotEqual("status error", GarveRel.PhoenixManagementObjects.MaterialStatus.MaterialStatusEngine.GetKeywordStatusText(keyword.Status));
+            Assert.NotEqual("status error", GarveRel.PhoenixManagementObjects.MaterialStatus.MaterialStatusEngine.GetAdStatusText(creative.Status));
             Assert.EndsWith(" - alice", trayText);    // the tray icon names the open account's user and offers its settings
             Assert.True(traySetting, "the tray's Setting item is on");
             Assert.True(feedbackSent, "the feedback package was sent");    // the trace server that the configuration names has kept the package
