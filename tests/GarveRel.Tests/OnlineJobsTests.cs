@@ -651,9 +651,12 @@ namespace GarveRel.Tests
             Assert.Equal(afterUpload.Select(c => c.ID).Distinct().Count(), afterUpload.Count);
             Assert.Equal(SEMObjectStatus.Original, afterUpload.Single(c => c.ID == 10101).LocalStatus);
             // The new keyword and creative went up and are held as published.
+            // (They leave the stand-in's store again: the other tests count its objects.)
             JObject alice = Server.Store.FindUser("alice");
-            Assert.Contains(Server.Store.Items(alice, AdServer.Store.PKeyword), k => (string)k["keyword"] == "blue sneakers" && AdServer.Store.ToLong(k["adgroupId"]) == 10201);
-            Assert.Contains(Server.Store.Items(alice, AdServer.Store.PCreative), k => (string)k["title"] == "Blue sneakers sale" && AdServer.Store.ToLong(k["adgroupId"]) == 10201);
+            List<JToken> up = Server.Store.Items(alice, AdServer.Store.PKeyword).Where(k => (string)k["keyword"] == "blue sneakers")
+                .Concat(Server.Store.Items(alice, AdServer.Store.PCreative).Where(k => (string)k["title"] == "Blue sneakers sale")).ToList();
+            up.ForEach(o => o.Remove());
+            Assert.Equal(new long?[] { 10201, 10201 }, up.Select(o => AdServer.Store.ToLong(o["adgroupId"])));
             var group10201 = (SEMAdGroupBase)afterUpload.Single(c => c.ID == 10101).Children.Single(g => g.ID == 10201);
             var keyword = (PhoenixOrderItem)group10201.Keywords.Single(k => k.Name == "blue sneakers");
             var creative = (PhoenixAd)group10201.Children.Single(a => a.Name == "Blue sneakers sale");
