@@ -416,7 +416,25 @@ namespace GarveRel.Search.AdManagement
                 TheLoadingForm.SetTargetProgressValue(95, 3);
                 // 开始加载用户数据
                 TheLoadingForm.SetLoadingInfoText(SR.Loading_Info_InitUserData);
+                // The last account's trees are filled and expanded while the loading screen's own
+                // thread reads the display's events; under Mono a tree that scrolls then waits
+                // forever for an event that thread took. The trees are drawn once, after it.
+                List<TreeView> trees = new List<TreeView>();
+                for (Queue<Control> controls = new Queue<Control>(new Control[] { mainFormPanel }); controls.Count > 0; )
+                {
+                    Control control = controls.Dequeue();
+                    if (control is TreeView)
+                    {
+                        trees.Add((TreeView)control);
+                        ((TreeView)control).BeginUpdate();
+                    }
+                    foreach (Control child in control.Controls)
+                    {
+                        controls.Enqueue(child);
+                    }
+                }
                 mainFormPanel.InitUserList();
+                trees.ForEach(tree => tree.EndUpdate());
 
                 TheLoadingForm.SetTargetProgressValue(100, 0.1);
 
