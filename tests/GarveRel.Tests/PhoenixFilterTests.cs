@@ -62,6 +62,8 @@ namespace GarveRel.Tests
             keywords[1].LocalStatus = SEMObjectStatus.Original;
             keywords[2].ServerStatus = SEMObjectServerStatus.Modified;
             keywords[2].LocalStatus = SEMObjectStatus.Changed;
+            // The window test's editor, closed with its program, hears no filter change here.
+            typeof(FilterManager).GetField("FilterItemChanged", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(FilterManager.Instance, null);
             try
             {
                 FilterManager.Instance.SetDownloadRecentFilter(type);
