@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using GarveRel.Beidou.Entity;
 using GarveRel.DataAccess;
 using GarveRel.PhoenixManagementObjects;
 using GarveRel.SEMObjects;
@@ -49,6 +50,52 @@ namespace GarveRel.Tests
             Assert.Equal(1.5, loadedGroup.MaxPrice);
             Assert.Equal("flowers", ((PhoenixOrderItem)loadedGroup.Children.Single()).Keyword);
             reloaded.Business.Unload(false);
+        }
+
+        [Fact]
+        public void BeidouAccountTreeLoadsBackWithEachKindOfChildInItsList()
+        {
+            var account = new BeidouAccount { ID = 78, ParentID = 5, Name = "account" };
+            var campaign = new BeidouCampaign { ID = 1101, ParentID = 78, Name = "plan", Budget = 100, Pause = false };
+            var adGroup = new BeidouAdGroup { ID = 2101, ParentID = 1101, Name = "unit", Price = 0.8, Pause = false, ExcludeIp = new[] { "1.1.1.1" } };
+            adGroup.LocalStatus = SEMObjectStatus.Changed;
+            adGroup.VTChanged = true;
+            SEMObjectBase[] children =
+            {
+                new BeidouWordCreative { ID = 3101, ParentID = 2101, Title = "Light shoes", Description1 = "Free delivery", Pause = false },
+                new BeidouImageCreative { ID = 3102, ParentID = 2101, Width = 300, Height = 250, ImageURI = "banner.png", Pause = false },
+                new BeidouQTWord { ID = 3103, ParentID = 2101, Name = "marathon" },
+                new BeidouInterest { ID = 3104, ParentID = 2101, InterestID = 12, Price = 0.5 },
+                new BeidouTrade { ID = 3105, ParentID = 2101, TradeID = 7 },
+                new BeidouSite { ID = 3106, ParentID = 2101, URL = "sport.example" },
+                new BeidouExcludeIp { ID = 3107, ParentID = 2101, Name = "2.2.2.2" },
+                new BeidouPeople { ID = 3108, ParentID = 2101, PeopleID = 9, Name = "runners" }
+            };
+            ConnectionManager.AddDBFullName(null, DatabaseType.Account, Path.Combine(dir, "BD_78.s3db"));
+
+            DataService service = DataServiceFactroy.CreateDataService(account, null);
+            service.Add.InsertDB(new SEMObjectBase[] { account, campaign, adGroup }.Concat(children));
+            service.Business.Unload(false);
+
+            var loadedAccount = new BeidouAccount { ID = 78, ParentID = 5 };
+            DataService reloaded = DataServiceFactroy.CreateDataService(loadedAccount, null);
+            reloaded.Business.Load();
+
+            var loadedGroup = (BeidouAdGroup)((BeidouCampaign)loadedAccount.Children.Single()).Children.Single();
+            Assert.Equal(0.8, loadedGroup.Price);
+            Assert.Equal(new[] { "1.1.1.1" }, loadedGroup.ExcludeIp);
+            Assert.True(loadedGroup.VTChanged);
+            Assert.Equal("Light shoes", ((BeidouWordCreative)loadedGroup.Children.Single()).Title);
+            Assert.Equal(new[] { 300, 250 }, new[] { loadedGroup.ImageCreatives.Single().Width, loadedGroup.ImageCreatives.Single().Height });
+            Assert.Equal("marathon", loadedGroup.AdGroupQTTarget.Single().Name);
+            Assert.Equal(12, loadedGroup.AdgroupInterest.Single().InterestID);
+            Assert.Equal(7, loadedGroup.AdgroupTrade.Single().TradeID);
+            Assert.Equal("sport.example", loadedGroup.AdgroupSite.Single().URL);
+            Assert.Equal("2.2.2.2", loadedGroup.AdGroupExcludeIp.Single().Name);
+            Assert.Equal(9, ((BeidouPeople)loadedGroup.AdGroupPeople.Single()).PeopleID);
+            Assert.Equal(SEMObjectStatus.Changed, loadedGroup.LocalStatus);
+            reloaded.Business.Unload(false);
+            ConnectionManager.RemoveDBFullName(null, DatabaseType.Account);
         }
     }
 }

@@ -155,7 +155,7 @@ namespace GarveRel.Tests
 
             Assert.Equal(new long[] { 7001 }, accounts.Select(a => a.userid));
             Assert.Contains("BEIDOU_WANGMENG", roles);
-            Assert.Equal(new long[] { 7501 }, beidou.Select(a => a.userid));
+            Assert.Equal(new long[] { 7001 }, beidou.Select(a => a.userid));
             Assert.Throws<SEMObjectOnlineServiceException>(() => new EditorServiceEncap(PhoenixOnlineService.OnlineService.OnlineTimeOut, wrong).GetAccountList(wrong, out roles, out isToken, out beidou, true));
         }
 
@@ -274,7 +274,7 @@ namespace GarveRel.Tests
         public void TheBeidouAccountAndItsCampaignsDownloadForTheRightPasswordOnly()
         {
             BeidouUser user = new BeidouUser("alice", "alice-pass-1");
-            BeidouAccount account = new BeidouAccount(user, 7501);
+            BeidouAccount account = new BeidouAccount(user, 7001);
             BeidouOnlineService online = BeidouOnlineService.OnlineService;
 
             BeidouAccount info = (BeidouAccount)online.GetChildObjects(account, user, SEMObjectDetailType.BeidouAccount).Single();
@@ -283,13 +283,13 @@ namespace GarveRel.Tests
             Assert.Equal(820.0, info.Balance);
             Assert.Equal(new long[] { 20101 }, campaigns.Select(c => c.ID));
             BeidouUser wrong = new BeidouUser("alice", "bob-pass-2");
-            Assert.Throws<Exception>(() => online.GetChildObjects(new BeidouAccount(wrong, 7501), wrong, SEMObjectDetailType.BeidouAccount).ToList());    // the program's "user name or password wrong"
+            Assert.Throws<Exception>(() => online.GetChildObjects(new BeidouAccount(wrong, 7001), wrong, SEMObjectDetailType.BeidouAccount).ToList());    // the program's "user name or password wrong"
         }
         [Fact]
         public void TheBeidouAccountFileDownloadsWithItsChecksum()
         {
             BeidouUser user = new BeidouUser("alice", "alice-pass-1");
-            AccountFileServiceEncap files = BeidouOnlineService.OnlineService.GetAccountFileService(new BeidouAccount(user, 7501), user);
+            AccountFileServiceEncap files = BeidouOnlineService.OnlineService.GetAccountFileService(new BeidouAccount(user, 7001), user);
 
             string fileId = files.SendAllObjectsRequest(new long[0]);
             Assert.True(files.IsGenerated(fileId));

@@ -1,9 +1,11 @@
 using System;
 using System.IO;
 using System.Linq;
+using GarveRel.Beidou.Entity;
 using GarveRel.DataAccess;
 using GarveRel.LocationManagement;
 using GarveRel.PhoenixManagementObjects;
+using GarveRel.SEMObjectManagement;
 using GarveRel.SEMObjects;
 using Xunit;
 
@@ -23,6 +25,9 @@ namespace GarveRel.Tests
         public void Dispose()
         {
             string file = Path.Combine(LocationInstance.PathUsedDB, LocationUtils.GetDBFileName(accountId.ToString()));
+            SQLiteConnectionPoolManager.CloseConnection(ConnectionManager.GetConnectionString(file));
+            File.Delete(file);
+            file = Path.Combine(LocationInstance.PathBeidouDB, LocationUtils.GetBeidouDBFileName(accountId.ToString()));
             SQLiteConnectionPoolManager.CloseConnection(ConnectionManager.GetConnectionString(file));
             File.Delete(file);
             Directory.Delete(dir, true);
@@ -47,6 +52,36 @@ namespace GarveRel.Tests
 
             common.DeleteUser(found);
             Assert.Null(common.GetUserByAccountId(accountId));
+        }
+
+        [Fact]
+        public void TheAccountOfOneIdIsFoundOnTheEditorsPlatform()
+        {
+            // The switch opens the other platform's account of the same id (its user has the same id too).
+            Common common = DataServiceFactroy.CreateDataService().Common;
+            var phoenixUser = new PhoenixUser("both-" + accountId, "secret");
+            var beidouUser = new BeidouUser("both-" + accountId, "secret");
+            common.CreateUser(phoenixUser, new PhoenixAccount(accountId) { Name = "account" });
+            common.CreateUser(beidouUser, new BeidouAccount(accountId) { Name = "account" });
+            bool wasPhoenix = SEMObjectServicesContainer.IsPhoenixEditor;
+            try
+            {
+                SEMObjectServicesContainer.IsPhoenixEditor = false;
+                SEMObjectBase found = common.GetUserByAccountId(accountId);
+                Assert.Same(beidouUser, found);
+                Assert.IsType<BeidouAccount>(found.Children.Single());
+                SEMObjectServicesContainer.IsPhoenixEditor = true;
+                Assert.Same(phoenixUser, common.GetUserByAccountId(accountId));
+                // Each account keeps its own data service and store.
+                Assert.EndsWith(LocationUtils.GetBeidouDBFileName(accountId.ToString()),
+                    DataServiceFactroy.CreateDataService((SEMAccountBase)found.Children.Single(), null).Store.DBFullName);
+                Assert.Equal(Path.Combine(LocationInstance.PathUsedDB, LocationUtils.GetDBFileName(accountId.ToString())),
+                    DataServiceFactroy.CreateDataService((SEMAccountBase)phoenixUser.Children.Single(), null).Store.DBFullName);
+            }
+            finally
+            {
+                SEMObjectServicesContainer.IsPhoenixEditor = wasPhoenix;
+            }
         }
 
         [Fact]

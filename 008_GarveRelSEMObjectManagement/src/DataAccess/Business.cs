@@ -48,7 +48,16 @@ namespace GarveRel.DataAccess
                             List<SEMObjectBase> missing = children.Where(c => !parent.HasChild(c)).ToList();
                             if (missing.Count > 0)
                             {
-                                parent.Children.AddRange(missing);
+                                // A Beidou ad group keeps each kind of child (image creatives,
+                                // keywords, targets) in a list of its own, which AddChildren picks.
+                                if (parent.SearchEngineID == SearchEngineType.Beidou && parent.Children != null)
+                                {
+                                    parent.AddChildren(missing);
+                                }
+                                else
+                                {
+                                    parent.Children.AddRange(missing);
+                                }
                             }
                             next.AddRange(children);
                         }
@@ -99,7 +108,7 @@ namespace GarveRel.DataAccess
             this.dataService.ForgetAll();
             if (this.dataService.Account != null)
             {
-                DataServiceFactroy.Remove(this.dataService.Account.ID);
+                DataServiceFactroy.Remove(this.dataService.Account);
                 ServiceDataManager.SetAccountState(this.dataService.Account.ID, SEMObjectTreeState.NoData);
             }
             SEMObjectStore store = this.dataService.Store;

@@ -4,6 +4,7 @@ using System.Linq;
 
 using GarveRel.DataAccess.Core;
 using GarveRel.LocationManagement;
+using GarveRel.SEMObjectManagement;
 using GarveRel.SEMObjects;
 
 namespace GarveRel.DataAccess
@@ -15,8 +16,6 @@ namespace GarveRel.DataAccess
     /// </summary>
     public partial class Common
     {
-        private static readonly SearchEngineType[] userEngines = { SearchEngineType.Phoenix, SearchEngineType.Beidou };
-
         // The user object the program last took for each stored user (by type and id): the one
         // made at sign-in or read with its accounts. GetAllUsers hands out that object, so what the
         // sign-in sets on the users it reads (password, session) reaches the user of the open account.
@@ -37,25 +36,24 @@ namespace GarveRel.DataAccess
         }
 
         /// <summary>
-        /// The user that owns the account of that id, with the accounts of its store as children;
-        /// null when no store holds the account.
+        /// The user of the editor's platform that owns the account of that id, with the accounts
+        /// of its stores as children; null when no store of that platform holds the account (an
+        /// account has one id on both platforms).
         /// </summary>
         public SEMObjectBase GetUserByAccountId(long accountId)
         {
             var parameters = new Dictionary<string, object> { { "@accountId", accountId } };
-            foreach (SearchEngineType engine in userEngines)
+            SearchEngineType engine = SEMObjectServicesContainer.IsPhoenixEditor ? SearchEngineType.Phoenix : SearchEngineType.Beidou;
+            foreach (string file in GetUserDBFullNames(engine).Where(File.Exists))
             {
-                foreach (string file in GetUserDBFullNames(engine).Where(File.Exists))
+                var store = new SEMObjectStore(file);
+                SEMObjectBase account = store.LoadById(GetAccountType(engine), accountId);
+                SEMObjectBase user = account != null
+                    ? store.LoadById(GetUserType(engine), account.ParentID)
+                    : store.Load(GetUserType(engine), "AccountId = @accountId", parameters).FirstOrDefault();
+                if (user != null)
                 {
-                    var store = new SEMObjectStore(file);
-                    SEMObjectBase account = store.LoadById(GetAccountType(engine), accountId);
-                    SEMObjectBase user = account != null
-                        ? store.LoadById(GetUserType(engine), account.ParentID)
-                        : store.Load(GetUserType(engine), "AccountId = @accountId", parameters).FirstOrDefault();
-                    if (user != null)
-                    {
-                        return GetAllUsers(engine).First(u => u.ID == user.ID);
-                    }
+                    return GetAllUsers(engine).First(u => u.ID == user.ID);
                 }
             }
             return null;
@@ -113,7 +111,7 @@ namespace GarveRel.DataAccess
             foreach (SEMAccountBase account in accounts)
             {
                 files.Add(DataService.GetDBFullName(account));
-                DataServiceFactroy.Remove(account.ID);
+                DataServiceFactroy.Remove(account);
             }
             foreach (string file in files.Where(f => !string.IsNullOrEmpty(f)).Distinct())
             {
@@ -161,9 +159,9 @@ namespace GarveRel.DataAccess
             foreach (SEMUserBase user in users.OfType<SEMUserBase>())
             {
                 ConnectionManager.AddDBFullName(user, DatabaseType.Account, dbFullName);
-                foreach (SEMObjectBase account in user.Children)
+                foreach (SEMAccountBase account in user.Children.OfType<SEMAccountBase>())
                 {
-                    DataServiceFactroy.Remove(account.ID);
+                    DataServiceFactroy.Remove(account);
                 }
             }
             return true;

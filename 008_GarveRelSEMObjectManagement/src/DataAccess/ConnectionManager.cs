@@ -61,7 +61,8 @@ namespace GarveRel.DataAccess
 
         private static string GetKey(SEMUserBase user, DatabaseType type)
         {
-            return (user == null ? string.Empty : user.ID.ToString()) + "|" + type;
+            // A user has one id on both platforms (from its name): the platform tells its stores apart.
+            return (user == null ? string.Empty : (int)user.SearchEngineID + ":" + user.ID) + "|" + type;
         }
     }
 }

@@ -6,13 +6,14 @@ using GarveRel.SEMObjects;
 namespace GarveRel.DataAccess
 {
     /// <summary>
-    /// Hands out the data service of an account: one per account for the life of the program, so
-    /// that the objects it has loaded are shared by all its callers. Without an account the
-    /// service reaches the common store only.
+    /// Hands out the data service of an account: one per account (by platform and id, as an
+    /// account has one id on both platforms) for the life of the program, so that the objects it
+    /// has loaded are shared by all its callers. Without an account the service reaches the
+    /// common store only.
     /// </summary>
     public static class DataServiceFactroy
     {
-        private static readonly Dictionary<long, DataService> services = new Dictionary<long, DataService>();
+        private static readonly Dictionary<KeyValuePair<SearchEngineType, long>, DataService> services = new Dictionary<KeyValuePair<SearchEngineType, long>, DataService>();
         private static IServiceProvider registeredProvider;
 
         /// <summary>
@@ -39,10 +40,11 @@ namespace GarveRel.DataAccess
             lock (services)
             {
                 DataService service;
-                if (!services.TryGetValue(account.ID, out service) || !ReferenceEquals(service.Account, account) && service.Account.ID != account.ID)
+                var key = new KeyValuePair<SearchEngineType, long>(account.SearchEngineID, account.ID);
+                if (!services.TryGetValue(key, out service) || !ReferenceEquals(service.Account, account) && service.Account.ID != account.ID)
                 {
                     service = new DataService(account, provider);
-                    services[account.ID] = service;
+                    services[key] = service;
                 }
                 else if (provider != null)
                 {
@@ -55,11 +57,11 @@ namespace GarveRel.DataAccess
         /// <summary>
         /// Forgets the service of the account (its store is unloaded).
         /// </summary>
-        internal static void Remove(long accountId)
+        internal static void Remove(SEMAccountBase account)
         {
             lock (services)
             {
-                services.Remove(accountId);
+                services.Remove(new KeyValuePair<SearchEngineType, long>(account.SearchEngineID, account.ID));
             }
         }
     }

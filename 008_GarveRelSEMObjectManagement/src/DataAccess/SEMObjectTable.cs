@@ -50,7 +50,7 @@ namespace GarveRel.DataAccess
         public Func<IDataReader, List<SEMObjectBase>> Read { get; private set; }
 
         /// <summary>
-        /// Registers the tables of the program's objects (SEMObjectTable.Phoenix.cs) once.
+        /// Registers the tables of the program's objects (SEMObjectTable.Phoenix.cs, SEMObjectTable.Beidou.cs) once.
         /// </summary>
         private static void EnsureDefaultTables()
         {
@@ -63,9 +63,12 @@ namespace GarveRel.DataAccess
                 defaultsRegistered = true;
             }
             RegisterDefaultTables();
+            RegisterBeidouTables();
         }
 
         static partial void RegisterDefaultTables();
+
+        static partial void RegisterBeidouTables();
 
         /// <summary>
         /// Registers the table of a detail type, in place of the one the program registers.

@@ -28,9 +28,18 @@ namespace GarveRel.DataAccess
             UpdateObjects(new[] { semObject }, propertyName, propertyValue);
         }
 
+        /// <summary>
+        /// Sets the property of the objects to the value; without a property name the objects'
+        /// rows are written as the objects are (the download's account, whose properties it set).
+        /// </summary>
         public void UpdateObjects(IEnumerable<SEMObjectBase> semObjects, string propertyName, object propertyValue)
         {
             List<SEMObjectBase> list = ToList(semObjects);
+            if (string.IsNullOrEmpty(propertyName))
+            {
+                Write(() => this.dataService.Store.Save(list));
+                return;
+            }
             SetValues(list, propertyName, list.Select(o => propertyValue).ToList(), true);
         }
 

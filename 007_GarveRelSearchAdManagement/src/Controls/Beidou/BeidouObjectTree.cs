@@ -399,8 +399,9 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
                 return;
 
             // Children use the same order as root nodes: not-New before New, then by name within
-            // each group, because the second OrderBy is stable.
-            var childrenObjs = semObj.Children.OrderBy(c => c.Name).OrderBy(c => c.LocalStatus != SEMObjectStatus.New ? 0 : 1);
+            // each group, because the second OrderBy is stable. Only the kinds the tree shows get
+            // nodes (an ad group's children are its creatives).
+            var childrenObjs = semObj.Children.Where(IsEffectiveSEMObject).OrderBy(c => c.Name).OrderBy(c => c.LocalStatus != SEMObjectStatus.New ? 0 : 1);
             if (childrenObjs.Count() > 0)
             {
                 foreach (var childObj in childrenObjs)
@@ -881,6 +882,15 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
         protected override void InitTreeViewNodeImageData()
         {
             base.InitTreeViewNodeImageData();
+            // The base gives the account, campaign and ad group images to the Phoenix types; this
+            // tree's nodes are the Beidou ones.
+            int index;
+            if (dicObjTypeImages.TryGetValue(SEMObjectDetailType.PhoenixAccount, out index))
+            {
+                dicObjTypeImages[SEMObjectDetailType.BeidouAccount] = index;
+                dicObjTypeImages[SEMObjectDetailType.BeidouCampaign] = dicObjTypeImages[SEMObjectDetailType.PhoenixCampaign];
+                dicObjTypeImages[SEMObjectDetailType.BeidouAdGroup] = dicObjTypeImages[SEMObjectDetailType.PhoenixAdGroup];
+            }
         }
 
         public override void SelectTreeNode(SEMObjectBase semObj)

@@ -206,3 +206,216 @@ CREATE TABLE IF NOT EXISTS PerfData (
     PRIMARY KEY (PerfType, PerfDate, RowKey)
 );
 CREATE INDEX IF NOT EXISTS IX_PerfData_Date ON PerfData (PerfType, PerfDate);
+
+-- Beidou objects (GarveRel.Beidou.Entity, SEMObjectTable.Beidou.cs), in a Beidou account's store: a column holds
+-- the object's property of its name; a property that marks a change comes after the values whose setters may set it.
+CREATE TABLE IF NOT EXISTS BeidouUser (
+    Id INTEGER NOT NULL PRIMARY KEY,
+    AccountId INTEGER, UserName TEXT, Password TEXT, UserRoles TEXT, IsTokenUser BOOLEAN, UcID INTEGER,
+    Target TEXT,
+    LocalStatus TINYINT NOT NULL DEFAULT 0,
+    LocalState INTEGER NOT NULL DEFAULT 0,
+    ServerStatus TINYINT NOT NULL DEFAULT 0,
+    HasChangedChild BOOLEAN NOT NULL DEFAULT 0,
+    LastUpdateTime DATETIME NOT NULL
+);
+
+CREATE TABLE IF NOT EXISTS BeidouAccount (
+    Id INTEGER NOT NULL PRIMARY KEY,
+    ParentId INTEGER NOT NULL,
+    Name TEXT, Balance DOUBLE, ReviewedServerSideChange BOOLEAN NOT NULL DEFAULT 0, LastDownloadDate DATETIME,
+    LocalStatus TINYINT NOT NULL DEFAULT 0,
+    LocalState INTEGER NOT NULL DEFAULT 0,
+    ServerStatus TINYINT NOT NULL DEFAULT 0,
+    HasChangedChild BOOLEAN NOT NULL DEFAULT 0,
+    LastUpdateTime DATETIME NOT NULL
+);
+CREATE INDEX IF NOT EXISTS IX_BeidouAccount_ParentId ON BeidouAccount (ParentId);
+
+CREATE TABLE IF NOT EXISTS BeidouCampaign (
+    Id INTEGER NOT NULL PRIMARY KEY,
+    ParentId INTEGER NOT NULL,
+    Name TEXT, Budget DOUBLE, Pause BOOLEAN, Schedule TEXT, StartTime DATETIME, EndTime DATETIME, Device INT,
+    MobileDevice INT, MobileOS TEXT, MobilePriceRatio DOUBLE, Status INT, LastDownloadDate DATETIME,
+    LocalStatus TINYINT NOT NULL DEFAULT 0,
+    LocalState INTEGER NOT NULL DEFAULT 0,
+    ServerStatus TINYINT NOT NULL DEFAULT 0,
+    HasChangedChild BOOLEAN NOT NULL DEFAULT 0,
+    LastUpdateTime DATETIME NOT NULL
+);
+CREATE INDEX IF NOT EXISTS IX_BeidouCampaign_ParentId ON BeidouCampaign (ParentId);
+
+CREATE TABLE IF NOT EXISTS BeidouAdGroup (
+    Id INTEGER NOT NULL PRIMARY KEY,
+    ParentId INTEGER NOT NULL,
+    Name TEXT, Price DOUBLE, Pause BOOLEAN, Status INT, ExcludeIp TEXT, RegionTarget TEXT,
+    ServerDisplayType INT, DisplayType INT, ExcludeGenderType INT, TargetRangeType INT, AdGroupInterestType INT,
+    AdGroupTargetType INT, AdGroupQueryType INT, AliveDays INT, QTAliveDays INT, ChangedTarget BOOLEAN,
+    VTChanged BOOLEAN, RTChanged BOOLEAN, ChangedRange BOOLEAN, InterestTypeChanged BOOLEAN,
+    ExcluedeIPChanged BOOLEAN, RegionTargetChanged BOOLEAN,
+    LocalStatus TINYINT NOT NULL DEFAULT 0,
+    LocalState INTEGER NOT NULL DEFAULT 0,
+    ServerStatus TINYINT NOT NULL DEFAULT 0,
+    HasChangedChild BOOLEAN NOT NULL DEFAULT 0,
+    LastUpdateTime DATETIME NOT NULL
+);
+CREATE INDEX IF NOT EXISTS IX_BeidouAdGroup_ParentId ON BeidouAdGroup (ParentId);
+
+CREATE TABLE IF NOT EXISTS BeidouWordCreative (
+    Id INTEGER NOT NULL PRIMARY KEY,
+    ParentId INTEGER NOT NULL,
+    AdType INT, Title TEXT, Description1 TEXT, Description2 TEXT, LinkUrl TEXT, ShowUrl TEXT,
+    MobileLinkUrl TEXT, MobileShowUrl TEXT, UrlParameter TEXT, Pause BOOLEAN, Status INT, PauseChanged BOOLEAN,
+    LocalStatus TINYINT NOT NULL DEFAULT 0,
+    LocalState INTEGER NOT NULL DEFAULT 0,
+    ServerStatus TINYINT NOT NULL DEFAULT 0,
+    HasChangedChild BOOLEAN NOT NULL DEFAULT 0,
+    LastUpdateTime DATETIME NOT NULL
+);
+CREATE INDEX IF NOT EXISTS IX_BeidouWordCreative_ParentId ON BeidouWordCreative (ParentId);
+
+CREATE TABLE IF NOT EXISTS BeidouImageCreative (
+    Id INTEGER NOT NULL PRIMARY KEY,
+    ParentId INTEGER NOT NULL,
+    AdType INT, ImgTitle TEXT, LinkUrl TEXT, ShowUrl TEXT, MobileLinkUrl TEXT, MobileShowUrl TEXT,
+    UrlParameter TEXT, ImageOnlineURL TEXT, ImageURI TEXT, UploadImgPath TEXT, Width INT, Height INT,
+    Size INTEGER, ImageStatus INT, Pause BOOLEAN, Status INT, PauseChanged BOOLEAN,
+    LocalStatus TINYINT NOT NULL DEFAULT 0,
+    LocalState INTEGER NOT NULL DEFAULT 0,
+    ServerStatus TINYINT NOT NULL DEFAULT 0,
+    HasChangedChild BOOLEAN NOT NULL DEFAULT 0,
+    LastUpdateTime DATETIME NOT NULL
+);
+CREATE INDEX IF NOT EXISTS IX_BeidouImageCreative_ParentId ON BeidouImageCreative (ParentId);
+
+CREATE TABLE IF NOT EXISTS BeidouQTWord (
+    Id INTEGER NOT NULL PRIMARY KEY,
+    ParentId INTEGER NOT NULL,
+    Name TEXT, MatchModel INT, DisplayStatus INT,
+    LocalStatus TINYINT NOT NULL DEFAULT 0,
+    LocalState INTEGER NOT NULL DEFAULT 0,
+    ServerStatus TINYINT NOT NULL DEFAULT 0,
+    HasChangedChild BOOLEAN NOT NULL DEFAULT 0,
+    LastUpdateTime DATETIME NOT NULL
+);
+CREATE INDEX IF NOT EXISTS IX_BeidouQTWord_ParentId ON BeidouQTWord (ParentId);
+
+CREATE TABLE IF NOT EXISTS BeidouInterest (
+    Id INTEGER NOT NULL PRIMARY KEY,
+    ParentId INTEGER NOT NULL,
+    InterestID INTEGER, InterestType INT, Name TEXT, Price DOUBLE,
+    LocalStatus TINYINT NOT NULL DEFAULT 0,
+    LocalState INTEGER NOT NULL DEFAULT 0,
+    ServerStatus TINYINT NOT NULL DEFAULT 0,
+    HasChangedChild BOOLEAN NOT NULL DEFAULT 0,
+    LastUpdateTime DATETIME NOT NULL
+);
+CREATE INDEX IF NOT EXISTS IX_BeidouInterest_ParentId ON BeidouInterest (ParentId);
+
+CREATE TABLE IF NOT EXISTS BeidouTrade (
+    Id INTEGER NOT NULL PRIMARY KEY,
+    ParentId INTEGER NOT NULL,
+    TradeID INTEGER, Name TEXT, Price DOUBLE, HasChoosedAllSubTrades BOOLEAN, PriceChanged BOOLEAN,
+    LocalStatus TINYINT NOT NULL DEFAULT 0,
+    LocalState INTEGER NOT NULL DEFAULT 0,
+    ServerStatus TINYINT NOT NULL DEFAULT 0,
+    HasChangedChild BOOLEAN NOT NULL DEFAULT 0,
+    LastUpdateTime DATETIME NOT NULL
+);
+CREATE INDEX IF NOT EXISTS IX_BeidouTrade_ParentId ON BeidouTrade (ParentId);
+
+CREATE TABLE IF NOT EXISTS BeidouSite (
+    Id INTEGER NOT NULL PRIMARY KEY,
+    ParentId INTEGER NOT NULL,
+    TradeId INTEGER, Name TEXT, URL TEXT, Price DOUBLE,
+    LocalStatus TINYINT NOT NULL DEFAULT 0,
+    LocalState INTEGER NOT NULL DEFAULT 0,
+    ServerStatus TINYINT NOT NULL DEFAULT 0,
+    HasChangedChild BOOLEAN NOT NULL DEFAULT 0,
+    LastUpdateTime DATETIME NOT NULL
+);
+CREATE INDEX IF NOT EXISTS IX_BeidouSite_ParentId ON BeidouSite (ParentId);
+
+CREATE TABLE IF NOT EXISTS BeidouExcludeIp (
+    Id INTEGER NOT NULL PRIMARY KEY,
+    ParentId INTEGER NOT NULL,
+    Name TEXT,
+    LocalStatus TINYINT NOT NULL DEFAULT 0,
+    LocalState INTEGER NOT NULL DEFAULT 0,
+    ServerStatus TINYINT NOT NULL DEFAULT 0,
+    HasChangedChild BOOLEAN NOT NULL DEFAULT 0,
+    LastUpdateTime DATETIME NOT NULL
+);
+CREATE INDEX IF NOT EXISTS IX_BeidouExcludeIp_ParentId ON BeidouExcludeIp (ParentId);
+
+CREATE TABLE IF NOT EXISTS BeidouPeople (
+    Id INTEGER NOT NULL PRIMARY KEY,
+    ParentId INTEGER NOT NULL,
+    PeopleID INTEGER, Name TEXT, AliveDays INT, CookieNum INTEGER,
+    LocalStatus TINYINT NOT NULL DEFAULT 0,
+    LocalState INTEGER NOT NULL DEFAULT 0,
+    ServerStatus TINYINT NOT NULL DEFAULT 0,
+    HasChangedChild BOOLEAN NOT NULL DEFAULT 0,
+    LastUpdateTime DATETIME NOT NULL
+);
+CREATE INDEX IF NOT EXISTS IX_BeidouPeople_ParentId ON BeidouPeople (ParentId);
+
+CREATE TABLE IF NOT EXISTS BeidouExcludeWord (
+    Id INTEGER NOT NULL PRIMARY KEY,
+    ParentId INTEGER NOT NULL,
+    Name TEXT,
+    LocalStatus TINYINT NOT NULL DEFAULT 0,
+    LocalState INTEGER NOT NULL DEFAULT 0,
+    ServerStatus TINYINT NOT NULL DEFAULT 0,
+    HasChangedChild BOOLEAN NOT NULL DEFAULT 0,
+    LastUpdateTime DATETIME NOT NULL
+);
+CREATE INDEX IF NOT EXISTS IX_BeidouExcludeWord_ParentId ON BeidouExcludeWord (ParentId);
+
+CREATE TABLE IF NOT EXISTS BeidouExcludeSite (
+    Id INTEGER NOT NULL PRIMARY KEY,
+    ParentId INTEGER NOT NULL,
+    Name TEXT, URL TEXT,
+    LocalStatus TINYINT NOT NULL DEFAULT 0,
+    LocalState INTEGER NOT NULL DEFAULT 0,
+    ServerStatus TINYINT NOT NULL DEFAULT 0,
+    HasChangedChild BOOLEAN NOT NULL DEFAULT 0,
+    LastUpdateTime DATETIME NOT NULL
+);
+CREATE INDEX IF NOT EXISTS IX_BeidouExcludeSite_ParentId ON BeidouExcludeSite (ParentId);
+
+CREATE TABLE IF NOT EXISTS BeidouExcludeInterest (
+    Id INTEGER NOT NULL PRIMARY KEY,
+    ParentId INTEGER NOT NULL,
+    InterestID INTEGER, InterestType INT, Name TEXT,
+    LocalStatus TINYINT NOT NULL DEFAULT 0,
+    LocalState INTEGER NOT NULL DEFAULT 0,
+    ServerStatus TINYINT NOT NULL DEFAULT 0,
+    HasChangedChild BOOLEAN NOT NULL DEFAULT 0,
+    LastUpdateTime DATETIME NOT NULL
+);
+CREATE INDEX IF NOT EXISTS IX_BeidouExcludeInterest_ParentId ON BeidouExcludeInterest (ParentId);
+
+CREATE TABLE IF NOT EXISTS BeidouExcludePeople (
+    Id INTEGER NOT NULL PRIMARY KEY,
+    ParentId INTEGER NOT NULL,
+    PeopleID INTEGER, Name TEXT, AliveDays INT, CookieNum INTEGER,
+    LocalStatus TINYINT NOT NULL DEFAULT 0,
+    LocalState INTEGER NOT NULL DEFAULT 0,
+    ServerStatus TINYINT NOT NULL DEFAULT 0,
+    HasChangedChild BOOLEAN NOT NULL DEFAULT 0,
+    LastUpdateTime DATETIME NOT NULL
+);
+CREATE INDEX IF NOT EXISTS IX_BeidouExcludePeople_ParentId ON BeidouExcludePeople (ParentId);
+
+CREATE TABLE IF NOT EXISTS BeidouRTRelation (
+    Id INTEGER NOT NULL PRIMARY KEY,
+    ParentId INTEGER NOT NULL,
+    Name TEXT, RelationType INT, FcPlanID INTEGER, FcUnitID INTEGER, FcPlanName TEXT, FcUnitName TEXT,
+    LocalStatus TINYINT NOT NULL DEFAULT 0,
+    LocalState INTEGER NOT NULL DEFAULT 0,
+    ServerStatus TINYINT NOT NULL DEFAULT 0,
+    HasChangedChild BOOLEAN NOT NULL DEFAULT 0,
+    LastUpdateTime DATETIME NOT NULL
+);
+CREATE INDEX IF NOT EXISTS IX_BeidouRTRelation_ParentId ON BeidouRTRelation (ParentId);
