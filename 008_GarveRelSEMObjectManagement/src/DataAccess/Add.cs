@@ -43,6 +43,7 @@ namespace GarveRel.DataAccess
             }
             try
             {
+                this.dataService.Store.GiveNewIds(list);
                 this.dataService.Store.Save(list);
             }
             catch (Exception)

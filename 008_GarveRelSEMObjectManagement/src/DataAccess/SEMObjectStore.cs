@@ -49,6 +49,26 @@ namespace GarveRel.DataAccess
         }
 
         /// <summary>
+        /// Gives each new object (the id -1 it is made with) an id of its own below those of its
+        /// table, until the upload gives it the server's.
+        /// </summary>
+        public void GiveNewIds(IEnumerable<SEMObjectBase> semObjects)
+        {
+            foreach (var group in GroupByTable(semObjects.Where(o => o != null && o.ID == -1)))
+            {
+                long id = Math.Min(Convert.ToInt64(SQLiteHelper.ExecuteScalar(this.ConnectionString,
+                    "SELECT IFNULL(MIN(Id), 0) FROM [" + group.Key.Name + "]", new Dictionary<string, object>())), -1);
+                using (new ChangedMapDisabler())
+                {
+                    foreach (SEMObjectBase semObject in group.Value)
+                    {
+                        semObject.ID = --id;
+                    }
+                }
+            }
+        }
+
+        /// <summary>
         /// Writes one property of each object into its column; values pairs with semObjects one to
         /// one. A property that has no column is not stored.
         /// </summary>

@@ -128,8 +128,9 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
                 SEMObjectBase adgroup;      //推广组
 
                 // The starting target is taken from DestParent: a campaign alone, or a group
-                // together with its campaign. Any other parent preselects nothing.
-                switch (titleObject.DestParent.ObjectType)
+                // together with its campaign. Any other parent, or none (nothing chosen in the
+                // tree), preselects nothing.
+                switch (titleObject.DestParent != null ? titleObject.DestParent.ObjectType : SEMObjectType.Unknown)
                 {
                     case SEMObjectType.Campaign:
                         campaign = titleObject.DestParent;
@@ -1312,7 +1313,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
             SEMObjectBase campaign;     //推广计划
             SEMObjectBase adgroup;      //推广组
 
-            switch (tiTleObject.DestParent.ObjectType)
+            switch (tiTleObject.DestParent != null ? tiTleObject.DestParent.ObjectType : SEMObjectType.Unknown)
             {
                 case SEMObjectType.Campaign:
                     campaign = tiTleObject.DestParent;

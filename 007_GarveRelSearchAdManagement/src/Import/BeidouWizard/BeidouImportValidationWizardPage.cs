@@ -270,6 +270,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
             ReadExcelEngine.ImportManager.ReadObject.ValidatyChanged += ReadObject_ValidatyChanged;
             // Set last so Finish cannot be enabled before the outcome is known.
             isValidationComplete = true;
+            SetFinishButtonEnable(FinishCanBeEnabled());
         }
         /// <summary>
         /// 根据用户对已存在的排除站点的选择结果进行处理
@@ -434,6 +435,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
             // The read object reports validity changes after validation, and these replace the
             // computed count.
             canImport = e.Enabled;
+            SetFinishButtonEnable(FinishCanBeEnabled());
         }
 
         void ReportProcess(string message)

@@ -40,6 +40,9 @@ namespace GarveRel.SEMObjects.Design
         /// </summary>
         public int ValidDataCount { get; set; }
 
-        public ExParameter Expara { get; set; }
+        /// <summary>
+        /// The extra parameters of the read managers; the wizards set them on a new template.
+        /// </summary>
+        public ExParameter Expara { get; set; } = new ExParameter();
     }
 }
