@@ -129,6 +129,8 @@ namespace AdServer
             C("ReportService", "getReportState", (s, c) => c.Response["isGenerated"] = s.Files.State((string)c.Request["reportId"], c)),
             C("ReportService", "getReportFileUrl", (s, c) => c.Response["reportFilePath"] = s.Files.Url((string)c.Request["reportId"], c)),
             C("AccountService", "getAccountInfo", (s, c) => c.Response["accountInfo"] = s.BeidouAccount(c.User)),
+            // The user's custom interests (the interest editor's groups), as its store entry lists them.
+            C("InterestService", "getAllCustomInterest", (s, c) => c.Response["customInterests"] = (s.Store.Platform(c.User, Store.Beidou)["customInterests"] ?? new JArray()).DeepClone()),
             C("AccountFileService", "getAccountFileId", (s, c) => c.Response["fileId"] = s.Files.BeidouAccountFile(c.User, c.Request.SelectToken("accountFileRequest.campaignIds"))),
             C("AccountFileService", "getAccountFileState", (s, c) => c.Response["isGenerated"] = s.Files.State((string)c.Request["fileId"], c)),
             C("AccountFileService", "getAccountFileUrl", (s, c) => { c.Response["filePath"] = s.Files.Url((string)c.Request["fileId"], c); c.Response["md5"] = s.Files.Md5((string)c.Request["fileId"]); }),

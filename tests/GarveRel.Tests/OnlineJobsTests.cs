@@ -282,6 +282,8 @@ namespace GarveRel.Tests
 
             Assert.Equal(820.0, info.Balance);
             Assert.Equal(new long[] { 20101 }, campaigns.Select(c => c.ID));
+            // The interest editor's custom interests of the user.
+            Assert.Equal(new[] { "Marathon runners" }, online.GetAllITGroup(info, user).Select(i => i.customItName));
             BeidouUser wrong = new BeidouUser("alice", "bob-pass-2");
             Assert.Throws<Exception>(() => online.GetChildObjects(new BeidouAccount(wrong, 7001), wrong, SEMObjectDetailType.BeidouAccount).ToList());    // the program's "user name or password wrong"
         }
