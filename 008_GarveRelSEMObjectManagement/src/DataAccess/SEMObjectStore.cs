@@ -49,21 +49,26 @@ namespace GarveRel.DataAccess
         }
 
         /// <summary>
-        /// Gives each new object (the id -1 it is made with) an id of its own below those of its
-        /// table, until the upload gives it the server's.
+        /// Gives new objects ids of their own: an object whose id is negative (not yet online) and
+        /// taken, by a stored row of its table or by an object before it, gets the next free id
+        /// below the table's smallest (new objects start at -1, so two of them shared a row).
         /// </summary>
-        public void GiveNewIds(IEnumerable<SEMObjectBase> semObjects)
+        public void GiveFreeIds(IEnumerable<SEMObjectBase> semObjects)
         {
-            foreach (var group in GroupByTable(semObjects.Where(o => o != null && o.ID == -1)))
+            foreach (var group in GroupByTable(semObjects))
             {
-                long id = Math.Min(Convert.ToInt64(SQLiteHelper.ExecuteScalar(this.ConnectionString,
-                    "SELECT IFNULL(MIN(Id), 0) FROM [" + group.Key.Name + "]", new Dictionary<string, object>())), -1);
-                using (new ChangedMapDisabler())
+                object min = SQLiteHelper.ExecuteScalar(this.ConnectionString, "SELECT MIN(Id) FROM [" + group.Key.Name + "]", null);
+                long next = Math.Min(0L, min == null || min is DBNull ? 0L : Convert.ToInt64(min)) - 1;
+                var taken = new HashSet<long>();
+                foreach (SEMObjectBase semObject in group.Value)
                 {
-                    foreach (SEMObjectBase semObject in group.Value)
+                    if (semObject.ID < 0 && (taken.Contains(semObject.ID) || Convert.ToInt64(SQLiteHelper.ExecuteScalar(this.ConnectionString,
+                        "SELECT COUNT(*) FROM [" + group.Key.Name + "] WHERE Id = @id", new Dictionary<string, object> { { "@id", semObject.ID } })) > 0))
                     {
-                        semObject.ID = --id;
+                        semObject.ID = next;
                     }
+                    taken.Add(semObject.ID);
+                    next = Math.Min(next, semObject.ID) - 1;
                 }
             }
         }

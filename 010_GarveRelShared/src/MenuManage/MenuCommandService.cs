@@ -51,7 +51,8 @@ namespace GarveRel.Shared.MenuManage
 
         /// <summary>
         /// Binds a ribbon button to the command the same way: its ButtonClick runs the command,
-        /// and while the application is idle its Enabled follows the handler's UpdateCommand.
+        /// and while the application is idle its Enabled follows each change of the handler's
+        /// UpdateCommand.
         /// </summary>
         public void AddUICommand(RibbonButtonBaseControl button, CommandID commandID)
         {
@@ -118,6 +119,12 @@ namespace GarveRel.Shared.MenuManage
                         }
                     }
                     this.CloseContextMenu();
+                    if (menuItem.Owner == null)
+                    {
+                        // An item on no strip (the trees' context menu): its drop-down shows as a
+                        // menu of its own (Mono places a drop-down by its owner item's strip).
+                        menuItem.DropDown.OwnerItem = null;
+                    }
                     this.shownMenu = menuItem.DropDown;
                     this.shownMenu.Show(new Point(x, y));
                     return;
@@ -178,7 +185,9 @@ namespace GarveRel.Shared.MenuManage
             {
                 strip = ((ToolStripDropDown)strip).OwnerItem.Owner;
             }
-            Control control = strip;
+            // A drop-down shown on its own (the trees' context menu) leads through the control that
+            // made this service.
+            Control control = (Control)strip ?? this.owner;
             if (control is ContextMenuStrip && ((ContextMenuStrip)control).SourceControl != null)
             {
                 control = ((ContextMenuStrip)control).SourceControl;
@@ -188,7 +197,7 @@ namespace GarveRel.Shared.MenuManage
                 return null;
             }
             Control top = control.TopLevelControl ?? control.FindForm();
-            return top as ICommandHandler;
+            return (top as ICommandHandler) ?? (this.owner != null ? this.owner.TopLevelControl as ICommandHandler : null);
         }
 
         private void Item_Click(object sender, EventArgs e)
@@ -244,7 +253,11 @@ namespace GarveRel.Shared.MenuManage
                     continue;
                 }
                 ICommandHandler handler = (this.owner as ICommandHandler) ?? (pair.Key.FindForm() as ICommandHandler);
-                if (handler != null && handler.UpdateCommand(pair.Value) && pair.Key.Enabled != pair.Value.Enabled)
+                // Only a change of the command's state is shown: the ribbon sets its menu buttons
+                // from their menus inside UpdateCommand, and undoing that on every idle made the
+                // two turn the button over without end (under Mono no window then painted).
+                bool wasEnabled = pair.Value.Enabled;
+                if (handler != null && handler.UpdateCommand(pair.Value) && pair.Value.Enabled != wasEnabled)
                 {
                     pair.Key.Enabled = pair.Value.Enabled;
                 }
