@@ -356,13 +356,13 @@ namespace GarveRel.Search.AdManagement
                 var isPass = true;
                 switch (this.sourceObject.CurrentParentType)
                 {
-                    case SEMObjectType.Campaign:
+                    case SEMObjectType.Account:
                         isPass = this.sourceObject.CurrentParent.Children.Where(cam => cam.Children.Where(adgroup => (short)(((BeidouAdGroup)adgroup).DisplayType & GarveRel.Beidou.Entity.AdgroupDisplayTypes.Text) == (short)(GarveRel.Beidou.Entity.AdgroupDisplayTypes.Text)).Count() > 0).Count() > 0;
                         break;
-                    case SEMObjectType.AdGroup:
+                    case SEMObjectType.Campaign:
                         isPass = this.sourceObject.CurrentParent.Children.Where(adgroup => (short)(((BeidouAdGroup)adgroup).DisplayType & GarveRel.Beidou.Entity.AdgroupDisplayTypes.Text) == (short)(GarveRel.Beidou.Entity.AdgroupDisplayTypes.Text)).Count() > 0;
                         break;
-                    case SEMObjectType.BeidouAdgroupCreative:
+                    case SEMObjectType.AdGroup:
                         isPass = (short)(((BeidouAdGroup)this.sourceObject.CurrentParent).DisplayType & GarveRel.Beidou.Entity.AdgroupDisplayTypes.Text) == (short)(GarveRel.Beidou.Entity.AdgroupDisplayTypes.Text);
                         break;
                 }
@@ -636,21 +636,21 @@ namespace GarveRel.Search.AdManagement
             if (targetPageType == SEMObjectType.SiteAdd)
             {
                 // For chosen sites, at least one group in scope must use a customized delivery
-                // range. Under a campaign-type parent this looks one level deeper. For example,
+                // range. Under an account this looks one level deeper. For example,
                 // two children where only one has a Customize group still passes.
                 bool isPass = true; string text = null;
                 switch (this.sourceObject.CurrentParentType)
                 {
-                    case SEMObjectType.Campaign:
-                        // For an ad-group-creative parent the text stays null, and C# concatenates
+                    case SEMObjectType.Account:
+                        // For an ad group parent the text stays null, and C# concatenates
                         // null as empty, so the message starts directly with the rule.
                         isPass = (this.sourceObject.CurrentParent.Children.Where(cam => cam.Children.Where(adgroup => ((BeidouAdGroup)adgroup).TargetRangeType == GarveRel.Beidou.Entity.AdgroupTargetRangeType.Custom).Count() > 0).Count() > 0); text = "账户下没有";
 
                         break;
-                    case SEMObjectType.AdGroup:
+                    case SEMObjectType.Campaign:
                         isPass = (this.sourceObject.CurrentParent.Children.Where(adgroup => ((BeidouAdGroup)adgroup).TargetRangeType == GarveRel.Beidou.Entity.AdgroupTargetRangeType.Custom).Count() > 0); text = "推广计划下没有";
                         break;
-                    case SEMObjectType.BeidouAdgroupCreative:
+                    case SEMObjectType.AdGroup:
                         isPass = ((BeidouAdGroup)this.sourceObject.CurrentParent).TargetRangeType == GarveRel.Beidou.Entity.AdgroupTargetRangeType.Custom;
                         break;
                 }
@@ -673,18 +673,18 @@ namespace GarveRel.Search.AdManagement
                 bool isPass = true; string text = null;
                 switch (this.sourceObject.CurrentParentType)
                 {
-                    case SEMObjectType.Campaign:
+                    case SEMObjectType.Account:
                         // Market targeting needs a Customize range and a DisplayType that is not
                         // exactly Suppended. This is an equality test, unlike the bitwise Word
                         // test used for word creatives.
                         isPass = (this.sourceObject.CurrentParent.Children.Where(cam => cam.Children.Where(adgroup => ((BeidouAdGroup)adgroup).TargetRangeType == GarveRel.Beidou.Entity.AdgroupTargetRangeType.Custom && ((BeidouAdGroup)adgroup).DisplayType != GarveRel.Beidou.Entity.AdgroupDisplayTypes.Suppended).Count() > 0).Count() > 0);
                         text = "账户下没有";
                         break;
-                    case SEMObjectType.AdGroup:
+                    case SEMObjectType.Campaign:
                         isPass = (this.sourceObject.CurrentParent.Children.Where(adgroup => ((BeidouAdGroup)adgroup).TargetRangeType == GarveRel.Beidou.Entity.AdgroupTargetRangeType.Custom && ((BeidouAdGroup)adgroup).DisplayType != GarveRel.Beidou.Entity.AdgroupDisplayTypes.Suppended).Count() > 0);
                         text = "推广计划下没有";
                         break;
-                    case SEMObjectType.BeidouAdgroupCreative:
+                    case SEMObjectType.AdGroup:
                         var group = ((BeidouAdGroup)this.sourceObject.CurrentParent);
                         isPass = group.TargetRangeType == GarveRel.Beidou.Entity.AdgroupTargetRangeType.Custom && group.DisplayType != GarveRel.Beidou.Entity.AdgroupDisplayTypes.Suppended;
                         break;
@@ -707,15 +707,15 @@ namespace GarveRel.Search.AdManagement
                 bool isPass = true; string text = null;
                 switch (this.sourceObject.CurrentParentType)
                 {
-                    case SEMObjectType.Campaign:
+                    case SEMObjectType.Account:
                         isPass = (this.sourceObject.CurrentParent.Children.Where(cam => cam.Children.Where(adgroup => ((BeidouAdGroup)adgroup).AdGroupTargetType == GarveRel.Beidou.Entity.AdgroupTargetInfoType.Query).Count() > 0).Count() > 0);
                         text = "账户下";
                         break;
-                    case SEMObjectType.AdGroup:
+                    case SEMObjectType.Campaign:
                         isPass = (this.sourceObject.CurrentParent.Children.Where(adgroup => ((BeidouAdGroup)adgroup).AdGroupTargetType == GarveRel.Beidou.Entity.AdgroupTargetInfoType.Query).Count() > 0);
                         text = "推广计划下";
                         break;
-                    case SEMObjectType.BeidouAdgroupCreative:
+                    case SEMObjectType.AdGroup:
                         isPass = ((BeidouAdGroup)this.sourceObject.CurrentParent).AdGroupTargetType == GarveRel.Beidou.Entity.AdgroupTargetInfoType.Query;
                         break;
                 }
@@ -737,16 +737,16 @@ namespace GarveRel.Search.AdManagement
                 bool isPass = true; string text = null;
                 switch (this.sourceObject.CurrentParentType)
                 {
-                    case SEMObjectType.Campaign:
+                    case SEMObjectType.Account:
                         // An image creative needs a group whose DisplayType is not None.
                         isPass = (this.sourceObject.CurrentParent.Children.Where(cam => cam.Children.Where(adgroup => ((BeidouAdGroup)adgroup).DisplayType != GarveRel.Beidou.Entity.AdgroupDisplayTypes.None).Count() > 0).Count() > 0);
                         text = "账户下";
                         break;
-                    case SEMObjectType.AdGroup:
+                    case SEMObjectType.Campaign:
                         isPass = (this.sourceObject.CurrentParent.Children.Where(adgroup => ((BeidouAdGroup)adgroup).DisplayType != GarveRel.Beidou.Entity.AdgroupDisplayTypes.None).Count() > 0);
                         text = "推广计划下";
                         break;
-                    case SEMObjectType.BeidouAdgroupCreative:
+                    case SEMObjectType.AdGroup:
                         var group = ((BeidouAdGroup)this.sourceObject.CurrentParent);
                         isPass = group.DisplayType != GarveRel.Beidou.Entity.AdgroupDisplayTypes.None;
                         break;
@@ -770,16 +770,16 @@ namespace GarveRel.Search.AdManagement
                 bool isPass = true; string text = null;
                 switch (this.sourceObject.CurrentParentType)
                 {
-                    case SEMObjectType.Campaign:
+                    case SEMObjectType.Account:
                         // Interest targeting needs a group whose interest type is Choosing.
                         isPass = (this.sourceObject.CurrentParent.Children.Where(cam => cam.Children.Where(adgroup => ((BeidouAdGroup)adgroup).AdGroupInterestType == GarveRel.Beidou.Entity.AdgroupInterestInfoType.Custom).Count() > 0).Count() > 0);
                         text = "账户下";
                         break;
-                    case SEMObjectType.AdGroup:
+                    case SEMObjectType.Campaign:
                         isPass = (this.sourceObject.CurrentParent.Children.Where(adgroup => ((BeidouAdGroup)adgroup).AdGroupInterestType == GarveRel.Beidou.Entity.AdgroupInterestInfoType.Custom).Count() > 0);
                         text = "推广计划下";
                         break;
-                    case SEMObjectType.BeidouAdgroupCreative:
+                    case SEMObjectType.AdGroup:
                         isPass = ((BeidouAdGroup)this.sourceObject.CurrentParent).AdGroupInterestType == GarveRel.Beidou.Entity.AdgroupInterestInfoType.Custom;
                         break;
                 }
@@ -802,15 +802,15 @@ namespace GarveRel.Search.AdManagement
                 bool isPass = true; string text = null;
                 switch (this.sourceObject.CurrentParentType)
                 {
-                    case SEMObjectType.Campaign:
+                    case SEMObjectType.Account:
                         isPass = (this.sourceObject.CurrentParent.Children.Where(cam => cam.Children.Where(adgroup =>  (short)(((BeidouAdGroup)adgroup).DisplayType & GarveRel.Beidou.Entity.AdgroupDisplayTypes.Text) == (short)(GarveRel.Beidou.Entity.AdgroupDisplayTypes.Text)).Count() > 0).Count() > 0);
                         text = "账户下";
                         break;
-                    case SEMObjectType.AdGroup:
+                    case SEMObjectType.Campaign:
                         isPass = (this.sourceObject.CurrentParent.Children.Where(adgroup =>  (short)(((BeidouAdGroup)adgroup).DisplayType & GarveRel.Beidou.Entity.AdgroupDisplayTypes.Text) == (short)(GarveRel.Beidou.Entity.AdgroupDisplayTypes.Text)).Count() > 0);
                         text = "推广计划下";
                         break;
-                    case SEMObjectType.BeidouAdgroupCreative:
+                    case SEMObjectType.AdGroup:
                         isPass = (short)(((BeidouAdGroup)this.sourceObject.CurrentParent).DisplayType & GarveRel.Beidou.Entity.AdgroupDisplayTypes.Text) == (short)(GarveRel.Beidou.Entity.AdgroupDisplayTypes.Text);
                         break;
                 }
@@ -838,11 +838,11 @@ namespace GarveRel.Search.AdManagement
                 bool isPass = true; string text = null;
                 switch (this.sourceObject.CurrentParentType)
                 {
-                    case SEMObjectType.Campaign:
+                    case SEMObjectType.Account:
                         isPass = this.sourceObject.CurrentParent.Children.Where(cam => cam.Children.Count() > 0).Count() > 0;
                         text = "账户下";
                         break;
-                    case SEMObjectType.AdGroup:
+                    case SEMObjectType.Campaign:
                         isPass = this.sourceObject.CurrentParent.Children.Count() > 0;
                         text = "推广计划下";
                         break;

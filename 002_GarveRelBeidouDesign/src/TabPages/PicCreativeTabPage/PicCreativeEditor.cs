@@ -53,6 +53,10 @@ namespace GarveRel.Beidou.Design.TabPages.PicCreativeTabPage
             // The four URL editors that the base class treats as this editor's inputs.
             AllEdits = new SEMObjectInputTypePropertyEditor[]{
                 txtLinkUrl, txtShowUrl, txtMLinkUrl, txtMShowUrl };
+            txtLinkUrl.PropertyName = BeidouImageCreativeProperty.LinkUrl.ToString();
+            txtShowUrl.PropertyName = BeidouImageCreativeProperty.ShowUrl.ToString();
+            txtMLinkUrl.PropertyName = BeidouImageCreativeProperty.MobileLinkUrl.ToString();
+            txtMShowUrl.PropertyName = BeidouImageCreativeProperty.MobileShowUrl.ToString();
 
             SEMObjectPropertyUpdate = new BeidouAdPropertyUpdate();
         }

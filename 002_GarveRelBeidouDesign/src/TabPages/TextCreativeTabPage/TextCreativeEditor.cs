@@ -58,6 +58,14 @@ namespace GarveRel.Beidou.Design.TabPages.TextCreativeTabPage
             // each Set...ModeControlValue method.
             AllEdits = new SEMObjectInputTypePropertyEditor[] { txtTitle, txtDescription1, txtDescription2, 
                 txtLinkUrl, txtShowUrl, txtMLinkUrl, txtMShowUrl};
+            // Each box stores its entry under the creative property it edits.
+            txtTitle.PropertyName = BeidouWordCreativeProperty.Title.ToString();
+            txtDescription1.PropertyName = BeidouWordCreativeProperty.Description1.ToString();
+            txtDescription2.PropertyName = BeidouWordCreativeProperty.Description2.ToString();
+            txtLinkUrl.PropertyName = BeidouWordCreativeProperty.LinkUrl.ToString();
+            txtShowUrl.PropertyName = BeidouWordCreativeProperty.ShowUrl.ToString();
+            txtMLinkUrl.PropertyName = BeidouWordCreativeProperty.MobileLinkUrl.ToString();
+            txtMShowUrl.PropertyName = BeidouWordCreativeProperty.MobileShowUrl.ToString();
             SEMObjectPropertyUpdate = new Beidou.Design.TabPages.PicCreativeTabPage.BeidouAdPropertyUpdate();
         }
 

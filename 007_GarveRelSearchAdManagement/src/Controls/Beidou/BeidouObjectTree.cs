@@ -439,8 +439,9 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
 
 
         /// <summary>
-        /// Campaign gives [campaign], ad group gives [ad group], and keyword gives [its parent ad
-        /// group, keyword]. Any other type returns null.
+        /// Campaign gives [campaign], ad group gives [its campaign, ad group] (campaigns are the
+        /// tree's top nodes), and keyword gives [its parent ad group, keyword]. Any other type
+        /// returns null.
         /// </summary>
         protected override List<SEMObjectBase> BuildSearchPath(SEMObjectBase adObject)
         {
@@ -454,6 +455,7 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
                     break;
                 case SEMObjectType.AdGroup:
                     searchFlag = new List<SEMObjectBase>(2);
+                    searchFlag.Add(adObject.Parent);
                     searchFlag.Add(adObject);
                     break;
                 case SEMObjectType.BeidouKeyword:
