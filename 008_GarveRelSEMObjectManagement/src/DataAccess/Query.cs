@@ -147,7 +147,8 @@ namespace GarveRel.DataAccess
         }
 
         /// <summary>
-        /// The validation errors last set on the object, or null when it has none.
+        /// The validation errors last set on the object (none when none were set, as the
+        /// validation, which counts them, expects).
         /// </summary>
         public IEnumerable<SEMObjectValidationResult> GetObjectValidationErrors(SEMObjectBase semObject)
         {
@@ -158,7 +159,7 @@ namespace GarveRel.DataAccess
             lock (this.dataService.ValidationErrors)
             {
                 IEnumerable<SEMObjectValidationResult> errors;
-                return this.dataService.ValidationErrors.TryGetValue(new SEMObjectKey(semObject), out errors) ? errors : null;
+                return this.dataService.ValidationErrors.TryGetValue(new SEMObjectKey(semObject), out errors) ? errors : new SEMObjectValidationResult[0];
             }
         }
 
