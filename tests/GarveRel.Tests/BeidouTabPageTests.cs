@@ -147,5 +147,45 @@ namespace GarveRel.Tests
                 SEMObjectServicesContainer.IsPhoenixEditor = wasPhoenix;
             }
         }
+
+        // An entry typed into a creative editor's box is stored under the property the box edits:
+        // every box of the text and image creative editors names a property of its creative.
+        [Fact]
+        public void CreativeEditorBoxesEditTheirCreativesProperties()
+        {
+            bool wasPhoenix = SEMObjectServicesContainer.IsPhoenixEditor;
+            SEMObjectServicesContainer.IsPhoenixEditor = false;
+            try
+            {
+                foreach (var kind in new[] { new { Type = SEMObjectType.WordAd, Detail = SEMObjectDetailType.BeidouWordAd, Creative = typeof(GarveRel.Beidou.Entity.BeidouWordCreative) },
+                    new { Type = SEMObjectType.ImageAd, Detail = SEMObjectDetailType.BeidouImageAd, Creative = typeof(GarveRel.Beidou.Entity.BeidouImageCreative) } })
+                {
+                    using (var form = new Form())
+                    using (var page = new BeidouGenericTabPage(new QuickEditorSourceObject { CurrentViewMode = SEMViewMode.Beidou }, kind.Type, kind.Detail))
+                    {
+                        form.Controls.Add(page);
+                        form.Show();
+                        page.ActiveControl();
+                        var boxes = Boxes(page.PageEditor).ToArray();
+                        Assert.NotEmpty(boxes);
+                        foreach (SEMObjectInputTypePropertyEditor box in boxes)
+                            Assert.True(!string.IsNullOrEmpty(box.PropertyName) && kind.Creative.GetProperty(box.PropertyName) != null, kind.Type + ": " + box.Name + " edits '" + box.PropertyName + "'");
+                    }
+                }
+            }
+            finally
+            {
+                SEMObjectServicesContainer.IsPhoenixEditor = wasPhoenix;
+            }
+        }
+
+        private static System.Collections.Generic.IEnumerable<SEMObjectInputTypePropertyEditor> Boxes(Control parent)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                if (c is SEMObjectInputTypePropertyEditor) yield return (SEMObjectInputTypePropertyEditor)c;
+                foreach (var d in Boxes(c)) yield return d;
+            }
+        }
     }
 }
