@@ -15,6 +15,8 @@ using Xunit;
 
 namespace GarveRel.Tests
 {
+    // Shares the account store of no user (ConnectionManager) with DataServiceTests.
+    [Collection("AccountStore")]
     public class DataAccessTests : IDisposable
     {
         private readonly string dir = Path.Combine(Path.GetTempPath(), "da-" + Guid.NewGuid().ToString("N"));

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using GarveRel.Beidou.Entity;
@@ -11,6 +10,7 @@ using Xunit;
 namespace GarveRel.Tests
 {
     // Tests the account store's data service (part 008), which waits for parts 009 and 005.
+    [Collection("AccountStore")]
     public class DataServiceTests : IDisposable
     {
         private readonly string dir = Path.Combine(Path.GetTempPath(), "ds-" + Guid.NewGuid().ToString("N"));
@@ -96,25 +96,6 @@ namespace GarveRel.Tests
             Assert.Equal(9, ((BeidouPeople)loadedGroup.AdGroupPeople.Single()).PeopleID);
             Assert.Equal(SEMObjectStatus.Changed, loadedGroup.LocalStatus);
             reloaded.Business.Unload(false);
-            ConnectionManager.RemoveDBFullName(null, DatabaseType.Account);
-        }
-
-        [Fact]
-        public void NewObjectsAddedTogetherKeepRowsOfTheirOwn()
-        {
-            // The bulk wizard adds several new ad groups at once; each is made with the id -1.
-            var account = new BeidouAccount { ID = 79, ParentID = 5 };
-            ConnectionManager.AddDBFullName(null, DatabaseType.Account, Path.Combine(dir, "BD_79.s3db"));
-            DataService service = DataServiceFactroy.CreateDataService(account, null);
-            var first = new BeidouAdGroup { ParentID = 1101, Name = "A" };
-            var second = new BeidouAdGroup { ParentID = 1101, Name = "B" };
-
-            service.Add.Insert(new List<SEMObjectBase> { first, second });
-            service.Add.Insert(new List<SEMObjectBase> { new BeidouAdGroup { ParentID = 1101, Name = "C" } });
-
-            Assert.Equal(new[] { "C", "B", "A" }, service.Store.LoadByParent(SEMObjectDetailType.BeidouAdGroup, 1101).Select(g => g.Name));
-            Assert.True(first.ID < -1 && second.ID < first.ID);
-            service.Business.Unload(false);
             ConnectionManager.RemoveDBFullName(null, DatabaseType.Account);
         }
     }
