@@ -193,14 +193,14 @@ namespace GarveRel.Search.AdManagement
                         }
 
                     }
-                    else if (targetPageType == SEMObjectType.GroupMarket || targetPageType == SEMObjectType.SiteAdd)
+                    else if (targetPageType == SEMObjectType.Trade || targetPageType == SEMObjectType.SiteAdd)
                     {
                         //行业定向
                         var tabControl = this.editorPane.CurrentPages[2] as BeidouMultiSubTabPage;
                         if (tabControl != null)
                         {
 
-                            if (targetPageType == SEMObjectType.GroupMarket)
+                            if (targetPageType == SEMObjectType.Trade)
                             {
                                 //根据业务确认：推广组下行业方案id=0，只能有一条数据，则修改
                                 //处理逻辑：如果用户添加时，将树勾去掉，则将服务器相对应id数据删除
@@ -377,7 +377,7 @@ namespace GarveRel.Search.AdManagement
             // Only an add started through Beidou_AddSEMObject for a market opens the trade dialog.
             // The chosen group becomes the new parent, and all four lists are taken from the
             // dialog.
-            if (this.isBeidouAdd && targetChildrenType == SEMObjectType.GroupMarket)
+            if (this.isBeidouAdd && targetChildrenType == SEMObjectType.Trade)
             { 
                   AddTradeForm addTradeForm = new AddTradeForm(parent);
                   if (addTradeForm.ShowDialog() == DialogResult.OK)
@@ -465,7 +465,7 @@ namespace GarveRel.Search.AdManagement
                     }
 
                 }
-                else if (targetPageType == SEMObjectType.GroupMarket ||
+                else if (targetPageType == SEMObjectType.Trade ||
                     targetPageType == SEMObjectType.SiteAdd ||
                     targetPageType == SEMObjectType.Device)
                 {
@@ -668,7 +668,7 @@ namespace GarveRel.Search.AdManagement
             #endregion
 
             #region 添加行业定向 投放网络自选且展现类型不为贴片的时候
-            if (targetPageType == SEMObjectType.GroupMarket)
+            if (targetPageType == SEMObjectType.Trade)
             {
                 bool isPass = true; string text = null;
                 switch (this.sourceObject.CurrentParentType)
