@@ -174,20 +174,37 @@ namespace GarveRel.SEMObjects.Design
         public void RefreshGrid()
         {
             int firstDisplayed = this.dataGridView.FirstDisplayedScrollingRowIndex;
-            List<int> selected = new List<int>();
-            foreach (DataGridViewRow row in this.dataGridView.SelectedRows)
-            {
-                selected.Add(row.Index);
-            }
             GridRefresh();
-            this.dataGridView.ClearSelection();
-            foreach (int index in selected.Where(i => i < this.dataGridView.RowCount))
-            {
-                this.dataGridView.Rows[index].Selected = true;
-            }
             if (firstDisplayed >= 0 && firstDisplayed < this.dataGridView.RowCount)
             {
                 this.dataGridView.FirstDisplayedScrollingRowIndex = firstDisplayed;
+            }
+            SelectedCompleted = true;
+        }
+
+        /// <summary>
+        /// Loads the rows again; the selected objects stay selected in the rows the reload sorts
+        /// them to (an edit that moves its row keeps the edited object in the editor).
+        /// </summary>
+        public override void GridRefresh()
+        {
+            List<SEMObjectBase> selected = new List<SEMObjectBase>();
+            foreach (DataGridViewRow row in this.dataGridView.SelectedRows)
+            {
+                if (this.SEMObjectCollection != null && row.Index < this.SEMObjectCollection.Count && this.SEMObjectCollection[row.Index] != null)
+                {
+                    selected.Add(this.SEMObjectCollection[row.Index]);
+                }
+            }
+            base.GridRefresh();
+            if (selected.Count == 0)
+            {
+                return;
+            }
+            this.dataGridView.ClearSelection();
+            foreach (int index in selected.Select(o => this.SEMObjectCollection == null ? -1 : this.SEMObjectCollection.IndexOf(o)).Where(i => i >= 0 && i < this.dataGridView.RowCount))
+            {
+                this.dataGridView.Rows[index].Selected = true;
             }
             SelectedCompleted = true;
         }
