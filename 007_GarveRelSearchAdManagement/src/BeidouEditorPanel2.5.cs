@@ -469,6 +469,10 @@ namespace GarveRel.Search.AdManagement
                     ignoreEvent = false;
                     middlePanel.setEnable(!sourceObject.LockedParent);
                     editorPane.SetTabControlStatus();
+                    // The ad group page follows the new parent: the command updates that also set
+                    // it reach only a page on screen, so the page disabled under the account
+                    // stayed so.
+                    editorPane.UpdateTabPageStatus();
 
                     if (semObject == null)
                     {

@@ -352,7 +352,7 @@ namespace GarveRel.Search.AdManagement.Controls
         }
 
         /// <summary>
-        /// 更新分页状态: the ad group pages are disabled while the current parent is a plan.
+        /// 更新分页状态: the ad group pages are disabled while the current parent is the account.
         /// </summary>
         public virtual void UpdateTabPageStatus()
         {
@@ -360,7 +360,7 @@ namespace GarveRel.Search.AdManagement.Controls
             {
                 return;
             }
-            bool bFlag = (sourceObj.CurrentParentType != SEMObjectType.Campaign);
+            bool bFlag = (sourceObj.CurrentParentType != SEMObjectType.Account);
             foreach (SEMObjectTabPageBase itemTab in currentPages)
             {
                 if (itemTab.PageType == SEMObjectType.AdGroup)

@@ -296,6 +296,7 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
             if (adGroupEditor != null)
             {
                 adGroupEditor.SwitchPage = Editor_AddAdGroup;
+                adGroupEditor.ConfirmAccount = AccountConfirmManagement.ConfirmAccount;
             }
         }
 
