@@ -26,6 +26,8 @@ namespace GarveRel.Beidou.Design.TabPages.QTWordTabPage
         {
             InitializeComponent();
             BindControlData();
+            // The box stores its entry under the keyword's name.
+            txtQTWordName.PropertyName = BeidouQTWordProperty.Name.ToString();
         }
         public QTWordEditorControl() :
             this(null, null)

@@ -41,6 +41,9 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.SiteTabPage
         {
             InitializeComponent();
             BindControlData();
+            // Each box stores its entry under the site property it edits.
+            txtSite.PropertyName = BeidouSiteProperty.URL.ToString();
+            txtPrice.PropertyName = BeidouSiteProperty.Price.ToString();
         }
 
         public Control ParentPage { get; set; }
