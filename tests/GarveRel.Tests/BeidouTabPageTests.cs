@@ -148,8 +148,8 @@ namespace GarveRel.Tests
             }
         }
 
-        // An entry typed into a creative editor's box is stored under the property the box edits:
-        // every box of the text and image creative editors names a property of its creative.
+        // An entry typed into a creative, keyword or site editor's box is stored under the property
+        // the box edits: every box of those editors names a property of its object.
         [Fact]
         public void CreativeEditorBoxesEditTheirCreativesProperties()
         {
@@ -158,7 +158,9 @@ namespace GarveRel.Tests
             try
             {
                 foreach (var kind in new[] { new { Type = SEMObjectType.WordAd, Detail = SEMObjectDetailType.BeidouWordAd, Creative = typeof(GarveRel.Beidou.Entity.BeidouWordCreative) },
-                    new { Type = SEMObjectType.ImageAd, Detail = SEMObjectDetailType.BeidouImageAd, Creative = typeof(GarveRel.Beidou.Entity.BeidouImageCreative) } })
+                    new { Type = SEMObjectType.ImageAd, Detail = SEMObjectDetailType.BeidouImageAd, Creative = typeof(GarveRel.Beidou.Entity.BeidouImageCreative) },
+                    new { Type = SEMObjectType.QTWord, Detail = SEMObjectDetailType.BeidouQTWord, Creative = typeof(GarveRel.Beidou.Entity.BeidouQTWord) },
+                    new { Type = SEMObjectType.SiteAdd, Detail = SEMObjectDetailType.BeidouSiteAdd, Creative = typeof(GarveRel.Beidou.Entity.BeidouSite) } })
                 {
                     using (var form = new Form())
                     using (var page = new BeidouGenericTabPage(new QuickEditorSourceObject { CurrentViewMode = SEMViewMode.Beidou }, kind.Type, kind.Detail))
@@ -171,6 +173,40 @@ namespace GarveRel.Tests
                         foreach (SEMObjectInputTypePropertyEditor box in boxes)
                             Assert.True(!string.IsNullOrEmpty(box.PropertyName) && kind.Creative.GetProperty(box.PropertyName) != null, kind.Type + ": " + box.Name + " edits '" + box.PropertyName + "'");
                     }
+                }
+            }
+            finally
+            {
+                SEMObjectServicesContainer.IsPhoenixEditor = wasPhoenix;
+            }
+        }
+
+        // Under a campaign the Beidou ad group page lists its ad groups and can be used (its
+        // editor opens the interest and other dialogs after the account check); under the account
+        // it is disabled.
+        [Fact]
+        public void BeidouAdGroupPageWorksUnderACampaign()
+        {
+            var source = new QuickEditorSourceObject { CurrentViewMode = SEMViewMode.Beidou };
+            bool wasPhoenix = SEMObjectServicesContainer.IsPhoenixEditor;
+            SEMObjectServicesContainer.IsPhoenixEditor = false;
+            try
+            {
+                using (var form = new Form())
+                {
+                    var pane = new SEMObjectEditorPane(source);
+                    form.Controls.Add(pane);
+                    form.Show();
+                    source.CurrentParent = new GarveRel.Beidou.Entity.BeidouAccount();
+                    pane.SetParent();
+                    SEMObjectTabPageBase adGroups = pane.CurrentPages.Single(page => page.PageType == SEMObjectType.AdGroup);
+                    pane.UpdateTabPageStatus();
+                    Assert.False(adGroups.Enabled);
+                    source.CurrentParent = new GarveRel.Beidou.Entity.BeidouCampaign();
+                    pane.UpdateTabPageStatus();
+                    Assert.True(adGroups.Enabled);
+                    adGroups.ActiveControl();
+                    Assert.NotNull(Assert.IsType<GarveRel.Beidou.Design.TabPages.BeidouAdGroupEditor>(adGroups.PageEditor).ConfirmAccount);
                 }
             }
             finally

@@ -98,5 +98,22 @@ namespace GarveRel.Tests
             reloaded.Business.Unload(false);
             ConnectionManager.RemoveDBFullName(null, DatabaseType.Account);
         }
+
+        // The site editor resets a site's price with -1L; the price is a double? and is stored.
+        [Fact]
+        public void ANumberOfAnotherTypeIsStoredInAPriceProperty()
+        {
+            var account = new BeidouAccount { ID = 80, ParentID = 5 };
+            var site = new BeidouSite { ID = 3201, ParentID = 2101, URL = "sport.example", Price = 0.5 };
+            ConnectionManager.AddDBFullName(null, DatabaseType.Account, Path.Combine(dir, "BD_80.s3db"));
+            DataService service = DataServiceFactroy.CreateDataService(account, null);
+            service.Add.InsertDB(new SEMObjectBase[] { account, site });
+
+            service.Update.UpdateObjects(new SEMObjectBase[] { site }, "Price", -1L);
+
+            Assert.Equal(-1.0, site.Price);
+            service.Business.Unload(false);
+            ConnectionManager.RemoveDBFullName(null, DatabaseType.Account);
+        }
     }
 }
