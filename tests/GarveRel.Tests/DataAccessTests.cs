@@ -15,8 +15,6 @@ using Xunit;
 
 namespace GarveRel.Tests
 {
-    // Shares the account store of no user (ConnectionManager) with DataServiceTests.
-    [Collection("AccountStore")]
     public class DataAccessTests : IDisposable
     {
         private readonly string dir = Path.Combine(Path.GetTempPath(), "da-" + Guid.NewGuid().ToString("N"));
@@ -284,6 +282,11 @@ namespace GarveRel.Tests
         /// the program opens an account (the services container hands the objects their site).
         /// </summary>
         private PhoenixAccount StoreAndOpen(long id)
+        {
+            return StoreAndOpen(dir, id);
+        }
+
+        internal static PhoenixAccount StoreAndOpen(string dir, long id)
         {
             var account = new PhoenixAccount { ID = id, ParentID = 5, Name = "account" };
             ConnectionManager.AddDBFullName(null, DatabaseType.Account, Path.Combine(dir, "FC_" + id + ".s3db"));

@@ -4,42 +4,57 @@ using System.Linq;
 using GarveRel.Beidou.Entity;
 using GarveRel.DataAccess;
 using GarveRel.PhoenixManagementObjects;
+using GarveRel.SEMObjectManagement;
 using GarveRel.SEMObjects;
 using Xunit;
 
 namespace GarveRel.Tests
 {
     // Tests the account store's data service (part 008), which waits for parts 009 and 005.
-    [Collection("AccountStore")]
+    // Runs alone: the program's services, which other tests register at any time, change how a
+    // store's tree loads.
+    [CollectionDefinition("DataServiceAlone", DisableParallelization = true)]
+    public class DataServiceAloneCollection
+    {
+    }
+
+    [Collection("DataServiceAlone")]
     public class DataServiceTests : IDisposable
     {
         private readonly string dir = Path.Combine(Path.GetTempPath(), "ds-" + Guid.NewGuid().ToString("N"));
+        // Users of their own: the stores of no user are shared with the tests of other classes.
+        private readonly PhoenixUser phoenixUser = new PhoenixUser("ds-tests", "pass");
+        private readonly BeidouUser beidouUser = new BeidouUser("ds-tests", "pass");
 
         public DataServiceTests()
         {
             Directory.CreateDirectory(dir);
+            // The program's services (registered once any test reaches them) give the objects
+            // loaded a site, which loads their children itself; these tests read the store's tree.
+            DataServiceFactroy.Register(null);
         }
 
         public void Dispose()
         {
+            DataServiceFactroy.Register(SEMObjectServicesContainer.GeneralServiceContainer);
             Directory.Delete(dir, true);
         }
 
         [Fact]
         public void AccountTreeSavedThroughTheServiceLoadsBackUnderItsParents()
         {
-            var account = new PhoenixAccount { ID = 77, ParentID = 5, Name = "account", Budget = 300 };
-            var campaign = new PhoenixCampaign { ID = 1001, ParentID = 77, Name = "plan", ExcludeIp = new[] { "1.1.1.1", "2.2.2.2" }, Pause = true };
+            var account = new PhoenixAccount(phoenixUser, 177) { Name = "account", Budget = 300 };
+            var campaign = new PhoenixCampaign { ID = 1001, ParentID = 177, Name = "plan", ExcludeIp = new[] { "1.1.1.1", "2.2.2.2" }, Pause = true };
             var adGroup = new PhoenixAdGroup { ID = 2001, ParentID = 1001, Name = "unit", MaxPrice = 1.5, Pause = false, TrackingId = 0 };
             var keyword = new PhoenixOrderItem { ID = 3001, ParentID = 2001, Keyword = "flowers", Price = 0.8, Quality = 3, Pause = false, TrackingId = 0 };
-            ConnectionManager.AddDBFullName(null, DatabaseType.Account, Path.Combine(dir, "FC_77.s3db"));
+            ConnectionManager.AddDBFullName(phoenixUser, DatabaseType.Account, Path.Combine(dir, "FC_177.s3db"));
 
             DataService service = DataServiceFactroy.CreateDataService(account, null);
             service.Add.InsertDB(new SEMObjectBase[] { account, campaign, adGroup, keyword });
             service.Update.UpdateObjects(campaign, "Name", "plan 2");
             service.Business.Unload(false);
 
-            var loadedAccount = new PhoenixAccount { ID = 77, ParentID = 5 };
+            var loadedAccount = new PhoenixAccount(phoenixUser, 177);
             DataService reloaded = DataServiceFactroy.CreateDataService(loadedAccount, null);
             reloaded.Business.Load();
 
@@ -56,8 +71,8 @@ namespace GarveRel.Tests
         [Fact]
         public void BeidouAccountTreeLoadsBackWithEachKindOfChildInItsList()
         {
-            var account = new BeidouAccount { ID = 78, ParentID = 5, Name = "account" };
-            var campaign = new BeidouCampaign { ID = 1101, ParentID = 78, Name = "plan", Budget = 100, Pause = false };
+            var account = new BeidouAccount(beidouUser, 178) { Name = "account" };
+            var campaign = new BeidouCampaign { ID = 1101, ParentID = 178, Name = "plan", Budget = 100, Pause = false };
             var adGroup = new BeidouAdGroup { ID = 2101, ParentID = 1101, Name = "unit", Price = 0.8, Pause = false, ExcludeIp = new[] { "1.1.1.1" } };
             adGroup.LocalStatus = SEMObjectStatus.Changed;
             adGroup.VTChanged = true;
@@ -72,13 +87,13 @@ namespace GarveRel.Tests
                 new BeidouExcludeIp { ID = 3107, ParentID = 2101, Name = "2.2.2.2" },
                 new BeidouPeople { ID = 3108, ParentID = 2101, PeopleID = 9, Name = "runners" }
             };
-            ConnectionManager.AddDBFullName(null, DatabaseType.Account, Path.Combine(dir, "BD_78.s3db"));
+            ConnectionManager.AddDBFullName(beidouUser, DatabaseType.Account, Path.Combine(dir, "BD_178.s3db"));
 
             DataService service = DataServiceFactroy.CreateDataService(account, null);
             service.Add.InsertDB(new SEMObjectBase[] { account, campaign, adGroup }.Concat(children));
             service.Business.Unload(false);
 
-            var loadedAccount = new BeidouAccount { ID = 78, ParentID = 5 };
+            var loadedAccount = new BeidouAccount(beidouUser, 178);
             DataService reloaded = DataServiceFactroy.CreateDataService(loadedAccount, null);
             reloaded.Business.Load();
 
@@ -96,16 +111,16 @@ namespace GarveRel.Tests
             Assert.Equal(9, ((BeidouPeople)loadedGroup.AdGroupPeople.Single()).PeopleID);
             Assert.Equal(SEMObjectStatus.Changed, loadedGroup.LocalStatus);
             reloaded.Business.Unload(false);
-            ConnectionManager.RemoveDBFullName(null, DatabaseType.Account);
+            ConnectionManager.RemoveDBFullName(beidouUser, DatabaseType.Account);
         }
 
         // The site editor resets a site's price with -1L; the price is a double? and is stored.
         [Fact]
         public void ANumberOfAnotherTypeIsStoredInAPriceProperty()
         {
-            var account = new BeidouAccount { ID = 80, ParentID = 5 };
+            var account = new BeidouAccount(beidouUser, 180);
             var site = new BeidouSite { ID = 3201, ParentID = 2101, URL = "sport.example", Price = 0.5 };
-            ConnectionManager.AddDBFullName(null, DatabaseType.Account, Path.Combine(dir, "BD_80.s3db"));
+            ConnectionManager.AddDBFullName(beidouUser, DatabaseType.Account, Path.Combine(dir, "BD_180.s3db"));
             DataService service = DataServiceFactroy.CreateDataService(account, null);
             service.Add.InsertDB(new SEMObjectBase[] { account, site });
 
@@ -113,7 +128,7 @@ namespace GarveRel.Tests
 
             Assert.Equal(-1.0, site.Price);
             service.Business.Unload(false);
-            ConnectionManager.RemoveDBFullName(null, DatabaseType.Account);
+            ConnectionManager.RemoveDBFullName(beidouUser, DatabaseType.Account);
         }
     }
 }
