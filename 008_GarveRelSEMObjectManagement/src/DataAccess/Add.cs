@@ -22,14 +22,16 @@ namespace GarveRel.DataAccess
         }
 
         /// <summary>
-        /// Stores new objects (each under an id of its own, GiveFreeIds) and keeps them as loaded.
+        /// Stores new objects and keeps them as loaded.
         /// </summary>
         public void Insert(List<SEMObjectBase> semObjects)
         {
-            this.dataService.Store.GiveFreeIds(semObjects);
             InsertDB(semObjects);
         }
 
+        /// <summary>
+        /// Stores objects (each not yet loaded under an id of its own, GiveFreeIds) and keeps them as loaded.
+        /// </summary>
         public void InsertDB(IEnumerable<SEMObjectBase> semObjects)
         {
             if (semObjects == null)
@@ -43,6 +45,7 @@ namespace GarveRel.DataAccess
             }
             try
             {
+                this.dataService.Store.GiveFreeIds(list.Where(o => this.dataService.GetLoaded(o.ObjectDetailType, o.ID) != o));
                 this.dataService.Store.Save(list);
             }
             catch (Exception)

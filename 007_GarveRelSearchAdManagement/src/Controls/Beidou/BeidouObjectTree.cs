@@ -399,8 +399,9 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
                 return;
 
             // Children use the same order as root nodes: not-New before New, then by name within
-            // each group, because the second OrderBy is stable.
-            var childrenObjs = semObj.Children.OrderBy(c => c.Name).OrderBy(c => c.LocalStatus != SEMObjectStatus.New ? 0 : 1);
+            // each group, because the second OrderBy is stable. Only the kinds the tree shows get
+            // nodes (an ad group's children are its creatives).
+            var childrenObjs = semObj.Children.Where(IsEffectiveSEMObject).OrderBy(c => c.Name).OrderBy(c => c.LocalStatus != SEMObjectStatus.New ? 0 : 1);
             if (childrenObjs.Count() > 0)
             {
                 foreach (var childObj in childrenObjs)
@@ -438,8 +439,9 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
 
 
         /// <summary>
-        /// Campaign gives [campaign], ad group gives [ad group], and keyword gives [its parent ad
-        /// group, keyword]. Any other type returns null.
+        /// Campaign gives [campaign], ad group gives [its campaign, ad group] (campaigns are the
+        /// tree's top nodes), and keyword gives [its parent ad group, keyword]. Any other type
+        /// returns null.
         /// </summary>
         protected override List<SEMObjectBase> BuildSearchPath(SEMObjectBase adObject)
         {
@@ -453,6 +455,7 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
                     break;
                 case SEMObjectType.AdGroup:
                     searchFlag = new List<SEMObjectBase>(2);
+                    searchFlag.Add(adObject.Parent);
                     searchFlag.Add(adObject);
                     break;
                 case SEMObjectType.BeidouKeyword:
@@ -881,6 +884,15 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
         protected override void InitTreeViewNodeImageData()
         {
             base.InitTreeViewNodeImageData();
+            // The base gives the account, campaign and ad group images to the Phoenix types; this
+            // tree's nodes are the Beidou ones.
+            int index;
+            if (dicObjTypeImages.TryGetValue(SEMObjectDetailType.PhoenixAccount, out index))
+            {
+                dicObjTypeImages[SEMObjectDetailType.BeidouAccount] = index;
+                dicObjTypeImages[SEMObjectDetailType.BeidouCampaign] = dicObjTypeImages[SEMObjectDetailType.PhoenixCampaign];
+                dicObjTypeImages[SEMObjectDetailType.BeidouAdGroup] = dicObjTypeImages[SEMObjectDetailType.PhoenixAdGroup];
+            }
         }
 
         public override void SelectTreeNode(SEMObjectBase semObj)
