@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using GarveRel.Beidou.Entity;
 using GarveRel.Search.AdManagement;
 using GarveRel.Search.AdManagement.Controls;
+using GarveRel.Search.AdManagement.Controls.Beidou;
 using GarveRel.Search.AdManagement.Startup.Idle;
 using GarveRel.Search.Presentation.Controls;
 using GarveRel.SEMObjectManagement;
@@ -189,6 +190,22 @@ namespace GarveRel.Tests
             {
                 SEMObjectManagementManager.Manager.SetCurrentAccountWithoutEventFire(null);
                 SEMObjectManagementManager.Manager.CurrentUser = null;
+            }
+        }
+
+        [Fact]
+        public void BeidouTreeShowsACampaignAddedUnderTheAccountAsATopNode()
+        {
+            // A backup import or copy adds campaigns under the account, which has no node of its own.
+            var account = new BeidouAccount(new BeidouUser("tree-user", "pass"), 8102);
+            var campaign = new BeidouCampaign { ID = -1, Name = "imported", Parent = account };
+            var changes = (ISEMObjectChangeService)SEMObjectServicesContainer.GeneralServiceContainer.GetService(typeof(ISEMObjectChangeService));
+            using (var tree = new BeidouObjectTree())
+            {
+                tree.CreateControl();
+                changes.OnComponentsAdded(new SEMObjectBase[] { campaign });
+
+                Assert.NotNull(tree.FindObjectTreeNode(campaign, true));
             }
         }
     }

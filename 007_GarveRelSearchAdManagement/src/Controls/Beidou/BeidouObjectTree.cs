@@ -439,9 +439,9 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
 
 
         /// <summary>
-        /// Campaign gives [campaign], ad group gives [its campaign, ad group] (campaigns are the
-        /// tree's top nodes), and keyword gives [its parent ad group, keyword]. Any other type
-        /// returns null.
+        /// Account gives [account] (it has no node, so a new campaign goes to the top), campaign
+        /// gives [campaign], ad group gives [its campaign, ad group] (campaigns are the tree's top
+        /// nodes), and keyword gives [its parent ad group, keyword]. Any other type returns null.
         /// </summary>
         protected override List<SEMObjectBase> BuildSearchPath(SEMObjectBase adObject)
         {
@@ -449,6 +449,7 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
 
             switch (adObject.ObjectType)
             {
+                case SEMObjectType.Account:
                 case SEMObjectType.Campaign:
                     searchFlag = new List<SEMObjectBase>(1);
                     searchFlag.Add(adObject);
