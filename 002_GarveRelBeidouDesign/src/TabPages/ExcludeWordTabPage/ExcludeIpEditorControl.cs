@@ -188,6 +188,7 @@ namespace GarveRel.Beidou.Design.TabPages.ExcludeWordTabPage
             // txtIpAddress
             // 
             this.txtIpAddress.AccessibleName = "txtIpAddress";
+            this.txtIpAddress.PropertyName = BeidouExcludeIpProperty.Name.ToString();
             this.txtIpAddress.AllowNullValue = false;
             this.txtIpAddress.Anchor = (System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
             | System.Windows.Forms.AnchorStyles.Right));

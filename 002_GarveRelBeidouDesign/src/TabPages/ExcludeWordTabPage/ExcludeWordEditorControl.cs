@@ -238,6 +238,7 @@ namespace GarveRel.Beidou.Design.TabPages.ExcludeWordTabPage
             // txtQTWordName
             // 
             this.txtQTWordName.AccessibleName = "txtQTWordName";
+            this.txtQTWordName.PropertyName = BeidouExcludeWordProperty.Name.ToString();
             this.txtQTWordName.AllowNullValue = false;
             this.txtQTWordName.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             this.txtQTWordName.DefaultMultiDisplayText = null;
