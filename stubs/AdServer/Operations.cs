@@ -135,6 +135,8 @@ namespace AdServer
             C("AccountService", "getAccountInfo", (s, c) => c.Response["accountInfo"] = s.BeidouAccount(c.User)),
             // The user's custom interests (the interest editor's groups), as its store entry lists them.
             C("InterestService", "getAllCustomInterest", (s, c) => c.Response["customInterests"] = (s.Store.Platform(c.User, Store.Beidou)["customInterests"] ?? new JArray()).DeepClone()),
+            // The user's people (visitor groups the ad groups target or exclude), as its store entry lists them.
+            C("PeopleService", "getAllPeople", (s, c) => c.Response["peoples"] = (s.Store.Platform(c.User, Store.Beidou)["peoples"] ?? new JArray()).DeepClone()),
             C("AccountFileService", "getAccountFileId", (s, c) => c.Response["fileId"] = s.Files.BeidouAccountFile(c.User, c.Request.SelectToken("accountFileRequest.campaignIds"))),
             C("AccountFileService", "getAccountFileState", (s, c) => c.Response["isGenerated"] = s.Files.State((string)c.Request["fileId"], c)),
             C("AccountFileService", "getAccountFileUrl", (s, c) => { c.Response["filePath"] = s.Files.Url((string)c.Request["fileId"], c); c.Response["md5"] = s.Files.Md5((string)c.Request["fileId"]); }),
