@@ -148,8 +148,9 @@ namespace GarveRel.Tests
             }
         }
 
-        // An entry typed into a creative editor's box is stored under the property the box edits:
-        // every box of the text and image creative editors names a property of its creative.
+        // An entry typed into a creative or exclusion editor's box is stored under the property the
+        // box edits: every box of the text and image creative editors and of the excluded word, site
+        // and IP editors names a property of its object.
         [Fact]
         public void CreativeEditorBoxesEditTheirCreativesProperties()
         {
@@ -158,7 +159,10 @@ namespace GarveRel.Tests
             try
             {
                 foreach (var kind in new[] { new { Type = SEMObjectType.WordAd, Detail = SEMObjectDetailType.BeidouWordAd, Creative = typeof(GarveRel.Beidou.Entity.BeidouWordCreative) },
-                    new { Type = SEMObjectType.ImageAd, Detail = SEMObjectDetailType.BeidouImageAd, Creative = typeof(GarveRel.Beidou.Entity.BeidouImageCreative) } })
+                    new { Type = SEMObjectType.ImageAd, Detail = SEMObjectDetailType.BeidouImageAd, Creative = typeof(GarveRel.Beidou.Entity.BeidouImageCreative) },
+                    new { Type = SEMObjectType.QtWordDel, Detail = SEMObjectDetailType.BeidouExcludeWord, Creative = typeof(GarveRel.Beidou.Entity.BeidouExcludeWord) },
+                    new { Type = SEMObjectType.SiteDel, Detail = SEMObjectDetailType.BeidouExcludeSite, Creative = typeof(GarveRel.Beidou.Entity.BeidouExcludeSite) },
+                    new { Type = SEMObjectType.ExcludeIp, Detail = SEMObjectDetailType.BeidouExcludeIp, Creative = typeof(GarveRel.Beidou.Entity.BeidouExcludeIp) } })
                 {
                     using (var form = new Form())
                     using (var page = new BeidouGenericTabPage(new QuickEditorSourceObject { CurrentViewMode = SEMViewMode.Beidou }, kind.Type, kind.Detail))
