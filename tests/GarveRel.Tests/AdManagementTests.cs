@@ -13,6 +13,7 @@ using GarveRel.LocationManagement;
 using GarveRel.PhoenixManagementObjects;
 using GarveRel.Search.AdManagement;
 using GarveRel.Search.AdManagement.Controls;
+using GarveRel.Search.AdManagement.Controls.Beidou;
 using GarveRel.Search.AdManagement.Controls.ObjectTree;
 using GarveRel.Search.AdManagement.Export;
 using GarveRel.Search.AdManagement.Setting;
@@ -318,6 +319,22 @@ namespace GarveRel.Tests
                 CustomerSettingHelper.QuickEditorSettings.ValidityPerfDateRangeType.Remove(account.AccountId);
                 SEMObjectManagementManager.Manager.SetCurrentAccountWithoutEventFire(null);
                 SEMObjectManagementManager.Manager.CurrentUser = null;
+            }
+        }
+
+        [Fact]
+        public void BeidouTreeShowsACampaignAddedUnderTheAccountAsATopNode()
+        {
+            // A backup import or copy adds campaigns under the account, which has no node of its own.
+            var account = new BeidouAccount(new BeidouUser("tree-user", "pass"), 8102);
+            var campaign = new BeidouCampaign { ID = -1, Name = "imported", Parent = account };
+            var changes = (ISEMObjectChangeService)SEMObjectServicesContainer.GeneralServiceContainer.GetService(typeof(ISEMObjectChangeService));
+            using (var tree = new BeidouObjectTree())
+            {
+                tree.CreateControl();
+                changes.OnComponentsAdded(new SEMObjectBase[] { campaign });
+
+                Assert.NotNull(tree.FindObjectTreeNode(campaign, true));
             }
         }
     }

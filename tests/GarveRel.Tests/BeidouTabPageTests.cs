@@ -148,8 +148,8 @@ namespace GarveRel.Tests
             }
         }
 
-        // An entry typed into a creative, keyword or site editor's box is stored under the property
-        // the box edits: every box of those editors names a property of its object.
+        // An entry typed into a creative, keyword, site or exclusion editor's box is stored under the
+        // property the box edits: every box of those editors names a property of its object.
         [Fact]
         public void CreativeEditorBoxesEditTheirCreativesProperties()
         {
@@ -160,7 +160,10 @@ namespace GarveRel.Tests
                 foreach (var kind in new[] { new { Type = SEMObjectType.WordAd, Detail = SEMObjectDetailType.BeidouWordAd, Creative = typeof(GarveRel.Beidou.Entity.BeidouWordCreative) },
                     new { Type = SEMObjectType.ImageAd, Detail = SEMObjectDetailType.BeidouImageAd, Creative = typeof(GarveRel.Beidou.Entity.BeidouImageCreative) },
                     new { Type = SEMObjectType.QTWord, Detail = SEMObjectDetailType.BeidouQTWord, Creative = typeof(GarveRel.Beidou.Entity.BeidouQTWord) },
-                    new { Type = SEMObjectType.SiteAdd, Detail = SEMObjectDetailType.BeidouSiteAdd, Creative = typeof(GarveRel.Beidou.Entity.BeidouSite) } })
+                    new { Type = SEMObjectType.SiteAdd, Detail = SEMObjectDetailType.BeidouSiteAdd, Creative = typeof(GarveRel.Beidou.Entity.BeidouSite) },
+                    new { Type = SEMObjectType.QtWordDel, Detail = SEMObjectDetailType.BeidouExcludeWord, Creative = typeof(GarveRel.Beidou.Entity.BeidouExcludeWord) },
+                    new { Type = SEMObjectType.SiteDel, Detail = SEMObjectDetailType.BeidouExcludeSite, Creative = typeof(GarveRel.Beidou.Entity.BeidouExcludeSite) },
+                    new { Type = SEMObjectType.ExcludeIp, Detail = SEMObjectDetailType.BeidouExcludeIp, Creative = typeof(GarveRel.Beidou.Entity.BeidouExcludeIp) } })
                 {
                     using (var form = new Form())
                     using (var page = new BeidouGenericTabPage(new QuickEditorSourceObject { CurrentViewMode = SEMViewMode.Beidou }, kind.Type, kind.Detail))
