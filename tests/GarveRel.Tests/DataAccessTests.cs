@@ -18,6 +18,8 @@ namespace GarveRel.Tests
     public class DataAccessTests : IDisposable
     {
         private readonly string dir = Path.Combine(Path.GetTempPath(), "da-" + Guid.NewGuid().ToString("N"));
+        // The program's Beidou tables, which the store tests' own tables stand in for while they run.
+        private readonly SEMObjectTable[] programTables = new[] { SEMObjectDetailType.BeidouAccount, SEMObjectDetailType.BeidouCampaign, SEMObjectDetailType.BeidouAdGroup }.Select(SEMObjectTable.Get).ToArray();
 
         public DataAccessTests()
         {
@@ -27,6 +29,10 @@ namespace GarveRel.Tests
         public void Dispose()
         {
             Directory.Delete(dir, true);
+            foreach (SEMObjectTable table in programTables)
+            {
+                SEMObjectTable.Register(table);
+            }
         }
 
         // Like SEMObjectStatus and SEMObjectStates, which the mappings unbox from the reader.
