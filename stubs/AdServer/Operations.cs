@@ -148,6 +148,7 @@ namespace AdServer
             E("GroupService", "getGroupIdByCampaignId", Store.BGroup, Verb.IdsByParent, "campaignId", "groupIds"),
             E("GroupService", "addGroup", Store.BGroup, Verb.Add, "groupTypes", "groupTypes"),
             E("GroupService", "updateGroup", Store.BGroup, Verb.Update, "groupTypes", "groupTypes"),
+            E("GroupService", "updateAdditionalGroup", Store.BGroup, Verb.Update, "groupTypes", "additionalGroupTypes"),
             E("AdService2", "getAdByGroupId", Store.BAd, Verb.ByParent, "groupId", "adTypes"),
             E("AdService2", "getAdByAdId", Store.BAd, Verb.ByIds, "adIds", "adTypes"),
             E("AdService2", "getAdIdByGroupId", Store.BAd, Verb.IdsByParent, "groupId", "adIds"),

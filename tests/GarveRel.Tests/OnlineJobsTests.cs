@@ -457,6 +457,21 @@ namespace GarveRel.Tests
             Assert.Throws<Exception>(() => online.GetChildObjects(new BeidouAccount(wrong, 7001), wrong, SEMObjectDetailType.BeidouAccount).ToList());    // the program's "user name or password wrong"
         }
         [Fact]
+        public void ABeidouAdGroupsNewPriceIsPublishedInCents()
+        {
+            BeidouUser user = new BeidouUser("alice", "alice-pass-1");
+            BeidouAdGroup original = new BeidouAdGroup { ID = 20201, Name = "Sport-sites", Price = 0.5 };
+            BeidouAdGroup changed = new BeidouAdGroup { ID = 20201, Name = "Sport-sites", Price = 0.8 };
+            List<BeidouAdGroup> regions, ips;
+
+            BeidouOnlineService.OnlineService.CreateAdgroupService(new BeidouAccount(user, 7001))
+                .UpdateAdditionalObjects(new SEMObjectBase[] { changed }, new List<SEMObjectBase> { original }, out regions, out ips);
+
+            JObject group = Server.Store.Find(Server.Store.FindUser("alice"), AdServer.Store.BGroup, 20201);
+            Assert.Equal(80, (int)group["price"]);
+        }
+
+        [Fact]
         public void TheBeidouAccountFileDownloadsWithItsChecksum()
         {
             BeidouUser user = new BeidouUser("alice", "alice-pass-1");

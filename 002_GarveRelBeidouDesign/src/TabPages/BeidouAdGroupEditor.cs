@@ -140,6 +140,7 @@ namespace GarveRel.Beidou.Design.TabPages
         {
             // Controls must exist before BindControlData wires values into them.
             InitializeComponent();
+            InitToolTip();
 
             BindControlData();
         }
