@@ -214,7 +214,7 @@ namespace AdServer
                 campaigns.Select(o => Row(o["campaignId"], o["campaignName"], o["budget"], o["status"], Day(o["startDate"]), Day(o["endDate"]), "",
                     o["device"], o["wirelessBidRatio"], (bool?)o["isOsEnabled"] == true ? 1 : 0, string.Join("|", Store.Many(o["os"])))));
             entries["group.txt"] = Tab("groupId\tgroupName\tcampaignId\ttype\tprice\tstatus\trange\tsites\ttrades\ttargetType\t-\tregions\tsites2\texcludeIp\taliveDays\texcludeGender\tqueryType\tinterestType",
-                groups.Select(o => Row(o["groupId"], o["groupName"], o["campaignId"], o["type"], o["price"], o["status"], "", "", "", o["targetType"], "", "", "", "", "", o["excludeGender"], "", "")));
+                groups.Select(o => Row(o["groupId"], o["groupName"], o["campaignId"], o["type"], o["price"], o["status"], (bool?)o["isAllSite"] == true ? 1 : 0, "", "", o["targetType"], "", "", "", "", "", o["excludeGender"], "", "")));
             entries["ad.txt"] = Tab("adId\tgroupId\tcampaignId\tstatus\ttype\ttitle\tdestinationUrl\tdisplayUrl\tdescription1\tdescription2\timageUrl\twidth\theight\tappDestinationUrl\tappDisplayUrl",
                 ads.Select(o => Row(o["adId"], o["groupId"], campaignOf[(long)o["groupId"]], o["status"], o["type"], o["title"], o["destinationUrl"], o["displayUrl"],
                     o["description1"], o["description2"], "", o["width"], o["height"], o["appDestinationUrl"], o["appDisplayUrl"])));
