@@ -465,8 +465,8 @@ namespace GarveRel.Search.AdManagement
                 foreach (SEMObjectBase adgroup in campaign.Children)
                 {
                     if (adgroup == null || SEMObjectStatus.Deleted == adgroup.LocalStatus) continue;
-                    //如果受访URL类型不为普通则略过
-                    if ((adgroup as BeidouAdGroup).AdGroupTargetType != AdgroupTargetInfoType.None) continue;
+                    //如果定向方式不为关键词则略过（上传只发送关键词定向推广组的关键词）
+                    if ((adgroup as BeidouAdGroup).AdGroupTargetType != AdgroupTargetInfoType.Query) continue;
                     SEMObjectCollection<BeidouGroupTargetBase> adgQTTarget = (adgroup as BeidouAdGroup).AdGroupQTTarget;
                     if (adgQTTarget == null || 0 == adgQTTarget.Count) continue;
                     List<SEMObjectBase> qts = adgQTTarget.Where(ad => SEMObjectStatus.Deleted != ad.LocalStatus).Cast<SEMObjectBase>().ToList();

@@ -126,7 +126,8 @@ namespace GarveRel.SEMObjectManagement
             ISEMObjectDataService objDataService =
                 DataServiceFactroy.CreateDataService(account, serviceProvider);
 
-            objDataService.Add.InsertDB(semObjects);
+            // The downloaded objects are the server's: their backup copies are what an upload compares changes with.
+            objDataService.Business.Active(semObjects);
         }
 
         public void AllAccountDeleteObjects(SEMObjectBase parentObject, IEnumerable<SEMObjectBase> semObjects, bool isIncludedFolders)
