@@ -114,6 +114,24 @@ namespace GarveRel.Tests
             ConnectionManager.RemoveDBFullName(beidouUser, DatabaseType.Account);
         }
 
+        // A download stores what the server holds; an upload sends a change against that backup copy.
+        [Fact]
+        public void DownloadedObjectsKeepTheServersCopyForTheUpload()
+        {
+            var account = new BeidouAccount(beidouUser, 181);
+            var adGroup = new BeidouAdGroup { ID = 2301, ParentID = 1101, Name = "unit", Price = 0.5 };
+            ConnectionManager.AddDBFullName(beidouUser, DatabaseType.Account, Path.Combine(dir, "BD_181.s3db"));
+            DataService service = DataServiceFactroy.CreateDataService(account, null);
+            service.Add.InsertDB(new SEMObjectBase[] { account });
+
+            GarveRel.SEMObjectManagement.SEMObjectManagementManager.Manager.AllAccountCreateObjects(account, new SEMObjectBase[] { adGroup });
+
+            var bak = service.Query.GetObjectsBak(new SEMObjectBase[] { adGroup }, SEMObjectDetailType.BeidouAdGroup, -1, -1).Result;
+            Assert.Equal(0.5, ((BeidouAdGroup)bak.Single()).Price);
+            service.Business.Unload(false);
+            ConnectionManager.RemoveDBFullName(beidouUser, DatabaseType.Account);
+        }
+
         // The site editor resets a site's price with -1L; the price is a double? and is stored.
         [Fact]
         public void ANumberOfAnotherTypeIsStoredInAPriceProperty()
