@@ -9,11 +9,6 @@ namespace GarveRel.SEMObjects.Design
     /// </summary>
     public class TemplateParameter
     {
-        public TemplateParameter()
-        {
-            this.Expara = new ExParameter();
-        }
-
         public SEMObjectType ObjectType { get; set; }
 
         public SEMObjectDetailType DetailType { get; set; }
