@@ -6,9 +6,9 @@ namespace GarveRel.Search.AdManagement.AccountManagement
 {
     /// <summary>
     /// Encrypts and decrypts account backup files with a password. The file holds a header
-    /// ("GRAE", version 1), a random salt and IV, then the content in AES-256 (CBC, PKCS7); the key
-    /// comes from the password and salt through PBKDF2. Progress goes to the callback as the
-    /// source is read.
+    /// ("GRAE", version 1), a random salt and IV, a password check, then the content in AES-256
+    /// (CBC, PKCS7); the key and the check come from the password and salt through PBKDF2.
+    /// Progress goes to the callback as the source is read.
     /// </summary>
     public static class CryptoHelp
     {
@@ -17,6 +17,7 @@ namespace GarveRel.Search.AdManagement.AccountManagement
         private const int SaltSize = 16;
         private const int IvSize = 16;
         private const int KeySize = 32;
+        private const int CheckSize = 16;
         private const int Iterations = 10000;
         private const int BufferSize = 64 * 1024;
 
@@ -36,10 +37,12 @@ namespace GarveRel.Search.AdManagement.AccountManagement
                 output.WriteByte(Version);
                 output.Write(salt, 0, salt.Length);
                 output.Write(iv, 0, iv.Length);
-                using (SymmetricAlgorithm aes = CreateAes(password, salt, iv))
+                byte[] check;
+                using (SymmetricAlgorithm aes = CreateAes(password, salt, iv, out check))
                 using (ICryptoTransform transform = aes.CreateEncryptor())
                 using (CryptoStream crypto = new CryptoStream(output, transform, CryptoStreamMode.Write))
                 {
+                    output.Write(check, 0, check.Length);
                     Copy(input, crypto, input.Length, callback);
                     crypto.FlushFinalBlock();
                 }
@@ -68,17 +71,28 @@ namespace GarveRel.Search.AdManagement.AccountManagement
                 }
                 byte[] salt = ReadExactly(input, SaltSize);
                 byte[] iv = ReadExactly(input, IvSize);
-                using (SymmetricAlgorithm aes = CreateAes(password, salt, iv))
+                byte[] stored = ReadExactly(input, CheckSize);
+                byte[] check;
+                using (SymmetricAlgorithm aes = CreateAes(password, salt, iv, out check))
                 using (ICryptoTransform transform = aes.CreateDecryptor())
                 using (CryptoStream crypto = new CryptoStream(input, transform, CryptoStreamMode.Read))
-                using (FileStream output = new FileStream(destFile, FileMode.Create, FileAccess.Write))
                 {
-                    Copy(crypto, output, input.Length, callback, input);
+                    for (int i = 0; i < CheckSize; i++)
+                    {
+                        if (stored[i] != check[i])
+                        {
+                            throw new CryptographicException("The password does not fit this backup file.");
+                        }
+                    }
+                    using (FileStream output = new FileStream(destFile, FileMode.Create, FileAccess.Write))
+                    {
+                        Copy(crypto, output, input.Length, callback, input);
+                    }
                 }
             }
         }
 
-        private static SymmetricAlgorithm CreateAes(string password, byte[] salt, byte[] iv)
+        private static SymmetricAlgorithm CreateAes(string password, byte[] salt, byte[] iv, out byte[] check)
         {
             SymmetricAlgorithm aes = Aes.Create();
             aes.Mode = CipherMode.CBC;
@@ -86,6 +100,7 @@ namespace GarveRel.Search.AdManagement.AccountManagement
             using (Rfc2898DeriveBytes derive = new Rfc2898DeriveBytes(password ?? string.Empty, salt, Iterations))
             {
                 aes.Key = derive.GetBytes(KeySize);
+                check = derive.GetBytes(CheckSize);
             }
             aes.IV = iv;
             return aes;
