@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Text;
 using System.Windows.Forms;
+using GarveRel.DataAccess.FastReflection;
 
 namespace GarveRel.SEMObjects.Design
 {
@@ -435,7 +436,10 @@ namespace GarveRel.SEMObjects.Design
         private string GetValueText(SEMObjectBase semObject)
         {
             object value;
-            if (semObject == null || !semObject.GetValue(PropertyName, out value) || value == null)
+            // An object whose GetValue does not name the property (the Beidou ones) is read through
+            // its public property of that name, as the store's update writes it.
+            if (semObject == null || !semObject.GetValue(PropertyName, out value)
+                && !ReflectionPropertyInfoCache.TryGetValue(semObject, PropertyName, out value) || value == null)
             {
                 return string.Empty;
             }
