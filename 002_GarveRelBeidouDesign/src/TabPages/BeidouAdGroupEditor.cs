@@ -143,6 +143,9 @@ namespace GarveRel.Beidou.Design.TabPages
             InitToolTip();
 
             BindControlData();
+            // Each box shows and stores the ad group property it edits; the price box takes numbers only.
+            this.txtUnitName.PropertyName = BeidouAdGroupProperty.Name.ToString();
+            this.txtMaxPrice.SetControlBaseValue(EditorMode.Double, null, null, BeidouAdGroupProperty.Price.ToString(), 0);
         }
 
         #endregion
