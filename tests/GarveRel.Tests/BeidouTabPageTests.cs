@@ -184,6 +184,19 @@ namespace GarveRel.Tests
             }
         }
 
+        // A Beidou object's box shows the object's value: its GetValue names no such property, so the
+        // box reads the property of that name, as the store's update writes it.
+        [Fact]
+        public void ABeidouCreativesBoxShowsItsValue()
+        {
+            var creative = new GarveRel.Beidou.Entity.BeidouWordCreative { Title = "Light running shoes" };
+            using (var box = new SEMObjectInputTypePropertyEditor { PropertyName = "Title" })
+            {
+                box.SetSource(new SelectedObject(null, new System.Collections.Generic.List<SEMObjectBase> { creative }));
+                Assert.Equal("Light running shoes", box.Text);
+            }
+        }
+
         // Under a campaign the Beidou ad group page lists its ad groups and can be used (its
         // editor opens the interest and other dialogs after the account check); under the account
         // it is disabled.
@@ -210,6 +223,7 @@ namespace GarveRel.Tests
                     Assert.True(adGroups.Enabled);
                     adGroups.ActiveControl();
                     Assert.NotNull(Assert.IsType<GarveRel.Beidou.Design.TabPages.BeidouAdGroupEditor>(adGroups.PageEditor).ConfirmAccount);
+                    Assert.All(Boxes(adGroups.PageEditor), box => Assert.NotNull(typeof(GarveRel.Beidou.Entity.BeidouAdGroup).GetProperty(box.PropertyName ?? "")));
                 }
             }
             finally
