@@ -2057,9 +2057,9 @@ namespace GarveRel.Beidou.Design
         public static BeidouSite CreateSiteAdd()
         {
             BeidouSite site = new BeidouSite();
-            // New sites and exclude sites are marked InsertSuccess directly, while the copies made
-            // from another list keep their default status.
-            site.LocalStatus = SEMObjectStatus.Original;
+            // New sites and exclude sites are marked New (InsertSuccess: added here, not yet on
+            // the server), as their grids and the upload's adds read them.
+            site.LocalStatus = SEMObjectStatus.New;
             return site;
         }
 
@@ -2073,7 +2073,7 @@ namespace GarveRel.Beidou.Design
         public static BeidouExcludeSite CreateSiteDel()
         {
             BeidouExcludeSite re = new BeidouExcludeSite();
-            re.LocalStatus = SEMObjectStatus.Original;
+            re.LocalStatus = SEMObjectStatus.New;
             return re;
         }
 

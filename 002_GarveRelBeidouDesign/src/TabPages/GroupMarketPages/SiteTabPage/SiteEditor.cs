@@ -55,10 +55,10 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.SiteTabPage
             // any control refresh.
             if (string.IsNullOrEmpty(propertyName)) return;
 
-            // Changing the URL also writes -1 into Price, right after the base call has stored the
-            // new URL. SetControlValue runs afterward so that the controls show both values.
+            // Changing the URL makes the earlier trade link invalid, so TradeId is reset to -1
+            // ("no trade") with it, as the grid does; the price is left as it is.
             if (propertyName.Equals(BeidouSiteProperty.URL.ToString()))
-                base.SetProperty(obj, BeidouSiteProperty.Price.ToString(), -1L);
+                base.SetProperty(obj, BeidouSiteProperty.TradeId.ToString(), -1L);
             SetControlValue();
         }
 
