@@ -268,7 +268,9 @@ namespace GarveRel.Beidou
             List<long> tempTrade = new List<long>();
             foreach (BeidouTrade trade in inputTrades)
             {
-                if (trade.Trade.ParentTrade == null)
+                // ParentCategoryID is null for a top-level trade and for one not linked to the
+                // catalog (as read back from the store), whose Trade is null.
+                if (trade.ParentCategoryID == null)
                 {
                     var count = BeidouTradeEngine.Instance.StaticTradeList.Where(j => j.ParentID == trade.TradeID).Count();
                     // A top-level trade counts only when it has no static children or its price

@@ -71,6 +71,20 @@ namespace GarveRel.Tests
             manager.Reset();
         }
 
+        // A trade read back from the store has its TradeID but no catalog Trade; the upload's
+        // count of a self-chosen group's trades takes it as a top-level trade.
+        [Fact]
+        public void UploadCountsATradeWithoutItsCatalogTrade()
+        {
+            var group = new BeidouAdGroup { ID = 20202, TargetRangeType = AdgroupTargetRangeType.Custom };
+            var trade = new BeidouTrade { ID = 1, TradeID = 260, Price = 0.6, LocalStatus = SEMObjectStatus.Changed };
+            group.AdgroupTrade.Add(trade);
+            trade.Parent = group;
+
+            Assert.Null(trade.Trade);
+            Assert.Equal(new[] { trade }, GarveRel.Beidou.BeidouUtility.getAvailbleTradeForCount(new List<BeidouTrade> { trade }));
+        }
+
         // A flushed batch is cut into upload lists of at most the type's size; trades and
         // interests go as one list whatever their number.
         [Theory]
