@@ -62,8 +62,8 @@ namespace GarveRel.DataAccess.FastReflection
             {
                 throw new NotSupportedException("Property " + propertyInfo.Name + " cannot be written.");
             }
-            // A number of another type (e.g. -1L for a double? price) is stored as the property's
-            // own type; unboxing it as is would throw.
+            // A number of another type is stored as the property's own type; unboxing it as is
+            // would throw.
             Type type = Nullable.GetUnderlyingType(propertyInfo.PropertyType) ?? propertyInfo.PropertyType;
             if (value is IConvertible && type.IsPrimitive && !type.IsInstanceOfType(value))
             {
