@@ -209,7 +209,8 @@ namespace GarveRel.Beidou
             List<long> tempTrade = new List<long>();
             foreach (BeidouTrade trade in inputTrades)
             {
-                if (trade.Trade.ParentTrade == null)
+                // As in getAvailbleTradeForCount, a trade without its catalog Trade is top-level.
+                if (trade.ParentCategoryID == null)
                 {
                     // count is the static children of this category, and zerocount and normalcount
                     // its deleted and live children in the ad group. The parent is kept when it

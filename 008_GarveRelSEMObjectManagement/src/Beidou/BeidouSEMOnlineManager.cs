@@ -2920,13 +2920,13 @@ namespace GarveRel.SEMObjectManagement.Beidou
             List<BeidouTrade> list = new List<BeidouTrade>();
             foreach (var trade in inputTrades)
             {
-                if(trade.Trade.ParentTrade==null)
+                if(trade.ParentCategoryID==null)
                 {
                     int count = 0;
                     var adg=trade.Parent as BeidouAdGroup;
                     foreach (var child in adg.AdgroupTrade)
                     {
-                        if (child.Trade.ParentTrade != null && child.ParentCategoryID==trade.TradeID
+                        if (child.ParentCategoryID != null && child.ParentCategoryID==trade.TradeID
                             && !inputTrades.Contains(child))
                         {
                             count = 1;
