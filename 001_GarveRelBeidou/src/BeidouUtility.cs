@@ -209,7 +209,8 @@ namespace GarveRel.Beidou
             List<long> tempTrade = new List<long>();
             foreach (BeidouTrade trade in inputTrades)
             {
-                if (trade.Trade.ParentTrade == null)
+                // As in getAvailbleTradeForCount, a trade without its catalog Trade is top-level.
+                if (trade.ParentCategoryID == null)
                 {
                     // count is the static children of this category, and zerocount and normalcount
                     // its deleted and live children in the ad group. The parent is kept when it
@@ -268,7 +269,9 @@ namespace GarveRel.Beidou
             List<long> tempTrade = new List<long>();
             foreach (BeidouTrade trade in inputTrades)
             {
-                if (trade.Trade.ParentTrade == null)
+                // ParentCategoryID is null for a top-level trade and for one not linked to the
+                // catalog (as read back from the store), whose Trade is null.
+                if (trade.ParentCategoryID == null)
                 {
                     var count = BeidouTradeEngine.Instance.StaticTradeList.Where(j => j.ParentID == trade.TradeID).Count();
                     // A top-level trade counts only when it has no static children or its price
