@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using GarveRel.Beidou.Entity;
+using GarveRel.Beidou.Manager;
 using GarveRel.DataAccess;
 using GarveRel.PhoenixManagementObjects;
 using GarveRel.SEMObjectManagement;
@@ -82,11 +83,12 @@ namespace GarveRel.Tests
                 new BeidouImageCreative { ID = 3102, ParentID = 2101, Width = 300, Height = 250, ImageURI = "banner.png", Pause = false },
                 new BeidouQTWord { ID = 3103, ParentID = 2101, Name = "marathon" },
                 new BeidouInterest { ID = 3104, ParentID = 2101, InterestID = 12, Price = 0.5 },
-                new BeidouTrade { ID = 3105, ParentID = 2101, TradeID = 7 },
+                new BeidouTrade { ID = 3105, ParentID = 2101, Trade = BeidouTradeEngine.Instance.StaticTradeList.First() },
                 new BeidouSite { ID = 3106, ParentID = 2101, URL = "sport.example" },
                 new BeidouExcludeIp { ID = 3107, ParentID = 2101, Name = "2.2.2.2" },
                 new BeidouPeople { ID = 3108, ParentID = 2101, PeopleID = 9, Name = "runners" }
             };
+            adGroup.AdgroupTrade.Add((BeidouTrade)children[4]);
             ConnectionManager.AddDBFullName(beidouUser, DatabaseType.Account, Path.Combine(dir, "BD_178.s3db"));
 
             DataService service = DataServiceFactroy.CreateDataService(account, null);
@@ -105,7 +107,7 @@ namespace GarveRel.Tests
             Assert.Equal(new[] { 300, 250 }, new[] { loadedGroup.ImageCreatives.Single().Width, loadedGroup.ImageCreatives.Single().Height });
             Assert.Equal("marathon", loadedGroup.AdGroupQTTarget.Single().Name);
             Assert.Equal(12, loadedGroup.AdgroupInterest.Single().InterestID);
-            Assert.Equal(7, loadedGroup.AdgroupTrade.Single().TradeID);
+            Assert.Equal(BeidouTradeEngine.Instance.StaticTradeList.First().Name, loadedGroup.AdgroupTrade.Single().Name);
             Assert.Equal("sport.example", loadedGroup.AdgroupSite.Single().URL);
             Assert.Equal("2.2.2.2", loadedGroup.AdGroupExcludeIp.Single().Name);
             Assert.Equal(9, ((BeidouPeople)loadedGroup.AdGroupPeople.Single()).PeopleID);

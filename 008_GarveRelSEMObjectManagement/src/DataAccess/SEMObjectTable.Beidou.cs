@@ -6,6 +6,7 @@ using System.Linq;
 using System.Reflection;
 
 using GarveRel.Beidou.Entity;
+using GarveRel.Beidou.Manager;
 using GarveRel.SEMObjects;
 
 namespace GarveRel.DataAccess
@@ -68,6 +69,14 @@ namespace GarveRel.DataAccess
                         {
                             property.SetValue(semObject, FromColumnValue(reader.GetValue(i), property.PropertyType), null);
                         }
+                    }
+                    // A trade's row holds its catalog id only; its name and parent come from the
+                    // catalog trade, which the download links and the store does not keep.
+                    var trade = semObject as BeidouTrade;
+                    BeidouStaticTrade catalogTrade;
+                    if (trade != null && BeidouTradeEngine.Instance.StaticTradeDict.TryGetValue(trade.TradeID, out catalogTrade))
+                    {
+                        trade.Trade = catalogTrade;
                     }
                     objects.Add(semObject);
                 }
