@@ -218,6 +218,21 @@ namespace GarveRel.Tests
             }
         }
 
+        // The ad group editor's pause combo shows a selected group's state.
+        [Fact]
+        public void AdGroupEditorPauseComboShowsTheGroupsState()
+        {
+            var group = new GarveRel.Beidou.Entity.BeidouAdGroup { Pause = true };
+            using (var form = new Form())
+            using (var editor = new GarveRel.Beidou.Design.TabPages.BeidouAdGroupEditor(null, new QuickEditorSourceObject { CurrentViewMode = SEMViewMode.Beidou }))
+            {
+                form.Controls.Add(editor);
+                form.Show();
+                editor.RefreshControl(new SelectedObject(null, new System.Collections.Generic.List<SEMObjectBase> { group }));
+                Assert.Equal(GarveRel.Beidou.Design.BeidouObjectUtils.GetPaused(true), editor.Controls["cbPaused"].Text);
+            }
+        }
+
         private static System.Collections.Generic.IEnumerable<SEMObjectInputTypePropertyEditor> Boxes(Control parent)
         {
             foreach (Control c in parent.Controls)

@@ -1607,6 +1607,8 @@ namespace GarveRel.Beidou.Design.TabPages
             this.cbPaused.DropDownStyle = ComboBoxStyle.DropDownList;
             this.cbPaused.FormattingEnabled = true;
             this.cbPaused.Name = "cbPaused";
+            this.cbPaused.Items.AddRange(BeidouObjectUtils.PAUSED);
+            this.cbPaused.SelectedIndexChanged += new System.EventHandler(this.cbPaused_SelectedIndexChanged);
             // 
             // lblAdGroupStatus
             // 
@@ -1694,6 +1696,8 @@ namespace GarveRel.Beidou.Design.TabPages
             this.cbSiteType.DropDownStyle = ComboBoxStyle.DropDownList;
             this.cbSiteType.FormattingEnabled = true;
             this.cbSiteType.Name = "cbSiteType";
+            this.cbSiteType.Items.AddRange(BeidouObjectUtils.TARGET_RANGE_TYPE);
+            this.cbSiteType.SelectedIndexChanged += new System.EventHandler(this.cbSiteType_SelectedIndexChanged);
             // 
             // label9
             // 

@@ -982,6 +982,8 @@ namespace GarveRel.Beidou.Design.TabPages.CampaignTabPage
             this.cbPaused.FormattingEnabled = true;
             this.cbPaused.Location = new System.Drawing.Point(686, 44);
             this.cbPaused.Name = "cbPaused";
+            this.cbPaused.Items.AddRange(BeidouObjectUtils.PAUSED);
+            this.cbPaused.SelectedIndexChanged += new System.EventHandler(this.cbPaused_SelectedIndexChanged);
             this.cbPaused.Size = new System.Drawing.Size(78, 20);
             this.cbPaused.TabIndex = 267;
             // 
@@ -1092,8 +1094,8 @@ namespace GarveRel.Beidou.Design.TabPages.CampaignTabPage
             // 
             this.comboCampaignDevice.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.comboCampaignDevice.FormattingEnabled = true;
-            this.comboCampaignDevice.Items.AddRange(new object[] {
-            "所有功能"});
+            this.comboCampaignDevice.Items.AddRange(BeidouObjectUtils.Campaign_Device);
+            this.comboCampaignDevice.SelectedIndexChanged += new System.EventHandler(this.comboxDevice_SelectedIndexChanged);
             this.comboCampaignDevice.Location = new System.Drawing.Point(80, 71);
             this.comboCampaignDevice.Name = "comboCampaignDevice";
             this.comboCampaignDevice.Size = new System.Drawing.Size(78, 20);

@@ -939,6 +939,8 @@ namespace GarveRel.Beidou.Design.TabPages.PicCreativeTabPage
             this.cbPaused.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cbPaused.FormattingEnabled = true;
             this.cbPaused.Name = "cbPaused";
+            this.cbPaused.Items.AddRange(BeidouObjectUtils.PAUSED);
+            this.cbPaused.SelectedIndexChanged += new System.EventHandler(this.cbPaused_SelectedIndexChanged);
             // 
             // lblAdvancedUrl
             // 
