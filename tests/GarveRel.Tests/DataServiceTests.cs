@@ -130,11 +130,17 @@ namespace GarveRel.Tests
 
             var bak = service.Query.GetObjectsBak(new SEMObjectBase[] { adGroup }, SEMObjectDetailType.BeidouAdGroup, -1, -1).Result;
             Assert.Equal(0.5, ((BeidouAdGroup)bak.Single()).Price);
+
+            // A change keeps the server's copy until the upload has sent it and set the object unchanged.
+            service.Update.UpdateObjects(new SEMObjectBase[] { adGroup }, "Price", 0.8);
+            Assert.Equal(0.5, ((BeidouAdGroup)service.Query.GetObjectsBak(new SEMObjectBase[] { adGroup }, SEMObjectDetailType.BeidouAdGroup, -1, -1).Result.Single()).Price);
+            service.Update.UpdateObjects(new SEMObjectBase[] { adGroup }, "LocalStatus", SEMObjectStatus.UnChanged);
+            Assert.Equal(0.8, ((BeidouAdGroup)service.Query.GetObjectsBak(new SEMObjectBase[] { adGroup }, SEMObjectDetailType.BeidouAdGroup, -1, -1).Result.Single()).Price);
             service.Business.Unload(false);
             ConnectionManager.RemoveDBFullName(beidouUser, DatabaseType.Account);
         }
 
-        // The site editor resets a site's price with -1L; the price is a double? and is stored.
+        // A number of another type (a long) set to a double? price is stored as the price's type.
         [Fact]
         public void ANumberOfAnotherTypeIsStoredInAPriceProperty()
         {

@@ -355,12 +355,20 @@ namespace GarveRel.DataAccess
                     changed.Add(semObject);
                 }
             }
+            // An object set back to Original is in step with the server (the upload's last step):
+            // it is the server's copy now, which the next upload compares a change with.
+            List<SEMObjectBase> synced = semObjects.Where((o, i) => propertyName == LocalStatusProperty && i < values.Count
+                && Equals(values[i], SEMObjectStatus.Original) && !gone.Contains(o)).ToList();
             Write(() =>
             {
                 this.dataService.Store.SaveProperty(semObjects, propertyName);
                 if (changed.Count > 0)
                 {
                     this.dataService.Store.SaveProperty(changed, LocalStatusProperty);
+                }
+                if (synced.Count > 0)
+                {
+                    this.dataService.Store.SaveBak(synced);
                 }
             });
         }
