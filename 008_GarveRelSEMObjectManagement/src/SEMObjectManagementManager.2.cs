@@ -319,9 +319,11 @@ namespace GarveRel.SEMObjectManagement
                     }
 
                     //如果是关键字则更新一次父id
-                    if (semObjects.Count() > 0 && semObjects.First().ObjectDetailType == SEMObjectDetailType.PhoenixKeyword)
+                    // SetParentStateByChildren reads Beidou ad groups and campaigns: the keywords are
+                    // Beidou's, and it is handed their ad groups.
+                    if (semObjects.Count() > 0 && semObjects.First().ObjectDetailType == SEMObjectDetailType.BeidouQTWord)
                     {
-                        SetParentStateByChildren(semObjects);
+                        SetParentStateByChildren(GetObjectsParent(semObjects));
                         UpdateObjectStatus(semObjects, true);
                     }
 

@@ -30,7 +30,7 @@ namespace GarveRel.SEMObjectManagement
             {
                 return;
             }
-            bool isAdgroup = Enumerable.FirstOrDefault<SEMObjectBase>((groups)).ObjectDetailType == SEMObjectDetailType.PhoenixAdGroup;
+            bool isAdgroup = Enumerable.FirstOrDefault<SEMObjectBase>((groups)).ObjectDetailType == SEMObjectDetailType.BeidouAdGroup;
 
             // All four summary bits are cleared and written back first. The later passes OR bits
             // into the current LocalState, so a flag whose children no longer qualify stays

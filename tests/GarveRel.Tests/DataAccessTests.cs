@@ -345,6 +345,26 @@ namespace GarveRel.Tests
             DataServiceFactroy.CreateDataService(account, null).Business.Unload(false);
         }
 
+        // A keyword edited in the grid or its editor goes through the manager's update.
+        [Fact]
+        public void AKeywordEditIsStored()
+        {
+            PhoenixAccount account = StoreAndOpen(8804);
+            var keyword = (PhoenixOrderItem)((PhoenixAdGroup)account.Children.Single().Children.Single()).Keywords.First();
+            SEMObjectManagementManager.Manager.SetCurrentAccountWithoutEventFire(account);
+            try
+            {
+                SEMObjectManagementManager.Manager.UpdateObjects(new SEMObjectBase[] { keyword }, "Price", 1.5);
+
+                Assert.Equal(1.5, ((PhoenixOrderItem)DataServiceFactroy.CreateDataService(account, null).Store.LoadById(SEMObjectDetailType.PhoenixKeyword, keyword.ID)).Price);
+            }
+            finally
+            {
+                SEMObjectManagementManager.Manager.SetCurrentAccountWithoutEventFire(null);
+                DataServiceFactroy.CreateDataService(account, null).Business.Unload(false);
+            }
+        }
+
         [Fact]
         public void AFolderMadeInTheMonitorViewHoldsTheKeywordsPutInIt()
         {
