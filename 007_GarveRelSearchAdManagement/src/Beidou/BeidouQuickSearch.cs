@@ -177,6 +177,9 @@ namespace GarveRel.Search.AdManagement.Beidou
             this.QuickSearchTextBox.TabIndex = 4;
             this.QuickSearchTextBox.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
             this.QuickSearchTextBox.KeyDown += new System.Windows.Forms.KeyEventHandler(this.QuickSearchTextBox_KeyDown);
+            this.QuickSearchTextBox.GotFocus += new System.EventHandler(this.QuickSearchTextBox_GotFocus);
+            this.QuickSearchTextBox.LostFocus += new System.EventHandler(this.QuickSearchTextBox_LostFocus);
+            this.QuickSearchTextBox.MouseLeave += new System.EventHandler(this.QuickSearchTextBox_MouseLeave);
             // 
             // SearchButton
             // 
