@@ -1569,6 +1569,7 @@ namespace GarveRel.Beidou.Design.TabPages
             this.txtUnitName.MaxDouble = null;
             this.txtUnitName.MinDouble = null;
             this.txtUnitName.Name = "txtUnitName";
+            this.txtUnitName.GotFocus += new System.EventHandler(this.txtUnitName_GotFocus);
             // 
             // label1
             // 
@@ -1591,6 +1592,7 @@ namespace GarveRel.Beidou.Design.TabPages
             this.txtMaxPrice.MaxDouble = null;
             this.txtMaxPrice.MinDouble = null;
             this.txtMaxPrice.Name = "txtMaxPrice";
+            this.txtMaxPrice.GotFocus += new System.EventHandler(this.txtMaxPrice_GotFocus);
             // 
             // lblDisplayType
             // 
@@ -1691,6 +1693,7 @@ namespace GarveRel.Beidou.Design.TabPages
             this.lblSitesValue.Cursor = Cursors.Hand;
             this.lblSitesValue.ForeColor = Color.Blue;
             this.lblSitesValue.Name = "lblSitesValue";
+            this.lblSitesValue.VisibleChanged += new System.EventHandler(this.lblSitesValue_VisibleChanged);
             this.lblSitesValue.Click += new System.EventHandler(this.lblSitesValue_Click);
             // 
             // cbSiteType
@@ -1769,6 +1772,7 @@ namespace GarveRel.Beidou.Design.TabPages
             this.lblTargetTypeValue.Cursor = Cursors.Hand;
             this.lblTargetTypeValue.ForeColor = Color.Blue;
             this.lblTargetTypeValue.Name = "lblTargetTypeValue";
+            this.lblTargetTypeValue.SizeChanged += new System.EventHandler(this.lblTargetTypeValue_SizeChanged);
             this.lblTargetTypeValue.Click += new System.EventHandler(this.lblTargetTypeValue_Click);
             // 
             // lblInterestValue

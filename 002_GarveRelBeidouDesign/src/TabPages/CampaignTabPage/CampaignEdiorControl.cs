@@ -839,6 +839,7 @@ namespace GarveRel.Beidou.Design.TabPages.CampaignTabPage
             this.labScheduleValue.Location = new System.Drawing.Point(489, 73);
             this.labScheduleValue.Margin = new System.Windows.Forms.Padding(0);
             this.labScheduleValue.Name = "labScheduleValue";
+            this.labScheduleValue.Click += new System.EventHandler(this.schedule_Click);
             this.labScheduleValue.Padding = new System.Windows.Forms.Padding(0, 2, 0, 0);
             this.labScheduleValue.Size = new System.Drawing.Size(41, 14);
             this.labScheduleValue.TabIndex = 264;
@@ -856,6 +857,7 @@ namespace GarveRel.Beidou.Design.TabPages.CampaignTabPage
             this.labEndtimeValue.Location = new System.Drawing.Point(489, 45);
             this.labEndtimeValue.Margin = new System.Windows.Forms.Padding(0);
             this.labEndtimeValue.Name = "labEndtimeValue";
+            this.labEndtimeValue.Click += new System.EventHandler(this.endTime_Click);
             this.labEndtimeValue.Padding = new System.Windows.Forms.Padding(0, 2, 0, 0);
             this.labEndtimeValue.Size = new System.Drawing.Size(41, 14);
             this.labEndtimeValue.TabIndex = 266;
@@ -891,6 +893,7 @@ namespace GarveRel.Beidou.Design.TabPages.CampaignTabPage
             this.labStartTimeValue.Location = new System.Drawing.Point(489, 18);
             this.labStartTimeValue.Margin = new System.Windows.Forms.Padding(0);
             this.labStartTimeValue.Name = "labStartTimeValue";
+            this.labStartTimeValue.Click += new System.EventHandler(this.startTime_Click);
             this.labStartTimeValue.Padding = new System.Windows.Forms.Padding(0, 2, 0, 0);
             this.labStartTimeValue.Size = new System.Drawing.Size(41, 14);
             this.labStartTimeValue.TabIndex = 265;
@@ -1006,6 +1009,7 @@ namespace GarveRel.Beidou.Design.TabPages.CampaignTabPage
             this.txtBudget.MaxLength = 256;
             this.txtBudget.MinDouble = null;
             this.txtBudget.Name = "txtBudget";
+            this.txtBudget.GotFocus += new System.EventHandler(this.txtBudget_GotFocus);
             this.txtBudget.Size = new System.Drawing.Size(291, 21);
             this.txtBudget.TabIndex = 261;
             // 
@@ -1052,6 +1056,7 @@ namespace GarveRel.Beidou.Design.TabPages.CampaignTabPage
             this.txtName.MaxLength = 256;
             this.txtName.MinDouble = null;
             this.txtName.Name = "txtName";
+            this.txtName.GotFocus += new System.EventHandler(this.txtName_GotFocus);
             this.txtName.Size = new System.Drawing.Size(314, 21);
             this.txtName.TabIndex = 261;
             // 
@@ -1132,6 +1137,7 @@ namespace GarveRel.Beidou.Design.TabPages.CampaignTabPage
             this.txtMobilePriceRatio.MaxLength = 256;
             this.txtMobilePriceRatio.MinDouble = null;
             this.txtMobilePriceRatio.Name = "txtMobilePriceRatio";
+            this.txtMobilePriceRatio.TextChanged += new System.EventHandler(this.txtMobilePriceRatio_TextChanged);
             this.txtMobilePriceRatio.Size = new System.Drawing.Size(72, 21);
             this.txtMobilePriceRatio.TabIndex = 279;
             // 
@@ -1173,6 +1179,7 @@ namespace GarveRel.Beidou.Design.TabPages.CampaignTabPage
             this.lblMobileDeviceValue.Location = new System.Drawing.Point(296, 73);
             this.lblMobileDeviceValue.Margin = new System.Windows.Forms.Padding(0);
             this.lblMobileDeviceValue.Name = "lblMobileDeviceValue";
+            this.lblMobileDeviceValue.MouseDown += new System.Windows.Forms.MouseEventHandler(this.lblMobileDeviceValue_MouseDown);
             this.lblMobileDeviceValue.Padding = new System.Windows.Forms.Padding(0, 2, 0, 0);
             this.lblMobileDeviceValue.Size = new System.Drawing.Size(29, 14);
             this.lblMobileDeviceValue.TabIndex = 282;

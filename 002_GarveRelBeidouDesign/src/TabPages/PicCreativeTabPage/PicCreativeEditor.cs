@@ -978,6 +978,9 @@ namespace GarveRel.Beidou.Design.TabPages.PicCreativeTabPage
             this.txtLinkUrl.MaxDouble = null;
             this.txtLinkUrl.MinDouble = null;
             this.txtLinkUrl.Name = "txtLinkUrl";
+            this.txtLinkUrl.TextChanged += new System.EventHandler(this.TextBox_TextChanged);
+            this.txtLinkUrl.GotFocus += new System.EventHandler(this.txtLinkUrl_GotFocus);
+            this.txtLinkUrl.Leave += new System.EventHandler(this.txtLinkUrl_Leave);
             // 
             // txtShowUrl
             // 
@@ -993,6 +996,8 @@ namespace GarveRel.Beidou.Design.TabPages.PicCreativeTabPage
             this.txtShowUrl.MaxDouble = null;
             this.txtShowUrl.MinDouble = null;
             this.txtShowUrl.Name = "txtShowUrl";
+            this.txtShowUrl.TextChanged += new System.EventHandler(this.TextBox_TextChanged);
+            this.txtShowUrl.GotFocus += new System.EventHandler(this.txtShowUrl_GotFocus);
             // 
             // imgLabel
             // 
@@ -1097,6 +1102,9 @@ namespace GarveRel.Beidou.Design.TabPages.PicCreativeTabPage
             this.txtMLinkUrl.MaxDouble = null;
             this.txtMLinkUrl.MinDouble = null;
             this.txtMLinkUrl.Name = "txtMLinkUrl";
+            this.txtMLinkUrl.TextChanged += new System.EventHandler(this.TextBox_TextChanged);
+            this.txtMLinkUrl.GotFocus += new System.EventHandler(this.txtMLinkUrl_GotFocus);
+            this.txtMLinkUrl.Leave += new System.EventHandler(this.txtMLinkUrl_Leave);
             // 
             // LBMLinkUrl
             // 
@@ -1127,6 +1135,8 @@ namespace GarveRel.Beidou.Design.TabPages.PicCreativeTabPage
             this.txtMShowUrl.MaxDouble = null;
             this.txtMShowUrl.MinDouble = null;
             this.txtMShowUrl.Name = "txtMShowUrl";
+            this.txtMShowUrl.TextChanged += new System.EventHandler(this.TextBox_TextChanged);
+            this.txtMShowUrl.GotFocus += new System.EventHandler(this.txtMShowUrl_GotFocus);
             // 
             // lblMShowUrlCount
             // 

@@ -86,6 +86,7 @@ namespace GarveRel.Beidou.Design.TabPages.QTWordTabPage
             this.txtQTWordName.MaxLength = 256;
             this.txtQTWordName.MinDouble = null;
             this.txtQTWordName.Name = "txtQTWordName";
+            this.txtQTWordName.GotFocus += new System.EventHandler(this.txtQTWordName_GotFocus);
             this.txtQTWordName.Size = new System.Drawing.Size(467, 21);
             this.txtQTWordName.TabIndex = 281;
             // 

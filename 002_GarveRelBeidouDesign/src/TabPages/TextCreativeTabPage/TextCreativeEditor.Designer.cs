@@ -198,6 +198,9 @@ namespace GarveRel.Beidou.Design.TabPages.TextCreativeTabPage
             this.txtLinkUrl.MaxDouble = null;
             this.txtLinkUrl.MinDouble = null;
             this.txtLinkUrl.Name = "txtLinkUrl";
+            this.txtLinkUrl.TextChanged += new System.EventHandler(this.TextBox_TextChanged);
+            this.txtLinkUrl.GotFocus += new System.EventHandler(this.txtLinkUrl_GotFocus);
+            this.txtLinkUrl.Leave += new System.EventHandler(this.txtLinkUrl_Leave);
             // 
             // txtShowUrl
             // 
@@ -213,6 +216,8 @@ namespace GarveRel.Beidou.Design.TabPages.TextCreativeTabPage
             this.txtShowUrl.MaxDouble = null;
             this.txtShowUrl.MinDouble = null;
             this.txtShowUrl.Name = "txtShowUrl";
+            this.txtShowUrl.TextChanged += new System.EventHandler(this.TextBox_TextChanged);
+            this.txtShowUrl.GotFocus += new System.EventHandler(this.txtShowUrl_GotFocus);
             // 
             // txtDescription2
             // 
@@ -228,6 +233,8 @@ namespace GarveRel.Beidou.Design.TabPages.TextCreativeTabPage
             this.txtDescription2.MaxDouble = null;
             this.txtDescription2.MinDouble = null;
             this.txtDescription2.Name = "txtDescription2";
+            this.txtDescription2.TextChanged += new System.EventHandler(this.TextBox_TextChanged);
+            this.txtDescription2.GotFocus += new System.EventHandler(this.txtDescription2_GotFocus);
             // 
             // txtDescription1
             // 
@@ -243,6 +250,8 @@ namespace GarveRel.Beidou.Design.TabPages.TextCreativeTabPage
             this.txtDescription1.MaxDouble = null;
             this.txtDescription1.MinDouble = null;
             this.txtDescription1.Name = "txtDescription1";
+            this.txtDescription1.TextChanged += new System.EventHandler(this.TextBox_TextChanged);
+            this.txtDescription1.GotFocus += new System.EventHandler(this.txtDescription1_GotFocus);
             // 
             // txtTitle
             // 
@@ -259,6 +268,8 @@ namespace GarveRel.Beidou.Design.TabPages.TextCreativeTabPage
             this.txtTitle.MaxDouble = null;
             this.txtTitle.MinDouble = null;
             this.txtTitle.Name = "txtTitle";
+            this.txtTitle.TextChanged += new System.EventHandler(this.TextBox_TextChanged);
+            this.txtTitle.GotFocus += new System.EventHandler(this.txtTitle_GotFocus);
             // 
             // AdPreviewLabel
             // 
@@ -322,6 +333,9 @@ namespace GarveRel.Beidou.Design.TabPages.TextCreativeTabPage
             this.txtMLinkUrl.MaxDouble = null;
             this.txtMLinkUrl.MinDouble = null;
             this.txtMLinkUrl.Name = "txtMLinkUrl";
+            this.txtMLinkUrl.TextChanged += new System.EventHandler(this.TextBox_TextChanged);
+            this.txtMLinkUrl.GotFocus += new System.EventHandler(this.txtMLinkUrl_GotFocus);
+            this.txtMLinkUrl.Leave += new System.EventHandler(this.txtMLinkUrl_Leave);
             // 
             // lblMLinkUrlCount
             // 
@@ -349,6 +363,8 @@ namespace GarveRel.Beidou.Design.TabPages.TextCreativeTabPage
             this.txtMShowUrl.MaxDouble = null;
             this.txtMShowUrl.MinDouble = null;
             this.txtMShowUrl.Name = "txtMShowUrl";
+            this.txtMShowUrl.TextChanged += new System.EventHandler(this.TextBox_TextChanged);
+            this.txtMShowUrl.GotFocus += new System.EventHandler(this.txtMShowUrl_GotFocus);
             // 
             // lblMShowUrlCount
             // 

@@ -351,6 +351,7 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.ExcludeSiteTabPage
             this.txtSite.MaxDouble = null;
             this.txtSite.MinDouble = null;
             this.txtSite.Name = "txtSite";
+            this.txtSite.GotFocus += new System.EventHandler(this.txtTitle_GotFocus);
             this.txtSite.PropertyName = BeidouExcludeSiteProperty.URL.ToString();
             // 
             // ExcludeSiteEditor

@@ -37,6 +37,7 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.SiteTabPage
             this.txtSite.MaxDouble = null;
             this.txtSite.MinDouble = null;
             this.txtSite.Name = "txtSite";
+            this.txtSite.GotFocus += new System.EventHandler(this.txtSite_GotFocus);
             // 
             // txtPrice
             // 
@@ -53,6 +54,7 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.SiteTabPage
             this.txtPrice.MaxDouble = null;
             this.txtPrice.MinDouble = null;
             this.txtPrice.Name = "txtPrice";
+            this.txtPrice.GotFocus += new System.EventHandler(this.txtPrice_GotFocus);
             // 
             // LBPrice
             // 
