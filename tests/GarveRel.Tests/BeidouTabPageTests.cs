@@ -247,6 +247,24 @@ namespace GarveRel.Tests
             }
         }
 
+        // The text creative editor's byte count follows what is typed into the title (here of two creatives alike).
+        [Fact]
+        public void TextCreativeTitleCountFollowsTyping()
+        {
+            var creatives = new System.Collections.Generic.List<SEMObjectBase> { new GarveRel.Beidou.Entity.BeidouWordCreative { Title = "Light running shoes" },
+                new GarveRel.Beidou.Entity.BeidouWordCreative { Title = "Light running shoes" } };
+            using (var form = new Form())
+            using (var editor = new GarveRel.Beidou.Design.TabPages.TextCreativeTabPage.TextCreativeEditor(null, new QuickEditorSourceObject { CurrentViewMode = SEMViewMode.Beidou }))
+            {
+                form.Controls.Add(editor);
+                form.Show();
+                editor.RefreshControl(new SelectedObject(null, creatives));
+                Assert.Equal("19/28", editor.Controls.Find("lblTitleCount", true).Single().Text);
+                editor.Controls.Find("txtTitle", true).Single().Text = "Trail";
+                Assert.Equal("5/28", editor.Controls.Find("lblTitleCount", true).Single().Text);
+            }
+        }
+
         private static System.Collections.Generic.IEnumerable<SEMObjectInputTypePropertyEditor> Boxes(Control parent)
         {
             foreach (Control c in parent.Controls)

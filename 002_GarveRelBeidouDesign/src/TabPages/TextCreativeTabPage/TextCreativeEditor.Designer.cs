@@ -200,7 +200,8 @@ namespace GarveRel.Beidou.Design.TabPages.TextCreativeTabPage
             this.txtLinkUrl.Name = "txtLinkUrl";
             this.txtLinkUrl.TextChanged += new System.EventHandler(this.TextBox_TextChanged);
             this.txtLinkUrl.GotFocus += new System.EventHandler(this.txtLinkUrl_GotFocus);
-            this.txtLinkUrl.Leave += new System.EventHandler(this.txtLinkUrl_Leave);
+            // After the box has stored its link (Leave comes first): the show URL it fills refreshes the boxes.
+            this.txtLinkUrl.Validated += new System.EventHandler(this.txtLinkUrl_Leave);
             // 
             // txtShowUrl
             // 
@@ -335,7 +336,7 @@ namespace GarveRel.Beidou.Design.TabPages.TextCreativeTabPage
             this.txtMLinkUrl.Name = "txtMLinkUrl";
             this.txtMLinkUrl.TextChanged += new System.EventHandler(this.TextBox_TextChanged);
             this.txtMLinkUrl.GotFocus += new System.EventHandler(this.txtMLinkUrl_GotFocus);
-            this.txtMLinkUrl.Leave += new System.EventHandler(this.txtMLinkUrl_Leave);
+            this.txtMLinkUrl.Validated += new System.EventHandler(this.txtMLinkUrl_Leave);
             // 
             // lblMLinkUrlCount
             // 
