@@ -148,7 +148,7 @@ namespace GarveRel.Tests
             }
         }
 
-        // An entry typed into a creative, keyword, site or exclusion editor's box is stored under the
+        // An entry typed into a creative, keyword, site, exclusion or campaign editor's box is stored under the
         // property the box edits: every box of those editors names a property of its object.
         [Fact]
         public void CreativeEditorBoxesEditTheirCreativesProperties()
@@ -163,7 +163,8 @@ namespace GarveRel.Tests
                     new { Type = SEMObjectType.SiteAdd, Detail = SEMObjectDetailType.BeidouSiteAdd, Creative = typeof(GarveRel.Beidou.Entity.BeidouSite) },
                     new { Type = SEMObjectType.QtWordDel, Detail = SEMObjectDetailType.BeidouExcludeWord, Creative = typeof(GarveRel.Beidou.Entity.BeidouExcludeWord) },
                     new { Type = SEMObjectType.SiteDel, Detail = SEMObjectDetailType.BeidouExcludeSite, Creative = typeof(GarveRel.Beidou.Entity.BeidouExcludeSite) },
-                    new { Type = SEMObjectType.ExcludeIp, Detail = SEMObjectDetailType.BeidouExcludeIp, Creative = typeof(GarveRel.Beidou.Entity.BeidouExcludeIp) } })
+                    new { Type = SEMObjectType.ExcludeIp, Detail = SEMObjectDetailType.BeidouExcludeIp, Creative = typeof(GarveRel.Beidou.Entity.BeidouExcludeIp) },
+                    new { Type = SEMObjectType.Campaign, Detail = SEMObjectDetailType.BeidouCampaign, Creative = typeof(GarveRel.Beidou.Entity.BeidouCampaign) } })
                 {
                     using (var form = new Form())
                     using (var page = new BeidouGenericTabPage(new QuickEditorSourceObject { CurrentViewMode = SEMViewMode.Beidou }, kind.Type, kind.Detail))

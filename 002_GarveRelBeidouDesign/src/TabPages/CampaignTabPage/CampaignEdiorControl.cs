@@ -29,6 +29,10 @@ namespace GarveRel.Beidou.Design.TabPages.CampaignTabPage
         {
             InitializeComponent();
             BindControlData();
+            // Each box shows and stores the campaign property it edits; the budget and ratio take numbers only.
+            this.txtName.PropertyName = BeidouCampaignProperty.Name.ToString();
+            this.txtBudget.SetControlBaseValue(EditorMode.Double, null, null, BeidouCampaignProperty.Budget.ToString(), 0);
+            this.txtMobilePriceRatio.SetControlBaseValue(EditorMode.Double, null, null, BeidouCampaignProperty.MobilePriceRatio.ToString(), 0);
         }
        
         public CampaignEdiorControl()
