@@ -592,6 +592,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
             this.txtUnitName.MaxDouble = null;
             this.txtUnitName.MinDouble = null;
             this.txtUnitName.Name = "txtUnitName";
+            this.txtUnitName.GotFocus += new System.EventHandler(this.txtUnitName_GotFocus);
             this.toolTip1.SetToolTip(this.txtUnitName, resources.GetString("txtUnitName.ToolTip"));
             // 
             // label1
@@ -620,6 +621,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
             this.txtMaxPrice.MaxDouble = null;
             this.txtMaxPrice.MinDouble = null;
             this.txtMaxPrice.Name = "txtMaxPrice";
+            this.txtMaxPrice.GotFocus += new System.EventHandler(this.txtMaxPrice_GotFocus);
             this.toolTip1.SetToolTip(this.txtMaxPrice, resources.GetString("txtMaxPrice.ToolTip"));
             // 
             // excludeKeywordLabel
@@ -638,6 +640,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
             this.lblExcludeWords.Font = null;
             this.lblExcludeWords.ForeColor = System.Drawing.Color.Blue;
             this.lblExcludeWords.Name = "lblExcludeWords";
+            this.lblExcludeWords.Click += new System.EventHandler(this.lblEditExcludeKeywords_Click);
             this.toolTip1.SetToolTip(this.lblExcludeWords, resources.GetString("lblExcludeWords.ToolTip"));
             // 
             // label4
@@ -659,6 +662,8 @@ namespace GarveRel.PhoenixManagementObjects.Design
             this.cbPaused.Font = null;
             this.cbPaused.FormattingEnabled = true;
             this.cbPaused.Name = "cbPaused";
+            this.cbPaused.Items.AddRange(PhoenixObjectUtils.PAUSED);
+            this.cbPaused.SelectedIndexChanged += new System.EventHandler(this.cbPaused_SelectedIndexChanged);
             this.toolTip1.SetToolTip(this.cbPaused, resources.GetString("cbPaused.ToolTip"));
             // 
             // label3

@@ -41,6 +41,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
             this.txtFolderName.MaxDouble = null;
             this.txtFolderName.MinDouble = null;
             this.txtFolderName.Name = "txtFolderName";
+            this.txtFolderName.GotFocus += new System.EventHandler(this.txtFolderName_GotFocus);
             // 
             // tableLayoutPanel4
             // 

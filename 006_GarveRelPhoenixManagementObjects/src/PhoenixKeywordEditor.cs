@@ -866,6 +866,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
             this.txtPrice.MinDouble = null;
             this.txtPrice.Name = "txtPrice";
             this.txtPrice.TextChanged += new System.EventHandler(this.txtPrice_TextChanged);
+            this.txtPrice.GotFocus += new System.EventHandler(this.edit_GotFocus);
             // 
             // cbPaused
             // 
@@ -873,7 +874,9 @@ namespace GarveRel.PhoenixManagementObjects.Design
             this.cbPaused.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cbPaused.FormattingEnabled = true;
             this.cbPaused.Name = "cbPaused";
+            this.cbPaused.Items.AddRange(PhoenixObjectUtils.PAUSED);
             this.cbPaused.SelectedIndexChanged += new System.EventHandler(this.cbPaused_SelectedIndexChanged_1);
+            this.cbPaused.SelectedIndexChanged += new System.EventHandler(this.cbPaused_SelectedIndexChanged);
             // 
             // label2
             // 
@@ -888,6 +891,8 @@ namespace GarveRel.PhoenixManagementObjects.Design
             this.cbMatchType.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cbMatchType.FormattingEnabled = true;
             this.cbMatchType.Name = "cbMatchType";
+            this.cbMatchType.Items.AddRange(PhoenixObjectUtils.KEYWORD_MATCHTYPE);
+            this.cbMatchType.SelectedIndexChanged += new System.EventHandler(this.cbMatchType_SelectedIndexChanged);
             // 
             // LBMatchType
             // 
@@ -1035,6 +1040,8 @@ namespace GarveRel.PhoenixManagementObjects.Design
             this.txtMLinkUrl.MaxDouble = null;
             this.txtMLinkUrl.MinDouble = null;
             this.txtMLinkUrl.Name = "txtMLinkUrl";
+            this.txtMLinkUrl.GotFocus += new System.EventHandler(this.edit_GotFocus);
+            this.txtMLinkUrl.TextChanged += new System.EventHandler(this.txtMLinkUrl_TextChanged);
             // 
             // txtLinkUrl
             // 
@@ -1050,6 +1057,8 @@ namespace GarveRel.PhoenixManagementObjects.Design
             this.txtLinkUrl.MaxDouble = null;
             this.txtLinkUrl.MinDouble = null;
             this.txtLinkUrl.Name = "txtLinkUrl";
+            this.txtLinkUrl.GotFocus += new System.EventHandler(this.edit_GotFocus);
+            this.txtLinkUrl.TextChanged += new System.EventHandler(this.txtLinkUrl_TextChanged);
             // 
             // txtKeywordName
             // 
@@ -1065,6 +1074,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
             this.txtKeywordName.MaxDouble = null;
             this.txtKeywordName.MinDouble = null;
             this.txtKeywordName.Name = "txtKeywordName";
+            this.txtKeywordName.GotFocus += new System.EventHandler(this.edit_GotFocus);
             // 
             // sageButtonOldDestUrl
             // 
@@ -1073,6 +1083,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
             this.sageButtonOldDestUrl.Name = "sageButtonOldDestUrl";
             this.sageButtonOldDestUrl.TextFont = new System.Drawing.Font("Tahoma", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.sageButtonOldDestUrl.UseVisualStyleBackColor = true;
+            this.sageButtonOldDestUrl.Click += new System.EventHandler(this.sageButtonOldDestUrl_Click);
             // 
             // labelLinkUrlCharCount
             // 
@@ -1095,6 +1106,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
             this.sageButtonMOldDestUrl.Name = "sageButtonMOldDestUrl";
             this.sageButtonMOldDestUrl.TextFont = new System.Drawing.Font("Tahoma", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.sageButtonMOldDestUrl.UseVisualStyleBackColor = true;
+            this.sageButtonMOldDestUrl.Click += new System.EventHandler(this.sageButtonMOldDestUrl_Click);
             // 
             // labelMLinkUrlCharCount
             // 

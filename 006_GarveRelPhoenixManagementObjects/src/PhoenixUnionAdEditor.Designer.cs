@@ -152,6 +152,8 @@ namespace GarveRel.PhoenixManagementObjects.Design
             this.cbPaused.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cbPaused.FormattingEnabled = true;
             this.cbPaused.Name = "cbPaused";
+            this.cbPaused.Items.AddRange(PhoenixObjectUtils.PAUSED);
+            this.cbPaused.SelectedIndexChanged += new System.EventHandler(this.cbPaused_SelectedIndexChanged);
             // 
             // btInsKeyTitle
             // 
@@ -265,6 +267,9 @@ namespace GarveRel.PhoenixManagementObjects.Design
             this.txtMLinkUrl.MaxDouble = null;
             this.txtMLinkUrl.MinDouble = null;
             this.txtMLinkUrl.Name = "txtMLinkUrl";
+            this.txtMLinkUrl.GotFocus += new System.EventHandler(this.edit_GotFocus);
+            this.txtMLinkUrl.TextChanged += new System.EventHandler(this.TextBox_TextChanged);
+            this.txtMLinkUrl.Leave += new System.EventHandler(this.txtMLinkUrl_Leave);
             // 
             // lblMLinkUrlCount
             // 
@@ -306,6 +311,8 @@ namespace GarveRel.PhoenixManagementObjects.Design
             this.txtMShowUrl.MaxDouble = null;
             this.txtMShowUrl.MinDouble = null;
             this.txtMShowUrl.Name = "txtMShowUrl";
+            this.txtMShowUrl.GotFocus += new System.EventHandler(this.edit_GotFocus);
+            this.txtMShowUrl.TextChanged += new System.EventHandler(this.TextBox_TextChanged);
             // 
             // btMShowUrlOnline
             // 
@@ -365,6 +372,8 @@ namespace GarveRel.PhoenixManagementObjects.Design
             this.txtTitle.MaxDouble = null;
             this.txtTitle.MinDouble = null;
             this.txtTitle.Name = "txtTitle";
+            this.txtTitle.GotFocus += new System.EventHandler(this.edit_GotFocus);
+            this.txtTitle.TextChanged += new System.EventHandler(this.TextBox_TextChanged);
             // 
             // txtDescription2
             // 
@@ -380,6 +389,8 @@ namespace GarveRel.PhoenixManagementObjects.Design
             this.txtDescription2.MaxDouble = null;
             this.txtDescription2.MinDouble = null;
             this.txtDescription2.Name = "txtDescription2";
+            this.txtDescription2.GotFocus += new System.EventHandler(this.edit_GotFocus);
+            this.txtDescription2.TextChanged += new System.EventHandler(this.TextBox_TextChanged);
             // 
             // txtDescription1
             // 
@@ -395,6 +406,8 @@ namespace GarveRel.PhoenixManagementObjects.Design
             this.txtDescription1.MaxDouble = null;
             this.txtDescription1.MinDouble = null;
             this.txtDescription1.Name = "txtDescription1";
+            this.txtDescription1.GotFocus += new System.EventHandler(this.edit_GotFocus);
+            this.txtDescription1.TextChanged += new System.EventHandler(this.TextBox_TextChanged);
             // 
             // tableLayoutPanelPCUrl
             // 
@@ -423,6 +436,8 @@ namespace GarveRel.PhoenixManagementObjects.Design
             this.txtShowUrl.MaxDouble = null;
             this.txtShowUrl.MinDouble = null;
             this.txtShowUrl.Name = "txtShowUrl";
+            this.txtShowUrl.GotFocus += new System.EventHandler(this.edit_GotFocus);
+            this.txtShowUrl.TextChanged += new System.EventHandler(this.TextBox_TextChanged);
             // 
             // txtLinkUrl
             // 
@@ -438,6 +453,9 @@ namespace GarveRel.PhoenixManagementObjects.Design
             this.txtLinkUrl.MaxDouble = null;
             this.txtLinkUrl.MinDouble = null;
             this.txtLinkUrl.Name = "txtLinkUrl";
+            this.txtLinkUrl.GotFocus += new System.EventHandler(this.edit_GotFocus);
+            this.txtLinkUrl.TextChanged += new System.EventHandler(this.TextBox_TextChanged);
+            this.txtLinkUrl.Leave += new System.EventHandler(this.txtLinkUrl_Leave);
             // 
             // btShowUrlOnline
             // 

@@ -221,6 +221,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO {
 			this.txtKeywordName.MaxDouble = null;
 			this.txtKeywordName.MinDouble = null;
 			this.txtKeywordName.Name = "txtKeywordName";
+			this.txtKeywordName.GotFocus += new System.EventHandler(this.txtKeywordName_GotFocus);
 			this.qualityTooltips.SetToolTip(this.txtKeywordName, resources.GetString("txtKeywordName.ToolTip"));
 			// 
 			// AOCoreWordsEditorPanel

@@ -156,6 +156,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
             this.txbBudget.MaxDouble = null;
             this.txbBudget.MinDouble = null;
             this.txbBudget.Name = "txbBudget";
+            this.txbBudget.KeyPress += new KeyPressEventHandler(this.txbBudget_KeyPress);
             manager.ApplyResources(this.cbMaxBudget, "cbMaxBudget");
             this.cbMaxBudget.ForeColor = Color.DimGray;
             this.cbMaxBudget.Name = "cbMaxBudget";

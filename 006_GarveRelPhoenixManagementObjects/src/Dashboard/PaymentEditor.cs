@@ -303,6 +303,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard
             this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.btnCancel.ExtraTextSize = new System.Drawing.Size(4, 0);
             this.btnCancel.Name = "btnCancel";
+            this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
             this.btnCancel.TextFont = new System.Drawing.Font("Tahoma", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.btnCancel.UseVisualStyleBackColor = true;
             // 
