@@ -32,6 +32,43 @@ namespace GarveRel.Tests
             }
         }
 
+        private sealed class RecordingKeywordEditor : PhoenixKeywordEditor
+        {
+            public readonly List<KeyValuePair<string, object>> Written = new List<KeyValuePair<string, object>>();
+
+            public RecordingKeywordEditor(SelectedObject source) : base(source, null)
+            {
+            }
+
+            protected override void SetProperty(object obj, string propertyName, object currentValue)
+            {
+                Written.Add(new KeyValuePair<string, object>(propertyName, currentValue));
+            }
+        }
+
+        [Fact]
+        public void PickingPausedAndAMatchTypeInTheKeywordEditorWritesTheKeyword()
+        {
+            PhoenixOrderItem keyword = new PhoenixOrderItem { ID = 1, Keyword = "running shoes", Pause = false, MatchType = PhoenixObjectUtils.GetKeywordType(PhoenixObjectUtils.KEYWORD_MATCHTYPE[0]) };
+            SelectedObject selected = new SelectedObject(null, new List<SEMObjectBase> { keyword });
+            using (RecordingKeywordEditor editor = new RecordingKeywordEditor(selected))
+            {
+                editor.SetControlValue();
+                List<ComboBox> combos = new List<ComboBox>();
+                Queue<Control> open = new Queue<Control>(new Control[] { editor });
+                while (open.Count > 0)
+                    foreach (Control c in open.Dequeue().Controls) { open.Enqueue(c); if (c is ComboBox) combos.Add((ComboBox)c); }
+                combos.Single(c => c.Name == "cbPaused").SelectedIndex = 1;
+                combos.Single(c => c.Name == "cbMatchType").SelectedIndex = 2;
+
+                Assert.Equal(new[]
+                {
+                    new KeyValuePair<string, object>("Pause", (object)true),
+                    new KeyValuePair<string, object>("MatchType", (object)PhoenixObjectUtils.GetKeywordType(PhoenixObjectUtils.KEYWORD_MATCHTYPE[2])),
+                }, editor.Written);
+            }
+        }
+
         [Fact]
         public void ACampaignBudgetEnteredInTheEditorIsWrittenAsANumber()
         {
