@@ -48,6 +48,12 @@ namespace GarveRel.PhoenixManagementObjects.Design
         {
             this.ExactNegativeWord = null;
             InitializeComponent();
+            // Each box shows and stores the ad group property it edits; the price box takes numbers only.
+            this.txtUnitName.SetControlBaseValue(SR.AdGroup_Editor_UnitName_Default, SR.Editor_MultiSelected_Value,
+                PhoenixAdGroupProperty.Name.ToString(), 0);
+            this.txtMaxPrice.SetControlBaseValue(EditorMode.Double, SR.AdGroup_Editor_MaxPrice_Default, SR.Editor_MultiSelected_Value,
+                PhoenixAdGroupProperty.MaxPrice.ToString(), 0);
+            this.txtMaxPrice.GetMultiDefaultValueLeaveFunc = GetMulAdGroupDefaultLeaveMaxPrice;
 
             BindControlData();
         }

@@ -20,6 +20,9 @@ namespace GarveRel.PhoenixManagementObjects.Design
             : base(sourceSEMObjs, parentSource)
         {
             InitializeComponent();
+            // The name box shows and stores the folder's name.
+            txtFolderName.SetControlBaseValue(SR.Folder_Editor_FolderName_Default, SR.Editor_MultiSelected_Value,
+                PhoenixFolderProperty.Name.ToString(), 0);
             BindControlData();
         }
 

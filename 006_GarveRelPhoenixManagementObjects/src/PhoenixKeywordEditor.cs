@@ -121,6 +121,21 @@ namespace GarveRel.PhoenixManagementObjects.Design
                 this.txtMLinkUrl
             };
 
+            // Each box shows and stores the keyword property it edits; the price box takes numbers
+            // only and shows the price a keyword inherits from its ad group.
+            this.txtKeywordName.PropertyName = PhoenixKeywordProperty.Keyword.ToString();
+            this.txtPrice.SetControlBaseValue(EditorMode.Double, null, null, PhoenixKeywordProperty.Price.ToString(), 0);
+            this.txtLinkUrl.PropertyName = PhoenixKeywordProperty.PCLinkUrl.ToString();
+            this.txtMLinkUrl.PropertyName = PhoenixKeywordProperty.MobileLinkUrl.ToString();
+            this.txtPrice.GetSignDefaultValueFunc = GetKeywordDefaultPrice;
+            this.txtPrice.GetMultiDefaultValueFunc = GetMulKeywordDefaultPrice;
+            this.txtPrice.GetMultiDefaultValueLeaveFunc = GetMulKeywordDefaultLeavePrice;
+            this.txtLinkUrl.GetMultiDefaultValueFunc = GetMulKeywordDefaultUrl;
+            this.txtLinkUrl.GetMultiDefaultValueLeaveFunc = GetMulKeywordDefaultLeaveUrl;
+            this.txtMLinkUrl.GetMultiDefaultValueFunc = GetMulKeywordDefaultMUrl;
+            this.txtMLinkUrl.GetMultiDefaultValueLeaveFunc = GetMulKeywordDefaultLeaveUrl;
+            this.SetEidtText();
+
             this.InitUrlControls();
         }
         

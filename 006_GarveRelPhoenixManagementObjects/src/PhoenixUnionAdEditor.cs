@@ -81,6 +81,16 @@ namespace GarveRel.PhoenixManagementObjects.Design
                 this.txtMLinkUrl,
             };
 
+            // Each box shows and stores the ad property it edits.
+            this.txtTitle.PropertyName = PhoenixAdProperty.Title.ToString();
+            this.txtDescription1.PropertyName = PhoenixAdProperty.Description1.ToString();
+            this.txtDescription2.PropertyName = PhoenixAdProperty.Description2.ToString();
+            this.txtLinkUrl.PropertyName = PhoenixAdProperty.PCLinkUrl.ToString();
+            this.txtShowUrl.PropertyName = PhoenixAdProperty.PCShowUrl.ToString();
+            this.txtMLinkUrl.PropertyName = PhoenixAdProperty.MobileLinkUrl.ToString();
+            this.txtMShowUrl.PropertyName = PhoenixAdProperty.MobileShowUrl.ToString();
+            this.SetEditText();
+
             InitUrlControls();
             InitAdPreview();
         }
