@@ -70,6 +70,24 @@ namespace GarveRel.Tests
         }
 
         [Fact]
+        public void TheKeywordEditorShowsTheKeywordAndWritesAnEnteredPriceAsANumber()
+        {
+            PhoenixOrderItem keyword = new PhoenixOrderItem { ID = 1, Keyword = "running shoes", Price = 1.2 };
+            using (RecordingKeywordEditor editor = new RecordingKeywordEditor(new SelectedObject(null, new List<SEMObjectBase> { keyword })))
+            {
+                editor.SetControlValue();
+                SEMObjectInputTypePropertyEditor price = (SEMObjectInputTypePropertyEditor)editor.Controls.Find("txtPrice", true).Single();
+                Assert.Equal("running shoes", editor.Controls.Find("txtKeywordName", true).Single().Text);
+                Assert.Equal("1.20", price.Text);
+
+                price.Text = "2.5";
+                price.ReportCurrentValue();
+
+                Assert.Equal(new[] { new KeyValuePair<string, object>("Price", 2.5d) }, editor.Written);
+            }
+        }
+
+        [Fact]
         public void ACampaignBudgetEnteredInTheEditorIsWrittenAsANumber()
         {
             PhoenixCampaign campaign = new PhoenixCampaign(new PhoenixAccount(7)) { CampaignName = "Summer sandals", Budget = 100 };
