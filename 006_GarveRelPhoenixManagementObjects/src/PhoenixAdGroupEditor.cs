@@ -48,6 +48,12 @@ namespace GarveRel.PhoenixManagementObjects.Design
         {
             this.ExactNegativeWord = null;
             InitializeComponent();
+            // Each box shows and stores the ad group property it edits; the price box takes numbers only.
+            this.txtUnitName.SetControlBaseValue(SR.AdGroup_Editor_UnitName_Default, SR.Editor_MultiSelected_Value,
+                PhoenixAdGroupProperty.Name.ToString(), 0);
+            this.txtMaxPrice.SetControlBaseValue(EditorMode.Double, SR.AdGroup_Editor_MaxPrice_Default, SR.Editor_MultiSelected_Value,
+                PhoenixAdGroupProperty.MaxPrice.ToString(), 0);
+            this.txtMaxPrice.GetMultiDefaultValueLeaveFunc = GetMulAdGroupDefaultLeaveMaxPrice;
 
             BindControlData();
         }
@@ -592,6 +598,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
             this.txtUnitName.MaxDouble = null;
             this.txtUnitName.MinDouble = null;
             this.txtUnitName.Name = "txtUnitName";
+            this.txtUnitName.GotFocus += new System.EventHandler(this.txtUnitName_GotFocus);
             this.toolTip1.SetToolTip(this.txtUnitName, resources.GetString("txtUnitName.ToolTip"));
             // 
             // label1
@@ -620,6 +627,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
             this.txtMaxPrice.MaxDouble = null;
             this.txtMaxPrice.MinDouble = null;
             this.txtMaxPrice.Name = "txtMaxPrice";
+            this.txtMaxPrice.GotFocus += new System.EventHandler(this.txtMaxPrice_GotFocus);
             this.toolTip1.SetToolTip(this.txtMaxPrice, resources.GetString("txtMaxPrice.ToolTip"));
             // 
             // excludeKeywordLabel
@@ -638,6 +646,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
             this.lblExcludeWords.Font = null;
             this.lblExcludeWords.ForeColor = System.Drawing.Color.Blue;
             this.lblExcludeWords.Name = "lblExcludeWords";
+            this.lblExcludeWords.Click += new System.EventHandler(this.lblEditExcludeKeywords_Click);
             this.toolTip1.SetToolTip(this.lblExcludeWords, resources.GetString("lblExcludeWords.ToolTip"));
             // 
             // label4
@@ -659,6 +668,8 @@ namespace GarveRel.PhoenixManagementObjects.Design
             this.cbPaused.Font = null;
             this.cbPaused.FormattingEnabled = true;
             this.cbPaused.Name = "cbPaused";
+            this.cbPaused.Items.AddRange(PhoenixObjectUtils.PAUSED);
+            this.cbPaused.SelectedIndexChanged += new System.EventHandler(this.cbPaused_SelectedIndexChanged);
             this.toolTip1.SetToolTip(this.cbPaused, resources.GetString("cbPaused.ToolTip"));
             // 
             // label3

@@ -121,6 +121,21 @@ namespace GarveRel.PhoenixManagementObjects.Design
                 this.txtMLinkUrl
             };
 
+            // Each box shows and stores the keyword property it edits; the price box takes numbers
+            // only and shows the price a keyword inherits from its ad group.
+            this.txtKeywordName.PropertyName = PhoenixKeywordProperty.Keyword.ToString();
+            this.txtPrice.SetControlBaseValue(EditorMode.Double, null, null, PhoenixKeywordProperty.Price.ToString(), 0);
+            this.txtLinkUrl.PropertyName = PhoenixKeywordProperty.PCLinkUrl.ToString();
+            this.txtMLinkUrl.PropertyName = PhoenixKeywordProperty.MobileLinkUrl.ToString();
+            this.txtPrice.GetSignDefaultValueFunc = GetKeywordDefaultPrice;
+            this.txtPrice.GetMultiDefaultValueFunc = GetMulKeywordDefaultPrice;
+            this.txtPrice.GetMultiDefaultValueLeaveFunc = GetMulKeywordDefaultLeavePrice;
+            this.txtLinkUrl.GetMultiDefaultValueFunc = GetMulKeywordDefaultUrl;
+            this.txtLinkUrl.GetMultiDefaultValueLeaveFunc = GetMulKeywordDefaultLeaveUrl;
+            this.txtMLinkUrl.GetMultiDefaultValueFunc = GetMulKeywordDefaultMUrl;
+            this.txtMLinkUrl.GetMultiDefaultValueLeaveFunc = GetMulKeywordDefaultLeaveUrl;
+            this.SetEidtText();
+
             this.InitUrlControls();
         }
         
@@ -866,6 +881,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
             this.txtPrice.MinDouble = null;
             this.txtPrice.Name = "txtPrice";
             this.txtPrice.TextChanged += new System.EventHandler(this.txtPrice_TextChanged);
+            this.txtPrice.GotFocus += new System.EventHandler(this.edit_GotFocus);
             // 
             // cbPaused
             // 
@@ -873,7 +889,9 @@ namespace GarveRel.PhoenixManagementObjects.Design
             this.cbPaused.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cbPaused.FormattingEnabled = true;
             this.cbPaused.Name = "cbPaused";
+            this.cbPaused.Items.AddRange(PhoenixObjectUtils.PAUSED);
             this.cbPaused.SelectedIndexChanged += new System.EventHandler(this.cbPaused_SelectedIndexChanged_1);
+            this.cbPaused.SelectedIndexChanged += new System.EventHandler(this.cbPaused_SelectedIndexChanged);
             // 
             // label2
             // 
@@ -888,6 +906,8 @@ namespace GarveRel.PhoenixManagementObjects.Design
             this.cbMatchType.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cbMatchType.FormattingEnabled = true;
             this.cbMatchType.Name = "cbMatchType";
+            this.cbMatchType.Items.AddRange(PhoenixObjectUtils.KEYWORD_MATCHTYPE);
+            this.cbMatchType.SelectedIndexChanged += new System.EventHandler(this.cbMatchType_SelectedIndexChanged);
             // 
             // LBMatchType
             // 
@@ -1035,6 +1055,8 @@ namespace GarveRel.PhoenixManagementObjects.Design
             this.txtMLinkUrl.MaxDouble = null;
             this.txtMLinkUrl.MinDouble = null;
             this.txtMLinkUrl.Name = "txtMLinkUrl";
+            this.txtMLinkUrl.GotFocus += new System.EventHandler(this.edit_GotFocus);
+            this.txtMLinkUrl.TextChanged += new System.EventHandler(this.txtMLinkUrl_TextChanged);
             // 
             // txtLinkUrl
             // 
@@ -1050,6 +1072,8 @@ namespace GarveRel.PhoenixManagementObjects.Design
             this.txtLinkUrl.MaxDouble = null;
             this.txtLinkUrl.MinDouble = null;
             this.txtLinkUrl.Name = "txtLinkUrl";
+            this.txtLinkUrl.GotFocus += new System.EventHandler(this.edit_GotFocus);
+            this.txtLinkUrl.TextChanged += new System.EventHandler(this.txtLinkUrl_TextChanged);
             // 
             // txtKeywordName
             // 
@@ -1065,6 +1089,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
             this.txtKeywordName.MaxDouble = null;
             this.txtKeywordName.MinDouble = null;
             this.txtKeywordName.Name = "txtKeywordName";
+            this.txtKeywordName.GotFocus += new System.EventHandler(this.edit_GotFocus);
             // 
             // sageButtonOldDestUrl
             // 
@@ -1073,6 +1098,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
             this.sageButtonOldDestUrl.Name = "sageButtonOldDestUrl";
             this.sageButtonOldDestUrl.TextFont = new System.Drawing.Font("Tahoma", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.sageButtonOldDestUrl.UseVisualStyleBackColor = true;
+            this.sageButtonOldDestUrl.Click += new System.EventHandler(this.sageButtonOldDestUrl_Click);
             // 
             // labelLinkUrlCharCount
             // 
@@ -1095,6 +1121,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
             this.sageButtonMOldDestUrl.Name = "sageButtonMOldDestUrl";
             this.sageButtonMOldDestUrl.TextFont = new System.Drawing.Font("Tahoma", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.sageButtonMOldDestUrl.UseVisualStyleBackColor = true;
+            this.sageButtonMOldDestUrl.Click += new System.EventHandler(this.sageButtonMOldDestUrl_Click);
             // 
             // labelMLinkUrlCharCount
             // 
