@@ -2057,8 +2057,8 @@ namespace GarveRel.Beidou.Design
         public static BeidouSite CreateSiteAdd()
         {
             BeidouSite site = new BeidouSite();
-            // New sites and exclude sites are marked New (InsertSuccess: added here, not yet on
-            // the server), as their grids and the upload's adds read them.
+            // New sites and exclude sites are marked New (added here, not yet on the server), as
+            // their grids and the upload's adds read them.
             site.LocalStatus = SEMObjectStatus.New;
             return site;
         }
