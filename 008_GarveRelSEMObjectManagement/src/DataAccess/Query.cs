@@ -6,6 +6,7 @@ using System.Linq.Expressions;
 
 using GarveRel.DataAccess.Core;
 using GarveRel.DataAccess.Entites;
+using GarveRel.PhoenixManagementObjects;
 using GarveRel.SEMObjectManagement;
 using GarveRel.SEMObjects;
 
@@ -41,7 +42,8 @@ namespace GarveRel.DataAccess
         /// <summary>
         /// The children of the type under the parent that match the predicate (all of them
         /// without one); objects further down (a campaign's keywords, an account's ad groups) are
-        /// those under each object between.
+        /// those under each object between. A monitor folder's keywords are its monitors that watch
+        /// a keyword (their MaterialId's); a folder read counts those of them not deleted.
         /// </summary>
         public List<SEMObjectBase> GetChildObjects(SEMObjectBase parent, SEMObjectDetailType childType, Expression<Func<SEMObjectBase, bool>> searchPredicate)
         {
@@ -49,15 +51,31 @@ namespace GarveRel.DataAccess
             {
                 return new List<SEMObjectBase>();
             }
+            if (parent.ObjectDetailType == SEMObjectDetailType.PhoenixFolder && childType == SEMObjectDetailType.PhoenixKeyword)
+            {
+                List<SEMObjectBase> monitors = GetChildObjects(parent, SEMObjectDetailType.PhoenixMonitor, null).Where(m => ((PhoenixMonitor)m).MonitorObject != null).ToList();
+                return searchPredicate == null ? monitors : monitors.Where(searchPredicate.Compile()).ToList();
+            }
             SEMObjectTable table = SEMObjectTable.Get(childType);
             if (table != null && table.ParentType != parent.ObjectDetailType && IsAbove(parent.ObjectDetailType, table.ParentType))
             {
                 return GetChildObjects(parent, table.ParentType, null).SelectMany(between => GetChildObjects(between, childType, searchPredicate)).ToList();
             }
             List<SEMObjectBase> children = this.dataService.Track(this.dataService.Store.LoadByParent(childType, parent.ID));
+            using (new ChangeNotificationDisabler(this.dataService.ChangeService))
             foreach (SEMObjectBase child in children)
             {
                 child.Parent = parent;
+                PhoenixMonitor monitor = child as PhoenixMonitor;
+                if (monitor != null && monitor.MonitorObject == null)
+                {
+                    monitor.MonitorObject = GetObject(monitor.MaterialId, SEMObjectDetailType.PhoenixKeyword);
+                }
+                PhoenixFolder folder = child as PhoenixFolder;
+                if (folder != null)
+                {
+                    folder.MonitorCount = GetChildObjects(folder, SEMObjectDetailType.PhoenixKeyword, null).Count(m => m.LocalStatus != SEMObjectStatus.Deleted);
+                }
             }
             return searchPredicate == null ? children : children.Where(searchPredicate.Compile()).ToList();
         }

@@ -10,8 +10,9 @@ namespace GarveRel.PhoenixManagementObjects
 {
     /// <summary>
     /// A monitor folder of a Phoenix account, wrapped around the API's Folder. Its children are
-    /// its monitors (PhoenixMonitor). MonitorCount and LocalMonitorCount are the stored counts of
-    /// its monitors online and on this machine.
+    /// its monitors (PhoenixMonitor). MonitorCount counts its monitors that watch a keyword and
+    /// are not deleted (the store's Query sets it as it reads the folder); LocalMonitorCount is
+    /// the stored count of its monitors on this machine.
     /// </summary>
     public class PhoenixFolder : SEMFolderBase
     {
