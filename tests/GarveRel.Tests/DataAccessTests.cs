@@ -365,8 +365,15 @@ namespace GarveRel.Tests
             }
         }
 
+        private static int MonitorCount(PhoenixAccount account)
+        {
+            return new SEMObjectVirtualCollection<SEMObjectBase>(account, new SEMObjectFilter(string.Empty, SEMObjectDetailType.PhoenixFolder)).Cast<PhoenixFolder>().Single().MonitorCount;
+        }
+
+        // The folder's page (its keyword grid) lists them and the folder list counts them, after
+        // adding, after deleting one from the page and after a new start.
         [Fact]
-        public void AFolderMadeInTheMonitorViewHoldsTheKeywordsPutInIt()
+        public void AFolderMadeInTheMonitorViewListsAndCountsTheKeywordsPutInItAlsoAfterANewStart()
         {
             PhoenixAccount account = StoreAndOpen(8803);
             SEMObjectBase adGroup = account.Children.Single().Children.Single();
@@ -379,13 +386,42 @@ namespace GarveRel.Tests
                 SEMObjectManagementManager.Manager.AddObjectsToMonitor(folder, adGroup, SEMObjectDetailType.PhoenixKeyword, ((PhoenixAdGroup)adGroup).Keywords.Cast<SEMObjectBase>().ToList());
 
                 Assert.Equal(2, folder.Children.Count);
-                Assert.Single(Page(account, SEMObjectDetailType.PhoenixFolder));
+                Assert.Equal(new[] { "running shoes", "trail shoes" }, Page(folder, SEMObjectDetailType.PhoenixKeyword));
+                Assert.Equal(2, MonitorCount(account));
+                SEMObjectManagementManager.Manager.DeleteObjects(new SEMObjectVirtualCollection<SEMObjectBase>(folder,
+                    new SEMObjectFilter(string.Empty, SEMObjectDetailType.PhoenixKeyword)).Where(m => m.Name == "trail shoes").ToList());
+                Assert.Equal(new[] { "running shoes" }, Page(folder, SEMObjectDetailType.PhoenixKeyword));
+                Assert.Equal(1, MonitorCount(account));
             }
             finally
             {
                 SEMObjectManagementManager.Manager.SetCurrentAccountWithoutEventFire(null);
                 DataServiceFactroy.CreateDataService(account, null).Business.Unload(false);
             }
+            var reopened = new PhoenixAccount { ID = 8803, ParentID = 5 };
+            DataServiceFactroy.CreateDataService(reopened, SEMObjectServicesContainer.GeneralServiceContainer).Business.Load();
+            Assert.Equal(new[] { "running shoes" }, Page(reopened.Folders.Single(), SEMObjectDetailType.PhoenixKeyword));
+            Assert.Equal(1, MonitorCount(reopened));
+            DataServiceFactroy.CreateDataService(reopened, null).Business.Unload(false);
+        }
+
+        // A monitor deleted here stays on the page until the upload but is not counted; one whose
+        // keyword is gone (a new keyword deleted) is neither listed nor counted.
+        [Fact]
+        public void AFoldersDeletedMonitorIsListedButNotCountedAndOneWithoutItsKeywordIsLeftOff()
+        {
+            PhoenixAccount account = StoreAndOpen(8806);
+            DataServiceFactroy.CreateDataService(account, null).Store.Save(new SEMObjectBase[]
+            {
+                new PhoenixFolder(88061) { ParentID = 8806, Name = "watch" },
+                new PhoenixMonitor { ID = 1, ParentID = 88061, MaterialId = 88063 },
+                new PhoenixMonitor { ID = 2, ParentID = 88061, MaterialId = 88064, LocalStatus = SEMObjectStatus.Deleted },
+                new PhoenixMonitor { ID = 3, ParentID = 88061, MaterialId = 88069 }
+            });
+
+            Assert.Equal(new[] { "running shoes", "trail shoes" }, Page(account.Folders.Single(), SEMObjectDetailType.PhoenixKeyword));
+            Assert.Equal(1, MonitorCount(account));
+            DataServiceFactroy.CreateDataService(account, null).Business.Unload(false);
         }
     }
 }
