@@ -351,12 +351,28 @@ namespace GarveRel.Search.AdManagement.Filter
                 case ValueObjectType.CampaignModifyEdstatus6:
                 case ValueObjectType.CampaignModifyEdstatus7:
                 case ValueObjectType.AdgroupLevelMtQs:
+                case ValueObjectType.EditingStatus:
+                case ValueObjectType.ValidationStatus:
+                case ValueObjectType.Paused:
+                case ValueObjectType.KeywordStatus:
+                case ValueObjectType.KeywordQuality:
+                case ValueObjectType.KeywordMobileQuality:
+                case ValueObjectType.MatchType:
+                case ValueObjectType.AdStatus:
+                case ValueObjectType.SublinkAdStatus:
+                case ValueObjectType.AdGroupStatus:
+                case ValueObjectType.CampaignStatus:
+                case ValueObjectType.ShowProbType:
                     (_currentControl as FilterConditionValueEnumControl).SetValues(obj as IEnumerable<object>);
                     break;
                 case ValueObjectType.CampaignLevelName:
                 case ValueObjectType.Date:
                 case ValueObjectType.AdgroupLevelName:
                 case ValueObjectType.KeywordLevelName:
+                case ValueObjectType.Text:
+                case ValueObjectType.AnyText:
+                case ValueObjectType.Sublink:
+                case ValueObjectType.SublinkURL:
                     ((FilterConditionValueTextControl)_currentControl).Value = obj.ToString();
                     break;
                 case ValueObjectType.PriceCol1:
@@ -365,9 +381,14 @@ namespace GarveRel.Search.AdManagement.Filter
                 case ValueObjectType.PriceCol4:
                 case ValueObjectType.PriceCol5:
                 case ValueObjectType.PriceCol6:
+                case ValueObjectType.Currency:
+                case ValueObjectType.Cost:
+                case ValueObjectType.AvgCPC:
+                case ValueObjectType.AvgCPM:
                     (_currentControl as FilterConditionValueCurrencyControl).Value = ToDouble(obj, 2);
                     break;
                 case ValueObjectType.DefaultCpcPercent:
+                case ValueObjectType.CTR:
                 case ValueObjectType.AdgroupModifyBidRatio:
                     (_currentControl as FilterConditionValuePercentControl).Value = ToDouble(obj, 4);
                     break;
@@ -375,6 +396,9 @@ namespace GarveRel.Search.AdManagement.Filter
                 case ValueObjectType.RefPriceCpcFlux:
                 case ValueObjectType.RefPriceCpcPos:
                 case ValueObjectType.AdgroupLevelQs:
+                case ValueObjectType.Clicks:
+                case ValueObjectType.Impressions:
+                case ValueObjectType.Conversion:
                     (_currentControl as FilterConditionValueNumberControl).Value = int.Parse(obj.ToString());
                     break;
                 default:
@@ -419,6 +443,10 @@ namespace GarveRel.Search.AdManagement.Filter
                     case ValueObjectType.Date:
                     case ValueObjectType.AdgroupLevelName:
                     case ValueObjectType.KeywordLevelName:
+                    case ValueObjectType.Text:
+                    case ValueObjectType.AnyText:
+                    case ValueObjectType.Sublink:
+                    case ValueObjectType.SublinkURL:
                         FilterConditionValueTextControl txtKey;
                         if (_dicControls.ContainsKey((ValueObjectType)_currentType))
                         {
@@ -448,6 +476,10 @@ namespace GarveRel.Search.AdManagement.Filter
                     case ValueObjectType.PriceCol4:
                     case ValueObjectType.PriceCol5:
                     case ValueObjectType.PriceCol6:
+                    case ValueObjectType.Currency:
+                    case ValueObjectType.Cost:
+                    case ValueObjectType.AvgCPC:
+                    case ValueObjectType.AvgCPM:
                     // AdgroupModifyBidRatio is built as a currency editor here, but SetValue
                     // treats it as a percent editor. Loading a saved value for it depends on that
                     // cast.
@@ -484,6 +516,18 @@ namespace GarveRel.Search.AdManagement.Filter
                     case ValueObjectType.CampaignModifyEdstatus6:
                     case ValueObjectType.CampaignModifyEdstatus7:
                     case ValueObjectType.AdgroupLevelMtQs:
+                    case ValueObjectType.EditingStatus:
+                    case ValueObjectType.ValidationStatus:
+                    case ValueObjectType.Paused:
+                    case ValueObjectType.KeywordStatus:
+                    case ValueObjectType.KeywordQuality:
+                    case ValueObjectType.KeywordMobileQuality:
+                    case ValueObjectType.MatchType:
+                    case ValueObjectType.AdStatus:
+                    case ValueObjectType.SublinkAdStatus:
+                    case ValueObjectType.AdGroupStatus:
+                    case ValueObjectType.CampaignStatus:
+                    case ValueObjectType.ShowProbType:
                         IEnumerable<ObjectBase> list = null;
                         FilterConditionValueEnumControl enu;
                         int itemHeight;
@@ -513,6 +557,7 @@ namespace GarveRel.Search.AdManagement.Filter
 
                     //百分比
                     case ValueObjectType.DefaultCpcPercent:
+                    case ValueObjectType.CTR:
                         FilterConditionValuePercentControl percent;
                         if (_dicControls.ContainsKey((ValueObjectType)_currentType))
                         {
@@ -535,6 +580,9 @@ namespace GarveRel.Search.AdManagement.Filter
                     case ValueObjectType.RefPriceCpcFlux:
                     case ValueObjectType.RefPriceCpcPos:
                     case ValueObjectType.AdgroupLevelQs:
+                    case ValueObjectType.Clicks:
+                    case ValueObjectType.Impressions:
+                    case ValueObjectType.Conversion:
                         FilterConditionValueNumberControl valNum;
                         if (_dicControls.ContainsKey((ValueObjectType)_currentType))
                         {
@@ -580,6 +628,18 @@ namespace GarveRel.Search.AdManagement.Filter
                 case ValueObjectType.CampaignModifyEdstatus6:
                 case ValueObjectType.CampaignModifyEdstatus7:
                 case ValueObjectType.AdgroupLevelMtQs:
+                case ValueObjectType.EditingStatus:
+                case ValueObjectType.ValidationStatus:
+                case ValueObjectType.Paused:
+                case ValueObjectType.KeywordStatus:
+                case ValueObjectType.KeywordQuality:
+                case ValueObjectType.KeywordMobileQuality:
+                case ValueObjectType.MatchType:
+                case ValueObjectType.AdStatus:
+                case ValueObjectType.SublinkAdStatus:
+                case ValueObjectType.AdGroupStatus:
+                case ValueObjectType.CampaignStatus:
+                case ValueObjectType.ShowProbType:
                     // Enum and text values are read from the cache by _currentType, which is the
                     // editor InitValueControl last displayed.
                     FilterConditionValueEnumControl enuControl = _dicControls[(ValueObjectType)_currentType] as FilterConditionValueEnumControl;
@@ -598,6 +658,10 @@ namespace GarveRel.Search.AdManagement.Filter
                 case ValueObjectType.CampaignLevelName:
                 case ValueObjectType.AdgroupLevelName:
                 case ValueObjectType.KeywordLevelName:
+                case ValueObjectType.Text:
+                case ValueObjectType.AnyText:
+                case ValueObjectType.Sublink:
+                case ValueObjectType.SublinkURL:
                     FilterConditionValueTextControl txtControl = _dicControls[(ValueObjectType)_currentType] as FilterConditionValueTextControl;
                     item = new ConditionObject()
                     {
@@ -616,6 +680,10 @@ namespace GarveRel.Search.AdManagement.Filter
                 case ValueObjectType.PriceCol4:
                 case ValueObjectType.PriceCol5:
                 case ValueObjectType.PriceCol6:
+                case ValueObjectType.Currency:
+                case ValueObjectType.Cost:
+                case ValueObjectType.AvgCPC:
+                case ValueObjectType.AvgCPM:
                 case ValueObjectType.AdgroupModifyBidRatio:
                     FilterConditionValueCurrencyControl curControl = _dicControls[(ValueObjectType)_currentType] as FilterConditionValueCurrencyControl;
                     item = new ConditionObject()
@@ -641,6 +709,7 @@ namespace GarveRel.Search.AdManagement.Filter
                     break;
 
                 case ValueObjectType.DefaultCpcPercent:
+                case ValueObjectType.CTR:
                     FilterConditionValuePercentControl percentControl = _dicControls[(ValueObjectType)_currentType] as FilterConditionValuePercentControl;
                     item = new ConditionObject()
                     {
@@ -657,6 +726,9 @@ namespace GarveRel.Search.AdManagement.Filter
                 case ValueObjectType.RefPriceCpcFlux:
                 case ValueObjectType.RefPriceCpcPos:
                 case ValueObjectType.AdgroupLevelQs:
+                case ValueObjectType.Clicks:
+                case ValueObjectType.Impressions:
+                case ValueObjectType.Conversion:
                     FilterConditionValueNumberControl valNutControl = _dicControls[(ValueObjectType)_currentType] as FilterConditionValueNumberControl;
                     item = new ConditionObject()
                     {

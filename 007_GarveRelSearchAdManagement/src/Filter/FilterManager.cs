@@ -1080,6 +1080,17 @@ namespace GarveRel.Search.AdManagement.Filter
                 case ValueObjectType.PhraseType:
                 case ValueObjectType.DownloadRecentFilter:
                 case ValueObjectType.Enum:
+                case ValueObjectType.EditingStatus:
+                case ValueObjectType.ValidationStatus:
+                case ValueObjectType.Paused:
+                case ValueObjectType.CampaignDevice:
+                case ValueObjectType.CampaignStatus:
+                case ValueObjectType.ShowProbType:
+                case ValueObjectType.AdGroupStatus:
+                case ValueObjectType.KeywordStatus:
+                case ValueObjectType.KeywordMobileQuality:
+                case ValueObjectType.AdStatus:
+                case ValueObjectType.SublinkAdStatus:
                     elements = AnalyzeEnumCondition(condition);
                     break;
                 case ValueObjectType.NameField:
@@ -1097,6 +1108,14 @@ namespace GarveRel.Search.AdManagement.Filter
                 case ValueObjectType.StatusMessage:
                 case ValueObjectType.SublinkLength:
                 case ValueObjectType.Regex:
+                case ValueObjectType.Text:
+                case ValueObjectType.Currency:
+                case ValueObjectType.Cost:
+                case ValueObjectType.AvgCPC:
+                case ValueObjectType.AvgCPM:
+                case ValueObjectType.Clicks:
+                case ValueObjectType.Impressions:
+                case ValueObjectType.Conversion:
                     elements = AnalyzeNormalCondition(condition);
                     break;
                 case ValueObjectType.KeywordQuality:
