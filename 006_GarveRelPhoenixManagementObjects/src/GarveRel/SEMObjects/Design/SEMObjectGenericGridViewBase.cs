@@ -77,6 +77,7 @@ namespace GarveRel.SEMObjects.Design
         private ISEMObjectChangeService changeService;
         private bool reloadPending;
         private bool filterBySource;
+        private Action loadDuplicates;
 
         public SEMObjectGenericGridViewBase()
             : this(default(SEMObjectDetailType), null, null, string.Empty)
@@ -231,6 +232,12 @@ namespace GarveRel.SEMObjects.Design
 
         protected override void LoadCollection()
         {
+            // While the source shows the duplicate keywords, a reload finds them again.
+            if (this.loadDuplicates != null && this.SourceObject != null && this.SourceObject.IsShowDuplicateKeyword)
+            {
+                this.loadDuplicates();
+                return;
+            }
             LoadCollection(this.orderBy);
             this.TotalCount = this.SEMObjectCollection == null ? 0 : this.SEMObjectCollection.Count;
         }
@@ -359,7 +366,8 @@ namespace GarveRel.SEMObjects.Design
         #region duplicate keywords
 
         /// <summary>
-        /// Shows the keywords under the source's current parent whose text (and match type when
+        /// Shows the keywords under the scope type's object holding the source's current parent (or
+        /// under the parent, when it is above the scope) whose text (and match type when
         /// isMatchType) occurs more than once within the scope type.
         /// </summary>
         public void ShowDuplicateKeywords(QuickEditorSourceObject sourceObject, bool isMatchType, SEMObjectType type, bool isMatchDeleted, bool isMatchPaused)
@@ -371,7 +379,8 @@ namespace GarveRel.SEMObjects.Design
             }
             this.dataGridView.ClearSelection();
             this.dataGridView.RowCount = 0;
-            LoadDuplicateKeywordCollection(isMatchType, type, isMatchDeleted, isMatchPaused);
+            this.loadDuplicates = () => LoadDuplicateKeywordCollection(isMatchType, type, isMatchDeleted, isMatchPaused);
+            this.loadDuplicates();
             DisplayInUIThread(delegate()
             {
                 SetRowCount();
@@ -390,7 +399,8 @@ namespace GarveRel.SEMObjects.Design
                 this.TotalCount = 0;
                 return;
             }
-            List<SEMObjectBase> keywords = SEMObjectManagementManager.Manager.GetChildObjects(this.SEMObjectParent, this.ObjectDetailType, MergeFilterPredict());
+            SEMObjectBase scope = this.SEMObjectParent.GetParentByParentType(type) ?? this.SEMObjectParent;
+            List<SEMObjectBase> keywords = SEMObjectManagementManager.Manager.GetChildObjects(scope, this.ObjectDetailType, MergeFilterPredict());
             List<SEMObjectBase> duplicates = GetDuplicateKeywords(keywords, isMatchType, type, isMatchDeleted, isMatchPaused);
             this.SEMObjectCollection = new SEMObjectVirtualCollection<SEMObjectBase>(duplicates.ToArray());
             this.TotalCount = this.SEMObjectCollection.Count;
