@@ -1,9 +1,15 @@
+using System;
+using System.IO;
 using System.Linq;
+using GarveRel.DataAccess;
 using GarveRel.PhoenixManagementObjects;
+using GarveRel.PhoenixManagementObjects.Design;
+using GarveRel.PhoenixManagementObjects.Design.FilterObjects;
 using GarveRel.SEMObjectManagement;
 using GarveRel.SEMObjects.Design.Performance;
 using GarveRel.Search.AdManagement.Filter;
 using GarveRel.SEMObjects;
+using GarveRel.SEMObjects.Design;
 using Xunit;
 
 namespace GarveRel.Tests
@@ -73,6 +79,73 @@ namespace GarveRel.Tests
             finally
             {
                 FilterManager.Instance.ClearFilter(false);
+            }
+        }
+
+        [Theory]
+        // The advanced search's condition row, as the dialog loads a saved condition and reads it on OK:
+        // a keyword name that contains a text (a text box), a keyword price above a figure (a currency box).
+        [InlineData(ValueObjectType.Text, "Keyword", FilterComparer.MiddleLike, "trail", "2")]
+        [InlineData(ValueObjectType.Currency, "Price", FilterComparer.Bigger, 1.0, "1,3")]
+        public void AnAdvancedSearchRowFiltersTheKeywordsByItsValue(ValueObjectType kind, string field, FilterComparer comparer, object value, string expected)
+        {
+            var keywords = new[]
+            {
+                new PhoenixOrderItem(1) { Keyword = "running shoes", Price = 1.2 },
+                new PhoenixOrderItem(2) { Keyword = "trail shoes", Price = 0.9 },
+                new PhoenixOrderItem(3) { Keyword = "leather bag", Price = 1.8 }
+            };
+            typeof(FilterManager).GetField("FilterItemChanged", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(FilterManager.Instance, null);
+            try
+            {
+                using (var row = new AvatarFilterConditionControl(new ConditionObject { ValueObjectType = kind, PropertyName = field, Operator = comparer, Value = value }))
+                {
+                    FilterManager.Instance.SetAdvanceFilter(FilterTemplateType.UnNamedAll, "search", row.GetElements());
+                }
+                var predicate = FilterManager.Instance.MergeFilter(SEMObjectType.OrderItem).BuildPredictExpression(SEMObjectType.OrderItem).Compile();
+                Assert.Equal(expected, string.Join(",", keywords.Where(predicate).Select(k => k.ID)));
+            }
+            finally
+            {
+                FilterManager.Instance.ClearFilter(false);
+            }
+        }
+
+        // Duplicate keywords over the account, asked for with an ad group chosen in the tree: the list
+        // holds the keywords of one text anywhere in the account, and the page's reload keeps it.
+        [Fact]
+        public void TheDuplicateKeywordsAreFoundOverTheScopeAndKeptOnTheReload()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "dup-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            PhoenixUser user = new PhoenixUser("dup-tests", "pass");
+            var account = new PhoenixAccount(user, 7401);
+            ConnectionManager.AddDBFullName(user, DatabaseType.Account, Path.Combine(dir, "FC_7401.s3db"));
+            DataServiceFactroy.CreateDataService(account, null).Add.InsertDB(new SEMObjectBase[]
+            {
+                account, new PhoenixCampaign { ID = 7411, ParentID = 7401, Name = "Spring shoes" }, new PhoenixCampaign { ID = 7412, ParentID = 7401, Name = "Bags" },
+                new PhoenixAdGroup { ID = 7421, ParentID = 7411, Name = "Running shoes" }, new PhoenixAdGroup { ID = 7422, ParentID = 7412, Name = "Leather bags" },
+                new PhoenixOrderItem { ID = 7431, ParentID = 7421, Keyword = "running shoes" }, new PhoenixOrderItem { ID = 7432, ParentID = 7421, Keyword = "trail shoes" },
+                new PhoenixOrderItem { ID = 7433, ParentID = 7422, Keyword = "leather bag" }, new PhoenixOrderItem { ID = 7434, ParentID = 7422, Keyword = "running shoes" }
+            });
+            try
+            {
+                SEMObjectBase bags = SEMObjectManagementManager.Manager.GetChildObjects(account, SEMObjectDetailType.PhoenixAdGroup, null).Single(g => g.ID == 7422);
+                var source = new QuickEditorSourceObject { CurrentParent = bags };
+                using (var grid = new PhoenixKeywordGridView(source))
+                {
+                    // As the editor does: the keyword page, its duplicates, then the page's reload under the filter.
+                    grid.ShowSEMObjects(source);
+                    grid.ShowDuplicateKeywords(source, false, SEMObjectType.Account, false, false);
+                    source.IsShowDuplicateKeyword = true;
+                    grid.ShowSEMObjects(source);
+                    Assert.Equal("7431,7434", string.Join(",", Enumerable.Range(0, grid.SEMObjectCollection.Count).Select(i => grid.SEMObjectCollection[i].ID).OrderBy(id => id)));
+                }
+            }
+            finally
+            {
+                DataServiceFactroy.CreateDataService(account, null).Business.Unload(false);
+                Directory.Delete(dir, true);
             }
         }
     }
