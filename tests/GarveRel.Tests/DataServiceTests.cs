@@ -140,6 +140,25 @@ namespace GarveRel.Tests
             ConnectionManager.RemoveDBFullName(beidouUser, DatabaseType.Account);
         }
 
+        // Two industries ticked in the trade window are two new trades: each is stored under an id of its own.
+        [Fact]
+        public void TwoNewTradesOfAnAdGroupAreStoredAsTwo()
+        {
+            var account = new BeidouAccount(beidouUser, 182);
+            var campaign = new BeidouCampaign { ID = 1401, Name = "plan", Parent = account };
+            var adGroup = new BeidouAdGroup { ID = 2401, Name = "unit", Parent = campaign };
+            ConnectionManager.AddDBFullName(beidouUser, DatabaseType.Account, Path.Combine(dir, "BD_182.s3db"));
+            DataService service = DataServiceFactroy.CreateDataService(account, null);
+            service.Add.InsertDB(new SEMObjectBase[] { account, campaign, adGroup });
+
+            SEMObjectManagementManager.Manager.CreateObjects(adGroup, BeidouTradeEngine.Instance.StaticTradeList.Where(t => !t.ParentID.HasValue)
+                .Take(2).Select(t => (SEMObjectBase)GarveRel.Beidou.Design.BeidouObjectUtils.CreateTrade(t)).ToList());
+
+            Assert.Equal(2, service.Store.Load(SEMObjectDetailType.BeidouTrade, null, null).Select(t => ((BeidouTrade)t).TradeID).Distinct().Count());
+            service.Business.Unload(false);
+            ConnectionManager.RemoveDBFullName(beidouUser, DatabaseType.Account);
+        }
+
         // A number of another type (a long) set to a double? price is stored as the price's type.
         [Fact]
         public void ANumberOfAnotherTypeIsStoredInAPriceProperty()

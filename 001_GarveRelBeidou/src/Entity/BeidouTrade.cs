@@ -112,11 +112,12 @@ namespace GarveRel.Beidou.Entity
         public bool HasChoosedAllSubTrades { get; set; }
 
         /// <summary>
-        /// Gets or sets the Id of the object, unique with same type of object.
+        /// Gets or sets the Id of the object, unique with same type of object. A new trade starts
+        /// at -1, as other new objects do, so that the store gives each one an id of its own.
         /// </summary>
         /// <value>The id.</value>
         [XmlIgnore, Browsable(false)]
-        public override long ID { get; set; }
+        public override long ID { get; set; } = -1;
 
         /// <summary>
         /// Gets or sets the trade.
