@@ -198,6 +198,30 @@ namespace GarveRel.Tests
             }
         }
 
+        // The Beidou dialogs' replace text, append text and URL tools read a creative's title and link through
+        // its property (its GetValue names none), so each finds the creative and gives its new value.
+        [Fact]
+        public void BeidouEditToolsChangeACreativesTitleAndLink()
+        {
+            var creative = new GarveRel.Beidou.Entity.BeidouWordCreative { Title = "Light running shoes", LinkUrl = "http://alice-shop.example/run" };
+            var selected = new SelectedObject(null, new System.Collections.Generic.List<SEMObjectBase> { creative });
+            System.Collections.Generic.List<SEMObjectBase> objects;
+            System.Collections.Generic.List<string> values;
+            string property;
+            using (var replace = new GarveRel.Beidou.Design.EditTool.BeidouAdvancedReplaceTextDialog(selected))
+            using (var append = new GarveRel.Beidou.Design.EditTool.BeidouAdvancedAppendTextDialog(selected))
+            using (var url = new GarveRel.Beidou.Design.EditTool.BeidouAdvancedReplaceUrlDialog(selected))
+            {
+                FormReading.Field<IAdvancedReplaceText>(replace, "_replaceTextObject").RunReplaceText(selected.SEMObjects, "Title",
+                    new System.Text.RegularExpressions.Regex("running"), "trail", out objects, out property, out values);
+                Assert.Equal(new[] { "Light trail shoes" }, values);
+                FormReading.Field<IAdvancedAppendText>(append, "appendTextObject").RunAppendText(selected.SEMObjects, "Title", "New ", true, out objects, out property, out values);
+                Assert.Equal(new[] { "New Light running shoes" }, values);
+                FormReading.Field<IAdvancedReplaceUrl>(url, "_replaceUrlObject").QueryAppendUrlSemObjs(selected.SEMObjects, "LinkUrl", "?from=bd", out objects, out property, out values);
+                Assert.Equal(new[] { "http://alice-shop.example/run?from=bd" }, values);
+            }
+        }
+
         // Under a campaign the Beidou ad group page lists its ad groups and can be used (its
         // editor opens the interest and other dialogs after the account check); under the account
         // it is disabled.

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using GarveRel.DataAccess.FastReflection;
 
 namespace GarveRel.SEMObjects.Design
 {
@@ -118,7 +119,10 @@ namespace GarveRel.SEMObjects.Design
         private static string GetText(SEMObjectBase semObj, string property)
         {
             object value;
-            return semObj.GetValue(property, out value) && value != null ? value.ToString() : string.Empty;
+            // An object whose GetValue does not name the property (the Beidou ones) is read through
+            // its public property of that name, as the property boxes read it.
+            return (semObj.GetValue(property, out value) || ReflectionPropertyInfoCache.TryGetValue(semObj, property, out value))
+                && value != null ? value.ToString() : string.Empty;
         }
     }
 }
