@@ -257,6 +257,31 @@ namespace GarveRel.Tests
             }
         }
 
+        // After a keyword report is downloaded on an ad group, the ad group's keyword page shows the performance
+        // columns: the ad group (a level above its keywords) listing its keywords is the report's level.
+        [Fact]
+        public void KeywordPageShowsThePerformanceColumnsOfTheAdGroupsReport()
+        {
+            var group = new GarveRel.Beidou.Entity.BeidouAdGroup { ID = 20201 };
+            var source = new QuickEditorSourceObject { CurrentViewMode = SEMViewMode.Beidou, CurrentParent = group };
+            using (var form = new Form())
+            using (var page = new BeidouGenericTabPage(source, SEMObjectType.QTWord, SEMObjectDetailType.BeidouQTWord))
+            {
+                form.Controls.Add(page);
+                form.Show();
+                GarveRel.Beidou.Manager.BeidouSourceObject.Instance.OpenBeidouPerfMode(group, SEMObjectDetailType.BeidouQTWord, System.DateTime.Today.AddDays(-7), System.DateTime.Today);
+                try
+                {
+                    page.ActiveControl();
+                    Assert.True(((EditorGridView)page.PageGridView).GridView.Columns.Cast<DataGridViewColumn>().Single(c => c.HeaderText == "展现次数").Visible);
+                }
+                finally
+                {
+                    GarveRel.Beidou.Manager.BeidouSourceObject.Instance.CloseBeidouPerfMode();
+                }
+            }
+        }
+
         // The ad group editor's pause combo shows a selected group's state.
         [Fact]
         public void AdGroupEditorPauseComboShowsTheGroupsState()

@@ -106,7 +106,8 @@ namespace GarveRel.Beidou.Manager
             if (currentParent != null)
             {
                 //选择类型级别信息小于当前选择类型的情况认为北斗模式失败
-                if (currentType != perfType || currentParent.ObjectDetailType < currentType)
+                // (a lower level is a larger detail type: an ad group, 50400, selected while its campaign, 50300, is listed)
+                if (currentType != perfType || currentParent.ObjectDetailType > currentType)
                 {
                     isBeidouPerfMode = false;
                 }
