@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using GarveRel.Beidou.Design.EditTool.KR;
@@ -31,6 +32,18 @@ namespace GarveRel.Tests
             Assert.Same(FormReading.Field<Image>(category, "GoldRush_Disable"), FormReading.Field<PictureBox>(category, "picBoxGoldRush").Image);
             Assert.NotNull(FormReading.Field<Image>(category, "GoldRush_Disable"));
             Assert.False(FormReading.Field<Label>(category, "lblGoldRush").Enabled);
+        }
+
+        // The interest window's interest list (兴趣点) lists the program's interests, each with its sub-interests.
+        [Fact]
+        public void InterestSelectorListsTheInterestsToChoose()
+        {
+            using (var selector = new GarveRel.Beidou.Design.EditTool.InterestEditor.BeidouInterestSelector())
+            {
+                TreeView interests = FormReading.Field<TreeView>(selector, "interestTree");
+                Assert.NotEmpty(interests.Nodes);
+                Assert.Contains(interests.Nodes.Cast<TreeNode>(), node => node.Nodes.Count > 0);
+            }
         }
 
         // Cate 0 offers only gold-rush and all; any value other than 0 or 1 hides the control.
