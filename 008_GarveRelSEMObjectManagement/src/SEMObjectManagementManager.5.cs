@@ -84,14 +84,16 @@ namespace GarveRel.SEMObjectManagement
                     return;
                 }
 
-                // Only keyword, negative-keyword and ad group merges go through this dictionary
-                // form. Any other detail type is silently ignored.
+                // Only keyword, negative-keyword, ad group and creative merges go through this
+                // dictionary form (the latest update's changed objects). Any other detail type is
+                // silently ignored.
                 switch (objectDetailType)
                 {
                     case SEMObjectDetailType.CAMPAIGNNEGATIVEKEYWORD:
                     case SEMObjectDetailType.ADGROUPNEGATIVEKEYWORD:
                     case SEMObjectDetailType.PhoenixKeyword:
                     case SEMObjectDetailType.PhoenixAdGroup:
+                    case SEMObjectDetailType.PhoenixAd:
                         break;
                     default:
                         return;

@@ -52,7 +52,7 @@ namespace GarveRel.Tests
     /// </summary>
     public class OnlineJobsTests
     {
-        static readonly AdServer.Server Server;
+        internal static readonly AdServer.Server Server;
 
         static OnlineJobsTests()
         {

@@ -6,6 +6,7 @@ using GarveRel.DataAccess;
 using GarveRel.PhoenixManagementObjects;
 using GarveRel.SEMObjectManagement;
 using GarveRel.SEMObjects;
+using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace GarveRel.Tests
@@ -30,6 +31,7 @@ namespace GarveRel.Tests
 
         public void Dispose()
         {
+            SEMObjectManagementManager.Manager.SetCurrentAccountWithoutEventFire(null);
             DataServiceFactroy.CreateDataService(account, null).Business.Unload(false);
             Directory.Delete(dir, true);
         }
@@ -43,6 +45,22 @@ namespace GarveRel.Tests
             manager.IsIncludedFolders = false;
             manager.Download();
             return manager;
+        }
+
+        /// <summary>The account downloaded and open, as after the download in the window.</summary>
+        private DataService DownloadAndOpen()
+        {
+            DownloadAll();
+            DataService service = DataServiceFactroy.CreateDataService(account, SEMObjectServicesContainer.GeneralServiceContainer);
+            service.Business.Load();
+            SEMObjectManagementManager.Manager.SetCurrentAccountWithoutEventFire(account);
+            return service;
+        }
+
+        /// <summary>An object of alice's on the stand-in server.</summary>
+        private static JObject OnServer(AdServer.Kind kind, long id)
+        {
+            return OnlineJobsTests.Server.Store.Find(OnlineJobsTests.Server.Store.FindUser("alice"), kind, id);
         }
 
         // The whole account: the server builds its files, each kind of object downloads and goes
@@ -79,6 +97,57 @@ namespace GarveRel.Tests
 
             Assert.True(done.WaitOne(30000));
             Assert.Contains(name, PhoenixOnlineService.OnlineService.GetChildObjects(account, account, SEMObjectDetailType.PhoenixCampaign).Select(c => c.Name));
+        }
+
+        // A creative changed on the server since the download comes down with the latest update.
+        [Fact]
+        public void TheLatestUpdateStoresACreativeChangedOnTheServer()
+        {
+            DataService service = DownloadAndOpen();
+            JObject creative = OnServer(AdServer.Store.PCreative, 10402);
+            string title = (string)creative["title"];
+            account.LastDownloadDate = DateTime.Now;
+            creative["title"] = "Leather bags made by hand";
+            AdServer.Changes.Stamp(AdServer.Store.PCreative, creative, false);
+            try
+            {
+                DownloadRecentManager.Instance.Reset();
+                DownloadRecentManager.Instance.InitDownload(account, null, false);
+                DownloadRecentManager.Instance.Download();
+
+                Assert.Equal("Leather bags made by hand", ((PhoenixAd)service.Store.LoadById(SEMObjectDetailType.PhoenixAd, 10402)).Title);
+            }
+            finally
+            {
+                // (As the download manager does when the update has ended.)
+                PhoenixOnlineService.AccountChangedList.Remove(account.ID);
+                creative["title"] = title;
+            }
+        }
+
+        // The status update gives the account's keywords (under its ad groups) the status and the
+        // quality scores that the server holds.
+        [Fact]
+        public void TheStatusUpdateSetsTheKeywordsStatusAndQualityScores()
+        {
+            DataService service = DownloadAndOpen();
+            JObject keyword = OnServer(AdServer.Store.PKeyword, 10302);
+            JObject held = (JObject)keyword.DeepClone();
+            keyword["status"] = 2;
+            keyword["quality"] = 1;
+            keyword["mobileQuality"] = 3;
+            try
+            {
+                SEMOnlineManager.GetTransientPhoenixOnlineManager().DownloadKeywordAdStatus(account);
+
+                var updated = (PhoenixOrderItem)service.Query.GetObject(10302, SEMObjectDetailType.PhoenixKeyword);
+                Assert.Equal(new object[] { "2", 1, 3 }, new object[] { updated.Status, updated.Quality, updated.MobileQuality });
+                Assert.Equal(1, ((PhoenixOrderItem)service.Store.LoadById(SEMObjectDetailType.PhoenixKeyword, 10302)).Quality);
+            }
+            finally
+            {
+                keyword.Replace(held);
+            }
         }
 
         private static ChangedItemsForAccount Changes()

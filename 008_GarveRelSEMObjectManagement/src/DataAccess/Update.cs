@@ -200,23 +200,23 @@ namespace GarveRel.DataAccess
         }
 
         /// <summary>
-        /// Sets the Status of the parent's children of the type named by the keys of dic to the
-        /// values of dic.
+        /// Sets the Status of the objects of the type under the parent (at any depth) named by the
+        /// keys of dic to the values of dic. A keyword's value is "status|quality|mobileQuality",
+        /// or "status|quality" where its mobile quality is 0 (KeywordServiceEncap): it sets its
+        /// Quality and MobileQuality too.
         /// </summary>
         public void UpdateObjectStatusByIds(SEMObjectBase parent, Dictionary<long, string> dic, SEMObjectDetailType type)
         {
-            var objects = new List<SEMObjectBase>();
-            var values = new List<object>();
-            foreach (KeyValuePair<long, string> pair in dic)
-            {
-                SEMObjectBase semObject = this.dataService.Query.GetObject(pair.Key, type);
-                if (semObject != null && (parent == null || semObject.ParentID == parent.ID))
-                {
-                    objects.Add(semObject);
-                    values.Add(pair.Value);
-                }
-            }
-            SetValues(objects, "Status", values, false);
+            IEnumerable<SEMObjectBase> candidates = parent == null
+                ? dic.Keys.Select(id => this.dataService.Query.GetObject(id, type))
+                : this.dataService.Query.GetChildObjects(parent, type, null).Where(o => dic.ContainsKey(o.ID));
+            List<SEMObjectBase> objects = candidates.Where(o => o != null).ToList();
+            List<string[]> values = objects.Select(o => dic[o.ID].Split('|')).ToList();
+            SetValues(objects, "Status", values.Select(v => (object)v[0]).ToList(), false);
+            List<int> rated = Enumerable.Range(0, objects.Count).Where(i => values[i].Length > 1).ToList();
+            List<SEMObjectBase> keywords = rated.Select(i => objects[i]).ToList();
+            SetValues(keywords, "Quality", rated.Select(i => (object)int.Parse(values[i][1])).ToList(), false);
+            SetValues(keywords, "MobileQuality", rated.Select(i => (object)(values[i].Length > 2 ? int.Parse(values[i][2]) : 0)).ToList(), false);
         }
 
         /// <summary>
