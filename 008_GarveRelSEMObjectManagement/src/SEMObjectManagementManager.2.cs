@@ -277,6 +277,14 @@ namespace GarveRel.SEMObjectManagement
 
             TaskRunner.TaskRunnerInstance.BeginNewLevelProgressTask();
 
+            // The views (tree, grids, editors) hear the change once, when it is stored and
+            // validated; the state and status that validation and the upload set along the way
+            // are no change of their own. (UpdateObject, which an object's own property changer
+            // calls, raises nothing: the changer announces that change itself.)
+            var property = SEMObjectComponent.GetPropertyThreadSafe(semObjects.First(), propertyName);
+            if (!string.IsNullOrEmpty(propertyName) && propertyName != "LocalState" && propertyName != "LocalStatus" && propertyName != "HasChangedChild")
+                this.NotifyLocalObjectsChanging(semObjects, property);
+
             #region 1.更新主对象
             // UpdateObjectsWithOutValidation returns false for a null or empty list, an empty
             // property name or an object with no account ancestor; the progress level opened above
@@ -337,6 +345,7 @@ namespace GarveRel.SEMObjectManagement
                 #region 3.执行进度条结束操作
                 TaskRunner.TaskRunnerInstance.EndProgressTask(TaskRunner.TaskRunnerInstance.AddProgressTask(0.4));
                 #endregion
+                this.NotifyLocalObjectsChanged(semObjects, property, propertyValue, changeFactor, null);
             }
 
             //更新删除对象
@@ -443,6 +452,11 @@ namespace GarveRel.SEMObjectManagement
             SEMAccountBase account = semObjects.First().GetParentByParentType(SEMObjectType.Account) as SEMAccountBase;
             DataService dataService = DataServiceFactroy.CreateDataService(account, this.serviceProvider);
 
+            // Heard once by the views, as in the update of one value above.
+            var property = SEMObjectComponent.GetPropertyThreadSafe(dataObjects[0], propertyName);
+            if (propertyName != "LocalState" && propertyName != "LocalStatus" && propertyName != "HasChangedChild")
+                this.NotifyLocalObjectsChanging(dataObjects, property);
+
             #region 更新主对象
             dataService.Update.UpdateTheObjects(semObjects, propertyName, propertyValues);
             TaskRunner.TaskRunnerInstance.EndProgressTask(TaskRunner.TaskRunnerInstance.AddProgressTask(0.4));
@@ -480,6 +494,7 @@ namespace GarveRel.SEMObjectManagement
                 }
                 TaskRunner.TaskRunnerInstance.EndProgressTask(TaskRunner.TaskRunnerInstance.AddProgressTask(0.2));
                 #endregion
+                this.NotifyLocalObjectsChanged(dataObjects, property, null, 0, propertyValues);
 
 
             }

@@ -345,21 +345,33 @@ namespace GarveRel.Tests
             DataServiceFactroy.CreateDataService(account, null).Business.Unload(false);
         }
 
-        // A keyword edited in the grid or its editor goes through the manager's update.
+        // A keyword edited in the grid or its editor goes through the manager's update; the views
+        // (tree, grids, editors) hear each edit once, with the state its validation sets.
         [Fact]
-        public void AKeywordEditIsStored()
+        public void AKeywordEditIsStoredAndHeardOnce()
         {
             PhoenixAccount account = StoreAndOpen(8804);
             var keyword = (PhoenixOrderItem)((PhoenixAdGroup)account.Children.Single().Children.Single()).Keywords.First();
             SEMObjectManagementManager.Manager.SetCurrentAccountWithoutEventFire(account);
+            var changes = (ISEMObjectChangeService)SEMObjectServicesContainer.GeneralServiceContainer.GetService(typeof(ISEMObjectChangeService));
+            var heard = new List<string>();
+            ComponentsChangeEventHandler hear = (s, e) => heard.Add(string.Join(",", e.Components.Cast<SEMObjectBase>().Select(o => o.ID)) + "." + e.Member.Name);
+            System.ComponentModel.Design.ComponentChangedEventHandler hearOne = (s, e) => heard.Add(e.Member.Name);
+            changes.ComponentsChanged += hear;
+            changes.ComponentChanged += hearOne;
             try
             {
                 SEMObjectManagementManager.Manager.UpdateObjects(new SEMObjectBase[] { keyword }, "Price", 1.5);
+                SEMObjectManagementManager.Manager.UpdateObjects(new SEMObjectBase[] { keyword }, "Price", new object[] { 1000.0 });
 
-                Assert.Equal(1.5, ((PhoenixOrderItem)DataServiceFactroy.CreateDataService(account, null).Store.LoadById(SEMObjectDetailType.PhoenixKeyword, keyword.ID)).Price);
+                Assert.Equal(new[] { keyword.ID + ".Price", keyword.ID + ".Price" }, heard);
+                Assert.Equal(1000.0, ((PhoenixOrderItem)DataServiceFactroy.CreateDataService(account, null).Store.LoadById(SEMObjectDetailType.PhoenixKeyword, keyword.ID)).Price);
+                Assert.NotEqual(SEMObjectStates.Normal, keyword.LocalState);
             }
             finally
             {
+                changes.ComponentsChanged -= hear;
+                changes.ComponentChanged -= hearOne;
                 SEMObjectManagementManager.Manager.SetCurrentAccountWithoutEventFire(null);
                 DataServiceFactroy.CreateDataService(account, null).Business.Unload(false);
             }
