@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Runtime.ExceptionServices;
 using System.Threading;
 
 using GarveRel.SEMObjects;
@@ -47,29 +48,42 @@ namespace GarveRel.PhoenixManagementObjects.Design
             // report.
             AutoResetEvent resetEvent = new AutoResetEvent(false);
             this.source = exportSource;
+            Exception failure = null;
 
             GarveRel.Shared.TaskRunner.TaskRunnerInstance.RunAction(() =>
                 {
-                    // Sends an all-zero progress message before any totals are known.
-                    ReportMessage();
+                    try
+                    {
+                        // Sends an all-zero progress message before any totals are known.
+                        ReportMessage();
 
-                    toHTMLTool = new PhoenixObjectToExpHTML();
+                        toHTMLTool = new PhoenixObjectToExpHTML();
 
-                    var account = source.Account as PhoenixAccount;
-                    writer.Write(toHTMLTool.GetAccountStart(account));
-                    writer.Write(toHTMLTool.GetAccountDupFormat(account));
-                    writer.Write(toHTMLTool.GetAccountDupEnd());
-                    ExportCampaign(source.GetCampaigns<PhoenixCampaign>());
-                    writer.Write(toHTMLTool.GetAccountEnd());
-
-                    // Signals only on success; if anything above throws, Set is never reached and
-                    // WaitOne waits forever.
-                    resetEvent.Set();
+                        var account = source.Account as PhoenixAccount;
+                        writer.Write(toHTMLTool.GetAccountStart(account));
+                        writer.Write(toHTMLTool.GetAccountDupFormat(account));
+                        writer.Write(toHTMLTool.GetAccountDupEnd());
+                        ExportCampaign(source.GetCampaigns<PhoenixCampaign>());
+                        writer.Write(toHTMLTool.GetAccountEnd());
+                    }
+                    catch (Exception ex)
+                    {
+                        failure = ex;
+                    }
+                    finally
+                    {
+                        // Signals on failure too, so WaitOne returns and the failure reaches the caller.
+                        resetEvent.Set();
+                    }
                 }
                 , false, true, true);
 
             resetEvent.WaitOne();
 
+            if (failure != null)
+            {
+                ExceptionDispatchInfo.Capture(failure).Throw();
+            }
         }
 
         private void ExportCampaign(IEnumerable<PhoenixCampaign> items)

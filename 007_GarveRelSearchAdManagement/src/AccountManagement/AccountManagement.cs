@@ -336,19 +336,19 @@ namespace GarveRel.Search.AdManagement.AccountManagement
 
                     bool successful = true;
 
-                    using (var export = new ExportHTMLReportEngine(new StreamWriter(dialog.SaveFileFullName, false, Encoding.UTF8), true))
+                    try
                     {
-                        try
+                        using (var export = new ExportHTMLReportEngine(new StreamWriter(dialog.SaveFileFullName, false, Encoding.UTF8), true))
                         {
                             export.ExportObject(dialog.GetExportSource());
                         }
-                        catch (Exception ex)
-                        {
-                            successful = false;
-                            SageMessageBox.Show(ex.Message, SR.TitleError,
-                                MessageBoxButtons.OK, MessageBoxIcon.Error);
-                            ExceptionHandler.HandleError(ex);
-                        }
+                    }
+                    catch (Exception ex)
+                    {
+                        successful = false;
+                        SageMessageBox.Show(ex.Message, SR.TitleError,
+                            MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        ExceptionHandler.HandleError(ex);
                     }
 
 
