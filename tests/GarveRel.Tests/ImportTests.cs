@@ -1,7 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Threading;
 using System.Windows.Forms;
 using GarveRel.Algorithms;
 using GarveRel.Beidou.Design;
@@ -12,6 +16,7 @@ using GarveRel.PhoenixManagementObjects.Design;
 using GarveRel.SEMObjectManagement;
 using GarveRel.SEMObjects;
 using GarveRel.SEMObjects.Design;
+using GarveRel.Search.Presentation;
 using GarveRel.Search.AdManagement.Controls;
 using GarveRel.Search.AdManagement.Import;
 using GarveRel.Search.AdManagement.Import.BeidouWizard;
@@ -33,6 +38,69 @@ namespace GarveRel.Tests
         public void Dispose()
         {
             Directory.Delete(dir, true);
+        }
+
+        /// <summary>The account summary export as AccountManagement.ExportSummary runs it (progress dialog and
+        /// all), on a thread of its own so that an export that never returns fails the test. As in the program,
+        /// that thread's control owns the dialogs (DialogService) and takes the worker's completion, which
+        /// closes the dialog (Mono posts it through one control; see OnlineJobsTests).</summary>
+        private static Exception ExportSummary(StreamWriter writer, PhoenixAccount account)
+        {
+            Exception failure = null;
+            FieldInfo posting = typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.Static | BindingFlags.NonPublic);
+            var services = (Dictionary<Type, IPresentationService>)typeof(PresentationServiceContainer).GetField("services", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            object earlier = posting.GetValue(null);
+            IPresentationService earlierDialogs;
+            services.TryGetValue(typeof(DialogService), out earlierDialogs);
+            var thread = new Thread(() =>
+            {
+                var anchor = new Control();
+                anchor.CreateControl();
+                posting.SetValue(null, anchor);
+                services[typeof(DialogService)] = new DialogService(anchor.Handle);
+                try
+                {
+                    using (var export = new ExportHTMLReportEngine(writer, true))
+                        export.ExportObject(new ExportSource(account));
+                }
+                catch (Exception e)
+                {
+                    failure = e;
+                }
+                posting.SetValue(null, earlier);
+                services.Remove(typeof(DialogService));
+                if (earlierDialogs != null)
+                    services.Add(typeof(DialogService), earlierDialogs);
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            Assert.True(thread.Join(30000), "the export still waits");
+            return failure;
+        }
+
+        [Fact]
+        public void TheAccountSummaryHoldsTheCampaignsAdGroupsAndKeywordsWithTheirPrices()
+        {
+            PhoenixAccount account = DataAccessTests.StoreAndOpen(dir, 8903);
+            string file = Path.Combine(dir, "summary.html");
+            Exception failure = ExportSummary(new StreamWriter(file, false, Encoding.UTF8), account);
+            Assert.True(failure == null, "" + failure);
+            string html = File.ReadAllText(file);
+            Assert.Contains(": plan", html);
+            Assert.Contains(": unit", html);
+            Assert.Contains("<td>running shoes</td>", html);
+            Assert.Contains(">0.90</td>", html);
+        }
+
+        // A write that fails (here on a closed stream) reaches the caller, which shows its message.
+        [Fact]
+        public void AnAccountSummaryWhoseWriteFailsHandsTheFailureToItsCaller()
+        {
+            PhoenixAccount account = DataAccessTests.StoreAndOpen(dir, 8904);
+            var stream = new MemoryStream();
+            var writer = new StreamWriter(stream) { AutoFlush = true };
+            stream.Dispose();
+            Assert.IsType<ObjectDisposedException>(ExportSummary(writer, account));
         }
 
         // The import's duplicate check (ReadExcelEngine.BuildImportObjects) queues a stored child
