@@ -74,7 +74,7 @@ namespace GarveRel.Search.AdManagement
             this.Name = "FeedbackDialog";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
-            this.Activated += this.Feedback_Activated;
+            this.Shown += this.Feedback_Activated;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
             this.ShowInTaskbar = false;

@@ -113,13 +113,13 @@ namespace GarveRel.Search.AdManagement
         }
 
         /// <summary>
-        /// 窗口激活事件
+        /// 窗口显示事件
         /// </summary>
         protected void Feedback_Activated(object sender, EventArgs e)
         {
-            // Activated fires every time the form regains focus. The flag keeps generation to a
-            // single run. Setting DialogResult afterwards closes the modal dialog once the work is
-            // done.
+            // Attached to Shown: a form is not activated where no window manager runs. The flag
+            // keeps generation to a single run. Setting DialogResult afterwards closes the modal
+            // dialog once the work is done.
             if (!hasGeneratedFeedbackFile)
             {
                 this.GenerateFeedbackFile();

@@ -52,6 +52,19 @@ namespace GarveRel.Tests
             Assert.Contains("http://example.test", (string)ReadStatic("GarveRel.Search.AdManagement.SR", "Browser_Error", "http://example.test"));
         }
 
+        // Feedback > Send: the progress dialog builds the package once it is shown (where no window manager
+        // runs, no form is ever activated) and closes with OK; one that never starts is closed after 20 s.
+        [Fact]
+        public void TheFeedbackDialogBuildsThePackageOnceShownAndCloses()
+        {
+            string package = Path.Combine(Path.GetTempPath(), "feedback-" + Guid.NewGuid().ToString("N"));
+            using (var dialog = new FeedbackDialog(null, "The grid stays empty", package))
+            using (new System.Threading.Timer(_ => dialog.BeginInvoke(new Action(dialog.Close)), null, 20000, Timeout.Infinite))
+                Assert.Equal(DialogResult.OK, dialog.ShowDialog());
+            Assert.True(File.Exists(package + ".zip"));
+            File.Delete(package + ".zip");
+        }
+
         [Fact]
         public void ImagesLoadFromTheEmbeddedPngs()
         {
