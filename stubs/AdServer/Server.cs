@@ -469,22 +469,11 @@ namespace AdServer
             }
         }
 
-        /// <summary>The news the client lacks, or holds in an older version.</summary>
+        /// <summary>Every news item the store holds: the program deletes a cached item the answer
+        /// lacks and rewrites one whose updateDate differs (NewsManager.UpdateNews).</summary>
         public JArray LatestNews(Call c)
         {
-            Dictionary<long, string> known = Store.Many(c.Request["newsInfos"]).OfType<JObject>()
-                .GroupBy(n => Store.ToLong(n["id"]) ?? 0).ToDictionary(g => g.Key, g => (string)g.First()["updateDate"]);
-            return new JArray(Store.News.Children<JObject>().Where(n =>
-            {
-                string date;
-                return !known.TryGetValue((long)n["id"], out date) || !SameTime(date, (string)n["updateDate"]);
-            }).Select(n => n.DeepClone()));
-        }
-
-        static bool SameTime(string a, string b)
-        {
-            DateTime x, y;
-            return DateTime.TryParse(a, out x) && DateTime.TryParse(b, out y) ? x.ToUniversalTime() == y.ToUniversalTime() : a == b;
+            return new JArray(Store.News.Children<JObject>().Select(n => n.DeepClone()));
         }
     }
 }

@@ -408,7 +408,7 @@ namespace GarveRel.Tests
         /// The news bar's data as the main window's load brings it: NewsManager asks the news
         /// service as the editor's built-in news user, keeps the news in the common store, and the
         /// bar shows the online ones at its full width (Mono measured only its padding, 2 pixels).
-        /// The service then hands out nothing the client holds.
+        /// The next refresh keeps them: NewsManager drops a cached item the service's answer lacks.
         /// </summary>
         [Fact]
         public void TheNewsIsReadIntoTheNewsBar()
@@ -430,7 +430,9 @@ namespace GarveRel.Tests
 
                 Assert.Equal(new[] { "Budgets checked on upload", "Stand-in server" }, news.Select(n => n.Title));
                 Assert.Equal(200, bar.Width);
-                Assert.Empty(PhoenixOnlineService.OnlineService.GetLastestNews(null, news, new List<long>()));
+                NewsManager.Instance.UpdateNews();
+                using (var result = DataServiceFactroy.CreateDataService(null, null).Common.GetNews("Status=" + (int)NewsStatus.Online, "UpdateDate DESC"))
+                    Assert.Equal(2, result.Result.Count());
             }
             finally
             {
