@@ -630,14 +630,19 @@ namespace GarveRel.Shared
         private delegate void ReportMessageHandler(object reporter, string message);
 
         /// <summary>
-        /// Blocks the caller, pumping messages, until the previous message has been delivered, so
-        /// messages keep their order.
+        /// Blocks the caller until the previous message has been delivered, so messages keep their
+        /// order; a thread that runs a message loop (it holds the Windows Forms synchronization
+        /// context; Mono's Application.MessageLoop turns false on it once a modal dialog has
+        /// closed) pumps it meanwhile, any other thread waits.
         /// </summary>
         public void ReportMessage(object reporter, string message)
         {
             while (messageBackgroundWorker.IsBusy)
             {
-                Application.DoEvents();
+                if (SynchronizationContext.Current is WindowsFormsSynchronizationContext)
+                    Application.DoEvents();
+                else
+                    Thread.Sleep(10);
             }
             if (!messageBackgroundWorker.IsBusy)
                 messageBackgroundWorker.RunWorkerAsync(message);
