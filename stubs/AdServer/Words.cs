@@ -91,7 +91,7 @@ namespace AdServer
         /// seed itself left out; most searched first. The seed filter's negative words, page view and
         /// competition ranges, duplicate removal (the user's own keywords) and most number apply.
         /// </summary>
-        static JArray Recommend(Store store, Call c, IEnumerable<JToken> seeds, string field)
+        internal static JArray Recommend(Store store, Call c, IEnumerable<JToken> seeds, string field)
         {
             List<string> given = seeds.Select(t => ((string)t ?? "").Trim()).Where(t => t.Length > 0).ToList();
             c.Items = Math.Max(1, given.Count);
@@ -148,7 +148,7 @@ namespace AdServer
         /// creative titles share most words with it; a word that shares none with any goes to a new
         /// ad group named after its last word.
         /// </summary>
-        static void Group(Store store, Call c)
+        internal static void Group(Store store, Call c)
         {
             List<string> seeds = Store.Many(c.Request["seedWords"]).Select(t => ((string)t ?? "").Trim()).Where(t => t.Length > 0).Distinct().ToList();
             c.Items = Math.Max(1, seeds.Count);

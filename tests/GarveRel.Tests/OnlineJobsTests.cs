@@ -121,6 +121,28 @@ namespace GarveRel.Tests
             Assert.Equal(1, package.UpdatedCount);
         }
 
+        [Fact]
+        public void AODownloadBuildsEveryPackagesIdeasFromTheAccount()
+        {
+            // Bags is paused with 300 impressions a day, trail shoes has two stars, running shoes
+            // stands second and no keyword holds the words of the Roses creative.
+            PhoenixAccount account = Alice();
+            var task = new GarveRel.SEMObjectManagement.AO.AODownloadTask(account);
+            task.DownloadAOPackages(new[] { 1, 3, 4, 5 });
+            Assert.Equal(GarveRel.SEMObjectManagement.AO.DownloadStatus.Finished, task.Status);
+            var manager = GarveRel.SEMObjectManagement.AO.AOIdeaEngine.Instance.GetAOIdeaManager(account);
+            Func<AOPackageType, int, AOIdeaBase> idea = (type, id) => manager.GetAOPackage(type).AOIdeaList.Single(i => i.ID == id);
+            Assert.Equal(10102L, idea(AOPackageType.EffectDump, 106).DataItems.Single().ID);
+            Assert.Equal(10302L, idea(AOPackageType.QualityOptimization, 303).DataItems.Single().ID);
+            Assert.Equal(2, (int)idea(AOPackageType.CoreWords, 401).DataItems.Single(i => i.ID == 10301).Properties["reason"]);
+            AOIdeaItemBase flowers = idea(AOPackageType.AddWords, 501).DataItems.First(i => (string)i.Properties["showword"] == "fresh flowers");
+            Assert.Equal(10203L, (long)flowers.Properties["recmunitid"]);
+
+            AOIdeaBase found = GarveRel.SEMObjectManagement.AO.AOOnlineDataManager.Instance.GetSearchKeywords(account, new GarveRel.PhoenixManagementObjects.AO.Online.AoDetailRequest
+                { opttypeid = 505, condition = new Dictionary<string, string> { { "searchword", "shoes" } } });
+            Assert.Equal("light running shoes", found.DataItems.Single().Properties["showword"]);
+        }
+
         /// <summary>
         /// The quick account build's Finish as LoadingForm runs it: the chosen words submitted, the
         /// task's state asked for until ready, the schema fetched and made into the campaigns the
