@@ -98,12 +98,6 @@ namespace GarveRel.SEMObjects
         AdgroupPerformanceOfPhoenix = 40410,
         PhoenixAdGroupRegion = PhoenixAdGroup,
         /// <summary>
-        /// Ad suggestions of the optimiser: a new ad, or a change to an ad.
-        /// </summary>
-        Rcmd_NewAd = 40510,
-        Rcmd_ModifyAd = 40520,
-
-        /// <summary>
         /// Levels of the dashboard ranking, and its colour-signs view.
         /// </summary>
         Rank_Account = PhoenixAccount,

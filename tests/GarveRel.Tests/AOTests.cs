@@ -1,9 +1,13 @@
 using System.Collections.Generic;
 using System.ComponentModel.Design;
+using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using GarveRel.PhoenixManagementObjects;
+using GarveRel.PhoenixManagementObjects.Design.AO;
 using GarveRel.Search.AdManagement.RibbonPhoenix;
 using GarveRel.Search.Presentation.Ribbon;
+using GarveRel.SEMObjectManagement;
 using GarveRel.SEMObjectManagement.AO;
 using GarveRel.SEMObjects;
 using GarveRel.SEMObjects.Design;
@@ -14,7 +18,7 @@ namespace GarveRel.Tests
 {
     /// <summary>
     /// The account optimisation's package bookkeeping: which downloaded package takes the place of
-    /// the one the idea manager holds; the ribbon's package entries.
+    /// the one the idea manager holds; the ribbon's package entries; how ideas are shown.
     /// </summary>
     public class AOTests
     {
@@ -70,6 +74,78 @@ namespace GarveRel.Tests
             {
                 // The ribbon subscribed to the AO refresh; a later window test must not reach this one.
                 AORefreshManager.Instance.UnRegisterEvent();
+            }
+        }
+
+        [Fact]
+        public void ACampaignBudgetIdeaShowsTheSuggestedBudget()
+        {
+            AOIdeaItemBase item = new AOPlanIdeaItem(10103) { Target = new PhoenixCampaign { Name = "Roses" } };
+            item.AddEntry("suggestbudget", 75.0);
+            item.AddEntry("modelcount", 0);
+            item.AddEntry("clklost", 0);
+            item.AddEntry("bgttype", 1);
+            AOIdeaBase idea = new AOPlanIdea { ID = 202 };
+            idea.DataItems.Add(item);
+
+            Assert.Contains("75", idea.DisplayText);
+        }
+
+        // The add-words page finds the idea of a word group by the group's type.
+        [Fact]
+        public void TheAddWordsPageShowsTheHotSearchWords()
+        {
+            PhoenixAccount account = new PhoenixAccount(new PhoenixUser("words-user", "pass"), 8901);
+            AOIdeaBase hot = new AOKeywordIdea { ID = 501, IdeaShowStrategy = AODisplayStrategyFactory.Instance.GetStrategy(SEMObjectDetailType.PhoenixKeyword) };
+            AOIdeaItemBase word = new AOKeywordIdeaItem(0);
+            hot.DataItems.Add(word);
+            AOPackage package = new AOPackage { PackageType = AOPackageType.AddWords, Status = AOPackageStatus.DownLoadCompleted };
+            package.AddIdea(hot);
+            AOIdeaEngine.Instance.GetAOIdeaManager(account).AddPackage(package);
+            SEMObjectManagementManager.Manager.SetCurrentAccountWithoutEventFire(account);
+            AOSourceObject.Instance.CurrentAOFilter = new AOFilter { PackageType = AOPackageType.AddWords };
+            try
+            {
+                using (AOAddWordsMainCtrl page = new AOAddWordsMainCtrl())
+                {
+                    page.Activate();
+
+                    AOIdeaBase shown = FormReading.Field<AOIdeaBase>(page, "currentIdea");
+                    Assert.Equal(501, shown.ID);
+                    Assert.Same(word, shown.DataItems.Single());
+                }
+            }
+            finally
+            {
+                AOSourceObject.Instance.CurrentAOFilter = null;
+                SEMObjectManagementManager.Manager.SetCurrentAccountWithoutEventFire(null);
+            }
+        }
+
+        // An idea of the summary opens its detail page (the quality idea has no other way to be applied).
+        [Fact]
+        public void ASummaryIdeaOpensItsDetail()
+        {
+            AOIdeaBase quality = new AOKeywordIdea { ID = 303, SuggestType = SuggestType.NewUnitType };
+            quality.AddProperty("startype", "2");
+            quality.DataItems.Add(new AOKeywordIdeaItem(10302));
+            using (AOGroupCtrl group = new AOGroupCtrl())
+            {
+                group.SetAOIdeaList(new List<AOIdeaBase> { quality }, 300);
+                SingleIdeaShowCtrl shown = group.Controls.OfType<SingleIdeaShowCtrl>().Single();
+                try
+                {
+                    typeof(SingleIdeaShowCtrl).GetMethod("lblViewDetail_Click", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(shown, new object[] { null, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
+
+                    Assert.Same(quality, AOSourceObject.Instance.CurrentAOIdea);
+                    Assert.Equal(AOViewMode.AdvancedViewAODetail, AOSourceObject.Instance.CurrentViewMode);
+                }
+                finally
+                {
+                    AOSourceObject.Instance.CurrentAOIdea = null;
+                    AOSourceObject.Instance.CurrentViewMode = AOViewMode.Filter;
+                }
             }
         }
 

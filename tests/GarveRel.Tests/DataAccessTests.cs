@@ -3,13 +3,17 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
 using GarveRel.DataAccess;
 using GarveRel.DataAccess.Core;
 using GarveRel.DataAccess.FastReflection;
 using GarveRel.PhoenixManagementObjects;
 using GarveRel.PhoenixManagementObjects.Design;
+using GarveRel.PhoenixManagementObjects.Design.AO;
 using GarveRel.Search.AdManagement.Export;
 using GarveRel.SEMObjectManagement;
+using GarveRel.SEMObjectManagement.AO;
 using GarveRel.SEMObjects;
 using Xunit;
 
@@ -357,6 +361,66 @@ namespace GarveRel.Tests
                 SEMObjectManagementManager.Manager.UpdateObjects(new SEMObjectBase[] { keyword }, "Price", 1.5);
 
                 Assert.Equal(1.5, ((PhoenixOrderItem)DataServiceFactroy.CreateDataService(account, null).Store.LoadById(SEMObjectDetailType.PhoenixKeyword, keyword.ID)).Price);
+            }
+            finally
+            {
+                SEMObjectManagementManager.Manager.SetCurrentAccountWithoutEventFire(null);
+                DataServiceFactroy.CreateDataService(account, null).Business.Unload(false);
+            }
+        }
+
+        // The summary's apply of the paused-campaigns idea sets them running.
+        [Fact]
+        public void ThePausedCampaignsIdeaSetsThemRunning()
+        {
+            PhoenixAccount account = StoreAndOpen(8805);
+            var campaign = (PhoenixCampaign)account.Children.Single();
+            SEMObjectManagementManager.Manager.SetCurrentAccountWithoutEventFire(account);
+            try
+            {
+                SEMObjectManagementManager.Manager.UpdateObjects(new SEMObjectBase[] { campaign }, "Pause", true);
+                AOIdeaBase paused = new AOPlanIdea { ID = 106, SuggestType = SuggestType.PlanSuppliment,
+                    OptimizeStrategy = AOStrategyFactory.Instance.GetStrategy(SEMObjectDetailType.PhoenixCampaign) };
+                paused.DataItems.Add(new AOPlanIdeaItem(campaign.ID) { Target = campaign });
+
+                paused.PerformOptimization();
+
+                Assert.False(campaign.Pause);
+            }
+            finally
+            {
+                SEMObjectManagementManager.Manager.SetCurrentAccountWithoutEventFire(null);
+                DataServiceFactroy.CreateDataService(account, null).Business.Unload(false);
+            }
+        }
+
+        // The quality idea's "add creative" opens the creative editor on the keyword's ad group.
+        [Fact]
+        public void TheQualityIdeasAddCreativeOpensTheKeywordsAdGroup()
+        {
+            PhoenixAccount account = StoreAndOpen(8806);
+            var group = (PhoenixAdGroup)account.Children.Single().Children.Single();
+            var item = new AOKeywordIdeaItem(group.Keywords.First().ID) { Target = group.Keywords.First() };
+            SEMObjectManagementManager.Manager.SetCurrentAccountWithoutEventFire(account);
+            object opened = null;
+            var user = new Thread(() => typeof(AOAdEditDialog).Assembly.GetType("GarveRel.PhoenixManagementObjects.Design.AO.AOOperationUtil")
+                .GetMethod("NewAd").Invoke(null, new object[] { new List<AOIdeaItemBase> { item } })) { IsBackground = true };
+            user.SetApartmentState(ApartmentState.STA);
+            user.Start();
+            try
+            {
+                for (int i = 0; i < 150 && opened == null && user.IsAlive; i++)
+                {
+                    Thread.Sleep(100);
+                    AOAdEditDialog dialog = Application.OpenForms.OfType<AOAdEditDialog>().FirstOrDefault(f => f.Visible);
+                    if (dialog != null)
+                    {
+                        opened = FormReading.Field<SEMObjectBase>(dialog, "parentAdgroup");
+                        dialog.BeginInvoke(new Action(dialog.Close));
+                    }
+                }
+                Assert.True(user.Join(10000));
+                Assert.Same(group, opened);
             }
             finally
             {

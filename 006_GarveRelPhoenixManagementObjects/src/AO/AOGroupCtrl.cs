@@ -8,17 +8,17 @@ using GarveRel.SEMObjects;
 namespace GarveRel.PhoenixManagementObjects.Design.AO
 {
     /// <summary>
-    /// One group of the optimization summary: a header and a check box for each suggestion
-    /// (its sub-suggestions indented below it). Ticking a box calls CheckedChange; the ticked
+    /// One group of the optimization summary: a header and, for each suggestion, its show control
+    /// (CompIdeaShowCtrl with its sub-suggestions below it, else SingleIdeaShowCtrl): its check box
+    /// and its link to the suggestion's detail. Ticking a box calls CheckedChange; the ticked
     /// suggestions are read back with GetSelectedAOIdeas.
     /// </summary>
     public class AOGroupCtrl : UserControl
     {
         private const int RowHeight = 22;
-        private const int SubIndent = 20;
 
         private readonly Label headerLabel;
-        private readonly List<KeyValuePair<CheckBox, AOIdeaBase>> ideaBoxes = new List<KeyValuePair<CheckBox, AOIdeaBase>>();
+        private readonly List<ISelectedIdea> ideaCtrls = new List<ISelectedIdea>();
 
         public AOGroupCtrl()
         {
@@ -52,7 +52,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
         /// </summary>
         public int SelectedCount
         {
-            get { return this.ideaBoxes.Count(pair => pair.Key.Checked); }
+            get { return this.ideaCtrls.Sum(ctrl => ctrl.SelectedCount); }
         }
 
         /// <summary>
@@ -60,32 +60,38 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
         /// </summary>
         public List<AOIdeaBase> GetSelectedAOIdeas()
         {
-            return this.ideaBoxes.Where(pair => pair.Key.Checked).Select(pair => pair.Value).ToList();
+            return this.ideaCtrls.SelectMany(ctrl => ctrl.GetSelectedAOIdeas() ?? new List<AOIdeaBase>()).ToList();
         }
 
         /// <summary>
-        /// Shows the suggestions, each ticked, with boxes ideaWidth pixels wide.
+        /// Shows the suggestions, each ticked as it was last left (ticked at first).
         /// </summary>
         public void SetAOIdeaList(List<AOIdeaBase> ideas, int ideaWidth)
         {
             this.Clear();
             this.SuspendLayout();
-            int top = this.headerLabel.Bottom + 2;
             if (ideas != null)
             {
                 foreach (AOIdeaBase idea in ideas)
                 {
-                    top = AddIdeaBox(idea, 16, top, ideaWidth);
-                    if (idea.SubIdeaList != null)
+                    Control ctrl;
+                    if (idea.SubIdeaList != null && idea.SubIdeaList.Count > 0)
                     {
-                        foreach (AOIdeaBase subIdea in idea.SubIdeaList)
-                        {
-                            top = AddIdeaBox(subIdea, 16 + SubIndent, top, ideaWidth);
-                        }
+                        CompIdeaShowCtrl comp = new CompIdeaShowCtrl(ideaWidth) { Idea = idea };
+                        comp.OnCheckedChange = IdeaCtrl_CheckedChanged;
+                        comp.OnHeightChange = height => LayoutIdeaCtrls();
+                        ctrl = comp;
                     }
+                    else
+                    {
+                        ctrl = new SingleIdeaShowCtrl(ideaWidth) { Idea = idea, OnCheckedChange = IdeaCtrl_CheckedChanged };
+                    }
+                    ctrl.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
+                    this.Controls.Add(ctrl);
+                    this.ideaCtrls.Add((ISelectedIdea)ctrl);
                 }
             }
-            this.Height = top + 4;
+            LayoutIdeaCtrls();
             this.ResumeLayout(true);
         }
 
@@ -94,31 +100,31 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
         /// </summary>
         public void Clear()
         {
-            foreach (KeyValuePair<CheckBox, AOIdeaBase> pair in this.ideaBoxes)
+            foreach (Control ctrl in this.ideaCtrls.Cast<Control>())
             {
-                this.Controls.Remove(pair.Key);
-                pair.Key.Dispose();
+                this.Controls.Remove(ctrl);
+                ctrl.Dispose();
             }
-            this.ideaBoxes.Clear();
+            this.ideaCtrls.Clear();
             this.Height = this.headerLabel.Bottom + 4;
         }
 
-        private int AddIdeaBox(AOIdeaBase idea, int left, int top, int width)
+        /// <summary>
+        /// Stacks the suggestion controls under the header, each as high as it is (a
+        /// CompIdeaShowCtrl changes its height when expanded or collapsed).
+        /// </summary>
+        private void LayoutIdeaCtrls()
         {
-            CheckBox box = new CheckBox();
-            box.AutoSize = false;
-            box.AutoEllipsis = true;
-            box.Text = idea.DisplayText;
-            box.Checked = true;
-            box.Location = new Point(left, top);
-            box.Size = new Size(Math.Max(40, width), RowHeight);
-            box.CheckedChanged += IdeaBox_CheckedChanged;
-            this.Controls.Add(box);
-            this.ideaBoxes.Add(new KeyValuePair<CheckBox, AOIdeaBase>(box, idea));
-            return top + RowHeight;
+            int top = this.headerLabel.Bottom + 2;
+            foreach (Control ctrl in this.ideaCtrls.Cast<Control>())
+            {
+                ctrl.SetBounds(0, top, this.ClientSize.Width, ctrl.Height);
+                top += ctrl.Height;
+            }
+            this.Height = top + 4;
         }
 
-        private void IdeaBox_CheckedChanged(object sender, EventArgs e)
+        private void IdeaCtrl_CheckedChanged()
         {
             Action handler = this.CheckedChange;
             if (handler != null)

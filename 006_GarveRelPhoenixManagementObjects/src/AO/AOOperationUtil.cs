@@ -209,15 +209,15 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
             var ideaItem = selectedItems[0];
             SEMObjectBase parent = null;
             SEMObjectBase target = null;
-            // For a new-ad recommendation the target is the ad group itself. For a modification
-            // the target is the existing ad and its parent is the ad group. Any other type leaves
-            // parent null and returns.
-            if (ideaItem.ObjectDetailType == SEMObjects.SEMObjectDetailType.Rcmd_NewAd)
+            // An ad group item (the new-creative idea 302) is itself the new ad's ad group; a keyword
+            // item (the quality idea 303) has it as its parent. Any other type leaves parent null
+            // and returns.
+            if (ideaItem.ObjectDetailType == SEMObjects.SEMObjectDetailType.PhoenixAdGroup)
             {
                 parent = ideaItem.Target;
                 target = parent;
             }
-            else if (ideaItem.ObjectDetailType == SEMObjects.SEMObjectDetailType.Rcmd_ModifyAd)
+            else if (ideaItem.ObjectDetailType == SEMObjects.SEMObjectDetailType.PhoenixKeyword)
             {
                 parent = ideaItem.Target.Parent;
                 target = ideaItem.Target;
@@ -251,10 +251,10 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
             SEMObjectBase parent = null;
             SEMObjectBase idea = null;
             SEMObjectBase target =null;
-            if (ideaItem.ObjectDetailType == SEMObjects.SEMObjectDetailType.Rcmd_NewAd)
+            if (ideaItem.ObjectDetailType == SEMObjects.SEMObjectDetailType.PhoenixAdGroup)
             {
                 var ideaId = (long)ideaItem.Properties["ideaid"];
-                // For a new ad, -1 in ideaid means there is no source idea, so the dialog gets a
+                // For an ad group, -1 in ideaid means there is no source idea, so the dialog gets a
                 // null idea.
                 if (ideaId != -1)
                 {
@@ -263,7 +263,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
                 parent = ideaItem.Target;
                 target = parent;
             }
-            else if (ideaItem.ObjectDetailType == SEMObjects.SEMObjectDetailType.Rcmd_ModifyAd)
+            else if (ideaItem.ObjectDetailType == SEMObjects.SEMObjectDetailType.PhoenixKeyword)
             {
                 var ideaId = (long)ideaItem.Properties["ideaid"];
                 idea = SEMObjectManagementManager.Manager.GetObject(ideaId, SEMObjects.SEMObjectDetailType.PhoenixAd);

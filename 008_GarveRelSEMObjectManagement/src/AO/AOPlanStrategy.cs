@@ -51,9 +51,9 @@ namespace GarveRel.SEMObjectManagement.AO
                         , ScheduleUtil.GetScheduleAfterRecommend(o.Schedule,(com.phoenix.v2.ScheduleTypeSchedule[])item.Properties["suggestcyc"]));
                     break;
                 case SuggestType.FinishPlan:
-                    // Status false is written to all targets in one batch call, and only then are
-                    // the items marked.
-                    SEMObjectManagementManager.Manager.UpdateObjects(idea.DataItems.Select(x => x.Target), PhoenixCampaignProperty.Status.ToString(), false);
+                    // The paused campaigns (idea 106) are set running, Pause false, in one batch call,
+                    // and only then are the items marked.
+                    SEMObjectManagementManager.Manager.UpdateObjects(idea.DataItems.Select(x => x.Target), PhoenixCampaignProperty.Pause.ToString(), false);
                     idea.DataItems.ForEach(x => { x.Status = OptimizeStatus.Finished; });
                     break;
                 default:
