@@ -1,3 +1,4 @@
+using System;
 using GarveRel.PhoenixManagementObjects;
 using GarveRel.Search.AdManagement.Filter;
 using GarveRel.SEMObjects;
@@ -22,6 +23,26 @@ namespace GarveRel.Tests
             Assert.Equal(n1, first.CacheFilterNumber);
             Assert.Equal(n2, second.CacheFilterNumber);
             Assert.Equal(0, untouched.CacheFilterNumber);
+        }
+
+        // The cache filter (the quick campaign's new objects after Finish) keeps the objects it marked.
+        [Fact]
+        public void TheCacheFilterKeepsTheObjectsItMarked()
+        {
+            var marked = new PhoenixOrderItem { ID = 1, Keyword = "a" };
+            var other = new PhoenixOrderItem { ID = 2, Keyword = "b" };
+            FilterManager.Instance.SetCacheFilter(() => "new", SEMObjectCacheFilterUtil.SetCacheFilterNumber(new SEMObjectBase[] { marked }), null);
+            try
+            {
+                Func<SEMObjectBase, bool> shown = FilterManager.Instance.MergeFilter(SEMObjectType.OrderItem).BuildPredictExpression(SEMObjectType.OrderItem).Compile();
+
+                Assert.True(shown(marked));
+                Assert.False(shown(other));
+            }
+            finally
+            {
+                FilterManager.Instance.ClearAdvanceFilter(false);
+            }
         }
     }
 }

@@ -98,13 +98,22 @@ namespace GarveRel.DataAccess.FastReflection
             }
         }
 
+        /// <summary>
+        /// The property of that name, else the one whose name differs only in case (the cache
+        /// filter names CacheFilterNumber in lower case).
+        /// </summary>
         private static PropertyInfo FindProperty(Type type, string propertyName)
+        {
+            return FindProperty(type, propertyName, BindingFlags.Default) ?? FindProperty(type, propertyName, BindingFlags.IgnoreCase);
+        }
+
+        private static PropertyInfo FindProperty(Type type, string propertyName, BindingFlags nameMatch)
         {
             // A derived class may hide a base property with "new"; the most derived one wins.
             for (Type t = type; t != null; t = t.BaseType)
             {
                 PropertyInfo info = t.GetProperty(propertyName,
-                    BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+                    BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly | nameMatch);
                 if (info != null && info.GetIndexParameters().Length == 0)
                 {
                     return info;
