@@ -486,13 +486,13 @@ namespace GarveRel.Tests
         [Fact]
         public void AFoldersDeletedMonitorIsListedButNotCountedAndOneWithoutItsKeywordIsLeftOff()
         {
-            PhoenixAccount account = StoreAndOpen(8806);
+            PhoenixAccount account = StoreAndOpen(8807);
             DataServiceFactroy.CreateDataService(account, null).Store.Save(new SEMObjectBase[]
             {
-                new PhoenixFolder(88061) { ParentID = 8806, Name = "watch" },
-                new PhoenixMonitor { ID = 1, ParentID = 88061, MaterialId = 88063 },
-                new PhoenixMonitor { ID = 2, ParentID = 88061, MaterialId = 88064, LocalStatus = SEMObjectStatus.Deleted },
-                new PhoenixMonitor { ID = 3, ParentID = 88061, MaterialId = 88069 }
+                new PhoenixFolder(88071) { ParentID = 8807, Name = "watch" },
+                new PhoenixMonitor { ID = 1, ParentID = 88071, MaterialId = 88073 },
+                new PhoenixMonitor { ID = 2, ParentID = 88071, MaterialId = 88074, LocalStatus = SEMObjectStatus.Deleted },
+                new PhoenixMonitor { ID = 3, ParentID = 88071, MaterialId = 88079 }
             });
 
             Assert.Equal(new[] { "running shoes", "trail shoes" }, Page(account.Folders.Single(), SEMObjectDetailType.PhoenixKeyword));
