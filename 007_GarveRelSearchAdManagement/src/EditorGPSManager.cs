@@ -1221,7 +1221,7 @@ namespace GarveRel.Search.AdManagement
                 //本地状态：错误
                 condition = new ConditionObject()
                 {
-                    ValueObjectType = ValueObjectType.Int,
+                    ValueObjectType = PhoenixConditionObject.ValidationStatus.ValueObject.ValueType,
                     PropertyName = "LocalState",
                     Operator = FilterComparer.Equal,
                     Value = new List<object>() { 
@@ -1237,7 +1237,7 @@ namespace GarveRel.Search.AdManagement
                 //有验证错误
                 condition = new ConditionObject()
                 {
-                    ValueObjectType = ValueObjectType.Int,
+                    ValueObjectType = PhoenixConditionObject.ValidationStatus.ValueObject.ValueType,
                     PropertyName = "LocalState",
                     Operator = FilterComparer.Equal,
                     Value = new List<object>(){(int)SEMObjectStates.ValidationError}

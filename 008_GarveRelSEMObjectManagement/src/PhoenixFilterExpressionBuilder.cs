@@ -271,7 +271,7 @@ public static readonly string DEVICE = PhoenixCampaignProperty.Device.ToString()
         // 与IsLocalState对应的过滤属性
         private static HashSet<String> s_allStateProerty = new HashSet<String>()
         {
-                PhoenixKeywordProperty.LocalStatus.ToString()
+                PhoenixKeywordProperty.LocalState.ToString()
         };
 
         /// <summary>

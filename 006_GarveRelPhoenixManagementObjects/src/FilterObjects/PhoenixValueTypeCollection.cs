@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using com.phoenix.v2;
 using GarveRel.PhoenixManagementObjects.MaterialStatus;
 using GarveRel.SEMObjects;
 using GarveRel.Shared.CultureChanger;
@@ -84,9 +85,9 @@ namespace GarveRel.PhoenixManagementObjects.Design.FilterObjects
             };
             this.MatchType = new List<ObjectBase>
             {
-                new ObjectBase("精确", 1),
-                new ObjectBase("短语", 2),
-                new ObjectBase("广泛", 3)
+                new ObjectBase("精确", KeywordTypeMatchType.ExactMatch),
+                new ObjectBase("短语", KeywordTypeMatchType.PhraseMatch),
+                new ObjectBase("广泛", KeywordTypeMatchType.AbroadMatch)
             };
             this.KeywordQuality = new List<ObjectBase>
             {

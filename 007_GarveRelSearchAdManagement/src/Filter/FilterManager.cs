@@ -1047,15 +1047,16 @@ namespace GarveRel.Search.AdManagement.Filter
             _isAnyText = false;
 
             FilterExpression expression;
-            // Negated comparisons join their elements with Or, all others with And. A multi-value
-            // or multi-field condition expands into several elements under this one expression.
+            // Negated comparisons join their elements with And (none of the values), all others with
+            // Or (any of them). A multi-value or multi-field condition expands into several elements
+            // under this one expression.
             if (condition.Operator == FilterComparer.NotEqual || condition.Operator == FilterComparer.NotLike)
             {
-                expression = new FilterExpression(FilterLogicalOperator.Or);
+                expression = new FilterExpression(FilterLogicalOperator.And);
             }
             else
             {
-                expression = new FilterExpression(FilterLogicalOperator.And);
+                expression = new FilterExpression(FilterLogicalOperator.Or);
             }
 
             IEnumerable<FilterElement> elements;
