@@ -1,12 +1,14 @@
 using System;
 using System.IO;
 using System.Linq;
+using com.phoenix.v2;
 using GarveRel.DataAccess;
 using GarveRel.PhoenixManagementObjects;
 using GarveRel.PhoenixManagementObjects.Design;
 using GarveRel.PhoenixManagementObjects.Design.FilterObjects;
 using GarveRel.SEMObjectManagement;
 using GarveRel.SEMObjects.Design.Performance;
+using GarveRel.Search.AdManagement;
 using GarveRel.Search.AdManagement.Filter;
 using GarveRel.SEMObjects;
 using GarveRel.SEMObjects.Design;
@@ -84,17 +86,28 @@ namespace GarveRel.Tests
 
         [Theory]
         // The advanced search's condition row, as the dialog loads a saved condition and reads it on OK:
-        // a keyword name that contains a text (a text box), a keyword price above a figure (a currency box).
+        // a keyword name that contains a text (a text box), a keyword price above a figure (a currency box);
+        // a list's boxes ticked by name: editing status new, match type exact, two editing statuses (either
+        // matches), and not equal to two of them (neither matches).
         [InlineData(ValueObjectType.Text, "Keyword", FilterComparer.MiddleLike, "trail", "2")]
         [InlineData(ValueObjectType.Currency, "Price", FilterComparer.Bigger, 1.0, "1,3")]
+        [InlineData(ValueObjectType.EditingStatus, "LocalStatus", FilterComparer.Equal, "新增", "1")]
+        [InlineData(ValueObjectType.MatchType, "MatchType", FilterComparer.Equal, "精确", "2")]
+        [InlineData(ValueObjectType.EditingStatus, "LocalStatus", FilterComparer.Equal, "新增,修改", "1,3")]
+        [InlineData(ValueObjectType.EditingStatus, "LocalStatus", FilterComparer.NotEqual, "新增,修改", "2")]
         public void AnAdvancedSearchRowFiltersTheKeywordsByItsValue(ValueObjectType kind, string field, FilterComparer comparer, object value, string expected)
         {
             var keywords = new[]
             {
-                new PhoenixOrderItem(1) { Keyword = "running shoes", Price = 1.2 },
-                new PhoenixOrderItem(2) { Keyword = "trail shoes", Price = 0.9 },
-                new PhoenixOrderItem(3) { Keyword = "leather bag", Price = 1.8 }
+                new PhoenixOrderItem(1) { Keyword = "running shoes", Price = 1.2, LocalStatus = SEMObjectStatus.New, MatchType = KeywordTypeMatchType.PhraseMatch },
+                new PhoenixOrderItem(2) { Keyword = "trail shoes", Price = 0.9, LocalStatus = SEMObjectStatus.Original, MatchType = KeywordTypeMatchType.ExactMatch },
+                new PhoenixOrderItem(3) { Keyword = "leather bag", Price = 1.8, LocalStatus = SEMObjectStatus.Changed, MatchType = KeywordTypeMatchType.AbroadMatch }
             };
+            var list = typeof(PhoenixValueTypeCollection).GetProperty(kind.ToString())?.GetValue(FilterHelper.FilterObjects.ValueType) as System.Collections.Generic.List<ObjectBase>;
+            if (list != null)
+            {
+                value = list.Where(v => ((string)value).Split(',').Contains(v.Name)).Select(v => v.Value).ToList();
+            }
             typeof(FilterManager).GetField("FilterItemChanged", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(FilterManager.Instance, null);
             try
             {
@@ -102,6 +115,38 @@ namespace GarveRel.Tests
                 {
                     FilterManager.Instance.SetAdvanceFilter(FilterTemplateType.UnNamedAll, "search", row.GetElements());
                 }
+                var predicate = FilterManager.Instance.MergeFilter(SEMObjectType.OrderItem).BuildPredictExpression(SEMObjectType.OrderItem).Compile();
+                Assert.Equal(expected, string.Join(",", keywords.Where(predicate).Select(k => k.ID)));
+            }
+            finally
+            {
+                FilterManager.Instance.ClearFilter(false);
+            }
+        }
+
+        [Theory]
+        // The template tree's nodes as the user clicks them: editing status new, any local error, a validation error.
+        [InlineData("GPS Editing New", "1")]
+        [InlineData("GPS Local Errors", "1,2")]
+        [InlineData("GPS Validation Error", "1")]
+        public void TheTemplateTreesStatusNodesFilterTheKeywords(string node, string expected)
+        {
+            var keywords = new[]
+            {
+                new PhoenixOrderItem(1) { Keyword = "a", LocalStatus = SEMObjectStatus.New, LocalState = SEMObjectStates.ValidationError },
+                new PhoenixOrderItem(2) { Keyword = "b", LocalStatus = SEMObjectStatus.Original, LocalState = SEMObjectStates.DownloadError },
+                new PhoenixOrderItem(3) { Keyword = "c", LocalStatus = SEMObjectStatus.Changed }
+            };
+            typeof(FilterManager).GetField("FilterItemChanged", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(FilterManager.Instance, null);
+            try
+            {
+                var gps = new EditorGPSManager();
+                var tree = new System.Windows.Forms.TreeView();
+                gps.InitNodes(tree);
+                Func<System.Windows.Forms.TreeNodeCollection, System.Collections.Generic.IEnumerable<System.Windows.Forms.TreeNode>> all = null;
+                all = nodes => nodes.Cast<System.Windows.Forms.TreeNode>().SelectMany(n => new[] { n }.Concat(all(n.Nodes)));
+                typeof(EditorGPSManager).GetMethod("InvokeNodeBindEventHandler", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(gps, new object[] { all(tree.Nodes).First(n => n.Text == node) });
                 var predicate = FilterManager.Instance.MergeFilter(SEMObjectType.OrderItem).BuildPredictExpression(SEMObjectType.OrderItem).Compile();
                 Assert.Equal(expected, string.Join(",", keywords.Where(predicate).Select(k => k.ID)));
             }
