@@ -267,5 +267,22 @@ namespace GarveRel.Tests
                 Assert.Equal(c.G, c.B);
             }
         }
+
+        // The template trees get and name their nodes before they are in the main window, whose
+        // font is larger: a node measured then was drawn wrapped over the next ones.
+        [Fact]
+        public void ATreeNodeNamedBeforeTheTreeTookItsFormsFontIsMeasuredInThatFont()
+        {
+            var tree = new SageTreeView { Dock = DockStyle.Fill };
+            TreeNode early = tree.Nodes.Add(string.Empty);
+            early.Text = "GPS Recommend Template";
+            using (var form = new SageForm())
+            {
+                form.Controls.Add(tree);
+                form.Show();
+                TreeNode late = tree.Nodes.Add("GPS Recommend Template");
+                Assert.Equal(late.Bounds.Width, early.Bounds.Width);
+            }
+        }
     }
 }
