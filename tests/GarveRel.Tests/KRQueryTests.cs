@@ -80,5 +80,22 @@ namespace GarveRel.Tests
             Assert.Null(asked);
             Assert.Equal("Kt keywords empty info", shown);
         }
+
+        // The recommendation form lays the seed box and the query button out once, after adding the
+        // control to its panel but before the tab page has its width: the box stayed 65 wide.
+        [Fact]
+        public void TheSeedBoxAndTheQueryButtonSpanTheSeedPageOnceItHasItsWidth()
+        {
+            var query = new GarveRel.Search.AdManagement.KR.KRQueryTypeCtl { Dock = DockStyle.Fill };
+            using (var form = new Form { ClientSize = new System.Drawing.Size(698, 64) })
+            {
+                form.Controls.Add(query);
+                query.ResetSize();
+                form.Show();
+                Button button = FormReading.Field<Button>(query, "btnQuery");
+                Assert.Equal(button.Parent.ClientSize.Width - 6, button.Right);
+                Assert.Equal(button.Left - 6, FormReading.Field<TextBox>(query, "txtSeedWords").Right);
+            }
+        }
     }
 }

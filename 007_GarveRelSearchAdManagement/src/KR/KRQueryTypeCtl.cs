@@ -36,12 +36,17 @@ namespace GarveRel.Search.AdManagement.KR
             this.txtSeedWords.KeyDown += this.TxtSeedWords_KeyDown;
 
             this.btnQuery.Text = "推荐";
-            this.btnQuery.Width = 60;
+            // 26 high: Mono draws no caption in a button too low for the line of its CJK fallback
+            // font, and the default 23 is too low for "推荐".
+            this.btnQuery.Size = new System.Drawing.Size(60, 26);
             this.btnQuery.UseVisualStyleBackColor = true;
             this.btnQuery.Click += delegate { this.QuerySeedWords(); };
 
             this.pageKeywordSeed.Controls.Add(this.txtSeedWords);
             this.pageKeywordSeed.Controls.Add(this.btnQuery);
+            // The page takes its width only when the tab control is laid out in the form, after
+            // the form's one call of ResetSize; each new width lays the box and button out again.
+            this.pageKeywordSeed.SizeChanged += delegate { this.ResetSize(); };
             this.tabQueryType.TabPages.Add(this.pageKeywordSeed);
             this.tabQueryType.Dock = DockStyle.Fill;
             this.Controls.Add(this.tabQueryType);
