@@ -1027,7 +1027,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
             // tableLayoutPanel1
             // 
             resources.ApplyResources(this.tableLayoutPanel1, "tableLayoutPanel1");
-            this.tableLayoutPanel1.Controls.Add(this.txtMLinkUrl, 0, 4);
+            this.tableLayoutPanel1.Controls.Add(this.txtMLinkUrl, 1, 4);
             this.tableLayoutPanel1.Controls.Add(this.campaignNameLabel, 0, 0);
             this.tableLayoutPanel1.Controls.Add(this.label1, 0, 1);
             this.tableLayoutPanel1.Controls.Add(this.labelLinkUrl, 0, 2);

@@ -87,6 +87,25 @@ namespace GarveRel.Tests
             }
         }
 
+        // One keyword shows the PC URL row too: the mobile URL row then lies under it, its box
+        // beside its label, and the editor is tall enough for both rows.
+        [Fact]
+        public void TheKeywordEditorShowsTheMobileUrlBoxInItsRowUnderThePcUrl()
+        {
+            PhoenixOrderItem keyword = new PhoenixOrderItem { ID = 1, Keyword = "running shoes", Price = 1.2 };
+            using (var form = new Form { ClientSize = new System.Drawing.Size(1072, 600) })
+            using (RecordingKeywordEditor editor = new RecordingKeywordEditor(new SelectedObject(null, new List<SEMObjectBase> { keyword })))
+            {
+                editor.Dock = DockStyle.Bottom;
+                form.Controls.Add(editor);
+                form.Show();
+                editor.SetControlValue();
+                Control pcUrl = editor.Controls.Find("txtLinkUrl", true).Single(), mobileUrl = editor.Controls.Find("txtMLinkUrl", true).Single();
+                Assert.Equal(pcUrl.Left, mobileUrl.Left);
+                Assert.True(mobileUrl.Top > pcUrl.Bottom && mobileUrl.Parent.ClientRectangle.Contains(mobileUrl.Bounds), mobileUrl.Bounds + " in " + mobileUrl.Parent.ClientRectangle);
+            }
+        }
+
         [Fact]
         public void ACampaignBudgetEnteredInTheEditorIsWrittenAsANumber()
         {

@@ -217,9 +217,16 @@ namespace GarveRel.SEMObjects.Design
         }
 
         /// <summary>
-        /// Fills the controls from the selection through the hook of its mode.
+        /// Fills the controls from the selection through the hook of its mode, then lays the editor
+        /// out for the rows the fill shows or hides (the keyword editor's PC URL row).
         /// </summary>
         public void SetControlValue()
+        {
+            FillControlValue();
+            ResizePanelSize();
+        }
+
+        private void FillControlValue()
         {
             SelectedObject selected = selectObject as SelectedObject;
             if (selected == null || selected.SEMObjects == null || selected.SEMObjects.Count == 0)
@@ -481,7 +488,7 @@ namespace GarveRel.SEMObjects.Design
         }
 
         /// <summary>
-        /// Lays the controls out for the editor's size.
+        /// Lays the controls out for the editor's size and the rows its selection shows.
         /// </summary>
         protected virtual void ResizePanelSize()
         {
