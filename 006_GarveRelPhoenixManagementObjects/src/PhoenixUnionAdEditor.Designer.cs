@@ -243,7 +243,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
             // tableLayoutPanelMUrl
             // 
             resources.ApplyResources(this.tableLayoutPanelMUrl, "tableLayoutPanelMUrl");
-            this.tableLayoutPanelMUrl.Controls.Add(this.txtMLinkUrl, 0, 0);
+            this.tableLayoutPanelMUrl.Controls.Add(this.txtMLinkUrl, 1, 0);
             this.tableLayoutPanelMUrl.Controls.Add(this.lblMLinkUrlCount, 3, 0);
             this.tableLayoutPanelMUrl.Controls.Add(this.label1, 0, 0);
             this.tableLayoutPanelMUrl.Controls.Add(this.btMLinkUrlOnline, 2, 0);

@@ -1072,8 +1072,8 @@ namespace GarveRel.Beidou.Design.TabPages.PicCreativeTabPage
             // tableLayoutPanelMobile
             // 
             resources.ApplyResources(this.tableLayoutPanelMobile, "tableLayoutPanelMobile");
-            this.tableLayoutPanelMobile.Controls.Add(this.lblMLinkUrlCount, 0, 0);
-            this.tableLayoutPanelMobile.Controls.Add(this.txtMLinkUrl, 0, 0);
+            this.tableLayoutPanelMobile.Controls.Add(this.lblMLinkUrlCount, 2, 0);
+            this.tableLayoutPanelMobile.Controls.Add(this.txtMLinkUrl, 1, 0);
             this.tableLayoutPanelMobile.Controls.Add(this.LBMLinkUrl, 0, 0);
             this.tableLayoutPanelMobile.Controls.Add(this.LBMShowUrl, 4, 0);
             this.tableLayoutPanelMobile.Controls.Add(this.txtMShowUrl, 5, 0);
