@@ -116,6 +116,10 @@ namespace GarveRel.Search.AdManagement.Estimate
             this.TotalCount = this.keywords.Count;
         }
 
+        /// <summary>
+        /// The columns take 580 pixels with the check column, so they fit the estimate tool's grid
+        /// (608 wide) beside its vertical scroll bar.
+        /// </summary>
         protected override DataGridViewColumn[] BuildColumns()
         {
             List<DataGridViewColumn> columns = new List<DataGridViewColumn>();
@@ -123,11 +127,11 @@ namespace GarveRel.Search.AdManagement.Estimate
             {
                 columns.Add(new DataGridViewCheckBoxColumn() { Name = CheckColumnName, HeaderText = string.Empty, Width = 30, SortMode = DataGridViewColumnSortMode.Programmatic });
             }
-            columns.Add(TextColumn(PhoenixKeywordProperty.Keyword, SR.ExportColumnName_Keyword, 200));
+            columns.Add(TextColumn(PhoenixKeywordProperty.Keyword, SR.ExportColumnName_Keyword, 180));
             columns.Add(TextColumn(PhoenixKeywordProperty.MatchType, SR.ExportColumnName_KeywordMatchType, 100));
-            columns.Add(TextColumn(PhoenixKeywordProperty.Bid, SR.ExportEstimateColumnName_KeywordPrice, 80));
-            columns.Add(TextColumn(PhoenixKeywordProperty.EstimateState, SR.ExportColumnName_EstimateState, 150));
-            columns.Add(TextColumn(PhoenixKeywordProperty.EstimateRank, SR.ExportColumnName_EstimateRank, 150));
+            columns.Add(TextColumn(PhoenixKeywordProperty.Bid, SR.ExportEstimateColumnName_KeywordPrice, 70));
+            columns.Add(TextColumn(PhoenixKeywordProperty.EstimateState, SR.ExportColumnName_EstimateState, 110));
+            columns.Add(TextColumn(PhoenixKeywordProperty.EstimateRank, SR.ExportColumnName_EstimateRank, 90));
             return columns.ToArray();
         }
 

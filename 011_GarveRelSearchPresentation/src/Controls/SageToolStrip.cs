@@ -89,6 +89,24 @@ namespace GarveRel.Search.Presentation.Controls
             }
         }
 
+        /// <summary>
+        /// Mono paints a transparent child (the quick search's button) by calling its parent's
+        /// OnPaint with the graphics moved to the child, and ToolStrip.OnPaint resets that move
+        /// after each item, so the strip's items (the account button "alice") were drawn again over
+        /// the child. The items are painted only for the strip itself; a child still gets the
+        /// strip's background.
+        /// </summary>
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            using (System.Drawing.Drawing2D.Matrix moved = e.Graphics.Transform)
+            {
+                if (moved.IsIdentity)
+                {
+                    base.OnPaint(e);
+                }
+            }
+        }
+
         protected override void OnRendererChanged(System.EventArgs e)
         {
             // A renderer set later (a derived strip's own) gets the current style as well.
