@@ -154,10 +154,12 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
         private void FillGridView()
         {
             // The call is marshalled asynchronously, so the rows may appear after the caller has
-            // already moved on.
-            if (this.infoGridView.InvokeRequired)
+            // already moved on. The dialog is asked, not the grid: the grid, hidden until now, has
+            // no handle yet, and Mono then says no invoke is required, so the grid was made on the
+            // pool thread, whose window is never painted.
+            if (this.InvokeRequired)
             {
-                this.infoGridView.BeginInvoke(new Action(FillGridView));
+                this.BeginInvoke(new Action(FillGridView));
                 return;
             }
             // The rows follow a fixed order of nine lines: account budget, plan budget, schedule,
@@ -176,9 +178,9 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
 
         private void SetGridViewVisible(bool IsVisible)
         {
-            if (this.infoGridView.InvokeRequired)
+            if (this.InvokeRequired)
             {
-                this.infoGridView.BeginInvoke(new Action<bool>(SetGridViewVisible), new object[] { IsVisible });
+                this.BeginInvoke(new Action<bool>(SetGridViewVisible), new object[] { IsVisible });
                 return;
             }
 
