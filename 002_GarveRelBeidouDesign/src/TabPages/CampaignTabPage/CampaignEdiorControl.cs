@@ -577,7 +577,9 @@ namespace GarveRel.Beidou.Design.TabPages.CampaignTabPage
             int distance;
             if (mobileWhiteList)
             {
-                lblMobilePriceRatio.Location = new Point(lblCampaignDevice.Location.X + ToLeftDistance, lblMobilePriceRatio.Location.Y);
+                // The ratio label stays clear of the device combo: the distance is in the designer's
+                // pixels, and where the font scales the row (Mono's fonts) the combo reached past it.
+                lblMobilePriceRatio.Location = new Point(Math.Max(lblCampaignDevice.Location.X + ToLeftDistance, comboCampaignDevice.Right + 6), lblMobilePriceRatio.Location.Y);
                 txtMobilePriceRatio.Location = new Point(lblMobilePriceRatio.Location.X + lblMobilePriceRatio.Width + 3, this.txtMobilePriceRatio.Location.Y);
                 // The ratio box stretches to end ToShortDistance pixels before the budget box's
                 // right edge, so its width depends on the budget box position at this moment.
