@@ -475,7 +475,8 @@ namespace GarveRel.SEMObjectManagement
 
         /// <summary>
         /// Records one request entry per day from start to end inclusive, all stamped with the same
-        /// request time. A start after the end records nothing.
+        /// request time. A start after the end records nothing. The perf-order cache is rebuilt after
+        /// it, so that completeness checks see the days downloaded.
         /// </summary>
         public void CreatePerformance(ReportResultGroup reportGroup)
         {
@@ -485,6 +486,7 @@ namespace GarveRel.SEMObjectManagement
                 requests.Add(date, reportGroup.RequestDateTime);
             }
             DataServiceFactroy.CreateDataService(reportGroup.Condition.Account, this.serviceProvider).Add.CreatePerf(reportGroup.Condition.Account, reportGroup.Results, requests);
+            GarveRel.SEMObjectManagement.Dashboard.PerfOrder.DataPerfOrderManager.Manager.PrepareData();
         }
 
         public void BeidouCreatePerformance(SEMObjectBase account, List<PerfBeidouBase> perfList, List<long> MaterialIds, Dictionary<DateTime, DateTime> perfOrder, SEMObjectPerformanceType perfType)

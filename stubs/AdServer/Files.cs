@@ -3,7 +3,8 @@
 // ReportService, all computed from the Store when asked for and served under /files/ (with byte
 // ranges, as the downloaders resume). Layouts are those the program's readers take apart:
 // 008 Download{Account,Campaign,Adgroup,Keyword,Creative,SublinkAd}Task (Phoenix: one zipped GB2312 tab file
-// each), BeidouDownloadTask (one zip of UTF-8 tab files) and BeidouPerformanceFileUtil (reports).
+// each), BeidouDownloadTask (one zip of UTF-8 tab files), BeidouPerformanceFileUtil (Beidou reports) and
+// PhoenixReportFile and the Report*Job readers (Phoenix reports).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -140,9 +141,11 @@ namespace AdServer
             Func<string, string, IEnumerable<string>, int, string> zip = (level, header, rows, extra) => since == null ? PhoenixZip(level, stamp, header, rows)
                 : PhoenixZip(level, stamp, Insert(header, extra, "-"), rows.Select(r => Insert(r, extra, "0")));
             Dictionary<string, string> entries = new Dictionary<string, string>();
+            // DownloadAccountTask takes a row of 12 columns, and its ParseCSV drops an empty last one: an empty
+            // weekly budget is written "-", which it reads as none.
             entries["account"] = PhoenixZip("account", stamp, "userid\tbalance\tcost\tpayment\tbudgetType\tbudget\tregionTarget\texcludeIp\topenDomains\tregDomain\tbudgetOfflineTime\tweeklyBudget",
                 new[] { Row(account["userid"], account["balance"], account["cost"], account["payment"], account["budgetType"], account["budget"], List(account["regionTarget"]),
-                    List(account["excludeIp"]), List(account["openDomains"]), account["regDomain"], "", List(account["weeklyBudget"])) });
+                    List(account["excludeIp"]), List(account["openDomains"]), account["regDomain"], "", List(account["weeklyBudget"]) == "" ? "-" : List(account["weeklyBudget"])) });
             entries["campaign"] = zip("campaign", "campaignId\tcampaignName\tbudget\tregionTarget\texcludeIp\tnegativeWords\texactNegativeWords\tschedule\tbudgetOfflineTime\tshowProb\tdevice\tpriceRatio\tpause\tstatus",
                 changed(campaigns).Select(o => Row(o["campaignId"], o["campaignName"], o["budget"], List(o["regionTarget"]), List(o["excludeIp"]), List(o["negativeWords"]), List(o["exactNegativeWords"]),
                     string.Join("||", Store.Many(o["schedule"]).Select(s => s["weekDay"] + "**" + s["startHour"] + "**" + s["endHour"])), "", o["showProb"], o["device"], o["priceRatio"], o["pause"], o["status"])), 14);
@@ -237,11 +240,24 @@ namespace AdServer
         // ---- reports: one row per object and day, the figures summed up from the store ----
 
         /// <summary>
+        /// The Phoenix report's headings, as the program's readers (008 DataAccess/PhoenixReportFile,
+        /// Dashboard/Report/Report*Job) name the columns.
+        /// </summary>
+        static readonly Dictionary<string, string> PhoenixHeadings = new Dictionary<string, string>
+        {
+            { "date", "日期" }, { "accountId", "账户ID" }, { "account", "账户" }, { "campaignId", "推广计划ID" }, { "campaign", "推广计划" },
+            { "adgroupId", "推广单元ID" }, { "adgroup", "推广单元" }, { "creativeId", "创意ID" }, { "title", "创意标题" },
+            { "keywordId", "关键词keywordID" }, { "keyword", "关键词" }, { "impression", "展现量" }, { "click", "点击量" }, { "cost", "消费" },
+            { "ctr", "点击率" }, { "cpc", "平均点击价格" }, { "cpm", "千次展现消费" }, { "position", "平均排名" }, { "conversion", "转化" },
+        };
+
+        /// <summary>
         /// Phoenix levelOfDetails 2 account, 3 campaign, 5 ad group, 7 creative, 11 keyword; Beidou reportType
-        /// 1 account, 2 campaign, 3 group, 4 ad, 5 keyword. The columns are those BeidouPerformanceFileUtil
-        /// reads: date (yyyyMMdd), account id and name, the ids and names down to the level, then the figures
-        /// (Beidou: impressions, clicks, cost, ctr, cpm, average price; Phoenix: the performanceData asked for);
-        /// a row per day, or one for the whole range when unitOfTime is 8.
+        /// 1 account, 2 campaign, 3 group, 4 ad, 5 keyword. The columns: date, account id and name, the ids and
+        /// names down to the level, then the figures (Beidou: impressions, clicks, cost, ctr, cpm, average price;
+        /// Phoenix: the performanceData asked for); a row per day, or one for the whole range when unitOfTime is 8.
+        /// Beidou's are as BeidouPerformanceFileUtil reads them (UTF-8, dates yyyyMMdd); Phoenix's as its readers
+        /// read them (GB2312, the PhoenixHeadings, dates yyyy-MM-dd, the ctr a percentage).
         /// </summary>
         public string Report(JObject user, string platform, JObject request)
         {
@@ -287,9 +303,9 @@ namespace AdServer
                 if (summary) for (int i = 0; i < 4; i++) day[i] *= days;
                 for (DateTime d = start.Date; d <= end.Date; d = d.AddDays(summary ? days : 1))
                 {
-                    List<object> row = new List<object> { d.ToString("yyyyMMdd") };
+                    List<object> row = new List<object> { d.ToString(phoenix ? "yyyy-MM-dd" : "yyyyMMdd") };
                     row.AddRange(names);
-                    row.AddRange(metrics.Select(m => (object)Metric(m, day)));
+                    row.AddRange(metrics.Select(m => (object)Metric(m, day, phoenix)));
                     rows.Add(Row(row.ToArray()));
                 }
             }
@@ -297,7 +313,8 @@ namespace AdServer
                 + (depth == "adgroup" || depth == "creative" || depth == "keyword" ? "\tadgroupId\tadgroup" : "")
                 + (depth == "creative" ? (phoenix ? "\tcreativeId\ttitle" : "\tadId\ttitle\t-") : "") + (depth == "keyword" ? "\tkeywordId\tkeyword" : "")
                 + "\t" + string.Join("\t", metrics);
-            string key = AddFile("report.csv", Utf8.GetBytes(head + "\r\n" + string.Concat(rows.Select(r => r + "\r\n"))));
+            if (phoenix) head = string.Join("\t", head.Split('\t').Select(h => PhoenixHeadings.ContainsKey(h) ? PhoenixHeadings[h] : h));
+            string key = AddFile("report.csv", (phoenix ? Gb2312 : Utf8).GetBytes(head + "\r\n" + string.Concat(rows.Select(r => r + "\r\n"))));
             return NewJob(user, new Dictionary<string, string> { { "report", key } });
         }
 
@@ -316,7 +333,7 @@ namespace AdServer
             }
         }
 
-        static string Metric(string name, double[] d)
+        static string Metric(string name, double[] d, bool percent)
         {
             double impression = d[0], click = d[1], cost = d[2];
             switch (name.ToLowerInvariant())
@@ -324,7 +341,8 @@ namespace AdServer
                 case "impression": case "srchs": return impression.ToString(CultureInfo.InvariantCulture);
                 case "click": case "clks": return click.ToString(CultureInfo.InvariantCulture);
                 case "cost": return cost.ToString("0.00", CultureInfo.InvariantCulture);
-                case "ctr": return (impression == 0 ? 0 : click / impression).ToString("0.0000", CultureInfo.InvariantCulture);
+                case "ctr": return percent ? (impression == 0 ? 0 : click / impression * 100).ToString("0.00", CultureInfo.InvariantCulture) + "%"
+                        : (impression == 0 ? 0 : click / impression).ToString("0.0000", CultureInfo.InvariantCulture);
                 case "cpc": case "acp": return (click == 0 ? 0 : cost / click).ToString("0.00", CultureInfo.InvariantCulture);
                 case "cpm": return (impression == 0 ? 0 : cost / impression * 1000).ToString("0.00", CultureInfo.InvariantCulture);
                 case "conversion": return d[3].ToString(CultureInfo.InvariantCulture);

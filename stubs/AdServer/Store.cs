@@ -59,10 +59,10 @@ namespace AdServer
 
         /// <summary>
         /// The rules the program's own validators state: PhoenixCampaignSyntaxValidator (name 1-30, budget
-        /// 50-300000, price 0.01-999.99), PhoenixAdSyntaxValidator (title 1-50, description1 1-80, description2
-        /// 0-80, links 1-1024, shown urls 1-36), BeidouCampaignSyntaxValidator (name 1-30, budget 10-100000),
-        /// BeidouAdGroup (name 1-30, price 0.05-999.99 yuan, sent in cents), BeidouAdSyntaxValidator
-        /// (shown url 1-36, link 1-1024).
+        /// 50-300000 or 0 for none, as PhoenixCampaign.Budget stores a cleared one; price 0.01-999.99),
+        /// PhoenixAdSyntaxValidator (title 1-50, description1 1-80, description2 0-80, links 1-1024, shown urls 1-36),
+        /// BeidouCampaignSyntaxValidator (name 1-30, budget 10-100000), BeidouAdGroup (name 1-30, price 0.05-999.99
+        /// yuan, sent in cents), BeidouAdSyntaxValidator (shown url 1-36, link 1-1024).
         /// </summary>
         static readonly Rule[] Rules =
         {
@@ -192,8 +192,10 @@ namespace AdServer
             foreach (Rule rule in Rules.Where(r => r.Kind == kind))
             {
                 JToken value = item[rule.Field];
-                // An optional text left empty is not given (the program's validators check the mobile urls only when entered).
-                bool missing = value == null || value.Type == JTokenType.Null || (!rule.Required && value.Type == JTokenType.String && (string)value == "");
+                // An optional text left empty is not given (the program's validators check the mobile urls only when entered),
+                // nor is a campaign's budget of 0.
+                bool missing = value == null || value.Type == JTokenType.Null || (!rule.Required && value.Type == JTokenType.String && (string)value == "")
+                    || (kind == PCampaign && rule.Field == "budget" && ToDouble(value) == 0);
                 if (missing)
                 {
                     if (adding && rule.Required)

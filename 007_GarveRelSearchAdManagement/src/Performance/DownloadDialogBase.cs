@@ -140,13 +140,14 @@ namespace GarveRel.Search.AdManagement.Performance
         }
 
         /// <summary>
-        /// The download has ended: the bar is full and the dialog will close with Yes.
+        /// The download has ended: the bar is full and the dialog closes with Yes.
         /// </summary>
         protected virtual void worker_ProcessEnded(object sender, ProgressEndedArgs e)
         {
             dialogResult = DialogResult.Yes;
             UpdateProgress(new ProgressEventArgs(ProgressEventArgs.DefMaximum, ProgressEventArgs.DefMaximum, e.Message));
             UpdateUIForDownloadEnd();
+            UIProcedure(Close);
         }
 
         private void worker_ProcessFailed(object sender, ProgressFailedArgs e)

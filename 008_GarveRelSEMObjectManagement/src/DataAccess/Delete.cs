@@ -116,12 +116,11 @@ namespace GarveRel.DataAccess
         }
 
         /// <summary>
-        /// Drops the performance downloaded into the store: its rows and its orders go, so that every day
-        /// counts as not downloaded.
+        /// Drops the temporary performance table. The store keeps none (the downloaded performance is in
+        /// PerfData and PerformanceOrder, which stay), so there is nothing to drop.
         /// </summary>
         public void DropTableTmpPerf()
         {
-            PerfStore.Clear(this.dataService.Store.ConnectionString);
         }
     }
 }

@@ -103,15 +103,6 @@ namespace GarveRel.DataAccess
             return read;
         }
 
-        /// <summary>
-        /// Forgets every performance row and every perf order of the store.
-        /// </summary>
-        internal static void Clear(string connectionString)
-        {
-            SQLiteHelper.ExecuteNonQuery(connectionString, "DELETE FROM PerfData", new Dictionary<string, object>());
-            SQLiteHelper.ExecuteNonQuery(connectionString, "DELETE FROM PerformanceOrder", new Dictionary<string, object>());
-        }
-
         private static void Hand(List<SEMObjectPerfBase> page, int read, int total,
             Action<int, int, int> progress, Action<List<SEMObjectPerfBase>> pageLoaded)
         {

@@ -205,8 +205,8 @@ namespace GarveRel.DataAccess
 
         /// <summary>
         /// One page of the parent's children of the filter's detail type (the parent's child type without a
-        /// filter) that match the filter's predicate: count of them from index start on (all from start when
-        /// count is not positive). TotalCount counts all that match.
+        /// filter) that match the filter's predicate: count of them from index start on, or all of them when count
+        /// is not positive (-1 asks for all, whatever start). TotalCount counts all that match.
         /// </summary>
         public SEMObjectCommandResult<SEMObjectBase> GetObjects(SEMObjectBase parent, int start, int count, SEMObjectFilter filter)
         {
@@ -225,8 +225,7 @@ namespace GarveRel.DataAccess
             }
             SEMObjectDetailType childType = filter != null ? filter.ObjectDetailType : parent.ChildObjectDetailType;
             List<SEMObjectBase> all = GetChildObjects(parent, childType, filter != null ? filter.SearchPredict : null);
-            IEnumerable<SEMObjectBase> rest = all.Skip(Math.Max(start, 0));
-            List<SEMObjectBase> page = (count > 0 ? rest.Take(count) : rest).ToList();
+            List<SEMObjectBase> page = (count > 0 ? all.Skip(Math.Max(start, 0)).Take(count) : all).ToList();
             if (reportCallback != null)
             {
                 foreach (SEMObjectBase semObject in page)
