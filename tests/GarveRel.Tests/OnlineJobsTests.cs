@@ -253,8 +253,13 @@ namespace GarveRel.Tests
             string text = PhoenixUploadErrorEngine.Instance.GetUploadErrorByCode(AdServer.Store.CodeRange).Content;
             Assert.NotEqual(PhoenixUploadErrorEngine.Instance.GetUploadErrorByCode(1).Content, text);
             Assert.Contains(text, error.FailedObjectMessages[refused]);
-            Assert.Contains(PhoenixOnlineService.OnlineService.GetChildObjects(account, account, SEMObjectDetailType.PhoenixCampaign),
-                c => c.ID == id && ((PhoenixCampaign)c).CampaignName == "Summer sandals");
+            Func<PhoenixCampaign> held = () => (PhoenixCampaign)PhoenixOnlineService.OnlineService.GetChildObjects(account, account, SEMObjectDetailType.PhoenixCampaign).Single(c => c.ID == id);
+            Assert.Equal("Summer sandals", held().CampaignName);
+            // Its budget cleared in the grid (0 or less is sent as 0, no budget) is taken.
+            PhoenixCampaign before = held(), cleared = held();
+            cleared.Budget = -1;
+            PhoenixOnlineService.OnlineService.UpdateObjects(account, account, new SEMObjectBase[] { cleared }, new List<SEMObjectBase> { before });
+            Assert.Null(held().Budget);
         }
 
         [Fact]
@@ -300,22 +305,38 @@ namespace GarveRel.Tests
         }
 
         [Fact]
-        public void AKeywordReportIsMadeAndHandedOutAsAFile()
+        public void AKeywordReportIsMadeAndReadIntoTheStoreAsTheReportWorkStoresIt()
         {
             PhoenixAccount account = Alice();
             ReportServiceEncap reports = new ReportServiceEncap(PhoenixOnlineService.OnlineService.OnlineTimeOut, account.ParentUser, account);
-
+            var day = new DateTime(2026, 12, 1);
             string reportId = reports.getProfessionalReportId(new com.phoenix.v2.ReportRequestType
             {
-                reportType = 14, startDate = new DateTime(2026, 12, 1), endDate = new DateTime(2026, 12, 2),
-                levelOfDetailsSpecified = true, levelOfDetails = 11, performanceData = new[] { "click", "cost" }
+                reportType = 14, startDate = day, endDate = day.AddDays(1), levelOfDetailsSpecified = true, levelOfDetails = 11,
+                performanceData = new[] { "click", "cost", "cpc", "impression", "ctr", "cpm", "position", "conversion" }
             });
-            int state = reports.getReportState(reportId);
-            string[] rows = new WebClient().DownloadString(reports.getReportFileUrl(reportId)).Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+            Assert.Equal(3, reports.getReportState(reportId));
+            var report = new ReportResult(SEMObjectPerformanceType.PerfPhoenixKeyword, DistributionTypes.Search);
+            report.SetFullNameReportFile(Path.Combine(Path.GetTempPath(), "kw-report-" + Guid.NewGuid().ToString("N") + ".csv"));
+            new WebClient().DownloadFile(reports.getReportFileUrl(reportId), report.FullNameReportFile);
+            // The account's store, a file of this test's.
+            ConnectionManager.AddDBFullName((SEMUserBase)account.Parent, DatabaseType.Account, Path.Combine(Path.GetTempPath(), "FC_7001-" + Guid.NewGuid().ToString("N") + ".s3db"));
+            DataService store = DataServiceFactroy.CreateDataService(account, null);
+            List<SEMObjectPerfBase> rows;
+            try
+            {
+                store.Add.CreatePerf(account, new[] { report }, new Dictionary<DateTime, DateTime> { { day, day.AddDays(2) } });
+                rows = store.Query.GetPerformance(-1, -1, SEMObjectPerformanceType.PerfPhoenixKeyword, day, day.AddDays(1)).Result.ToList();
+            }
+            finally
+            {
+                ConnectionManager.RemoveDBFullName((SEMUserBase)account.Parent, DatabaseType.Account);
+            }
 
-            Assert.Equal(3, state);
-            Assert.Equal(7, rows.Length);    // a header, then a row per keyword and day
-            Assert.Contains("\trunning shoes\t21\t18.90", rows[1]);
+            PerfPhoenixKeyword running = rows.Cast<PerfPhoenixKeyword>().First(k => k.Keyword == "running shoes");
+            Assert.Equal(new object[] { 10301L, 10201L, 10101L, day, 21L, 18.9, 420L, 0.05, 2L },
+                new object[] { running.KeywordID, running.AdGroupID, running.CampaignID, running.Date, running.Clicks, running.Cost, running.Impressions, running.CTR, running.Conversion });
+            Assert.Equal(6, rows.Count);    // a row per keyword and day
         }
 
         [Theory]
@@ -344,6 +365,22 @@ namespace GarveRel.Tests
             GarveRel.Shared.TraceManage.TraceUtils.GetInstance().InitSmallAmountDataConfig(user, user);
 
             Assert.Equal(offered, GarveRel.SEMObjectManagement.AO.SmallFlowManager.Instance.CanAccessKeywordsAssemble);
+        }
+
+        [Fact]
+        public void TheReportDownloadDialogClosesWithYesOnceTheWorkerHasEnded()
+        {
+            // A range with no day left to fetch: the worker checks the server's time and ends.
+            var condition = new ReportWorkerCondition(Alice(), WorkgroupType.Account, DateTime.Today, DateTime.Today);
+            bool closedByTimer = false;
+            using (var dialog = new GarveRel.Search.AdManagement.Performance.DownloadDialogSimpleMessage(condition))
+            using (var timer = new System.Windows.Forms.Timer { Interval = 20000 })
+            {
+                timer.Tick += (sender, e) => { timer.Stop(); closedByTimer = true; dialog.Close(); };
+                timer.Start();
+                Assert.Equal(DialogResult.Yes, dialog.ShowDialog());
+            }
+            Assert.False(closedByTimer, "the dialog stayed open after the worker ended");
         }
 
         [Fact]
@@ -505,6 +542,7 @@ namespace GarveRel.Tests
             var downloaded = new List<long>();
             var inTree = new List<long>();
             var afterUpload = new List<SEMObjectBase>();
+            double?[] balanceAndBudget = null;
             string trayText = null;
             bool traySetting = false, feedbackSent = false, emptyFeedbackSent = true;
             byte[] feedback = null;
@@ -564,6 +602,7 @@ namespace GarveRel.Tests
                     {
                         step = 6;
                         downloaded.AddRange(manager.CurrentAccount.Children.Select(c => c.ID));
+                        balanceAndBudget = new[] { ((PhoenixAccount)manager.CurrentAccount).Balance, ((PhoenixAccount)manager.CurrentAccount).Budget };
                         // The account tree shows the campaigns with their ad groups.
                         TreeView tree = FormReading.Descendants(FormReading.Descendants(top).OfType<PhoenixAdObjectTree>().First()).OfType<TreeView>().First();
                         inTree.AddRange(tree.Nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(n.Nodes.Cast<TreeNode>())).Select(n => ((SEMObjectBase)n.Tag).ID));
@@ -660,6 +699,7 @@ namespace GarveRel.Tests
             Assert.True(step == 9, "stopped after step " + step + ": " + failure);
             Assert.Contains("alice", listed);
             Assert.Subset(new HashSet<long>(downloaded), new HashSet<long> { 10101, 10102 });    // (other tests add and rename campaigns)
+            Assert.Equal(new double?[] { 1523.5, 300 }, balanceAndBudget);    // the account file's row, as DownloadAccountTask takes it
             Assert.Subset(new HashSet<long>(inTree), new HashSet<long> { 10101, 10102, 10201, 10202 });
             Assert.Subset(new HashSet<long>(campaignsForPlugins.Select(c => c.ID)), new HashSet<long> { 10101, 10102 });
             PhoenixCampaign held = (PhoenixCampaign)PhoenixOnlineService.OnlineService.GetChildObjects(Alice(), Alice(), SEMObjectDetailType.PhoenixCampaign).Single(c => c.ID == 10101);

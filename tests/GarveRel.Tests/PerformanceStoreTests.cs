@@ -35,7 +35,7 @@ namespace GarveRel.Tests
         }
 
         [Fact]
-        public void PerformanceDownloadedAgainReplacesTheDaysRowAndDroppingForgetsRowsAndOrders()
+        public void PerformanceDownloadedAgainReplacesTheDaysRowAndDroppingTheTemporaryTableKeepsRowsAndOrders()
         {
             DataService service = CreateService(91);
             var day = new DateTime(2026, 11, 3);
@@ -58,9 +58,10 @@ namespace GarveRel.Tests
             Assert.Empty(service.Query.GetPerformance(-1, -1, SEMObjectPerformanceType.PerfPhoenixKeyword, day.AddDays(1), day.AddDays(5)).Result);
             Assert.Equal(new[] { day }, service.Query.GetAllPerfOrder().Select(o => o.OrderDate));
 
+            // As a new report range is shown (PerformanceUtils.Operate): the downloaded performance stays.
             service.Delete.DropTableTmpPerf();
-            Assert.Empty(service.Query.GetPerformance(-1, -1, SEMObjectPerformanceType.PerfPhoenixKeyword, day, day).Result);
-            Assert.Empty(service.Query.GetAllPerfOrder());
+            Assert.Equal(2, service.Query.GetPerformance(-1, -1, SEMObjectPerformanceType.PerfPhoenixKeyword, day, day).TotalCount);
+            Assert.Single(service.Query.GetAllPerfOrder());
         }
 
         [Fact]
@@ -128,6 +129,8 @@ namespace GarveRel.Tests
             SEMObjectCommandResult<SEMObjectBase> page = service.Query.GetObjects(account, 1, 2, filter);
             Assert.Equal(3, page.TotalCount);
             Assert.Equal(new long[] { 12, 14 }, page.Result.Select(o => o.ID));
+            // A count of -1 is all of them, whatever the start (the data analysis asks from 1).
+            Assert.Equal(3, service.Query.GetObjects(account, 1, -1, filter).ResultCount);
             Assert.Equal(typeText + "3", service.Query.GetUniqueObjectname(account, SEMObjectDetailType.PhoenixCampaign));
         }
 
