@@ -23,7 +23,8 @@ namespace GarveRel.DataAccess
             { "平均点击价格", "AvgCPC" }, { "展现量", "Impressions" }, { "点击率", "CTR" }, { "千次展现消费", "AvgCPM" },
             { "平均排名", "AvgPosition" }, { "账户", "Account" }, { "账户ID", "AccountID" }, { "推广计划", "Campaign" },
             { "推广计划ID", "CampaignID" }, { "推广单元", "AdGroup" }, { "推广单元ID", "AdGroupID" }, { "转化", "Conversion" },
-            { "关键词", "Keyword" }, { "关键词keywordID", "KeywordID" },
+            { "关键词", "Keyword" }, { "关键词keywordID", "KeywordID" }, { "创意ID", "AdID" }, { "创意标题", "Title" },
+            { "创意描述1", "Description1" }, { "创意描述2", "Description2" }, { "创意显示URL", "ShowUrl" },
         };
 
         internal static List<PerfPhoenixBase> Read(ReportResult result)

@@ -29,15 +29,16 @@ namespace GarveRel.PhoenixManagementObjects
         public long KeywordID { get; private set; }
 
         /// <summary>
-        /// The key of a local keyword or ad, built from its own id and those of its parents.
+        /// The key of a local account, campaign, ad group, keyword or ad, built from its own id and those of
+        /// its parents.
         /// </summary>
         public static PhoenixReportKey CreateReportKey(SEMObjectBase semObj)
         {
             long adId = semObj is PhoenixAd ? semObj.ID : 0;
             long keywordId = semObj is PhoenixOrderItem ? semObj.ID : 0;
-            return new PhoenixReportKey(IdOf(semObj.GetParentByParentType<PhoenixAccount>()),
-                IdOf(semObj.GetParentByParentType<PhoenixCampaign>()),
-                IdOf(semObj.GetParentByParentType<PhoenixAdGroup>()),
+            return new PhoenixReportKey(IdOf(semObj as PhoenixAccount ?? semObj.GetParentByParentType<PhoenixAccount>()),
+                IdOf(semObj as PhoenixCampaign ?? semObj.GetParentByParentType<PhoenixCampaign>()),
+                IdOf(semObj as PhoenixAdGroup ?? semObj.GetParentByParentType<PhoenixAdGroup>()),
                 adId, keywordId);
         }
 
