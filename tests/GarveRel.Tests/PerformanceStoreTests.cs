@@ -96,6 +96,34 @@ namespace GarveRel.Tests
         }
 
         [Fact]
+        public void EachLevelsStoredReportRowsGoToTheirObject()
+        {
+            DataService service = CreateService(94);
+            var day = new DateTime(2026, 11, 6);
+            string file = Path.Combine(dir, "ad.txt");
+            File.WriteAllText(file, "日期\t账户ID\t推广计划ID\t推广单元ID\t创意ID\t创意标题\t点击量\t消费\r\n2026-11-06\t94\t1\t2\t3\tspring sale\t4\t1.5\r\n",
+                System.Text.Encoding.GetEncoding("GB2312"));
+            var report = new ReportResult(SEMObjectPerformanceType.PerfPhoenixAd, DistributionTypes.Search);
+            report.SetFullNameReportFile(file);
+            service.Add.CreatePerf(service.Account, new[] { report }, new Dictionary<DateTime, DateTime>());
+            var rows = service.Query.GetPerformance(-1, -1, SEMObjectPerformanceType.PerfPhoenixAd, day, day).Result.Cast<PerfPhoenixBase>()
+                .Concat(new PerfPhoenixBase[]
+                {
+                    new PerfPhoenixAccount { Date = day, AccountID = 94, Clicks = 9 },
+                    new PerfPhoenixCampaign { Date = day, AccountID = 94, CampaignID = 1, Clicks = 8 },
+                    new PerfPhoenixAdgroup { Date = day, AccountID = 94, CampaignID = 1, AdGroupID = 2, Clicks = 7 },
+                });
+            // As the report cache holds them (PhoenixReportLoader): by the row's key.
+            Dictionary<PhoenixReportKey, SEMObjectSimplePerfBase> reports = rows.ToDictionary(r => r.ToReportKey(), r => ((SEMObjectPerfBase)r).ConvertToSimplePerformance());
+
+            // The grid's and the statistics export's look-up: an object at each level finds its own row.
+            SEMObjectBase account = service.Account, campaign = new PhoenixCampaign { ID = 1, Parent = account },
+                group = new PhoenixAdGroup { ID = 2, Parent = campaign }, ad = new PhoenixAd { ID = 3, Parent = group };
+            Assert.Equal(new long?[] { 9, 8, 7, 4 }, new[] { account, campaign, group, ad }
+                .Select(o => GarveRel.SEMObjectManagement.Report.PhoenixReportService.GetSEMObjectReport(o, reports)?.Clicks));
+        }
+
+        [Fact]
         public void ThePhoenixViewsPerformanceDownloadsArePhoenixReportWorks()
         {
             var day = new DateTime(2026, 11, 5);
