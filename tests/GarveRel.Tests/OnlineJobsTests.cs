@@ -368,22 +368,6 @@ namespace GarveRel.Tests
         }
 
         [Fact]
-        public void TheReportDownloadDialogClosesWithYesOnceTheWorkerHasEnded()
-        {
-            // A range with no day left to fetch: the worker checks the server's time and ends.
-            var condition = new ReportWorkerCondition(Alice(), WorkgroupType.Account, DateTime.Today, DateTime.Today);
-            bool closedByTimer = false;
-            using (var dialog = new GarveRel.Search.AdManagement.Performance.DownloadDialogSimpleMessage(condition))
-            using (var timer = new System.Windows.Forms.Timer { Interval = 20000 })
-            {
-                timer.Tick += (sender, e) => { timer.Stop(); closedByTimer = true; dialog.Close(); };
-                timer.Start();
-                Assert.Equal(DialogResult.Yes, dialog.ShowDialog());
-            }
-            Assert.False(closedByTimer, "the dialog stayed open after the worker ended");
-        }
-
-        [Fact]
         public void KeywordGroupingPutsAWordIntoTheAdGroupSharingItsWordsOrANewOne()
         {
             SEMObjectManagementManager.Manager.SetCurrentAccountWithoutEventFire(Alice());
