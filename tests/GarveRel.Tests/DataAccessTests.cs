@@ -11,6 +11,7 @@ using GarveRel.DataAccess.FastReflection;
 using GarveRel.PhoenixManagementObjects;
 using GarveRel.PhoenixManagementObjects.Design;
 using GarveRel.PhoenixManagementObjects.Design.AO;
+using GarveRel.PhoenixManagementObjects.MaterialStatus;
 using GarveRel.Search.AdManagement.Export;
 using GarveRel.SEMObjectManagement;
 using GarveRel.SEMObjectManagement.AO;
@@ -398,6 +399,37 @@ namespace GarveRel.Tests
                 paused.PerformOptimization();
 
                 Assert.False(campaign.Pause);
+            }
+            finally
+            {
+                SEMObjectManagementManager.Manager.SetCurrentAccountWithoutEventFire(null);
+                DataServiceFactroy.CreateDataService(account, null).Business.Unload(false);
+            }
+        }
+
+        // A word of the add-words idea applied from the summary goes into a new campaign and ad
+        // group of the names the idea gives; the grids show each one's status (added here).
+        [Fact]
+        public void AnAppliedWordAndItsNewCampaignAndAdGroupShowTheirStatus()
+        {
+            PhoenixAccount account = StoreAndOpen(8808);
+            SEMObjectManagementManager.Manager.SetCurrentAccountWithoutEventFire(account);
+            try
+            {
+                AOIdeaItemBase word = new AOKeywordIdeaItem(0);
+                foreach (var entry in new Dictionary<string, object> { { "showword", "light shoes" }, { "recmplanid", 0L }, { "recmplanname", "Light" }, { "recmunitid", 0L }, { "recmunitname", "Light" } })
+                    word.AddEntry(entry.Key, entry.Value);
+                AOIdeaBase words = new AOKeywordIdea { ID = 501, SuggestType = SuggestType.Word,
+                    OptimizeStrategy = AOStrategyFactory.Instance.GetStrategy(SEMObjectDetailType.PhoenixKeyword) };
+                words.DataItems.Add(word);
+
+                words.PerformOptimization();
+
+                var campaign = (PhoenixCampaign)account.Children.Single(c => c.Name == "Light");
+                var group = (PhoenixAdGroup)campaign.Children.Single();
+                Assert.DoesNotContain("status error", new[] { MaterialStatusEngine.GetCampaignStatusText(campaign.Status),
+                    MaterialStatusEngine.GetAdGroupStatusText(group.Status),
+                    MaterialStatusEngine.GetKeywordStatusText(((PhoenixOrderItem)group.Keywords.Single()).Status) });
             }
             finally
             {
