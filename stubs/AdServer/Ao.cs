@@ -2,12 +2,13 @@
 // "NikonAPI2DR"; com.phoenix.v2.ProductService through AOServiceEncap): the method names the call,
 // parameterJSON carries the request and responseData the answer, both JSON. Suggestions are worked
 // out from the store, with the fields AODownloadTask and AOOnlineDataManager read: package 1 finds
-// the paused campaigns whose creatives had impressions (opttypeid 106); package 2 the account (201)
-// and the campaigns (202) whose day's cost has reached 90% of their daily budget, suggesting half as
-// much budget again; package 3 the keywords below three stars (303, by quality code); package 4 has
-// the account's keywords as its core words (401, with why each is held back); package 5 the words
-// that the keyword recommendation (Words) finds for the words of the account's creatives and that
-// it lacks (501), or for a searched word (505), each put in the ad group the keyword grouping picks.
+// the paused campaigns (opttypeid 106) and the paused ad groups (108) whose creatives had
+// impressions; package 2 the account (201) and the campaigns (202) whose day's cost has reached 90%
+// of their daily budget, suggesting half as much budget again; package 3 the keywords below three
+// stars (303, by quality code); package 4 has the account's keywords as its core words (401, with
+// why each is held back); package 5 the words that the keyword recommendation (Words) finds for
+// the words of the account's creatives and that it lacks (501), or for a searched word (505), each
+// put in the ad group the keyword grouping picks.
 // Every package is ready at once (aostatus 0). The quick account build's service (EosAPI2DR) comes
 // the same way and is answered by Eos.
 using System;
@@ -81,7 +82,10 @@ namespace AdServer
         {
             List<JObject> items = new List<JObject>();
             if (pkgid == 1)
+            {
                 items.Add(Item(106, Paused(server, user).Any(), new JObject(new JProperty("decrtype", "1")), null));
+                items.Add(Item(108, PausedGroups(server, user).Any(), new JObject(new JProperty("decrtype", "1")), null));
+            }
             else if (pkgid == 3)
             {
                 // Per star type (1 or 2, the code's tens) the count of the keywords of each of its codes.
@@ -143,6 +147,14 @@ namespace AdServer
                 rows = Paused(server, user).Select(p => new JObject(Text("planid", p.Key["campaignId"]), Text("planname", p.Key["campaignName"]),
                     Text("beginvalue", p.Value), Text("endvalue", 0), Text("decr", p.Value)));
             }
+            else if (opttypeid == 108)
+            {
+                long now = (long)(DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalMilliseconds;
+                commData = new JObject(Text("begindate", now - 86400000L), Text("enddate", now));
+                rows = PausedGroups(server, user).Select(p => new JObject(Text("unitid", p.Key["adgroupId"]), Text("unitname", p.Key["adgroupName"]),
+                    Text("planid", p.Key["campaignId"]), Text("planname", store.Find(user, Store.PCampaign, (long)p.Key["campaignId"])?["campaignName"] ?? ""),
+                    Text("beginvalue", p.Value), Text("endvalue", 0), Text("decr", p.Value)));
+            }
             else if (opttypeid == 303)
                 rows = Keywords(store, user).Where(k => Quality(k) + "_word" == (string)request.SelectToken("condition.extra"))
                     .Select(k => KeywordRow(store, user, k, Text("isopted", 0)));
@@ -201,6 +213,15 @@ namespace AdServer
         {
             return server.Store.Items(user, Store.PCampaign).Children<JObject>().Where(c => (bool?)c["pause"] == true)
                 .Select(c => new KeyValuePair<JObject, double>(c, CampaignDaily(server, user, c, "impression"))).Where(p => p.Value > 0);
+        }
+
+        /// <summary>The paused ad groups whose creatives had impressions, with their day's impressions.</summary>
+        static IEnumerable<KeyValuePair<JObject, double>> PausedGroups(Server server, JObject user)
+        {
+            return server.Store.Items(user, Store.PAdgroup).Children<JObject>().Where(g => (bool?)g["pause"] == true)
+                .Select(g => new KeyValuePair<JObject, double>(g, server.Store.Items(user, Store.PCreative).Children<JObject>()
+                    .Where(c => Store.ToLong(c["adgroupId"]) == Store.ToLong(g["adgroupId"])).Sum(c => Store.ToDouble(c[Files.Daily]?["impression"]) ?? 0)))
+                .Where(p => p.Value > 0);
         }
 
         /// <summary>

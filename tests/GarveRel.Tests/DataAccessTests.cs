@@ -382,23 +382,29 @@ namespace GarveRel.Tests
             }
         }
 
-        // The summary's apply of the paused-campaigns idea sets them running.
+        // The summary's apply of the paused-campaigns and paused-ad-groups ideas sets them running.
         [Fact]
-        public void ThePausedCampaignsIdeaSetsThemRunning()
+        public void ThePausedCampaignsAndAdGroupsIdeasSetThemRunning()
         {
             PhoenixAccount account = StoreAndOpen(8805);
             var campaign = (PhoenixCampaign)account.Children.Single();
+            var group = (PhoenixAdGroup)campaign.Children.Single();
             SEMObjectManagementManager.Manager.SetCurrentAccountWithoutEventFire(account);
             try
             {
-                SEMObjectManagementManager.Manager.UpdateObjects(new SEMObjectBase[] { campaign }, "Pause", true);
+                SEMObjectManagementManager.Manager.UpdateObjects(new SEMObjectBase[] { campaign, group }, "Pause", true);
                 AOIdeaBase paused = new AOPlanIdea { ID = 106, SuggestType = SuggestType.PlanSuppliment,
                     OptimizeStrategy = AOStrategyFactory.Instance.GetStrategy(SEMObjectDetailType.PhoenixCampaign) };
                 paused.DataItems.Add(new AOPlanIdeaItem(campaign.ID) { Target = campaign });
+                AOIdeaBase pausedGroups = new AOUnitIdea { ID = 108, SuggestType = SuggestType.PlanSuppliment,
+                    OptimizeStrategy = AOStrategyFactory.Instance.GetStrategy(SEMObjectDetailType.PhoenixAdGroup) };
+                pausedGroups.DataItems.Add(new AOUnitIdeaItem(group.ID) { Target = group });
 
                 paused.PerformOptimization();
+                pausedGroups.PerformOptimization();
 
                 Assert.False(campaign.Pause);
+                Assert.False(group.Pause);
             }
             finally
             {
