@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.ComponentModel.Design;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using GarveRel.PhoenixManagementObjects;
 using GarveRel.PhoenixManagementObjects.Design.AO;
@@ -146,6 +147,28 @@ namespace GarveRel.Tests
                     AOSourceObject.Instance.CurrentAOIdea = null;
                     AOSourceObject.Instance.CurrentViewMode = AOViewMode.Filter;
                 }
+            }
+        }
+
+        // The apply dialog lists what it applied on its own thread (the worker added the rows, and
+        // the grid, hidden until then, took the worker for its thread and showed none).
+        [Fact]
+        public void TheApplyDialogListsWhatItApplied()
+        {
+            using (SaveAODialog dialog = new SaveAODialog { IdeaList = new List<AOIdeaBase>() })
+            {
+                DataGridView grid = FormReading.Field<DataGridView>(dialog, "infoGridView");
+                Thread filler = null;
+                grid.RowsAdded += (s, e) => filler = Thread.CurrentThread;
+                dialog.Show();
+                for (int i = 0; i < 200 && grid.RowCount < 9; i++)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(20);
+                }
+
+                Assert.Equal(9, grid.RowCount);
+                Assert.Same(Thread.CurrentThread, filler);
             }
         }
 

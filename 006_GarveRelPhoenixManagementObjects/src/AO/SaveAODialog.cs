@@ -154,10 +154,11 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
         private void FillGridView()
         {
             // The call is marshalled asynchronously, so the rows may appear after the caller has
-            // already moved on.
-            if (this.infoGridView.InvokeRequired)
+            // already moved on. It is marshalled through the dialog: the grid stays hidden, without
+            // a window of its own, until it is shown, so it cannot tell the pool thread from its own.
+            if (this.InvokeRequired)
             {
-                this.infoGridView.BeginInvoke(new Action(FillGridView));
+                this.BeginInvoke(new Action(FillGridView));
                 return;
             }
             // The rows follow a fixed order of nine lines: account budget, plan budget, schedule,
@@ -176,9 +177,9 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
 
         private void SetGridViewVisible(bool IsVisible)
         {
-            if (this.infoGridView.InvokeRequired)
+            if (this.InvokeRequired)
             {
-                this.infoGridView.BeginInvoke(new Action<bool>(SetGridViewVisible), new object[] { IsVisible });
+                this.BeginInvoke(new Action<bool>(SetGridViewVisible), new object[] { IsVisible });
                 return;
             }
 
