@@ -9,6 +9,9 @@
 // why each is held back); package 5 the words that the keyword recommendation (Words) finds for
 // the words of the account's creatives and that it lacks (501), or for a searched word (505), each
 // put in the ad group the keyword grouping picks.
+// Package 3's chart (getFlashData) counts the account's keywords by stars on each day of the last
+// week (a keyword from the day it was added; the store keeps no earlier quality, so each counts at
+// its present stars), with the newest day's change on the day before.
 // Every package is ready at once (aostatus 0). The quick account build's service (EosAPI2DR) comes
 // the same way and is answered by Eos.
 using System;
@@ -59,7 +62,7 @@ namespace AdServer
                     answer = Detail(server, call.User, request);
                     break;
                 case "getFlashData":
-                    answer = new JObject(new JProperty("aostatus", 0), new JProperty("desc", new JObject()), new JProperty("listData", new JArray()));
+                    answer = Flash(server, call.User, (int)(Store.ToLong(request["pkgid"]) ?? 0));
                     break;
                 case "generateCoreWord":
                 case "deleteCoreWord":
@@ -222,6 +225,32 @@ namespace AdServer
                 .Select(g => new KeyValuePair<JObject, double>(g, server.Store.Items(user, Store.PCreative).Children<JObject>()
                     .Where(c => Store.ToLong(c["adgroupId"]) == Store.ToLong(g["adgroupId"])).Sum(c => Store.ToDouble(c[Files.Daily]?["impression"]) ?? 0)))
                 .Where(p => p.Value > 0);
+        }
+
+        /// <summary>
+        /// The quality chart of package 3 (see the top of this file): per day of the last week the
+        /// keywords added by its end, by stars, and as desc the last day's change on the day before.
+        /// </summary>
+        static JObject Flash(Server server, JObject user, int pkgid)
+        {
+            JArray days = new JArray();
+            JObject desc = new JObject();
+            if (pkgid == 3)
+            {
+                List<JObject> keywords = Keywords(server.Store, user).ToList();
+                int[] counts = null, before = null;
+                for (DateTime day = DateTime.Today.AddDays(-6); day <= DateTime.Today; day = day.AddDays(1))
+                {
+                    before = counts;
+                    counts = new int[4];
+                    foreach (JObject k in keywords.Where(k => (Changes.Time(k["addTime"]) ?? DateTime.MinValue) < day.AddDays(1)))
+                        counts[Quality(k) / 10]++;
+                    days.Add(new JObject(Text("date", day.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture)),
+                        Text("star1num", counts[1]), Text("star2num", counts[2]), Text("star3num", counts[3])));
+                }
+                desc = new JObject(Enumerable.Range(1, 3).Select(n => Text("star" + n + "num", counts[n] - before[n])));
+            }
+            return new JObject(new JProperty("aostatus", 0), new JProperty("desc", desc), new JProperty("listData", days));
         }
 
         /// <summary>

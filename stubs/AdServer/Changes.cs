@@ -55,7 +55,7 @@ namespace AdServer
             return adgroup == null ? 0 : Store.ToLong(adgroup["campaignId"]) ?? 0;
         }
 
-        static DateTime? Time(JToken t)
+        internal static DateTime? Time(JToken t)
         {
             DateTime d;
             return t != null && DateTime.TryParse(t.ToString(), CultureInfo.InvariantCulture, DateTimeStyles.None, out d) ? d : (DateTime?)null;

@@ -134,6 +134,10 @@ namespace GarveRel.Tests
             Func<AOPackageType, int, AOIdeaBase> idea = (type, id) => manager.GetAOPackage(type).AOIdeaList.Single(i => i.ID == id);
             Assert.Equal(10102L, idea(AOPackageType.EffectDump, 106).DataItems.Single().ID);
             Assert.Equal(10302L, idea(AOPackageType.QualityOptimization, 303).DataItems.Single().ID);
+            // The quality chart: a week of days, the last counting one two-star and two three-star keywords.
+            AOFlashData chart = manager.GetAOPackage(AOPackageType.QualityOptimization).FlashData;
+            Assert.Equal(7, chart.Details.Count);
+            Assert.Equal(new[] { "0", "1", "2" }, new[] { "star1num", "star2num", "star3num" }.Select(k => chart.Details.Last()[k]));
             Assert.Equal(2, (int)idea(AOPackageType.CoreWords, 401).DataItems.Single(i => i.ID == 10301).Properties["reason"]);
             AOIdeaItemBase flowers = idea(AOPackageType.AddWords, 501).DataItems.First(i => (string)i.Properties["showword"] == "fresh flowers");
             Assert.Equal(10203L, (long)flowers.Properties["recmunitid"]);
