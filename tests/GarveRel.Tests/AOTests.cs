@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using GarveRel.PhoenixManagementObjects;
 using GarveRel.PhoenixManagementObjects.Design.AO;
 using GarveRel.Search.AdManagement.RibbonPhoenix;
+using GarveRel.Search.Presentation.EditorControl;
 using GarveRel.Search.Presentation.Ribbon;
 using GarveRel.SEMObjectManagement;
 using GarveRel.SEMObjectManagement.AO;
@@ -169,6 +170,41 @@ namespace GarveRel.Tests
 
                 Assert.Equal(9, grid.RowCount);
                 Assert.Same(Thread.CurrentThread, filler);
+            }
+        }
+
+        // The account tab's ribbon, laid out by the AO refresh while the AO tab is shown, has its
+        // groups laid out again when the account tab is shown.
+        [Fact]
+        public void TheAccountRibbonIsLaidOutAgainAfterTheAOTab()
+        {
+            try
+            {
+                using (Form form = new Form { Width = 1400, Height = 300 })
+                using (PhoenixEditorRibbonBar ribbon = new PhoenixEditorRibbonBar { Dock = DockStyle.Top })
+                {
+                    TopLevelStyleTabControl tabs = new TopLevelStyleTabControl(25, 3) { Dock = DockStyle.Fill };
+                    EditorTab accountTab = new EditorTab("account"), aoTab = new EditorTab("ao");
+                    Panel accountPage = new Panel();
+                    accountPage.Controls.Add(ribbon);
+                    tabs.Add(accountTab, accountPage);
+                    tabs.Add(aoTab, new Panel());
+                    tabs.SelectedTab = accountTab;
+                    form.Controls.Add(tabs);
+                    form.Show();
+                    RibbonGroup group = FormReading.Field<RibbonGroup>(ribbon, "rg_Account");
+                    int width = group.Width;
+
+                    tabs.SelectedTab = aoTab;
+                    AORefreshManager.Instance.OnRefreshRibbon();
+                    tabs.SelectedTab = accountTab;
+
+                    Assert.Equal(width, group.Width);
+                }
+            }
+            finally
+            {
+                AORefreshManager.Instance.UnRegisterEvent();
             }
         }
 

@@ -104,11 +104,24 @@ namespace GarveRel.Search.Presentation.Ribbon
             //绑定
             RibbonBarLayout = new RibbonBarLayout(this.buttonMoveLeft, this.buttonMoveRight);
             SizeChanged += new EventHandler(RibbonBar_SizeChanged);
+            VisibleChanged += new EventHandler(RibbonBar_VisibleChanged);
         }
 
         private void RibbonBar_SizeChanged(object sender, EventArgs e)
         {
             AdjustRibbonLayout();
+        }
+
+        /// <summary>
+        /// Laid out again when shown: while its tab's page is hidden every button reads as not
+        /// visible, so a layout then (the AO refresh of the account tab's ribbon) left every group empty.
+        /// </summary>
+        private void RibbonBar_VisibleChanged(object sender, EventArgs e)
+        {
+            if (Visible)
+            {
+                AdjustRibbonLayout();
+            }
         }
         #endregion 功能区布局相关...
 
