@@ -178,6 +178,7 @@ namespace GarveRel.Tests
         [Fact]
         public void TheAccountRibbonIsLaidOutAgainAfterTheAOTab()
         {
+            AORefreshManager.Instance.UnRegisterEvent();    // an earlier window test's ribbon may still hear the refresh
             try
             {
                 using (Form form = new Form { Width = 1400, Height = 300 })
