@@ -2,10 +2,12 @@ using System.Collections.Generic;
 using System.ComponentModel.Design;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using GarveRel.PhoenixManagementObjects;
 using GarveRel.PhoenixManagementObjects.Design.AO;
 using GarveRel.Search.AdManagement.RibbonPhoenix;
+using GarveRel.Search.Presentation.EditorControl;
 using GarveRel.Search.Presentation.Ribbon;
 using GarveRel.SEMObjectManagement;
 using GarveRel.SEMObjectManagement.AO;
@@ -146,6 +148,64 @@ namespace GarveRel.Tests
                     AOSourceObject.Instance.CurrentAOIdea = null;
                     AOSourceObject.Instance.CurrentViewMode = AOViewMode.Filter;
                 }
+            }
+        }
+
+        // The apply dialog lists what it applied on its own thread (the worker added the rows, and
+        // the grid, hidden until then, took the worker for its thread and showed none).
+        [Fact]
+        public void TheApplyDialogListsWhatItApplied()
+        {
+            using (SaveAODialog dialog = new SaveAODialog { IdeaList = new List<AOIdeaBase>() })
+            {
+                DataGridView grid = FormReading.Field<DataGridView>(dialog, "infoGridView");
+                Thread filler = null;
+                grid.RowsAdded += (s, e) => filler = Thread.CurrentThread;
+                dialog.Show();
+                for (int i = 0; i < 200 && grid.RowCount < 9; i++)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(20);
+                }
+
+                Assert.Equal(9, grid.RowCount);
+                Assert.Same(Thread.CurrentThread, filler);
+            }
+        }
+
+        // The account tab's ribbon, laid out by the AO refresh while the AO tab is shown, has its
+        // groups laid out again when the account tab is shown.
+        [Fact]
+        public void TheAccountRibbonIsLaidOutAgainAfterTheAOTab()
+        {
+            AORefreshManager.Instance.UnRegisterEvent();    // an earlier window test's ribbon may still hear the refresh
+            try
+            {
+                using (Form form = new Form { Width = 1400, Height = 300 })
+                using (PhoenixEditorRibbonBar ribbon = new PhoenixEditorRibbonBar { Dock = DockStyle.Top })
+                {
+                    TopLevelStyleTabControl tabs = new TopLevelStyleTabControl(25, 3) { Dock = DockStyle.Fill };
+                    EditorTab accountTab = new EditorTab("account"), aoTab = new EditorTab("ao");
+                    Panel accountPage = new Panel();
+                    accountPage.Controls.Add(ribbon);
+                    tabs.Add(accountTab, accountPage);
+                    tabs.Add(aoTab, new Panel());
+                    tabs.SelectedTab = accountTab;
+                    form.Controls.Add(tabs);
+                    form.Show();
+                    RibbonGroup group = FormReading.Field<RibbonGroup>(ribbon, "rg_Account");
+                    int width = group.Width;
+
+                    tabs.SelectedTab = aoTab;
+                    AORefreshManager.Instance.OnRefreshRibbon();
+                    tabs.SelectedTab = accountTab;
+
+                    Assert.Equal(width, group.Width);
+                }
+            }
+            finally
+            {
+                AORefreshManager.Instance.UnRegisterEvent();
             }
         }
 

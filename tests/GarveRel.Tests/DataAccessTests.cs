@@ -11,6 +11,7 @@ using GarveRel.DataAccess.FastReflection;
 using GarveRel.PhoenixManagementObjects;
 using GarveRel.PhoenixManagementObjects.Design;
 using GarveRel.PhoenixManagementObjects.Design.AO;
+using GarveRel.PhoenixManagementObjects.MaterialStatus;
 using GarveRel.Search.AdManagement.Export;
 using GarveRel.SEMObjectManagement;
 using GarveRel.SEMObjectManagement.AO;
@@ -381,23 +382,60 @@ namespace GarveRel.Tests
             }
         }
 
-        // The summary's apply of the paused-campaigns idea sets them running.
+        // The summary's apply of the paused-campaigns and paused-ad-groups ideas sets them running.
         [Fact]
-        public void ThePausedCampaignsIdeaSetsThemRunning()
+        public void ThePausedCampaignsAndAdGroupsIdeasSetThemRunning()
         {
             PhoenixAccount account = StoreAndOpen(8805);
             var campaign = (PhoenixCampaign)account.Children.Single();
+            var group = (PhoenixAdGroup)campaign.Children.Single();
             SEMObjectManagementManager.Manager.SetCurrentAccountWithoutEventFire(account);
             try
             {
-                SEMObjectManagementManager.Manager.UpdateObjects(new SEMObjectBase[] { campaign }, "Pause", true);
+                SEMObjectManagementManager.Manager.UpdateObjects(new SEMObjectBase[] { campaign, group }, "Pause", true);
                 AOIdeaBase paused = new AOPlanIdea { ID = 106, SuggestType = SuggestType.PlanSuppliment,
                     OptimizeStrategy = AOStrategyFactory.Instance.GetStrategy(SEMObjectDetailType.PhoenixCampaign) };
                 paused.DataItems.Add(new AOPlanIdeaItem(campaign.ID) { Target = campaign });
+                AOIdeaBase pausedGroups = new AOUnitIdea { ID = 108, SuggestType = SuggestType.PlanSuppliment,
+                    OptimizeStrategy = AOStrategyFactory.Instance.GetStrategy(SEMObjectDetailType.PhoenixAdGroup) };
+                pausedGroups.DataItems.Add(new AOUnitIdeaItem(group.ID) { Target = group });
 
                 paused.PerformOptimization();
+                pausedGroups.PerformOptimization();
 
                 Assert.False(campaign.Pause);
+                Assert.False(group.Pause);
+            }
+            finally
+            {
+                SEMObjectManagementManager.Manager.SetCurrentAccountWithoutEventFire(null);
+                DataServiceFactroy.CreateDataService(account, null).Business.Unload(false);
+            }
+        }
+
+        // A word of the add-words idea applied from the summary goes into a new campaign and ad
+        // group of the names the idea gives; the grids show each one's status (added here).
+        [Fact]
+        public void AnAppliedWordAndItsNewCampaignAndAdGroupShowTheirStatus()
+        {
+            PhoenixAccount account = StoreAndOpen(8808);
+            SEMObjectManagementManager.Manager.SetCurrentAccountWithoutEventFire(account);
+            try
+            {
+                AOIdeaItemBase word = new AOKeywordIdeaItem(0);
+                foreach (var entry in new Dictionary<string, object> { { "showword", "light shoes" }, { "recmplanid", 0L }, { "recmplanname", "Light" }, { "recmunitid", 0L }, { "recmunitname", "Light" } })
+                    word.AddEntry(entry.Key, entry.Value);
+                AOIdeaBase words = new AOKeywordIdea { ID = 501, SuggestType = SuggestType.Word,
+                    OptimizeStrategy = AOStrategyFactory.Instance.GetStrategy(SEMObjectDetailType.PhoenixKeyword) };
+                words.DataItems.Add(word);
+
+                words.PerformOptimization();
+
+                var campaign = (PhoenixCampaign)account.Children.Single(c => c.Name == "Light");
+                var group = (PhoenixAdGroup)campaign.Children.Single();
+                Assert.DoesNotContain("status error", new[] { MaterialStatusEngine.GetCampaignStatusText(campaign.Status),
+                    MaterialStatusEngine.GetAdGroupStatusText(group.Status),
+                    MaterialStatusEngine.GetKeywordStatusText(((PhoenixOrderItem)group.Keywords.Single()).Status) });
             }
             finally
             {
