@@ -292,7 +292,8 @@ namespace AdServer
                         if (stored == null)
                             return Fail(c, Store.CodeNotFound, kind.Id + " does not exist", pos + "." + kind.Id, (string)item[kind.Id]);
                         JObject merged = (JObject)stored.DeepClone();
-                        foreach (JProperty p in item.Properties().Where(p => p.Value.Type != JTokenType.Null))
+                        // A group's price of -1 is "unchanged" (AdgroupServiceEncap.ToAPIObject sends it so): the stored price stays.
+                        foreach (JProperty p in item.Properties().Where(p => p.Value.Type != JTokenType.Null && !(kind == Store.BGroup && p.Name == "price" && Store.ToLong(p.Value) == -1)))
                             merged[p.Name] = p.Value.DeepClone();
                         List<Failure> refused = store.Validate(kind, merged, pos, false);
                         if (refused.Count > 0)

@@ -456,19 +456,23 @@ namespace GarveRel.Tests
             BeidouUser wrong = new BeidouUser("alice", "bob-pass-2");
             Assert.Throws<Exception>(() => online.GetChildObjects(new BeidouAccount(wrong, 7001), wrong, SEMObjectDetailType.BeidouAccount).ToList());    // the program's "user name or password wrong"
         }
+        // An update of the group that keeps its price (an interest ticked) sends -1, "unchanged": the group keeps its price; a new price goes in cents.
         [Fact]
-        public void ABeidouAdGroupsNewPriceIsPublishedInCents()
+        public void ABeidouAdGroupsNewPriceIsPublishedInCentsAndAnUnchangedOneIsKept()
         {
             BeidouUser user = new BeidouUser("alice", "alice-pass-1");
             BeidouAdGroup original = new BeidouAdGroup { ID = 20201, Name = "Sport-sites", Price = 0.5 };
+            BeidouAdGroup kept = new BeidouAdGroup { ID = 20201, Name = "Sport-sites", Price = 0.5 };
             BeidouAdGroup changed = new BeidouAdGroup { ID = 20201, Name = "Sport-sites", Price = 0.8 };
             List<BeidouAdGroup> regions, ips;
+            var groups = BeidouOnlineService.OnlineService.CreateAdgroupService(new BeidouAccount(user, 7001));
+            Func<JObject> group = () => Server.Store.Find(Server.Store.FindUser("alice"), AdServer.Store.BGroup, 20201);
 
-            BeidouOnlineService.OnlineService.CreateAdgroupService(new BeidouAccount(user, 7001))
-                .UpdateAdditionalObjects(new SEMObjectBase[] { changed }, new List<SEMObjectBase> { original }, out regions, out ips);
+            groups.UpdateAdditionalObjects(new SEMObjectBase[] { kept }, new List<SEMObjectBase> { original }, out regions, out ips);
+            Assert.Equal(50, (int)group()["price"]);
 
-            JObject group = Server.Store.Find(Server.Store.FindUser("alice"), AdServer.Store.BGroup, 20201);
-            Assert.Equal(80, (int)group["price"]);
+            groups.UpdateAdditionalObjects(new SEMObjectBase[] { changed }, new List<SEMObjectBase> { original }, out regions, out ips);
+            Assert.Equal(80, (int)group()["price"]);
         }
 
         [Fact]
