@@ -199,7 +199,8 @@ namespace GarveRel.Tests
         }
 
         // The Beidou dialogs' replace text, append text and URL tools read a creative's title and link through
-        // its property (its GetValue names none), so each finds the creative and gives its new value.
+        // its property (its GetValue names none), so each finds the creative and gives its new value; replace
+        // text with "copy" ticked writes the new title into the copy through its property too.
         [Fact]
         public void BeidouEditToolsChangeACreativesTitleAndLink()
         {
@@ -215,6 +216,8 @@ namespace GarveRel.Tests
                 FormReading.Field<IAdvancedReplaceText>(replace, "_replaceTextObject").RunReplaceText(selected.SEMObjects, "Title",
                     new System.Text.RegularExpressions.Regex("running"), "trail", out objects, out property, out values);
                 Assert.Equal(new[] { "Light trail shoes" }, values);
+                Assert.Equal("Light trail shoes", ((GarveRel.Beidou.Entity.BeidouWordCreative)FormReading.Field<IAdvancedReplaceText>(replace, "_replaceTextObject")
+                    .CopyAndReplaceSEMOBjects(selected.SEMObjects, new[] { "Title" }, new System.Text.RegularExpressions.Regex("running"), "trail").Single()).Title);
                 FormReading.Field<IAdvancedAppendText>(append, "appendTextObject").RunAppendText(selected.SEMObjects, "Title", "New ", true, out objects, out property, out values);
                 Assert.Equal(new[] { "New Light running shoes" }, values);
                 FormReading.Field<IAdvancedReplaceUrl>(url, "_replaceUrlObject").QueryAppendUrlSemObjs(selected.SEMObjects, "LinkUrl", "?from=bd", out objects, out property, out values);

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using GarveRel.Beidou.Entity;
@@ -157,6 +158,55 @@ namespace GarveRel.Tests
             Assert.Equal(2, service.Store.Load(SEMObjectDetailType.BeidouTrade, null, null).Select(t => ((BeidouTrade)t).TradeID).Distinct().Count());
             service.Business.Unload(false);
             ConnectionManager.RemoveDBFullName(beidouUser, DatabaseType.Account);
+        }
+
+        // Append text with "copy" ticked (the Beidou dialog's copy) adds a copy of the creative that carries the new title.
+        [Fact]
+        public void TheAppendToolsCopyOfABeidouCreativeCarriesTheNewTitle()
+        {
+            var account = new BeidouAccount(beidouUser, 183);
+            var campaign = new BeidouCampaign { ID = 1501, Name = "plan", Parent = account };
+            var adGroup = new BeidouAdGroup { ID = 2501, Name = "unit", Parent = campaign };
+            var creative = new BeidouWordCreative { ID = 3501, Title = "Light running shoes", Description1 = "Free delivery", Description2 = "Order today",
+                LinkUrl = "http://alice-shop.example/run", ShowUrl = "alice-shop.example", Parent = adGroup };
+            ConnectionManager.AddDBFullName(beidouUser, DatabaseType.Account, Path.Combine(dir, "BD_183.s3db"));
+            DataService service = DataServiceFactroy.CreateDataService(account, null);
+            service.Add.InsertDB(new SEMObjectBase[] { account, campaign, adGroup, creative });
+            SEMAccountBase opened = SEMObjectManagementManager.Manager.CurrentAccount;
+            SEMObjectManagementManager.Manager.SetCurrentAccountWithoutEventFire(account);
+            bool wasPhoenix = SEMObjectServicesContainer.IsPhoenixEditor;
+            // The Beidou editor's services, as the platform switch sets them (the copy is made by the Beidou conversion).
+            SwitchServices(false);
+            try
+            {
+                using (var dialog = new GarveRel.Beidou.Design.EditTool.BeidouAdvancedAppendTextDialog(new GarveRel.SEMObjects.Design.SelectedObject(null, new List<SEMObjectBase> { creative })))
+                {
+                    // The dialog's OK with "copy" ticked: the new titles as its append tool gives them, then its copy.
+                    List<SEMObjectBase> objects;
+                    List<string> values;
+                    string property;
+                    FormReading.Field<GarveRel.SEMObjects.Design.IAdvancedAppendText>(dialog, "appendTextObject").RunAppendText(new[] { creative }, "Title", "New ", true, out objects, out property, out values);
+                    var change = new KeyValuePair<string, KeyValuePair<List<SEMObjectBase>, List<string>>>(property, new KeyValuePair<List<SEMObjectBase>, List<string>>(objects, values));
+                    dialog.GetType().GetMethod("CopyAndAppend", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                        .Invoke(dialog, new object[] { new List<KeyValuePair<string, KeyValuePair<List<SEMObjectBase>, List<string>>>> { change } });
+                }
+                Assert.Equal(new[] { "Light running shoes", "New Light running shoes" },
+                    service.Store.Load(SEMObjectDetailType.BeidouWordAd, null, null).Select(c => ((BeidouWordCreative)c).Title).OrderBy(t => t));
+            }
+            finally
+            {
+                SwitchServices(wasPhoenix);
+                SEMObjectManagementManager.Manager.SetCurrentAccountWithoutEventFire(opened);
+                service.Business.Unload(false);
+                ConnectionManager.RemoveDBFullName(beidouUser, DatabaseType.Account);
+            }
+        }
+
+        private static void SwitchServices(bool phoenix)
+        {
+            SEMObjectServicesContainer.ClearGeneralServiceContainer();
+            SEMObjectServicesContainer.IsPhoenixEditor = phoenix;
+            SEMObjectManagementManager.Manager.SetManagerProvider(SEMObjectServicesContainer.GeneralServiceContainer);
         }
 
         // A number of another type (a long) set to a double? price is stored as the price's type.

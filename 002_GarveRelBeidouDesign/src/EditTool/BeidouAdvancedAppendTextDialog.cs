@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using GarveRel.Beidou.Design.EditTool.AdvancedEditObject.AppendText;
 using GarveRel.Beidou.Entity;
+using GarveRel.DataAccess.FastReflection;
 using GarveRel.Search.Presentation.Controls;
 using GarveRel.SEMObjectManagement;
 using GarveRel.SEMObjects;
@@ -191,7 +192,12 @@ namespace GarveRel.Beidou.Design.EditTool
                         copy = source.Clone();
                         copies.Add(source, copy);
                     }
-                    copy.SetValue(change.Key, change.Value.Value[i]);
+                    // A copy whose SetValue does not name the property (the Beidou ones) takes it through
+                    // its public property of that name, as the store's update writes it.
+                    if (!copy.SetValue(change.Key, change.Value.Value[i]))
+                    {
+                        ReflectionPropertyInfoCache.GetPropertyAccessor(copy, change.Key)?.SetValue(copy, change.Value.Value[i]);
+                    }
                 }
             }
             SEMObjectManagementManager.Manager.CopyObjects(

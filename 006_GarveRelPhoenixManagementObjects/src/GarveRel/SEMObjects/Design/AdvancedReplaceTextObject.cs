@@ -112,7 +112,13 @@ namespace GarveRel.SEMObjects.Design
                         copy = semObj.Clone();
                         copies.Add(semObj, copy);
                     }
-                    copy.SetValue(targetProperty, Prefix(property, regex.Replace(current, replaceText)));
+                    string text = Prefix(property, regex.Replace(current, replaceText));
+                    // A copy whose SetValue does not name the property (the Beidou ones) takes it through
+                    // its public property of that name, as the store's update writes it.
+                    if (!copy.SetValue(targetProperty, text))
+                    {
+                        ReflectionPropertyInfoCache.GetPropertyAccessor(copy, targetProperty)?.SetValue(copy, text);
+                    }
                 }
             }
             // Copies keep the order of the selection.
