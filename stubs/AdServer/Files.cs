@@ -208,13 +208,17 @@ namespace AdServer
             List<JObject> ads = Store.Items(user, Store.BAd).Children<JObject>().Where(o => campaignOf.ContainsKey(Store.ToLong(o["groupId"]) ?? 0)).ToList();
             List<JObject> keywords = Store.Items(user, Store.BKeyword).Children<JObject>().Where(o => campaignOf.ContainsKey(Store.ToLong(o["groupId"]) ?? 0)).ToList();
 
+            // A group's trades are those addTrade gave it (GroupConfigService's "Trade" settings), "|"-joined as the reader splits them.
+            JToken tradeSettings = Store.Platform(user, Store.Beidou)["groupSettings"]?["Trade"];
+            Func<JObject, string> tradesOf = o => string.Join("|", Store.Many(tradeSettings).Where(t => Store.ToLong(t["groupId"]) == (long)o["groupId"]).SelectMany(t => Store.Many(t["trade"])));
+
             Dictionary<string, byte[]> entries = new Dictionary<string, byte[]>();
             entries["account.txt"] = Tab("userid\tusername\tbalance", new[] { Row(account["userid"], account["username"] ?? user["username"], account["balance"]) });
             entries["campaign.txt"] = Tab("campaignId\tcampaignName\tbudget\tstatus\tstartDate\tendDate\tschedule\tdevice\twirelessBidRatio\tisOsEnabled\tos",
                 campaigns.Select(o => Row(o["campaignId"], o["campaignName"], o["budget"], o["status"], Day(o["startDate"]), Day(o["endDate"]), "",
                     o["device"], o["wirelessBidRatio"], (bool?)o["isOsEnabled"] == true ? 1 : 0, string.Join("|", Store.Many(o["os"])))));
             entries["group.txt"] = Tab("groupId\tgroupName\tcampaignId\ttype\tprice\tstatus\trange\tsites\ttrades\ttargetType\t-\tregions\tsites2\texcludeIp\taliveDays\texcludeGender\tqueryType\tinterestType",
-                groups.Select(o => Row(o["groupId"], o["groupName"], o["campaignId"], o["type"], o["price"], o["status"], (bool?)o["isAllSite"] == true ? 1 : 0, "", "", o["targetType"], "", "", "", "", "", o["excludeGender"], "", "")));
+                groups.Select(o => Row(o["groupId"], o["groupName"], o["campaignId"], o["type"], o["price"], o["status"], (bool?)o["isAllSite"] == true ? 1 : 0, "", tradesOf(o), o["targetType"], "", "", "", "", "", o["excludeGender"], "", "")));
             entries["ad.txt"] = Tab("adId\tgroupId\tcampaignId\tstatus\ttype\ttitle\tdestinationUrl\tdisplayUrl\tdescription1\tdescription2\timageUrl\twidth\theight\tappDestinationUrl\tappDisplayUrl",
                 ads.Select(o => Row(o["adId"], o["groupId"], campaignOf[(long)o["groupId"]], o["status"], o["type"], o["title"], o["destinationUrl"], o["displayUrl"],
                     o["description1"], o["description2"], "", o["width"], o["height"], o["appDestinationUrl"], o["appDisplayUrl"])));

@@ -489,6 +489,36 @@ namespace GarveRel.Tests
             Assert.Equal(path.Key, BitConverter.ToString(MD5.Create().ComputeHash(file)).Replace("-", ""), StringComparer.OrdinalIgnoreCase);
         }
 
+        // Trades added to a group (addTrade) come back with the account's download: the download stores them under the group.
+        [Fact]
+        public void ABeidouAdGroupsAddedTradesComeBackWithTheAccountsDownload()
+        {
+            BeidouUser user = new BeidouUser("alice", "alice-pass-1");
+            BeidouAccount account = new BeidouAccount(user, 7001);
+            var group = new BeidouAdGroup { ID = 20202, TargetRangeType = AdgroupTargetRangeType.Custom };
+            foreach (long id in new long[] { 260, 281 }) group.AdgroupTrade.Add(new BeidouTrade { ID = -id, TradeID = id, Parent = group });
+            BeidouOnlineService.OnlineService.CreateAdgroupConfgiService(account).AddTrades(group.AdgroupTrade.Cast<SEMObjectBase>().ToList());
+            string store = Path.Combine(Path.GetTempPath(), "bd-" + Guid.NewGuid().ToString("N") + ".s3db");
+            ConnectionManager.AddDBFullName(user, DatabaseType.Account, store);
+            try
+            {
+                GarveRel.SEMObjectManagement.Beidou.BeidouDownloadTaskManager manager = GarveRel.SEMObjectManagement.Beidou.BeidouDownloadTaskManager.Instance;
+                manager.Reset();
+                manager.DownloadAccount = account;
+                manager.Campaigns = null;
+                manager.Download();
+
+                Assert.Equal(new long[] { 260, 281 }, DataServiceFactroy.CreateDataService(account, null).Store.Load(SEMObjectDetailType.BeidouTrade, null, null)
+                    .Cast<BeidouTrade>().Where(t => t.ParentID == 20202).Select(t => t.TradeID).OrderBy(id => id));
+            }
+            finally
+            {
+                DataServiceFactroy.CreateDataService(account, null).Business.Unload(false);
+                ConnectionManager.RemoveDBFullName(user, DatabaseType.Account);
+                File.Delete(store);
+            }
+        }
+
         /// <summary>
         /// The program as Program.Main starts it (loading screen, main window with its Phoenix
         /// panel), against the stand-in: its account dialog opens, "add account" brings the
