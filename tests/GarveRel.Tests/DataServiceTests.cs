@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using GarveRel.Beidou.Design;
 using GarveRel.Beidou.Entity;
+using GarveRel.Beidou.Interest;
 using GarveRel.Beidou.Manager;
 using GarveRel.DataAccess;
 using GarveRel.PhoenixManagementObjects;
@@ -141,9 +143,16 @@ namespace GarveRel.Tests
             ConnectionManager.RemoveDBFullName(beidouUser, DatabaseType.Account);
         }
 
-        // Two industries ticked in the trade window are two new trades: each is stored under an id of its own.
-        [Fact]
-        public void TwoNewTradesOfAnAdGroupAreStoredAsTwo()
+        // Two of a kind ticked or added under an ad group (industries in the trade window, sites, excluded sites,
+        // interests, excluded interests, excluded audiences) are two new objects: each is stored under an id of its own.
+        [Theory]
+        [InlineData(SEMObjectDetailType.BeidouTrade)]
+        [InlineData(SEMObjectDetailType.BeidouSiteAdd)]
+        [InlineData(SEMObjectDetailType.BeidouExcludeSite)]
+        [InlineData(SEMObjectDetailType.BeidouInterest)]
+        [InlineData(SEMObjectDetailType.BeidouExcludeInterest)]
+        [InlineData(SEMObjectDetailType.BeidouExcludePeople)]
+        public void TwoNewObjectsOfAKindUnderAnAdGroupAreStoredAsTwo(SEMObjectDetailType type)
         {
             var account = new BeidouAccount(beidouUser, 182);
             var campaign = new BeidouCampaign { ID = 1401, Name = "plan", Parent = account };
@@ -151,13 +160,25 @@ namespace GarveRel.Tests
             ConnectionManager.AddDBFullName(beidouUser, DatabaseType.Account, Path.Combine(dir, "BD_182.s3db"));
             DataService service = DataServiceFactroy.CreateDataService(account, null);
             service.Add.InsertDB(new SEMObjectBase[] { account, campaign, adGroup });
+            Func<int, SEMObjectBase> create = i =>
+                type == SEMObjectDetailType.BeidouTrade ? BeidouObjectUtils.CreateTrade(BeidouTradeEngine.Instance.StaticTradeList.Where(t => !t.ParentID.HasValue).ElementAt(i))
+                : type == SEMObjectDetailType.BeidouSiteAdd ? BeidouObjectUtils.CreateSiteAdd()
+                : type == SEMObjectDetailType.BeidouExcludeSite ? BeidouObjectUtils.CreateSiteDel()
+                : type == SEMObjectDetailType.BeidouInterest ? BeidouObjectUtils.CreateInterest(BeidouInterestEngine.Instance.RootStaticInterests[i])
+                : type == SEMObjectDetailType.BeidouExcludeInterest ? BeidouObjectUtils.CreateInterestDel(BeidouInterestEngine.Instance.RootStaticInterests[i])
+                : (SEMObjectBase)BeidouObjectUtils.CreateExcludePeople(new GarveRel.Beidou.OnlineService.Proxy.PeopleType { pid = 90201 + i });
 
-            SEMObjectManagementManager.Manager.CreateObjects(adGroup, BeidouTradeEngine.Instance.StaticTradeList.Where(t => !t.ParentID.HasValue)
-                .Take(2).Select(t => (SEMObjectBase)GarveRel.Beidou.Design.BeidouObjectUtils.CreateTrade(t)).ToList());
+            try
+            {
+                SEMObjectManagementManager.Manager.CreateObjects(adGroup, new List<SEMObjectBase> { create(0), create(1) });
 
-            Assert.Equal(2, service.Store.Load(SEMObjectDetailType.BeidouTrade, null, null).Select(t => ((BeidouTrade)t).TradeID).Distinct().Count());
-            service.Business.Unload(false);
-            ConnectionManager.RemoveDBFullName(beidouUser, DatabaseType.Account);
+                Assert.Equal(2, service.Store.Load(type, null, null).Count);
+            }
+            finally
+            {
+                service.Business.Unload(false);
+                ConnectionManager.RemoveDBFullName(beidouUser, DatabaseType.Account);
+            }
         }
 
         // Append text with "copy" ticked (the Beidou dialog's copy) adds a copy of the creative that carries the new title.

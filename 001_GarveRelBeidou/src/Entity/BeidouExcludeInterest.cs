@@ -50,7 +50,7 @@ namespace GarveRel.Beidou.Entity
         /// </summary>
         [XmlIgnore()]
         [Browsable(false)]
-        public override long ID { get; set; }
+        public override long ID { get; set; } = -1;
 
         /// <summary>
         /// A focus interest with a linked catalogue entry shows the entry's name; in every other

@@ -122,7 +122,7 @@ namespace GarveRel.Beidou.Entity
         /// </summary>
         [XmlIgnore]
         [Browsable(false)]
-        public override long ID { get; set; }
+        public override long ID { get; set; } = -1;
 
         /// <summary>
         /// 人群ID

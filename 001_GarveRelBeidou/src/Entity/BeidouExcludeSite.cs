@@ -117,7 +117,7 @@ namespace GarveRel.Beidou.Entity
         /// </summary>
         /// <value>The id.</value>
         [XmlIgnore, Browsable(false)]
-        public override long ID { get; set; }
+        public override long ID { get; set; } = -1;
 
         /// <summary>
         /// Gets or sets the parent ad group.

@@ -148,7 +148,7 @@ namespace GarveRel.Beidou.Entity
         /// </summary>
         /// <value>The id.</value>
         [Browsable(false), XmlIgnore]
-        public override long ID { get; set; }
+        public override long ID { get; set; } = -1;
 
         /// <summary>
         /// Gets or sets the parent ad group.
