@@ -505,19 +505,23 @@ namespace GarveRel.Tests
             BeidouUser wrong = new BeidouUser("alice", "bob-pass-2");
             Assert.Throws<Exception>(() => online.GetChildObjects(new BeidouAccount(wrong, 7001), wrong, SEMObjectDetailType.BeidouAccount).ToList());    // the program's "user name or password wrong"
         }
+        // An update of the group that keeps its price (an interest ticked) sends -1, "unchanged": the group keeps its price; a new price goes in cents.
         [Fact]
-        public void ABeidouAdGroupsNewPriceIsPublishedInCents()
+        public void ABeidouAdGroupsNewPriceIsPublishedInCentsAndAnUnchangedOneIsKept()
         {
             BeidouUser user = new BeidouUser("alice", "alice-pass-1");
             BeidouAdGroup original = new BeidouAdGroup { ID = 20201, Name = "Sport-sites", Price = 0.5 };
+            BeidouAdGroup kept = new BeidouAdGroup { ID = 20201, Name = "Sport-sites", Price = 0.5 };
             BeidouAdGroup changed = new BeidouAdGroup { ID = 20201, Name = "Sport-sites", Price = 0.8 };
             List<BeidouAdGroup> regions, ips;
+            var groups = BeidouOnlineService.OnlineService.CreateAdgroupService(new BeidouAccount(user, 7001));
+            Func<JObject> group = () => Server.Store.Find(Server.Store.FindUser("alice"), AdServer.Store.BGroup, 20201);
 
-            BeidouOnlineService.OnlineService.CreateAdgroupService(new BeidouAccount(user, 7001))
-                .UpdateAdditionalObjects(new SEMObjectBase[] { changed }, new List<SEMObjectBase> { original }, out regions, out ips);
+            groups.UpdateAdditionalObjects(new SEMObjectBase[] { kept }, new List<SEMObjectBase> { original }, out regions, out ips);
+            Assert.Equal(50, (int)group()["price"]);
 
-            JObject group = Server.Store.Find(Server.Store.FindUser("alice"), AdServer.Store.BGroup, 20201);
-            Assert.Equal(80, (int)group["price"]);
+            groups.UpdateAdditionalObjects(new SEMObjectBase[] { changed }, new List<SEMObjectBase> { original }, out regions, out ips);
+            Assert.Equal(80, (int)group()["price"]);
         }
 
         [Fact]
@@ -532,6 +536,36 @@ namespace GarveRel.Tests
             byte[] file = new WebClient().DownloadData(path.Value);
 
             Assert.Equal(path.Key, BitConverter.ToString(MD5.Create().ComputeHash(file)).Replace("-", ""), StringComparer.OrdinalIgnoreCase);
+        }
+
+        // Trades added to a group (addTrade) come back with the account's download: the download stores them under the group.
+        [Fact]
+        public void ABeidouAdGroupsAddedTradesComeBackWithTheAccountsDownload()
+        {
+            BeidouUser user = new BeidouUser("alice", "alice-pass-1");
+            BeidouAccount account = new BeidouAccount(user, 7001);
+            var group = new BeidouAdGroup { ID = 20202, TargetRangeType = AdgroupTargetRangeType.Custom };
+            foreach (long id in new long[] { 260, 281 }) group.AdgroupTrade.Add(new BeidouTrade { ID = -id, TradeID = id, Parent = group });
+            BeidouOnlineService.OnlineService.CreateAdgroupConfgiService(account).AddTrades(group.AdgroupTrade.Cast<SEMObjectBase>().ToList());
+            string store = Path.Combine(Path.GetTempPath(), "bd-" + Guid.NewGuid().ToString("N") + ".s3db");
+            ConnectionManager.AddDBFullName(user, DatabaseType.Account, store);
+            try
+            {
+                GarveRel.SEMObjectManagement.Beidou.BeidouDownloadTaskManager manager = GarveRel.SEMObjectManagement.Beidou.BeidouDownloadTaskManager.Instance;
+                manager.Reset();
+                manager.DownloadAccount = account;
+                manager.Campaigns = null;
+                manager.Download();
+
+                Assert.Equal(new long[] { 260, 281 }, DataServiceFactroy.CreateDataService(account, null).Store.Load(SEMObjectDetailType.BeidouTrade, null, null)
+                    .Cast<BeidouTrade>().Where(t => t.ParentID == 20202).Select(t => t.TradeID).OrderBy(id => id));
+            }
+            finally
+            {
+                DataServiceFactroy.CreateDataService(account, null).Business.Unload(false);
+                ConnectionManager.RemoveDBFullName(user, DatabaseType.Account);
+                File.Delete(store);
+            }
         }
 
         /// <summary>
