@@ -310,6 +310,12 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard
         /// </summary>
         private void CloseForm(OnlineManagerStatus status)
         {
+            // The download can end before the dialog is shown: the close waits for its window,
+            // so that it runs on the dialog's thread.
+            while (!this.IsHandleCreated && !this.IsDisposed)
+            {
+                Thread.Sleep(20);
+            }
             if (this.InvokeRequired)
             {
                 try

@@ -20,6 +20,7 @@ namespace GarveRel.SEMObjectManagement.Dashboard
         private readonly object syncRoot = new object();
         private readonly List<DownloadTask> tasks = new List<DownloadTask>();
         private volatile bool canceled;
+        private OnlineManagerStatus status;
 
         private DownloadManager()
         {
@@ -37,7 +38,19 @@ namespace GarveRel.SEMObjectManagement.Dashboard
 
         public ActionContainer DownloadAction { get; private set; }
 
-        public OnlineManagerStatus Status { get; set; }
+        /// <summary>
+        /// The run's status; each setting is reported to the StatusChanged listeners of the
+        /// DownloadProcessAction (the dashboard manager and the download dialog).
+        /// </summary>
+        public OnlineManagerStatus Status
+        {
+            get { return status; }
+            set
+            {
+                status = value;
+                this.DownloadAction.GetAction<DownloadProcessAction>().OnStatusChanged(value);
+            }
+        }
 
         /// <summary>
         /// The errors of the tasks of the current run.
