@@ -44,7 +44,7 @@ namespace GarveRel.PhoenixManagementObjects
             request.platform = 1;
             request.levelOfDetailsSpecified = true;
             request.levelOfDetails = 2;
-            request.performanceData = new string[] { "click", "cost", "cpc", "impression", "ctr", "cpm" };
+            request.performanceData = new string[] { "click", "cost", "cpc", "impression", "ctr", "cpm", "conversion" };
             return downloadService.getProfessionalReportId(request);
         }
     }

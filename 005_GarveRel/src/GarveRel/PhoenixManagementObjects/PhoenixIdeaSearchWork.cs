@@ -26,8 +26,8 @@ namespace GarveRel.PhoenixManagementObjects
 
         protected override void InitParameter()
         {
-            // Creative performance on the search network; it differs from the placement work only
-            // in platform and the added position metric.
+            // Creative performance on the search network; it differs from the placement work in
+            // platform and the added position and conversion metrics.
             Result = new ReportResult(SEMObjectPerformanceType.PerfPhoenixAd, DistributionTypes.Search);
             base.InitParameter();
         }
@@ -44,7 +44,7 @@ namespace GarveRel.PhoenixManagementObjects
             request.platform = 1;
             request.levelOfDetailsSpecified = true;
             request.levelOfDetails = 7;
-            request.performanceData = new string[] { "click", "cost", "cpc", "impression", "ctr", "cpm", "position" };
+            request.performanceData = new string[] { "click", "cost", "cpc", "impression", "ctr", "cpm", "position", "conversion" };
             return downloadService.getProfessionalReportId(request);
         }
     }

@@ -46,7 +46,6 @@ namespace GarveRel.PhoenixManagementObjects
             request.platform = 1;
             request.levelOfDetailsSpecified = true;
             request.levelOfDetails = 11;
-            // The only request here that also asks for conversions.
             request.performanceData = new string[] { "click", "cost", "cpc", "impression", "ctr", "cpm", "position", "conversion" };
             return downloadService.getProfessionalReportId(request);
         }
