@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using System.Runtime.Serialization;
 using System.Windows.Forms;
 using GarveRel.PhoenixManagementObjects.Design.Dashboard;
@@ -51,6 +52,21 @@ namespace GarveRel.Tests
                 DashboardManager.Instance.ReLoadDataAction = oldReload;
                 DashBoardConfig.Instance.IsRefreshSuc = oldSuc;
             }
+        }
+
+        // The chart's hint of a day names the series with its figure and unit.
+        [Fact]
+        public void TheDayHintShowsTheSeriesFigureAndUnit()
+        {
+            AccountChart chart = (AccountChart)FormatterServices.GetUninitializedObject(typeof(AccountChart));
+            chart.IsValidData = true;
+            Type sr = typeof(AccountChart).Assembly.GetType("GarveRel.PhoenixManagementObjects.Design.SR");
+            Func<string, string> text = name => (string)sr.GetProperty(name, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            var cost = new System.Windows.Forms.DataVisualization.Charting.Series(text("Performance_Column_Cost"));
+
+            string hint = (string)typeof(AccountChart).GetMethod("SeriesToolTip", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(chart, new object[] { cost, 89.4, new DateTime(2026, 12, 9) });
+            Assert.Equal(cost.Name + ": 89.40 " + text("Unit_Cny"), hint);
         }
     }
 }

@@ -361,6 +361,65 @@ namespace GarveRel.Tests
             Assert.Equal(6, rows.Count);    // a row per keyword and day
         }
 
+        [Fact]
+        public void TheViewReportsWorksBringTheConversionsOfEveryLevel()
+        {
+            // As "view report" runs them (ReportWorkerObject): the workgroup's reports, then into the account's store.
+            PhoenixAccount account = Alice();
+            var day = new DateTime(2026, 12, 1);
+            string folder = Path.Combine(Path.GetTempPath(), "view-report-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            var works = new PhoenixPerformanceWorkgroup(new WorkgroupCondition(WorkgroupType.PhoenixReport, account, day, day, folder));
+            works.Start();
+            ConnectionManager.AddDBFullName((SEMUserBase)account.Parent, DatabaseType.Account, Path.Combine(folder, "FC_7001.s3db"));
+            var conversions = new List<long?>();
+            try
+            {
+                DataService store = DataServiceFactroy.CreateDataService(account, null);
+                store.Add.CreatePerf(account, works.ResultGroup.Results, new Dictionary<DateTime, DateTime> { { day, day } });
+                foreach (SEMObjectPerformanceType level in new[] { SEMObjectPerformanceType.PerfPhoenixAccount, SEMObjectPerformanceType.PerfPhoenixCampaign,
+                    SEMObjectPerformanceType.PerfPhoenixAdgroup, SEMObjectPerformanceType.PerfPhoenixAd })
+                    conversions.Add(store.Query.GetPerformance(-1, -1, level, day, day).Result.Cast<PerfPhoenixBase>().Max(r => r.Conversion));
+            }
+            finally
+            {
+                ConnectionManager.RemoveDBFullName((SEMUserBase)account.Parent, DatabaseType.Account);
+            }
+            // The account adds up its creatives' 2, 1 and 3 a day; the Roses campaign, ad group and creative have 3.
+            Assert.Equal(new long?[] { 6, 3, 3, 3 }, conversions);
+        }
+
+        [Fact]
+        public void TheDashboardsDownloadEndsAsSucceededAndFreesTheAccount()
+        {
+            // As the dashboard's Refresh asks (AccountOverview.DownloadData); its dialog closes on the same status change.
+            PhoenixAccount account = new PhoenixAccount(new PhoenixUser("bob", "bob-pass-2"), 7002);    // (the window test opens alice's)
+            var request = new GarveRel.SEMObjectManagement.Dashboard.RequestParameter { Platform = DistributionTypes.PhoenixFieldStrategy, Format = "tmprep",
+                Name = "DashboardReport", StartDate = DateTime.Today.AddDays(-7), EndDate = DateTime.Today.AddDays(-1), Account = account, User = account.ParentUser };
+            var dashboard = GarveRel.SEMObjectManagement.Dashboard.DashboardManager.Instance;
+            Action reload = dashboard.ReLoadDataAction, started = dashboard.DownloadStarted;
+            dashboard.ReLoadDataAction = dashboard.DownloadStarted = null;    // (pages of earlier tests)
+            // The account's store, a file of this test's.
+            ConnectionManager.AddDBFullName((SEMUserBase)account.Parent, DatabaseType.Account, Path.Combine(Path.GetTempPath(), "FC_7002-" + Guid.NewGuid().ToString("N") + ".s3db"));
+            GarveRel.SEMObjectManagement.Dashboard.DashboardState state;
+            try
+            {
+                dashboard.Download(request);
+                for (int i = 0; i < 300 && dashboard.DownloadQueue[7002].CurrentState == GarveRel.SEMObjectManagement.Dashboard.DashboardState.Getting; i++)
+                    Thread.Sleep(100);
+                state = dashboard.DownloadQueue[7002].CurrentState;
+            }
+            finally
+            {
+                dashboard.ReLoadDataAction = reload;
+                dashboard.DownloadStarted = started;
+                dashboard.DownloadQueue.Remove(7002);
+                ConnectionManager.RemoveDBFullName((SEMUserBase)account.Parent, DatabaseType.Account);
+            }
+            Assert.Equal(GarveRel.SEMObjectManagement.Dashboard.DashboardState.Succeed, state);
+            Assert.Null(dashboard.CurrentAccount);    // the next account's download may start
+        }
+
         [Theory]
         [InlineData(new[] { "shoes" }, new[] { "running shoes", "light running shoes", "trail shoes" })]
         [InlineData(new[] { "shoes", "bags" }, new[] { "running shoes", "light running shoes", "trail shoes", "leather bags", "hand-made leather bags" })]
