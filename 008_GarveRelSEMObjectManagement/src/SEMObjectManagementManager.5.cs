@@ -134,8 +134,8 @@ namespace GarveRel.SEMObjectManagement
 
         public void AllAccountDeleteObjects(SEMObjectBase parentObject, IEnumerable<SEMObjectBase> semObjects, bool isIncludedFolders)
         {
-            // Only parentObject is checked here. semObjects is passed on as given, even when it is
-            // null or empty.
+            // Only parentObject is checked here. semObjects is passed on as given: null stands for
+            // all the account's objects, an empty list for none.
             if (parentObject == null)
             {
                 return;

@@ -568,6 +568,38 @@ namespace GarveRel.Tests
             }
         }
 
+        // A second whole-account download replaces the first one's objects: a trade (no server id) keeps one row.
+        [Fact]
+        public void ASecondBeidouAccountDownloadKeepsOneRowPerTrade()
+        {
+            BeidouUser user = new BeidouUser("alice", "alice-pass-1");
+            BeidouAccount account = new BeidouAccount(user, 7001);
+            var group = new BeidouAdGroup { ID = 20201, TargetRangeType = AdgroupTargetRangeType.Custom };
+            BeidouOnlineService.OnlineService.CreateAdgroupConfgiService(account).AddTrades(new SEMObjectBase[] { new BeidouTrade { ID = -1, TradeID = 260, Parent = group } });
+            string store = Path.Combine(Path.GetTempPath(), "bd-" + Guid.NewGuid().ToString("N") + ".s3db");
+            ConnectionManager.AddDBFullName(user, DatabaseType.Account, store);
+            try
+            {
+                GarveRel.SEMObjectManagement.Beidou.BeidouDownloadTaskManager manager = GarveRel.SEMObjectManagement.Beidou.BeidouDownloadTaskManager.Instance;
+                for (int i = 0; i < 2; i++)
+                {
+                    manager.Reset();
+                    manager.DownloadAccount = account;
+                    manager.Campaigns = null;
+                    manager.Download();
+                }
+
+                Assert.Equal(new long[] { 260 }, DataServiceFactroy.CreateDataService(account, null).Store.Load(SEMObjectDetailType.BeidouTrade, null, null)
+                    .Cast<BeidouTrade>().Where(t => t.ParentID == 20201).Select(t => t.TradeID));
+            }
+            finally
+            {
+                DataServiceFactroy.CreateDataService(account, null).Business.Unload(false);
+                ConnectionManager.RemoveDBFullName(user, DatabaseType.Account);
+                File.Delete(store);
+            }
+        }
+
         /// <summary>
         /// The program as Program.Main starts it (loading screen, main window with its Phoenix
         /// panel), against the stand-in: its account dialog opens, "add account" brings the

@@ -21,14 +21,17 @@ namespace GarveRel.DataAccess
 
         /// <summary>
         /// Deletes the objects with everything below them from the store, and forgets them and
-        /// their validation errors. The store keeps no monitor folders, so isIncludedFolders
-        /// adds nothing to delete.
+        /// their validation errors. Null stands for all the account's objects (a whole-account
+        /// download): its campaigns and, when isIncludedFolders, its monitor folders; the account's
+        /// own row and its performance stay. For a list isIncludedFolders adds nothing to delete.
         /// </summary>
         public void DeleteAllData(IEnumerable<SEMObjectBase> semObjects, bool isIncludedFolders)
         {
             if (semObjects == null)
             {
-                return;
+                semObjects = SEMObjectTable.GetChildTables(this.dataService.Account.ObjectDetailType)
+                    .Where(t => isIncludedFolders || t.DetailType != SEMObjectDetailType.PhoenixFolder)
+                    .SelectMany(t => this.dataService.Store.LoadByParent(t.DetailType, this.dataService.Account.ID));
             }
             List<SEMObjectBase> list = semObjects.Where(o => o != null).ToList();
             if (list.Count == 0)
