@@ -409,7 +409,8 @@ namespace GarveRel.Tests
             try
             {
                 dashboard.Download(request);
-                for (int i = 0; i < 300 && dashboard.DownloadQueue[7002].CurrentState == GarveRel.SEMObjectManagement.Dashboard.DashboardState.Getting; i++)
+                // (the state is set just before the account is freed)
+                for (int i = 0; i < 300 && (dashboard.DownloadQueue[7002].CurrentState == GarveRel.SEMObjectManagement.Dashboard.DashboardState.Getting || dashboard.CurrentAccount != null); i++)
                     Thread.Sleep(100);
                 state = dashboard.DownloadQueue[7002].CurrentState;
             }
