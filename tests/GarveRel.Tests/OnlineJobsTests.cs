@@ -402,7 +402,9 @@ namespace GarveRel.Tests
                 Name = "DashboardReport", StartDate = DateTime.Today.AddDays(-7), EndDate = DateTime.Today.AddDays(-1), Account = account, User = account.ParentUser };
             var dashboard = GarveRel.SEMObjectManagement.Dashboard.DashboardManager.Instance;
             Action reload = dashboard.ReLoadDataAction, started = dashboard.DownloadStarted;
-            dashboard.ReLoadDataAction = dashboard.DownloadStarted = null;    // (pages of earlier tests)
+            Action<int, DateTime> prompt = dashboard.RefreshPromt;
+            dashboard.ReLoadDataAction = dashboard.DownloadStarted = null;    // (pages of earlier tests and the window test's)
+            dashboard.RefreshPromt = null;
             // The account's store, a file of this test's.
             ConnectionManager.AddDBFullName((SEMUserBase)account.Parent, DatabaseType.Account, Path.Combine(Path.GetTempPath(), "FC_7002-" + Guid.NewGuid().ToString("N") + ".s3db"));
             GarveRel.SEMObjectManagement.Dashboard.DashboardState state;
@@ -418,6 +420,7 @@ namespace GarveRel.Tests
             {
                 dashboard.ReLoadDataAction = reload;
                 dashboard.DownloadStarted = started;
+                dashboard.RefreshPromt = prompt;
                 dashboard.DownloadQueue.Remove(7002);
                 ConnectionManager.RemoveDBFullName((SEMUserBase)account.Parent, DatabaseType.Account);
             }
