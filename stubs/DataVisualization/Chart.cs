@@ -362,7 +362,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
         internal void Layout(ChartArea area)
         {
             List<ChartArea> areas = chartAreas.Where(a => a.Visible).ToList();
-            int titles = Titles.Count(t => !string.IsNullOrEmpty(t.Text)) * (Font.Height + 4);
+            int titles = Titles.Count(t => !string.IsNullOrEmpty(t.Text)) * (Font.Height + 4) + LegendRow();
             float height = (Height - titles) / (float)Math.Max(1, areas.Count);
             int index = Math.Max(0, areas.IndexOf(area));
             var bounds = new RectangleF(0, titles + index * height, Width, height);
@@ -373,10 +373,22 @@ namespace System.Windows.Forms.DataVisualization.Charting
                 area.plot = new RectangleF(bounds.Left + (bounds.Width - side) / 2, bounds.Top + (bounds.Height - side) / 2, side, side);
                 return;
             }
-            float left = area.AxisY.Shown ? 60 : 10, right = area.AxisY2.Shown ? 60 : 15;
+            float left = area.AxisY.Shown ? Math.Max(60, LabelWidth(area.AxisY)) : 10, right = area.AxisY2.Shown ? Math.Max(60, LabelWidth(area.AxisY2)) : 15;
             float bottom = area.AxisX.Shown ? Font.Height * (1 + area.AxisX.CustomLabels.Select(l => l.RowIndex).DefaultIfEmpty(0).Max()) + 10 : 10;
             float scroll = area.AxisX.ScaleView.IsZoomed && area.AxisX.ScrollBar.Enabled ? (float)area.AxisX.ScrollBar.Size : 0;
             area.plot = RectangleF.FromLTRB(bounds.Left + left, bounds.Top + 10, Math.Max(bounds.Left + left + 1, bounds.Right - right), Math.Max(bounds.Top + 11, bounds.Bottom - bottom - scroll));
+        }
+
+        /// <summary>The height of the row that a legend docked at the top takes under the titles.</summary>
+        private int LegendRow()
+        {
+            return Legends.Any(l => l.Enabled && l.Docking == Docking.Top) ? Font.Height + 10 : 0;
+        }
+
+        /// <summary>The room beside the plot that an axis' widest custom label needs.</summary>
+        private float LabelWidth(Axis axis)
+        {
+            return axis.CustomLabels.Select(l => TextRenderer.MeasureText(l.Text ?? "", axis.LabelStyle.Font ?? Font).Width + 10).DefaultIfEmpty(0).Max();
         }
 
         protected override void OnPaint(PaintEventArgs e)
@@ -487,7 +499,8 @@ namespace System.Windows.Forms.DataVisualization.Charting
                     {
                         labels.AddRange(axis.CustomLabels.Select(l => Tuple.Create(l.FromPosition, l.ToPosition, l.Text, l.RowIndex)));
                     }
-                    else
+                    // Custom labels replace the automatic ones only in their own row.
+                    if (!axis.CustomLabels.Any(l => l.RowIndex == 0))
                     {
                         labels.AddRange(axis.Marks().Select(v => Tuple.Create(v, v, axis.LabelStyle.Enabled ? FormatValue(axis, v, horizontal, first) : "", 0)));
                     }
@@ -518,7 +531,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
                         SizeF size = g.MeasureString(label.Item3, font);
                         if (horizontal)
                         {
-                            g.DrawString(label.Item3, font, text, p - size.Width / 2, plot.Bottom + 4 + label.Item4 * font.Height);
+                            g.DrawString(label.Item3, font, text, Math.Max(0, Math.Min(p - size.Width / 2, Width - size.Width)), plot.Bottom + 4 + label.Item4 * font.Height);
                         }
                         else if (secondary)
                         {
@@ -639,7 +652,9 @@ namespace System.Windows.Forms.DataVisualization.Charting
             foreach (Legend legend in Legends.Where(l => l.Enabled))
             {
                 List<Series> shown = Series.Where(s => s.Enabled && (s.Legend == legend.Name || (string.IsNullOrEmpty(s.Legend) && Legends.IndexOf(legend) == 0))).ToList();
-                float x = 4, y = Height - Font.Height - 2;
+                bool top = legend.Docking == Docking.Top;
+                float x = top && legend.Alignment == StringAlignment.Far ? Width - 4 - shown.Sum(s => 16 + g.MeasureString(s.Name, legend.Font ?? Font).Width) : 4;
+                float y = top ? Titles.Count(t => !string.IsNullOrEmpty(t.Text)) * (Font.Height + 4) + 5 : Height - Font.Height - 2;
                 foreach (Series s in shown)
                 {
                     string text = s.Name;
