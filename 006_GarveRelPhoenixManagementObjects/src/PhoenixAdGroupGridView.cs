@@ -236,7 +236,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
                 ad = SEMObjectCollection[e.RowIndex] as PhoenixAdGroup;
             }
 
-            // Skips ad groups without a parent, because the Name column reads from the parent.
+            // Skips ad groups without a parent, because the campaign name column reads from the parent.
             // Also skips columns whose name is not a PhoenixAdGroupProperty.
             if (ad != null && ad.Parent != null && (Enum.IsDefined(typeof(PhoenixAdGroupProperty), GridView.Columns[e.ColumnIndex].Name)))
             {
@@ -252,7 +252,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
                     case PhoenixAdGroupProperty.AdGroupName:
                         e.Value = ad.AdGroupName;
                         break;
-                    case PhoenixAdGroupProperty.Name:
+                    case PhoenixAdGroupProperty.CampaignName:
                         e.Value = ad.Parent.Name;
                         break;
                     case PhoenixAdGroupProperty.Status:

@@ -1,4 +1,12 @@
+using System;
+using System.IO;
+using System.Linq;
 using System.Windows.Forms;
+using GarveRel.DataAccess;
+using GarveRel.PhoenixManagementObjects;
+using GarveRel.PhoenixManagementObjects.Design;
+using GarveRel.SEMObjectManagement;
+using GarveRel.SEMObjects;
 using GarveRel.SEMObjects.Design;
 using GarveRel.SEMObjects.Design.EditorGridView.EditorGridViewColumn;
 using Xunit;
@@ -36,6 +44,41 @@ namespace GarveRel.Tests
             finally
             {
                 form.Close();
+            }
+        }
+
+        // A campaign's ad group page, as the editor shows it: each ad group names its campaign.
+        [Fact]
+        public void TheAdGroupPageOfACampaignNamesTheCampaign()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "ag-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            PhoenixUser user = new PhoenixUser("ad-group-tests", "pass");
+            var account = new PhoenixAccount(user, 7601);
+            ConnectionManager.AddDBFullName(user, DatabaseType.Account, Path.Combine(dir, "FC_7601.s3db"));
+            DataService store = DataServiceFactroy.CreateDataService(account, SEMObjectServicesContainer.GeneralServiceContainer);
+            store.Add.InsertDB(new SEMObjectBase[]
+            {
+                account, new PhoenixCampaign { ID = 7611, ParentID = 7601, Name = "Bags" }, new PhoenixAdGroup { ID = 7621, ParentID = 7611, Name = "Leather bags" }
+            });
+            try
+            {
+                // As the account is opened: its objects in memory, the campaign chosen in the tree.
+                store.Business.Load();
+                SEMObjectBase bags = account.Children.Single();
+                var source = new QuickEditorSourceObject { CurrentParent = bags };
+                using (var grid = new PhoenixAdGroupGridView(source))
+                {
+                    grid.ShowSEMObjects(source);
+                    DataGridViewRow row = grid.GridView.Rows[0];
+                    Assert.Equal(new object[] { "Leather bags", "Bags" }, new[] { row.Cells["AdGroupName"].Value, row.Cells["CampaignName"].Value });
+                }
+            }
+            finally
+            {
+                store.Business.Unload(false);
+                ConnectionManager.RemoveDBFullName(user, DatabaseType.Account);
+                Directory.Delete(dir, true);
             }
         }
     }
