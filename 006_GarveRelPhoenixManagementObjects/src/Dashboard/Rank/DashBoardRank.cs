@@ -420,7 +420,10 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard.Rank
                         //时间是会改变的
                         this.toolStripDropDownButton1.GetRankTimePhase();
 
-                        result = SEMObjectManagementManager.Manager.GetObjects(parent, 0, -1, filter);
+                        // The account level lists the account itself, which is no child of its own.
+                        result = semObjectType == SEMObjectDetailType.PhoenixAccount
+                            ? new SEMObjectResultChunk<SEMObjectBase>(1, 1, new[] { parent }, null)
+                            : SEMObjectManagementManager.Manager.GetObjects(parent, 0, -1, filter);
 
                         PhoenixReportService rs = PhoenixReportService.Manager;
 

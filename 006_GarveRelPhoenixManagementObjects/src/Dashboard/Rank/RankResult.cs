@@ -70,13 +70,6 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard.Rank
 
                     switch (detailType)
                     {
-                        case SEMObjectDetailType.PhoenixKeyword:
-                            // Keyword-level items are read as PhoenixAdGroup for their campaign
-                            // name. If the cast fails, the name stays "-".
-                            var group = item as PhoenixAdGroup;
-                            if (group != null)
-                                t.CampaignName = group.CampaignName;
-                            break;
                         case SEMObjectDetailType.PhoenixAd:
                             var ad = item as PhoenixAd;
                             if (ad != null)
@@ -85,6 +78,9 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard.Rank
                                 t.GroupName = ad.AdGroupName;
                             }
                             break;
+                        // Keyword-level items are the account's keywords, read with their
+                        // campaign and ad group names.
+                        case SEMObjectDetailType.PhoenixKeyword:
                         case SEMObjectDetailType.PhoenixOrderItem:
                             var orderItem = item as PhoenixOrderItem;
                             if (orderItem != null)
@@ -138,6 +134,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard.Rank
                             t.GroupName = ad.AdGroupName;
                         }
                         break;
+                    case SEMObjectDetailType.PhoenixKeyword:
                     case SEMObjectDetailType.PhoenixOrderItem:
                         var orderItem = res[i] as PhoenixOrderItem;
                         if (orderItem != null)
@@ -145,11 +142,6 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard.Rank
                             t.CampaignName = orderItem.CampaignName;
                             t.GroupName = orderItem.AdGroupName;
                         }
-                        break;
-                    case SEMObjectDetailType.PhoenixKeyword:
-                        var group = res[i] as PhoenixAdGroup;
-                        if (group != null)
-                            t.CampaignName = group.CampaignName;
                         break;
                 }
 
