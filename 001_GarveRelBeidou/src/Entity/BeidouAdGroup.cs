@@ -1040,7 +1040,7 @@ namespace GarveRel.Beidou.Entity
                 }
 
                 this.adgroupTrade = value;
-                OnNewKeywordsCollection();
+                OnNewAdGroupTradeCollection();
             }
         }
 
