@@ -58,11 +58,11 @@ namespace GarveRel.Beidou.Entity
             {
                 case "Title":
                     // Title and Description1 produce no result here, so they always pass.
-                    propertyValue.ToString();
+                    Convert.ToString(propertyValue);
 
                     break;
                 case "Description1":
-                    propertyValue.ToString();
+                    Convert.ToString(propertyValue);
                     break;
                 case "ShowUrl":
                     result = SEMObjectValidationUtility.SimpleValidateTextFieldContainsCN(semComponent, propertyName, propertyValue, 1, 36);
