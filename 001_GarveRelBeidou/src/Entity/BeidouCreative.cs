@@ -584,6 +584,7 @@ namespace GarveRel.Beidou.Entity
                 using (GetPropertyChanger("Blob", this.blob, value))
                 {
                     this.blob = value;
+                    this.blobParts = null;
                 }
             }
         }
@@ -596,8 +597,8 @@ namespace GarveRel.Beidou.Entity
         {
             get
             {
-                // The cache is never cleared, so changing Blob after the first read leaves the
-                // Old* properties showing the earlier split.
+                // The cache is cleared whenever Blob is set, so the Old* properties follow the
+                // current Blob.
                 if (this.blobParts == null)
                 {
                     if (this.Blob == null)
