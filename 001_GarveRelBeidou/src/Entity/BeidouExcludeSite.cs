@@ -52,7 +52,7 @@ namespace GarveRel.Beidou.Entity
         public BeidouExcludeSite(BeidouAdGroup adGroup)
         {
             this.Initialize();
-            // Only Parent is set. ParentID keeps its default of 0 until it is assigned separately.
+            // Setting Parent also sets ParentID to the ad group's id.
             this.ParentAdGroup = adGroup;
         }
 
