@@ -201,9 +201,8 @@ namespace GarveRel.Beidou.Entity
 
                     break;
                 case "ShowUrl":
-                    // ShowUrl and LinkUrl call ToString without a null check, so a null value
-                    // throws here. The mobile cases below treat null as empty instead.
-                    string showurl = propertyValue.ToString();
+                    // ShowUrl and LinkUrl treat a null value as empty, like the mobile cases below.
+                    string showurl = propertyValue == null ? string.Empty : propertyValue.ToString();
                     if (string.IsNullOrEmpty(showurl))
                     {
                         result = new[] { new SEMObjectValidationError("请输入" + this.GetPropertyText("ShowUrl") + "。", semComponent, propertyName) };
@@ -220,7 +219,7 @@ namespace GarveRel.Beidou.Entity
 
                     break;
                 case "LinkUrl":
-                    string linkurl = propertyValue.ToString();
+                    string linkurl = propertyValue == null ? string.Empty : propertyValue.ToString();
                     if (string.IsNullOrEmpty(linkurl))
                     {
                         result = new[] { new SEMObjectValidationError("请输入" + this.GetPropertyText("LinkUrl") + "。", semComponent, propertyName) };
