@@ -291,7 +291,7 @@ namespace GarveRel.Beidou.Entity
                 uint adgroupTradeChildrenCount;
                 // Only top-level trades, which have no parent category, get the extra check. Child
                 // trades report the raw flag.
-                if (this.Trade != null && this.Trade.ParentTrade == null)
+                if (this.Trade != null && this.Trade.ParentTrade == null && this.Parent is BeidouAdGroup)
                 {
                     // This counts catalog children of this trade.
                     staticChildrenCount = (uint)GarveRel.Beidou.Manager.BeidouTradeEngine.Instance.StaticTradeList.Where(j => j.ParentID == this.TradeID).Count();
