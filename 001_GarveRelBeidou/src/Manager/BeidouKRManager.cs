@@ -81,7 +81,7 @@ namespace GarveRel.Beidou.Manager
             //当结果已经请求过，无需重新通过API获取，并且更新最近时间
             if (dicKRResult.ContainsKey(key))
             {
-                lock (dicKRUpdateTime)
+                lock (dicKRResult)
                 {
                     // A cache hit refreshes the last-use time so this key moves away from
                     // eviction. Reads of dicKRResult are not done under this lock.
@@ -169,7 +169,7 @@ namespace GarveRel.Beidou.Manager
             //当结果已经请求过，无需重新通过API获取，并且更新最近时间
             if (dicKRSuggestion.ContainsKey(key))
             {
-                lock (dicKRSuggestionUpdateTime)
+                lock (dicKRSuggestion)
                 {
                     // A cache hit refreshes the last-use time so this key is evicted last.
                     dicKRSuggestionUpdateTime[key] = DateTime.Now;
@@ -244,11 +244,11 @@ namespace GarveRel.Beidou.Manager
             //当结果已经请求过，无需重新通过API获取，并且更新最近时间
             if (dicKRResult.ContainsKey(key) && dicKRSuggestion.ContainsKey(key))
             {
-                lock (dicKRUpdateTime)
+                lock (dicKRResult)
                 {
                     dicKRUpdateTime[key] = DateTime.Now;
                 }
-                lock (dicKRSuggestionUpdateTime)
+                lock (dicKRSuggestion)
                 {
                     dicKRSuggestionUpdateTime[key] = DateTime.Now;
                 }
