@@ -277,9 +277,8 @@ namespace GarveRel.Beidou.Manager
                 fcs = new List<BeidouFCBase>();
                 double process = 10;
                 // Integer division before widening: 3 campaigns give 90 / 3 = 30, but 7 give 12,
-                // so progress stops below 100; an empty array throws DivideByZeroException, caught
-                // below.
-                double mm = 90 / camps.Length;
+                // so progress stops below 100; an empty array gives no progress step.
+                double mm = camps.Length == 0 ? 0 : 90 / camps.Length;
 
                 long[] campIds = camps.Select(j => j.campaignId).ToArray();
 
