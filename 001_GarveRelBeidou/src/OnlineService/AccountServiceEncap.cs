@@ -56,7 +56,7 @@ namespace GarveRel.Beidou.OnlineService
             // The id falls back to the user's id when no account was given. The parent argument is
             // never read.
             BeidouAccount nextAccount = new BeidouAccount(_user, (_account==null)?_user.ID:_account.ID);
-            nextAccount.Name = _account.Name;
+            if (_account != null) nextAccount.Name = _account.Name;
             nextAccount.LocalStatus = SEMObjectStatus.Original;
             myProxy.AccountInfoType nativeAccount = CommonUtil.DoFunctionCall(() =>
             {
@@ -69,7 +69,7 @@ namespace GarveRel.Beidou.OnlineService
             // so no other call may run on this proxy in between.
             nextAccount.SetQuota(accountService.ResHeaderValue.quota);
             nextAccount.SetRQuota(accountService.ResHeaderValue.rquota);
-            nextAccount.LastDownloadDate = _account.LastDownloadDate;
+            if (_account != null) nextAccount.LastDownloadDate = _account.LastDownloadDate;
 
             // Balance stays null when the server omits it, so a missing balance is never mistaken
             // for zero.
