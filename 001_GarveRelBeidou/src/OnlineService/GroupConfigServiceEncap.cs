@@ -1663,6 +1663,14 @@ namespace GarveRel.Beidou.OnlineService
                     }
                 }
             }
+
+            if (failedObjects.Count > 0)
+            {
+                //去掉第一个换行符
+                allErrorInfo.Remove(0, 2);
+
+                throw new SEMObjectOnlineServiceCreateException(failedObjects, null, allErrorInfo.ToString());
+            }
         }
 
         /// <summary>
