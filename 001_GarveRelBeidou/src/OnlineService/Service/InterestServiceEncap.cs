@@ -194,6 +194,9 @@ namespace GarveRel.Beidou.OnlineService.Service
 
                 //每批都要清空粒度对应关系
                 groupInterests.Clear();
+                List<SEMObjectBase> batch = currentRequestInterests.GetRange(i, iEnd - i);
+                var batchIts = allIts.Intersect(batch).ToList();
+                var batchExcludeIts = allExcludeIts.Intersect(batch).ToList();
                 // Cleared before each call because the error collector maps header failures to the
                 // entries built in this pass.
                 try
@@ -202,11 +205,11 @@ namespace GarveRel.Beidou.OnlineService.Service
                     {
                         if (oper == UpdateOperater.Add)
                         {
-                            service.addInterestInfo(GetInterestInfoTypeArray(allIts, allExcludeIts, groupInterests).ToArray());
+                            service.addInterestInfo(GetInterestInfoTypeArray(batchIts, batchExcludeIts, groupInterests).ToArray());
                         }
                         else
                         {
-                            service.deleteInterestInfo(GetInterestInfoTypeArray(allIts, allExcludeIts, groupInterests).ToArray());
+                            service.deleteInterestInfo(GetInterestInfoTypeArray(batchIts, batchExcludeIts, groupInterests).ToArray());
                         }
                     };
                     CommonUtil.DoProcedureCall(action);
