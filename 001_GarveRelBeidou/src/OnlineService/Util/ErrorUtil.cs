@@ -592,9 +592,17 @@ namespace GarveRel.Beidou.OnlineService.Util
                                 }
                             }
 
-                            if (camp != null)
+                            if (camp != null && detailErrors.ContainsKey(camp))
+                            {
+                                detailErrors[camp] += (output);
+                            }
+                            else if (camp != null)
                             {
                                 detailErrors.Add(camp, output);
+                            }
+                            else if (detailErrors.ContainsKey(account))
+                            {
+                                detailErrors[account] += (output);
                             }
                             else
                             {
@@ -776,7 +784,7 @@ namespace GarveRel.Beidou.OnlineService.Util
                 // Positions count from startIndex in idsList. With startIndex 50 and "[2]", the id
                 // at idsList[52] is looked up among the children.
                 int errPos = GetFirstPositionIndex(resHeader.failures[i].position);
-                if (errPos != -1)
+                if (errPos >= 0)
                 {
                     if (children == null)
                     {
