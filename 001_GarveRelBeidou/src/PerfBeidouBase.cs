@@ -124,7 +124,7 @@ namespace GarveRel.Beidou
             // Average impressions is searches divided by unique search visitors. For example, 300
             // searches over 120 visitors gives 2.5. A zero or null visitor count gives 0.0 instead
             // of dividing.
-            simplePerfBeidouBase.SrsurForDouble = Srchuv == 0 || Srchuv == null ? 0.0 : (double)Srchs.Value / Srchuv.Value;
+            simplePerfBeidouBase.SrsurForDouble = Srchuv == 0 || Srchuv == null || Srchs == null ? 0.0 : (double)Srchs.Value / Srchuv.Value;
 
             simplePerfBeidouBase.Cusur = Cusur < 0 ? 0.0 : Cusur;
 
