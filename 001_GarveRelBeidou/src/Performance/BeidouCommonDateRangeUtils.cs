@@ -55,11 +55,15 @@ namespace GarveRel.Beidou.Performance
             // this month
             DateTime thisMontyStart = new DateTime(dtToday.Year, dtToday.Month, 1);
             // On the 1st this month has no complete day yet, so ThisMonth is left out. Any entry
-            // from an earlier call stays in the dictionary.
+            // from an earlier call is removed.
             if (dtToday.Day != 1)
             {
                 // 如果不是本月第一天。
                 AddDateRange(BeidouCommonDateRange.ThisMonth, thisMontyStart, dtYesterday);
+            }
+            else
+            {
+                _BeidouCommonDateRange.Remove(BeidouCommonDateRange.ThisMonth);
             }
 
             // last month
