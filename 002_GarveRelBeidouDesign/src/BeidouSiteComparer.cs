@@ -17,7 +17,7 @@ namespace GarveRel.Beidou.Design
             {
                 return y == null || y.URL == null;
             }
-            return x.URL == y.URL;
+            return y != null && x.URL == y.URL;
         }
 
         /// <summary>
