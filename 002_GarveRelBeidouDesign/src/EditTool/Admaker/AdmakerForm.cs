@@ -528,9 +528,20 @@ namespace GarveRel.Beidou.Design.EditTool.Admaker
                 catch (Exception exp)
                 {
                     LogUtil.Error(exp.Message);
-                    this.Controls.Remove(this.waitControl);
-                    TransparentLayer.Close();
-                    SageMessageBox.Show(this, "下载图片出错：" + exp.Message, "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    Action action = () =>
+                    {
+                        this.Controls.Remove(this.waitControl);
+                        TransparentLayer.Close();
+                        SageMessageBox.Show(this, "下载图片出错：" + exp.Message, "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    };
+                    if (this.InvokeRequired)
+                    {
+                        this.Invoke(action);
+                    }
+                    else
+                    {
+                        action.Invoke();
+                    }
                 }
             });
         }
