@@ -438,9 +438,13 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
             List<SEMObjectBase> result = new List<SEMObjectBase>();
             foreach (BeidouStaticTrade trade in dataCollection)
             {
-                // First throws when no group in parents targets the trade. Every row's ID must
-                // therefore come from a non-New targeting object of a group kept in parents.
-                result.Add(allSelect.First(x => x.TradeID == trade.ID));
+                // A row that no group in parents targets, such as a category row added only to
+                // hold its sub-trades, has no targeting object and is skipped.
+                BeidouTrade match = allSelect.FirstOrDefault(x => x.TradeID == trade.ID);
+                if (match != null)
+                {
+                    result.Add(match);
+                }
             }
             return result;
         }
