@@ -358,16 +358,16 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
                             // The parent is expanded before the child's check changes; when the
                             // control is disabled it is collapsed again so the tree keeps its
                             // folded look.
-                            x.Parent.Expand();
+                            if (x.Parent != null) x.Parent.Expand();
                             x.Checked = false;
                         });
                     }
                     else
                     {
                         tobeUnSelects.ForEach(x => {
-                            x.Parent.Expand();
+                            if (x.Parent != null) x.Parent.Expand();
                             x.Checked = false;
-                            x.Parent.Collapse();
+                            if (x.Parent != null) x.Parent.Collapse();
                         });
                     }
                     treeCampaign.EndUpdate();
