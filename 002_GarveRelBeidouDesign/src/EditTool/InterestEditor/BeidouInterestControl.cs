@@ -91,6 +91,7 @@ namespace GarveRel.Beidou.Design.EditTool.InterestEditor
             // selectObject must be set before InitialData, which loads interests only when it
             // holds exactly one BeidouAdGroup.
             selectObject = selectObjects;
+            adGroup = selectObjects.Count == 1 ? selectObjects[0] as BeidouAdGroup : null;
             InitialData();
             InitialControl();
         }
@@ -405,6 +406,8 @@ namespace GarveRel.Beidou.Design.EditTool.InterestEditor
             AutoResetEvent autoEventLoading = new AutoResetEvent(false);
             TaskRunner.TaskRunnerInstance.RunActionOpti(() =>
             {
+                try
+                {
                 TaskRunner.TaskRunnerInstance.ReportMessage(null, "正在下载...");
                 TaskRunner.TaskRunnerInstance.BeginAllProgressTasks();
                 TaskRunner.TaskRunnerInstance.ReportProgress(10, 100);
@@ -424,9 +427,13 @@ namespace GarveRel.Beidou.Design.EditTool.InterestEditor
                     }
                 }
 
+                }
+                finally
+                {
                 TaskRunner.TaskRunnerInstance.EndAllProgressTasks();
                 // The signal is the last step, so plist is set before the waiting caller reads it.
                 autoEventLoading.Set();
+                }
             }, false, true,true);
             autoEventLoading.WaitOne();
 
