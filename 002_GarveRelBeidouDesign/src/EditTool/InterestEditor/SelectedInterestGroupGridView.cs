@@ -162,8 +162,8 @@ namespace GarveRel.Beidou.Design.EditTool.InterestEditor
                 {
                     foreach (DataGridViewRow row in selectInterestGroupGridView.SelectedRows)
                     {
-                        // Only rows whose Tag is a string are returned; any other row is skipped.
-                        var people = row.Tag as string;
+                        // Each row maps to dataCollection by index; rows outside the list are skipped.
+                        var people = (row.Index >= 0 && row.Index < dataCollection.Count) ? dataCollection[row.Index] : null;
                         if (people != null)
                         {
                             selectedInterest.Add(people);
