@@ -63,8 +63,8 @@ namespace GarveRel.Beidou.Design.EditTool.KR
                 Visible = true;
                 category = value;
 
-                // With 0, the 其他 link is hidden; 全部 is shown disabled because All is current.
-                if (value == 0)
+                // With 1, the 其他 link is hidden; 全部 is shown disabled because All is current.
+                if (value == 1)
                 {
                     SetStatus(lblGoldRush, true);
                     picBoxGoldRush.Image = GoldRush;
@@ -75,7 +75,7 @@ namespace GarveRel.Beidou.Design.EditTool.KR
                     lblOthers.Visible = false;
                     lblAll.Visible = true;
                 }
-                else if (value == 1)
+                else if (value == 0)
                 {
                     SetStatus(lblGoldRush, true);
                     picBoxGoldRush.Image = GoldRush;
