@@ -52,7 +52,7 @@ namespace GarveRel.Beidou.Design.EditTool.KR {
             pnlInput.Visible = !pnlInput.Visible;
             if (pnlInput.Visible) {
                 pnlHead2.BackgroundImage = Properties.Resources.BeidouKR_UpArrow;
-                if (_account != null && _user != null) {
+                if (_account != null && _user != null && rdBtnOnline.Checked) {
                     BindFCObjects();
                 }
             } else {
@@ -291,12 +291,16 @@ namespace GarveRel.Beidou.Design.EditTool.KR {
                     if (!kwsLocal.TryGetValue(groupId, out kws)) {
                         res = SEMObjectManagementManager.Manager.GetCurrentFCKeywordsFromDB(groupId, out kws, out errMsg);
                         //添加缓存
-                        kwsLocal.Add(groupId, kws);
+                        if (res == 0) {
+                            kwsLocal.Add(groupId, kws);
+                        }
                     }
                 } else {
                     if (!kwsLocal.TryGetValue(campId, out kws)) {
                         res = SEMObjectManagementManager.Manager.GetCurrentFCKeywordsFromDB(groupIds, out kws, out errMsg);
-                        kwsLocal.Add(campId, kws);
+                        if (res == 0) {
+                            kwsLocal.Add(campId, kws);
+                        }
                     }
                 }
                 Action d = new Action(() => {
