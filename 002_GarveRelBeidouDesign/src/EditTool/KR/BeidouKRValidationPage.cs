@@ -51,6 +51,17 @@ namespace GarveRel.Beidou.Design.EditTool.KR
             // it writes labels and builds tab pages.
             Action action = delegate
             {
+                if (e.Error != null)
+                {
+                    lblProgressText.Text = e.Error.Message;
+                    progressBar.Value = 0;
+                    // The partial lists are dropped, so the form offers going back but nothing to
+                    // submit.
+                    BeidouKRValidationManager.Instance.Reset();
+                    OnValidationComplete();
+                    return;
+                }
+
                 lblProgressText.Text = "完成数据验证";
                 progressBar.Value = 0;
 
