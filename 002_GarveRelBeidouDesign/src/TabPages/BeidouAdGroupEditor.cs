@@ -131,7 +131,6 @@ namespace GarveRel.Beidou.Design.TabPages
         public BeidouAdGroupEditor()
             : this(null, null)
         {
-            InitializeComponent();
         }
 
         // 根据双击的推广组的值初始化界面
