@@ -315,7 +315,7 @@ namespace GarveRel.Beidou.Design.TabPages.CampaignTabPage
             }
             else
             {
-                SetStartTimeLabel(true);
+                SetStartTimeLabel(!SEMObjectDesignUtils.IsLocked(camp));
             }
             ignoreEvent = false;
         }
