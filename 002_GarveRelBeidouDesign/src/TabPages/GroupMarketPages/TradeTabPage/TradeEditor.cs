@@ -210,12 +210,16 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.TradeTabPage
                 else
                 {
                     adgroup = tr.Parent as BeidouAdGroup;
-                    if (trade.ParentCategoryID != null)
+                    if (adgroup == null)
+                    {
+                        requiredPrice = null;
+                    }
+                    else if (trade.ParentCategoryID != null)
                     {
                         refTrade = adgroup.AdgroupTrade.
                             Where(j => j.TradeID == trade.ParentCategoryID).FirstOrDefault();
 
-                        requiredPrice = refTrade.Price.HasValue ? refTrade.Price : adgroup.Price;
+                        requiredPrice = refTrade != null && refTrade.Price.HasValue ? refTrade.Price : adgroup.Price;
                     }
                     else 
                     {
