@@ -222,7 +222,7 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.TradeTabPage
                     // holds that are not deleted. For example, 3 of 5 displays "3/5" in the
                     // TradeText column.
                     int subTradeCount = staticTrades.Where(j => j.ParentID == TradeTmp.TradeID).Count();
-                    int currentSubTradeCount = adGroupTmp.AdgroupTrade.Where(j => j.LocalStatus != SEMObjectStatus.Deleted && j.ParentCategoryID == TradeTmp.TradeID).Count();
+                    int currentSubTradeCount = adGroupTmp == null ? 0 : adGroupTmp.AdgroupTrade.Where(j => j.LocalStatus != SEMObjectStatus.Deleted && j.ParentCategoryID == TradeTmp.TradeID).Count();
                     // HasChoosedAllSubTrades is recomputed each time any mapped cell of the row is
                     // filled, and ShowDisplayEditButton reads it. An industry without
                     // sub-industries gives 0 == 0, which counts as all chosen.
