@@ -116,9 +116,9 @@ namespace GarveRel.Beidou.Design.TabPages.PicCreativeTabPage
                         return;
                     }
                 }
-                // Without a button the location still gets a valid value, but mouse hit tests then
-                // still pass on the left 22 pixels of the cell.
-                this.editButtonLocation = new Point(0, defaultEditButtonPaddingTop);
+                // Without a button the location is placed left of the cell, so mouse hit tests
+                // never pass.
+                this.editButtonLocation = new Point(-this.editButtonSize.Width - 1, defaultEditButtonPaddingTop);
             }
             catch (Exception)
             { }
