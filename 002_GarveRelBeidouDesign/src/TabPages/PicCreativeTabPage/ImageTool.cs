@@ -15,6 +15,7 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
 #endregion using directives
@@ -530,14 +531,20 @@ namespace GarveRel.Beidou.Design.TabPages.PicCreativeTabPage
 
         /// <summary>
         /// The copy goes through a GDI HBITMAP, so the result does not share state with the source.
-        /// The Graphics object and the intermediate bitmap are not disposed here.
+        /// The Graphics object, the intermediate bitmap and (on Windows) the HBITMAP are released
+        /// before returning.
         /// </summary>
         public static Bitmap CopyImage(Bitmap img)
         {
             Bitmap bitmap = new Bitmap(img.Width, img.Height);
             Graphics g = Graphics.FromImage(bitmap);
             g.DrawImage(img, 0, 0, new Rectangle(0, 0, img.Width, img.Height), GraphicsUnit.Pixel);
-            var temp = Image.FromHbitmap(bitmap.GetHbitmap());
+            g.Dispose();
+            IntPtr hBitmap = bitmap.GetHbitmap();
+            var temp = Image.FromHbitmap(hBitmap);
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                DeleteObject(hBitmap);
+            bitmap.Dispose();
             Bitmap result = (Bitmap)temp;
             return result;
         }
@@ -551,10 +558,20 @@ namespace GarveRel.Beidou.Design.TabPages.PicCreativeTabPage
             Bitmap bitmap = new Bitmap(width, height);
             Graphics g = Graphics.FromImage(bitmap);
             g.DrawImage(img, new Rectangle(0, 0, width, height), new Rectangle(0, 0, img.Width, img.Height), GraphicsUnit.Pixel);
-            var temp = Image.FromHbitmap(bitmap.GetHbitmap());
+            g.Dispose();
+            IntPtr hBitmap = bitmap.GetHbitmap();
+            var temp = Image.FromHbitmap(hBitmap);
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                DeleteObject(hBitmap);
+            bitmap.Dispose();
             Bitmap result = (Bitmap)temp;
             return result;
         }
+
+        // gdi32 exists on Windows only; elsewhere (Mono) the call has no such entry point.
+        [DllImport("gdi32.dll")]
+        [return: MarshalAs(UnmanagedType.Bool)]
+        private static extern bool DeleteObject(IntPtr hObject);
 
         /// <summary>
         /// Builds "&lt;account&gt;\&lt;grandparent id&gt;\&lt;ad group id&gt;\&lt;creative
