@@ -199,10 +199,13 @@ namespace GarveRel.Beidou.Design.TabPages.PicCreativeTabPage {
         }
 
         /// <summary>
-        /// Only the designer container is disposed here, and only when disposing is true and it was
-        /// created.
+        /// When disposing, the culture handler is removed and the designer container, if created,
+        /// is disposed.
         /// </summary>
         protected override void Dispose(bool disposing) {
+            if (disposing) {
+                UnsubscribeCultureChangedEvent();
+            }
             if (disposing && (components != null)) {
                 components.Dispose();
             }
