@@ -307,6 +307,8 @@ namespace GarveRel.Beidou.Design.TabPages.QTWordTabPage
             BeidouQTWordProperty property = (BeidouQTWordProperty)Enum.Parse(typeof(BeidouQTWordProperty), GridView.Columns[columnIndex].Name);
             propertyName = property.ToString();
             BeidouQTWord currentQTWord = dataGridView.Rows[rowIndex].Tag as BeidouQTWord;
+            if (currentQTWord == null && SEMObjectCollection != null && rowIndex >= 0 && rowIndex < SEMObjectCollection.Count)
+                currentQTWord = SEMObjectCollection[rowIndex] as BeidouQTWord;
             //处理不同类型的editProperty，返回cellValue和propertyValue是否相等
             switch (property)
             {
@@ -416,6 +418,9 @@ namespace GarveRel.Beidou.Design.TabPages.QTWordTabPage
             // The row Tag is set in FillGridViewCell when the Status cell is painted, so it is
             // null for a row whose Status cell has not been filled yet.
             BeidouQTWord item = GridView.Rows[rowIndex].Tag as BeidouQTWord;
+            if (item == null && SEMObjectCollection != null && rowIndex >= 0 && rowIndex < SEMObjectCollection.Count)
+                item = SEMObjectCollection[rowIndex] as BeidouQTWord;
+            if (item == null) return 0;
             BeidouAdGroup group = item.Parent as BeidouAdGroup;
             List<string> names = null;
             if (group != null)
