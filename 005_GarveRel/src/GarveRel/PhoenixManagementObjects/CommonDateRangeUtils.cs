@@ -90,7 +90,7 @@ namespace GarveRel.PhoenixManagementObjects
             //本月
             DateTime dtCurrentMonthBegin = new DateTime(dtToday.Year, dtToday.Month, 1);
             if (dtToday.Day != 1 &&
-                dtLastDay.Day >= dtCurrentMonthBegin.Day) //今天不是本月的第一天
+                dtLastDay >= dtCurrentMonthBegin) //今天不是本月的第一天
             {
                 AddDateRange(CommonDateRange.ThisMonth, dtCurrentMonthBegin, dtLastDay);
             }
