@@ -45,8 +45,8 @@ namespace GarveRel.PhoenixManagementObjects.KR
         }
 
         /// <summary>
-        /// Two queries are equal when their hash strings match; GetHashCode is not overridden to
-        /// agree, so hash-based collections may not treat equal queries as the same key.
+        /// Two queries are equal when their hash strings match; GetHashCode is derived from the
+        /// same string, so hash-based collections treat equal queries as the same key.
         /// </summary>
         public override bool Equals(object obj)
         {
@@ -58,7 +58,7 @@ namespace GarveRel.PhoenixManagementObjects.KR
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return GetHashString().GetHashCode();
         }
     }
 }
