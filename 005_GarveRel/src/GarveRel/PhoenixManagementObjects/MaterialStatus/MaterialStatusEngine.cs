@@ -83,10 +83,9 @@ namespace GarveRel.PhoenixManagementObjects.MaterialStatus
                     if (curCultureInfo == null || !curCultureInfo.Equals(CultureChanger.CurrentCultureInfo))
                     {
                         LoadAllMaterialStatus();
-                        // Records CultureInfo.CurrentCulture, not
-                        // CultureChanger.CurrentCultureInfo, so if the two differ the Code2Text
-                        // getters reload on every read.
-                        curCultureInfo = CultureInfo.CurrentCulture;
+                        // Records CultureChanger.CurrentCultureInfo, the culture the Code2Text
+                        // getters compare against.
+                        curCultureInfo = CultureChanger.CurrentCultureInfo;
                     }
                     isLoading = false;
                 }
