@@ -198,10 +198,11 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
 
         public IEnumerable<SEMObjectBase> GetObjectsByParent(ChangedItemsForAccount changedItems, SEMObjectBase parent)
         {
-            // The account id falls back to the user's id when no account was given. The next line
-            // still dereferences _account, though.
+            // The account id falls back to the user's id when no account was given. The name is
+            // copied only when an account was given.
             var acc = new PhoenixAccount(_user, _account == null ? _user.ID : _account.ID);
-            acc.Name = this._account.Name;
+            if (this._account != null)
+                acc.Name = this._account.Name;
             acc.LocalStatus = SEMObjectStatus.Unknown;
 
             AccountInfoType ait = CommonUtil.DoFunctionCall<AccountInfoType>(delegate()
@@ -253,7 +254,8 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
             acc.ExcludeIp = ait.excludeIp;
             acc.RegionTarget = PhoenixUtility.ConvertServerApiValue2CodeV2(ait.regionTarget);
             //Reset LastDownloadDate
-            acc.LastDownloadDate = this._account.LastDownloadDate;
+            if (this._account != null)
+                acc.LastDownloadDate = this._account.LastDownloadDate;
 
             // Balance, cost and payment are set to null when the service omits them, so an absent
             // value is not mistaken for zero.
