@@ -368,7 +368,7 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
             List<SEMObjectBase> wmObjList = new List<SEMObjectBase>();
             List<long> idsList = new List<long>();
 
-            if (changedItems == null)
+            if (ids != null)
             {
                 idsList = new List<long>(ids);
             }
