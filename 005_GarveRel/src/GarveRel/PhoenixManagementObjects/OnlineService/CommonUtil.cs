@@ -63,7 +63,7 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
                             throw;
                         }
                     }
-                    else if (ex is ApplicationException && ex.InnerException.Message.Equals(ErrorUtil.GetErrorMessage(TOKEN_ERROR_CODE, string.Empty)))//针对Token校验失败的异常处理
+                    else if (ex is ApplicationException && (ex.InnerException ?? ex).Message.Equals(ErrorUtil.GetErrorMessage(TOKEN_ERROR_CODE, string.Empty)))//针对Token校验失败的异常处理
                     {
                         // forceSync makes the next EncryptToken call fetch the server time before
                         // building a token.
@@ -144,7 +144,7 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
                         }
                     }
                     //判断是否Token校验失败
-                    else if (ex is ApplicationException && ex.InnerException.Message.Equals(ErrorUtil.GetErrorMessage(TOKEN_ERROR_CODE, string.Empty)))
+                    else if (ex is ApplicationException && (ex.InnerException ?? ex).Message.Equals(ErrorUtil.GetErrorMessage(TOKEN_ERROR_CODE, string.Empty)))
                     {
                         forceSync = true; //强制更新客户端时间。因为此异常是由于客户端时间采用的是标准时间（UTC时间）
                         // For a token failure that is not retried, default(T) is returned instead
@@ -296,11 +296,10 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
             foreach (KeyValuePair<long, List<com.phoenix.v2.AdgroupType>> item in newObjList)
             {
                 var results = item.Value.ToArray();
-                // An empty group makes the whole result empty, discarding groups already
-                // converted.
+                // An empty group is skipped; the other groups are still converted.
                 if (results == null || results.Length == 0)
                 {
-                    return new PhoenixAdGroup[0];
+                    continue;
                 }
                 for (int i = 0; i < results.Length; i++)
                 {
@@ -328,10 +327,10 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
                 var results = item.Value.ToArray();
                 var resultsTempArr = resultsTemp == null ? null : resultsTemp.ToArray();
 
-                // An empty group ends the whole conversion with an empty result.
+                // An empty group is skipped; the other groups are still converted.
                 if (results == null || results.Length == 0)
                 {
-                    return new PhoenixOrderItem[0];
+                    continue;
                 }
                 Dictionary<long, com.phoenix.v2.KeywordType> tempKeywordChange;
                 if (resultsTempArr != null && resultsTempArr.Length > 0)
@@ -385,7 +384,7 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
 
                 if (results == null || results.Length == 0)
                 {
-                    return new PhoenixAd[0];
+                    continue;
                 }
                 Dictionary<long, com.phoenix.v2.CreativeType> tempKeywordChange;
                 if (resultsTempArr != null && resultsTempArr.Length > 0)
@@ -428,7 +427,7 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
 
                 if (results == null || results.Length == 0)
                 {
-                    return new PhoenixSublinkAd[0];
+                    continue;
                 }
                 Dictionary<long, com.phoenix.v2.SublinkType> tempKeywordChange;
                 if (resultsTempArr != null && resultsTempArr.Length > 0)
@@ -921,11 +920,11 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
         /// <returns>返回当前的UTC时间</returns>
         public static DateTime GetCurrentUTCTime()
         {
-            // Only a delta below 12 hours (in milliseconds) returns the local time; otherwise the
-            // server is asked.
+            // Only a delta below 12 hours (in milliseconds) returns the local clock's UTC time;
+            // otherwise the server is asked.
             if (deltaTime < halfDay)
             {
-                return DateTime.Now;
+                return DateTime.UtcNow;
             }
             else
             {
@@ -958,8 +957,8 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
             catch (Exception ex)
             {
                 ExceptionHandler.LogError(ex);
-                // If the server cannot be reached, the local time is returned.
-                return DateTime.Now;
+                // If the server cannot be reached, the local clock's UTC time is returned.
+                return DateTime.UtcNow;
             }
         }
     }
