@@ -79,8 +79,8 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
         /// </summary>
         public IEnumerable<long> CreateNewMonitors(SEMObjectBase parent, IEnumerable<SEMObjectBase> objects)
         {
-            // Starts as a copy of every input and is narrowed to the items not yet confirmed, so
-            // the error helpers index into the list that is still pending.
+            // A copy of every input; each batch tracks its own pending items so the error helpers
+            // index into the list that is still pending.
             List<SEMObjectBase> faileds = new List<SEMObjectBase>(objects);
 
             Dictionary<SEMObjectBase, string> failedDict = new Dictionary<SEMObjectBase, string>(faileds.Count);
@@ -102,6 +102,7 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
                 {
                     com.phoenix.v2.Monitor[] monitors = allItems.GetRange(start, end - start).Select(x => x.NativeMonitor).ToArray();
                     com.phoenix.v2.Monitor[] declaredMonitors = monitors;
+                    List<SEMObjectBase> pending = faileds.GetRange(start, end - start);
                     int remainCount = 0;
                     while (monitors.Length > 0)
                     {
@@ -120,7 +121,7 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
                         // the retry resolves is never reported.
                         if (remainCount > retry)
                         { 
-                            ErrorUtil.CollectErrorMessage(service.ResHeaderValue, failedDict, totalSb, faileds, start);
+                            ErrorUtil.CollectErrorMessage(service.ResHeaderValue, failedDict, totalSb, pending, 0);
                         }
                         if (monitors != null)
                         {
@@ -129,7 +130,7 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
                             {
                                 if (remainCount > retry)
                                 {
-                                    ErrorUtil.AnalyzeCreateObjectsResults(newIds, failedDict, totalSb, faileds, start);
+                                    ErrorUtil.AnalyzeCreateObjectsResults(newIds, failedDict, totalSb, pending, 0);
                                 }
                                 // Only positive monitor IDs count as created; the rest are
                                 // reported by AnalyzeCreateObjectsResults on the final round.
@@ -138,13 +139,13 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
                             // Success is matched on the keyword id echoed in the response, not on
                             // the monitor ID, so the remaining items are those whose keyword id
                             // was not returned.
-                            successfulKeywordIds.AddRange(monitors.Select(x => x.id).ToArray());
+                            successfulKeywordIds.AddRange(monitors.Where(x => x.monitorId > 0).Select(x => x.id).ToArray());
                         }
                         // Only monitors still unconfirmed are resent, which keeps the retry from
                         // creating duplicates of ones already accepted.
                         com.phoenix.v2.Monitor[] notSuccessSubmit = declaredMonitors.Where(y => isFailedId(y.id, successfulKeywordIds)).ToArray();
                         monitors = notSuccessSubmit;
-                        faileds = faileds.Where(y => isFailedId((y as PhoenixMonitor).NativeMonitor.id, successfulKeywordIds)).ToList();
+                        pending = pending.Where(y => isFailedId((y as PhoenixMonitor).NativeMonitor.id, successfulKeywordIds)).ToList();
                          declaredMonitors = notSuccessSubmit;
                         // Once the final round is done the loop stops even if items remain
                         // unconfirmed; their errors are already collected.
