@@ -866,10 +866,10 @@ namespace GarveRel.PhoenixManagementObjects
             int ServerStatus = reader.GetOrdinal("ServerStatus");
             int Blob = reader.GetOrdinal("Blob");
             int HasChangedChild = reader.GetOrdinal("HasChangedChild");
-            // These lookups only check that the columns exist, since GetOrdinal throws when a
-            // column is missing. Their values are never read, so mobile URLs are not loaded here.
-            reader.GetOrdinal("MobileLinkUrl");
-            reader.GetOrdinal("MobileShowUrl");
+            // The MUrlRef lookup only checks that the column exists, since GetOrdinal throws when a
+            // column is missing. Its value is never read.
+            int MobileLinkUrl = reader.GetOrdinal("MobileLinkUrl");
+            int MobileShowUrl = reader.GetOrdinal("MobileShowUrl");
             reader.GetOrdinal("MUrlRef");
             while (reader.Read())
             {
@@ -910,6 +910,16 @@ namespace GarveRel.PhoenixManagementObjects
                     ad.Title = string.Empty;
                 else
                     ad.Title = reader.GetValue(Title) as string;
+
+                if (reader.GetValue(MobileLinkUrl) == System.DBNull.Value)
+                    ad.MobileLinkUrl = string.Empty;
+                else
+                    ad.MobileLinkUrl = reader.GetValue(MobileLinkUrl) as string;
+
+                if (reader.GetValue(MobileShowUrl) == System.DBNull.Value)
+                    ad.MobileShowUrl = string.Empty;
+                else
+                    ad.MobileShowUrl = reader.GetValue(MobileShowUrl) as string;
 
                 if (!string.IsNullOrEmpty(reader.GetValue(TrackingId).ToString()))
                 {
