@@ -33,9 +33,9 @@ namespace GarveRel.PhoenixManagementObjects
 
             if ((cam.LocalStatus & SEMObjectStatus.Deleted) == SEMObjectStatus.Deleted)
             {
-                // A campaign flagged Deleted, alone or with other status bits, returns false with
-                // a null result.
-                return false;
+                // A campaign flagged Deleted, alone or with other status bits, skips validation
+                // and passes with a null result.
+                return true;
             }
 
             // 有报错，返回false
