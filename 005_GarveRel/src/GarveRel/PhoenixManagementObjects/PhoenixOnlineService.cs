@@ -1246,10 +1246,7 @@ namespace GarveRel.PhoenixManagementObjects
         /// </summary>
         public KeywordAttr[] GetAttributeByWord(SEMUserBase user, string[] words, int attrType)
         {
-            // These calls read the static onlineService field directly. They throw if
-            // OnlineService has never been accessed. Because the field is the singleton, they use
-            // its timeout, not this instance's.
-            ToolServiceEncap client = new ToolServiceEncap(onlineService.OnlineTimeOut,
+            ToolServiceEncap client = new ToolServiceEncap(OnlineService.OnlineTimeOut,
                     user as PhoenixUser, user.Children.Count > 0 ? user.Children[0] as PhoenixAccount : null);
 
             return client.GetAttributeByWord(words, attrType, false);
@@ -1260,7 +1257,7 @@ namespace GarveRel.PhoenixManagementObjects
         /// </summary>
         public KeywordAttr[] GetKRGAttributeByWord(SEMAccountBase account, string[] seedwords, int attrType)
         {
-            ToolServiceEncap client = new ToolServiceEncap(onlineService.OnlineTimeOut,
+            ToolServiceEncap client = new ToolServiceEncap(OnlineService.OnlineTimeOut,
                    account.ParentUser as PhoenixUser, account as PhoenixAccount);
             return client.GetAttributeByWord(seedwords, attrType, true);
         }
@@ -1271,7 +1268,7 @@ namespace GarveRel.PhoenixManagementObjects
         public AdGroupResult[] GetKRGroupResult(SEMAccountBase account, long[] adGroupIDs
             , string[] seedwords, out string sessionID)
         {
-            KRGServiceEncap client = new KRGServiceEncap(onlineService.OnlineTimeOut,
+            KRGServiceEncap client = new KRGServiceEncap(OnlineService.OnlineTimeOut,
                    account.ParentUser as PhoenixUser, account as PhoenixAccount);
             return client.GetKrgResult(adGroupIDs, seedwords, out sessionID);
         }
@@ -1282,7 +1279,7 @@ namespace GarveRel.PhoenixManagementObjects
         /// <returns>The status of AO Package</returns>
         public AoPackageResponse GetAoPackageStatus(SEMAccountBase account, AoPackageRequest request)
         {
-            AOServiceEncap client = new AOServiceEncap(onlineService.OnlineTimeOut,
+            AOServiceEncap client = new AOServiceEncap(OnlineService.OnlineTimeOut,
                     account.ParentUser as PhoenixUser, account as PhoenixAccount);
             return client.GetAoPackageStatus(request);
         }
@@ -1293,7 +1290,7 @@ namespace GarveRel.PhoenixManagementObjects
         /// <returns>Abstract Information</returns>
         public AoAbsResponse GetAoAbstract(SEMAccountBase account, AoAbsRequest request)
         {
-            AOServiceEncap client = new AOServiceEncap(onlineService.OnlineTimeOut,
+            AOServiceEncap client = new AOServiceEncap(OnlineService.OnlineTimeOut,
                     account.ParentUser as PhoenixUser, account as PhoenixAccount);
             return client.GetAoAbstract(request);
         }
@@ -1304,7 +1301,7 @@ namespace GarveRel.PhoenixManagementObjects
         /// <returns>Detail information</returns>
         public AoDetailResponse GetAoDetail(SEMAccountBase account, AoDetailRequest request)
         {
-            AOServiceEncap client = new AOServiceEncap(onlineService.OnlineTimeOut,
+            AOServiceEncap client = new AOServiceEncap(OnlineService.OnlineTimeOut,
                     account.ParentUser as PhoenixUser, account as PhoenixAccount);
             return client.GetAoDetail(request);
         }
@@ -1315,7 +1312,7 @@ namespace GarveRel.PhoenixManagementObjects
         /// </summary>
         public AddCoreWordResponse AddCoreWord(SEMAccountBase account, CoreWordRequest request)
         {
-            AOServiceEncap client = new AOServiceEncap(onlineService.OnlineTimeOut,
+            AOServiceEncap client = new AOServiceEncap(OnlineService.OnlineTimeOut,
                    account.ParentUser as PhoenixUser, account as PhoenixAccount);
             return client.AddCoreWord(request);
         }
@@ -1325,14 +1322,14 @@ namespace GarveRel.PhoenixManagementObjects
         /// </summary>
         public AoResponse DeleteCoreWord(SEMAccountBase account, CoreWordRequest request)
         {
-            AOServiceEncap client = new AOServiceEncap(onlineService.OnlineTimeOut,
+            AOServiceEncap client = new AOServiceEncap(OnlineService.OnlineTimeOut,
                    account.ParentUser as PhoenixUser, account as PhoenixAccount);
             return client.DeleteCoreWord(request);
         }
 
         public AoResponse GenerateCoreWord(SEMAccountBase account, AoRequest request)
         {
-            AOServiceEncap client = new AOServiceEncap(onlineService.OnlineTimeOut,
+            AOServiceEncap client = new AOServiceEncap(OnlineService.OnlineTimeOut,
                    account.ParentUser as PhoenixUser, account as PhoenixAccount);
             return client.GenerateCoreWord(request);
 
@@ -1343,7 +1340,7 @@ namespace GarveRel.PhoenixManagementObjects
         /// </summary>
         public AoDataReigonResponse GetFlashData(SEMAccountBase account, AoDataReigonRequest request)
         {
-            AOServiceEncap client = new AOServiceEncap(onlineService.OnlineTimeOut,
+            AOServiceEncap client = new AOServiceEncap(OnlineService.OnlineTimeOut,
                    account.ParentUser as PhoenixUser, account as PhoenixAccount);
             return client.GetFlashData(request);
         }
@@ -1353,7 +1350,7 @@ namespace GarveRel.PhoenixManagementObjects
         /// </summary>
         public EosUserTypeResult GetUserType(SEMAccountBase account)
         {
-            AOEosServiceEncap client = new AOEosServiceEncap(onlineService.OnlineTimeOut,
+            AOEosServiceEncap client = new AOEosServiceEncap(OnlineService.OnlineTimeOut,
                   account.ParentUser as PhoenixUser, account as PhoenixAccount);
             return client.GetUserType();
         }
@@ -1363,7 +1360,7 @@ namespace GarveRel.PhoenixManagementObjects
         /// </summary>
         public EosLandPageWordsResult GetLandPageWords(SEMAccountBase account)
         {
-            AOEosServiceEncap client = new AOEosServiceEncap(onlineService.OnlineTimeOut,
+            AOEosServiceEncap client = new AOEosServiceEncap(OnlineService.OnlineTimeOut,
                   account.ParentUser as PhoenixUser, account as PhoenixAccount);
             return client.GetLandingPageWords();
 
@@ -1374,7 +1371,7 @@ namespace GarveRel.PhoenixManagementObjects
         /// </summary>
         public EosSecondTradeResult GetRecmTrade(SEMAccountBase account, EosRecmTradeRequest tradeReq)
         {
-            AOEosServiceEncap client = new AOEosServiceEncap(onlineService.OnlineTimeOut,
+            AOEosServiceEncap client = new AOEosServiceEncap(OnlineService.OnlineTimeOut,
                   account.ParentUser as PhoenixUser, account as PhoenixAccount);
             return client.GetRecmTrade(tradeReq);
         }
@@ -1384,7 +1381,7 @@ namespace GarveRel.PhoenixManagementObjects
         /// </summary>
         public EosRecmWordResult GetRecmWord(SEMAccountBase account, EosRecmWordRequest wordsReq)
         {
-            AOEosServiceEncap client = new AOEosServiceEncap(onlineService.OnlineTimeOut,
+            AOEosServiceEncap client = new AOEosServiceEncap(OnlineService.OnlineTimeOut,
                   account.ParentUser as PhoenixUser, account as PhoenixAccount);
             return client.GetRecmWord(wordsReq);
 
@@ -1395,7 +1392,7 @@ namespace GarveRel.PhoenixManagementObjects
         /// </summary>
         public EosRecmWordResult GetRecmMoreWord(SEMAccountBase account, EosRecmMoreWordRequest moreWordsReq)
         {
-            AOEosServiceEncap client = new AOEosServiceEncap(onlineService.OnlineTimeOut,
+            AOEosServiceEncap client = new AOEosServiceEncap(OnlineService.OnlineTimeOut,
                   account.ParentUser as PhoenixUser, account as PhoenixAccount);
             return client.GetRecmMoreWord(moreWordsReq);
 
@@ -1406,7 +1403,7 @@ namespace GarveRel.PhoenixManagementObjects
         /// </summary>
         public EosResult SubmitTaskForSchema(SEMAccountBase account, EosSchemaTaskRequest schemaReq)
         {
-            AOEosServiceEncap client = new AOEosServiceEncap(onlineService.OnlineTimeOut,
+            AOEosServiceEncap client = new AOEosServiceEncap(OnlineService.OnlineTimeOut,
                   account.ParentUser as PhoenixUser, account as PhoenixAccount);
             return client.SubmitTaskForSchema(schemaReq);
         }
@@ -1416,7 +1413,7 @@ namespace GarveRel.PhoenixManagementObjects
         /// </summary>
         public EosTaskStateResult GetTaskState(SEMAccountBase account)
         {
-            AOEosServiceEncap client = new AOEosServiceEncap(onlineService.OnlineTimeOut,
+            AOEosServiceEncap client = new AOEosServiceEncap(OnlineService.OnlineTimeOut,
                   account.ParentUser as PhoenixUser, account as PhoenixAccount);
             return client.GetTaskState();
         }
@@ -1426,7 +1423,7 @@ namespace GarveRel.PhoenixManagementObjects
         /// </summary>
         public EosSchemaRes GetSchema(SEMAccountBase account)
         {
-            AOEosServiceEncap client = new AOEosServiceEncap(onlineService.OnlineTimeOut,
+            AOEosServiceEncap client = new AOEosServiceEncap(OnlineService.OnlineTimeOut,
                   account.ParentUser as PhoenixUser, account as PhoenixAccount);
             return client.GetSchema();
         }
@@ -1437,7 +1434,7 @@ namespace GarveRel.PhoenixManagementObjects
         public EosSchemaRes GetDetailSchema(SEMAccountBase account)
         {
 
-            AOEosServiceEncap client = new AOEosServiceEncap(onlineService.OnlineTimeOut,
+            AOEosServiceEncap client = new AOEosServiceEncap(OnlineService.OnlineTimeOut,
                   account.ParentUser as PhoenixUser, account as PhoenixAccount);
             return client.GetDetailSchema();
         }
@@ -1447,7 +1444,7 @@ namespace GarveRel.PhoenixManagementObjects
         /// </summary>
         public EosResult FinishTask(SEMAccountBase account)
         {
-            AOEosServiceEncap client = new AOEosServiceEncap(onlineService.OnlineTimeOut,
+            AOEosServiceEncap client = new AOEosServiceEncap(OnlineService.OnlineTimeOut,
                   account.ParentUser as PhoenixUser, account as PhoenixAccount);
             return client.FinishTask();
 
@@ -1458,7 +1455,7 @@ namespace GarveRel.PhoenixManagementObjects
         /// </summary>
         public EosValidationCodeResult GetValidationCode(SEMAccountBase account, EosValidateCodeRequest valCodeReq)
         {
-            AOEosServiceEncap client = new AOEosServiceEncap(onlineService.OnlineTimeOut,
+            AOEosServiceEncap client = new AOEosServiceEncap(OnlineService.OnlineTimeOut,
                   account.ParentUser as PhoenixUser, account as PhoenixAccount);
             return client.GetValidationCode(valCodeReq);
         }
