@@ -760,14 +760,26 @@ namespace GarveRel.PhoenixManagementObjects
 
 
             orderItem.HasChangedChild = (bool)reader["HasChangedChild"];
-            // GetOrdinal throws when the column is missing, rather than returning -1.
-            if (reader.GetOrdinal("AccountId") != -1)
+            // AccountId is read only when the row has that column.
+            if (HasColumn(reader, "AccountId"))
             {
                 orderItem.AccountId = long.Parse(reader["AccountId"].ToString());
             }
 
 
             return orderItem;
+        }
+
+        private static bool HasColumn(IDataReader reader, string columnName)
+        {
+            for (int i = 0; i < reader.FieldCount; i++)
+            {
+                if (string.Equals(reader.GetName(i), columnName, StringComparison.OrdinalIgnoreCase))
+                {
+                    return true;
+                }
+            }
+            return false;
         }
 
         /// <summary>
