@@ -515,13 +515,14 @@ namespace GarveRel.PhoenixManagementObjects
                 using (this.GetPropertyChanger("Blob", this.blob, value))
                 {
                     this.blob = value;
+                    this.blobParts = null;
                 }
             }
         }
 
         /// <summary>
-        /// Split on the first read and cached. Later changes to Blob do not split it again, because
-        /// the cached array is returned while it is not null.
+        /// Split on the first read and cached. Assigning Blob clears the cached array, so the next
+        /// read splits the new value.
         /// </summary>
         private string[] BlobParts
         {
@@ -1001,7 +1002,7 @@ namespace GarveRel.PhoenixManagementObjects
                 // Assigned through the field for the same reason as in the single-row loader: no
                 // change tracking for the snapshot.
                 sublinkAd.blob = reader.GetValue(blobIndex) as string;
-                sublinkAd.HasChangedChild = (bool)reader.GetValue(hasChangedChildIndex);
+                sublinkAd.HasChangedChild = reader.GetValue(hasChangedChildIndex) != DBNull.Value && (bool)reader.GetValue(hasChangedChildIndex);
 
                 sublinkAds.Add(sublinkAd);
             }
@@ -1094,15 +1095,15 @@ namespace GarveRel.PhoenixManagementObjects
                 return false;
             else {
                 if (semSublinkAd.Sublink1 == this.Sublink1 &&
-                    semSublinkAd.Sublink1URL.Equals(this.Sublink1URL, StringComparison.OrdinalIgnoreCase) &&
+                    string.Equals(semSublinkAd.Sublink1URL, this.Sublink1URL, StringComparison.OrdinalIgnoreCase) &&
                     semSublinkAd.Sublink2 == this.Sublink2 &&
-                    semSublinkAd.Sublink2URL.Equals(this.Sublink2URL, StringComparison.OrdinalIgnoreCase) &&
+                    string.Equals(semSublinkAd.Sublink2URL, this.Sublink2URL, StringComparison.OrdinalIgnoreCase) &&
                     semSublinkAd.Sublink3 == this.Sublink3 &&
-                    semSublinkAd.Sublink3URL.Equals(this.Sublink3URL, StringComparison.OrdinalIgnoreCase) &&
+                    string.Equals(semSublinkAd.Sublink3URL, this.Sublink3URL, StringComparison.OrdinalIgnoreCase) &&
                     semSublinkAd.Sublink4 == this.Sublink4 &&
-                    semSublinkAd.Sublink4URL.Equals(this.Sublink4URL, StringComparison.OrdinalIgnoreCase) &&
+                    string.Equals(semSublinkAd.Sublink4URL, this.Sublink4URL, StringComparison.OrdinalIgnoreCase) &&
                     semSublinkAd.Sublink5 == this.Sublink5 &&
-                    semSublinkAd.Sublink5URL.Equals(this.Sublink5URL, StringComparison.OrdinalIgnoreCase) &&
+                    string.Equals(semSublinkAd.Sublink5URL, this.Sublink5URL, StringComparison.OrdinalIgnoreCase) &&
                     semSublinkAd.LocalStatus != SEMObjectStatus.Deleted)
                     return true;
                 else
