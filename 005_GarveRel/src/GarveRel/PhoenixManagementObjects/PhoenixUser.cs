@@ -221,14 +221,26 @@ namespace GarveRel.PhoenixManagementObjects
             user.HashedPsd = reader["Password"] as string;
             user.ServerStatus = (SEMObjectServerStatus)reader["ServerStatus"];
             user.HasChangedChild = (bool)reader["HasChangedChild"];
-            // Checks the ordinal before reading so rows without an account column can still be
+            // Checks for the column before reading so rows without an account column can still be
             // converted.
-            if(reader.GetOrdinal("AccountId") != -1)
+            if(HasColumn(reader, "AccountId"))
             {
                 user.AccountId = long.Parse(reader["AccountId"].ToString());
             }
             user.UserRoles = XmlEncodingUtility.GetObjectFromXml<int[]>(reader["UserRoles"] as string);
             return user;
+        }
+
+        private static bool HasColumn(IDataRecord reader, string columnName)
+        {
+            for(int i = 0; i < reader.FieldCount; i++)
+            {
+                if(string.Equals(reader.GetName(i), columnName, StringComparison.OrdinalIgnoreCase))
+                {
+                    return true;
+                }
+            }
+            return false;
         }
 
         public static PhoenixUser ConvertReaderToPhoenixUser(IDataReader reader, bool hasPerformanceData)
