@@ -365,11 +365,14 @@ namespace GarveRel.PhoenixManagementObjects
                 {
                     _schedule = value;
 
-                    // Setting null clears only the private field. The native schedule keeps its
-                    // previous value.
+                    // Setting null clears both the private field and the native schedule.
                     if (value != null)
                     {
                         NativeCampaign.schedule = Array.ConvertAll<ScheduleTypeSchedule, ScheduleType>(value, (sts) => new ScheduleType() { endHour = sts.endTime, startHour = sts.startTime, weekDay = (int)sts.weekDay });
+                    }
+                    else
+                    {
+                        NativeCampaign.schedule = null;
                     }
                 }
             }
@@ -460,7 +463,7 @@ namespace GarveRel.PhoenixManagementObjects
                 {
                     _budgetOfflineTime = value;
 
-                    // Unlike Schedule, a null value here also clears the native offline times, so
+                    // As with Schedule, a null value here also clears the native offline times, so
                     // the two forms stay in step.
                     if (value != null)
                     {
@@ -702,8 +705,6 @@ namespace GarveRel.PhoenixManagementObjects
                 return this;
             }
 
-            // Unlike CopyTo, this copy leaves Schedule and BudgetOfflineTime at the new defaults
-            // when the source arrays are null or empty, rather than assigning the source value.
             if (toObject is PhoenixCampaign plan && this.NativeCampaign != null) 
             {
                 var ct = this.CreateNewCampaignTypeInstance();
@@ -730,6 +731,10 @@ namespace GarveRel.PhoenixManagementObjects
                     }
                     plan.Schedule = scheduleTypeSchedule.ToArray();
                 }
+                else
+                {
+                    plan.Schedule = this.Schedule;
+                }
                 plan.ShowProb = this.ShowProb;
                 plan.Status = this.Status;
                 plan.LastDownloadDate = this.LastDownloadDate;
@@ -748,6 +753,10 @@ namespace GarveRel.PhoenixManagementObjects
                         }
                     }
                     plan.BudgetOfflineTime = budgetOfflineTime.ToArray();
+                }
+                else
+                {
+                    plan.BudgetOfflineTime = this.BudgetOfflineTime;
                 }
                 plan.Device = this.Device;
                 plan.MobilePriceRatio = this.MobilePriceRatio;
