@@ -208,15 +208,15 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
         }
 
         /// <summary>
-        /// Only nameReadOnly and commonStatus take effect: the keyword name box is always disabled
-        /// whatever name says, and the pause box and bid box share one enabled state.
+        /// name enables the keyword name box and nameReadOnly makes it read-only; the pause box and
+        /// bid box share one enabled state given by commonStatus.
         /// </summary>
         private void SetControlStatus(bool name, bool nameReadOnly, bool commonStatus)
         {
             if (!IsDisposed)
             {
                 txtKeywordName.ReadOnly = nameReadOnly;
-                txtKeywordName.Enabled = false;
+                txtKeywordName.Enabled = name;
                 cbPaused.Enabled = txtPrice.Enabled = commonStatus;
             }
         }
