@@ -75,6 +75,15 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
             this.lblUnit.Visible = isModify;
             this.lblModify.Visible = isModify;
 
+            if (idea == null)
+            {
+                this.lblBid.Visible = this.txtBid.Visible = false;
+                this.lblMatchType.Visible = this.cbMatch.Visible = false;
+                this.lblPause.Visible = this.cbPause.Visible = false;
+                this.splitLine.Visible = false;
+                return;
+            }
+
             switch (idea.SuggestType)
             {
                 case SuggestType.Pauses:
