@@ -25,8 +25,8 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
         }
 
         /// <summary>
-        /// Only suggestion IDs 303 and 401 have a filter control; any other ID leaves the toolbar
-        /// and the current filter control unchanged.
+        /// Only suggestion IDs 303 and 401 have a filter control; any other ID clears the toolbar
+        /// and the current filter control.
         /// </summary>
         public void SetFilter(AOIdeaBase idea)
         {
@@ -37,6 +37,11 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
             else if (idea.ID == 401)
             {
                 filterCtrl = new CoreWordsFilterCtrl();
+            }
+            else
+            {
+                filterCtrl = null;
+                sageToolStrip1.Items.Clear();
             }
 
             if (filterCtrl != null)
