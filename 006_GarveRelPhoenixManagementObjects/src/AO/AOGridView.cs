@@ -133,7 +133,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
             if (this.idea.ID == 303)
             {
                 // sorted by quality
-                aoItems.AddRange(idea.DataItems.OrderBy(x => GetQualityRank((int)x.Properties["showqstat"])).Where(check));
+                aoItems.AddRange(idea.DataItems.OrderBy(x => GetQualityRank(x.Properties.ContainsKey("showqstat") ? (int)x.Properties["showqstat"] : 0)).Where(check));
             }
             else
             {
@@ -837,7 +837,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
                     return x.Properties[columnName];
                 }
                 //some item is null,this is a trick
-                else if (x.Target.Parent == null)
+                else if (x.Target == null || x.Target.Parent == null)
                 {
                     if (columnName.Equals("CampaignName"))
                     {
@@ -3299,10 +3299,13 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
         #region Designed by VS
         protected override void Dispose(bool disposing)
         {
-            // The culture subscription is removed only when components is non-null.
-            if (disposing && (components != null))
+            // The culture subscription is removed whenever the control is disposed.
+            if (disposing)
             {
-                this.components.Dispose();
+                if (components != null)
+                {
+                    this.components.Dispose();
+                }
                 UnsubscribeCultureChangedEvent();
             }
             base.Dispose(disposing);
