@@ -69,8 +69,17 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
             }
 
             // Clear detaches the children without disposing them. The three cached main controls
-            // are reused, while the info, download and failed views are built anew on each call.
+            // are reused, while the info, download and failed views are disposed and built anew on each call.
+            Control[] oldViews = new Control[this.pnlMain.Controls.Count];
+            this.pnlMain.Controls.CopyTo(oldViews, 0);
             this.pnlMain.Controls.Clear();
+            foreach (Control oldView in oldViews)
+            {
+                if (oldView != this.mainCtrl && oldView != this.coreWordsMainCtrl && oldView != this.addWordsMainCtrl)
+                {
+                    oldView.Dispose();
+                }
+            }
 
             AOPackageType type = AOSourceObject.Instance.CurrentAOFilter.PackageType;
             AOIdeaManager manager = AOIdeaEngine.Instance.GetAOIdeaManager(SEMObjectManagementManager.Manager.CurrentAccount);
