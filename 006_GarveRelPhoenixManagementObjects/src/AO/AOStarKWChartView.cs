@@ -440,6 +440,14 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
                 Line_3.Points.Clear();
                 Line_2.Points.Clear();
                 Line_1.Points.Clear();
+
+                foreach (var c in _keyPointCircles)
+                {
+                    c.Visible = false;
+                }
+                _dataInfoPanel.Visible = false;
+                chartLine.Invalidate();
+                ClearPieChartData();
             }
         }
 
