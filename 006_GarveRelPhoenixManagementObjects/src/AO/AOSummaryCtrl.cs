@@ -395,9 +395,12 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
 
         protected override void Dispose(bool disposing)
         {
-            if (disposing && components != null)
+            if (disposing)
             {
-                components.Dispose();
+                if (components != null)
+                {
+                    components.Dispose();
+                }
                 // CultureChanger.Instance keeps a reference to this control until the handler is
                 // removed.
                 UnsubscribeCultureChangedEvent();
