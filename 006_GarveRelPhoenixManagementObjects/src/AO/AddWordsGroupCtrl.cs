@@ -662,9 +662,9 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
         private AOIdeaBase GetFirstNotEmptyIdea()
         {
             List<AOIdeaBase> allIdeas = AOIdeaEngine.Instance.CurrentAOIdeaManager.GetAllIdeas(AOSourceObject.Instance.CurrentAOFilter);
-            // Ideas with IDs outside 501–504 get rank 0 and sort first. OrderBy is stable, so
-            // equal ranks keep their list order.
-            var ideas = allIdeas.OrderBy(x => GetRank(x));
+            // Ideas with IDs outside 501–504 get rank 0 and are skipped, as are empty ones.
+            // OrderBy is stable, so equal ranks keep their list order.
+            var ideas = allIdeas.Where(x => GetRank(x) > 0 && x.DataItems.Count > 0).OrderBy(x => GetRank(x));
             if (ideas != null && ideas.Count() > 0)
                 return ideas.ElementAt(0);
             return null;
