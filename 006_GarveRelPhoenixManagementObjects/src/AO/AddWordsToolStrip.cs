@@ -126,6 +126,10 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
         /// <param name="disposing"></param>
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                UnsubscribeCultureChangedEvent();
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();
