@@ -222,7 +222,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO.Corewords.ManageCorewords
             {
                 foreach (var originCoreword in _originCorewords)
                 {
-                    if (!containedOriginCorewords.Contains(originCoreword))
+                    if (!containedOriginCorewords.Exists(x => x.ID == originCoreword.ID))
                     {
                         deletedCorewords.Add(originCoreword);
                     }
