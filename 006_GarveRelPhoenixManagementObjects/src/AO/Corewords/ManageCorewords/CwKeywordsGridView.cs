@@ -216,12 +216,12 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO.Corewords.ManageCorewords
         }
 
         /// <summary>
-        /// CellContentClick also fires for the header row with RowIndex -1. This handler does not
-        /// check for that.
+        /// CellContentClick also fires for the header row with RowIndex -1. This handler ignores
+        /// that row.
         /// </summary>
         private void GridView_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
-            if (e.ColumnIndex == this._indexColumnAddLink)
+            if (e.ColumnIndex == this._indexColumnAddLink && e.RowIndex >= 0)
             {
                 // The add link is not disabled for keywords that are already selected.
                 // AddCorewords relies on the Distinct count, so adding a duplicate does not use up
