@@ -182,14 +182,16 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO.Corewords.ManageCorewords
 
         protected override void OnCellPainting(DataGridViewCellPaintingEventArgs e)
         {
-            // The keyword text is drawn over the cell and the default painting is not cancelled.
+            // The cell is painted without its background, the keyword text is drawn over it and the default painting is cancelled.
             // The leading space gives a small left margin.
             if (e.ColumnIndex == 0 && this._dataCollection != null && e.RowIndex >= 0 && e.RowIndex < this._dataCollection.Count)
             {
                 string drawWord = " " + this._dataCollection[e.RowIndex].KeywordName;
                 Rectangle row = e.CellBounds;
+                e.Paint(row, DataGridViewPaintParts.All & ~(DataGridViewPaintParts.Background | DataGridViewPaintParts.SelectionBackground));
                 e.Graphics.DrawString(drawWord, this.CellTextFont, Brushes.Black,
                     new RectangleF(row.Left, row.Top, row.Width, row.Height), this.CellStringFormat);
+                e.Handled = true;
             }
         }
 
