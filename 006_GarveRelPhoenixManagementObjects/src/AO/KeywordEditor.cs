@@ -441,11 +441,11 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
                         {
                             // Campaign and ad group are compared independently, so one can show
                             // the multi-selected marker while the other still shows a single name.
-                            if (!campName_Temp.Equals(keyword.CampaignName))
+                            if (!string.Equals(campName_Temp, keyword.CampaignName))
                             {
                                 isCampMulti = true;
                             }
-                            if (!groupName_Temp.Equals(keyword.AdGroupName))
+                            if (!string.Equals(groupName_Temp, keyword.AdGroupName))
                             {
                                 isGroupMulti = true;
                             }
@@ -460,11 +460,11 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
                         }
                         else
                         {
-                            if (!campName_Temp.Equals(item.Properties["recmplanname"] as string))
+                            if (!string.Equals(campName_Temp, item.Properties["recmplanname"] as string))
                             {
                                 isCampMulti = true;
                             }
-                            if (!groupName_Temp.Equals(item.Properties["recmunitname"] as string))
+                            if (!string.Equals(groupName_Temp, item.Properties["recmunitname"] as string))
                             {
                                 isGroupMulti = true;
                             }
