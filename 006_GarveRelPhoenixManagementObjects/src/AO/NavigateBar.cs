@@ -100,8 +100,8 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
         /// <param name="idea">要导航的创意对象</param>
         public void SetNavigate(AOIdeaBase idea)
         {
-            // The idea argument is not passed on; the path is always set from null.
-            navigateLink.SetNavigate(null);
+            // The idea argument is passed on so the path is set from it.
+            navigateLink.SetNavigate(idea);
         }
 
         /// <summary>
