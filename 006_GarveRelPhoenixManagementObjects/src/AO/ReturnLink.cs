@@ -44,7 +44,10 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
             if (disposing && (this.components != null))
             {
                 this.components.Dispose();
-                // Reached only when disposing with a non-null components container.
+            }
+            if (disposing)
+            {
+                // Reached whenever disposing, with or without a components container.
                 UnsubscribeCultureChangedEvent();
             }
             base.Dispose(disposing);
