@@ -84,9 +84,9 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
                     // ideas applied still ends at 100/100.
                     RefreshProgress(100, 100);
                     FillGridView();
-                    // Unlike the other UI updates, this label write and the button enable below
-                    // happen directly on the pool thread.
-                    this.lblCurrentInfo.Text = SR.AO_Save_Complete;
+                    // Like the other UI updates, this label write and the button enable below
+                    // are marshalled to the UI thread.
+                    this.BeginInvoke(new Action(() => this.lblCurrentInfo.Text = SR.AO_Save_Complete));
                     SetGridViewVisible(true);
                 }
                 catch
@@ -94,7 +94,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
                 }
                 finally
                 {
-                    closeBtn.Enabled = true;
+                    this.BeginInvoke(new Action(() => closeBtn.Enabled = true));
                 }
             }, IdeaList);
         }
