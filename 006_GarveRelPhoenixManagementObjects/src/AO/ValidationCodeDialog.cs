@@ -55,12 +55,12 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
                 this.GetValidationCode();
             }
 
-            // Closing inside the constructor ends with Cancel, so callers must check DialogResult
+            // Closing once the form has loaded ends with Cancel, so callers must check DialogResult
             // before using the query result.
             if (!this.getVCodeSuccessful)
             {
                 this.DialogResult = DialogResult.Cancel;
-                this.Close();
+                this.Load += delegate { this.Close(); };
             }
         }
         #endregion
@@ -131,10 +131,14 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
             this.validationCode = vcode;
             using (MemoryStream ms = new MemoryStream())
             {
-                // The stream is written and then read from its current position; Image.FromStream
-                // is given the stream as it stands after the write.
+                // The stream is written and rewound; the decoded image is copied so that it does
+                // not depend on the stream once the stream is disposed.
                 ms.Write(vcode.VCode, 0, vcode.VCode.Length);
-                this.imgVCode.Image = Image.FromStream(ms);
+                ms.Position = 0;
+                using (Image img = Image.FromStream(ms))
+                {
+                    this.imgVCode.Image = new Bitmap(img);
+                }
             }
         }
 
