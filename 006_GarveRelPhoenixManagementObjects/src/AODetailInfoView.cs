@@ -208,6 +208,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
                 lblIdea1.Visible = true;
                 lblIdea1ViewDetail.Visible = true;
                 pictIdea1.Visible = true;
+                lblNoAOShowing.Visible = false;
                 lblIdea2.Visible = false;
                 lblIdea2ViewDetail.Visible = false;
                 pbUpdated2.Visible = false;
