@@ -552,7 +552,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard
                     {
                         throw new Exception("exception:dataCol2 is null");
                     }
-                    DataCollection1 = dataCol2;
+                    dataCol1 = dataCol2;
                     DataCollection2 = null;
                 }
             }
