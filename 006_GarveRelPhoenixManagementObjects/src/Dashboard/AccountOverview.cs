@@ -385,7 +385,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard
                 // When the dashboard is tracking another account than the one currently selected,
                 // the bind is skipped so that one account's data is not shown under another's
                 // name.
-                if (DashboardManager.Instance.CurrentAccount != null && DashboardManager.Instance.CurrentAccount.ID != SEMObjectManagementManager.Manager.CurrentAccount.ID)
+                if (DashboardManager.Instance.CurrentAccount != null && SEMObjectManagementManager.Manager.CurrentAccount != null && DashboardManager.Instance.CurrentAccount.ID != SEMObjectManagementManager.Manager.CurrentAccount.ID)
                 {
                     return;
                 }
@@ -1426,6 +1426,10 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard
             // yesterday, the rank range and the trend range; a range array counts only with at
             // least two entries. The rank start replaces the default outright, even when it is
             // later.
+            if (this.currentAccount == null)
+            {
+                return;
+            }
             DateTime[] dateRank = RankManagement.Instance.GetDateRange(this.currentAccount.ID);
             DateTime[] dateTrend = DashBoardConfig.Instance.GetDateRange(this.currentAccount.ID);
 
