@@ -23,6 +23,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard
         public Func<bool> AccountConfirm;
 
         int retryTimes = 0;
+        bool cancelRequested = false;
 
         #region 初始化方法
 
@@ -225,11 +226,17 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard
                     // The whole form is disabled while the cancel is carried out, so no further
                     // input is taken.
                     DisibleForm();
+                    cancelRequested = true;
                     RefreshLblCurrentInfo(string.Empty);
                     break;
                 case OnlineManagerStatus.Idle:
                     SetCancelButtonEnabled(true);
                     SetProgressBar(0, 0);
+                    if (cancelRequested)
+                    {
+                        EnableForm();
+                        CloseForm(OnlineManagerStatus.Failed);
+                    }
                     break;
             }
         }
