@@ -193,13 +193,13 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard
                     }
                 }
 
-                range = (DateTime[])menuItem.Tag;
+                range = menuItem != null ? (DateTime[])menuItem.Tag : null;
                 this.InitDateRange = chartSource.LastDateRange;
 
                 // The saved LastDateRange can differ from the tagged range of the saved menu
                 // index. In that case it is shown as an extra custom entry and checked, so the
                 // label matches the range in use.
-                if (range[0] != dateRange[0] || range[1] != dateRange[1])
+                if (range == null || range[0] != dateRange[0] || range[1] != dateRange[1])
                 {
                     AddOldRangeMenu(dateRange);
                 }
