@@ -1070,9 +1070,12 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard.Rank
                 }
             }
 
-            // FolderId is cleared here as well. InitControlState reads it back for the folder
-            // level on the next initialisation.
-            module2SourceObject.FolderId = null;
+            // FolderId is cleared here only outside the monitored-folder level. InitControlState
+            // reads it back for the folder level on the next initialisation.
+            if (module2SourceObject.LevelMenuIndex != MAX_CUSTOMIZE_ITEMS)
+            {
+                module2SourceObject.FolderId = null;
+            }
 
             //只改变显示数量，不重新查询
             this.isCountChanged = true;
