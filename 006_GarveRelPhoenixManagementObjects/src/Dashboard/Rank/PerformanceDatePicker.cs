@@ -98,13 +98,13 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard.Rank
 
         /// <summary>
         /// This rechecks the item at the saved DateMenuIndex and overwrites LastDateRange with that
-        /// item's current Tag. An index outside the menu throws.
+        /// item's current Tag. An index outside the menu is ignored.
         /// </summary>
         public void ResetMenu()
         {
             if (module2SourceObject != null)
             {
-                if (module2SourceObject.DateMenuIndex != null)
+                if (module2SourceObject.DateMenuIndex != null && module2SourceObject.DateMenuIndex <= DropDownItems.Count - 1)
                 {
                     ToolStripMenuItem toolItem = this.DropDownItems[module2SourceObject.DateMenuIndex.Value] as ToolStripMenuItem;
                     if (toolItem != null)
@@ -202,11 +202,11 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard.Rank
             {
                 DropDownItems.Clear();
                 DropDownItems.AddRange(BuildMenuItem_Time());
+                DropDownItems.AddRange(InitBuildCustmizedMenu());
 
                 ToolStripMenuItem toolItem = null;
-                // DateMenuIndex may point past the rebuilt menu, because custom items are not
-                // re-added here. An index beyond the last item is ignored, and the button keeps
-                // the "yesterday" check set by BuildMenuItem_Time.
+                // DateMenuIndex may point past the rebuilt menu. An index beyond the last item
+                // is ignored, and the button keeps the "yesterday" check set by BuildMenuItem_Time.
                 if (module2SourceObject.DateMenuIndex != null && module2SourceObject.DateMenuIndex <= DropDownItems.Count - 1)
                 {
                     clearCheckState();
@@ -581,10 +581,8 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard.Rank
             if (customizeRanges.Count == MAX_CUSTOMIZE_ITEMS)
             {
                 customizeRanges.RemoveAt(0);
-                // Index 5 is the fixed "last month" item, not the oldest custom range, which sits
-                // at index 6. This removal keeps the custom list and the menu the same length only
-                // if no custom items were ever added to the menu beyond that point.
-                DropDownItems.RemoveAt(5);
+                // The oldest custom range sits at index 6, just after the six fixed items.
+                DropDownItems.RemoveAt(6);
             }
 
             customizeRanges.Add(range);
