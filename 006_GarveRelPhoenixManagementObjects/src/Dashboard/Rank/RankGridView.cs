@@ -1153,14 +1153,15 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard.Rank
 
         /// <summary>
         /// This is the number of leading columns that carry no metric: row number and name, plus
-        /// campaign for ad groups, plus ad group for ads and keywords. Any other level, including
-        /// Rank_PresetCampaign, gets -1, which excludes no column.
+        /// campaign for ad groups, plus ad group for ads and keywords. Any other level gets -1,
+        /// which excludes no column.
         /// </summary>
         private int invalidSortColumnCount()
         {
             switch (objectType)
             {
                 case SEMObjectDetailType.Rank_Account:
+                case SEMObjectDetailType.Rank_PresetCampaign:
                 case SEMObjectDetailType.Rank_Campaign:
                 case SEMObjectDetailType.Rank_CampaignFolder:
                     return 2;
