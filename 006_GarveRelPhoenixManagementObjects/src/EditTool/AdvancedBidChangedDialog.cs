@@ -281,10 +281,16 @@ namespace GarveRel.PhoenixManagementObjects.Design.EditTool
                                                             // Copies the dialog's culture onto the worker
                                                             // thread, so the update runs under the same culture
                                                             // the values were computed in.
-                                                            Thread.CurrentThread.CurrentCulture =
-                                                            Thread.CurrentThread.CurrentUICulture = CultureChanger.CurrentCultureInfo;
-                                                            SEMObjectManagementManager.Manager.UpdateObjects(changeList, "Price", results);
-                                                            autoEvent.Set();
+                                                            try
+                                                            {
+                                                                Thread.CurrentThread.CurrentCulture =
+                                                                Thread.CurrentThread.CurrentUICulture = CultureChanger.CurrentCultureInfo;
+                                                                SEMObjectManagementManager.Manager.UpdateObjects(changeList, "Price", results);
+                                                            }
+                                                            finally
+                                                            {
+                                                                autoEvent.Set();
+                                                            }
                                                         }, false,
                                                             true, true);
 
