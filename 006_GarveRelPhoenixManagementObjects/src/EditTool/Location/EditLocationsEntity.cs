@@ -43,7 +43,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.EditTool.Location
         {
             // A campaign with no target keeps RemainingLocs null; SetNewLocs never reads it for
             // such a campaign.
-            if (OriginalLocs[0] == "-1")
+            if (OriginalLocs.Length == 1 && OriginalLocs[0] == "-1")
             {
                 return;
             }
