@@ -381,6 +381,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR.KRG
             List<SEMObjectBase> tempAdgroup = new List<SEMObjectBase>();
             tempAdgroup.AddRange(cbAdgroups);
             cbAdgroup.Items.Clear();
+            cbAdgroup.DisableItemIndexs = new int[0];
             cbAdgroups.Clear();
 
             cbAdgroup.Items.Add(SR.KR_PARENT_SELECT_ADGROUP);
@@ -584,7 +585,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR.KRG
         {
             // This relies on the "new ad group" entry sitting at index 1, directly after the
             // placeholder, which is where it is inserted when a campaign is chosen.
-            if (1 == cbAdgroup.SelectedIndex)
+            if (1 == cbAdgroup.SelectedIndex && Entrance.ChooseAdgroup != entrance)
             {
                 return true;
             }
