@@ -126,8 +126,8 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR.KRG
             //1. 准备图片文件
             dicObjTypeImages = new Dictionary<SEMObjectDetailType, int>();
 
-            // If the runtime theme is null, no images are registered, and the ImageList assignment
-            // below then throws on the null theme.
+            // If the runtime theme is null, no images are registered and no ImageList is
+            // assigned.
             Theme currentTheme = PresentationServiceContainer.GetService<ThemeService>().RuntimeTheme;
             if (null != currentTheme)
             {
@@ -138,7 +138,10 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR.KRG
             }
 
             //2. 将ImageList赋给ObjectTree
-            GetTreeViewObject().ImageList = currentTheme.Pixel16ImageList;
+            if (null != currentTheme)
+            {
+                GetTreeViewObject().ImageList = currentTheme.Pixel16ImageList;
+            }
         }
 
         public virtual SEMObjectTreeView GetTreeViewObject()
