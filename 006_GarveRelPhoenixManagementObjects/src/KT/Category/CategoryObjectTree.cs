@@ -106,8 +106,8 @@ namespace GarveRel.PhoenixManagementObjects.Design.KT.Category
                 dicObjTypeImages.Add(SEMObjectDetailType.KTAllCategory, currentTheme.GetPixel16ImageIndex("display_all.png"));
                 dicObjTypeImages.Add(SEMObjectDetailType.KTCategory, currentTheme.GetPixel16ImageIndex("first_catalog.png"));
                 dicObjTypeImages.Add(SEMObjectDetailType.KTSecondCategory, currentTheme.GetPixel16ImageIndex("second_catalog.png"));
+                this.treeViewObject.ImageList = currentTheme.Pixel16ImageList;
             }
-            this.treeViewObject.ImageList = currentTheme.Pixel16ImageList;
         }
 
         /// <summary>
@@ -131,6 +131,10 @@ namespace GarveRel.PhoenixManagementObjects.Design.KT.Category
         {
             Point clientPoint = this.treeViewObject.PointToClient(new Point(e.X, e.Y));
             TreeNode target = this.treeViewObject.GetNodeAt(clientPoint);
+            if (target == null)
+            {
+                return;
+            }
             this.Move(sourceNode, target);
         }
 
@@ -282,7 +286,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KT.Category
             TreeNode catNode = this.CreateCategoryTreeNode(cat);
             // The placeholder node is the only child of the root while no category exists, so it
             // is cleared before the first real category is added.
-            if (this.RootNode.Nodes[0] == this.emptyNode)
+            if (this.RootNode.Nodes.Count > 0 && this.RootNode.Nodes[0] == this.emptyNode)
             {
                 this.RootNode.Nodes.Clear();
             }
@@ -448,6 +452,13 @@ namespace GarveRel.PhoenixManagementObjects.Design.KT.Category
             toolStripMenuItemDeleteCategorie.Image = SEMObjectDesignUtils.DicContextMenuImages[ContextMenuImage.Delete_Category];
             toolStripMenuItemDeleteCategorie.Click += delegate { this.DeleteCategory(); };
             contextMenuStrip.Items.Add(toolStripMenuItemDeleteCategorie);
+            contextMenuStrip.Opening += delegate(object sender, CancelEventArgs e)
+            {
+                if (this.selectedCategory == null)
+                {
+                    e.Cancel = true;
+                }
+            };
             this.treeViewObject.ContextMenuStrip = contextMenuStrip;
         }
 
