@@ -150,6 +150,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KT.Export
             // always returns whether the export succeeds or throws.
             System.Threading.AutoResetEvent resetEvent = new System.Threading.AutoResetEvent(false);
             string errorMessage = string.Empty;
+            string[] keywords = GetSeletectKeywords();
 
             GarveRel.Shared.TaskRunner.TaskRunnerInstance.RunAction(() =>
             {
@@ -161,7 +162,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KT.Export
                 try
                 {
                     IExport export = new ExportToFile(saveFileFullName);
-                    export.Export(GetSeletectKeywords());
+                    export.Export(keywords);
                 }
                 catch (System.IO.IOException ioEx)
                 {
@@ -255,6 +256,8 @@ namespace GarveRel.PhoenixManagementObjects.Design.KT.Export
             System.Threading.AutoResetEvent resetEvent = new System.Threading.AutoResetEvent(false);
             string errorMessage = string.Empty;
             ProgressTask exportTask=null;
+            var selectedAccount = this.exportOption.SelectedAccount;
+            string[] keywords = GetSeletectKeywords();
             GarveRel.Shared.TaskRunner.TaskRunnerInstance.RunAction(() =>
             {
                 System.Threading.Thread.CurrentThread.CurrentUICulture = System.Threading.Thread.CurrentThread.CurrentCulture = CultureChanger.CurrentCultureInfo;
@@ -271,8 +274,8 @@ namespace GarveRel.PhoenixManagementObjects.Design.KT.Export
                 exportTask = GarveRel.Shared.TaskRunner.TaskRunnerInstance.AddProgressTask(0.9);
                 try
                 {
-                    IExport export = new ExportToAccount(this.exportOption.SelectedAccount, camp, adgroup, matchType);
-                    export.Export(GetSeletectKeywords());
+                    IExport export = new ExportToAccount(selectedAccount, camp, adgroup, matchType);
+                    export.Export(keywords);
                 }
                 catch (Exception ex)
                 {
