@@ -230,14 +230,13 @@ namespace GarveRel.PhoenixManagementObjects.Design.KT.Export
         }
 
         /// <summary>
-        /// Returns null, not an empty list, for null or empty input, so the callers' loops and
-        /// Count() would then throw. Each group of second categories sharing a parent ID becomes
+        /// Returns an empty list for null or empty input. Each group of second categories sharing a parent ID becomes
         /// one campaign named after that parent from the cache. Each second category becomes one ad
         /// group holding its keywords.
         /// </summary>
         private IEnumerable<SEMObjectBase> ConvertKTSecCatToPhoenixCamps(IEnumerable<KTSecondCategory> secondCategories)
         {
-            if (secondCategories == null || secondCategories.Count() == 0) return null;
+            if (secondCategories == null || secondCategories.Count() == 0) return new List<SEMObjectBase>();
             List<SEMObjectBase> ret = new List<SEMObjectBase>();
 
             foreach (var refCat in secondCategories.GroupBy<KTSecondCategory, long>(s => s.Parent.ID))
