@@ -173,10 +173,9 @@ namespace GarveRel.PhoenixManagementObjects.Design.KT.Import {
             int resultCount = 0;
             int firstOccurance = -1;
             foreach (DataGridViewRow dr in accountGridView.Rows) {
-                // Only rows whose name contains the query become visible; the name is lowercased
-                // but the query is not, so a query with upper-case letters matches nothing. An
-                // empty query matches every row.
-                dr.Visible = dr.Cells[0].Value.ToString().ToLower().Contains(query);
+                // Only rows whose name contains the query become visible; both the name and the
+                // query are lowercased, so matching ignores case. An empty query matches every row.
+                dr.Visible = dr.Cells[0].Value.ToString().ToLower().Contains(query.ToLower());
                 if (dr.Visible) {
                     if (firstOccurance == -1) {
                         firstOccurance = dr.Index;
