@@ -265,6 +265,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KT.Import
 
             if (importByKeywordRadioBtn.Checked)
             {
+                importService = null;
                 if (cbSelCtrl.SelectedCampaign != null && cbSelCtrl.SelectedAdGroup == null)
                 {
                     importService = ImportModeObjectProvider.GetImport(currentAccount, cbSelCtrl.SelectedCampaign, preferNative);
