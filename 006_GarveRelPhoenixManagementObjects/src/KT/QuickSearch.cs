@@ -106,7 +106,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KT
             {
                 this.Focus();
                 this.txtSearch.Text = string.Empty;
-                this.btnQuery.PerformClick();
+                this.DoSearch();
             }
         }
 
