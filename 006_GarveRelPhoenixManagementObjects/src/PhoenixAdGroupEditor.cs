@@ -40,7 +40,6 @@ namespace GarveRel.PhoenixManagementObjects.Design
             : this(null, null)
         {
             this.ExactNegativeWord = null;
-            InitializeComponent();
         }
 
         public PhoenixAdGroupEditor(SelectedObject sourceSEMObjs, QuickEditorSourceObject parentSource)
@@ -337,10 +336,11 @@ namespace GarveRel.PhoenixManagementObjects.Design
             {
                 return;
             }
-            // This assumes the clipboard holds a PhoenixAdGroup. Only ExcludeWord is written to
-            // the selection, although the display also uses the clipboard's exact words.
+            // This assumes the clipboard holds a PhoenixAdGroup. Both the phrase and the exact
+            // negative words are written to the selection.
             PhoenixAdGroup adgroup = ClipboardObject.SingletonInstance.AdGroup as PhoenixAdGroup;
             base.SetProperty(PhoenixAdGroupProperty.ExcludeWord, adgroup.ExcludeWord);
+            base.SetProperty(PhoenixAdGroupProperty.ExactNegativeWord, adgroup.ExactNegativeWord);
             UpdateExcludeWordStatus(adgroup.ExcludeWord, adgroup.ExactNegativeWord);
         }
 
