@@ -61,6 +61,15 @@ namespace GarveRel.PhoenixManagementObjects.Design
             UnsubscribeCultureChangedEvent();
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                UnsubscribeCultureChangedEvent();
+            }
+            base.Dispose(disposing);
+        }
+
         #region Culture Change Event Process
         private void UnsubscribeCultureChangedEvent()
         {
