@@ -96,6 +96,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
             previewEngine = phoenixAdToPreviewBase;
             if (previewEngine == null)
             {
+                previewEngine = PhoenixAdToPPPreview.Instance;
                 NormalizedViewControl(true, false, false);//将其设置为PP预览
                 return;
             }
