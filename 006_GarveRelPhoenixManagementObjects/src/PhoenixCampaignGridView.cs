@@ -58,12 +58,20 @@ namespace GarveRel.PhoenixManagementObjects.Design
         }
 
         /// <summary>
-        /// The finalizer unsubscribes from the CultureChanger singleton. While the subscription
-        /// exists, the singleton's event keeps this grid reachable.
+        /// The handler is removed when the grid is disposed, and again here in the finalizer.
         /// </summary>
         ~PhoenixCampaignGridView()
         {
             this.UnsubscribeCultureChangedEvent();
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                this.UnsubscribeCultureChangedEvent();
+            }
+            base.Dispose(disposing);
         }
 
         #endregion
