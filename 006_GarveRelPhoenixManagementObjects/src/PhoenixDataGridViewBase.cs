@@ -100,6 +100,15 @@ namespace GarveRel.PhoenixManagementObjects.Design
             UnsubscribeCultureChangedEvent();
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                UnsubscribeCultureChangedEvent();
+            }
+            base.Dispose(disposing);
+        }
+
         private void UnsubscribeCultureChangedEvent()
         {
             CultureChanger.Instance.cultureChanged -= CultureChangedHandler;
