@@ -13,7 +13,6 @@ namespace GarveRel.PhoenixManagementObjects.Design
         public PhoenixFolderEditor()
             : this(null, null)
         {
-            InitializeComponent();
         }
         
         public PhoenixFolderEditor(SelectedObject sourceSEMObjs, QuickEditorSourceObject parentSource)
