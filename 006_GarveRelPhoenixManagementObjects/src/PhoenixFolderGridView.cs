@@ -49,12 +49,20 @@ namespace GarveRel.PhoenixManagementObjects.Design
         }
 
         /// <summary>
-        /// Removes the handler from the finalizer; while subscribed, the event itself keeps this
-        /// object reachable.
+        /// The handler is removed when the grid is disposed, and again here in the finalizer.
         /// </summary>
         ~PhoenixFolderGridView()
         {
             UnsubscribeCultureChangedEvent();
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                UnsubscribeCultureChangedEvent();
+            }
+            base.Dispose(disposing);
         }
 
         private void UnsubscribeCultureChangedEvent()
