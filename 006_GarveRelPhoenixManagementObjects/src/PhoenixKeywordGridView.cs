@@ -43,8 +43,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
         }
 
         /// <summary>
-        /// The handler is removed only in the finalizer, so the CultureChanger singleton keeps this
-        /// grid alive until then.
+        /// The handler is removed when the grid is disposed, and again here in the finalizer.
         /// </summary>
         ~PhoenixKeywordGridView()
         {
@@ -64,6 +63,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
         private void SubscribeCultureChangedEvent()
         {
             CultureChanger.Instance.cultureChanged += CultureChangedHandler;
+            Disposed += (sender, e) => UnsubscribeCultureChangedEvent();
         }
 
         private void CultureChangedHandler(object sender, CultureChangeEvent e)
