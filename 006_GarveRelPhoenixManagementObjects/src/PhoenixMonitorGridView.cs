@@ -41,12 +41,16 @@ namespace GarveRel.PhoenixManagementObjects.Design
             this.InitSEMObjectPropertyUpdate();
         }
         /// <summary>
-        /// The finalizer unsubscribes from the CultureChanger singleton. While the handler is still
-        /// registered, that subscription keeps this grid reachable.
+        /// The handler is removed when the grid is disposed, and again here in the finalizer.
         /// </summary>
         ~PhoenixMonitorGridView()
         {
             this.UnsubscribeCultureChangedEvent();
+        }
+        protected override void Dispose(bool disposing)
+        {
+            this.UnsubscribeCultureChangedEvent();
+            base.Dispose(disposing);
         }
         private void InitSEMObjectPropertyUpdate()
         {
@@ -423,9 +427,9 @@ namespace GarveRel.PhoenixManagementObjects.Design
                     return keyword.PCLinkUrl != cellValue;
                 case PhoenixKeywordProperty.MobileLinkUrl:
                     cellValue = SEMObjectDesignUtils.AutoHttpPrefix(cellValue);
-                    // The mobile URL is capped at 36 characters, far below the PC URL's 1024, and
-                    // the cap counts the added scheme prefix.
-                    TrimString(ref cellValue, 36);
+                    // The mobile URL is capped at 1024 characters, like the PC URL, and the cap
+                    // counts the added scheme prefix.
+                    TrimString(ref cellValue, 1024);
                     propertyValue = cellValue;
                     return keyword.MobileLinkUrl != cellValue;
                 default:
