@@ -467,7 +467,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
             // template, not the order the columns appear in.
             return string.Format(SectionKeywordStart, SR.ExportTemplate_PropertyName_Keyword,
                                  PhoenixKeywordProperty.Quality.GetText(), SR.ExportTemplate_PropertyName_Pause,
-                                 SR.ExportTemplate_PropertyName_Price, PhoenixKeywordProperty.Pause.GetText(),
+                                 SR.ExportTemplate_PropertyName_Price, PhoenixKeywordProperty.KeywordStatus.GetText(),
                                  PhoenixKeywordProperty.MatchType.GetText());
         }
 
