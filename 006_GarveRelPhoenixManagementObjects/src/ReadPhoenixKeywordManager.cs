@@ -193,9 +193,9 @@ namespace GarveRel.PhoenixManagementObjects.Design
             }
 
             // 针对移动新建计划，不用importkeyword存储pclinkurl,该字段在移动计划中不存在，故该包含了pc pclinkurl
-            PhoenixCampaign campaign = keyword.Parent.Parent as PhoenixCampaign;
-            // Assumes the parent's parent is a PhoenixCampaign; if FindParent returns a group
-            // outside a campaign the cast gives null and this line throws.
+            PhoenixCampaign campaign = (keyword.Parent as PhoenixCampaign) ?? (keyword.Parent.Parent as PhoenixCampaign);
+            // Takes the parent itself when it is a PhoenixCampaign, otherwise the parent's parent;
+            // if FindParent returns a group outside a campaign the cast gives null and this line throws.
             if (campaign.Device == DeviceStatus.OnlyM)
             {
                 keyword.LinkUrl = string.Empty;
