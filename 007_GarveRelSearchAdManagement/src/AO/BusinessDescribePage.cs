@@ -421,10 +421,10 @@ namespace GarveRel.Search.AdManagement.AO
                 return;
             }
 
-            // If the account is not confirmed, the page is left without fetching keywords and
-            // without cancelling.
+            // If the account is not confirmed, leaving is cancelled without fetching keywords.
             if (!AccountConfirmManagement.ConfirmAccount())
             {
+                e.Cancel = true;
                 return;
             }
 
