@@ -77,10 +77,13 @@ namespace GarveRel.Search.AdManagement.AO.EOS
                 return;
             }
                 
-            // A failed confirmation returns without cancelling, so the page is left but none of
+            // A failed confirmation cancels the navigation, so the page is not left while none of
             // the inputs below are stored.
             if (!AccountConfirmManagement.ConfirmAccount())
+            {
+                e.Cancel = true;
                 return;
+            }
 
             // Budgets are stored times 100, e.g. 50 becomes 5000; a maximum of -1 is stored
             // unscaled as -1.
