@@ -275,6 +275,13 @@ namespace GarveRel.Search.AdManagement
                 user.HashedPsd = "";
             }
 
+            if (SEMOnlineManager.InvalidatePassword.Contains(user.ID))
+            {
+                RemoveConfirmCacheItme(user.ID);
+                user.Password = "";
+                user.HashedPsd = "";
+            }
+
             if (confirmCache.ContainsKey(user.ID))
             {
                 if (SecurityManager.SecurityManager.CheckUseLevel(user) && SecurityManager.SecurityManager.CheckLastUseAPITime(user))
