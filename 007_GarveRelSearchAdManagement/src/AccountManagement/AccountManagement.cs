@@ -409,7 +409,7 @@ namespace GarveRel.Search.AdManagement.AccountManagement
 
         void RecoverDBFile(string backupFile, string dbPath)
         {
-            File.Copy(backupFile, dbPath);
+            File.Copy(backupFile, dbPath, true);
         }
 
         private bool ValidationAccount(long accountId)
