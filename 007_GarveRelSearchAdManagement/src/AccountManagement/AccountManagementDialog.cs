@@ -246,10 +246,9 @@ namespace GarveRel.Search.AdManagement.AccountManagement
                         dialog.RefreshAccountList = () =>
                         {
                             // The refresh callback reloads the list with the multi-account prompt
-                            // suppressed. It always returns the Beidou list, whichever engine the
-                            // editor runs on.
+                            // suppressed. It returns the list for the engine the editor runs on.
                             SecurityManager.SecurityManager.GetUserAccountList(true);//忽略多账户命令
-                            return SecurityManager.SecurityManager.BeidouAccountsList;
+                            return SEMObjectServicesContainer.IsPhoenixEditor ? SecurityManager.SecurityManager.PhoenixAccountsList : SecurityManager.SecurityManager.BeidouAccountsList;
                         };
                         DialogResult result = dialog.ShowDialog(this);
                         if (result == System.Windows.Forms.DialogResult.OK)
@@ -498,6 +497,8 @@ namespace GarveRel.Search.AdManagement.AccountManagement
                     AutoResetEvent autoEventLoadUsers = new AutoResetEvent(false);
                     TaskRunner.TaskRunnerInstance.RunAction(() =>
                     {
+                      try
+                      {
                         TaskRunner.TaskRunnerInstance.ReportMessage(null, SR.InitDownloadAccountList);
 
                         TaskRunner.TaskRunnerInstance.BeginAllProgressTasks();
@@ -509,10 +510,13 @@ namespace GarveRel.Search.AdManagement.AccountManagement
                         addAccountAction(true, 0.8);
                         TaskRunner.TaskRunnerInstance.EndNewLevelProgressTask();
                         TaskRunner.TaskRunnerInstance.EndAllProgressTasks();
-
+                      }
+                      finally
+                      {
                         // This signal must be reached, or WaitOne below never returns and the
                         // dialog stays blocked.
                         autoEventLoadUsers.Set();
+                      }
                     },
                     false, true, true);
                     // The wait keeps the grid update below from starting before both CreateUsers
