@@ -1986,8 +1986,9 @@ namespace GarveRel.Search.AdManagement
                     foreach (var item in fileNames)
                     {
                         isCompleted = false;
-                        // Each file is retried every 50 ms until its delete succeeds; there is no
-                        // retry limit, so shutdown waits for any locked package file.
+                        // Each file is retried every 50 ms, up to 10 tries; a file that still
+                        // cannot be deleted is logged and skipped, so shutdown does not wait on it.
+                        int tries = 0;
                         while (!isCompleted)
                         {
                             try
@@ -1995,10 +1996,17 @@ namespace GarveRel.Search.AdManagement
                                 File.Delete(item);
                                 isCompleted = true;
                             }
-                            catch
+                            catch (Exception ex)
                             {
-                                System.Threading.Thread.Sleep(50);
-                                isCompleted = false;
+                                if (++tries >= 10)
+                                {
+                                    ExceptionHandler.LogError(ex);
+                                    isCompleted = true;
+                                }
+                                else
+                                {
+                                    System.Threading.Thread.Sleep(50);
+                                }
                             }
                         }
                     }
