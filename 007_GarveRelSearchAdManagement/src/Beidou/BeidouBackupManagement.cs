@@ -1254,20 +1254,26 @@ namespace GarveRel.Search.AdManagement.Beidou
 
         private int threadCount;
         /// <summary>
-        /// Each call raises threadCount before queueing and the worker lowers it when done, so a
-        /// non-zero value means copies are still running. A missing source file is skipped
-        /// silently.
+        /// Each call raises threadCount before copying and lowers it when done, so a non-zero
+        /// value means a copy is still running. A missing source file is skipped silently.
         /// </summary>
         private void CopyImage(string orgPath, string destPath)
         {
             Interlocked.Increment(ref threadCount);
-            ThreadPool.QueueUserWorkItem(delegate(object paths)
+            WaitCallback copy = delegate(object paths)
             {
                 var org = (paths as string[])[0];
                 var dest = (paths as string[])[1];
-                if (File.Exists(org)) File.Copy(org, dest);
-                Interlocked.Decrement(ref threadCount);
-            }, new string[] { orgPath ,destPath});
+                try
+                {
+                    if (File.Exists(org)) File.Copy(org, dest);
+                }
+                finally
+                {
+                    Interlocked.Decrement(ref threadCount);
+                }
+            };
+            copy(new string[] { orgPath ,destPath});
         }
         /// <summary>
         /// Copies one creative image out of the extraction folder into the current account's image
@@ -1352,8 +1358,8 @@ namespace GarveRel.Search.AdManagement.Beidou
             string targetFile = Path.Combine(LocationInstance.PathBeidouImage, res);
             try
             {
-                // The copy is only queued on the thread pool, so this returns the path before the
-                // file exists. File.Copy does not overwrite, which is why the name clash is
+                // The copy finishes before this returns, so the file exists when the path is
+                // used. File.Copy does not overwrite, which is why the name clash is
                 // resolved first.
                 this.CopyImage(orgFile, targetFile);
                 return res;
