@@ -142,10 +142,13 @@ namespace GarveRel.Search.AdManagement.Beidou
                                         if (!string.IsNullOrEmpty(creative.ImageFullName)
                                             && string.IsNullOrEmpty(creative.UrlParameter))
                                         {
-                                            // The image path is the key, so when the same image is
-                                            // used in two groups Add throws, and the catch below
-                                            // turns that into a false result.
-                                            imgFileDirs.Add(creative.ImageFullName, Path.Combine(firstDir, secondDir));
+                                            // The image path is the key, so an image used more than
+                                            // once is exported into the first group folder that
+                                            // uses it.
+                                            if (!imgFileDirs.ContainsKey(creative.ImageFullName))
+                                            {
+                                                imgFileDirs.Add(creative.ImageFullName, Path.Combine(firstDir, secondDir));
+                                            }
                                         }
                                     }
                                     if (TaskRunner.TaskRunnerInstance.IsCancelPending)
