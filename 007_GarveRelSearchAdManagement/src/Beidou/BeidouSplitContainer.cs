@@ -106,8 +106,8 @@ namespace GarveRel.Search.AdManagement.Beidou
             set
             {
                 this.isHideLeftPanel = value;
-                // Only hiding is handled here; setting false updates the flag and nothing else, so
-                // the divider stays at 0 and remains locked.
+                // Hiding moves the divider to 0 and locks it; showing unlocks it and restores the
+                // favourite distance, else the saved one, as the base does.
                 if (this.isHideLeftPanel)
                 {
                     // Saved before the divider moves to 0, so the old width can be restored later;
@@ -117,6 +117,10 @@ namespace GarveRel.Search.AdManagement.Beidou
                     this.SplitterWidth = this.HIDE_LEFT_PANEL_SPLITTER_WITH;
                     this.IsSplitterFixed = true;
                     this.Invalidate();
+                }
+                else
+                {
+                    base.IsHideLeftPanel = value;
                 }
             }
         }
