@@ -244,14 +244,8 @@ namespace GarveRel.Search.AdManagement
                     downloadInfo.HasFinished = true;
                     break;
                 case OnlineManagerStatus.Failed:
-                    // On failure LastDownloadDate is stamped with the current local time, outside
-                    // any notification-disabling scope.
-                    SEMObjectManagementManager.Manager.UpdateObjectsAndBaks(
-                                    (SEMAccountBase)CurrentAccount,
-                                    new[] { CurrentAccount },
-                                    "LastDownloadDate",
-                                    DateTime.Now
-                                    );
+                    // On failure LastDownloadDate is left as it was, since nothing was fully
+                    // downloaded.
                     try
                     {
                         OnDownloadFinished(
