@@ -150,6 +150,8 @@ namespace GarveRel.Search.AdManagement
                 AutoResetEvent autoEventLoadUsers = new AutoResetEvent(false);
                 TaskRunner.TaskRunnerInstance.RunAction(delegate
                 {
+                    try
+                    {
                     TaskRunner.TaskRunnerInstance.ReportMessage(null, SR.InitAccountList);
 
                     TaskRunner.TaskRunnerInstance.BeginAllProgressTasks();
@@ -160,12 +162,15 @@ namespace GarveRel.Search.AdManagement
                     enumUsers = SEMObjectManagementManager.Manager.GetAllUsers(SearchEngineType.Beidou);
 
                     TaskRunner.TaskRunnerInstance.EndAllProgressTasks();
-
-                    autoEventLoadUsers.Set();
+                    }
+                    finally
+                    {
+                        autoEventLoadUsers.Set();
+                    }
                 }, false, true, true);
                 // Blocks the calling thread until the background action sets the event, so
-                // enumUsers is filled before the tree reloads. If the delegate throws before
-                // Set(), this wait never returns.
+                // enumUsers is filled before the tree reloads. The event is set even if the
+                // delegate throws, so this wait always returns.
                 autoEventLoadUsers.WaitOne();
             }
 
