@@ -542,7 +542,7 @@ namespace GarveRel.Search.AdManagement
             }
             // The performance detail type is taken from the page now open; in account-navigator
             // mode it is left unchanged.
-            if (QuickEditorSourceObject.Instance.CurrentViewMode != SEMViewMode.AccountNavigator)//如果已经是账户结构页了就不用刷新了
+            if (QuickEditorSourceObject.Instance.CurrentViewMode != SEMViewMode.AccountNavigator && editorPane.CurrentPage != null)//如果已经是账户结构页了就不用刷新了
             {
                 Performance.PerformanceManagement.Instance.CurrentSEMObjectDetailType = editorPane.CurrentPage.PageDetailType;//显示类型为当前页的类型
             }
