@@ -274,6 +274,27 @@ namespace GarveRel.Search.AdManagement
                         // messages were shown.
                         this.UploadInfo.PublishCompleteCount += e.ErrorObjects.Count();
                     }
+                    else
+                    {
+                        if (e.Error != null)
+                        {
+                            ExceptionHandler.LogError(e.Error);
+                        }
+                        foreach (SEMObjectBase errObj in e.ErrorObjects)
+                        {
+                            if (errObj.LocalStatus == SEMObjectStatus.Unknown)
+                            {
+                                continue;
+                            }
+                            if (e.Error != null)
+                            {
+                                this.AddErrorMessage(SR.Upload_ErrorMessage(errObj.SEMObjectTypeName, errObj.Name,
+                                    GarveRel.Beidou.OnlineService.UploadError.BeidouUploadErrorEngine.Instance.GetErrorMessage(e.Error.Message)));
+                            }
+                            UpdateUploadFailInfo(errObj);
+                        }
+                        this.UploadInfo.PublishCompleteCount += e.ErrorObjects.Count();
+                    }
                 }
                 else
                 {
