@@ -81,8 +81,8 @@ namespace GarveRel.Search.AdManagement
         }
 
         /// <summary>
-        /// This resets every collection between runs. It does not reset isCanceled, so once Cancel
-        /// is called, all later runs on this instance stop at their first check.
+        /// This resets every collection between runs. It also resets isCanceled, so a Cancel
+        /// stops only the run in progress, not later runs on this instance.
         /// </summary>
         public void Clear()
         {
@@ -104,6 +104,7 @@ namespace GarveRel.Search.AdManagement
             this.WorkingAdgroups.Clear();
             this.ValidateSuccessObjects.Clear();
             this.hasValidatedObjects.Clear();
+            this.isCanceled = false;
         }
 
         public void Cancel()
