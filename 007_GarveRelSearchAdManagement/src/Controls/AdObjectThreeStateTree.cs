@@ -75,6 +75,7 @@ namespace GarveRel.Search.AdManagement.Controls {
 
 			dicObjStatusImages.Add(SEMObjectImageStatus.CampaignWarning, theme.GetPixel16ImageIndex("Campaign_Warning_16.png"));
 			dicObjStatusImages.Add(SEMObjectImageStatus.AdGroupWarning, theme.GetPixel16ImageIndex("AdGroup_Warning_16.png"));
+			dicObjStatusImages.Add(SEMObjectImageStatus.AccountWarning, theme.GetPixel16ImageIndex("Account_16.png"));
 
 			dicObjStatusImages.Add(SEMObjectImageStatus.Locked, theme.GetPixel16ImageIndex("Lock_16.png"));
 			dicObjStatusImages.Add(SEMObjectImageStatus.Download, theme.GetPixel16ImageIndex("Download_16.png"));
