@@ -122,6 +122,15 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
             UnsubscribeCultureChangedEvent();
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                UnsubscribeCultureChangedEvent();
+            }
+            base.Dispose(disposing);
+        }
+
         private void UnsubscribeCultureChangedEvent()
         {
             Shared.CultureChanger.CultureChanger.Instance.cultureChanged -= new Shared.CultureChanger.CultureChangedEventHandler(CultureChangedHandler);
