@@ -72,7 +72,8 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
                 if (adObj.ObjectType != SEMObjectType.AdGroup)
                 {
                     var parentNode = this.FindObjectTreeNode(this.FindObjectParent(adObj), true);
-                    parentNode.Expand();
+                    if (parentNode != null)
+                        parentNode.Expand();
                 }
                 OnAddSEMObject();
             });
@@ -751,6 +752,7 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
                 // campaign.
                 if (semObj.ObjectType == SEMObjectType.Campaign
                     && semObj.SearchEngineID == SearchEngineType.Beidou
+                    && semObj.Children != null
                     && semObj.Children.Count > 100)
                 {
                     node.ForeColor = Color.Red;
