@@ -122,6 +122,7 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
         /// </summary>
         void InitializeOnlineEvents()
         {
+            if (onlineManager == null) return;
             if (isDownload)
             {
                 onlineManager.StatusChanged += downloadManager_StatusChanged;
@@ -205,6 +206,11 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
         {
             // Completion pins the bar at 98 rather than 100; only the Finished or
             // FinishedWithErrors status later sets 100%.
+            if (!isClosed && this.InvokeRequired)
+            {
+                this.BeginInvoke(new Action(() => downloadManager_ProgressEnd(sender, e)));
+                return;
+            }
             progressBar.Value = 98;
             downloadInfo.ScheduleBarCurrentValue = 98;
             if (isClosed)
@@ -222,6 +228,11 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
         void downloadManager_StatusChanged(object sender, EventArgs e)
         {
             if (isClosed) return;
+            if (this.InvokeRequired)
+            {
+                this.BeginInvoke(new EventHandler(downloadManager_StatusChanged), sender, e);
+                return;
+            }
             switch (onlineManager.Status)
             {
                 case OnlineManagerStatus.WorkCompleted:
@@ -250,6 +261,7 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
         /// </summary>
         void RemoveOnlineManagerHandlers()
         {
+            if (onlineManager == null) return;
             if (isDownload)
             {
                 onlineManager.StatusChanged -= downloadManager_StatusChanged;
@@ -471,9 +483,9 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
 
         void lblAccount_Click(object sender, EventArgs e)
         {
-            if (SwitchToAccount != null)
+            if (SwitchToAccount != null && lblAccount.Tag is long)
             {
-                // The Tag holds the account ID set in InitData; the cast assumes a sync was in
+                // The Tag holds the account ID set in InitData; it is set only when a sync was in
                 // progress when the control was built.
                 SwitchToAccount((long)lblAccount.Tag, lblAccount.Text);
             }
