@@ -337,7 +337,7 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
             // page becomes current without selecting its tab, so no Selecting event fires for it.
             if (currentPage == null || currentPage.PageType != targetPageType)
             {
-                currentPage = null;
+                SEMObjectTabPageBase targetPage = null;
                 if (sourceObj.CurrentParent == null)
                 {
                     currentPage = currentPages[0];
@@ -347,14 +347,19 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
                 {
                     if (page.PageType == targetPageType)
                     {
-                        currentPage = page;
+                        targetPage = page;
                         break;
                     }
                 }
-                // If no page has the target type, currentPage stays null and the tab selection
+                // If no page has the target type, currentPage becomes null and the tab selection
                 // does not change.
-                if (currentPage == null) return;
-                tcAds.SelectTab(currentPage);
+                if (targetPage == null)
+                {
+                    currentPage = null;
+                    return;
+                }
+                tcAds.SelectTab(targetPage);
+                currentPage = targetPage;
             }
         }
 
