@@ -559,9 +559,8 @@ namespace GarveRel.Search.AdManagement.Controls
                 switch (nullable.Value)
                 {
                     case BeidouAdGroupProperty.CampaignId:
-                        // The campaign name is read from the grandparent, and the ad group from
-                        // the parent chain.
-                        return group.Parent.Parent.Name;
+                        // The campaign name is read from the direct parent of the ad group.
+                        return group.Parent.Name;
 
                     case BeidouAdGroupProperty.AdGroupId:
                         return group.Name;
