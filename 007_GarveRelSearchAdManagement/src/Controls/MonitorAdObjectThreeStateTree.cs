@@ -140,11 +140,15 @@ namespace GarveRel.Search.AdManagement.Controls
             {
                 if (this.InvokeRequired)
                 {
-                    this.Invoke(new Action<TreeNode, IEnumerable<SEMObjectBase>>(this.LoadAdObjects),
-                        new object[] { null, e.ReloadObjects });
+                    this.Invoke(new Action(() =>
+                    {
+                        this.AccountsTreeView.Nodes.Clear();
+                        this.LoadAdObjects(null, e.ReloadObjects);
+                    }));
                 }
                 else
                 {
+                    this.AccountsTreeView.Nodes.Clear();
                     this.LoadAdObjects(null, e.ReloadObjects);
                 }
 
