@@ -193,7 +193,7 @@ namespace GarveRel.Search.AdManagement.Controls.ObjectTree
         {
             // A batch holding any account is skipped whole; the account node comes from
             // LoadRootNode instead.
-            if (e.Components != null && e.Components.OfType<SEMAccountBase>().Count() > 0)
+            if (e.Components == null || e.Components.OfType<SEMAccountBase>().Count() > 0)
             {
                 return;
             }
@@ -296,8 +296,8 @@ namespace GarveRel.Search.AdManagement.Controls.ObjectTree
         /// <param name="e">对象集合操作的事件参数</param>
         protected override void _changeService_ComponentsLoaded(object sender, ComponentsEventArgs e)
         {
-            // A loaded batch without any user object clears the tree.
-            if (e.Components == null || e.Components.OfType<SEMUserBase>().Count() <= 0)
+            // A missing or empty loaded batch clears the tree.
+            if (e.Components == null || e.Components.OfType<SEMObjectBase>().Count() <= 0)
             {
                 Clear();
                 return;
