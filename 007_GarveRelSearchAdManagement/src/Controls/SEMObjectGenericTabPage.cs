@@ -132,6 +132,7 @@ namespace GarveRel.Search.AdManagement.Controls
         private void SubscribeCultureChangedEvent()
         {
             CultureChanger.Instance.cultureChanged += CultureChangedHandler;
+            this.Disposed += delegate { this.UnsubscribeCultureChangedEvent(); };
         }
         /// <summary>
         /// 文化改变事件的处理器
