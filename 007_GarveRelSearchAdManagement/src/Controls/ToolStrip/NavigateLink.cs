@@ -47,8 +47,8 @@ namespace GarveRel.Search.AdManagement.Controls.ToolStrip
         private SEMObjectBase level1Obj = null;
 
         /// <summary>
-        /// Passes on the folder found by the last parent walk. level1Obj is set only there and is
-        /// never cleared.
+        /// Passes on the folder found by the last parent walk. level1Obj is cleared before each
+        /// walk and set only there.
         /// </summary>
         private void linklbl1_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
@@ -131,6 +131,8 @@ namespace GarveRel.Search.AdManagement.Controls.ToolStrip
                 this.linklbl1.Visible = true;
                 this.lblArrow.Visible = true;
                 this.lblNavi2.Visible = true;
+                level1Obj = null;
+                this.linklbl1.Text = string.Empty;
 
                 // Walks up to the account without including it. A folder ancestor becomes the
                 // link; a campaign, the object itself or an ancestor, becomes the second label.
