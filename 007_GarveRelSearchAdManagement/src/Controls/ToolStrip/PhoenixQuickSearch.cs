@@ -119,10 +119,13 @@ namespace GarveRel.Search.AdManagement.Controls.ToolStrip
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                UnsubscribeCultureChangedEvent();
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();
-                UnsubscribeCultureChangedEvent();
             }
             base.Dispose(disposing);
         }
