@@ -91,6 +91,7 @@ namespace GarveRel.Search.AdManagement.Controls.ToolStrip
                 // updates the button.
                 if (string.IsNullOrEmpty(value))
                 {
+                    this.txtSearch.Text = string.Empty;
                     SetSearchControl(true);
                 }
                 else
