@@ -124,9 +124,9 @@ namespace GarveRel.Search.AdManagement.DataAnalysis.TwoDimension
         {
             Point availableLocation = new Point();
             // Keeps the button's right edge at or left of the area's right edge. Example: area
-            // Right 500, button width 80, wanted right edge 560 gives X = min(560, 420) = 420.
+            // Right 500, button width 80, wanted right edge 560 gives X = min(480, 420) = 420.
             // Only the right and top edges are enforced.
-            availableLocation.X = Math.Min(location.X, topRightLimitPoint.X - sz.Width);
+            availableLocation.X = Math.Min(location.X - sz.Width, topRightLimitPoint.X - sz.Width);
             // Keeps the button from rising above the area's top edge; it may still extend past the
             // bottom.
             availableLocation.Y = Math.Max(location.Y, topRightLimitPoint.Y);
