@@ -149,7 +149,7 @@ namespace GarveRel.Search.AdManagement
         {
             // The end of a task pins the bar at 98 of 100. The final 100 is set only by the
             // Success, Cancel or error-free Waiting branches of the status handler.
-            downloadProgress.Value = 98;
+            SetProgressBar(98, 100);
             downloadInfo.ScheduleBarCurrentValue = 98;
 
             if (isClosed)//处理窗体关闭的情况，优先处理（job批量下载会出现窗体关闭但是仍在处理界面的情况）
@@ -277,8 +277,12 @@ namespace GarveRel.Search.AdManagement
                         }
                     }
                 }
+
+                if (!infoGridView.Visible)
+                {
+                    SetGridViewVisible(true);
+                }
             }
-            SetGridViewVisible(true);
         }
         #endregion
 
@@ -903,6 +907,7 @@ namespace GarveRel.Search.AdManagement
             {
                 CancelWork();
                 e.Cancel = true;
+                return;
             }
 
             //无论是否主动关闭的，都要解绑事件
@@ -911,7 +916,7 @@ namespace GarveRel.Search.AdManagement
             
             // Handlers raised from download threads check this flag and skip UI work, because the
             // download can keep running after the dialog has closed. It is set after the handlers
-            // are detached, and even when the close is vetoed above.
+            // are detached, and only when the close goes ahead.
             isClosed = true;//窗体标示为关闭，由于batch下载的需求（主窗口关闭后仍在执行下载操作，报告窗口界面读取UI的值出现not responding），UI层操作已经难以控制窗口关闭的情况（UI可以关闭，但是底层业务逻辑是等待其执行）
         }
 
