@@ -455,11 +455,6 @@ namespace GarveRel.Search.AdManagement
             infoGridView.Rows.Add(null, SR.ChangedFolder_Recent(result.MonitorFolderCount));
             infoGridView.Rows.Add(null, SR.ChangedMonitor_Recent(result.MonitorKeywordCount));
 
-            if (selectIndex >= 0)
-            {
-                infoGridView.Rows[selectIndex].Selected = true;
-            }
-
             // Error messages are enumerated under DownloadManager.SyncObj because they are added
             // from the download side while this runs.
             lock (DownloadManager.SyncObj)
@@ -472,6 +467,11 @@ namespace GarveRel.Search.AdManagement
                         infoGridView.Rows.Add(new object[] { theme.GetPixel16Image("Error_16.png"), str });
                     }
                 }
+            }
+
+            if (selectIndex >= 0)
+            {
+                infoGridView.Rows[selectIndex].Selected = true;
             }
         }
 
@@ -714,6 +714,7 @@ namespace GarveRel.Search.AdManagement
             {
                 CancelWork();
                 e.Cancel = true;
+                return;
             }
             this.RemoveOnlineEvents();
             isClosed = true;
