@@ -33,11 +33,11 @@ namespace GarveRel.Search.AdManagement.EditorChart.ChartUtils
             float radius = this.Radius;
             float diameter = this.Radius * 2;
             path.AddLine(0, 0, 0, -this.Height + radius);//左直线
-            path.AddArc(-diameter, -this.Height, diameter, diameter, 270, 90);//左上角
+            path.AddArc(-diameter, -this.Height, diameter, diameter, 0, -90);//左上角
             path.AddLine(-radius, -this.Height, -this.Width + radius, -this.Height);//上直线
-            path.AddArc(-this.Width, -this.Height, diameter, diameter, 180, 90);//右上角
+            path.AddArc(-this.Width, -this.Height, diameter, diameter, 270, -90);//右上角
             path.AddLine(-this.Width, -this.Height + radius, -this.Width, -this.TailHeight - radius);//右直线
-            path.AddArc(-this.Width, -this.TailHeight - diameter, diameter, diameter, 90, 90);//右下角
+            path.AddArc(-this.Width, -this.TailHeight - diameter, diameter, diameter, 180, -90);//右下角
             path.AddLine(-this.Width + radius, -this.TailHeight, -this.TailWidth, -this.TailHeight);//下直线
             // Closes the outline back at the tip, the point the bubble points to.
             path.AddLine(-this.TailWidth, -this.TailHeight, 0, 0);//尾部斜线
