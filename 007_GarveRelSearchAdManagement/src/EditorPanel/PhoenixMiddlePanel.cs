@@ -323,14 +323,17 @@ namespace GarveRel.Search.AdManagement.EditorPanel
         }
 
         /// <summary>
-        /// The culture handler is removed only when components is non-null. Otherwise the static
-        /// CultureChanger subscription stays in place.
+        /// The culture handler is removed whenever the panel is disposed, so the static
+        /// CultureChanger subscription does not outlive it.
         /// </summary>
         protected override void Dispose(bool disposing)
         {
             if (disposing && (this.components != null))
             {
                 this.components.Dispose();
+            }
+            if (disposing)
+            {
                 UnsubscribeCultureChangedEvent();
             }
             base.Dispose(disposing);
