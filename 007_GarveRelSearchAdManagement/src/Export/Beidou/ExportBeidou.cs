@@ -178,7 +178,7 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
                 endTime = 24;
                 string selectedSchedule = string.Empty;
                 // The day label is written only when the first stop is not the whole day. A 0-24
-                // stop leaves start=0, end=24, and the tail check then writes nothing for that
+                // stop leaves start=24, end=24, and the tail check then writes nothing for that
                 // day.
                 if (orderedWeekDayValues.First().endTime - orderedWeekDayValues.First().startTime != 24)
                 {
@@ -280,10 +280,11 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
         /// </summary>
         private string GetSelectedSchedule(ref int start, ref int end, int stop_start, int stop_end)
         {
-            // A stop covering the whole remaining window leaves start unchanged. This is how a
+            // A stop covering the whole remaining window moves start to end. This is how a
             // 0-24 stop keeps the day out of the output.
             if (stop_start == start && stop_end == end)
             {
+                start = stop_end;
                 return string.Empty;
             }
 
