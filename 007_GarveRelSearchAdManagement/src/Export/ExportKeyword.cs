@@ -62,9 +62,9 @@ namespace GarveRel.Search.AdManagement.Export
             foreach (string propertyValue in ExportColumns.Keys) {
                 if (keyword == null) {
                     columnValue.Append('\t');
-                    // With no keyword, each column gets an empty cell, plus one more under
-                    // HasProperty to stand for the second column of the quality header.
-                    if (!hasQualityScoreSeperated && (ExportType & ExportOptions.HasProperty) == ExportOptions.HasProperty) {
+                    // With no keyword, each column gets an empty cell, plus one more at the
+                    // quality column to stand for the second column of the quality header.
+                    if (!hasQualityScoreSeperated && propertyValue == PhoenixKeywordProperty.Quality.ToString()) {
                         columnValue.Append('\t');
                         hasQualityScoreSeperated = true;
                     }
