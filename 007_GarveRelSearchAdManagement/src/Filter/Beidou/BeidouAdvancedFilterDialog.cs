@@ -356,7 +356,7 @@ namespace GarveRel.Search.AdManagement.Filter.Beidou
                 BeidouFilterHelper.SaveFilter();
                 this.UpdateFilterList(this.isUnnamedFilter ? string.Empty : this.filterNameTextBox.Text);
 
-                this.ExecuteSearch(this.FilterName, this.IsUnnamedFilter);
+                this.ExecuteSearch(this.filterNameTextBox.Text, this.IsUnnamedFilter);
             }
             else if (ret == DialogResult.No)
             {
