@@ -736,6 +736,10 @@ namespace GarveRel.Search.AdManagement.Filter.Beidou
                 {
                     cbProperty.SelectedIndex -= 1;
                 }
+                else
+                {
+                    cbProperty.SelectedIndex = cbPropertyCurrentIndex;
+                }
  
             }
             this.conditionObject = beidouConditionObject[cbProperty.SelectedItem.ToString()];
