@@ -75,12 +75,12 @@ namespace GarveRel.Search.AdManagement.Filter.Beidou
             var firstCondtion = _existConditions.FirstOrDefault();
             var values = firstCondtion.Value as IEnumerable<object>;
 
-            if (rbtnFirst.Tag == values.FirstOrDefault())
+            if (object.Equals(rbtnFirst.Tag, values.FirstOrDefault()))
             {
                 rbtnFirst.Checked = true;
             }
 
-            if (rbtnSecond.Tag == values.FirstOrDefault())
+            if (object.Equals(rbtnSecond.Tag, values.FirstOrDefault()))
             {
                 rbtnSecond.Checked = true;
             }
