@@ -255,6 +255,11 @@ namespace GarveRel.Search.AdManagement.Filter
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing && subscribed)
+            {
+                CultureChanger.Instance.cultureChanged -= new CultureChangedEventHandler(CultureChangedHandler);
+                subscribed = false;
+            }
             if (disposing && components != null)
             {
                 components.Dispose();
