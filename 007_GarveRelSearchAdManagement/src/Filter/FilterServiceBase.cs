@@ -223,7 +223,7 @@ namespace GarveRel.Search.AdManagement.Filter.Beidou
         protected IEnumerable<FilterElement> AnalyzeAnyTextCondition(ConditionObject condition)
         {
             List<FilterElement> elements = new List<FilterElement>();
-            var conditons = BeidouFilterHelper.FilterObjects.AnyTextFieldConditionCollection.Collection;
+            var conditons = BeidouFilterHelper.FilterObjects.AnyTextFieldConditionCollection.Collection.ToList();
             // For "BeidouAd", the ad group and campaign name fields are dropped before elements
             // are built.
             if (!string.IsNullOrEmpty(condition.PropertyName) && condition.PropertyName.Equals("BeidouAd"))
