@@ -601,7 +601,7 @@ namespace GarveRel.Search.AdManagement.Filter
             bool isFind = false;
             foreach (ToolStripItem item in tsDdlFilter.DropDownItems)
             {
-                if (item.Text.Equals("'" + tsDdlFilter.Text + "'", StringComparison.OrdinalIgnoreCase))
+                if (item.Text.Equals(currentMenuItem.Text, StringComparison.OrdinalIgnoreCase))
                 {
                     isFind = true;
                     break;
