@@ -36,9 +36,9 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard.Manager
 			NeedColumns.Add("推广组", BeidouExcludeSiteProperty.AdGroupName.ToString());
 			NeedColumns.Add("网站", BeidouExcludeSiteProperty.URL.ToString());
 			this.NeedColumnExcludeParent = new Dictionary<string, string>();
-			// The header is 网站主域 here, while the read manager for excluded sites uses 网站 in both
+			// The header is 网站 here, matching the read manager for excluded sites, which uses 网站 in both
 			// maps.
-			NeedColumnExcludeParent.Add("网站主域", BeidouExcludeSiteProperty.URL.ToString());
+			NeedColumnExcludeParent.Add("网站", BeidouExcludeSiteProperty.URL.ToString());
 			this.NameColumn = BeidouExcludeSiteProperty.URL.ToString();
 		}
 	}
