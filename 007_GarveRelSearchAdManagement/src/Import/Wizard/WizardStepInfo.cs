@@ -140,9 +140,9 @@ namespace GarveRel.Search.AdManagement.Import.Wizard
 
         protected override void Dispose(bool disposing)
         {
-            if (disposing && (components != null))
+            if (disposing)
             {
-                components.Dispose();
+                if (components != null) components.Dispose();
                 // The static CultureChanger holds a delegate to this control. Unsubscribing lets
                 // the control be collected once it is disposed.
                 UnsubscribeCultureChangedEvent();
