@@ -1305,7 +1305,12 @@ namespace GarveRel.Search.AdManagement.KR.KRG
                 return result;
             });
 
-            // Exit way and DialogResult are set whatever the save returned.
+            // Exit way and DialogResult are set only when the save succeeded.
+            if (0 != result)
+            {
+                return;
+            }
+
             exitway = UserChooseExitWay.SaveToAccount;
             DialogResult = DialogResult.OK;
         }
