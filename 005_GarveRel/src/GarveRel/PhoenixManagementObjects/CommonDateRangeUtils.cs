@@ -47,10 +47,14 @@ namespace GarveRel.PhoenixManagementObjects
             //本月
             DateTime dtCurrentMonthBegin = new DateTime(dtToday.Year, dtToday.Month, 1);
             // On the first of the month there are no finished days yet, so ThisMonth is left out;
-            // any earlier entry stays in the table.
+            // any earlier entry is removed.
             if (dtToday.Day != 1) //今天不是本月的第一天
             {
                 AddDateRange(CommonDateRange.ThisMonth, dtCurrentMonthBegin, dtLastDay);
+            }
+            else
+            {
+                _commonDateRange.Remove(CommonDateRange.ThisMonth);
             }
 
             //上月
@@ -93,6 +97,10 @@ namespace GarveRel.PhoenixManagementObjects
                 dtLastDay >= dtCurrentMonthBegin) //今天不是本月的第一天
             {
                 AddDateRange(CommonDateRange.ThisMonth, dtCurrentMonthBegin, dtLastDay);
+            }
+            else
+            {
+                _commonDateRange.Remove(CommonDateRange.ThisMonth);
             }
 
             //最长
