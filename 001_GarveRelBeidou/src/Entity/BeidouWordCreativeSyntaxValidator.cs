@@ -194,9 +194,8 @@ namespace GarveRel.Beidou.Entity
             {
                 case nameof(BeidouCreativeProperty.Title):
                     {
-                        // ToString on a null value throws here; only the two mobile cases below
-                        // guard against null.
-                        string validationStr = propertyValue.ToString();
+                        // A null value is read as empty, as in the two mobile cases below.
+                        string validationStr = propertyValue == null ? string.Empty : propertyValue.ToString();
                         if (string.IsNullOrEmpty(validationStr))
                         {
                             result = new SEMObjectValidationError[] 
@@ -224,7 +223,7 @@ namespace GarveRel.Beidou.Entity
 
                 case nameof(BeidouCreativeProperty.Description1):
                     {
-                        string validationStr = propertyValue.ToString();
+                        string validationStr = propertyValue == null ? string.Empty : propertyValue.ToString();
                         if (string.IsNullOrEmpty(validationStr))
                         {
                             result = new SEMObjectValidationResult[] 
@@ -258,7 +257,7 @@ namespace GarveRel.Beidou.Entity
 
                 case nameof(BeidouCreativeProperty.Description2):
                     {
-                        string validationStr = propertyValue.ToString();
+                        string validationStr = propertyValue == null ? string.Empty : propertyValue.ToString();
                         if (string.IsNullOrEmpty(validationStr))
                         {
                             result = new SEMObjectValidationResult[] 
@@ -290,7 +289,7 @@ namespace GarveRel.Beidou.Entity
 
                 case nameof(BeidouCreativeProperty.ShowUrl):
                     {
-                        string validationStr = propertyValue.ToString();
+                        string validationStr = propertyValue == null ? string.Empty : propertyValue.ToString();
                         if (string.IsNullOrEmpty(validationStr))
                         {
                             result = new SEMObjectValidationResult[] 
@@ -316,7 +315,7 @@ namespace GarveRel.Beidou.Entity
 
                 case nameof(BeidouCreativeProperty.LinkUrl):
                     {
-                        string validationStr = propertyValue.ToString();
+                        string validationStr = propertyValue == null ? string.Empty : propertyValue.ToString();
                         if (string.IsNullOrEmpty(validationStr))
                         {
                             result = new SEMObjectValidationResult[]
