@@ -73,5 +73,25 @@ namespace GarveRel.Tests
 
             Assert.DoesNotContain(result ?? new SEMObjectValidationResult[0], r => r.Message == BeidouAdGroupSyntaxValidator.NO_CREATIVE);
         }
+
+        // A new creative whose links are not set yet is asked for them when it is checked.
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void ACreativesUnsetLinksAreAskedFor(bool image)
+        {
+            var campaign = new BeidouCampaign { ID = 10, Name = "c", Budget = 100 };
+            var group = new BeidouAdGroup { ID = 100, Name = "g", Price = 0.5, DisplayType = AdgroupDisplayTypes.Fix, Parent = campaign };
+            BeidouCreative creative = image ? (BeidouCreative)new BeidouImageCreative { ID = 1, Title = "t", ImageURI = "banner.png" }
+                : new BeidouWordCreative { ID = 1, Title = "Light shoes", Description1 = "Free delivery to you", Description2 = "Order now to save" };
+            creative.Parent = group;
+            SEMObjectBaseValidator validator = image ? (SEMObjectBaseValidator)new BeidouImageCreativeSyntaxValidator() : new BeidouWordCreativeSyntaxValidator();
+            IEnumerable<SEMObjectValidationResult> result;
+
+            Assert.False(validator.TryValidate(creative, out result));
+
+            Assert.Contains(result, r => r.PropertyName == "LinkUrl" && r.Message.StartsWith("请输入"));
+            Assert.Contains(result, r => r.PropertyName == "ShowUrl" && r.Message.StartsWith("请输入"));
+        }
     }
 }
