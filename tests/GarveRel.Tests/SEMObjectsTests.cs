@@ -175,6 +175,23 @@ namespace GarveRel.Tests
             Assert.Equal(new[] { "Adding C", "Added C" }, changes.Calls);
         }
 
+        // A copied ad group is given a new trade list; a trade added to it is created in the store.
+        [Fact]
+        public void AnAdGroupsNewTradeListCreatesTheTradesAddedToIt()
+        {
+            Store store = new Store();
+            Changes changes = new Changes();
+            var group = new GarveRel.Beidou.Entity.BeidouAdGroup { ID = 1, Name = "G" };
+            group.Site = new Site(group, store, changes);
+            group.AdgroupTrade = new SEMObjectCollection<GarveRel.Beidou.Entity.BeidouTrade>(group);
+            var trade = new GarveRel.Beidou.Entity.BeidouTrade { TradeID = 260, Trade = GarveRel.Beidou.Manager.BeidouTradeEngine.Instance.StaticTradeDict[260] };
+
+            group.AdgroupTrade.Add(trade);
+
+            Assert.Contains("Create " + trade.Name + " in G", store.Calls);
+            Assert.Equal(new[] { "Adding " + trade.Name, "Added " + trade.Name }, changes.Calls);
+        }
+
         [Fact]
         public void RemovingAChildDeletesItAndAMissingOneChangesNothing()
         {
