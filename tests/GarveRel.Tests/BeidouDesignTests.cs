@@ -46,10 +46,10 @@ namespace GarveRel.Tests
             }
         }
 
-        // Cate 0 offers only gold-rush and all; any value other than 0 or 1 hides the control.
+        // Cate 1 offers only gold-rush and all; any value other than 0 or 1 hides the control.
         [Theory]
-        [InlineData(0, true, false)]
-        [InlineData(1, true, true)]
+        [InlineData(0, true, true)]
+        [InlineData(1, true, false)]
         [InlineData(2, false, false)]
         public void KeywordCategoryStateShowsTheOffersOfTheCate(int cate, bool visible, bool othersShown)
         {
