@@ -183,12 +183,21 @@ namespace GarveRel.SEMObjectManagement
             var bitmap = new Bitmap(width, height);
             var g = Graphics.FromImage(bitmap);
             g.DrawImage(img, new Rectangle(0, 0, width, height), new Rectangle(0, 0, img.Width, img.Height), GraphicsUnit.Pixel);
-            // The result is built through a GDI bitmap handle; the intermediate bitmap and
-            // graphics objects are not disposed here.
-            Image image = Image.FromHbitmap(bitmap.GetHbitmap());
+            g.Dispose();
+            // The result is built through a GDI bitmap handle, released (on Windows) with the
+            // intermediate bitmap and graphics objects.
+            IntPtr hBitmap = bitmap.GetHbitmap();
+            Image image = Image.FromHbitmap(hBitmap);
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                DeleteObject(hBitmap);
+            bitmap.Dispose();
             var newBitmap = (Bitmap)image;
             return newBitmap;
         }
+
+        // gdi32 exists on Windows only; elsewhere (Mono) the call has no such entry point.
+        [System.Runtime.InteropServices.DllImport("gdi32.dll")]
+        private static extern bool DeleteObject(IntPtr hObject);
     }
 
     /// <summary>
