@@ -6,6 +6,10 @@ namespace GarveRel.Beidou.Design.BaseControl
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                UnsubscribeCultureChangedEvent();
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();
