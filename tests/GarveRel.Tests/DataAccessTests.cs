@@ -350,6 +350,25 @@ namespace GarveRel.Tests
             DataServiceFactroy.CreateDataService(account, null).Business.Unload(false);
         }
 
+        // An ad's mobile links are stored with it and come back when the ad is loaded.
+        [Fact]
+        public void AnAdsMobileLinksComeBackFromTheStore()
+        {
+            var account = new PhoenixAccount { ID = 8809, ParentID = 5, Name = "account" };
+            ConnectionManager.AddDBFullName(null, DatabaseType.Account, Path.Combine(dir, "FC_8809.s3db"));
+            DataService service = DataServiceFactroy.CreateDataService(account, null);
+            service.Add.InsertDB(new SEMObjectBase[] {
+                account,
+                new PhoenixCampaign { ID = 88091, ParentID = 8809, Name = "plan" },
+                new PhoenixAdGroup { ID = 88092, ParentID = 88091, Name = "unit", TrackingId = 0 },
+                new PhoenixAd { ID = 88095, ParentID = 88092, Title = "light shoes", MobileLinkUrl = "http://m.example.com/shoes", MobileShowUrl = "m.example.com" } });
+
+            var ad = (PhoenixAd)service.Store.LoadById(SEMObjectDetailType.PhoenixAd, 88095);
+
+            Assert.Equal(new[] { "http://m.example.com/shoes", "m.example.com" }, new[] { ad.MobileLinkUrl, ad.MobileShowUrl });
+            service.Business.Unload(false);
+        }
+
         // A keyword edited in the grid or its editor goes through the manager's update; the views
         // (tree, grids, editors) hear each edit once, with the state its validation sets.
         [Fact]
