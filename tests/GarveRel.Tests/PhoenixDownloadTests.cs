@@ -163,6 +163,28 @@ namespace GarveRel.Tests
             };
         }
 
+        // While a latest update is under way, the account's campaigns come from the server by the
+        // change list's ids, each with the status the list gives it.
+        [Fact]
+        public void DuringTheLatestUpdateTheChangedCampaignsComeFromTheServerWithTheirStatus()
+        {
+            ChangedItemsForAccount changes = Changes();
+            changes.CampaignIds = new Dictionary<long, DateTime?> { { 10102, null } };
+            changes.CampaignItems.Add(10102, SEMObjectServerStatus.Modified);
+            PhoenixOnlineService.AccountChangedList.Add(account.ID, changes);
+            try
+            {
+                SEMObjectBase campaign = PhoenixOnlineService.OnlineService.GetChildObjects(account, account, SEMObjectDetailType.PhoenixCampaign).Single();
+
+                Assert.Equal(10102, campaign.ID);
+                Assert.Equal(SEMObjectServerStatus.Modified, campaign.ServerStatus);
+            }
+            finally
+            {
+                PhoenixOnlineService.AccountChangedList.Remove(account.ID);
+            }
+        }
+
         // Only new or changed objects need the server's files; deletions are known already, so with
         // nothing else changed no request is sent and every kind of object gets no file.
         [Theory]
