@@ -585,9 +585,8 @@ namespace GarveRel.PhoenixManagementObjects
             plan.Status = reader["CampaignStatus"] as string;
             plan.ServerStatus = (SEMObjectServerStatus)reader["ServerStatus"];
             plan.HasChangedChild = (bool)(reader["HasChangedChild"]);
-            // GetOrdinal on a standard data reader throws rather than returning -1 when the column
-            // is missing. In that case the exception passes to the caller.
-            if (reader.GetOrdinal("AccountId") != -1)
+            // AccountId is read only when the row has that column.
+            if (Enumerable.Range(0, reader.FieldCount).Any(i => string.Equals(reader.GetName(i), "AccountId", StringComparison.OrdinalIgnoreCase)))
                 plan.AccountId = long.Parse(reader["AccountId"].ToString());
             plan.BudgetOfflineTime = XmlEncodingUtility.GetObjectFromXml<PhoenixBudgetOfflineTime[]>(reader["BudgetOfflineTime"] as string);
             plan.ExactNegativeWord = XmlEncodingUtility.GetStringArray(reader["ExactNegativeWord"] as string);
