@@ -609,6 +609,7 @@ namespace GarveRel.PhoenixManagementObjects
                 using (GetPropertyChanger("Blob", blob, value))
                 {
                     this.blob = value;
+                    this.blobParts = null;
                 }
             }
         }
@@ -641,8 +642,8 @@ namespace GarveRel.PhoenixManagementObjects
         }
 
         /// <summary>
-        /// The split result is cached on first access and is not reset when Blob changes, so later
-        /// changes to Blob do not appear here.
+        /// The split result is cached on first access; assigning Blob clears it, so the next read
+        /// splits the new value.
         /// </summary>
         private string[] BlobParts
         {
