@@ -639,6 +639,7 @@ namespace GarveRel.PhoenixManagementObjects
 				using (this.GetPropertyChanger("Blob", this.blob, value))
 				{
 					this.blob = value;
+					this.blobParts = null;
 				}
 			}
 		}
