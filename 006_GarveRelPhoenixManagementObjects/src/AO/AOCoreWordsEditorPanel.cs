@@ -377,8 +377,8 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
             int? currentStars = null;
             foreach (AOIdeaItemBase itemBase in items)
             {
-                // Cast from the indexer; a missing or non-integer "showqstat" entry throws here.
-                currentStars = (int)itemBase["showqstat"];
+                // A missing quality value is taken as null, as in the grid's quality column.
+                currentStars = itemBase.Properties.ContainsKey("showqstat") ? (int?)itemBase["showqstat"] : null;
                 if (index++ == 0)
                 {
                     lastStars = currentStars;
