@@ -617,12 +617,12 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
                         }
                         else
                         {
-                            if (!tmpCampaignName.Equals(keyword.CampaignName))
+                            if (!string.Equals(tmpCampaignName, keyword.CampaignName))
                             {
                                 isSameCampaign = true;
                             }
 
-                            if (!tmpAdGroupName.Equals(keyword.AdGroupName))
+                            if (!string.Equals(tmpAdGroupName, keyword.AdGroupName))
                             {
                                 isSameAdGroup = true;
                             }
@@ -637,12 +637,12 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
                         }
                         else
                         {
-                            if (!tmpCampaignName.Equals(item.Properties["recmplanname"] as string))
+                            if (!string.Equals(tmpCampaignName, item.Properties["recmplanname"] as string))
                             {
                                 isSameCampaign = true;
                             }
 
-                            if (!tmpAdGroupName.Equals(item.Properties["recmunitname"] as string))
+                            if (!string.Equals(tmpAdGroupName, item.Properties["recmunitname"] as string))
                             {
                                 isSameAdGroup = true;
                             }
