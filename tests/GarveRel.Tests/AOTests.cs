@@ -6,6 +6,7 @@ using System.Threading;
 using System.Windows.Forms;
 using GarveRel.PhoenixManagementObjects;
 using GarveRel.PhoenixManagementObjects.Design.AO;
+using GarveRel.PhoenixManagementObjects.Design.AO.Corewords.ManageCorewords;
 using GarveRel.Search.AdManagement.RibbonPhoenix;
 using GarveRel.Search.Presentation.EditorControl;
 using GarveRel.Search.Presentation.Ribbon;
@@ -207,6 +208,23 @@ namespace GarveRel.Tests
             {
                 AORefreshManager.Instance.UnRegisterEvent();
             }
+        }
+
+        // A core word taken out and added back from the keyword list (another object of the same
+        // keyword) is kept: only the one taken out for good is sent for deletion.
+        [Fact]
+        public void ACoreWordAddedBackIsNotDeleted()
+        {
+            PhoenixOrderItem kept = new PhoenixOrderItem(7101), dropped = new PhoenixOrderItem(7102);
+            CorewordsManagerModel.Instance.SetInitCorewords(new[] { kept, dropped });
+            CorewordsManagerModel.Instance.SelectedCorewordsCollection.Clear();
+            CorewordsManagerModel.Instance.SelectedCorewordsCollection.Add(new PhoenixOrderItem(7101));
+
+            List<PhoenixOrderItem> added, deleted;
+            CorewordsManagerModel.Instance.GetNeedUpdatedCoreWords(out added, out deleted);
+
+            Assert.Empty(added);
+            Assert.Same(dropped, deleted.Single());
         }
 
         private class CommandRecorder : Control, ICommandHandler
