@@ -162,6 +162,22 @@ namespace GarveRel.Tests
                 PhoenixCampaignBudgetOfflineTimeUtility.GetBudgetOfflineTimeDaysCount(times));
         }
 
+        // Reverting a campaign copies its backup's values onto it: a schedule and offline times
+        // added since the backup go again.
+        [Fact]
+        public void Revert_TakesAwayAScheduleAddedSinceTheBackup()
+        {
+            var backup = new PhoenixCampaign(1) { Name = "Roses", Budget = 50 };
+            var edited = new PhoenixCampaign(1) { Name = "Roses", Budget = 50 };
+            edited.Schedule = new[] { new ScheduleTypeSchedule { weekDay = ScheduleTypeScheduleWeekDay.Mon, startTime = 8, endTime = 20 } };
+            edited.BudgetOfflineTime = new[] { new PhoenixBudgetOfflineTime { flag = 0, time = new DateTime(2013, 5, 1, 10, 0, 0) } };
+
+            backup.CopyValue(edited);
+
+            Assert.Null(edited.Schedule);
+            Assert.Null(edited.BudgetOfflineTime);
+        }
+
         [Fact]
         public void ChangedItems_OnlyNewAndModifiedNeedServerData()
         {
