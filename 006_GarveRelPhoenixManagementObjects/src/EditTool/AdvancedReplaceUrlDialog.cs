@@ -380,28 +380,34 @@ namespace GarveRel.PhoenixManagementObjects.Design.EditTool
             // after both have ended.
             TaskRunner.TaskRunnerInstance.RunAction(() =>
                 {
-                    TaskRunner.TaskRunnerInstance.BeginAllProgressTasks();
-                    TaskRunner.TaskRunnerInstance.BeginNewLevelProgressTask();
-
-                    TaskRunner.TaskRunnerInstance.EndProgressTask(TaskRunner.TaskRunnerInstance.AddProgressTask(0.1));
-
-                    foreach (String property in propertyNames)
+                    try
                     {
-                        // Each selected property gets an equal share of the 0.9 progress slice.
-                        // For example, 3 property names give 0.3 each. When propertyNames is empty
-                        // the loop body never runs, so the division is never evaluated.
-                        ProgressTask task = TaskRunner.TaskRunnerInstance.AddProgressTask(0.9 / propertyNames.Count());
-                        // The callback receives the full source list for every property. Each
-                        // Query* call decides which objects that property actually changes.
-                        callBack(sourceObjs, property);
-                        TaskRunner.TaskRunnerInstance.EndProgressTask(task);
+                        TaskRunner.TaskRunnerInstance.BeginAllProgressTasks();
+                        TaskRunner.TaskRunnerInstance.BeginNewLevelProgressTask();
+
+                        TaskRunner.TaskRunnerInstance.EndProgressTask(TaskRunner.TaskRunnerInstance.AddProgressTask(0.1));
+
+                        foreach (String property in propertyNames)
+                        {
+                            // Each selected property gets an equal share of the 0.9 progress slice.
+                            // For example, 3 property names give 0.3 each. When propertyNames is empty
+                            // the loop body never runs, so the division is never evaluated.
+                            ProgressTask task = TaskRunner.TaskRunnerInstance.AddProgressTask(0.9 / propertyNames.Count());
+                            // The callback receives the full source list for every property. Each
+                            // Query* call decides which objects that property actually changes.
+                            callBack(sourceObjs, property);
+                            TaskRunner.TaskRunnerInstance.EndProgressTask(task);
+                        }
+
+                        TaskRunner.TaskRunnerInstance.EndProgressTask(TaskRunner.TaskRunnerInstance.AddProgressTask(0.1));
+
+                        TaskRunner.TaskRunnerInstance.EndNewLevelProgressTask();
+                        TaskRunner.TaskRunnerInstance.EndAllProgressTasks();
                     }
-
-                    TaskRunner.TaskRunnerInstance.EndProgressTask(TaskRunner.TaskRunnerInstance.AddProgressTask(0.1));
-
-                    TaskRunner.TaskRunnerInstance.EndNewLevelProgressTask();
-                    TaskRunner.TaskRunnerInstance.EndAllProgressTasks();
-                    autoEvent.Set();
+                    finally
+                    {
+                        autoEvent.Set();
+                    }
                 }, false, true, true);
 
             // Blocks the UI thread until the background action signals. The dialog therefore
