@@ -488,37 +488,43 @@ namespace GarveRel.Beidou.Design.EditTool
             // steps are reported under one level.
             TaskRunner.TaskRunnerInstance.RunAction(new Action(() =>
             {
-                TaskRunner.TaskRunnerInstance.BeginAllProgressTasks();
-                TaskRunner.TaskRunnerInstance.BeginNewLevelProgressTask();
-                TaskRunner.TaskRunnerInstance.EndProgressTask(TaskRunner.TaskRunnerInstance.AddProgressTask(0.1));
-                int count = 0;
-                foreach (string property in propertyNames)
+                try
                 {
-                    // Each property gets an equal share of the middle 0.9 of the progress weight.
-                    // With three selected properties each step is weighted 0.3.
-                    ProgressTask progressTask = TaskRunner.TaskRunnerInstance.AddProgressTask(0.9 / propertyNames.Count());
-                    // Append and remove-parameter pass a single value that is shared by every
-                    // property. Replace passes one value per property, matched by position.
-                    if (values.Count == 1)
+                    TaskRunner.TaskRunnerInstance.BeginAllProgressTasks();
+                    TaskRunner.TaskRunnerInstance.BeginNewLevelProgressTask();
+                    TaskRunner.TaskRunnerInstance.EndProgressTask(TaskRunner.TaskRunnerInstance.AddProgressTask(0.1));
+                    int count = 0;
+                    foreach (string property in propertyNames)
                     {
-                        callBack(sourceObjs, property, values[0]);
-                    }
-                    else
-                    {
-                        // This relies on CollectReplaceText adding values in the same order as
-                        // _allPropCheckBoxes (link, show, mobile link, mobile show) and skipping
-                        // unchecked boxes the same way. Otherwise a URL would be written into the
-                        // wrong property.
-                        callBack(sourceObjs, property, values[count]);
-                    }
-                    count++;
-                    TaskRunner.TaskRunnerInstance.EndProgressTask(progressTask);
+                        // Each property gets an equal share of the middle 0.9 of the progress weight.
+                        // With three selected properties each step is weighted 0.3.
+                        ProgressTask progressTask = TaskRunner.TaskRunnerInstance.AddProgressTask(0.9 / propertyNames.Count());
+                        // Append and remove-parameter pass a single value that is shared by every
+                        // property. Replace passes one value per property, matched by position.
+                        if (values.Count == 1)
+                        {
+                            callBack(sourceObjs, property, values[0]);
+                        }
+                        else
+                        {
+                            // This relies on CollectReplaceText adding values in the same order as
+                            // _allPropCheckBoxes (link, show, mobile link, mobile show) and skipping
+                            // unchecked boxes the same way. Otherwise a URL would be written into the
+                            // wrong property.
+                            callBack(sourceObjs, property, values[count]);
+                        }
+                        count++;
+                        TaskRunner.TaskRunnerInstance.EndProgressTask(progressTask);
 
+                    }
+                    TaskRunner.TaskRunnerInstance.EndProgressTask(TaskRunner.TaskRunnerInstance.AddProgressTask(0.1));
+                    TaskRunner.TaskRunnerInstance.EndNewLevelProgressTask();
+                    TaskRunner.TaskRunnerInstance.EndAllProgressTasks();
                 }
-                TaskRunner.TaskRunnerInstance.EndProgressTask(TaskRunner.TaskRunnerInstance.AddProgressTask(0.1));
-                TaskRunner.TaskRunnerInstance.EndNewLevelProgressTask();
-                TaskRunner.TaskRunnerInstance.EndAllProgressTasks();
-                autoEvent.Set();
+                finally
+                {
+                    autoEvent.Set();
+                }
             }),
                 false, true, true);
             // Blocks the caller until the runner's action signals completion, so btnChange_Click
