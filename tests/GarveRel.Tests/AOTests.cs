@@ -174,6 +174,26 @@ namespace GarveRel.Tests
             }
         }
 
+        // The code dialog of an estimate whose code the server does not give (here no server answers)
+        // ends as Cancel, which the estimate counts as a failed check.
+        [Fact]
+        public void TheCodeDialogEndsAsCancelWhenNoCodeComes()
+        {
+            SEMAccountBase opened = SEMObjectManagementManager.Manager.CurrentAccount;
+            SEMObjectManagementManager.Manager.SetCurrentAccountWithoutEventFire(new PhoenixAccount(new PhoenixUser("code-user", "pass"), 8911));
+            try
+            {
+                using (ValidationCodeDialog dialog = new ValidationCodeDialog(ValidationType.RecommendKeyword))
+                {
+                    Assert.Equal(DialogResult.Cancel, dialog.ShowDialog());
+                }
+            }
+            finally
+            {
+                SEMObjectManagementManager.Manager.SetCurrentAccountWithoutEventFire(opened);
+            }
+        }
+
         // The account tab's ribbon, laid out by the AO refresh while the AO tab is shown, has its
         // groups laid out again when the account tab is shown.
         [Fact]
