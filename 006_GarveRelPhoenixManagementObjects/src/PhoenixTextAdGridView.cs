@@ -46,12 +46,20 @@ namespace GarveRel.PhoenixManagementObjects.Design
         }
 
         /// <summary>
-        /// The culture singleton holds a reference to this handler, so the finalizer does not run
-        /// while still subscribed; callers need UnsubscribeCultureChangedEvent to release the grid.
+        /// The handler is removed when the grid is disposed, and again here in the finalizer.
         /// </summary>
         ~PhoenixTextAdGridView()
         {
             UnsubscribeCultureChangedEvent();
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                UnsubscribeCultureChangedEvent();
+            }
+            base.Dispose(disposing);
         }
 
         private void InitSEMObjectPropertyUpdate()
