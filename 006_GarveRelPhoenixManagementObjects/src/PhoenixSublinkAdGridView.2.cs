@@ -42,13 +42,20 @@ namespace GarveRel.PhoenixManagementObjects.Design
         public PhoenixSublinkAdGridView(QuickEditorSourceObject sourceObj)
             : base(sourceObj, SEMObjectDetailType.PhoenixSublinkAd)
         {
-            // The handler is removed only in the finalizer. Until then the CultureChanger
-            // singleton holds a reference to this grid through the delegate.
+            // The handler is removed when the grid is disposed, and again in the finalizer.
             SubscribeCultureChangedEvent();
         }
         ~PhoenixSublinkAdGridView()
         {
             UnsubscribeCultureChangedEvent();
+        }
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                UnsubscribeCultureChangedEvent();
+            }
+            base.Dispose(disposing);
         }
 
         #endregion
