@@ -92,6 +92,21 @@ namespace GarveRel.Tests
             Assert.Contains(">0.90</td>", html);
         }
 
+        // The keyword table's second heading stands above the keyword's status cells.
+        [Fact]
+        public void TheAccountSummaryHeadsTheKeywordStatusColumnWithStatus()
+        {
+            PhoenixAccount account = DataAccessTests.StoreAndOpen(dir, 8905);
+            string file = Path.Combine(dir, "summary.html");
+            Exception failure = ExportSummary(new StreamWriter(file, false, Encoding.UTF8), account);
+            Assert.True(failure == null, "" + failure);
+            string html = File.ReadAllText(file);
+            int table = html.LastIndexOf("<table>", html.IndexOf("<td>running shoes</td>"));
+            string headings = html.Substring(table, html.IndexOf("</tr>", table) - table);
+            Assert.Equal(PhoenixKeywordProperty.KeywordStatus.GetText(),
+                System.Text.RegularExpressions.Regex.Matches(headings, "<th>(.*?)</th>")[1].Groups[1].Value);
+        }
+
         // A write that fails (here on a closed stream) reaches the caller, which shows its message.
         [Fact]
         public void AnAccountSummaryWhoseWriteFailsHandsTheFailureToItsCaller()
