@@ -113,6 +113,23 @@ namespace GarveRel.Tests
             Assert.False(split.IsSplitterFixed);
         }
 
+        // The Beidou main window's splitter, set up as its designer does (favourite width, then
+        // shown): folded by its property and shown again, the left panel returns to that width.
+        [Fact]
+        public void BeidouSplitterShowsTheFoldedLeftPanelAgainAtItsFavoriteWidth()
+        {
+            var split = new GarveRel.Search.AdManagement.Beidou.BeidouSplitContainer { Size = new Size(400, 200), Panel1MinSize = 0 };
+            split.FavoriteDistance = 150;
+            split.IsHideLeftPanel = false;
+            Assert.Equal(150, split.SplitterDistance);
+
+            split.IsHideLeftPanel = true;
+            Assert.Equal(0, split.SplitterDistance);
+            split.IsHideLeftPanel = false;
+            Assert.Equal(150, split.SplitterDistance);
+            Assert.False(split.IsSplitterFixed);
+        }
+
         [Fact]
         public void IdleHandlerRunsOnceWithItsSenderAndArguments()
         {
