@@ -90,16 +90,22 @@ namespace GarveRel.Search.AdManagement
 
             TaskRunner.TaskRunnerInstance.RunAction(new System.Action(() =>
                 {
+                    try
+                    {
                     TaskRunner.TaskRunnerInstance.ReportMessage(null, SR.InitAccountList);
 
                     TaskRunner.TaskRunnerInstance.BeginAllProgressTasks();
                     users = SEMObjectManagementManager.Manager.GetAllUsers();
                     TaskRunner.TaskRunnerInstance.EndAllProgressTasks();
-                    autoEventLoadUsers.Set();
+                    }
+                    finally
+                    {
+                        autoEventLoadUsers.Set();
+                    }
                 }), false, true, true);
 
-            // Blocks the calling thread until the task signals. If GetAllUsers throws before Set,
-            // this wait never returns.
+            // Blocks the calling thread until the task signals. The event is set even if
+            // GetAllUsers throws, so this wait always returns.
             autoEventLoadUsers.WaitOne();
 
             long accountId = -1;
