@@ -283,11 +283,13 @@ namespace GarveRel.Search.AdManagement
                 // When the UI is not in its initial load, users are read inside a TaskRunner
                 // action that reports progress. The calling thread blocks on the event until the
                 // action sets it, so users is filled before the tree reloads and the count below
-                // is read. If the action throws before Set, WaitOne never returns.
+                // is read. The event is set even if the action throws, so WaitOne always returns.
                 AutoResetEvent autoEventLoadUsers = new AutoResetEvent(false);
                 TaskRunner.TaskRunnerInstance.RunAction(
                     () =>
                     {
+                        try
+                        {
                         TaskRunner.TaskRunnerInstance.ReportMessage(null, SR.InitAccountList);
                         TaskRunner.TaskRunnerInstance.BeginAllProgressTasks();
 
@@ -296,7 +298,11 @@ namespace GarveRel.Search.AdManagement
                         users = SEMObjectManagementManager.Manager.GetAllUsers(SearchEngineType.Beidou);
 
                         TaskRunner.TaskRunnerInstance.EndAllProgressTasks();
-                        autoEventLoadUsers.Set();
+                        }
+                        finally
+                        {
+                            autoEventLoadUsers.Set();
+                        }
                     }, false, true, true);
                 autoEventLoadUsers.WaitOne();
             }
