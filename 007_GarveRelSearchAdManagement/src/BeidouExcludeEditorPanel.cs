@@ -556,7 +556,7 @@ namespace GarveRel.Search.AdManagement
                         return;
                     break;
             }
-            if (QuickEditorSourceObject.Instance.CurrentViewMode != SEMViewMode.Combination)
+            if (QuickEditorSourceObject.Instance.CurrentViewMode != SEMViewMode.Combination && editorPane.CurrentPage != null)
             {
                 // Outside combination view the performance data follows the detail type of the
                 // page just shown.
