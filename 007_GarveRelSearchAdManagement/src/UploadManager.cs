@@ -355,6 +355,23 @@ namespace GarveRel.Search.AdManagement
                         //Update complete count
                         UploadInfo.PublishCompleteCount += (e.ErrorObjects.Count());
                     }
+                    else
+                    {
+                        if (e.Error != null)
+                        {
+                            ExceptionHandler.LogError(e.Error);
+                        }
+                        foreach (var errorObject in e.ErrorObjects)
+                        {
+                            if (e.Error != null)
+                            {
+                                AddErrorMessage(SR.Upload_ErrorMessage(
+                                    errorObject.SEMObjectTypeName, errorObject.Name, PhoenixUploadErrorEngine.Instance.GetErrorMessage(e.Error.Message)));
+                            }
+                            UpdateUploadFailInfo(errorObject);
+                        }
+                        UploadInfo.PublishCompleteCount += (e.ErrorObjects.Count());
+                    }
                 }
                 else
                 {
