@@ -106,9 +106,12 @@ namespace GarveRel.Search.AdManagement.Controls {
 		private void reloadChanger_ReloadTreeChanged(object sender, ObjectTree.TreeNodeEventArgs e) {
 			if (e.IsReloadAll) {
 				if (this.InvokeRequired) {
-					this.Invoke(new Action<TreeNode, IEnumerable<SEMObjectBase>>(LoadAdObjects),
-						new object[] { null, e.ReloadObjects });
+					this.Invoke(new Action(() => {
+						AccountsTreeView.Nodes.Clear();
+						LoadAdObjects(null, e.ReloadObjects);
+					}));
 				} else {
+					AccountsTreeView.Nodes.Clear();
 					LoadAdObjects(null, e.ReloadObjects);
 				}
 			} else {
