@@ -179,12 +179,21 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
 
         #region IDispose members
         /// <summary>
-        /// The unsubscribe runs only at finalization. Until then the CultureChanger singleton's
-        /// handler list holds a reference to this page.
+        /// Dispose unsubscribes from the CultureChanger singleton, whose handler list would
+        /// otherwise hold a reference to this page.
         /// </summary>
         ~BeidouMultiSubTabPage()
         {
             UnsubscribeCultureChangedEvent();
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                UnsubscribeCultureChangedEvent();
+            }
+            base.Dispose(disposing);
         }
         #endregion
 
