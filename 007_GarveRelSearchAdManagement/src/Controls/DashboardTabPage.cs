@@ -155,6 +155,15 @@ namespace GarveRel.Search.AdManagement.Controls
             SEMObjectManagement.Dashboard.DashboardManager.Instance.DownloadStarted = null;
             SEMObjectManagement.Dashboard.DashboardManager.Instance.LoadDataForeRunner = null;
         }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                UnsubscribeCultureChangedEvent();
+            }
+            base.Dispose(disposing);
+        }
         private void UnsubscribeCultureChangedEvent()
         {
             CultureChanger.Instance.cultureChanged -= new CultureChangedEventHandler(CultureChangedHandler);
