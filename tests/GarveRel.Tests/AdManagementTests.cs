@@ -18,6 +18,7 @@ using GarveRel.Search.AdManagement.Controls.ObjectTree;
 using GarveRel.Search.AdManagement.Export;
 using GarveRel.Search.AdManagement.Setting;
 using GarveRel.Search.AdManagement.Startup.Idle;
+using GarveRel.Search.Presentation;
 using GarveRel.Search.Presentation.Controls;
 using GarveRel.SEMObjectManagement;
 using GarveRel.SEMObjects;
@@ -236,6 +237,33 @@ namespace GarveRel.Tests
                     tree.Show(new SEMObjectBase[] { user });
 
                     Assert.Same(account, tree.AccountsTreeView.Nodes[0].Tag);
+                }
+            }
+            finally
+            {
+                SEMObjectManagementManager.Manager.SetCurrentAccountWithoutEventFire(null);
+                SEMObjectManagementManager.Manager.CurrentUser = null;
+            }
+        }
+
+        // An account whose check left a warning is shown with the account's image.
+        [Fact]
+        public void ObjectTreeShowsAnAccountWithAValidationWarning()
+        {
+            var user = new PhoenixUser("warned-user", "pass");
+            var account = new PhoenixAccount(user, 8103) { Name = "warned account", LocalState = SEMObjectStates.ValidationWarning };
+            user.Children.Add(account);
+            SEMObjectManagementManager.Manager.CurrentUser = user;
+            SEMObjectManagementManager.Manager.SetCurrentAccountWithoutEventFire(account);
+            try
+            {
+                using (var tree = new AccountTree())
+                {
+                    tree.Show(new SEMObjectBase[] { user });
+
+                    TreeNode node = tree.AccountsTreeView.Nodes[0];
+                    Assert.Same(account, node.Tag);
+                    Assert.Equal(PresentationServiceContainer.GetService<ThemeService>().RuntimeTheme.GetPixel16ImageIndex("Account_16.png"), node.ImageIndex);
                 }
             }
             finally
