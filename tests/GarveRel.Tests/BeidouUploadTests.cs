@@ -1,6 +1,10 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
+using System.Reflection;
 using GarveRel.Beidou.Entity;
+using GarveRel.SEMObjectManagement;
 using GarveRel.SEMObjectManagement.Beidou;
 using GarveRel.SEMObjectManagement.Beidou.KR;
 using GarveRel.SEMObjects;
@@ -69,6 +73,36 @@ namespace GarveRel.Tests
             Assert.Equal(8, remain.Count);
             Assert.Contains(remain, l => l.Select(o => o.ID).OrderBy(id => id).SequenceEqual(new long[] { 1, 2 }));
             manager.Reset();
+        }
+
+        // A publish batch that fails with an error other than the service's (the connection drops)
+        // counts its ads as failed and done, and lists the error.
+        [Fact]
+        public void APublishBatchFailingWithAnyErrorIsCountedAndListed()
+        {
+            var upload = GarveRel.Search.AdManagement.BeidouUploadManager.Manager;
+            var account = new BeidouAccount(new BeidouUser("publish-user", "pass"), 8301) { Name = "publish account" };
+            var ad = new BeidouWordCreative { ID = 1, Name = "word ad", LocalStatus = SEMObjectStatus.Changed };
+            Type failure = typeof(SEMOnlineManagerBase).GetNestedType("UploadErrorException", BindingFlags.NonPublic);
+            var error = (Exception)Activator.CreateInstance(failure, account, new SEMObjectBase[] { ad }, null, new WebException("The connection was closed."));
+            upload.UploadInfo.Reset();
+            upload.CurrentAccount = account;
+            try
+            {
+                // The online manager's state of a run, as each run starts with it.
+                typeof(BeidouSEMOnlineManager).GetMethod("Reset", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(BeidouSEMOnlineManager.UploadManager, null);
+                typeof(BeidouSEMOnlineManager).GetMethod("HandleError", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(SEMObjectBase), typeof(Exception) }, null)
+                    .Invoke(BeidouSEMOnlineManager.UploadManager, new object[] { account, error });
+
+                Assert.Equal(1, upload.UploadInfo.FailedWordAds);
+                Assert.Equal(1, upload.UploadInfo.PublishCompleteCount);
+                Assert.Single(upload.UploadInfo.AllErrorMessages);
+            }
+            finally
+            {
+                upload.CurrentAccount = null;
+                upload.UploadInfo.Reset();
+            }
         }
 
         // A trade read back from the store has its TradeID but no catalog Trade; the upload's
