@@ -217,6 +217,25 @@ namespace GarveRel.Tests
             Assert.Equal(header.Split('\t').Length, row.Split('\t').Length);
         }
 
+        // Without every campaign on all devices there is no two-cell quality column, so a row
+        // with no keyword gets no cell for it either.
+        [Fact]
+        public void EmptyKeywordRowHasACellUnderEachHeaderWithoutThePcQualityColumn()
+        {
+            var pcOnly = new PhoenixCampaign { Device = DeviceStatus.PCOnly };
+            ExportManagement.Instance.Run(StreamWriter.Null, new[] { new SEMObjectCheckTypePair<SEMObjectBase, CheckType>(pcOnly, CheckType.Checked) }, ExportOptions.HasProperty);
+            try
+            {
+                string header = new ExportKeyword(ExportOptions.HasProperty) { IsHeader = true }.ExportToString();
+                string row = new ExportKeyword(ExportOptions.HasProperty).ExportToString();
+                Assert.Equal(header.Split('\t').Length, row.Split('\t').Length);
+            }
+            finally
+            {
+                ExportManagement.Instance.Run(StreamWriter.Null, new SEMObjectCheckTypePair<SEMObjectBase, CheckType>[0], ExportOptions.HasProperty);
+            }
+        }
+
         private class AccountTree : AdObjectThreeStateTree
         {
             public void Show(IEnumerable<SEMObjectBase> users) { LoadAdObjects((TreeNode)null, users); }
