@@ -236,6 +236,28 @@ namespace GarveRel.Tests
             }
         }
 
+        // Monday stopped 9-12 and 12-24 is open only 0-9; the other days are open all day.
+        [Fact]
+        public void BeidouCampaignScheduleLeavesOutAStopRunningToTheEndOfTheDay()
+        {
+            var campaign = new BeidouCampaign
+            {
+                Name = "c",
+                Schedule = new[]
+                {
+                    new GarveRel.Beidou.OnlineService.Proxy.ScheduleType { weekDay = 1, startTime = 9, endTime = 12 },
+                    new GarveRel.Beidou.OnlineService.Proxy.ScheduleType { weekDay = 1, startTime = 12, endTime = 24 },
+                },
+            };
+            Type type = Product.GetType("GarveRel.Search.AdManagement.Export.Beidou.BeidouExportCampaign", true);
+            var export = (ExportBase)Activator.CreateInstance(type, campaign, ExportOptions.AccountPerformance | ExportOptions.HasProperty);
+
+            string schedule = export.ExportToString().Split('\t')[6];
+
+            Assert.StartsWith(ReadStatic("GarveRel.Search.AdManagement.SR", "ScheduleType_Mon") + "0-9;|", schedule);
+            Assert.DoesNotContain("12-24", schedule);
+        }
+
         private class AccountTree : AdObjectThreeStateTree
         {
             public void Show(IEnumerable<SEMObjectBase> users) { LoadAdObjects((TreeNode)null, users); }
