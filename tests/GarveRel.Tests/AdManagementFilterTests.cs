@@ -1,6 +1,9 @@
 using System;
+using GarveRel.Beidou.Design.FilterObjects;
 using GarveRel.PhoenixManagementObjects;
 using GarveRel.Search.AdManagement.Filter;
+using GarveRel.Search.AdManagement.Filter.Beidou;
+using GarveRel.SEMObjectManagement;
 using GarveRel.SEMObjects;
 using Xunit;
 
@@ -43,6 +46,24 @@ namespace GarveRel.Tests
             {
                 FilterManager.Instance.ClearAdvanceFilter(false);
             }
+        }
+
+        // A Beidou quick search on ads leaves the group and campaign names out of its own fields only;
+        // the shared any-text fields that later searches read keep them.
+        [Fact]
+        public void ABeidouQuickSearchOnAdsLeavesTheSharedAnyTextFieldsWhole()
+        {
+            var fields = BeidouFilterHelper.FilterObjects.AnyTextFieldConditionCollection.Collection;
+            int count = fields.Count;
+            var quick = new QuickFilterService();
+            quick.Set(new QuickFilter { QueryString = "spring" });
+            var expression = new FilterExpression(FilterLogicalOperator.And);
+
+            quick.GetExpression(SEMObjectType.Ad, ref expression);
+
+            Assert.Equal(count, fields.Count);
+            Assert.Contains(BeidouConditionObject.AdGroupName, fields);
+            Assert.Contains(BeidouConditionObject.CampaignName, fields);
         }
     }
 }
