@@ -1,4 +1,5 @@
 using System;
+using System.Windows.Forms;
 using GarveRel.Beidou.Design.FilterObjects;
 using GarveRel.PhoenixManagementObjects;
 using GarveRel.Search.AdManagement.Filter;
@@ -64,6 +65,26 @@ namespace GarveRel.Tests
             Assert.Equal(count, fields.Count);
             Assert.Contains(BeidouConditionObject.AdGroupName, fields);
             Assert.Contains(BeidouConditionObject.CampaignName, fields);
+        }
+
+        // In the Beidou advanced filter a separator chosen away from the current property is not
+        // taken: the row keeps its property.
+        [Fact]
+        public void ChoosingAFarSeparatorKeepsTheFilterRowsProperty()
+        {
+            using (var form = new Form())
+            using (var row = new BeidouAvatarFilterConditionControl())
+            {
+                row.ControlBeenModified += () => { };
+                form.Controls.Add(row);
+                form.Show();
+                ComboBox property = FormReading.Field<ComboBox>(row, "cbProperty");
+                object chosen = property.SelectedItem;
+
+                property.SelectedIndex = 16;
+
+                Assert.Equal(chosen, property.SelectedItem);
+            }
         }
     }
 }
