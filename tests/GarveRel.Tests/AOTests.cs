@@ -6,6 +6,7 @@ using System.Threading;
 using System.Windows.Forms;
 using GarveRel.PhoenixManagementObjects;
 using GarveRel.PhoenixManagementObjects.Design.AO;
+using GarveRel.PhoenixManagementObjects.Design.AO.Corewords.ManageCorewords;
 using GarveRel.Search.AdManagement.RibbonPhoenix;
 using GarveRel.Search.Presentation.EditorControl;
 using GarveRel.Search.Presentation.Ribbon;
@@ -173,6 +174,26 @@ namespace GarveRel.Tests
             }
         }
 
+        // The code dialog of an estimate whose code the server does not give (here no server answers)
+        // ends as Cancel, which the estimate counts as a failed check.
+        [Fact]
+        public void TheCodeDialogEndsAsCancelWhenNoCodeComes()
+        {
+            SEMAccountBase opened = SEMObjectManagementManager.Manager.CurrentAccount;
+            SEMObjectManagementManager.Manager.SetCurrentAccountWithoutEventFire(new PhoenixAccount(new PhoenixUser("code-user", "pass"), 8911));
+            try
+            {
+                using (ValidationCodeDialog dialog = new ValidationCodeDialog(ValidationType.RecommendKeyword))
+                {
+                    Assert.Equal(DialogResult.Cancel, dialog.ShowDialog());
+                }
+            }
+            finally
+            {
+                SEMObjectManagementManager.Manager.SetCurrentAccountWithoutEventFire(opened);
+            }
+        }
+
         // The account tab's ribbon, laid out by the AO refresh while the AO tab is shown, has its
         // groups laid out again when the account tab is shown.
         [Fact]
@@ -207,6 +228,23 @@ namespace GarveRel.Tests
             {
                 AORefreshManager.Instance.UnRegisterEvent();
             }
+        }
+
+        // A core word taken out and added back from the keyword list (another object of the same
+        // keyword) is kept: only the one taken out for good is sent for deletion.
+        [Fact]
+        public void ACoreWordAddedBackIsNotDeleted()
+        {
+            PhoenixOrderItem kept = new PhoenixOrderItem(7101), dropped = new PhoenixOrderItem(7102);
+            CorewordsManagerModel.Instance.SetInitCorewords(new[] { kept, dropped });
+            CorewordsManagerModel.Instance.SelectedCorewordsCollection.Clear();
+            CorewordsManagerModel.Instance.SelectedCorewordsCollection.Add(new PhoenixOrderItem(7101));
+
+            List<PhoenixOrderItem> added, deleted;
+            CorewordsManagerModel.Instance.GetNeedUpdatedCoreWords(out added, out deleted);
+
+            Assert.Empty(added);
+            Assert.Same(dropped, deleted.Single());
         }
 
         private class CommandRecorder : Control, ICommandHandler

@@ -1,6 +1,10 @@
 using System;
+using System.Windows.Forms;
+using GarveRel.Beidou.Design.FilterObjects;
 using GarveRel.PhoenixManagementObjects;
 using GarveRel.Search.AdManagement.Filter;
+using GarveRel.Search.AdManagement.Filter.Beidou;
+using GarveRel.SEMObjectManagement;
 using GarveRel.SEMObjects;
 using Xunit;
 
@@ -42,6 +46,44 @@ namespace GarveRel.Tests
             finally
             {
                 FilterManager.Instance.ClearAdvanceFilter(false);
+            }
+        }
+
+        // A Beidou quick search on ads leaves the group and campaign names out of its own fields only;
+        // the shared any-text fields that later searches read keep them.
+        [Fact]
+        public void ABeidouQuickSearchOnAdsLeavesTheSharedAnyTextFieldsWhole()
+        {
+            var fields = BeidouFilterHelper.FilterObjects.AnyTextFieldConditionCollection.Collection;
+            int count = fields.Count;
+            var quick = new QuickFilterService();
+            quick.Set(new QuickFilter { QueryString = "spring" });
+            var expression = new FilterExpression(FilterLogicalOperator.And);
+
+            quick.GetExpression(SEMObjectType.Ad, ref expression);
+
+            Assert.Equal(count, fields.Count);
+            Assert.Contains(BeidouConditionObject.AdGroupName, fields);
+            Assert.Contains(BeidouConditionObject.CampaignName, fields);
+        }
+
+        // In the Beidou advanced filter a separator chosen away from the current property is not
+        // taken: the row keeps its property.
+        [Fact]
+        public void ChoosingAFarSeparatorKeepsTheFilterRowsProperty()
+        {
+            using (var form = new Form())
+            using (var row = new BeidouAvatarFilterConditionControl())
+            {
+                row.ControlBeenModified += () => { };
+                form.Controls.Add(row);
+                form.Show();
+                ComboBox property = FormReading.Field<ComboBox>(row, "cbProperty");
+                object chosen = property.SelectedItem;
+
+                property.SelectedIndex = 16;
+
+                Assert.Equal(chosen, property.SelectedItem);
             }
         }
     }

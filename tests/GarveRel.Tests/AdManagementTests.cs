@@ -18,6 +18,7 @@ using GarveRel.Search.AdManagement.Controls.ObjectTree;
 using GarveRel.Search.AdManagement.Export;
 using GarveRel.Search.AdManagement.Setting;
 using GarveRel.Search.AdManagement.Startup.Idle;
+using GarveRel.Search.Presentation;
 using GarveRel.Search.Presentation.Controls;
 using GarveRel.SEMObjectManagement;
 using GarveRel.SEMObjects;
@@ -113,6 +114,23 @@ namespace GarveRel.Tests
             Assert.False(split.IsSplitterFixed);
         }
 
+        // The Beidou main window's splitter, set up as its designer does (favourite width, then
+        // shown): folded by its property and shown again, the left panel returns to that width.
+        [Fact]
+        public void BeidouSplitterShowsTheFoldedLeftPanelAgainAtItsFavoriteWidth()
+        {
+            var split = new GarveRel.Search.AdManagement.Beidou.BeidouSplitContainer { Size = new Size(400, 200), Panel1MinSize = 0 };
+            split.FavoriteDistance = 150;
+            split.IsHideLeftPanel = false;
+            Assert.Equal(150, split.SplitterDistance);
+
+            split.IsHideLeftPanel = true;
+            Assert.Equal(0, split.SplitterDistance);
+            split.IsHideLeftPanel = false;
+            Assert.Equal(150, split.SplitterDistance);
+            Assert.False(split.IsSplitterFixed);
+        }
+
         [Fact]
         public void IdleHandlerRunsOnceWithItsSenderAndArguments()
         {
@@ -199,6 +217,47 @@ namespace GarveRel.Tests
             Assert.Equal(header.Split('\t').Length, row.Split('\t').Length);
         }
 
+        // Without every campaign on all devices there is no two-cell quality column, so a row
+        // with no keyword gets no cell for it either.
+        [Fact]
+        public void EmptyKeywordRowHasACellUnderEachHeaderWithoutThePcQualityColumn()
+        {
+            var pcOnly = new PhoenixCampaign { Device = DeviceStatus.PCOnly };
+            ExportManagement.Instance.Run(StreamWriter.Null, new[] { new SEMObjectCheckTypePair<SEMObjectBase, CheckType>(pcOnly, CheckType.Checked) }, ExportOptions.HasProperty);
+            try
+            {
+                string header = new ExportKeyword(ExportOptions.HasProperty) { IsHeader = true }.ExportToString();
+                string row = new ExportKeyword(ExportOptions.HasProperty).ExportToString();
+                Assert.Equal(header.Split('\t').Length, row.Split('\t').Length);
+            }
+            finally
+            {
+                ExportManagement.Instance.Run(StreamWriter.Null, new SEMObjectCheckTypePair<SEMObjectBase, CheckType>[0], ExportOptions.HasProperty);
+            }
+        }
+
+        // Monday stopped 9-12 and 12-24 is open only 0-9; the other days are open all day.
+        [Fact]
+        public void BeidouCampaignScheduleLeavesOutAStopRunningToTheEndOfTheDay()
+        {
+            var campaign = new BeidouCampaign
+            {
+                Name = "c",
+                Schedule = new[]
+                {
+                    new GarveRel.Beidou.OnlineService.Proxy.ScheduleType { weekDay = 1, startTime = 9, endTime = 12 },
+                    new GarveRel.Beidou.OnlineService.Proxy.ScheduleType { weekDay = 1, startTime = 12, endTime = 24 },
+                },
+            };
+            Type type = Product.GetType("GarveRel.Search.AdManagement.Export.Beidou.BeidouExportCampaign", true);
+            var export = (ExportBase)Activator.CreateInstance(type, campaign, ExportOptions.AccountPerformance | ExportOptions.HasProperty);
+
+            string schedule = export.ExportToString().Split('\t')[6];
+
+            Assert.StartsWith(ReadStatic("GarveRel.Search.AdManagement.SR", "ScheduleType_Mon") + "0-9;|", schedule);
+            Assert.DoesNotContain("12-24", schedule);
+        }
+
         private class AccountTree : AdObjectThreeStateTree
         {
             public void Show(IEnumerable<SEMObjectBase> users) { LoadAdObjects((TreeNode)null, users); }
@@ -219,6 +278,33 @@ namespace GarveRel.Tests
                     tree.Show(new SEMObjectBase[] { user });
 
                     Assert.Same(account, tree.AccountsTreeView.Nodes[0].Tag);
+                }
+            }
+            finally
+            {
+                SEMObjectManagementManager.Manager.SetCurrentAccountWithoutEventFire(null);
+                SEMObjectManagementManager.Manager.CurrentUser = null;
+            }
+        }
+
+        // An account whose check left a warning is shown with the account's image.
+        [Fact]
+        public void ObjectTreeShowsAnAccountWithAValidationWarning()
+        {
+            var user = new PhoenixUser("warned-user", "pass");
+            var account = new PhoenixAccount(user, 8103) { Name = "warned account", LocalState = SEMObjectStates.ValidationWarning };
+            user.Children.Add(account);
+            SEMObjectManagementManager.Manager.CurrentUser = user;
+            SEMObjectManagementManager.Manager.SetCurrentAccountWithoutEventFire(account);
+            try
+            {
+                using (var tree = new AccountTree())
+                {
+                    tree.Show(new SEMObjectBase[] { user });
+
+                    TreeNode node = tree.AccountsTreeView.Nodes[0];
+                    Assert.Same(account, node.Tag);
+                    Assert.Equal(PresentationServiceContainer.GetService<ThemeService>().RuntimeTheme.GetPixel16ImageIndex("Account_16.png"), node.ImageIndex);
                 }
             }
             finally

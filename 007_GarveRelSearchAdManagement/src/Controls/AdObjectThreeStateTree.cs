@@ -75,6 +75,7 @@ namespace GarveRel.Search.AdManagement.Controls {
 
 			dicObjStatusImages.Add(SEMObjectImageStatus.CampaignWarning, theme.GetPixel16ImageIndex("Campaign_Warning_16.png"));
 			dicObjStatusImages.Add(SEMObjectImageStatus.AdGroupWarning, theme.GetPixel16ImageIndex("AdGroup_Warning_16.png"));
+			dicObjStatusImages.Add(SEMObjectImageStatus.AccountWarning, theme.GetPixel16ImageIndex("Account_16.png"));
 
 			dicObjStatusImages.Add(SEMObjectImageStatus.Locked, theme.GetPixel16ImageIndex("Lock_16.png"));
 			dicObjStatusImages.Add(SEMObjectImageStatus.Download, theme.GetPixel16ImageIndex("Download_16.png"));
@@ -105,9 +106,12 @@ namespace GarveRel.Search.AdManagement.Controls {
 		private void reloadChanger_ReloadTreeChanged(object sender, ObjectTree.TreeNodeEventArgs e) {
 			if (e.IsReloadAll) {
 				if (this.InvokeRequired) {
-					this.Invoke(new Action<TreeNode, IEnumerable<SEMObjectBase>>(LoadAdObjects),
-						new object[] { null, e.ReloadObjects });
+					this.Invoke(new Action(() => {
+						AccountsTreeView.Nodes.Clear();
+						LoadAdObjects(null, e.ReloadObjects);
+					}));
 				} else {
+					AccountsTreeView.Nodes.Clear();
 					LoadAdObjects(null, e.ReloadObjects);
 				}
 			} else {

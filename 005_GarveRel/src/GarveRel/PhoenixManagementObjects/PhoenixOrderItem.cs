@@ -609,6 +609,7 @@ namespace GarveRel.PhoenixManagementObjects
                 using (GetPropertyChanger("Blob", blob, value))
                 {
                     this.blob = value;
+                    this.blobParts = null;
                 }
             }
         }
@@ -641,8 +642,8 @@ namespace GarveRel.PhoenixManagementObjects
         }
 
         /// <summary>
-        /// The split result is cached on first access and is not reset when Blob changes, so later
-        /// changes to Blob do not appear here.
+        /// The split result is cached on first access; assigning Blob clears it, so the next read
+        /// splits the new value.
         /// </summary>
         private string[] BlobParts
         {
@@ -760,14 +761,26 @@ namespace GarveRel.PhoenixManagementObjects
 
 
             orderItem.HasChangedChild = (bool)reader["HasChangedChild"];
-            // GetOrdinal throws when the column is missing, rather than returning -1.
-            if (reader.GetOrdinal("AccountId") != -1)
+            // AccountId is read only when the row has that column.
+            if (HasColumn(reader, "AccountId"))
             {
                 orderItem.AccountId = long.Parse(reader["AccountId"].ToString());
             }
 
 
             return orderItem;
+        }
+
+        private static bool HasColumn(IDataReader reader, string columnName)
+        {
+            for (int i = 0; i < reader.FieldCount; i++)
+            {
+                if (string.Equals(reader.GetName(i), columnName, StringComparison.OrdinalIgnoreCase))
+                {
+                    return true;
+                }
+            }
+            return false;
         }
 
         /// <summary>
