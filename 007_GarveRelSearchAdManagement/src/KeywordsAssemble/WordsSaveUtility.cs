@@ -50,7 +50,7 @@ namespace GarveRel.Search.AdManagement.KeywordsAssemble
             {
                 KRUtil.SaveSelectedKeyword(
                     newObjType, account, ref campaign, adgroup,
-                    arrNewKeywordName, matchType, matchTypeSpec, false);
+                    arrNewKeywordName, matchType, matchTypeSpec, isEditProperty);
             }
         }
     }
