@@ -58,15 +58,17 @@ namespace GarveRel.Search.AdManagement
         #region public methods
         public void SyncUpdateNews()
         {
-            // Each call adds another handler to the shared TaskRunner without removing earlier
-            // ones. After n calls, one completion raises UpdateNewsCompleted n times, and
-            // completions of unrelated tasks raise it too.
-            TaskRunner.TaskRunnerInstance.RunWorkerCompleted += OnUpdateNewsCompleted;
+            // At most one handler is attached to the shared TaskRunner. It is attached once the
+            // news task has started, so an earlier task's completion does not raise it, and it
+            // detaches itself after the news task completes.
+            TaskRunner.TaskRunnerInstance.RunWorkerCompleted -= OnUpdateNewsCompleted;
             TaskRunner.TaskRunnerInstance.RunAction(() => { this.UpdateNews(); }, false, false, false);
+            TaskRunner.TaskRunnerInstance.RunWorkerCompleted += OnUpdateNewsCompleted;
         }
 
         private void OnUpdateNewsCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            TaskRunner.TaskRunnerInstance.RunWorkerCompleted -= OnUpdateNewsCompleted;
             if (this.UpdateNewsCompleted != null)
                 this.UpdateNewsCompleted();
         }
