@@ -124,9 +124,10 @@ namespace GarveRel.Search.AdManagement.Performance
         {
             Action action = () =>
             {
-                // Rows kept in the shared view state are re-added when the dialog is shown again,
-                // so a reopened dialog lists every message logged since the last reset.
-                this.sageGridView.Rows.AddRange(DownloadDialogSimpleMessage.SimpleMessageViewState.Instance.Rows.ToArray());
+                // The values of rows kept in the shared view state are re-added when the dialog is
+                // shown again, so a reopened dialog lists every message logged since the last reset.
+                foreach (DataGridViewRow keptRow in DownloadDialogSimpleMessage.SimpleMessageViewState.Instance.Rows.ToArray())
+                    this.sageGridView.Rows.Add(keptRow.Cells[0].Value, keptRow.Cells[1].Value);
             };
             this.UIProcedure(action);
 
