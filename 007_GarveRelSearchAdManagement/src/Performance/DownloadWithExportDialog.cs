@@ -299,6 +299,8 @@ namespace GarveRel.Search.AdManagement.Performance
 
             AppendMessage("开始导出统计报告", false);
             string accountName = string.Empty;
+            string errorMessage = null;
+            bool exported = false;
 
             try
             {
@@ -365,16 +367,32 @@ namespace GarveRel.Search.AdManagement.Performance
                 }
                 // Runs after both branches, so the temporary folder is removed after a single-file
                 // export too.
+                exported = true;
                 Directory.Delete(BeidouExportManagement.BeidouExportTempPath);
             }
             catch (IOException ex)
             {
                 ExceptionHandler.LogError(ex);
-                SR.CreateFileError(filename);
+                if (!exported)
+                    errorMessage = SR.CreateFileError(filename);
             }
             catch (Exception ex)
             {
                 ExceptionHandler.LogError(ex);
+                if (!exported)
+                    errorMessage = ex.Message;
+            }
+
+            if (errorMessage != null)
+            {
+                AppendMessage(errorMessage, true);
+                Action showError = () =>
+                {
+                    SageMessageBox.Show(this, errorMessage, SR.TitleError, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    this.Close();
+                };
+                UIProcedure(showError);
+                return;
             }
 
             string completedMessage = SR.ExportPerformanceCompleted(
