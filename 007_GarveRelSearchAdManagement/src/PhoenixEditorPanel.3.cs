@@ -201,8 +201,8 @@ namespace GarveRel.Search.AdManagement
                         return false;
                     }
 
-                    // account.Folders is read without a null check here, although FoldersCount
-                    // above treats a null Folders as zero.
+                    // account.Folders is never null: its getter creates an empty collection on
+                    // first read.
                     long currentMonitorCount = GetMonitorsInFolders(account.Folders.Cast<PhoenixFolder>());
                     long copiedMonitorCounts = GetMonitorsInFolders(clipObject.CopiedObjects.SEMObjects.Cast<PhoenixFolder>());
 
