@@ -150,6 +150,7 @@ namespace GarveRel.Search.AdManagement
 
             _tabAccountManagement.Selected += OnTabSelected;
             _tabAccountOptimization.Selected += OnTabSelected;
+            _tabDataAnalysis.Selected += OnTabSelected;
 
             _tabAccountOptimization.Removed += OnAOTabClosed;
             // Removing the optimization tab runs the same leave check as deselecting it, so the AO
@@ -551,7 +552,7 @@ namespace GarveRel.Search.AdManagement
 
         /// <summary>
         /// Can be reached from the AO state manager off the UI thread; the panel is therefore
-        /// created through Invoke, but the tab Add call that follows is not marshalled.
+        /// created through Invoke, and the tab Add call that follows is marshalled the same way.
         /// </summary>
         public void LoadAOTab()
         {
@@ -570,9 +571,20 @@ namespace GarveRel.Search.AdManagement
                     a();
                 }
             }
-            if (!phoenixTabControl.ContainsTab(_tabAccountOptimization))
+            Action addTab = () =>
             {
-                phoenixTabControl.Add(_tabAccountOptimization, _aoPanel);
+                if (!phoenixTabControl.ContainsTab(_tabAccountOptimization))
+                {
+                    phoenixTabControl.Add(_tabAccountOptimization, _aoPanel);
+                }
+            };
+            if (InvokeRequired)
+            {
+                Invoke(addTab);
+            }
+            else
+            {
+                addTab();
             }
         }
 
