@@ -45,9 +45,8 @@ namespace GarveRel.Search.AdManagement.SecurityManager
             MemoryStream ms = new MemoryStream(bs);
             ms.Position = 0;
             // GDI+ needs the stream that an Image was loaded from to stay open while the image is
-            // in use.
+            // in use, so it is not closed here.
             Image img = Image.FromStream(ms);
-            ms.Close();
             AuthCodeImage.Image = img;
         }
 
@@ -111,16 +110,24 @@ namespace GarveRel.Search.AdManagement.SecurityManager
                     AuthCodeText.Text = "";
                     AuthCodeText.Select();
                     string imgType = "", imgData = "";
-                    // Unlike the refresh link, an exception from PreLogin here is not caught.
-                    if (PreLogin(out imgType, out imgData))
+                    // As with the refresh link, an exception from PreLogin here is shown in the error label.
+                    try
                     {
-                        InitData(imgType, imgData);
-                        ErrorMessageLabel.Text = SR.Security_Code_Wrong;
+                        if (PreLogin(out imgType, out imgData))
+                        {
+                            InitData(imgType, imgData);
+                            ErrorMessageLabel.Text = SR.Security_Code_Wrong;
+                        }
+                        else
+                        {
+                            AuthCodeImage.Image = Resources.errorPic1;
+                            ErrorMessageLabel.Text = SR.Security_Code_ServerError;
+                        }
                     }
-                    else
+                    catch (Exception ex)
                     {
                         AuthCodeImage.Image = Resources.errorPic1;
-                        ErrorMessageLabel.Text = SR.Security_Code_ServerError;
+                        ErrorMessageLabel.Text = ex.Message;
                     }
                     return;
                 }
