@@ -64,6 +64,10 @@ namespace GarveRel.Search.AdManagement.SecurityManager
 				return;
 			}
 			int selectedIndex = comboBoxQuestions.SelectedIndex;
+			if (verifyQuestions == null || selectedIndex < 0)
+			{
+				return;
+			}
 			// Combo items were added in list order, so the selected index also indexes
 			// verifyQuestions.
 			int idx = verifyQuestions[selectedIndex].qid;
