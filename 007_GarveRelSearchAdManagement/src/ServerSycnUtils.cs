@@ -68,7 +68,9 @@ namespace GarveRel.Search.AdManagement
             if (ReportDownloadManager.IsPhoenixReportDownloading() || DashboardManager.Instance.CurrentAccount != null)
             {
                 status = SyncStatus.PerformanceDownload;
-                account = ReportDownloadManager.GetReportWorker(SearchEngineType.Phoenix).Account;
+                account = ReportDownloadManager.IsPhoenixReportDownloading()
+                    ? ReportDownloadManager.GetReportWorker(SearchEngineType.Phoenix).Account as SEMAccountBase
+                    : DashboardManager.Instance.CurrentAccount as SEMAccountBase;
                 return true;
             }
 
