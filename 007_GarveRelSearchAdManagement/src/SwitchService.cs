@@ -108,6 +108,8 @@ namespace GarveRel.Search.AdManagement
                         // waits on the event.
                         TaskRunnerInstance.RunAction(() =>
                         {
+                          try
+                          {
                             TaskRunnerInstance.ReportMessage(null, SR.InitDownloadAccountList);
                             TaskRunnerInstance.BeginAllProgressTasks();
                             TaskRunnerInstance.BeginNewLevelProgressTask();
@@ -160,12 +162,15 @@ namespace GarveRel.Search.AdManagement
 
                             TaskRunnerInstance.EndNewLevelProgressTask();
                             TaskRunnerInstance.EndAllProgressTasks();
+                          }
+                          finally
+                          {
                             autoEventLoadUsers.Set();
+                          }
                         }, false, true, true);
 
                         // Blocks the calling thread until the background action signals. The event
-                        // is set only at the end of the action body, so an exception thrown inside
-                        // it before Set would leave this wait with no signal.
+                        // is set in a finally block, so it is signalled even when the action throws.
                         autoEventLoadUsers.WaitOne();
                         return true;
                     }
@@ -190,6 +195,8 @@ namespace GarveRel.Search.AdManagement
                         // thread after the wait.
                         TaskRunnerInstance.RunAction(() =>
                         {
+                          try
+                          {
                             TaskRunnerInstance.ReportMessage(null, SR.InitDownloadAccountList);
                             TaskRunnerInstance.BeginAllProgressTasks();
                             TaskRunnerInstance.BeginNewLevelProgressTask();
@@ -199,14 +206,18 @@ namespace GarveRel.Search.AdManagement
 
                             TaskRunnerInstance.EndNewLevelProgressTask();
                             TaskRunnerInstance.EndAllProgressTasks();
+                          }
+                          finally
+                          {
                             autoEventLoadUsers.Set();
+                          }
                         }, false, true, true);
 
                         autoEventLoadUsers.WaitOne();
                         // userRoles is assigned only inside the background action; reading it here
-                        // is valid only because WaitOne above ensures that action has run to its
-                        // Set call.
-                        if (userRoles.Length > 0 && AccountsList != null)
+                        // is valid only because WaitOne above ensures that action has finished. It
+                        // stays null when the download failed.
+                        if (userRoles != null && userRoles.Length > 0 && AccountsList != null)
                         {
                             if (AccountsList.Any(x => x.userid == LoginManager.Manager.CurrentBeidouAccount.ID)
                                && DialogResult.Yes == SageMessageBox.Show(SR.Question_Add_Phoenix(LoginManager.Manager.CurrentBeidouAccount.Name),
