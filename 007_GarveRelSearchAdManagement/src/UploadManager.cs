@@ -175,7 +175,7 @@ namespace GarveRel.Search.AdManagement
                         {
                             // The server's WeeklyBudget is written onto the local account by
                             // property name.
-                            SEMObjectManagementManager.Manager.UpdateObjectWithOutStatus(remoteAccount, "WeeklyBudget", (remoteAccount as PhoenixAccount).WeeklyBudget);
+                            SEMObjectManagementManager.Manager.UpdateObjectWithOutStatus(account, "WeeklyBudget", (remoteAccount as PhoenixAccount).WeeklyBudget);
                         }
                     }
                 }
