@@ -71,7 +71,9 @@ namespace GarveRel.SEMObjectManagement.AO
         public bool TryGetDownloader(long accountId, AOPackageType pkgType, out AODownloader downloader)
         {
             downloader = null;
-            // Reads the dictionary without the lock taken by Add and Remove.
+            // Reads the dictionary under the same lock taken by Add and Remove.
+            lock (this)
+            {
             if (!downloaderDisc.ContainsKey(accountId))
             {
                 return false;
@@ -87,6 +89,7 @@ namespace GarveRel.SEMObjectManagement.AO
                 }
             }
             return downloader != null;
+            }
         }
 
         /// <summary>
