@@ -58,8 +58,8 @@ namespace GarveRel.SEMObjectManagement.AO
                 {
                     ideaManagerDict.Add(account.ID, new AOIdeaManager());
                 }
+                return ideaManagerDict[account.ID];
             }
-            return ideaManagerDict[account.ID];
         }
 
         public AOIdeaManager CurrentAOIdeaManager {
@@ -90,31 +90,34 @@ namespace GarveRel.SEMObjectManagement.AO
                 return;
             }
 
-            // Checked first because GetAOIdeaManager would otherwise create an empty manager for
-            // an unknown account, and that empty manager would then be saved to a file.
-            if (!ideaManagerDict.ContainsKey(account.ID))
+            lock (this)
             {
-                return;
-            }
-
-            AOIdeaManager manager = this.GetAOIdeaManager(account);
-
-            if (manager != null)
-            {
-                if (saved)
+                // Checked first because GetAOIdeaManager would otherwise create an empty manager for
+                // an unknown account, and that empty manager would then be saved to a file.
+                if (!ideaManagerDict.ContainsKey(account.ID))
                 {
-                    manager.Save(this.GetAOPackageFilePath(account));
+                    return;
                 }
-                else
+
+                AOIdeaManager manager = this.GetAOIdeaManager(account);
+
+                if (manager != null)
                 {
-                    manager.Delete(this.GetAOPackageFilePath(account));
-                }              
+                    if (saved)
+                    {
+                        manager.Save(this.GetAOPackageFilePath(account));
+                    }
+                    else
+                    {
+                        manager.Delete(this.GetAOPackageFilePath(account));
+                    }
 
-                // Cleared before removal, so any caller still holding this manager sees it empty.
-                manager.Clear();
+                    // Cleared before removal, so any caller still holding this manager sees it empty.
+                    manager.Clear();
+                }
+
+                ideaManagerDict.Remove(account.ID);
             }
-
-            ideaManagerDict.Remove(account.ID);
         }
 
         public void LoadAOPackage(SEMObjectBase account)
