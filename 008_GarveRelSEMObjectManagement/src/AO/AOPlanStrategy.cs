@@ -49,6 +49,7 @@ namespace GarveRel.SEMObjectManagement.AO
                     SEMObjectManagementManager.Manager.UpdateObject(item.Target
                         , PhoenixCampaignProperty.Schedule.ToString()
                         , ScheduleUtil.GetScheduleAfterRecommend(o.Schedule,(com.phoenix.v2.ScheduleTypeSchedule[])item.Properties["suggestcyc"]));
+                    item.Status = OptimizeStatus.Finished;
                     break;
                 case SuggestType.FinishPlan:
                     // The paused campaigns (idea 106) are set running, Pause false, in one batch call,
