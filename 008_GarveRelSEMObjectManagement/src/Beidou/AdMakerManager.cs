@@ -120,7 +120,7 @@ namespace GarveRel.SEMObjectManagement.Beidou
                 {
                     cachesuite = new AdThumbnailSuite();
                 }
-                suite.AdThumbnailList = cachesuite.AdThumbnailList.Skip(pageSize * (lastpageIndex - 1)).Take(pageSize).ToList();
+                suite.AdThumbnailList = cachesuite.AdThumbnailList;
                 suite.Total = cachesuite.Total;
             }
 
@@ -175,7 +175,7 @@ namespace GarveRel.SEMObjectManagement.Beidou
         {
             AdThumbnailSuite suite = new AdThumbnailSuite();
 
-            int indexpage = (int)Math.Ceiling((double)(pagenum / 3));
+            int indexpage = (int)Math.Ceiling(pagenum / 3.0);
             string key = account.ID.ToString() + "_" + indexpage.ToString();
             if (_cache.TryGet(key, out suite) && suite != null)
             {
