@@ -1034,8 +1034,7 @@ namespace GarveRel.SEMObjectManagement.Beidou
             
                 foreach (string[] para in results)
                 {
-                    // Rows need 5 columns, but column 5 is read below and ConvertString2Int is
-                    // given whatever lies there.
+                    // Rows need 5 columns. Column 5, the match model, is read only when present.
                     if (para == null || para.Count() < 5)
                     {
                         if (para == null) { LogUtil.Error("整账户文件格式不正确"); }
@@ -1050,7 +1049,7 @@ namespace GarveRel.SEMObjectManagement.Beidou
                     qt.Name = DownloadTaskUtil.ConvertString2String(para[3]);
                     qt.DisplayStatus = DownloadTaskUtil.ConvertString2Int(para[4]);
                     qt.LocalStatus = SEMObjectStatus.Normal;
-                    var mm = DownloadTaskUtil.ConvertString2Int(para[5]);
+                    var mm = para.Length > 5 ? DownloadTaskUtil.ConvertString2Int(para[5]) : (int?)null;
                     // A match model of 0 or a missing one gives Standard. Any other value gives
                     // Advanced.
                     qt.MatchModel = mm.HasValue ? mm.Value == 0 ? Beidou.MatchingModel.Standard : Beidou.MatchingModel.Advanced : Beidou.MatchingModel.Standard;
