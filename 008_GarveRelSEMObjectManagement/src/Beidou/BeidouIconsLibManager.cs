@@ -203,6 +203,8 @@ namespace GarveRel.SEMObjectManagement.Beidou
                     TaskRunner.TaskRunnerInstance.BeginNewLevelProgressTask();
                     TaskRunner.TaskRunnerInstance.EndProgressTask(TaskRunner.TaskRunnerInstance.AddProgressTask(0.1));
 
+                    try
+                    {
                     // Sorting by file name is sorting by creation time, because names are
                     // timestamps.
                     List<string> files = Directory.GetFiles(this.myLibPath).ToList<string>();
@@ -264,9 +266,16 @@ namespace GarveRel.SEMObjectManagement.Beidou
                             }
                         }
                     }
-                    // Signalled only on the normal path, so an exception outside the per-file try
-                    // leaves WaitOne blocked.
-                    autoEventLoading.Set();
+                    }
+                    catch (Exception ex)
+                    {
+                        ExceptionHandler.LogError(ex);
+                    }
+                    finally
+                    {
+                        // Signalled on every path, so WaitOne always returns.
+                        autoEventLoading.Set();
+                    }
                     TaskRunner.TaskRunnerInstance.EndNewLevelProgressTask();
                     TaskRunner.TaskRunnerInstance.EndAllProgressTasks();
                     return null;
