@@ -454,8 +454,8 @@ namespace GarveRel.SEMObjectManagement.Beidou
                     }
                     continue;
                 }
-                // The zero test here looks at column 11, while Srchs is read from column 12.
-                if (line[11].Equals("0"))
+                // The zero test here looks at column 12, the column Srchs is read from.
+                if (line[12].Equals("0"))
                 {
                     continue;
                 }
