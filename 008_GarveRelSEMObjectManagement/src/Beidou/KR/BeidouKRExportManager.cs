@@ -137,8 +137,8 @@ namespace GarveRel.SEMObjectManagement.Beidou.KR
                     // signals completion before reading the error message.
                     AutoResetEvent are = new AutoResetEvent(false);
                     string message = string.Empty;
-                    // The returned message is captured when the action is queued; the worker
-                    // assigns the closure variable, not this local.
+                    // The returned message is set by then: RunAction's progress dialog is modal until the
+                    // worker has finished.
                     message = ExportToFile(are, keywords, dialog.FileName, isSelected);
                     are.WaitOne();
                     if (!string.IsNullOrEmpty(message))
