@@ -450,7 +450,7 @@ namespace GarveRel.SEMObjectManagement.Dashboard
             // is prepared before the temporary files are removed.
             SEMObjectManagementManager.Manager.CreatePerformanceOrder(para.StartDate, para.EndDate, updateTime, para.Account);
             DataPerfOrderManager.Manager.PrepareData();
-            DeleteFileDirectory(this.reportDirectoryPath);
+            DeleteFileDirectory(para.Path);
         }
 
         private void DeleteFileDirectory(string Path)
