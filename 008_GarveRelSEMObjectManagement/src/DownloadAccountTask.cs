@@ -130,11 +130,11 @@ namespace GarveRel.SEMObjectManagement
                             }
                             continue;
                         }
-                        // Falls back to the user's ID when no account is set. The next line still
-                        // reads this.account.Name, however.
+                        // Falls back to the user's ID when no account is set. The name is copied
+                        // only when an account is set.
                         PhoenixAccount account = new PhoenixAccount(user as PhoenixUser, 
                             this.account == null ? user.ID : this.account.ID);
-                        account.Name = this.account.Name;
+                        if (this.account != null) account.Name = this.account.Name;
                         // Only the row whose ID matches this account is imported. An unparsable ID
                         // becomes -1 and never matches.
                         if (account.AccountId == (DownloadTaskUtil.ConvertString2Long(values[0]) ?? -1))
