@@ -102,8 +102,8 @@ namespace GarveRel.SEMObjectManagement
         protected int maxThreadCount = 20;
         /// <summary>
         /// Retries ActualDownload. On the third retry, fresh file URLs are fetched and the URL is
-        /// replaced when the MD5 has changed. The next attempt then resumes from the size of the
-        /// partly written file.
+        /// replaced when the MD5 has changed, and the partly written file is dropped so the next
+        /// attempt starts anew; otherwise the next attempt resumes from the file's size.
         /// </summary>
         protected virtual void DownloadFile()
         {
@@ -119,6 +119,12 @@ namespace GarveRel.SEMObjectManagement
                     {
                         Condition.FileUrl = _fileUrlKvp.Value;
                         Condition.Md5 = _fileUrlKvp.Key;
+                        if (!string.IsNullOrEmpty(fullNameFile) && File.Exists(fullNameFile))
+                            File.Delete(fullNameFile);
+                        fullNameFile = null;
+                        Condition.Offset = 0;
+                        _length = 0;
+                        _downloadedLength = 0;
                     }
 
                 }
@@ -167,11 +173,11 @@ namespace GarveRel.SEMObjectManagement
 
                 if (0 == _length)
                 {
-                    // The server sometimes reports a zero length, so this attempt ends without
-                    // writing a file.
+                    // The server sometimes reports a zero length, so this attempt is treated as
+                    // failed.
                     if (0 == response.ContentLength)//response.ContentLength != Condition.Length 偶尔会出现0
                     {
-                        return;
+                        throw new WebException("Content length is zero");
                     }
                     else
                     {
