@@ -29,6 +29,7 @@ namespace GarveRel.SEMObjectManagement
             Dictionary<System.DateTime?, List<SEMObjectBase>> dicUpdates = new Dictionary<DateTime?, List<SEMObjectBase>>();
             List<SEMObjectBase> option = null;
             DateTime? endDate = null;
+            List<SEMObjectBase> nullDateUpdates = new List<SEMObjectBase>();
             foreach (var id in campIds)
             {
                 option = selectedCamp.Where(x => x.ID == id).ToList<SEMObjectBase>();
@@ -36,8 +37,13 @@ namespace GarveRel.SEMObjectManagement
                 // campaignsEndTime.
                 endDate = campaignsEndTime[id];
                 // Campaigns are grouped by end date, so each distinct date needs only one store
-                // update. A null date is also a valid key, because the key type is DateTime?.
-                if (!dicUpdates.ContainsKey(endDate))
+                // update. Campaigns with a null date are kept in a separate list, since the
+                // dictionary cannot hold a null key.
+                if (endDate == null)
+                {
+                    nullDateUpdates.AddRange(option);
+                }
+                else if (!dicUpdates.ContainsKey(endDate))
                 {
                     dicUpdates.Add(endDate, option);
                 }
@@ -54,6 +60,11 @@ namespace GarveRel.SEMObjectManagement
             foreach (var key in dicUpdates.Keys)
             {
                 SEMObjectManagementManager.Manager.UpdateObjectsAndBaks(account, dicUpdates[key], "LastDownloadDate", key);
+            }
+
+            if (nullDateUpdates.Count > 0)
+            {
+                SEMObjectManagementManager.Manager.UpdateObjectsAndBaks(account, nullDateUpdates, "LastDownloadDate", null);
             }
         }
 
