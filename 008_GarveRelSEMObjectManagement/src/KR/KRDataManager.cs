@@ -58,12 +58,17 @@ namespace GarveRel.SEMObjectManagement.KR
         public KRUserResult[] GetSpecificKRQuery(SEMAccountBase account, KRUserQuery query, SEMObjectBase semObject)
         {
             KeyValuePair<SEMObjectBase, KRUserQuery> dataFilter = new KeyValuePair<SEMObjectBase, KRUserQuery>(semObject, query);
-            // The cache is read without taking the lock, so two threads can both miss and both
-            // call the service. Only the first result is stored, but each caller gets its own
-            // result back.
-            if (SpecificKRQueryCache != null && SpecificKRQueryCache.ContainsKey(dataFilter))
+            // The cache is read under the lock, but the service is called outside it, so two threads
+            // can both miss and both call the service. Only the first result is stored, but each
+            // caller gets its own result back.
+            lock (this)
             {
-                return SpecificKRQueryCache[dataFilter];
+                Dictionary<KeyValuePair<SEMObjectBase, KRUserQuery>, KRUserResult[]> cache = SpecificKRQueryCache;
+                KRUserResult[] cachedResults;
+                if (cache != null && cache.TryGetValue(dataFilter, out cachedResults))
+                {
+                    return cachedResults;
+                }
             }
             // A null result from the service is cached as well, so later calls with the same key
             // return null without asking the service again.
