@@ -62,7 +62,7 @@ namespace GarveRel.SEMObjectManagement.KR
 		}
 
 		/// <summary>
-		/// Cache first, then the online service, then the result is stored, including null results.
+		/// Cache first, then the online service, then the result is stored when it is not null.
 		/// Cache failures are logged and never stop the online call.
 		/// </summary>
 		public override KRUserResult[] GetKRUserResults(SEMAccountBase account, KRUserQuery query)
@@ -99,7 +99,7 @@ namespace GarveRel.SEMObjectManagement.KR
 					queryHashString = GetMd5Hash(query.GetHashString());
 				}
 
-				if (currentKeywordCache != null && !string.IsNullOrEmpty(queryHashString)) {
+				if (results != null && currentKeywordCache != null && !string.IsNullOrEmpty(queryHashString)) {
 					currentKeywordCache.Set(queryHashString, results);
 				}
 			} catch (Exception e) {
