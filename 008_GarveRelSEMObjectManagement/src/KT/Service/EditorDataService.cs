@@ -378,8 +378,11 @@ namespace GarveRel.SEMObjectManagement.KT.Service
                         if (adGroupDic.ContainsKey(child.ParentID))
                         {
                             PhoenixAdGroup parent = adGroupDic[child.ParentID] as PhoenixAdGroup;
-                            // Keywords are appended to whatever the ad group already holds.
-                            parent.Keywords.Add(child as SEMOrderItemBase);
+                            // Keywords the ad group does not already hold are appended to it.
+                            if (!parent.Keywords.Any(k => k.ID == child.ID))
+                            {
+                                parent.Keywords.Add(child as SEMOrderItemBase);
+                            }
                         }
                     }
                 }
