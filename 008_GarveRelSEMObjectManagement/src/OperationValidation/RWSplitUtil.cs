@@ -33,6 +33,7 @@ namespace GarveRel.SEMObjectManagement.OperationValidation
             {
                 return false;
             }
+            bool isTargetUser = false;
             try
             {
                 // The online permission list decides whether the user holds one of the target
@@ -40,14 +41,15 @@ namespace GarveRel.SEMObjectManagement.OperationValidation
                 List<string> onOptions = PhoenixOnlineService.OnlineService.GetUserAuth(user, account, true);
                 if (IsTargetUser(onOptions))
                 {
+                    isTargetUser = true;
                     List<string> offOptions = PhoenixOnlineService.OnlineService.GetUserAuth(user, account, false);
                     if (m_disabledOperations == null)
                     {
                         InitDisabledOperations();
                     }
                     disableOps = GetDisabledOperation(offOptions);
-                    // True only when at least one known disabled operation appears. disableOps is
-                    // non-null on this path only and null on every path that returns false.
+                    // True only when at least one known disabled operation appears. disableOps stays
+                    // null for a user who is not a target user.
                     return disableOps.Count > 0;
                 }
                 return false;
@@ -55,7 +57,18 @@ namespace GarveRel.SEMObjectManagement.OperationValidation
             catch (Exception ex)
             {
                 Shared.LogUtil.Error(ex.Message);
-                return false;
+                // Only a user known to hold a target role gets every restricted operation
+                // disabled when the offline rights cannot be read; other users keep them.
+                if (!isTargetUser)
+                {
+                    return false;
+                }
+                if (m_disabledOperations == null)
+                {
+                    InitDisabledOperations();
+                }
+                disableOps = new List<string>(m_disabledOperations);
+                return true;
             }
         }
 
