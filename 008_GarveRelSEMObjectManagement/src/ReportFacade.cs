@@ -85,14 +85,26 @@ namespace GarveRel.SEMObjectManagement
             List<ReportDateRange> ranges = new List<ReportDateRange>();
             foreach (long id in groupIds)
             {
-                DataPerfOrderKey key = DataPerfOrderKey.CreateKey(id, SEMObjectPerformanceTypeUtils.GetCorrespondingPerformanceType(detailType));
-                List < PerfCheckContent > missings= DataPerfOrderManager.Manager.CheckDownloadData(key, beginDate, endDate);
-                // A null result for an id means nothing is missing for it.
-                if (missings != null)
+                List<DataPerfOrderKey> idKeys = new List<DataPerfOrderKey>();
+                if ((int)detailType != 53000)
                 {
-                    foreach (PerfCheckContent item in missings)
+                    idKeys.Add(DataPerfOrderKey.CreateKey(id, SEMObjectPerformanceTypeUtils.GetCorrespondingPerformanceType(detailType)));
+                }
+                else
+                {
+                    idKeys.Add(DataPerfOrderKey.CreateKey(id, SEMObjectPerformanceType.AccountRegion));
+                    idKeys.Add(DataPerfOrderKey.CreateKey(id, SEMObjectPerformanceType.AdRegion));
+                }
+                foreach (DataPerfOrderKey key in idKeys)
+                {
+                    List < PerfCheckContent > missings= DataPerfOrderManager.Manager.CheckDownloadData(key, beginDate, endDate);
+                    // A null result for an id means nothing is missing for it.
+                    if (missings != null)
                     {
-                        ranges.Add(new ReportDateRange(item.StartDate, item.EndDate));
+                        foreach (PerfCheckContent item in missings)
+                        {
+                            ranges.Add(new ReportDateRange(item.StartDate, item.EndDate));
+                        }
                     }
                 }
             }
