@@ -162,6 +162,7 @@ namespace GarveRel.SEMObjectManagement
         /// <param name="reportWorkerCondition"></param>
         public void Start(ReportWorkerCondition reportWorkerCondition)
         {
+            bool ownsRun = false;
             try
             {
                 if (reportWorkerCondition == null)
@@ -171,6 +172,7 @@ namespace GarveRel.SEMObjectManagement
                 }
 
                 InitParameter(reportWorkerCondition);
+                ownsRun = true;
 
                 OnProcessStarted(new ProgressStartedArgs(SR.ReportWorkerStarted(this.Name)));
                 LocationUtils.EnsureDirectory(this.rwCondition.PathWorkRoot);
@@ -182,10 +184,17 @@ namespace GarveRel.SEMObjectManagement
             }
             finally
             {
-                // Reset always runs, even after a failure, so the instance can be started again.
+                // Reset runs, even after a failure, unless another run is still in progress, so
+                // the instance can be started again.
                 // It deletes the work folder and clears the failure list, the exception and the
                 // cancel flags.
-                Reset();
+                lock (this.syncRoot)
+                {
+                    if (ownsRun || this.rwCondition == null)
+                    {
+                        Reset();
+                    }
+                }
             }
         }
 
@@ -538,7 +547,10 @@ namespace GarveRel.SEMObjectManagement
                                         ExceptionHandler.LogError(ex);
                                         
                                         //报告文件格式无效
-                                        workgroup.OnFailEvent(new Exception(SR.PerformanceFileInvalidFormat(workgroup.Name), ex));
+                                        if (workgroup != null)
+                                        {
+                                            workgroup.OnFailEvent(new Exception(SR.PerformanceFileInvalidFormat(workgroup.Name), ex));
+                                        }
 
                                         //记录工作失败原因
                                         this.failedConditions.Add(new FailCondition(workgroupCond as WorkgroupCondition, FailType.FileFormatError));
