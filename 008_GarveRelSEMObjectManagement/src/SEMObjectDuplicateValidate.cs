@@ -61,10 +61,13 @@ namespace GarveRel.SEMObjectManagement
             // 验证名称不能为空
             var sO = semComponent as SEMObjectBase;
 
-            // Outside the Phoenix editor an object with an empty name fails here, but result stays
-            // null and no error entry is produced, so Validate then throws with a null list.
+            // Outside the Phoenix editor an object with an empty name fails here with an error entry.
             if ((!SEMObjectServicesContainer.IsPhoenixEditor && sO != null && string.IsNullOrEmpty(sO.Name)))
+            {
+                resultList.Add(new SEMObjectValidationError("名称不能为空", semComponent, GetPropertyName(sO.ObjectDetailType)));
+                result = resultList;
                 return false;
+            }
 
             // Only edited objects are checked: unchanged ones, those whose removal is complete and
             // those marked for server removal pass without any duplicate check.
