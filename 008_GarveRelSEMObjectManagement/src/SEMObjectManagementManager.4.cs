@@ -52,9 +52,9 @@ namespace GarveRel.SEMObjectManagement
                         generatedSemObjs = converter.ConvertTo(copiedSemObjs, copiedSemObjs.Key, copiedSemObjs.Key.ChildObjectDetailType, false);
                     }
 
-                    // The lists passed to these notifications hold only objects from earlier
-                    // groups, never the ones generated in this pass.
-                    ChangeService.OnComponentsAdding(totalCopiedSemObjs);
+                    // The lists passed to these notifications hold the objects generated in this
+                    // pass.
+                    ChangeService.OnComponentsAdding(generatedSemObjs);
 
                     using (new ChangeNotificationDisabler(ChangeService))
                     {
@@ -69,7 +69,7 @@ namespace GarveRel.SEMObjectManagement
                         }
                     }
 
-                    ChangeService.OnComponentsAdded(totalCopiedSemObjs);
+                    ChangeService.OnComponentsAdded(generatedSemObjs);
 
                     // The results are collected only after Parent is set, so regrouping by Parent
                     // later maps each copy to its target.
@@ -197,8 +197,8 @@ namespace GarveRel.SEMObjectManagement
         /// Recursive: saves every child collection of the given objects, grouped by ObjectType,
         /// then recurses into each non-leaf type group so deeper levels are saved after their
         /// parents. Half of this level's progress goes to saving and half to recursion. If an
-        /// object has no child collections at all, the method returns early and no later object or
-        /// level is handled.
+        /// object has no child collections at all, it is skipped and the remaining objects are
+        /// still handled.
         /// </summary>
         private void CreateAllChildren(IEnumerable<SEMObjectBase> semObjs,bool hasCancel)
         {
@@ -214,7 +214,7 @@ namespace GarveRel.SEMObjectManagement
             foreach (SEMObjectBase semObj in semObjs)
             {
                 algres = semObj.GetAllChildrenCollections();
-                if (null == algres) return;
+                if (null == algres) continue;
 
                 foreach (IEnumerable<SEMObjectBase> froup in algres)
                 {
