@@ -22,7 +22,7 @@ namespace GarveRel.SEMObjectManagement
         public void CleanCache(SEMObjectBase account)
         {
             if (account == null) return;
-            DataServiceFactroy.CreateDataService(account as SEMAccountBase, this.serviceProvider).Business.Unload(true);
+            DataServiceFactroy.CreateDataService(account as SEMAccountBase, this.serviceProvider).Business.Unload(false);
         }
 
         /// <summary>
