@@ -283,6 +283,7 @@ namespace GarveRel.SEMObjectManagement
                             // CurrentAccountChanged event does not fire for a failed load.
                             if (exc != null)
                             {
+                                this.currentAccount = null;
                                 throw exc;
                             }
                         }
