@@ -90,46 +90,47 @@ namespace GarveRel.SEMObjectManagement
 						{
 							// The flag is read only when the container is built; changing it
 							// afterwards has no effect until the container is cleared.
+							SEMObjectServicesContainer container;
 							if (!IsPhoenixEditor)
 							{
-								generalServiceContainer = new SEMObjectServicesContainer();
+								container = new SEMObjectServicesContainer();
 
-								generalServiceContainer.AddService(typeof(ISEMObjectSyntaxValidation), SEMObjectValidationEngine.ValidationEngine);
-								generalServiceContainer.AddService(typeof(ISEMObjectSemanticValidation), SEMObjectValidationEngine.ValidationEngine);
+								container.AddService(typeof(ISEMObjectSyntaxValidation), SEMObjectValidationEngine.ValidationEngine);
+								container.AddService(typeof(ISEMObjectSemanticValidation), SEMObjectValidationEngine.ValidationEngine);
 
-								generalServiceContainer.AddService(typeof(ISEMObjectChangeService), changeService);
+								container.AddService(typeof(ISEMObjectChangeService), changeService);
 
 								// Both management interfaces resolve to the same per-container
 								// instance, which is given this container as its provider.
-								generalServiceContainer.AddService(typeof(ISEMObjectManagement), SEMObjectManagementManager.GetUniqueInstance(generalServiceContainer));
+								container.AddService(typeof(ISEMObjectManagement), SEMObjectManagementManager.GetUniqueInstance(container));
 
-								generalServiceContainer.AddService(typeof(ISEMObjectManagementExt), SEMObjectManagementManager.GetUniqueInstance(generalServiceContainer));
+								container.AddService(typeof(ISEMObjectManagementExt), SEMObjectManagementManager.GetUniqueInstance(container));
 
 								// The Beidou set has no operation validation and no online
 								// service; ISEMObjectConversion is set up for Beidou here.
-								generalServiceContainer.AddService(typeof(ISEMObjectConversion), new SEMObjectConversionManager(SearchEngineType.Beidou));
+								container.AddService(typeof(ISEMObjectConversion), new SEMObjectConversionManager(SearchEngineType.Beidou));
 
 							}
 							else
 							{
-								generalServiceContainer = new SEMObjectServicesContainer();
+								container = new SEMObjectServicesContainer();
 
-								generalServiceContainer.AddService(typeof(ISEMObjectSyntaxValidation), SEMObjectValidationEngine.ValidationEngine);
-								generalServiceContainer.AddService(typeof(ISEMObjectSemanticValidation), SEMObjectValidationEngine.ValidationEngine);
+								container.AddService(typeof(ISEMObjectSyntaxValidation), SEMObjectValidationEngine.ValidationEngine);
+								container.AddService(typeof(ISEMObjectSemanticValidation), SEMObjectValidationEngine.ValidationEngine);
 
-								generalServiceContainer.AddService(typeof(ISEMObjectChangeService), changeService);
+								container.AddService(typeof(ISEMObjectChangeService), changeService);
 
-								generalServiceContainer.AddService(typeof(ISEMObjectManagement), SEMObjectManagementManager.GetUniqueInstance(generalServiceContainer));
+								container.AddService(typeof(ISEMObjectManagement), SEMObjectManagementManager.GetUniqueInstance(container));
 
-								generalServiceContainer.AddService(typeof(ISEMObjectManagementExt), SEMObjectManagementManager.GetUniqueInstance(generalServiceContainer));
+								container.AddService(typeof(ISEMObjectManagementExt), SEMObjectManagementManager.GetUniqueInstance(container));
 
-								generalServiceContainer.AddService(typeof(ISEMObjectConversion), new SEMObjectConversionManager(SearchEngineType.Phoenix));
+								container.AddService(typeof(ISEMObjectConversion), new SEMObjectConversionManager(SearchEngineType.Phoenix));
 
 								// Only the Phoenix set registers operation validation and the
 								// Phoenix online service.
-								generalServiceContainer.AddService(typeof(ISEMObjectOperationValidation), SEMObjectOperationValidationEngine.Instance);
+								container.AddService(typeof(ISEMObjectOperationValidation), SEMObjectOperationValidationEngine.Instance);
 
-								generalServiceContainer.AddService(typeof(ISEMOnlineService), GarveRel.PhoenixManagementObjects.PhoenixOnlineService.OnlineService);
+								container.AddService(typeof(ISEMOnlineService), GarveRel.PhoenixManagementObjects.PhoenixOnlineService.OnlineService);
 
 							}
 							//加载沙箱服务地址
@@ -157,6 +158,7 @@ namespace GarveRel.SEMObjectManagement
 								GarveRel.PhoenixManagementObjects.PhoenixOnlineService.OnlineService.HostUrlV3 = GarveRel.PhoenixManagementObjects.PhoenixOnlineService.OnlineService.UseSandBox ? sandbox.AllMappings[4].SandBoxUrl : sandbox.AllMappings[4].Url;
 								GarveRel.PhoenixManagementObjects.PhoenixOnlineService.OnlineService.JSONHostUrl = sandbox.AllMappings[5].UseSandBox ? sandbox.AllMappings[5].SandBoxUrl : sandbox.AllMappings[5].Url;
 							}
+							generalServiceContainer = container;
 						}
 						// Runs on every call that takes the lock, including a thread that lost the
 						// race and found the container already built.
