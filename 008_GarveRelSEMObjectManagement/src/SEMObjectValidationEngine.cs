@@ -185,7 +185,13 @@ namespace GarveRel.SEMObjectManagement
 				{
 					if (vRule.Key != semComponentType && vRule.Key.IsAssignableFrom(semComponentType))
 					{
-						validations.AddRange(vRule.Value);
+						foreach (var inherited in vRule.Value)
+						{
+							if (!validations.Contains(inherited))
+							{
+								validations.Add(inherited);
+							}
+						}
 					}
 				}
 				rules.Add(semComponentType, validations);
