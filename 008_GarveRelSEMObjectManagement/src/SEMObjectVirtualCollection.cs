@@ -145,14 +145,14 @@ namespace GarveRel.SEMObjectManagement
 
         public void Add( T[] items)
         {
-              this.resChunkList.AddRange(items);
+              this.ResInternalChunklList.AddRange(items);
         }
 
         public void Remove(HashSet<T> items)
         {
             foreach (var c in items)
             {
-                this.resChunkList.Remove(c);
+                this.ResInternalChunklList.Remove(c);
             }
         }
 
@@ -168,7 +168,7 @@ namespace GarveRel.SEMObjectManagement
         {
             get
             {
-                return this.resChunkList.Count > index ? (T)this.resChunkList[index] : null;
+                return this.Count > index ? (T)this.resChunkList[index] : null;
             }
         }
 
