@@ -715,7 +715,10 @@ namespace GarveRel.SEMObjectManagement
                 accountId = account.ID;
             }
             // This is a HashSet, so reporting the same account twice leaves a single entry.
-            InvalidatePassword.Add(accountId);
+            lock (InvalidatePassword)
+            {
+                InvalidatePassword.Add(accountId);
+            }
         }
         #endregion
 
@@ -750,7 +753,10 @@ namespace GarveRel.SEMObjectManagement
             // appears, the current account is recorded as having an invalid password.
             if (error.Message.Contains(@"用户名或者密码有误") || error.Message.Contains("wrong password"))
             {
-                InvalidatePassword.Add(CurrentAccount.ID);
+                lock (InvalidatePassword)
+                {
+                    InvalidatePassword.Add(CurrentAccount.ID);
+                }
             }
             SEMManagementErrorEventArgs eventArgs;
             var onlineException = error as SEMObjectOnlineServiceException;
@@ -759,12 +765,18 @@ namespace GarveRel.SEMObjectManagement
             {
                 // Failed keys are accumulated into erroredItems, which is the count the upload
                 // workers compare against MaximumErrors.
-                erroredItems.UnionWith(onlineException.FailedObjectMessages.Keys);
+                lock (erroredItems)
+                {
+                    erroredItems.UnionWith(onlineException.FailedObjectMessages.Keys);
+                }
                 eventArgs = new SEMManagementErrorEventArgs(onlineException.FailedObjectMessages.Keys, null, onlineException);
             }
             else
             {
-                erroredItems.UnionWith(uploadException.ErrorObjects);
+                lock (erroredItems)
+                {
+                    erroredItems.UnionWith(uploadException.ErrorObjects);
+                }
                 eventArgs = new SEMManagementErrorEventArgs(new List<SEMObjectBase>(uploadException.ErrorObjects), null, uploadException.InnerException);
             }
             OnErrorOccurred(eventArgs);
