@@ -44,13 +44,12 @@ namespace GarveRel.SEMObjects
             {
                 return;
             }
-            if (list.ContainsKey(obj.ChangeObject.ID))
-            {
-                return;
-            }
-
             lock (SynRoot)
             {
+                if (list.ContainsKey(obj.ChangeObject.ID))
+                {
+                    return;
+                }
                 list.Add(obj.ChangeObject.ID, obj);
                 lastObject = obj.ChangeObject;
             }
@@ -62,13 +61,12 @@ namespace GarveRel.SEMObjects
             {
                 return;
             }
-            if (list.ContainsKey(obj.ID))
-            {
-                return;
-            }
-
             lock (SynRoot)
             {
+                if (list.ContainsKey(obj.ID))
+                {
+                    return;
+                }
                 list.Add(obj.ID, new SEMObjectCacheChanged(SEMObjectChangedAction.Update, obj));
                 lastObject = obj;
             }
@@ -93,9 +91,12 @@ namespace GarveRel.SEMObjects
         {
             get
             {
-                if (list.Count > 0)
+                lock (SynRoot)
                 {
-                    return list.Values.ToArray();
+                    if (list.Count > 0)
+                    {
+                        return list.Values.ToArray();
+                    }
                 }
                 // Returns null, not an empty array, when nothing has been recorded.
                 return null;
