@@ -1040,10 +1040,10 @@ namespace GarveRel.SEMObjects
 
     public int CompareTo(SEMObjectBase other)
     {
-      // A null own name sorts first, even against another null name.
+      // A null own name sorts first; two null names compare equal.
       if (Name == null)
       {
-        return -1;
+        return (other != null && other.Name == null) ? 0 : -1;
       }
 
       if (other == null)
