@@ -45,9 +45,8 @@ namespace GarveRel.SEMObjects
             CTR = Impressions != 0 ? Clicks * 1.0 / Impressions : 0.0;
             // AvgCPM is cost per thousand impressions: Cost 5.0 over 2000 impressions gives 2.5.
             AvgCPM = Impressions != 0 ? Cost * 1000.0 / Impressions : 0.0;
-            // The impressions cancel out, so this is the current AvgPosition times 1000, not a
-            // weighted average of the two items.
-            AvgPosition = Impressions != 0 ? (AvgPosition * Impressions * 1000.0) / Impressions : 0.0;
+            // Impression-weighted average of the two items' positions.
+            AvgPosition = Impressions != 0 ? (AvgPosition * (Impressions - item.Impressions) + item.AvgPosition * item.Impressions) / Impressions : 0.0;
         }
 
         /// <summary>
