@@ -170,7 +170,7 @@ namespace GarveRel.SEMObjects
                 },
                 { 
                     SearchEngineType.Beidou, 
-                    SR.SearchEngine_Phoenix
+                    SearchEngineType.Beidou.ToString()
                 }
             };
         }
