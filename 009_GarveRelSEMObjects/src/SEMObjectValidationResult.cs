@@ -41,8 +41,8 @@ namespace GarveRel.SEMObjects
                     {
                         int index = strArray[i].IndexOf(ERROR_CODE);
                         // Digits before the _code marker are parsed; a line whose start is not an
-                        // integer throws.
-                        this.code[i] = int.Parse(strArray[i].Substring(0, index));
+                        // integer keeps 0.
+                        int.TryParse(strArray[i].Substring(0, index), out this.code[i]);
                     }
                     if (strArray[i].Contains(ERROR_CONTENT))
                     {
