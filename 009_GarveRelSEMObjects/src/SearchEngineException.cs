@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Runtime.CompilerServices;
 using System.Runtime.Serialization;
 
 namespace GarveRel.SEMObjects
@@ -18,7 +19,7 @@ namespace GarveRel.SEMObjects
 
         // This constructor is used to deserialize values.
         public SearchEngineException(SerializationInfo info, StreamingContext context) : base(info,context) {
-            
+            this.errors = new Dictionary<SearchEngineError, List<SearchEngineErrorObject>>();
         }
 
         // dictionary of SearchEngineError and error objects
@@ -31,11 +32,12 @@ namespace GarveRel.SEMObjects
             set { errors = value; }
         }
 
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public void AddError(SearchEngineError error, SearchEngineErrorObject obj)
         {
             List<SearchEngineErrorObject> objects;
-            // Check once without the lock so the common case, where the code is already present,
-            // avoids taking it.
+            // The whole method runs under the lock on this instance, so the lookup and the list
+            // append are serialized with other writers.
             if (!errors.TryGetValue(error, out objects))
             {
                 lock (this)
@@ -62,6 +64,7 @@ namespace GarveRel.SEMObjects
         /// Merges the given codes into this exception and appends their objects to any list already
         /// held for the same code.
         /// </summary>
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public void AddErrors(Dictionary<SearchEngineError, List<SearchEngineErrorObject>> errorsDict)
         {
             List<SearchEngineErrorObject> eObjects;
