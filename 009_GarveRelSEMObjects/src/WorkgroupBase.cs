@@ -113,7 +113,7 @@ namespace GarveRel.SEMObjects
         {
             // 初始化事件处理方法
             WaitCallback wc = null;
-            var are = new AutoResetEvent(false);
+            var are = new AutoResetEvent(detailWorks.Count == 0);
             // Each detail work raises two progress steps, so three works give a maximum of 6 and
             // the wait is released when the count reaches 6.
             var maxCount = detailWorks.Count * 2;  // 多线程总数，必须乘以2
@@ -227,14 +227,14 @@ namespace GarveRel.SEMObjects
                                         OnProcessChanged(new ProgressChangedArgs(
                                             ++currentCount, maxCount,
                                             StepObjectBase.GetGenericStepMessage(StepType.Changed, Name)));
-                                    }
 
-                                    // 完成一次循环
-                                    if (currentCount == maxCount)
-                                    {
-                                        // Only the thread whose step reaches maxCount signals; the
-                                        // others finish without waking the waiting thread.
-                                        are.Set();
+                                        // 完成一次循环
+                                        if (currentCount == maxCount)
+                                        {
+                                            // Only the thread whose step reaches maxCount signals; the
+                                            // others finish without waking the waiting thread.
+                                            are.Set();
+                                        }
                                     }
                                 }
                             };
