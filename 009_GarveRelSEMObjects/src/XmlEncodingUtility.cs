@@ -25,17 +25,14 @@ namespace GarveRel.SEMObjects
         public static XmlSerializer GetXmlSerializer(Type type)
         {
             XmlSerializer serializer;
-            // The first lookup is outside the lock so cached types avoid locking; the second
-            // lookup inside the lock stops two threads from both adding the same type.
-            if (!serializerLookup.TryGetValue(type, out serializer))
+            // The lookup takes the lock because the dictionary cannot be read during a write, and
+            // it stops two threads from both adding the same type.
+            lock (serializerLookup)
             {
-                lock (serializerLookup)
+                if (!serializerLookup.TryGetValue(type, out serializer))
                 {
-                    if (!serializerLookup.TryGetValue(type, out serializer))
-                    {
-                        serializer = new XmlSerializer(type);
-                        serializerLookup.Add(type, serializer);
-                    }
+                    serializer = new XmlSerializer(type);
+                    serializerLookup.Add(type, serializer);
                 }
             }
             return serializer;
