@@ -224,7 +224,7 @@ namespace GarveRel.Shared
                                 // menuKey; both keys share the window and owner bits, so only the
                                 // low command byte decides the match.
                                 int itemKey = GetMenuKey(mainForm, sender, 2145);
-                                if (menuKey == itemKey)//替换菜单项
+                                if (commandID == 2145 && menuKey == itemKey)//替换菜单项
                                 {
                                     TraceUtils.GetInstance().TraceAODetail(401);
                                 }
