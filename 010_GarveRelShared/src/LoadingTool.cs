@@ -44,6 +44,8 @@ namespace GarveRel.Shared
         }
         private void Stop()
         {
+            // Waits for Load so the form has a handle that the close request can be posted to.
+            eventLoadingFormLoaded.WaitOne();
             if (IsLoadingFormAvailable())
             {
                 // Closing goes through BeginInvoke because the form belongs to the loading thread.
