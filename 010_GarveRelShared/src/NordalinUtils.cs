@@ -22,25 +22,25 @@ namespace GarveRel.Shared
         [DllImport("bdaucommon.dll", CharSet=CharSet.Auto, EntryPoint="?DisplayUpdateNotify@AU@@YAJXZ")]
         public static extern uint DisplayUpdateNotify();
 
-        [DllImport("bdaucommon.dll", CharSet=CharSet.Auto, EntryPoint="?GetAutoUpdateMessageID@AU@@YAIW4AuNotifyType@1@@Z")]
+        [DllImport("bdaucommon.dll", CharSet=CharSet.Auto, CallingConvention=CallingConvention.Cdecl, EntryPoint="?GetAutoUpdateMessageID@AU@@YAIW4AuNotifyType@1@@Z")]
         public static extern uint GetAutoUpdateMessageID(int type);
         [DllImport("bdaucommon.dll", CharSet=CharSet.Auto, EntryPoint="?GetAutoUpdatePolicy@AU@@YA?AW4AuClientPolicy@1@XZ")]
         public static extern int GetAutoUpdatePolicy();
         [DllImport("bdaucommon.dll", CharSet=CharSet.Auto, EntryPoint="?GetNextPreferedCheckInterval@AU@@YAHXZ")]
         public static extern int GetNextPreferedCheckInterval();
-        [DllImport("bdaucommon.dll", CharSet=CharSet.Auto, EntryPoint="?GetProductName@AU@@YAJPA_WK@Z")]
+        [DllImport("bdaucommon.dll", CharSet=CharSet.Auto, CallingConvention=CallingConvention.Cdecl, EntryPoint="?GetProductName@AU@@YAJPA_WK@Z")]
         public static extern uint GetProductName([MarshalAs(UnmanagedType.LPWStr)] string buf, uint buflen);
-        [DllImport("bdaucommon.dll", CharSet=CharSet.Auto, EntryPoint="?GetProductWnds@AU@@YAJPAPAUHWND__@@KPAK@Z")]
+        [DllImport("bdaucommon.dll", CharSet=CharSet.Auto, CallingConvention=CallingConvention.Cdecl, EntryPoint="?GetProductWnds@AU@@YAJPAPAUHWND__@@KPAK@Z")]
         public static extern uint GetProductWnds(ref IntPtr pBuf, uint len, ref uint wndcount);
-        [DllImport("bdaucommon.dll", CharSet=CharSet.Auto, EntryPoint="?GetUpdateCommonDataFolder@AU@@YAJPA_WK@Z")]
+        [DllImport("bdaucommon.dll", CharSet=CharSet.Auto, CallingConvention=CallingConvention.Cdecl, EntryPoint="?GetUpdateCommonDataFolder@AU@@YAJPA_WK@Z")]
         public static extern uint GetUpdateCommonDataFolder([MarshalAs(UnmanagedType.LPWStr)] string buf, uint buflen);
-        [DllImport("bdaucommon.dll", CharSet=CharSet.Auto, EntryPoint="?GetUpdateDataFolder@AU@@YAJPA_WK@Z")]
+        [DllImport("bdaucommon.dll", CharSet=CharSet.Auto, CallingConvention=CallingConvention.Cdecl, EntryPoint="?GetUpdateDataFolder@AU@@YAJPA_WK@Z")]
         public static extern uint GetUpdateDataFolder([MarshalAs(UnmanagedType.LPWStr)] string buf, uint buflen);
-        [DllImport("bdaucommon.dll", CharSet=CharSet.Auto, EntryPoint="?GetUpdateInfoFileName@AU@@YAJPA_WK@Z")]
+        [DllImport("bdaucommon.dll", CharSet=CharSet.Auto, CallingConvention=CallingConvention.Cdecl, EntryPoint="?GetUpdateInfoFileName@AU@@YAJPA_WK@Z")]
         public static extern uint GetUpdateInfoFileName([MarshalAs(UnmanagedType.LPWStr)] string buf, uint buflen);
-        [DllImport("bdaucommon.dll", CharSet=CharSet.Auto, EntryPoint="?InitAutoUpdate@AU@@YAJPAUHWND__@@PB_W11@Z")]
+        [DllImport("bdaucommon.dll", CharSet=CharSet.Auto, CallingConvention=CallingConvention.Cdecl, EntryPoint="?InitAutoUpdate@AU@@YAJPAUHWND__@@PB_W11@Z")]
         public static extern uint InitAutoUpdate(IntPtr hwnd, string pszComponents, string pszComponentsVer, string pszExtraInfo);
-        [DllImport("bdaucommon.dll", CharSet=CharSet.Auto, EntryPoint="?InstallPendingUpdate@AU@@YAJPB_W@Z")]
+        [DllImport("bdaucommon.dll", CharSet=CharSet.Auto, CallingConvention=CallingConvention.Cdecl, EntryPoint="?InstallPendingUpdate@AU@@YAJPB_W@Z")]
         public static extern uint InstallPendingUpdate(string pszLanguage);
         [DllImport("bdaucommon.dll", CharSet=CharSet.Auto, EntryPoint="?InstallUpdate@AU@@YAJXZ")]
         public static extern uint InstallUpdate();
@@ -48,17 +48,17 @@ namespace GarveRel.Shared
         /// The mangled suffix H is an int parameter, which matches the default 4-byte BOOL
         /// marshalling of bool.
         /// </summary>
-        [DllImport("bdaucommon.dll", CharSet=CharSet.Auto, EntryPoint="?MarkUpdateAvalible@AU@@YAJH@Z")]
+        [DllImport("bdaucommon.dll", CharSet=CharSet.Auto, CallingConvention=CallingConvention.Cdecl, EntryPoint="?MarkUpdateAvalible@AU@@YAJH@Z")]
         public static extern uint MarkUpdateAvalible(bool bAvalible);
-        [DllImport("bdaucommon.dll", CharSet=CharSet.Auto, EntryPoint="?SetAutoUpdatePolicy@AU@@YAXW4AuClientPolicy@1@@Z")]
+        [DllImport("bdaucommon.dll", CharSet=CharSet.Auto, CallingConvention=CallingConvention.Cdecl, EntryPoint="?SetAutoUpdatePolicy@AU@@YAXW4AuClientPolicy@1@@Z")]
         public static extern uint SetAutoUpdatePolicy(AuClientPolicy policy);
-        [DllImport("bdaucommon.dll", CharSet=CharSet.Auto, EntryPoint="?StartAutoUpdate@AU@@YAJHPB_W@Z")]
+        [DllImport("bdaucommon.dll", CharSet=CharSet.Auto, CallingConvention=CallingConvention.Cdecl, EntryPoint="?StartAutoUpdate@AU@@YAJHPB_W@Z")]
         public static extern uint StartAutoUpdate(bool bManual, string pszLanguage);
-        [DllImport("bdaucommon.dll", CharSet=CharSet.Auto, EntryPoint="?StartManualInstall@AU@@YAJ_NPB_W@Z")]
+        [DllImport("bdaucommon.dll", CharSet=CharSet.Auto, CallingConvention=CallingConvention.Cdecl, EntryPoint="?StartManualInstall@AU@@YAJ_NPB_W@Z")]
         public static extern uint StartManualInstall(bool bShowUpdateInfo, string pszLanguage);
         [DllImport("bdaucommon.dll", CharSet=CharSet.Auto, EntryPoint="?UnInitAutoUpdate@AU@@YAJXZ")]
         public static extern uint UnInitAutoUpdate();
-        [DllImport("bdaucommon.dll", CharSet=CharSet.Auto, EntryPoint="?UpdateComponentsVersion@AU@@YAJPB_W0@Z")]
+        [DllImport("bdaucommon.dll", CharSet=CharSet.Auto, CallingConvention=CallingConvention.Cdecl, EntryPoint="?UpdateComponentsVersion@AU@@YAJPB_W0@Z")]
         public static extern uint UpdateComponentsVersion([MarshalAs(UnmanagedType.LPWStr)] string szComponents, [MarshalAs(UnmanagedType.LPWStr)] string szComponentsVer);
 
         /// <summary>
