@@ -257,10 +257,9 @@ namespace GarveRel.Shared
                 this.AllowCancel = supportCancel;
 
                 this.isCancelPending = false;
-                // The form is created only when both sub-task progress and the dialog are
-                // requested; with showProgressDialog set but progress tasks off, proFrm may be
-                // null when it is shown.
-                if (enableProgressTask && this.isShowDialog)
+                // The form is created whenever the dialog is requested, so the modal call always
+                // has a form that can signal autoEvent.
+                if (this.isShowDialog)
                 {
                     if (this.proFrm == null)
                     {
@@ -310,7 +309,7 @@ namespace GarveRel.Shared
                 this.LastError = null;
                 this.AllowCancel = supportCancel;
                 this.isCancelPending = false;
-                if (enableProgressTask && this.isShowDialog)
+                if (this.isShowDialog)
                 {
                     if (this.proFrm == null)
                     {
@@ -418,7 +417,7 @@ namespace GarveRel.Shared
                     }
                 }
 
-                this.isShowDialog = showProgressDialog;
+                this.isShowDialog = showProgressDialog && enableProgressTask;
                 this.enableProgressTask = enableProgressTask;
 
                 this.LastError = null;
