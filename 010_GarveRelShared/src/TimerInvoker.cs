@@ -20,9 +20,6 @@ namespace GarveRel.Shared {
     static object lockMe = null;
 
     public static Timer SetTick(Type type, int interval , Delegate callback, object[] args){
-      // Disposes any earlier timer for this type first, so Add below never meets a duplicate key.
-      CloseTick(type);
-      
       ElapsedEventHandler nextTimeTick = new ElapsedEventHandler(
         delegate(object sender, ElapsedEventArgs e) { 
         // DynamicInvoke wraps exceptions from the callback and raises them on the timer thread.
@@ -34,7 +31,11 @@ namespace GarveRel.Shared {
       timer.AutoReset = false;
       timer.Elapsed += nextTimeTick;
 
-      timers.Add(type, timer);
+      lock(lockMe){
+        // Disposes any earlier timer for this type first, so Add never meets a duplicate key.
+        CloseTick(type);
+        timers.Add(type, timer);
+      }
 
       return timer;
     }
