@@ -48,13 +48,13 @@ namespace GarveRel.Shared.TraceManage
 
         /// <summary>
         /// Stores the values and then raises the event, so handlers read KrAssemblyInfo as
-        /// "type-num". This throws when no handler is attached.
+        /// "type-num". Nothing is raised when no handler is attached.
         /// </summary>
         public void PostAssemblyInfo(int type, int num)
         {
             optType = type;
             keywordsNum = num;
-            TraceEvent(this);
+            TraceEvent?.Invoke(this);
         }
 
         /// <summary>
