@@ -83,8 +83,8 @@ namespace GarveRel.Shared.Util
         {
             Regex rx = new Regex(@"{\d+}");
             MatchCollection args = rx.Matches(rowData);
-            // The count is of placeholder occurrences, so "{0}{0}" expects two arguments.
-            _argsCount = args.Count;
+            // The count is the highest placeholder index plus one, so "{0}{0}" expects one argument.
+            _argsCount = args.Count == 0 ? 0 : args.Cast<Match>().Max(m => int.Parse(m.Value.Trim('{', '}'))) + 1;
             // Doubling all braces makes them literal, then placeholders are restored: "{a} {0}"
             // becomes "{{a}} {0}".
             string temp = rowData.Replace("{", "{{").Replace("}", "}}");
