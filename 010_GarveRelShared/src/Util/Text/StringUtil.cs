@@ -44,17 +44,17 @@ namespace GarveRel.Shared.Util.Text
                     Encoding.GetEncoding("GB2312").GetBytes(str, 0, str.Length, tempBytes, 0);
                     byte chByte = tempBytes[maxByteLength - 1];
                     strLength = maxByteLength;
-                    // Bytes 176 to 247 are treated as lead bytes of a two-byte character, so the
+                    // Bytes 161 to 247 are treated as lead bytes of a two-byte character, so the
                     // cut may split one.
-                    if ((176 <= tempBytes[maxByteLength - 1]) && (247 >= tempBytes[maxByteLength - 1]))
+                    if ((161 <= tempBytes[maxByteLength - 1]) && (247 >= tempBytes[maxByteLength - 1]))
                     {
                         //说明这是一个半边汉字
                         //重新计算一下长度
                         int changeLength = 1;
                         // Counts the run of such bytes ending at the cut.
                         for (; changeLength <= maxByteLength
-                                && (176 <= tempBytes[maxByteLength - changeLength] 
-                                && 247 >= tempBytes[maxByteLength - changeLength]); changeLength++) ;
+                                && (161 <= tempBytes[maxByteLength - changeLength] 
+                                && 254 >= tempBytes[maxByteLength - changeLength]); changeLength++) ;
                         //奇数长度找到千位奇数，偶尔长度找到千位偶数
                         strLength = maxByteLength - ((changeLength - 1) % 2);
 
