@@ -59,7 +59,16 @@ namespace GarveRel.Search.Presentation.EditorControl
         /// <summary>
         /// 当前步骤序号，从0开始
         /// </summary>
-        public int CurrentStepIndex { get; set; }
+        public int CurrentStepIndex
+        {
+            get { return _currentStepIndex; }
+            set
+            {
+                _currentStepIndex = value;
+                this.Invalidate();
+            }
+        }
+        private int _currentStepIndex;
 
         #endregion
 
