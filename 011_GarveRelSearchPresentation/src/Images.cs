@@ -217,6 +217,7 @@ namespace GarveRel.Search.Presentation
             {
                 if (b.RawFormat.Guid == System.Drawing.Imaging.ImageFormat.Icon.Guid)
                 {
+                    stream.Seek(0, System.IO.SeekOrigin.Begin);
                     Icon icon = new Icon(stream);
                     list.Images.Add(System.Drawing.Icon.FromHandle(icon.Handle));
                     icon.Dispose();
@@ -229,7 +230,8 @@ namespace GarveRel.Search.Presentation
             }
             else
             {
-                NonstandardImages.Add(name, b);
+                NonstandardImages.Add(name, new Bitmap(b));
+                b.Dispose();
             }
             stream.Dispose();
         }
