@@ -125,6 +125,7 @@ namespace GarveRel.Search.Presentation.Ribbon
                 }
             }
 
+            g.Dispose();
             DrawBufferGraphics(pe.Graphics);
         }
 
