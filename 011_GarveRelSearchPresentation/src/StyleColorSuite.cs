@@ -75,10 +75,10 @@ namespace GarveRel.Search.Presentation
         public StyleColorSuite LoadFromXml(XmlReader reader)
         {
             int readerDepth = reader.Depth;
-            // Stops when the reader returns to the depth it started at, so only descendants of the
+            // Stops when the reader returns to the depth it started at or above, so only descendants of the
             // current element are read. If the reader starts on an empty element, the next node is
-            // already a sibling at the same depth, and nothing inside it is read.
-            while (reader.Read() && readerDepth != reader.Depth)
+            // already a sibling or the parent's end tag, and nothing inside it is read.
+            while (reader.Read() && readerDepth < reader.Depth)
             {
                 if (reader.NodeType == XmlNodeType.Element)
                 {
