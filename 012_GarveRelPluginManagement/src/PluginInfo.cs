@@ -290,7 +290,15 @@ namespace GarveRel.PluginManagement
         /// <returns>对象哈希值</returns>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            unchecked
+            {
+                int hash = 17;
+                hash = hash * 31 + (Name == null ? 0 : Name.GetHashCode());
+                hash = hash * 31 + (Version == null ? 0 : Version.GetHashCode());
+                hash = hash * 31 + (AssemblyName == null ? 0 : AssemblyName.GetHashCode());
+                hash = hash * 31 + Category.GetHashCode();
+                return hash;
+            }
         }
 
         #endregion
