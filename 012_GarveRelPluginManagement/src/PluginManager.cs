@@ -702,7 +702,14 @@ namespace GarveRel.PluginManagement
                 //<插件plugin main process>插件自动升级不能依赖于用户手动去进行升级操作，即使编辑器未激活，但用户在使用编辑器，应该能对插件进行升级
                 if (this.updatePluginInfos == null || this.updatePluginInfos.Count == 0)
                 {
-                    this.updatePluginInfos = this.ReadConfig(tempPluginConfigPaths, true);
+                    try
+                    {
+                        this.updatePluginInfos = this.ReadConfig(tempPluginConfigPaths, true);
+                    }
+                    catch (Exception ex)
+                    {
+                        ExceptionHandler.LogError(ex);
+                    }
                 }
                 else
                 {
@@ -801,7 +808,20 @@ namespace GarveRel.PluginManagement
         /// <param name="fullTrustAssemblyNames">完全信任Assembly集合</param>
         public AppDomain CreatePluginAppDomain(List<string> validFolderPaths, List<string> fullTrustAssemblyNames)
         {
-            PermissionSet permissionSet = new PermissionSet(PermissionState.Unrestricted);
+            PermissionSet permissionSet;
+            if (validFolderPaths == null)
+            {
+                permissionSet = new PermissionSet(PermissionState.Unrestricted);
+            }
+            else
+            {
+                permissionSet = new PermissionSet(PermissionState.None);
+                permissionSet.AddPermission(new SecurityPermission(SecurityPermissionFlag.Execution));
+                foreach (string validFolderPath in validFolderPaths)
+                {
+                    permissionSet.AddPermission(new FileIOPermission(FileIOPermissionAccess.Read | FileIOPermissionAccess.PathDiscovery, validFolderPath));
+                }
+            }
 
             AppDomainSetup setup = new AppDomainSetup();
             setup.ApplicationBase = AppDomain.CurrentDomain.BaseDirectory;
