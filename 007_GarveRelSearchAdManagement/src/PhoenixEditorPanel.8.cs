@@ -188,7 +188,7 @@ namespace GarveRel.Search.AdManagement
             var dates = RankManagement.Instance.GetDateRange(account.ID);
             // Both saved ranges are used only when they hold at least two dates. Only their first
             // date is read, and the start can only move earlier, never later.
-            if (null != dates && dates.Length > 1)
+            if (null != dates && dates.Length > 1 && startDate > dates[0])
             {
                 startDate = dates[0];
             }
