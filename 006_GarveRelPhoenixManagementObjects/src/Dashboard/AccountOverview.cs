@@ -1424,8 +1424,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard
 
             // The download starts at the earliest start date among the default seven days ending
             // yesterday, the rank range and the trend range; a range array counts only with at
-            // least two entries. The rank start replaces the default outright, even when it is
-            // later.
+            // least two entries.
             if (this.currentAccount == null)
             {
                 return;
@@ -1434,7 +1433,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard
             DateTime[] dateTrend = DashBoardConfig.Instance.GetDateRange(this.currentAccount.ID);
 
             // 取数据的时候确保数据是不为空的，有一个为空就要刷新
-            if (dateRank != null && dateRank.Length > 1)
+            if (dateRank != null && dateRank.Length > 1 && startDate > dateRank[0])
             {
                 startDate = dateRank[0];
             }
