@@ -1472,14 +1472,13 @@ namespace GarveRel.Search.AdManagement
             startTime = endTime.AddDays(-6);
             DateTime[] dates = RankManagement.Instance.GetDateRange(account.ID);
             DateTime[] dates2 = DashBoardConfig.Instance.GetDateRange(account.ID);
-            // A rank date range with at least two entries replaces the default start date
-            // outright.
-            if (dates != null && dates.Length > 1)
+            // A rank date range with at least two entries can only move the start date earlier.
+            if (dates != null && dates.Length > 1 && startTime > dates[0])
             {
                 startTime = dates[0];
             }
-            // The dashboard range can only move the start date earlier, so the wider of the two
-            // ranges wins. With a rank start of the 5th and a dashboard start of the 1st,
+            // The dashboard range can only move the start date earlier too, so the widest range
+            // wins. With a rank start of the 5th and a dashboard start of the 1st,
             // startTime becomes the 1st.
             if ((dates2) != null && dates2.Length > 1 && startTime > dates2[0])
             {
