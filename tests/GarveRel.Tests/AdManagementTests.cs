@@ -421,6 +421,33 @@ namespace GarveRel.Tests
             }
         }
 
+        // Sign-in with a captcha: a wrong code makes the dialog fetch a new one; when that fetch
+        // fails the dialog stays open and shows the error, as its refresh link does.
+        [Fact]
+        public void AWrongCaptchaWhoseNewImageCannotBeFetchedShowsTheErrorInTheDialog()
+        {
+            string png;
+            using (var bitmap = new Bitmap(4, 4))
+            using (var stream = new MemoryStream())
+            {
+                bitmap.Save(stream, System.Drawing.Imaging.ImageFormat.Png);
+                png = Convert.ToBase64String(stream.ToArray());
+            }
+            GarveRel.Search.AdManagement.SecurityManager.VerificationCodeDialog.PreLoginFunction fetch =
+                (out string type, out string data) => { throw new System.Net.WebException("server unreachable"); };
+            using (var dialog = new GarveRel.Search.AdManagement.SecurityManager.VerificationCodeDialog("png", png, fetch,
+                code => GarveRel.Search.AdManagement.SecurityManager.LoginState.WrongAuthCode))
+            {
+                Func<string, Control> field = name => (Control)dialog.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog);
+                field("AuthCodeText").Text = "abcd";
+
+                dialog.GetType().GetMethod("VerifyButton_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dialog, new object[] { null, EventArgs.Empty });
+
+                Assert.Equal("server unreachable", field("ErrorMessageLabel").Text);
+                Assert.Equal(DialogResult.None, dialog.DialogResult);
+            }
+        }
+
         [Fact]
         public void BeidouTreeShowsACampaignAddedUnderTheAccountAsATopNode()
         {
