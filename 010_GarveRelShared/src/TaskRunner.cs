@@ -366,7 +366,7 @@ namespace GarveRel.Shared
                 this.LastError = null;
                 this.AllowCancel = supportCancel;
                 this.isCancelPending = false;
-                if (enableProgressTask && this.isShowDialog)
+                if (this.isShowDialog)
                 {
                     if (this.proFrm == null)
                     {
@@ -483,7 +483,7 @@ namespace GarveRel.Shared
                     }
                 }
 
-                this.isShowDialog = showProgressDialog;
+                this.isShowDialog = showProgressDialog && enableProgressTask;
                 this.enableProgressTask = enableProgressTask;
 
                 this.LastError = null;
