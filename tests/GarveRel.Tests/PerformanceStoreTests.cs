@@ -95,6 +95,21 @@ namespace GarveRel.Tests
             Assert.Equal(3, row.Clicks);
         }
 
+        // The interest report's zero test looks at its impressions (column 12): a row with impressions is kept.
+        [Fact]
+        public void AnInterestRowWithImpressionsIsRead()
+        {
+            string file = Path.Combine(dir, "interest.txt");
+            File.WriteAllText(file, "date\taccountId\taccount\tcampaignId\tcampaign\tgroupId\tgroup\t-\t-\t-\tinterest\t-\tsrchs\tclks\tcost\tctr\tcpm\tacp\r\n"
+                + "20261104\t1\ta\t7\tc\t8\tg\t0\t0\t0\tsports\t0\t100\t3\t1.5\t0.03\t15\t0.5\r\n");
+            var report = new ReportResult(SEMObjectPerformanceType.PerfBeidouInterest, DistributionTypes.Union);
+            report.SetFullNameReportFile(file);
+
+            PerfBeidouDisplayInterest row = Assert.IsType<PerfBeidouDisplayInterest>(Assert.Single(GarveRel.SEMObjectManagement.Beidou.BeidouPerformanceFileUtil.ProcessBeidouPerfReport(report)));
+            Assert.Equal("sports", row.Interest);
+            Assert.Equal(100, row.Srchs);
+        }
+
         [Fact]
         public void EachLevelsStoredReportRowsGoToTheirObject()
         {
