@@ -78,6 +78,12 @@ namespace GarveRel.SEMObjectManagement
                         {
                             Condition.FileUrl = md5FileUrl.Value;
                             Condition.Md5 = md5FileUrl.Key;
+                            if (!string.IsNullOrEmpty(this.fullNameFile) && File.Exists(this.fullNameFile))
+                                File.Delete(this.fullNameFile);
+                            this.fullNameFile = null;
+                            Condition.Offset = 0;
+                            this._length = 0;
+                            this._downloadedLength = 0;
                         }
                 }
                 //计算偏移量
@@ -125,7 +131,7 @@ namespace GarveRel.SEMObjectManagement
                 // responses report only the remaining bytes.
                 if (0 == _length)
                 {
-                    if (0 == httpWebResponse.ContentLength) return;
+                    if (0 == httpWebResponse.ContentLength) throw new WebException("Content length is zero");
                     _length = httpWebResponse.ContentLength;
                     totalFileSize = GetKB(this._length);
                 }
