@@ -114,7 +114,7 @@ namespace GarveRel.SEMObjectManagement.Beidou
                 // only the remaining bytes.
                 if (0 == _length)
                 {
-                    if (0 == httpWebResponse.ContentLength) return;
+                    if (0 == httpWebResponse.ContentLength) throw new WebException("Content length is zero");
                     _length = httpWebResponse.ContentLength;
                     totalFileSize = GetKB(this._length);
                 }
