@@ -369,6 +369,27 @@ namespace GarveRel.Tests
             service.Business.Unload(false);
         }
 
+        // The recent download stores the end time of each campaign it left unchanged, also for a
+        // campaign that has none.
+        [Fact]
+        public void TheRecentDownloadStoresTheCampaignsEndTimesAlsoWhereOneIsNone()
+        {
+            var account = new PhoenixAccount { ID = 8810, ParentID = 5, Name = "account" };
+            ConnectionManager.AddDBFullName(null, DatabaseType.Account, Path.Combine(dir, "FC_8810.s3db"));
+            DataService service = DataServiceFactroy.CreateDataService(account, null);
+            var undated = new PhoenixCampaign { ID = 88101, ParentID = 8810, Name = "plan", LastDownloadDate = DateTime.Now };
+            var dated = new PhoenixCampaign { ID = 88102, ParentID = 8810, Name = "plan 2" };
+            service.Add.InsertDB(new SEMObjectBase[] { account, undated, dated });
+            var day = new DateTime(2026, 12, 1);
+            var endTimes = new Dictionary<long, DateTime?> { { 88101, null }, { 88102, day } };
+
+            DownloadRecentUtility.UpdateCampaignLastDownloadDate(account, new SEMObjectBase[] { undated, dated }, new List<long> { 88101, 88102 }, ref endTimes);
+
+            Assert.Null(((PhoenixCampaign)service.Store.LoadById(SEMObjectDetailType.PhoenixCampaign, 88101)).LastDownloadDate);
+            Assert.Equal(day, ((PhoenixCampaign)service.Store.LoadById(SEMObjectDetailType.PhoenixCampaign, 88102)).LastDownloadDate);
+            service.Business.Unload(false);
+        }
+
         // A keyword edited in the grid or its editor goes through the manager's update; the views
         // (tree, grids, editors) hear each edit once, with the state its validation sets.
         [Fact]
