@@ -952,9 +952,15 @@ namespace GarveRel.SEMObjectManagement.Beidou
             ExceptionHandler.LogError(error);
             if (error.Message.Contains("用户名或者密码有误") || error.Message.Contains("wrong password"))
             {
-                SEMOnlineManager.InvalidatePassword.Add(CurrentAccount.ID);
+                lock (SEMOnlineManager.InvalidatePassword)
+                {
+                    SEMOnlineManager.InvalidatePassword.Add(CurrentAccount.ID);
+                }
             }
-            erroredItems.Add(objectBeingProcessed); // track.
+            lock (erroredItems)
+            {
+                erroredItems.Add(objectBeingProcessed); // track.
+            }
 
             SEMManagementErrorEventArgs errArgs = null;
             UploadErrorException uploadException = error as UploadErrorException;
