@@ -334,6 +334,16 @@ namespace GarveRel.Tests
             DataServiceFactroy.CreateDataService(account, null).Business.Unload(false);
         }
 
+        // A grid asks for a row by its index before it reads the page's count.
+        [Fact]
+        public void APagesRowReadBeforeItsCountIsTheStoredObject()
+        {
+            PhoenixAccount account = StoreAndOpen(8809);
+            var page = new SEMObjectVirtualCollection<SEMObjectBase>(account, new SEMObjectFilter(string.Empty, SEMObjectDetailType.PhoenixCampaign));
+            Assert.Equal("plan", page[0].Name);
+            DataServiceFactroy.CreateDataService(account, null).Business.Unload(false);
+        }
+
         [Fact]
         public void TheAccountInformationExportListsEachObjectOnce()
         {
