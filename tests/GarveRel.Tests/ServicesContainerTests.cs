@@ -132,5 +132,40 @@ namespace GarveRel.Tests
             Assert.Equal(withoutRule + 1, withRule);
             Assert.Equal(withRule, result.Count());
         }
+
+        private interface IMarked { }
+        private interface IMarkedTwice : IMarked { }
+        private class MarkedUser : PhoenixUser, IMarkedTwice { }
+
+        private class MarkRule : ISEMObjectValidation
+        {
+            public void Validate(SEMObjectComponent semComponent) { }
+            public void Validate(SEMObjectComponent semComponent, string propertyName, object propertyValue) { }
+            public bool TryValidate(SEMObjectComponent semComponent, out IEnumerable<SEMObjectValidationResult> result)
+            {
+                result = new SEMObjectValidationResult[] { new SEMObjectValidationError("marked", semComponent, "Name") };
+                return false;
+            }
+            public bool TryValidate(SEMObjectComponent semComponent, string propertyName, object propertyValue, out IEnumerable<SEMObjectValidationResult> result)
+            {
+                result = null;
+                return true;
+            }
+        }
+
+        // The leaf type gets the base type's rule from the base's list and from the middle type's list.
+        [Fact]
+        public void ARuleOfABaseTypeReportsOnceForATypeBelowAMiddleType()
+        {
+            ISEMObjectSyntaxValidation engine = Service<ISEMObjectSyntaxValidation>();
+            engine.AddRule(typeof(IMarked), new MarkRule());
+            engine.AddRule(typeof(IMarkedTwice), null);
+            engine.AddRule(typeof(MarkedUser), null);
+            IEnumerable<SEMObjectValidationResult> result;
+
+            engine.TryValidate(new MarkedUser(), out result);
+
+            Assert.Equal(1, result.Count(r => r.Message == "marked"));
+        }
     }
 }
