@@ -419,6 +419,20 @@ namespace GarveRel.Tests
             Assert.Contains("W", ex.Message);
         }
 
+        [Fact]
+        public void AWorkgroupWithNoWorksEndsInsteadOfWaitingForever()
+        {
+            Group group = new Group(Condition());
+            bool ended = false;
+            group.ProcessEnded += (s, e) => ended = true;
+
+            System.Threading.Thread thread = new System.Threading.Thread(group.Start) { IsBackground = true };
+            thread.Start();
+
+            Assert.True(thread.Join(10000));
+            Assert.True(ended);
+        }
+
         #endregion
 
         private class NameValidator : SEMObjectBaseValidator
