@@ -463,5 +463,14 @@ namespace GarveRel.Tests
             Assert.Same(obj, ex.ValidationErrors.Single().ValidateObject);
             new NameValidator().Validate(obj, "Name", "ok");
         }
+
+        [Fact]
+        public void AnUploadErrorWhoseTextNamesAWordWithTheCodeMarkerIsBuilt()
+        {
+            UploadError error = new UploadError("Keyword promo_code is too long");
+
+            Assert.Equal(new[] { 0 }, error.code);
+            Assert.Equal("Keyword promo_code is too long", error.Message);
+        }
     }
 }
