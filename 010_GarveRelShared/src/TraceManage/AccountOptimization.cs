@@ -372,7 +372,7 @@ namespace GarveRel.Shared.TraceManage
         {
             isDetail = true;
             aoDetailType = opttypeid;
-            this.TraceEvent(this);
+            this.TraceEvent?.Invoke(this);
         }
     }
 }
