@@ -28,6 +28,7 @@ namespace GarveRel.Tests
         [InlineData("a中文", 2, "a")]
         [InlineData("a中文", 3, "a中")]
         [InlineData("中文abc", 7, "中文abc")]
+        [InlineData("《中文》", 6, "《中文")]
         [InlineData("abc", -1, "")]
         public void GetString_GB2312NeverCutsAChineseCharacterInHalf(string text, int maxBytes, string expected)
         {
