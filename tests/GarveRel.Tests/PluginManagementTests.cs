@@ -104,6 +104,30 @@ namespace GarveRel.Tests
             Assert.Equal(installed, manager.PluginInfos.Count);
         }
 
+        /// <summary>
+        /// A malformed config file left in the temp plug-ins folder is logged, and the plug-ins are still loaded again
+        /// on reload.
+        /// </summary>
+        [Fact]
+        public void PluginManager_ReloadsThePluginsPastAMalformedTempConfig()
+        {
+            PluginManager manager = PluginManager.Instance;
+            List<PluginDecorator> before = manager.LocalPlugins;
+            string broken = Path.Combine(LocationInstance.PathPluginTempPlugins, "broken-" + Guid.NewGuid() + ".xml");
+            File.WriteAllText(broken, "<Plugins><Plugin>");
+            try
+            {
+                manager.Reload();
+
+                Assert.NotNull(manager.LocalPlugins);
+                Assert.NotSame(before, manager.LocalPlugins);
+            }
+            finally
+            {
+                File.Delete(broken);
+            }
+        }
+
         private static string[] Operations(PluginManager manager, string pluginName)
         {
             PluginDecorator plugin = manager.RemotePlugins.FirstOrDefault(p => p.Name == pluginName);
