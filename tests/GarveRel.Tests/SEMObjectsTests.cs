@@ -419,6 +419,20 @@ namespace GarveRel.Tests
             Assert.Contains("W", ex.Message);
         }
 
+        [Fact]
+        public void AWorkgroupWithNoWorksEndsInsteadOfWaitingForever()
+        {
+            Group group = new Group(Condition());
+            bool ended = false;
+            group.ProcessEnded += (s, e) => ended = true;
+
+            System.Threading.Thread thread = new System.Threading.Thread(group.Start) { IsBackground = true };
+            thread.Start();
+
+            Assert.True(thread.Join(10000));
+            Assert.True(ended);
+        }
+
         #endregion
 
         private class NameValidator : SEMObjectBaseValidator
@@ -448,6 +462,15 @@ namespace GarveRel.Tests
             Assert.Contains("Object name", ex.Message);
             Assert.Same(obj, ex.ValidationErrors.Single().ValidateObject);
             new NameValidator().Validate(obj, "Name", "ok");
+        }
+
+        [Fact]
+        public void AnUploadErrorWhoseTextNamesAWordWithTheCodeMarkerIsBuilt()
+        {
+            UploadError error = new UploadError("Keyword promo_code is too long");
+
+            Assert.Equal(new[] { 0 }, error.code);
+            Assert.Equal("Keyword promo_code is too long", error.Message);
         }
     }
 }
