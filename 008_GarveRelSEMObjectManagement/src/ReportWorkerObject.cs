@@ -162,7 +162,7 @@ namespace GarveRel.SEMObjectManagement
         /// <param name="reportWorkerCondition"></param>
         public void Start(ReportWorkerCondition reportWorkerCondition)
         {
-            bool ownsRun = false;
+            bool concurrent = false;
             try
             {
                 if (reportWorkerCondition == null)
@@ -172,7 +172,6 @@ namespace GarveRel.SEMObjectManagement
                 }
 
                 InitParameter(reportWorkerCondition);
-                ownsRun = true;
 
                 OnProcessStarted(new ProgressStartedArgs(SR.ReportWorkerStarted(this.Name)));
                 LocationUtils.EnsureDirectory(this.rwCondition.PathWorkRoot);
@@ -182,18 +181,20 @@ namespace GarveRel.SEMObjectManagement
                 CheckThrowFailException();
                 OnProcessEnded(new ProgressEndedArgs(null, SR.ReportWorkerEnded(this.Name)));
             }
+            catch (ReportWorkerStartFailException e) when (e.InnerException is ReportWorkerConcurrencyException)
+            {
+                concurrent = true;
+                throw;
+            }
             finally
             {
-                // Reset runs, even after a failure, unless another run is still in progress, so
-                // the instance can be started again.
+                // Reset runs, even after a failure, so the instance can be started again; not when
+                // this start was refused because another run is still in progress.
                 // It deletes the work folder and clears the failure list, the exception and the
                 // cancel flags.
-                lock (this.syncRoot)
+                if (!concurrent)
                 {
-                    if (ownsRun || this.rwCondition == null)
-                    {
-                        Reset();
-                    }
+                    Reset();
                 }
             }
         }
