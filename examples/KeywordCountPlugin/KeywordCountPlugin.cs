@@ -5,7 +5,7 @@ using GarveRel.PluginInterface;
 namespace KeywordCountPlugin
 {
     /// <summary>
-    /// An example plug-in (part 012's PluginBase), installed from its folder with config.xml. Its one
+    /// An example plug-in (on PluginBase), installed from its folder with config.xml. Its one
     /// operation in the plug-in menu asks the editor, through the loader, for the open account's campaigns,
     /// their ad groups and their keywords, and shows how many there are.
     /// </summary>

@@ -244,7 +244,7 @@ namespace AdServer
         // ---- reports: one row per object and day, the figures summed up from the store ----
 
         /// <summary>
-        /// The Phoenix report's headings, as the program's readers (008 DataAccess/PhoenixReportFile,
+        /// The Phoenix report's headings, as the program's readers (DataAccess/PhoenixReportFile,
         /// Dashboard/Report/Report*Job) name the columns.
         /// </summary>
         static readonly Dictionary<string, string> PhoenixHeadings = new Dictionary<string, string>

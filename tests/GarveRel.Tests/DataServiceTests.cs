@@ -14,7 +14,7 @@ using Xunit;
 
 namespace GarveRel.Tests
 {
-    // Tests the account store's data service (part 008), which waits for parts 009 and 005.
+    // Tests the account store's data service.
     // Runs alone: the program's services, which other tests register at any time, change how a
     // store's tree loads.
     [CollectionDefinition("DataServiceAlone", DisableParallelization = true)]

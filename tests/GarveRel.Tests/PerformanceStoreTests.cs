@@ -12,7 +12,7 @@ using Xunit;
 
 namespace GarveRel.Tests
 {
-    // The account store's performance rows and orders, its pages of objects and new names (part 008 DataAccess),
+    // The account store's performance rows and orders, its pages of objects and new names (DataAccess),
     // and the duplicate helper the manager's validation uses.
     public class PerformanceStoreTests : IDisposable
     {

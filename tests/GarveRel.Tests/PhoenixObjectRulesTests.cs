@@ -10,7 +10,7 @@ using Xunit;
 namespace GarveRel.Tests
 {
     /// <summary>
-    /// Rules written for part 006: negative keyword length, the parent a new object needs, the
+    /// Rules of the Phoenix objects: negative keyword length, the parent a new object needs, the
     /// account budget range and the keyword library check.
     /// </summary>
     public class PhoenixObjectRulesTests

@@ -6,7 +6,7 @@ using Xunit;
 namespace GarveRel.Tests
 {
     /// <summary>
-    /// TaskRunner and ClickEvent (they need part 011). The runs here show no progress dialog: a
+    /// TaskRunner and ClickEvent. The runs here show no progress dialog: a
     /// modal dialog on a test thread does not always close under Mono.
     /// </summary>
     public class SharedTaskRunnerTests

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace GarveRel.Tests
 {
-    // Tests the users kept in the account stores (part 008, DataAccess Common and Delete).
+    // Tests the users kept in the account stores (DataAccess Common and Delete).
     public class UserStoreTests : IDisposable
     {
         private readonly long accountId = 900000000000L + new Random().Next(1000000);
