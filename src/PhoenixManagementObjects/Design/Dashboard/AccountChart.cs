@@ -606,9 +606,9 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard
 
             // This is the number of steps needed to reach max. With max 130 and step 25 that is 6,
             // because 130/25 = 5.2 rounds up. An all-zero series gets exactly one step.
-            int num1 = firstSerieZero ? 1 : max % inteval1 == 0 ? (int)(max / inteval1) : (int)(max / inteval1) + 1;
+            int firstAxisSteps = firstSerieZero ? 1 : max % inteval1 == 0 ? (int)(max / inteval1) : (int)(max / inteval1) + 1;
 
-            int num2 = 0;
+            int secondAxisSteps = 0;
             if (seriesSec.Enabled)
             {
                 max = dataCol2.Max();
@@ -622,34 +622,34 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard
                 }
                 inteval = max % 6 == 0 ? (int)(max / 6) : 1 + (int)(max / 6);
                 inteval2 = inteval <= 5 ? 5 : inteval % 5 == 0 ? inteval : inteval - inteval % 5 + 5;
-                num2 = secSerieZero ? 1 : max % inteval2 == 0 ? (int)(max / inteval2) : (int)(max / inteval2) + 1;
+                secondAxisSteps = secSerieZero ? 1 : max % inteval2 == 0 ? (int)(max / inteval2) : (int)(max / inteval2) + 1;
 
                 // The step counts of the two axes are brought into line so their gridlines can
                 // meet. If the larger count divides evenly by the smaller, nothing changes;
                 // otherwise GetDegreeNum may raise the smaller count.
-                if (num1 > num2)
+                if (firstAxisSteps > secondAxisSteps)
                 {
-                    // num2 is at least 1 here, because an all-zero series gets one step, so the
+                    // secondAxisSteps is at least 1 here, because an all-zero series gets one step, so the
                     // modulo cannot divide by zero.
-                    if (num1 % num2 != 0)
+                    if (firstAxisSteps % secondAxisSteps != 0)
                     {
-                        num2 = GetDegreeNum(num1, num2);
+                        secondAxisSteps = GetDegreeNum(firstAxisSteps, secondAxisSteps);
                     }
                 }
-                else if (num2 > num1)
+                else if (secondAxisSteps > firstAxisSteps)
                 {
-                    if (num2 % num1 != 0)
+                    if (secondAxisSteps % firstAxisSteps != 0)
                     {
-                        num1 = GetDegreeNum(num2, num1);
+                        firstAxisSteps = GetDegreeNum(secondAxisSteps, firstAxisSteps);
                     }
                 }
 
                 // Y2Max is set before Y1Max. The setter redraws labels from inteval2 and reloads
                 // seriesSec from dataCol2, so both of those must already hold their new values.
-                Y2Max = inteval2 * num2;
+                Y2Max = inteval2 * secondAxisSteps;
             }
 
-            Y1Max = inteval1 * num1;
+            Y1Max = inteval1 * firstAxisSteps;
         }
 
         /// <summary>
