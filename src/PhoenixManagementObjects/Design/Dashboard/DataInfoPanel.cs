@@ -26,24 +26,24 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard
             // and have the same length.
             if ((this.AllText != null) && (this.AllColor != null) && (this.AllText.Count == this.AllColor.Count))
             {
-                float num;
-                float num2;
-                num = base.Bound.Left + base.EdgeMargin.Left;
-                num2 = base.Bound.Top + base.EdgeMargin.Top;
-                g.DrawString(this.DateTimeText, font, Brushes.White, (float) num, (float) num2);
+                float lineLeft;
+                float lineTop;
+                lineLeft = base.Bound.Left + base.EdgeMargin.Left;
+                lineTop = base.Bound.Top + base.EdgeMargin.Top;
+                g.DrawString(this.DateTimeText, font, Brushes.White, lineLeft, lineTop);
                 // Fixed 20-pixel step below the date line; AdjustHintSize adds the same 20, so
                 // change both together.
-                num2 += 20f;
+                lineTop += 20f;
                 List<int> allHeight = StringGraphicsUtils.GetAllHeight(g, font, this.AllText);
                 for (int i = 0; i < this.AllText.Count; i++)
                 {
                     using (Brush brush = new SolidBrush(this.AllColor[i]))
                     {
-                        g.DrawString(this.AllText[i], font, brush, (float) num, (float) num2);
+                        g.DrawString(this.AllText[i], font, brush, lineLeft, lineTop);
                     }
                     // Each line moves down by its own measured height, so taller lines do not
                     // overlap the next one.
-                    num2 += allHeight[i];
+                    lineTop += allHeight[i];
                 }
             }
         }
@@ -70,9 +70,9 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard
             base.HintWidth = StringGraphicsUtils.GetAllWidth(g, font, allText).Max<int>() + base.EdgeMargin.Left + base.EdgeMargin.Right;
             // Only the text heights are summed; the date line is covered by the fixed 20 used in
             // OnPaint.
-            int num = StringGraphicsUtils.GetAllHeight(g, font, this.AllText).Sum() + 20;
+            int contentHeight = StringGraphicsUtils.GetAllHeight(g, font, this.AllText).Sum() + 20;
             int count = this.AllText.Count;
-            base.HintHeight = num + base.EdgeMargin.Top + base.EdgeMargin.Bottom;
+            base.HintHeight = contentHeight + base.EdgeMargin.Top + base.EdgeMargin.Bottom;
         }
     }
 }
