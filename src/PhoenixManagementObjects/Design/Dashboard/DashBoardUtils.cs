@@ -177,9 +177,9 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard
             // string.
             if ((value != null) && (value.Length >= 2))
             {
-                string str = ConvertToDateStr(value[0]);
-                string str2 = ConvertToDateStr(value[1]);
-                return (str + SplitDateString + str2);
+                string startDateText = ConvertToDateStr(value[0]);
+                string endDateText = ConvertToDateStr(value[1]);
+                return (startDateText + SplitDateString + endDateText);
             }
             return string.Empty;
         }
