@@ -63,7 +63,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
             this.txbBudget.MinDouble = 0.01;
             this.txbBudget.SetControlBaseValue("", "", "Budget", 10);
             this.txbBudget.AllowNullValue = true;
-            if (((int) this.target.ObjectDetailType) == 40200)
+            if (this.target.ObjectDetailType == SEMObjectDetailType.PhoenixAccount)
             {
                 this.lblDailyBudget.Text = SR.AO_Account_Daily_Budget;
             }
@@ -207,22 +207,22 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
         {
             if (this.target != null)
             {
-                double? nullable = null;
-                if (((int) this.target.ObjectDetailType) == 40200)
+                double? storedBudget = null;
+                if (this.target.ObjectDetailType == SEMObjectDetailType.PhoenixAccount)
                 {
-                    nullable = (this.target as PhoenixAccount).Budget;
+                    storedBudget = (this.target as PhoenixAccount).Budget;
                 }
-                else if (((int) this.target.ObjectDetailType) == 40300)
+                else if (this.target.ObjectDetailType == SEMObjectDetailType.PhoenixCampaign)
                 {
-                    nullable = (this.target as PhoenixCampaign).Budget;
+                    storedBudget = (this.target as PhoenixCampaign).Budget;
                 }
                 // An unchanged value closes nothing: the dialog result becomes Cancel and no
                 // update is sent, so callers see no edit. Example: stored 100 and typed "100.00"
                 // both parse to 100, so this returns early.
-                if (nullable.HasValue && (!this.cbMaxBudget.Checked && !string.IsNullOrEmpty(this.txbBudget.Text)))
+                if (storedBudget.HasValue && (!this.cbMaxBudget.Checked && !string.IsNullOrEmpty(this.txbBudget.Text)))
                 {
-                    double num;
-                    if (double.TryParse(this.txbBudget.Text, out num) && (num == nullable.Value))
+                    double typedBudget;
+                    if (double.TryParse(this.txbBudget.Text, out typedBudget) && (typedBudget == storedBudget.Value))
                     {
                         base.DialogResult = DialogResult.Cancel;
                         return;
@@ -240,18 +240,18 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
                 }
                 else
                 {
-                    double num3;
-                    if (double.TryParse(this.txbBudget.Text, out num3))
+                    double newBudget;
+                    if (double.TryParse(this.txbBudget.Text, out newBudget))
                     {
                         // Only typed values are held to MIN_BUDGET..MAX_BUDGET, both ends
                         // inclusive. Example: 49.99 and 300000.01 show the error and keep the
                         // dialog open, while 50 and 300000 are saved.
-                        if ((num3 < this.MIN_BUDGET) || (num3 > this.MAX_BUDGET))
+                        if ((newBudget < this.MIN_BUDGET) || (newBudget > this.MAX_BUDGET))
                         {
                             this.lblError.Visible = true;
                             return;
                         }
-                        SEMObjectManagementManager.Manager.UpdateObject(this.target, "Budget", num3);
+                        SEMObjectManagementManager.Manager.UpdateObject(this.target, "Budget", newBudget);
                         SEMObjectManagementManager.Manager.UpdateObject(this.target, "BudgetType", 1);
                     }
                     else
@@ -275,12 +275,12 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
         {
             double? budget = null;
             double? oriBudget = null;
-            if (((int) this.target.ObjectDetailType) == 40200)
+            if (this.target.ObjectDetailType == SEMObjectDetailType.PhoenixAccount)
             {
                 budget = (this.target as PhoenixAccount).Budget;
                 oriBudget = (this.target as PhoenixAccount).OriBudget;
             }
-            else if (((int) this.target.ObjectDetailType) == 40300)
+            else if (this.target.ObjectDetailType == SEMObjectDetailType.PhoenixCampaign)
             {
                 budget = (this.target as PhoenixCampaign).Budget;
             }
