@@ -813,18 +813,18 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
             }
 
             // 计算百分比的整数部分。
-            int item3 = (int)Math.Round(values.ElementAt(2) * 100.00 / sum, 0);
+            int thirdPercent = (int)Math.Round(values.ElementAt(2) * 100.00 / sum, 0);
 
             // 由于扇形的弧度是按浮点数转换的，使用四舍五入后的结果，总和超过 100% 了，所以求最小值。
-            int item2 = Math.Min((int)Math.Round(values.ElementAt(1) * 100.00 / sum, 0), 100 - item3);
+            int secondPercent = Math.Min((int)Math.Round(values.ElementAt(1) * 100.00 / sum, 0), 100 - thirdPercent);
             // The first two percentages are rounded, and the remainder goes to the last so the
             // labels add up to 100. For example, 1, 1, 1 gives 33 and 33, then 34. Capping the
-            // second value at 100 - item3 keeps the remainder from going below zero.
-            int item1 = 100 - item3 - item2;
+            // second value at 100 - thirdPercent keeps the remainder from going below zero.
+            int firstPercent = 100 - thirdPercent - secondPercent;
 
-            // The labels follow the position of the values: item1 labels the first value, item3
+            // The labels follow the position of the values: firstPercent labels the first value, thirdPercent
             // the last.
-            var percentItems = new[] { item1, item2, item3 }.Select(x => x.ToString() + "%");
+            var percentItems = new[] { firstPercent, secondPercent, thirdPercent }.Select(x => x.ToString() + "%");
 
             SetPieChartValue(percentItems, values); // 饼图绘制部分。        
         }
