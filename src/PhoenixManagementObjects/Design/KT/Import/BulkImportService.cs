@@ -31,19 +31,19 @@ namespace GarveRel.PhoenixManagementObjects.Design.KT.Import
             Dictionary<string, KTCategory> categories = null;
             ALLKTCategory categoriesForCurrentUser = KTObjectManagementManager.Manager.GetCategoriesForCurrentUser();
             BuildCategoryTableByName(categoriesForCurrentUser, out categories);
-            foreach (KTCategory category2 in sourceCategoryList)
+            foreach (KTCategory sourceCategory in sourceCategoryList)
             {
                 // Source categories whose name is not in the library are created whole; the others
                 // are merged subcategory by subcategory.
-                if (!categories.ContainsKey(category2.Name))
+                if (!categories.ContainsKey(sourceCategory.Name))
                 {
-                    category2.Status = CategoryStatus.Add;
-                    categoriesForInsert.Add(category2);
+                    sourceCategory.Status = CategoryStatus.Add;
+                    categoriesForInsert.Add(sourceCategory);
                 }
                 else
                 {
-                    destCategoriesInLib.Add(category2);
-                    firstCategoriesOfLib.Add(categories[category2.Name]);
+                    destCategoriesInLib.Add(sourceCategory);
+                    firstCategoriesOfLib.Add(categories[sourceCategory.Name]);
                 }
             }
             Monitor.MonitorInstance.ReportProgress(10);
@@ -54,25 +54,25 @@ namespace GarveRel.PhoenixManagementObjects.Design.KT.Import
                 KTDataService.KeywordServiceInstance.LoadKeywordsForCategory(firstCategoriesOfLib);
             }
             Monitor.MonitorInstance.ReportProgress(30);
-            foreach (KTCategory category3 in destCategoriesInLib)
+            foreach (KTCategory matchedCategory in destCategoriesInLib)
             {
-                foreach (SEMObjectBase base2 in category3.Children)
+                foreach (SEMObjectBase child in matchedCategory.Children)
                 {
-                    KTSecondCategory item = base2 as KTSecondCategory;
+                    KTSecondCategory item = child as KTSecondCategory;
                     if (item != null)
                     {
                         // Subcategory names are compared after trimming the incoming name, while
                         // library names are compared as stored.
-                        if (!HasExistSecondCategory(item.Name, categories[category3.Name]))
+                        if (!HasExistSecondCategory(item.Name, categories[matchedCategory.Name]))
                         {
-                            item.ParentID = categories[category3.Name].ID;
+                            item.ParentID = categories[matchedCategory.Name].ID;
                             item.Status = CategoryStatus.Add;
                             insertedSecondCategories.Add(item);
                             secondCategoriesOfLib.Add(item);
                         }
                         else
                         {
-                            Merge(item, GetSecondCategoryByName(item.Name, categories[category3.Name]), ref insertedKeywords);
+                            Merge(item, GetSecondCategoryByName(item.Name, categories[matchedCategory.Name]), ref insertedKeywords);
                         }
                     }
                 }
@@ -84,16 +84,16 @@ namespace GarveRel.PhoenixManagementObjects.Design.KT.Import
             {
                 KTDataService.CategoryServiceInstance.CreateCategories(categoriesForCurrentUser, categoriesForInsert.Cast<SEMCategoryBase>());
             }
-            foreach (KTCategory category4 in categoriesForInsert)
+            foreach (KTCategory newCategory in categoriesForInsert)
             {
-                foreach (SEMObjectBase base3 in category4.Children)
+                foreach (SEMObjectBase child in newCategory.Children)
                 {
-                    KTSecondCategory category5 = base3 as KTSecondCategory;
+                    KTSecondCategory secondCategory = child as KTSecondCategory;
                     // The cast assumes every child of a new category is a KTSecondCategory; any
                     // other child type would give null here and throw.
-                    category5.ParentID = category4.ID;
-                    category5.Status = CategoryStatus.Add;
-                    insertedSecondCategories.Add(category5);
+                    secondCategory.ParentID = newCategory.ID;
+                    secondCategory.Status = CategoryStatus.Add;
+                    insertedSecondCategories.Add(secondCategory);
                 }
             }
             if (!ImportTaskResult.Instance.IsCancel)
@@ -105,39 +105,39 @@ namespace GarveRel.PhoenixManagementObjects.Design.KT.Import
             // Only subcategories added under existing library categories are attached to the
             // cached parent; subcategories of new categories keep their place under their own
             // parent.
-            foreach (KTSecondCategory category6 in secondCategoriesOfLib)
+            foreach (KTSecondCategory addedSecondCategory in secondCategoriesOfLib)
             {
-                SEMCategoryBase base4 = KTCategoryCache.Instance.Get(category6.ParentID);
-                base4.Children.Add(category6);
+                SEMCategoryBase parentCategory = KTCategoryCache.Instance.Get(addedSecondCategory.ParentID);
+                parentCategory.Children.Add(addedSecondCategory);
             }
             Monitor.MonitorInstance.ReportProgress(85);
-            foreach (KTSecondCategory category7 in insertedSecondCategories)
+            foreach (KTSecondCategory insertedSecondCategory in insertedSecondCategories)
             {
                 // Passing null as the library subcategory counts it as empty, so the cap is
                 // measured only against the incoming keywords and the new subcategory's own ID
                 // becomes the parent.
-                Merge(category7, null, ref insertedKeywords);
+                Merge(insertedSecondCategory, null, ref insertedKeywords);
                 // Children are cleared after their keywords are queued, so the keywords are stored
                 // only through the bulk keyword insert.
-                category7.Children.Clear();
+                insertedSecondCategory.Children.Clear();
             }
-            IEnumerable<KTLocalKeyword> src = KTObjectUtil.FilterTooLongKeywords(insertedKeywords);
+            IEnumerable<KTLocalKeyword> keywordsToInsert = KTObjectUtil.FilterTooLongKeywords(insertedKeywords);
             if (!ImportTaskResult.Instance.IsCancel)
             {
-                KTDataService.KeywordServiceInstance.BulkInsertKeywords(src);
+                KTDataService.KeywordServiceInstance.BulkInsertKeywords(keywordsToInsert);
             }
             Monitor.MonitorInstance.ReportProgress(95);
-            ImportTaskResult.Instance.ImportedKeywordCount = src.Count<KTLocalKeyword>();
+            ImportTaskResult.Instance.ImportedKeywordCount = keywordsToInsert.Count<KTLocalKeyword>();
             // Keywords dropped by the length filter are counted as failed; keywords cut by the cap
             // or by duplicate filtering are not counted here.
-            ImportTaskResult.Instance.FailedLontKeywordCount = insertedKeywords.Count - src.Count<KTLocalKeyword>();
+            ImportTaskResult.Instance.FailedLontKeywordCount = insertedKeywords.Count - keywordsToInsert.Count<KTLocalKeyword>();
             // Reset so the next import asks the user again about the keyword cap.
             mark = 0;
-            if (src.Count<KTLocalKeyword>() > 0)
+            if (keywordsToInsert.Count<KTLocalKeyword>() > 0)
             {
                 // The category to show after import is the parent of the first stored keyword, or
                 // else the first new subcategory, or else the first new category.
-                ImportTaskResult.Instance.CurrentCategory = src.ElementAt<KTLocalKeyword>(0).Parent as SEMCategoryBase;
+                ImportTaskResult.Instance.CurrentCategory = keywordsToInsert.ElementAt<KTLocalKeyword>(0).Parent as SEMCategoryBase;
             }
             else if (insertedSecondCategories.Count > 0)
             {
@@ -154,9 +154,9 @@ namespace GarveRel.PhoenixManagementObjects.Design.KT.Import
         private static void BuildCategoryTableByName(ALLKTCategory allCats, out Dictionary<string, KTCategory> categories)
         {
             categories = new Dictionary<string, KTCategory>();
-            foreach (SEMObjectBase base2 in allCats.Children)
+            foreach (SEMObjectBase child in allCats.Children)
             {
-                KTCategory category = base2 as KTCategory;
+                KTCategory category = child as KTCategory;
                 if ((category != null) && !categories.ContainsKey(category.Name))
                 {
                     categories.Add(category.Name, category);
@@ -166,9 +166,9 @@ namespace GarveRel.PhoenixManagementObjects.Design.KT.Import
 
         private static bool HasExistSecondCategory(string secCatName, KTCategory category)
         {
-            foreach (SEMObjectBase base2 in category.Children)
+            foreach (SEMObjectBase child in category.Children)
             {
-                if (base2.Name.Equals(secCatName.Trim()))
+                if (child.Name.Equals(secCatName.Trim()))
                 {
                     return true;
                 }
@@ -178,19 +178,19 @@ namespace GarveRel.PhoenixManagementObjects.Design.KT.Import
 
         private static void Merge(KTSecondCategory needMergeCategory, KTSecondCategory secondCategoryOfLib, ref List<KTLocalKeyword> insertKeywordList)
         {
-            int num = (secondCategoryOfLib == null) ? 0 : secondCategoryOfLib.Children.Count;
-            // 0x1388 is 5000, the per-subcategory keyword cap; a library subcategory already at or
-            // above it receives nothing from this merge.
-            if (num < 0x1388)
+            int libraryKeywordCount = (secondCategoryOfLib == null) ? 0 : secondCategoryOfLib.Children.Count;
+            // MaxKeywordsOfSecondCategory (5000) is the per-subcategory keyword cap; a library
+            // subcategory already at or above it receives nothing from this merge.
+            if (libraryKeywordCount < KTObjectValidation.MaxKeywordsOfSecondCategory)
             {
-                IEnumerable<KTLocalKeyword> enumerable = needMergeCategory.Children.Cast<KTLocalKeyword>();
-                IEnumerable<KTLocalKeyword> enumerable2 = KTObjectUtil.FilterDuplicateKeyword(secondCategoryOfLib, enumerable);
-                if ((enumerable2 != null) && (enumerable2.Count<KTLocalKeyword>() > 0))
+                IEnumerable<KTLocalKeyword> incomingKeywords = needMergeCategory.Children.Cast<KTLocalKeyword>();
+                IEnumerable<KTLocalKeyword> newKeywords = KTObjectUtil.FilterDuplicateKeyword(secondCategoryOfLib, incomingKeywords);
+                if ((newKeywords != null) && (newKeywords.Count<KTLocalKeyword>() > 0))
                 {
                     // Example: a library subcategory holding 4990 keywords and 30 new
                     // non-duplicates exceeds the cap, so only the first 10 are taken after the
                     // user agrees.
-                    if ((num + enumerable2.Count<KTLocalKeyword>()) > 0x1388)
+                    if ((libraryKeywordCount + newKeywords.Count<KTLocalKeyword>()) > KTObjectValidation.MaxKeywordsOfSecondCategory)
                     {
                         // The static mark remembers the user's answer for the rest of the import:
                         // 0 means not asked yet, 1 means truncate, 2 means skip every over-cap
@@ -202,7 +202,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KT.Import
                                 return;
                             }
                         }
-                        else if (DialogResult.Yes == SageMessageBox.Show(string.Format(SR.KT_Max_Keywords_In_Category_Info, 0x1388 - num), SR.MessageBox_Caption_Question, MessageBoxButtons.YesNo, MessageBoxIcon.Question))
+                        else if (DialogResult.Yes == SageMessageBox.Show(string.Format(SR.KT_Max_Keywords_In_Category_Info, KTObjectValidation.MaxKeywordsOfSecondCategory - libraryKeywordCount), SR.MessageBox_Caption_Question, MessageBoxButtons.YesNo, MessageBoxIcon.Question))
                         {
                             mark = 1;
                         }
@@ -211,11 +211,11 @@ namespace GarveRel.PhoenixManagementObjects.Design.KT.Import
                             mark = 2;
                             return;
                         }
-                        for (int i = 0; i < (0x1388 - num); i++)
+                        for (int i = 0; i < (KTObjectValidation.MaxKeywordsOfSecondCategory - libraryKeywordCount); i++)
                         {
                             // ElementAt on the filtered sequence may enumerate it again for each
                             // index.
-                            KTLocalKeyword item = enumerable2.ElementAt<KTLocalKeyword>(i);
+                            KTLocalKeyword item = newKeywords.ElementAt<KTLocalKeyword>(i);
                             if (secondCategoryOfLib != null)
                             {
                                 item.ParentID = secondCategoryOfLib.ID;
@@ -229,17 +229,17 @@ namespace GarveRel.PhoenixManagementObjects.Design.KT.Import
                     }
                     else
                     {
-                        foreach (KTLocalKeyword keyword2 in enumerable2)
+                        foreach (KTLocalKeyword keyword in newKeywords)
                         {
                             if (secondCategoryOfLib != null)
                             {
-                                keyword2.ParentID = secondCategoryOfLib.ID;
+                                keyword.ParentID = secondCategoryOfLib.ID;
                             }
                             else
                             {
-                                keyword2.ParentID = needMergeCategory.ID;
+                                keyword.ParentID = needMergeCategory.ID;
                             }
-                            insertKeywordList.Add(keyword2);
+                            insertKeywordList.Add(keyword);
                         }
                     }
                 }
@@ -248,11 +248,11 @@ namespace GarveRel.PhoenixManagementObjects.Design.KT.Import
 
         private static KTSecondCategory GetSecondCategoryByName(string name, KTCategory category)
         {
-            foreach (SEMObjectBase base2 in category.Children)
+            foreach (SEMObjectBase child in category.Children)
             {
-                if (base2.Name.Equals(name.Trim()))
+                if (child.Name.Equals(name.Trim()))
                 {
-                    return (base2 as KTSecondCategory);
+                    return (child as KTSecondCategory);
                 }
             }
             return null;
