@@ -287,18 +287,18 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO {
 			if (SEMObjectManagementManager.Manager.CurrentAccount == null || SchemaTastRequest == null) {
 				throw new NullReferenceException("未能提交方案，请确认选中关键词");
 			}
-			EosResult result1 = EosDataManager.Instance.SubmitTaskForSchema(SEMObjectManagementManager.Manager.CurrentAccount, SchemaTastRequest);
-			if (result1.Status == EosResStatus.ReachTaskCountLimit) {
+			EosResult submitResult = EosDataManager.Instance.SubmitTaskForSchema(SEMObjectManagementManager.Manager.CurrentAccount, SchemaTastRequest);
+			if (submitResult.Status == EosResStatus.ReachTaskCountLimit) {
 				throw new Exception(SR.EOS_Schema_Task_Exceeds_Limit);
-			} else if (result1.Status != EosResStatus.OK) {
+			} else if (submitResult.Status != EosResStatus.OK) {
 				throw new Exception(SR.EOS_Schema_Created_Fail);
 			}
 			progress += 5;
 			ReportProgress(progress, maxProgress);
 
 			bool statePass = false;
-			// Polls every interval milliseconds until the status leaves Initial and Processing.
-			// There is no attempt limit; only cancel, a non-Normal reply or a Failed status ends
+			// Polls every interval milliseconds until the status leaves Initial and Running.
+			// There is no attempt limit; only cancel, a non-OK reply or a Failed status ends
 			// the loop early.
 			while (!statePass) {
 				System.Threading.Thread.Sleep(interval);
@@ -307,14 +307,14 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO {
 				if (canceled) {
 					return;
 				}
-				EosTaskStateResult result2 = EosDataManager.Instance.GetTaskState(SEMObjectManagementManager.Manager.CurrentAccount);
-				if (result2.Status != EosResStatus.OK) {
+				EosTaskStateResult stateResult = EosDataManager.Instance.GetTaskState(SEMObjectManagementManager.Manager.CurrentAccount);
+				if (stateResult.Status != EosResStatus.OK) {
 					throw new Exception(SR.EOS_Schema_Fetch_State_Fail);
 				} else {
-					if (result2.State.SchemaStatus == EosSchemaStatus.Failed) {
+					if (stateResult.State.SchemaStatus == EosSchemaStatus.Failed) {
 						throw new Exception(SR.EOS_Schema_Created_Fail);
 					}
-					statePass = result2.State.SchemaStatus != EosSchemaStatus.Initial && result2.State.SchemaStatus != EosSchemaStatus.Running;
+					statePass = stateResult.State.SchemaStatus != EosSchemaStatus.Initial && stateResult.State.SchemaStatus != EosSchemaStatus.Running;
 					// Each poll adds 5 with no upper bound here; ReportProgress clamps the bar,
 					// and SaveSchema later caps the value at 70.
 					progress += 5;
