@@ -291,17 +291,17 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR.KRG
             if (selectedCampaign != null)
             {
                 // 内容已经初始化
-                var childList1 = selectedCampaign.Children.ToList().OrderBy(t => t.Name);
-                var childList2 = temp.Where(t => t.ParentID == selectedCampaign.ID);
+                var childAdgroups = selectedCampaign.Children.ToList().OrderBy(t => t.Name);
+                var passedInAdgroups = temp.Where(t => t.ParentID == selectedCampaign.ID);
                 if (Entrance.ChooseAdgroup == entrance) // 只有公共创意使用单元时排除已有单元
                 {
                     // Only in the ChooseAdgroup entrance are the passed-in ad groups removed from
                     // the campaign's children.
-                    childList1 = childList1.Except(childList2).OrderBy(t => t.Name);
+                    childAdgroups = childAdgroups.Except(passedInAdgroups).OrderBy(t => t.Name);
                 }
 
 
-                foreach (SEMObjectBase item in childList1)
+                foreach (SEMObjectBase item in childAdgroups)
                 {
                     if (item != null)
                     {
@@ -331,10 +331,10 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR.KRG
 
             // Campaigns whose LocalStatus is Lose are listed last, after the separator. The rest
             // are listed first, each group sorted by Name.
-            IEnumerable<SEMObjectBase> tempList1 = tempList.Where(t => t.LocalStatus == SEMObjectStatus.Lose).OrderBy(t => t.Name);
-            IEnumerable<SEMObjectBase> tempList2 = tempList.Except(tempList1).OrderBy(t => t.Name);
+            IEnumerable<SEMObjectBase> lostCampaigns = tempList.Where(t => t.LocalStatus == SEMObjectStatus.Lose).OrderBy(t => t.Name);
+            IEnumerable<SEMObjectBase> validCampaigns = tempList.Except(lostCampaigns).OrderBy(t => t.Name);
 
-            foreach (SEMObjectBase item in tempList2)
+            foreach (SEMObjectBase item in validCampaigns)
             {
                 if (item != null)
                 {
@@ -346,7 +346,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR.KRG
             // A disabled blank separator is added only when both valid and lost campaigns exist.
             // For example, with two valid campaigns and one lost one, the items are placeholder 0,
             // valid 1 and 2, separator 3 and lost 4.
-            if (tempList1.Count() != 0 && tempList2.Count() != 0)
+            if (lostCampaigns.Count() != 0 && validCampaigns.Count() != 0)
             {
                 // 计划为无效的计划
                 cbCampaign.Items.Add("");
@@ -359,7 +359,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR.KRG
                 });
             }
 
-            foreach (SEMObjectBase item in tempList1)
+            foreach (SEMObjectBase item in lostCampaigns)
             {
                 if (item != null)
                 {
@@ -411,14 +411,14 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR.KRG
 
             if (selectedCampaign != null)
             {
-                IEnumerable<SEMObjectBase> adgroup1 = selectedCampaign.Children.ToList().OrderBy(t => t.Name);
+                IEnumerable<SEMObjectBase> childAdgroups = selectedCampaign.Children.ToList().OrderBy(t => t.Name);
                 // These are passed-in ad groups under this campaign that are not among its
                 // Children. They are listed after the separator.
-                IEnumerable<SEMObjectBase> adgroup2 = tempAdgroup.Where(t => t.ParentID == selectedCampaign.ID);
-                adgroup2 = adgroup2.Except(adgroup1).OrderBy(t => t.Name);
+                IEnumerable<SEMObjectBase> otherAdgroups = tempAdgroup.Where(t => t.ParentID == selectedCampaign.ID);
+                otherAdgroups = otherAdgroups.Except(childAdgroups).OrderBy(t => t.Name);
 
                 // 正常的单元
-                foreach (SEMObjectBase item in adgroup1)
+                foreach (SEMObjectBase item in childAdgroups)
                 {
                     if (item != null)
                     {
@@ -427,7 +427,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR.KRG
                     }
                 }
 
-                if (adgroup1.Count() != 0 && adgroup2.Count() != 0)
+                if (childAdgroups.Count() != 0 && otherAdgroups.Count() != 0)
                 {
                     // 分隔正常单元与其余单元
                     cbAdgroup.Items.Add("");
@@ -440,7 +440,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR.KRG
                     });
                 }
 
-                foreach (SEMObjectBase item in adgroup2)
+                foreach (SEMObjectBase item in otherAdgroups)
                 {
                     if (item != null)
                     {
