@@ -160,9 +160,9 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR
                 {
                     if (!string.IsNullOrEmpty(arrNewKeywordName[i]))
                     {
-                        com.phoenix.v2.KeywordTypeMatchType matchType1;
+                        com.phoenix.v2.KeywordTypeMatchType parsedMatchType;
                         // This writes the stripped keyword back into the caller's array.
-                        arrNewKeywordName[i] = ParseKeyword(arrNewKeywordName[i], out matchType1);
+                        arrNewKeywordName[i] = ParseKeyword(arrNewKeywordName[i], out parsedMatchType);
                         arrNewKeywordName[i] = arrNewKeywordName[i].Trim();
                         if (!string.IsNullOrEmpty(arrNewKeywordName[i]))
                         {
@@ -174,15 +174,15 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR
                                 PhoenixOrderItem objitem = idDict[arrNewKeywordName[i].ToLower()] as PhoenixOrderItem;
                                 if (null != objitem)
                                 {
-                                    com.phoenix.v2.KeywordTypeMatchType? matchType2 = objitem.MatchType;
+                                    com.phoenix.v2.KeywordTypeMatchType? existingMatchType = objitem.MatchType;
                                     // Relies on the enum order of KeywordTypeMatchType: on a
                                     // duplicate the smaller match type wins, unless a fixed match
                                     // type was requested.
-                                    if (matchType2 > matchType1)
+                                    if (existingMatchType > parsedMatchType)
                                     {
-                                        if (matchType2.HasValue && !matchTypeSpec)
+                                        if (existingMatchType.HasValue && !matchTypeSpec)
                                         {
-                                            objitem.MatchType = matchType1;
+                                            objitem.MatchType = parsedMatchType;
                                         }
                                     }
                                 }
@@ -193,7 +193,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR
                                 newKeyword.Keyword = arrNewKeywordName[i];
                                 if (!matchTypeSpec)
                                 {
-                                    newKeyword.MatchType = matchType1;
+                                    newKeyword.MatchType = parsedMatchType;
                                 }
                                 else
                                 {
