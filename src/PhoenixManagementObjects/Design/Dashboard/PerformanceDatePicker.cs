@@ -360,16 +360,16 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard
         /// <summary>
         /// If day < yesday && hour < 12
         /// </summary>
-        /// <param name="dt1"></param>
-        /// <param name="dt2"></param>
+        /// <param name="rangeStart"></param>
+        /// <param name="rangeEnd"></param>
         /// <returns></returns>
-        public bool BelowYesterday12Hour(DateTime dt1, DateTime dt2)
+        public bool BelowYesterday12Hour(DateTime rangeStart, DateTime rangeEnd)
         {
             DateTime[] range = DashBoardUtils.GetYesterday();
             // This is true when the range covers the start of yesterday and the range was last set
             // before noon. For example, a range from three days ago to today, set at 09:00,
             // qualifies, but the same range set at 14:00 does not.
-            if (dt1 <= range[0] && dt2 >= range[0] && Hour < 12)
+            if (rangeStart <= range[0] && rangeEnd >= range[0] && Hour < 12)
             {
                 return true;
             }
