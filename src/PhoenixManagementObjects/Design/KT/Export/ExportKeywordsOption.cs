@@ -120,13 +120,13 @@ namespace GarveRel.PhoenixManagementObjects.Design.KT.Export
             // inside the control.
             Rectangle rectangle = new Rectangle(r.Location, new Size(Bounds.Width - 1, Bounds.Height - 1));
             Pen pen = new Pen(new SolidBrush(Color.FromArgb(168, 204, 237)));
-            Pen pen1 = new Pen(Color.FromArgb(204, 204, 204), 1.0f)
+            Pen dottedPen = new Pen(Color.FromArgb(204, 204, 204), 1.0f)
             {
                 DashStyle = DashStyle.Dot
             };
             graphics.DrawRectangle(pen, rectangle);
             graphics.DrawLine(pen, new Point(0, 30), new Point(Width, 30));
-            graphics.DrawLine(pen1, new Point(10, 70), new Point(Width - 10, 70));
+            graphics.DrawLine(dottedPen, new Point(10, 70), new Point(Width - 10, 70));
             base.OnPaint(e);
         }
 
