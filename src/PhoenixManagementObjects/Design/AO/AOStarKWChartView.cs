@@ -357,24 +357,24 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
             // year, ending at the view maximum.
             if (startDate.Year != endDate.Year)
             {
-                double start2 = start;
-                double end2;
+                double labelStart = start;
+                double labelEnd;
                 for (int year = startDate.Year; year <= endDate.Year; year++)
                 {
                     if (year == endDate.Year)
                     {
-                        end2 = end;
+                        labelEnd = end;
                     }
                     else
                     {
-                        end2 = new DateTime(year + 1, 1, 1).ToOADate();
+                        labelEnd = new DateTime(year + 1, 1, 1).ToOADate();
                     }
 
                     // Row 1 puts the years on a second line under the MM-dd labels.
-                    CustomLabel label = new CustomLabel(start2, end2, year.ToString(), 1, LabelMarkStyle.LineSideMark);
+                    CustomLabel label = new CustomLabel(labelStart, labelEnd, year.ToString(), 1, LabelMarkStyle.LineSideMark);
                     TheLineChartArea.AxisX.CustomLabels.Add(label);
 
-                    start2 = end2;
+                    labelStart = labelEnd;
                 }
             }
         }
