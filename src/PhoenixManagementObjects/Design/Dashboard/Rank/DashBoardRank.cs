@@ -568,7 +568,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard.Rank
             toolStripDropDownButtonMonitor.Visible = false;
             this.sageToolStrip1.Items.Add(toolStripDropDownButtonMonitor);
 
-            //需求180更改后，掉所有控件显示条数
+            //显示条数
             toolStripDropDownButton3 = new TraceToolStripDropDownButton("DashBoardRank->toolStripDropDownButton3");
             toolStripDropDownButton3.Enabled = this.Enabled;
             toolStripDropDownButton3.Text = count_first10;
@@ -807,12 +807,12 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard.Rank
         {
             List<ToolStripItem> tsList = new List<ToolStripItem>();
 
-            SEMAccountBase obj = SEMObjectManagementManager.Manager.CurrentAccount;
+            SEMAccountBase account = SEMObjectManagementManager.Manager.CurrentAccount;
             SEMObjectFilter filter = new SEMObjectFilter(null, SEMObjectDetailType.PhoenixFolder);
             filter.IncludePerformance = false;
-            if (obj != null)
+            if (account != null)
             {
-                SEMObjectResultChunk<SEMObjectBase> result = SEMObjectManagementManager.Manager.GetObjects(obj, 0, -1, filter);
+                SEMObjectResultChunk<SEMObjectBase> result = SEMObjectManagementManager.Manager.GetObjects(account, 0, -1, filter);
 
                 // The shown code does not check the result or its items for null before
                 // dereferencing them.
@@ -847,38 +847,38 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard.Rank
         {
             List<ToolStripItem> tsList = new List<ToolStripItem>();
 
-            #region 需求180更改后，掉所有控件显示条数
+            #region 显示条数
 
             //前10
-            ToolStripMenuItem ts1 = new TraceToolStripMenuItem("DashBoardRank->first10", count_first10);
-            ts1.Enabled = this.Enabled;
-            ts1.Click += new EventHandler(count_Changed);
+            ToolStripMenuItem top10Item = new TraceToolStripMenuItem("DashBoardRank->first10", count_first10);
+            top10Item.Enabled = this.Enabled;
+            top10Item.Click += new EventHandler(count_Changed);
             // Each Tag is read back as the row count in count_Changed and InitControlState. The
             // Top 10 item starts checked to match showCount's initial value of 10.
-            ts1.Tag = 10;
-            ts1.Checked = true;
-            tsList.Add(ts1);
+            top10Item.Tag = 10;
+            top10Item.Checked = true;
+            tsList.Add(top10Item);
 
             //前30
-            ToolStripMenuItem ts2 = new TraceToolStripMenuItem("DashBoardRank->first30", count_first30);
-            ts2.Enabled = this.Enabled;
-            ts2.Click += new EventHandler(count_Changed);
-            ts2.Tag = 30;
-            tsList.Add(ts2);
+            ToolStripMenuItem top30Item = new TraceToolStripMenuItem("DashBoardRank->first30", count_first30);
+            top30Item.Enabled = this.Enabled;
+            top30Item.Click += new EventHandler(count_Changed);
+            top30Item.Tag = 30;
+            tsList.Add(top30Item);
 
             //前50
-            ToolStripMenuItem ts3 = new TraceToolStripMenuItem("DashBoardRank->first50", count_first50);
-            ts3.Enabled = this.Enabled;
-            ts3.Click += new EventHandler(count_Changed);
-            ts3.Tag = 50;
-            tsList.Add(ts3);
+            ToolStripMenuItem top50Item = new TraceToolStripMenuItem("DashBoardRank->first50", count_first50);
+            top50Item.Enabled = this.Enabled;
+            top50Item.Click += new EventHandler(count_Changed);
+            top50Item.Tag = 50;
+            tsList.Add(top50Item);
 
             //前100
-            ToolStripMenuItem ts4 = new TraceToolStripMenuItem("DashBoardRank->first100", count_first100);
-            ts4.Enabled = this.Enabled;
-            ts4.Click += new EventHandler(count_Changed);
-            ts4.Tag = 100;
-            tsList.Add(ts4);
+            ToolStripMenuItem top100Item = new TraceToolStripMenuItem("DashBoardRank->first100", count_first100);
+            top100Item.Enabled = this.Enabled;
+            top100Item.Click += new EventHandler(count_Changed);
+            top100Item.Tag = 100;
+            tsList.Add(top100Item);
             #endregion
 
             return tsList.ToArray();
@@ -889,51 +889,51 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard.Rank
             List<ToolStripItem> tsList = new List<ToolStripItem>();
 
             //account
-            ToolStripMenuItem ts1 = new TraceToolStripMenuItem("DashBoardRank->account", SR.Rank_Account);
-            ts1.Enabled = this.Enabled;
-            ts1.Click += new EventHandler(level_Changed);
+            ToolStripMenuItem accountItem = new TraceToolStripMenuItem("DashBoardRank->account", SR.Rank_Account);
+            accountItem.Enabled = this.Enabled;
+            accountItem.Click += new EventHandler(level_Changed);
             // Each Tag is the level applied on click. The account item starts checked, although
             // the button caption starts as the keyword level.
-            ts1.Tag = SEMObjectDetailType.PhoenixAccount;
-            ts1.Checked = true;
-            tsList.Add(ts1);
+            accountItem.Tag = SEMObjectDetailType.PhoenixAccount;
+            accountItem.Checked = true;
+            tsList.Add(accountItem);
 
             //计划
-            ToolStripMenuItem ts2 = new TraceToolStripMenuItem("DashBoardRank->campaign", level_campaign);
-            ts2.Enabled = this.Enabled;
-            ts2.Click += new EventHandler(level_Changed);
-            ts2.Tag = SEMObjectDetailType.PhoenixCampaign;
-            tsList.Add(ts2);
+            ToolStripMenuItem campaignItem = new TraceToolStripMenuItem("DashBoardRank->campaign", level_campaign);
+            campaignItem.Enabled = this.Enabled;
+            campaignItem.Click += new EventHandler(level_Changed);
+            campaignItem.Tag = SEMObjectDetailType.PhoenixCampaign;
+            tsList.Add(campaignItem);
 
             //组
-            ToolStripMenuItem ts3 = new TraceToolStripMenuItem("DashBoardRank->adgroup", level_adgroup);
-            ts3.Enabled = this.Enabled;
-            ts3.Click += new EventHandler(level_Changed);
-            ts3.Tag = SEMObjectDetailType.PhoenixAdGroup;
-            tsList.Add(ts3);
+            ToolStripMenuItem adgroupItem = new TraceToolStripMenuItem("DashBoardRank->adgroup", level_adgroup);
+            adgroupItem.Enabled = this.Enabled;
+            adgroupItem.Click += new EventHandler(level_Changed);
+            adgroupItem.Tag = SEMObjectDetailType.PhoenixAdGroup;
+            tsList.Add(adgroupItem);
 
             //关键字
-            ToolStripMenuItem ts4 = new TraceToolStripMenuItem("DashBoardRank->kw", level_kw);
-            ts4.Enabled = this.Enabled;
-            ts4.Click += new EventHandler(level_Changed);
-            ts4.Tag = SEMObjectDetailType.PhoenixKeyword;
-            tsList.Add(ts4);
+            ToolStripMenuItem keywordItem = new TraceToolStripMenuItem("DashBoardRank->kw", level_kw);
+            keywordItem.Enabled = this.Enabled;
+            keywordItem.Click += new EventHandler(level_Changed);
+            keywordItem.Tag = SEMObjectDetailType.PhoenixKeyword;
+            tsList.Add(keywordItem);
 
             //创意
-            ToolStripMenuItem ts5 = new TraceToolStripMenuItem("DashBoardRank->ad", level_ad);
-            ts5.Enabled = this.Enabled;
-            ts5.Click += new EventHandler(level_Changed);
-            ts5.Tag = SEMObjectDetailType.PhoenixAd;
-            tsList.Add(ts5);
+            ToolStripMenuItem adItem = new TraceToolStripMenuItem("DashBoardRank->ad", level_ad);
+            adItem.Enabled = this.Enabled;
+            adItem.Click += new EventHandler(level_Changed);
+            adItem.Tag = SEMObjectDetailType.PhoenixAd;
+            tsList.Add(adItem);
 
             //监测客户
-            ToolStripMenuItem ts6 = new TraceToolStripMenuItem("DashBoardRank->folder", level_folder);
-            ts6.Enabled = this.Enabled;
-            ts6.Click += new EventHandler(level_Changed);
+            ToolStripMenuItem folderItem = new TraceToolStripMenuItem("DashBoardRank->folder", level_folder);
+            folderItem.Enabled = this.Enabled;
+            folderItem.Click += new EventHandler(level_Changed);
             // This item is mapped to ColorSigns by the SemObjectType setter, so PhoenixFolder is
             // never passed to the grid.
-            ts6.Tag = SEMObjectDetailType.PhoenixFolder;
-            tsList.Add(ts6);
+            folderItem.Tag = SEMObjectDetailType.PhoenixFolder;
+            tsList.Add(folderItem);
 
             return tsList.ToArray();
         }
