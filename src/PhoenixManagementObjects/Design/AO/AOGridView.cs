@@ -290,9 +290,9 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
             }
             if (aoItem != null)
             {
-                SEMObjectBase obj = aoItem.Target;
+                SEMObjectBase target = aoItem.Target;
                 // An item without a target leaves every cell in its row empty.
-                if (obj == null)
+                if (target == null)
                 {
                     return;
                 }
@@ -313,36 +313,36 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
                     }
                     else if (propertyName.Equals("MatchType"))
                     {
-                        propertyAccessor = AOUtil.GetPropertyAccessor(obj, propertyName);
+                        propertyAccessor = AOUtil.GetPropertyAccessor(target, propertyName);
 
-                        e.Value = PhoenixObjectUtils.GetKeywordType((KeywordTypeMatchType?) propertyAccessor.GetValue(obj));
+                        e.Value = PhoenixObjectUtils.GetKeywordType((KeywordTypeMatchType?) propertyAccessor.GetValue(target));
                         return;
                     }
                     else if (propertyName.Equals("Pause"))
                     {
-                        propertyAccessor = AOUtil.GetPropertyAccessor(obj, propertyName);
+                        propertyAccessor = AOUtil.GetPropertyAccessor(target, propertyName);
 
-                        e.Value = PhoenixObjectUtils.GetPaused((bool?)propertyAccessor.GetValue(obj));
+                        e.Value = PhoenixObjectUtils.GetPaused((bool?)propertyAccessor.GetValue(target));
                         return;
                     }
                     else if (propertyName.Equals("Price"))
                     {
-                        e.Value = PhoenixObjectUtils.GetKeywordPrice(obj as PhoenixOrderItem);
+                        e.Value = PhoenixObjectUtils.GetKeywordPrice(target as PhoenixOrderItem);
                         return;
                     }
                     else if (propertyName.Equals("CampaignName"))
                     {
                         // An item whose target has no parent shows the recommended campaign name
                         // stored in the item, because there is no real campaign to read it from.
-                        if (obj.Parent == null)
+                        if (target.Parent == null)
                         {
                             e.Value = aoItem.Properties[ "recmplanname" ].ToString( );
                             return;
                         }
                         else
                         {
-                            propertyAccessor = AOUtil.GetPropertyAccessor(obj, propertyName);
-                            e.Value = propertyAccessor.GetValue(obj).ToString();
+                            propertyAccessor = AOUtil.GetPropertyAccessor(target, propertyName);
+                            e.Value = propertyAccessor.GetValue(target).ToString();
                             return;
                         }
                     }
@@ -350,15 +350,15 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
                     {
                         // An item whose target has no parent shows the recommended ad-group name
                         // stored in the item.
-                        if (obj.Parent == null)
+                        if (target.Parent == null)
                         {
                             e.Value = aoItem.Properties[ "recmunitname" ].ToString( );
                             return;
                         }
                         else
                         {
-                            propertyAccessor = AOUtil.GetPropertyAccessor(obj, propertyName);
-                            e.Value = propertyAccessor.GetValue(obj).ToString();
+                            propertyAccessor = AOUtil.GetPropertyAccessor(target, propertyName);
+                            e.Value = propertyAccessor.GetValue(target).ToString();
                             return;
                         }
                     }
@@ -367,26 +367,26 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
                     {
                         // Status text is filled only when the target is an ad group. For other
                         // target types the cell stays empty.
-                        if(obj.ObjectDetailType == SEMObjectDetailType.PhoenixAdGroup)
+                        if(target.ObjectDetailType == SEMObjectDetailType.PhoenixAdGroup)
                         {
-                            e.Value = MaterialStatusEngine.GetCampaignStatusText((obj.Parent as PhoenixCampaign).Status);
+                            e.Value = MaterialStatusEngine.GetCampaignStatusText((target.Parent as PhoenixCampaign).Status);
                             return;
                         }
                     }
                     else if(propertyName.Equals("AdGroupStatus"))
                     {
-                        if(obj.ObjectDetailType == SEMObjectDetailType.PhoenixAdGroup)
+                        if(target.ObjectDetailType == SEMObjectDetailType.PhoenixAdGroup)
                         {
-                            e.Value = MaterialStatusEngine.GetAdGroupStatusText((obj as PhoenixAdGroup).Status);
+                            e.Value = MaterialStatusEngine.GetAdGroupStatusText((target as PhoenixAdGroup).Status);
                             return;
                         }
                     }
                     else if(propertyName.Equals("KeywordStatus"))
                     {
                         // Keyword status is filled only for keyword targets.
-                        if (obj.ObjectDetailType == SEMObjectDetailType.PhoenixKeyword)
+                        if (target.ObjectDetailType == SEMObjectDetailType.PhoenixKeyword)
                         {
-                            e.Value = MaterialStatusEngine.GetKeywordStatusText((obj as PhoenixOrderItem).Status);
+                            e.Value = MaterialStatusEngine.GetKeywordStatusText((target as PhoenixOrderItem).Status);
                             return;
                         }
                     }
@@ -2908,18 +2908,18 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
         private int AdoptBtnClickEventHandler(int columnIndex, int rowIndex)
         {
             AOIdeaItemBase item = this.aoItems[rowIndex];
-            SEMObjectBase obj = item.Target;
+            SEMObjectBase target = item.Target;
 
             switch (this.idea.SuggestType)
             {
                 case SuggestType.AdoptMatch:
-                    SEMObjectManagementManager.Manager.UpdateObject(obj, "MatchType", item.Properties["recmwmatch"]);
+                    SEMObjectManagementManager.Manager.UpdateObject(target, "MatchType", item.Properties["recmwmatch"]);
                     break;
                 case SuggestType.AdoptBid:
-                    SEMObjectManagementManager.Manager.UpdateObject(obj, "Price", item.Properties["recmbid"]);
+                    SEMObjectManagementManager.Manager.UpdateObject(target, "Price", item.Properties["recmbid"]);
                     break;
                 case SuggestType.AdoptState:
-                    SEMObjectManagementManager.Manager.UpdateObject(obj, "Pause", false);
+                    SEMObjectManagementManager.Manager.UpdateObject(target, "Pause", false);
                     break;
             }
 
