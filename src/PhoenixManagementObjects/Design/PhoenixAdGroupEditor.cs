@@ -417,12 +417,12 @@ namespace GarveRel.PhoenixManagementObjects.Design
                         // match both its phrase and exact negative words, or the label shows the
                         // multi-selected text.
                         int indexMulti = 0;
-                        PhoenixAdGroup obj = null;
-                        foreach (SEMObjectBase groups in targetObj.SEMObjects)
+                        PhoenixAdGroup adGroup = null;
+                        foreach (SEMObjectBase selectedObject in targetObj.SEMObjects)
                         {
-                            obj = groups as PhoenixAdGroup;
-                            nextef = obj.ExcludeWord;
-                            nextefSet = obj.ExactNegativeWord;
+                            adGroup = selectedObject as PhoenixAdGroup;
+                            nextef = adGroup.ExcludeWord;
+                            nextefSet = adGroup.ExactNegativeWord;
                             if (indexMulti++ == 0)
                             {
                                 firef = nextef;
