@@ -124,10 +124,10 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
             PhoenixOrderItem keyObj = (sourceSEMObjects.ActiveObject as PhoenixOrderItem);
             txtKeywordName.SetSource(sourceSEMObjects);
             txtPrice.SetKeywordPrice(sourceSEMObjects);
-            string str=PhoenixObjectUtils.GetPaused(sourceSEMObjects);
+            string pausedText=PhoenixObjectUtils.GetPaused(sourceSEMObjects);
             // An empty result from GetPaused means the selection has no single pause value, so the
             // box is left blank rather than showing an empty entry.
-            cbPaused.Text = string.IsNullOrEmpty(str)?null:str;
+            cbPaused.Text = string.IsNullOrEmpty(pausedText)?null:pausedText;
             if (GetSelectedIdeaItems != null)
             {
                 this.SetQualityStars(GetSelectedIdeaItems(), imgQuality, qualityTooltips);
@@ -183,8 +183,8 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
             PhoenixOrderItem keyObj = (sourceSEMObjects.ActiveObject as PhoenixOrderItem);
             txtKeywordName.SetSource(sourceSEMObjects);
             txtPrice.SetKeywordPrice(sourceSEMObjects);
-            string str = PhoenixObjectUtils.GetPaused(sourceSEMObjects);
-            cbPaused.Text = string.IsNullOrEmpty(str) ? null : str;
+            string pausedText = PhoenixObjectUtils.GetPaused(sourceSEMObjects);
+            cbPaused.Text = string.IsNullOrEmpty(pausedText) ? null : pausedText;
             if (GetSelectedIdeaItems != null)
             {
                 this.SetQualityStars(GetSelectedIdeaItems(), imgQuality, qualityTooltips);
