@@ -380,7 +380,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
         /// </summary>
         private bool CanActivate()
         {
-            bool flag = true;
+            bool canActivate = true;
             SEMObjectGenericGridViewBase pageGridView = this.PageGridView as SEMObjectGenericGridViewBase;
             if ((pageGridView != null) && (pageGridView.SelectedObject != null) && (pageGridView.SelectedObject.SEMObjects != null))
             {
@@ -388,18 +388,18 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
                 // activate.
                 if (!pageGridView.SelectedObject.SEMObjects.Cast<PhoenixAd>().Any(obj => !obj.IsActive))
                 {
-                    flag = false;
+                    canActivate = false;
                 }
                 else if (pageGridView.SelectedObject.SEMObjects.Exists(obj => obj.ServerStatus == SEMObjectServerStatus.Deleted))
                 {
-                    flag = false;
+                    canActivate = false;
                 }
             }
             else
             {
-                flag = false;
+                canActivate = false;
             }
-            return flag;
+            return canActivate;
         }
         #endregion
 
