@@ -403,14 +403,14 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR
             return krResults;
         }
 
-        private static PhoenixManagementObjects.KR.KRUserResult[] FilterKRQueryResultsWithNegative(string str, PhoenixManagementObjects.KR.KRUserResult[] krResults)
+        private static PhoenixManagementObjects.KR.KRUserResult[] FilterKRQueryResultsWithNegative(string negativeWord, PhoenixManagementObjects.KR.KRUserResult[] krResults)
         {
             List<PhoenixManagementObjects.KR.KRUserResult> result = new List<PhoenixManagementObjects.KR.KRUserResult>();
             foreach (var item in krResults)
             {
                 // A phrase negative word removes every suggestion containing it, case-sensitive; a
                 // null Word throws here.
-                if (!item.Word.Contains(str))
+                if (!item.Word.Contains(negativeWord))
                 {
                     result.Add(item);
                 }
@@ -418,14 +418,14 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR
             return result.ToArray();
         }
 
-        private static PhoenixManagementObjects.KR.KRUserResult[] FilterKRQueryResultsWithExactNegative(string str, PhoenixManagementObjects.KR.KRUserResult[] krResults)
+        private static PhoenixManagementObjects.KR.KRUserResult[] FilterKRQueryResultsWithExactNegative(string exactNegativeWord, PhoenixManagementObjects.KR.KRUserResult[] krResults)
         {
             List<PhoenixManagementObjects.KR.KRUserResult> result = new List<PhoenixManagementObjects.KR.KRUserResult>();
             foreach (var item in krResults)
             {
                 // An exact negative word removes only a suggestion equal to it under
                 // culture-sensitive comparison.
-                if (0 != item.Word.CompareTo(str))
+                if (0 != item.Word.CompareTo(exactNegativeWord))
                 {
                     result.Add(item);
                 }
