@@ -48,34 +48,34 @@ namespace GarveRel.PhoenixManagementObjects.Design
         /// </summary>
         public static string GetQualityTooltips(PhoenixKeywordQualityType qualityType)
         {
-            string str;
+            string tooltip;
             switch (qualityType)
             {
                 case PhoenixKeywordQualityType.OneStarHard:
-                    str = SR.KeywordQuality_OneStarHard;
+                    tooltip = SR.KeywordQuality_OneStarHard;
                     break;
                 case PhoenixKeywordQualityType.OneStar:
-                    str = SR.KeywordQuality_OneStar;
+                    tooltip = SR.KeywordQuality_OneStar;
                     break;
                 case PhoenixKeywordQualityType.OneStarEasy:
-                    str = SR.KeywordQuality_OneStarEasy;
+                    tooltip = SR.KeywordQuality_OneStarEasy;
                     break;
                 case PhoenixKeywordQualityType.TwoStar:
-                    str = SR.KeywordQuality_TwoStar;
+                    tooltip = SR.KeywordQuality_TwoStar;
                     break;
                 case PhoenixKeywordQualityType.TwoStarEasy:
-                    str = SR.KeywordQuality_TwoStarEasy;
+                    tooltip = SR.KeywordQuality_TwoStarEasy;
                     break;
                 case PhoenixKeywordQualityType.ThreeStar:
-                    str = SR.KeywordQuality_ThreeStar;
+                    tooltip = SR.KeywordQuality_ThreeStar;
                     break;
                 // Ratings without a matching text return an empty string instead of null, unlike
                 // the image lookup above.
                 default:
-                    str = string.Empty;
+                    tooltip = string.Empty;
                     break;
             }
-            return str;
+            return tooltip;
         }
     }
 }
