@@ -198,8 +198,8 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR.KRG
 
             foreach (TreeNode node in nodes)
             {
-                SEMObjectBase obj = node.Tag as SEMObjectBase;
-                if (null != obj && obj.ObjectType != expandLevel)
+                SEMObjectBase nodeObject = node.Tag as SEMObjectBase;
+                if (null != nodeObject && nodeObject.ObjectType != expandLevel)
                 {
                     node.Expand();
                     ExpandNodes(node.Nodes);
