@@ -455,32 +455,32 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard
                 //Need to put operation here for custom label with unit indication.
                 chartArea.AxisY.CustomLabels.Clear();
                 var interval = chartArea.AxisY.Interval;
-                CustomLabel zero = null;
+                CustomLabel label = null;
                 // When every value is zero, only a single "0(unit)" label is drawn, because the
                 // loop would otherwise stop after one pass anyway.
                 if (firstSerieZero)
                 {
-                    zero = new CustomLabel(-length, length, "0(" + GetUnit(firstChoose) + ")", 0,
+                    label = new CustomLabel(-length, length, "0(" + GetUnit(firstChoose) + ")", 0,
                         LabelMarkStyle.None);
-                    chartArea.AxisY.CustomLabels.Add(zero);
+                    chartArea.AxisY.CustomLabels.Add(label);
                 }
                 else
                 {
-                    double num = 0;
+                    double labelValue = 0;
                     // Labels run from 0 in steps of the interval up to and including the new
                     // maximum. Each label spans ±interval around its value, and only the zero
                     // label carries the unit.
-                    while (num <= Y1Max)
+                    while (labelValue <= Y1Max)
                     {
-                        if (num == 0)
-                            zero = new CustomLabel(num - length, num + length, num + "(" + GetUnit(firstChoose) + ")", 0,
+                        if (labelValue == 0)
+                            label = new CustomLabel(labelValue - length, labelValue + length, labelValue + "(" + GetUnit(firstChoose) + ")", 0,
                                 LabelMarkStyle.None);
                         else
-                            zero = new CustomLabel(num - length, num + length, num.ToString(), 0,
+                            label = new CustomLabel(labelValue - length, labelValue + length, labelValue.ToString(), 0,
                                 LabelMarkStyle.None);
 
-                        chartArea.AxisY.CustomLabels.Add(zero);
-                        num += interval;
+                        chartArea.AxisY.CustomLabels.Add(label);
+                        labelValue += interval;
                     }
                 }
 
@@ -509,25 +509,25 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard
                 //Need to put operation here for custom label with unit indication.
                 chartArea.AxisY2.CustomLabels.Clear();
                 var interval = chartArea.AxisY2.Interval;
-                CustomLabel zero = null;
+                CustomLabel label = null;
                 if (secSerieZero)
                 {
-                    zero = new CustomLabel(-length, length, "0(" + GetUnit(secChoose) + ")", 0,
+                    label = new CustomLabel(-length, length, "0(" + GetUnit(secChoose) + ")", 0,
                         LabelMarkStyle.None);
-                    chartArea.AxisY2.CustomLabels.Add(zero);
+                    chartArea.AxisY2.CustomLabels.Add(label);
                 }
                 else
                 {
-                    double num = 0;
-                    while (num <= Y2Max)
+                    double labelValue = 0;
+                    while (labelValue <= Y2Max)
                     {
-                        if (num == 0)
-                            zero = new CustomLabel(num - length, num + length, num + "(" + GetUnit(secChoose) + ")", 0,
+                        if (labelValue == 0)
+                            label = new CustomLabel(labelValue - length, labelValue + length, labelValue + "(" + GetUnit(secChoose) + ")", 0,
                                 LabelMarkStyle.None);
                         else
-                            zero = new CustomLabel(num - length, num + length, num.ToString(), 0, LabelMarkStyle.None);
-                        chartArea.AxisY2.CustomLabels.Add(zero);
-                        num += interval;
+                            label = new CustomLabel(labelValue - length, labelValue + length, labelValue.ToString(), 0, LabelMarkStyle.None);
+                        chartArea.AxisY2.CustomLabels.Add(label);
+                        labelValue += interval;
                     }
                 }
 
