@@ -386,7 +386,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard
         /// <param name="e">The <see cref="System.EventArgs"/> instance containing the event data.</param>
         private void date_changed(object sender, EventArgs e)
         {
-            bool flag = false;
+            bool rangeAccepted = false;
             ToolStripMenuItem menuItem = sender as ToolStripMenuItem;
             // Click tracing matches the item's current text against the localized strings. After
             // CultrueChanged the fixed items carry the new strings, so they still match. Any other
@@ -412,14 +412,14 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard
             // This is set before the BeforeDateChanged check, so the manager sees the clicked
             // range even when the change is then rejected.
             DashboardManager.Instance.ChartChanedDaterange = dtTime;
-            // With no BeforeDateChanged subscriber, flag stays false. The menu and DateRange are
+            // With no BeforeDateChanged subscriber, rangeAccepted stays false. The menu and DateRange are
             // then left unchanged, although ChartChanedDaterange was already set above.
             if(this.BeforeDateChanged != null)
             {
-                flag = this.BeforeDateChanged(dtTime);
+                rangeAccepted = this.BeforeDateChanged(dtTime);
             }
 
-            if (flag)
+            if (rangeAccepted)
             {
                 // A new custom item only joins the menu after BeforeDateChanged accepts its range.
                 // A rejected range never appears in the list or in customizeRanges.
@@ -515,15 +515,15 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard
             ToolStripMenuItem currentMonth = new TraceToolStripMenuItem("PerformanceDatePicker->thisMonth", SR.DatePicker_ThisMonth);
             // This Month is enabled only when ConvertThisMonthToStr returns text. Otherwise it has
             // no Tag and no Click handler, so code that reads its Tag must allow null.
-            string str = DashBoardUtils.ConvertThisMonthToStr(2);
-            if (string.IsNullOrEmpty(str))
+            string thisMonthText = DashBoardUtils.ConvertThisMonthToStr(2);
+            if (string.IsNullOrEmpty(thisMonthText))
             {
                 currentMonth.Enabled = false;
                 currentMonth.ToolTipText = "本月3日起可以查看本月的统计图表";
             }
             else
             {
-                currentMonth.ToolTipText = str;
+                currentMonth.ToolTipText = thisMonthText;
                 currentMonth.Enabled = this.Enabled;
                 currentMonth.Click += new EventHandler(date_changed);
                 currentMonth.Tag = DashBoardUtils.GetThisMonth();

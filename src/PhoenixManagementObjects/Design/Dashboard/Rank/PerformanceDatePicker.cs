@@ -311,7 +311,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard.Rank
         #region private method
         private void date_changed(object sender, EventArgs e)
         {
-            bool flag = false;
+            bool rangeAccepted = false;
             ToolStripMenuItem currentItem = sender as ToolStripMenuItem;
             // The click is classified by comparing menu text with the current localized strings.
             // Any text that matches none of them, such as a custom range item, is traced as 2217.
@@ -347,16 +347,16 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard.Rank
             DateTime[] range = (DateTime[])currentItem.Tag;
             //是否要刷新排名
             DashboardManager.Instance.RankChanedDaterange = range;
-            // BeforeDateChanged can veto the change. If it is not set, flag stays false, so the
+            // BeforeDateChanged can veto the change. If it is not set, rangeAccepted stays false, so the
             // check mark, DateRange and the saved state never change. The only effect is that
             // DashboardManager's range was already set on the line above.
             if (BeforeDateChanged != null)
             {
-                flag = BeforeDateChanged(range);
+                rangeAccepted = BeforeDateChanged(range);
 
             }
 
-            if (flag)
+            if (rangeAccepted)
             {
                 clearCheckState();
                 //刷新排名需要点击之后刷新一次
