@@ -204,9 +204,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard
             {
                 return string.Empty;
             }
-            string str = ConvertToString(DashBoardUtils.GetThisWeek());
-
-            return str;
+            return ConvertToString(DashBoardUtils.GetThisWeek());
         }
 
         /// <summary>
