@@ -557,7 +557,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard
             // message is shown and the refresh counts as failed.
             if (CantDownload != null && CantDownload.Invoke(out message))
             {
-                bool flag = true;
+                bool accountDownloadOk = true;
                 // When the account has no campaigns, the user is offered a full account download
                 // first. Its queue entry count is reset to 0, and an entry is created when it is
                 // missing or null.
@@ -575,13 +575,13 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard
                     }
                     if (DashboardManager.Instance.DownloadEntireAccount != null)
                     {
-                        flag = DashboardManager.Instance.DownloadEntireAccount(account);
+                        accountDownloadOk = DashboardManager.Instance.DownloadEntireAccount(account);
                     }
                 }
 
                 // When the current account changed during the full download, or that download
                 // failed, the report download is abandoned.
-                if (((SEMObjectBase)initialAccount).ID != ((SEMObjectBase)SEMObjectManagementManager.Manager.CurrentAccount).ID || !flag)
+                if (((SEMObjectBase)initialAccount).ID != ((SEMObjectBase)SEMObjectManagementManager.Manager.CurrentAccount).ID || !accountDownloadOk)
                 {
                     //下载表示失败
                     DashBoardConfig.Instance.IsRefreshSuc = false;
@@ -1152,7 +1152,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard
             PhoenixReportService service = PhoenixReportService.Manager;
             SEMObjectFilter filter = new SEMObjectFilter(null, SEMObjectDetailType.PhoenixAccount);
             filter.IncludePerformance = true;
-            bool flag = false;
+            bool reportQueried = false;
             if (DashboardManager.Instance.NeedUpdateAccountOverview)
             {
                 DashboardManager.Instance.NeedUpdateAccountOverview = false;
@@ -1161,10 +1161,10 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard
                 // instead of querying again. The query covers the day before yesterday through
                 // yesterday, which are exactly the two dates read below.
                 service.QueryAccountReport(yesterday.AddDays(-1), yesterday, out reportInfo);
-                flag = true;
+                reportQueried = true;
             }
 
-            if(flag)
+            if(reportQueried)
             {
             //昨日花费和币种
                 PerfSource.Yesterday = new DateTime(1, 1, 1);
