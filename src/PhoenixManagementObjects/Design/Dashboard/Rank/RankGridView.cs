@@ -1107,7 +1107,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard.Rank
             return order;
         }
 
-        private void RankGridView_ItemClickAfterHandler(ToolStripMenuItem obj, int pos)
+        private void RankGridView_ItemClickAfterHandler(ToolStripMenuItem menuItem, int pos)
         {
             if (FolderColumnsVisible != null && ObjectType == SEMObjectDetailType.Rank_CampaignFolder
                 && FolderColumnsVisible.Count > 2 + pos)
@@ -1116,23 +1116,23 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard.Rank
                 // column 5. The list is the one the rank source keeps for this folder, so the
                 // change stays there and InitColumnsState reads it again on the next rebuild. A
                 // folder with its own list takes precedence over the level list.
-                FolderColumnsVisible[2 + pos] = obj.Checked;
+                FolderColumnsVisible[2 + pos] = menuItem.Checked;
             }
             else if (LevelColumnsVisible[ObjectType] != null &&
                 2 + pos < LevelColumnsVisible[ObjectType].Count)
             {
                 // This writes into the per-level list held by the rank source, so the choice is
                 // kept when the columns are rebuilt.
-                LevelColumnsVisible[ObjectType][2 + pos] = obj.Checked;
+                LevelColumnsVisible[ObjectType][2 + pos] = menuItem.Checked;
             }
         }
 
-        private void RankGridView_GetGridViewColumnsBefore(List<DataGridViewColumn> obj)
+        private void RankGridView_GetGridViewColumnsBefore(List<DataGridViewColumn> columns)
         {
             // The header context menu lists every column except the first two, row number and
             // name, so those two can never be hidden. Menu position 0 is therefore column index 2,
             // and RankGridView_ItemClickAfterHandler relies on that when it adds 2.
-            obj.RemoveRange(0, 2);
+            columns.RemoveRange(0, 2);
         }
 
         private void DataGridView_CellContentDoubleClick(object sender, DataGridViewCellEventArgs e)
