@@ -312,7 +312,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
                 offset = 8;
                 maxLength = 14;
             }
-            int count = (int)SEMObjectDesignUtils.GetByteCount(lblKeywordStatusValue.Text);
+            int count = SEMObjectDesignUtils.GetByteCount(lblKeywordStatusValue.Text);
 
             if (count <= maxLength)
             {

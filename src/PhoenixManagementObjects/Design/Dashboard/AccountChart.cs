@@ -982,8 +982,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard
             // count of 6, a low count of 4 or 5 becomes 6. For 4, a low of 3 becomes 4. For 3, a
             // low of 2 becomes 3. For 5, any low count other than 1 or 5 becomes 5. Every other
             // pair keeps the low count.
-            int highHigh = (int)high;
-            switch (highHigh)
+            switch (high)
             {
                 case 6:
                     if (low == 4 || low == 5)

@@ -161,7 +161,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard
             // Uses local time and drops the time of day, so every range is made of whole local
             // dates.
             DateTime now = DateTime.Now;
-            return now.AddDays((double)addDays).Date;
+            return now.AddDays(addDays).Date;
         }
 
         public static string ConvertToDateStr(DateTime dt)

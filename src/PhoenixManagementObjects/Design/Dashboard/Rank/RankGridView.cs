@@ -955,7 +955,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard.Rank
                     {
                         // ClicksRate is a fraction. For example, 0.01234 becomes 1.234, is rounded
                         // to 1.23, and is shown as "1.23%".
-                        e.Value = Math.Round((double)rr.ClicksRate.Value * 100, 2).ToString("F2") + "%";
+                        e.Value = Math.Round(rr.ClicksRate.Value * 100, 2).ToString("F2") + "%";
                     }
                 }
                 else if (columnName.Equals("Conversions"))
@@ -979,7 +979,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard.Rank
                     {
                         // Money values always show two decimals; for example, 12.3 is shown as
                         // "12.30".
-                        e.Value = Math.Round((double)rr.Consume.Value, 2).ToString("F2");
+                        e.Value = Math.Round(rr.Consume.Value, 2).ToString("F2");
                     }
                 }
                 else if (columnName.Equals("avgCost"))
@@ -990,7 +990,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard.Rank
                     }
                     else
                     {
-                        e.Value = Math.Round((double)rr.AvgCPC.Value, 2).ToString("F2");
+                        e.Value = Math.Round(rr.AvgCPC.Value, 2).ToString("F2");
                     }
                 }
                 else if (columnName.Equals("thousandCost"))
@@ -1001,7 +1001,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard.Rank
                     }
                     else
                     {
-                        e.Value = Math.Round((double)rr.AvgCPM.Value, 2).ToString("F2");
+                        e.Value = Math.Round(rr.AvgCPM.Value, 2).ToString("F2");
                     }
                 }
             }
