@@ -194,7 +194,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
             txtMaxPrice.SetSource(targetObj);
 
             // This overwrites the text that SetSource placed, so it must stay after SetSource.
-            this.txtMaxPrice.Text = GetMulAdgroupDefaultBudget(targetObj.SEMObjects);
+            this.txtMaxPrice.Text = GetMulAdgroupDefaultMaxPrice(targetObj.SEMObjects);
 
             if (SR.Editor_MultiSelected_Value == this.txtMaxPrice.Text)
             {
@@ -264,7 +264,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
             txtUnitName.SetSource(targetObj);
             txtMaxPrice.SetSource(targetObj);
 
-            this.txtMaxPrice.Text = GetMulAdgroupDefaultBudget(targetObj.SEMObjects);
+            this.txtMaxPrice.Text = GetMulAdgroupDefaultMaxPrice(targetObj.SEMObjects);
 
             if (SR.Editor_MultiSelected_Value == this.txtMaxPrice.Text)
             {
@@ -391,10 +391,10 @@ namespace GarveRel.PhoenixManagementObjects.Design
 
         private void UpdateExcludeWordStatus(string[] excludeWords, string[] exactNegativeWords)
         {
-            string[] firef = null;
-            string[] nextef = null;
-            string[] firefSet = null;
-            string[] nextefSet = null;
+            string[] firstExcludeWords = null;
+            string[] nextExcludeWords = null;
+            string[] firstExactNegativeWords = null;
+            string[] nextExactNegativeWords = null;
             // A non-null array comes from single mode or a paste. Null means the method works the
             // value out from the current selection mode.
             if (excludeWords != null)
@@ -421,14 +421,14 @@ namespace GarveRel.PhoenixManagementObjects.Design
                         foreach (SEMObjectBase selectedObject in targetObj.SEMObjects)
                         {
                             adGroup = selectedObject as PhoenixAdGroup;
-                            nextef = adGroup.ExcludeWord;
-                            nextefSet = adGroup.ExactNegativeWord;
+                            nextExcludeWords = adGroup.ExcludeWord;
+                            nextExactNegativeWords = adGroup.ExactNegativeWord;
                             if (indexMulti++ == 0)
                             {
-                                firef = nextef;
-                                firefSet = nextefSet;
+                                firstExcludeWords = nextExcludeWords;
+                                firstExactNegativeWords = nextExactNegativeWords;
                             }
-                            else if (!(PhoenixObjectUtils.isEqualWords(firef, nextef) && PhoenixObjectUtils.isEqualWords(firefSet, nextefSet)))
+                            else if (!(PhoenixObjectUtils.isEqualWords(firstExcludeWords, nextExcludeWords) && PhoenixObjectUtils.isEqualWords(firstExactNegativeWords, nextExactNegativeWords)))
                             {
                                 lblExcludeWords.Text = SR.Editor_MultiSelected_Value;
                                 // excludeWords is always null on this branch, so Tag is cleared.
@@ -441,8 +441,8 @@ namespace GarveRel.PhoenixManagementObjects.Design
                         // All selected groups share the same lists, so the label shows them. The
                         // tooltip is not refreshed on this path, and the return again leaves
                         // ExactNegativeWord untouched.
-                        lblExcludeWords.Text = PhoenixObjectUtils.GetExcludeWordDisplayText(firef, firefSet);
-                        lblExcludeWords.Tag = firef;
+                        lblExcludeWords.Text = PhoenixObjectUtils.GetExcludeWordDisplayText(firstExcludeWords, firstExactNegativeWords);
+                        lblExcludeWords.Tag = firstExcludeWords;
                         return;
                     case SourceMode.Unknown:
                         lblExcludeWords.Text = SR.Editor_NoneSelected_Value;
@@ -466,8 +466,8 @@ namespace GarveRel.PhoenixManagementObjects.Design
         /// 获取推广物组出价默认值
         /// </summary>
         /// <param name="semObjs">推广物组列表</param>
-        /// <returns>预算默认值</returns>
-        private string GetMulAdgroupDefaultBudget(IList<SEMObjectBase> semObjs)
+        /// <returns>出价默认值</returns>
+        private string GetMulAdgroupDefaultMaxPrice(IList<SEMObjectBase> semObjs)
         {
             //初始输入框为空，默认0.00
             if (this.txtMaxPrice.isRealEmpty)
@@ -477,46 +477,46 @@ namespace GarveRel.PhoenixManagementObjects.Design
                 return DefaultMultiDisplayText;
             }
 
-            string firef = DefaultMultiDisplayText;
+            string commonPriceText = DefaultMultiDisplayText;
             int indexMulti = 0;
-            object nextef = null;
-            string nextefSet = string.Empty;
-            foreach (SEMObjectBase groups in semObjs)
+            object maxPrice = null;
+            string priceText = string.Empty;
+            foreach (SEMObjectBase adGroup in semObjs)
             {
-                nextef = ((PhoenixAdGroup)groups).MaxPrice;
-                nextefSet = (nextef == null) ? DefaultMultiDisplayText : ((double)nextef).ToString(DefaultMultiDisplayText);
+                maxPrice = ((PhoenixAdGroup)adGroup).MaxPrice;
+                priceText = (maxPrice == null) ? DefaultMultiDisplayText : ((double)maxPrice).ToString(DefaultMultiDisplayText);
                 // MaxPrice is boxed as object; a null price counts as "0.00", so an unset bid and
                 // a zero bid compare equal. A price of 1.5 formats as "1.50" with the "0.00"
                 // format string.
                 if (indexMulti == 0)
                 {
-                    firef = nextefSet;
+                    commonPriceText = priceText;
                     indexMulti++;
                 }
-                else if (firef != nextefSet)
+                else if (commonPriceText != priceText)
                 {
-                    // Once two prices differ, firef stays empty for the rest of the loop.
+                    // Once two prices differ, commonPriceText stays empty for the rest of the loop.
                     // indexMulti is 1 from then on, so every later price compares against the
                     // empty string, never matches, and cannot restore a common value.
-                    firef = string.Empty;
+                    commonPriceText = string.Empty;
                 }
             }
 
             // Empty here means the prices were mixed. It also covers an empty list only if the
             // "0.00" start value were replaced, which the loop never does, so an empty list
             // returns "0.00".
-            if (string.IsNullOrEmpty(firef))
+            if (string.IsNullOrEmpty(commonPriceText))
             {
                 return SR.Editor_MultiSelected_Value;
             }
 
             //默认值置空
-            if (firef.Equals(DefaultMultiDisplayText))
+            if (commonPriceText.Equals(DefaultMultiDisplayText))
             {
                 this.txtMaxPrice.SetPreviousString(DefaultMultiDisplayText);
             }
 
-            return firef;
+            return commonPriceText;
         }
 
         public override void ShowAdvancedReplaceText()
