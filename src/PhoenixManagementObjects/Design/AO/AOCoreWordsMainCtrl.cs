@@ -229,7 +229,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
         private AOCoreWordsIdea CreateNewCoreWordsIdea()
         {
             AOCoreWordsIdea idea = new AOCoreWordsIdea();
-            idea.ID = 0x191;
+            idea.ID = 401;
             idea.PackageType = AOPackageType.CoreWords;
             idea.SuggestType = SuggestType.General;
             idea.OptimizeType = OptimizeType.OneClick;
@@ -252,7 +252,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
             this.AutoScaleDimensions = new SizeF(6f, 12f);
             this.AutoScaleMode = AutoScaleMode.Font;
             this.Name = "AOCoreWordsMainCtrl";
-            this.Size = new Size(0x31d, 0x1c9);
+            this.Size = new Size(797, 457);
             this.ResumeLayout(false);
         }
 
@@ -343,17 +343,17 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
                     PhoenixOrderItem target = item.Target as PhoenixOrderItem;
                     if (target != null)
                     {
-                        // The first matching branch wins. An item with reason 0x20 is judged only
+                        // The first matching branch wins. An item with reason KeywordActivity is judged only
                         // by its noshowreason and never reaches the pausestat check. Targets that
                         // are already active are left out.
-                        if ((reason == 0x20) && (noShowReason == 2))
+                        if ((reason == (int)Reason.KeywordActivity) && (noShowReason == (int)NoShowReason.GroupPause))
                         {
                             if (!target.IsActive)
                             {
                                 needActivateItems.Add(item);
                             }
                         }
-                        else if (((reason == 0x20) && (noShowReason == 0x10)) || ((reason == 1) || (reason == 2) || (reason == 0x100)))
+                        else if (((reason == (int)Reason.KeywordActivity) && (noShowReason == (int)NoShowReason.CurrentBid)) || ((reason == (int)Reason.KeywordPriceTooLow) || (reason == (int)Reason.CurrentBidBelowFirstPage) || (reason == (int)Reason.CurrentIdealInvalidSearchBid)))
                         {
                             if (AOUtil.IsInternalCustomer())
                             {
@@ -555,7 +555,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
                     }
                     for (int i = 0; i < optimizedCount; i++)
                     {
-                        TraceUtils.GetInstance().TraceAccountOptimization(0x191);
+                        TraceUtils.GetInstance().TraceAccountOptimization(401);
                     }
                     // The refresh runs after the wait even on error, so partly applied changes
                     // show up.
