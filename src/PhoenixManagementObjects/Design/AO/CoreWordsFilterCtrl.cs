@@ -99,13 +99,13 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
                     return x => (int)x.Properties["provavgrank"] == 0;
 
                 case FilterType.NotLeftFirst:
-                    return x => (int)x.Properties["reason"] == 2;
+                    return x => (int)x.Properties["reason"] == (int)Reason.CurrentBidBelowFirstPage;
 
                 case FilterType.QualityDump:
                     return x => (int)x.Properties["qdump"] == 1;
 
                 case FilterType.NotEffective:
-                    return x => (int)x.Properties["reason"] == 32;
+                    return x => (int)x.Properties["reason"] == (int)Reason.KeywordActivity;
 
                 default:
                     break;
@@ -140,7 +140,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
 
             lblNotLeftFirst.Text = string.Format("{0}({1})",
                             SR.AO_CoreWords_Filter_NotLeftFirst,
-                            idea.DataItems.Count(x => (int)x.Properties["reason"] == 2));
+                            idea.DataItems.Count(x => (int)x.Properties["reason"] == (int)Reason.CurrentBidBelowFirstPage));
             lblNotLeftFirst.Location = new System.Drawing.Point(
                             lblFilterNotLeft.Location.X + 20 + lblFilterNotLeft.Width,
                             lblAnalyze.Location.Y);
@@ -154,7 +154,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
 
             lblNotEffective.Text = string.Format("{0}({1})",
                             SR.AO_CoreWords_Filter_NotEffective,
-                            idea.DataItems.Count(x => (int)x.Properties["reason"] == 32));
+                            idea.DataItems.Count(x => (int)x.Properties["reason"] == (int)Reason.KeywordActivity));
             lblNotEffective.Location = new System.Drawing.Point(
                             lblQualityDump.Location.X + 20 + lblQualityDump.Width,
                             lblAnalyze.Location.Y);
