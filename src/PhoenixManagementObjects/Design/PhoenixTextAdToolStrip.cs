@@ -207,7 +207,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
             base.SuspendLayout();
             this.AutoScaleMode = AutoScaleMode.None;
             base.Name = "PhoenixTextAdToolStrip";
-            base.Size = new System.Drawing.Size(500, 0x23);
+            base.Size = new System.Drawing.Size(500, 35);
             base.ResumeLayout(false);
             base.PerformLayout();
         }

@@ -164,13 +164,13 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
             this.cbMaxBudget.CheckedChanged += new EventHandler(this.cbMaxBudget_CheckedChanged);
             manager.ApplyResources(this.lblError, "lblError");
             this.lblError.Name = "lblError";
-            this.okButton.DescriptionFont = new Font("SimSun", 9f, FontStyle.Regular, GraphicsUnit.Point, 0x86);
+            this.okButton.DescriptionFont = new Font("SimSun", 9f, FontStyle.Regular, GraphicsUnit.Point, 134);
             manager.ApplyResources(this.okButton, "okButton");
             this.okButton.Name = "okButton";
             this.okButton.TextFont = new Font("SimSun", 9f, FontStyle.Regular, GraphicsUnit.Point, 0);
             this.okButton.UseVisualStyleBackColor = true;
             this.okButton.Click += new EventHandler(this.okButton_Click);
-            this.cancalButton.DescriptionFont = new Font("SimSun", 9f, FontStyle.Regular, GraphicsUnit.Point, 0x86);
+            this.cancalButton.DescriptionFont = new Font("SimSun", 9f, FontStyle.Regular, GraphicsUnit.Point, 134);
             manager.ApplyResources(this.cancalButton, "cancalButton");
             this.cancalButton.Name = "cancalButton";
             this.cancalButton.TextFont = new Font("SimSun", 9f, FontStyle.Regular, GraphicsUnit.Point, 0);
