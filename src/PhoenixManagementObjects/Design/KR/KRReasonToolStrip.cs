@@ -56,14 +56,15 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR
         /// <summary>
         /// 设置Flag1，Flag2
         /// </summary>
-        /// <param name="flag"></param>
-        public void SetFlags(List<int> flag1, List<int> flag2)
+        /// <param name="flag1Values"></param>
+        /// <param name="flag2Values"></param>
+        public void SetFlags(List<int> flag1Values, List<int> flag2Values)
         {
             // Init must run first: it rebuilds the dictionary and positions reasonLabel, and
             // Init_llAll places llAll from that position.
             Init();
 
-            GenerateImageLabels(flag1, flag2);
+            GenerateImageLabels(flag1Values, flag2Values);
         }
         #endregion
 
@@ -91,21 +92,22 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR
         /// <summary>
         /// 生成图片类型Label
         /// </summary>
-        /// <param name="flag"></param>
-        private void GenerateImageLabels(List<int> flag1, List<int> flag2)
+        /// <param name="flag1Values"></param>
+        /// <param name="flag2Values"></param>
+        private void GenerateImageLabels(List<int> flag1Values, List<int> flag2Values)
         {
             // Image labels start after llAll. For example, reasonLabel at x=21 and width 65 puts
             // llAll at 86; with llAll 30 wide, the first label sits at 86+30+8=124.
             int new_x = Init_llAll();
 
             #region Flag1
-            if (flag1 != null && flag1.Count > 0)
+            if (flag1Values != null && flag1Values.Count > 0)
             {
                 // Flag1 labels come first, in ascending order, and flag2 labels follow in
                 // descending order.
-                flag1 = flag1.OrderBy(item => item).ToList();//按编号先后顺序展现
+                flag1Values = flag1Values.OrderBy(item => item).ToList();//按编号先后顺序展现
 
-                foreach (int flag_item in flag1)
+                foreach (int flag_item in flag1Values)
                 {
                     Image image;
                     Image imageMouseOver;
@@ -133,11 +135,11 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR
             #endregion
 
             #region Flag2
-            if (flag2 != null && flag2.Count > 0)
+            if (flag2Values != null && flag2Values.Count > 0)
             {
-                flag2 = flag2.OrderByDescending(item => item).ToList();//按编号倒序展现
+                flag2Values = flag2Values.OrderByDescending(item => item).ToList();//按编号倒序展现
 
-                foreach (int flag_item in flag2)
+                foreach (int flag_item in flag2Values)
                 {
                     Image image;
                     Image imageMouseOver;

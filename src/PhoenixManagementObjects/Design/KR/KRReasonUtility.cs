@@ -174,12 +174,12 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR
         /// Lists the names of the known flags of one group, chosen by flag1Specified, separated by
         /// commas; unknown values are skipped.
         /// </summary>
-        public static string GetReasonTooltips(List<int> flag1, List<int> flag2, bool flag1Specified)
+        public static string GetReasonTooltips(List<int> flag1Values, List<int> flag2Values, bool flag1Specified)
         {
             string tooltips = string.Empty;
-            if (flag1Specified && flag1 != null && 0 < flag1.Count)
+            if (flag1Specified && flag1Values != null && 0 < flag1Values.Count)
             {
-                foreach (var flagValue in flag1)
+                foreach (var flagValue in flag1Values)
                 {
                     switch (flagValue)
                     {
@@ -206,9 +206,9 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR
                     }
                 }
             }
-            else if (!flag1Specified && flag2 != null && 0 < flag2.Count)
+            else if (!flag1Specified && flag2Values != null && 0 < flag2Values.Count)
             {
-                foreach (var flagValue in flag2)
+                foreach (var flagValue in flag2Values)
                 {
                     switch (flagValue)
                     {
