@@ -201,15 +201,15 @@ namespace GarveRel.PhoenixManagementObjects.Design
             string url = editlinkUrl.CurrentString.Trim().AutoHttpPrefix();
             string firstDomain;
             string secondDomain;
-            string url1;
-            if (PhoenixObjectUtils.TryGetUrlFirstAndSecondDomain(url, out firstDomain, out secondDomain, out url1))
+            string trimmedUrl;
+            if (PhoenixObjectUtils.TryGetUrlFirstAndSecondDomain(url, out firstDomain, out secondDomain, out trimmedUrl))
             {
                 string result;
                 // For the siteapp host the whole URL that comes back is used. For the page host
                 // the second domain is used. Every other host uses the first domain.
                 if (firstDomain == UNSUPPORTED_DOMAIN_SITEAPP)
                 {
-                    result = url1.AutoRemoveHttpPrefix();
+                    result = trimmedUrl.AutoRemoveHttpPrefix();
                 }
                 else if (firstDomain == UNSUPPORTED_DOMAIN_PAGE)
                 {
