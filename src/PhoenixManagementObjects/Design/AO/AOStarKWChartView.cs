@@ -1022,21 +1022,21 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
                     _change_quality_name[i].Text = questList[i];
 
                     // 处理优选内容质量度变化
-                    int temp;
+                    int changeValue;
                     // This always succeeds inside this branch, because HasChangeValues has already
                     // been checked.
-                    if (TryGetChangeValue(i, out temp))
+                    if (TryGetChangeValue(i, out changeValue))
                     {
                         string des;
                         Image image;
                         Color color;
-                        GetChangeValueInfo(temp, out des, out image, out color);
+                        GetChangeValueInfo(changeValue, out des, out image, out color);
 
                         _change_quality_change[i].Text = des;
 
                         _change_inc_dec_image[i].Param = image;
 
-                        int value = Math.Abs(temp);
+                        int value = Math.Abs(changeValue);
                         // A change of zero shows no number, only the "equal" word and icon. For
                         // example, -3 shows the decrease word, the down icon and "3" in green.
                         _change_quality_value[i].Text = (value != 0 ? value.ToString() : string.Empty);
