@@ -806,25 +806,25 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard
             dlg.FileName += "_" + FormatDate((DateTime)axisXRange.Start) + "_" + FormatDate((DateTime)axisXRange.End);
             if (dlg.ShowDialog() == DialogResult.OK)
             {
-                bool useTemp = false;
-                AxisRange temp = null;
+                bool rangeSaved = false;
+                AxisRange savedRange = null;
                 // Any zoom is cleared and the full range reapplied before saving, so the image
                 // shows the whole date range.
                 while (chartArea.AxisX.ScaleView.IsZoomed)
                 {
-                    if (!useTemp)
+                    if (!rangeSaved)
                     {
                         double olda = chartArea.AxisX.ScaleView.ViewMinimum;
                         double oldb = chartArea.AxisX.ScaleView.ViewMaximum;
-                        temp = axisXRange;
+                        savedRange = axisXRange;
                         double oldinterval = chartArea.AxisX.Interval;
-                        useTemp = true;
+                        rangeSaved = true;
                     }
                     chartArea.AxisX.ScaleView.ZoomReset();
                 }
-                if (useTemp && temp != null)
+                if (rangeSaved && savedRange != null)
                 {
-                    AxisXRange = temp;
+                    AxisXRange = savedRange;
                 }
                 string filename = dlg.FileName;
                 Chart1.SaveImage(filename, ChartImageFormat.Jpeg);
@@ -929,46 +929,46 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard
 
         private void AllLinkLabel_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            bool useTemp = false;
-            AxisRange temp = null;
+            bool rangeSaved = false;
+            AxisRange savedRange = null;
             while (chartArea.AxisX.ScaleView.IsZoomed)
             {
-                if (!useTemp)
+                if (!rangeSaved)
                 {
                     double olda = chartArea.AxisX.ScaleView.ViewMinimum;
                     double oldb = chartArea.AxisX.ScaleView.ViewMaximum;
-                    temp = axisXRange;
+                    savedRange = axisXRange;
                     double oldinterval = chartArea.AxisX.Interval;
-                    useTemp = true;
+                    rangeSaved = true;
                 }
                 chartArea.AxisX.ScaleView.ZoomReset();
             }
-            if (useTemp && temp != null)
+            if (rangeSaved && savedRange != null)
             {
-                AxisXRange = temp;
+                AxisXRange = savedRange;
             }
         }
 
         private void label1_Click(object sender, EventArgs e)
         {
-            bool useTemp = false;
-            AxisRange temp = null;
+            bool rangeSaved = false;
+            AxisRange savedRange = null;
             while (chartArea.AxisX.ScaleView.IsZoomed)
             {
-                if (!useTemp)
+                if (!rangeSaved)
                 {
 
                     double olda = chartArea.AxisX.ScaleView.ViewMinimum;
                     double oldb = chartArea.AxisX.ScaleView.ViewMaximum;
-                    temp = axisXRange;
+                    savedRange = axisXRange;
                     double oldinterval = chartArea.AxisX.Interval;
-                    useTemp = true;
+                    rangeSaved = true;
                 }
                 chartArea.AxisX.ScaleView.ZoomReset();
             }
-            if (useTemp && temp != null)
+            if (rangeSaved && savedRange != null)
             {
-                AxisXRange = temp;
+                AxisXRange = savedRange;
             }
             ResetAllLinkStatus();
         }
