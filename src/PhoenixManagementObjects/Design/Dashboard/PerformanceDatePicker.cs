@@ -328,12 +328,12 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard
 
                 this.ToolTipText = DashBoardUtils.ConvertToString(dateRange);
 
-                DateTime[] temp = (DateTime[])this.DropDownItems[0].Tag;
-                this.DropDownItems[0].ToolTipText = DashBoardUtils.ConvertToString(temp);
-                temp = this.DropDownItems[1].Tag as DateTime[];
-                if (temp != null)
+                DateTime[] itemRange = (DateTime[])this.DropDownItems[0].Tag;
+                this.DropDownItems[0].ToolTipText = DashBoardUtils.ConvertToString(itemRange);
+                itemRange = this.DropDownItems[1].Tag as DateTime[];
+                if (itemRange != null)
                 {
-                    this.DropDownItems[1].ToolTipText = DashBoardUtils.ConvertToString(temp);
+                    this.DropDownItems[1].ToolTipText = DashBoardUtils.ConvertToString(itemRange);
                 }
 
                 // Custom items show their range as text, so both their text and tooltip are
@@ -345,11 +345,11 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard
                         ToolStripMenuItem menuItem = this.DropDownItems[i] as ToolStripMenuItem;
                         if (menuItem != null)
                         {
-                            temp = menuItem.Tag as DateTime[];
-                            if (temp != null)
+                            itemRange = menuItem.Tag as DateTime[];
+                            if (itemRange != null)
                             {
-                                menuItem.Text = DashBoardUtils.ConvertToString(temp);
-                                menuItem.ToolTipText = DashBoardUtils.ConvertToString(temp);
+                                menuItem.Text = DashBoardUtils.ConvertToString(itemRange);
+                                menuItem.ToolTipText = DashBoardUtils.ConvertToString(itemRange);
                             }
                         }
                     }

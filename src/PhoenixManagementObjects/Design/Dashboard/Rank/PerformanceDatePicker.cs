@@ -548,7 +548,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard.Rank
             }
 
             //先查找是否存在
-            ToolStripMenuItem temp = null;
+            ToolStripMenuItem existingItem = null;
             // A range equal to any existing item's Tag, whether a fixed item or a custom one, is
             // reselected through date_changed instead of being added again. Both the start and end
             // dates must match.
@@ -562,16 +562,16 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard.Rank
                     DateTime[] dt = (DateTime[])titem.Tag;
                     if (dt != null && dt[0] == range[0] && dt[1] == range[1])
                     {
-                        temp = titem;
+                        existingItem = titem;
                         break;
                     }
                 }
             }
-            if (temp != null)
+            if (existingItem != null)
             {
                 // Passing the existing item runs the same tracking, veto, check and save path as a
                 // real click.
-                date_changed(temp, null);
+                date_changed(existingItem, null);
                 return;
             }
 
