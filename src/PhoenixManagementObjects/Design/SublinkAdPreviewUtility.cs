@@ -35,9 +35,9 @@ namespace GarveRel.PhoenixManagementObjects.Design
         private static string GetSublinkPreviewSectionHtml(PhoenixSublinkAd sublinkAd, AdPreviewStyle style, string templateString) {
             SublinkAdPreviewFormat format = new SublinkAdPreviewFormat(templateString);
             format.PreviewStyle = style;
-            PhoenixAd temp;
-            if (TryGetLowestIdCreative(sublinkAd, out temp)) {
-                format.SetNormalAdValue(temp);
+            PhoenixAd lowestIdCreative;
+            if (TryGetLowestIdCreative(sublinkAd, out lowestIdCreative)) {
+                format.SetNormalAdValue(lowestIdCreative);
             } else {
                 format.SetNormalAdDefaultValue();
             }
