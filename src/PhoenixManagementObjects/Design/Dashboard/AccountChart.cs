@@ -267,8 +267,8 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard
         private List<double> dataCol2;
         private bool firstSerieZero;
         private bool secSerieZero;
-        private int inteval1;
-        private int inteval2;
+        private int firstAxisInterval;
+        private int secondAxisInterval;
         public PerformanceDatePicker datapicker;
         private List<KeyPointCircle> _keyPointCircles;
         private DataInfoPanel _dataInfoPanel;
@@ -449,7 +449,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard
             set
             {
                 chartArea.AxisY.Maximum = value;
-                chartArea.AxisY.Interval = inteval1;
+                chartArea.AxisY.Interval = firstAxisInterval;
                 var length = (int)chartArea.AxisY.Interval;
 
                 //Need to put operation here for custom label with unit indication.
@@ -503,7 +503,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard
             set
             {
                 chartArea.AxisY2.Maximum = value;
-                chartArea.AxisY2.Interval = inteval2;
+                chartArea.AxisY2.Interval = secondAxisInterval;
                 var length = (int)chartArea.AxisY2.Interval;
 
                 //Need to put operation here for custom label with unit indication.
@@ -600,13 +600,13 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard
             }
             // Each axis aims for about six steps, rounded up to a multiple of five, never below
             // five. Example: max 130 gives 130/6 = 21.67, so the raw step is 22, rounded up to 25.
-            var inteval = max % 6 == 0 ? (int)(max / 6) : (int)(max / 6) + 1;
-            inteval1 = inteval <= 5 ? 5 : inteval % 5 == 0 ? inteval : inteval - inteval % 5 + 5;
+            var rawInterval = max % 6 == 0 ? (int)(max / 6) : (int)(max / 6) + 1;
+            firstAxisInterval = rawInterval <= 5 ? 5 : rawInterval % 5 == 0 ? rawInterval : rawInterval - rawInterval % 5 + 5;
 
 
             // This is the number of steps needed to reach max. With max 130 and step 25 that is 6,
             // because 130/25 = 5.2 rounds up. An all-zero series gets exactly one step.
-            int firstAxisSteps = firstSerieZero ? 1 : max % inteval1 == 0 ? (int)(max / inteval1) : (int)(max / inteval1) + 1;
+            int firstAxisSteps = firstSerieZero ? 1 : max % firstAxisInterval == 0 ? (int)(max / firstAxisInterval) : (int)(max / firstAxisInterval) + 1;
 
             int secondAxisSteps = 0;
             if (seriesSec.Enabled)
@@ -620,9 +620,9 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard
                 {
                     secSerieZero = false;
                 }
-                inteval = max % 6 == 0 ? (int)(max / 6) : 1 + (int)(max / 6);
-                inteval2 = inteval <= 5 ? 5 : inteval % 5 == 0 ? inteval : inteval - inteval % 5 + 5;
-                secondAxisSteps = secSerieZero ? 1 : max % inteval2 == 0 ? (int)(max / inteval2) : (int)(max / inteval2) + 1;
+                rawInterval = max % 6 == 0 ? (int)(max / 6) : 1 + (int)(max / 6);
+                secondAxisInterval = rawInterval <= 5 ? 5 : rawInterval % 5 == 0 ? rawInterval : rawInterval - rawInterval % 5 + 5;
+                secondAxisSteps = secSerieZero ? 1 : max % secondAxisInterval == 0 ? (int)(max / secondAxisInterval) : (int)(max / secondAxisInterval) + 1;
 
                 // The step counts of the two axes are brought into line so their gridlines can
                 // meet. If the larger count divides evenly by the smaller, nothing changes;
@@ -644,12 +644,12 @@ namespace GarveRel.PhoenixManagementObjects.Design.Dashboard
                     }
                 }
 
-                // Y2Max is set before Y1Max. The setter redraws labels from inteval2 and reloads
+                // Y2Max is set before Y1Max. The setter redraws labels from secondAxisInterval and reloads
                 // seriesSec from dataCol2, so both of those must already hold their new values.
-                Y2Max = inteval2 * secondAxisSteps;
+                Y2Max = secondAxisInterval * secondAxisSteps;
             }
 
-            Y1Max = inteval1 * firstAxisSteps;
+            Y1Max = firstAxisInterval * firstAxisSteps;
         }
 
         /// <summary>
