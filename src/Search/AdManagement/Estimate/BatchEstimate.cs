@@ -301,77 +301,76 @@ namespace GarveRel.Search.AdManagement.Estimate
         /// <summary>
         /// Compares each edited keyword with its original, matched by ID, and sends only the fields
         /// that differ. Each object list is index-aligned with the value list that follows it, so
-        /// element i of list3 is the new price for list2[i].
+        /// element i of newPrices is the new price for priceChangedKeywords[i].
         /// </summary>
         private void MergeKeywords(IEnumerable<SEMObjectBase> updateKeywords)
         {
             int count = updateKeywords.Count<SEMObjectBase>();
             IList<SEMObjectBase> allEstimateKeywords = EstimateKeywordManagement.Instance.OriginalKeywords;
-            List<SEMObjectBase> list2 = new List<SEMObjectBase>(count);
-            List<double?> list3 = new List<double?>(count);
-            List<SEMObjectBase> list4 = new List<SEMObjectBase>(count);
-            List<string> list5 = new List<string>(count);
-            List<SEMObjectBase> list6 = new List<SEMObjectBase>(count);
-            List<string> list7 = new List<string>(count);
-            List<SEMObjectBase> list8 = new List<SEMObjectBase>(count);
-            List<bool?> list9 = new List<bool?>(count);
-            List<SEMObjectBase> list10 = new List<SEMObjectBase>(count);
-            List<KeywordTypeMatchType?> list11 = new List<KeywordTypeMatchType?>(count);
+            List<SEMObjectBase> priceChangedKeywords = new List<SEMObjectBase>(count);
+            List<double?> newPrices = new List<double?>(count);
+            List<SEMObjectBase> pcLinkUrlChangedKeywords = new List<SEMObjectBase>(count);
+            List<string> newPCLinkUrls = new List<string>(count);
+            List<SEMObjectBase> mobileLinkUrlChangedKeywords = new List<SEMObjectBase>(count);
+            List<string> newMobileLinkUrls = new List<string>(count);
+            List<SEMObjectBase> pauseChangedKeywords = new List<SEMObjectBase>(count);
+            List<bool?> newPauses = new List<bool?>(count);
+            List<SEMObjectBase> matchTypeChangedKeywords = new List<SEMObjectBase>(count);
+            List<KeywordTypeMatchType?> newMatchTypes = new List<KeywordTypeMatchType?>(count);
             using (IEnumerator<SEMObjectBase> enumerator = updateKeywords.GetEnumerator())
             {
-                // The lambda is built once but captures obj2, which is declared outside the loop
+                // The lambda is built once but captures updateKeyword, which is declared outside the loop
                 // and reassigned on each pass. It therefore always matches the current keyword.
                 Func<SEMObjectBase, bool> evaluator = null;
-                SEMObjectBase obj2;
+                SEMObjectBase updateKeyword;
                 while (enumerator.MoveNext())
                 {
-                    double? price;
-                    obj2 = enumerator.Current;
-                    PhoenixOrderItem item = obj2 as PhoenixOrderItem;
-                    IList<SEMObjectBase> list12 = allEstimateKeywords;
+                    double? originalPrice;
+                    updateKeyword = enumerator.Current;
+                    PhoenixOrderItem editedItem = updateKeyword as PhoenixOrderItem;
                     if (evaluator == null)
                     {
-                        evaluator = keyword => (keyword.ID == obj2.ID);
+                        evaluator = keyword => (keyword.ID == updateKeyword.ID);
                     }
-                    PhoenixOrderItem item2 = list12.FirstOrDefault<SEMObjectBase>(evaluator) as PhoenixOrderItem;
+                    PhoenixOrderItem originalItem = allEstimateKeywords.FirstOrDefault<SEMObjectBase>(evaluator) as PhoenixOrderItem;
                     // Keywords that are not PhoenixOrderItem, or that have no original with the
                     // same ID, send nothing but are still removed from the store below.
-                    if ((item != null) && (item2 != null))
+                    if ((editedItem != null) && (originalItem != null))
                     {
-                        price = item2.Price;
-                        double? nullable2 = item.Price;
+                        originalPrice = originalItem.Price;
+                        double? newPrice = editedItem.Price;
                         // Nullable comparison: null and 0 count as different, so clearing a bid is
                         // sent as a change.
-                        if ((price.GetValueOrDefault() != nullable2.GetValueOrDefault()) || (price.HasValue != nullable2.HasValue))
+                        if ((originalPrice.GetValueOrDefault() != newPrice.GetValueOrDefault()) || (originalPrice.HasValue != newPrice.HasValue))
                         {
                             // The original object is updated, and the edited copy only supplies
                             // the new value.
-                            list2.Add(item2);
-                            list3.Add(item.Price);
+                            priceChangedKeywords.Add(originalItem);
+                            newPrices.Add(editedItem.Price);
                         }
-                        if (item2.PCLinkUrl != item.PCLinkUrl)
+                        if (originalItem.PCLinkUrl != editedItem.PCLinkUrl)
                         {
-                            list4.Add(item2);
-                            list5.Add(item.PCLinkUrl);
+                            pcLinkUrlChangedKeywords.Add(originalItem);
+                            newPCLinkUrls.Add(editedItem.PCLinkUrl);
                         }
-                        if (item2.MobileLinkUrl != item.MobileLinkUrl)
+                        if (originalItem.MobileLinkUrl != editedItem.MobileLinkUrl)
                         {
-                            list6.Add(item2);
-                            list7.Add(item.MobileLinkUrl);
+                            mobileLinkUrlChangedKeywords.Add(originalItem);
+                            newMobileLinkUrls.Add(editedItem.MobileLinkUrl);
                         }
-                        bool? pause = item2.Pause;
-                        bool? nullable4 = item.Pause;
-                        if ((pause.GetValueOrDefault() != nullable4.GetValueOrDefault()) || (pause.HasValue != nullable4.HasValue))
+                        bool? originalPause = originalItem.Pause;
+                        bool? newPause = editedItem.Pause;
+                        if ((originalPause.GetValueOrDefault() != newPause.GetValueOrDefault()) || (originalPause.HasValue != newPause.HasValue))
                         {
-                            list8.Add(item2);
-                            list9.Add(item.Pause);
+                            pauseChangedKeywords.Add(originalItem);
+                            newPauses.Add(editedItem.Pause);
                         }
-                        KeywordTypeMatchType? matchType = item2.MatchType;
-                        KeywordTypeMatchType? nullable6 = item.MatchType;
-                        if ((matchType.GetValueOrDefault() != nullable6.GetValueOrDefault()) || (matchType.HasValue != nullable6.HasValue))
+                        KeywordTypeMatchType? originalMatchType = originalItem.MatchType;
+                        KeywordTypeMatchType? newMatchType = editedItem.MatchType;
+                        if ((originalMatchType.GetValueOrDefault() != newMatchType.GetValueOrDefault()) || (originalMatchType.HasValue != newMatchType.HasValue))
                         {
-                            list10.Add(item2);
-                            list11.Add(item.MatchType);
+                            matchTypeChangedKeywords.Add(originalItem);
+                            newMatchTypes.Add(editedItem.MatchType);
                         }
                     }
                 }
@@ -379,30 +378,30 @@ namespace GarveRel.Search.AdManagement.Estimate
             // Progress steps are fractions of count. With 20 keywords they report 4, 5, 6, 10 and
             // then 20. Integer division reports 0 when count is below 5.
             TaskRunnerInstance.ReportProgress(null, count / 5, count);
-            if (list2.Count > 0)
+            if (priceChangedKeywords.Count > 0)
             {
-                SEMObjectManagementManager.Manager.UpdateObjects(list2, PhoenixKeywordProperty.Price.ToString(), list3);
+                SEMObjectManagementManager.Manager.UpdateObjects(priceChangedKeywords, PhoenixKeywordProperty.Price.ToString(), newPrices);
             }
             TaskRunnerInstance.ReportProgress(null, count / 4, count);
-            if (list4.Count > 0)
+            if (pcLinkUrlChangedKeywords.Count > 0)
             {
                 // Link URLs go through MobilePhoenixUrlUtility rather than the generic property
                 // update.
-                MobilePhoenixUrlUtility.UpdateKeywordsUrl(list4, PhoenixKeywordProperty.PCLinkUrl.ToString(), list5);
+                MobilePhoenixUrlUtility.UpdateKeywordsUrl(pcLinkUrlChangedKeywords, PhoenixKeywordProperty.PCLinkUrl.ToString(), newPCLinkUrls);
             }
-            if (list6.Count > 0)
+            if (mobileLinkUrlChangedKeywords.Count > 0)
             {
-                MobilePhoenixUrlUtility.UpdateKeywordsUrl(list6, PhoenixKeywordProperty.MobileLinkUrl.ToString(), list7);
+                MobilePhoenixUrlUtility.UpdateKeywordsUrl(mobileLinkUrlChangedKeywords, PhoenixKeywordProperty.MobileLinkUrl.ToString(), newMobileLinkUrls);
             }
             TaskRunnerInstance.ReportProgress(null, count / 3, count);
-            if (list8.Count > 0)
+            if (pauseChangedKeywords.Count > 0)
             {
-                SEMObjectManagementManager.Manager.UpdateObjects(list8, PhoenixKeywordProperty.Pause.ToString(), list9);
+                SEMObjectManagementManager.Manager.UpdateObjects(pauseChangedKeywords, PhoenixKeywordProperty.Pause.ToString(), newPauses);
             }
             TaskRunnerInstance.ReportProgress(null, count / 2, count);
-            if (list10.Count > 0)
+            if (matchTypeChangedKeywords.Count > 0)
             {
-                SEMObjectManagementManager.Manager.UpdateObjects(list10, PhoenixKeywordProperty.MatchType.ToString(), list11);
+                SEMObjectManagementManager.Manager.UpdateObjects(matchTypeChangedKeywords, PhoenixKeywordProperty.MatchType.ToString(), newMatchTypes);
             }
             // updateKeywords is a lazy filter over AllEstimateKeywords, so it is copied into a
             // list first. Removing while the filter is enumerated would change its source.
