@@ -21,12 +21,12 @@ namespace GarveRel.Search.AdManagement.Beidou
         private SEMObjectBase currentObj;
         private SEMObjectBase level1Obj;
         /// <summary>
-        /// One flag per label (flag1 linklbl1, flag2 lblNavi2, flag3 lblNavi1); each is set while
+        /// One flag per label (linklbl1, lblNavi2, lblNavi1); each is set while
         /// that label is still being trimmed for width.
         /// </summary>
-        private bool flag1 = false;
-        private bool flag2 = false;
-        private bool flag3 = false;
+        private bool linklbl1Trimmed = false;
+        private bool lblNavi2Trimmed = false;
+        private bool lblNavi1Trimmed = false;
 
         #region Events
         public Action<SEMObjectBase> ChangeScopeHandler;
@@ -72,14 +72,14 @@ namespace GarveRel.Search.AdManagement.Beidou
         {
             if (this.linklbl1.Width > 180)
             {
-                flag1 = true;
+                linklbl1Trimmed = true;
                 linklbl1.Text = linklbl1.Text.Substring(0, linklbl1.Text.Length - 1);
             }
             else
             {
-                if (flag1)
+                if (linklbl1Trimmed)
                 {
-                    flag1 = false;
+                    linklbl1Trimmed = false;
                     linklbl1.Text = linklbl1.Text.Substring(0, linklbl1.Text.Length - 3) + "...";
                 }
             }
@@ -89,14 +89,14 @@ namespace GarveRel.Search.AdManagement.Beidou
         {
             if (this.lblNavi2.Width > 180)
             {
-                flag2 = true;
+                lblNavi2Trimmed = true;
                 lblNavi2.Text = lblNavi2.Text.Substring(0, lblNavi2.Text.Length - 1);
             }
             else
             {
-                if (flag2)
+                if (lblNavi2Trimmed)
                 {
-                    flag2 = false;
+                    lblNavi2Trimmed = false;
                     lblNavi2.Text = lblNavi2.Text.Substring(0, lblNavi2.Text.Length - 3) + "...";
                 }
             }
@@ -106,14 +106,14 @@ namespace GarveRel.Search.AdManagement.Beidou
         {
             if (this.lblNavi1.Width > 180)
             {
-                flag3 = true;
+                lblNavi1Trimmed = true;
                 lblNavi1.Text = lblNavi1.Text.Substring(0, lblNavi1.Text.Length - 1);
             }
             else
             {
-                if (flag3)
+                if (lblNavi1Trimmed)
                 {
-                    flag3 = false;
+                    lblNavi1Trimmed = false;
                     lblNavi1.Text = lblNavi1.Text.Substring(0, lblNavi1.Text.Length - 3) + "...";
                 }
             }
