@@ -221,9 +221,9 @@ namespace GarveRel.InstallerHelper
                                         }
                                     }
                                 }
-                                catch (Exception ex1)
+                                catch (Exception ex)
                                 {
-                                    Helper.WriteExceptionLog(ex1.ToString());
+                                    Helper.WriteExceptionLog(ex.ToString());
                                     //ignore
                                 }
                             }
@@ -235,9 +235,9 @@ namespace GarveRel.InstallerHelper
                                     Directory.Delete(sDir, true);
                                 }
                             }
-                            catch (Exception ex2)
+                            catch (Exception ex)
                             {
-                                Helper.WriteExceptionLog(ex2.ToString());
+                                Helper.WriteExceptionLog(ex.ToString());
                                 //ignore.
                             }
                         }
@@ -287,9 +287,9 @@ namespace GarveRel.InstallerHelper
                             File.Delete(file);
                         }
                     }
-                    catch (Exception ex1)
+                    catch (Exception ex)
                     {
-                        Helper.WriteExceptionLog(@"RemoveShortCut" + ex1.ToString());
+                        Helper.WriteExceptionLog(@"RemoveShortCut" + ex.ToString());
                         //ignore.
                     }
                 }
@@ -328,9 +328,9 @@ namespace GarveRel.InstallerHelper
                     File.Delete(Path.Combine(appDataFolder, "GarveRel.ini"));
                 }
             }
-            catch (Exception ex2)
+            catch (Exception ex)
             {
-                Helper.WriteExceptionLog(ex2.ToString());
+                Helper.WriteExceptionLog(ex.ToString());
                 //ignore.
             }
         }
@@ -357,9 +357,9 @@ namespace GarveRel.InstallerHelper
                     }
                 }
             }
-            catch (Exception ex2)
+            catch (Exception ex)
             {
-                Helper.WriteExceptionLog(ex2.ToString());
+                Helper.WriteExceptionLog(ex.ToString());
                 //ignore.
             }
         }
@@ -415,9 +415,9 @@ namespace GarveRel.InstallerHelper
                     }
                 }
 	        }
-	        catch (Exception ex1)
+	        catch (Exception ex)
 	        {
-		        Helper.WriteExceptionLog(ex1.ToString());
+		        Helper.WriteExceptionLog(ex.ToString());
 	        }
         }
 
@@ -456,9 +456,9 @@ namespace GarveRel.InstallerHelper
                     }
                 }
             }
-            catch (Exception ex1)
+            catch (Exception ex)
             {
-                Helper.WriteExceptionLog(ex1.ToString());
+                Helper.WriteExceptionLog(ex.ToString());
             }
 
             try
@@ -500,9 +500,9 @@ namespace GarveRel.InstallerHelper
                     }
                 }
             }
-            catch (Exception ex2)
+            catch (Exception ex)
             {
-                Helper.WriteExceptionLog(ex2.ToString());
+                Helper.WriteExceptionLog(ex.ToString());
             }
 
             try
@@ -590,9 +590,9 @@ namespace GarveRel.InstallerHelper
                     }
                 }
             }
-            catch (Exception ex3)
+            catch (Exception ex)
             {
-                Helper.WriteExceptionLog(ex3.ToString());
+                Helper.WriteExceptionLog(ex.ToString());
             }
             
             try
@@ -623,9 +623,9 @@ namespace GarveRel.InstallerHelper
                     }   
                 }
             }
-            catch (Exception ex4)
+            catch (Exception ex)
             {
-                Helper.WriteExceptionLog(ex4.ToString());
+                Helper.WriteExceptionLog(ex.ToString());
             }
             
             try
@@ -652,9 +652,9 @@ namespace GarveRel.InstallerHelper
                     }
                 }
             }
-            catch (Exception ex5)
+            catch (Exception ex)
             {
-                Helper.WriteExceptionLog(ex5.ToString());
+                Helper.WriteExceptionLog(ex.ToString());
             }
             
             return 0;
@@ -714,9 +714,9 @@ namespace GarveRel.InstallerHelper
                     }
                 }
 	        }
-	        catch (Exception ex2)
+	        catch (Exception ex)
 	        {
-		        Helper.WriteExceptionLog(ex2.ToString());
+		        Helper.WriteExceptionLog(ex.ToString());
                 nRet = -2;
 	        }
 
