@@ -200,7 +200,7 @@ namespace GarveRel.Search.AdManagement.AccountManagement
             List<SEMObjectBase> accountList = new List<SEMObjectBase>();
             List<SEMObjectBase> otherAccounts = new List<SEMObjectBase>();
             IEnumerable<com.phoenix.v2.AccountList> accounts;//当前用户关联的账户
-            IEnumerable<com.phoenix.v2.AccountList> otherAccounts2;//另一个用户的账户
+            IEnumerable<com.phoenix.v2.AccountList> otherEngineAccountList;//另一个用户的账户
 
             // The list for the editor's own engine decides whether anything can be added. When it
             // is null or empty the method returns before any user or account object is created.
@@ -222,16 +222,16 @@ namespace GarveRel.Search.AdManagement.AccountManagement
 
             if (SEMObjectServicesContainer.IsPhoenixEditor)
             {
-                // The list named accounts always belongs to the editor's engine. otherAccounts2 is
+                // The list named accounts always belongs to the editor's engine. otherEngineAccountList is
                 // used only to mirror an account onto the other engine when the same userid
                 // appears there.
                 accounts = fcAccountList;
-                otherAccounts2 = wmAccountList;
+                otherEngineAccountList = wmAccountList;
             }
             else
             {
                 accounts = wmAccountList;
-                otherAccounts2 = fcAccountList;
+                otherEngineAccountList = fcAccountList;
             }
 
             try
@@ -282,7 +282,7 @@ namespace GarveRel.Search.AdManagement.AccountManagement
                                             var beidouAccount = GetAccount(phoenixAccount.ID, SearchEngineType.Beidou) as BeidouAccount;
                                             if (beidouAccount == null)
                                             {
-                                                if (otherAccounts2.Any((x) => (x.userid == account.userid)))
+                                                if (otherEngineAccountList.Any((x) => (x.userid == account.userid)))
                                                 {
                                                     beidouAccount = new BeidouAccount(account.userid);
                                                     beidouAccount.Name = account.username;
@@ -302,7 +302,7 @@ namespace GarveRel.Search.AdManagement.AccountManagement
                                             var phoenixAccount = GetAccount(beidouAccount.ID, SearchEngineType.Phoenix) as PhoenixAccount;
                                             if (phoenixAccount == null)
                                             {
-                                                if (otherAccounts2.Any((x) => (x.userid == account.userid)))
+                                                if (otherEngineAccountList.Any((x) => (x.userid == account.userid)))
                                                 {
                                                     phoenixAccount = new PhoenixAccount(account.userid);
                                                     phoenixAccount.Name = account.username;
@@ -349,7 +349,7 @@ namespace GarveRel.Search.AdManagement.AccountManagement
                                 if (beidouAccount == null)
                                 {
                                     //Add current account to default beidou account
-                                    if (otherAccounts2.Any((x) => (x.userid == accounts.First().userid)))
+                                    if (otherEngineAccountList.Any((x) => (x.userid == accounts.First().userid)))
                                     {
                                         beidouAccount = new BeidouAccount(phoenixAccount.ID);
                                         beidouAccount.Name = phoenixAccount.Name;
@@ -367,7 +367,7 @@ namespace GarveRel.Search.AdManagement.AccountManagement
                                 if (phoenixAccount == null)
                                 {
                                     //Add current account to default phoenix account
-                                    if (otherAccounts2.Any((x) => (x.userid == accounts.First().userid)))
+                                    if (otherEngineAccountList.Any((x) => (x.userid == accounts.First().userid)))
                                     {
                                         phoenixAccount = new PhoenixAccount(beidouAccount.ID);
                                         phoenixAccount.Name = beidouAccount.Name;
@@ -450,13 +450,13 @@ namespace GarveRel.Search.AdManagement.AccountManagement
             // or null when none matches.
             SEMObjectBase account = null;
             List<SEMObjectBase> accountList = SEMObjectManagementManager.Manager.GetAllUsers(type).ToList();
-            foreach (var acc in accountList)
+            foreach (var user in accountList)
             {
-                foreach (var acc2 in acc.Children)
+                foreach (var childAccount in user.Children)
                 {
-                    if (acc2.ID == id)
+                    if (childAccount.ID == id)
                     {
-                        account = acc2;
+                        account = childAccount;
                         break;
                     }
                 }
