@@ -181,18 +181,18 @@ namespace GarveRel.Search.AdManagement.KR.KRG
         ///</summary>
         private void InitPaddingTopLine()
         {
-            Label lbl = new Label();
-            lbl.BackColor = Color.FromArgb(255, 57, 88, 127);
-            lbl.AutoSize = false;
-            lbl.Dock = DockStyle.Fill;
+            Label separator1Line = new Label();
+            separator1Line.BackColor = Color.FromArgb(255, 57, 88, 127);
+            separator1Line.AutoSize = false;
+            separator1Line.Dock = DockStyle.Fill;
 
-            Label lbl2 = new Label();
-            lbl2.BackColor = Color.FromArgb(255, 57, 88, 127);
-            lbl2.AutoSize = false;
-            lbl2.Dock = DockStyle.Fill;
+            Label separator2Line = new Label();
+            separator2Line.BackColor = Color.FromArgb(255, 57, 88, 127);
+            separator2Line.AutoSize = false;
+            separator2Line.Dock = DockStyle.Fill;
 
-            pnlSeperator1.Controls.Add(lbl);
-            pnlSeperator2.Controls.Add(lbl2);
+            pnlSeperator1.Controls.Add(separator1Line);
+            pnlSeperator2.Controls.Add(separator2Line);
         }
 
         ///<summary>
@@ -864,14 +864,14 @@ namespace GarveRel.Search.AdManagement.KR.KRG
                     krgCampaigns.Add(campaign);
                     krgNewAddSEMObject.Add(campaign);
 
-                    PhoenixAdGroup adgroup2 = new PhoenixAdGroup(new AdgroupType(), campaign);
-                    adgroup2.Name = c_a.InputCampainAdgroup.AdGroupName;
-                    adgroup2.ID = id--;
-                    adgroup2.LocalStatus = SEMObjectStatus.New;
-                    krgAdGroups.Add(adgroup2);
-                    krgNewAddSEMObject.Add(adgroup2);
+                    PhoenixAdGroup newAdGroup = new PhoenixAdGroup(new AdgroupType(), campaign);
+                    newAdGroup.Name = c_a.InputCampainAdgroup.AdGroupName;
+                    newAdGroup.ID = id--;
+                    newAdGroup.LocalStatus = SEMObjectStatus.New;
+                    krgAdGroups.Add(newAdGroup);
+                    krgNewAddSEMObject.Add(newAdGroup);
 
-                    krgObjectTree.AddNodeToTree(campaign, adgroup2);
+                    krgObjectTree.AddNodeToTree(campaign, newAdGroup);
                 }
             }
         }
@@ -1318,19 +1318,19 @@ namespace GarveRel.Search.AdManagement.KR.KRG
         ///<summary>
         /// 保持进度条程序
         ///</summary>
-        ///<param name="func1"></param>
+        ///<param name="saveKeywords"></param>
         ///<returns></returns>
-        private int DoSaveKeywords(Func<int> func1)
+        private int DoSaveKeywords(Func<int> saveKeywords)
         {
-            // Runs func1 on a pool thread while a modal progress bar blocks the UI. It returns
-            // func1's value, -100 if func1 throws, or -1 if the setup fails.
+            // Runs saveKeywords on a pool thread while a modal progress bar blocks the UI. It returns
+            // saveKeywords's value, -100 if saveKeywords throws, or -1 if the setup fails.
             int result = -1;
 
             AutoResetEvent autoEvent = new AutoResetEvent(false);
 
             try
             {
-                if (func1 != null)
+                if (saveKeywords != null)
                 {
                     KRProgressBar progressBar = new KRProgressBar(SR.KR_Save_Keywords_Progress_Bar_Title, SR.KR_Save_Keywords_Progress_Bar_Message);
                     progressBar.CloseCancel();
@@ -1348,7 +1348,7 @@ namespace GarveRel.Search.AdManagement.KR.KRG
                                                              // culture, so the culture is copied over for
                                                              // localized text.
                                                              Thread.CurrentThread.CurrentCulture = Thread.CurrentThread.CurrentUICulture = CultureChanger.CurrentCultureInfo;
-                                                             result = func1();
+                                                             result = saveKeywords();
                                                          }
                                                          catch (Exception ex)
                                                          {
