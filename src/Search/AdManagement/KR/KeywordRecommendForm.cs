@@ -450,9 +450,9 @@ namespace GarveRel.Search.AdManagement.KR
         /// <summary>
         /// 为关键词推荐添加或拷贝关键词
         /// </summary>
-        /// <param name="func1">添加或拷贝逻辑</param>
+        /// <param name="saveKeywords">添加或拷贝逻辑</param>
         /// <returns>-1: error, 0: OK</returns>
-        private int DoSaveKeywords(Func<int> func1)
+        private int DoSaveKeywords(Func<int> saveKeywords)
         {
             int retVal = -1;
             // The event starts unsignalled and is set only when the progress bar's custom
@@ -464,7 +464,7 @@ namespace GarveRel.Search.AdManagement.KR
 
             try
             {
-                if (func1 != null)
+                if (saveKeywords != null)
                 {
                     KRProgressBar progressBar = new KRProgressBar(SR.KR_Save_Keywords_Progress_Bar_Title, SR.KR_Save_Keywords_Progress_Bar_Message);
                     progressBar.CloseCancel();
@@ -484,7 +484,7 @@ namespace GarveRel.Search.AdManagement.KR
                             // Written from the pool thread and read after ShowDialog returns. The
                             // read is ordered after the write only because the dialog closes in
                             // the finally block that follows.
-                            retVal = func1();
+                            retVal = saveKeywords();
                         }
                         // just for KT.add/KT.copy/KT.move
                         catch (Exception ex)
@@ -806,7 +806,7 @@ namespace GarveRel.Search.AdManagement.KR
                 return null;
             }
             SEMObjectCollection<SEMObjectBase> arrCamp = account.Children;
-            int num = 0;
+            int adGroupCount = 0;
             foreach (SEMObjectBase camp in arrCamp)
             {
                 SEMObjectCollection<SEMObjectBase> arrAd = camp.Children;
@@ -815,18 +815,18 @@ namespace GarveRel.Search.AdManagement.KR
                     if (ad.ID > 0)
                     {
                         lstAdGorupID.Add(ad.ID);
-                        num++;
+                        adGroupCount++;
                     }
                     // The limit is checked after every ad group, including ones skipped for a
                     // non-positive ID, so the list never grows beyond MAX_ADGROUP_COUNT entries.
                     // Only IDs greater than zero are sent; items with an ID of zero or below are
                     // not counted.
-                    if (num == this.MAX_ADGROUP_COUNT)
+                    if (adGroupCount == this.MAX_ADGROUP_COUNT)
                     {
                         break;
                     }
                 }
-                if (num == this.MAX_ADGROUP_COUNT)
+                if (adGroupCount == this.MAX_ADGROUP_COUNT)
                 {
                     break;
                 }
@@ -834,12 +834,12 @@ namespace GarveRel.Search.AdManagement.KR
 
             return lstAdGorupID.ToArray();
         }
-        private void DoGetGroupResult(Func<int> func1)
+        private void DoGetGroupResult(Func<int> getGroupResult)
         {
             AutoResetEvent autoEvent = new AutoResetEvent(false);
             try
             {
-                if (func1 != null)
+                if (getGroupResult != null)
                 {
                     KRProgressBar progressBar = new KRProgressBar(SR.KR_Get_Keywords_Group_Bar_Title, SR.KR_Get_Keywords_Group_Bar_Msg);
                     progressBar.CloseCancel();
@@ -853,7 +853,7 @@ namespace GarveRel.Search.AdManagement.KR
                         try
                         {
                             Thread.CurrentThread.CurrentCulture = Thread.CurrentThread.CurrentUICulture = CultureChanger.CurrentCultureInfo;
-                            func1();
+                            getGroupResult();
                         }
                         catch (Exception ex)
                         {
@@ -863,7 +863,7 @@ namespace GarveRel.Search.AdManagement.KR
                         {
                             // Same handshake as in DoSaveKeywords: the bar is closed only after it
                             // has become visible, so ShowDialog below is never left open. The
-                            // return value of func1 is ignored here; the outcome is read
+                            // return value of getGroupResult is ignored here; the outcome is read
                             // afterwards from KRGQueryResult.
                             autoEvent.WaitOne();
                             if (progressBar != null)
