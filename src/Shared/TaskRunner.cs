@@ -939,12 +939,12 @@ namespace GarveRel.Shared
             if (this.enableProgressTask)
             {
                 ProgressTaskManager.Instance.ReportProgress(task, progress, maxProgress);
-                int currentProgress, maxProgress2;
+                int currentProgress, overallMaxProgress;
                 if (this.isShowDialog)
                 {
-                    if (ProgressTaskManager.Instance.TryGetProgress(out currentProgress, out maxProgress2) == 0)
+                    if (ProgressTaskManager.Instance.TryGetProgress(out currentProgress, out overallMaxProgress) == 0)
                     {
-                        this.reportProgressHandler.BeginInvoke(currentProgress, maxProgress2, null, null);
+                        this.reportProgressHandler.BeginInvoke(currentProgress, overallMaxProgress, null, null);
                     }
                 }
             }

@@ -103,8 +103,8 @@ namespace GarveRel.Search.AdManagement.KT
                 GarveRel.Shared.TaskRunner.TaskRunnerInstance.BeginNewLevelProgressTask();
                 // The first slice (0.2) is closed at once, so the bar shows some progress before
                 // the real load. The load gets the remaining 0.8.
-                var t1 = GarveRel.Shared.TaskRunner.TaskRunnerInstance.AddProgressTask(0.2);
-                GarveRel.Shared.TaskRunner.TaskRunnerInstance.EndProgressTask(t1);
+                var initialSlice = GarveRel.Shared.TaskRunner.TaskRunnerInstance.AddProgressTask(0.2);
+                GarveRel.Shared.TaskRunner.TaskRunnerInstance.EndProgressTask(initialSlice);
                 loadTask = GarveRel.Shared.TaskRunner.TaskRunnerInstance.AddProgressTask(0.8);
 
                 try

@@ -421,9 +421,9 @@ namespace GarveRel.Search.AdManagement.SecurityManager
                     _loginState = LoginState.Succeed;
                 }
             }
-            catch (SmsException e1)
+            catch (SmsException e)
             {
-                ExceptionHandler.LogError(e1);
+                ExceptionHandler.LogError(e);
                 _loginState = LoginState.VerifySms;
             }
             catch (FutherVerifyException e)
