@@ -6,8 +6,8 @@ namespace GarveRel.Shared
 {
     /// <summary>
     /// Lets files saved by earlier versions deserialize: type and assembly names under the
-    /// former "VeldaBex" prefix, and the former per-part assemblies, are read as the types of
-    /// this program's assembly of the same full name.
+    /// former "VeldaBex" prefix, and of the assemblies the program was formerly split into, are
+    /// read as the types of this program's assembly of the same full name.
     /// </summary>
     public class VeldaBexToGarveRelDeserializationBinder : SerializationBinder
     {
@@ -23,7 +23,7 @@ namespace GarveRel.Shared
             if (type != null)
                 return type;
 
-            // The parts are built into one assembly now, so a type of a former part assembly is
+            // The former assemblies are built into one assembly now, so a type of one of them is
             // looked up by its full name in this one.
             if (new AssemblyName(newAssemblyName).Name.StartsWith(NewPrefix, StringComparison.Ordinal))
             {

@@ -15,8 +15,8 @@ namespace GarveRel.Tests
             typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
         }
 
-        // The gold-rush images come from the part's Properties.Resources (.resx embedded with
-        // preserialized bitmaps); picking the category greys its image and disables its link.
+        // The gold-rush images come from GarveRel.Beidou.Design.Properties.Resources (.resx
+        // embedded with preserialized bitmaps); picking the category greys its image and disables its link.
         [Fact]
         public void KeywordCategoryFilterReportsTheClickedCategoryAndMarksItCurrent()
         {

@@ -114,9 +114,9 @@ namespace GarveRel.Tests
             Assert.Equal(2.0, row.Price);
         }
 
-        // An account tree of the store's tables, read back by mappings of its own (the entity
-        // mappings of the program's objects join with their part); registered under Beidou
-        // detail types so as not to replace the program's Phoenix tables.
+        // An account tree of the store's tables, read back by mappings of its own (the tables of
+        // the program's objects are in SEMObjectTable.Phoenix.cs and SEMObjectTable.Beidou.cs);
+        // registered under Beidou detail types so as not to replace the program's Phoenix tables.
         private class StoreAccount : SEMAccountBase
         {
             public override string Name { get; set; }
