@@ -20,7 +20,7 @@ namespace GarveRel.Search.Presentation.Controls
         private ToolStripStyle toolStripStyle;
         private StyleColor labelBackGroundColor;
         private StyleColor labelDiasableMenuItemStyle;
-        private bool flag = false;
+        private bool labelColorsStored = false;
 
         /// <summary>
         /// 工具栏样式
@@ -54,7 +54,7 @@ namespace GarveRel.Search.Presentation.Controls
                 this.labelBackGroundColor.TextColor = Color.Black;
                 this.labelDiasableMenuItemStyle.TextColor = Color.Black;
             }
-            this.flag = true;
+            this.labelColorsStored = true;
         }
 
         /// <summary>
@@ -95,7 +95,7 @@ namespace GarveRel.Search.Presentation.Controls
             {
                 // Once setCountRed has been called, plain labels use the colours it stored instead
                 // of the colours read directly from the style.
-                if (this.flag)
+                if (this.labelColorsStored)
                 {
                     if (!item.Enabled)
                     {
