@@ -52,15 +52,15 @@ namespace GarveRel.OptionConfig
         {
             get
             {
-                bool swith = false;
+                bool isOn = false;
                 // An empty or non-boolean value such as "yes" fails to parse and reads as false
                 // instead of throwing.
-                var tmp = bool.TryParse(base[TNFTestMode_Switch].ToString(), out swith);
-                if (!tmp)
+                var parsed = bool.TryParse(base[TNFTestMode_Switch].ToString(), out isOn);
+                if (!parsed)
                 {
-                    return tmp;
+                    return parsed;
                 }
-                return swith;
+                return isOn;
             }
             set
             {
