@@ -175,9 +175,9 @@ namespace GarveRel.PluginManagement
                             while (progress < fs.Length)
                             {
                                 var readSize = (fs.Length - progress) > 100 ? 100 : fs.Length - progress;
-                                var tmp = new byte[readSize];
-                                fs.Read(tmp, 0, (int)readSize);
-                                Array.Copy(tmp, 0, buff, progress, readSize);
+                                var chunk = new byte[readSize];
+                                fs.Read(chunk, 0, (int)readSize);
+                                Array.Copy(chunk, 0, buff, progress, readSize);
                                 progress += readSize;
                             }
                             ms = new MemoryStream(buff);

@@ -87,9 +87,9 @@ namespace GarveRel.Shared.Util
             _argsCount = args.Count == 0 ? 0 : args.Cast<Match>().Max(m => int.Parse(m.Value.Trim('{', '}'))) + 1;
             // Doubling all braces makes them literal, then placeholders are restored: "{a} {0}"
             // becomes "{{a}} {0}".
-            string temp = rowData.Replace("{", "{{").Replace("}", "}}");
+            string escapedData = rowData.Replace("{", "{{").Replace("}", "}}");
             Regex realRx = new Regex(@"{(?<tag>{\d+})}");
-            _format = realRx.Replace(temp, delegate(Match m)
+            _format = realRx.Replace(escapedData, delegate(Match m)
                 {
                     return m.Groups["tag"].Value;
                 });

@@ -185,11 +185,11 @@ namespace GarveRel.Search.AdManagement.AO
             }
 
             //只允许插入未添加过的行业
-            var temp = buzGridView.GetSelectedBusiness();
+            var newSelections = buzGridView.GetSelectedBusiness();
             List<EosSecondBusiness> existingSelections = new List<EosSecondBusiness>();
-            if (temp != null)
+            if (newSelections != null)
             {
-                foreach (var x in temp)
+                foreach (var x in newSelections)
                 {
                     if (selectedSecondBuzDict.ContainsKey(x.UniqueName))
                     {
@@ -200,12 +200,12 @@ namespace GarveRel.Search.AdManagement.AO
                 {
                     // Items already chosen are removed so only new sub-industries are appended,
                     // keeping the list and dictionary free of duplicates.
-                    temp.RemoveAll((x) => { return existingSelections.Contains(x); });
+                    newSelections.RemoveAll((x) => { return existingSelections.Contains(x); });
                 }
 
-                if (temp != null && temp.Count > 0)
+                if (newSelections != null && newSelections.Count > 0)
                 {
-                    foreach (var buz in temp)
+                    foreach (var buz in newSelections)
                     {
                         if (!selectedSecondBuzDict.ContainsKey(buz.UniqueName))
                         {

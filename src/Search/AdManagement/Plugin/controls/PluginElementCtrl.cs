@@ -207,7 +207,7 @@ namespace GarveRel.Search.AdManagement.Plugin.controls
             // counts 1.
             char[] chars = s.ToCharArray();
             int byteLen=GetByteLength(s);
-            string str = "...";
+            string ellipsis = "...";
             int WidthPerBi = 82;
             // Within the limit, single-line text is returned unchanged, and multi-line text is
             // broken once before the character that pushes the running count past 82 bytes. For
@@ -244,7 +244,7 @@ namespace GarveRel.Search.AdManagement.Plugin.controls
                         // example, 100 Chinese characters with max 160 give j = 80, so 41
                         // characters, a newline, 39 characters, then "...".
                         return isSingleLine ?
-                            s.Substring(0, j) + str : s.Substring(0, (j / 2 + 1)) + Environment.NewLine + s.Substring(j / 2 + 1, j / 2 - 1) + str;
+                            s.Substring(0, j) + ellipsis : s.Substring(0, (j / 2 + 1)) + Environment.NewLine + s.Substring(j / 2 + 1, j / 2 - 1) + ellipsis;
                     }
                 }
             }
