@@ -215,7 +215,7 @@ namespace GarveRel.Search.AdManagement.Estimate
             this.labEditorPadding = new System.Windows.Forms.Label();
             this.labEditorPadding.BackColor = System.Drawing.Color.White;
             this.labEditorPadding.AutoSize = false;
-            this.labEditorPadding.Height = 8;
+            this.labEditorPadding.Height = StandardPadding;
             this.PageGridView = new EstimateKeywordGridView();
             this.PageEditor = new EstimateKeywordEditor(this.selectedObject);
             this.InitShrinkControl();

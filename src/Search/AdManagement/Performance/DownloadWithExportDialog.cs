@@ -115,7 +115,7 @@ namespace GarveRel.Search.AdManagement.Performance
             string accountName = SEMObjectManagementManager.Manager.CurrentAccount == null ? string.Empty : SEMObjectManagementManager.Manager.CurrentAccount.Name;
             // Download progress is squeezed into the first 80% of the bar. Example: step 5 of 10
             // becomes 400 of 1000, which is 40%.
-            ProgressEventArgs newProgress = new ProgressEventArgs((int)(e.CurrentProgress * DOWNLOAD_PERCENT * 100), e.MaximumProgress * MaxProgress, SR.DownloadAndExportPerformance(accountName));
+            ProgressEventArgs newProgress = new ProgressEventArgs((int)(e.CurrentProgress * DOWNLOAD_PERCENT * MaxProgress), e.MaximumProgress * MaxProgress, SR.DownloadAndExportPerformance(accountName));
             base.UpdateProgress(newProgress);
         }
 
@@ -281,13 +281,13 @@ namespace GarveRel.Search.AdManagement.Performance
                     
                 // Grid changes and scrolling run through UIProcedure rather than on the calling
                 // thread.
-                Action u = () =>
+                Action addRow = () =>
                 {
                     this.sageGridView.Rows.Add(row);
                     if (cbAutoScroll.Checked)
                         this.sageGridView.FirstDisplayedScrollingRowIndex = row.Index;
                 };
-                UIProcedure(u);
+                UIProcedure(addRow);
             }
         }
 
