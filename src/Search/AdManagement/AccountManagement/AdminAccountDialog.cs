@@ -26,8 +26,8 @@ namespace GarveRel.Search.AdManagement.AccountManagement
         private IEnumerable<AccountList> accountList = null;
         private IEnumerable<SEMObjectBase> accounts = null;
         private string searchText;
-        private SortOrder? sortOrderColumn0;
-        private SortOrder? sortOrderColumn1;
+        private SortOrder? nameSortOrder;
+        private SortOrder? addedSortOrder;
         #endregion
 
         #region ctors
@@ -40,8 +40,8 @@ namespace GarveRel.Search.AdManagement.AccountManagement
             InitControls(username);
             InitEvents();
 
-            sortOrderColumn0 = SortOrder.Ascending;
-            sortOrderColumn1 = null;
+            nameSortOrder = SortOrder.Ascending;
+            addedSortOrder = null;
             this.accountList = accountList;
             this.accounts = accounts;
             SelectAccountList = new List<AccountList>();
@@ -361,9 +361,9 @@ namespace GarveRel.Search.AdManagement.AccountManagement
                 // and added accounts first when column 1 is sorted. SortedList keys are
                 // lower-cased trimmed names, so Values[i] is already in name order and no sort is
                 // done here.
-                if (sortOrderColumn0.HasValue)
+                if (nameSortOrder.HasValue)
                 {
-                    if (sortOrderColumn0 == SortOrder.Ascending)
+                    if (nameSortOrder == SortOrder.Ascending)
                     {
                         if (e.RowIndex < _CurrentOthersAccountList.Count)
                         {
@@ -390,7 +390,7 @@ namespace GarveRel.Search.AdManagement.AccountManagement
                             }
                         }
                     }
-                    else if (sortOrderColumn0 == SortOrder.Descending)
+                    else if (nameSortOrder == SortOrder.Descending)
                     {
                         if (e.RowIndex < _CurrentOthersAccountList.Count)
                         {
@@ -454,27 +454,27 @@ namespace GarveRel.Search.AdManagement.AccountManagement
             // the two sort fields is ever non-null.
             if (e.ColumnIndex == 0)
             {
-                if (sortOrderColumn0 == SortOrder.Ascending)
+                if (nameSortOrder == SortOrder.Ascending)
                 {
-                    sortOrderColumn0 = SortOrder.Descending;
+                    nameSortOrder = SortOrder.Descending;
                 }
-                else if (sortOrderColumn0 == SortOrder.Descending || sortOrderColumn0 == null)
+                else if (nameSortOrder == SortOrder.Descending || nameSortOrder == null)
                 {
-                    sortOrderColumn0 = SortOrder.Ascending;
+                    nameSortOrder = SortOrder.Ascending;
                 }
-                sortOrderColumn1 = null;
+                addedSortOrder = null;
             }
             else if (e.ColumnIndex == 1)
             {
-                if (sortOrderColumn1 == null)
+                if (addedSortOrder == null)
                 {
-                    sortOrderColumn0 = null;
-                    sortOrderColumn1 = SortOrder.Descending;
+                    nameSortOrder = null;
+                    addedSortOrder = SortOrder.Descending;
                 }
-                else if (sortOrderColumn1 == SortOrder.Descending)
+                else if (addedSortOrder == SortOrder.Descending)
                 {
-                    sortOrderColumn0 = SortOrder.Ascending;
-                    sortOrderColumn1 = null;
+                    nameSortOrder = SortOrder.Ascending;
+                    addedSortOrder = null;
                 }
             }
             dgvAccounts.Refresh();
