@@ -117,7 +117,7 @@ namespace GarveRel.Shared
             try
             {
                 // Uses local time; for example, 60000 expires one minute from now.
-                DateTime expireTime = DateTime.Now.AddMilliseconds((double)milliseconds);
+                DateTime expireTime = DateTime.Now.AddMilliseconds(milliseconds);
                 this.Set(key, value, expireTime);
             }
             catch (Exception exception)
@@ -243,12 +243,12 @@ namespace GarveRel.Shared
             MemoryStream stream = null;
             try
             {
-                BinaryFormatter f = new BinaryFormatter();
+                BinaryFormatter formatter = new BinaryFormatter();
                 stream = new MemoryStream();
-                f.Serialize(stream, obj);
+                formatter.Serialize(stream, obj);
                 stream.Flush();
                 stream.Position = 0;
-                target = f.Deserialize(stream);
+                target = formatter.Deserialize(stream);
             }
             catch (Exception exception)
             {
