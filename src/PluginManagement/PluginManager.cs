@@ -1145,18 +1145,18 @@ namespace GarveRel.PluginManagement
                 return 0;
             }
 
-            bool b = false;
+            bool hasUpdate = false;
 
             //<由于多个hit会导致重复浏览容量页面，导致检查更新在运行，备份库已经检查更新>一次该进行同步操作
             lock (instance)
             {
                 if (this.CheckUpdate != null)
                 {
-                    b = this.CheckUpdate();
+                    hasUpdate = this.CheckUpdate();
                 }
             }
 
-            if (!b)
+            if (!hasUpdate)
             {
                 UpdateIntial();
                 return 0;

@@ -154,12 +154,12 @@ namespace GarveRel.Search.Presentation
 
         public void AddFromFile(string name, string fileName)
         {
-            Bitmap b = null;
+            Bitmap bitmap = null;
             if (System.IO.File.Exists(fileName))
             {
                 ImageList list = null;
-                b = new Bitmap(fileName);
-                if ((b.Width == 16) && (b.Height == 16))
+                bitmap = new Bitmap(fileName);
+                if ((bitmap.Width == 16) && (bitmap.Height == 16))
                 {
                     list = Pixel16ImageList;
                     // The index recorded is the count before the add, which is the position the
@@ -167,7 +167,7 @@ namespace GarveRel.Search.Presentation
                     // Dictionary.Add.
                     pixel16ImageIndex.Add(name, pixel16ImageIndex.Count);
                 }
-                else if ((b.Width == 32) && (b.Height == 32))
+                else if ((bitmap.Width == 32) && (bitmap.Height == 32))
                 {
                     list = Pixel32ImageList;
                     pixel32ImageIndex.Add(name, pixel32ImageIndex.Count);
@@ -176,7 +176,7 @@ namespace GarveRel.Search.Presentation
                 if (list != null)
                 {
                     // Icon files go through Icon, not the decoded Bitmap.
-                    if (b.RawFormat.Guid == System.Drawing.Imaging.ImageFormat.Icon.Guid)
+                    if (bitmap.RawFormat.Guid == System.Drawing.Imaging.ImageFormat.Icon.Guid)
                     {
                         Icon icon = new Icon(fileName);
                         list.Images.Add(System.Drawing.Icon.FromHandle(icon.Handle));
@@ -184,14 +184,14 @@ namespace GarveRel.Search.Presentation
                     }
                     else
                     {
-                        AddBitMap(list, b);
+                        AddBitMap(list, bitmap);
                     }
-                    b.Dispose();
+                    bitmap.Dispose();
                 }
                 else
                 {
                     // The Bitmap is kept undisposed here, because this dictionary owns it.
-                    NonstandardImages.Add(name, b);
+                    NonstandardImages.Add(name, bitmap);
                 }
             }
         }
@@ -200,22 +200,22 @@ namespace GarveRel.Search.Presentation
         {
             System.IO.Stream stream = assembly.GetManifestResourceStream(resourceName);
             ImageList list = null;
-            Bitmap b = new Bitmap(stream);
-            if ((b.Width == 16) && (b.Height == 16))
+            Bitmap bitmap = new Bitmap(stream);
+            if ((bitmap.Width == 16) && (bitmap.Height == 16))
             {
                 list = Pixel16ImageList;
                 // Same indexing rule as AddFromFile. The name maps to the list position, and a
                 // repeated name throws.
                 pixel16ImageIndex.Add(name, pixel16ImageIndex.Count);
             }
-            else if ((b.Width == 32) && (b.Height == 32))
+            else if ((bitmap.Width == 32) && (bitmap.Height == 32))
             {
                 list = Pixel32ImageList;
                 pixel32ImageIndex.Add(name, pixel32ImageIndex.Count);
             }
             if (list != null)
             {
-                if (b.RawFormat.Guid == System.Drawing.Imaging.ImageFormat.Icon.Guid)
+                if (bitmap.RawFormat.Guid == System.Drawing.Imaging.ImageFormat.Icon.Guid)
                 {
                     stream.Seek(0, System.IO.SeekOrigin.Begin);
                     Icon icon = new Icon(stream);
@@ -224,14 +224,14 @@ namespace GarveRel.Search.Presentation
                 }
                 else
                 {
-                    AddBitMap(list, b);
+                    AddBitMap(list, bitmap);
                 }
-                b.Dispose();
+                bitmap.Dispose();
             }
             else
             {
-                NonstandardImages.Add(name, new Bitmap(b));
-                b.Dispose();
+                NonstandardImages.Add(name, new Bitmap(bitmap));
+                bitmap.Dispose();
             }
             stream.Dispose();
         }

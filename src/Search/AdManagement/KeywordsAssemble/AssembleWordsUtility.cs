@@ -61,10 +61,10 @@ namespace GarveRel.Search.AdManagement.KeywordsAssemble
 
             foreach (string line in lines)
             {
-                string l = line.Trim();
-                if (!string.IsNullOrEmpty(l))
+                string trimmedLine = line.Trim();
+                if (!string.IsNullOrEmpty(trimmedLine))
                 {
-                    availableLines.Add(l);
+                    availableLines.Add(trimmedLine);
                 }
             }
 

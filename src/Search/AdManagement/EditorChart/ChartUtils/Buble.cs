@@ -67,9 +67,9 @@ namespace GarveRel.Search.AdManagement.EditorChart.ChartUtils
                 path.Transform(matrix);
 
             //最终绘制路径进行坐标偏移
-            Matrix matrix1 = new Matrix();
-            matrix1.Translate(this.X, this.Y);
-            path.Transform(matrix1);
+            Matrix offset = new Matrix();
+            offset.Translate(this.X, this.Y);
+            path.Transform(offset);
             return path;
         }
         public BubleLocation Location;

@@ -201,9 +201,9 @@ namespace GarveRel.Search.AdManagement.KR.KRG
         private void InitSaveCtl()
         {
             ctlSave = new KRSaveCtl();
-            int a = ctlSave.Width;
-            int b = pnlSaveKeyword.Width;
-            int padding = b - a;
+            int saveCtlWidth = ctlSave.Width;
+            int panelWidth = pnlSaveKeyword.Width;
+            int padding = panelWidth - saveCtlWidth;
 
             ctlSave.AdjustFormLayout(padding,true);
             ctlSave.Dock = DockStyle.Fill;
