@@ -55,10 +55,10 @@ namespace GarveRel.Search.AdManagement.Estimate
             EstimateKeywordManagement.Instance.Clear();
             // The limit is checked after each add, so the store holds at most 100 keywords and any
             // further selected objects are dropped. The view count is recounted on every pass.
-            foreach (SEMObjectBase base2 in this.selectedObject.SEMObjects)
+            foreach (SEMObjectBase semObject in this.selectedObject.SEMObjects)
             {
-                EstimateKeywordManagement.Instance.AddEstimateKeyword(base2);
-                if (EstimateKeywordManagement.Instance.EstimateKeywordsView.Count<SEMObjectBase>() >= 100)
+                EstimateKeywordManagement.Instance.AddEstimateKeyword(semObject);
+                if (EstimateKeywordManagement.Instance.EstimateKeywordsView.Count<SEMObjectBase>() >= EstimateConstants.MaximumEditNumber)
                 {
                     break;
                 }
