@@ -28,10 +28,10 @@ namespace GarveRel.Search.AdManagement.Estimate
     public partial class EstimateTool : SageForm
     {
         private const string ExactMatchSplit = "[]";
-        private const string ExactMatchSplit0 = "【】";
+        private const string ExactMatchSplitFullWidth = "【】";
 
         private const string PhraseMatchSplit = "\"";
-        private const string PhraseMatchSplit0 = "“”";
+        private const string PhraseMatchSplitFullWidth = "“”";
 
         private const int InputMaxSize = 100;
  
@@ -159,13 +159,13 @@ namespace GarveRel.Search.AdManagement.Estimate
             // is cut off and the inside is trimmed again, so "[ red shoes ]" gives "red shoes" as
             // EXACT.
             if (value.StartsWith(ExactMatchSplit[0].ToString()) && value.EndsWith(ExactMatchSplit[1].ToString()) ||
-                value.StartsWith(ExactMatchSplit0[0].ToString()) && value.EndsWith(ExactMatchSplit0[1].ToString()))
+                value.StartsWith(ExactMatchSplitFullWidth[0].ToString()) && value.EndsWith(ExactMatchSplitFullWidth[1].ToString()))
             {
                 matchType = com.phoenix.v2.KeywordTypeMatchType.ExactMatch;
                 return value.Substring(1, value.Length - 2).Trim();
             }
             else if (value.Length >= 2 && value.StartsWith(PhraseMatchSplit) && value.EndsWith(PhraseMatchSplit) ||
-                value.StartsWith(PhraseMatchSplit0[0].ToString()) && value.EndsWith(PhraseMatchSplit0[1].ToString()))
+                value.StartsWith(PhraseMatchSplitFullWidth[0].ToString()) && value.EndsWith(PhraseMatchSplitFullWidth[1].ToString()))
             {
                 matchType = com.phoenix.v2.KeywordTypeMatchType.PhraseMatch;
                 return value.Substring(1, value.Length - 2).Trim();
