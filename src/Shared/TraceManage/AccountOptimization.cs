@@ -184,10 +184,10 @@ namespace GarveRel.Shared.TraceManage
                     }
                     else
                     {
-                        Dictionary<int, uint> func = new Dictionary<int, uint>();
+                        Dictionary<int, uint> funcCounts = new Dictionary<int, uint>();
 
-                        func.Add(key, 1);
-                        dictMaster.Add(userHash, func);
+                        funcCounts.Add(key, 1);
+                        dictMaster.Add(userHash, funcCounts);
                     }
                 }
                 catch (Exception e) { ExceptionHandler.LogError(e); }
@@ -214,10 +214,10 @@ namespace GarveRel.Shared.TraceManage
                     }
                     else
                     {
-                        Dictionary<int, uint> func = new Dictionary<int, uint>();
+                        Dictionary<int, uint> funcCounts = new Dictionary<int, uint>();
 
-                        func.Add(key, 1);
-                        dictSlave.Add(userHash, func);
+                        funcCounts.Add(key, 1);
+                        dictSlave.Add(userHash, funcCounts);
                     }
                 }
                 catch (Exception e) { ExceptionHandler.LogError(e); }

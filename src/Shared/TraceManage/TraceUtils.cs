@@ -241,9 +241,9 @@ namespace GarveRel.Shared.TraceManage
                 try{
                 using( FileStream oStream = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.None) )
                 {
-                    StreamReader sw = new StreamReader(oStream);
-                    url = sw.ReadLine();
-                    cfg = sw.ReadLine();
+                    StreamReader reader = new StreamReader(oStream);
+                    url = reader.ReadLine();
+                    cfg = reader.ReadLine();
                 }
                 }catch{}
 
@@ -265,12 +265,12 @@ namespace GarveRel.Shared.TraceManage
                         string[] configs = cfg.Split(": ".ToCharArray(), 2);
                         if(configs.Length == 2 && configs[0]=="TraceType")
                         {
-                            int tp = int.Parse(configs[1]);
+                            int traceType = int.Parse(configs[1]);
                             // Only values up to 7 are passed to the auto tester. A parse failure
                             // is swallowed by the surrounding catch.
-                            if(tp <= 7)
+                            if(traceType <= 7)
                             {
-                                TraceAutoTester.Instance().FuncConfig = tp;
+                                TraceAutoTester.Instance().FuncConfig = traceType;
                             }
                         }
                     }catch{}
