@@ -385,33 +385,31 @@ namespace GarveRel.Search.AdManagement.KR.KRG
                     {
                         foreach (string keyword in keywordRS.keywords)
                         {
-                            string k = keyword;
-                            List<KeywordAttr> ks = keywordsAttr;
-                            KeywordAttr kA =
-                                ks.FirstOrDefault(t => t.Word == k) ??
+                            KeywordAttr attr =
+                                keywordsAttr.FirstOrDefault(t => t.Word == keyword) ??
                                 new KeywordAttr
                                     {
-                                        Word = k,
+                                        Word = keyword,
                                         POS = -1,
                                         PV = -1
                                     };
-                            krAttr.Add(kA);
+                            krAttr.Add(attr);
 
                             // The matched attribute is removed so a later duplicate word cannot
                             // take the same object. The duplicate gets a fresh attribute with POS
                             // and PV set to -1.
-                            keywordsAttr.Remove(kA);
+                            keywordsAttr.Remove(attr);
                         }
                     }
                     else
                     {
                         foreach (string keyword in keywordRS.keywords)
                         {
-                            KeywordAttr kA = new KeywordAttr();
-                            kA.Word = keyword;
-                            kA.PV = -1;
-                            kA.POS = -1;
-                            krAttr.Add(kA);
+                            KeywordAttr attr = new KeywordAttr();
+                            attr.Word = keyword;
+                            attr.PV = -1;
+                            attr.POS = -1;
+                            krAttr.Add(attr);
                         }
                     }
                     // Dictionary.Add throws if the result lists the same existing ad group twice.
@@ -579,15 +577,15 @@ namespace GarveRel.Search.AdManagement.KR.KRG
 
             // Union keeps account campaigns and this form's new ones in a single list without
             // duplicates.
-            KRGSelectCampaignAdgroup c_a = new KRGSelectCampaignAdgroup(account.Children.Union(krgCampaigns).ToList(),all);
+            KRGSelectCampaignAdgroup campaignAdgroupDialog = new KRGSelectCampaignAdgroup(account.Children.Union(krgCampaigns).ToList(),all);
 
-            if (DialogResult.OK == c_a.ShowDialog())
+            if (DialogResult.OK == campaignAdgroupDialog.ShowDialog())
             {
                 SEMObjectBase adgroup;
-                if (c_a.UserChoose == KRGCtl.Entrance.CampaignAdgroup)
+                if (campaignAdgroupDialog.UserChoose == KRGCtl.Entrance.CampaignAdgroup)
                 {
-                    SEMObjectBase campaign = c_a.ChooseCampaignAdgroup.SelectedCampaign;
-                    adgroup = c_a.ChooseCampaignAdgroup.SelectedAdgroup;
+                    SEMObjectBase campaign = campaignAdgroupDialog.ChooseCampaignAdgroup.SelectedCampaign;
+                    adgroup = campaignAdgroupDialog.ChooseCampaignAdgroup.SelectedAdgroup;
 
                     //ctrl + v 自身单元
                     if (adgroup == currentSelectSEMObject)
@@ -596,12 +594,12 @@ namespace GarveRel.Search.AdManagement.KR.KRG
                     }
 
                     //需要新建
-                    if (c_a.ChooseCampaignAdgroup.IsNewObject())
+                    if (campaignAdgroupDialog.ChooseCampaignAdgroup.IsNewObject())
                     {
                         adgroup = new PhoenixAdGroup(new AdgroupType(), campaign as PhoenixCampaign);
                         adgroup.ID = id--;
                         adgroup.LocalStatus = SEMObjectStatus.New;
-                        string adgroupName=c_a.ChooseCampaignAdgroup.SelectedAdgroup.Name;
+                        string adgroupName=campaignAdgroupDialog.ChooseCampaignAdgroup.SelectedAdgroup.Name;
                         // This trims the dialog's placeholder ad group name down to a base name.
                         // In en-US it keeps the 7 characters after the last space. In other
                         // cultures it drops the first 3 characters and the last one. Either way
@@ -647,14 +645,14 @@ namespace GarveRel.Search.AdManagement.KR.KRG
                 else
                 {
                     SEMObjectBase campaign = new PhoenixCampaign(account as PhoenixAccount);
-                    campaign.Name = c_a.InputCampainAdgroup.CampaignName;
+                    campaign.Name = campaignAdgroupDialog.InputCampainAdgroup.CampaignName;
                     campaign.ID = id--;
                     campaign.LocalStatus = SEMObjectStatus.New;
                     krgCampaigns.Add(campaign);
                     krgNewAddSEMObject.Add(campaign);
 
                     adgroup = new PhoenixAdGroup(new AdgroupType(), campaign as PhoenixCampaign);
-                    adgroup.Name = c_a.InputCampainAdgroup.AdGroupName;
+                    adgroup.Name = campaignAdgroupDialog.InputCampainAdgroup.AdGroupName;
                     adgroup.ID = id--;
                     adgroup.LocalStatus = SEMObjectStatus.New;
                     krgAdGroups.Add(adgroup);
@@ -816,22 +814,22 @@ namespace GarveRel.Search.AdManagement.KR.KRG
             // Only account campaigns not already in this form are offered.
             List<SEMObjectBase> campaigns = account.Children.Except(krgCampaigns).ToList();
 
-            KRGSelectCampaignAdgroup c_a = new KRGSelectCampaignAdgroup(campaigns);
+            KRGSelectCampaignAdgroup campaignAdgroupDialog = new KRGSelectCampaignAdgroup(campaigns);
 
-            if (DialogResult.OK == c_a.ShowDialog())
+            if (DialogResult.OK == campaignAdgroupDialog.ShowDialog())
             {
                 SEMObjectBase adgroup;
-                if (c_a.UserChoose == KRGCtl.Entrance.CampaignAdgroup)
+                if (campaignAdgroupDialog.UserChoose == KRGCtl.Entrance.CampaignAdgroup)
                 {
-                    SEMObjectBase campaign = c_a.ChooseCampaignAdgroup.SelectedCampaign;
-                    adgroup = c_a.ChooseCampaignAdgroup.SelectedAdgroup;
+                    SEMObjectBase campaign = campaignAdgroupDialog.ChooseCampaignAdgroup.SelectedCampaign;
+                    adgroup = campaignAdgroupDialog.ChooseCampaignAdgroup.SelectedAdgroup;
 
-                    if (c_a.ChooseCampaignAdgroup.IsNewObject())
+                    if (campaignAdgroupDialog.ChooseCampaignAdgroup.IsNewObject())
                     {
                         adgroup = new PhoenixAdGroup(new AdgroupType(), campaign as PhoenixCampaign);
                         adgroup.ID = id--;
 
-                        string adgroupName = c_a.ChooseCampaignAdgroup.SelectedAdgroup.Name;
+                        string adgroupName = campaignAdgroupDialog.ChooseCampaignAdgroup.SelectedAdgroup.Name;
 
                         if (CultureChanger.CurrentCultureInfo.Equals(new System.Globalization.CultureInfo("en-US")))
                         {
@@ -858,14 +856,14 @@ namespace GarveRel.Search.AdManagement.KR.KRG
                 else
                 {
                     PhoenixCampaign campaign = new PhoenixCampaign(account as PhoenixAccount);
-                    campaign.Name = c_a.InputCampainAdgroup.CampaignName;
+                    campaign.Name = campaignAdgroupDialog.InputCampainAdgroup.CampaignName;
                     campaign.ID = id--;
                     campaign.LocalStatus = SEMObjectStatus.New;
                     krgCampaigns.Add(campaign);
                     krgNewAddSEMObject.Add(campaign);
 
                     PhoenixAdGroup newAdGroup = new PhoenixAdGroup(new AdgroupType(), campaign);
-                    newAdGroup.Name = c_a.InputCampainAdgroup.AdGroupName;
+                    newAdGroup.Name = campaignAdgroupDialog.InputCampainAdgroup.AdGroupName;
                     newAdGroup.ID = id--;
                     newAdGroup.LocalStatus = SEMObjectStatus.New;
                     krgAdGroups.Add(newAdGroup);
@@ -888,16 +886,16 @@ namespace GarveRel.Search.AdManagement.KR.KRG
             all.AddRange(krgAdGroups);
 
             // When an ad group is selected, its parent campaign is the one the dialog opens on.
-            KRGSelectCampaignAdgroup c_a = new KRGSelectCampaignAdgroup((currentSelectSEMObject.ObjectDetailType == SEMObjectDetailType.PhoenixCampaign) ? currentSelectSEMObject : currentSelectSEMObject.Parent, all);
+            KRGSelectCampaignAdgroup campaignAdgroupDialog = new KRGSelectCampaignAdgroup((currentSelectSEMObject.ObjectDetailType == SEMObjectDetailType.PhoenixCampaign) ? currentSelectSEMObject : currentSelectSEMObject.Parent, all);
 
-            if (DialogResult.OK == c_a.ShowDialog())
+            if (DialogResult.OK == campaignAdgroupDialog.ShowDialog())
             {
                 SEMObjectBase adgroup;
 
-                if (c_a.UserChoose == KRGCtl.Entrance.CampaignAdgroup)
+                if (campaignAdgroupDialog.UserChoose == KRGCtl.Entrance.CampaignAdgroup)
                 {
-                    SEMObjectBase campaign = c_a.ChooseCampaignAdgroup.SelectedCampaign;
-                    adgroup = c_a.ChooseCampaignAdgroup.SelectedAdgroup;
+                    SEMObjectBase campaign = campaignAdgroupDialog.ChooseCampaignAdgroup.SelectedCampaign;
+                    adgroup = campaignAdgroupDialog.ChooseCampaignAdgroup.SelectedAdgroup;
 
                     krgAdGroups.Add(adgroup);
                 }
@@ -909,7 +907,7 @@ namespace GarveRel.Search.AdManagement.KR.KRG
                     SEMObjectBase campaign = krgCampaigns.Where(t => t.ID == parentID).First();
 
                     adgroup = new PhoenixAdGroup(new AdgroupType(), campaign as PhoenixCampaign);
-                    adgroup.Name = c_a.InputCampainAdgroup.AdGroupName;
+                    adgroup.Name = campaignAdgroupDialog.InputCampainAdgroup.AdGroupName;
                     adgroup.ID = id--;
                     adgroup.LocalStatus = SEMObjectStatus.New;
                     krgNewAddSEMObject.Add(adgroup);
