@@ -429,12 +429,12 @@ namespace GarveRel.PluginManagement
                         results = EditorManager.Instance.Update(
                             lstPmb.ConvertAll<SEMObjectBase>(item =>
                             {
-                                SEMObjectBase sma = PluginUtil.ConvertToPhoenixEntity(item, SEMObjectDetailType.PhoenixCampaign, propertyNames);
-                                if (sma == null)
+                                SEMObjectBase campaign = PluginUtil.ConvertToPhoenixEntity(item, SEMObjectDetailType.PhoenixCampaign, propertyNames);
+                                if (campaign == null)
                                 {
                                     conErrors.Add(new PluginError(item.ID, PluginErrorType.NotFound, item.ID.ToString()));
                                 }
-                                return sma;
+                                return campaign;
                             })
                             , SEMObjectDetailType.PhoenixCampaign, propertyNames, out pluginErrs);
                         if (conErrors.Count > 0)

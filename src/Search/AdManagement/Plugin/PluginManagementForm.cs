@@ -204,25 +204,25 @@ namespace GarveRel.Search.AdManagement.Plugin
                 // passes the same list.
                 PluginInfo info = this.PluginInfos[i];
 
-                PluginElementCtrl p = new PluginElementCtrl();
+                PluginElementCtrl element = new PluginElementCtrl();
 
-                p.Left = 1;
-                p.Top = top;
-                p.Width = width;
-                p.pName = info.Name;
-                p.Version = info.Version;
-                p.Desc = info.Description;
+                element.Left = 1;
+                element.Top = top;
+                element.Width = width;
+                element.pName = info.Name;
+                element.Version = info.Version;
+                element.Desc = info.Description;
                 // RowId is the index in the sorted list and is what pec_PluginClickHandler uses to
                 // find the plugin.
-                p.RowId = i; //为载入插件列表控件准备，根据RowId调用不同插件
-                p.PlgState = info.State;
+                element.RowId = i; //为载入插件列表控件准备，根据RowId调用不同插件
+                element.PlgState = info.State;
                 if (info.Icon != null)
                 {
                     // Icons are rescaled to 32x32.
-                    p.Image = new Bitmap(info.Icon, 32, 32);
+                    element.Image = new Bitmap(info.Icon, 32, 32);
                 }
-                p.PluginClickHandler += new EventHandler<OpEventArgs>(pec_PluginClickHandler);
-                plugins.Add(p);
+                element.PluginClickHandler += new EventHandler<OpEventArgs>(pec_PluginClickHandler);
+                plugins.Add(element);
                 // Each element takes 70 pixels of height, so five rows span 350 of the 353-pixel
                 // list control.
                 top += 70;
