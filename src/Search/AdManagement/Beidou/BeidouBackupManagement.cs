@@ -860,10 +860,10 @@ namespace GarveRel.Search.AdManagement.Beidou
                                                     break;
                                                 case SEMObjectDetailType.BeidouTrade:
                                                     ((BeidouAdGroup)Pair.Key).AdgroupTrade.Add(child as BeidouTrade);
-                                                    var _tr = child as BeidouTrade;
+                                                    var _trade = child as BeidouTrade;
                                                     // SingleOrDefault throws if two static trades share
                                                     // an ID, and leaves Trade null if none matches.
-                                                    _tr.Trade = StaticTradeList.Where(x => x.ID == (child as BeidouTrade).TradeID).SingleOrDefault();
+                                                    _trade.Trade = StaticTradeList.Where(x => x.ID == (child as BeidouTrade).TradeID).SingleOrDefault();
                                                     break;
                                                 case SEMObjectDetailType.BeidouSiteAdd:
                                                     ((BeidouAdGroup)Pair.Key).AdgroupSite.Add(child as BeidouSite);
@@ -1405,16 +1405,16 @@ namespace GarveRel.Search.AdManagement.Beidou
             {
                 return string.Empty;
             }
-            StringBuilder str = new StringBuilder();
+            StringBuilder builder = new StringBuilder();
             for (int i = 0; i < mOS.Length; i++)
             {
-                str.Append(mOS[i].ToString());
+                builder.Append(mOS[i].ToString());
                 if (i < mOS.Length - 1)
                 {
-                    str.Append(elemSplit);
+                    builder.Append(elemSplit);
                 }
             }
-            return str.ToString();
+            return builder.ToString();
         }
         /// <summary>
         /// Reverses GetMobileOSStr. Empty parts are skipped and unparsable parts are logged and

@@ -22,7 +22,7 @@ namespace GarveRel.Search.AdManagement.Beidou
     /// </summary>
     public class BeidouImageExport
     {
-        private static BeidouImageExport _ins;
+        private static BeidouImageExport _instance;
 
         private BeidouImageExport()
         {
@@ -32,11 +32,11 @@ namespace GarveRel.Search.AdManagement.Beidou
         {
             get
             {
-                if (_ins == null)
+                if (_instance == null)
                 {
-                    _ins = new BeidouImageExport();
+                    _instance = new BeidouImageExport();
                 }
-                return _ins;
+                return _instance;
             }
         }
 
