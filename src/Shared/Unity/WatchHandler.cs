@@ -80,10 +80,10 @@ namespace GarveRel.Shared.Unity
                 }
 
             }
-            catch (Exception ee)
+            catch (Exception ex)
             {
-                ExceptionHandler.LogError(ee);
-                return input.CreateExceptionMethodReturn(ee);
+                ExceptionHandler.LogError(ex);
+                return input.CreateExceptionMethodReturn(ex);
             }
             finally
             {

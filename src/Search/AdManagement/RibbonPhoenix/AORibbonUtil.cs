@@ -16,15 +16,15 @@ namespace GarveRel.Search.AdManagement.RibbonPhoenix
         /// Returns 0 when there is no current idea manager or no package of this type, so callers
         /// can always format the result.
         /// </summary>
-        public static int GetUpdatedCount(AOPackageType pt)
+        public static int GetUpdatedCount(AOPackageType packageType)
         {
-            AOIdeaManager aim = AOIdeaEngine.Instance.CurrentAOIdeaManager;
-            if (aim == null)
+            AOIdeaManager ideaManager = AOIdeaEngine.Instance.CurrentAOIdeaManager;
+            if (ideaManager == null)
                 return 0;
-            AOPackage ap = aim.GetAOPackage(pt);
-            if (ap == null)
+            AOPackage package = ideaManager.GetAOPackage(packageType);
+            if (package == null)
                 return 0;
-            return ap.UpdatedCount;
+            return package.UpdatedCount;
         }
 
         /// <summary>

@@ -43,7 +43,7 @@ namespace GarveRel.Search.Presentation.Ribbon
         private Size _size;
 
         // Travel Setting
-        private int _w;
+        private int _layoutWidth;
         private int _smallOverlap;
         private int _smallOverlapMaxWidth;
         private int _smallY;
@@ -137,7 +137,7 @@ namespace GarveRel.Search.Presentation.Ribbon
 
         private void InitTravel()
         {
-            _w = Margin.Left;
+            _layoutWidth = Margin.Left;
             _smallOverlap = 0;
             _smallOverlapMaxWidth = 0;
             _smallY = Margin.Top;
@@ -151,11 +151,11 @@ namespace GarveRel.Search.Presentation.Ribbon
             ILayout layout = layoutData.Layout;
             EndTravelSmallBtn();
             // record loc
-            layoutData.LocOffsetX = _w;
+            layoutData.LocOffsetX = _layoutWidth;
             layoutData.LocOffsetY = Margin.Top;
             // 将占用空间计算入_w
-            _w += layout.GetHintSize().Width;
-            _w += Spacing;
+            _layoutWidth += layout.GetHintSize().Width;
+            _layoutWidth += Spacing;
         }
 
         /// <summary>
@@ -166,12 +166,12 @@ namespace GarveRel.Search.Presentation.Ribbon
             ILayout layout = layoutData.Layout;
             _smallOverlap++;
             // record loc
-            layoutData.LocOffsetX = _w;
+            layoutData.LocOffsetX = _layoutWidth;
             layoutData.LocOffsetY = _smallY;
             _smallY += layout.GetHintSize().Height;
             _smallY += SmallBtnGap;
             // The column width is the widest button in the stack. For example, widths 40, 60 and
-            // 50 advance _w by 60 plus Spacing.
+            // 50 advance _layoutWidth by 60 plus Spacing.
             _smallOverlapMaxWidth = Math.Max(_smallOverlapMaxWidth, layout.GetHintSize().Width);
             // At most three small buttons share a column. The third one closes the column and the
             // following one starts at the top of a new column.
@@ -194,8 +194,8 @@ namespace GarveRel.Search.Presentation.Ribbon
             {
                 // The column's width is added only when the column closes, which is why small
                 // buttons in one column all record the same X.
-                _w += _smallOverlapMaxWidth;
-                _w += Spacing;
+                _layoutWidth += _smallOverlapMaxWidth;
+                _layoutWidth += Spacing;
                 _smallOverlap = 0;
                 _smallOverlapMaxWidth = 0;
                 _smallY = Margin.Top;
@@ -238,11 +238,11 @@ namespace GarveRel.Search.Presentation.Ribbon
                 // Each placed button or column added a trailing Spacing, and the last one is
                 // removed here. For example, with margin 6/9, one large button of width 40 and
                 // Spacing 2, the width is 6+40+2-2+9 = 55.
-                _w -= Spacing;
+                _layoutWidth -= Spacing;
             }
-            _w += Margin.Right;
+            _layoutWidth += Margin.Right;
 
-            _size.Width = _w;
+            _size.Width = _layoutWidth;
             // The height is fixed and does not depend on the buttons' heights.
             _size.Height = TotalHeight;
         }
