@@ -19,13 +19,13 @@ namespace GarveRel.Tests
             var second = new PhoenixOrderItem { ID = 2, Keyword = "b" };
             var untouched = new PhoenixOrderItem { ID = 3, Keyword = "c" };
 
-            int n1 = SEMObjectCacheFilterUtil.SetCacheFilterNumber(new SEMObjectBase[] { first });
-            int n2 = SEMObjectCacheFilterUtil.SetCacheFilterNumber(new SEMObjectBase[] { second });
+            int firstNumber = SEMObjectCacheFilterUtil.SetCacheFilterNumber(new SEMObjectBase[] { first });
+            int secondNumber = SEMObjectCacheFilterUtil.SetCacheFilterNumber(new SEMObjectBase[] { second });
 
-            Assert.NotEqual(0, n1);
-            Assert.NotEqual(n1, n2);
-            Assert.Equal(n1, first.CacheFilterNumber);
-            Assert.Equal(n2, second.CacheFilterNumber);
+            Assert.NotEqual(0, firstNumber);
+            Assert.NotEqual(firstNumber, secondNumber);
+            Assert.Equal(firstNumber, first.CacheFilterNumber);
+            Assert.Equal(secondNumber, second.CacheFilterNumber);
             Assert.Equal(0, untouched.CacheFilterNumber);
         }
 
