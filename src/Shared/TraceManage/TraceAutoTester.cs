@@ -66,9 +66,9 @@ namespace GarveRel.Shared.TraceManage
             }
         }
 
-        private void Record(int flag, string kind, int key)
+        private void Record(int recordBit, string kind, int key)
         {
-            if ((FuncConfig & flag) == 0)
+            if ((FuncConfig & recordBit) == 0)
                 return;
             lock (syncObj)
             {
