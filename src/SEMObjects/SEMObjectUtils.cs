@@ -190,28 +190,28 @@ namespace GarveRel.SEMObjects
 
         /// <summary>
         /// A string hash that does not depend on the runtime, so stored values stay valid between
-        /// runs. Even positions feed num2 and odd positions feed num3, and the loop stops at a NUL
+        /// runs. Even positions feed evenHash and odd positions feed oddHash, and the loop stops at a NUL
         /// character. A null value throws.
         /// </summary>
         public static int GetConstantHashCode(string value)
         {
             int index = 0;
-            int num2 = 0x1505;
-            int num3 = num2;
+            int evenHash = 0x1505;
+            int oddHash = evenHash;
             while (index < value.Length)
             {
                 char ch = value[index];
                 // The shift binds before the plus, and the plus before the XOR, so this is
-                // (num2*33) XOR ch; arithmetic wraps on overflow.
-                num2 = (num2 << 5) + num2 ^ ch;
+                // (evenHash*33) XOR ch; arithmetic wraps on overflow.
+                evenHash = (evenHash << 5) + evenHash ^ ch;
                 if ((index == (value.Length - 1)) || (value[index + 1] == '\0'))
                 {
                     break;
                 }
-                num3 = ((num3 << 5) + num3) ^ value[index + 1];
+                oddHash = ((oddHash << 5) + oddHash) ^ value[index + 1];
                 index += 2;
             }
-            return (num2 + (num3 * 0x5d588b65));
+            return (evenHash + (oddHash * 0x5d588b65));
         }
 
         /// <summary>
@@ -220,8 +220,8 @@ namespace GarveRel.SEMObjects
         /// </summary>
         public static long GetLargeLongHashCode(string value)
         {
-            long num = GetConstantHashCode(value);
-            return (0xfffffffeL + num);
+            long hash = GetConstantHashCode(value);
+            return (0xfffffffeL + hash);
         }
 
         public static PropertyInfo GetPropertyInfo<O>(O obj, string propertyName)
@@ -246,9 +246,9 @@ namespace GarveRel.SEMObjects
         public static void SetPropertyValue<O, T>(List<O> objs, string propertyName, T value)
         {
             PropertyInfo info = GetPropertyInfo(objs[0], propertyName);
-            foreach (O local in objs)
+            foreach (O item in objs)
             {
-                info.SetValue(local, value, null);
+                info.SetValue(item, value, null);
             }
         }
 
@@ -288,8 +288,7 @@ namespace GarveRel.SEMObjects
         /// </summary>
         public static string GetBeidouExcludeObjectTypeText(SEMObjectType objectType)
         {
-            SEMObjectType type = objectType;
-            switch (type)
+            switch (objectType)
             {
                 case SEMObjectType.SiteDel:
                     return "投放网络";
