@@ -213,7 +213,7 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
             }
 
             com.phoenix.v2.KRResult[] krResults;
-            if ((int)GarveRel.SEMObjects.SEMObjectDetailType.PhoenixAdGroup == (int)semobject.ObjectDetailType)
+            if (GarveRel.SEMObjects.SEMObjectDetailType.PhoenixAdGroup == semobject.ObjectDetailType)
             {
                 krResults = CommonUtil.DoFunctionCall(() =>
                     {
@@ -222,7 +222,7 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
                         return krService.getKRCustom(0L, false, 3, ConvertToSeedFilter(query.UserSeedFilter));
                     });
             }
-            else if ((int)GarveRel.SEMObjects.SEMObjectDetailType.REALTIMEUNIT == (int)semobject.ObjectDetailType)
+            else if (GarveRel.SEMObjects.SEMObjectDetailType.REALTIMEUNIT == semobject.ObjectDetailType)
             {
                 krResults = CommonUtil.DoFunctionCall(() =>
                     {
