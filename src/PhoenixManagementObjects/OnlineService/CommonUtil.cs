@@ -271,15 +271,15 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
                     item.Parent = parent;
                     item.LocalStatus = SEMObjectStatus.Original;
                     item.Status = MaterialStatusEngine.ConvertKeywordStatusApiValue2Code(item.Status.ToString());
-                    int? value;
-                    if (qualityDic.TryGetValue(item.ID, out value))
+                    int? quality;
+                    if (qualityDic.TryGetValue(item.ID, out quality))
                     {
-                        item.Quality = value;
+                        item.Quality = quality;
                     }
-                    int? value2;
-                    if (mobileQualityDic.TryGetValue(item.ID, out value2))
+                    int? mobileQuality;
+                    if (mobileQualityDic.TryGetValue(item.ID, out mobileQuality))
                     {
-                        item.MobileQuality = value2;
+                        item.MobileQuality = mobileQuality;
                     }
                     list.Add(item);
                 }
@@ -351,15 +351,15 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
                         order.Blob = PhoenixOrderItem.CreateBlob(results[i]);
                     order.LocalStatus = SEMObjectStatus.Original;
                     order.Status = MaterialStatusEngine.ConvertKeywordStatusApiValue2Code(order.Status.ToString());
-                    int? value;
-                    if (qualityDic.TryGetValue(order.ID, out value))
+                    int? quality;
+                    if (qualityDic.TryGetValue(order.ID, out quality))
                     {
-                        order.Quality = value;
+                        order.Quality = quality;
                     }
-                    int? value2;
-                    if (mobileQualityDic.TryGetValue(order.ID, out value2))
+                    int? mobileQuality;
+                    if (mobileQualityDic.TryGetValue(order.ID, out mobileQuality))
                     {
-                        order.MobileQuality = value2;
+                        order.MobileQuality = mobileQuality;
                     }
                     innerlist.Add(order);
                 }
