@@ -70,16 +70,16 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService {
                     if (!error.code.ToString().StartsWith(NewsErrorCodePrefix)) return null;
 
                     string position = string.Empty; 
-                    int i1,i2, newsIndex = -1;
-                    i1 = i2 = 0;
+                    int prefixIndex,bracketIndex, newsIndex = -1;
+                    prefixIndex = bracketIndex = 0;
                     // For a position like "req.newsInfos[3]" this takes "3" as the index; a
                     // missing bracket or a non-number leaves -1 and only the message is logged.
-                    i1 = error.position.LastIndexOf("newsInfos[");
-                    if (i1 != -1) {
-                        position = error.position.Substring(i1 + "newsInfos[".Length);
-                        i2 = position.IndexOf(']');
-                        if (i2 != -1) {
-                            position = position.Substring(0, i2);
+                    prefixIndex = error.position.LastIndexOf("newsInfos[");
+                    if (prefixIndex != -1) {
+                        position = error.position.Substring(prefixIndex + "newsInfos[".Length);
+                        bracketIndex = position.IndexOf(']');
+                        if (bracketIndex != -1) {
+                            position = position.Substring(0, bracketIndex);
                             if (!int.TryParse(position, out newsIndex)) {
                                 newsIndex = -1;
                             }
