@@ -32,25 +32,25 @@ namespace GarveRel.SEMObjects
             {
                 // Split on CRLF; code and content get one slot per line, and lines without a
                 // marker keep 0 or null.
-                string[] strArray = message.Split(new string[] { "\r\n" }, StringSplitOptions.None);
-                this.code = new int[strArray.Length];
-                this.content = new string[strArray.Length];
-                for (int i = 0; i < strArray.Length; i++)
+                string[] lines = message.Split(new string[] { "\r\n" }, StringSplitOptions.None);
+                this.code = new int[lines.Length];
+                this.content = new string[lines.Length];
+                for (int i = 0; i < lines.Length; i++)
                 {
-                    if (strArray[i].Contains(ERROR_CODE))
+                    if (lines[i].Contains(ERROR_CODE))
                     {
-                        int index = strArray[i].IndexOf(ERROR_CODE);
+                        int codeIndex = lines[i].IndexOf(ERROR_CODE);
                         // Digits before the _code marker are parsed; a line whose start is not an
                         // integer keeps 0.
-                        int.TryParse(strArray[i].Substring(0, index), out this.code[i]);
+                        int.TryParse(lines[i].Substring(0, codeIndex), out this.code[i]);
                     }
-                    if (strArray[i].Contains(ERROR_CONTENT))
+                    if (lines[i].Contains(ERROR_CONTENT))
                     {
-                        int num3 = strArray[i].IndexOf(ERROR_CONTENT);
+                        int contentIndex = lines[i].IndexOf(ERROR_CONTENT);
                         // Skips 8 characters past the start of the _content marker, which is one
                         // character more than the marker itself, so the character right after it
                         // is also dropped.
-                        this.content[i] = strArray[i].Substring(num3 + 8);
+                        this.content[i] = lines[i].Substring(contentIndex + 8);
                     }
                 }
             }
