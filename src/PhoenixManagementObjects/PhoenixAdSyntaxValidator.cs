@@ -82,19 +82,19 @@ namespace GarveRel.PhoenixManagementObjects
 			        // The length of 1 to 50 is measured after removing wildcards and line-break
 			        // marks, and the line-break check receives the raw text. The same pattern
 			        // applies to Description1 with a limit of 80.
-			        var s = propertyValue.ToString();
+			        var title = propertyValue.ToString();
 			        result = PhoenixObjectValidationUtility.ParallelValidation(
-			            SEMObjectValidationUtility.SimpleValidateTextFieldContainsCN(semComponent, propertyName, PhoenixSyntaxUtility.TrimWildcardAndEnter(s), 1, 50),
-			            PhoenixObjectValidationUtility.ValidationEnterChar(semComponent, propertyName, s, 28),
-			            PhoenixObjectValidationUtility.ValidationEmptyWildcard(semComponent, propertyName, s)
+			            SEMObjectValidationUtility.SimpleValidateTextFieldContainsCN(semComponent, propertyName, PhoenixSyntaxUtility.TrimWildcardAndEnter(title), 1, 50),
+			            PhoenixObjectValidationUtility.ValidationEnterChar(semComponent, propertyName, title, 28),
+			            PhoenixObjectValidationUtility.ValidationEmptyWildcard(semComponent, propertyName, title)
 					);
 			        break;
                 case "Description1":
-                    var s1 = propertyValue.ToString();
+                    var description1 = propertyValue.ToString();
                     result = PhoenixObjectValidationUtility.ParallelValidation(
-                        SEMObjectValidationUtility.SimpleValidateTextFieldContainsCN(semComponent, propertyName, PhoenixSyntaxUtility.TrimWildcardAndEnter(s1), 1, 80),
-                        PhoenixObjectValidationUtility.ValidationEnterChar(semComponent, propertyName, s1, 40),
-                        PhoenixObjectValidationUtility.ValidationEmptyWildcard(semComponent, propertyName, s1)
+                        SEMObjectValidationUtility.SimpleValidateTextFieldContainsCN(semComponent, propertyName, PhoenixSyntaxUtility.TrimWildcardAndEnter(description1), 1, 80),
+                        PhoenixObjectValidationUtility.ValidationEnterChar(semComponent, propertyName, description1, 40),
+                        PhoenixObjectValidationUtility.ValidationEmptyWildcard(semComponent, propertyName, description1)
                     );
                     break;
                 case "Description2":
