@@ -29,15 +29,15 @@ namespace GarveRel.PhoenixManagementObjects
         {
             result = null;
             PhoenixAccount account = semComponent as PhoenixAccount;
-            IEnumerable<SEMObjectValidationResult> result2;
+            IEnumerable<SEMObjectValidationResult> budgetResults;
             List<SEMObjectValidationResult> results = new List<SEMObjectValidationResult>(10);
 
             // Unchanged accounts skip every check, including the campaign count.
             if (SEMObjectStatus.Original == account.LocalStatus)
                 return true;
 
-            if (!this.TryValidate(semComponent, "Budget", account.Budget, out result2))
-                results.AddRange(result2);
+            if (!this.TryValidate(semComponent, "Budget", account.Budget, out budgetResults))
+                results.AddRange(budgetResults);
            
             // Counts campaigns that are neither deleted on the server nor both new and locally
             // deleted; more than 100 is an error.
