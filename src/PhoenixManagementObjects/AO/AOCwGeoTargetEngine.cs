@@ -67,17 +67,17 @@ namespace GarveRel.PhoenixManagementObjects.AO
             // missing, the old list stays until the culture changes again.
             _currentCultureInfo = CultureChanger.CurrentCultureInfo; 
             GeoTargetEngine gte = GeoTargetEngine.Instance;
-            var gts1 = gte.GeoTargets.Where(x => x.Code == "c0").ToList();
-            var gts2 = gte.GeoTargets.Where(x => x.Code == "c1").ToList();
+            var continentNodes = gte.GeoTargets.Where(x => x.Code == "c0").ToList();
+            var countryNodes = gte.GeoTargets.Where(x => x.Code == "c1").ToList();
             // Rebuilds only when exactly one "c0" and one "c1" node exist. Otherwise the previous
             // list is kept.
-            if (gts1 != null && gts1.Count == 1 && gts2 != null && gts2.Count == 1)
+            if (continentNodes != null && continentNodes.Count == 1 && countryNodes != null && countryNodes.Count == 1)
             {
                 _geoTargets.Clear();
-                var continent = ConvertToAoGt(gts1.First());
+                var continent = ConvertToAoGt(continentNodes.First());
                 // Continents become top-level entries, and all countries sit under one added node.
                 _geoTargets.AddRange(continent.Children); 
-                var countries =ConvertToAoGt(gts2.First());
+                var countries =ConvertToAoGt(countryNodes.First());
                 _geoTargets.Add(countries); 
             }
         }
