@@ -95,13 +95,13 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
         {
             List<PhoenixCampaign> objList = objects.Cast<PhoenixCampaign>().ToList();
 
-            List<SEMObjectBase> objList1 = new List<SEMObjectBase>(objects);
-            // objList1 holds the same objects as objList. It is used as the SEMObjectBase view for
+            List<SEMObjectBase> semObjects = new List<SEMObjectBase>(objects);
+            // semObjects holds the same objects as objList. It is used as the SEMObjectBase view for
             // the error helpers and the failure map.
-            Dictionary<SEMObjectBase, string> failedObjects = new Dictionary<SEMObjectBase, string>(objList1.Count);
+            Dictionary<SEMObjectBase, string> failedObjects = new Dictionary<SEMObjectBase, string>(semObjects.Count);
             StringBuilder sb = new StringBuilder(1024);
 
-            List<long> newObjectIds = new List<long>(objList1.Count);
+            List<long> newObjectIds = new List<long>(semObjects.Count);
             int startIdx = 0;
             objList.ForEach(o =>
             {
@@ -155,14 +155,14 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
                     CommonUtil.DoProcedureCall(theCall);
 
                     // startIdx lets the helper map per-item errors in the response header onto the
-                    // matching objects of this batch in objList1.
-                    ErrorUtil.CollectErrorMessage(this.service.ResHeaderValue, failedObjects, sb, objList1, startIdx);
+                    // matching objects of this batch in semObjects.
+                    ErrorUtil.CollectErrorMessage(this.service.ResHeaderValue, failedObjects, sb, semObjects, startIdx);
 
                     long[] newIds = null;
                     if (plan != null)
                     {
                         newIds = plan.Select(x => x.campaignId).ToArray();
-                        ErrorUtil.AnalyzeCreateObjectsResults(newIds, failedObjects, sb, objList1, startIdx);
+                        ErrorUtil.AnalyzeCreateObjectsResults(newIds, failedObjects, sb, semObjects, startIdx);
                     }
 
                     if (newIds != null)
@@ -179,7 +179,7 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
                     // code makes int.Parse throw out of this catch block.
                     sb.Append("\r\n").Append(ErrorUtil.GetErrorMessage(int.Parse(ex.Code.Name), string.Empty));
                     // A transport or fault error fails every object in the current batch.
-                    foreach (SEMObjectBase obj in objList1.GetRange(startIdx, end - startIdx))
+                    foreach (SEMObjectBase obj in semObjects.GetRange(startIdx, end - startIdx))
                     {
                         // Dictionary.Add throws if an object is already present, for example one
                         // already recorded by CollectErrorMessage for this batch.
@@ -190,7 +190,7 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
                 {
                     ExceptionHandler.LogError(ex);
                     sb.Append("\r\n").Append(ErrorUtil.GetErrorMessage(-1, ex.Message));
-                    foreach (SEMObjectBase obj in objList1.GetRange(startIdx, end - startIdx))
+                    foreach (SEMObjectBase obj in semObjects.GetRange(startIdx, end - startIdx))
                     {
                         failedObjects.Add(obj, ErrorUtil.GetErrorMessage(-1, ex.Message));
                     }
