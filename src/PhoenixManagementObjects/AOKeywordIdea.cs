@@ -15,7 +15,7 @@ namespace GarveRel.PhoenixManagementObjects
             get
             {
                 if (base.ID == 107)
-                    return string.Format(AOIdeaDisplayMappings.Instance.GetIdeaDisplayText(base.ID), (int)base.DataItems.GroupBy(x => (string)x.Properties["planname"]).Count());
+                    return string.Format(AOIdeaDisplayMappings.Instance.GetIdeaDisplayText(base.ID), base.DataItems.GroupBy(x => (string)x.Properties["planname"]).Count());
                 if (base.ID == 109)
                     return string.Format(AOIdeaDisplayMappings.Instance.GetIdeaDisplayText(base.ID), base.DataItems.GroupBy(x => (string)x.Properties["unitname"]).Count());
                 if (base.ID == 303)

@@ -72,8 +72,8 @@ namespace GarveRel.PhoenixManagementObjects
                 // data.
                 _schedule = Array.ConvertAll<ScheduleType, ScheduleTypeSchedule>(plan.schedule, (st) => new ScheduleTypeSchedule()
                 {
-                    endTime = (int)st.endHour,
-                    startTime = (int)st.startHour,
+                    endTime = st.endHour,
+                    startTime = st.startHour,
                     weekDay = (ScheduleTypeScheduleWeekDay)st.weekDay
                 });
             }

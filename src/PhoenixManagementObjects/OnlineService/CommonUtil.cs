@@ -721,9 +721,9 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
 
                 schedule = new com.phoenix.v2.ScheduleTypeSchedule[1];
                 schedule[0] = new com.phoenix.v2.ScheduleTypeSchedule();
-                schedule[0].weekDay = (com.phoenix.v2.ScheduleTypeScheduleWeekDay)(int)ts.weekDay;
-                schedule[0].endTime = (int)ts.endHour;
-                schedule[0].startTime = (int)ts.startHour;
+                schedule[0].weekDay = (com.phoenix.v2.ScheduleTypeScheduleWeekDay)ts.weekDay;
+                schedule[0].endTime = ts.endHour;
+                schedule[0].startTime = ts.startHour;
             }
 
             return schedule;
