@@ -82,7 +82,7 @@ namespace GarveRel.SEMObjects
         /// </summary>
         public static string GetDBXml(object myObj, bool encodingAsAttribute)
         {
-            string str = null;
+            string text = null;
             if (myObj == null)
             {
                 return "null";
@@ -102,7 +102,7 @@ namespace GarveRel.SEMObjects
             else if (myObj.GetType() == typeof(DateTime))
             {
                 // Millisecond precision with a fixed pattern, for example 2020-01-02T03:04:05.678.
-                str = Convert.ToDateTime(myObj).ToString("yyyy-MM-ddTHH:mm:ss.fff");
+                text = Convert.ToDateTime(myObj).ToString("yyyy-MM-ddTHH:mm:ss.fff");
             }
             else if (myObj.GetType().IsClass && (myObj is string == false))
             {
@@ -110,8 +110,8 @@ namespace GarveRel.SEMObjects
                 // empty array yields null.
                 if (myObj.GetType() == typeof(string[]))
                 {
-                    var objArray = myObj as string[];
-                    str = ObjectListUtility.ConvertListToString<string>(objArray, '\a');
+                    var strings = myObj as string[];
+                    text = ObjectListUtility.ConvertListToString<string>(strings, '\a');
                 }
                 else
                 {
@@ -119,25 +119,25 @@ namespace GarveRel.SEMObjects
                     using (StringWriter writer = new StringWriter())
                     {
                         serializer.Serialize(writer, myObj);
-                        str = writer.ToString();
+                        text = writer.ToString();
                     }
                 }
             }
             else
             {
-                str = myObj.ToString();
+                text = myObj.ToString();
             }
-            if (str != null)
+            if (text != null)
             {
                 // Single quotes are doubled so the value stays inside its quotes, and @ is doubled
                 // as well; for example it's becomes 'it''s'.
-                str = "'" + str.Replace("'", "''").Replace("@", "@@") + "'";
+                text = "'" + text.Replace("'", "''").Replace("@", "@@") + "'";
             }
             else
             {
-                str = "null";
+                text = "null";
             }
-            return str;
+            return text;
         }
 
         public static T GetObjectFromXml<T>(this string xml) where T : class
