@@ -687,18 +687,18 @@ namespace GarveRel.PhoenixManagementObjects
                                   var selectCampValueStatus = campaignChangedValueStatus.Where(x => x.campaignId == campId);
                                   if ((selectCampValueStatus != null) && (selectCampValueStatus.Count() > 0))
                                   {
-                                      foreach (var campp in selectCampValueStatus)
+                                      foreach (var campaignChange in selectCampValueStatus)
                                       {
                                               lock (this)
                                               {
-                                                  changedCampainIdStartTimelist.Add(campp, lastdownTime.Value);
-                                                  // Only operator codes from ADD through 3 count as
+                                                  changedCampainIdStartTimelist.Add(campaignChange, lastdownTime.Value);
+                                                  // Only operator codes from ADD through CampaignUpdated count as
                                                   // campaign-level changes. Child-level codes are kept
                                                   // in changedCampainIdStartTimelist for the adgroup,
                                                   // item and new-creative passes below.
-                                                  if (campp.@operator >= (int)ChangedCampaignStatus.operationTypes.ADD && campp.@operator <= 3)
+                                                  if (campaignChange.@operator >= (int)ChangedCampaignStatus.operationTypes.ADD && campaignChange.@operator <= (int)ChangedIdOperatorType.CampaignUpdated)
                                                   {
-                                                      changedCampaignIdTmplist.Add(campp);
+                                                      changedCampaignIdTmplist.Add(campaignChange);
                                                   }
                                               }
                                        }
@@ -743,45 +743,45 @@ namespace GarveRel.PhoenixManagementObjects
 
                 // Picks the changes whose operator falls in the adgroup range, ADGROUP through
                 // ADGROUPPLUSMETHOD, for campaigns that still exist.
-                var item = changedCampainIdStartTimelist.Where(x => (!deleteCampaignIDs.Contains(x.Key.campaignId)) &&( x.Key.@operator >=(int)ChangedCampaignStatus.operationTypes.ADGROUP && x.Key.@operator <=(int)ChangedCampaignStatus.operationTypes.ADGROUPPLUSMETHOD));
-                if (item.Count() > 0)
+                var adgroupRangeChanges = changedCampainIdStartTimelist.Where(x => (!deleteCampaignIDs.Contains(x.Key.campaignId)) &&( x.Key.@operator >=(int)ChangedCampaignStatus.operationTypes.ADGROUP && x.Key.@operator <=(int)ChangedCampaignStatus.operationTypes.ADGROUPPLUSMETHOD));
+                if (adgroupRangeChanges.Count() > 0)
                 {
-                    List<long> tmpCampaignIDs = new List<long>();
-                    var listtmp = new List<KeyValuePair<ChangedCampaignIdType, DateTime?>>();
-                    foreach (var li in item)
+                    List<long> seenCampaignIds = new List<long>();
+                    var firstChangePerCampaign = new List<KeyValuePair<ChangedCampaignIdType, DateTime?>>();
+                    foreach (var change in adgroupRangeChanges)
                     {
-                        if (li.Value.HasValue)
+                        if (change.Value.HasValue)
                         {
                             // Keeps one entry per campaign, the first one seen, so a campaign with
                             // several adgroup-range codes is queried once.
-                            if (!tmpCampaignIDs.Contains(li.Key.campaignId))
+                            if (!seenCampaignIds.Contains(change.Key.campaignId))
                             {
-                                tmpCampaignIDs.Add(li.Key.campaignId);
-                                listtmp.Add(li);
+                                seenCampaignIds.Add(change.Key.campaignId);
+                                firstChangePerCampaign.Add(change);
                             }
                         }
                     }
                     // Regroups campaigns by start time, so each distinct time makes one
                     // GetChangedAdgroupIDs call covering all of its campaigns.
-                    foreach (var li in listtmp)
+                    foreach (var change in firstChangePerCampaign)
                     {
-                        if (li.Value.HasValue)
+                        if (change.Value.HasValue)
                         {
-                            if (!lastDownloadDateAdgroupList.Keys.Contains(li.Value))
+                            if (!lastDownloadDateAdgroupList.Keys.Contains(change.Value))
                             {
-                                List<ChangedCampaignIdType> templist = new List<ChangedCampaignIdType>();
-                                templist.Add(li.Key);
-                                lastDownloadDateAdgroupList.Add(li.Value, templist);
+                                List<ChangedCampaignIdType> campaignsAtTime = new List<ChangedCampaignIdType>();
+                                campaignsAtTime.Add(change.Key);
+                                lastDownloadDateAdgroupList.Add(change.Value, campaignsAtTime);
                             }
                             else
                             {
-                                lastDownloadDateAdgroupList[li.Value].Add(li.Key);
+                                lastDownloadDateAdgroupList[change.Value].Add(change.Key);
                             }
                         }
                     }
-                    foreach (var timev in lastDownloadDateAdgroupList.Keys)
+                    foreach (var startTime in lastDownloadDateAdgroupList.Keys)
                     {
-                        if (!timev.HasValue)
+                        if (!startTime.HasValue)
                         {
                             LogUtil.Warn("How it possible GetChangedAdGroupID--zk trace");
                             continue;
@@ -825,50 +825,50 @@ namespace GarveRel.PhoenixManagementObjects
                              }
                          };
 
-                        new Thread(pts).Start(timev);
+                        new Thread(pts).Start(startTime);
                     }
                    
                 }
   
 
                 //get creative and keyword
-                var itemc = changedCampainIdStartTimelist.Where(x => (!deleteCampaignIDs.Contains(x.Key.campaignId)) && x.Key.@operator >= (int)ChangedCampaignStatus.operationTypes.CREATIVE && x.Key.@operator <= (int)ChangedCampaignStatus.operationTypes.KEYWORDSADD);
-                if (itemc.Count() > 0)
+                var itemRangeChanges = changedCampainIdStartTimelist.Where(x => (!deleteCampaignIDs.Contains(x.Key.campaignId)) && x.Key.@operator >= (int)ChangedCampaignStatus.operationTypes.CREATIVE && x.Key.@operator <= (int)ChangedCampaignStatus.operationTypes.KEYWORDSADD);
+                if (itemRangeChanges.Count() > 0)
                 {
-                    List<long> tmpCampaignIDs = new List<long>();
-                    var listtmp = new List<KeyValuePair<ChangedCampaignIdType, DateTime?>>();
-                    foreach (var li in itemc)
+                    List<long> seenCampaignIds = new List<long>();
+                    var firstChangePerCampaign = new List<KeyValuePair<ChangedCampaignIdType, DateTime?>>();
+                    foreach (var change in itemRangeChanges)
                     {
-                        if (li.Value.HasValue)
+                        if (change.Value.HasValue)
                         {
-                            if (!tmpCampaignIDs.Contains(li.Key.campaignId))
+                            if (!seenCampaignIds.Contains(change.Key.campaignId))
                             {
-                                tmpCampaignIDs.Add(li.Key.campaignId);
-                                listtmp.Add(li);
+                                seenCampaignIds.Add(change.Key.campaignId);
+                                firstChangePerCampaign.Add(change);
                             }
                         }
                     }
 
-                    foreach (var li in listtmp)
+                    foreach (var change in firstChangePerCampaign)
                     {
-                        if (li.Value.HasValue)
+                        if (change.Value.HasValue)
                         {
-                            if (!lastDownloadDateItemList.Keys.Contains(li.Value))
+                            if (!lastDownloadDateItemList.Keys.Contains(change.Value))
                             {
-                                List<ChangedCampaignIdType> templist = new List<ChangedCampaignIdType>();
-                                templist.Add(li.Key);
-                                lastDownloadDateItemList.Add(li.Value, templist);
+                                List<ChangedCampaignIdType> campaignsAtTime = new List<ChangedCampaignIdType>();
+                                campaignsAtTime.Add(change.Key);
+                                lastDownloadDateItemList.Add(change.Value, campaignsAtTime);
                             }
                             else
                             {
-                                lastDownloadDateItemList[li.Value].Add(li.Key);
+                                lastDownloadDateItemList[change.Value].Add(change.Key);
                             }
                         }
                     }
 
-                    foreach (var timev in lastDownloadDateItemList.Keys)
+                    foreach (var startTime in lastDownloadDateItemList.Keys)
                     {
-                        if (!timev.HasValue)
+                        if (!startTime.HasValue)
                         {
                             LogUtil.Warn("How it possible GetChangedItemID--zk trace");
                             continue;
@@ -916,49 +916,49 @@ namespace GarveRel.PhoenixManagementObjects
                             }
                         };
 
-                        new Thread(pts).Start(timev);
+                        new Thread(pts).Start(startTime);
                     }
                 }
 
                 // Picks the changes whose operator falls in the new-creative range, NEWCREATIVE
                 // through NEWCREATIVEPLUSNEWCREATIVE. These results feed the sublink ad list.
-                var itemne = changedCampainIdStartTimelist.Where(x => (!deleteCampaignIDs.Contains(x.Key.campaignId)) && x.Key.@operator >= (int)ChangedCampaignStatus.operationTypes.NEWCREATIVE && x.Key.@operator <= (int)ChangedCampaignStatus.operationTypes.NEWCREATIVEPLUSNEWCREATIVE);
-                if (itemne.Count() > 0)
+                var newCreativeRangeChanges = changedCampainIdStartTimelist.Where(x => (!deleteCampaignIDs.Contains(x.Key.campaignId)) && x.Key.@operator >= (int)ChangedCampaignStatus.operationTypes.NEWCREATIVE && x.Key.@operator <= (int)ChangedCampaignStatus.operationTypes.NEWCREATIVEPLUSNEWCREATIVE);
+                if (newCreativeRangeChanges.Count() > 0)
                 {
-                    List<long> tmpCampaignIDs = new List<long>();
-                    var listtmp = new List<KeyValuePair<ChangedCampaignIdType, DateTime?>>();
-                    foreach (var li in itemne)
+                    List<long> seenCampaignIds = new List<long>();
+                    var firstChangePerCampaign = new List<KeyValuePair<ChangedCampaignIdType, DateTime?>>();
+                    foreach (var change in newCreativeRangeChanges)
                     {
-                        if (li.Value.HasValue)
+                        if (change.Value.HasValue)
                         {
-                            if (!tmpCampaignIDs.Contains(li.Key.campaignId))
+                            if (!seenCampaignIds.Contains(change.Key.campaignId))
                             {
-                                tmpCampaignIDs.Add(li.Key.campaignId);
-                                listtmp.Add(li);
+                                seenCampaignIds.Add(change.Key.campaignId);
+                                firstChangePerCampaign.Add(change);
                             }
                         }
                     }
 
-                    foreach (var li in listtmp)
+                    foreach (var change in firstChangePerCampaign)
                     {
-                        if (li.Value.HasValue)
+                        if (change.Value.HasValue)
                         {
-                            if (!lastDownloadDateNewCreativeList.Keys.Contains(li.Value))
+                            if (!lastDownloadDateNewCreativeList.Keys.Contains(change.Value))
                             {
-                                List<ChangedCampaignIdType> templist = new List<ChangedCampaignIdType>();
-                                templist.Add(li.Key);
-                                lastDownloadDateNewCreativeList.Add(li.Value, templist);
+                                List<ChangedCampaignIdType> campaignsAtTime = new List<ChangedCampaignIdType>();
+                                campaignsAtTime.Add(change.Key);
+                                lastDownloadDateNewCreativeList.Add(change.Value, campaignsAtTime);
                             }
                             else
                             {
-                                lastDownloadDateNewCreativeList[li.Value].Add(li.Key);
+                                lastDownloadDateNewCreativeList[change.Value].Add(change.Key);
                             }
                         }
                     }
 
-                    foreach (var timev in lastDownloadDateNewCreativeList.Keys)
+                    foreach (var startTime in lastDownloadDateNewCreativeList.Keys)
                     {
-                        if (!timev.HasValue)
+                        if (!startTime.HasValue)
                         {
                             LogUtil.Warn("How it possible GetChangedNewCreativeID");
                             continue;
@@ -999,7 +999,7 @@ namespace GarveRel.PhoenixManagementObjects
                             }
                         };
 
-                        new Thread(pts).Start(timev);
+                        new Thread(pts).Start(startTime);
                     }
                 }
 
@@ -1073,12 +1073,12 @@ namespace GarveRel.PhoenixManagementObjects
                         // Throws InvalidOperationException if the service returns a null end time.
                         accountEndTime = service.GetChangedCampaignIDs(account.LastDownloadDate.Value, ref campaignChangedValueStatus, false).Value;
                         changedCampainsByAccount = new KeyValuePair<ChangedCampaignIdType[], DateTime?>(campaignChangedValueStatus, accountEndTime);
-                        var itemstatus = campaignChangedValueStatus.Where(x => x.@operator == (int)ChangedCampaignStatus.operationTypes.ADD);
-                        foreach (var addcampain in itemstatus)
+                        var addedCampaigns = campaignChangedValueStatus.Where(x => x.@operator == (int)ChangedCampaignStatus.operationTypes.ADD);
+                        foreach (var addedCampaign in addedCampaigns)
                         {
-                            if (!campaignLastDownloadDateList.ContainsKey(addcampain.campaignId))
+                            if (!campaignLastDownloadDateList.ContainsKey(addedCampaign.campaignId))
                             {
-                                campaignLastDownloadDateList.Add(addcampain.campaignId, account.LastDownloadDate);
+                                campaignLastDownloadDateList.Add(addedCampaign.campaignId, account.LastDownloadDate);
                             }
                         }
                     }
@@ -1088,16 +1088,16 @@ namespace GarveRel.PhoenixManagementObjects
                 // changed-campaign query. For example, {1:T1, 2:T2, 3:T1} becomes {T1:[1,3],
                 // T2:[2]}. A null start time is a valid key here, but the download loop returns
                 // early for it.
-                foreach (var tt in campaignLastDownloadDateList)
+                foreach (var campaignStartTime in campaignLastDownloadDateList)
                 {
-                    if (!lastDownloadDateCampaignIDList.Keys.Contains(tt.Value))
+                    if (!lastDownloadDateCampaignIDList.Keys.Contains(campaignStartTime.Value))
                     {
 
-                        lastDownloadDateCampaignIDList.Add(tt.Value, new List<long>() { tt.Key });
+                        lastDownloadDateCampaignIDList.Add(campaignStartTime.Value, new List<long>() { campaignStartTime.Key });
                     }
                     else
                     {
-                        lastDownloadDateCampaignIDList[tt.Value].Add(tt.Key);
+                        lastDownloadDateCampaignIDList[campaignStartTime.Value].Add(campaignStartTime.Key);
                     }
                 }
 
