@@ -70,13 +70,13 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
                 // parent campaign.
                 ErrorUtil.CheckResHeaderAndThrow(new SEMObjectBase[] { parent }, service.ResHeaderValue);
 
-                IEnumerable<SEMObjectBase> ret = null;
+                IEnumerable<SEMObjectBase> adGroups = null;
 
                 if ((null != resCampaignAdgroups) && resCampaignAdgroups.Count() > 0)
                 {
                     // Only one campaign id was sent, so only the first entry of the response is
                     // read.
-                    ret = CommonUtil.ConvertAdGroups(parent, resCampaignAdgroups[0].adgroupTypes).Cast<SEMObjectBase>();
+                    adGroups = CommonUtil.ConvertAdGroups(parent, resCampaignAdgroups[0].adgroupTypes).Cast<SEMObjectBase>();
                 }
                 else
                 {
@@ -87,17 +87,17 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
 
                 if (null == changedItems)
                 {
-                    return ret;
+                    return adGroups;
                 }
 
-                foreach (SEMObjectBase obj in ret)
+                foreach (SEMObjectBase obj in adGroups)
                 {
                     // Dictionary.Add throws if an ad group id is already in AdgroupItems, so one
                     // id can be recorded only once per change set.
                     changedItems.AdgroupItems.Add(obj.ID, SEMObjectServerStatus.New);
                     obj.ServerStatus = SEMObjectServerStatus.New;
                 }
-                return ret;
+                return adGroups;
             }
             return GetObjectsByIds(changedItems, parent, idToQuery);
         }
@@ -168,11 +168,11 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
                     // The SOAP fault code name is parsed as an integer error code. If it is not
                     // numeric, int.Parse throws out of the catch and ends the whole call.
                     errMessage.Append("\r\n").Append(ErrorUtil.GetErrorMessage(int.Parse(ex.Code.Name), string.Empty));
-                    foreach (SEMObjectBase t in allObjects.GetRange(i, end - i))
+                    foreach (SEMObjectBase batchObject in allObjects.GetRange(i, end - i))
                     {
                         // Every object in the failed batch is marked. Dictionary.Add throws if an
                         // object is already in failed.
-                        failed.Add(t, ErrorUtil.GetErrorMessage(int.Parse(ex.Code.Name), string.Empty));
+                        failed.Add(batchObject, ErrorUtil.GetErrorMessage(int.Parse(ex.Code.Name), string.Empty));
                     }
                 }
                 catch (Exception ex)
@@ -180,9 +180,9 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
                     Shared.LogUtil.Info(allUnits[allUnits.Count - 1] == null ? "Test: [allUnits.Count - 1] == NULL" : "Test: [allUnits.Count - 1] != NULL");
                     Shared.ExceptionHandler.LogError(ex);
                     errMessage.Append("\r\n").Append(ErrorUtil.GetErrorMessage(-1, ex.Message));
-                    foreach (SEMObjectBase t in allObjects.GetRange(i, end - i))
+                    foreach (SEMObjectBase batchObject in allObjects.GetRange(i, end - i))
                     {
-                        failed.Add(t, ErrorUtil.GetErrorMessage(-1, ex.Message));
+                        failed.Add(batchObject, ErrorUtil.GetErrorMessage(-1, ex.Message));
                     }
                 }
             }
@@ -209,56 +209,56 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
             var failed = new Dictionary<SEMObjectBase, string>(allProgrammes.Count);
             var errMessage = new StringBuilder(1024);
 
-            var id2Obj = new List<AdgroupType>(allProgrammes.Count);
+            var batchAdgroups = new List<AdgroupType>(allProgrammes.Count);
 
             for (int i = 0; i < allProgrammes.Count; i += _batchMaxNumber)
             {
                 // One list is reused for every batch, so it must be cleared before each batch is
                 // filled.
-                id2Obj.Clear();
+                batchAdgroups.Clear();
 
                 int end = Math.Min(i + _batchMaxNumber, allProgrammes.Count);
                 for (int j = i; j < end; ++j)
                 {
-                    var ori = originalObjects[j] as PhoenixAdGroup;
-                    var obj = allProgrammes[j] as PhoenixAdGroup;
+                    var original = originalObjects[j] as PhoenixAdGroup;
+                    var changed = allProgrammes[j] as PhoenixAdGroup;
 
-                    var programme = new PhoenixAdGroup(obj.ID);
+                    var programme = new PhoenixAdGroup(changed.ID);
 
                     // A negative original id sends every field, not only the changed ones.
-                    if (ori.ID < 0 || ori.MaxPrice != obj.MaxPrice)
+                    if (original.ID < 0 || original.MaxPrice != changed.MaxPrice)
                     {
-                        programme.MaxPrice = obj.MaxPrice;
+                        programme.MaxPrice = changed.MaxPrice;
                     }
 
-                    if (ori.ID < 0 || ori.Pause != obj.Pause)
+                    if (original.ID < 0 || original.Pause != changed.Pause)
                     {
-                        programme.Pause = obj.Pause;
+                        programme.Pause = changed.Pause;
                     }
 
-                    if (ori.ID < 0 || ori.Name != obj.Name)
+                    if (original.ID < 0 || original.Name != changed.Name)
                     {
-                        programme.Name = obj.Name;
+                        programme.Name = changed.Name;
                     }
 
-                    if (ori.ID < 0 || !ObjectListUtility.CompareStringArrayWithOrder(ori.ExcludeWord, obj.ExcludeWord, true))
+                    if (original.ID < 0 || !ObjectListUtility.CompareStringArrayWithOrder(original.ExcludeWord, changed.ExcludeWord, true))
                     {
                         // Word lists that changed are passed through GetUpdateValueDollar before
                         // they are sent.
-                        programme.ExcludeWord = CommonUtil.GetUpdateValueDollar(obj.ExcludeWord);
+                        programme.ExcludeWord = CommonUtil.GetUpdateValueDollar(changed.ExcludeWord);
                     }
 
-                    if (ori.ID < 0 || !ObjectListUtility.CompareStringArrayWithOrder(ori.ExactNegativeWord, obj.ExactNegativeWord, true))
+                    if (original.ID < 0 || !ObjectListUtility.CompareStringArrayWithOrder(original.ExactNegativeWord, changed.ExactNegativeWord, true))
                     {
-                        programme.ExactNegativeWord = CommonUtil.GetUpdateValueDollar(obj.ExactNegativeWord);
+                        programme.ExactNegativeWord = CommonUtil.GetUpdateValueDollar(changed.ExactNegativeWord);
                     }
 
-                    id2Obj.Add(programme.NativeAdGroup);
+                    batchAdgroups.Add(programme.NativeAdGroup);
                 }
 
                 try
                 {
-                    AdgroupType[] adgroups = id2Obj.ToArray();
+                    AdgroupType[] adgroups = batchAdgroups.ToArray();
                     CommonUtil.DoProcedureCall(() =>
                                                {
                                                    var updateAdgroupRequest = new updateAdgroupRequest { adgroupTypes = adgroups };
@@ -273,18 +273,18 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
                 {
                     Shared.ExceptionHandler.LogError(ex);
                     errMessage.Append("\r\n").Append(ErrorUtil.GetErrorMessage(int.Parse(ex.Code.Name), string.Empty));
-                    foreach (SEMObjectBase t in allProgrammes.GetRange(i, end - i))
+                    foreach (SEMObjectBase batchObject in allProgrammes.GetRange(i, end - i))
                     {
-                        failed.Add(t, ErrorUtil.GetErrorMessage(int.Parse(ex.Code.Name), string.Empty));
+                        failed.Add(batchObject, ErrorUtil.GetErrorMessage(int.Parse(ex.Code.Name), string.Empty));
                     }
                 }
                 catch (Exception ex)
                 {
                     Shared.ExceptionHandler.LogError(ex);
                     errMessage.Append("\r\n").Append(ErrorUtil.GetErrorMessage(-1, ex.Message));
-                    foreach (SEMObjectBase t in allProgrammes.GetRange(i, end - i))
+                    foreach (SEMObjectBase batchObject in allProgrammes.GetRange(i, end - i))
                     {
-                        failed.Add(t, ErrorUtil.GetErrorMessage(-1, ex.Message));
+                        failed.Add(batchObject, ErrorUtil.GetErrorMessage(-1, ex.Message));
                     }
                 }
             }
@@ -330,18 +330,18 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
                 {
                     Shared.ExceptionHandler.LogError(e);
                     errMessage.Append("\r\n").Append(ErrorUtil.GetErrorMessage(int.Parse(e.Code.Name), string.Empty));
-                    foreach (SEMObjectBase t in objList.GetRange(startIdx, end - startIdx))
+                    foreach (SEMObjectBase batchObject in objList.GetRange(startIdx, end - startIdx))
                     {
-                        failed.Add(t, ErrorUtil.GetErrorMessage(int.Parse(e.Code.Name), string.Empty));
+                        failed.Add(batchObject, ErrorUtil.GetErrorMessage(int.Parse(e.Code.Name), string.Empty));
                     }
                 }
                 catch (Exception e)
                 {
                     Shared.ExceptionHandler.LogError(e);
                     errMessage.Append("\r\n").Append(ErrorUtil.GetErrorMessage(-1, e.Message));
-                    foreach (SEMObjectBase t in objList.GetRange(startIdx, end - startIdx))
+                    foreach (SEMObjectBase batchObject in objList.GetRange(startIdx, end - startIdx))
                     {
-                        failed.Add(t, ErrorUtil.GetErrorMessage(-1, e.Message));
+                        failed.Add(batchObject, ErrorUtil.GetErrorMessage(-1, e.Message));
                     }
                 }
 
