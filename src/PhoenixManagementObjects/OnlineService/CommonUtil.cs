@@ -866,18 +866,18 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
             {//简单认为客户端时钟是准确的
                 LocalMillSeconds = Convert.ToInt64(DateTime.UtcNow.Subtract(Epoch).TotalMilliseconds) + deltaTime;
             }
-            string t = "";
+            string token = "";
             try
             {
                 // If encryption throws, the error is logged and an empty token is returned instead
                 // of an exception.
-                t = Encrypter.Encrypt(LocalMillSeconds, rawToken, username);
+                token = Encrypter.Encrypt(LocalMillSeconds, rawToken, username);
             }
             catch (Exception ex)
             {
                 LogUtil.Error(ex.Message);
             }
-            return t;
+            return token;
         }
 
         /// <summary>
