@@ -321,10 +321,10 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
             int startIndex = 0;
             foreach (SEMObjectBase obj in semObjects)
             {
-                PhoenixOrderItem objT = obj as PhoenixOrderItem;
+                PhoenixOrderItem keyword = obj as PhoenixOrderItem;
                 // Every input must be a PhoenixOrderItem. Only keywords that are not active yet
                 // are sent; the others are neither returned nor reported.
-                if (!objT.IsActive)
+                if (!keyword.IsActive)
                 {
                     keywordIds.Add(obj.ID);
                     objList.Add(obj);
