@@ -467,7 +467,7 @@ public IEnumerable<SEMObjectBase> GetObjectsByIds(ChangedItemsForAccount changed
             {
 
                 // Get sublinkIds
-                var getTempIds = CommonUtil.DoFunctionCall(() =>
+                var groupSublinkIdLists = CommonUtil.DoFunctionCall(() =>
                 {
                     var response = service.DoRequest<GetSublinkIdByAdgroupIdRequest, GetSublinkIdByAdgroupIdResponse>("getSublinkIdByAdgroupId", new GetSublinkIdByAdgroupIdRequest() { adgroupIds = new long[] { parent.ID }, getTemp = 0, getTempSpecified = true });
                     if (response != null)
@@ -479,7 +479,7 @@ public IEnumerable<SEMObjectBase> GetObjectsByIds(ChangedItemsForAccount changed
                 ErrorUtil.CheckResHeaderAndThrow(objList, service.ResHeaderValue);
                 // The temporary versions can have a different set of IDs, so those IDs are fetched
                 // on their own.
-                var getTempIdsTemp = CommonUtil.DoFunctionCall(() =>
+                var tempGroupSublinkIdLists = CommonUtil.DoFunctionCall(() =>
                 {
                     var response = service.DoRequest<GetSublinkIdByAdgroupIdRequest, GetSublinkIdByAdgroupIdResponse>("getSublinkIdByAdgroupId", new GetSublinkIdByAdgroupIdRequest() { adgroupIds = new long[] { parent.ID }, getTemp = 1, getTempSpecified = true });
                     if (response != null)
@@ -493,15 +493,15 @@ public IEnumerable<SEMObjectBase> GetObjectsByIds(ChangedItemsForAccount changed
                 List<long> sublinkIds = new List<long>();
                 // The response can cover several ad groups. All their IDs are flattened into one
                 // list.
-                foreach (var i in getTempIds)
+                foreach (var groupIds in groupSublinkIdLists)
                 {
-                    sublinkIds.AddRange(i.sublinkIds);
+                    sublinkIds.AddRange(groupIds.sublinkIds);
                 }
 
                 List<long> sublinkIdsTemp = new List<long>();
-                foreach (var k in getTempIdsTemp)
+                foreach (var tempGroupIds in tempGroupSublinkIdLists)
                 {
-                    sublinkIdsTemp.AddRange(k.sublinkIds);
+                    sublinkIdsTemp.AddRange(tempGroupIds.sublinkIds);
                 }
                 var sublinks =
                     CommonUtil.DoFunctionCall(() =>
