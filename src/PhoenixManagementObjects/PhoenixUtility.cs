@@ -84,16 +84,16 @@ namespace GarveRel.PhoenixManagementObjects
                 return new[] { "0" };
             }
 
-            var dictFinal = new List<string>(target.Length);
+            var converted = new List<string>(target.Length);
             for (int i = 0; i < target.Length; i++)
             {
-                string existKey;
-                if (!string.IsNullOrEmpty(target[i]) && GeoTargetEngine.Instance.DictCode2ApiValue.TryGetValue(target[i], out existKey) && false == dictFinal.Contains(existKey))
+                string mapped;
+                if (!string.IsNullOrEmpty(target[i]) && GeoTargetEngine.Instance.DictCode2ApiValue.TryGetValue(target[i], out mapped) && false == converted.Contains(mapped))
                 {
-                    dictFinal.Add(existKey);
+                    converted.Add(mapped);
                 }
             }
-            return dictFinal.ToArray();
+            return converted.ToArray();
         }
 
         /// <summary>
@@ -107,7 +107,7 @@ namespace GarveRel.PhoenixManagementObjects
                 return null;
             }
 
-            var dictFinal = new List<string>(target.Length);
+            var converted = new List<string>(target.Length);
             var abroadCode = new List<string>();
             for (int i = 0; i < target.Length; i++)
             {
@@ -126,10 +126,10 @@ namespace GarveRel.PhoenixManagementObjects
                 }
                 else
                 {
-                    string existKey;
-                    if (GeoTargetEngine.Instance.DictApiValue2Code.TryGetValue(target[i], out existKey) && false == dictFinal.Contains(existKey))
+                    string mapped;
+                    if (GeoTargetEngine.Instance.DictApiValue2Code.TryGetValue(target[i], out mapped) && false == converted.Contains(mapped))
                     {
-                        dictFinal.Add(existKey);
+                        converted.Add(mapped);
                     }
                 }
             }
@@ -138,22 +138,22 @@ namespace GarveRel.PhoenixManagementObjects
             {
                 foreach (var value in abroadCode)
                 {
-                    if (false == dictFinal.Contains(value))
+                    if (false == converted.Contains(value))
                     {
-                        dictFinal.Add(value);
+                        converted.Add(value);
                     }
                 }
 
             }
 
             // A full set is reported as the single all-regions code rather than the list.
-            if (dictFinal.Count == TargetAllCount)
+            if (converted.Count == TargetAllCount)
             {
                 return new[] { GeoTargetEngine.Instance.DictApiValue2Code[TargetAll] };
             }
             else
             {
-                return dictFinal.ToArray();
+                return converted.ToArray();
             }
         }
         /// <summary>
@@ -166,20 +166,20 @@ namespace GarveRel.PhoenixManagementObjects
             {
                 return null;
             }
-            var dictFinal = new List<string>(target.Length);
+            var converted = new List<string>(target.Length);
             for (int i = 0; i < target.Length; i++)
             {
-                string existKey;
-                if (GeoTargetEngine.Instance.DictApiValue2Code.TryGetValue(target[i].ToString(), out existKey) && false == dictFinal.Contains(existKey))
+                string mapped;
+                if (GeoTargetEngine.Instance.DictApiValue2Code.TryGetValue(target[i].ToString(), out mapped) && false == converted.Contains(mapped))
                 {
-                    dictFinal.Add(existKey);
+                    converted.Add(mapped);
                 }
             }
-            if(dictFinal.Count == TargetAllCount)
+            if(converted.Count == TargetAllCount)
             {
                 return new[] { GeoTargetEngine.Instance.DictApiValue2Code[TargetAllV2] };
             }
-            return dictFinal.ToArray();
+            return converted.ToArray();
         }
 
         /// <summary>
@@ -193,19 +193,19 @@ namespace GarveRel.PhoenixManagementObjects
                 return null;
             }
 
-            var dictFinal = new List<int>(target.Length);
+            var converted = new List<int>(target.Length);
             for (int i = 0; i < target.Length; i++)
             {
-                string existKey;
-                int temp;
-                if (GeoTargetEngine.Instance.DictCode2ApiValue.TryGetValue(target[i], out existKey) &&
-                int.TryParse(existKey, out temp) &&
-                    false == dictFinal.Contains(temp))
+                string mapped;
+                int apiValue;
+                if (GeoTargetEngine.Instance.DictCode2ApiValue.TryGetValue(target[i], out mapped) &&
+                int.TryParse(mapped, out apiValue) &&
+                    false == converted.Contains(apiValue))
                 {
-                    dictFinal.Add(temp);
+                    converted.Add(apiValue);
                 }
             }
-            return dictFinal.ToArray();
+            return converted.ToArray();
         }
 
         /// <summary>
@@ -273,14 +273,14 @@ namespace GarveRel.PhoenixManagementObjects
 
             var newValue = PhoenixEncoding.GetBytes(value);
             // Cutting in the middle of a two-byte character decodes the leftover byte as '?'.
-            var temp = PhoenixEncoding.GetString(newValue, start, count);
+            var cut = PhoenixEncoding.GetString(newValue, start, count);
 
             // 处理断开的情况 处理转义问题
-            if (temp.EndsWith(QuestionMark) && QuestionMarkCode != newValue[count + start])
+            if (cut.EndsWith(QuestionMark) && QuestionMarkCode != newValue[count + start])
             {
-                temp = PhoenixEncoding.GetString(newValue, start, count - 1);
+                cut = PhoenixEncoding.GetString(newValue, start, count - 1);
             }
-            return temp;
+            return cut;
         }
 
         
