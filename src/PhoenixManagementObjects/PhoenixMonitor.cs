@@ -562,52 +562,52 @@ namespace GarveRel.PhoenixManagementObjects
 
             while (reader.Read())
             {
-                PhoenixMonitor ad = new PhoenixMonitor();
-                ad.LocalStatus = (SEMObjectStatus)reader.GetValue(localstatusOrdinal);
-                ad.LocalState = (SEMObjectStates)reader.GetValue(localstateOrdinal);
+                PhoenixMonitor monitor = new PhoenixMonitor();
+                monitor.LocalStatus = (SEMObjectStatus)reader.GetValue(localstatusOrdinal);
+                monitor.LocalState = (SEMObjectStates)reader.GetValue(localstateOrdinal);
                 // A null timestamp becomes the load time, which lets rows that were never stamped
                 // still load.
                 if (reader.GetValue(lastupdatetimeOrdinal) == System.DBNull.Value)
-                    ad.LastUpdateTime = DateTime.Now;
+                    monitor.LastUpdateTime = DateTime.Now;
                 else
-                    ad.LastUpdateTime = (DateTime)reader.GetValue(lastupdatetimeOrdinal);
+                    monitor.LastUpdateTime = (DateTime)reader.GetValue(lastupdatetimeOrdinal);
 
-                ad.ID = long.Parse(reader.GetValue(idOrdinal).ToString());
+                monitor.ID = long.Parse(reader.GetValue(idOrdinal).ToString());
                 // The parent id is cast directly, so the column must be a non-null long.
-                ad.ParentID = (long)reader.GetValue(parentIdOrdinal);
+                monitor.ParentID = (long)reader.GetValue(parentIdOrdinal);
                 if (0 != PhoenixUtility.accountID)
                 {
-                    ad.AccountId = PhoenixUtility.accountID;
+                    monitor.AccountId = PhoenixUtility.accountID;
                 }
 
                 if (!string.IsNullOrEmpty(reader.GetValue(trackingidOridial).ToString()))
                 {
-                    ad.TrackingId = Int64.Parse(reader.GetValue(trackingidOridial).ToString());
+                    monitor.TrackingId = Int64.Parse(reader.GetValue(trackingidOridial).ToString());
                 }
                 if (!string.IsNullOrEmpty(reader.GetValue(adgroupidOridial).ToString()))
                 {
-                    ad.AdGroupId = long.Parse(reader.GetValue(adgroupidOridial).ToString());
+                    monitor.AdGroupId = long.Parse(reader.GetValue(adgroupidOridial).ToString());
                 }
                 if (!string.IsNullOrEmpty(reader.GetValue(campaignidOridial).ToString()))
                 {
-                    ad.CampaignId = long.Parse(reader.GetValue(campaignidOridial).ToString());
+                    monitor.CampaignId = long.Parse(reader.GetValue(campaignidOridial).ToString());
                 }
 
                 if (!string.IsNullOrEmpty(reader.GetValue(typeOridial).ToString()))
                 {
-                    ad.MaterialType = Int32.Parse(reader.GetValue(typeOridial).ToString());
+                    monitor.MaterialType = Int32.Parse(reader.GetValue(typeOridial).ToString());
                 }
 
                 // MaterialId is read last and cast directly, so this column must be a non-null
                 // 64-bit integer.
-                ad.MaterialId = (long)reader.GetValue(materialIdOrdinal);
-                ad.ServerStatus = (SEMObjectServerStatus)reader.GetValue(serverstatusOrdinal);
-                ad.HasChangedChild = (bool)reader.GetValue(haschangedchildOrdinal);
+                monitor.MaterialId = (long)reader.GetValue(materialIdOrdinal);
+                monitor.ServerStatus = (SEMObjectServerStatus)reader.GetValue(serverstatusOrdinal);
+                monitor.HasChangedChild = (bool)reader.GetValue(haschangedchildOrdinal);
 
                 // Performance columns are read from the same row, so the query must include them
                 // whenever hasPerformanceData is true.
-                if (hasPerformanceData) { ad.Performance = SEMObjectSimplePerfBase.ConvertFromReader(reader); }
-                monitors.Add(ad);
+                if (hasPerformanceData) { monitor.Performance = SEMObjectSimplePerfBase.ConvertFromReader(reader); }
+                monitors.Add(monitor);
             }
             return monitors;
             #endregion
