@@ -37,9 +37,9 @@ namespace GarveRel.PhoenixManagementObjects
             Initialize();
         }
 
-        public PhoenixAdGroup(AdgroupType order)
+        public PhoenixAdGroup(AdgroupType nativeAdGroup)
         {
-            NativeAdGroup = order;
+            NativeAdGroup = nativeAdGroup;
             Initialize();
         }
 
@@ -47,9 +47,9 @@ namespace GarveRel.PhoenixManagementObjects
         /// Initialize runs before the parent is assigned, so anything it does cannot rely on
         /// ParentCampaign.
         /// </summary>
-        public PhoenixAdGroup(AdgroupType order, PhoenixCampaign campaign)
+        public PhoenixAdGroup(AdgroupType nativeAdGroup, PhoenixCampaign campaign)
         {
-            NativeAdGroup = order;
+            NativeAdGroup = nativeAdGroup;
             Initialize();
             ParentCampaign = campaign;
         }
@@ -509,39 +509,39 @@ namespace GarveRel.PhoenixManagementObjects
         /// </summary>
         public static PhoenixAdGroup ConvertReaderToPhoenixAdGroup(IDataReader reader)
         {
-            PhoenixAdGroup order = new PhoenixAdGroup();
+            PhoenixAdGroup adGroup = new PhoenixAdGroup();
 
-            order.LocalStatus = (SEMObjectStatus)reader["LocalStatus"];
-            order.LocalState = (SEMObjectStates)reader["LocalState"];
-            order.LastUpdateTime = (DateTime)reader["LastUpdateTime"];
+            adGroup.LocalStatus = (SEMObjectStatus)reader["LocalStatus"];
+            adGroup.LocalState = (SEMObjectStates)reader["LocalState"];
+            adGroup.LastUpdateTime = (DateTime)reader["LastUpdateTime"];
 
             // The id is parsed from text, so the column may be any type whose string form is a
             // number.
-            order.ID = long.Parse(reader["id"].ToString());
-            order.Name = reader["name"] as string;
-            order.ParentID = (long)reader["parentId"];
+            adGroup.ID = long.Parse(reader["id"].ToString());
+            adGroup.Name = reader["name"] as string;
+            adGroup.ParentID = (long)reader["parentId"];
             // An account id of zero leaves AccountId unchanged on the new group.
             if (PhoenixUtility.accountID != 0)
             {
-                order.AccountId = PhoenixUtility.accountID;
+                adGroup.AccountId = PhoenixUtility.accountID;
             }
             if (!string.IsNullOrEmpty(reader["TrackingId"].ToString()))
-                order.TrackingId = long.Parse(reader["TrackingId"].ToString());
-            order.ExcludeWord = XmlEncodingUtility.GetStringArray(reader["ExcludeWord"] as string);
+                adGroup.TrackingId = long.Parse(reader["TrackingId"].ToString());
+            adGroup.ExcludeWord = XmlEncodingUtility.GetStringArray(reader["ExcludeWord"] as string);
             // A database null pause becomes false here, but null in the bulk loader below.
             if (reader["Pause"] == DBNull.Value)
-                order.Pause = false;
+                adGroup.Pause = false;
             else
-                order.Pause = (bool)reader["Pause"];
-            order.Status = reader["AdGroupStatus"] as string;
+                adGroup.Pause = (bool)reader["Pause"];
+            adGroup.Status = reader["AdGroupStatus"] as string;
             if (reader["MaxPrice"] != DBNull.Value)
-                order.MaxPrice =(double)reader["MaxPrice"] ;
+                adGroup.MaxPrice =(double)reader["MaxPrice"] ;
             else
-                order.MaxPrice = null;
-            order.ServerStatus = (SEMObjectServerStatus)reader["ServerStatus"];
-            order.HasChangedChild = (bool)reader["HasChangedChild"];
-            order.ExactNegativeWord = XmlEncodingUtility.GetStringArray(reader["ExactNegativeWord"] as string);
-            return order;
+                adGroup.MaxPrice = null;
+            adGroup.ServerStatus = (SEMObjectServerStatus)reader["ServerStatus"];
+            adGroup.HasChangedChild = (bool)reader["HasChangedChild"];
+            adGroup.ExactNegativeWord = XmlEncodingUtility.GetStringArray(reader["ExactNegativeWord"] as string);
+            return adGroup;
         }
 
         /// <summary>
@@ -568,24 +568,24 @@ namespace GarveRel.PhoenixManagementObjects
 
             while (reader.Read())
             {
-                PhoenixAdGroup order = new PhoenixAdGroup();
+                PhoenixAdGroup adGroup = new PhoenixAdGroup();
 
-                order.LocalStatus = (SEMObjectStatus)reader.GetValue(ordLocalStatus);
-                order.LocalState = (SEMObjectStates)reader.GetValue(ordLocalState);
-                order.LastUpdateTime = (DateTime)reader.GetValue(ordLastUpdateTime);
+                adGroup.LocalStatus = (SEMObjectStatus)reader.GetValue(ordLocalStatus);
+                adGroup.LocalState = (SEMObjectStates)reader.GetValue(ordLocalState);
+                adGroup.LastUpdateTime = (DateTime)reader.GetValue(ordLastUpdateTime);
 
-                order.ID = (long)reader.GetValue(ordid);
-                order.Name = reader.GetValue(ordname) as string;
-                order.ParentID = (long)reader.GetValue(ordparentId);
+                adGroup.ID = (long)reader.GetValue(ordid);
+                adGroup.Name = reader.GetValue(ordname) as string;
+                adGroup.ParentID = (long)reader.GetValue(ordparentId);
                 if (PhoenixUtility.accountID != 0)
                 {
-                    order.AccountId = PhoenixUtility.accountID;
+                    adGroup.AccountId = PhoenixUtility.accountID;
                 }
                 // A DBNull tracking id converts to an empty string and is skipped.
                 if (!string.IsNullOrEmpty(reader.GetValue(ordTrackingId).ToString()))
-                    order.TrackingId = long.Parse(reader.GetValue(ordTrackingId).ToString());
-                order.ExcludeWord = XmlEncodingUtility.GetStringArray(reader.GetValue(ordExcludeWord) as string);
-                order.ExactNegativeWord = XmlEncodingUtility.GetStringArray(reader.GetValue(ordExactNegativeWord) as string);
+                    adGroup.TrackingId = long.Parse(reader.GetValue(ordTrackingId).ToString());
+                adGroup.ExcludeWord = XmlEncodingUtility.GetStringArray(reader.GetValue(ordExcludeWord) as string);
+                adGroup.ExactNegativeWord = XmlEncodingUtility.GetStringArray(reader.GetValue(ordExactNegativeWord) as string);
                 // GetOrdinal throws on a missing column rather than returning a negative value, so
                 // the false branch below is not reached.
                 if (0 <= ordPause)
@@ -594,21 +594,21 @@ namespace GarveRel.PhoenixManagementObjects
                     // DBNull converts to an empty string, so a database null leaves Pause
                     // unspecified.
                     if (string.IsNullOrEmpty(value.ToString()))
-                        order.Pause = null;
+                        adGroup.Pause = null;
                     else
-                        order.Pause = (bool)value;
+                        adGroup.Pause = (bool)value;
                 }
                 else
-                    order.Pause = false;
-                order.Status = reader.GetValue(ordAdGroupStatus) as string;
+                    adGroup.Pause = false;
+                adGroup.Status = reader.GetValue(ordAdGroupStatus) as string;
                 // Reset first so a null or absent price always leaves MaxPrice unspecified.
-                order.MaxPrice = null;
+                adGroup.MaxPrice = null;
                 if (0 <= ordMaxPrice && DBNull.Value != reader.GetValue(ordMaxPrice))
-                    order.MaxPrice = (double)reader.GetValue(ordMaxPrice);
-                order.ServerStatus = (SEMObjectServerStatus)reader.GetValue(ordServerStatus);
-                order.HasChangedChild = (bool)reader.GetValue(ordHasChangedChild);
+                    adGroup.MaxPrice = (double)reader.GetValue(ordMaxPrice);
+                adGroup.ServerStatus = (SEMObjectServerStatus)reader.GetValue(ordServerStatus);
+                adGroup.HasChangedChild = (bool)reader.GetValue(ordHasChangedChild);
 
-                objects.Add(order);
+                objects.Add(adGroup);
             }
 
             return objects;
