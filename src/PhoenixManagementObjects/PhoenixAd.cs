@@ -1070,8 +1070,8 @@ namespace GarveRel.PhoenixManagementObjects
 
                 // Enum.Parse throws for names that are not in PhoenixAdProperty. The catch turns
                 // that into a false return with value set to null.
-                var m = (PhoenixAdProperty)System.Enum.Parse(typeof (PhoenixAdProperty), propertyName);
-			    switch (m)
+                var property = (PhoenixAdProperty)System.Enum.Parse(typeof (PhoenixAdProperty), propertyName);
+			    switch (property)
 			    {
 				    case PhoenixAdProperty.Title          :  value = Title; break;
 				    case PhoenixAdProperty.Description1   :  value = Description1; break;
@@ -1103,8 +1103,8 @@ namespace GarveRel.PhoenixManagementObjects
 
                 // Any exception, such as an unknown name, a null value or a wrong type for Pause,
                 // is swallowed and makes the method return false.
-                var m = (PhoenixAdProperty)System.Enum.Parse(typeof(PhoenixAdProperty), propertyName);
-                switch (m)
+                var property = (PhoenixAdProperty)System.Enum.Parse(typeof(PhoenixAdProperty), propertyName);
+                switch (property)
                 {
                     case PhoenixAdProperty.Title    : Title = value.ToString(); break;
                     case PhoenixAdProperty.Description1: Description1 = value.ToString(); break;

@@ -818,9 +818,9 @@ namespace GarveRel.PhoenixManagementObjects
                 }
                 // A name that is not a PhoenixCampaignProperty value makes Enum.Parse throw. The
                 // catch below logs this and returns false.
-                var sp = (PhoenixCampaignProperty)Enum.Parse(typeof(PhoenixCampaignProperty), propertyName);
+                var property = (PhoenixCampaignProperty)Enum.Parse(typeof(PhoenixCampaignProperty), propertyName);
 #pragma warning disable CS0618 // Type or member is obsolete
-                switch (sp) 
+                switch (property) 
                 {
                     case PhoenixCampaignProperty.Budget:
                         value = this.Budget;
@@ -867,9 +867,9 @@ namespace GarveRel.PhoenixManagementObjects
                 }
                 // The casts need boxed values of exactly these types, for example a double for
                 // Budget. Any other type throws, and this method returns false without logging.
-                var sp = (PhoenixCampaignProperty)Enum.Parse(typeof(PhoenixCampaignProperty), propertyName);
+                var property = (PhoenixCampaignProperty)Enum.Parse(typeof(PhoenixCampaignProperty), propertyName);
 #pragma warning disable CS0618 // Type or member is obsolete
-                switch (sp) 
+                switch (property) 
                 {
                     case PhoenixCampaignProperty.Budget:
                         this.Budget = (double?)value;
