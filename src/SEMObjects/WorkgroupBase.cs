@@ -112,8 +112,8 @@ namespace GarveRel.SEMObjects
         protected void InternalBegin()
         {
             // 初始化事件处理方法
-            WaitCallback wc = null;
-            var are = new AutoResetEvent(detailWorks.Count == 0);
+            WaitCallback runDetailWork = null;
+            var allWorksDone = new AutoResetEvent(detailWorks.Count == 0);
             // Each detail work raises two progress steps, so three works give a maximum of 6 and
             // the wait is released when the count reaches 6.
             var maxCount = detailWorks.Count * 2;  // 多线程总数，必须乘以2
@@ -136,13 +136,13 @@ namespace GarveRel.SEMObjects
                     foreach (var work in detailWorks)
                     {
                         // 设置处理所有详细工作小项的方法
-                        if (wc == null)
+                        if (runDetailWork == null)
                         {
                             // One delegate is shared by all queued items, and currentCount and
                             // maxCount are captured, so every worker moves the same counter.
-                            wc = tworkItem =>
+                            runDetailWork = workItem =>
                             {
-                                var detailWork = tworkItem as DetailWorkBase;
+                                var detailWork = workItem as DetailWorkBase;
                                 try
                                 {
                                     try
@@ -233,7 +233,7 @@ namespace GarveRel.SEMObjects
                                         {
                                             // Only the thread whose step reaches maxCount signals; the
                                             // others finish without waking the waiting thread.
-                                            are.Set();
+                                            allWorksDone.Set();
                                         }
                                     }
                                 }
@@ -241,7 +241,7 @@ namespace GarveRel.SEMObjects
                         }
 
                         // 开始任何一个任务
-                        ThreadPool.QueueUserWorkItem(wc, work);
+                        ThreadPool.QueueUserWorkItem(runDetailWork, work);
                     }
                 }
 
@@ -250,13 +250,13 @@ namespace GarveRel.SEMObjects
                 ResultGroup.MarkRequestDateTime();
 
                 // 等待任何一次循环完成以后发出的消息
-                are.WaitOne();
+                allWorksDone.WaitOne();
             }
             finally
             {
-                if (are != null)
+                if (allWorksDone != null)
                 {
-                    are.Dispose();
+                    allWorksDone.Dispose();
                 }
             }
         }
