@@ -182,7 +182,7 @@ namespace GarveRel.SEMObjects
         {
             get
             {
-                bool ret;
+                bool disabled;
 
                 lock (updateCountLookup)
                 {
@@ -190,10 +190,10 @@ namespace GarveRel.SEMObjects
                     // A thread with no entry reads as 0, meaning enabled.
                     updateCountLookup.TryGetValue(Thread.CurrentThread, out count);
 
-                    ret = count > 0;
+                    disabled = count > 0;
                 }
 
-                return ret;
+                return disabled;
             }
         }
 
@@ -205,17 +205,17 @@ namespace GarveRel.SEMObjects
         {
             get
             {
-                bool ret;
+                bool batching;
 
                 lock (batchUpdateCountLookup)
                 {
                     int count = 0;
                     batchUpdateCountLookup.TryGetValue(Thread.CurrentThread, out count);
 
-                    ret = count > 0;
+                    batching = count > 0;
                 }
 
-                return ret;
+                return batching;
             }
         }
 
