@@ -51,16 +51,16 @@ namespace GarveRel.SEMObjects
                 return false;
             }
 
-            ReportQueryRange rt = obj as ReportQueryRange;
+            ReportQueryRange other = obj as ReportQueryRange;
 
-            if (rt == null)
+            if (other == null)
             {
                 return false;
             }
 
             // Objects are compared by ID, not by reference, and a null current-level object throws
             // here.
-            return _startTime == rt._startTime && _endTime == rt._endTime && _currLevelObj.ID == rt._currLevelObj.ID && _perfType == rt._perfType;
+            return _startTime == other._startTime && _endTime == other._endTime && _currLevelObj.ID == other._currLevelObj.ID && _perfType == other._perfType;
         }
 
         /// <summary>

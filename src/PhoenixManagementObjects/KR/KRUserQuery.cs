@@ -50,9 +50,9 @@ namespace GarveRel.PhoenixManagementObjects.KR
         /// </summary>
         public override bool Equals(object obj)
         {
-            KRUserQuery eq = obj as KRUserQuery;
-            if (eq != null)
-                return GetHashString() == eq.GetHashString();
+            KRUserQuery other = obj as KRUserQuery;
+            if (other != null)
+                return GetHashString() == other.GetHashString();
             return base.Equals(obj);
         }
 
