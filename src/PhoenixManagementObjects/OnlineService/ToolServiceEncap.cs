@@ -114,34 +114,34 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
 
             // The value -1 marks "not parsed"; the filter above relies on PV and POS starting at
             // -1 in KeywordAttr.
-            int num = -1;
+            int parsedValue = -1;
             // attrType 1 gives PV, 2 gives POS and 3 gives both in that order; any other value
             // yields an item the caller filters out.
             if (attrType == 1)
             {
                 // attributes must hold at least one entry, or two for type 3, otherwise this
                 // throws IndexOutOfRangeException.
-                if (int.TryParse(attr.attributes[0], out num))
+                if (int.TryParse(attr.attributes[0], out parsedValue))
                 {
-                    keywordAttr.PV = num;
+                    keywordAttr.PV = parsedValue;
                 }
             }
             else if (attrType == 2)
             {
-                if (int.TryParse(attr.attributes[0], out num))
+                if (int.TryParse(attr.attributes[0], out parsedValue))
                 {
-                    keywordAttr.POS = num;
+                    keywordAttr.POS = parsedValue;
                 }
             }
             else if (attrType == 3)
             {
-                if (int.TryParse(attr.attributes[0], out num))
+                if (int.TryParse(attr.attributes[0], out parsedValue))
                 {
-                    keywordAttr.PV = num;
+                    keywordAttr.PV = parsedValue;
                 }
-                if (int.TryParse(attr.attributes[1], out num))
+                if (int.TryParse(attr.attributes[1], out parsedValue))
                 {
-                    keywordAttr.POS = num;
+                    keywordAttr.POS = parsedValue;
                 }
             }
 
