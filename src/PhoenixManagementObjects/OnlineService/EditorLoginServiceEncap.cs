@@ -163,9 +163,9 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
                 if (resByte != null && resByte.Length > 0) {
                     // Logs at most the first 8 bytes, the response header, as decimal values
                     // joined without separators; a 3-byte reply logs all 3.
-                    int flagLength = resByte.Length <= 8 ? resByte.Length : 8;
-                    string flag = string.Concat((from x in resByte.Take(flagLength) select x.ToString()).ToArray());
-                    this.messagePublisher.Report(null, MessageType.Information, "-----HttpResponse:Flag at " + DateTime.Now + "-----" + flag.ToString());
+                    int headerLength = resByte.Length <= 8 ? resByte.Length : 8;
+                    string headerText = string.Concat((from x in resByte.Take(headerLength) select x.ToString()).ToArray());
+                    this.messagePublisher.Report(null, MessageType.Information, "-----HttpResponse:Flag at " + DateTime.Now + "-----" + headerText.ToString());
                 }
             }
             catch (Exception te) {
