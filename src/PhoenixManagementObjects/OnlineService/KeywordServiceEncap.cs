@@ -204,13 +204,13 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
                     PhoenixOrderItem key = updateObj as PhoenixOrderItem;
                     // Only the ID, the link URLs, the match type, the pause flag and the price are
                     // copied into a fresh item. Any other field changed on the input is not sent.
-                    PhoenixOrderItem objct = new PhoenixOrderItem(key.ID);
-                    objct.LinkUrl = key.LinkUrl;
-                    objct.MobileLinkUrl = key.MobileLinkUrl;
-                    objct.MatchType = key.MatchType;
-                    objct.Pause = key.Pause;
-                    objct.Price = key.Price;
-                    keywordsToUpdate.Add(objct.NativeKeyword);
+                    PhoenixOrderItem keywordUpdate = new PhoenixOrderItem(key.ID);
+                    keywordUpdate.LinkUrl = key.LinkUrl;
+                    keywordUpdate.MobileLinkUrl = key.MobileLinkUrl;
+                    keywordUpdate.MatchType = key.MatchType;
+                    keywordUpdate.Pause = key.Pause;
+                    keywordUpdate.Price = key.Price;
+                    keywordsToUpdate.Add(keywordUpdate.NativeKeyword);
                 }
                 try
                 {
