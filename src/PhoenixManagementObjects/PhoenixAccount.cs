@@ -450,12 +450,12 @@ namespace GarveRel.PhoenixManagementObjects
         /// </summary>
         public static List<SEMObjectBase> ConvertReaderToPhoenixAccounts(IDataReader reader, bool hasPerformanceData)
         {
-            List<SEMObjectBase> adgoups = new List<SEMObjectBase>();
+            List<SEMObjectBase> accounts = new List<SEMObjectBase>();
             while (reader.Read())
             {
-                adgoups.Add(ConvertReaderToPhoenixAccount(reader, hasPerformanceData));
+                accounts.Add(ConvertReaderToPhoenixAccount(reader, hasPerformanceData));
             }
-            return adgoups;
+            return accounts;
         }
         #endregion
 
