@@ -81,12 +81,12 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
         {
             // A copy of every input; each batch tracks its own pending items so the error helpers
             // index into the list that is still pending.
-            List<SEMObjectBase> faileds = new List<SEMObjectBase>(objects);
+            List<SEMObjectBase> inputObjects = new List<SEMObjectBase>(objects);
 
-            Dictionary<SEMObjectBase, string> failedDict = new Dictionary<SEMObjectBase, string>(faileds.Count);
+            Dictionary<SEMObjectBase, string> failedDict = new Dictionary<SEMObjectBase, string>(inputObjects.Count);
             StringBuilder totalSb = new StringBuilder(1024);
-            List<long> results = new List<long>(faileds.Count);
-            List<long> successfulKeywordIds = new List<long>(faileds.Count);
+            List<long> results = new List<long>(inputObjects.Count);
+            List<long> successfulKeywordIds = new List<long>(inputObjects.Count);
 
             int start = 0;
             // Fails with InvalidCastException if any input is not a PhoenixMonitor.
@@ -102,7 +102,7 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
                 {
                     com.phoenix.v2.Monitor[] monitors = allItems.GetRange(start, end - start).Select(x => x.NativeMonitor).ToArray();
                     com.phoenix.v2.Monitor[] declaredMonitors = monitors;
-                    List<SEMObjectBase> pending = faileds.GetRange(start, end - start);
+                    List<SEMObjectBase> pending = inputObjects.GetRange(start, end - start);
                     int remainCount = 0;
                     while (monitors.Length > 0)
                     {
@@ -161,7 +161,7 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
                     totalSb.Append("\r\n").Append(ErrorUtil.GetErrorMessage(int.Parse(ex.Code.Name), string.Empty));
                     // Every item in the batch range is marked failed; Dictionary.Add throws if an
                     // item already has an entry.
-                    foreach (var obj in faileds.GetRange(start, end - start))
+                    foreach (var obj in inputObjects.GetRange(start, end - start))
                     {
                         failedDict.Add(obj, ErrorUtil.GetErrorMessage(int.Parse(ex.Code.Name), string.Empty));
                     }
@@ -170,7 +170,7 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
                 {
                     ExceptionHandler.LogError(ex);
                     totalSb.Append("\r\n").Append(ErrorUtil.GetErrorMessage(-1, ex.Message));
-                    foreach (var obj in faileds.GetRange(start, end - start))
+                    foreach (var obj in inputObjects.GetRange(start, end - start))
                     {
                         failedDict.Add(obj, ErrorUtil.GetErrorMessage(-1, ex.Message));
                     }
@@ -194,11 +194,11 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
         /// </summary>
         public IEnumerable<long> CreateObjects(SEMObjectBase parent, IEnumerable<SEMObjectBase> objects)
         {
-            List<SEMObjectBase> faileds = new List<SEMObjectBase>(objects);
+            List<SEMObjectBase> inputObjects = new List<SEMObjectBase>(objects);
 
-            Dictionary<SEMObjectBase, string> failedDict = new Dictionary<SEMObjectBase, string>(faileds.Count);
+            Dictionary<SEMObjectBase, string> failedDict = new Dictionary<SEMObjectBase, string>(inputObjects.Count);
             StringBuilder totalSb = new StringBuilder(1024);
-            List<long> results = new List<long>(faileds.Count);
+            List<long> results = new List<long>(inputObjects.Count);
 
             int start = 0;
             List<PhoenixMonitor> allItems = objects.Cast<PhoenixMonitor>().ToList();
@@ -222,13 +222,13 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
                         monitors = (response == null) ? null : response.monitors;
                         // Header errors are collected before the per-item results are checked, so
                         // both can add to totalSb for the same batch.
-                        ErrorUtil.CollectErrorMessage(service.ResHeaderValue, failedDict, totalSb, faileds, start);
+                        ErrorUtil.CollectErrorMessage(service.ResHeaderValue, failedDict, totalSb, inputObjects, start);
                         if (monitors != null)
                         {
                             newIds = monitors.Select(x => x.monitorId).ToArray();
                             if (newIds != null)
                             {
-                                ErrorUtil.AnalyzeCreateObjectsResults(newIds, failedDict, totalSb, faileds, start);
+                                ErrorUtil.AnalyzeCreateObjectsResults(newIds, failedDict, totalSb, inputObjects, start);
                                 // A monitor ID of zero or less marks an item the service rejected.
                                 results.AddRange(newIds.Where(c => c > 0).ToArray());
                             }
@@ -239,7 +239,7 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
                 {
                     ExceptionHandler.LogError(ex);
                     totalSb.Append("\r\n").Append(ErrorUtil.GetErrorMessage(int.Parse(ex.Code.Name), string.Empty));
-                    foreach (var obj in faileds.GetRange(start, end - start))
+                    foreach (var obj in inputObjects.GetRange(start, end - start))
                     {
                         failedDict.Add(obj, ErrorUtil.GetErrorMessage(int.Parse(ex.Code.Name), string.Empty));
                     }
@@ -248,7 +248,7 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
                 {
                     ExceptionHandler.LogError(ex);
                     totalSb.Append("\r\n").Append(ErrorUtil.GetErrorMessage(-1, ex.Message));
-                    foreach (var obj in faileds.GetRange(start, end - start))
+                    foreach (var obj in inputObjects.GetRange(start, end - start))
                     {
                         failedDict.Add(obj, ErrorUtil.GetErrorMessage(-1, ex.Message));
                     }
@@ -290,29 +290,29 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
         public void DeleteObjects(IEnumerable<SEMObjectBase> objects)
         {
             int counter = 0;
-            List<SEMObjectBase> faileds = new List<SEMObjectBase>(objects);
-            Dictionary<SEMObjectBase, string> failedDict = new Dictionary<SEMObjectBase, string>(faileds.Count);
+            List<SEMObjectBase> inputObjects = new List<SEMObjectBase>(objects);
+            Dictionary<SEMObjectBase, string> failedDict = new Dictionary<SEMObjectBase, string>(inputObjects.Count);
             StringBuilder totalSb = new StringBuilder(1024);
             List<PhoenixMonitor> allItems = objects.Cast<PhoenixMonitor>().ToList();
             while (counter < allItems.Count)
             {
-                // The batch range is counter to cur, the same slicing as in the create methods.
-                int cur = Math.Min(counter + _batchMaxNumber, allItems.Count);
+                // The batch range is counter to batchEnd, the same slicing as in the create methods.
+                int batchEnd = Math.Min(counter + _batchMaxNumber, allItems.Count);
                 try
                 {
                     com.phoenix.v2.deleteMonitorWordRequest request = new com.phoenix.v2.deleteMonitorWordRequest
                     {
-                        monitorIds = allItems.GetRange(counter, cur - counter).Select(x => x.ID).ToArray()
+                        monitorIds = allItems.GetRange(counter, batchEnd - counter).Select(x => x.ID).ToArray()
                     };
                     service.DoRequest<com.phoenix.v2.deleteMonitorWordRequest, com.phoenix.v2.deleteMonitorWordResponse>("deleteMonitorWord", request);
                     //监控对象删除成功与否都会有ResHeader
-                    ErrorUtil.CollectErrorMessage(service.ResHeaderValue, failedDict, totalSb, faileds, counter);
+                    ErrorUtil.CollectErrorMessage(service.ResHeaderValue, failedDict, totalSb, inputObjects, counter);
                 }
                 catch (SoapHeaderException ex)
                 {
                     ExceptionHandler.LogError(ex);
                     totalSb.Append("\r\n").Append(ErrorUtil.GetErrorMessage(int.Parse(ex.Code.Name), string.Empty));
-                    foreach (var obj in faileds.GetRange(counter, cur - counter))
+                    foreach (var obj in inputObjects.GetRange(counter, batchEnd - counter))
                     {
                         failedDict.Add(obj, ErrorUtil.GetErrorMessage(int.Parse(ex.Code.Name), string.Empty));
                     }
@@ -321,12 +321,12 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
                 {
                     ExceptionHandler.LogError(ex);
                     totalSb.Append("\r\n").Append(ErrorUtil.GetErrorMessage(-1, ex.Message));
-                    foreach (var obj in faileds.GetRange(counter, cur - counter))
+                    foreach (var obj in inputObjects.GetRange(counter, batchEnd - counter))
                     {
                         failedDict.Add(obj, ErrorUtil.GetErrorMessage(-1, ex.Message));
                     }
                 }
-                counter = cur;
+                counter = batchEnd;
             }
             if (totalSb.Length > 0)
             {
