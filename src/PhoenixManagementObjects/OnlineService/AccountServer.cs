@@ -124,29 +124,29 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
             // The out parameter cannot be assigned from inside the anonymous delegate, so a local
             // copy receives it and is handed on after the call.
             string _sessionId = string.Empty;
-                AutoAdGroupResult[] adgrpRetList = CommonUtil.DoFunctionCall<AutoAdGroupResult[]>(delegate() 
+                AutoAdGroupResult[] serviceResults = CommonUtil.DoFunctionCall<AutoAdGroupResult[]>(delegate() 
                     {
                         return krgService.getAdGroupBySeedWords(adGroupIDs, seedwords, out _sessionId); 
                     });
                 // The response header is checked before the results are read. If the service
                 // reports a failure, an exception is thrown and no partial list is returned.
                 ErrorUtil.CheckResHeaderAndThrow(_account, krgService.ResHeaderValue);
-                var retList = new List<AdGroupResult>();
+                var results = new List<AdGroupResult>();
                 // The session id is assigned only after the header check passes. If that check
                 // throws, the caller gets no session id.
                 sessionid = _sessionId;
                 // Each service result is copied field by field into the client's AdGroupResult
                 // type, keeping the service's order.
-                foreach (var adgrpReg in adgrpRetList)
+                foreach (var serviceResult in serviceResults)
                 {
-                    var adgrp = new AdGroupResult();
-                    adgrp.adgroupID = adgrpReg.adgroupId;
-                    adgrp.adGroupName = adgrpReg.adgroupName;
-                    adgrp.isNewAgroup = adgrpReg.isNewAdgroup;
-                    adgrp.keywords = adgrpReg.keywords;
-                    retList.Add(adgrp);
+                    var adGroupResult = new AdGroupResult();
+                    adGroupResult.adgroupID = serviceResult.adgroupId;
+                    adGroupResult.adGroupName = serviceResult.adgroupName;
+                    adGroupResult.isNewAgroup = serviceResult.isNewAdgroup;
+                    adGroupResult.keywords = serviceResult.keywords;
+                    results.Add(adGroupResult);
                 }
-                return retList.ToArray();
+                return results.ToArray();
         }
     }
 
@@ -200,12 +200,12 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
         {
             // The account id falls back to the user's id when no account was given. The name is
             // copied only when an account was given.
-            var acc = new PhoenixAccount(_user, _account == null ? _user.ID : _account.ID);
+            var account = new PhoenixAccount(_user, _account == null ? _user.ID : _account.ID);
             if (this._account != null)
-                acc.Name = this._account.Name;
-            acc.LocalStatus = SEMObjectStatus.Unknown;
+                account.Name = this._account.Name;
+            account.LocalStatus = SEMObjectStatus.Unknown;
 
-            AccountInfoType ait = CommonUtil.DoFunctionCall<AccountInfoType>(delegate()
+            AccountInfoType accountInfo = CommonUtil.DoFunctionCall<AccountInfoType>(delegate()
             {
                 getAccountInfoRequest request = new getAccountInfoRequest();
                 request.requestData = null;
@@ -216,74 +216,74 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
             bool needSetFailedResponse = false;
             // This call may adjust the account info and decide whether the response counts as
             // failed. Only a failed response is turned into an exception against this account.
-            ErrorUtil.CheckAccountIPExcludeError(service.ResHeaderValue, ref ait, out needSetFailedResponse);
+            ErrorUtil.CheckAccountIPExcludeError(service.ResHeaderValue, ref accountInfo, out needSetFailedResponse);
             if (needSetFailedResponse)
             {
-                ErrorUtil.CheckResHeaderAndThrow(new SEMObjectBase[] { acc }, service.ResHeaderValue);
+                ErrorUtil.CheckResHeaderAndThrow(new SEMObjectBase[] { account }, service.ResHeaderValue);
             }
-            acc.NativeObject = ait;
+            account.NativeObject = accountInfo;
             // Quota values are copied from the header of the getAccountInfo call that was just
             // made.
-            acc.SetQuota(service.ResHeaderValue.quota);
-            acc.SetRQuota(service.ResHeaderValue.rquota);
+            account.SetQuota(service.ResHeaderValue.quota);
+            account.SetRQuota(service.ResHeaderValue.rquota);
 
             #region convert nullable
             // A budget is kept only when the type is set and nonzero and the budget itself is
             // present. Every other case is stored as type 0 with no budget.
-            if (ait.budgetTypeSpecified && ait.budgetType != 0d && ait.budgetSpecified)
+            if (accountInfo.budgetTypeSpecified && accountInfo.budgetType != 0d && accountInfo.budgetSpecified)
             {
-                if (1d == ait.budgetType)
+                if (1d == accountInfo.budgetType)
                 {
-                    acc.Budget = ait.budget;
-                    acc.BudgetType = 1;
+                    account.Budget = accountInfo.budget;
+                    account.BudgetType = 1;
                 }
                 // Type 2 also carries the weekly budget. Any type other than 1 or 2 leaves Budget
                 // and BudgetType as the new account's defaults.
-                if (2d == ait.budgetType)
+                if (2d == accountInfo.budgetType)
                 {
-                    acc.WeeklyBudget = ait.weeklyBudget;
-                    acc.BudgetType = 2;
-                    acc.Budget = ait.budget;
+                    account.WeeklyBudget = accountInfo.weeklyBudget;
+                    account.BudgetType = 2;
+                    account.Budget = accountInfo.budget;
                 }
             }
             else
             {
-                acc.Budget = null;
-                acc.BudgetType = 0;
+                account.Budget = null;
+                account.BudgetType = 0;
             }
-            acc.ExcludeIp = ait.excludeIp;
-            acc.RegionTarget = PhoenixUtility.ConvertServerApiValue2CodeV2(ait.regionTarget);
+            account.ExcludeIp = accountInfo.excludeIp;
+            account.RegionTarget = PhoenixUtility.ConvertServerApiValue2CodeV2(accountInfo.regionTarget);
             //Reset LastDownloadDate
             if (this._account != null)
-                acc.LastDownloadDate = this._account.LastDownloadDate;
+                account.LastDownloadDate = this._account.LastDownloadDate;
 
             // Balance, cost and payment are set to null when the service omits them, so an absent
             // value is not mistaken for zero.
-            if (ait.balanceSpecified)
+            if (accountInfo.balanceSpecified)
             {
-                acc.Balance = ait.balance;
+                account.Balance = accountInfo.balance;
             }
             else
             {
-                acc.Balance = null;
+                account.Balance = null;
             }
 
-            if (ait.costSpecified)
+            if (accountInfo.costSpecified)
             {
-                acc.Cost = ait.cost;
+                account.Cost = accountInfo.cost;
             }
             else
             {
-                acc.Cost = null;
+                account.Cost = null;
             }
 
-            if (ait.paymentSpecified)
+            if (accountInfo.paymentSpecified)
             {
-                acc.Payment = ait.payment;
+                account.Payment = accountInfo.payment;
             }
             else
             {
-                acc.Payment = null;
+                account.Payment = null;
             }
             #endregion
 
@@ -291,14 +291,14 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
             MobileWhiteListEntity entity = null;
             // Mobile flags come only from the local file cache. If there is no cache entry, the
             // defaults are left in place.
-            if (mobileWhiteListCache != null && mobileWhiteListCache.GetMobileWhiteListFromCache(acc, out entity))
+            if (mobileWhiteListCache != null && mobileWhiteListCache.GetMobileWhiteListFromCache(account, out entity))
             {
-                acc.IsOnlyMobileAccount = entity.IsOnlyMobileAccount;
-                acc.IsSpecialBidPriceAccount = entity.IsSpecialBidPriceAccount;
-                acc.MinSpecialBidPriceRatio = entity.MinSpecialBidPriceRatio;
+                account.IsOnlyMobileAccount = entity.IsOnlyMobileAccount;
+                account.IsSpecialBidPriceAccount = entity.IsSpecialBidPriceAccount;
+                account.MinSpecialBidPriceRatio = entity.MinSpecialBidPriceRatio;
             }
 
-            return new[] { acc };
+            return new[] { account };
         }
 
         public IEnumerable<long> CreateObjects(SEMObjectBase parent, IEnumerable<SEMObjectBase> objects)
@@ -322,57 +322,57 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
             // attributed to.
             int beginIndex = 0, endIndex = 1; //redundancy 1 now
 
-            PhoenixAccount pOldAcc = originalObjects[0] as PhoenixAccount;
-            PhoenixAccount pNewAcc = objectList[0] as PhoenixAccount;
-            AccountInfoType ait = new AccountInfoType();
+            PhoenixAccount oldAccount = originalObjects[0] as PhoenixAccount;
+            PhoenixAccount newAccount = objectList[0] as PhoenixAccount;
+            AccountInfoType accountInfo = new AccountInfoType();
 
             // A negative ID forces every field to be sent. Otherwise only the fields that changed
             // are filled in.
-            if (pOldAcc.ID < 0
-                || pOldAcc.Budget != pNewAcc.Budget
-                 || pOldAcc.BudgetType != pNewAcc.BudgetType)
+            if (oldAccount.ID < 0
+                || oldAccount.Budget != newAccount.Budget
+                 || oldAccount.BudgetType != newAccount.BudgetType)
             {
                 // Type 0 sends a budget of 0. Types 1 and 2 require Budget to have a value,
                 // otherwise .Value throws.
-                if (pNewAcc.BudgetType == 0)
+                if (newAccount.BudgetType == 0)
                 {
-                    ait.budgetType = 0d;
-                    ait.budgetTypeSpecified = true;
-                    ait.budget = 0;
-                    ait.budgetSpecified = true;
+                    accountInfo.budgetType = 0d;
+                    accountInfo.budgetTypeSpecified = true;
+                    accountInfo.budget = 0;
+                    accountInfo.budgetSpecified = true;
                 }
-                else if (1 == pNewAcc.BudgetType)
+                else if (1 == newAccount.BudgetType)
                 {
-                    ait.budgetType = 1d;
-                    ait.budgetTypeSpecified = true;
-                    ait.budget = pNewAcc.Budget.Value;
-                    ait.budgetSpecified = true;
+                    accountInfo.budgetType = 1d;
+                    accountInfo.budgetTypeSpecified = true;
+                    accountInfo.budget = newAccount.Budget.Value;
+                    accountInfo.budgetSpecified = true;
                 }
                 else
                 {
-                    ait.budgetType = 2d;
-                    ait.budgetTypeSpecified = true;
-                    ait.budget = pNewAcc.Budget.Value;
-                    ait.budgetSpecified = true;
+                    accountInfo.budgetType = 2d;
+                    accountInfo.budgetTypeSpecified = true;
+                    accountInfo.budget = newAccount.Budget.Value;
+                    accountInfo.budgetSpecified = true;
                 }
             }
             else
             {
                 // Setting Specified to false leaves the budget fields out of the request, so the
                 // server keeps its current budget.
-                ait.budgetTypeSpecified = false;
-                ait.budgetSpecified = false;
+                accountInfo.budgetTypeSpecified = false;
+                accountInfo.budgetSpecified = false;
             }
 
-            if (pOldAcc.ID < 0 || !ObjectListUtility.CompareStringArrayWithOrder(pOldAcc.RegionTarget, pNewAcc.RegionTarget, true))
+            if (oldAccount.ID < 0 || !ObjectListUtility.CompareStringArrayWithOrder(oldAccount.RegionTarget, newAccount.RegionTarget, true))
             {
-                ait.regionTarget = PhoenixUtility.ConvertCode2ApiValueV2(pNewAcc.RegionTarget);
+                accountInfo.regionTarget = PhoenixUtility.ConvertCode2ApiValueV2(newAccount.RegionTarget);
             }
-            if (pOldAcc.ID < 0 || !ObjectListUtility.CompareStringArrayWithOrder(pOldAcc.ExcludeIp, pNewAcc.ExcludeIp, true))
+            if (oldAccount.ID < 0 || !ObjectListUtility.CompareStringArrayWithOrder(oldAccount.ExcludeIp, newAccount.ExcludeIp, true))
             {
                 // Excluded IPs pass through GetUpdateValueDollar before sending, instead of going
                 // out as the raw list.
-                ait.excludeIp = CommonUtil.GetUpdateValueDollar(pNewAcc.ExcludeIp);
+                accountInfo.excludeIp = CommonUtil.GetUpdateValueDollar(newAccount.ExcludeIp);
             }
 
             #endregion
@@ -383,9 +383,9 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
                 CommonUtil.DoProcedureCall(delegate()
                 {
                     updateAccountInfoRequest request = new updateAccountInfoRequest();
-                    request.accountInfoType = ait;
+                    request.accountInfoType = accountInfo;
                     updateAccountInfoResponse response = service.DoRequest<updateAccountInfoRequest, updateAccountInfoResponse>("updateAccountInfo", request);
-                    ait = response == null ? null : response.accountInfoType;
+                    accountInfo = response == null ? null : response.accountInfoType;
                 });
                 // Errors reported in the response header are collected against objectList from
                 // beginIndex, not thrown straight away.
@@ -423,11 +423,11 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
             MobileWhiteListCache<MobileWhiteListEntity> mobileWhiteListCache = MobileWhiteListCache<MobileWhiteListEntity>.CreateInstance(FileCacheLocation.MobileWhiteListPath);
             MobileWhiteListEntity entity = null;
             // Mobile flags are reapplied from the cache only after a successful update.
-            if (mobileWhiteListCache != null && mobileWhiteListCache.GetMobileWhiteListFromCache(pNewAcc, out entity))
+            if (mobileWhiteListCache != null && mobileWhiteListCache.GetMobileWhiteListFromCache(newAccount, out entity))
             {
-                pNewAcc.IsOnlyMobileAccount = entity.IsOnlyMobileAccount;
-                pNewAcc.IsSpecialBidPriceAccount = entity.IsSpecialBidPriceAccount;
-                pNewAcc.MinSpecialBidPriceRatio = entity.MinSpecialBidPriceRatio;
+                newAccount.IsOnlyMobileAccount = entity.IsOnlyMobileAccount;
+                newAccount.IsSpecialBidPriceAccount = entity.IsSpecialBidPriceAccount;
+                newAccount.MinSpecialBidPriceRatio = entity.MinSpecialBidPriceRatio;
             }
         }
 
