@@ -106,10 +106,10 @@ namespace GarveRel.PhoenixManagementObjects.KT
             // never-updated MinValue date is always due.
             get
             {
-                DateTime dtB = DateTime.Now;
-                DateTime dtBC = new DateTime(dtB.Year, dtB.Month, dtB.Day);
-                TimeSpan ts = dtBC.Subtract(this.PVLastUpdateTime);
-                return ts.Days >= 1;
+                DateTime now = DateTime.Now;
+                DateTime today = new DateTime(now.Year, now.Month, now.Day);
+                TimeSpan age = today.Subtract(this.PVLastUpdateTime);
+                return age.Days >= 1;
             }
         } 
         #endregion
