@@ -340,12 +340,12 @@ namespace GarveRel.PhoenixManagementObjects.KR
 
             if (this.DuplicateUIds != null && this.DuplicateUIds.Length > 0)
             {
-                foreach (long uo in this.DuplicateUIds)
+                foreach (long uid in this.DuplicateUIds)
                 {
                     // Each id is cut to int before appending, so ids that differ only above 32
                     // bits give the same text.
-                    int iUo = (int)uo;
-                    hashString.Append(iUo.ToString());
+                    int truncatedId = (int)uid;
+                    hashString.Append(truncatedId.ToString());
                 }
             }
 
