@@ -966,13 +966,13 @@ namespace GarveRel.PhoenixManagementObjects
         //是否是重复的
         public override bool IsDuplicateWithObject(SEMObjectBase semObject)
         {
-            PhoenixOrderItem sObject = semObject as PhoenixOrderItem;
+            PhoenixOrderItem other = semObject as PhoenixOrderItem;
 
             // Keywords marked as deleted locally never count as duplicates. The text comparison
             // ignores case, matching DuplicateKey.
-            if (sObject != null
-                && string.Compare(sObject.Keyword, this.Keyword, true) == 0
-                && sObject.LocalStatus != SEMObjectStatus.Deleted)
+            if (other != null
+                && string.Compare(other.Keyword, this.Keyword, true) == 0
+                && other.LocalStatus != SEMObjectStatus.Deleted)
             {
                 return true;
             }
