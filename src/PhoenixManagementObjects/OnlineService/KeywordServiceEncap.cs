@@ -364,9 +364,9 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
                     // Each returned keyword is matched back to its input by id. Its API status
                     // value is converted to the internal code and written onto the input's native
                     // object.
-                    SEMObjectBase curObj = objList[keywordIds.IndexOf(kt.keywordId)];
-                    ((com.phoenix.v2.KeywordType)curObj.NativeObject).status = int.Parse(GarveRel.PhoenixManagementObjects.MaterialStatus.MaterialStatusEngine.ConvertKeywordStatusApiValue2Code(kt.status.ToString()));
-                    results.Add(curObj);
+                    SEMObjectBase inputKeyword = objList[keywordIds.IndexOf(kt.keywordId)];
+                    ((com.phoenix.v2.KeywordType)inputKeyword.NativeObject).status = int.Parse(GarveRel.PhoenixManagementObjects.MaterialStatus.MaterialStatusEngine.ConvertKeywordStatusApiValue2Code(kt.status.ToString()));
+                    results.Add(inputKeyword);
                 }
             }
             return results;
