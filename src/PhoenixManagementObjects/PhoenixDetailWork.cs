@@ -177,12 +177,12 @@ namespace GarveRel.PhoenixManagementObjects
         /// </summary>
         private void CheckThrowErrorException()
         {
-            List<int> eCodes = this.downloadService.GetErrorReport();
-            if (eCodes == null || eCodes.Count == 0)
+            List<int> errorCodes = this.downloadService.GetErrorReport();
+            if (errorCodes == null || errorCodes.Count == 0)
             {
                 return;
             }
-            this.ThrowErrorException(eCodes);
+            this.ThrowErrorException(errorCodes);
         }
 
         /// <summary>
