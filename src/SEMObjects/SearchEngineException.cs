@@ -67,31 +67,31 @@ namespace GarveRel.SEMObjects
         [MethodImpl(MethodImplOptions.Synchronized)]
         public void AddErrors(Dictionary<SearchEngineError, List<SearchEngineErrorObject>> errorsDict)
         {
-            List<SearchEngineErrorObject> eObjects;
+            List<SearchEngineErrorObject> errorObjects;
             foreach (var error in errorsDict.Keys)
             {
 
                 // Uses the same check, lock and check again as AddError, so a code is added at
                 // most once.
-                if (!errors.TryGetValue(error, out eObjects))
+                if (!errors.TryGetValue(error, out errorObjects))
                 {
                     lock (this)
                     {
-                        if (!errors.TryGetValue(error, out eObjects))
+                        if (!errors.TryGetValue(error, out errorObjects))
                         {
-                            eObjects = new List<SearchEngineErrorObject>();
-                            errors.Add(error, eObjects);
+                            errorObjects = new List<SearchEngineErrorObject>();
+                            errors.Add(error, errorObjects);
                         }
                     }
                 }
 
-                foreach (SearchEngineErrorObject o in errorsDict[error])
+                foreach (SearchEngineErrorObject errorObject in errorsDict[error])
                 {
                     // Null objects are skipped, but their code is still registered even if its
                     // list ends up empty.
-                    if (o != null)
+                    if (errorObject != null)
                     {
-                        eObjects.Add(o);
+                        errorObjects.Add(errorObject);
                     }
                 }
             }
