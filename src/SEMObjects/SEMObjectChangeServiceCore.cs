@@ -71,14 +71,14 @@ namespace GarveRel.SEMObjects
         {
             if (method == null)
                 return;
-            ISynchronizeInvoke isi = method.Target as ISynchronizeInvoke;
-            if (isi != null)
+            ISynchronizeInvoke synchronizer = method.Target as ISynchronizeInvoke;
+            if (synchronizer != null)
             {
-                if (isi.InvokeRequired)
+                if (synchronizer.InvokeRequired)
                 {
                     // Only the first target is checked; every handler in a multicast delegate runs
                     // on that same thread.
-                    isi.Invoke(method, args);
+                    synchronizer.Invoke(method, args);
                 }
                 else
                 {
