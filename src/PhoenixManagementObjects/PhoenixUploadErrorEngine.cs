@@ -29,11 +29,11 @@ namespace GarveRel.PhoenixManagementObjects
         /// </summary>
         private const int GeneralErrorCode = 1;
 
-        private List<PhoenixUploadError> list;
+        private List<PhoenixUploadError> uploadErrors;
 
         private PhoenixUploadErrorEngine()
         {
-            list = LoadErrors(UPLOAD_ERROR_LIST_PATH);
+            uploadErrors = LoadErrors(UPLOAD_ERROR_LIST_PATH);
         }
 
         public static PhoenixUploadErrorEngine Instance
@@ -59,7 +59,7 @@ namespace GarveRel.PhoenixManagementObjects
         {
             lock (syncRoot)
             {
-                Instance.list = LoadErrors(UPLOAD_ERROR_LIST_PATH);
+                Instance.uploadErrors = LoadErrors(UPLOAD_ERROR_LIST_PATH);
             }
         }
 
@@ -68,9 +68,9 @@ namespace GarveRel.PhoenixManagementObjects
         /// </summary>
         public PhoenixUploadError GetUploadErrorByCode(int code)
         {
-            PhoenixUploadError err = list.FirstOrDefault(e => e.Code == code);
+            PhoenixUploadError err = uploadErrors.FirstOrDefault(e => e.Code == code);
             if (err == null)
-                err = list.FirstOrDefault(e => e.Code == GeneralErrorCode);
+                err = uploadErrors.FirstOrDefault(e => e.Code == GeneralErrorCode);
             return err;
         }
 
