@@ -13,18 +13,18 @@ namespace GarveRel.PhoenixManagementObjects
     public class PhoenixRoleMapEngine
     {
         private static PhoenixRoleMapEngine instance;
-        private List<PhoenixRoleMap> list;
+        private List<PhoenixRoleMap> roleMaps;
         private static readonly object syncRoot = new object();
         private static readonly char DefaultDelimiter = '\t';
         private static string PATH = @"GarveRel.PhoenixManagementObjects.RoleList.txt";
 
         private PhoenixRoleMapEngine()
         {
-            if (list == null)
+            if (roleMaps == null)
             {
                 lock (this)
                 {
-                    if (list == null)
+                    if (roleMaps == null)
                     {
                         // The list is filled inside the constructor, so it is always populated
                         // before Instance returns the object.
@@ -56,7 +56,7 @@ namespace GarveRel.PhoenixManagementObjects
         public string GetRoleByLevel(int level)
         {
             // If several rows share a level, the first one in file order wins.
-            PhoenixRoleMap map = list.FirstOrDefault(x => x.LevelId == level);
+            PhoenixRoleMap map = roleMaps.FirstOrDefault(x => x.LevelId == level);
             if (map != null)
             {
                 return map.Role;
@@ -69,7 +69,7 @@ namespace GarveRel.PhoenixManagementObjects
         {
             // Roles are stored upper-cased, so this match ignores case, e.g. "admin" finds
             // "ADMIN". A null role throws here.
-            PhoenixRoleMap map = list.FirstOrDefault(x => x.Role == role.ToUpper());
+            PhoenixRoleMap map = roleMaps.FirstOrDefault(x => x.Role == role.ToUpper());
             if (map != null)
             {
                 return map.LevelId;
@@ -80,7 +80,7 @@ namespace GarveRel.PhoenixManagementObjects
 
         public RoleType GetRoleTypeByLevel(int level)
         {
-            PhoenixRoleMap map = list.FirstOrDefault(x => x.LevelId == level);
+            PhoenixRoleMap map = roleMaps.FirstOrDefault(x => x.LevelId == level);
             if (map != null)
             {
                 return map.RType;
@@ -93,7 +93,7 @@ namespace GarveRel.PhoenixManagementObjects
 
         private void Load(string uploadErrorListPath)
         {
-            list = new List<PhoenixRoleMap>();
+            roleMaps = new List<PhoenixRoleMap>();
 
             Assembly assembly = Assembly.GetExecutingAssembly();
             // The resource name must match the assembly's default namespace plus the file name.
@@ -125,7 +125,7 @@ namespace GarveRel.PhoenixManagementObjects
                             // An unknown type name throws. That stops the whole load and fails the
                             // first Instance access.
                             map.RType = (RoleType)Enum.Parse(typeof(RoleType), fields[2].Trim(), true);
-                            list.Add(map);
+                            roleMaps.Add(map);
                         }
                     }
                 }
