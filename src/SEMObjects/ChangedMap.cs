@@ -14,7 +14,7 @@ namespace GarveRel.SEMObjects
         {
             get
             {
-                return queue;
+                return instance;
             }
         }
 
@@ -29,8 +29,8 @@ namespace GarveRel.SEMObjects
         {
 
         }
-        static ChangedMap queue = new ChangedMap();
-        Dictionary<long, SEMObjectCacheChanged> list = new Dictionary<long, SEMObjectCacheChanged>();
+        static ChangedMap instance = new ChangedMap();
+        Dictionary<long, SEMObjectCacheChanged> changesById = new Dictionary<long, SEMObjectCacheChanged>();
 
         public object SynRoot = new object();
 
@@ -46,11 +46,11 @@ namespace GarveRel.SEMObjects
             }
             lock (SynRoot)
             {
-                if (list.ContainsKey(obj.ChangeObject.ID))
+                if (changesById.ContainsKey(obj.ChangeObject.ID))
                 {
                     return;
                 }
-                list.Add(obj.ChangeObject.ID, obj);
+                changesById.Add(obj.ChangeObject.ID, obj);
                 lastObject = obj.ChangeObject;
             }
         }
@@ -63,22 +63,22 @@ namespace GarveRel.SEMObjects
             }
             lock (SynRoot)
             {
-                if (list.ContainsKey(obj.ID))
+                if (changesById.ContainsKey(obj.ID))
                 {
                     return;
                 }
-                list.Add(obj.ID, new SEMObjectCacheChanged(SEMObjectChangedAction.Update, obj));
+                changesById.Add(obj.ID, new SEMObjectCacheChanged(SEMObjectChangedAction.Update, obj));
                 lastObject = obj;
             }
         }
 
         public void Clear()
         {
-            if (list.Count > 0)
+            if (changesById.Count > 0)
             {
                 lock (SynRoot)
                 {
-                    list.Clear();
+                    changesById.Clear();
                     lastObject = null;
                 }
             }
@@ -93,9 +93,9 @@ namespace GarveRel.SEMObjects
             {
                 lock (SynRoot)
                 {
-                    if (list.Count > 0)
+                    if (changesById.Count > 0)
                     {
-                        return list.Values.ToArray();
+                        return changesById.Values.ToArray();
                     }
                 }
                 // Returns null, not an empty array, when nothing has been recorded.
