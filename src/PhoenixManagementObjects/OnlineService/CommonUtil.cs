@@ -340,7 +340,7 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
                 }
                 else tempKeywordChange = new Dictionary<long, com.phoenix.v2.KeywordType>();
 
-                var innerlist = new List<PhoenixOrderItem>(results.Length);
+                var groupKeywords = new List<PhoenixOrderItem>(results.Length);
                 for (int i = 0; i < results.Length; i++)
                 {
                     com.phoenix.v2.KeywordType origKeyWord = null;
@@ -361,9 +361,9 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
                     {
                         order.MobileQuality = mobileQuality;
                     }
-                    innerlist.Add(order);
+                    groupKeywords.Add(order);
                 }
-                list.AddRange(innerlist);               
+                list.AddRange(groupKeywords);               
             }
             return list;
         }
@@ -386,28 +386,28 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
                 {
                     continue;
                 }
-                Dictionary<long, com.phoenix.v2.CreativeType> tempKeywordChange;
+                Dictionary<long, com.phoenix.v2.CreativeType> tempAdChange;
                 if (resultsTempArr != null && resultsTempArr.Length > 0)
                 {
-                    tempKeywordChange = new Dictionary<long, com.phoenix.v2.CreativeType>(resultsTempArr.Length);
-                    foreach (var temp in resultsTempArr) { tempKeywordChange.Add(temp.creativeId, temp); }
+                    tempAdChange = new Dictionary<long, com.phoenix.v2.CreativeType>(resultsTempArr.Length);
+                    foreach (var temp in resultsTempArr) { tempAdChange.Add(temp.creativeId, temp); }
                 }
-                else tempKeywordChange = new Dictionary<long, com.phoenix.v2.CreativeType>();
+                else tempAdChange = new Dictionary<long, com.phoenix.v2.CreativeType>();
 
-                var innerlist = new List<PhoenixAd>(results.Length);
+                var groupAds = new List<PhoenixAd>(results.Length);
                 for (int i = 0; i < results.Length; i++)
                 {
-                    com.phoenix.v2.CreativeType origCreativeId = null;
-                    tempKeywordChange.TryGetValue(results[i].creativeId, out origCreativeId);
+                    com.phoenix.v2.CreativeType origAd = null;
+                    tempAdChange.TryGetValue(results[i].creativeId, out origAd);
 
-                    PhoenixAd ad = new PhoenixAd(origCreativeId == null ? results[i] : origCreativeId);
-                    if (origCreativeId != null)
+                    PhoenixAd ad = new PhoenixAd(origAd == null ? results[i] : origAd);
+                    if (origAd != null)
                         ad.Blob = PhoenixAd.CreateBlob(results[i]);
                     ad.LocalStatus = SEMObjectStatus.Original;
                     ad.Status = MaterialStatusEngine.ConvertAdStatusApiValue2Code(ad.Status.ToString());
-                    innerlist.Add(ad);
+                    groupAds.Add(ad);
                 }
-                list.AddRange(innerlist);
+                list.AddRange(groupAds);
             }
             return list;
         }
@@ -429,30 +429,30 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
                 {
                     continue;
                 }
-                Dictionary<long, com.phoenix.v2.SublinkType> tempKeywordChange;
+                Dictionary<long, com.phoenix.v2.SublinkType> tempSublinkAdChange;
                 if (resultsTempArr != null && resultsTempArr.Length > 0)
                 {
-                    tempKeywordChange = new Dictionary<long, com.phoenix.v2.SublinkType>(resultsTempArr.Length);
-                    foreach (var temp in resultsTempArr) { tempKeywordChange.Add(temp.sublinkId, temp); }
+                    tempSublinkAdChange = new Dictionary<long, com.phoenix.v2.SublinkType>(resultsTempArr.Length);
+                    foreach (var temp in resultsTempArr) { tempSublinkAdChange.Add(temp.sublinkId, temp); }
                 }
-                else tempKeywordChange = new Dictionary<long, com.phoenix.v2.SublinkType>(10);
+                else tempSublinkAdChange = new Dictionary<long, com.phoenix.v2.SublinkType>(10);
 
-                var innerlist = new List<PhoenixSublinkAd>(results.Length);
+                var groupSublinkAds = new List<PhoenixSublinkAd>(results.Length);
                 for (int i = 0; i < results.Length; i++)
                 {
-                    com.phoenix.v2.SublinkType origCreativeId = null;
-                    tempKeywordChange.TryGetValue(results[i].sublinkId, out origCreativeId);
+                    com.phoenix.v2.SublinkType origSublinkAd = null;
+                    tempSublinkAdChange.TryGetValue(results[i].sublinkId, out origSublinkAd);
 
-                    PhoenixSublinkAd sublink = new PhoenixSublinkAd(origCreativeId == null ? results[i] : origCreativeId);
-                    if (origCreativeId != null)
+                    PhoenixSublinkAd sublink = new PhoenixSublinkAd(origSublinkAd == null ? results[i] : origSublinkAd);
+                    if (origSublinkAd != null)
                         sublink.Blob = PhoenixSublinkAd.CreateBlob(results[i]);
                     sublink.LocalStatus = SEMObjectStatus.Original;
                     // The status is read from the server result, not from the pending change, even
                     // when the item was built from the change.
                     sublink.Status = MaterialStatusEngine.ConvertSublinkAdStatusApiValue2Code(results[i].status.ToString());
-                    innerlist.Add(sublink);
+                    groupSublinkAds.Add(sublink);
                 }
-                list.AddRange(innerlist);
+                list.AddRange(groupSublinkAds);
             }
             return list;
         }
