@@ -46,8 +46,7 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
                 throw new ArgumentException();
             // The auth header is built once, so user or account changes after construction do not
             // reach this proxy.
-            ProductService crNewCreativeService = new ProductService { AuthHeaderValue = CommonUtil.GetAuthHeader(_user, _account), Timeout = _timeout };
-            return crNewCreativeService;
+            return new ProductService { AuthHeaderValue = CommonUtil.GetAuthHeader(_user, _account), Timeout = _timeout };
         }
 
         /// <summary>

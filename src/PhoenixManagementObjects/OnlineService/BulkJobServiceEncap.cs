@@ -34,8 +34,7 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
         {
             if (_user == null)
                 throw new ArgumentException();
-            BulkJobService crNewCreativeService = new BulkJobService { AuthHeaderValue = CommonUtil.GetAuthHeader(_user, _account), Timeout = _timeout };
-            return crNewCreativeService;
+            return new BulkJobService { AuthHeaderValue = CommonUtil.GetAuthHeader(_user, _account), Timeout = _timeout };
         }
 
         #region Interface Memebers

@@ -456,8 +456,7 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
                 throw new ArgumentException();
             }
 
-            JSONAPIService ret = new JSONAPIService(ServiceType.CampaignService, this._timeout) { AuthHeaderValue = CommonUtil.GetAuthHeader(this._user, this._account) };
-            return ret;
+            return new JSONAPIService(ServiceType.CampaignService, this._timeout) { AuthHeaderValue = CommonUtil.GetAuthHeader(this._user, this._account) };
         }
 
         private void PropertiesFilter(PhoenixCampaign newItem, PhoenixCampaign originalItem, ref PhoenixCampaign itemToUpdate)
