@@ -636,8 +636,7 @@ namespace GarveRel.PhoenixManagementObjects
             // base copy runs only afterwards.
             if ((toObject as PhoenixCampaign) is PhoenixCampaign plan && this.NativeCampaign != null) 
             {
-                var ct = CreateNewCampaignTypeInstance();
-                plan.NativeCampaign = ct;
+                plan.NativeCampaign = CreateNewCampaignTypeInstance();
                 plan.Budget = this.Budget;
                 plan.ExcludeIp = SEMObjectUtils.CloneStringArray(this.ExcludeIp);
                 plan.ExcludeWord = SEMObjectUtils.CloneStringArray(this.ExcludeWord);
@@ -706,8 +705,7 @@ namespace GarveRel.PhoenixManagementObjects
 
             if (toObject is PhoenixCampaign plan && this.NativeCampaign != null) 
             {
-                var ct = this.CreateNewCampaignTypeInstance();
-                plan.NativeCampaign = ct;
+                plan.NativeCampaign = this.CreateNewCampaignTypeInstance();
                 plan.Budget = this.Budget;
                 plan.ExcludeIp = SEMObjectUtils.CloneStringArray(this.ExcludeIp);
                 plan.ExcludeWord = SEMObjectUtils.CloneStringArray(this.ExcludeWord);
