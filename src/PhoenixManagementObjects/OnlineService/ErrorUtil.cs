@@ -356,8 +356,8 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
                     else if (firstPositionIndex != -1 && firstPositionIndex < campaignIds.Length)
                     {
                         long id = campaignIds[firstPositionIndex];
-                        SEMObjectBase camp = account.Children.FirstOrDefault(c => c.ID == id);
-                        AppendDetail(detailErrors, camp ?? account, output);
+                        SEMObjectBase campaign = account.Children.FirstOrDefault(c => c.ID == id);
+                        AppendDetail(detailErrors, campaign ?? account, output);
                     }
                     else
                     {
