@@ -712,14 +712,14 @@ namespace GarveRel.SEMObjects
 			{
 				if(e.Cancel == false) {
 					if(e.ErrorCount > 0) {
-						SEMObjectBase obj = (SEMObjectBase)this.owingObject;
+						SEMObjectBase owner = (SEMObjectBase)this.owingObject;
 						// Errors and warnings are OR-ed into the state field directly, so setting
 						// them raises no property change.
-						obj.state = obj.state | SEMObjectStates.SyntaxValidationFail;
+						owner.state = owner.state | SEMObjectStates.SyntaxValidationFail;
 					}
 					if(e.WarningCount > 0) {
-						SEMObjectBase obj = (SEMObjectBase)this.owingObject;
-						obj.state = obj.state | SEMObjectStates.SyntaxWarning;
+						SEMObjectBase owner = (SEMObjectBase)this.owingObject;
+						owner.state = owner.state | SEMObjectStates.SyntaxWarning;
 					}
 				}
 			}
