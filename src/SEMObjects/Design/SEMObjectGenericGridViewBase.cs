@@ -662,20 +662,20 @@ namespace GarveRel.SEMObjects.Design
                 dialog.StartPosition = FormStartPosition.CenterParent;
                 dialog.MinimizeBox = dialog.MaximizeBox = false;
                 dialog.ClientSize = new Size(300, 260);
-                ListBox list = new ListBox { Dock = DockStyle.Top, Height = 220, DisplayMember = "Name" };
-                list.Items.AddRange(folders.Cast<object>().ToArray());
-                list.SelectedIndex = 0;
+                ListBox folderList = new ListBox { Dock = DockStyle.Top, Height = 220, DisplayMember = "Name" };
+                folderList.Items.AddRange(folders.Cast<object>().ToArray());
+                folderList.SelectedIndex = 0;
                 Button ok = new Button { Text = "OK", DialogResult = DialogResult.OK, Location = new Point(130, 228), Width = 75 };
                 Button cancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel, Location = new Point(215, 228), Width = 75 };
-                list.DoubleClick += delegate { dialog.DialogResult = DialogResult.OK; };
-                dialog.Controls.AddRange(new Control[] { list, ok, cancel });
+                folderList.DoubleClick += delegate { dialog.DialogResult = DialogResult.OK; };
+                dialog.Controls.AddRange(new Control[] { folderList, ok, cancel });
                 dialog.AcceptButton = ok;
                 dialog.CancelButton = cancel;
                 if (dialog.ShowDialog(this) != DialogResult.OK)
                 {
                     return null;
                 }
-                return list.SelectedItem as SEMObjectBase;
+                return folderList.SelectedItem as SEMObjectBase;
             }
         }
 
