@@ -9,10 +9,10 @@ namespace GarveRel.SEMObjectManagement.KT.Service
     public class ProgressiveLoadService : ILoadService
     {
         /// <summary>
-        /// Keyword count budget per Load call; 0x186a0 is 100000. The batch may overshoot it by up
-        /// to one category's count.
+        /// Keyword count budget per Load call. The batch may overshoot it by up to one category's
+        /// count.
         /// </summary>
-        private int limit = 0x186a0;
+        private int limit = 100000;
 
         public long Load()
         {
@@ -24,33 +24,33 @@ namespace GarveRel.SEMObjectManagement.KT.Service
             // Ordered by ascending not-loaded count, so the smallest categories are taken first
             // and more of them fit before the limit is reached.
             IOrderedEnumerable<KTCategory> notLoadCategories = this.GetNotLoadCategories(categoriesForUser);
-            long maxCount = 0L;
-            List<KTCategory> list = new List<KTCategory>();
+            long selectedCount = 0L;
+            List<KTCategory> categoriesToLoad = new List<KTCategory>();
             // The check runs before each add, so the category that crosses the limit is still
             // included; with limit 100000 and counts 60000 and 50000, both load (110000).
-            for (int i = 0; (this.limit > maxCount) && (notLoadCategories.Count<KTCategory>() > i); i++)
+            for (int i = 0; (this.limit > selectedCount) && (notLoadCategories.Count<KTCategory>() > i); i++)
             {
-                KTCategory item = notLoadCategories.ElementAt<KTCategory>(i);
-                maxCount += item.NotLoadKwTotCount;
-                list.Add(item);
+                KTCategory category = notLoadCategories.ElementAt<KTCategory>(i);
+                selectedCount += category.NotLoadKwTotCount;
+                categoriesToLoad.Add(category);
             }
-            long num2 = KTDataService.KeywordServiceInstance.LoadKeywordsForCategory(list);
+            long loadedCount = KTDataService.KeywordServiceInstance.LoadKeywordsForCategory(categoriesToLoad);
             // Checked after loading, so the status reflects whether anything is still unloaded
             // under this user.
             if (categoriesForUser.NotLoadKwTotCount > 0L)
             {
                 categoriesForUser.LoadStatus = LoadStatus.Partial;
-                return num2;
+                return loadedCount;
             }
             categoriesForUser.LoadStatus = LoadStatus.Completed;
-            return num2;
+            return loadedCount;
         }
 
         public IOrderedEnumerable<KTCategory> GetNotLoadCategories(ALLKTCategory allCat)
         {
             Func<KTCategory, bool> predicate = c => !c.HasLoaded();
-            Func<KTCategory, long> func = c => c.NotLoadKwTotCount;
-            return allCat.Children.Cast<KTCategory>().Where<KTCategory>(predicate).OrderBy<KTCategory, long>(func);
+            Func<KTCategory, long> notLoadedCount = c => c.NotLoadKwTotCount;
+            return allCat.Children.Cast<KTCategory>().Where<KTCategory>(predicate).OrderBy<KTCategory, long>(notLoadedCount);
         }
 
         public int Limit
