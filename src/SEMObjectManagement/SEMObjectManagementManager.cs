@@ -484,11 +484,11 @@ namespace GarveRel.SEMObjectManagement
                 SEMObjectDetailType childType = filter == null
                     ? ObjectTypeToViewMappingUtility.GetDefaultChildType(parent.ObjectDetailType)
                     : filter.ObjectDetailType;
-                SEMObjectPerformanceType type1 = SEMObjectPerformanceTypeUtils.GetCorrespondingPerformanceType(childType);
+                SEMObjectPerformanceType performanceType = SEMObjectPerformanceTypeUtils.GetCorrespondingPerformanceType(childType);
                 // The Phoenix report is fetched once for the date range. The callback then only
                 // does lookups in reportDict, and returns null for every object when no dictionary
                 // came back.
-                reportService.QueryDateRangeReport(type1, startDate, endDate, out reportDict);
+                reportService.QueryDateRangeReport(performanceType, startDate, endDate, out reportDict);
                 semObjectReportCallback = obj =>
                     {
                         if (reportDict == null)

@@ -337,9 +337,9 @@ namespace GarveRel.SEMObjectManagement.Beidou
                         exception.FailedObjectMessages.Values.Select<string, SEMObjectValidationResult>(item => new UploadError(item)), ErrorState, true);
                     }
                 }
-                catch (Exception e2)
+                catch (Exception ex)
                 {
-                    ExceptionHandler.LogError(e2);
+                    ExceptionHandler.LogError(ex);
                 }
             }
         }
@@ -1220,9 +1220,9 @@ namespace GarveRel.SEMObjectManagement.Beidou
                         if (IsCancelPending())
                             return;
                     }
-                    catch (UploadErrorException ex1)
+                    catch (UploadErrorException ex)
                     {
-                        HandleError(account, ex1);
+                        HandleError(account, ex);
                         hasErr = true;
                     }
                     try
@@ -1231,9 +1231,9 @@ namespace GarveRel.SEMObjectManagement.Beidou
                         if (IsCancelPending())
                             return;
                     }
-                    catch (UploadErrorException ex2)
+                    catch (UploadErrorException ex)
                     {
-                        HandleError(account, ex2);
+                        HandleError(account, ex);
                         hasErr = true;
                     }
                     try
@@ -1243,9 +1243,9 @@ namespace GarveRel.SEMObjectManagement.Beidou
                         if (IsCancelPending())
                             return;
                     }
-                    catch (UploadErrorException ex3)
+                    catch (UploadErrorException ex)
                     {
-                        HandleError(account, ex3);
+                        HandleError(account, ex);
                         hasErr = true;
                     }
                 }
@@ -2203,21 +2203,21 @@ namespace GarveRel.SEMObjectManagement.Beidou
                     if (IsCancelPending())
                         return;
                 }
-                catch (UploadErrorException ex1)
+                catch (UploadErrorException ex)
                 {
-                    HandleError(workItem.Parent, ex1);
+                    HandleError(workItem.Parent, ex);
                 }
-                catch (SEMObjectOnlineServiceException ex1)
+                catch (SEMObjectOnlineServiceException ex)
                 {
                     if (UseRetry)
                     {
                         if (failObjs == null)
                         {
-                            failObjs = ex1;
+                            failObjs = ex;
                         }
                         else
                         {
-                            foreach (var item in ex1.FailedObjectMessages)
+                            foreach (var item in ex.FailedObjectMessages)
                             {
                                 failObjs.FailedObjectMessages.Add(item.Key, item.Value);
                             }
@@ -2230,21 +2230,21 @@ namespace GarveRel.SEMObjectManagement.Beidou
                     if (IsCancelPending())
                         return;
                 }
-                catch (UploadErrorException ex2)
+                catch (UploadErrorException ex)
                 {
-                    HandleError(workItem.Parent, ex2);
+                    HandleError(workItem.Parent, ex);
                 }
-                catch (SEMObjectOnlineServiceException ex2)
+                catch (SEMObjectOnlineServiceException ex)
                 {
                     if (UseRetry)
                     {
                         if (failObjs == null)
                         {
-                            failObjs = ex2;
+                            failObjs = ex;
                         }
                         else
                         {
-                            foreach (var item in ex2.FailedObjectMessages)
+                            foreach (var item in ex.FailedObjectMessages)
                             {
                                 failObjs.FailedObjectMessages.Add(item.Key, item.Value);
                             }
@@ -2257,21 +2257,21 @@ namespace GarveRel.SEMObjectManagement.Beidou
                     if (IsCancelPending())
                         return;
                 }
-                catch (UploadErrorException ex3)
+                catch (UploadErrorException ex)
                 {
-                    HandleError(workItem.Parent, ex3);
+                    HandleError(workItem.Parent, ex);
                 }
-                catch (SEMObjectOnlineServiceException ex3)
+                catch (SEMObjectOnlineServiceException ex)
                 {
                     if (UseRetry)
                     {
                         if (failObjs == null)
                         {
-                            failObjs = ex3;
+                            failObjs = ex;
                         }
                         else
                         {
-                            foreach (var item in ex3.FailedObjectMessages)
+                            foreach (var item in ex.FailedObjectMessages)
                             {
                                 failObjs.FailedObjectMessages.Add(item.Key, item.Value);
                             }
@@ -2961,7 +2961,7 @@ namespace GarveRel.SEMObjectManagement.Beidou
         {
             Dictionary<SEMObjectBase, string> errMap = new Dictionary<SEMObjectBase, string>();
             int count;
-            List<SEMObjectBase> tmpList;
+            List<SEMObjectBase> childTrades;
             foreach (var item in ex.FailedObjectMessages.Keys)
             {
                 BeidouTrade trade = item as BeidouTrade;
@@ -2978,11 +2978,11 @@ namespace GarveRel.SEMObjectManagement.Beidou
                     }
                     else
                     {
-                        tmpList = (trade.Parent as BeidouAdGroup).AdgroupTrade.Where(x => x.ParentCategoryID == trade.TradeID
+                        childTrades = (trade.Parent as BeidouAdGroup).AdgroupTrade.Where(x => x.ParentCategoryID == trade.TradeID
                             && (x.LocalStatus == SEMObjectStatus.Adding || x.LocalStatus == SEMObjectStatus.Deleted)).Cast<SEMObjectBase>().ToList();
-                        foreach (var item1 in tmpList)
+                        foreach (var childTrade in childTrades)
                         {
-                            errMap.Add(item1, ex.FailedObjectMessages[item]);
+                            errMap.Add(childTrade, ex.FailedObjectMessages[item]);
                         }
                     }
                 }
