@@ -181,11 +181,11 @@ namespace GarveRel.Beidou.Entity
         /// <returns></returns>
         public override bool IsDuplicateWithObject(SEMObjectBase semObject)
         {
-            BeidouExcludeWord object2 = semObject as BeidouExcludeWord;
+            BeidouExcludeWord otherWord = semObject as BeidouExcludeWord;
             // Duplicate means same name ignoring case, e.g. "Shoes" and "shoes"; the object type
             // alone decides the level, and the parent is not compared.
-            if ((object2 != null) &&//必须是同一级的对象
-                (string.Compare(object2.Name, this.Name, true) == 0))
+            if ((otherWord != null) &&//必须是同一级的对象
+                (string.Compare(otherWord.Name, this.Name, true) == 0))
             {
                 return true;
             }

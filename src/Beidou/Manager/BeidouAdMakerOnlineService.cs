@@ -27,23 +27,23 @@ namespace GarveRel.Beidou.Manager
                 ExceptionHandler.LogError(ex);
                 if (ex.FailedObjectMessages.Count > 0)
                 {
-                    string errorMessage1 = ex.FailedObjectMessages.ElementAt(0).Value;
+                    string failureMessage = ex.FailedObjectMessages.ElementAt(0).Value;
 
                     // Keeps only the text after the first "_code" marker; the 5 skips that
                     // marker's length. For example, "x_code12" becomes "12".
-                    if (errorMessage1.Contains("_code"))
+                    if (failureMessage.Contains("_code"))
                     {
-                        int index = errorMessage1.IndexOf("_code");
-                        errorMessage1 = errorMessage1.Substring(index + 5);
+                        int index = failureMessage.IndexOf("_code");
+                        failureMessage = failureMessage.Substring(index + 5);
                     }
 
-                    if (errorMessage1.Contains("_content"))
+                    if (failureMessage.Contains("_content"))
                     {
                         // Every "_content" marker is removed, including any that sit after
                         // "_code".
-                        errorMessage1 = errorMessage1.Replace("_content", "");
+                        failureMessage = failureMessage.Replace("_content", "");
                     }
-                    errorMessage = errorMessage1;
+                    errorMessage = failureMessage;
                 }
                 else
                 {

@@ -25,25 +25,25 @@ namespace GarveRel.Beidou.Manager
 
         public override bool Equals(object obj)
         {
-            BeidouKRRequestKey key2 = obj as BeidouKRRequestKey;
-            if (key2 == null) { return false; }
+            BeidouKRRequestKey other = obj as BeidouKRRequestKey;
+            if (other == null) { return false; }
 
             // Keyword matching ignores case and uses the current culture, which GetHashCode also
             // uses.
-            if (!String.Equals(this.keyword, key2.keyword, StringComparison.CurrentCultureIgnoreCase))
+            if (!String.Equals(this.keyword, other.keyword, StringComparison.CurrentCultureIgnoreCase))
             {
                 return false;
             }
 
             // Region lists count as equal whatever their order.
             if (!ObjectListUtility.CompareArrayWithOutOrder<int>(regionList,
-                                key2.regionList))
+                                other.regionList))
             {
                 return false;
             }
 
-            if (this.targetType != key2.targetType
-                || this.aliveDays != key2.aliveDays)
+            if (this.targetType != other.targetType
+                || this.aliveDays != other.aliveDays)
             {
                 return false;
             }

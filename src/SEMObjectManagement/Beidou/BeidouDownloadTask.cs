@@ -364,9 +364,9 @@ namespace GarveRel.SEMObjectManagement.Beidou
         /// <summary>
         /// 图片下载完成时，后续创意入库
         /// </summary>
-        /// <param name="sender1"></param>
+        /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void DownloadImageCompleted(object sender1, AsyncCompletedEventArgs e)
+        private void DownloadImageCompleted(object sender, AsyncCompletedEventArgs e)
         {
             // May run on several threads at once. The counters use Interlocked and the shared list
             // and progress updates are locked.
@@ -750,20 +750,20 @@ namespace GarveRel.SEMObjectManagement.Beidou
                         
                         foreach (string sitetarget in sitetargets)
                         {
-                            Beidou.BeidouSite sitetarget1 = new Beidou.BeidouSite();
-                            sitetarget1.URL = sitetarget;
-                            sitetarget1.ParentID = adgroup.ID;
-                            sitetarget1.LocalStatus = SEMObjectStatus.Normal;
+                            Beidou.BeidouSite site = new Beidou.BeidouSite();
+                            site.URL = sitetarget;
+                            site.ParentID = adgroup.ID;
+                            site.LocalStatus = SEMObjectStatus.Normal;
                             long tradeid = -1;
                             if (SiteTradeId.TryGetValue(sitetarget, out tradeid))
                             {
-                                sitetarget1.TradeId = tradeid;
+                                site.TradeId = tradeid;
                             }
                             else
                             {
-                                sitetarget1.TradeId = 1;
+                                site.TradeId = 1;
                             }
-                            sites.Add(sitetarget1);
+                            sites.Add(site);
                         }
                     }
 
@@ -785,11 +785,11 @@ namespace GarveRel.SEMObjectManagement.Beidou
                             if (BeidouTradeEngine.Instance.StaticTradeDict.TryGetValue(tradetarget, out bs)
                                 && bs != null)
                             {
-                                Beidou.BeidouTrade tradetarget1 = new Beidou.BeidouTrade();
-                                tradetarget1.TradeID = tradetarget;
-                                tradetarget1.ParentID = adgroup.ID;
-                                tradetarget1.LocalStatus = SEMObjectStatus.Normal;
-                                trades.Add(tradetarget1);
+                                Beidou.BeidouTrade trade = new Beidou.BeidouTrade();
+                                trade.TradeID = tradetarget;
+                                trade.ParentID = adgroup.ID;
+                                trade.LocalStatus = SEMObjectStatus.Normal;
+                                trades.Add(trade);
 
                                 Beidou.BeidouStaticTrade bsParent = null;
 
@@ -803,11 +803,11 @@ namespace GarveRel.SEMObjectManagement.Beidou
                                         //可能一级行业不存在这样的情况
                                         foreach (var x in lstChild)
                                         {
-                                            var v = new Beidou.BeidouTrade();
-                                            v.TradeID = x.ID;
-                                            v.ParentID = adgroup.ID;
-                                            v.LocalStatus = SEMObjectStatus.Normal;
-                                            trades.Add(v);
+                                            var childTrade = new Beidou.BeidouTrade();
+                                            childTrade.TradeID = x.ID;
+                                            childTrade.ParentID = adgroup.ID;
+                                            childTrade.LocalStatus = SEMObjectStatus.Normal;
+                                            trades.Add(childTrade);
                                         }
                                     }
                                 }
@@ -817,11 +817,11 @@ namespace GarveRel.SEMObjectManagement.Beidou
                                     // checked against trades already collected.
                                     if (!trades.Any(x => x.TradeID == bsParent.ID && x.ParentID == adgroup.ID))
                                     {
-                                        var v = new Beidou.BeidouTrade();
-                                        v.TradeID = bsParent.ID;
-                                        v.ParentID = adgroup.ID;
-                                        v.LocalStatus = SEMObjectStatus.Normal;
-                                        trades.Add(v);
+                                        var parentTrade = new Beidou.BeidouTrade();
+                                        parentTrade.TradeID = bsParent.ID;
+                                        parentTrade.ParentID = adgroup.ID;
+                                        parentTrade.LocalStatus = SEMObjectStatus.Normal;
+                                        trades.Add(parentTrade);
                                     }
                                 }
                             }                          
@@ -829,16 +829,16 @@ namespace GarveRel.SEMObjectManagement.Beidou
                     }
                   
                     //排除网站
-                    string[] sitetarget2 = DownloadTaskUtil.ConvertString2StrArray_Beidou(para[12]);
-                    if (sitetarget2 != null)
+                    string[] excludedSiteUrls = DownloadTaskUtil.ConvertString2StrArray_Beidou(para[12]);
+                    if (excludedSiteUrls != null)
                     {
-                        foreach (string sitetarget in sitetarget2)
+                        foreach (string excludedSiteUrl in excludedSiteUrls)
                         {
-                            Beidou.BeidouExcludeSite sitetarget1 = new Beidou.BeidouExcludeSite();
-                            sitetarget1.ParentID = adgroup.ID;
-                            sitetarget1.URL = sitetarget;
-                            sitetarget1.LocalStatus = SEMObjectStatus.Normal;
-                            excludesites.Add(sitetarget1);
+                            Beidou.BeidouExcludeSite excludedSite = new Beidou.BeidouExcludeSite();
+                            excludedSite.ParentID = adgroup.ID;
+                            excludedSite.URL = excludedSiteUrl;
+                            excludedSite.LocalStatus = SEMObjectStatus.Normal;
+                            excludesites.Add(excludedSite);
                         }
                     }
                     adgroups.Add(adgroup);

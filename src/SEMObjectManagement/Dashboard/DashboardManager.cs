@@ -308,37 +308,37 @@ namespace GarveRel.SEMObjectManagement.Dashboard
         private void DownloadFCReport(RequestParameter para,bool isOverride)
         {
             ReportRequestType keywordReportType = ReportManager.GetKeywordReport(para.StartDate, para.EndDate, para.PerformanceData);
-            ReportRequest reportReq = new ReportRequest(para.Account, para.User, keywordReportType);
+            ReportRequest keywordRequest = new ReportRequest(para.Account, para.User, keywordReportType);
             ReportKeywordJob keywordJob = new ReportKeywordJob(DownloadManager.Instance.DownloadAction,!isOverride);
-            DownloadManager.Instance.AddDownloadTask(para, reportReq, new List<DownloadJobBase>() { keywordJob }, "DashboardKeywordReport");
+            DownloadManager.Instance.AddDownloadTask(para, keywordRequest, new List<DownloadJobBase>() { keywordJob }, "DashboardKeywordReport");
 
             ReportRequestType creativeReportType = ReportManager.GetIdeaReport(para.StartDate, para.EndDate, para.PerformanceData);
-            ReportRequest reportReq1 = new ReportRequest(para.Account, para.User, creativeReportType);
+            ReportRequest creativeRequest = new ReportRequest(para.Account, para.User, creativeReportType);
             ReportAdJob creativeJob = new ReportAdJob(DownloadManager.Instance.DownloadAction, !isOverride);
-            DownloadManager.Instance.AddDownloadTask(para, reportReq1, new List<DownloadJobBase>() { creativeJob }, "DashboardCreativeReport");
+            DownloadManager.Instance.AddDownloadTask(para, creativeRequest, new List<DownloadJobBase>() { creativeJob }, "DashboardCreativeReport");
 
             ReportRequestType accountReportType = ReportManager.GetAccountReport(para.StartDate, para.EndDate, para.PerformanceData);
-            ReportRequest reportReq2 = new ReportRequest(para.Account, para.User, accountReportType);
+            ReportRequest accountRequest = new ReportRequest(para.Account, para.User, accountReportType);
             ReportAccountJob accountJob = new ReportAccountJob(DownloadManager.Instance.DownloadAction, !isOverride);
-            DownloadManager.Instance.AddDownloadTask(para, reportReq2, new List<DownloadJobBase>() { accountJob }, "DashboardAccountdReport");
+            DownloadManager.Instance.AddDownloadTask(para, accountRequest, new List<DownloadJobBase>() { accountJob }, "DashboardAccountdReport");
 
             ReportRequestType adgroupReportType = ReportManager.GetAdgroupReport(para.StartDate, para.EndDate, para.PerformanceData);
-            ReportRequest reportReq3 = new ReportRequest(para.Account, para.User, adgroupReportType);
+            ReportRequest adgroupRequest = new ReportRequest(para.Account, para.User, adgroupReportType);
             ReportAdgroupJob adgroupJob = new ReportAdgroupJob(DownloadManager.Instance.DownloadAction, !isOverride);
-            DownloadManager.Instance.AddDownloadTask(para, reportReq3, new List<DownloadJobBase>() { adgroupJob }, "DashboardAccountdReport");
+            DownloadManager.Instance.AddDownloadTask(para, adgroupRequest, new List<DownloadJobBase>() { adgroupJob }, "DashboardAccountdReport");
 
             ReportRequestType campaignReportType = ReportManager.GetCampaignReport(para.StartDate, para.EndDate, para.PerformanceData);
-            ReportRequest reportReq4 = new ReportRequest(para.Account, para.User, campaignReportType);
+            ReportRequest campaignRequest = new ReportRequest(para.Account, para.User, campaignReportType);
             ReportCampaignJob campaignJob = new ReportCampaignJob(DownloadManager.Instance.DownloadAction, !isOverride);
-            DownloadManager.Instance.AddDownloadTask(para, reportReq4, new List<DownloadJobBase>() { campaignJob }, "DashboardAccountdReport");
+            DownloadManager.Instance.AddDownloadTask(para, campaignRequest, new List<DownloadJobBase>() { campaignJob }, "DashboardAccountdReport");
 
             //优化联盟5.0的创意数据
             ReportRequestType ideaUnioReportType = optimizateDatetime(para);
             if (ideaUnioReportType != null)
             {
-                ReportRequest reportReq5 = new ReportRequest(para.Account, para.User, ideaUnioReportType);
+                ReportRequest wmCreativeRequest = new ReportRequest(para.Account, para.User, ideaUnioReportType);
                 ReportAdJob wmCreativeJob = new ReportAdJob(DownloadManager.Instance.DownloadAction, !isOverride);
-                DownloadManager.Instance.AddDownloadTask(para, reportReq5, new List<DownloadJobBase>() { wmCreativeJob }, "DashboardWMCreativeReport");
+                DownloadManager.Instance.AddDownloadTask(para, wmCreativeRequest, new List<DownloadJobBase>() { wmCreativeJob }, "DashboardWMCreativeReport");
             }
 
             DownloadManager.Instance.Download();

@@ -149,11 +149,11 @@ namespace GarveRel.Beidou.OnlineService.UploadError
         {
             // Takes the first definition with this code, so on duplicate codes in the resource the
             // earlier line wins.
-            BeidouUploadError err = list.FirstOrDefault(err2 => err2.Code == code);
+            BeidouUploadError err = list.FirstOrDefault(candidate => candidate.Code == code);
 
             //找不到此错误号说明没有实现，取code=1，该错误号的message说明没有实现该错误。
             if (err == null)
-                err = list.FirstOrDefault(err2 => err2.Code == 1);
+                err = list.FirstOrDefault(candidate => candidate.Code == 1);
 
             return err;
         }

@@ -320,7 +320,7 @@ namespace GarveRel.Beidou.OnlineService.Util
         /// <param name="errorMessage"></param>
         /// <returns></returns>
         internal static bool CollectErrorMessageForFailure(console.ResHeader header, Dictionary<GarveRel.SEMObjects.SEMObjectBase, string> failedObjects, StringBuilder errorMessage, 
-            List<GarveRel.SEMObjects.SEMObjectBase> objList1, List<GarveRel.SEMObjects.SEMObjectBase> objList2, List<KeyValuePair<long, List<GarveRel.SEMObjects.SEMObjectBase>>> objList3, int startIndex, int uploadCount)
+            List<GarveRel.SEMObjects.SEMObjectBase> operatedObjects, List<GarveRel.SEMObjects.SEMObjectBase> otherObjects, List<KeyValuePair<long, List<GarveRel.SEMObjects.SEMObjectBase>>> groupedObjects, int startIndex, int uploadCount)
         {
             // The blanket marking runs only when desc is "failure" or "system failure", compared
             // case-insensitively. For any other desc it does nothing. desc must not be null.
@@ -348,13 +348,13 @@ namespace GarveRel.Beidou.OnlineService.Util
                 output = "-1" + ERROR_CODE;
             }
 
-            if (objList1 != null)
+            if (operatedObjects != null)
             {
                 // A startIndex of -1 means the whole list. Otherwise only the window from
                 // startIndex up to min(startIndex + uploadCount, Count) is covered.
                 if (startIndex == -1)
                 {
-                    foreach (GarveRel.SEMObjects.SEMObjectBase obj in objList1)
+                    foreach (GarveRel.SEMObjects.SEMObjectBase obj in operatedObjects)
                     {
                         if (obj.LocalStatus != GarveRel.SEMObjects.SEMObjectStatus.Unknown)
                         {
@@ -370,9 +370,9 @@ namespace GarveRel.Beidou.OnlineService.Util
                 }
                 else
                 {
-                    for (int i = startIndex; i < Math.Min(startIndex + uploadCount, objList1.Count); i++)
+                    for (int i = startIndex; i < Math.Min(startIndex + uploadCount, operatedObjects.Count); i++)
                     {
-                        GarveRel.SEMObjects.SEMObjectBase obj = objList1[i];
+                        GarveRel.SEMObjects.SEMObjectBase obj = operatedObjects[i];
                         if (obj.LocalStatus != GarveRel.SEMObjects.SEMObjectStatus.Unknown)
                         {
                             if (!failedObjects.ContainsKey(obj))
@@ -385,9 +385,9 @@ namespace GarveRel.Beidou.OnlineService.Util
                 }
             }
 
-            if (objList2 != null)
+            if (otherObjects != null)
             {
-                foreach (GarveRel.SEMObjects.SEMObjectBase obj in objList2)
+                foreach (GarveRel.SEMObjects.SEMObjectBase obj in otherObjects)
                 {
                     if (obj.LocalStatus != GarveRel.SEMObjects.SEMObjectStatus.Unknown)
                     {
@@ -400,9 +400,9 @@ namespace GarveRel.Beidou.OnlineService.Util
                 }
             }
 
-            if (objList3 != null)
+            if (groupedObjects != null)
             {
-                foreach (KeyValuePair<long, List<GarveRel.SEMObjects.SEMObjectBase>> gList in objList3)
+                foreach (KeyValuePair<long, List<GarveRel.SEMObjects.SEMObjectBase>> gList in groupedObjects)
                     foreach (GarveRel.SEMObjects.SEMObjectBase obj in gList.Value)
                     {
                         if (obj.LocalStatus != GarveRel.SEMObjects.SEMObjectStatus.Unknown)

@@ -139,8 +139,8 @@ namespace GarveRel.SEMObjectManagement.KT.Service
             kgList = new List<KeywordGroup>();
             // Keywords with a known POS go in groups of type 1; unknown-POS keywords go in type 3
             // groups and are requested separately.
-            KeywordGroup group = new KeywordGroup(1);
-            KeywordGroup group2 = new KeywordGroup(3);
+            KeywordGroup knownPosGroup = new KeywordGroup(1);
+            KeywordGroup unknownPosGroup = new KeywordGroup(3);
             foreach (KTLocalKeyword keyword in keywords)
             {
                 if (!kwDict.ContainsKey(keyword.Keyword))
@@ -168,34 +168,34 @@ namespace GarveRel.SEMObjectManagement.KT.Service
                 }
                 if (item.POS == POS.Unknown)
                 {
-                    group2.AddWord(item.Keyword);
+                    unknownPosGroup.AddWord(item.Keyword);
                     // A group is added to the list only once full; partially filled groups are
                     // added after the loop.
-                    if (!group2.IsFull)
+                    if (!unknownPosGroup.IsFull)
                     {
                         continue;
                     }
-                    kgList.Add(group2);
-                    group2 = new KeywordGroup(3);
+                    kgList.Add(unknownPosGroup);
+                    unknownPosGroup = new KeywordGroup(3);
                 }
                 else
                 {
-                    group.AddWord(item.Keyword);
-                    if (!group.IsFull)
+                    knownPosGroup.AddWord(item.Keyword);
+                    if (!knownPosGroup.IsFull)
                     {
                         continue;
                     }
-                    kgList.Add(group);
-                    group = new KeywordGroup(1);
+                    kgList.Add(knownPosGroup);
+                    knownPosGroup = new KeywordGroup(1);
                 }
             }
-            if (!group.IsEmpty)
+            if (!knownPosGroup.IsEmpty)
             {
-                kgList.Add(group);
+                kgList.Add(knownPosGroup);
             }
-            if (!group2.IsEmpty)
+            if (!unknownPosGroup.IsEmpty)
             {
-                kgList.Add(group2);
+                kgList.Add(unknownPosGroup);
             }
         }
 
