@@ -238,35 +238,32 @@ namespace GarveRel.SEMObjectManagement
         /// </summary>
         public static Predicate<object> GenerateSimplePredicate(FilterComparer comparer, string propertyName, string value)
         {
-            // Efficiency.
-            Predicate<object> p1 = null, p2 = null, p3 = null, p4 = null, p5 = null,
-                              p6 = null, p7 = null, p8 = null, p9 = null, p10 = null, p11 = null, p12 = null;
             switch (comparer)
             {
                 case FilterComparer.Equal:
-                    return p1 ?? (p1 = p => PredicateEqual(p, propertyName, value));
+                    return p => PredicateEqual(p, propertyName, value);
                 case FilterComparer.NotEqual:
-                    return p2 ?? (p2 = p => PredicateNotEqual(p, propertyName, value));
+                    return p => PredicateNotEqual(p, propertyName, value);
                 case FilterComparer.Bigger:
-                    return p3 ?? (p3 = p => PredicateBigger(p, propertyName, value));
+                    return p => PredicateBigger(p, propertyName, value);
                 case FilterComparer.BiggerEqual:
-                    return p4 ?? (p4 = p => PredicateBiggerEqual(p, propertyName, value));
+                    return p => PredicateBiggerEqual(p, propertyName, value);
                 case FilterComparer.Less:
-                    return p5 ?? (p5 = p => PredicateLess(p, propertyName, value));
+                    return p => PredicateLess(p, propertyName, value);
                 case FilterComparer.LessEqual:
-                    return p6 ?? (p6 = p => PredicateLessEqual(p, propertyName, value));
+                    return p => PredicateLessEqual(p, propertyName, value);
                 case FilterComparer.LeftLike:
-                    return p7 ?? (p7 = p => PredicateLeftLike(p, propertyName, value));
+                    return p => PredicateLeftLike(p, propertyName, value);
                 case FilterComparer.RightLike:
-                    return p8 ?? (p8 = p => PredicateRightLike(p, propertyName, value));
+                    return p => PredicateRightLike(p, propertyName, value);
                 case FilterComparer.MiddleLike:
-                    return p9 ?? (p9 = p => PredicateMiddleLike(p, propertyName, value));
+                    return p => PredicateMiddleLike(p, propertyName, value);
                 case FilterComparer.NotLike:
-                    return p10 ?? (p10 = p => PredicateNotLike(p, propertyName, value));
+                    return p => PredicateNotLike(p, propertyName, value);
                 case FilterComparer.REGEXP:
-                    return p11 ?? (p11 = p => PredicateMatchRegex(p, propertyName, value));
+                    return p => PredicateMatchRegex(p, propertyName, value);
                 case FilterComparer.NOTREGEXP:
-                    return p12 ?? (p12 = p => PredicateNotMatchRegex(p, propertyName, value));
+                    return p => PredicateNotMatchRegex(p, propertyName, value);
                 default:
                     throw new ArgumentException();
             }
@@ -321,14 +318,12 @@ namespace GarveRel.SEMObjectManagement
         /// </summary>
         public static Predicate<object> GenerateLocalStatePredicate(FilterComparer comparer, string propertyName, string value)
         {
-            // Efficiency.
-            Predicate<object> p1 = null, p2 = null;
             switch (comparer)
             {
                 case FilterComparer.Equal:
-                    return p1 ?? (p1 = p => PredicateLocalStateEqual(p, propertyName, value));
+                    return p => PredicateLocalStateEqual(p, propertyName, value);
                 case FilterComparer.NotEqual:
-                    return p2 ?? (p2 = p => PredicateLocalStateNotEqual(p, propertyName, value));
+                    return p => PredicateLocalStateNotEqual(p, propertyName, value);
                 default:
                     throw new ArgumentException();
             }

@@ -16,8 +16,8 @@ namespace GarveRel.SEMObjectManagement
 		/// </summary>
 		public static ReportWorkerObject GetReportWorker(SearchEngineType seType)
 		{
-			object obj;
-			Monitor.Enter(obj = ReportDownloadManager.syncRoot);
+			object lockObject;
+			Monitor.Enter(lockObject = ReportDownloadManager.syncRoot);
 			ReportWorkerObject result;
 			try
 			{
@@ -31,7 +31,7 @@ namespace GarveRel.SEMObjectManagement
 			}
 			finally
 			{
-				Monitor.Exit(obj);
+				Monitor.Exit(lockObject);
 			}
 			return result;
 		}
@@ -45,8 +45,8 @@ namespace GarveRel.SEMObjectManagement
 		}
 		public static bool IsReportDownloading(SearchEngineType seType)
 		{
-			object obj;
-			Monitor.Enter(obj = ReportDownloadManager.syncRoot);
+			object lockObject;
+			Monitor.Enter(lockObject = ReportDownloadManager.syncRoot);
 			bool result;
 			try
 			{
@@ -63,14 +63,14 @@ namespace GarveRel.SEMObjectManagement
 			}
 			finally
 			{
-				Monitor.Exit(obj);
+				Monitor.Exit(lockObject);
 			}
 			return result;
 		}
 		public static bool IsDownloadedAccount(SEMAccountBase account)
 		{
-			object obj;
-			Monitor.Enter(obj = ReportDownloadManager.syncRoot);
+			object lockObject;
+			Monitor.Enter(lockObject = ReportDownloadManager.syncRoot);
 			bool result;
 			try
 			{
@@ -88,7 +88,7 @@ namespace GarveRel.SEMObjectManagement
 			}
 			finally
 			{
-				Monitor.Exit(obj);
+				Monitor.Exit(lockObject);
 			}
 			return result;
 		}

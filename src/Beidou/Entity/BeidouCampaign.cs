@@ -342,25 +342,25 @@ namespace GarveRel.Beidou.Entity
                 {
                     // Only entries that are keys of the dictionary are counted, so extra unknown
                     // ids do not stop the null result as long as all known ones are present.
-                    var s = mobileOS.Where(x => BeidouMobileOSEngine.Instance.StaticiOSDict.ContainsKey(x)).Count();
+                    var knownIOSCount = mobileOS.Where(x => BeidouMobileOSEngine.Instance.StaticiOSDict.ContainsKey(x)).Count();
 
-                    if (s == BeidouMobileOSEngine.Instance.StaticiOSDict.Count)
+                    if (knownIOSCount == BeidouMobileOSEngine.Instance.StaticiOSDict.Count)
                     {
                         return null;
                     }
                 }
                 else if (MobileDevice == MobileDevices.Android)
                 {
-                    var a = this.mobileOS.Where(x => BeidouMobileOSEngine.Instance.StaticAndroidDict.ContainsKey(x)).Count();
-                    if (a == BeidouMobileOSEngine.Instance.StaticAndroidDict.Count)
+                    var knownAndroidCount = this.mobileOS.Where(x => BeidouMobileOSEngine.Instance.StaticAndroidDict.ContainsKey(x)).Count();
+                    if (knownAndroidCount == BeidouMobileOSEngine.Instance.StaticAndroidDict.Count)
                     {
                         return null;
                     }
                 }
                 else
                 {
-                    var os = mobileOS.Where(x => BeidouMobileOSEngine.Instance.StaticMobileOSDict.ContainsKey(x)).Count();
-                    if (os == BeidouMobileOSEngine.Instance.StaticMobileOSDict.Count)
+                    var knownOSCount = mobileOS.Where(x => BeidouMobileOSEngine.Instance.StaticMobileOSDict.ContainsKey(x)).Count();
+                    if (knownOSCount == BeidouMobileOSEngine.Instance.StaticMobileOSDict.Count)
                     {
                         return null;
                     }

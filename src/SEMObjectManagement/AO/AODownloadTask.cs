@@ -434,8 +434,8 @@ namespace GarveRel.SEMObjectManagement.AO
                         {
                             if (HasException)
                                 return;
-                            AOItem aoItem2 = obj as AOItem;
-                            AbsResItem ari = aoItem2.AbsResItem;
+                            AOItem queuedItem = obj as AOItem;
+                            AbsResItem ari = queuedItem.AbsResItem;
                             // opttypeid 101 only contributes its decrtype to the polling request
                             // and produces no detail fetch.
                             if (ari.opttypeid == 101)
@@ -884,7 +884,7 @@ namespace GarveRel.SEMObjectManagement.AO
 
                 #endregion
 
-                #region new1
+                #region opttypeid 102-116
 
                 else if (resItem != null && resItem.opttypeid == 102)
                 {
@@ -1395,7 +1395,7 @@ namespace GarveRel.SEMObjectManagement.AO
 
                 #endregion
 
-                #region new2
+                #region opttypeid 301-303, 401
 
                 else if (resItem != null && resItem.opttypeid == 301) // 四大痛点
                 {

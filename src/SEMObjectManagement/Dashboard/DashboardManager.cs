@@ -291,8 +291,7 @@ namespace GarveRel.SEMObjectManagement.Dashboard
             }
             catch (IOException)
             {
-                Exception ex = new Exception(EditorControlLib.SR.CreateFileDirectory_Exception);
-                throw ex;
+                throw new Exception(EditorControlLib.SR.CreateFileDirectory_Exception);
             }
         }
 
