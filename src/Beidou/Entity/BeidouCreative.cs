@@ -73,7 +73,7 @@ namespace GarveRel.Beidou.Entity
 
         public override SEMObjectDetailType ChildObjectDetailType
         {
-            get { return (SEMObjectDetailType)0; }
+            get { return SEMObjectDetailType.Unknown; }
         }
 
         public override SEMObjectDetailType ParentObjectDetailType
@@ -459,8 +459,8 @@ namespace GarveRel.Beidou.Entity
             // through the setter.
             get
             {
-                // A raw value of 0 returns at once, before any local or parent state is checked.
-                if ((int)this.bstatus == 0)
+                // A None status returns at once, before any local or parent state is checked.
+                if (this.bstatus == BeidouCreativeStatus.None)
                 {
                     return (int)this.bstatus;
                 }

@@ -545,9 +545,9 @@ namespace GarveRel.Beidou.Entity
             }
 
             BeidouAdGroup adGroup = adSite.Parent as BeidouAdGroup;
-            // Only when the ad group's target range type is 0 are URL and Price checked. Under any
+            // Only when the ad group's target range type is Custom are URL and Price checked. Under any
             // other range type, or with no ad group, every site passes.
-            if (adGroup != null && (int)adGroup.TargetRangeType == 0)
+            if (adGroup != null && adGroup.TargetRangeType == AdgroupTargetRangeType.Custom)
             {
                 if (!this.TryValidate(adSite, "URL", adSite.URL, out innerResult))
                 {

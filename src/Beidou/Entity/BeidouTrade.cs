@@ -601,9 +601,9 @@ namespace GarveRel.Beidou.Entity
             BeidouAdGroup adGroup = adtrade.Parent as BeidouAdGroup;
             if (adGroup != null)
             {
-                // Price is checked only when the ad group's target range type is 0. Otherwise
+                // Price is checked only when the ad group's target range type is Custom. Otherwise
                 // every trade passes.
-                if ((int)adGroup.TargetRangeType == 0)
+                if (adGroup.TargetRangeType == AdgroupTargetRangeType.Custom)
                 {
                     if (!this.TryValidate(adtrade, "Price", adtrade.Price, out innerResult))
                     {

@@ -305,9 +305,9 @@ namespace GarveRel.Beidou.OnlineService
                 type.type = (int)updateObject.Device;
                 type.typeSpecified = true;
             }
-            // Device 0 sends the ratio scaled by 100 when changed, e.g. 1.25 becomes 125; the int
+            // Device All sends the ratio scaled by 100 when changed, e.g. 1.25 becomes 125; the int
             // cast truncates. OnlyM always sends 100.
-            if ((int)updateObject.Device == 0)
+            if (updateObject.Device == DeviceType.All)
             {
                 if (originalObject == null
                     || originalObject.ID < 0

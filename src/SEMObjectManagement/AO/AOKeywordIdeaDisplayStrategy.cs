@@ -26,7 +26,7 @@ namespace GarveRel.SEMObjectManagement.AO
             }
 
             //目标对象类型不满足过滤条件
-            if (filter.ObjectDetailType.HasValue && filter.ObjectDetailType.Value != (SEMObjectDetailType)0
+            if (filter.ObjectDetailType.HasValue && filter.ObjectDetailType.Value != SEMObjectDetailType.Unknown
                 && filter.ObjectDetailType.Value != SEMObjectDetailType.PhoenixKeyword)
             {
                 return false;
