@@ -332,7 +332,7 @@ namespace GarveRel.SEMObjectManagement
                     {
                         // The account is removed from the changed list under that list's own lock
                         // before the new download begins.
-                        GarveRel.PhoenixManagementObjects.PhoenixOnlineService.AccountChangedList.Remove((account as SEMObjectBase).ID);
+                        GarveRel.PhoenixManagementObjects.PhoenixOnlineService.AccountChangedList.Remove(account.ID);
                     }
                     // Without overwrite, the incremental downloader runs. With overwrite, the
                     // full-account downloader runs. Both run on a thread-pool thread.
@@ -665,7 +665,7 @@ namespace GarveRel.SEMObjectManagement
                 IEnumerable<SEMObjectBase> accountObjects = new SEMObjectBase[] { account }.ToList();
                 try
                 {
-                    OnlineService.UpdateObjects(account, (account as SEMObjectBase).Parent, accountObjects, GetOriginalObjects(account, accountObjects));
+                    OnlineService.UpdateObjects(account, account.Parent, accountObjects, GetOriginalObjects(account, accountObjects));
                     UpdateLocalObjects(accountObjects);
                     SEMObjectManagementManager.Manager.ResetObjectState(account, 0);
                     OnProgressChanged(new SEMManagementUploadProgressEventArgs(account, string.Empty));

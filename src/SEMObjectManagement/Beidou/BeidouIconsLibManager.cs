@@ -103,7 +103,7 @@ namespace GarveRel.SEMObjectManagement.Beidou
             // the new file.
             if (this.allImgs != null && this.allPaths != null)
             {
-                this.allImgs.Insert(0, ImageTool.CopyImage(img, 60, 60) as Image);
+                this.allImgs.Insert(0, ImageTool.CopyImage(img, 60, 60));
                 this.allPaths.Insert(0, imgpath);
             }
         }
@@ -251,7 +251,7 @@ namespace GarveRel.SEMObjectManagement.Beidou
                                 {
                                     throw new Exception("Not match size");
                                 }
-                                wimg = ImageTool.CopyImage(img as Bitmap, 60, 60) as Image;
+                                wimg = ImageTool.CopyImage(img, 60, 60);
                                 imgs.Add(wimg);
                                 this.allPaths.Add(files[i]);
                                 img.Dispose();

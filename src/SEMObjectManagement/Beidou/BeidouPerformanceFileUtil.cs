@@ -26,7 +26,7 @@ namespace GarveRel.SEMObjectManagement.Beidou
             // Both ends of the range are included, so 1 to 3 March gives three entries. If the
             // start is after the end, the dictionary stays empty. Every day gets the same request
             // time.
-            for (DateTime date = ((DateRange)reportGroup.Condition).StartDate; date <= ((DateRange)reportGroup.Condition).EndDate; date = date.AddDays(1))
+            for (DateTime date = reportGroup.Condition.StartDate; date <= reportGroup.Condition.EndDate; date = date.AddDays(1))
             {
                 // Add throws on a duplicate key. That cannot happen here because each pass moves
                 // the date forward one day.

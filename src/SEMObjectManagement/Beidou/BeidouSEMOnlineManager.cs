@@ -1066,7 +1066,7 @@ namespace GarveRel.SEMObjectManagement.Beidou
                                             if (tmpTrade != null && (tmpTrade.LocalState & SEMObjectStates.InvalidateUpload) != SEMObjectStates.InvalidateUpload &&
                                                 !tempTradeChildList.Contains(tmpTrade))
                                             {
-                                                tempTradeChildList.Add(tmpTrade as GarveRel.SEMObjects.SEMObjectBase);
+                                                tempTradeChildList.Add(tmpTrade);
                                                 tempTradeChildValidationList.Add(tradeTmp.ValidationErrors.FirstOrDefault());
                                             }
                                         }
@@ -1117,7 +1117,7 @@ namespace GarveRel.SEMObjectManagement.Beidou
                                                     if (tmpInterest != null && (tmpInterest.LocalState & SEMObjectStates.InvalidateUpload) != SEMObjectStates.InvalidateUpload &&
                                                         !tempInterestChildList.Contains(tmpInterest))
                                                     {
-                                                        tempInterestChildList.Add(tmpInterest as GarveRel.SEMObjects.SEMObjectBase);
+                                                        tempInterestChildList.Add(tmpInterest);
                                                         tempInroErrorValidationList.Add(interestTmp.ValidationErrors.FirstOrDefault());
                                                     }
                                                 }
@@ -1148,7 +1148,7 @@ namespace GarveRel.SEMObjectManagement.Beidou
                                                     if (tmpInterest != null && (tmpInterest.LocalState & SEMObjectStates.InvalidateUpload) != SEMObjectStates.InvalidateUpload &&
                                                         !tempInterestChildList.Contains(tmpInterest))
                                                     {
-                                                        tempInterestChildList.Add(tmpInterest as GarveRel.SEMObjects.SEMObjectBase);
+                                                        tempInterestChildList.Add(tmpInterest);
                                                         tempOutroErrorValidationList.Add(tmpExInterest.ValidationErrors.FirstOrDefault());
                                                     }
                                                 }

@@ -446,11 +446,11 @@ namespace GarveRel.SEMObjectManagement.Report
             {
                 if (_accountDayReport.ContainsKey(p.Date))
                 {
-                    _accountDayReport[p.Date] = ((SEMObjectPerfBase)p).ConvertToSimplePerformance();
+                    _accountDayReport[p.Date] = p.ConvertToSimplePerformance();
                 }
                 else
                 {
-                    _accountDayReport.Add(p.Date, ((SEMObjectPerfBase)p).ConvertToSimplePerformance());
+                    _accountDayReport.Add(p.Date, p.ConvertToSimplePerformance());
                 }
             }
         }

@@ -209,7 +209,7 @@ namespace GarveRel.Beidou.OnlineService.Manager
                         // For campaigns, the user is taken from the account's own Parent,
                         // not from the parent argument. The parent argument only picks which
                         // objects are fetched.
-                        CampaignServiceEncap campaignEncap = new CampaignServiceEncap(this.OnlineTimeOut, ((SEMObjectBase)account).Parent as BeidouUser, account as BeidouAccount, 400);
+                        CampaignServiceEncap campaignEncap = new CampaignServiceEncap(this.OnlineTimeOut, account.Parent as BeidouUser, account as BeidouAccount, 400);
                         return campaignEncap.GetObjectsByParent(parent);
                     }
             }
@@ -246,37 +246,37 @@ namespace GarveRel.Beidou.OnlineService.Manager
         /// </summary>
         public virtual AdgroupServiceEncap CreateAdgroupService(SEMAccountBase account)
         {
-            return new AdgroupServiceEncap(this.OnlineTimeOut, ((SEMObjectBase)account).Parent as BeidouUser, account as BeidouAccount, 100);
+            return new AdgroupServiceEncap(this.OnlineTimeOut, account.Parent as BeidouUser, account as BeidouAccount, 100);
         }
 
         public virtual CampaignServiceEncap CreateCampaignService(SEMAccountBase account)
         {
-            return new CampaignServiceEncap(this.OnlineTimeOut, ((SEMObjectBase)account).Parent as BeidouUser, account as BeidouAccount, 100);
+            return new CampaignServiceEncap(this.OnlineTimeOut, account.Parent as BeidouUser, account as BeidouAccount, 100);
         }
 
         public virtual CreativeServiceEncap CreateCreativeService(SEMAccountBase account)
         {
-            return new CreativeServiceEncap(this.OnlineTimeOut, ((SEMObjectBase)account).Parent as BeidouUser, account as BeidouAccount, 20);
+            return new CreativeServiceEncap(this.OnlineTimeOut, account.Parent as BeidouUser, account as BeidouAccount, 20);
         }
 
         public virtual GroupConfigServiceEncap CreateAdgroupConfgiService(SEMAccountBase account)
         {
-            return new GroupConfigServiceEncap(this.OnlineTimeOut, ((SEMObjectBase)account).Parent as BeidouUser, account as BeidouAccount);
+            return new GroupConfigServiceEncap(this.OnlineTimeOut, account.Parent as BeidouUser, account as BeidouAccount);
         }
 
         public virtual GarveRel.Beidou.OnlineService.Service.InterestServiceEncap CreateInterestService(SEMAccountBase account)
         {
-            return new GarveRel.Beidou.OnlineService.Service.InterestServiceEncap(this.OnlineTimeOut, ((SEMObjectBase)account).Parent as BeidouUser, account as BeidouAccount);
+            return new GarveRel.Beidou.OnlineService.Service.InterestServiceEncap(this.OnlineTimeOut, account.Parent as BeidouUser, account as BeidouAccount);
         }
 
         public virtual AdMakerServiceEncap CreateAdMakerService(SEMAccountBase account)
         {
-            return new AdMakerServiceEncap(this.OnlineTimeOut, ((SEMObjectBase)account).Parent as BeidouUser, account as BeidouAccount);
+            return new AdMakerServiceEncap(this.OnlineTimeOut, account.Parent as BeidouUser, account as BeidouAccount);
         }
 
         public virtual ReportServiceEncap CreateReportService(SEMAccountBase account)
         {
-            return new ReportServiceEncap(this.OnlineTimeOut, ((SEMObjectBase)account).Parent as BeidouUser, account as BeidouAccount);
+            return new ReportServiceEncap(this.OnlineTimeOut, account.Parent as BeidouUser, account as BeidouAccount);
         }
 
         /// <summary>
@@ -460,7 +460,7 @@ namespace GarveRel.Beidou.OnlineService.Manager
 
                 {
                     case SEMObjectDetailType.BeidouAccount:
-                        newObjects.AddRange(this.GetChildObjects(account, ((SEMObjectBase)account).Parent, SEMObjectDetailType.BeidouAccount));
+                        newObjects.AddRange(this.GetChildObjects(account, account.Parent, SEMObjectDetailType.BeidouAccount));
                         break;
                     default:
                         throw new NotImplementedException();
