@@ -22,7 +22,6 @@ namespace GarveRel.SEMObjectManagement
             {
                 return true;
             }
-            var flag = false;
             try
             {
                 foreach (var item in items)
@@ -51,8 +50,7 @@ namespace GarveRel.SEMObjectManagement
                 return true;
             }
 
-            flag = true;
-            return flag;
+            return true;
         }
 
         /// <summary>

@@ -1923,10 +1923,10 @@ namespace GarveRel.Beidou.Entity
                 {
                     return DeviceType.All;
                 }
-                var c = Parent as BeidouCampaign;
-                if (c != null)
+                var campaign = Parent as BeidouCampaign;
+                if (campaign != null)
                 {
-                    return c.Device;
+                    return campaign.Device;
                 }
                 return DeviceType.All;
             }

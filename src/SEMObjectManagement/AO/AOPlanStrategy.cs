@@ -40,15 +40,15 @@ namespace GarveRel.SEMObjectManagement.AO
                     break;
                 case SuggestType.Schedule:
                     item = idea.DataItems[0];
-                    var o = item.Target as PhoenixCampaign;
+                    var campaign = item.Target as PhoenixCampaign;
                     // A target that is not a PhoenixCampaign returns before any update is made.
-                    if (o == null)
+                    if (campaign == null)
                     {
                         return;
                     }
                     SEMObjectManagementManager.Manager.UpdateObject(item.Target
                         , PhoenixCampaignProperty.Schedule.ToString()
-                        , ScheduleUtil.GetScheduleAfterRecommend(o.Schedule,(com.phoenix.v2.ScheduleTypeSchedule[])item.Properties["suggestcyc"]));
+                        , ScheduleUtil.GetScheduleAfterRecommend(campaign.Schedule,(com.phoenix.v2.ScheduleTypeSchedule[])item.Properties["suggestcyc"]));
                     item.Status = OptimizeStatus.Finished;
                     break;
                 case SuggestType.FinishPlan:
@@ -68,8 +68,8 @@ namespace GarveRel.SEMObjectManagement.AO
         /// </summary>
         private void CheckPlanBudget(AOIdeaItemBase item)
         {
-            var p = item.Target as PhoenixCampaign;
-            if (p.Budget==null||p.Budget.Value >= (double)item.Properties["suggestbudget"])
+            var campaign = item.Target as PhoenixCampaign;
+            if (campaign.Budget==null||campaign.Budget.Value >= (double)item.Properties["suggestbudget"])
             {
                 item.Status = OptimizeStatus.Finished;
             }
@@ -81,8 +81,8 @@ namespace GarveRel.SEMObjectManagement.AO
         /// </summary>
         private void CheckPlanSchedule(AOIdeaItemBase item)
         {
-            var p = item.Target as PhoenixCampaign;
-            if (p.Schedule == null ||!ScheduleUtil.HasIntersectCollection(p.Schedule,(com.phoenix.v2.ScheduleTypeSchedule[])item.Properties["suggestcyc"]))
+            var campaign = item.Target as PhoenixCampaign;
+            if (campaign.Schedule == null ||!ScheduleUtil.HasIntersectCollection(campaign.Schedule,(com.phoenix.v2.ScheduleTypeSchedule[])item.Properties["suggestcyc"]))
             {
                 item.Status = OptimizeStatus.Finished;
             }

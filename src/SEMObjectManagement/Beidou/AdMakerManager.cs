@@ -180,10 +180,10 @@ namespace GarveRel.SEMObjectManagement.Beidou
             if (_cache.TryGet(key, out suite) && suite != null)
             {
                 // Only a thumbnail with the same ID that is already in the cache is updated.
-                var o=suite.AdThumbnailList.Find(x => x.ID == adThumb.ID);
-                if (o != null)
+                var cachedThumb=suite.AdThumbnailList.Find(x => x.ID == adThumb.ID);
+                if (cachedThumb != null)
                 {
-                    adThumb.CopyTo(o);
+                    adThumb.CopyTo(cachedThumb);
                 }
             }
 
