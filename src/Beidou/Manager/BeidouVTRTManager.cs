@@ -203,8 +203,8 @@ namespace GarveRel.Beidou.Manager
                     // removes "_content"; e.g. "x_code123_contentabc" becomes "123abc".
                     if (errorMsg.Contains("_code"))
                     {
-                        int n = errorMsg.IndexOf("_code");
-                        errorMsg = errorMsg.Substring(n + 5);
+                        int codeIndex = errorMsg.IndexOf("_code");
+                        errorMsg = errorMsg.Substring(codeIndex + 5);
                     }
 
                     if (errorMsg.Contains("_content"))
@@ -346,8 +346,8 @@ namespace GarveRel.Beidou.Manager
 
                     if (errorMsg.Contains("_code"))
                     {
-                        int n = errorMsg.IndexOf("_code");
-                        errorMsg = errorMsg.Substring(n + 5);
+                        int codeIndex = errorMsg.IndexOf("_code");
+                        errorMsg = errorMsg.Substring(codeIndex + 5);
                     }
 
                     if (errorMsg.Contains("_content"))

@@ -188,21 +188,21 @@ namespace GarveRel.SEMObjectManagement.Beidou
         public void FillNativeUris(AdThumbnail ad)
         {
             _imageDownloader = null;
-            List<DownloadParameter> list = new List<DownloadParameter>();
+            List<DownloadParameter> downloads = new List<DownloadParameter>();
             for (int i = 0; i < ad.AdOnlineUrls.Count; i++)
             {
                 var url = ad.AdOnlineUrls[i];
                 var imageName = ad.ID.ToString() + "_" +
                     ad.AdWidths[i] + "×" + ad.AdHeights[i] + ad.Extension;
 
-                var p = GetDownloadParameter(url, imageName, ad.PageNumber, ad);
-                list.Add(p);
+                var download = GetDownloadParameter(url, imageName, ad.PageNumber, ad);
+                downloads.Add(download);
             }
             // Completion is observed by polling HasFillNativeUrisCompleted.
-            this._imageDownloader = ImageDownloaderBuilder.GetOne(list, DownloadImagesCompleted);
+            this._imageDownloader = ImageDownloaderBuilder.GetOne(downloads, DownloadImagesCompleted);
             this._imageDownloader.Start();
             // Set right after Start, so these paths may not exist yet.
-            ad.AdNativeUrls = list.Select(x => x.FilePath).ToList();
+            ad.AdNativeUrls = downloads.Select(x => x.FilePath).ToList();
         }
 
 
@@ -231,9 +231,9 @@ namespace GarveRel.SEMObjectManagement.Beidou
         /// </summary>
         public void DownloadThumbnails(AdThumbnail maker)
         {
-            var p = GetDownloadParameter(maker);
+            var download = GetDownloadParameter(maker);
 
-            this._adThumbnailDownloader = ImageDownloaderBuilder.GetOne(new List<DownloadParameter>() { p }, DownloadDefaultImageCompleted);
+            this._adThumbnailDownloader = ImageDownloaderBuilder.GetOne(new List<DownloadParameter>() { download }, DownloadDefaultImageCompleted);
             this._adThumbnailDownloader.Start();
         }
 
