@@ -1031,8 +1031,8 @@ namespace GarveRel.Beidou
                 {
                     if (!exIt.ParentInterestID.HasValue && exIt.Interest != null && exIt.Interest.Children != null && exIt.Interest.Children.Count > 0)
                     {
-                        var tmpList = group.AdgroupExcludeInterest.Where(x => x.LocalStatus != SEMObjectStatus.Deleted).ToList();
-                        if (tmpList.Exists(x => x.ParentInterestID == exIt.InterestID && !groupIts.Exists(y => y.InterestID == x.InterestID)))
+                        var excludeInterests = group.AdgroupExcludeInterest.Where(x => x.LocalStatus != SEMObjectStatus.Deleted).ToList();
+                        if (excludeInterests.Exists(x => x.ParentInterestID == exIt.InterestID && !groupIts.Exists(y => y.InterestID == x.InterestID)))
                         {
                             return false;
                         }

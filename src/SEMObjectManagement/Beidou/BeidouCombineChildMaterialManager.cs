@@ -217,18 +217,18 @@ namespace GarveRel.SEMObjectManagement.Beidou
         {
             var max = GetMaxNum(type);
 
-            var tempLst = this.dicChildObjs[type][uploadType];
-            tempLst.AddRange(items);
+            var buffer = this.dicChildObjs[type][uploadType];
+            buffer.AddRange(items);
 
             List<SEMObjectBase> outItems;
 
             // Flush when the buffer reaches the size limit, for example when 20 word ads have
             // gathered against a limit of 20. The batch can go over the limit, because the whole
             // buffer is returned.
-            if (tempLst.Count >= max)
+            if (buffer.Count >= max)
             {
-                outItems = tempLst.ToList();
-                tempLst.Clear();
+                outItems = buffer.ToList();
+                buffer.Clear();
 
                 this.dicGroupCount[type][uploadType] = 0;
 
@@ -236,8 +236,8 @@ namespace GarveRel.SEMObjectManagement.Beidou
             }
             else if (++this.dicGroupCount[type][uploadType] >= this.GetMaxGroupCount(type))
             {
-                outItems = tempLst.ToList();
-                tempLst.Clear();
+                outItems = buffer.ToList();
+                buffer.Clear();
 
                 this.dicGroupCount[type][uploadType] = 0;
 

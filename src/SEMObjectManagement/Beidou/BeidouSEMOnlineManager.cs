@@ -1042,44 +1042,44 @@ namespace GarveRel.SEMObjectManagement.Beidou
                             // themselves.
                             if (soex.FailedObjectMessages.Keys.Count > 0 && soex.FailedObjectMessages.Keys.First().ObjectDetailType == SEMObjectDetailType.BeidouTrade)
                             {
-                                List<GarveRel.SEMObjects.SEMObjectBase> tempTradeChildList = new List<GarveRel.SEMObjects.SEMObjectBase>();
-                                List<SEMObjectValidationResult> tempTradeChildValidationList = new List<SEMObjectValidationResult>();
+                                List<GarveRel.SEMObjects.SEMObjectBase> parentTrades = new List<GarveRel.SEMObjects.SEMObjectBase>();
+                                List<SEMObjectValidationResult> parentTradeErrors = new List<SEMObjectValidationResult>();
 
                                 foreach (var obj in soex.FailedObjectMessages.Keys)
                                 {
-                                    Func<BeidouTrade, bool> tempFunc = null;
-                                    BeidouTrade tradeTmp = obj as BeidouTrade;
-                                    if (tradeTmp != null && tradeTmp.Trade != null)
+                                    Func<BeidouTrade, bool> isParentTrade = null;
+                                    BeidouTrade failedTrade = obj as BeidouTrade;
+                                    if (failedTrade != null && failedTrade.Trade != null)
                                     {
-                                        if (tradeTmp.Trade.ParentID != null)
+                                        if (failedTrade.Trade.ParentID != null)
                                         {
-                                            SEMObjectCollection<BeidouTrade> tempCollection = tradeTmp.ParentAdGroup.AdgroupTrade;
-                                            if (tempFunc == null)
+                                            SEMObjectCollection<BeidouTrade> groupTrades = failedTrade.ParentAdGroup.AdgroupTrade;
+                                            if (isParentTrade == null)
                                             {
-                                                tempFunc = x => x.TradeID == tradeTmp.Trade.ParentID && tradeTmp.Trade.ParentID != null;
+                                                isParentTrade = x => x.TradeID == failedTrade.Trade.ParentID && failedTrade.Trade.ParentID != null;
                                             }
-                                            BeidouTrade tmpTrade = tempCollection.Where(tempFunc).FirstOrDefault();
-                                            if (tmpTrade != null)
+                                            BeidouTrade parentTrade = groupTrades.Where(isParentTrade).FirstOrDefault();
+                                            if (parentTrade != null)
                                             {
-                                                failedParent.Add(tmpTrade.ID);
+                                                failedParent.Add(parentTrade.ID);
                                             }
-                                            if (tmpTrade != null && (tmpTrade.LocalState & SEMObjectStates.InvalidateUpload) != SEMObjectStates.InvalidateUpload &&
-                                                !tempTradeChildList.Contains(tmpTrade))
+                                            if (parentTrade != null && (parentTrade.LocalState & SEMObjectStates.InvalidateUpload) != SEMObjectStates.InvalidateUpload &&
+                                                !parentTrades.Contains(parentTrade))
                                             {
-                                                tempTradeChildList.Add(tmpTrade);
-                                                tempTradeChildValidationList.Add(tradeTmp.ValidationErrors.FirstOrDefault());
+                                                parentTrades.Add(parentTrade);
+                                                parentTradeErrors.Add(failedTrade.ValidationErrors.FirstOrDefault());
                                             }
                                         }
                                         else
                                         {
-                                            failedParent.Add(tradeTmp.ID);
+                                            failedParent.Add(failedTrade.ID);
                                         }
                                     }
                                 }
-                                SEMObjectManagementManager.Manager.BatchSetObjectsValidationErrors(tempTradeChildList, tempTradeChildValidationList,
+                                SEMObjectManagementManager.Manager.BatchSetObjectsValidationErrors(parentTrades, parentTradeErrors,
                                     ErrorState, true);
                                 SEMObjectManagementManager.Manager.UpdateObjects(
-                                    tempTradeChildList.Where(x => x.LocalStatus == SEMObjectStatus.UnChanged),
+                                    parentTrades.Where(x => x.LocalStatus == SEMObjectStatus.UnChanged),
                                     "LocalStatus", SEMObjectStatus.Modified);
                             }
                             else if (soex.FailedObjectMessages.Keys.Count > 0)
@@ -1090,87 +1090,87 @@ namespace GarveRel.SEMObjectManagement.Beidou
                                 if (soex.FailedObjectMessages.Keys.First().ObjectDetailType == SEMObjectDetailType.BeidouExcludeInterest
                                     || soex.FailedObjectMessages.Keys.First().ObjectDetailType == SEMObjectDetailType.BeidouInterest)
                                 {
-                                    List<GarveRel.SEMObjects.SEMObjectBase> tempInterestChildList = new List<GarveRel.SEMObjects.SEMObjectBase>();
-                                    List<SEMObjectValidationResult> tempInroErrorValidationList = new List<SEMObjectValidationResult>();
-                                    List<SEMObjectValidationResult> tempOutroErrorValidationList = new List<SEMObjectValidationResult>();
+                                    List<GarveRel.SEMObjects.SEMObjectBase> parentInterests = new List<GarveRel.SEMObjects.SEMObjectBase>();
+                                    List<SEMObjectValidationResult> parentInterestErrors = new List<SEMObjectValidationResult>();
+                                    List<SEMObjectValidationResult> parentExcludeInterestErrors = new List<SEMObjectValidationResult>();
 
                                     foreach (var obj in soex.FailedObjectMessages.Keys)
                                     {
                                         if (obj is BeidouInterest)
                                         {
-                                            Func<BeidouInterest, bool> tempFunc = null;
-                                            BeidouInterest interestTmp = obj as BeidouInterest;
-                                            if (interestTmp != null && interestTmp.Interest != null)
+                                            Func<BeidouInterest, bool> isParentInterest = null;
+                                            BeidouInterest failedInterest = obj as BeidouInterest;
+                                            if (failedInterest != null && failedInterest.Interest != null)
                                             {
-                                                if (interestTmp.Interest.ParentID != null)
+                                                if (failedInterest.Interest.ParentID != null)
                                                 {
-                                                    SEMObjectCollection<BeidouInterest> tempCollection = interestTmp.ParentAdGroup.AdgroupInterest;
-                                                    if (tempFunc == null)
+                                                    SEMObjectCollection<BeidouInterest> groupInterests = failedInterest.ParentAdGroup.AdgroupInterest;
+                                                    if (isParentInterest == null)
                                                     {
-                                                        tempFunc = x => x.InterestID == interestTmp.Interest.ParentID && interestTmp.Interest.ParentID != null;
+                                                        isParentInterest = x => x.InterestID == failedInterest.Interest.ParentID && failedInterest.Interest.ParentID != null;
                                                     }
-                                                    BeidouInterest tmpInterest = tempCollection.Where(tempFunc).FirstOrDefault();
-                                                    if (tmpInterest != null)
+                                                    BeidouInterest parentInterest = groupInterests.Where(isParentInterest).FirstOrDefault();
+                                                    if (parentInterest != null)
                                                     {
-                                                        failedParent.Add(tmpInterest.ID);
+                                                        failedParent.Add(parentInterest.ID);
                                                     }
-                                                    if (tmpInterest != null && (tmpInterest.LocalState & SEMObjectStates.InvalidateUpload) != SEMObjectStates.InvalidateUpload &&
-                                                        !tempInterestChildList.Contains(tmpInterest))
+                                                    if (parentInterest != null && (parentInterest.LocalState & SEMObjectStates.InvalidateUpload) != SEMObjectStates.InvalidateUpload &&
+                                                        !parentInterests.Contains(parentInterest))
                                                     {
-                                                        tempInterestChildList.Add(tmpInterest);
-                                                        tempInroErrorValidationList.Add(interestTmp.ValidationErrors.FirstOrDefault());
+                                                        parentInterests.Add(parentInterest);
+                                                        parentInterestErrors.Add(failedInterest.ValidationErrors.FirstOrDefault());
                                                     }
                                                 }
                                                 else
                                                 {
-                                                    failedParent.Add(interestTmp.ID);
+                                                    failedParent.Add(failedInterest.ID);
                                                 }
                                             }
                                         }
                                         else if (obj is BeidouExcludeInterest)
                                         {
-                                            Func<BeidouExcludeInterest, bool> tempFunc = null;
-                                            BeidouExcludeInterest tmpExInterest = obj as BeidouExcludeInterest;
-                                            if (tmpExInterest != null && tmpExInterest.Interest != null)
+                                            Func<BeidouExcludeInterest, bool> isParentExcludeInterest = null;
+                                            BeidouExcludeInterest failedExcludeInterest = obj as BeidouExcludeInterest;
+                                            if (failedExcludeInterest != null && failedExcludeInterest.Interest != null)
                                             {
-                                                if (tmpExInterest.Interest.ParentID != null)
+                                                if (failedExcludeInterest.Interest.ParentID != null)
                                                 {
-                                                    SEMObjectCollection<BeidouExcludeInterest> tempCollection = tmpExInterest.ParentAdGroup.AdgroupExcludeInterest;
-                                                    if (tempFunc == null)
+                                                    SEMObjectCollection<BeidouExcludeInterest> groupExcludeInterests = failedExcludeInterest.ParentAdGroup.AdgroupExcludeInterest;
+                                                    if (isParentExcludeInterest == null)
                                                     {
-                                                        tempFunc = x => x.InterestID == tmpExInterest.Interest.ParentID && tmpExInterest.Interest.ParentID != null;
+                                                        isParentExcludeInterest = x => x.InterestID == failedExcludeInterest.Interest.ParentID && failedExcludeInterest.Interest.ParentID != null;
                                                     }
-                                                    BeidouExcludeInterest tmpInterest = tempCollection.Where(tempFunc).FirstOrDefault();
-                                                    if (tmpInterest != null)
+                                                    BeidouExcludeInterest parentExcludeInterest = groupExcludeInterests.Where(isParentExcludeInterest).FirstOrDefault();
+                                                    if (parentExcludeInterest != null)
                                                     {
-                                                        failedParent.Add(tmpInterest.ID);
+                                                        failedParent.Add(parentExcludeInterest.ID);
                                                     }
-                                                    if (tmpInterest != null && (tmpInterest.LocalState & SEMObjectStates.InvalidateUpload) != SEMObjectStates.InvalidateUpload &&
-                                                        !tempInterestChildList.Contains(tmpInterest))
+                                                    if (parentExcludeInterest != null && (parentExcludeInterest.LocalState & SEMObjectStates.InvalidateUpload) != SEMObjectStates.InvalidateUpload &&
+                                                        !parentInterests.Contains(parentExcludeInterest))
                                                     {
-                                                        tempInterestChildList.Add(tmpInterest);
-                                                        tempOutroErrorValidationList.Add(tmpExInterest.ValidationErrors.FirstOrDefault());
+                                                        parentInterests.Add(parentExcludeInterest);
+                                                        parentExcludeInterestErrors.Add(failedExcludeInterest.ValidationErrors.FirstOrDefault());
                                                     }
                                                 }
                                                 else
                                                 { 
-                                                    failedParent.Add(tmpExInterest.ID);
+                                                    failedParent.Add(failedExcludeInterest.ID);
                                                 }
                                             }
                                         }
                                     }
-                                    SEMObjectManagementManager.Manager.BatchSetObjectsValidationErrors(tempInterestChildList.Where(x => x.ObjectDetailType == SEMObjectDetailType.BeidouInterest),
-                                        tempInroErrorValidationList,
+                                    SEMObjectManagementManager.Manager.BatchSetObjectsValidationErrors(parentInterests.Where(x => x.ObjectDetailType == SEMObjectDetailType.BeidouInterest),
+                                        parentInterestErrors,
                                         ErrorState, true);
-                                    SEMObjectManagementManager.Manager.BatchSetObjectsValidationErrors(tempInterestChildList.Where(x => x.ObjectDetailType == SEMObjectDetailType.BeidouExcludeInterest),
-                                        tempOutroErrorValidationList,
+                                    SEMObjectManagementManager.Manager.BatchSetObjectsValidationErrors(parentInterests.Where(x => x.ObjectDetailType == SEMObjectDetailType.BeidouExcludeInterest),
+                                        parentExcludeInterestErrors,
                                         ErrorState, true);
 
                                     SEMObjectManagementManager.Manager.UpdateObjects(
-                                        tempInterestChildList.Where(x => x.LocalStatus == SEMObjectStatus.UnChanged && x.ObjectDetailType == SEMObjectDetailType.BeidouInterest),
+                                        parentInterests.Where(x => x.LocalStatus == SEMObjectStatus.UnChanged && x.ObjectDetailType == SEMObjectDetailType.BeidouInterest),
                                         "LocalStatus", SEMObjectStatus.Modified);
                                     SEMObjectManagementManager.Manager.UpdateObjects(
-                                        tempInterestChildList.Where(x => x.LocalStatus == SEMObjectStatus.UnChanged && x.ObjectDetailType == SEMObjectDetailType.BeidouExcludeInterest),
+                                        parentInterests.Where(x => x.LocalStatus == SEMObjectStatus.UnChanged && x.ObjectDetailType == SEMObjectDetailType.BeidouExcludeInterest),
                                         "LocalStatus", SEMObjectStatus.Modified);
                                 }
                             }
