@@ -44,13 +44,13 @@ namespace GarveRel.SEMObjectManagement.Beidou
                 return false;
             }
 
-            DisplayObjectKey temp = obj as DisplayObjectKey;
-            if (temp == null)
+            DisplayObjectKey other = obj as DisplayObjectKey;
+            if (other == null)
             {
                 return false;
             }
 
-            return this._type == temp._type && this._parentID == temp._parentID && this._start == temp._start && this._end == temp._end;
+            return this._type == other._type && this._parentID == other._parentID && this._start == other._start && this._end == other._end;
         }
 
         public override int GetHashCode()
@@ -91,16 +91,16 @@ namespace GarveRel.SEMObjectManagement.Beidou
 
                 foreach (var item in reportDict)
                 {
-                    BeidouReportObjectKey temp = item.Key as BeidouReportObjectKey;
+                    BeidouReportObjectKey reportKey = item.Key as BeidouReportObjectKey;
                     // Report rows are kept only when they are not of the Display kind and belong
                     // to an order id under the parent.
-                    if (temp != null && temp.KeyType != ReportKeyType.Display && orderIds.Contains(temp.ParentID))
+                    if (reportKey != null && reportKey.KeyType != ReportKeyType.Display && orderIds.Contains(reportKey.ParentID))
                     {
                         BeidouDisplaySite bs = new BeidouDisplaySite();
                         bs.Performance = item.Value;
-                        bs.Parent = SEMObjectManagementManager.Manager.GetObject(temp.ParentID, SEMObjectDetailType.BeidouAdGroup);
+                        bs.Parent = SEMObjectManagementManager.Manager.GetObject(reportKey.ParentID, SEMObjectDetailType.BeidouAdGroup);
                         bs.LocalStatus = SEMObjectStatus.Syncronized;
-                        bs.URL = temp.Name;
+                        bs.URL = reportKey.Name;
                         list.Add(bs);
                     }
                 }

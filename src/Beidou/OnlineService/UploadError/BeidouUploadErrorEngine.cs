@@ -246,13 +246,13 @@ namespace GarveRel.Beidou.OnlineService.UploadError
                         // non-numeric first field makes int.Parse throw and aborts the load.
                         if (strs.Length >= 4)
                         {
-                            BeidouUploadError temp = new BeidouUploadError();
-                            temp.Code = int.Parse(strs[0].Trim());
+                            BeidouUploadError uploadError = new BeidouUploadError();
+                            uploadError.Code = int.Parse(strs[0].Trim());
                             // Unknown level names map to System.
-                            temp.UploadErrorType = GetUploadErrorTypeByString(strs[1].Trim());
-                            temp.Message = strs[2].Trim();
-                            temp.Content = strs[3].Trim();
-                            list.Add(temp);
+                            uploadError.UploadErrorType = GetUploadErrorTypeByString(strs[1].Trim());
+                            uploadError.Message = strs[2].Trim();
+                            uploadError.Content = strs[3].Trim();
+                            list.Add(uploadError);
                         }
                     }
                 }
@@ -286,11 +286,11 @@ namespace GarveRel.Beidou.OnlineService.UploadError
                             int code = int.Parse(strs[0].Trim());
                             // Matches on code and overwrites only Content. Code, level and Message
                             // keep their values from the first load.
-                            BeidouUploadError temp = list.First(err => err.Code == code);
+                            BeidouUploadError uploadError = list.First(err => err.Code == code);
                             
-                            if (temp != null)
+                            if (uploadError != null)
                             {
-                                temp.Content = strs[3].Trim();
+                                uploadError.Content = strs[3].Trim();
                             }
                         }
                     }

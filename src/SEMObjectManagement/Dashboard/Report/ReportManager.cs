@@ -16,9 +16,9 @@ namespace GarveRel.SEMObjectManagement.Dashboard.Report
         /// </summary>
         /// <param name="startDate"></param>
         /// <param name="endDate"></param>
-        /// <param name="tmp_pfData"></param>
+        /// <param name="performanceFields"></param>
         /// <returns></returns>
-        public static ReportRequestType GetIdeaPlacementReport(DateTime startDate, DateTime endDate, string[] tmp_pfData)
+        public static ReportRequestType GetIdeaPlacementReport(DateTime startDate, DateTime endDate, string[] performanceFields)
         {
             // Unlike the other builders, this one passes "position" through unchanged and never
             // sets idOnly.
@@ -31,7 +31,7 @@ namespace GarveRel.SEMObjectManagement.Dashboard.Report
                 platform = 2,
                 levelOfDetailsSpecified = true,
                 levelOfDetails = 7,
-                performanceData = tmp_pfData
+                performanceData = performanceFields
             };
         }
         
@@ -40,18 +40,18 @@ namespace GarveRel.SEMObjectManagement.Dashboard.Report
         /// </summary>
         /// <param name="startDate"></param>
         /// <param name="endDate"></param>
-        /// <param name="tmp_pfData"></param>
+        /// <param name="performanceFields"></param>
         /// <returns></returns>
-        public static ReportRequestType GetAccountReport(DateTime startDate, DateTime endDate, string[] tmp_pfData)
+        public static ReportRequestType GetAccountReport(DateTime startDate, DateTime endDate, string[] performanceFields)
         {
-            return GetAccountReport(startDate, endDate, tmp_pfData, false);
+            return GetAccountReport(startDate, endDate, performanceFields, false);
         }
 
         /// <summary>
         /// The overload without idOnly passes false. idOnly is only sent when it is true, so false
         /// leaves the Specified flag unset and the field is left out of the request.
         /// </summary>
-        public static ReportRequestType GetAccountReport(DateTime startDate, DateTime endDate, string[] tmp_pfData, bool idOnly)
+        public static ReportRequestType GetAccountReport(DateTime startDate, DateTime endDate, string[] performanceFields, bool idOnly)
         {
             ReportRequestType pc = new ReportRequestType();
             
@@ -68,15 +68,15 @@ namespace GarveRel.SEMObjectManagement.Dashboard.Report
                 pc.idOnly = idOnly;
             }
             //固有数据去掉排名
-            string[] tmp = tmp_pfData;
+            string[] requestedFields = performanceFields;
             // Removes the "position" column from the requested columns, as the note above states.
             // The caller's array is not changed, because a filtered copy is made.
-            if (tmp_pfData.Contains("position"))
+            if (performanceFields.Contains("position"))
             {
-                tmp = tmp_pfData.Where(x => !x.Equals("position")).ToArray();
+                requestedFields = performanceFields.Where(x => !x.Equals("position")).ToArray();
             }
 
-            pc.performanceData = tmp;       //指定的报表属性
+            pc.performanceData = requestedFields;       //指定的报表属性
 
             return pc;
         }
@@ -86,14 +86,14 @@ namespace GarveRel.SEMObjectManagement.Dashboard.Report
         /// </summary>
         /// <param name="startDate"></param>
         /// <param name="endDate"></param>
-        /// <param name="tmp_pfData"></param>
+        /// <param name="performanceFields"></param>
         /// <returns></returns>
-        public static ReportRequestType GetAdgroupReport(DateTime startDate, DateTime endDate, string[] tmp_pfData)
+        public static ReportRequestType GetAdgroupReport(DateTime startDate, DateTime endDate, string[] performanceFields)
         {
-            return GetAdgroupReport(startDate, endDate, tmp_pfData, false);
+            return GetAdgroupReport(startDate, endDate, performanceFields, false);
         }
 
-        public static ReportRequestType GetAdgroupReport(DateTime startDate, DateTime endDate, string[] tmp_pfData, bool idOnly)
+        public static ReportRequestType GetAdgroupReport(DateTime startDate, DateTime endDate, string[] performanceFields, bool idOnly)
         {
             ReportRequestType pc = new ReportRequestType();
             
@@ -114,12 +114,12 @@ namespace GarveRel.SEMObjectManagement.Dashboard.Report
                 pc.idOnly = idOnly;
             }
             //固有数据去掉排名
-            string[] tmp = tmp_pfData;
-            if (tmp_pfData.Contains("position"))
+            string[] requestedFields = performanceFields;
+            if (performanceFields.Contains("position"))
             {
-                tmp = tmp_pfData.Where(x => !x.Equals("position")).ToArray();
+                requestedFields = performanceFields.Where(x => !x.Equals("position")).ToArray();
             }
-            pc.performanceData = tmp;       //指定的报表属性
+            pc.performanceData = requestedFields;       //指定的报表属性
 
             return pc;
         }
@@ -129,14 +129,14 @@ namespace GarveRel.SEMObjectManagement.Dashboard.Report
         /// </summary>
         /// <param name="startData"></param>
         /// <param name="endData"></param>
-        /// <param name="tmp_pfData"></param>
+        /// <param name="performanceFields"></param>
         /// <returns></returns>
-        public static ReportRequestType GetCampaignReport(DateTime startData, DateTime endData, string[] tmp_pfData)
+        public static ReportRequestType GetCampaignReport(DateTime startData, DateTime endData, string[] performanceFields)
         {
-            return GetCampaignReport(startData, endData, tmp_pfData, false);
+            return GetCampaignReport(startData, endData, performanceFields, false);
         }
 
-        public static ReportRequestType GetCampaignReport(DateTime startDate, DateTime endDate, string[] tmp_pfData, bool idOnly)
+        public static ReportRequestType GetCampaignReport(DateTime startDate, DateTime endDate, string[] performanceFields, bool idOnly)
         {
             ReportRequestType pc = new ReportRequestType();
             
@@ -155,12 +155,12 @@ namespace GarveRel.SEMObjectManagement.Dashboard.Report
                 pc.idOnly = idOnly;
             }
             //固有数据去掉排名
-            string[] tmp = tmp_pfData;
-            if (tmp_pfData.Contains("position"))
+            string[] requestedFields = performanceFields;
+            if (performanceFields.Contains("position"))
             {
-                tmp = tmp_pfData.Where(x => !x.Equals("position")).ToArray();
+                requestedFields = performanceFields.Where(x => !x.Equals("position")).ToArray();
             }
-            pc.performanceData = tmp;       //指定的报表属性
+            pc.performanceData = requestedFields;       //指定的报表属性
 
             return pc;
         }
@@ -170,18 +170,18 @@ namespace GarveRel.SEMObjectManagement.Dashboard.Report
         /// </summary>
         /// <param name="startDate"></param>
         /// <param name="endDate"></param>
-        /// <param name="tmp_pfData"></param>
+        /// <param name="performanceFields"></param>
         /// <returns></returns>
-        public static ReportRequestType GetKeywordReport(DateTime startDate, DateTime endDate, string[] tmp_pfData)
+        public static ReportRequestType GetKeywordReport(DateTime startDate, DateTime endDate, string[] performanceFields)
         {
-            return GetKeywordReport(startDate, endDate, tmp_pfData, false);
+            return GetKeywordReport(startDate, endDate, performanceFields, false);
         }
 
         /// <summary>
         /// The keyword report passes every requested column through, "position" included, unlike
         /// the account, ad group and campaign builders.
         /// </summary>
-        public static ReportRequestType GetKeywordReport(DateTime startDate, DateTime endDate, string[] tmp_pfData, bool idOnly)
+        public static ReportRequestType GetKeywordReport(DateTime startDate, DateTime endDate, string[] performanceFields, bool idOnly)
         {
             ReportRequestType pc = new ReportRequestType();
             pc.reportType = 14;
@@ -197,7 +197,7 @@ namespace GarveRel.SEMObjectManagement.Dashboard.Report
                 pc.idOnly = idOnly;
             }
             // The caller's array is used as is, without a copy.
-            pc.performanceData = tmp_pfData;
+            pc.performanceData = performanceFields;
 
             return pc;
         }
@@ -207,14 +207,14 @@ namespace GarveRel.SEMObjectManagement.Dashboard.Report
         /// </summary>
         /// <param name="startDate"></param>
         /// <param name="endDate"></param>
-        /// <param name="tmp_pfData"></param>
+        /// <param name="performanceFields"></param>
         /// <returns></returns>
-        public static ReportRequestType GetIdeaReport(DateTime startDate, DateTime endDate, string[] tmp_pfData)
+        public static ReportRequestType GetIdeaReport(DateTime startDate, DateTime endDate, string[] performanceFields)
         {
-            return GetIdeaReport(startDate, endDate, tmp_pfData, false);
+            return GetIdeaReport(startDate, endDate, performanceFields, false);
         }
 
-        public static ReportRequestType GetIdeaReport(DateTime startDate, DateTime endDate, string[] tmp_pfData, bool idOnly)
+        public static ReportRequestType GetIdeaReport(DateTime startDate, DateTime endDate, string[] performanceFields, bool idOnly)
         {
             ReportRequestType pc = new ReportRequestType();
             // Idea reports share report type 12 and detail level 7 with the placement and union
@@ -232,20 +232,20 @@ namespace GarveRel.SEMObjectManagement.Dashboard.Report
                 pc.idOnlySpecified = true;
                 pc.idOnly = true;
             }
-            pc.performanceData = tmp_pfData;       //指定的报表属性
+            pc.performanceData = performanceFields;       //指定的报表属性
 
             return pc;
         }
 
-        public static ReportRequestType GetIdeaUnioReport(DateTime startDate, DateTime endDate, string[] tmp_pfData)
+        public static ReportRequestType GetIdeaUnioReport(DateTime startDate, DateTime endDate, string[] performanceFields)
         {
-            return GetIdeaUnioReport(startDate, endDate, tmp_pfData, false);
+            return GetIdeaUnioReport(startDate, endDate, performanceFields, false);
         }
 
         /// <summary>
         /// Same as GetIdeaReport except that the platform is 2 and "position" is removed.
         /// </summary>
-        public static ReportRequestType GetIdeaUnioReport(DateTime startDate, DateTime endDate, string[] tmp_pfData, bool idOnly)
+        public static ReportRequestType GetIdeaUnioReport(DateTime startDate, DateTime endDate, string[] performanceFields, bool idOnly)
         {
             ReportRequestType pc = new ReportRequestType();
             pc.reportType = 12;
@@ -261,12 +261,12 @@ namespace GarveRel.SEMObjectManagement.Dashboard.Report
                 pc.idOnly = true;
             }
             //固有数据去掉排名
-            string[] tmp = tmp_pfData;
-            if (tmp_pfData.Contains("position"))
+            string[] requestedFields = performanceFields;
+            if (performanceFields.Contains("position"))
             {
-                tmp = tmp_pfData.Where(x => !x.Equals("position")).ToArray();
+                requestedFields = performanceFields.Where(x => !x.Equals("position")).ToArray();
             }
-            pc.performanceData = tmp;       //指定的报表属性
+            pc.performanceData = requestedFields;       //指定的报表属性
 
             return pc;
         }
