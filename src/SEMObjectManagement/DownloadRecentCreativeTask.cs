@@ -175,7 +175,7 @@ namespace GarveRel.SEMObjectManagement
             string strLine = string.Empty;
             Dictionary<long, List<CreativeType>> addCreatives = new Dictionary<long, List<CreativeType>>();
             Dictionary<long, List<CreativeType>> deleteCreatives = new Dictionary<long, List<CreativeType>>();
-            long tempId;
+            long firstColumnId;
 
             using (StreamReader sr = new StreamReader(fullNameFile, Encoding.GetEncoding("GB2312")))
             {
@@ -196,9 +196,9 @@ namespace GarveRel.SEMObjectManagement
                         creativeType = new CreativeType();
                         // Column 0 only has to parse; its value is not used after the check. A
                         // value of -1 is the marker for a column that did not parse.
-                        tempId = DownloadTaskUtil.ConvertString2Long(columns[0]) ?? -1;
+                        firstColumnId = DownloadTaskUtil.ConvertString2Long(columns[0]) ?? -1;
 
-                        if (tempId != -1)
+                        if (firstColumnId != -1)
                         {
                             creativeType.adgroupId = DownloadTaskUtil.ConvertString2Long(columns[1]) ?? -1;
 
@@ -225,21 +225,21 @@ namespace GarveRel.SEMObjectManagement
                                     creativeType.statusSpecified = true;
 
                                     int orderFlag = DownloadTaskUtil.ConvertString2Int(columns[12]) ?? -1;
-                                    List<CreativeType> temp = null;
+                                    List<CreativeType> groupCreatives = null;
                                     if (orderFlag == 0)
                                     {
-                                        if (!addCreatives.TryGetValue(creativeType.adgroupId, out temp))
+                                        if (!addCreatives.TryGetValue(creativeType.adgroupId, out groupCreatives))
                                         {
-                                            temp = new List<CreativeType>();
-                                            addCreatives.Add(creativeType.adgroupId, temp);
+                                            groupCreatives = new List<CreativeType>();
+                                            addCreatives.Add(creativeType.adgroupId, groupCreatives);
                                         }
                                     }
                                     else if (orderFlag == 1)
                                     {
-                                        if (!deleteCreatives.TryGetValue(creativeType.adgroupId, out temp))
+                                        if (!deleteCreatives.TryGetValue(creativeType.adgroupId, out groupCreatives))
                                         {
-                                            temp = new List<CreativeType>();
-                                            deleteCreatives.Add(creativeType.adgroupId, temp);
+                                            groupCreatives = new List<CreativeType>();
+                                            deleteCreatives.Add(creativeType.adgroupId, groupCreatives);
                                         }
                                     }
                                     else
@@ -247,7 +247,7 @@ namespace GarveRel.SEMObjectManagement
                                         continue;
                                     }
                                     // A row is dropped silently whenever any id check fails.
-                                    temp.Add(creativeType);
+                                    groupCreatives.Add(creativeType);
                                     if (hasException)
                                     {
                                         return;
@@ -280,14 +280,14 @@ namespace GarveRel.SEMObjectManagement
                         deleteCreatives.TryGetValue(addCreative.Key, out deleteList);
                         var semObjects = CommonUtil.ConvertAds(parent, addCreative.Value.ToArray(),
                             deleteList == null ? null : deleteList.ToArray());
-                        var tempConvertObjects = semObjects.Cast<SEMObjectBase>();
+                        var convertedObjects = semObjects.Cast<SEMObjectBase>();
                         if (mergeObejcts.ContainsKey(parent))
                         {
-                            mergeObejcts[parent].AddRange(tempConvertObjects);
+                            mergeObejcts[parent].AddRange(convertedObjects);
                         }
                         else
                         {
-                            mergeObejcts.Add(parent, tempConvertObjects.ToList());
+                            mergeObejcts.Add(parent, convertedObjects.ToList());
                         }
                     }
                 }

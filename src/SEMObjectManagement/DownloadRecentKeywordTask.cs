@@ -164,7 +164,7 @@ namespace GarveRel.SEMObjectManagement
             Dictionary<long, List<KeywordType>> deleteItems = new Dictionary<long, List<KeywordType>>();
             Dictionary<long, int?> bridPrices = new Dictionary<long, int?>();
             Dictionary<long, int?> filePrices = new Dictionary<long, int?>();
-            long tempId;
+            long firstColumnId;
 
             using (StreamReader sr = new StreamReader(fullNameFile, Encoding.GetEncoding("GB2312")))
             {
@@ -181,9 +181,9 @@ namespace GarveRel.SEMObjectManagement
                     if (ValidResult(columns, SEMObjectDetailType.PhoenixKeyword))
                     {
                         keywordType = new KeywordType();
-                        tempId = DownloadTaskUtil.ConvertString2Long(columns[0]) ?? -1;
+                        firstColumnId = DownloadTaskUtil.ConvertString2Long(columns[0]) ?? -1;
 
-                        if (tempId != -1)
+                        if (firstColumnId != -1)
                         {
                             keywordType.adgroupId = DownloadTaskUtil.ConvertString2Long(columns[1]) ?? -1;
 
@@ -215,13 +215,13 @@ namespace GarveRel.SEMObjectManagement
                                     // nothing below reads it.
                                     allItems.Add(keywordType);
 
-                                    List<KeywordType> temp = null;
+                                    List<KeywordType> groupKeywords = null;
                                     if (orderFlag == 0)
                                     {
-                                        if (!additems.TryGetValue(keywordType.adgroupId, out temp))
+                                        if (!additems.TryGetValue(keywordType.adgroupId, out groupKeywords))
                                         {
-                                            temp = new List<KeywordType>();
-                                            additems.Add(keywordType.adgroupId, temp);
+                                            groupKeywords = new List<KeywordType>();
+                                            additems.Add(keywordType.adgroupId, groupKeywords);
                                         }
          
                                         int? recommendedFilePrice = DownloadTaskUtil.ConvertString2Int(columns[10]);
@@ -239,17 +239,17 @@ namespace GarveRel.SEMObjectManagement
                                     }
                                     else if (orderFlag == 1)
                                     {
-                                        if (!deleteItems.TryGetValue(keywordType.adgroupId, out temp))
+                                        if (!deleteItems.TryGetValue(keywordType.adgroupId, out groupKeywords))
                                         {
-                                            temp = new List<KeywordType>();
-                                            deleteItems.Add(keywordType.adgroupId, temp);
+                                            groupKeywords = new List<KeywordType>();
+                                            deleteItems.Add(keywordType.adgroupId, groupKeywords);
                                         }
                                     }
                                     else
                                     {
                                         continue;
                                     }
-                                    temp.Add(keywordType);
+                                    groupKeywords.Add(keywordType);
                                     if (hasException)
                                     {
                                         return;
@@ -279,14 +279,14 @@ namespace GarveRel.SEMObjectManagement
                 deleteItems.TryGetValue(addItem.Key, out delKeywords);
                 var semObjects = CommonUtil.ConvertKeywords(parent, addItem.Value.ToArray(),
                     delKeywords == null ? null : delKeywords.ToArray(), filePrices, bridPrices);
-                var tempConvertObjects = semObjects.Cast<SEMObjectBase>();
+                var convertedObjects = semObjects.Cast<SEMObjectBase>();
                 if (mergeObejcts.ContainsKey(parent))
                 {
-                    mergeObejcts[parent].AddRange(tempConvertObjects);
+                    mergeObejcts[parent].AddRange(convertedObjects);
                 }
                 else
                 {
-                    mergeObejcts.Add(parent, tempConvertObjects.ToList());
+                    mergeObejcts.Add(parent, convertedObjects.ToList());
                 }
 
             }
