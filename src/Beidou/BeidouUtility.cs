@@ -206,7 +206,7 @@ namespace GarveRel.Beidou
         public static List<BeidouTrade> getAvailbleTradeWithOutPrice(List<BeidouTrade> inputTrades)
         {
             List<BeidouTrade> resultTrades = new List<BeidouTrade>();
-            List<long> tempTrade = new List<long>();
+            List<long> addedTradeIds = new List<long>();
             foreach (BeidouTrade trade in inputTrades)
             {
                 // As in getAvailbleTradeForCount, a trade without its catalog Trade is top-level.
@@ -216,15 +216,15 @@ namespace GarveRel.Beidou
                     // its deleted and live children in the ad group. The parent is kept when it
                     // has no static children, when all of them are live, or when all are deleted
                     // along with the parent. Example: 5 static children with 5 live ones keeps the
-                    // parent. tempTrade holds IDs already added, so a parent never appears twice.
+                    // parent. addedTradeIds holds IDs already added, so a parent never appears twice.
                     var count = BeidouTradeEngine.Instance.StaticTradeList.Where(j => j.ParentID == trade.TradeID).Count();
                     var zerocount = (trade.Parent as BeidouAdGroup).AdgroupTrade.Where(j => j.LocalStatus == SEMObjectStatus.Deleted && j.ParentCategoryID == trade.TradeID).Count();
                     var normalcount = (trade.Parent as BeidouAdGroup).AdgroupTrade.Where(j => j.LocalStatus != SEMObjectStatus.Deleted && j.ParentCategoryID == trade.TradeID).Count();
                     var resultb = true;
-                    if ((count == 0 || ((count == normalcount && resultb) || (count == zerocount && trade.LocalStatus == SEMObjectStatus.Deleted))) && !tempTrade.Contains(trade.ID))
+                    if ((count == 0 || ((count == normalcount && resultb) || (count == zerocount && trade.LocalStatus == SEMObjectStatus.Deleted))) && !addedTradeIds.Contains(trade.ID))
                     {
                         resultTrades.Add(trade);
-                        tempTrade.Add(trade.ID);
+                        addedTradeIds.Add(trade.ID);
                     }
                 }
                 else
@@ -242,10 +242,10 @@ namespace GarveRel.Beidou
                     // all-deleted case.
                     if ((count == normalcount && result) || (count == zerocount) && parentTrade.LocalStatus == SEMObjectStatus.Deleted)
                     {
-                        if (!tempTrade.Contains(parentTrade.ID))
+                        if (!addedTradeIds.Contains(parentTrade.ID))
                         {
                             resultTrades.Add(parentTrade);
-                            tempTrade.Add(parentTrade.ID);
+                            addedTradeIds.Add(parentTrade.ID);
                         }
                     }
                     else
@@ -266,7 +266,6 @@ namespace GarveRel.Beidou
         public static List<BeidouTrade> getAvailbleTradeForCount(List<BeidouTrade> inputTrades)
         {
             List<BeidouTrade> resultTrades = new List<BeidouTrade>();
-            List<long> tempTrade = new List<long>();
             foreach (BeidouTrade trade in inputTrades)
             {
                 // ParentCategoryID is null for a top-level trade and for one not linked to the

@@ -60,8 +60,8 @@ namespace GarveRel.SEMObjectManagement
                 // Each wrapper captures the predicate built so far in its own local; capturing
                 // finalPredicate directly would make the lambda call itself once finalPredicate is
                 // reassigned.
-                Predicate<object> tempPredicate = finalPredicate;
-                finalPredicate = (o) => PredicateIgnoreOnlyM(o, tempPredicate);
+                Predicate<object> innerPredicate = finalPredicate;
+                finalPredicate = (o) => PredicateIgnoreOnlyM(o, innerPredicate);
             }
 
             //当属性为Performance属性的时候
@@ -69,7 +69,7 @@ namespace GarveRel.SEMObjectManagement
             {
                 // Performance properties live on the object's Performance, so the inner predicate
                 // is applied to that object rather than to the entity itself.
-                Predicate<object> tempPredicate = finalPredicate;
+                Predicate<object> innerPredicate = finalPredicate;
                 finalPredicate = o =>
                 {
                     //如果不能转化为Perfomance对象就直接返回错误
@@ -80,7 +80,7 @@ namespace GarveRel.SEMObjectManagement
                     {
                         return false;
                     }
-                    return tempPredicate(performanceObj);
+                    return innerPredicate(performanceObj);
                 };
             }
 
@@ -90,7 +90,7 @@ namespace GarveRel.SEMObjectManagement
             {
                 // For monitors, keyword-detail properties are read from the monitored keyword, so
                 // the predicate runs against MonitorObject.
-                Predicate<object> tempPredicate = finalPredicate;
+                Predicate<object> innerPredicate = finalPredicate;
                 finalPredicate = o =>
                 {
                     // The "as" cast yields null for a non-PhoenixMonitor, and reading
@@ -101,7 +101,7 @@ namespace GarveRel.SEMObjectManagement
                     {
                         return false;
                     }
-                    return tempPredicate(keywordObj);
+                    return innerPredicate(keywordObj);
                 };
             }
 

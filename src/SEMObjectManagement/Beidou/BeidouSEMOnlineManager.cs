@@ -2900,7 +2900,7 @@ namespace GarveRel.SEMObjectManagement.Beidou
             {
                 findtrade.Add(itrade.ID, itrade);
             }
-            List<SEMObjectBase> tmpObjs = new List<SEMObjectBase>();
+            List<SEMObjectBase> priceChangedTrades = new List<SEMObjectBase>();
             foreach (var ctrade in changedObjects)
             {
                 if (findtrade.ContainsKey(ctrade.ID))
@@ -2910,11 +2910,11 @@ namespace GarveRel.SEMObjectManagement.Beidou
                     //价格一致则说明没有做修改
                     if (changedTrade.Price != origTrade.Price)
                     {
-                        tmpObjs.Add(ctrade);
+                        priceChangedTrades.Add(ctrade);
                     }
                 }
             }
-            return tmpObjs;
+            return priceChangedTrades;
         }
 
         /// <summary>
