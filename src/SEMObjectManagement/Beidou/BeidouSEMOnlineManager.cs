@@ -1909,16 +1909,16 @@ namespace GarveRel.SEMObjectManagement.Beidou
                             {
                                 configOperator.SetRegionTarget(item);
                             }
-                            catch (SEMObjectOnlineServiceException tmpEx)
+                            catch (SEMObjectOnlineServiceException regionEx)
                             {
-                                ExceptionHandler.LogError(tmpEx);
-                                regionUpdateErrors.Add(tmpEx.FailedObjectMessages.Keys.First(), tmpEx.FailedObjectMessages.Values.First());
+                                ExceptionHandler.LogError(regionEx);
+                                regionUpdateErrors.Add(regionEx.FailedObjectMessages.Keys.First(), regionEx.FailedObjectMessages.Values.First());
 
-                                if (uploadAdGroupCompletedRecord.TryGetValue(tmpEx.FailedObjectMessages.Keys.First().ID, out count))
+                                if (uploadAdGroupCompletedRecord.TryGetValue(regionEx.FailedObjectMessages.Keys.First().ID, out count))
                                 {
-                                    uploadAdGroupCompletedRecord[tmpEx.FailedObjectMessages.Keys.First().ID] = -1;
+                                    uploadAdGroupCompletedRecord[regionEx.FailedObjectMessages.Keys.First().ID] = -1;
                                 }
-                                regionErrorSb.Append("\r\n").Append(tmpEx.Message);
+                                regionErrorSb.Append("\r\n").Append(regionEx.Message);
                             }
                         }
                         if (regionUpdateErrors.Count > 0)
