@@ -89,21 +89,21 @@ namespace GarveRel.Beidou.Manager
                 ExceptionHandler.LogError(ex);
                 if (ex.FailedObjectMessages.Count > 0)
                 {
-                    string errorMessage1 = ex.FailedObjectMessages.ElementAt(0).Value;
+                    string failureMessage = ex.FailedObjectMessages.ElementAt(0).Value;
 
-                    if (errorMessage1.Contains("_code"))
+                    if (failureMessage.Contains("_code"))
                     {
-                        int index = errorMessage1.IndexOf("_code");
+                        int index = failureMessage.IndexOf("_code");
                         // Drops everything up to and including the first "_code" marker, which is
                         // five characters long.
-                        errorMessage1 = errorMessage1.Substring(index + 5);
+                        failureMessage = failureMessage.Substring(index + 5);
                     }
 
-                    if (errorMessage1.Contains("_content"))
+                    if (failureMessage.Contains("_content"))
                     {
-                        errorMessage1 = errorMessage1.Replace("_content", "");
+                        failureMessage = failureMessage.Replace("_content", "");
                     }
-                    errorMessage = errorMessage1;
+                    errorMessage = failureMessage;
                 }
                 else
                 {
