@@ -22,9 +22,9 @@ namespace GarveRel.Beidou
         /// Metric column lists sent as performanceData; the element order is the order requested
         /// from the service.
         /// </summary>
-        protected static readonly string[] performanceData6 = { "srch", "click", "cost", "ctr", "acp", "cpm" };
-        protected static readonly string[] performanceData11 = { "srch", "click", "cost", "ctr", "acp", "cpm", "arrivalRate", "hopRate", "avgResTime", "directTrans", "indirectTrans" };
-        protected static readonly string[] performanceData16 = { "srch","click","cost","ctr","acp","cpm","srchuv","clickuv","srsur","cusur","cocur","arrivalRate","hopRate","avgResTime","directTrans","indirectTrans" };
+        protected static readonly string[] basePerformanceFields = { "srch", "click", "cost", "ctr", "acp", "cpm" };
+        protected static readonly string[] sitePerformanceFields = { "srch", "click", "cost", "ctr", "acp", "cpm", "arrivalRate", "hopRate", "avgResTime", "directTrans", "indirectTrans" };
+        protected static readonly string[] defaultPerformanceFields = { "srch","click","cost","ctr","acp","cpm","srchuv","clickuv","srsur","cusur","cocur","arrivalRate","hopRate","avgResTime","directTrans","indirectTrans" };
 
         protected OnlineService.ReportServiceEncap downloadService;
 
@@ -201,11 +201,11 @@ namespace GarveRel.Beidou
             // Site reports ask for 11 metrics; every other type asks for 16.
             if (contidion.PerformanceType == SEMObjectPerformanceType.PerfBeidouSite)
             {
-                reportRequestType.performanceData = performanceData11;
+                reportRequestType.performanceData = sitePerformanceFields;
             }
             else
             {
-                reportRequestType.performanceData = performanceData16;
+                reportRequestType.performanceData = defaultPerformanceFields;
             }
             
             reportRequestType.statRange = (int)contidion.StatRange;
