@@ -1739,13 +1739,13 @@ namespace GarveRel.Beidou.Design
         /// <summary>
         /// 判断Interest是否相等
         /// </summary>
-        /// <param name="obj1"></param>
-        /// <param name="obj2"></param>
+        /// <param name="first"></param>
+        /// <param name="second"></param>
         /// <returns></returns>
-        private static bool isEqualInterest(SEMObjectBase obj1, SEMObjectBase obj2)
+        private static bool isEqualInterest(SEMObjectBase first, SEMObjectBase second)
         {
-            BeidouAdGroup value = obj1 as BeidouAdGroup;
-            BeidouAdGroup currentvalue = obj2 as BeidouAdGroup;
+            BeidouAdGroup value = first as BeidouAdGroup;
+            BeidouAdGroup currentvalue = second as BeidouAdGroup;
 
             if (value == null || currentvalue == null)
                 return false;
@@ -1809,8 +1809,7 @@ namespace GarveRel.Beidou.Design
         /// <summary>
         /// 判断Interests是否相等
         /// </summary>
-        /// <param name="value"></param>
-        /// <param name="currentvalue"></param>
+        /// <param name="input"></param>
         /// <returns></returns>
         public static bool isEqualInterests(List<SEMObjectBase> input)
         {
