@@ -55,7 +55,7 @@ namespace GarveRel.Beidou.Design.TabPages.CampaignTabPage
             // columns.
             this.gridColumns.Clear();
             this.gridColumns.AddRange(this.GetRequiredColumn());
-            EditorGridViewTextBoxEditButtonColumn item = new EditorGridViewTextBoxEditButtonColumn {
+            EditorGridViewTextBoxEditButtonColumn nameColumn = new EditorGridViewTextBoxEditButtonColumn {
                 IsFilterColumn = true,
                 Name = BeidouCampaignProperty.Name.ToString(),
                 HeaderText = SR.Campaign_Colunm_Name,
@@ -65,8 +65,8 @@ namespace GarveRel.Beidou.Design.TabPages.CampaignTabPage
                 MaxInputLength = 30,
                 Tag = BeidouConditionObject.CampaignName
             };
-            this.gridColumns.Add(item);
-            EditorGridViewTextBoxColumnBase base4 = new EditorGridViewTextBoxColumnBase {
+            this.gridColumns.Add(nameColumn);
+            EditorGridViewTextBoxColumnBase statusColumn = new EditorGridViewTextBoxColumnBase {
                 IsFilterColumn = true,
                 Name = BeidouCampaignProperty.Status.ToString(),
                 HeaderText = SR.Campaign_Column_Status,
@@ -75,8 +75,8 @@ namespace GarveRel.Beidou.Design.TabPages.CampaignTabPage
                 ReadOnly = true,
                 Tag = BeidouConditionObject.CampaignStatus
             };
-            this.gridColumns.Add(base4);
-            EditorGridViewComboxEditButtonColumn column3 = new EditorGridViewComboxEditButtonColumn {
+            this.gridColumns.Add(statusColumn);
+            EditorGridViewComboxEditButtonColumn pauseColumn = new EditorGridViewComboxEditButtonColumn {
                 IsFilterColumn = true,
                 Name = BeidouCampaignProperty.Pause.ToString(),
                 HeaderText = SR.Campaign_Column_Pause,
@@ -85,8 +85,8 @@ namespace GarveRel.Beidou.Design.TabPages.CampaignTabPage
                 ReadOnly = false,
                 Tag = BeidouConditionObject.Paused
             };
-            this.gridColumns.Add(column3);
-            EditorGridViewTextBoxEditButtonColumn column4 = new EditorGridViewTextBoxEditButtonColumn {
+            this.gridColumns.Add(pauseColumn);
+            EditorGridViewTextBoxEditButtonColumn budgetColumn = new EditorGridViewTextBoxEditButtonColumn {
                 IsFilterColumn = true,
                 Name = BeidouCampaignProperty.Budget.ToString(),
                 HeaderText = SR.Campaign_Column_DailyBudget,
@@ -96,27 +96,27 @@ namespace GarveRel.Beidou.Design.TabPages.CampaignTabPage
                 MaxInputLength = 6,
                 Tag = BeidouConditionObject.CampaignBudget
             };
-            this.gridColumns.Add(column4);
-            EditorGridViewTextBoxEditButtonColumn column5 = new EditorGridViewTextBoxEditButtonColumn {
+            this.gridColumns.Add(budgetColumn);
+            EditorGridViewTextBoxEditButtonColumn startTimeColumn = new EditorGridViewTextBoxEditButtonColumn {
                 Name = BeidouCampaignProperty.StartTime.ToString(),
                 HeaderText = SR.Campaign_Colunm_StartTime,
                 ToolTipText = SR.Campaign_Colunm_StartTime,
                 SortMode = DataGridViewColumnSortMode.Automatic,
                 ReadOnly = false
             };
-            column5.EditButtonClickHandler = new EditButtonClickFunc(this.StartTimeClickEventHandler);
-            column5.ShowEditButtonFuncHandler = new ShowColumnEditButtonFunc(this.StartShowDisplayEditButton);
-            this.gridColumns.Add(column5);
-            EditorGridViewComboxEditButtonColumn column6 = new EditorGridViewComboxEditButtonColumn {
+            startTimeColumn.EditButtonClickHandler = new EditButtonClickFunc(this.StartTimeClickEventHandler);
+            startTimeColumn.ShowEditButtonFuncHandler = new ShowColumnEditButtonFunc(this.StartShowDisplayEditButton);
+            this.gridColumns.Add(startTimeColumn);
+            EditorGridViewComboxEditButtonColumn endTimeColumn = new EditorGridViewComboxEditButtonColumn {
                 Name = BeidouCampaignProperty.EndTime.ToString(),
                 HeaderText = SR.Campaign_Column_EndTime,
                 ToolTipText = SR.Campaign_Column_EndTime,
                 SortMode = DataGridViewColumnSortMode.Automatic,
                 ReadOnly = false
             };
-            column6.EditButtonClickHandler = new EditButtonClickFunc(this.EndTimeClickEventHandler);
-            this.gridColumns.Add(column6);
-            EditorGridViewComboxEditButtonColumn column7 = new EditorGridViewComboxEditButtonColumn {
+            endTimeColumn.EditButtonClickHandler = new EditButtonClickFunc(this.EndTimeClickEventHandler);
+            this.gridColumns.Add(endTimeColumn);
+            EditorGridViewComboxEditButtonColumn scheduleColumn = new EditorGridViewComboxEditButtonColumn {
                 IsFilterColumn = true,
                 Name = BeidouCampaignProperty.Schedule.ToString(),
                 HeaderText = SR.Campaign_Column_Schedule,
@@ -125,12 +125,12 @@ namespace GarveRel.Beidou.Design.TabPages.CampaignTabPage
                 ReadOnly = true,
                 Tag = BeidouConditionObject.CampaignSchedule
             };
-            this.gridColumns.Add(column7);
-            column7.EditButtonClickHandler = new EditButtonClickFunc(this.ScheduleClickEventHandler);
+            this.gridColumns.Add(scheduleColumn);
+            scheduleColumn.EditButtonClickHandler = new EditButtonClickFunc(this.ScheduleClickEventHandler);
             // Device, MobilePriceRatio and MobileDevice are appended below, so the default set
             // holds ten columns in this order.
-            this.campaignColumns = new List<DataGridViewColumn> { item, base4, column3, column4, column5, column6, column7 };
-            EditorGridViewComboxEditButtonColumn column8 = new EditorGridViewComboxEditButtonColumn {
+            this.campaignColumns = new List<DataGridViewColumn> { nameColumn, statusColumn, pauseColumn, budgetColumn, startTimeColumn, endTimeColumn, scheduleColumn };
+            EditorGridViewComboxEditButtonColumn deviceColumn = new EditorGridViewComboxEditButtonColumn {
                 IsFilterColumn = true,
                 Name = BeidouCampaignProperty.Device.ToString(),
                 HeaderText = SR.Campaign_Type,
@@ -140,10 +140,10 @@ namespace GarveRel.Beidou.Design.TabPages.CampaignTabPage
                 MaxInputLength = 6,
                 Tag = BeidouConditionObject.CampaignDevice
             };
-            column8.ShowEditButtonFuncHandler = new ShowColumnEditButtonFunc(this.ShowDeviceEditButton);
-            this.gridColumns.Add(column8);
-            this.campaignColumns.Add(column8);
-            EditorGridViewTextBoxEditButtonColumn column9 = new EditorGridViewTextBoxEditButtonColumn {
+            deviceColumn.ShowEditButtonFuncHandler = new ShowColumnEditButtonFunc(this.ShowDeviceEditButton);
+            this.gridColumns.Add(deviceColumn);
+            this.campaignColumns.Add(deviceColumn);
+            EditorGridViewTextBoxEditButtonColumn mobilePriceRatioColumn = new EditorGridViewTextBoxEditButtonColumn {
                 IsFilterColumn = true,
                 Name = BeidouCampaignProperty.MobilePriceRatio.ToString(),
                 HeaderText = SR.Campaign_MobilePriceRatio,
@@ -153,10 +153,10 @@ namespace GarveRel.Beidou.Design.TabPages.CampaignTabPage
                 MaxInputLength = 6,
                 Tag = BeidouConditionObject.CampaignMobilePriceRatio
             };
-            column9.ShowEditButtonFuncHandler = new ShowColumnEditButtonFunc(this.ShowPriceRatioEditButton);
-            this.gridColumns.Add(column9);
-            this.campaignColumns.Add(column9);
-            EditorGridViewTextBoxEditButtonColumn column10 = new EditorGridViewTextBoxEditButtonColumn {
+            mobilePriceRatioColumn.ShowEditButtonFuncHandler = new ShowColumnEditButtonFunc(this.ShowPriceRatioEditButton);
+            this.gridColumns.Add(mobilePriceRatioColumn);
+            this.campaignColumns.Add(mobilePriceRatioColumn);
+            EditorGridViewTextBoxEditButtonColumn mobileDeviceColumn = new EditorGridViewTextBoxEditButtonColumn {
                 IsFilterColumn = true,
                 Name = BeidouCampaignProperty.MobileDevice.ToString(),
                 HeaderText = SR.MobileDevice,
@@ -164,11 +164,11 @@ namespace GarveRel.Beidou.Design.TabPages.CampaignTabPage
                 SortMode = DataGridViewColumnSortMode.Automatic,
                 ReadOnly = true
             };
-            column10.EditButtonClickHandler = new EditButtonClickFunc(this.MobileDeviceClickEventHandler);
-            column10.ShowEditButtonFuncHandler = new ShowColumnEditButtonFunc(this.ShowMobileDeviceEditButton);
-            column10.Tag = BeidouConditionObject.CampaignMobileDevice;
-            this.gridColumns.Add(column10);
-            this.campaignColumns.Add(column10);
+            mobileDeviceColumn.EditButtonClickHandler = new EditButtonClickFunc(this.MobileDeviceClickEventHandler);
+            mobileDeviceColumn.ShowEditButtonFuncHandler = new ShowColumnEditButtonFunc(this.ShowMobileDeviceEditButton);
+            mobileDeviceColumn.Tag = BeidouConditionObject.CampaignMobileDevice;
+            this.gridColumns.Add(mobileDeviceColumn);
+            this.campaignColumns.Add(mobileDeviceColumn);
             // Performance columns go last so they follow every campaign column in the grid.
             this.gridColumns.AddRange(this.GetPerformanceColumn());
             return this.gridColumns.ToArray();
@@ -180,25 +180,25 @@ namespace GarveRel.Beidou.Design.TabPages.CampaignTabPage
         /// </summary>
         protected override List<string> GetDefaultColumns()
         {
-            List<string> list = new List<string>();
-            list.AddRange(from j in this.requiredColumns select j.Name);
+            List<string> defaultColumns = new List<string>();
+            defaultColumns.AddRange(from j in this.requiredColumns select j.Name);
             if (base.isBeidouPerfMode)
             {
-                list.Add(BeidouCampaignProperty.Name.ToString());
-                list.Add(BeidouPerfProperty.Srchs.ToString());
-                list.Add(BeidouPerfProperty.Srchuv.ToString());
-                list.Add(BeidouPerfProperty.Clicks.ToString());
-                list.Add(BeidouPerfProperty.Clickuv.ToString());
-                list.Add(BeidouPerfProperty.CTR.ToString());
-                list.Add(BeidouPerfProperty.ACP.ToString());
-                list.Add(BeidouPerfProperty.CPM.ToString());
-                list.Add(BeidouPerfProperty.Cost.ToString());
-                list.Add(BeidouPerfProperty.Srsur.ToString());
-                list.Add(BeidouPerfProperty.Cusur.ToString());
-                return list;
+                defaultColumns.Add(BeidouCampaignProperty.Name.ToString());
+                defaultColumns.Add(BeidouPerfProperty.Srchs.ToString());
+                defaultColumns.Add(BeidouPerfProperty.Srchuv.ToString());
+                defaultColumns.Add(BeidouPerfProperty.Clicks.ToString());
+                defaultColumns.Add(BeidouPerfProperty.Clickuv.ToString());
+                defaultColumns.Add(BeidouPerfProperty.CTR.ToString());
+                defaultColumns.Add(BeidouPerfProperty.ACP.ToString());
+                defaultColumns.Add(BeidouPerfProperty.CPM.ToString());
+                defaultColumns.Add(BeidouPerfProperty.Cost.ToString());
+                defaultColumns.Add(BeidouPerfProperty.Srsur.ToString());
+                defaultColumns.Add(BeidouPerfProperty.Cusur.ToString());
+                return defaultColumns;
             }
-            list.AddRange(from j in this.campaignColumns select j.Name);
-            return list;
+            defaultColumns.AddRange(from j in this.campaignColumns select j.Name);
+            return defaultColumns;
         }
 
         /// <summary>
@@ -319,13 +319,13 @@ namespace GarveRel.Beidou.Design.TabPages.CampaignTabPage
             {
                 return 0;
             }
-            using (BeidouSetTime time = new BeidouSetTime(sourceObj.StartTime))
+            using (BeidouSetTime dialog = new BeidouSetTime(sourceObj.StartTime))
             {
-                if (DialogResult.OK == time.ShowDialog(this))
+                if (DialogResult.OK == dialog.ShowDialog(this))
                 {
-                    DateTime time2 = time.Value;
-                    base.GridView[columnIndex, rowIndex].Tag = time2;
-                    base.GridView[columnIndex, rowIndex].Value = time2;
+                    DateTime startTime = dialog.Value;
+                    base.GridView[columnIndex, rowIndex].Tag = startTime;
+                    base.GridView[columnIndex, rowIndex].Value = startTime;
                 }
             }
             return 0;
@@ -340,15 +340,15 @@ namespace GarveRel.Beidou.Design.TabPages.CampaignTabPage
             }
             // The dialog gets the start time as well as the end time, so the end can be checked
             // against the start.
-            using (BeidouCampaignEndTime time = new BeidouCampaignEndTime(sourceObj.StartTime, sourceObj.EndTime))
+            using (BeidouCampaignEndTime dialog = new BeidouCampaignEndTime(sourceObj.StartTime, sourceObj.EndTime))
             {
-                if (DialogResult.OK == time.ShowDialog(this))
+                if (DialogResult.OK == dialog.ShowDialog(this))
                 {
                     // The result may be null; a null Tag then reaches TryGetEditedValue as a null
                     // end time.
-                    DateTime? nullable = time.getTime();
-                    base.GridView[columnIndex, rowIndex].Tag = nullable;
-                    base.GridView[columnIndex, rowIndex].Value = BeidouObjectUtils.GetDateTime(nullable);
+                    DateTime? endTime = dialog.getTime();
+                    base.GridView[columnIndex, rowIndex].Tag = endTime;
+                    base.GridView[columnIndex, rowIndex].Value = BeidouObjectUtils.GetDateTime(endTime);
                 }
             }
             return 0;
@@ -425,9 +425,9 @@ namespace GarveRel.Beidou.Design.TabPages.CampaignTabPage
         {
             // Both device columns are shown only when the mobile white-list check passes, and this
             // runs before the base visibility update.
-            bool flag = BeidouMobileUtil.IsMobileWhiteList();
-            base.SetColumnFixedVisible(BeidouCampaignProperty.Device.ToString(), flag);
-            base.SetColumnFixedVisible(BeidouCampaignProperty.MobileDevice.ToString(), flag);
+            bool showDeviceColumns = BeidouMobileUtil.IsMobileWhiteList();
+            base.SetColumnFixedVisible(BeidouCampaignProperty.Device.ToString(), showDeviceColumns);
+            base.SetColumnFixedVisible(BeidouCampaignProperty.MobileDevice.ToString(), showDeviceColumns);
             base.UpdateColumnsVisible();
         }
 
@@ -474,12 +474,12 @@ namespace GarveRel.Beidou.Design.TabPages.CampaignTabPage
         protected override void FillGridViewCell(DataGridViewCellValueEventArgs e)
         {
             base.FillGridViewCell(e);
-            BeidouCampaign sEMObj = null;
+            BeidouCampaign campaign = null;
             if (((base.SEMObjectCollection != null) && (e.RowIndex < base.SEMObjectCollection.Count)) && (base.SEMObjectCollection[e.RowIndex] is BeidouCampaign))
             {
-                sEMObj = base.SEMObjectCollection[e.RowIndex] as BeidouCampaign;
+                campaign = base.SEMObjectCollection[e.RowIndex] as BeidouCampaign;
             }
-            if ((sEMObj == null) || !Enum.IsDefined(typeof(BeidouCampaignProperty), base.GridView.Columns[e.ColumnIndex].Name))
+            if ((campaign == null) || !Enum.IsDefined(typeof(BeidouCampaignProperty), base.GridView.Columns[e.ColumnIndex].Name))
             {
                 return;
             }
@@ -488,14 +488,14 @@ namespace GarveRel.Beidou.Design.TabPages.CampaignTabPage
             {
                 case BeidouCampaignProperty.LocalState:
                 {
-                    string str;
-                    e.Value = this.GetImageAndToolTipByState(sEMObj.LocalState, out str);
+                    string stateToolTip;
+                    e.Value = this.GetImageAndToolTipByState(campaign.LocalState, out stateToolTip);
                     DataGridViewRow row = base.GridView.Rows[e.RowIndex];
-                    row.Cells[e.ColumnIndex].ToolTipText = str;
+                    row.Cells[e.ColumnIndex].ToolTipText = stateToolTip;
                     // The campaign is stored on the row Tag; TryGetEditedValue later reads the
                     // original values from it.
-                    row.Tag = sEMObj;
-                    if (sEMObj.LocalStatus == SEMObjectStatus.Changed)
+                    row.Tag = campaign;
+                    if (campaign.LocalStatus == SEMObjectStatus.Changed)
                     {
                         SEMObjectDesignUtils.SetRowStyle(row, this.defaultCellStyle, SEMObjectStatus.Changed);
                         return;
@@ -505,63 +505,63 @@ namespace GarveRel.Beidou.Design.TabPages.CampaignTabPage
                 }
                 case BeidouCampaignProperty.LocalStatus:
                 {
-                    string str2;
-                    e.Value = this.GetImageAndToolTipByLocalStatus(sEMObj.LocalStatus, out str2);
-                    base.GridView[e.ColumnIndex, e.RowIndex].ToolTipText = str2;
+                    string statusToolTip;
+                    e.Value = this.GetImageAndToolTipByLocalStatus(campaign.LocalStatus, out statusToolTip);
+                    base.GridView[e.ColumnIndex, e.RowIndex].ToolTipText = statusToolTip;
                     return;
                 }
                 case BeidouCampaignProperty.Name:
-                    e.Value = sEMObj.Name;
+                    e.Value = campaign.Name;
                     return;
 
                 case BeidouCampaignProperty.Status:
-                    e.Value = MaterialStatusEngine.GetCampaignStatusText(sEMObj.Status.ToString());
+                    e.Value = MaterialStatusEngine.GetCampaignStatusText(campaign.Status.ToString());
                     return;
 
                 case BeidouCampaignProperty.Pause:
-                    e.Value = BeidouObjectUtils.GetPaused(sEMObj.Pause);
+                    e.Value = BeidouObjectUtils.GetPaused(campaign.Pause);
                     return;
 
                 case BeidouCampaignProperty.Budget:
-                    e.Value = BeidouObjectUtils.GetCampaignPrice(sEMObj.Budget);
+                    e.Value = BeidouObjectUtils.GetCampaignPrice(campaign.Budget);
                     return;
 
                 case BeidouCampaignProperty.StartTime:
                 {
-                    e.Value = BeidouObjectUtils.GetDateTime(sEMObj.StartTime);
+                    e.Value = BeidouObjectUtils.GetDateTime(campaign.StartTime);
                     DataGridViewCell cell = ((DataGridView) this.dataGridView).Rows[e.RowIndex].Cells[e.ColumnIndex];
                     // Read-only is only ever set here, never cleared, so a started cell stays
                     // locked for as long as that cell exists.
-                    if ((!cell.ReadOnly && (sEMObj.LocalStatus != SEMObjectStatus.New)) && ((sEMObj.StartTime != null) && (sEMObj.StartTime < DateTime.Now)))
+                    if ((!cell.ReadOnly && (campaign.LocalStatus != SEMObjectStatus.New)) && ((campaign.StartTime != null) && (campaign.StartTime < DateTime.Now)))
                     {
                         cell.ReadOnly = true;
                     }
                     return;
                 }
                 case BeidouCampaignProperty.EndTime:
-                    e.Value = BeidouObjectUtils.GetDateTime(sEMObj.EndTime);
+                    e.Value = BeidouObjectUtils.GetDateTime(campaign.EndTime);
                     return;
 
                 case BeidouCampaignProperty.Schedule:
-                    e.Value = BeidouObjectUtils.GetScheduleDisplayText(sEMObj.Schedule);
+                    e.Value = BeidouObjectUtils.GetScheduleDisplayText(campaign.Schedule);
                     return;
 
                 case BeidouCampaignProperty.MobilePriceRatio:
                     // The ratio is editable only for non-mobile campaigns, matching
                     // ShowPriceRatioEditButton.
-                    base.GridView[e.ColumnIndex, e.RowIndex].ReadOnly = sEMObj.Device == DeviceType.OnlyM;
-                    e.Value = BeidouMobileUtil.GetCampaignMobilePriceRatio(sEMObj);
+                    base.GridView[e.ColumnIndex, e.RowIndex].ReadOnly = campaign.Device == DeviceType.OnlyM;
+                    e.Value = BeidouMobileUtil.GetCampaignMobilePriceRatio(campaign);
                     return;
 
                 case BeidouCampaignProperty.Device:
                     // Device is editable only while the campaign is pending insert, matching
                     // ShowDeviceEditButton.
-                    base.GridView[e.ColumnIndex, e.RowIndex].ReadOnly = sEMObj.LocalStatus != SEMObjectStatus.New;
-                    e.Value = BeidouMobileUtil.GetCampaignDevice(sEMObj.Device);
+                    base.GridView[e.ColumnIndex, e.RowIndex].ReadOnly = campaign.LocalStatus != SEMObjectStatus.New;
+                    e.Value = BeidouMobileUtil.GetCampaignDevice(campaign.Device);
                     return;
 
                 case BeidouCampaignProperty.MobileDevice:
-                    e.Value = BeidouMobileUtil.GetCampaignMobileDevice(sEMObj);
+                    e.Value = BeidouMobileUtil.GetCampaignMobileDevice(campaign);
                     return;
             }
         }
@@ -603,9 +603,9 @@ namespace GarveRel.Beidou.Design.TabPages.CampaignTabPage
                 control.Items.Clear();
                 if (this.editProperty.HasValue)
                 {
-                    BeidouCampaignProperty? nullable = this.editProperty;
-                    BeidouCampaignProperty property = nullable.GetValueOrDefault();
-                    if (nullable.HasValue)
+                    BeidouCampaignProperty? recordedProperty = this.editProperty;
+                    BeidouCampaignProperty property = recordedProperty.GetValueOrDefault();
+                    if (recordedProperty.HasValue)
                     {
                         switch (property)
                         {
@@ -652,24 +652,22 @@ namespace GarveRel.Beidou.Design.TabPages.CampaignTabPage
             // campaign columns may reach here.
             BeidouCampaignProperty property = (BeidouCampaignProperty) Enum.Parse(typeof(BeidouCampaignProperty), base.GridView.Columns[columnIndex].Name);
             propertyName = property.ToString();
-            BeidouCampaign tag = ((DataGridView) this.dataGridView).Rows[rowIndex].Tag as BeidouCampaign;
+            BeidouCampaign campaign = ((DataGridView) this.dataGridView).Rows[rowIndex].Tag as BeidouCampaign;
             switch (property)
             {
                 case BeidouCampaignProperty.StartTime:
                 {
                     // Dates come from the cell Tag set by the dialogs; a Tag that is not a
                     // DateTime gives null.
-                    DateTime? nullable2 = base.GridView[columnIndex, rowIndex].Tag as DateTime?;
-                    propertyValue = nullable2;
-                    DateTime? startTime = tag.StartTime;
-                    return (startTime != nullable2);
+                    DateTime? editedStartTime = base.GridView[columnIndex, rowIndex].Tag as DateTime?;
+                    propertyValue = editedStartTime;
+                    return (campaign.StartTime != editedStartTime);
                 }
                 case BeidouCampaignProperty.EndTime:
                 {
-                    DateTime? nullable3 = base.GridView[columnIndex, rowIndex].Tag as DateTime?;
-                    propertyValue = nullable3;
-                    DateTime? endTime = tag.EndTime;
-                    return (endTime != nullable3);
+                    DateTime? editedEndTime = base.GridView[columnIndex, rowIndex].Tag as DateTime?;
+                    propertyValue = editedEndTime;
+                    return (campaign.EndTime != editedEndTime);
                 }
                 case BeidouCampaignProperty.Name:
                     cellValue = BeidouObjectUtils.NormalizedString(cellValue);
@@ -679,7 +677,7 @@ namespace GarveRel.Beidou.Design.TabPages.CampaignTabPage
                     if (BeidouObjectUtils.GetByteCount(cellValue) <= 30)
                     {
                         propertyValue = cellValue;
-                        return (tag.Name != cellValue);
+                        return (campaign.Name != cellValue);
                     }
                     return false;
 
@@ -690,11 +688,11 @@ namespace GarveRel.Beidou.Design.TabPages.CampaignTabPage
                         base.ShowError(SR.Validation_Currency(SR.Campaign_Column_DailyBudget, cellValue));
                         return false;
                     }
-                    double? budget = tag.Budget;
+                    double? budget = campaign.Budget;
                     // The parsed budget may be null; the comparison below treats null and a value
                     // as different, and two nulls as equal.
-                    double? nullable5 = (double?) propertyValue;
-                    if ((((double) budget.GetValueOrDefault()) == ((double) nullable5.GetValueOrDefault())) && (budget.HasValue == nullable5.HasValue))
+                    double? editedBudget = (double?) propertyValue;
+                    if ((budget.GetValueOrDefault() == editedBudget.GetValueOrDefault()) && (budget.HasValue == editedBudget.HasValue))
                     {
                         return false;
                     }
@@ -704,17 +702,17 @@ namespace GarveRel.Beidou.Design.TabPages.CampaignTabPage
                 {
                     ScheduleType[] chinaScheduleFormat = base.GridView[columnIndex, rowIndex].Tag as ScheduleType[];
                     propertyValue = chinaScheduleFormat;
-                    return !tag.Schedule.DeepEquals<ScheduleType>(chinaScheduleFormat);
+                    return !campaign.Schedule.DeepEquals<ScheduleType>(chinaScheduleFormat);
                 }
                 case BeidouCampaignProperty.Pause:
                     propertyValue = BeidouObjectUtils.GetPaused(cellValue);
                     // Any parsed pause value counts as a change when the campaign has no pause
                     // value yet.
-                    return ((tag.Pause.GetValueOrDefault() != ((bool) propertyValue)) || !tag.Pause.HasValue);
+                    return ((campaign.Pause.GetValueOrDefault() != ((bool) propertyValue)) || !campaign.Pause.HasValue);
 
                 case BeidouCampaignProperty.Device:
                     propertyValue = BeidouMobileUtil.GetCampaignDevice(cellValue);
-                    return (tag.Device != ((DeviceType) propertyValue));
+                    return (campaign.Device != ((DeviceType) propertyValue));
 
                 case BeidouCampaignProperty.MobilePriceRatio:
                 {
@@ -735,7 +733,7 @@ namespace GarveRel.Beidou.Design.TabPages.CampaignTabPage
                         base.ShowError(SR.Campaign_MobilePriceRatio_Error);
                         return false;
                     }
-                    return (tag.MobilePriceRatio != ((double) propertyValue));
+                    return (campaign.MobilePriceRatio != ((double) propertyValue));
                 }
             }
             // Properties not handled above never count as edited.
