@@ -191,32 +191,32 @@ namespace GarveRel.Beidou.Design.TabPages
 
         protected override Image GetImageAndToolTipByState(SEMObjectStates state, out string tooltip)
         {
-            ThemeService service2 = PresentationServiceContainer.GetService<ThemeService>();
+            ThemeService themeService = PresentationServiceContainer.GetService<ThemeService>();
             Image image = null;
             tooltip = string.Empty;
             // The checks run from most to least severe and the first match wins, so a state with
             // both DownloadError and UploadError shows only the download error icon.
             if ((state & SEMObjectStates.DownloadError) == SEMObjectStates.DownloadError)
             {
-                image = service2.RuntimeTheme.GetPixel16Image("Download_Error_16.png");
+                image = themeService.RuntimeTheme.GetPixel16Image("Download_Error_16.png");
                 tooltip = SR.GridView_ToolTip_State_DownloadError;
                 return image;
             }
             if ((state & SEMObjectStates.UploadError) == SEMObjectStates.UploadError)
             {
-                image = service2.RuntimeTheme.GetPixel16Image("Upload_Error_16.png");
+                image = themeService.RuntimeTheme.GetPixel16Image("Upload_Error_16.png");
                 tooltip = SR.GridView_ToolTip_State_UploadError;
                 return image;
             }
             if (((state & SEMObjectStates.ImeError) == SEMObjectStates.ImeError) || ((state & SEMObjectStates.ReserveError) == SEMObjectStates.ReserveError))
             {
-                image = service2.RuntimeTheme.GetNonstandardImage("Validation_Error_15_14.png");
+                image = themeService.RuntimeTheme.GetNonstandardImage("Validation_Error_15_14.png");
                 tooltip = SR.GridView_ToolTip_State_ValidationError;
                 return image;
             }
             if ((state & SEMObjectStates.ImeWarning) == SEMObjectStates.ImeWarning)
             {
-                image = service2.RuntimeTheme.GetNonstandardImage("Validation_Warning_15_14.png");
+                image = themeService.RuntimeTheme.GetNonstandardImage("Validation_Warning_15_14.png");
                 tooltip = SR.GridView_ToolTip_State_ValidationWarning;
                 return image;
             }
@@ -225,7 +225,7 @@ namespace GarveRel.Beidou.Design.TabPages
             // empty tooltip.
             if (state == SEMObjectStates.Locked)
             {
-                image = service2.RuntimeTheme.GetPixel16Image("Lock_16.png");
+                image = themeService.RuntimeTheme.GetPixel16Image("Lock_16.png");
                 tooltip = SR.GridView_ToolTip_State_Locked;
                 return image;
             }
@@ -282,7 +282,7 @@ namespace GarveRel.Beidou.Design.TabPages
         {
             // Each column's Tag holds the matching BeidouConditionObject, and its Name comes from
             // BeidouPerfProperty through ToString, which is what FillGridViewCell parses back.
-            EditorGridViewTextBoxColumnBase column = new EditorGridViewTextBoxColumnBase {
+            EditorGridViewTextBoxColumnBase srchsColumn = new EditorGridViewTextBoxColumnBase {
                 IsFilterColumn = true,
                 Name = BeidouPerfProperty.Srchs.ToString(),
                 HeaderText = "展现次数",
@@ -291,7 +291,7 @@ namespace GarveRel.Beidou.Design.TabPages
                 ReadOnly = true,
                 Tag = BeidouConditionObject.Srchs
             };
-            EditorGridViewTextBoxColumnBase column2 = new EditorGridViewTextBoxColumnBase {
+            EditorGridViewTextBoxColumnBase srchuvColumn = new EditorGridViewTextBoxColumnBase {
                 IsFilterColumn = true,
                 Name = BeidouPerfProperty.Srchuv.ToString(),
                 HeaderText = "展现独立访客",
@@ -300,7 +300,7 @@ namespace GarveRel.Beidou.Design.TabPages
                 ReadOnly = true,
                 Tag = BeidouConditionObject.Srchuv
             };
-            EditorGridViewTextBoxColumnBase column3 = new EditorGridViewTextBoxColumnBase {
+            EditorGridViewTextBoxColumnBase srsurColumn = new EditorGridViewTextBoxColumnBase {
                 IsFilterColumn = true,
                 Name = BeidouPerfProperty.Srsur.ToString(),
                 HeaderText = "展现频次",
@@ -309,7 +309,7 @@ namespace GarveRel.Beidou.Design.TabPages
                 ReadOnly = true,
                 Tag = BeidouConditionObject.Srsur
             };
-            EditorGridViewTextBoxColumnBase column4 = new EditorGridViewTextBoxColumnBase {
+            EditorGridViewTextBoxColumnBase clicksColumn = new EditorGridViewTextBoxColumnBase {
                 IsFilterColumn = true,
                 Name = BeidouPerfProperty.Clicks.ToString(),
                 SortMode = DataGridViewColumnSortMode.Automatic,
@@ -318,7 +318,7 @@ namespace GarveRel.Beidou.Design.TabPages
                 ReadOnly = true,
                 Tag = BeidouConditionObject.Clicks
             };
-            EditorGridViewTextBoxColumnBase column5 = new EditorGridViewTextBoxColumnBase {
+            EditorGridViewTextBoxColumnBase clickuvColumn = new EditorGridViewTextBoxColumnBase {
                 IsFilterColumn = true,
                 Name = BeidouPerfProperty.Clickuv.ToString(),
                 HeaderText = "点击独立访客",
@@ -327,7 +327,7 @@ namespace GarveRel.Beidou.Design.TabPages
                 ReadOnly = true,
                 Tag = BeidouConditionObject.Clickuv
             };
-            EditorGridViewTextBoxColumnBase column6 = new EditorGridViewTextBoxColumnBase {
+            EditorGridViewTextBoxColumnBase ctrColumn = new EditorGridViewTextBoxColumnBase {
                 IsFilterColumn = true,
                 Name = BeidouPerfProperty.CTR.ToString(),
                 SortMode = DataGridViewColumnSortMode.Automatic,
@@ -336,7 +336,7 @@ namespace GarveRel.Beidou.Design.TabPages
                 ReadOnly = true,
                 Tag = BeidouConditionObject.CTR
             };
-            EditorGridViewTextBoxColumnBase column7 = new EditorGridViewTextBoxColumnBase {
+            EditorGridViewTextBoxColumnBase cusurColumn = new EditorGridViewTextBoxColumnBase {
                 IsFilterColumn = true,
                 Name = BeidouPerfProperty.Cusur.ToString(),
                 HeaderText = "独立访客点击率",
@@ -345,7 +345,7 @@ namespace GarveRel.Beidou.Design.TabPages
                 ReadOnly = true,
                 Tag = BeidouConditionObject.Cusur
             };
-            EditorGridViewTextBoxColumnBase column8 = new EditorGridViewTextBoxColumnBase {
+            EditorGridViewTextBoxColumnBase acpColumn = new EditorGridViewTextBoxColumnBase {
                 IsFilterColumn = true,
                 Name = BeidouPerfProperty.ACP.ToString(),
                 SortMode = DataGridViewColumnSortMode.Automatic,
@@ -354,7 +354,7 @@ namespace GarveRel.Beidou.Design.TabPages
                 ReadOnly = true,
                 Tag = BeidouConditionObject.ACP
             };
-            EditorGridViewTextBoxColumnBase column9 = new EditorGridViewTextBoxColumnBase {
+            EditorGridViewTextBoxColumnBase cocurColumn = new EditorGridViewTextBoxColumnBase {
                 IsFilterColumn = true,
                 Name = BeidouPerfProperty.Cocur.ToString(),
                 HeaderText = "平均独立访客点击价格",
@@ -363,7 +363,7 @@ namespace GarveRel.Beidou.Design.TabPages
                 ReadOnly = true,
                 Tag = BeidouConditionObject.Cocur
             };
-            EditorGridViewTextBoxColumnBase column10 = new EditorGridViewTextBoxColumnBase {
+            EditorGridViewTextBoxColumnBase cpmColumn = new EditorGridViewTextBoxColumnBase {
                 IsFilterColumn = true,
                 Name = BeidouPerfProperty.CPM.ToString(),
                 SortMode = DataGridViewColumnSortMode.Automatic,
@@ -372,7 +372,7 @@ namespace GarveRel.Beidou.Design.TabPages
                 ReadOnly = true,
                 Tag = BeidouConditionObject.CPM
             };
-            EditorGridViewTextBoxColumnBase column11 = new EditorGridViewTextBoxColumnBase {
+            EditorGridViewTextBoxColumnBase costColumn = new EditorGridViewTextBoxColumnBase {
                 IsFilterColumn = true,
                 Name = BeidouPerfProperty.Cost.ToString(),
                 SortMode = DataGridViewColumnSortMode.Automatic,
@@ -381,7 +381,7 @@ namespace GarveRel.Beidou.Design.TabPages
                 ReadOnly = true,
                 Tag = BeidouConditionObject.Cost
             };
-            EditorGridViewTextBoxColumnBase column12 = new EditorGridViewTextBoxColumnBase {
+            EditorGridViewTextBoxColumnBase directTransColumn = new EditorGridViewTextBoxColumnBase {
                 IsFilterColumn = true,
                 Name = BeidouPerfProperty.DirectTrans.ToString(),
                 SortMode = DataGridViewColumnSortMode.Automatic,
@@ -390,7 +390,7 @@ namespace GarveRel.Beidou.Design.TabPages
                 ReadOnly = true,
                 Tag = BeidouConditionObject.DirectTrans
             };
-            EditorGridViewTextBoxColumnBase column13 = new EditorGridViewTextBoxColumnBase {
+            EditorGridViewTextBoxColumnBase inDirectTransColumn = new EditorGridViewTextBoxColumnBase {
                 IsFilterColumn = true,
                 Name = BeidouPerfProperty.InDirectTrans.ToString(),
                 SortMode = DataGridViewColumnSortMode.Automatic,
@@ -404,11 +404,11 @@ namespace GarveRel.Beidou.Design.TabPages
             // which GetPerfColumns and UpdatePerformanceColumnsVisible read later.
             if (this.ObjectDetailType == SEMObjectDetailType.PlatformData)
             {
-                this.performanceColumns = new DataGridViewColumn[] { column, column4, column6, column8, column10, column11, column12, column13 };
+                this.performanceColumns = new DataGridViewColumn[] { srchsColumn, clicksColumn, ctrColumn, acpColumn, cpmColumn, costColumn, directTransColumn, inDirectTransColumn };
             }
             else
             {
-                this.performanceColumns = new DataGridViewColumn[] { column, column2, column3, column4, column5, column6, column7, column8, column9, column10, column11, column12, column13 };
+                this.performanceColumns = new DataGridViewColumn[] { srchsColumn, srchuvColumn, srsurColumn, clicksColumn, clickuvColumn, ctrColumn, cusurColumn, acpColumn, cocurColumn, cpmColumn, costColumn, directTransColumn, inDirectTransColumn };
             }
             return this.performanceColumns;
         }
@@ -417,10 +417,9 @@ namespace GarveRel.Beidou.Design.TabPages
         {
             // Both status columns have empty header text and carry their meaning only in the
             // tooltip; the array is also kept in requiredColumns.
-            DataGridViewImageColumn item = this.GenerateNewDataGridViewImageColumn("LocalStatus", string.Empty, SR.Ad_Column_LocalStatus, DataGridViewColumnSortMode.Automatic, true);
-            DataGridViewImageColumn column2 = this.GenerateNewDataGridViewImageColumn("LocalState", string.Empty, SR.Ad_Column_LocalState, DataGridViewColumnSortMode.Automatic, true);
-            DataGridViewColumn[] columnArray = new DataGridViewColumn[] { item, column2 };
-            return (this.requiredColumns = columnArray);
+            DataGridViewImageColumn localStatusColumn = this.GenerateNewDataGridViewImageColumn("LocalStatus", string.Empty, SR.Ad_Column_LocalStatus, DataGridViewColumnSortMode.Automatic, true);
+            DataGridViewImageColumn localStateColumn = this.GenerateNewDataGridViewImageColumn("LocalState", string.Empty, SR.Ad_Column_LocalState, DataGridViewColumnSortMode.Automatic, true);
+            return (this.requiredColumns = new DataGridViewColumn[] { localStatusColumn, localStateColumn });
         }
 
         protected virtual bool TryCheckShowCellEditButton(out SEMObjectBase semObj)
