@@ -2284,12 +2284,12 @@ namespace GarveRel.Beidou.Design
                 return false;
 
             //根据行业ID到静态行业库里中获取需要选择的行业个数
-            int count1 = BeidouTradeEngine.Instance.StaticTradeList.Where(j => j.ParentID == trade.TradeID).Count();
+            int staticChildCount = BeidouTradeEngine.Instance.StaticTradeList.Where(j => j.ParentID == trade.TradeID).Count();
 
             //根据行业ID到推广组里中获取选择的行业个数
-            int count2 = (trade.Parent as BeidouAdGroup).AdgroupTrade.Where(j => (j.LocalStatus != SEMObjectStatus.Delete) && (j.ParentCategoryID == trade.TradeID)).Count();
+            int selectedChildCount = (trade.Parent as BeidouAdGroup).AdgroupTrade.Where(j => (j.LocalStatus != SEMObjectStatus.Delete) && (j.ParentCategoryID == trade.TradeID)).Count();
 
-            return count1 == count2;
+            return staticChildCount == selectedChildCount;
         }
 
         #endregion
