@@ -151,9 +151,9 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
                                     bool exist = false;
                                     // A same-name, non-deleted site from a remaining group takes
                                     // over the entry. If none exists, the entry is dropped.
-                                    foreach (BeidouAdGroup parent1 in parents)
+                                    foreach (BeidouAdGroup remainingGroup in parents)
                                     {
-                                        List<BeidouSite> ss = parent1.AdgroupSite.Where(x => x.LocalStatus != SEMObjectStatus.Delete).ToList();
+                                        List<BeidouSite> ss = remainingGroup.AdgroupSite.Where(x => x.LocalStatus != SEMObjectStatus.Delete).ToList();
                                         int index = ss.FindIndex(x => x.Name == site.Name);
                                         if (index != -1)
                                         {
@@ -184,9 +184,9 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
                             {
                                 bool exist = false;
                                 List<BeidouSite> sites;
-                                foreach (BeidouAdGroup parent1 in parents)
+                                foreach (BeidouAdGroup remainingGroup in parents)
                                 {
-                                    sites = parent1.AdgroupSite.Where(x => x.LocalStatus != SEMObjectStatus.Delete).ToList();
+                                    sites = remainingGroup.AdgroupSite.Where(x => x.LocalStatus != SEMObjectStatus.Delete).ToList();
                                     int index = sites.FindIndex(x => x.Name == imgAd.Name);
                                     if (index != -1)
                                     {
