@@ -124,8 +124,8 @@ namespace GarveRel.Beidou.Design.EditTool.KR {
             BeidouFCBase[] camps = null;
             // When this returns false, camps holds the cached campaigns the manager hands back,
             // and no download happens.
-            bool res2 = BeidouKRManager.Manager.NeedDownloadFCCamps(_account, out camps);
-            if (res2) {
+            bool needDownload = BeidouKRManager.Manager.NeedDownloadFCCamps(_account, out camps);
+            if (needDownload) {
                 camps = LoadDataAsync();
             }
             if (camps == null || camps.Length == 0) {
