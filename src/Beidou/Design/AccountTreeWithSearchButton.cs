@@ -144,24 +144,24 @@ namespace GarveRel.Beidou.Design
                     c => c.LocalStatus != SEMObjectStatus.Deleted ? 0 : 1);
             foreach (var tc in semObjectInternals)
             {
-                var node1 = new TreeNode(tc.Name);
-                node1.Tag = tc;
+                var campaignNode = new TreeNode(tc.Name);
+                campaignNode.Tag = tc;
                 // If the campaign name matches, all of its ad groups that pass the default
                 // condition are listed. Otherwise only ad groups whose own name matches are
                 // listed. Matching ignores case.
                 if (tc.Name.ToLower().Contains(searchText.ToLower()))
                 {
-                    LoadTreeNode(node1, tc, defaultCondition);
+                    LoadTreeNode(campaignNode, tc, defaultCondition);
                 }
                 else
                 {
                     Func<SEMObjectBase, bool> condition = x => defaultCondition(x) && (x.Name.ToLower().Contains(searchText.ToLower()));
-                    LoadTreeNode(node1, tc, condition);
+                    LoadTreeNode(campaignNode, tc, condition);
                 }
                 //如果推广计划下没有符合条件的推广组，则不显示
-                if (node1.Nodes.Count > 0)
+                if (campaignNode.Nodes.Count > 0)
                 {
-                    accountTree.Nodes.Add(node1);
+                    accountTree.Nodes.Add(campaignNode);
                 }
             }
 
@@ -243,17 +243,17 @@ namespace GarveRel.Beidou.Design
                     c => c.LocalStatus != SEMObjectStatus.Deleted ? 0 : 1);
             foreach (var tc in campaigns)
             {
-                var node1 = new TreeNode(tc.Name);
-                node1.Tag = tc;
+                var campaignNode = new TreeNode(tc.Name);
+                campaignNode.Tag = tc;
                 if (loadChildren)
                 {
-                    LoadTreeNode(node1, tc, condition);
+                    LoadTreeNode(campaignNode, tc, condition);
                 }
                 //如果推广计划下没有符合条件的推广组，则不显示
-                if (node1.Nodes.Count > 0 || !loadChildren)
+                if (campaignNode.Nodes.Count > 0 || !loadChildren)
                 {
-                    accountTree.Nodes.Add(node1);
-                    node1.Collapse();
+                    accountTree.Nodes.Add(campaignNode);
+                    campaignNode.Collapse();
                 }
             }
 
@@ -288,11 +288,11 @@ namespace GarveRel.Beidou.Design
                     continue;
                 }
 
-                foreach (TreeNode node1 in node.Nodes)
+                foreach (TreeNode childNode in node.Nodes)
                 {
-                    if (ids.Contains((node1.Tag as SEMObjectBase).ID))
+                    if (ids.Contains((childNode.Tag as SEMObjectBase).ID))
                     {
-                        node1.Checked = true;
+                        childNode.Checked = true;
                     }
                 }
             }
