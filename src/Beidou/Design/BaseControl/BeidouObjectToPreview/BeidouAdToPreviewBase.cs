@@ -168,11 +168,11 @@ namespace GarveRel.Beidou.Design.BaseControl.BeidouObjectToPreview
         {
             this.templateSections = new System.Collections.Generic.Dictionary<string, string>(BeidouAdToPreviewBase.SecCount);
             // Every "<!--Section-->" marker is split on; parts after the third are ignored.
-            string[] array = template.Split(new string[]{"<!--Section-->"}, StringSplitOptions.None);
-            int num = 0;
-            this.templateSections.Add(SecHeader, array[num++]);
-            this.templateSections.Add(SecCurTable, array[num++]);
-            this.templateSections.Add(SecRest, array[num++]);
+            string[] sections = template.Split(new string[]{"<!--Section-->"}, StringSplitOptions.None);
+            int i = 0;
+            this.templateSections.Add(SecHeader, sections[i++]);
+            this.templateSections.Add(SecCurTable, sections[i++]);
+            this.templateSections.Add(SecRest, sections[i++]);
         }
 
         protected static string GetIncludeWildcardHTMLPath(string value)
@@ -196,29 +196,29 @@ namespace GarveRel.Beidou.Design.BaseControl.BeidouObjectToPreview
             // Splits into at most 3 pieces, so any text after a second marker ends up in a third
             // element that is not used.
             string[] segments = value.Split(new string[] { sectionMark }, 3, StringSplitOptions.None);
-            string item = segments[0];
-            if (item.Length > maxSectionLength)
+            string segment = segments[0];
+            if (segment.Length > maxSectionLength)
             {
                 // When the first part is too long, the marker is ignored and the text is split at
                 // maxSectionLength, skipping one character. For example, "abcdef" with max 3 gives
                 // "abc" and "ef".
                 return new string[]
                 {
-                    item.Substring(0, maxSectionLength),
-                    item.Substring(maxSectionLength + 1)
+                    segment.Substring(0, maxSectionLength),
+                    segment.Substring(maxSectionLength + 1)
                 };
             }
             if (segments.Length == 1)
             {
                 return segments;
             }
-            item = segments[1];
+            segment = segments[1];
             // The second part is cut to maxSectionLength, with no ellipsis.
-            item = ((item.Length > maxSectionLength) ? item.Substring(0, maxSectionLength) : item);
+            segment = ((segment.Length > maxSectionLength) ? segment.Substring(0, maxSectionLength) : segment);
             return new string[]
             {
                 segments[0],
-                item
+                segment
             };
         }
     }
