@@ -216,7 +216,7 @@ namespace GarveRel.Beidou.Design.TabPages.InterestTabPages
             {
                 return null;
             }
-            string str = null;
+            string subInterestNames = null;
             BeidouAdGroup adgroup = intrst.Parent is BeidouAdGroup ? intrst.Parent as BeidouAdGroup : null;
             bool isFirst = true;
             if (adgroup != null)
@@ -231,16 +231,16 @@ namespace GarveRel.Beidou.Design.TabPages.InterestTabPages
                 {
                     if (isFirst)
                     {
-                        str = item.Name;
+                        subInterestNames = item.Name;
                         isFirst = false;
                     }
                     else
                     {
-                        str = str + "," + item.Name;
+                        subInterestNames = subInterestNames + "," + item.Name;
                     }
                 }
             }
-            return str;
+            return subInterestNames;
 
         }
         #endregion
