@@ -529,7 +529,7 @@ namespace GarveRel.Beidou.Design.TabPages.CampaignTabPage
                 case BeidouCampaignProperty.StartTime:
                 {
                     e.Value = BeidouObjectUtils.GetDateTime(campaign.StartTime);
-                    DataGridViewCell cell = ((DataGridView) this.dataGridView).Rows[e.RowIndex].Cells[e.ColumnIndex];
+                    DataGridViewCell cell = this.dataGridView.Rows[e.RowIndex].Cells[e.ColumnIndex];
                     // Read-only is only ever set here, never cleared, so a started cell stays
                     // locked for as long as that cell exists.
                     if ((!cell.ReadOnly && (campaign.LocalStatus != SEMObjectStatus.New)) && ((campaign.StartTime != null) && (campaign.StartTime < DateTime.Now)))
@@ -652,7 +652,7 @@ namespace GarveRel.Beidou.Design.TabPages.CampaignTabPage
             // campaign columns may reach here.
             BeidouCampaignProperty property = (BeidouCampaignProperty) Enum.Parse(typeof(BeidouCampaignProperty), base.GridView.Columns[columnIndex].Name);
             propertyName = property.ToString();
-            BeidouCampaign campaign = ((DataGridView) this.dataGridView).Rows[rowIndex].Tag as BeidouCampaign;
+            BeidouCampaign campaign = this.dataGridView.Rows[rowIndex].Tag as BeidouCampaign;
             switch (property)
             {
                 case BeidouCampaignProperty.StartTime:
