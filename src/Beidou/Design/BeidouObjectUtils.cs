@@ -217,7 +217,7 @@ namespace GarveRel.Beidou.Design
         public static string GetMatarilStatusText(SelectedObject sourceSEMObjects)
         {
             int index = 0;
-            int temp = -1;
+            int sharedStatus = -1;
             int currentStatus = -1;
             string status = "";
             foreach (var item in sourceSEMObjects.SEMObjects)
@@ -249,11 +249,11 @@ namespace GarveRel.Beidou.Design
                 // The first object sets the reference value and each later object must match it.
                 if (index++ == 0)
                 {
-                    temp = currentStatus;
+                    sharedStatus = currentStatus;
                 }
                 else
                 {
-                    if (temp != currentStatus)
+                    if (sharedStatus != currentStatus)
                     {
                         return string.Empty;
                     }
@@ -262,26 +262,26 @@ namespace GarveRel.Beidou.Design
             switch (sourceSEMObjects.ActiveObject.ObjectDetailType)
             {
                 case SEMObjectDetailType.BeidouCampaign:
-                    status = MaterialStatusEngine.GetCampaignStatusText(temp.ToString());
+                    status = MaterialStatusEngine.GetCampaignStatusText(sharedStatus.ToString());
                     break;
                 case SEMObjectDetailType.BeidouAdGroup:
-                    status = MaterialStatusEngine.GetAdGroupStatusText(temp);
+                    status = MaterialStatusEngine.GetAdGroupStatusText(sharedStatus);
                     break;
                 case SEMObjectDetailType.BeidouQTWord:
                     // The -1 placeholder is passed as null, so the text engine receives "no
                     // status" and not a code of -1.
-                    if (temp == -1)
+                    if (sharedStatus == -1)
                     {
                         status = MaterialStatusEngine.GetQTWordDisplayStatusText(null);
                     }
                     else
                     {
-                        status = MaterialStatusEngine.GetQTWordDisplayStatusText(temp);
+                        status = MaterialStatusEngine.GetQTWordDisplayStatusText(sharedStatus);
                     }
                     break;
                 case SEMObjectDetailType.BeidouImageAd:
                 case SEMObjectDetailType.BeidouWordAd:
-                    status = MaterialStatusEngine.GetAdStatusText(temp.ToString());
+                    status = MaterialStatusEngine.GetAdStatusText(sharedStatus.ToString());
                     break;
                 default:
                     break;
@@ -302,7 +302,7 @@ namespace GarveRel.Beidou.Design
         {
             int index = 0;
             string size = null;
-            string temp = null;
+            string firstSize = null;
             BeidouCreative creative = null;
             foreach (var item in sourceSEMObjects.SEMObjects)
             {
@@ -315,11 +315,11 @@ namespace GarveRel.Beidou.Design
                 }
                 if (index++ == 0)
                 {
-                    temp = size;
+                    firstSize = size;
                 }
                 else
                 {
-                    if (temp != size)
+                    if (firstSize != size)
                     {
                         return string.Empty;
                     }
@@ -523,12 +523,12 @@ namespace GarveRel.Beidou.Design
                         // Looks up the parent category among the ad group's own trades, so a
                         // first-level trade that is not on the ad group is skipped and the ad
                         // group price is used.
-                        var temp = adgroup.AdgroupTrade.Where(j => j.TradeID == site.Trade.ParentCategoryID && site.Trade.ParentCategoryID != null).FirstOrDefault();
+                        var parentTrade = adgroup.AdgroupTrade.Where(j => j.TradeID == site.Trade.ParentCategoryID && site.Trade.ParentCategoryID != null).FirstOrDefault();
 
-                        if (temp != null && temp.Price != null)
+                        if (parentTrade != null && parentTrade.Price != null)
                         {
                             tipMsg = "使用一级行业出价";
-                            return GetPrice(temp.Price.Value);
+                            return GetPrice(parentTrade.Price.Value);
                         }
                     }
                 }
@@ -575,12 +575,12 @@ namespace GarveRel.Beidou.Design
 
             if (site.Trade.ParentCategoryID != null)
             {
-                var temp = adgroup.AdgroupTrade.Where(j => j.TradeID == site.Trade.ParentCategoryID && site.Trade.ParentCategoryID != null).FirstOrDefault();
+                var parentTrade = adgroup.AdgroupTrade.Where(j => j.TradeID == site.Trade.ParentCategoryID && site.Trade.ParentCategoryID != null).FirstOrDefault();
 
-                if (temp != null && temp.Price != null)
+                if (parentTrade != null && parentTrade.Price != null)
                 {
                     tipMsg = "使用一级行业出价";
-                    return GetPrice(temp.Price.Value);
+                    return GetPrice(parentTrade.Price.Value);
                 }
             }
 
@@ -2086,10 +2086,10 @@ namespace GarveRel.Beidou.Design
                 return null;
             }
 
-            List<SEMObjectBase> re = new List<SEMObjectBase>();
-            site.ForEach(i => { var temp = new BeidouExcludeSite(); temp.URL = i.URL; re.Add(temp); });
+            List<SEMObjectBase> excludeSites = new List<SEMObjectBase>();
+            site.ForEach(i => { var excludeSite = new BeidouExcludeSite(); excludeSite.URL = i.URL; excludeSites.Add(excludeSite); });
 
-            return re;
+            return excludeSites;
         }
 
         #region Retargeting 进入到引流标
@@ -2137,14 +2137,14 @@ namespace GarveRel.Beidou.Design
                 {
                     // Only the parent category entry on the same ad group is searched; one without
                     // a price falls through to the ad group price.
-                    var temp = group.AdgroupTrade.Where(j => j.TradeID == trade.ParentCategoryID && trade.ParentCategoryID != null).FirstOrDefault();
+                    var parentTrade = group.AdgroupTrade.Where(j => j.TradeID == trade.ParentCategoryID && trade.ParentCategoryID != null).FirstOrDefault();
 
-                    if (temp != null)
+                    if (parentTrade != null)
                     {
-                        if (temp.Price != null)
+                        if (parentTrade.Price != null)
                         {
                             fromAdgroup = false;
-                            return GetAdGroupPrice(temp.Price);
+                            return GetAdGroupPrice(parentTrade.Price);
                         }
                     }
 
@@ -2184,36 +2184,36 @@ namespace GarveRel.Beidou.Design
         /// Same resolution as GetTradePrice, keyed by ParentInterestID in AdgroupInterest. With no
         /// parent at all it returns an empty string instead of null.
         /// </summary>
-        public static string GetInterestPrice(BeidouInterest trade, out bool? fromAdgroup)
+        public static string GetInterestPrice(BeidouInterest interest, out bool? fromAdgroup)
         {
             fromAdgroup = null;
-            if (trade == null)
+            if (interest == null)
             {
                 return SR.Keyword_Editor_MaxPrice_Default("0.00");
             }
 
             //取自身出价
-            if (trade.Price != null && trade.Price > 0)
+            if (interest.Price != null && interest.Price > 0)
             {
-                return GetPrice(trade.Price.Value);
+                return GetPrice(interest.Price.Value);
             }
 
             BeidouAdGroup group = null;
             //再查询父级
-            if (trade.ParentInterestID != null)
+            if (interest.ParentInterestID != null)
             {
-                group = trade.Parent as BeidouAdGroup;
+                group = interest.Parent as BeidouAdGroup;
 
                 if (group != null)
                 {
-                    var temp = group.AdgroupInterest.Where(j => j.InterestID == trade.ParentInterestID && trade.ParentInterestID != null).FirstOrDefault();
+                    var parentInterest = group.AdgroupInterest.Where(j => j.InterestID == interest.ParentInterestID && interest.ParentInterestID != null).FirstOrDefault();
 
-                    if (temp != null)
+                    if (parentInterest != null)
                     {
-                        if (temp.Price != null)
+                        if (parentInterest.Price != null)
                         {
                             fromAdgroup = false;
-                            return GetPrice(temp.Price);
+                            return GetPrice(parentInterest.Price);
                         }
                     }
 
@@ -2225,7 +2225,7 @@ namespace GarveRel.Beidou.Design
             }
             else
             {
-                group = trade.Parent as BeidouAdGroup;
+                group = interest.Parent as BeidouAdGroup;
                 if (group != null)
                 {
                     fromAdgroup = true;
