@@ -341,16 +341,16 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
                 if (trade.ParentID == null)
                 {
                     deleteData.Add(trade);
-                    var temp = dataCollection.Where(x => x.ParentID == trade.ID && !deleteData.Contains(x)).ToList();
-                    deleteData.AddRange(temp);
+                    var subTrades = dataCollection.Where(x => x.ParentID == trade.ID && !deleteData.Contains(x)).ToList();
+                    deleteData.AddRange(subTrades);
                 }
                 else
                 {
                     deleteData.Add(trade);
                     // Deleting the last remaining sub-trade of a parent also removes the parent,
                     // so that no top-level row is left without its children.
-                    var temp = dataCollection.Where(x => x.ParentID == trade.ParentID && !deleteData.Contains(x)).ToList();
-                    if (temp.Count == 0 && !deleteData.Contains(trade.ParentTrade))
+                    var remainingSubTrades = dataCollection.Where(x => x.ParentID == trade.ParentID && !deleteData.Contains(x)).ToList();
+                    if (remainingSubTrades.Count == 0 && !deleteData.Contains(trade.ParentTrade))
                     {
                         deleteData.Add(trade.ParentTrade);
                     }
@@ -459,30 +459,30 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
         private List<long> GetTrades(SEMObjectBase parent)
         {
             List<long> tradeIDs = new List<long>();
-            var temp = parent as BeidouAdGroup;
-            if (temp == null)
+            var adGroup = parent as BeidouAdGroup;
+            if (adGroup == null)
             {
                 return tradeIDs;
             }
 
-            var trades = temp.AdgroupTrade.Where(x => x.LocalStatus != SEMObjectStatus.New).ToList();
-            var ret = new List<BeidouTrade>();
-            ret.AddRange(trades.Where(x => x.ParentCategoryID == null));
+            var trades = adGroup.AdgroupTrade.Where(x => x.LocalStatus != SEMObjectStatus.New).ToList();
+            var orderedTrades = new List<BeidouTrade>();
+            orderedTrades.AddRange(trades.Where(x => x.ParentCategoryID == null));
 
             //查询相关联的否定资料
-            foreach (var interest in trades.Where(x => x.ParentCategoryID == null))
+            foreach (var topTrade in trades.Where(x => x.ParentCategoryID == null))
             {
-                if (interest.LocalStatus == SEMObjectStatus.New)
+                if (topTrade.LocalStatus == SEMObjectStatus.New)
                 {
-                    ret.AddRange(trades.Where(j => j.ParentCategoryID == interest.TradeID));
+                    orderedTrades.AddRange(trades.Where(j => j.ParentCategoryID == topTrade.TradeID));
                 }
                 else
                 {
-                    ret.AddRange(trades.Where(j => j.ParentCategoryID == interest.TradeID && j.LocalStatus != SEMObjectStatus.New));
+                    orderedTrades.AddRange(trades.Where(j => j.ParentCategoryID == topTrade.TradeID && j.LocalStatus != SEMObjectStatus.New));
                 }
             }
 
-            return ret.Select(x => x.TradeID).ToList();
+            return orderedTrades.Select(x => x.TradeID).ToList();
         }
 
         #endregion
