@@ -541,12 +541,11 @@ namespace GarveRel.Beidou.Design.TabPages.PicCreativeTabPage
             g.DrawImage(img, 0, 0, new Rectangle(0, 0, img.Width, img.Height), GraphicsUnit.Pixel);
             g.Dispose();
             IntPtr hBitmap = bitmap.GetHbitmap();
-            var temp = Image.FromHbitmap(hBitmap);
+            var image = Image.FromHbitmap(hBitmap);
             if (Environment.OSVersion.Platform == PlatformID.Win32NT)
                 DeleteObject(hBitmap);
             bitmap.Dispose();
-            Bitmap result = (Bitmap)temp;
-            return result;
+            return (Bitmap)image;
         }
 
         /// <summary>
@@ -560,12 +559,11 @@ namespace GarveRel.Beidou.Design.TabPages.PicCreativeTabPage
             g.DrawImage(img, new Rectangle(0, 0, width, height), new Rectangle(0, 0, img.Width, img.Height), GraphicsUnit.Pixel);
             g.Dispose();
             IntPtr hBitmap = bitmap.GetHbitmap();
-            var temp = Image.FromHbitmap(hBitmap);
+            var image = Image.FromHbitmap(hBitmap);
             if (Environment.OSVersion.Platform == PlatformID.Win32NT)
                 DeleteObject(hBitmap);
             bitmap.Dispose();
-            Bitmap result = (Bitmap)temp;
-            return result;
+            return (Bitmap)image;
         }
 
         // gdi32 exists on Windows only; elsewhere (Mono) the call has no such entry point.
