@@ -859,18 +859,18 @@ namespace GarveRel.Beidou.Design.TabPages
             StringBuilder sb = new StringBuilder("");
             var counter = 0;
             double? value = null;
-            double? temp = null;
+            double? price = null;
             foreach (var semObj in semObjs)
             {
-                var obj = semObj as BeidouAdGroup;
-                temp = obj.Price;
+                var adGroup = semObj as BeidouAdGroup;
+                price = adGroup.Price;
                 if (counter++ == 0)
                 {
-                    value = temp;
+                    value = price;
                     continue;
                 }
                 // Nullable comparison, so null against 0 counts as different.
-                if (value != temp)
+                if (value != price)
                 {
                     sb.Append(SR.Editor_MultiSelected_Value);
                     return sb.ToString();
