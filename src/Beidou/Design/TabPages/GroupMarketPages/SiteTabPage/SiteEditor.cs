@@ -86,22 +86,22 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.SiteTabPage
         private string GetMulSiteDefaultPrice(IList<SEMObjectBase> semObjs)
         {
             int count = 0;
-            string firstTemp = null;
-            string temp = null;
+            string firstPrice = null;
+            string price = null;
             foreach (SEMObjectBase sem in semObjs)
             {
-                temp = BeidouObjectUtils.GetBeidouSitePrice(sem as BeidouSite);
+                price = BeidouObjectUtils.GetBeidouSitePrice(sem as BeidouSite);
                 // The first item only seeds the value to compare against; count is used for
                 // nothing else.
                 if (count++ == 0)
                 {
-                    firstTemp = temp;
+                    firstPrice = price;
                     continue;
                 }
-                else if (firstTemp != temp)
+                else if (firstPrice != price)
                     return SR.Editor_MultiSelected_Value;
             }
-            return firstTemp;
+            return firstPrice;
         }
 
         private string GetMulSiteDefaultLeavePrice(IList<SEMObjectBase> semObjs)
