@@ -425,28 +425,28 @@ namespace GarveRel.Beidou.Design.TabPages.ExcludeWordTabPage
             Action action = () =>
             {
                 //排除正选词的推广组中的正选词，解决审核驳回错误
-                List<SEMObjectBase> arr = new List<SEMObjectBase>();
+                List<SEMObjectBase> wordsToTarget = new List<SEMObjectBase>();
 
                 // Words are grouped by ad group so each group's targeted names are read only once.
                 var query = objs.GroupBy(item => item.Parent);
 
-                List<string> temp = null;
+                List<string> targetedNames = null;
                 foreach (var item in query)
                 {
                     // Deleted targeted words don't count, so a name that is only targeted in a
                     // deleted word is added again.
-                    temp = (item.Key as BeidouAdGroup).AdGroupQTTarget.Where(j => j.LocalStatus != SEMObjectStatus.Delete).Select(j => j.Name).ToList();
+                    targetedNames = (item.Key as BeidouAdGroup).AdGroupQTTarget.Where(j => j.LocalStatus != SEMObjectStatus.Delete).Select(j => j.Name).ToList();
 
                     // Words whose name the group already targets are skipped. For example, if a
                     // group targets "a" and "b" and the chosen excluded words are "b" and "c",
                     // only "c" becomes a new targeted word.
-                    arr.AddRange(from k in item
-                                 where !temp.Contains(k.Name)
-                                 select k);
+                    wordsToTarget.AddRange(from k in item
+                                           where !targetedNames.Contains(k.Name)
+                                           select k);
                 }
 
                 // Cast requires every collected object to be a BeidouExcludeWord.
-                List<SEMObjectBase> newQTWord = BeidouObjectUtils.CreateQTWord(arr.Cast<BeidouExcludeWord>().ToList());
+                List<SEMObjectBase> newQTWord = BeidouObjectUtils.CreateQTWord(wordsToTarget.Cast<BeidouExcludeWord>().ToList());
 
                 SEMObjectManagementManager.Manager.CreateObjects(newQTWord);
                 // Every filtered excluded word is marked deleted, including those skipped above
