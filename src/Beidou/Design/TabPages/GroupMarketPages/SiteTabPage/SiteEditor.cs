@@ -62,20 +62,20 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.SiteTabPage
             SetControlValue();
         }
 
-        private string GetSiteDefaultPrice(SEMObjectBase tr)
+        private string GetSiteDefaultPrice(SEMObjectBase site)
         {
-            bool ptslff = false;
-            string res = null;
-            string cumulativePrice = null;
-            res = BeidouObjectUtils.GetBeidouSitePrice(tr as BeidouSite, out ptslff, out cumulativePrice);
+            bool isInherited = false;
+            string price = null;
+            string tipMsg = null;
+            price = BeidouObjectUtils.GetBeidouSitePrice(site as BeidouSite, out isInherited, out tipMsg);
             // When the out flag is set, the price is shown in angle brackets, which sets it apart
             // from a price entered directly.
-            if (ptslff)
+            if (isInherited)
             {
-                return "<" + res + ">";
+                return "<" + price + ">";
             }
             else
-                return res;
+                return price;
         }
 
         /// <summary>
@@ -123,7 +123,7 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.SiteTabPage
             BeidouAdGroup tempAdGroup = null;
 
             string url = txtSite.Text;
-            List<SEMObjectBase> ss = new List<SEMObjectBase>();
+            List<SEMObjectBase> matchedExcludeSites = new List<SEMObjectBase>();
             // Selected sites are grouped by parent so that each ad group's excluded-site list is
             // searched once. Every parent is cast to BeidouAdGroup, so a parent of any other type
             // leaves tempAdGroup null.
@@ -134,20 +134,20 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.SiteTabPage
                 tempAdGroup = changesItem.Key as BeidouAdGroup;
                 // Excluded entries already marked Delete are skipped, so a site removed earlier is
                 // not offered again. The URL match is an exact, case-sensitive string comparison.
-                ss.AddRange(tempAdGroup.AdgroupExcludeSite
+                matchedExcludeSites.AddRange(tempAdGroup.AdgroupExcludeSite
                     .Where(j => j.LocalStatus != SEMObjectStatus.Delete && j.URL.Equals(url))
                     .Cast<SEMObjectBase>());
             }
 
             // Matches from all groups are gathered first so that the user sees one prompt, and one
             // batch update covers them all.
-            if (ss.Count > 0)
+            if (matchedExcludeSites.Count > 0)
             {
                 using (MsgForm msgform = new MsgForm(MsgFormMode.SiteAdd))
                 {
                     DialogResult dr = msgform.Show(tipText);
                     if (dr == DialogResult.OK)
-                        SEMObjectManagementManager.Manager.UpdateObjectsWithDiffParent(ss, "LocalStatus", SEMObjectStatus.Delete);
+                        SEMObjectManagementManager.Manager.UpdateObjectsWithDiffParent(matchedExcludeSites, "LocalStatus", SEMObjectStatus.Delete);
                 }
             }
              
