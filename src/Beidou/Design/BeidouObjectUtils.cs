@@ -1870,15 +1870,15 @@ namespace GarveRel.Beidou.Design
 
         public static List<SEMObjectBase> CreateQTWord(List<BeidouExcludeWord> exWord)
         {
-            List<SEMObjectBase> re = new List<SEMObjectBase>();
+            List<SEMObjectBase> qtWords = new List<SEMObjectBase>();
             if (exWord != null && exWord.Count > 0)
             {
                 foreach (var item in exWord)
                 {
-                    re.Add(CreateQTWord(item));
+                    qtWords.Add(CreateQTWord(item));
                 }
             }
-            return re;
+            return qtWords;
         }
 
         public static BeidouExcludeWord CreateExWord()
@@ -2064,16 +2064,16 @@ namespace GarveRel.Beidou.Design
 
         public static BeidouSite CreateSiteAdd(BeidouExcludeSite ex)
         {
-            BeidouSite re = new BeidouSite();
-            re.URL = ex.URL;
-            return re;
+            BeidouSite site = new BeidouSite();
+            site.URL = ex.URL;
+            return site;
         }
 
         public static BeidouExcludeSite CreateSiteDel()
         {
-            BeidouExcludeSite re = new BeidouExcludeSite();
-            re.LocalStatus = SEMObjectStatus.New;
-            return re;
+            BeidouExcludeSite excludeSite = new BeidouExcludeSite();
+            excludeSite.LocalStatus = SEMObjectStatus.New;
+            return excludeSite;
         }
 
         /// <summary>
