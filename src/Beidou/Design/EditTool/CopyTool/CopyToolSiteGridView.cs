@@ -91,25 +91,25 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
                         if (ag.TargetRangeType == AdgroupTargetRangeType.All && ag.CampDevice == DeviceType.All)
                         {
                             if (!parents.Contains(ag)) { parents.Add(ag); }
-                            foreach (var wb in ag.AdgroupSite.Where(x => x.LocalStatus != SEMObjectStatus.Delete))
+                            foreach (var site in ag.AdgroupSite.Where(x => x.LocalStatus != SEMObjectStatus.Delete))
                             {
-                                if (!dicSite.ContainsKey(wb.Name))
-                                { dicSite.Add(wb.Name, wb); }
+                                if (!dicSite.ContainsKey(site.Name))
+                                { dicSite.Add(site.Name, site); }
                             }
                         }
                     }
                     break;
 
                 case SEMObjectDetailType.BeidouAdGroup:
-                    BeidouAdGroup beidou = parent as BeidouAdGroup;
-                    if (beidou.TargetRangeType == AdgroupTargetRangeType.All && beidou.CampDevice == DeviceType.All)
+                    BeidouAdGroup parentGroup = parent as BeidouAdGroup;
+                    if (parentGroup.TargetRangeType == AdgroupTargetRangeType.All && parentGroup.CampDevice == DeviceType.All)
                     {
                         if (!parents.Contains(parent)) { parents.Add(parent); }
-                        foreach (var wb in beidou.AdgroupSite.Where(x => x.LocalStatus != SEMObjectStatus.Delete))
+                        foreach (var site in parentGroup.AdgroupSite.Where(x => x.LocalStatus != SEMObjectStatus.Delete))
                         {
-                            if (!dicSite.ContainsKey(wb.Name))
+                            if (!dicSite.ContainsKey(site.Name))
                             {
-                                dicSite.Add(wb.Name, wb);
+                                dicSite.Add(site.Name, site);
                             }
                         }
                     }
@@ -153,12 +153,12 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
                                     // over the entry. If none exists, the entry is dropped.
                                     foreach (BeidouAdGroup remainingGroup in parents)
                                     {
-                                        List<BeidouSite> ss = remainingGroup.AdgroupSite.Where(x => x.LocalStatus != SEMObjectStatus.Delete).ToList();
-                                        int index = ss.FindIndex(x => x.Name == site.Name);
+                                        List<BeidouSite> liveSites = remainingGroup.AdgroupSite.Where(x => x.LocalStatus != SEMObjectStatus.Delete).ToList();
+                                        int index = liveSites.FindIndex(x => x.Name == site.Name);
                                         if (index != -1)
                                         {
                                             exist = true;
-                                            dicSite[site.Name] = ss[index];
+                                            dicSite[site.Name] = liveSites[index];
                                             break;
                                         }
                                     }
@@ -170,32 +170,32 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
                     break;
 
                 case SEMObjectDetailType.BeidouAdGroup:
-                    BeidouAdGroup beidou = parent as BeidouAdGroup;
-                    if (beidou.TargetRangeType == AdgroupTargetRangeType.All && beidou.CampDevice == DeviceType.All)
+                    BeidouAdGroup parentGroup = parent as BeidouAdGroup;
+                    if (parentGroup.TargetRangeType == AdgroupTargetRangeType.All && parentGroup.CampDevice == DeviceType.All)
                     {
                         // The group leaves parents before the search, so its own sites are never
                         // chosen as replacements.
                         if (parents.Contains(parent)) { parents.Remove(parent); }
-                        foreach (var imgAd in beidou.AdgroupSite)
+                        foreach (var site in parentGroup.AdgroupSite)
                         {
                             // The same rule as for a campaign applies: only this group's own entry
                             // is replaced or dropped.
-                            if (dicSite.ContainsKey(imgAd.Name) && dicSite[imgAd.Name].ID == imgAd.ID)
+                            if (dicSite.ContainsKey(site.Name) && dicSite[site.Name].ID == site.ID)
                             {
                                 bool exist = false;
                                 List<BeidouSite> sites;
                                 foreach (BeidouAdGroup remainingGroup in parents)
                                 {
                                     sites = remainingGroup.AdgroupSite.Where(x => x.LocalStatus != SEMObjectStatus.Delete).ToList();
-                                    int index = sites.FindIndex(x => x.Name == imgAd.Name);
+                                    int index = sites.FindIndex(x => x.Name == site.Name);
                                     if (index != -1)
                                     {
                                         exist = true;
-                                        dicSite[imgAd.Name] = sites[index];
+                                        dicSite[site.Name] = sites[index];
                                         break;
                                     }
                                 }
-                                if (!exist) { dicSite.Remove(imgAd.Name); }
+                                if (!exist) { dicSite.Remove(site.Name); }
                             }
                         }
                     }
