@@ -130,8 +130,8 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
                     }
                     break;
                 case SEMObjectDetailType.BeidouAdGroup:
-                    BeidouAdGroup beidou = parent as BeidouAdGroup;
-                    if (beidou.AdGroupTargetType == AdgroupTargetInfoType.Query)
+                    BeidouAdGroup parentGroup = parent as BeidouAdGroup;
+                    if (parentGroup.AdGroupTargetType == AdgroupTargetInfoType.Query)
                     {
                         foreach (var wd in (parent as BeidouAdGroup).AdGroupQTTarget)
                         {
