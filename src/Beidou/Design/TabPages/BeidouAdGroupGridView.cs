@@ -153,7 +153,7 @@ namespace GarveRel.Beidou.Design.TabPages
             };
             gridColumns.Add(campaignCol);
 
-            EditorGridViewTextBoxColumnBase adGrouptatus = new EditorGridViewTextBoxColumnBase
+            EditorGridViewTextBoxColumnBase adGroupStatusColumn = new EditorGridViewTextBoxColumnBase
             {
                 IsFilterColumn = true,
                 Name = BeidouAdGroupProperty.AdGroupStatus.ToString(),
@@ -163,7 +163,7 @@ namespace GarveRel.Beidou.Design.TabPages
                 ReadOnly = true,
                 Tag = BeidouConditionObject.AdGroupStatus
             };
-            gridColumns.Add(adGrouptatus);
+            gridColumns.Add(adGroupStatusColumn);
 
             EditorGridViewComboxEditButtonColumn pauseColumn = new EditorGridViewComboxEditButtonColumn
             {
@@ -274,7 +274,7 @@ namespace GarveRel.Beidou.Design.TabPages
 
             // Only the ad-group columns go in this list, without the required or performance ones.
             // GetDefaultColumns uses it, so BuildColumns must run first.
-            adGroupColumns = new DataGridViewColumn[] { adGroupNameCol, campaignCol, adGrouptatus, pauseColumn, displayColumn, regionColumn, interestColumn, rangeColumn, behaviorColumn, manualPriceColumn, excludeGenderCol };
+            adGroupColumns = new DataGridViewColumn[] { adGroupNameCol, campaignCol, adGroupStatusColumn, pauseColumn, displayColumn, regionColumn, interestColumn, rangeColumn, behaviorColumn, manualPriceColumn, excludeGenderCol };
 
             gridColumns.AddRange(GetPerformanceColumn());
 
