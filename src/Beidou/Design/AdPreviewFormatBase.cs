@@ -262,7 +262,7 @@ namespace GarveRel.Beidou.Design
         {
             // Reserves room for the ellipsis, so the kept prefix plus "..." fits within the width.
             int ellipsis = GetTextWidth("...", isbold);
-            int gettindex = text.Length;
+            int cutIndex = text.Length;
             int tempWidth = 0;
             for (int i = 0; i < text.Length; i++)
             {
@@ -271,11 +271,11 @@ namespace GarveRel.Beidou.Design
                 tempWidth += GetTextWidth(text[i].ToString(), isbold);
                 if (tempWidth + ellipsis > width)
                 {
-                    gettindex = i;
+                    cutIndex = i;
                     break;
                 }
             }
-            return text.Substring(0, gettindex);
+            return text.Substring(0, cutIndex);
         }
         /// <summary>
         /// 获取string的宽度
