@@ -249,13 +249,13 @@ namespace GarveRel.Beidou.Design
             if (listBOther.Count > 0)
             {
                 //唯一支持所有设备类型是推广且为所有设备
-                var imble = from cam in listBOther
-                            select (cam as BeidouCampaign).Device;
-                if (imble != null)
+                var campaignDevices = from cam in listBOther
+                                      select (cam as BeidouCampaign).Device;
+                if (campaignDevices != null)
                 {
                     // The column is needed as soon as any one of the gathered campaigns targets
                     // all devices.
-                    return imble.Any((d) => d == DeviceType.All);
+                    return campaignDevices.Any((d) => d == DeviceType.All);
                 }
                 return false;
             }
