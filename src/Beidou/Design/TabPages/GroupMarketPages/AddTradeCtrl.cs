@@ -37,20 +37,20 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages
                 // Top-level trades are those without a ParentID. Each one gets an entry in
                 // secTrade, which is an empty list when it has no children.
                 IEnumerable<BeidouStaticTrade> result = from item in Trades where item.ParentID.HasValue == false select item;
-                List<BeidouStaticTrade> bst = null;
+                List<BeidouStaticTrade> subTrades = null;
                 foreach (BeidouStaticTrade d in result)
                 {
                     // A duplicate top-level ID makes Dictionary.Add throw.
                     firstTrade.Add(d.ID, d);
-                    bst = new List<BeidouStaticTrade>();
-                    foreach (BeidouStaticTrade tds in Trades)
+                    subTrades = new List<BeidouStaticTrade>();
+                    foreach (BeidouStaticTrade trade in Trades)
                     {
-                        if (tds.ParentID == d.ID)
+                        if (trade.ParentID == d.ID)
                         {
-                            bst.Add(tds);
+                            subTrades.Add(trade);
                         }
                     }
-                    secTrade.Add(d.ID, bst);
+                    secTrade.Add(d.ID, subTrades);
                 }
             }
         }
@@ -68,7 +68,7 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages
         private void AddTradeCtrl_Load(object sender, EventArgs e)
         {
             TreeNode tn = null; ;
-            BeidouStaticTrade bst = null;
+            BeidouStaticTrade topTrade = null;
             if (firstTrade == null)
             {
                 return;
@@ -78,9 +78,9 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages
                 // Baidu-own top-level trades are kept out of the top level here.
                 if (BeidouTradeEngine.Instance.IsBaiduOwnTrade(kvp.Key) == false)
                 {
-                    bst = kvp.Value;
-                    tn = new TreeNode(bst.Name, ProduceTreeNode(secTrade[bst.ID]));
-                    tn.Tag = bst;
+                    topTrade = kvp.Value;
+                    tn = new TreeNode(topTrade.Name, ProduceTreeNode(secTrade[topTrade.ID]));
+                    tn.Tag = topTrade;
                     threeStateTreeView1.Nodes.Add(tn);
                 }
             }
@@ -98,18 +98,18 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages
         {
             AdGroup = group;
             List<Int64> ids = null;
-            Boolean disibleAll = false;
+            Boolean disableAll = false;
             // A null group clears every check instead of applying IDs.
             if (group != null)
             {
                 ids = (from j in @group.AdgroupTrade where j.LocalStatus != SEMObjectStatus.Deleted select j.TradeID).ToList();
-                disibleAll = false;
+                disableAll = false;
             }
             else
             {
-                disibleAll = true;
+                disableAll = true;
             }
-            if (disibleAll == false)
+            if (disableAll == false)
             {
                 // BeginUpdate is only called for a non-null group. UpdateUIView wraps the null
                 // case in its own BeginUpdate/EndUpdate.
@@ -123,7 +123,7 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages
                 // only the children are set.
                 if (temp.Nodes == null || temp.Nodes.Count == 0)
                 {
-                    if (disibleAll == true)
+                    if (disableAll == true)
                     {
                         if (temp.Checked == true)
                         {
@@ -148,7 +148,7 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages
                     for (int j = temp.Nodes.Count - 1; j >= 0; j--)
                     {
                         item = temp.Nodes[j];
-                        if (disibleAll == true)
+                        if (disableAll == true)
                         {
                             if (item.Checked == true)
                             {
@@ -172,7 +172,7 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages
                     temp.Collapse(true);
                 }
             }
-            if (disibleAll == false)
+            if (disableAll == false)
             {
                 threeStateTreeView1.EndUpdate();
             }
@@ -276,21 +276,21 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages
             if (TobeRevert.Count > 0)
             {
 
-                List<SEMObjectBase> bt;
+                List<SEMObjectBase> parentTrades;
                 //已存在数据的情况 存在另一种情况，添加的情况会被删除的status覆盖
-                IEnumerable<Int64> alrday = (from j in (@group == null ? AdGroup : @group).AdgroupTrade where j.ParentCategoryID.HasValue == true && toRevertIds.Contains(j.ParentCategoryID.Value) == true && toRevertIds.Contains(j.TradeID) == false select j.ParentCategoryID.Value);
-                if (alrday.Count() > 0)
+                IEnumerable<Int64> parentIds = (from j in (@group == null ? AdGroup : @group).AdgroupTrade where j.ParentCategoryID.HasValue == true && toRevertIds.Contains(j.ParentCategoryID.Value) == true && toRevertIds.Contains(j.TradeID) == false select j.ParentCategoryID.Value);
+                if (parentIds.Count() > 0)
                 {
-                    bt = (from j in (@group == null ? AdGroup : @group).AdgroupTrade.Cast<SEMObjectBase>() where (j as BeidouTrade).ParentCategoryID.HasValue == false && alrday.Contains((j as BeidouTrade).TradeID) == true select j).ToList();
-                    TobeUpdate.AddRange(bt);
+                    parentTrades = (from j in (@group == null ? AdGroup : @group).AdgroupTrade.Cast<SEMObjectBase>() where (j as BeidouTrade).ParentCategoryID.HasValue == false && parentIds.Contains((j as BeidouTrade).TradeID) == true select j).ToList();
+                    TobeUpdate.AddRange(parentTrades);
                 }
 
                 //将要保存的情况
-                alrday = (from j in selectedAll where (j as BeidouTrade).ParentCategoryID.HasValue == true && toRevertIds.Contains((j as BeidouTrade).ParentCategoryID.Value) == true && toRevertIds.Contains((j as BeidouTrade).TradeID) == false select (j as BeidouTrade).ParentCategoryID.Value);
-                if (alrday.Count() > 0)
+                parentIds = (from j in selectedAll where (j as BeidouTrade).ParentCategoryID.HasValue == true && toRevertIds.Contains((j as BeidouTrade).ParentCategoryID.Value) == true && toRevertIds.Contains((j as BeidouTrade).TradeID) == false select (j as BeidouTrade).ParentCategoryID.Value);
+                if (parentIds.Count() > 0)
                 {
-                    bt = (from j in (@group == null ? AdGroup : @group).AdgroupTrade.Cast<SEMObjectBase>() where (j as BeidouTrade).ParentCategoryID.HasValue == false && alrday.Contains((j as BeidouTrade).TradeID) == true select j).ToList();
-                    TobeUpdate.AddRange(bt);
+                    parentTrades = (from j in (@group == null ? AdGroup : @group).AdgroupTrade.Cast<SEMObjectBase>() where (j as BeidouTrade).ParentCategoryID.HasValue == false && parentIds.Contains((j as BeidouTrade).TradeID) == true select j).ToList();
+                    TobeUpdate.AddRange(parentTrades);
                 }
             }
             // Records still LocalCreated are dropped, so TobeUpdate only keeps records with
@@ -330,11 +330,11 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages
                     {
                         tn.Expand();
                     }
-                    foreach (TreeNode ctn in tn.Nodes)
+                    foreach (TreeNode childNode in tn.Nodes)
                     {
-                        if (ctn.Checked == false)
+                        if (childNode.Checked == false)
                         {
-                            ctn.Checked = true;
+                            childNode.Checked = true;
                         }
                     }
                 }
@@ -360,9 +360,9 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages
                     {
                         tn.Expand();
                     }
-                    foreach (TreeNode ctn in tn.Nodes)
+                    foreach (TreeNode childNode in tn.Nodes)
                     {
-                        ctn.Checked = !ctn.Checked;
+                        childNode.Checked = !childNode.Checked;
                     }
                 }
             }
@@ -385,11 +385,11 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages
                     {
                         tn.Expand();
                     }
-                    foreach (TreeNode ctn in tn.Nodes)
+                    foreach (TreeNode childNode in tn.Nodes)
                     {
-                        if (ctn.Checked == true)
+                        if (childNode.Checked == true)
                         {
-                            ctn.Checked = false;
+                            childNode.Checked = false;
                         }
                     }
                 }
