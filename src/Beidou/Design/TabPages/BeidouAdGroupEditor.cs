@@ -927,11 +927,11 @@ namespace GarveRel.Beidou.Design.TabPages
             }
 
             var selObj = (selectObject as SelectedObject);
-            bool hadlocal = selObj.SEMObjects.Any(j => j.LocalStatus == SEMObjectStatus.New);
+            bool hasNewGroup = selObj.SEMObjects.Any(j => j.LocalStatus == SEMObjectStatus.New);
 
             // The label is locked black when the combined fixed+floating+patch type is shown and
             // no selected group is still local (New). A new group keeps it editable.
-            if (lblDisplayTypeValue.Text == "固定+悬浮+贴片" && !hadlocal)
+            if (lblDisplayTypeValue.Text == "固定+悬浮+贴片" && !hasNewGroup)
             {
                 lblDisplayTypeValue.ForeColor = Color.Black;
                 this.lblDisplayTypeValue.Enabled = false;
@@ -1248,9 +1248,9 @@ namespace GarveRel.Beidou.Design.TabPages
                         // per-interest objects are created or removed.
                         if (interest.isAll())
                         {
-                            foreach (SEMObjectBase glevel in selObj.SEMObjects)
+                            foreach (SEMObjectBase semObject in selObj.SEMObjects)
                             {
-                                var tempgroup = glevel as BeidouAdGroup;
+                                var tempgroup = semObject as BeidouAdGroup;
                                 if (tempgroup != null && tempgroup.AdGroupInterestType != interestgroup)
                                 {
                                     UpdateGroup.Add(tempgroup);
@@ -1276,15 +1276,15 @@ namespace GarveRel.Beidou.Design.TabPages
                             TaskRunnerInstance.BeginAllProgressTasks();
                             TaskRunnerInstance.BeginNewLevelProgressTask();
                             TaskRunnerInstance.EndProgressTask(TaskRunnerInstance.AddProgressTask(0.1));
-                            foreach (SEMObjectBase glevel in selObj.SEMObjects)
+                            foreach (SEMObjectBase semObject in selObj.SEMObjects)
                             {
-                                var tempgroup = glevel as BeidouAdGroup;
+                                var tempgroup = semObject as BeidouAdGroup;
                                 if (tempgroup != null)
                                 {
                                     var addlist = new List<SEMObjectBase>();
                                     var dellist = new List<SEMObjectBase>();
                                     var rList = new List<SEMObjectBase>();
-                                    var locakexcludeList = new List<SEMObjectBase>();
+                                    var lockExcludeList = new List<SEMObjectBase>();
                                     var t = TaskRunnerInstance.AddProgressTask(groupProgress);
                                     if (tempgroup.AdGroupInterestType != interestgroup)
                                     {
@@ -1292,7 +1292,7 @@ namespace GarveRel.Beidou.Design.TabPages
                                     }
                                     // Per group the dialog yields interests to create, to delete,
                                     // to revert, and lock-screen exclusions to reset to Unknown.
-                                    interest.GetInterestResult(true, tempgroup, out addlist, out dellist, out rList, out locakexcludeList);
+                                    interest.GetInterestResult(true, tempgroup, out addlist, out dellist, out rList, out lockExcludeList);
                                     //将删除的全部还原
                                     if (rList.Count > 0)
                                     {
@@ -1312,9 +1312,9 @@ namespace GarveRel.Beidou.Design.TabPages
                                         DeleteTotal.AddRange(dellist);
                                     }
                                     //需要处理的锁屏相关排除定向
-                                    if (locakexcludeList.Count > 0)
+                                    if (lockExcludeList.Count > 0)
                                     {
-                                        UpdateTotal.AddRange(locakexcludeList);
+                                        UpdateTotal.AddRange(lockExcludeList);
                                     }
                                     TaskRunnerInstance.EndProgressTask(t);
                                 }
@@ -1346,11 +1346,11 @@ namespace GarveRel.Beidou.Design.TabPages
                             UpdateTotal.Clear();
                             RevertTotal.Clear();
 
-                            foreach (SEMObjectBase glevel in selObj.SEMObjects)
+                            foreach (SEMObjectBase semObject in selObj.SEMObjects)
                             {
                                 groupProgress = 0.05 / groupCount;
                                 var t = TaskRunnerInstance.AddProgressTask(groupProgress);
-                                var tempgroup = glevel as BeidouAdGroup;
+                                var tempgroup = semObject as BeidouAdGroup;
                                 if (tempgroup != null)
                                 {
                                     // Second pass: after the first commit, exclusion interests
