@@ -354,9 +354,9 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
           }
         }
       }
-      foreach (var deletebl in deleteData)
+      foreach (var interestToDelete in deleteData)
       {
-        dataCollection.Remove(deletebl);
+        dataCollection.Remove(interestToDelete);
       }
       InternalSetData();
       #region 判断兴趣的当前parent是否还有(逻辑是有效的)
@@ -380,7 +380,7 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
     public override void SetDataCollection(List<SEMObjectBase> col)
     {
       col = col.Where(x => x.LocalStatus != SEMObjectStatus.Deleted).ToList();
-      List<SEMObjectBase> removeted = new List<SEMObjectBase>();
+      List<SEMObjectBase> childInterests = new List<SEMObjectBase>();
       BeidouAdGroup adgroupObj = null; 
       if (col.Count() > 1)
       {
@@ -394,17 +394,17 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
         {
           if (tr.LocalStatus == SEMObjectStatus.Deleted)
           {
-            removeted.AddRange(adgroupObj.AdgroupInterest.Where(j => j.ParentInterestID == (tr as BeidouInterest).InterestID));
+            childInterests.AddRange(adgroupObj.AdgroupInterest.Where(j => j.ParentInterestID == (tr as BeidouInterest).InterestID));
           }
           else
           {
             // Adds the non-removed child interests of each root, taken from the same ad group, so
             // selecting a root carries its children along.
-            removeted.AddRange(adgroupObj.AdgroupInterest.Where(j => j.ParentInterestID == (tr as BeidouInterest).InterestID && j.LocalStatus != SEMObjectStatus.Deleted));
+            childInterests.AddRange(adgroupObj.AdgroupInterest.Where(j => j.ParentInterestID == (tr as BeidouInterest).InterestID && j.LocalStatus != SEMObjectStatus.Deleted));
           }
         }
       }
-      col = col.Union(removeted).ToList();
+      col = col.Union(childInterests).ToList();
 
       List<long> dataInterestsParent = col.Where(x => (x as BeidouInterest).InterestType == BeidouInterestType.Single).Select(x => (x as BeidouInterest).InterestID).Distinct().ToList();
       List<BeidouStaticInterest> dataGroup = new List<BeidouStaticInterest>();
