@@ -391,30 +391,30 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
             col = col.Where(x => x.LocalStatus != SEMObjectStatus.New).ToList();
 
             //筛选相关联的否定资料
-            List<SEMObjectBase> negitiveList = new List<SEMObjectBase>();
+            List<SEMObjectBase> subTrades = new List<SEMObjectBase>();
             BeidouAdGroup parent = null;
             if (col.Count() > 1)
             {
                 //剔除重复行业包
                 col = col.Distinct(new BeidouSemComparer(SEMObjectDetailType.BeidouTrade)).ToList();
             }
-            foreach (SEMObjectBase intrest in col)
+            foreach (SEMObjectBase trade in col)
             {
-                if ((parent = intrest.Parent as BeidouAdGroup) != null)
+                if ((parent = trade.Parent as BeidouAdGroup) != null)
                 {
-                    if (intrest.LocalStatus == SEMObjectStatus.New)
+                    if (trade.LocalStatus == SEMObjectStatus.New)
                     {
                         // Adds the group's targeting objects whose ParentCategoryID is a selected
                         // trade, so the sub-trades are copied along with their category.
-                        negitiveList.AddRange(parent.AdgroupTrade.Where(j => j.ParentCategoryID == ((BeidouTrade)intrest).TradeID).Cast<SEMObjectBase>());
+                        subTrades.AddRange(parent.AdgroupTrade.Where(j => j.ParentCategoryID == ((BeidouTrade)trade).TradeID).Cast<SEMObjectBase>());
                     }
                     else
                     {
-                        negitiveList.AddRange(parent.AdgroupTrade.Where(j => j.ParentCategoryID == ((BeidouTrade)intrest).TradeID && j.LocalStatus != SEMObjectStatus.New).Cast<SEMObjectBase>());
+                        subTrades.AddRange(parent.AdgroupTrade.Where(j => j.ParentCategoryID == ((BeidouTrade)trade).TradeID && j.LocalStatus != SEMObjectStatus.New).Cast<SEMObjectBase>());
                     }
                 }
             }
-            col = col.Union(negitiveList).ToList();
+            col = col.Union(subTrades).ToList();
 
             SetDataCollection(col.Cast<BeidouTrade>().Select(x => x.TradeID).Distinct().ToList());
 
