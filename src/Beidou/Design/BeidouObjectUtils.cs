@@ -338,35 +338,35 @@ namespace GarveRel.Beidou.Design
         public static string GetPaused(SelectedObject sourceSEMObjects)
         {
             int index = 0;
-            bool? tem = false;
-            bool? orig = false;
+            bool? sharedPause = false;
+            bool? pause = false;
 
             foreach (var item in sourceSEMObjects.SEMObjects)
             {
                 switch (item.ObjectDetailType)
                 {
                     case SEMObjectDetailType.BeidouCampaign:
-                        orig = (item as BeidouCampaign).Pause;
+                        pause = (item as BeidouCampaign).Pause;
                         break;
                     case SEMObjectDetailType.BeidouAdGroup:
-                        orig = (item as BeidouAdGroup).Pause;
+                        pause = (item as BeidouAdGroup).Pause;
                         break;
                     case SEMObjectDetailType.BeidouImageAd:
-                        orig = (item as BeidouImageCreative).Pause;
+                        pause = (item as BeidouImageCreative).Pause;
                         break;
                     case SEMObjectDetailType.BeidouWordAd:
-                        orig = (item as BeidouWordCreative).Pause;
+                        pause = (item as BeidouWordCreative).Pause;
                         break;
                     default:
                         break;
                 }
                 if (index++ == 0)
                 {
-                    tem = orig;
+                    sharedPause = pause;
                 }
                 else
                 {
-                    if (tem != orig)
+                    if (sharedPause != pause)
                     {
                         return null;
                     }
@@ -374,12 +374,12 @@ namespace GarveRel.Beidou.Design
             }
 
             // A null pause flag counts as running.
-            if (tem == null)
+            if (sharedPause == null)
             {
                 return SR.Property_Pause_False;
             }
 
-            return BeidouObjectUtils.GetPaused(tem.Value);
+            return BeidouObjectUtils.GetPaused(sharedPause.Value);
         }
         #endregion
 
@@ -1426,17 +1426,17 @@ namespace GarveRel.Beidou.Design
 
             foreach (var code in regionTargets)
             {
-                GarveRel.Beidou.GeoTarget.GeoTarget gt = GeoTargetEngine.Instance.GeoTargetsDic[code];
+                GarveRel.Beidou.GeoTarget.GeoTarget geoTarget = GeoTargetEngine.Instance.GeoTargetsDic[code];
 
-                if (!listTemp.Contains(gt.Code))
+                if (!listTemp.Contains(geoTarget.Code))
                 {
                     //获取父地区
-                    gt = GeoTargetEngine.Instance.GeoTargetsDic[(int)(gt.ParentCode == null ? gt.Code : gt.ParentCode.Value)];
+                    geoTarget = GeoTargetEngine.Instance.GeoTargetsDic[(int)(geoTarget.ParentCode == null ? geoTarget.Code : geoTarget.ParentCode.Value)];
                 }
 
-                if (!dicNew.ContainsKey(gt.Code))
+                if (!dicNew.ContainsKey(geoTarget.Code))
                 {
-                    dicNew.Add(gt.Code, gt.Text);
+                    dicNew.Add(geoTarget.Code, geoTarget.Text);
                 }
             }
 
