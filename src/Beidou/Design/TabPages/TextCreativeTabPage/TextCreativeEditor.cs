@@ -597,12 +597,12 @@ namespace GarveRel.Beidou.Design.TabPages.TextCreativeTabPage
         {
             // The editor form is never disposed here. Only its NewIcon bitmap is disposed after
             // use.
-            ImgEditorForm ief = new ImgEditorForm();
+            ImgEditorForm imgEditor = new ImgEditorForm();
             BeidouCreative ad = null;
-            var dr = ief.ShowDialog();
+            var dr = imgEditor.ShowDialog();
             if (dr == System.Windows.Forms.DialogResult.OK)
             {
-                if (ief.NewIcon != null)
+                if (imgEditor.NewIcon != null)
                 {
                     List<SEMObjectBase> imageStatusToUpdate = new List<SEMObjectBase>();
                     List<SEMObjectBase> imageOnlineUrlToNull = new List<SEMObjectBase>();
@@ -623,24 +623,24 @@ namespace GarveRel.Beidou.Design.TabPages.TextCreativeTabPage
                                 // After a fixed 0.1 step, the remaining 0.8 of the progress bar is
                                 // split evenly. With 4 creatives each one advances it by 0.2. With
                                 // none the step is 0, which avoids dividing by zero.
-                                double avgpro = adCount > 0 ? 0.8 / adCount : 0;
+                                double progressPerCreative = adCount > 0 ? 0.8 / adCount : 0;
                                 GarveRel.Shared.ProgressTask.ProgressTask pgEachCreative = null;
                                 //  Do job:
                                 foreach (var obj in ads)
                                 {
-                                    pgEachCreative = TaskRunnerInstance.AddProgressTask(avgpro);
+                                    pgEachCreative = TaskRunnerInstance.AddProgressTask(progressPerCreative);
                                     ad = obj as BeidouCreative;
 
-                                    string nuri = PicCreativeTabPage.ImageTool.SetIcon(ad, ief.NewIcon, ief.OldFileExtension, ief.OldRawFormat);
+                                    string newUri = PicCreativeTabPage.ImageTool.SetIcon(ad, imgEditor.NewIcon, imgEditor.OldFileExtension, imgEditor.OldRawFormat);
 
                                     // A null URI from SetIcon means the icon was not set for that
                                     // creative, so it is left out of every update list.
-                                    if (nuri != null)
+                                    if (newUri != null)
                                     {
                                         // The old local file is deleted only when the URI changes,
                                         // so a creative whose new file has the same URI keeps that
                                         // file.
-                                        if (!String.IsNullOrEmpty(ad.ImageURI) && !ad.ImageURI.Equals(nuri))
+                                        if (!String.IsNullOrEmpty(ad.ImageURI) && !ad.ImageURI.Equals(newUri))
                                         {
                                             PicCreativeTabPage.ImageTool.DelLocalImg(ad);
                                         }
@@ -667,7 +667,7 @@ namespace GarveRel.Beidou.Design.TabPages.TextCreativeTabPage
                                         // belongs to the n-th creative. UpdateObjects receives the
                                         // two lists together.
                                         imageUri.Add(ad);
-                                        uris.Add(nuri);
+                                        uris.Add(newUri);
 
                                         // The in-memory image is released so BindIcons loads the
                                         // new file from ImageFullName next time.
@@ -708,7 +708,7 @@ namespace GarveRel.Beidou.Design.TabPages.TextCreativeTabPage
                             }, null, false, true, true);
 
                     // Dispose the temp icon image since it is not used anymore
-                    ief.NewIcon.Dispose();
+                    imgEditor.NewIcon.Dispose();
 
                     // Status is reset for the whole selection, which marks it for upload, and the
                     // controls are refreshed.
@@ -941,19 +941,19 @@ namespace GarveRel.Beidou.Design.TabPages.TextCreativeTabPage
                     int adCount = ads.Count;
                     // Progress is 0.1 up front plus 0.8 split over the creatives, or 0 per step
                     // when there are none.
-                    double avgpro = adCount > 0 ? 0.8 / adCount : 0;
+                    double progressPerCreative = adCount > 0 ? 0.8 / adCount : 0;
                     GarveRel.Shared.ProgressTask.ProgressTask pgEachCreative = null;
                     //  Do job:
                     foreach (var obj in ads)
                     {
-                        pgEachCreative = TaskRunnerInstance.AddProgressTask(avgpro);
+                        pgEachCreative = TaskRunnerInstance.AddProgressTask(progressPerCreative);
                         ad = obj as BeidouCreative;
 
-                        string nuri = PicCreativeTabPage.ImageTool.SetIcon(ad, img as Bitmap, ".jpg", imageFormat);
+                        string newUri = PicCreativeTabPage.ImageTool.SetIcon(ad, img as Bitmap, ".jpg", imageFormat);
 
-                        if (nuri != null)
+                        if (newUri != null)
                         {
-                            if (!String.IsNullOrEmpty(ad.ImageURI) && !ad.ImageURI.Equals(nuri))
+                            if (!String.IsNullOrEmpty(ad.ImageURI) && !ad.ImageURI.Equals(newUri))
                             {
                                 PicCreativeTabPage.ImageTool.DelLocalImg(ad);
                             }
@@ -972,7 +972,7 @@ namespace GarveRel.Beidou.Design.TabPages.TextCreativeTabPage
                             adTypeToMix.Add(ad);
 
                             imageUri.Add(ad);
-                            uris.Add(nuri);
+                            uris.Add(newUri);
 
                             if (ad.Image != null)
                             {
