@@ -86,11 +86,11 @@ namespace GarveRel.Beidou.Design.TabPages.TextCreativeTabPage
         /// <param name="e">模拟需要跳转到的对象</param>
         protected override void GotoParent(DataGridViewCellMouseEventArgs e)
         {
-            BeidouWordCreative wc = null;
+            BeidouWordCreative creative = null;
             if (null != SEMObjectCollection && e.RowIndex >= 0 && e.RowIndex < SEMObjectCollection.Count)
             {
-                wc = (BeidouWordCreative)SEMObjectCollection[e.RowIndex];
-                OnNeedShowSpecifySemObject(wc);
+                creative = (BeidouWordCreative)SEMObjectCollection[e.RowIndex];
+                OnNeedShowSpecifySemObject(creative);
             }
         }
 
@@ -549,9 +549,9 @@ namespace GarveRel.Beidou.Design.TabPages.TextCreativeTabPage
                                                   out string propertyName, out object propertyValue)
         {
             propertyValue = string.Empty;
-            var bwp = (BeidouWordCreativeProperty) Enum.Parse(typeof (BeidouWordCreativeProperty), GridView.Columns[columnIndex].Name);
-            propertyName = bwp.ToString();
-            var wc = dataGridView.Rows[rowIndex].Tag as BeidouWordCreative;
+            var property = (BeidouWordCreativeProperty) Enum.Parse(typeof (BeidouWordCreativeProperty), GridView.Columns[columnIndex].Name);
+            propertyName = property.ToString();
+            var creative = dataGridView.Rows[rowIndex].Tag as BeidouWordCreative;
 
             cellValue = BeidouObjectUtils.NormalizedString(cellValue);
 
@@ -559,13 +559,13 @@ namespace GarveRel.Beidou.Design.TabPages.TextCreativeTabPage
             // CanStopCreative below. Every other edit is refused unless CanUpdateCreative allows
             // the creative.
             if (propertyName != BeidouWordCreativeProperty.Pause.ToString() &&
-                !BeidouUtility.CanUpdateCreative(wc))
+                !BeidouUtility.CanUpdateCreative(creative))
             {
                 SageMessageBox.Show("对不起，您仅能对状态为“—”、“有效”、“审核中”或者“审核拒绝”的创意进行修改。");
                 return false;
             }
 
-            switch (bwp)
+            switch (property)
             {
                 case BeidouWordCreativeProperty.Title:
                     // Text longer than the limit is cut rather than rejected. For example, a
@@ -577,7 +577,7 @@ namespace GarveRel.Beidou.Design.TabPages.TextCreativeTabPage
                         cellValue = cellValue.Substring(0, 50);
                     }
                     propertyValue = cellValue;
-                    return wc.Title != cellValue;
+                    return creative.Title != cellValue;
 
                 case BeidouWordCreativeProperty.Description1:
                     if (cellValue.Length > 40)
@@ -585,7 +585,7 @@ namespace GarveRel.Beidou.Design.TabPages.TextCreativeTabPage
                         cellValue = cellValue.Substring(0, 40);
                     }
                     propertyValue = cellValue;
-                    return wc.Description1 != cellValue;
+                    return creative.Description1 != cellValue;
 
                 case BeidouWordCreativeProperty.Description2:
                     if (cellValue.Length > 40)
@@ -593,7 +593,7 @@ namespace GarveRel.Beidou.Design.TabPages.TextCreativeTabPage
                         cellValue = cellValue.Substring(0, 40);
                     }
                     propertyValue = cellValue;
-                    return wc.Description2 != cellValue;
+                    return creative.Description2 != cellValue;
 
 
                 case BeidouWordCreativeProperty.ShowUrl:
@@ -605,7 +605,7 @@ namespace GarveRel.Beidou.Design.TabPages.TextCreativeTabPage
                         cellValue = cellValue.Substring(0, 35);
                     }
                     propertyValue = cellValue;
-                    return wc.ShowUrl != cellValue;
+                    return creative.ShowUrl != cellValue;
 
                 case BeidouWordCreativeProperty.MobileShowUrl:
                     cellValue = SEMObjectDesignUtils.AutoRemoveHttpPrefix(cellValue);
@@ -614,7 +614,7 @@ namespace GarveRel.Beidou.Design.TabPages.TextCreativeTabPage
                         cellValue = cellValue.Substring(0, 35);
                     }
                     propertyValue = cellValue;
-                    return wc.MobileShowUrl != cellValue;
+                    return creative.MobileShowUrl != cellValue;
 
                 case BeidouWordCreativeProperty.Pause:
                     // A pause request is checked only against the active object, and un-pausing is
@@ -632,7 +632,7 @@ namespace GarveRel.Beidou.Design.TabPages.TextCreativeTabPage
                     // A null Pause always counts as a change, so choosing either value writes an
                     // explicit state. A nullable compared with a bool is false when null, which is
                     // why the second condition is needed.
-                    return wc.Pause != (bool)propertyValue || wc.Pause == null;
+                    return creative.Pause != (bool)propertyValue || creative.Pause == null;
 
                 case BeidouWordCreativeProperty.LinkUrl:
                     // Link URLs gain an http prefix before the 1024-character cut, so the prefix
@@ -643,7 +643,7 @@ namespace GarveRel.Beidou.Design.TabPages.TextCreativeTabPage
                         cellValue = cellValue.Substring(0, 1024);
                     }
                     propertyValue = cellValue;
-                    return wc.LinkUrl != cellValue;
+                    return creative.LinkUrl != cellValue;
 
                 case BeidouWordCreativeProperty.MobileLinkUrl:
                     cellValue = SEMObjectDesignUtils.AutoHttpPrefix(cellValue);
@@ -652,7 +652,7 @@ namespace GarveRel.Beidou.Design.TabPages.TextCreativeTabPage
                         cellValue = cellValue.Substring(0, 1024);
                     }
                     propertyValue = cellValue;
-                    return wc.MobileLinkUrl != cellValue;
+                    return creative.MobileLinkUrl != cellValue;
                 // Read-only and unlisted columns never produce an edit.
                 default:
                     return false;
