@@ -142,9 +142,9 @@ namespace GarveRel.Beidou.Design.TabPages.ExcludeWordTabPage
         {
             // Enum.Parse throws if propertyName is not a BeidouExcludeIpProperty member. Members
             // other than Name select no control.
-            var bep = (BeidouExcludeIpProperty)Enum.Parse(typeof(BeidouExcludeIpProperty), propertyName);
+            var property = (BeidouExcludeIpProperty)Enum.Parse(typeof(BeidouExcludeIpProperty), propertyName);
             Control control;
-            switch (bep)
+            switch (property)
             {
                 case BeidouExcludeIpProperty.Name:
                     control = txtIpAddress;

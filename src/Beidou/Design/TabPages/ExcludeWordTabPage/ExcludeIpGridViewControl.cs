@@ -270,12 +270,12 @@ namespace GarveRel.Beidou.Design.TabPages.ExcludeWordTabPage
             out string propertyName, out object propertyValue)
         {
             propertyValue = string.Empty;
-            var bep = (BeidouExcludeIpProperty)Enum.Parse(typeof(BeidouExcludeIpProperty), GridView.Columns[columnIndex].Name);
-            propertyName = bep.ToString();
+            var property = (BeidouExcludeIpProperty)Enum.Parse(typeof(BeidouExcludeIpProperty), GridView.Columns[columnIndex].Name);
+            propertyName = property.ToString();
 
             // Null if the LocalState cell of this row was never filled.
             var excludeIp = dataGridView.Rows[rowIndex].Tag as BeidouExcludeIp;
-            switch (bep)
+            switch (property)
             {
                 case BeidouExcludeIpProperty.Name:
                     // Normalized before matching, so the stored value is the normalized text

@@ -147,13 +147,13 @@ namespace GarveRel.Beidou.Design.TabPages.ExcludeWordTabPage
             // base call has already filled the rest.
             if (word != null && Enum.IsDefined(typeof(BeidouExcludeWordProperty), this.GridView.Columns[e.ColumnIndex].Name))
             {
-                var ewp = (BeidouExcludeWordProperty)Enum.Parse(typeof(BeidouExcludeWordProperty)
+                var property = (BeidouExcludeWordProperty)Enum.Parse(typeof(BeidouExcludeWordProperty)
                                                                 , this.GridView.Columns[e.ColumnIndex].Name);
                 string toolTipText;
                 DataGridViewRow row;
                 DataGridViewCell cell;
 
-                switch (ewp)
+                switch (property)
                 {
                     case BeidouExcludeWordProperty.AdgroupName:
                         // The ad group name is shown only when a parent exists.

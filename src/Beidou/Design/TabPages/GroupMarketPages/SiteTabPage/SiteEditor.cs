@@ -313,9 +313,9 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.SiteTabPage
         {
             // Enum.Parse throws for a name outside BeidouSiteProperty. A known name with no case
             // below passes a null control to the base call.
-            BeidouSiteProperty sitePro = (BeidouSiteProperty)Enum.Parse(typeof(BeidouSiteProperty), propertyName);
+            BeidouSiteProperty property = (BeidouSiteProperty)Enum.Parse(typeof(BeidouSiteProperty), propertyName);
             Control control = null;
-            switch (sitePro)
+            switch (property)
             {
                 case BeidouSiteProperty.URL:
                     control = txtSite;
