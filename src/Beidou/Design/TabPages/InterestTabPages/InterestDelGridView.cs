@@ -360,12 +360,12 @@ namespace GarveRel.Beidou.Design.TabPages.InterestTabPages
             {
                 return -1;
             }
-            SEMObjectBase btarget = SEMObjectCollection[GetFirstSelectedRowIndex()];
-            if (btarget == null)
+            SEMObjectBase selected = SEMObjectCollection[GetFirstSelectedRowIndex()];
+            if (selected == null)
             {
                 return -1;
             }
-            if (btarget.LocalStatus == SEMObjectStatus.New)
+            if (selected.LocalStatus == SEMObjectStatus.New)
             {
                 return 0;
             }
