@@ -1431,7 +1431,7 @@ namespace GarveRel.Beidou.Design
                 if (!listTemp.Contains(geoTarget.Code))
                 {
                     //获取父地区
-                    geoTarget = GeoTargetEngine.Instance.GeoTargetsDic[(int)(geoTarget.ParentCode == null ? geoTarget.Code : geoTarget.ParentCode.Value)];
+                    geoTarget = GeoTargetEngine.Instance.GeoTargetsDic[geoTarget.ParentCode == null ? geoTarget.Code : geoTarget.ParentCode.Value];
                 }
 
                 if (!dicNew.ContainsKey(geoTarget.Code))
