@@ -908,15 +908,15 @@ namespace GarveRel.Beidou.Design.TabPages
         /// </summary>
         protected override void ShowTipBeforePaste()
         {
-            var co = ClipboardObject.SingletonInstance;
-            if (null == co || null == co.Ids || 0 >= co.Ids.Count() || SEMObjectParent == null
+            var clipboard = ClipboardObject.SingletonInstance;
+            if (null == clipboard || null == clipboard.Ids || 0 >= clipboard.Ids.Count() || SEMObjectParent == null
                 || SEMObjectParent.ObjectDetailType != SEMObjectDetailType.BeidouCampaign)
             {
                 return;
             }
             BeidouCampaign parent = SEMObjectParent as BeidouCampaign;
 
-            if (co.CopiedObjects == null || co.CopiedObjects.SEMObjects == null)
+            if (clipboard.CopiedObjects == null || clipboard.CopiedObjects.SEMObjects == null)
             {
                 return;
             }
@@ -925,7 +925,7 @@ namespace GarveRel.Beidou.Design.TabPages
             {
                 // Every copied object is cast to BeidouAdGroup, so the clipboard is expected to
                 // hold only ad groups here.
-                if (co.CopiedObjects.SEMObjects.Exists(x => (x as BeidouAdGroup).CampDevice == DeviceType.All))
+                if (clipboard.CopiedObjects.SEMObjects.Exists(x => (x as BeidouAdGroup).CampDevice == DeviceType.All))
                 {
                     ShowTip(BeidouMobileUtil.SwitchDeviceTipForCopy);
                 }
