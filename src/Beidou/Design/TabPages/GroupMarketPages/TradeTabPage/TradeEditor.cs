@@ -693,16 +693,16 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.TradeTabPage
             }
 
             List<TradeToCompare> sortedSubTrades = new List<TradeToCompare>();
-            TradeToCompare t2c;
+            TradeToCompare subTrade;
             foreach (var adgroupTrade in adgroup.AdgroupTrade)
             {
                 if (adgroupTrade.ParentCategoryID == parentTrade.TradeID
                     && adgroupTrade.LocalStatus != SEMObjectStatus.New)
                 {
-                    t2c = new TradeToCompare();
-                    t2c.tradeId = adgroupTrade.TradeID;
-                    t2c.tradeName = adgroupTrade.TradeName;
-                    sortedSubTrades.Add(t2c);
+                    subTrade = new TradeToCompare();
+                    subTrade.tradeId = adgroupTrade.TradeID;
+                    subTrade.tradeName = adgroupTrade.TradeName;
+                    sortedSubTrades.Add(subTrade);
                 }
             }
             sortedSubTrades.Sort();
