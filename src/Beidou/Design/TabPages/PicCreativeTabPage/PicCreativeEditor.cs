@@ -633,14 +633,14 @@ namespace GarveRel.Beidou.Design.TabPages.PicCreativeTabPage
           
             // Fits the image inside width×height while keeping its aspect ratio. For a 120×90 box,
             // a 200×100 image (ratio 2) gives 120×45 and a 100×200 image (ratio 0.5) gives 60×90.
-            double imgr = (double)img.Width / (double)img.Height;
-            if (imgr > 1)
+            double aspectRatio = (double)img.Width / (double)img.Height;
+            if (aspectRatio > 1)
             {
-                return img.GetThumbnailImage(width, (int)(height / imgr), null, IntPtr.Zero);
+                return img.GetThumbnailImage(width, (int)(height / aspectRatio), null, IntPtr.Zero);
             }
             else
             {
-                return img.GetThumbnailImage((int)(width * imgr), height, null, IntPtr.Zero);
+                return img.GetThumbnailImage((int)(width * aspectRatio), height, null, IntPtr.Zero);
             }
         }
 
