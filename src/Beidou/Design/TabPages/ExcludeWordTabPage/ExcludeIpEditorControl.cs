@@ -51,16 +51,16 @@ namespace GarveRel.Beidou.Design.TabPages.ExcludeWordTabPage
             // not treated as a user edit.
             ignoreEvent = true;
             var campaignName = string.Empty;
-            SelectedObject so = selectObject as SelectedObject;
-            var sem = so.ActiveObject as BeidouExcludeIp;
-            txtIpAddress.SetSource(so);
+            SelectedObject selected = selectObject as SelectedObject;
+            var sem = selected.ActiveObject as BeidouExcludeIp;
+            txtIpAddress.SetSource(selected);
 
-            var materialStatusText = BeidouObjectUtils.GetMatarilStatusText(so);
+            var materialStatusText = BeidouObjectUtils.GetMatarilStatusText(selected);
 
 
             // With several objects selected, the address box is always disabled. The lock check
             // only decides the remaining flags.
-            if (so.SEMObjects.Find(p => SEMObjectDesignUtils.IsLocked(p)) != null)
+            if (selected.SEMObjects.Find(p => SEMObjectDesignUtils.IsLocked(p)) != null)
             {
                 SetControlStatus(false, false, false);
 
@@ -80,11 +80,11 @@ namespace GarveRel.Beidou.Design.TabPages.ExcludeWordTabPage
         {
             ignoreEvent = true;
             var campaignName = string.Empty;
-            SelectedObject so = selectObject as SelectedObject;
-            var sem = so.ActiveObject as BeidouExcludeIp;
+            SelectedObject selected = selectObject as SelectedObject;
+            var sem = selected.ActiveObject as BeidouExcludeIp;
 
             
-            txtIpAddress.SetSource(so);
+            txtIpAddress.SetSource(selected);
             SetControlStatus(false, false, false);
 
             SetLabelStatus(false);
@@ -99,10 +99,10 @@ namespace GarveRel.Beidou.Design.TabPages.ExcludeWordTabPage
         protected override void SetSingleModeControlValue()
         {            
             ignoreEvent = true;
-            SelectedObject so = selectObject as SelectedObject;
-            BeidouExcludeIp sem = so.ActiveObject as BeidouExcludeIp;
+            SelectedObject selected = selectObject as SelectedObject;
+            BeidouExcludeIp sem = selected.ActiveObject as BeidouExcludeIp;
             
-            txtIpAddress.SetSource(so);
+            txtIpAddress.SetSource(selected);
 
             if (SEMObjectDesignUtils.IsLocked(sem))
             {
