@@ -188,30 +188,30 @@ namespace GarveRel.Beidou.Design
         /// <summary>
         /// 规则化标题和描述1,加入无logo的情况
         /// </summary>
-        /// <param name="tle"></param>
+        /// <param name="title"></param>
         /// <param name="des1"></param>
-        private void RegularTitleAndDes1(ref string tle, ref string des1)
+        private void RegularTitleAndDes1(ref string title, ref string des1)
         {
             // Not called within this class; RegularTitleAndDes is the width-based version that
             // TrimTitleAndDescriptions uses.
-            int len = 0;
+            int titleLen = 0;
             int des1Len = 0;
             if (string.IsNullOrEmpty(this.Icon))
             {
-                len = 20;
+                titleLen = 20;
                 des1Len = 24;
             }
             else
             {
-                len = 14;
+                titleLen = 14;
                 des1Len = 18;
             }
 
             // When the length exceeds the limit, the text is cut to the limit and "..." is
             // appended, so the result is longer than the limit.
-            if (BeidouSyntaxUtility.GetStringLen(tle) > len)
+            if (BeidouSyntaxUtility.GetStringLen(title) > titleLen)
             {
-                tle = BeidouSyntaxUtility.GetSuitSizeSubString(tle, len) + "...";
+                title = BeidouSyntaxUtility.GetSuitSizeSubString(title, titleLen) + "...";
             }
 
             if (BeidouSyntaxUtility.GetStringLen(des1) > des1Len)
@@ -223,28 +223,28 @@ namespace GarveRel.Beidou.Design
         /// <summary>
         /// 规则化标题和描述1
         /// </summary>
-        /// <param name="tle"></param>
+        /// <param name="title"></param>
         /// <param name="des1"></param>
-        private void RegularTitleAndDes(ref string tle, ref string des1)
+        private void RegularTitleAndDes(ref string title, ref string des1)
         {
-            int widthTotle = 0;
+            int widthTitle = 0;
             int widthDes1 = 0;
             // Without an icon there is more room: 270 pixels against 230 with an icon. Title and
             // description 1 share the same limit.
             if (string.IsNullOrEmpty(this.Icon))
             {
-                widthTotle = widthDes1 = 270;
+                widthTitle = widthDes1 = 270;
             }
             else
             {
-                widthTotle = widthDes1 = 230;
+                widthTitle = widthDes1 = 230;
             }
 
             // The title is measured in bold and description 1 in regular weight, matching how each
             // is rendered.
-            if (GetTextWidth(tle, true) > widthTotle)
+            if (GetTextWidth(title, true) > widthTitle)
             {
-                tle = GetTextPre(tle, widthTotle, true) + "...";
+                title = GetTextPre(title, widthTitle, true) + "...";
             }
             if (GetTextWidth(des1, false) > widthDes1)
             {
