@@ -737,9 +737,9 @@ namespace GarveRel.Beidou.Design
         #endregion
 
         #region 获取匹配方式列表框显示文本
-        public static string GetQTMatchModel(MatchingModel mm)
+        public static string GetQTMatchModel(MatchingModel matchModel)
         {
-            switch (mm)
+            switch (matchModel)
             {
                 case MatchingModel.None:
                     return null;
@@ -772,22 +772,22 @@ namespace GarveRel.Beidou.Design
         public static string GetQTMatchModel(SelectedObject sourceSEMObjects)
         {
             int index = 0;
-            MatchingModel tem = MatchingModel.Standard;
-            MatchingModel orig = MatchingModel.Standard;
+            MatchingModel sharedMatchModel = MatchingModel.Standard;
+            MatchingModel matchModel = MatchingModel.Standard;
 
             foreach (var item in sourceSEMObjects.SEMObjects)
             {
                 BeidouQTWord qtword = item as BeidouQTWord;
                 if (qtword != null)
                 {
-                    orig = qtword.MatchModel;
+                    matchModel = qtword.MatchModel;
                     if (index++ == 0)
                     {
-                        tem = orig;
+                        sharedMatchModel = matchModel;
                     }
                     else
                     {
-                        if (tem != orig)
+                        if (sharedMatchModel != matchModel)
                         {
                             return null;
                         }
@@ -796,7 +796,7 @@ namespace GarveRel.Beidou.Design
 
             }
 
-            return GetQTMatchModel(tem);
+            return GetQTMatchModel(sharedMatchModel);
         }
         #endregion
         
@@ -892,8 +892,8 @@ namespace GarveRel.Beidou.Design
         public static string GetDisplayType(SelectedObject sourceSEMObjects)
         {
             int index = 0;
-            AdgroupDisplayTypes tem = 0;
-            AdgroupDisplayTypes orig = 0;
+            AdgroupDisplayTypes sharedDisplayType = 0;
+            AdgroupDisplayTypes displayType = 0;
 
             foreach (var item in sourceSEMObjects.SEMObjects)
             {
@@ -902,14 +902,14 @@ namespace GarveRel.Beidou.Design
                 {
                     // Ad groups are compared by their full flag value; other selected types are
                     // skipped. With no ad groups selected the result is "无".
-                    orig = (item as BeidouAdGroup).DisplayType;
+                    displayType = (item as BeidouAdGroup).DisplayType;
                     if (index++ == 0)
                     {
-                        tem = orig;
+                        sharedDisplayType = displayType;
                     }
                     else
                     {
-                        if (tem != orig)
+                        if (sharedDisplayType != displayType)
                         {
                             return SR.Editor_MultiSelected_Value;
                         }
@@ -917,7 +917,7 @@ namespace GarveRel.Beidou.Design
                 }
             }
 
-            return GetDisplayType(tem);
+            return GetDisplayType(sharedDisplayType);
         }
         #endregion
 
@@ -1017,22 +1017,22 @@ namespace GarveRel.Beidou.Design
         public static string GetExcludeGenderTypeDisplayText(SelectedObject sourceSEMObjects)
         {
             int index = 0;
-            AdgroupExcludeGenderTypes tem = AdgroupExcludeGenderTypes.None;
-            AdgroupExcludeGenderTypes orig = AdgroupExcludeGenderTypes.None;
+            AdgroupExcludeGenderTypes sharedExcludeGender = AdgroupExcludeGenderTypes.None;
+            AdgroupExcludeGenderTypes excludeGender = AdgroupExcludeGenderTypes.None;
 
             foreach (var item in sourceSEMObjects.SEMObjects)
             {
                 BeidouAdGroup adgroup = item as BeidouAdGroup;
                 if (adgroup != null)
                 {
-                    orig = (item as BeidouAdGroup).ExcludeGenderType;
+                    excludeGender = (item as BeidouAdGroup).ExcludeGenderType;
                     if (index++ == 0)
                     {
-                        tem = orig;
+                        sharedExcludeGender = excludeGender;
                     }
                     else
                     {
-                        if (tem != orig)
+                        if (sharedExcludeGender != excludeGender)
                         {
                             // The mixed-value text is written out literally here, while other
                             // getters use SR resources or null.
@@ -1044,7 +1044,7 @@ namespace GarveRel.Beidou.Design
 
             // Calls the API formatting overload and not GetExcludeGenderTypeDisplayText, so the
             // wording differs from the single-value display.
-            return GetExcludeGenderType(tem);
+            return GetExcludeGenderType(sharedExcludeGender);
         }
         #endregion
 
@@ -1111,22 +1111,22 @@ namespace GarveRel.Beidou.Design
         public static string GetAliveDays(SelectedObject sourceSEMObjects)
         {
             int index = 0;
-            int? tem = null;
-            int? orig = null;
+            int? sharedAliveDays = null;
+            int? aliveDays = null;
 
             foreach (var item in sourceSEMObjects.SEMObjects)
             {
                 BeidouAdGroup adgroup = item as BeidouAdGroup;
                 if (adgroup != null)
                 {
-                    orig = adgroup.QTAliveDays;
+                    aliveDays = adgroup.QTAliveDays;
                     if (index++ == 0)
                     {
-                        tem = orig;
+                        sharedAliveDays = aliveDays;
                     }
                     else
                     {
-                        if (tem != orig)
+                        if (sharedAliveDays != aliveDays)
                         {
                             return null;
                         }
@@ -1136,27 +1136,27 @@ namespace GarveRel.Beidou.Design
 
             // A selection with no ad groups, or with all values null, gives an empty string; mixed
             // values give null.
-            return GetAliveDays(tem, string.Empty);
+            return GetAliveDays(sharedAliveDays, string.Empty);
         }
         public static string GetRangeType(SelectedObject sourceSEMObjects)
         {
             int index = 0;
-            AdgroupTargetRangeType tem = AdgroupTargetRangeType.All;
-            AdgroupTargetRangeType orig = AdgroupTargetRangeType.All;
+            AdgroupTargetRangeType sharedRangeType = AdgroupTargetRangeType.All;
+            AdgroupTargetRangeType rangeType = AdgroupTargetRangeType.All;
 
             foreach (var item in sourceSEMObjects.SEMObjects)
             {
                 BeidouAdGroup adgroup = item as BeidouAdGroup;
                 if (adgroup != null)
                 {
-                    orig = adgroup.TargetRangeType;
+                    rangeType = adgroup.TargetRangeType;
                     if (index++ == 0)
                     {
-                        tem = orig;
+                        sharedRangeType = rangeType;
                     }
                     else
                     {
-                        if (tem != orig)
+                        if (sharedRangeType != rangeType)
                         {
                             return null;
                         }
@@ -1164,7 +1164,7 @@ namespace GarveRel.Beidou.Design
                 }
             }
 
-            return GetRangeType(tem);
+            return GetRangeType(sharedRangeType);
         }
         #endregion
 
@@ -1346,22 +1346,22 @@ namespace GarveRel.Beidou.Design
         public static string GetTargetInfoType(SelectedObject sourceSEMObjects)
         {
             int index = 0;
-            AdgroupTargetInfoType tem = AdgroupTargetInfoType.None;
-            AdgroupTargetInfoType orig = AdgroupTargetInfoType.None;
+            AdgroupTargetInfoType sharedTargetType = AdgroupTargetInfoType.None;
+            AdgroupTargetInfoType targetType = AdgroupTargetInfoType.None;
 
             foreach (var item in sourceSEMObjects.SEMObjects)
             {
                 BeidouAdGroup adgroup = item as BeidouAdGroup;
                 if (adgroup != null)
                 {
-                    orig = adgroup.AdGroupTargetType;
+                    targetType = adgroup.AdGroupTargetType;
                     if (index++ == 0)
                     {
-                        tem = orig;
+                        sharedTargetType = targetType;
                     }
                     else
                     {
-                        if (tem != orig)
+                        if (sharedTargetType != targetType)
                         {
                             return SR.Beidou_MultiSelected_Value;
                         }
@@ -1369,7 +1369,7 @@ namespace GarveRel.Beidou.Design
                 }
             }
 
-            return GetTargetInfoType(tem);
+            return GetTargetInfoType(sharedTargetType);
         }
         #endregion
 
@@ -2309,15 +2309,15 @@ namespace GarveRel.Beidou.Design
 
             // A null first element throws on a later comparison; with one input, that value is
             // returned as it is.
-            string tem = inputs[0];
+            string first = inputs[0];
             for (int i = 1; i < inputs.Length; i++)
             {
-                if (!inputs[i].Equals(tem))
+                if (!inputs[i].Equals(first))
                 {
                     return SR.Editor_MultiSelected_Value;
                 }
             }
-            return tem;
+            return first;
         }
         #endregion
 
