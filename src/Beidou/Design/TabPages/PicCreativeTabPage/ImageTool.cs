@@ -40,7 +40,7 @@ namespace GarveRel.Beidou.Design.TabPages.PicCreativeTabPage
 
         #region 上传图片
 
-        static Func<string, string> GetFileNameWithoutExtension = (string xx) => { return Path.GetFileNameWithoutExtension(xx); };
+        static Func<string, string> GetFileNameWithoutExtension = (string path) => { return Path.GetFileNameWithoutExtension(path); };
 
         //flashAd or imgAd
         public static bool UploadImage(BeidouCreative item, out string localFileName)
