@@ -176,23 +176,23 @@ namespace GarveRel.Beidou.Design.EditTool.KR {
         public BeidouFCBase[] LoadDataAsync() {
             BeidouFCBase[] camps = null;
             string err = "";
-            WaitingForm wf = new WaitingForm();
+            WaitingForm waitingForm = new WaitingForm();
             ThreadPool.QueueUserWorkItem((obj) => {
                 camps = BeidouVTRTManager.Manager.GetOnlineFCCamps(_account, _user, out err);
                 // The worker waits until the dialog is visible before closing it. Without this, a
                 // fetch that finishes before ShowDialog opens the form would close nothing, and
                 // the modal dialog would never return.
-                while (!wf.Visible) {
+                while (!waitingForm.Visible) {
                     System.Threading.Thread.Sleep(100);
                 }
-                if (wf.Visible) {
+                if (waitingForm.Visible) {
                     this.Invoke(new MethodInvoker(() => {
-                        wf.Close();
+                        waitingForm.Close();
                     }));
                 }
             });
-            wf.ShowDialog();
-            while (wf.Visible) {
+            waitingForm.ShowDialog();
+            while (waitingForm.Visible) {
                 System.Threading.Thread.Sleep(100);
             }
             // Errors whose text contains BeidouVTRTManager.CancelMsg are not shown, so cancelling
