@@ -18,7 +18,7 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
     public class CopyToolWordAdGridView : CopyToolGridViewBase
     {
         private IContainer components;
-        private DetailPopup ipu = new DetailPopup();
+        private DetailPopup detailPopup = new DetailPopup();
 
         public CopyToolWordAdGridView()
         {
@@ -28,8 +28,8 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
         private void InitControl()
         {
             // With AutoClose off, the popup stays open until CellMouseLeave closes it.
-            ipu.AutoClose = false;
-            ipu.FocusOnOpen = false;
+            detailPopup.AutoClose = false;
+            detailPopup.FocusOnOpen = false;
 
             SetTitle("请确认要复制的创意");
             GridView.CellMouseEnter += new DataGridViewCellEventHandler(GridView_CellMouseEnter);
@@ -133,9 +133,9 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
             // Index 1 is the detail column; a RowIndex of -1 is the header row.
             if (e.ColumnIndex == 1 && e.RowIndex >= 0)
             {
-                if (ipu.Visible)
+                if (detailPopup.Visible)
                 {
-                    ipu.Close();
+                    detailPopup.Close();
                 }
             }
         }
@@ -152,9 +152,9 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
                 // This is null if the row's title cell has not been filled yet.
                 BeidouWordCreative wordAd = GridView.Rows[e.RowIndex].Tag as BeidouWordCreative;
                 // Skips re-showing while the popup is already open.
-                if (!ipu.Visible)
+                if (!detailPopup.Visible)
                 {
-                    ipu.Show(sender as Control, loc, wordAd);
+                    detailPopup.Show(sender as Control, loc, wordAd);
                 }
             }
         }
