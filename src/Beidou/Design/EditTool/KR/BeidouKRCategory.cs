@@ -17,7 +17,7 @@ namespace GarveRel.Beidou.Design.EditTool.KR
         private Image GoldRush = Resources.GoldRush;
         private Image GoldRush_Disable = Resources.GoldRush_Gray;
 
-        private ToolTip tt = new ToolTip();
+        private ToolTip toolTip = new ToolTip();
         private int category = -1;
 
         private KRCategory currentCate = KRCategory.All;
@@ -45,7 +45,7 @@ namespace GarveRel.Beidou.Design.EditTool.KR
             lblGoldRush.Click += new EventHandler(lblGoldRush_Click);
             lblOthers.Click += new EventHandler(lblOthers_Click);
             lblAll.Click += new EventHandler(lblAll_Click);
-            tt.SetToolTip(picBoxGoldRush, "具有一定展现量、竞争尚不激烈、物美价廉的词");
+            toolTip.SetToolTip(picBoxGoldRush, "具有一定展现量、竞争尚不激烈、物美价廉的词");
         }
         #endregion
 
