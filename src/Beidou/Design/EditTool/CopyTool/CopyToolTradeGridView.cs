@@ -123,30 +123,30 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
             // Each sub-trade is filed under its parent's key even when the parent ID was not
             // passed in. The parent row is then shown above it, and dataCollection keeps each
             // top-level trade directly followed by its own sub-trades.
-            Dictionary<long, List<long>> dic = new Dictionary<long, List<long>>();
-            foreach (BeidouStaticTrade tmp in BeidouTradeEngine.Instance.StaticTradeList)
+            Dictionary<long, List<long>> subTradeIdsByParent = new Dictionary<long, List<long>>();
+            foreach (BeidouStaticTrade staticTrade in BeidouTradeEngine.Instance.StaticTradeList)
             {
-                if (tradeIDs.Contains(tmp.ID))
+                if (tradeIDs.Contains(staticTrade.ID))
                 {
-                    if (tmp.ParentID == null && !dic.ContainsKey(tmp.ID))
+                    if (staticTrade.ParentID == null && !subTradeIdsByParent.ContainsKey(staticTrade.ID))
                     {
-                        dic.Add(tmp.ID, new List<long>());
+                        subTradeIdsByParent.Add(staticTrade.ID, new List<long>());
                     }
-                    else if (tmp.ParentID != null)
+                    else if (staticTrade.ParentID != null)
                     {
-                        if (!dic.ContainsKey((long)tmp.ParentID))
+                        if (!subTradeIdsByParent.ContainsKey((long)staticTrade.ParentID))
                         {
-                            dic.Add((long)tmp.ParentID, new List<long>());
+                            subTradeIdsByParent.Add((long)staticTrade.ParentID, new List<long>());
                         }
-                        dic[(long)tmp.ParentID].Add(tmp.ID);
+                        subTradeIdsByParent[(long)staticTrade.ParentID].Add(staticTrade.ID);
                     }
                 }
             }
 
-            foreach (KeyValuePair<long, List<long>> tmp in dic)
+            foreach (KeyValuePair<long, List<long>> parentEntry in subTradeIdsByParent)
             {
-                dataCollection.Add(BeidouTradeEngine.Instance.StaticTradeDict[tmp.Key]);
-                foreach (long id in tmp.Value)
+                dataCollection.Add(BeidouTradeEngine.Instance.StaticTradeDict[parentEntry.Key]);
+                foreach (long id in parentEntry.Value)
                 {
                     dataCollection.Add(BeidouTradeEngine.Instance.StaticTradeDict[id]);
                 }
@@ -267,9 +267,9 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
             }
 
             List<long> groupTrades = new List<long>();
-            foreach (var tmp in parents)
+            foreach (var remainingGroup in parents)
             {
-                groupTrades.AddRange(((BeidouAdGroup)tmp).AdgroupTrade.Where(x => x.LocalStatus != SEMObjectStatus.New).Select(x => x.TradeID).ToList());
+                groupTrades.AddRange(((BeidouAdGroup)remainingGroup).AdgroupTrade.Where(x => x.LocalStatus != SEMObjectStatus.New).Select(x => x.TradeID).ToList());
             }
             foreach (long id in tradeIDs.Distinct())
             {
