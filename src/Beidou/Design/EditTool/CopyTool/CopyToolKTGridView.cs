@@ -55,8 +55,8 @@ namespace GarveRel.Beidou.Design.EditTool.CopyTool
                         e.Value = data.Name;
                         // The row Tag is set only when the Word cell is requested, so a row whose
                         // Word cell was never filled keeps a null Tag.
-                        DataGridViewRow gurRow = GridView.Rows[e.RowIndex];
-                        gurRow.Tag = data;
+                        DataGridViewRow row = GridView.Rows[e.RowIndex];
+                        row.Tag = data;
                         break;
                 }
             }
