@@ -73,13 +73,13 @@ namespace GarveRel.Beidou.Design
         /// <param name="linkUrl"></param>
         /// <param name="mobileDisplayUrl"></param>
         /// <param name="mobileLinkUrl"></param>
-        /// <param name="dtype"></param>
-        public void SetNormalAdValue(string iconUri, string title, string des1, string des2, string displayUrl, string linkUrl, string mobileDisplayUrl, string mobileLinkUrl, DeviceType dtype)
+        /// <param name="deviceType"></param>
+        public void SetNormalAdValue(string iconUri, string title, string des1, string des2, string displayUrl, string linkUrl, string mobileDisplayUrl, string mobileLinkUrl, DeviceType deviceType)
         {
             SetAdValue(iconUri, title, des1, des2, displayUrl, linkUrl);
 
             SetMobileUrl(mobileDisplayUrl, mobileLinkUrl);
-            SetDevice(dtype);
+            SetDevice(deviceType);
         }
         private void SetMobileUrl(string mobileDisplayUrl, string mobileLinkUrl)
         {
@@ -87,9 +87,9 @@ namespace GarveRel.Beidou.Design
             MobileLinkUrl = mobileLinkUrl;
         }
 
-        private void SetDevice(DeviceType dtype)
+        private void SetDevice(DeviceType deviceType)
         {
-            Device = dtype;
+            Device = deviceType;
         }
         /// <summary>
         /// 传参数为空

@@ -101,9 +101,9 @@ namespace GarveRel.Beidou.Design
         /// <param name="linkUrl"></param>
         /// <param name="mobileDisplayUrl"></param>
         /// <param name="mobileLinkUrl"></param>
-        public void SetNormalAdValue(string iconUri, string title, string des1, string des2, string displayUrl, string linkUrl, string mobileDisplayUrl, string mobileLinkUrl, DeviceType dtype)
+        public void SetNormalAdValue(string iconUri, string title, string des1, string des2, string displayUrl, string linkUrl, string mobileDisplayUrl, string mobileLinkUrl, DeviceType deviceType)
         {
-            this._previewFormat.SetNormalAdValue(iconUri, title, des1, des2, displayUrl, linkUrl, mobileDisplayUrl, mobileLinkUrl, dtype);
+            this._previewFormat.SetNormalAdValue(iconUri, title, des1, des2, displayUrl, linkUrl, mobileDisplayUrl, mobileLinkUrl, deviceType);
         }
     }
 }
