@@ -663,12 +663,12 @@ namespace GarveRel.Beidou.Design.TabPages.PicCreativeTabPage
     {
         #region --对象
 
-        public ThreadObject(BeidouCreative ad, int rindex, string imguri, string ftail)
+        public ThreadObject(BeidouCreative ad, int rowIndex, string imgUri, string fileTail)
         {
             BeidouAd = ad;
-            RowIndex = rindex;
-            ImgURI = imguri;
-            FileTail = ftail;
+            RowIndex = rowIndex;
+            ImgURI = imgUri;
+            FileTail = fileTail;
         }
 
         /// <summary>
