@@ -110,13 +110,13 @@ namespace GarveRel.Beidou.Design.EditTool.KR
         /// </summary>
         private void InitToolTip()
         {
-            ToolTip tp = new ToolTip();
-            tp.AutoPopDelay = 5000;
-            tp.InitialDelay = 500;
-            tp.ReshowDelay = 500;
-            tp.ShowAlways = true;
-            tp.SetToolTip(this.pictureBoxExport, "导出已选择的关键词");
-            tp.SetToolTip(this.pictureBoxDelete, "删除选中的关键词");
+            ToolTip toolTip = new ToolTip();
+            toolTip.AutoPopDelay = 5000;
+            toolTip.InitialDelay = 500;
+            toolTip.ReshowDelay = 500;
+            toolTip.ShowAlways = true;
+            toolTip.SetToolTip(this.pictureBoxExport, "导出已选择的关键词");
+            toolTip.SetToolTip(this.pictureBoxDelete, "删除选中的关键词");
         }
         /// <summary>
         /// 搜索框内容改变时的回调，判断是否显示清空搜索
