@@ -209,15 +209,15 @@ namespace GarveRel.Beidou.Design.TabPages.InterestTabPages
 
         #region 获得子兴趣点
 
-        private string GetSubInterestsStr(BeidouInterest intrst)
+        private string GetSubInterestsStr(BeidouInterest interest)
         {
             // A missing entry gives a null string, which clears the label.
-            if (intrst == null)
+            if (interest == null)
             {
                 return null;
             }
             string subInterestNames = null;
-            BeidouAdGroup adgroup = intrst.Parent is BeidouAdGroup ? intrst.Parent as BeidouAdGroup : null;
+            BeidouAdGroup adgroup = interest.Parent is BeidouAdGroup ? interest.Parent as BeidouAdGroup : null;
             bool isFirst = true;
             if (adgroup != null)
             {
@@ -226,7 +226,7 @@ namespace GarveRel.Beidou.Design.TabPages.InterestTabPages
                 // & not deleted)", so a null InterestID never matches its null-parented entries.
                 // Names join in collection order: children "A" and "B" give "A,B". No matching
                 // child leaves the result null, which blanks the label.
-                foreach (BeidouInterest item in adgroup.AdgroupInterest.Where(j => j.ParentInterestID == intrst.InterestID
+                foreach (BeidouInterest item in adgroup.AdgroupInterest.Where(j => j.ParentInterestID == interest.InterestID
                     && j.ParentInterestID != null & j.LocalStatus != SEMObjectStatus.Deleted))
                 {
                     if (isFirst)

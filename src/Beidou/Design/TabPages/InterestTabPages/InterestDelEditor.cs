@@ -285,47 +285,47 @@ namespace GarveRel.Beidou.Design.TabPages.InterestTabPages
             
         }
 
-        private string GetSubInterestsStr(BeidouExcludeInterest intrst)
+        private string GetSubInterestsStr(BeidouExcludeInterest interest)
         {
-            if (intrst == null)
+            if (interest == null)
             {
                 return null;
             }
             //获取此兴趣点下的所有子兴趣点
-            string loc = null;
+            string subInterestNames = null;
             // A parent of any other type yields no ad group, so no sub-interests are listed for
             // it.
-            SEMObjectBase tmp = intrst.Parent is BeidouAdGroup ? intrst.Parent : null;
+            SEMObjectBase parent = interest.Parent is BeidouAdGroup ? interest.Parent : null;
 
-            BeidouAdGroup grp = tmp is BeidouAdGroup ? (BeidouAdGroup)tmp : null;
+            BeidouAdGroup adgroup = parent is BeidouAdGroup ? (BeidouAdGroup)parent : null;
 
             bool first = true;
 
-            if (grp != null)
+            if (adgroup != null)
             {
                 // Only rows of the same ad group whose ParentInterestID equals this interest's
                 // InterestID are listed, and rows in ForClient status are left out. A top-level
                 // interest with a null InterestID would match rows with a null parent, so the
                 // explicit null check keeps those out.
-                foreach (var subintrst in grp.AdgroupExcludeInterest.Where(i => i.ParentInterestID == intrst.InterestID && i.ParentInterestID != null && i.LocalStatus != SEMObjectStatus.Deleted))
+                foreach (var subInterest in adgroup.AdgroupExcludeInterest.Where(i => i.ParentInterestID == interest.InterestID && i.ParentInterestID != null && i.LocalStatus != SEMObjectStatus.Deleted))
                 {
                     // Names are joined with commas and no trailing separator, e.g. three matches
                     // "A", "B", "C" give "A,B,C".
                     if (first)
                     {
-                        loc = subintrst.Name;
+                        subInterestNames = subInterest.Name;
                         first = false;
                     }
                     else
                     {
-                        loc += "," + subintrst.Name;
+                        subInterestNames += "," + subInterest.Name;
                     }
 
                 }
             }
             // Null, not an empty string, when the interest is null, has no BeidouAdGroup parent,
             // or has no matching sub-interests. The label then shows nothing.
-            return loc;
+            return subInterestNames;
         }
 
 
