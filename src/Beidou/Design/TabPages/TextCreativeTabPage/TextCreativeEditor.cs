@@ -335,10 +335,10 @@ namespace GarveRel.Beidou.Design.TabPages.TextCreativeTabPage
             txtMShowUrl.SetSource(selObject);
             txtMLinkUrl.SetSource(selObject);
 
-            string tmp = BeidouObjectUtils.GetMatarilStatusText(selObject);
-            this.lblCreativeStatusValue.Text = String.IsNullOrEmpty(tmp) ? SR.Editor_MultiSelected_Value : tmp;
-            tmp = BeidouObjectUtils.GetPaused(selObject);
-            cbPaused.Text = String.IsNullOrEmpty(tmp) ? null : tmp;
+            string displayText = BeidouObjectUtils.GetMatarilStatusText(selObject);
+            this.lblCreativeStatusValue.Text = String.IsNullOrEmpty(displayText) ? SR.Editor_MultiSelected_Value : displayText;
+            displayText = BeidouObjectUtils.GetPaused(selObject);
+            cbPaused.Text = String.IsNullOrEmpty(displayText) ? null : displayText;
             ignoreEvent = false;
             updateCbPauseText();
             this.UpdateUploadIconText();
@@ -389,10 +389,10 @@ namespace GarveRel.Beidou.Design.TabPages.TextCreativeTabPage
             txtMShowUrl.SetSource(selObject);
             txtMLinkUrl.SetSource(selObject);
 
-            string tmp = BeidouObjectUtils.GetMatarilStatusText(selObject);
-            this.lblCreativeStatusValue.Text = String.IsNullOrEmpty(tmp) ? SR.Editor_MultiSelected_Value : tmp;
-            tmp = BeidouObjectUtils.GetPaused(selObject);
-            cbPaused.Text = String.IsNullOrEmpty(tmp) ? null : tmp;
+            string displayText = BeidouObjectUtils.GetMatarilStatusText(selObject);
+            this.lblCreativeStatusValue.Text = String.IsNullOrEmpty(displayText) ? SR.Editor_MultiSelected_Value : displayText;
+            displayText = BeidouObjectUtils.GetPaused(selObject);
+            cbPaused.Text = String.IsNullOrEmpty(displayText) ? null : displayText;
             ignoreEvent = false;
             updateCbPauseText();
             this.UpdateUploadIconText();
