@@ -53,12 +53,12 @@ namespace GarveRel.Beidou.Design.TabPages.InterestTabPages
             SelectedObject sourceSEMObjs = this.selectObject as SelectedObject;
             // Assumes the active object is a BeidouInterest; any other type yields null and the
             // next line throws.
-            BeidouInterest intrst = sourceSEMObjs.ActiveObject as BeidouInterest;
+            BeidouInterest interest = sourceSEMObjs.ActiveObject as BeidouInterest;
 
-            lblParentInterestValue.Text = intrst.Name;
-            lblInterestValue.Text = GetSubInterestsStr(intrst);
+            lblParentInterestValue.Text = interest.Name;
+            lblInterestValue.Text = GetSubInterestsStr(interest);
 
-            if (SEMObjectDesignUtils.IsLocked(intrst))
+            if (SEMObjectDesignUtils.IsLocked(interest))
             {
                 this.SetControlStatus(false, false);
                 SetLinkButtonStatus(false);
@@ -67,7 +67,7 @@ namespace GarveRel.Beidou.Design.TabPages.InterestTabPages
             {
                 // An unlocked entry is editable, but its name stays read-only unless the entry is
                 // still a local insert.
-                this.SetControlStatus(true, intrst.LocalStatus != SEMObjectStatus.New);
+                this.SetControlStatus(true, interest.LocalStatus != SEMObjectStatus.New);
                 SetLinkButtonStatus(true);
             }
 
@@ -75,9 +75,9 @@ namespace GarveRel.Beidou.Design.TabPages.InterestTabPages
 
             // The parent is refreshed only for entries under an ad group; otherwise the previous
             // value is kept.
-            if(intrst.Parent is BeidouAdGroup)
+            if(interest.Parent is BeidouAdGroup)
             {
-                parent = intrst.Parent as BeidouAdGroup;
+                parent = interest.Parent as BeidouAdGroup;
             }
         }
 
@@ -85,7 +85,7 @@ namespace GarveRel.Beidou.Design.TabPages.InterestTabPages
         {
             this.ignoreEvent = true;
             SelectedObject sourceSEMObjs = this.selectObject as SelectedObject;
-            BeidouInterest intrst = sourceSEMObjs.ActiveObject as BeidouInterest;
+            BeidouInterest interest = sourceSEMObjs.ActiveObject as BeidouInterest;
 
             lblParentInterestValue.Text = SR.Beidou_MultiSelected_Value;
             lblInterestValue.Text = SR.Beidou_MultiSelected_Value;
@@ -126,7 +126,7 @@ namespace GarveRel.Beidou.Design.TabPages.InterestTabPages
         {
             this.ignoreEvent = true;
             SelectedObject sourceSEMObjs = this.selectObject as SelectedObject;
-            BeidouInterest intrst = sourceSEMObjs.ActiveObject as BeidouInterest;
+            BeidouInterest interest = sourceSEMObjs.ActiveObject as BeidouInterest;
 
             lblParentInterestValue.Text = SR.Beidou_MultiSelected_Value;
             lblInterestValue.Text = SR.Beidou_MultiSelected_Value;
