@@ -41,11 +41,11 @@ namespace GarveRel.Beidou.Design.EditTool.InterestEditor
 
         private void OnMyPaint(object sender, PaintEventArgs e)
         {
-            Rectangle rec = this.Bounds;
-            Pen p = new Pen(UIHelper.borderColor);
+            Rectangle bounds = this.Bounds;
+            Pen pen = new Pen(UIHelper.borderColor);
             // Width and height minus 1 keep the right and bottom border edges inside the client
             // area.
-            e.Graphics.DrawRectangle(p, 0, 0, rec.Width - 1, rec.Height - 1);
+            e.Graphics.DrawRectangle(pen, 0, 0, bounds.Width - 1, bounds.Height - 1);
 
         }
 
