@@ -353,9 +353,9 @@ namespace GarveRel.Beidou.Design.EditTool.InterestEditor
                     else
                     {
                         List<long> restList = restOf.Select(j => j.InterestID).ToList();
-                        foreach (var sl in selList)
+                        foreach (var child in selList)
                         {
-                            if (!restList.Contains(sl.InterestID))
+                            if (!restList.Contains(child.InterestID))
                             {
                                 toBeUpdate.Add(add);
                                 break;
@@ -440,9 +440,9 @@ namespace GarveRel.Beidou.Design.EditTool.InterestEditor
                     else
                     {
                         List<long> restList = restOf.Select(j => j.InterestID).ToList();
-                        foreach (var sl in selList)
+                        foreach (var child in selList)
                         {
-                            if (!restList.Contains(sl.InterestID))
+                            if (!restList.Contains(child.InterestID))
                             {
                                 toBeUpdate.Add(add);
                                 break;
