@@ -297,8 +297,8 @@ namespace GarveRel.Beidou.Design.EditTool.InterestEditor
             // 右列表删除事件
             selectBeidouInterestDisplay.OnDeleteInterest = DeleteFromRight;
             excludeBeidouInterestDisplay.OnDeleteInterest = DeleteFromRight;
-            selectBeidouInterestDisplay.OnDeleteInterestGroup = DelteGroupFromRight;
-            excludeBeidouInterestDisplay.OnDeleteInterestGroup = DelteGroupFromRight;
+            selectBeidouInterestDisplay.OnDeleteInterestGroup = DeleteGroupFromRight;
+            excludeBeidouInterestDisplay.OnDeleteInterestGroup = DeleteGroupFromRight;
         }
 
         /// <summary>
@@ -454,9 +454,9 @@ namespace GarveRel.Beidou.Design.EditTool.InterestEditor
             }
         }
         #region event
-        private void DelteGroupFromRight(string s)
+        private void DeleteGroupFromRight(string name)
         {
-            beidouInterestSelector.DeleteGroupFromRight(s);
+            beidouInterestSelector.DeleteGroupFromRight(name);
         }
 
         /// <summary>
