@@ -214,7 +214,7 @@ namespace GarveRel.Beidou.Design
         /// the property grid shows a blank for a mixed selection. The text comes from the type of
         /// the active object, on the assumption that all selected objects share that type.
         /// </summary>
-        public static string GetMatarilStatusText(SelectedObject sourceSEMObjects)
+        public static string GetMaterialStatusText(SelectedObject sourceSEMObjects)
         {
             int index = 0;
             int sharedStatus = -1;
@@ -1567,7 +1567,7 @@ namespace GarveRel.Beidou.Design
         /// <param name="value">输入的字符串</param>
         /// <param name="actualValue">返回的转换的值</param>
         /// <returns>true-可以转换 false-不可以转换</returns> 
-        public static bool TryGetBugetValue(string value, out object actualValue)
+        public static bool TryGetBudgetValue(string value, out object actualValue)
         {
             actualValue = null;
 
@@ -1620,7 +1620,7 @@ namespace GarveRel.Beidou.Design
             decimal price;
             if (decimal.TryParse(value, out price))
             {
-                // Same parsing as TryGetBugetValue but keeps the two decimals: "12.345" gives
+                // Same parsing as TryGetBudgetValue but keeps the two decimals: "12.345" gives
                 // 12.35. Zero and empty both return true with a null value; only unparsable text
                 // or values above Max_Double return false.
                 double result = (double)Math.Round(price, 2, MidpointRounding.AwayFromZero);

@@ -328,8 +328,8 @@ namespace GarveRel.Beidou.Design.TabPages
                 }
                 else
                 {
-                    string matarilStatusText = BeidouObjectUtils.GetMatarilStatusText(selObj);
-                    this.lblAdgroupStatusValue.Text = this.getGroupStatusText(string.IsNullOrEmpty(matarilStatusText) ? SR.Editor_MultiSelected_Value : matarilStatusText);
+                    string materialStatusText = BeidouObjectUtils.GetMaterialStatusText(selObj);
+                    this.lblAdgroupStatusValue.Text = this.getGroupStatusText(string.IsNullOrEmpty(materialStatusText) ? SR.Editor_MultiSelected_Value : materialStatusText);
                 }
 
                 this.cbPaused.Enabled = true;
@@ -592,8 +592,8 @@ namespace GarveRel.Beidou.Design.TabPages
             // they act on one group only.
             this.lblSitesValue.Visible = false;
             this.pictureBoxBehavior.Visible = false;
-            string matarilStatusText = BeidouObjectUtils.GetMatarilStatusText(selObj);
-            this.lblAdgroupStatusValue.Text = this.getGroupStatusText(string.IsNullOrEmpty(matarilStatusText) ? SR.Editor_MultiSelected_Value : matarilStatusText);
+            string materialStatusText = BeidouObjectUtils.GetMaterialStatusText(selObj);
+            this.lblAdgroupStatusValue.Text = this.getGroupStatusText(string.IsNullOrEmpty(materialStatusText) ? SR.Editor_MultiSelected_Value : materialStatusText);
 
             if (selObj.SEMObjects.Count > 1)
             {

@@ -142,7 +142,7 @@ namespace GarveRel.Beidou.Design.TabPages.CampaignTabPage
                 var selected = this.selectObject as SelectedObject;
                 if (selected.SelectMode == SourceMode.Multi || selected.SelectMode == SourceMode.All)
                 {
-                    var text = BeidouObjectUtils.GetMatarilStatusText(selected);
+                    var text = BeidouObjectUtils.GetMaterialStatusText(selected);
                     // An empty result means the selected campaigns have different statuses.
                     this.labStatusValue.Text = string.IsNullOrEmpty(text) ? SR.Editor_MultiSelected_Value : text;
                 }
@@ -407,7 +407,7 @@ namespace GarveRel.Beidou.Design.TabPages.CampaignTabPage
                 this.txtBudget.ForeColor = Color.Gray;
  
             }
-            display = BeidouObjectUtils.GetMatarilStatusText(selected);
+            display = BeidouObjectUtils.GetMaterialStatusText(selected);
             this.labStatusValue.Text = string.IsNullOrEmpty(display) ? SR.Editor_MultiSelected_Value : display;
             display = BeidouObjectUtils.GetPaused(selected);
             this.cbPaused.Text = string.IsNullOrEmpty(display) ? null : display;

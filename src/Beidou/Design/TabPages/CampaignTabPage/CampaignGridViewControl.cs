@@ -683,7 +683,7 @@ namespace GarveRel.Beidou.Design.TabPages.CampaignTabPage
 
                 case BeidouCampaignProperty.Budget:
                 {
-                    if (!BeidouObjectUtils.TryGetBugetValue(cellValue, out propertyValue))
+                    if (!BeidouObjectUtils.TryGetBudgetValue(cellValue, out propertyValue))
                     {
                         base.ShowError(SR.Validation_Currency(SR.Campaign_Column_DailyBudget, cellValue));
                         return false;

@@ -55,7 +55,7 @@ namespace GarveRel.Beidou.Design.TabPages.ExcludeWordTabPage
             var sem = selected.ActiveObject as BeidouExcludeIp;
             txtIpAddress.SetSource(selected);
 
-            var materialStatusText = BeidouObjectUtils.GetMatarilStatusText(selected);
+            var materialStatusText = BeidouObjectUtils.GetMaterialStatusText(selected);
 
 
             // With several objects selected, the address box is always disabled. The lock check

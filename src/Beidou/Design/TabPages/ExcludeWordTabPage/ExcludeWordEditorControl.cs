@@ -57,7 +57,7 @@ namespace GarveRel.Beidou.Design.TabPages.ExcludeWordTabPage
 
             txtQTWordName.SetSource(sourceSEMObject);
 
-            string statusText = BeidouObjectUtils.GetMatarilStatusText(sourceSEMObject);
+            string statusText = BeidouObjectUtils.GetMaterialStatusText(sourceSEMObject);
 
             //有锁定
             if (sourceSEMObject.SEMObjects.Find(SEMObjectDesignUtils.IsLocked) != null)

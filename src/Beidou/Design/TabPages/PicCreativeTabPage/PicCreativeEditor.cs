@@ -290,7 +290,7 @@ namespace GarveRel.Beidou.Design.TabPages.PicCreativeTabPage
             this.txtMShowUrl.SetSource(selectInfo);
             this.txtMLinkUrl.SetSource(selectInfo);
 
-            var statusText = BeidouObjectUtils.GetMatarilStatusText(selectInfo);
+            var statusText = BeidouObjectUtils.GetMaterialStatusText(selectInfo);
             this.lblCreativeStatusValue.Text = string.IsNullOrEmpty(statusText) ? SR.Beidou_MultiSelected_Value : statusText;
 
             statusText = BeidouObjectUtils.GetPaused(selectInfo);
@@ -361,7 +361,7 @@ namespace GarveRel.Beidou.Design.TabPages.PicCreativeTabPage
             this.txtMShowUrl.SetSource(selectInfo);
             this.txtMLinkUrl.SetSource(selectInfo);
 
-            var statusText = BeidouObjectUtils.GetMatarilStatusText(selectInfo);
+            var statusText = BeidouObjectUtils.GetMaterialStatusText(selectInfo);
             this.lblCreativeStatusValue.Text = string.IsNullOrEmpty(statusText) ? SR.Beidou_MultiSelected_Value : statusText;
 
             statusText = BeidouObjectUtils.GetPaused(selectInfo);

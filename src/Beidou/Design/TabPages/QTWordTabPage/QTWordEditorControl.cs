@@ -67,7 +67,7 @@ namespace GarveRel.Beidou.Design.TabPages.QTWordTabPage
             BeidouQTWord qtWord = singleSelected.ActiveObject as BeidouQTWord;
             txtQTWordName.SetSource(singleSelected);
 
-            statusText = BeidouObjectUtils.GetMatarilStatusText(singleSelected);
+            statusText = BeidouObjectUtils.GetMaterialStatusText(singleSelected);
             // Falls back to the multi-selected placeholder when the selection yields no single
             // common status text.
             this.lblStatus.Text = string.IsNullOrEmpty(statusText) ? SR.Editor_MultiSelected_Value : statusText;

@@ -335,7 +335,7 @@ namespace GarveRel.Beidou.Design.TabPages.TextCreativeTabPage
             txtMShowUrl.SetSource(selObject);
             txtMLinkUrl.SetSource(selObject);
 
-            string displayText = BeidouObjectUtils.GetMatarilStatusText(selObject);
+            string displayText = BeidouObjectUtils.GetMaterialStatusText(selObject);
             this.lblCreativeStatusValue.Text = String.IsNullOrEmpty(displayText) ? SR.Editor_MultiSelected_Value : displayText;
             displayText = BeidouObjectUtils.GetPaused(selObject);
             cbPaused.Text = String.IsNullOrEmpty(displayText) ? null : displayText;
@@ -389,7 +389,7 @@ namespace GarveRel.Beidou.Design.TabPages.TextCreativeTabPage
             txtMShowUrl.SetSource(selObject);
             txtMLinkUrl.SetSource(selObject);
 
-            string displayText = BeidouObjectUtils.GetMatarilStatusText(selObject);
+            string displayText = BeidouObjectUtils.GetMaterialStatusText(selObject);
             this.lblCreativeStatusValue.Text = String.IsNullOrEmpty(displayText) ? SR.Editor_MultiSelected_Value : displayText;
             displayText = BeidouObjectUtils.GetPaused(selObject);
             cbPaused.Text = String.IsNullOrEmpty(displayText) ? null : displayText;
