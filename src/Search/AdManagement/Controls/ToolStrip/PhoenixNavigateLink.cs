@@ -29,11 +29,11 @@ namespace GarveRel.Search.AdManagement.Controls.ToolStrip
 
         private SEMObjectBase level1Obj;
 
-        private bool flag1 = false;
+        private bool linklbl1Trimmed = false;
 
-        private bool flag2 = false;
+        private bool lblNavi2Trimmed = false;
 
-        private bool flag3 = false;
+        private bool lblNavi1Trimmed = false;
 
         private System.ComponentModel.IContainer components = null;
 
@@ -82,14 +82,14 @@ namespace GarveRel.Search.AdManagement.Controls.ToolStrip
             {
                 // The flag marks that trimming happened, so text that fit from the start is left
                 // untouched.
-                this.flag1 = true;
+                this.linklbl1Trimmed = true;
                 this.linklbl1.Text = this.linklbl1.Text.Substring(0, this.linklbl1.Text.Length - 1);
             }
             else
             {
-                if (this.flag1)
+                if (this.linklbl1Trimmed)
                 {
-                    this.flag1 = false;
+                    this.linklbl1Trimmed = false;
                     this.linklbl1.Text = this.linklbl1.Text.Substring(0, this.linklbl1.Text.Length - 3) + "...";
                 }
             }
@@ -100,20 +100,20 @@ namespace GarveRel.Search.AdManagement.Controls.ToolStrip
 
         /// <summary>
         /// Same trim-and-ellipsis loop as linklbl1_Resize, applied to the ad group name label and
-        /// tracked by flag2.
+        /// tracked by lblNavi2Trimmed.
         /// </summary>
         private void lblNavi2_Resize(object sender, EventArgs e)
         {
             if (this.lblNavi2.Width > 180)
             {
-                this.flag2 = true;
+                this.lblNavi2Trimmed = true;
                 this.lblNavi2.Text = this.lblNavi2.Text.Substring(0, this.lblNavi2.Text.Length - 1);
             }
             else
             {
-                if (this.flag2)
+                if (this.lblNavi2Trimmed)
                 {
-                    this.flag2 = false;
+                    this.lblNavi2Trimmed = false;
                     this.lblNavi2.Text = this.lblNavi2.Text.Substring(0, this.lblNavi2.Text.Length - 3) + "...";
                 }
             }
@@ -123,21 +123,21 @@ namespace GarveRel.Search.AdManagement.Controls.ToolStrip
 
 
         /// <summary>
-        /// Same trim-and-ellipsis loop, applied to lblNavi1 and tracked by flag3.
+        /// Same trim-and-ellipsis loop, applied to lblNavi1 and tracked by lblNavi1Trimmed.
         /// </summary>
         private void lblNavi1_Resize(object sender, EventArgs e)
         {
 
             if (this.lblNavi1.Width > 180)
             {
-                this.flag3 = true;
+                this.lblNavi1Trimmed = true;
                 this.lblNavi1.Text = this.lblNavi1.Text.Substring(0, this.lblNavi1.Text.Length - 1);
             }
             else
             {
-                if (this.flag3)
+                if (this.lblNavi1Trimmed)
                 {
-                    this.flag3 = false;
+                    this.lblNavi1Trimmed = false;
                     this.lblNavi1.Text = this.lblNavi1.Text.Substring(0, this.lblNavi1.Text.Length - 3) + "...";
                 }
             }
