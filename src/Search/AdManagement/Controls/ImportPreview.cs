@@ -944,19 +944,19 @@ namespace GarveRel.Search.AdManagement.Controls
             TextInfo textInfo = currentCulture.TextInfo;
             this.dataGridView.Columns.Clear();
             this.dataGridView.ReadOnly = false;
-            List<DataGridViewColumn> list = new List<DataGridViewColumn>();
-            List<string> list2 = new List<string>();
+            List<DataGridViewColumn> comboColumns = new List<DataGridViewColumn>();
+            List<string> headerChoices = new List<string>();
             foreach (DataColumn column in db.Columns)
             {
                 DataGridViewComboBoxColumn item = new DataGridViewComboBoxColumn
                 {
                     HeaderText = textInfo.ToTitleCase(column.ColumnName)
                 };
-                list2.Add(item.HeaderText);
+                headerChoices.Add(item.HeaderText);
                 item.Name = column.ColumnName;
-                list.Add(item);
+                comboColumns.Add(item);
             }
-            this.dataGridView.Columns.AddRange(list.ToArray());
+            this.dataGridView.Columns.AddRange(comboColumns.ToArray());
             this.dataGridView.ColumnHeadersVisible = false;
             // This must be the first row added. The columns were just cleared and
             // AllowUserToAddRows is false, so the grid is empty here and this row gets index 0.
@@ -964,11 +964,11 @@ namespace GarveRel.Search.AdManagement.Controls
             this.dataGridView.Rows.Add();
             // The empty entry is added after the header texts, so it is the last choice in each
             // combo. Choosing it leaves that column unmapped.
-            list2.Add(string.Empty);
-            for (int i = 0; i < list.Count; i++)
+            headerChoices.Add(string.Empty);
+            for (int i = 0; i < comboColumns.Count; i++)
             {
                 DataGridViewComboBoxCell cell = this.dataGridView.Rows[0].Cells[i] as DataGridViewComboBoxCell;
-                cell.Items.AddRange(list2.ToArray());
+                cell.Items.AddRange(headerChoices.ToArray());
                 // The value type is string so that the header text and the empty string assigned
                 // below match the string items in the combo.
                 cell.ValueType = typeof(string);
@@ -1467,53 +1467,53 @@ namespace GarveRel.Search.AdManagement.Controls
 
         private void SetGridViewHeight()
         {
-            int num = 0;
+            int maxHeight = 0;
             if (this.GetMaxControlHeight != null)
             {
-                num = this.GetMaxControlHeight();
+                maxHeight = this.GetMaxControlHeight();
             }
             // The space left for the grid is the caller's maximum minus the title bar and, only
             // when it is shown, the confirm panel. If no maximum is supplied or nothing is left,
             // the limit falls back to MAX_DATAGRIDVIEW_HEIGHT.
-            num -= this.pnlTitle.Height + (this.panelConfirm.Visible ? this.panelConfirm.Height : 0);
-            if (0 >= num)
+            maxHeight -= this.pnlTitle.Height + (this.panelConfirm.Visible ? this.panelConfirm.Height : 0);
+            if (0 >= maxHeight)
             {
-                num = MAX_DATAGRIDVIEW_HEIGHT;
+                maxHeight = MAX_DATAGRIDVIEW_HEIGHT;
             }
             // The natural height is the header plus one fixed-height row per record (RowHeight is
             // 22 from the designer). For example, with a 25-pixel header and 10 rows this gives 25
             // + 220 = 245. A limit of 400 - 30 - 49 = 321 leaves that unchanged, while 20 rows
             // (465) are clipped to 321.
-            int num2 = this.dataGridView.ColumnHeadersHeight + (this.dataGridView.RowHeight * this.dataGridView.RowCount);
+            int gridHeight = this.dataGridView.ColumnHeadersHeight + (this.dataGridView.RowHeight * this.dataGridView.RowCount);
             if (this.CheckDataGridViewNeedExtendedWidth(this.previewDetailType))
             {
                 // Wide grids show a horizontal scroll bar, so its height plus 2 pixels is reserved
                 // under the rows.
-                num2 += this.dataGridView.HorizontalScrollBar.Height + 2;
+                gridHeight += this.dataGridView.HorizontalScrollBar.Height + 2;
             }
-            this.dataGridView.Height = (num2 > num) ? num : num2;
+            this.dataGridView.Height = (gridHeight > maxHeight) ? maxHeight : gridHeight;
         }
 
         private void SetKRQueryResultGridViewHeight()
         {
-            int num = 0;
+            int maxHeight = 0;
             if (this.GetMaxControlHeight != null)
             {
-                num = this.GetMaxControlHeight();
+                maxHeight = this.GetMaxControlHeight();
             }
-            num -= this.pnlTitle.Height + (this.panelConfirm.Visible ? this.panelConfirm.Height : 0);
-            if (0 >= num)
+            maxHeight -= this.pnlTitle.Height + (this.panelConfirm.Visible ? this.panelConfirm.Height : 0);
+            if (0 >= maxHeight)
             {
-                num = MAX_DATAGRIDVIEW_HEIGHT;
+                maxHeight = MAX_DATAGRIDVIEW_HEIGHT;
             }
             // The keyword-result grid is measured with this control's own constants (25-pixel
             // header, 22-pixel rows), not with the grid's properties. For example, 5 results give
             // 25 + 5 * 22 = 135. This is reached only after KRQueryResult is set, because
             // krdataGridView is created only after the results are stored.
-            int num2 = this.ColumnHeadersHeight + (this.RowHeight * this.KRQueryResult.Length);
+            int gridHeight = this.ColumnHeadersHeight + (this.RowHeight * this.KRQueryResult.Length);
             // When the results exceed the limit, the grid is made one pixel shorter than the
             // limit. For example, a limit of 321 gives a height of 320.
-            this.krdataGridView.Height = (num2 > num) ? (num - 1) : num2;
+            this.krdataGridView.Height = (gridHeight > maxHeight) ? (maxHeight - 1) : gridHeight;
         }
 
         private int GetKRQueryInfoHeight()
