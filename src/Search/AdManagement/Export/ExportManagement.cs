@@ -272,30 +272,30 @@ namespace GarveRel.Search.AdManagement.Export
         /// <summary>
         /// Phrase beats everything, Exact beats Broad, and Broad yields the other type. For
         /// example, (Exact, Phrase) gives Phrase, (Broad, Exact) gives Exact and (Exact, Broad)
-        /// gives Exact. A type1 outside the three cases gives Phrase.
+        /// gives Exact. A storedType outside the three cases gives Phrase.
         /// </summary>
-        private MatchType GetBroaderMatchType(MatchType type1, MatchType type2)
+        private MatchType GetBroaderMatchType(MatchType storedType, MatchType newType)
         {
-            switch (type1)
+            switch (storedType)
             {
                 case MatchType.PhraseMatch:
                     {
-                        return type1;
+                        return storedType;
                     }
                 case MatchType.PreciseMatch:
                     {
-                        if (type2 == MatchType.PhraseMatch)
+                        if (newType == MatchType.PhraseMatch)
                         {
-                            return type2;
+                            return newType;
                         }
                         else
                         {
-                            return type1;
+                            return storedType;
                         }
                     }
                 case MatchType.BroadMatch:
                     {
-                        return type2;
+                        return newType;
                     }
             }
             return MatchType.PhraseMatch;
