@@ -386,27 +386,27 @@ namespace GarveRel.Search.AdManagement.Filter
                 ToolStripMenuItem item;
                 if (namedCondition != null && namedCondition.Count > 0)
                 {
-                    foreach (KeyValuePair<FilterNameObject, IEnumerable<ConditionObject>> item2 in namedCondition)
+                    foreach (KeyValuePair<FilterNameObject, IEnumerable<ConditionObject>> namedFilter in namedCondition)
                     {
                         item = new TraceToolStripMenuItem("NavigateSearchFilterPanel->item");
                         // Named filters are told apart from the fixed items only by the
                         // surrounding single quotes. The removal, rename and lookup handlers all
                         // match on "'" + name + "'".
-                        item.Text = "'" + item2.Key.FilterName + "'";
-                        item.Tag = item2.Value;
+                        item.Text = "'" + namedFilter.Key.FilterName + "'";
+                        item.Tag = namedFilter.Value;
                         item.BackColor = CUSTOMIZE_FILTER_COLOR;
 
                         // Keyed by creation time, so two named filters with the same CreateTime
                         // make Add throw ArgumentException.
-                        toolStripMenuItem.Add(item2.Key.CreateTime, item);
+                        toolStripMenuItem.Add(namedFilter.Key.CreateTime, item);
                     }
 
                     var sortedToolStripMenuItem = from t in toolStripMenuItem orderby t.Key descending select t;
-                    foreach (var item3 in sortedToolStripMenuItem)
+                    foreach (var sortedEntry in sortedToolStripMenuItem)
                     {
                         // Add appends in sorted order, so the Phoenix list shows the newest named
                         // filter first, the reverse of the Beidou list.
-                        this.tsDdlFilter.DropDownItems.Add(item3.Value);
+                        this.tsDdlFilter.DropDownItems.Add(sortedEntry.Value);
                     }
                 }
                 #endregion
@@ -434,18 +434,18 @@ namespace GarveRel.Search.AdManagement.Filter
                 ToolStripMenuItem item;
                 if (namedCondition != null && namedCondition.Count > 0)
                 {
-                    foreach (KeyValuePair<GarveRel.Search.AdManagement.Filter.Beidou.FilterNameObject, IEnumerable<GarveRel.Search.AdManagement.Filter.Beidou.ConditionObject>> item2 in namedCondition)
+                    foreach (KeyValuePair<GarveRel.Search.AdManagement.Filter.Beidou.FilterNameObject, IEnumerable<GarveRel.Search.AdManagement.Filter.Beidou.ConditionObject>> namedFilter in namedCondition)
                     {
                         item = new TraceToolStripMenuItem("NavigateSearchFilterPanel->item");
-                        item.Text = "'" + item2.Key.FilterName + "'";
-                        item.Tag = item2.Value;
+                        item.Text = "'" + namedFilter.Key.FilterName + "'";
+                        item.Tag = namedFilter.Value;
                         item.BackColor = CUSTOMIZE_FILTER_COLOR;
 
-                        toolStripMenuItem.Add(item2.Key.CreateTime, item);
+                        toolStripMenuItem.Add(namedFilter.Key.CreateTime, item);
                     }
 
                     var sortedToolStripMenuItem = from t in toolStripMenuItem orderby t.Key descending select t;
-                    foreach (var item3 in sortedToolStripMenuItem)
+                    foreach (var sortedEntry in sortedToolStripMenuItem)
                     {
                         // Inserting each item at index 8 places it after toolStripSeparator4 and
                         // before the manage item. The Beidou list holds all, sep1, changed, sep2,
@@ -453,7 +453,7 @@ namespace GarveRel.Search.AdManagement.Filter
                         // index pushes the earlier ones down, so the descending sort ends up
                         // oldest first. For create times t3 > t2 > t1, the inserts give t3, then
                         // t2 t3, then t1 t2 t3.
-                        this.tsDdlFilter.DropDownItems.Insert(8, item3.Value);
+                        this.tsDdlFilter.DropDownItems.Insert(8, sortedEntry.Value);
                     }
                 }
                 #endregion 
