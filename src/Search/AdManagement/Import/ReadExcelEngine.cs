@@ -850,7 +850,7 @@ namespace GarveRel.Search.AdManagement.Import
             if (campaignKeys != null && campaignKeys.Count > 0)
             {
                 List<SEMObjectBase>[] semObjectArray = new List<SEMObjectBase>[campaignKeys.Count];
-                List<SEMObjectBase> list1 = new List<SEMObjectBase>();
+                List<SEMObjectBase> campaignBatch = new List<SEMObjectBase>();
 
 
                 for (int j = 0; j < campaignKeys.Count; j++)
@@ -864,21 +864,21 @@ namespace GarveRel.Search.AdManagement.Import
                     newkey.Parent = objk.Parent;
                     importObject.NewObjects.Remove(newkey);
 
-                    list1.Add(campaignKeys[j]);
+                    campaignBatch.Add(campaignKeys[j]);
 
-                    if (list1.Count >= defaultBatchNum)
+                    if (campaignBatch.Count >= defaultBatchNum)
                     {
-                        count += list1.Count;
-                        SEMObjectManagementManager.Manager.CreateObjects(list1);
-                        list1.Clear();
+                        count += campaignBatch.Count;
+                        SEMObjectManagementManager.Manager.CreateObjects(campaignBatch);
+                        campaignBatch.Clear();
                         OnReadProcessChanged(ImportProcess.CreatingParent, count, originalCampaignNumber + originalAdGroupNumber);
                     }
                 }
-                if (list1.Count > 0 && list1.Count < defaultBatchNum)
+                if (campaignBatch.Count > 0 && campaignBatch.Count < defaultBatchNum)
                 {
-                    count += list1.Count;
-                    SEMObjectManagementManager.Manager.CreateObjects(list1);
-                    list1.Clear();
+                    count += campaignBatch.Count;
+                    SEMObjectManagementManager.Manager.CreateObjects(campaignBatch);
+                    campaignBatch.Clear();
                     OnReadProcessChanged(ImportProcess.CreatingParent, count, originalCampaignNumber + originalAdGroupNumber);
                 }
 
