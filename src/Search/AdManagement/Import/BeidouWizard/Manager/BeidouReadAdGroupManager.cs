@@ -73,7 +73,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard.Manager
             adGroup.Pause = null;
             // Loops over the wider of the expected column count and the actual sheet width.
             // Indices past the sheet end read as empty strings.
-            int ionallength = Math.Max(base.GetColumnLength(), array.GetLength(1));
+            int columnLength = Math.Max(base.GetColumnLength(), array.GetLength(1));
 
             result = new ValidationResult();
             result.Success = true;
@@ -83,15 +83,15 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard.Manager
             StringBuilder invalidReasons = new StringBuilder();
             bool isValid = true;
             string reason = string.Empty;
-            string invalidReason2 = string.Empty;
+            string mobileReason = string.Empty;
             // Defaults to the passed parent. It is replaced only when the sheet includes the
             // campaign column.
-            SEMObjectBase parentBBBug107 = parent;
+            SEMObjectBase resolvedParent = parent;
             // Only the first failing check is recorded. Once isInvalid is set, later validations
             // are skipped, so each row gets a single reason.
             bool isInvalid = false;
 
-            for (int col = startColumn; col < ionallength + startColumn; col++)
+            for (int col = startColumn; col < columnLength + startColumn; col++)
             {
                 // The mapping is 1-based relative to startColumn. For example, startColumn 2 and
                 // col 4 gives key 3.
@@ -167,14 +167,14 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard.Manager
             {
                 // This is an exact, case-sensitive name match among existing campaigns. A miss
                 // marks the row invalid unless an earlier error was already recorded.
-                parentBBBug107 = BeidouFindParent(base.TemplateParameter.DestParent, grandParentName, parentName);
-                if (!isInvalid && parentBBBug107 == null)
+                resolvedParent = BeidouFindParent(base.TemplateParameter.DestParent, grandParentName, parentName);
+                if (!isInvalid && resolvedParent == null)
                 {
                     isValid = false;
                     invalidReasons.AppendLine(SR.BeidouImport_NotExisteCampaign);
                 }
 
-                if (parentBBBug107 != null)
+                if (resolvedParent != null)
                 {
                     // Each distinct matched campaign is recorded once in DestParents, which is
                     // created on first use.
@@ -183,9 +183,9 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard.Manager
                         base.TemplateParameter.DestParents = new List<SEMObjectBase>();
                     }
 
-                    if (!base.TemplateParameter.DestParents.Contains(parentBBBug107))
+                    if (!base.TemplateParameter.DestParents.Contains(resolvedParent))
                     {
-                        base.TemplateParameter.DestParents.Add(parentBBBug107);
+                        base.TemplateParameter.DestParents.Add(resolvedParent);
                     }
                 }
                 else
@@ -193,17 +193,17 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard.Manager
                     // When no exact match exists, a case-insensitive match or a new campaign is
                     // still attached as the parent of the ignored row. That lets the rejected row
                     // report where it belonged.
-                    parentBBBug107 = FindParent(base.TemplateParameter.DestParent, grandParentName, parentName);
+                    resolvedParent = FindParent(base.TemplateParameter.DestParent, grandParentName, parentName);
                 }
             }
 
-            BeidouCampaign campaign = parentBBBug107 as BeidouCampaign;
+            BeidouCampaign campaign = resolvedParent as BeidouCampaign;
             // The device check needs the resolved campaign, so it runs only after lookup, and only
             // if there is no earlier error.
-            if (campaign != null && !isInvalid && !BeidouImportValidation.IsValidBeidouAdGroupForMobile(adGroup, campaign.Device, out invalidReason2))
+            if (campaign != null && !isInvalid && !BeidouImportValidation.IsValidBeidouAdGroupForMobile(adGroup, campaign.Device, out mobileReason))
             {
                 isValid = false;
-                invalidReasons.AppendLine(invalidReason2);
+                invalidReasons.AppendLine(mobileReason);
                 isInvalid = true;
             }
 
@@ -216,12 +216,12 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard.Manager
                 base.InvalidReasons.Add(key, invalidReasons.ToString());
 
                 base.ReadObject.BeidouIgnoreObjects.Add(adGroup);
-                base.ReadObject.BeidouIgnoreParents.Add(key, parentBBBug107);
+                base.ReadObject.BeidouIgnoreParents.Add(key, resolvedParent);
             }
             else
             {
                 // Only valid rows are linked to their parent. Rejected rows keep Parent unset.
-                adGroup.Parent = parentBBBug107;
+                adGroup.Parent = resolvedParent;
             }
 
             return adGroup;

@@ -51,7 +51,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard.Manager
             base.BeidouConvert(parent, array, row, startColumn, out result);
             List<string> list = new List<string>();
             BeidouQTWord qtWord = BeidouObjectUtils.CreateQTWord();
-            int ionallength = Math.Max(base.GetColumnLength(), array.GetLength(1));
+            int columnLength = Math.Max(base.GetColumnLength(), array.GetLength(1));
 
             result = new ValidationResult();
             result.Success = true;
@@ -61,12 +61,12 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard.Manager
             StringBuilder invalidReasons = new StringBuilder();
             bool isValid = true;
             string message = null;
-            SEMObjectBase parentBBBug107 = parent;
+            SEMObjectBase resolvedParent = parent;
             bool isInvalid = false;
 
             // Uses the same 1-based column mapping as the ad group reader. Cells beyond the sheet
             // width read as empty.
-            for (int col = startColumn; col < ionallength + startColumn; col++)
+            for (int col = startColumn; col < columnLength + startColumn; col++)
             {
                 if (this.IndexToPropertyMapping.ContainsKey(col - startColumn + 1))
                 {
@@ -112,16 +112,16 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard.Manager
                 bool isAdGroup = false;
                 // isAdGroup reports which level was missing, so the reason names either the group
                 // or the campaign.
-                parentBBBug107 = BeidouFindParent(base.TemplateParameter.DestParent, parentParentName, parentName, out isAdGroup);
-                if (!isInvalid && parentBBBug107 == null)
+                resolvedParent = BeidouFindParent(base.TemplateParameter.DestParent, parentParentName, parentName, out isAdGroup);
+                if (!isInvalid && resolvedParent == null)
                 {
                     isValid = false;
                     invalidReasons.AppendLine(isAdGroup ? SR.BeidouImport_NotExisteAdgroup : SR.BeidouImport_NotExisteCampaign);
                     isInvalid = true;
                 }
-                else if (!isInvalid && parentBBBug107 != null)
+                else if (!isInvalid && resolvedParent != null)
                 {
-                    BeidouAdGroup aeParent = parentBBBug107 as BeidouAdGroup;
+                    BeidouAdGroup aeParent = resolvedParent as BeidouAdGroup;
                     // Keywords may attach only to groups whose targeting type is AttentionKeyword.
                     // Any other group rejects the row.
                     if (aeParent != null && aeParent.AdGroupTargetType != AdgroupTargetInfoType.Query)
@@ -134,23 +134,23 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard.Manager
 
                 // The parent is recorded even when the targeting check failed, because only a null
                 // parent skips recording.
-                if (parentBBBug107 != null)
+                if (resolvedParent != null)
                 {
                     if (base.TemplateParameter.DestParents == null)
                     {
                         base.TemplateParameter.DestParents = new List<SEMObjectBase>();
                     }
 
-                    if (!base.TemplateParameter.DestParents.Contains(parentBBBug107))
+                    if (!base.TemplateParameter.DestParents.Contains(resolvedParent))
                     {
-                        base.TemplateParameter.DestParents.Add(parentBBBug107);
+                        base.TemplateParameter.DestParents.Add(resolvedParent);
                     }
                 }
                 else
                 {
                     // Even a rejected row still gets a parent, from FindParent, to pair with its
                     // reason.
-                    parentBBBug107 = FindParent(base.TemplateParameter.DestParent, parentParentName, parentName);
+                    resolvedParent = FindParent(base.TemplateParameter.DestParent, parentParentName, parentName);
                 }
             }
 
@@ -162,11 +162,11 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard.Manager
                 base.InvalidReasons.Add(key, invalidReasons.ToString());
 
                 base.ReadObject.BeidouIgnoreObjects.Add(qtWord);
-                base.ReadObject.BeidouIgnoreParents.Add(key, parentBBBug107);
+                base.ReadObject.BeidouIgnoreParents.Add(key, resolvedParent);
             }
             else
             {
-                qtWord.Parent = parentBBBug107;
+                qtWord.Parent = resolvedParent;
             }
 
             return qtWord;
