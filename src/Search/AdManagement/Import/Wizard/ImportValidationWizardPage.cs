@@ -104,11 +104,11 @@ namespace GarveRel.Search.AdManagement.Import.Wizard
             base.OnHandleDestroyed(e);
         }
 
-        private void ReadExcelEngine_ReadProcessChanged(ImportProcess arg1, int arg2, int arg3)
+        private void ReadExcelEngine_ReadProcessChanged(ImportProcess process, int currentIndex, int total)
         {
-            ReportProcess(ImportWizardHelper.GetProcess(arg1));
+            ReportProcess(ImportWizardHelper.GetProcess(process));
             ShowProgressBar(true);
-            switch (arg1)
+            switch (process)
             {
                 case ImportProcess.PreScanStart:
                 case ImportProcess.ValidateStart:
@@ -122,7 +122,7 @@ namespace GarveRel.Search.AdManagement.Import.Wizard
                 case ImportProcess.Creating:
                 case ImportProcess.Deleting:
                 case ImportProcess.Updating:
-                    ReportProcess(arg2, arg3);
+                    ReportProcess(currentIndex, total);
                     break;
                 case ImportProcess.ValidateError:
                 case ImportProcess.OperationError:
