@@ -1108,35 +1108,35 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
             }
         }
 
-        private void importDestination1_TemplateParaChanged(TemplateParameter arg1)
+        private void importDestination1_TemplateParaChanged(TemplateParameter templateParameter)
         {
             if (isBulkDelete)
             {
-                InitDeleteMessageControl(arg1.IncludeParent);
+                InitDeleteMessageControl(templateParameter.IncludeParent);
             }
             else
             {
-                string[] message = GetSampleMessage(arg1.ObjectType, arg1.IncludeParent);
+                string[] message = GetSampleMessage(templateParameter.ObjectType, templateParameter.IncludeParent);
                 this.wizardInputTextBox1.SetDataFormatInfo(message[0]);
                 this.wizardInputTextBox1.SetDataExampleInfo(message[1]);
             }
        
            
             // The changed template replaces the stored one, and a new prescan is required.
-            this.Wizard.Inputs["TemplateParameter"] = arg1;
+            this.Wizard.Inputs["TemplateParameter"] = templateParameter;
             this.Wizard.Inputs["NeedPreScan"] = true;
         }
 
-        private void SetMessage(TemplateParameter arg1)
+        private void SetMessage(TemplateParameter templateParameter)
         {
             if (isBulkDelete)
             {
-                InitDeleteMessageControl(arg1.IncludeParent);
+                InitDeleteMessageControl(templateParameter.IncludeParent);
             }
             else
             {
                 // The sample text follows the template's current include-parent setting.
-                string[] message = GetSampleMessage(arg1.ObjectType, arg1.IncludeParent);
+                string[] message = GetSampleMessage(templateParameter.ObjectType, templateParameter.IncludeParent);
                 this.wizardInputTextBox1.SetDataFormatInfo(message[0]);
                 this.wizardInputTextBox1.SetDataExampleInfo(message[1]);
             }

@@ -285,28 +285,28 @@ namespace GarveRel.Search.AdManagement.Import.Wizard
             ReadExcelEngine.isNeedKRQuery = checkBoxKRQuery.Checked;
         }
 
-        private void importDestination1_TemplateParaChanged(TemplateParameter arg1)
+        private void importDestination1_TemplateParaChanged(TemplateParameter templateParameter)
         {
             if (isBulkDelete)
             {
                 // Delete samples depend only on whether parent columns are included, not on the
                 // object type.
-                InitDeleteMessageControl(arg1.IncludeParent);
+                InitDeleteMessageControl(templateParameter.IncludeParent);
             }
             else
             {
-                string[] sampleMessage = GetSampleMessage(arg1.ObjectType, arg1.IncludeParent, arg1.DestParent);
+                string[] sampleMessage = GetSampleMessage(templateParameter.ObjectType, templateParameter.IncludeParent, templateParameter.DestParent);
                 this.wizardInputTextBox1.SetDataFormatInfo(sampleMessage[0]);
                 this.wizardInputTextBox1.SetDataExampleInfo(sampleMessage[1]);
             }
             // The chosen template is stored for BeginPreScan, which loads it into the engine
             // before scanning.
-            Wizard.Inputs["TemplateParameter"] = arg1;
+            Wizard.Inputs["TemplateParameter"] = templateParameter;
             Wizard.Inputs["NeedPreScan"] = true;
             //当推广字段或者上级选择改变时，解析上限不同，需要重新设置
             if (importObjectType == SEMObjectType.OrderItem)
             {
-                if (arg1.IncludeParent)
+                if (templateParameter.IncludeParent)
                 {
                     // Turning parent columns on for keywords stores the current limit and raises
                     // it to 10000. Turning them off restores whatever was stored at the last
@@ -326,7 +326,7 @@ namespace GarveRel.Search.AdManagement.Import.Wizard
             // dropped again, the lookup comes back with the checkbox's previous state.
             if (checkBoxKRQuery != null)
             {
-                if (arg1.IncludeParent)
+                if (templateParameter.IncludeParent)
                 {
                     checkBoxKRQuery.Visible = false;
                     pictureBoxKR.Visible = false;
