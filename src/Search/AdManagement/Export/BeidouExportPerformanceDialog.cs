@@ -175,11 +175,11 @@ namespace GarveRel.Search.AdManagement.Export
             }
         }
 
-        private void drc_DateRangeChoosed(SEMObjectDetailType arg1, BeidouCommonDateRange arg2, DateTime arg3, DateTime arg4)
+        private void drc_DateRangeChoosed(SEMObjectDetailType detailType, BeidouCommonDateRange dateRange, DateTime beginDate, DateTime endDate)
         {
-            SetReportButtonText(BeidouPerformanceUtils.ConvertToString(arg3, arg4));
-            dtBegin = arg3;
-            dtEnd = arg4;
+            SetReportButtonText(BeidouPerformanceUtils.ConvertToString(beginDate, endDate));
+            dtBegin = beginDate;
+            dtEnd = endDate;
         }
 
         private void SetReportButtonText(string txt)
