@@ -99,10 +99,10 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
         /// Keeps PageType, PageDetailType and the exposed grid and editor in step with whichever
         /// sub-page is selected.
         /// </summary>
-        void SubTabPage_SelectedTabPageChanged(SEMObjectType arg1, SEMObjectDetailType arg2)
+        void SubTabPage_SelectedTabPageChanged(SEMObjectType objectType, SEMObjectDetailType detailType)
         {
-            this.PageType = arg1;
-            this.PageDetailType = arg2;
+            this.PageType = objectType;
+            this.PageDetailType = detailType;
             this.PageGridView = SubTabPage.CurrentPage.PageGridView;
             this.PageEditor = SubTabPage.CurrentPage.PageEditor;
         }
