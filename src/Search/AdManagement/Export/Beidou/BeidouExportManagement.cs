@@ -246,7 +246,7 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
             {
                 if ((option & ExportOptions.EveryDays) == ExportOptions.EveryDays)
                 {
-                    List<SEMObjectBase> objects2 = this.BeidouBuildExportObjects(contens, perfType, startDate, endDate);
+                    List<SEMObjectBase> dailyObjects = this.BeidouBuildExportObjects(contens, perfType, startDate, endDate);
                     IEnumerable<PerfBeidouBase> perfsb = new List<PerfBeidouBase>();
                     // Campaign is the default, so a perfType outside this switch (for example ads
                     // in general or the target network) reads campaign rows.
@@ -280,17 +280,17 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
                     // The daily report is read from the database only when there is at least one
                     // object, so an empty selection makes no query and writes only the header
                     // lines.
-                    if (objects2.Count > 0)
+                    if (dailyObjects.Count > 0)
                         perfsb = this.GetBeidouPerformances(pType, startDate, endDate).Cast<PerfBeidouBase>();
 
                     int currentIndex = 0;
-                    int num = objects2.Count;
+                    int total = dailyObjects.Count;
 
-                    foreach (SEMObjectBase obj in objects2)
+                    foreach (SEMObjectBase obj in dailyObjects)
                     {
                         // A step of 1 reports every object, because each daily object may write
                         // many rows.
-                        ReportMessage(currentIndex++, num, 1);
+                        ReportMessage(currentIndex++, total, 1);
 
                         if (obj.LocalStatus != SEMObjectStatus.Offline)
                         {
