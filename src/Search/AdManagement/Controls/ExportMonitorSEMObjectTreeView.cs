@@ -43,13 +43,13 @@ namespace GarveRel.Search.AdManagement.Controls
                 if (IsCheckedNode(node))
                 {
                     this.DelegateAccountName = node.Text;
-                    foreach (TreeNode node2 in node.Nodes)
+                    foreach (TreeNode childNode in node.Nodes)
                     {
-                        if (IsCheckedNode(node2))
+                        if (IsCheckedNode(childNode))
                         {
                             if (string.IsNullOrEmpty(this.DelegateFolderName))
                             {
-                                this.DelegateFolderName = node2.Text;
+                                this.DelegateFolderName = childNode.Text;
                             }
                             else
                             {
@@ -109,14 +109,14 @@ namespace GarveRel.Search.AdManagement.Controls
 
         private void GetExportObjects(List<SEMObjectCheckTypePair<SEMObjectBase, CheckType>> list, TreeNode node)
         {
-            foreach (TreeNode node2 in node.Nodes)
+            foreach (TreeNode childNode in node.Nodes)
             {
-                var sem = node2.Tag as SEMObjectBase;
+                var sem = childNode.Tag as SEMObjectBase;
                 // Nodes whose tag is not a SEMObjectBase are skipped together with their whole
                 // subtree.
                 if (sem != null)
                 {
-                    if (node2.Checked)
+                    if (childNode.Checked)
                     {
                         list.Add(new SEMObjectCheckTypePair<SEMObjectBase, CheckType>(sem, CheckType.Checked));
                         // A checked ad group ends the descent here. Checked campaigns still have
@@ -126,7 +126,7 @@ namespace GarveRel.Search.AdManagement.Controls
                             continue;
                         }
                     }
-                    else if (node2.StateImageIndex == 2)
+                    else if (childNode.StateImageIndex == 2)
                     {
                         list.Add(new SEMObjectCheckTypePair<SEMObjectBase, CheckType>(sem, CheckType.HalfChecked));
                     }
@@ -134,7 +134,7 @@ namespace GarveRel.Search.AdManagement.Controls
                     {
                         continue;
                     }
-                    this.GetExportObjects(list, node2);
+                    this.GetExportObjects(list, childNode);
                 }
             }
         }

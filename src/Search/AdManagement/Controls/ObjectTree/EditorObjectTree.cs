@@ -773,15 +773,15 @@ namespace GarveRel.Search.AdManagement.Controls.ObjectTree
                 // server.
                 if ((adObject.LocalState & SEMObjectStates.DELETED) == SEMObjectStates.DELETED)
                 {
-                    TreeNode node1 = FindObjectTreeNode(adObject, true);
-                    if (node1 != null)
+                    TreeNode deletedNode = FindObjectTreeNode(adObject, true);
+                    if (deletedNode != null)
                     {
-                        node1.Nodes.Clear();
-                        UpdateObjectTreeNodeStateImage(node1);
-                        UpdateObjectTreeNodeToolTipText(node1);
+                        deletedNode.Nodes.Clear();
+                        UpdateObjectTreeNodeStateImage(deletedNode);
+                        UpdateObjectTreeNodeToolTipText(deletedNode);
                         if (adObject.IsServerDeleted)
                         {
-                            node1.Remove();
+                            deletedNode.Remove();
                         }
                     }
                 }
