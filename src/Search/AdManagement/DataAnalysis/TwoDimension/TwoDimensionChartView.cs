@@ -266,7 +266,7 @@ namespace GarveRel.Search.AdManagement.DataAnalysis.TwoDimension
         private void UpdateCoordinateSystem()
         {
             IEnumerable<DotDataItem> dataItems = _twoDimensionModel.AllItems;
-            double tempValue1 = 0, tempValue2 = 0;
+            double avgHorValue = 0, avgVerValue = 0;
             // With two or more items the axes span min..max and the average is recorded. A single
             // item gets the range 0..2×value so it sits mid-axis; for example, HorValue 50 gives
             // 0..100. With no items the 0..10 default is restored.
@@ -274,17 +274,17 @@ namespace GarveRel.Search.AdManagement.DataAnalysis.TwoDimension
             {
                 _coordinate.SetHorValueRange(dataItems.Min(x => x.HorValue), dataItems.Max(x => x.HorValue));
                 _coordinate.SetVerValueRange(dataItems.Min(x => x.VerValue), dataItems.Max(x => x.VerValue));
-                tempValue1 = dataItems.Average(x => x.HorValue);
-                tempValue2 = dataItems.Average(x => x.VerValue);
-                _coordinate.SetAvgValue(tempValue1, tempValue2);
+                avgHorValue = dataItems.Average(x => x.HorValue);
+                avgVerValue = dataItems.Average(x => x.VerValue);
+                _coordinate.SetAvgValue(avgHorValue, avgVerValue);
             }
             else if (dataItems.Count() == 1)
             {
                 _coordinate.SetHorValueRange(0, dataItems.First().HorValue * 2);
                 _coordinate.SetVerValueRange(0, dataItems.First().VerValue * 2);
-                tempValue1 = dataItems.First().HorValue;
-                tempValue2 = dataItems.First().VerValue;
-                _coordinate.SetAvgValue(tempValue1, tempValue2);
+                avgHorValue = dataItems.First().HorValue;
+                avgVerValue = dataItems.First().VerValue;
+                _coordinate.SetAvgValue(avgHorValue, avgVerValue);
             }
             else
             {
