@@ -131,8 +131,8 @@ namespace GarveRel.Search.AdManagement.Filter.Beidou
                             {
                                 // The second condition is read as the upper end of the range; any
                                 // later conditions are not shown.
-                                var co2 = filter.Conditions.ElementAt(1);
-                                valueStr += "-" + ((double)co2.Value * 100).ToString() + "%";
+                                var upperCondition = filter.Conditions.ElementAt(1);
+                                valueStr += "-" + ((double)upperCondition.Value * 100).ToString() + "%";
                             }
                         }
                         else
@@ -147,8 +147,8 @@ namespace GarveRel.Search.AdManagement.Filter.Beidou
                             }
                             else
                             {
-                                var co2 = filter.Conditions.ElementAt(1);
-                                valueStr += "-" + co2.Value.ToString();
+                                var upperCondition = filter.Conditions.ElementAt(1);
+                                valueStr += "-" + upperCondition.Value.ToString();
                             }
                         }
 
