@@ -94,8 +94,8 @@ namespace GarveRel.Search.AdManagement.SearchTermReport
             linkLabelLastWeek.Tag = CommonDateRange.LastWeek;
             linkLabelThisMonth.Tag = CommonDateRange.ThisMonth;
             linkLabelCustomize.Tag = CommonDateRange.CustomDateRange;
-            Control[] controls3 = new Control[] { linkLabelYesterday, linkLabelLast7Days, linkLabelLastWeek, linkLabelThisMonth, linkLabelCustomize };
-            foreach (Control c in controls3)
+            Control[] dateLinks = new Control[] { linkLabelYesterday, linkLabelLast7Days, linkLabelLastWeek, linkLabelThisMonth, linkLabelCustomize };
+            foreach (Control c in dateLinks)
             {
                 // A preset the utilities do not offer is disabled and gets no click handler. The
                 // custom link is always kept active.
@@ -141,10 +141,10 @@ namespace GarveRel.Search.AdManagement.SearchTermReport
                     Size size = label.Size;
                     label.LinkColor = Color.Black;
                     label.Font = new Font(label.Font, FontStyle.Bold);
-                    Size size2 = label.Size;
+                    Size boldSize = label.Size;
                     // A bold font changes the label size, so the label is re-centred on its old
                     // box. Going from 40 to 44 wide moves it left by 2.
-                    label.Location = new Point(location.X + ((size.Width - size2.Width) / 2), location.Y + ((size.Height - size2.Height) / 2));
+                    label.Location = new Point(location.X + ((size.Width - boldSize.Width) / 2), location.Y + ((size.Height - boldSize.Height) / 2));
                 }
             }
         }
@@ -215,23 +215,23 @@ namespace GarveRel.Search.AdManagement.SearchTermReport
         private void buttonOK_Click(object sender, EventArgs e)
         {
             PopupMenuTool.RemovePopup(this);
-            DateTime dateTime1 = new DateTime();
-            DateTime dateTime2 = new DateTime();
+            DateTime beginDate = new DateTime();
+            DateTime endDate = new DateTime();
             // A reversed pick is swapped so handlers always get begin <= end. Equal dates give a
             // one-day range.
             if (this.dateTimePickerBegin.Value <= this.dateTimePickerEnd.Value)
             {
-                dateTime1 = this.dateTimePickerBegin.Value;
-                dateTime2 = this.dateTimePickerEnd.Value;
+                beginDate = this.dateTimePickerBegin.Value;
+                endDate = this.dateTimePickerEnd.Value;
             }
             else
             {
-                dateTime1 = this.dateTimePickerEnd.Value;
-                dateTime2 = this.dateTimePickerBegin.Value;
+                beginDate = this.dateTimePickerEnd.Value;
+                endDate = this.dateTimePickerBegin.Value;
             }
             if (this._dateRangeChoosed != null)
             {
-                this._dateRangeChoosed(CommonDateRange.CustomDateRange, dateTime1, dateTime2);
+                this._dateRangeChoosed(CommonDateRange.CustomDateRange, beginDate, endDate);
             }
         }
 
