@@ -368,11 +368,11 @@ namespace GarveRel.Search.AdManagement.SearchTermReport
                     }
                 }
             }
-            catch (Exception e1)
+            catch (Exception ex)
             {
                 // Any failure while filling one cell is logged, and that cell is left without a
                 // value, so one bad item does not stop the rest of the grid from painting.
-                LogUtil.Fatal(e1.ToString());
+                LogUtil.Fatal(ex.ToString());
             }
         }
 
