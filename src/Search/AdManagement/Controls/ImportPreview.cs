@@ -128,10 +128,10 @@ namespace GarveRel.Search.AdManagement.Controls
         {
             // Phoenix ads, sublink ads and keywords keep their column widths and scroll
             // horizontally. All other types stretch their columns to fill the width.
-            bool flag = this.CheckDataGridViewNeedExtendedWidth(this.previewDetailType);
-            this.dataGridView.HorizontalScrollBar.Enabled = flag;
-            this.dataGridView.HorizontalScrollBar.Visible = flag;
-            this.dataGridView.AutoSizeColumnsMode = flag ? DataGridViewAutoSizeColumnsMode.None : DataGridViewAutoSizeColumnsMode.Fill;
+            bool needExtendedWidth = this.CheckDataGridViewNeedExtendedWidth(this.previewDetailType);
+            this.dataGridView.HorizontalScrollBar.Enabled = needExtendedWidth;
+            this.dataGridView.HorizontalScrollBar.Visible = needExtendedWidth;
+            this.dataGridView.AutoSizeColumnsMode = needExtendedWidth ? DataGridViewAutoSizeColumnsMode.None : DataGridViewAutoSizeColumnsMode.Fill;
         }
 
         private bool CheckDataGridViewNeedExtendedWidth(SEMObjectDetailType objDetailType)
@@ -177,14 +177,14 @@ namespace GarveRel.Search.AdManagement.Controls
             this.templateColumns = template;
             this.negative = negative;
             this.SetConfirmVisible(importType, showConfirm);
-            List<SEMObjectBase> list = new List<SEMObjectBase>();
+            List<SEMObjectBase> allChildren = new List<SEMObjectBase>();
             // Only the child lists reach the grid, flattened in key enumeration order, so the row
             // count is the total number of children across all keys.
             foreach (SEMObjectBase objBase in previewData.Keys)
             {
-                list.AddRange(previewData[objBase]);
+                allChildren.AddRange(previewData[objBase]);
             }
-            this.previewObjects = list;
+            this.previewObjects = allChildren;
             this.SetTitle(detailType, importType, this.previewObjects.Count<SEMObjectBase>());
             this.SetRadioText(detailType, importType);
             this.BuildColumns(detailType, this.templateColumns);
@@ -201,10 +201,9 @@ namespace GarveRel.Search.AdManagement.Controls
             this.BuildColumns(detailType, this.templateColumns);
             // An updated row shows the object's new values. ConvertAll keeps the order, so row i
             // corresponds to update i.
-            List<SEMObjectBase> list = previewData.ConvertAll<SEMObjectBase>(delegate (UpdateObject u) {
+            this.previewObjects = previewData.ConvertAll<SEMObjectBase>(delegate (UpdateObject u) {
                 return u.NewObject;
             });
-            this.previewObjects = list;
             this.dataGridView.RowCount = previewData.Count;
         }
 
@@ -442,7 +441,7 @@ namespace GarveRel.Search.AdManagement.Controls
             }
         }
 
-        private void PreviewUnrecognizedData(DataTable db, int validDataCount)
+        private void PreviewUnrecognizedData(DataTable table, int validDataCount)
         {
             // The base constructor turned on virtual mode. This view instead uses a bound table or
             // rows added directly.
@@ -450,11 +449,11 @@ namespace GarveRel.Search.AdManagement.Controls
             if (this.previewType == ImportPreviewType.PreScanData)
             {
                 this.dataGridView.EditMode = DataGridViewEditMode.EditOnEnter;
-                this.BuildPreviewColumns(db, validDataCount);
+                this.BuildPreviewColumns(table, validDataCount);
             }
             else
             {
-                this.dataGridView.DataSource = db;
+                this.dataGridView.DataSource = table;
             }
         }
 
@@ -918,18 +917,18 @@ namespace GarveRel.Search.AdManagement.Controls
             CultureInfo currentCulture = Thread.CurrentThread.CurrentCulture;
             TextInfo textInfo = currentCulture.TextInfo;
             this.dataGridView.Columns.Clear();
-            List<DataGridViewColumn> list = new List<DataGridViewColumn>();
-            foreach (string str in template.Keys)
+            List<DataGridViewColumn> textColumns = new List<DataGridViewColumn>();
+            foreach (string headerText in template.Keys)
             {
                 DataGridViewTextBoxColumn item = new DataGridViewTextBoxColumn
                 {
-                    HeaderText = textInfo.ToTitleCase(str),
-                    Name = template[str],
+                    HeaderText = textInfo.ToTitleCase(headerText),
+                    Name = template[headerText],
                     ReadOnly = true
                 };
-                list.Add(item);
+                textColumns.Add(item);
             }
-            this.dataGridView.Columns.AddRange(list.ToArray());
+            this.dataGridView.Columns.AddRange(textColumns.ToArray());
         }
 
         /// <summary>
@@ -938,7 +937,7 @@ namespace GarveRel.Search.AdManagement.Controls
         /// to n hold the table's values as read-only text. Column headers are hidden because row 0
         /// takes their place.
         /// </summary>
-        private void BuildPreviewColumns(DataTable db, int validDataCount)
+        private void BuildPreviewColumns(DataTable table, int validDataCount)
         {
             CultureInfo currentCulture = Thread.CurrentThread.CurrentCulture;
             TextInfo textInfo = currentCulture.TextInfo;
@@ -946,7 +945,7 @@ namespace GarveRel.Search.AdManagement.Controls
             this.dataGridView.ReadOnly = false;
             List<DataGridViewColumn> comboColumns = new List<DataGridViewColumn>();
             List<string> headerChoices = new List<string>();
-            foreach (DataColumn column in db.Columns)
+            foreach (DataColumn column in table.Columns)
             {
                 DataGridViewComboBoxColumn item = new DataGridViewComboBoxColumn
                 {
@@ -984,18 +983,18 @@ namespace GarveRel.Search.AdManagement.Controls
                     cell.Value = string.Empty;
                 }
             }
-            for (int j = 0; j < db.Rows.Count; j++)
+            for (int j = 0; j < table.Rows.Count; j++)
             {
                 int index = this.dataGridView.Rows.Add();
                 this.dataGridView.Rows[index].ReadOnly = true;
-                for (int k = 0; k < db.Columns.Count; k++)
+                for (int k = 0; k < table.Columns.Count; k++)
                 {
                     // Every row added to a combo-box column gets combo cells. Data rows swap them
                     // for plain text cells so the table values are not limited to the combo items.
                     this.dataGridView.Rows[j + 1].Cells[k] = new DataGridViewTextBoxCell();
                     // DBNull values also come out empty, because DBNull.ToString returns an empty
                     // string.
-                    this.dataGridView.Rows[j + 1].Cells[k].Value = (db.Rows[j][k] == null) ? string.Empty : db.Rows[j][k].ToString();
+                    this.dataGridView.Rows[j + 1].Cells[k].Value = (table.Rows[j][k] == null) ? string.Empty : table.Rows[j][k].ToString();
                 }
             }
         }
