@@ -239,7 +239,7 @@ namespace GarveRel.Search.AdManagement.Filter
         /// </summary>
         public void SetCacheFilter(Func<string> getCacheFilterName, int FilterNumber, IEnumerable<SEMObjectType> operatorTypes)
         {
-            FilterTemplateType t = FilterTemplateType.CacheFilter;
+            FilterTemplateType templateType = FilterTemplateType.CacheFilter;
             GetCacheFilterName = getCacheFilterName;
             IEnumerable<ConditionObject> conds = new ConditionObject[] { 
                 new ConditionObject { 
@@ -251,7 +251,7 @@ namespace GarveRel.Search.AdManagement.Filter
             };
             if (conds.Count() > 0)
             {
-                Instance.SetAdvanceFilter(t, "", conds, operatorTypes);
+                Instance.SetAdvanceFilter(templateType, "", conds, operatorTypes);
             }
         }
 
@@ -311,25 +311,25 @@ namespace GarveRel.Search.AdManagement.Filter
         /// </summary>
         public string GetAdvanceFilterString(ref FilterAffectStatus status)
         {
-            string str = string.Empty;
+            string filterText = string.Empty;
             if (_advanceFilterType == FilterTemplateType.UnNamedAll)
             {
-                str = SR.FilterItem_AdvanceTemplate + SR.FilterItem_TempTemplate;
+                filterText = SR.FilterItem_AdvanceTemplate + SR.FilterItem_TempTemplate;
             }
             else if (_advanceFilterType == FilterTemplateType.NamedAll)
             {
-                str = SR.FilterItem_AdvanceTemplate + _advanceFilterName;
+                filterText = SR.FilterItem_AdvanceTemplate + _advanceFilterName;
             }
             else if (_advanceFilterType == FilterTemplateType.CacheFilter)
             {
-                str = GetCacheFilterName();
+                filterText = GetCacheFilterName();
             }
             else
             {
-                str = SR.FilterItem_RecommendTemplate + _advanceFilterName;
+                filterText = SR.FilterItem_RecommendTemplate + _advanceFilterName;
             }
             status = _advanceFilterStatus;
-            return str;
+            return filterText;
         }
 
         public void SetRecommendTemplateName(string name)
@@ -452,19 +452,19 @@ namespace GarveRel.Search.AdManagement.Filter
 
             foreach (var item in columnfilter)
             {
-                PhoenixConditionObject obj = ColumnFilterUtil.GetPhoenixConditionObject(item.Key);
+                PhoenixConditionObject columnObject = ColumnFilterUtil.GetPhoenixConditionObject(item.Key);
                 ConditionObject condition = item.Value.FirstOrDefault();
                 string op = "";
                 string value = "";
-                if (obj.AttributeObject.OperatorType == OperatorType.ListProperty)
+                if (columnObject.AttributeObject.OperatorType == OperatorType.ListProperty)
                 {
                     var conditionvalue = condition.Value as IEnumerable<object>;
-                    var allvalueCollections = ColumnFilterUtil.GetCollectionByValueType(obj.ValueObject.ValueType);
+                    var allvalueCollections = ColumnFilterUtil.GetCollectionByValueType(columnObject.ValueObject.ValueType);
                     if (string.IsNullOrEmpty(value))
                     {
                         foreach (ObjectBase cond in allvalueCollections)
                         {
-                            if (obj.ValueObject.ValueType == ValueObjectType.ObjectStatus)
+                            if (columnObject.ValueObject.ValueType == ValueObjectType.ObjectStatus)
                             {
                                 // Status values are matched by their string form; other
                                 // enumerations compare the raw value.
@@ -489,16 +489,16 @@ namespace GarveRel.Search.AdManagement.Filter
                         value = value.Remove(value.Length - 1);
                     }
                 }
-                else if (obj.AttributeObject.OperatorType == OperatorType.NumericProperty)
+                else if (columnObject.AttributeObject.OperatorType == OperatorType.NumericProperty)
                 {
-                    if (obj.ValueObject.ValueType == ValueObjectType.Percent)
+                    if (columnObject.ValueObject.ValueType == ValueObjectType.Percent)
                     {
                         // Percent values are stored as fractions and must be boxed doubles, e.g.
                         // 0.25 shows as "25%". Two conditions form a range, e.g. 0.1 and 0.3 give
                         // "10%-30%", and then no operator is shown.
                         value = ((double)condition.Value * 100).ToString() + "%";
                         if (item.Value.Count() == 1)
-                            op = ColumnFilterUtil.GetOperatorByFilterComparer(obj, condition.Operator).Name + " ";
+                            op = ColumnFilterUtil.GetOperatorByFilterComparer(columnObject, condition.Operator).Name + " ";
                         else
                         {
                             ConditionObject secondvalueobj = item.Value.ElementAt(1);
@@ -509,7 +509,7 @@ namespace GarveRel.Search.AdManagement.Filter
                     {
                         value = condition.Value.ToString();
                         if (item.Value.Count() == 1)
-                            op = ColumnFilterUtil.GetOperatorByFilterComparer(obj, condition.Operator).Name + " ";
+                            op = ColumnFilterUtil.GetOperatorByFilterComparer(columnObject, condition.Operator).Name + " ";
                         else
                         {
                             ConditionObject secondvalueobj = item.Value.ElementAt(1);
@@ -519,7 +519,7 @@ namespace GarveRel.Search.AdManagement.Filter
                 }
                 else
                 {
-                    op = ColumnFilterUtil.GetOperatorByFilterComparer(obj, condition.Operator).Name + " ";
+                    op = ColumnFilterUtil.GetOperatorByFilterComparer(columnObject, condition.Operator).Name + " ";
                     // Multi-line values are shown on one line, with each line break replaced by
                     // the separator.
                     value = condition.Value.ToString().Replace("\r\n", SR.ColumnFilter_Signal_Comma);
@@ -527,8 +527,8 @@ namespace GarveRel.Search.AdManagement.Filter
 
                 // Example shape: column name without its object-type prefix, then the colon, then
                 // the operator name and a space, then the value.
-                string k = GetColumnFilterNameValue(obj.Name) + op + value;
-                cfd.Add(k, item.Key);
+                string displayText = GetColumnFilterNameValue(columnObject.Name) + op + value;
+                cfd.Add(displayText, item.Key);
             }
 
             return cfd;
@@ -667,20 +667,20 @@ namespace GarveRel.Search.AdManagement.Filter
         /// <returns></returns>
         public string GetDownloadRecentFilterString()
         {
-            string str = SR.DownloadRecent_Filter_Label;
+            string filterLabel = SR.DownloadRecent_Filter_Label;
             switch (_downloadRecentType)
             {
                 case DownloadRecentType.New:
-                    str += SR.DownloadRecent_Filter_Label_Downloaded;
+                    filterLabel += SR.DownloadRecent_Filter_Label_Downloaded;
                     break;
                 case DownloadRecentType.Success:
-                    str += SR.DownloadRecent_Filter_Label_No_Conflict;
+                    filterLabel += SR.DownloadRecent_Filter_Label_No_Conflict;
                     break;
                 case DownloadRecentType.Modified:
-                    str += SR.DownloadRecent_Filter_Label_Conflict;
+                    filterLabel += SR.DownloadRecent_Filter_Label_Conflict;
                     break;
             }
-            return str;
+            return filterLabel;
         }
 
         /// <summary>
@@ -817,12 +817,12 @@ namespace GarveRel.Search.AdManagement.Filter
                 return string.Empty;
             }
 
-            string str = SR.FilterItem_QuickSearch + _quickQueryString;
+            string filterText = SR.FilterItem_QuickSearch + _quickQueryString;
             if (_isExactQuickQuery)
             {
-                str = SR.FilterItem_ExactQuickSearch + _quickQueryString;
+                filterText = SR.FilterItem_ExactQuickSearch + _quickQueryString;
             }
-            return str;
+            return filterText;
         }
 
         /// <summary>
@@ -1458,7 +1458,7 @@ namespace GarveRel.Search.AdManagement.Filter
         /// </summary>
         public void advancedFilterDialog_ExecuteSearch(string newFilterName, bool isUnNamedFilter)
         {
-            FilterTemplateType t = FilterTemplateType.UnNamedAll;
+            FilterTemplateType templateType = FilterTemplateType.UnNamedAll;
             IEnumerable<ConditionObject> cond = null;
             if (isUnNamedFilter)//应用临时过滤
             {
@@ -1467,9 +1467,9 @@ namespace GarveRel.Search.AdManagement.Filter
             else//应用已经命名的过滤器
             {
                 cond = FilterHelper.CustomFilter.GetNamedFilterByName(newFilterName);
-                t = FilterTemplateType.NamedAll;
+                templateType = FilterTemplateType.NamedAll;
             }
-            SetAdvanceFilter(t, newFilterName, cond);
+            SetAdvanceFilter(templateType, newFilterName, cond);
             TraceUtils.GetInstance().TraceClickActionMain(2104);
         }
         #endregion
