@@ -291,8 +291,8 @@ namespace GarveRel.Search.AdManagement.Import
                     ImportManager.InvalidReasons.Add(currentRowIndex, invalidReason);
                     errors.Add(currentRowIndex);
                 }
-                DataTable dt = ImportManager.BuildUnRecognized(errors, sheetPara.SheetData, 0);
-                ImportManager.ReadObject.UnRecognizedTable = dt;
+                DataTable unrecognizedTable = ImportManager.BuildUnRecognized(errors, sheetPara.SheetData, 0);
+                ImportManager.ReadObject.UnRecognizedTable = unrecognizedTable;
                 return;
             }
             List<int> errorRowIndice = new List<int>();
@@ -630,7 +630,7 @@ namespace GarveRel.Search.AdManagement.Import
             int validatedCount = 0;
             int currentThreadCursor = 0;
             int count = 0;
-            System.Collections.Generic.IList<GarveRel.SEMObjects.SEMObjectBase> obj = null;
+            System.Collections.Generic.IList<GarveRel.SEMObjects.SEMObjectBase> convertedChildren = null;
             foreach (SEMObjectBase workObject in convertedObjectCopy.Keys)
             {
                 #region applyForThread
@@ -656,9 +656,9 @@ namespace GarveRel.Search.AdManagement.Import
                     return;
                 }
 
-                obj = convertedObjectCopy[workItem.WorkObject];
-                BuildImportObjects(obj, GetChildrenByParent(workItem.WorkObject));
-                Interlocked.Add(ref validatedCount, obj.Count);
+                convertedChildren = convertedObjectCopy[workItem.WorkObject];
+                BuildImportObjects(convertedChildren, GetChildrenByParent(workItem.WorkObject));
+                Interlocked.Add(ref validatedCount, convertedChildren.Count);
                 Interlocked.Decrement(ref currentThreadCursor);
                 Interlocked.Increment(ref count);
                 Interlocked.Increment(ref currentThreadCursor);
@@ -736,10 +736,10 @@ namespace GarveRel.Search.AdManagement.Import
             //在这个key集合中遍历自己的父亲 如果父亲id为0 那么则需要新建父亲
             if (importManager.TemplateParameter.ObjectType != SEMObjectType.AdGroup)
             {
-                List<SEMObjectBase> list = keys.FindAll(delegate(SEMObjectBase obj) { return obj.ParentID == 0L || obj.ParentID == -1L; }); //筛选parent id为0或-1的行
+                List<SEMObjectBase> keysWithNewParent = keys.FindAll(delegate(SEMObjectBase obj) { return obj.ParentID == 0L || obj.ParentID == -1L; }); //筛选parent id为0或-1的行
                 #region 创建adGroup
 
-                if (list != null && list.Count > 0)
+                if (keysWithNewParent != null && keysWithNewParent.Count > 0)
                 {
                     HashSet<string> names = new HashSet<string>();
                     HashSet<string> existedName = new HashSet<string>();
@@ -755,7 +755,7 @@ namespace GarveRel.Search.AdManagement.Import
                             nameCacheOfAdgroup.Add(child.Name, child);
                         }
                     }
-                    foreach (SEMObjectBase key in list)
+                    foreach (SEMObjectBase key in keysWithNewParent)
                     {
                         if (UserCancel == true)
                             return;
@@ -815,7 +815,7 @@ namespace GarveRel.Search.AdManagement.Import
                     }
                     
                     //重构 ConvertObjects--parent--child
-                    foreach (SEMObjectBase key in list)
+                    foreach (SEMObjectBase key in keysWithNewParent)
                     {
                         if (UserCancel == true)
                             return;
@@ -1348,19 +1348,19 @@ namespace GarveRel.Search.AdManagement.Import
             importObject.UpdateObjectParents.Clear();
             importObject.UpdateToDBSEMObjects = new List<SEMObjectBase>();
             importObject.UpdateInCacheSEMObjects = new List<SEMObjectBase>();
-            foreach (UpdateObject obj in importObject.UpdateObjects)
+            foreach (UpdateObject updateObject in importObject.UpdateObjects)
             {
-                MergeCacheAdGroup(obj.NewObject, obj.OldObject);
-                importObject.UpdateToDBSEMObjects.Add(obj.NewObject);
-                importObject.UpdateInCacheSEMObjects.Add(obj.OldObject);
-                if (!importObject.UpdateObjectParents.Contains(obj.NewObject.Parent))
+                MergeCacheAdGroup(updateObject.NewObject, updateObject.OldObject);
+                importObject.UpdateToDBSEMObjects.Add(updateObject.NewObject);
+                importObject.UpdateInCacheSEMObjects.Add(updateObject.OldObject);
+                if (!importObject.UpdateObjectParents.Contains(updateObject.NewObject.Parent))
                 {
-                    importObject.UpdateObjectParents.Add(obj.NewObject.Parent);
+                    importObject.UpdateObjectParents.Add(updateObject.NewObject.Parent);
                 }
-                if (obj.NewObject.ObjectDetailType == SEMObjectDetailType.BeidouImageAd)
+                if (updateObject.NewObject.ObjectDetailType == SEMObjectDetailType.BeidouImageAd)
                 {
                     //导入 移动图文需清空节点缓存Image
-                    var beidouBD = obj.OldObject as BeidouCreative;
+                    var beidouBD = updateObject.OldObject as BeidouCreative;
                     if (null != beidouBD)
                     {
                         //清理内存保存Image
@@ -1648,13 +1648,13 @@ namespace GarveRel.Search.AdManagement.Import
         {
             if (children.Count>0 && children.First().ObjectDetailType != SEMObjectDetailType.PhoenixSublinkAd)
             {
-                List<bool> list = new List<bool>(children.Count);
+                List<bool> hasChangedChildValues = new List<bool>(children.Count);
                 for (int j = 0; j < children.Count; j++)
                 {
-                    list.Add(true);
+                    hasChangedChildValues.Add(true);
                 }
 
-                SEMObjectManagementManager.Manager.UpdateObjects(children, "HasChangedChild", list);
+                SEMObjectManagementManager.Manager.UpdateObjects(children, "HasChangedChild", hasChangedChildValues);
                 List<SEMObjectBase> parents = new List<SEMObjectBase>(children.Count());
                 foreach (var child in children)
                 {
