@@ -930,7 +930,7 @@ namespace GarveRel.Search.AdManagement.SearchTermReport
         /// <returns></returns>
         private bool HasTaskInQueue()
         {
-            bool flag = hasTaskInQueue;
+            bool hadTaskInQueue = hasTaskInQueue;
             if (hasTaskInQueue)
             {
                 //重置线程队列的请求信息
@@ -939,7 +939,7 @@ namespace GarveRel.Search.AdManagement.SearchTermReport
                     hasTaskInQueue = false;
                 }
             }
-            return flag;
+            return hadTaskInQueue;
         }
 
         /// <summary>
