@@ -407,18 +407,18 @@ namespace GarveRel.Search.AdManagement.Filter
         }
 
         /// <summary>
-        /// Parses value as text and rounds it. If parsing fails, TryParse leaves d at 0 and 0 is
+        /// Parses value as text and rounds it. If parsing fails, TryParse leaves result at 0 and 0 is
         /// returned. Math.Round uses banker's rounding, so 2.345 with 2 decimals gives 2.34, while
         /// 12.3456 gives 12.35.
         /// </summary>
         private static double ToDouble(object value, int decimals)
         {
-            double d;
-            if (double.TryParse(value.ToString(), out d))
+            double result;
+            if (double.TryParse(value.ToString(), out result))
             {
-                d = Math.Round(d, decimals);
+                result = Math.Round(result, decimals);
             }
-            return d;
+            return result;
         }
 
         /// <summary>

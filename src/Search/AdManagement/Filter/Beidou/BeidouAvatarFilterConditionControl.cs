@@ -291,16 +291,16 @@ namespace GarveRel.Search.AdManagement.Filter.Beidou
 
         /// <summary>
         /// Rounds to the given number of decimals; for example, "3.14159" with 2 gives 3.14. If
-        /// parsing fails, TryParse leaves num at 0, so 0 is returned.
+        /// parsing fails, TryParse leaves result at 0, so 0 is returned.
         /// </summary>
         private static double ToDouble(object value, int decimals)
         {
-            double num;
-            if (double.TryParse(value.ToString(), out num))
+            double result;
+            if (double.TryParse(value.ToString(), out result))
             {
-                num = Math.Round(num, decimals);
+                result = Math.Round(result, decimals);
             }
-            return num;
+            return result;
         }
      
 
