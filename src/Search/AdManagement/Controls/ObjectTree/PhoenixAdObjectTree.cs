@@ -176,11 +176,11 @@ namespace GarveRel.Search.AdManagement.Controls.ObjectTree
 
             // Objects are grouped by parent, so each AddNewNodes call gets the siblings of one
             // parent.
-            var tmp = e.Components.Cast<SEMObjectBase>()
+            var groupsByParent = e.Components.Cast<SEMObjectBase>()
                 .GroupBy(semObj => semObj.ParentID,
                          semObj => semObj);
 
-            foreach (var item in tmp)
+            foreach (var item in groupsByParent)
             {
                 if (InvokeRequired)
                 {
@@ -494,14 +494,14 @@ namespace GarveRel.Search.AdManagement.Controls.ObjectTree
             // matches (i reaches states_c, 2), the plural errors text replaces it and the loop
             // stops.
             int i = 0, states_c = 2;
-            int tmp = 0;
+            int setBits = 0;
 
             foreach (int item in stateGroups)
             {
-                tmp = 0;
-                // tmp holds only the bits of the current group that are set. The checks below go
+                setBits = 0;
+                // setBits holds only the bits of the current group that are set. The checks below go
                 // in a fixed order: error, then upload error, then download error.
-                if (0 < (tmp = (item & (int)states)))
+                if (0 < (setBits = (item & (int)states)))
                 {
                     i++;
 
@@ -511,15 +511,15 @@ namespace GarveRel.Search.AdManagement.Controls.ObjectTree
                         break;
                     }
 
-                    if (0 < (tmp & statesError))
+                    if (0 < (setBits & statesError))
                     {
                         semStateText = SR.AdObjectNodeToolTip_State_Error;
                     }
-                    else if (0 < (tmp & statesUploadError))
+                    else if (0 < (setBits & statesUploadError))
                     {
                         semStateText = SR.AdObjectNodeToolTip_State_UploadError;
                     }
-                    else if (0 < (tmp & statesDownloadError))
+                    else if (0 < (setBits & statesDownloadError))
                     {
                         semStateText = SR.AdObjectNodeToolTip_State_DownloadError;
                     }
