@@ -528,18 +528,18 @@ namespace GarveRel.Search.AdManagement.Filter
                     case ValueObjectType.AdGroupStatus:
                     case ValueObjectType.CampaignStatus:
                     case ValueObjectType.ShowProbType:
-                        IEnumerable<ObjectBase> list = null;
+                        IEnumerable<ObjectBase> options = null;
                         FilterConditionValueEnumControl enu;
                         int itemHeight;
                         if (_dicControls.ContainsKey((ValueObjectType)_currentType))
                         {
                             enu = _dicControls[(ValueObjectType)_currentType] as FilterConditionValueEnumControl;
-                            list = enu.Collection;
+                            options = enu.Collection;
                         }
                         else
                         {
-                            list = ColumnFilterUtil.GetCollectionByValueType((ValueObjectType)_currentType);
-                            enu = new FilterConditionValueEnumControl(list);
+                            options = ColumnFilterUtil.GetCollectionByValueType((ValueObjectType)_currentType);
+                            enu = new FilterConditionValueEnumControl(options);
                             enu.Dock = DockStyle.Fill;
                             // Here the key comes from _conditionObject.ValueObject.ValueType,
                             // which was just copied into _currentType, so it is the same key used
@@ -547,7 +547,7 @@ namespace GarveRel.Search.AdManagement.Filter
                             _dicControls.Add(_conditionObject.ValueObject.ValueType, enu);
                         }
                         //下拉选择框动态计算
-                        itemHeight = list.Count() * 16;
+                        itemHeight = options.Count() * 16;
                         enu.ValueBeenModified += controlBeenModified;
                         _currentControl = enu;
                         pnlValue.Controls.Add(enu);
@@ -612,7 +612,7 @@ namespace GarveRel.Search.AdManagement.Filter
         /// <returns>Condition对象</returns>
         public IEnumerable<ConditionObject> GetElements()
         {
-            List<ConditionObject> list = new List<ConditionObject>();
+            List<ConditionObject> conditions = new List<ConditionObject>();
             ConditionObject item;
             switch (_currentType.Value)
             {
@@ -651,7 +651,7 @@ namespace GarveRel.Search.AdManagement.Filter
                         Operator = (FilterComparer)cbOperaor.SelectedValue,
                         Value = items
                     };
-                    list.Add(item);
+                    conditions.Add(item);
                     break;
 
                 //文字
@@ -670,7 +670,7 @@ namespace GarveRel.Search.AdManagement.Filter
                         Operator = (FilterComparer)cbOperaor.SelectedValue,
                         Value = txtControl.Value
                     };
-                    list.Add(item);
+                    conditions.Add(item);
                     break;
 
                 //货币类型
@@ -693,7 +693,7 @@ namespace GarveRel.Search.AdManagement.Filter
                         Operator = (FilterComparer)cbOperaor.SelectedValue,
                         Value = curControl.Value
                     };
-                    list.Add(item);
+                    conditions.Add(item);
                     break;
 
                 case ValueObjectType.Date:
@@ -705,7 +705,7 @@ namespace GarveRel.Search.AdManagement.Filter
                         Operator = (FilterComparer)cbOperaor.SelectedValue,
                         Value = txtKeyControl.Value
                     };
-                    list.Add(item);
+                    conditions.Add(item);
                     break;
 
                 case ValueObjectType.DefaultCpcPercent:
@@ -718,7 +718,7 @@ namespace GarveRel.Search.AdManagement.Filter
                         Operator = (FilterComparer)cbOperaor.SelectedValue,
                         Value = percentControl.Value
                     };
-                    list.Add(item);
+                    conditions.Add(item);
                     break;
 
                 //数字
@@ -737,12 +737,12 @@ namespace GarveRel.Search.AdManagement.Filter
                         Operator = (FilterComparer)cbOperaor.SelectedValue,
                         Value = valNutControl.Value
                     };
-                    list.Add(item);
+                    conditions.Add(item);
                     break;
                 default:
                     break;
             }
-            return list;
+            return conditions;
         }
 
         /// <summary>
