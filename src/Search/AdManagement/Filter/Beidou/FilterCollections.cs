@@ -112,13 +112,13 @@ namespace GarveRel.Search.AdManagement.Filter.Beidou
                 where f.ID == id
                 select f.Conditions;
 
-            List<ConditionObject> condtion = new List<ConditionObject>();
-            foreach (IEnumerable<ConditionObject> co in conditionCollection)
+            List<ConditionObject> conditions = new List<ConditionObject>();
+            foreach (IEnumerable<ConditionObject> conditionSet in conditionCollection)
             {
-                condtion.AddRange(co);
+                conditions.AddRange(conditionSet);
             }
 
-            return condtion;
+            return conditions;
         }
 
         /// <summary>
@@ -128,17 +128,17 @@ namespace GarveRel.Search.AdManagement.Filter.Beidou
         /// <returns>条件</returns>
         public virtual List<ConditionObject> GetConditions(SEMObjectType objectType)
         {
-            var cc =
+            var conditionSets =
                 from f in _filters
                 where f.ObjectType == objectType
                 select f.Conditions;
 
-            List<ConditionObject> list = new List<ConditionObject>();
-            foreach (IEnumerable<ConditionObject> c in cc)
+            List<ConditionObject> conditions = new List<ConditionObject>();
+            foreach (IEnumerable<ConditionObject> conditionSet in conditionSets)
             {
-                list.AddRange(c);
+                conditions.AddRange(conditionSet);
             }
-            return list;
+            return conditions;
         }
 
         /// <summary>
@@ -149,17 +149,17 @@ namespace GarveRel.Search.AdManagement.Filter.Beidou
         /// <returns>条件</returns>
         public virtual List<ConditionObject> GetConditions(SEMObjectType objectType, int id)
         {
-            var cc =
+            var conditionSets =
                 from f in _filters
                 where f.ObjectType == objectType && f.ID == id
                 select f.Conditions;
 
-            List<ConditionObject> list = new List<ConditionObject>();
-            foreach (IEnumerable<ConditionObject> c in cc)
+            List<ConditionObject> conditions = new List<ConditionObject>();
+            foreach (IEnumerable<ConditionObject> conditionSet in conditionSets)
             {
-                list.AddRange(c);
+                conditions.AddRange(conditionSet);
             }
-            return list;
+            return conditions;
         }
     }
 }
