@@ -796,7 +796,7 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
         /// </summary>
         public static List<BeidouInterest> getAvailbleInterestForExport(IEnumerable<BeidouInterest> inputIntrsts)
         {
-            List<BeidouInterest> list = new List<BeidouInterest>();
+            List<BeidouInterest> availableInterests = new List<BeidouInterest>();
             foreach (BeidouInterest beidouInterestImpl in inputIntrsts)
             {
                 BeidouStaticInterest interest = beidouInterestImpl.Interest;
@@ -804,9 +804,9 @@ namespace GarveRel.Search.AdManagement.Export.Beidou
                 {
                     continue;
                 }
-                list.Add(beidouInterestImpl);
+                availableInterests.Add(beidouInterestImpl);
             }
-            return list.OrderBy<BeidouInterest, string>(delegate (BeidouInterest r)
+            return availableInterests.OrderBy<BeidouInterest, string>(delegate (BeidouInterest r)
             {
                 return (string.IsNullOrEmpty(r.ParentInterestName) ? r.Name : r.ParentInterestName);
             }).ThenBy<BeidouInterest, string>(delegate (BeidouInterest r)
