@@ -494,8 +494,7 @@ namespace GarveRel.Search.AdManagement.Controls
 
             if (adObject != null)
             {
-                string text = adObject.Name;
-                node.ToolTipText = text;
+                node.ToolTipText = adObject.Name;
             }
         }
 
@@ -641,10 +640,10 @@ namespace GarveRel.Search.AdManagement.Controls
 
                 if (semNode != null)
                 {
-                    string text = semObj.Name;
-                    if (semNode.Text != text)
+                    string name = semObj.Name;
+                    if (semNode.Text != name)
                     {
-                        semNode.Text = text;
+                        semNode.Text = name;
                         this.UpdateAdObjectTreeNodeToolTipText(semNode);
                     }
 
