@@ -785,16 +785,16 @@ namespace GarveRel.Search.AdManagement.Filter
 
             if (conditionObject.Operator == FilterComparer.Equal || conditionObject.Operator == FilterComparer.NotEqual)
             {
-                int j = int.Parse(conditionObject.Value.ToString());
-                if (j == (int)1)
+                int quality = int.Parse(conditionObject.Value.ToString());
+                if (quality == 1)
                 {
                     valueI.Add("12");
                 } 
-                else if (j == (int)2)
+                else if (quality == 2)
                 {
                     valueI.Add("21");
                 } 
-                else if (j == (int)3)
+                else if (quality == 3)
                 {
                     valueI.Add("3");
                 }
