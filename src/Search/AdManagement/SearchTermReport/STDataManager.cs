@@ -77,12 +77,12 @@ namespace GarveRel.Search.AdManagement.SearchTermReport
             string url = service.getReportFileUrl(reportId);
             service.CheckException();
 
-            string text;
+            string reportText;
             using (WebClient client = new WebClient())
             {
-                text = Encoding.UTF8.GetString(client.DownloadData(url));
+                reportText = Encoding.UTF8.GetString(client.DownloadData(url));
             }
-            List<STResult> results = Parse(text);
+            List<STResult> results = Parse(reportText);
             lock (cache)
             {
                 cache[key] = results;
