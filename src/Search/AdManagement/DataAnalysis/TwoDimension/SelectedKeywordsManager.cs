@@ -363,10 +363,10 @@ namespace GarveRel.Search.AdManagement.DataAnalysis.TwoDimension
         /// <param name="area"></param>
         private void SetSuggestion(Partition.PartitionAreas area)
         {
-            string text;
-            if (SuggestionManager.TryGetSuggestion(area, out text))
+            string suggestion;
+            if (SuggestionManager.TryGetSuggestion(area, out suggestion))
             {
-                SetSuggestion(text);
+                SetSuggestion(suggestion);
             }else
             {
                 // An area with no suggestion clears the old text, so advice from an earlier
