@@ -91,11 +91,11 @@ namespace GarveRel.Search.AdManagement.DataAnalysis.ReportControl
             // Rows are 12 px high with 11 px gaps plus 20 px padding. 3 rows give 78 and 2 rows
             // give 55, matching label tops 8, 31 and 54.
             int height = 12*rowCount+(rowCount-1)*11+20;
-            int width1 = ControlFontUtils.MeasureStringWidth(this.linkLabelYesterday,  this.linkLabelYesterday.Text);
-            int width2 = ControlFontUtils.MeasureStringWidth(this.linkLabelLast7Days,  this.linkLabelLast7Days.Text);
+            int yesterdayWidth = ControlFontUtils.MeasureStringWidth(this.linkLabelYesterday,  this.linkLabelYesterday.Text);
+            int last7DaysWidth = ControlFontUtils.MeasureStringWidth(this.linkLabelLast7Days,  this.linkLabelLast7Days.Text);
             // Zero keeps the hidden origin label out of the width maximum.
-            int width3 = hasOriginDateRange ? ControlFontUtils.MeasureStringWidth(this.linkLabelOrigin, this.linkLabelOrigin.Text) : 0;
-            int[] widths = new int[]{width1, width2, width3};
+            int originWidth = hasOriginDateRange ? ControlFontUtils.MeasureStringWidth(this.linkLabelOrigin, this.linkLabelOrigin.Text) : 0;
+            int[] widths = new int[]{yesterdayWidth, last7DaysWidth, originWidth};
             int width = widths.Max()+20;
             // Width never drops below 100 px, even when every label is short.
             width = Math.Max(100, width);
