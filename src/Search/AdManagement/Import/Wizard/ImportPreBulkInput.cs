@@ -33,7 +33,7 @@ namespace GarveRel.Search.AdManagement.Import.Wizard
         private SEMObjectType importObjectType;
         private int bulkInputSize;
         private ConvertSheetlUtils convertUtils;
-        private int PreWordsBulkInputSizeIncludeParent = 5000;
+        private int PreWordsBulkInputSizeIncludeParent = DefaultBulkInputSize;
 
         private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.Label labTarget;
