@@ -192,49 +192,49 @@ namespace GarveRel.Search.AdManagement.DataAnalysis.TwoDimension
             // The result follows whatever is selected at that moment, not the state when the area
             // was chosen.
             AnalysisType analysisType = DataAnalysisManager.Manager.CurrentAnalysisType;
-            string tempText = string.Empty;
+            string suggestionText = string.Empty;
             switch (analysisType)
             {
                 case AnalysisType.Exposure:
                     {
                         // The bool results of the per-table lookups are ignored. On a miss,
-                        // tempText stays empty and the header below is still built.
-                        TryGetExposureSuggestion(area, out tempText);
+                        // suggestionText stays empty and the header below is still built.
+                        TryGetExposureSuggestion(area, out suggestionText);
                     }
                     break;
                 case AnalysisType.Conversion:
                     {
-                        TryGetConversionSuggestion(area, out tempText);
+                        TryGetConversionSuggestion(area, out suggestionText);
                     }
                     break;
                 case AnalysisType.General:
                     {
                         #region ClickExpression
                         // Only the pairs listed here have suggestion text. Any other pair leaves
-                        // tempText empty, yet the method still returns true.
+                        // suggestionText empty, yet the method still returns true.
                         var indiPair = DataAnalysisManager.Manager.CurrentIndicatorPair;
                         if (indiPair == AnalysisDefinition.ClickExpressionPair)
                         {
-                            TryGetClickExpressionSuggestion(area, out tempText);
+                            TryGetClickExpressionSuggestion(area, out suggestionText);
                         }
                         #endregion
                         #region ConversionClick
                         else if (indiPair == AnalysisDefinition.ConversionClickPair)
                         {
-                            TryGetConversionClickSuggestion(area, out tempText);
+                            TryGetConversionClickSuggestion(area, out suggestionText);
                         }
                         #endregion
                         #region Exposure
                         else if (indiPair == AnalysisDefinition.ExpressionConsumptionPair
                            || indiPair == AnalysisDefinition.ClickConsumptionPair)
                         {
-                            TryGetExposureSuggestion(area, out tempText);
+                            TryGetExposureSuggestion(area, out suggestionText);
                         }
                         #endregion
                         #region Conversion
                         else if (indiPair == AnalysisDefinition.ConversionConsumptionPair)
                         {
-                            TryGetConversionSuggestion(area, out tempText);
+                            TryGetConversionSuggestion(area, out suggestionText);
                         }
                         #endregion
                     }
@@ -307,12 +307,12 @@ namespace GarveRel.Search.AdManagement.DataAnalysis.TwoDimension
                 .Append(firstIndicatorAreaName).Append(Environment.NewLine);
 
             // isAddDec is false only in the default case above. Every named region gets a blank
-            // line, the Suggestion label and tempText, even when tempText is empty.
+            // line, the Suggestion label and suggestionText, even when suggestionText is empty.
             if (isAddDec)
             {
                 sb.Append(Environment.NewLine)
                     .Append(Suggestion.SuggestionSR.Suggestion)
-                    .Append(tempText);
+                    .Append(suggestionText);
             }
 
             text = sb.ToString();

@@ -662,15 +662,15 @@ namespace GarveRel.Search.AdManagement.DataAnalysis.TwoDimension
 
                 case PartitionType.Custom:
                     {
-                        double tempValue;
-                        if (PartitionManager.Manager.TryGetCurrentHorPartition(out tempValue))
+                        double partitionValue;
+                        if (PartitionManager.Manager.TryGetCurrentHorPartition(out partitionValue))
                         {
-                            horPartitionText = SR.DA_Partition_Custom_Value(horIndicatorName, tempValue);
+                            horPartitionText = SR.DA_Partition_Custom_Value(horIndicatorName, partitionValue);
                         }
 
-                        if (PartitionManager.Manager.TryGetCurrentVerPartition(out tempValue))
+                        if (PartitionManager.Manager.TryGetCurrentVerPartition(out partitionValue))
                         {
-                            verPartitionText = SR.DA_Partition_Custom_Value(verIndicatorName, tempValue);
+                            verPartitionText = SR.DA_Partition_Custom_Value(verIndicatorName, partitionValue);
                         }
                     }
                     break;
@@ -721,20 +721,20 @@ namespace GarveRel.Search.AdManagement.DataAnalysis.TwoDimension
                     string horPartitionText, verPartitionText;
                     QueryPartitionText(out horPartitionText, out verPartitionText);
 
-                    double tempValue;
+                    double partitionValue;
 
-                    if (PartitionManager.Manager.TryGetCurrentHorPartition(out tempValue))
+                    if (PartitionManager.Manager.TryGetCurrentHorPartition(out partitionValue))
                     {
                         // The partition value is re-queried here rather than taken from
                         // _horPartitionValue, so the line follows the manager's current value.
-                        int onePartitionX = (int)_coordinate.HorValueToPos(tempValue);
+                        int onePartitionX = (int)_coordinate.HorValueToPos(partitionValue);
                         g.DrawLine(dashedPen, onePartitionX, _coordinate.Top, onePartitionX, _coordinate.Bottom);
                         PaintHorPartitionText(g, onePartitionX + 1, _coordinate.Top + 1, horPartitionText, font);
                     }
 
-                    if (PartitionManager.Manager.TryGetCurrentVerPartition(out tempValue))
+                    if (PartitionManager.Manager.TryGetCurrentVerPartition(out partitionValue))
                     {
-                        int onePartitionY = (int)_coordinate.VerValueToPos(tempValue);
+                        int onePartitionY = (int)_coordinate.VerValueToPos(partitionValue);
                         g.DrawLine(dashedPen, _coordinate.Left, onePartitionY, _coordinate.Right, onePartitionY);
                         PaintVerPartitionText(g, _coordinate.Right, onePartitionY + 1, verPartitionText, font);
                     }
