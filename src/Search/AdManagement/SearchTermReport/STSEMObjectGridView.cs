@@ -257,9 +257,9 @@ namespace GarveRel.Search.AdManagement.SearchTermReport
             if (objList == null || objList.Count == 0)
                 return;
             
-            SEMObjectBase tempObj = null;
+            SEMObjectBase rowObject = null;
             if (e.ColumnIndex < 0 || e.ColumnIndex >= GridView.Columns.Count || e.RowIndex >= objList.Count ||
-                e.RowIndex < 0 || (tempObj = objList[e.RowIndex]) == null)
+                e.RowIndex < 0 || (rowObject = objList[e.RowIndex]) == null)
             {
                 LogUtil.Info("FillGridViewCell(DataGridViewCellValueEventArgs e) argument error");
                 return;
@@ -272,7 +272,7 @@ namespace GarveRel.Search.AdManagement.SearchTermReport
                 // drawn enabled.
                 if (IsObjectAdded != null)
                 {
-                    isEnable = !IsObjectAdded(tempObj);
+                    isEnable = !IsObjectAdded(rowObject);
                 }
                 
                 //设置禁止前景色
@@ -315,7 +315,7 @@ namespace GarveRel.Search.AdManagement.SearchTermReport
                     columnName = GridView.Columns[e.ColumnIndex].Name;
                     if (objDetailType == SEMObjectDetailType.PhoenixKeyword)
                     {
-                        PhoenixOrderItem keywordObj = tempObj as PhoenixOrderItem;
+                        PhoenixOrderItem keywordObj = rowObject as PhoenixOrderItem;
 
                         if (columnName.Equals(PhoenixKeywordProperty.Keyword.ToString()))
                         {
@@ -332,7 +332,7 @@ namespace GarveRel.Search.AdManagement.SearchTermReport
                     }
                     else if (objDetailType == SEMObjectDetailType.PhoenixAd)
                     {
-                        PhoenixAd adObj = tempObj as PhoenixAd;
+                        PhoenixAd adObj = rowObject as PhoenixAd;
                         if (columnName.Equals(PhoenixAdProperty.Title.ToString()))
                         {
                             e.Value = adObj.Title;
@@ -348,7 +348,7 @@ namespace GarveRel.Search.AdManagement.SearchTermReport
                     }
                     else if (objDetailType == SEMObjectDetailType.PhoenixAdGroup)
                     {
-                        PhoenixAdGroup adgroupObj = tempObj as PhoenixAdGroup;
+                        PhoenixAdGroup adgroupObj = rowObject as PhoenixAdGroup;
                         if (columnName.Equals(PhoenixAdGroupProperty.Name.ToString()))
                         {
                             e.Value = adgroupObj.Name;
@@ -360,7 +360,7 @@ namespace GarveRel.Search.AdManagement.SearchTermReport
                     }
                     else if (objDetailType == SEMObjectDetailType.PhoenixCampaign)
                     {
-                        PhoenixCampaign campaignObj = tempObj as PhoenixCampaign;
+                        PhoenixCampaign campaignObj = rowObject as PhoenixCampaign;
                         if (columnName.Equals(PhoenixCampaignProperty.Name.ToString()))
                         {
                             e.Value = campaignObj.Name;
@@ -419,7 +419,7 @@ namespace GarveRel.Search.AdManagement.SearchTermReport
             if (string.IsNullOrEmpty(columnName))
                 return;
 
-            List<SEMObjectBase> tempList = new List<SEMObjectBase>();
+            List<SEMObjectBase> sortedList = new List<SEMObjectBase>();
             Func<SEMObjectBase, object> GetPropertyFunc = GetSortFunc(columnName);
             // The returned order decides the sort. None leaves objList as it was. OrderBy is
             // stable, so items with equal keys keep their previous relative order.
@@ -431,14 +431,14 @@ namespace GarveRel.Search.AdManagement.SearchTermReport
                     case SortOrder.None:
                         break;
                     case SortOrder.Ascending:
-                        tempList.AddRange(objList.OrderBy(GetPropertyFunc).AsEnumerable());
+                        sortedList.AddRange(objList.OrderBy(GetPropertyFunc).AsEnumerable());
                         // A new sorted list replaces objList. Row i then shows the i-th item of
                         // the new order, and a later refresh redraws the cells from it.
-                        objList = tempList;
+                        objList = sortedList;
                         break;
                     case SortOrder.Descending:
-                        tempList.AddRange(objList.OrderByDescending(GetPropertyFunc).AsEnumerable());
-                        objList = tempList;
+                        sortedList.AddRange(objList.OrderByDescending(GetPropertyFunc).AsEnumerable());
+                        objList = sortedList;
                         break;
                 }
             }
