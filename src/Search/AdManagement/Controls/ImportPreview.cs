@@ -545,17 +545,17 @@ namespace GarveRel.Search.AdManagement.Controls
             // that exactly match an enum member, with case sensitivity, map to a property; any
             // other column renders as empty.
             string columnName = this.dataGridView.Columns[columnIndex].Name;
-            BeidouAdGroupProperty? nullable = null;
+            BeidouAdGroupProperty? property = null;
             if (Enum.GetNames(typeof(BeidouAdGroupProperty)).Contains<string>(columnName))
             {
-                nullable = new BeidouAdGroupProperty?((BeidouAdGroupProperty)Enum.Parse(typeof(BeidouAdGroupProperty), columnName));
+                property = new BeidouAdGroupProperty?((BeidouAdGroupProperty)Enum.Parse(typeof(BeidouAdGroupProperty), columnName));
             }
             // Row i of the grid is element i of previewObjects. Each object must be of the class
             // that matches the detail type, or the cast throws.
             BeidouAdGroup group = (BeidouAdGroup)this.previewObjects.ElementAt<SEMObjectBase>(rowIndex);
-            if (nullable != null)
+            if (property != null)
             {
-                switch (nullable.Value)
+                switch (property.Value)
                 {
                     case BeidouAdGroupProperty.CampaignId:
                         // The campaign name is read from the direct parent of the ad group.
@@ -586,15 +586,15 @@ namespace GarveRel.Search.AdManagement.Controls
         private string BeidouFillImageAdCell(int rowIndex, int columnIndex)
         {
             string columnName = this.dataGridView.Columns[columnIndex].Name;
-            BeidouImageCreativeProperty? nullable = null;
+            BeidouImageCreativeProperty? property = null;
             if (Enum.GetNames(typeof(BeidouImageCreativeProperty)).Contains<string>(columnName))
             {
-                nullable = new BeidouImageCreativeProperty?((BeidouImageCreativeProperty)Enum.Parse(typeof(BeidouImageCreativeProperty), columnName));
+                property = new BeidouImageCreativeProperty?((BeidouImageCreativeProperty)Enum.Parse(typeof(BeidouImageCreativeProperty), columnName));
             }
             BeidouImageCreative creative = (BeidouImageCreative)this.previewObjects.ElementAt<SEMObjectBase>(rowIndex);
-            if (nullable != null)
+            if (property != null)
             {
-                switch (nullable.Value)
+                switch (property.Value)
                 {
                     case BeidouImageCreativeProperty.CampaignId:
                         return creative.Parent.Parent.Name;
@@ -622,15 +622,15 @@ namespace GarveRel.Search.AdManagement.Controls
         private string BeidouFillWordAdCell(int rowIndex, int columnIndex)
         {
             string columnName = this.dataGridView.Columns[columnIndex].Name;
-            BeidouWordCreativeProperty? nullable = null;
+            BeidouWordCreativeProperty? property = null;
             if (Enum.GetNames(typeof(BeidouWordCreativeProperty)).Contains<string>(columnName))
             {
-                nullable = new BeidouWordCreativeProperty?((BeidouWordCreativeProperty)Enum.Parse(typeof(BeidouWordCreativeProperty), columnName));
+                property = new BeidouWordCreativeProperty?((BeidouWordCreativeProperty)Enum.Parse(typeof(BeidouWordCreativeProperty), columnName));
             }
             BeidouWordCreative creative = (BeidouWordCreative)this.previewObjects.ElementAt<SEMObjectBase>(rowIndex);
-            if (nullable != null)
+            if (property != null)
             {
-                switch (nullable.Value)
+                switch (property.Value)
                 {
                     case BeidouWordCreativeProperty.CampaignId:
                         return creative.Parent.Parent.Name;
@@ -663,15 +663,15 @@ namespace GarveRel.Search.AdManagement.Controls
         private string BeidouFillSiteAddCell(int rowIndex, int columnIndex)
         {
             string columnName = this.dataGridView.Columns[columnIndex].Name;
-            BeidouSiteProperty? nullable = null;
+            BeidouSiteProperty? property = null;
             if (Enum.GetNames(typeof(BeidouSiteProperty)).Contains<string>(columnName))
             {
-                nullable = new BeidouSiteProperty?((BeidouSiteProperty)Enum.Parse(typeof(BeidouSiteProperty), columnName));
+                property = new BeidouSiteProperty?((BeidouSiteProperty)Enum.Parse(typeof(BeidouSiteProperty), columnName));
             }
             BeidouSite site = (BeidouSite)this.previewObjects.ElementAt<SEMObjectBase>(rowIndex);
-            if (nullable != null)
+            if (property != null)
             {
-                switch (nullable.Value)
+                switch (property.Value)
                 {
                     case BeidouSiteProperty.CampaignId:
                         return site.Parent.Parent.Name;
@@ -692,15 +692,15 @@ namespace GarveRel.Search.AdManagement.Controls
         private string BeidouFillSiteDelCell(int rowIndex, int columnIndex)
         {
             string columnName = this.dataGridView.Columns[columnIndex].Name;
-            BeidouExcludeSiteProperty? nullable = null;
+            BeidouExcludeSiteProperty? property = null;
             if (Enum.GetNames(typeof(BeidouExcludeSiteProperty)).Contains<string>(columnName))
             {
-                nullable = new BeidouExcludeSiteProperty?((BeidouExcludeSiteProperty)Enum.Parse(typeof(BeidouExcludeSiteProperty), columnName));
+                property = new BeidouExcludeSiteProperty?((BeidouExcludeSiteProperty)Enum.Parse(typeof(BeidouExcludeSiteProperty), columnName));
             }
             BeidouExcludeSite site = (BeidouExcludeSite)this.previewObjects.ElementAt<SEMObjectBase>(rowIndex);
-            if (nullable != null)
+            if (property != null)
             {
-                switch (nullable.Value)
+                switch (property.Value)
                 {
                     case BeidouExcludeSiteProperty.CampaignId:
                         return site.Parent.Parent.Name;
@@ -718,15 +718,15 @@ namespace GarveRel.Search.AdManagement.Controls
         private string BeidouFillQTWordCell(int rowIndex, int columnIndex)
         {
             string columnName = this.dataGridView.Columns[columnIndex].Name;
-            BeidouQTWordProperty? nullable = null;
+            BeidouQTWordProperty? property = null;
             if (Enum.GetNames(typeof(BeidouQTWordProperty)).Contains<string>(columnName))
             {
-                nullable = new BeidouQTWordProperty?((BeidouQTWordProperty)Enum.Parse(typeof(BeidouQTWordProperty), columnName));
+                property = new BeidouQTWordProperty?((BeidouQTWordProperty)Enum.Parse(typeof(BeidouQTWordProperty), columnName));
             }
             BeidouQTWord word = (BeidouQTWord)this.previewObjects.ElementAt<SEMObjectBase>(rowIndex);
-            if (nullable != null)
+            if (property != null)
             {
-                switch (nullable.Value)
+                switch (property.Value)
                 {
                     case BeidouQTWordProperty.CampaignName:
                         return word.Parent.Parent.Name;
@@ -744,15 +744,15 @@ namespace GarveRel.Search.AdManagement.Controls
         private string BeidouFillExcludeIPCell(int rowIndex, int columnIndex)
         {
             string columnName = this.dataGridView.Columns[columnIndex].Name;
-            BeidouExcludeIpProperty? nullable = null;
+            BeidouExcludeIpProperty? property = null;
             if (Enum.GetNames(typeof(BeidouExcludeIpProperty)).Contains<string>(columnName))
             {
-                nullable = new BeidouExcludeIpProperty?((BeidouExcludeIpProperty)Enum.Parse(typeof(BeidouExcludeIpProperty), columnName));
+                property = new BeidouExcludeIpProperty?((BeidouExcludeIpProperty)Enum.Parse(typeof(BeidouExcludeIpProperty), columnName));
             }
             BeidouExcludeIp ip = (BeidouExcludeIp)this.previewObjects.ElementAt<SEMObjectBase>(rowIndex);
-            if (nullable != null)
+            if (property != null)
             {
-                switch (nullable.Value)
+                switch (property.Value)
                 {
                     case BeidouExcludeIpProperty.CampaignId:
                         return ip.Parent.Parent.Name;
@@ -770,15 +770,15 @@ namespace GarveRel.Search.AdManagement.Controls
         private string FillPhoenixAdGroupCell(int rowIndex, int columnIndex)
         {
             string columnName = this.dataGridView.Columns[columnIndex].Name;
-            PhoenixAdGroupProperty? nullable = null;
+            PhoenixAdGroupProperty? property = null;
             if (Enum.GetNames(typeof(PhoenixAdGroupProperty)).Contains<string>(columnName))
             {
-                nullable = new PhoenixAdGroupProperty?((PhoenixAdGroupProperty)Enum.Parse(typeof(PhoenixAdGroupProperty), columnName));
+                property = new PhoenixAdGroupProperty?((PhoenixAdGroupProperty)Enum.Parse(typeof(PhoenixAdGroupProperty), columnName));
             }
             PhoenixAdGroup group = (PhoenixAdGroup)this.previewObjects.ElementAt<SEMObjectBase>(rowIndex);
-            if (nullable != null)
+            if (property != null)
             {
-                switch (nullable.Value)
+                switch (property.Value)
                 {
                     case PhoenixAdGroupProperty.CampaignName:
                         // For a Phoenix ad group, the campaign name is read from the direct
@@ -801,39 +801,39 @@ namespace GarveRel.Search.AdManagement.Controls
         private string FillPhoenixKeywordCell(int rowIndex, int columnIndex)
         {
             string columnName = this.dataGridView.Columns[columnIndex].Name;
-            PhoenixKeywordProperty? nullable = null;
+            PhoenixKeywordProperty? property = null;
             if (Enum.GetNames(typeof(PhoenixKeywordProperty)).Contains<string>(columnName))
             {
-                nullable = new PhoenixKeywordProperty?((PhoenixKeywordProperty)Enum.Parse(typeof(PhoenixKeywordProperty), columnName));
+                property = new PhoenixKeywordProperty?((PhoenixKeywordProperty)Enum.Parse(typeof(PhoenixKeywordProperty), columnName));
             }
-            PhoenixOrderItem item = (PhoenixOrderItem)this.previewObjects.ElementAt<SEMObjectBase>(rowIndex);
-            if (nullable != null)
+            PhoenixOrderItem keyword = (PhoenixOrderItem)this.previewObjects.ElementAt<SEMObjectBase>(rowIndex);
+            if (property != null)
             {
-                switch (nullable.Value)
+                switch (property.Value)
                 {
                     case PhoenixKeywordProperty.CampaignName:
-                        return item.Parent.Parent.Name;
+                        return keyword.Parent.Parent.Name;
 
                     case PhoenixKeywordProperty.AdGroupName:
-                        return item.Parent.Name;
+                        return keyword.Parent.Name;
 
                     case PhoenixKeywordProperty.Keyword:
-                        return item.Name;
+                        return keyword.Name;
 
                     case PhoenixKeywordProperty.MatchType:
-                        return PhoenixObjectUtils.GetKeywordType(item.MatchType);
+                        return PhoenixObjectUtils.GetKeywordType(keyword.MatchType);
 
                     case PhoenixKeywordProperty.Price:
-                        return PhoenixObjectUtils.GetKeywordPrice(item);
+                        return PhoenixObjectUtils.GetKeywordPrice(keyword);
 
                     case PhoenixKeywordProperty.LinkUrl:
-                        return item.LinkUrl;
+                        return keyword.LinkUrl;
 
                     case PhoenixKeywordProperty.MobileLinkUrl:
-                        return item.MobileLinkUrl;
+                        return keyword.MobileLinkUrl;
 
                     case PhoenixKeywordProperty.Pause:
-                        return PhoenixObjectUtils.GetPaused(item.Pause);
+                        return PhoenixObjectUtils.GetPaused(keyword.Pause);
                 }
             }
             return string.Empty;
@@ -842,15 +842,15 @@ namespace GarveRel.Search.AdManagement.Controls
         private string FillPhoenixAdCell(int rowIndex, int columnIndex)
         {
             string columnName = this.dataGridView.Columns[columnIndex].Name;
-            PhoenixAdProperty? nullable = null;
+            PhoenixAdProperty? property = null;
             if (Enum.GetNames(typeof(PhoenixAdProperty)).Contains<string>(columnName))
             {
-                nullable = new PhoenixAdProperty?((PhoenixAdProperty)Enum.Parse(typeof(PhoenixAdProperty), columnName));
+                property = new PhoenixAdProperty?((PhoenixAdProperty)Enum.Parse(typeof(PhoenixAdProperty), columnName));
             }
             PhoenixAd ad = (PhoenixAd)this.previewObjects.ElementAt<SEMObjectBase>(rowIndex);
-            if (nullable != null)
+            if (property != null)
             {
-                switch (nullable.Value)
+                switch (property.Value)
                 {
                     case PhoenixAdProperty.CampaignName:
                         return ad.Parent.Parent.Name;
@@ -920,13 +920,13 @@ namespace GarveRel.Search.AdManagement.Controls
             List<DataGridViewColumn> textColumns = new List<DataGridViewColumn>();
             foreach (string headerText in template.Keys)
             {
-                DataGridViewTextBoxColumn item = new DataGridViewTextBoxColumn
+                DataGridViewTextBoxColumn column = new DataGridViewTextBoxColumn
                 {
                     HeaderText = textInfo.ToTitleCase(headerText),
                     Name = template[headerText],
                     ReadOnly = true
                 };
-                textColumns.Add(item);
+                textColumns.Add(column);
             }
             this.dataGridView.Columns.AddRange(textColumns.ToArray());
         }
@@ -947,13 +947,13 @@ namespace GarveRel.Search.AdManagement.Controls
             List<string> headerChoices = new List<string>();
             foreach (DataColumn column in table.Columns)
             {
-                DataGridViewComboBoxColumn item = new DataGridViewComboBoxColumn
+                DataGridViewComboBoxColumn comboColumn = new DataGridViewComboBoxColumn
                 {
                     HeaderText = textInfo.ToTitleCase(column.ColumnName)
                 };
-                headerChoices.Add(item.HeaderText);
-                item.Name = column.ColumnName;
-                comboColumns.Add(item);
+                headerChoices.Add(comboColumn.HeaderText);
+                comboColumn.Name = column.ColumnName;
+                comboColumns.Add(comboColumn);
             }
             this.dataGridView.Columns.AddRange(comboColumns.ToArray());
             this.dataGridView.ColumnHeadersVisible = false;
