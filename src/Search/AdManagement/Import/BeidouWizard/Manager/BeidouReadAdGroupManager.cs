@@ -126,7 +126,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard.Manager
 
                         case BeidouAdGroupProperty.Pause:
                             this.InputFlags[property.ToString()] = true;
-                            adGroup.Pause = (bool?)BeidouObjectUtils.GetPausedAllowNull(content);
+                            adGroup.Pause = BeidouObjectUtils.GetPausedAllowNull(content);
                             // Writes the normalized pause text back into the source array, so
                             // later views of the row show the canonical value. The write is
                             // guarded for columns beyond the sheet width.
