@@ -94,8 +94,8 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard.Manager
             base.BeidouConvert(parent, array, row, startColumn, out result);
 
             //创建图片创意
-            BeidouImageCreative obj = BeidouObjectUtils.CreateImgAd();
-            obj.Pause = null;
+            BeidouImageCreative imageAd = BeidouObjectUtils.CreateImgAd();
+            imageAd.Pause = null;
 
             // The loop covers the wider of the template and the sheet; cells past the sheet's last
             // column are read as empty, so missing trailing columns act like blank cells.
@@ -104,7 +104,7 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard.Manager
             result.Success = true;
             // Name is cleared because image creatives are identified by their image path and
             // title, not a name.
-            obj.Name = string.Empty;
+            imageAd.Name = string.Empty;
 
             string campName = string.Empty;  //临时变量缓存parent展示用
             string adgroupName = string.Empty;
@@ -126,13 +126,13 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard.Manager
                 if (IndexToPropertyMapping.ContainsKey(column - startColumn + 1))
                 {
                     BeidouImageCreativeProperty property = (BeidouImageCreativeProperty)Enum.Parse(typeof(BeidouImageCreativeProperty), IndexToPropertyMapping[column - startColumn + 1]);
-                    string item = string.Empty;
+                    string content = string.Empty;
                     if (array.GetLength(1) > column)
                     {
-                        item = array.GetValue(row, column) == null ? string.Empty : array.GetValue(row, column).ToString().Trim();
+                        content = array.GetValue(row, column) == null ? string.Empty : array.GetValue(row, column).ToString().Trim();
                     }
                     //long input check
-                    if (!realErrorReported && !BeidouImportValidation.IsValidLength(property, item, out check_imageName))
+                    if (!realErrorReported && !BeidouImportValidation.IsValidLength(property, content, out check_imageName))
                     {
                         result_success = false;
                         sbuilder.AppendLine(check_imageName);
@@ -143,66 +143,66 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard.Manager
                     {
                         case BeidouImageCreativeProperty.Title:
                             InputFlags[property.ToString()] = true;
-                            check_uploadimgpath = item;
-                            obj.UploadImgPath = item;
+                            check_uploadimgpath = content;
+                            imageAd.UploadImgPath = content;
                             break;
                         case BeidouImageCreativeProperty.ShowUrl:
                             InputFlags[property.ToString()] = true;
                             // An empty cell falls back to DefaultShowLink; if that is empty too,
                             // the field stays unset rather than becoming an empty URL.
-                            if (string.IsNullOrEmpty(item))
+                            if (string.IsNullOrEmpty(content))
                             {
-                                item = DefaultShowLink;
+                                content = DefaultShowLink;
                             }
-                            if (string.IsNullOrEmpty(item))
+                            if (string.IsNullOrEmpty(content))
                             {
                                 break;
                             }
                             // Show URLs are stored without the http prefix, while click URLs below
                             // get one added; keep this asymmetry when editing either branch.
-                            item = SEMObjectDesignUtils.AutoRemoveHttpPrefix(item);
-                            showurl = item;
+                            content = SEMObjectDesignUtils.AutoRemoveHttpPrefix(content);
+                            showurl = content;
                             break;
                         case BeidouImageCreativeProperty.LinkUrl:
                             InputFlags[property.ToString()] = true;
-                            if (string.IsNullOrEmpty(item))
+                            if (string.IsNullOrEmpty(content))
                             {
-                                item = DefaultClickLink;
+                                content = DefaultClickLink;
                             }
-                            if (string.IsNullOrEmpty(item))
+                            if (string.IsNullOrEmpty(content))
                             {
                                 break;
                             }
-                            linkurl = SEMObjectDesignUtils.BeidouAutoHttpPrefix(item);
+                            linkurl = SEMObjectDesignUtils.BeidouAutoHttpPrefix(content);
                             break;
                         case BeidouImageCreativeProperty.MobileLinkUrl:
                             InputFlags[property.ToString()] = true;
-                            if (string.IsNullOrEmpty(item))
+                            if (string.IsNullOrEmpty(content))
                             {
-                                item = DefaultMClickLink;
+                                content = DefaultMClickLink;
                             }
-                            if (string.IsNullOrEmpty(item))
+                            if (string.IsNullOrEmpty(content))
                             {
                                 break;
                             }
-                            obj.MobileLinkUrl = SEMObjectDesignUtils.BeidouAutoHttpPrefix(item);
+                            imageAd.MobileLinkUrl = SEMObjectDesignUtils.BeidouAutoHttpPrefix(content);
                             break;
                         case BeidouImageCreativeProperty.MobileShowUrl:
                             InputFlags[property.ToString()] = true;
-                            if (string.IsNullOrEmpty(item))
+                            if (string.IsNullOrEmpty(content))
                             {
-                                item = DefaultMShowLink;
+                                content = DefaultMShowLink;
                             }
-                            if (string.IsNullOrEmpty(item))
+                            if (string.IsNullOrEmpty(content))
                             {
                                 break;
                             }
-                            item = SEMObjectDesignUtils.AutoRemoveHttpPrefix(item);
-                            obj.MobileShowUrl = item;
+                            content = SEMObjectDesignUtils.AutoRemoveHttpPrefix(content);
+                            imageAd.MobileShowUrl = content;
                             break;
                         case BeidouImageCreativeProperty.Pause:
                             InputFlags[property.ToString()] = true;
-                            obj.Pause = BeidouObjectUtils.GetPausedAllowNull(item);
+                            imageAd.Pause = BeidouObjectUtils.GetPausedAllowNull(content);
                             // The pause value is parsed from the cell, then written back in
                             // normalized form, but only when the column really exists in the
                             // sheet.
@@ -210,15 +210,15 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard.Manager
                             {
                                 break;
                             }
-                            array.SetValue(BeidouObjectUtils.GetPaused(obj.Pause), row, column);
+                            array.SetValue(BeidouObjectUtils.GetPaused(imageAd.Pause), row, column);
                             break;
                         case BeidouImageCreativeProperty.CampaignName:
                             InputFlags[property.ToString()] = true;
-                            campName = item;
+                            campName = content;
                             break;
                         case BeidouImageCreativeProperty.AdGroupName:
                             InputFlags[property.ToString()] = true;
-                            adgroupName = item;
+                            adgroupName = content;
                             break;
                         default: break;
                     }
@@ -274,13 +274,13 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard.Manager
             // Mobile; for mobile-only campaigns they stay empty even if the sheet filled them.
             if ((destParent as BeidouAdGroup).CampDevice != DeviceType.OnlyM)
             {
-                obj.LinkUrl = linkurl;
-                obj.ShowUrl = showurl;
+                imageAd.LinkUrl = linkurl;
+                imageAd.ShowUrl = showurl;
             }
 
             // The image check runs after the parent is resolved because it validates against
             // destParent; it is skipped if an earlier error was recorded.
-            if (!realErrorReported && !BeidouImportValidation.IsValidImage(destParent, obj.UploadImgPath, out check_Image))
+            if (!realErrorReported && !BeidouImportValidation.IsValidImage(destParent, imageAd.UploadImgPath, out check_Image))
             {
                 result_success = false;
                 sbuilder.AppendLine(check_Image);
@@ -295,25 +295,25 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard.Manager
                 // BeidouIgnoreParents, so both must be added together.
                 int count = InvalidReasons.Count;
                 InvalidReasons.Add(count, sbuilder.ToString());
-                ReadObject.BeidouIgnoreObjects.Add(obj);
+                ReadObject.BeidouIgnoreObjects.Add(imageAd);
 
                 //添加本地错误对象父对象对应关系
                 ReadObject.BeidouIgnoreParents.Add(count, destParent);
             }
             else
             {
-                obj.Parent = destParent;//把对象放到父亲的集合中
+                imageAd.Parent = destParent;//把对象放到父亲的集合中
                 // Title is the file name without its extension, e.g. an upload path
                 // "C:\img\banner.jpg" gives "banner".
-                obj.Title = Path.GetFileNameWithoutExtension(check_uploadimgpath);
+                imageAd.Title = Path.GetFileNameWithoutExtension(check_uploadimgpath);
 
                 // Keyed by object ID; if the ID is already present, the first stored path is kept.
-                if (!BeidouImportPreBulkInput.LocalImagePath.Keys.Contains(obj.ID))
+                if (!BeidouImportPreBulkInput.LocalImagePath.Keys.Contains(imageAd.ID))
                 {
-                    BeidouImportPreBulkInput.LocalImagePath.Add(obj.ID, check_uploadimgpath);
+                    BeidouImportPreBulkInput.LocalImagePath.Add(imageAd.ID, check_uploadimgpath);
                 }
             }
-            return obj;
+            return imageAd;
         }
 
         /// <summary>

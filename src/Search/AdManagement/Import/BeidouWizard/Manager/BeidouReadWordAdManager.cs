@@ -77,9 +77,9 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard.Manager
         {
             base.BeidouConvert(parent, array, row, startColumn, out result);
 
-            BeidouWordCreative obj = BeidouObjectUtils.CreateWordAd();
-            obj.Pause = null;
-            obj.Name = string.Empty;
+            BeidouWordCreative wordAd = BeidouObjectUtils.CreateWordAd();
+            wordAd.Pause = null;
+            wordAd.Name = string.Empty;
 
             // Cells past the sheet's last column are read as empty.
             int columnLength = Math.Max(GetColumnLength(), array.GetLength(1));
@@ -102,12 +102,12 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard.Manager
                 if (IndexToPropertyMapping.ContainsKey(column - startColumn + 1))
                 {
                     BeidouWordCreativeProperty property = (BeidouWordCreativeProperty)Enum.Parse(typeof(BeidouWordCreativeProperty), IndexToPropertyMapping[column - startColumn + 1]);
-                    string item = string.Empty;
+                    string content = string.Empty;
                     if (array.GetLength(1) > column)
                     {
-                        item = array.GetValue(row, column) == null ? string.Empty : array.GetValue(row, column).ToString().Trim();
+                        content = array.GetValue(row, column) == null ? string.Empty : array.GetValue(row, column).ToString().Trim();
                     }
-                    if (!realErrorReported && !BeidouImportValidation.IsValidLength(property, item, out message))
+                    if (!realErrorReported && !BeidouImportValidation.IsValidLength(property, content, out message))
                     {
                         result_success = false;
                         sbuilder.AppendLine(message);
@@ -118,68 +118,68 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard.Manager
                     {
                         case BeidouWordCreativeProperty.Title:
                             InputFlags[property.ToString()] = true;
-                            obj.Title = item;
+                            wordAd.Title = content;
                             break;
                         case BeidouWordCreativeProperty.Image:
                             InputFlags[property.ToString()] = true;
-                            obj.UploadImgPath = item;
+                            wordAd.UploadImgPath = content;
                             break;
                         case BeidouWordCreativeProperty.Description1:
                             InputFlags[property.ToString()] = true;
-                            obj.Description1 = item;
+                            wordAd.Description1 = content;
                             break;
                         case BeidouWordCreativeProperty.Description2:
                             InputFlags[property.ToString()] = true;
-                            obj.Description2 = item;
+                            wordAd.Description2 = content;
                             break;
                         case BeidouWordCreativeProperty.ShowUrl:
                             InputFlags[property.ToString()] = true;
-                            item = string.IsNullOrEmpty(item) ? DefaultShowLink : item;
-                            if (!string.IsNullOrEmpty(item))
+                            content = string.IsNullOrEmpty(content) ? DefaultShowLink : content;
+                            if (!string.IsNullOrEmpty(content))
                             {
                                 // Show URLs are kept without the http prefix, click URLs with it.
-                                showurl = SEMObjectDesignUtils.AutoRemoveHttpPrefix(item);
+                                showurl = SEMObjectDesignUtils.AutoRemoveHttpPrefix(content);
                             }
                             break;
                         case BeidouWordCreativeProperty.LinkUrl:
                             InputFlags[property.ToString()] = true;
-                            item = string.IsNullOrEmpty(item) ? DefaultClickLink : item;
-                            if (!string.IsNullOrEmpty(item))
+                            content = string.IsNullOrEmpty(content) ? DefaultClickLink : content;
+                            if (!string.IsNullOrEmpty(content))
                             {
-                                linkurl = SEMObjectDesignUtils.BeidouAutoHttpPrefix(item);
+                                linkurl = SEMObjectDesignUtils.BeidouAutoHttpPrefix(content);
                             }
                             break;
                         case BeidouWordCreativeProperty.MobileLinkUrl:
                             InputFlags[property.ToString()] = true;
-                            item = string.IsNullOrEmpty(item) ? DefaultMClickLink : item;
-                            if (!string.IsNullOrEmpty(item))
+                            content = string.IsNullOrEmpty(content) ? DefaultMClickLink : content;
+                            if (!string.IsNullOrEmpty(content))
                             {
-                                obj.MobileLinkUrl = SEMObjectDesignUtils.BeidouAutoHttpPrefix(item);
+                                wordAd.MobileLinkUrl = SEMObjectDesignUtils.BeidouAutoHttpPrefix(content);
                             }
                             break;
                         case BeidouWordCreativeProperty.MobileShowUrl:
                             InputFlags[property.ToString()] = true;
-                            item = string.IsNullOrEmpty(item) ? DefaultMShowLink : item;
-                            if (!string.IsNullOrEmpty(item))
+                            content = string.IsNullOrEmpty(content) ? DefaultMShowLink : content;
+                            if (!string.IsNullOrEmpty(content))
                             {
-                                obj.MobileShowUrl = SEMObjectDesignUtils.AutoRemoveHttpPrefix(item);
+                                wordAd.MobileShowUrl = SEMObjectDesignUtils.AutoRemoveHttpPrefix(content);
                             }
                             break;
                         case BeidouWordCreativeProperty.Pause:
                             InputFlags[property.ToString()] = true;
-                            obj.Pause = BeidouObjectUtils.GetPausedAllowNull(item);
+                            wordAd.Pause = BeidouObjectUtils.GetPausedAllowNull(content);
                             if (array.GetLength(1) > column)
                             {
-                                array.SetValue(BeidouObjectUtils.GetPaused(obj.Pause), row, column);
+                                array.SetValue(BeidouObjectUtils.GetPaused(wordAd.Pause), row, column);
                             }
                             break;
                         case BeidouWordCreativeProperty.CampaignName:
                             InputFlags[property.ToString()] = true;
-                            campName = item;
+                            campName = content;
                             break;
                         case BeidouWordCreativeProperty.AdGroupName:
                             InputFlags[property.ToString()] = true;
-                            adgroupName = item;
+                            adgroupName = content;
                             break;
                         default: break;
                     }
@@ -218,13 +218,13 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard.Manager
             BeidouAdGroup adGroup = destParent as BeidouAdGroup;
             if (adGroup == null || adGroup.CampDevice != DeviceType.OnlyM)
             {
-                obj.LinkUrl = linkurl;
-                obj.ShowUrl = showurl;
+                wordAd.LinkUrl = linkurl;
+                wordAd.ShowUrl = showurl;
             }
 
             // The icon is optional; a given one must suit the ad group like an image creative's.
-            if (!realErrorReported && !string.IsNullOrEmpty(obj.UploadImgPath) &&
-                !BeidouImportValidation.IsValidImage(destParent, obj.UploadImgPath, out message))
+            if (!realErrorReported && !string.IsNullOrEmpty(wordAd.UploadImgPath) &&
+                !BeidouImportValidation.IsValidImage(destParent, wordAd.UploadImgPath, out message))
             {
                 result_success = false;
                 sbuilder.AppendLine(message);
@@ -237,18 +237,18 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard.Manager
                 // The same key ties the reason to the row's parent.
                 int count = InvalidReasons.Count;
                 InvalidReasons.Add(count, sbuilder.ToString());
-                ReadObject.BeidouIgnoreObjects.Add(obj);
+                ReadObject.BeidouIgnoreObjects.Add(wordAd);
                 ReadObject.BeidouIgnoreParents.Add(count, destParent);
             }
             else
             {
-                obj.Parent = destParent;
-                if (!string.IsNullOrEmpty(obj.UploadImgPath) && !BeidouImportPreBulkInput.LocalImagePath.Keys.Contains(obj.ID))
+                wordAd.Parent = destParent;
+                if (!string.IsNullOrEmpty(wordAd.UploadImgPath) && !BeidouImportPreBulkInput.LocalImagePath.Keys.Contains(wordAd.ID))
                 {
-                    BeidouImportPreBulkInput.LocalImagePath.Add(obj.ID, obj.UploadImgPath);
+                    BeidouImportPreBulkInput.LocalImagePath.Add(wordAd.ID, wordAd.UploadImgPath);
                 }
             }
-            return obj;
+            return wordAd;
         }
 
         /// <summary>
