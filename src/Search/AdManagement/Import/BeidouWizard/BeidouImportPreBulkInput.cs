@@ -780,35 +780,35 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
         {
             char splitChar = isTabSplit ? SplitCharTab : SplitCharComma;
             int maxLength = 0;
-            string[] temp;
+            string[] fields;
             List<string[]> jaggedArray = new List<string[]>(strings.Length);
             string replaceStr;
-            foreach (string item in strings)
+            foreach (string line in strings)
             {
-                replaceStr = item;
+                replaceStr = line;
                 // A line whose trimmed text starts with the media-library prefix has that prefix
                 // replaced by the local ad-maker cache path before splitting. This reverses the
                 // substitution done in btnMediaLib_Click, so the importer receives a real file
                 // path.
-                if (item.Trim().StartsWith(MEDIALIB))
+                if (line.Trim().StartsWith(MEDIALIB))
                 {
-                    replaceStr = item.Replace(MEDIALIB, FileCacheLocation.BeidouAdMakerPath);
+                    replaceStr = line.Replace(MEDIALIB, FileCacheLocation.BeidouAdMakerPath);
                 }
 
                 // Each line is split on a single separator for the whole input: tab if any tab
                 // appears anywhere in the text, otherwise comma. A line like "a,b\tc" is therefore
                 // split only on tabs once any line holds a tab, so mixed separators are not
                 // combined.
-                temp = replaceStr.Split(splitChar);
+                fields = replaceStr.Split(splitChar);
                 // Lines that are empty or hold only separators and spaces, such as ",,  ,", are
                 // dropped here and never become a row, so the row count can be lower than the
                 // number of text box lines.
-                if (temp.Length == 0 || string.IsNullOrEmpty(String.Join(string.Empty, temp).Trim()))
+                if (fields.Length == 0 || string.IsNullOrEmpty(String.Join(string.Empty, fields).Trim()))
                 {
                     continue;
                 }
-                maxLength = Math.Max(maxLength, temp.Length);
-                jaggedArray.Add(temp);
+                maxLength = Math.Max(maxLength, fields.Length);
+                jaggedArray.Add(fields);
             }
             // The result is rectangular. Its width is the longest row, so shorter rows keep null
             // in their trailing cells. For example, rows of 3 and 5 fields give a 2×5 array whose
@@ -820,12 +820,12 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard
             // only has its fields trimmed. The choice is made once for the whole sheet, not per
             // column.
             Func<string, string> processString = GetProcessStringMethod(detailType);
-            foreach (var item in jaggedArray)
+            foreach (var rowFields in jaggedArray)
             {
 
-                foreach (string str in item)
+                foreach (string field in rowFields)
                 {
-                    arrayTwoDimension[i, k++] = processString.Invoke(str);
+                    arrayTwoDimension[i, k++] = processString.Invoke(field);
                 }
                 i++;
                 k = 0;

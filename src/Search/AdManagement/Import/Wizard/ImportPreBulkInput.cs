@@ -578,11 +578,11 @@ namespace GarveRel.Search.AdManagement.Import.Wizard
             // Keyword detail types get normalized cell text; every other type is only trimmed.
             Func<string, string> processStringMethod = GetProcessStringMethod(detailType);
 
-            foreach (string[] list in resultGroups)
+            foreach (string[] resultGroup in resultGroups)
             {
-                foreach (string item in list)
+                foreach (string field in resultGroup)
                 {
-                    resutArray[rowIndex, columnIndex++] = processStringMethod(item);
+                    resutArray[rowIndex, columnIndex++] = processStringMethod(field);
                 }
                 ++rowIndex;
                 columnIndex = 0;
