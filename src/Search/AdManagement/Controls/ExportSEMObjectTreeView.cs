@@ -97,59 +97,59 @@ namespace GarveRel.Search.AdManagement.Controls {
         /// </summary>
         public IEnumerable<SEMObjectCheckTypePair<SEMObjectBase, CheckType>> GetSelectedObjects()
         {
-            List<SEMObjectCheckTypePair<SEMObjectBase, CheckType>> list = new List<SEMObjectCheckTypePair<SEMObjectBase, CheckType>>();
-            SEMObjectBase sEMObjectBase;
-            foreach (TreeNode item in GetRoots())
+            List<SEMObjectCheckTypePair<SEMObjectBase, CheckType>> selectedObjects = new List<SEMObjectCheckTypePair<SEMObjectBase, CheckType>>();
+            SEMObjectBase semObj;
+            foreach (TreeNode rootNode in GetRoots())
             {
-                sEMObjectBase = item.Tag as SEMObjectBase;
-                if (item.Checked)
+                semObj = rootNode.Tag as SEMObjectBase;
+                if (rootNode.Checked)
                 {
-                    list.Add(new SEMObjectCheckTypePair<SEMObjectBase, CheckType>(sEMObjectBase, CheckType.Checked));
-                    if (sEMObjectBase.ObjectType == SEMObjectType.Account)
+                    selectedObjects.Add(new SEMObjectCheckTypePair<SEMObjectBase, CheckType>(semObj, CheckType.Checked));
+                    if (semObj.ObjectType == SEMObjectType.Account)
                     {
                         continue;
                     }
                 }
                 else
                 {
-                    if (item.StateImageIndex != 2)
+                    if (rootNode.StateImageIndex != 2)
                     {
                         continue;
                     }
-                    list.Add(new SEMObjectCheckTypePair<SEMObjectBase, CheckType>(sEMObjectBase, CheckType.HalfChecked));
+                    selectedObjects.Add(new SEMObjectCheckTypePair<SEMObjectBase, CheckType>(semObj, CheckType.HalfChecked));
                 }
-                GetExportObjects(list, item);
+                GetExportObjects(selectedObjects, rootNode);
             }
-            return list;
+            return selectedObjects;
         }
         /// <summary>
         /// A checked ad group is treated as a leaf. A node whose Tag is not a SEMObjectBase is
         /// skipped together with its whole subtree.
         /// </summary>
-        private void GetExportObjects(List<SEMObjectCheckTypePair<SEMObjectBase, CheckType>> list, TreeNode node)
+        private void GetExportObjects(List<SEMObjectCheckTypePair<SEMObjectBase, CheckType>> selectedObjects, TreeNode node)
         {
-            foreach (TreeNode item in node.Nodes)
+            foreach (TreeNode childNode in node.Nodes)
             {
-                SEMObjectBase sEMObjectBase = item.Tag as SEMObjectBase;
-                if (sEMObjectBase != null)
+                SEMObjectBase semObj = childNode.Tag as SEMObjectBase;
+                if (semObj != null)
                 {
-                    if (item.Checked)
+                    if (childNode.Checked)
                     {
-                        list.Add(new SEMObjectCheckTypePair<SEMObjectBase, CheckType>(sEMObjectBase, CheckType.Checked));
-                        if (sEMObjectBase.ObjectType == SEMObjectType.AdGroup)
+                        selectedObjects.Add(new SEMObjectCheckTypePair<SEMObjectBase, CheckType>(semObj, CheckType.Checked));
+                        if (semObj.ObjectType == SEMObjectType.AdGroup)
                         {
                             continue;
                         }
                     }
                     else
                     {
-                        if (item.StateImageIndex != 2)
+                        if (childNode.StateImageIndex != 2)
                         {
                             continue;
                         }
-                        list.Add(new SEMObjectCheckTypePair<SEMObjectBase, CheckType>(sEMObjectBase, CheckType.HalfChecked));
+                        selectedObjects.Add(new SEMObjectCheckTypePair<SEMObjectBase, CheckType>(semObj, CheckType.HalfChecked));
                     }
-                    GetExportObjects(list, item);
+                    GetExportObjects(selectedObjects, childNode);
                 }
             }
         }
