@@ -107,7 +107,7 @@ namespace GarveRel.Search.AdManagement.Controls
             return selectedObjects;
         }
 
-        private void GetExportObjects(List<SEMObjectCheckTypePair<SEMObjectBase, CheckType>> list, TreeNode node)
+        private void GetExportObjects(List<SEMObjectCheckTypePair<SEMObjectBase, CheckType>> selectedObjects, TreeNode node)
         {
             foreach (TreeNode childNode in node.Nodes)
             {
@@ -118,7 +118,7 @@ namespace GarveRel.Search.AdManagement.Controls
                 {
                     if (childNode.Checked)
                     {
-                        list.Add(new SEMObjectCheckTypePair<SEMObjectBase, CheckType>(sem, CheckType.Checked));
+                        selectedObjects.Add(new SEMObjectCheckTypePair<SEMObjectBase, CheckType>(sem, CheckType.Checked));
                         // A checked ad group ends the descent here. Checked campaigns still have
                         // their children listed.
                         if (sem.ObjectType == SEMObjectType.AdGroup)
@@ -128,13 +128,13 @@ namespace GarveRel.Search.AdManagement.Controls
                     }
                     else if (childNode.StateImageIndex == 2)
                     {
-                        list.Add(new SEMObjectCheckTypePair<SEMObjectBase, CheckType>(sem, CheckType.HalfChecked));
+                        selectedObjects.Add(new SEMObjectCheckTypePair<SEMObjectBase, CheckType>(sem, CheckType.HalfChecked));
                     }
                     else
                     {
                         continue;
                     }
-                    this.GetExportObjects(list, childNode);
+                    this.GetExportObjects(selectedObjects, childNode);
                 }
             }
         }
