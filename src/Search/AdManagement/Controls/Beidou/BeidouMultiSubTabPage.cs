@@ -483,8 +483,8 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
             bool pcCampaignOnlyConstruct = false;
 
             bool pcCampaign = false;
-            SEMObjectTabPageBase editor1 = null;
-            SEMObjectTabPageBase editor2 = null;
+            SEMObjectTabPageBase firstEditor = null;
+            SEMObjectTabPageBase secondEditor = null;
             //Keywords And Feeds
             if (this.PageType == SEMObjectType.BeidouKeyword ||
                 this.PageType == SEMObjectType.Idea ||
@@ -494,18 +494,18 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
                 // are skipped.
                 if (SubTabPage.CurrentPages != null && SubTabPage.CurrentPages.Count() >= 2)
                 {
-                    editor1 = SubTabPage.CurrentPages[0];
-                    editor2 = SubTabPage.CurrentPages[1];
+                    firstEditor = SubTabPage.CurrentPages[0];
+                    secondEditor = SubTabPage.CurrentPages[1];
                 }
                 // Both sub-editors are re-enabled before the result is computed. Calling this
                 // method undoes any disabling done by UpdateSubEditorStatus.
-                if (editor1 != null && !editor1.Enabled)
+                if (firstEditor != null && !firstEditor.Enabled)
                 {
-                    EnableControls(editor1, true);
+                    EnableControls(firstEditor, true);
                 }
-                if (editor2 != null && !editor2.Enabled)
+                if (secondEditor != null && !secondEditor.Enabled)
                 {
-                    EnableControls(editor2, true);
+                    EnableControls(secondEditor, true);
                 }
                 if (parent is BeidouAccount)
                 {
@@ -545,13 +545,13 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
             }
             else
             {
-                if (editor1 != null && !editor1.Enabled)
+                if (firstEditor != null && !firstEditor.Enabled)
                 {
-                    EnableControls(editor1, true);
+                    EnableControls(firstEditor, true);
                 }
-                if (editor2 != null && !editor2.Enabled)
+                if (secondEditor != null && !secondEditor.Enabled)
                 {
-                    EnableControls(editor2, true);
+                    EnableControls(secondEditor, true);
                 }
             }
             return null;
