@@ -120,14 +120,14 @@ namespace GarveRel.Search.AdManagement
 											{
 												if (QuickEditorSourceObject.Instance.CurrentViewMode == SEMViewMode.CampaignView)
 												{
-													SEMObjectGenericNoControlEditorBase sEMObjectGenericNoControlEditorBase = this.editorPane.CurrentPage.PageEditor as SEMObjectGenericNoControlEditorBase;
-													if (sEMObjectGenericNoControlEditorBase != null)
+													SEMObjectGenericNoControlEditorBase genericEditor = this.editorPane.CurrentPage.PageEditor as SEMObjectGenericNoControlEditorBase;
+													if (genericEditor != null)
 													{
 														// In campaign view, bulk text replace is offered
 														// only on the linked monitor page. In account view,
-														// at line 121, any page whose editor allows advanced
+														// in the else branch below, any page whose editor allows advanced
 														// editing qualifies.
-														enabled = (sEMObjectGenericNoControlEditorBase.CanAdvancedEditor() && this.editorPane.CurrentPage.PageType == GarveRel.SEMObjects.SEMObjectType.Monitor);
+														enabled = (genericEditor.CanAdvancedEditor() && this.editorPane.CurrentPage.PageType == GarveRel.SEMObjects.SEMObjectType.Monitor);
 													}
 													else
 													{
@@ -136,13 +136,13 @@ namespace GarveRel.Search.AdManagement
 												}
 												else
 												{
-													SEMObjectGenericNoControlEditorBase sEMObjectGenericNoControlEditorBase2 = this.editorPane.CurrentPage.PageEditor as SEMObjectGenericNoControlEditorBase;
-													if (sEMObjectGenericNoControlEditorBase2 != null)
+													SEMObjectGenericNoControlEditorBase genericEditor = this.editorPane.CurrentPage.PageEditor as SEMObjectGenericNoControlEditorBase;
+													if (genericEditor != null)
 													{
 														// This branch already knows the mode is not campaign
 														// view, so the account view test narrows it further.
 														// Any other view mode disables the command.
-														enabled = (sEMObjectGenericNoControlEditorBase2.CanAdvancedEditor() && QuickEditorSourceObject.Instance.CurrentViewMode == SEMViewMode.AccountView);
+														enabled = (genericEditor.CanAdvancedEditor() && QuickEditorSourceObject.Instance.CurrentViewMode == SEMViewMode.AccountView);
 													}
 													else
 													{
@@ -156,13 +156,13 @@ namespace GarveRel.Search.AdManagement
 												{
 													if (QuickEditorSourceObject.Instance.CurrentViewMode == SEMViewMode.CampaignView)
 													{
-														SEMObjectGenericNoControlEditorBase sEMObjectGenericNoControlEditorBase3 = this.editorPane.CurrentPage.PageEditor as SEMObjectGenericNoControlEditorBase;
-														if (sEMObjectGenericNoControlEditorBase3 != null)
+														SEMObjectGenericNoControlEditorBase genericEditor = this.editorPane.CurrentPage.PageEditor as SEMObjectGenericNoControlEditorBase;
+														if (genericEditor != null)
 														{
 															// This follows the same view and page rules as
 															// advanced replace above, so keep the two branches
 															// in step.
-															enabled = (sEMObjectGenericNoControlEditorBase3.CanAdvancedEditor() && this.editorPane.CurrentPage.PageType == GarveRel.SEMObjects.SEMObjectType.Monitor);
+															enabled = (genericEditor.CanAdvancedEditor() && this.editorPane.CurrentPage.PageType == GarveRel.SEMObjects.SEMObjectType.Monitor);
 														}
 														else
 														{
@@ -171,10 +171,10 @@ namespace GarveRel.Search.AdManagement
 													}
 													else
 													{
-														SEMObjectGenericNoControlEditorBase sEMObjectGenericNoControlEditorBase4 = this.editorPane.CurrentPage.PageEditor as SEMObjectGenericNoControlEditorBase;
-														if (sEMObjectGenericNoControlEditorBase4 != null)
+														SEMObjectGenericNoControlEditorBase genericEditor = this.editorPane.CurrentPage.PageEditor as SEMObjectGenericNoControlEditorBase;
+														if (genericEditor != null)
 														{
-															enabled = (sEMObjectGenericNoControlEditorBase4.CanAdvancedEditor() && QuickEditorSourceObject.Instance.CurrentViewMode == SEMViewMode.AccountView);
+															enabled = (genericEditor.CanAdvancedEditor() && QuickEditorSourceObject.Instance.CurrentViewMode == SEMViewMode.AccountView);
 														}
 														else
 														{
@@ -204,14 +204,14 @@ namespace GarveRel.Search.AdManagement
 														{
 															if (QuickEditorSourceObject.Instance.CurrentViewMode == SEMViewMode.CampaignView)
 															{
-																SEMObjectGenericNoControlEditorBase sEMObjectGenericNoControlEditorBase5 = this.editorPane.CurrentPage.PageEditor as SEMObjectGenericNoControlEditorBase;
-																if (sEMObjectGenericNoControlEditorBase5 != null)
+																SEMObjectGenericNoControlEditorBase genericEditor = this.editorPane.CurrentPage.PageEditor as SEMObjectGenericNoControlEditorBase;
+																if (genericEditor != null)
 																{
 																	// The pages allowed for URL edits depend on the
 																	// view. Campaign view allows the WapLink and linked
 																	// monitor pages. Account view allows keyword, ad,
 																	// keyword monitor and sublink ad pages.
-																	enabled = ((this.editorPane.CurrentPage.PageType == GarveRel.SEMObjects.SEMObjectType.WapLink || this.editorPane.CurrentPage.PageType == GarveRel.SEMObjects.SEMObjectType.Monitor) && sEMObjectGenericNoControlEditorBase5.CanAdvancedEditor());
+																	enabled = ((this.editorPane.CurrentPage.PageType == GarveRel.SEMObjects.SEMObjectType.WapLink || this.editorPane.CurrentPage.PageType == GarveRel.SEMObjects.SEMObjectType.Monitor) && genericEditor.CanAdvancedEditor());
 																}
 																else
 																{
@@ -220,10 +220,10 @@ namespace GarveRel.Search.AdManagement
 															}
 															else
 															{
-																SEMObjectGenericNoControlEditorBase sEMObjectGenericNoControlEditorBase6 = this.editorPane.CurrentPage.PageEditor as SEMObjectGenericNoControlEditorBase;
-																if (sEMObjectGenericNoControlEditorBase6 != null)
+																SEMObjectGenericNoControlEditorBase genericEditor = this.editorPane.CurrentPage.PageEditor as SEMObjectGenericNoControlEditorBase;
+																if (genericEditor != null)
 																{
-																	enabled = ((this.editorPane.CurrentPage.PageType == GarveRel.SEMObjects.SEMObjectType.OrderItem || this.editorPane.CurrentPage.PageType == GarveRel.SEMObjects.SEMObjectType.Ad || this.editorPane.CurrentPage.PageType == GarveRel.SEMObjects.SEMObjectType.Monitor || this.editorPane.CurrentPage.PageType == GarveRel.SEMObjects.SEMObjectType.SublinkAd) && sEMObjectGenericNoControlEditorBase6.CanAdvancedEditor());
+																	enabled = ((this.editorPane.CurrentPage.PageType == GarveRel.SEMObjects.SEMObjectType.OrderItem || this.editorPane.CurrentPage.PageType == GarveRel.SEMObjects.SEMObjectType.Ad || this.editorPane.CurrentPage.PageType == GarveRel.SEMObjects.SEMObjectType.Monitor || this.editorPane.CurrentPage.PageType == GarveRel.SEMObjects.SEMObjectType.SublinkAd) && genericEditor.CanAdvancedEditor());
 																}
 																else
 																{
@@ -470,11 +470,11 @@ namespace GarveRel.Search.AdManagement
 																																	{
 																																		if (GarveRel.SEMObjects.SEMObjectType.Monitor == this.editorPane.CurrentPage.PageType)
 																																		{
-																																			SelectedObject linkedMonitorObjects2 = PhoenixObjectUtils.GetLinkedMonitorObjects(phoenixAccountRightGridView.SelectedObject);
+																																			SelectedObject linkedMonitorObjects = PhoenixObjectUtils.GetLinkedMonitorObjects(phoenixAccountRightGridView.SelectedObject);
 																																			// This uses the same rule as activation on a monitor
 																																			// page. At least one linked keyword must be inactive
 																																			// and none may be deleted.
-																																			enabled = linkedMonitorObjects2.SEMObjects != null && linkedMonitorObjects2.SEMObjects.Cast<PhoenixOrderItem>().Any((PhoenixOrderItem obj) => !obj.IsActive) && !linkedMonitorObjects2.SEMObjects.Exists((SEMObjectBase obj) => obj.ServerStatus == SEMObjectServerStatus.Deleted);
+																																			enabled = linkedMonitorObjects.SEMObjects != null && linkedMonitorObjects.SEMObjects.Cast<PhoenixOrderItem>().Any((PhoenixOrderItem obj) => !obj.IsActive) && !linkedMonitorObjects.SEMObjects.Exists((SEMObjectBase obj) => obj.ServerStatus == SEMObjectServerStatus.Deleted);
 																																		}
 																																		else
 																																		{
@@ -617,12 +617,11 @@ namespace GarveRel.Search.AdManagement
 		/// </summary>
 		private bool IsQuickDataAnalysisAvailable(SEMObjectType semObjType)
 		{
-			SEMObjectType sEMObjectType = this.editorPane.CurrentPage.PageType;
-			if (sEMObjectType == semObjType)
+			if (this.editorPane.CurrentPage.PageType == semObjType)
 			{
 				SEMObjectGenericTabPage currentGenericTabPage = this.editorPane.CurrentGenericTabPage;
-				List<SEMObjectBase> sEMObjects = currentGenericTabPage.SelectedObject.SEMObjects;
-				return sEMObjects != null && sEMObjects.Count > 0;
+				List<SEMObjectBase> selectedObjects = currentGenericTabPage.SelectedObject.SEMObjects;
+				return selectedObjects != null && selectedObjects.Count > 0;
 			}
 			return false;
 		}
@@ -632,14 +631,14 @@ namespace GarveRel.Search.AdManagement
 		/// </summary>
 		private bool IsPasteInsideAccount()
 		{
-			ClipboardObject singletonInstance = ClipboardObject.SingletonInstance;
-			if (singletonInstance.ObjectType == SEMObjectType.Folder || singletonInstance.ObjectType == SEMObjectType.Monitor)
+			ClipboardObject clipboard = ClipboardObject.SingletonInstance;
+			if (clipboard.ObjectType == SEMObjectType.Folder || clipboard.ObjectType == SEMObjectType.Monitor)
 			{
 				// Only the first copied object is compared, on the assumption that all copied
 				// objects come from one account. An empty clipboard list gives true.
-				SEMObjectBase sEMObjectBase = singletonInstance.CopiedObjects.SEMObjects.FirstOrDefault();
+				SEMObjectBase firstCopiedObject = clipboard.CopiedObjects.SEMObjects.FirstOrDefault();
 				// With no current account the check cannot be made, so paste is allowed.
-				if (sEMObjectBase != null && SEMObjectManagementManager.Manager.CurrentAccount != null && sEMObjectBase.AccountId != SEMObjectManagementManager.Manager.CurrentAccount.ID)
+				if (firstCopiedObject != null && SEMObjectManagementManager.Manager.CurrentAccount != null && firstCopiedObject.AccountId != SEMObjectManagementManager.Manager.CurrentAccount.ID)
 				{
 					return false;
 				}
