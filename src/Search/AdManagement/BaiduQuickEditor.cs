@@ -511,24 +511,24 @@ namespace GarveRel.Search.AdManagement
             try
             {
                 ManagementClass mClass = new ManagementClass("Win32_LogicalDisk");
-                ManagementObjectCollection mObj = mClass.GetInstances();
-                var enumerator = mObj.GetEnumerator();
+                ManagementObjectCollection disks = mClass.GetInstances();
+                var enumerator = disks.GetEnumerator();
                 // The drive letter is the first character of the customer settings path,
                 // lower-cased, so a path on drive C is matched against the WMI DeviceID "c:".
-                var system = LocationInstance.PathCustomerSetting.Substring(0, 1).ToLower();
+                var driveLetter = LocationInstance.PathCustomerSetting.Substring(0, 1).ToLower();
                 while (enumerator.MoveNext())
                 {
-                    ManagementObject val = (ManagementObject)enumerator.Current;
-                    if (val["deviceid"].ToString().ToLower().Equals(system + ":"))
+                    ManagementObject disk = (ManagementObject)enumerator.Current;
+                    if (disk["deviceid"].ToString().ToLower().Equals(driveLetter + ":"))
                     {
-                        var space = val["freespace"].ToString();
+                        var space = disk["freespace"].ToString();
                         long freespace = -1;
                         // The threshold is 1024 * 1024 * 1024 = 1,073,741,824 bytes (1 GiB). If
                         // FreeSpace fails to parse, freespace is left at 0 by TryParse and the
                         // comparison is skipped, so no warning appears.
                         if (long.TryParse(space, out freespace) && freespace < 1024 * 1024 * 1024)
                         {
-                            SageMessageBox.Show2(this, SR.DISK_WARNING(system), SR.MessageBox_Caption_Warning, MessageBoxButtons.OK, MessageBoxIcon.Warning, SR.DISK_OK);
+                            SageMessageBox.Show2(this, SR.DISK_WARNING(driveLetter), SR.MessageBox_Caption_Warning, MessageBoxButtons.OK, MessageBoxIcon.Warning, SR.DISK_OK);
                         }
                         // Only the first disk whose DeviceID matches is checked.
                         break;
@@ -574,8 +574,8 @@ namespace GarveRel.Search.AdManagement
                     }
                     else
                     {
-                        Version a = new Version(Versions.Build);
-                        if (a.CompareTo(new Version(showChangelogVersion)) > 0)
+                        Version buildVersion = new Version(Versions.Build);
+                        if (buildVersion.CompareTo(new Version(showChangelogVersion)) > 0)
                         {
                             autoUpdateDialog.SetUpdateSuccess(showChangelogVersion);
                             autoUpdateDialog.ShowDialog(this);
@@ -1470,36 +1470,33 @@ namespace GarveRel.Search.AdManagement
             // is the 9th and startTime is the 3rd, with the current time of day kept.
             endTime = DateTime.Now.AddDays(-1);
             startTime = endTime.AddDays(-6);
-            DateTime[] dates = RankManagement.Instance.GetDateRange(account.ID);
-            DateTime[] dates2 = DashBoardConfig.Instance.GetDateRange(account.ID);
+            DateTime[] rankDates = RankManagement.Instance.GetDateRange(account.ID);
+            DateTime[] dashboardDates = DashBoardConfig.Instance.GetDateRange(account.ID);
             // A rank date range with at least two entries can only move the start date earlier.
-            if (dates != null && dates.Length > 1 && startTime > dates[0])
+            if (rankDates != null && rankDates.Length > 1 && startTime > rankDates[0])
             {
-                startTime = dates[0];
+                startTime = rankDates[0];
             }
             // The dashboard range can only move the start date earlier too, so the widest range
             // wins. With a rank start of the 5th and a dashboard start of the 1st,
             // startTime becomes the 1st.
-            if ((dates2) != null && dates2.Length > 1 && startTime > dates2[0])
+            if (dashboardDates != null && dashboardDates.Length > 1 && startTime > dashboardDates[0])
             {
-                startTime = dates2[0];
+                startTime = dashboardDates[0];
             }
         }
 
         private RequestParameter GetDashboardRequestParameter(SEMAccountBase account)
         {
-            DateTime begin, end;
-            // The first out parameter of SetDateTimeRange receives the start date, so the local
-            // named "end" holds the start and "begin" holds the end; StartDate and EndDate below
-            // are assigned with that in mind.
-            SetDateTimeRange(out end, out begin, account);
+            DateTime endDate, startDate;
+            SetDateTimeRange(out startDate, out endDate, account);
             return new RequestParameter
             {
                 Platform = DistributionTypes.Dashboard,
                 Format = "tmprep",
                 Name = "DashboardReport",
-                StartDate = end,
-                EndDate = begin,
+                StartDate = startDate,
+                EndDate = endDate,
                 Account = account,
                 User = account.Parent as SEMUserBase
             };
@@ -1507,9 +1504,9 @@ namespace GarveRel.Search.AdManagement
 
         private bool CheckNeedDownload(SEMAccountBase account)
         {
-            DateTime begin, end;
-            SetDateTimeRange(out end, out begin, account);
-            return SEMObjectManagement.Dashboard.PerfOrder.DataPerfOrderFacade.IsNeedDownload(end, begin);
+            DateTime endDate, startDate;
+            SetDateTimeRange(out startDate, out endDate, account);
+            return SEMObjectManagement.Dashboard.PerfOrder.DataPerfOrderFacade.IsNeedDownload(startDate, endDate);
         }
         private void DownloadDashboard(bool canDownload, SEMAccountBase account, bool isChangedAccount)
         {
@@ -1606,9 +1603,9 @@ namespace GarveRel.Search.AdManagement
             DashboardTabPage dtp = this.editorPane.CurrentPage as DashboardTabPage;
             if (dtp == null)
             {
-                foreach (SEMObjectTabPageBase base2 in this.editorPane.CurrentPages)
+                foreach (SEMObjectTabPageBase page in this.editorPane.CurrentPages)
                 {
-                    dtp = base2 as DashboardTabPage;
+                    dtp = page as DashboardTabPage;
                     if (dtp != null)
                     {
                         break;
@@ -1630,9 +1627,9 @@ namespace GarveRel.Search.AdManagement
             DashboardTabPage dtp = this.editorPane.CurrentPage as DashboardTabPage;
             if (dtp == null)
             {
-                foreach (SEMObjectTabPageBase base2 in this.editorPane.CurrentPages)
+                foreach (SEMObjectTabPageBase page in this.editorPane.CurrentPages)
                 {
-                    dtp = base2 as DashboardTabPage;
+                    dtp = page as DashboardTabPage;
                     if (dtp != null)
                     {
                         break;
