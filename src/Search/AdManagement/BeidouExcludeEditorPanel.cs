@@ -485,11 +485,11 @@ namespace GarveRel.Search.AdManagement
             if (QuickEditorSourceObject.Instance.CurrentViewMode != SEMViewMode.SingleView && QuickEditorSourceObject.Instance.CurrentViewMode != SEMViewMode.Combination) return;
             if (InvokeRequired)
             {
-                MethodInvoker a = () =>
+                MethodInvoker callOnUiThread = () =>
                     {
                         OnSEMObjectTreeNodeChanged(semObject);
                     };
-                Invoke(a);
+                Invoke(callOnUiThread);
             }
             else
             {
@@ -631,9 +631,9 @@ namespace GarveRel.Search.AdManagement
         /// <summary>
         /// 切换了Tab页的事件处理
         /// </summary>
-        /// <param name="arg1">新Tab页的对象类型</param>
-        /// <param name="arg2">新Tab页的对象子类型</param>
-        private void beidou_editorPane_SelectedTabPageChanged(SEMObjectType arg1, SEMObjectDetailType arg2)
+        /// <param name="pageType">新Tab页的对象类型</param>
+        /// <param name="detailType">新Tab页的对象子类型</param>
+        private void beidou_editorPane_SelectedTabPageChanged(SEMObjectType pageType, SEMObjectDetailType detailType)
         {
             // Without a current parent a tab change does nothing.
             if (this.sourceObject.CurrentParent != null)
