@@ -254,14 +254,14 @@ namespace GarveRel.Search.AdManagement
                                         errormessage = errormessage.Replace("_content", "");
                                     }
                                 }
-                                var _code = 0;
+                                var errorCode = 0;
                                 // The code is read from the whole raw message, not from the
                                 // current line, and only the text before its first underscore
                                 // counts. For example, "-1_codeX" gives -1, so every line of that
-                                // object is dropped. A prefix that is not an integer leaves _code
+                                // object is dropped. A prefix that is not an integer leaves errorCode
                                 // at 0, and the line is kept.
-                                int.TryParse(obj.Value.Split('_')[0], out _code);
-                                if (_code != -1)
+                                int.TryParse(obj.Value.Split('_')[0], out errorCode);
+                                if (errorCode != -1)
                                 {
                                     this.AddErrorMessage(SR.Upload_ErrorMessage(obj.Key.SEMObjectTypeName, obj.Key.Name, errormessage));
                                 }

@@ -330,8 +330,8 @@ namespace GarveRel.Search.AdManagement
                 if (campaigns != null && campaigns.Count > 0)
                 {
                     var children = CurrentAccount.Children;
-                    var temp = accountChanged.CampaignIds;
-                    DownloadRecentUtility.UpdateCampaignLastDownloadDate(CurrentAccount as SEMAccountBase, children, campaigns, ref temp);
+                    var campaignIds = accountChanged.CampaignIds;
+                    DownloadRecentUtility.UpdateCampaignLastDownloadDate(CurrentAccount as SEMAccountBase, children, campaigns, ref campaignIds);
                     
                 }
             }
