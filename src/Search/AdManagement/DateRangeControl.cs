@@ -228,14 +228,12 @@ namespace GarveRel.Search.AdManagement
             // background colour.
             using (System.Drawing.SolidBrush sb = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(0xff, 0x7e, 0xae, 0xd5)))
             {
-                Rectangle rectangle1 = new Rectangle(0, 0, this.Width, 1);
-                e.Graphics.FillRectangle(sb, rectangle1);
+                e.Graphics.FillRectangle(sb, new Rectangle(0, 0, this.Width, 1));
             }
 
             using (System.Drawing.SolidBrush sb = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(0xff, 0xfa, 0xfa, 0xfa)))
             {
-                Rectangle rectangle = new Rectangle(0, 1, this.Width, this.Height - 1);
-                e.Graphics.FillRectangle(sb, rectangle);
+                e.Graphics.FillRectangle(sb, new Rectangle(0, 1, this.Width, this.Height - 1));
             }
         }
 
