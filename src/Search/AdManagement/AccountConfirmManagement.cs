@@ -109,7 +109,7 @@ namespace GarveRel.Search.AdManagement
         /// Same steps as ConfirmAccount, but the account is chosen by engine type and no suggestion
         /// refresh follows confirmation.
         /// </summary>
-        public static bool ConfirmAccount2(SearchEngineType engineType)
+        public static bool ConfirmEngineAccount(SearchEngineType engineType)
         {
             Thread.CurrentThread.CurrentCulture = Thread.CurrentThread.CurrentUICulture = CultureChanger.CurrentCultureInfo;
 

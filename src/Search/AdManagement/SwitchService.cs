@@ -100,7 +100,7 @@ namespace GarveRel.Search.AdManagement
             {
                 if (GetAccount(LoginManager.Manager.CurrentPhoenixAccount.ID, SearchEngineType.Beidou) == null)
                 {
-                    if (AccountConfirmManagement.ConfirmAccount2(CurrentEngineType))
+                    if (AccountConfirmManagement.ConfirmEngineAccount(CurrentEngineType))
                     {
                         AutoResetEvent autoEventLoadUsers = new AutoResetEvent(false);
                         // The Phoenix-to-Beidou import runs entirely inside the background action,
@@ -182,7 +182,7 @@ namespace GarveRel.Search.AdManagement
             {
                 if (GetAccount(LoginManager.Manager.CurrentBeidouAccount.ID, SearchEngineType.Phoenix) == null)
                 {
-                    if (AccountConfirmManagement.ConfirmAccount2(CurrentEngineType))
+                    if (AccountConfirmManagement.ConfirmEngineAccount(CurrentEngineType))
                     {
                         int[] userRoles = null;
                         bool isTokenUser = false;
@@ -264,10 +264,10 @@ namespace GarveRel.Search.AdManagement
                 {
                     LoginManager.Manager.CurrentPhoenixAccount = null;
                 }
-                DashboardAccountState temp = null;
-                if (SEMObjectManagementManager.Manager.CurrentAccount != null && DashboardManager.Instance.DownloadQueue.TryGetValue(SEMObjectManagementManager.Manager.CurrentAccount.ID, out temp) == true)
-                    if (temp != null)
-                        temp.RefreshUI = null;
+                DashboardAccountState dashboardState = null;
+                if (SEMObjectManagementManager.Manager.CurrentAccount != null && DashboardManager.Instance.DownloadQueue.TryGetValue(SEMObjectManagementManager.Manager.CurrentAccount.ID, out dashboardState) == true)
+                    if (dashboardState != null)
+                        dashboardState.RefreshUI = null;
 
                 //清除之前账户下的过滤
                 FilterManager.Instance.ClearFilter(false);
