@@ -593,7 +593,7 @@ namespace GarveRel.Search.AdManagement
                         else
                         {
                             // The success box is skipped when a dashboard download will follow.
-                            if (!DownloadManager.Manager.NeedDownloadDashboard) //BUG 10293需求改动，增加判断
+                            if (!DownloadManager.Manager.NeedDownloadDashboard)
                             {
                                 SageMessageBox.Show(this, SR.Download_SuccessInfo, SR.MessageBox_Caption_Information, MessageBoxButtons.OK, MessageBoxIcon.Information);
                             }

@@ -391,7 +391,7 @@ namespace GarveRel.Search.AdManagement
 																										{
 																											if (command.CommandID == SEMObjectDesignUtils.BATCH_ESTIMATE_COMMAND)
 																											{
-																												// Estimates, and keyword research at line 366, are
+																												// Estimates, and keyword research just below, are
 																												// limited to keyword and keyword monitor pages.
 																												if (GarveRel.SEMObjects.SEMObjectType.OrderItem == this.editorPane.CurrentPage.PageType || GarveRel.SEMObjects.SEMObjectType.Monitor == this.editorPane.CurrentPage.PageType)
 																												{
