@@ -146,10 +146,10 @@ namespace GarveRel.Search.AdManagement
             // cleared again afterwards so that other callers of Beidou_ExchangParent get the
             // generic path.
             this.isBeidouAdd = true;
-            bool isCancel = Beidou_AddSEMObject(targetChildrenType, targetChildrenType);
+            bool handled = Beidou_AddSEMObject(targetChildrenType, targetChildrenType);
             this.isBeidouAdd = false;
 
-            return isCancel;
+            return handled;
         }
 
         /// <summary>
@@ -211,9 +211,9 @@ namespace GarveRel.Search.AdManagement
                                     // For example, if AdgroupTrade holds IDs 1, 3 and 5 and
                                     // ToBeRevert carries 3 and 9, only the trade with ID 3 is
                                     // reverted; 9 has no match and is skipped.
-                                    IEnumerable<long> delIds = ToBeRevert.Select(j => ((BeidouTrade)j).TradeID).ToList();//1  3 5  4 7(以现有行业为源头)
-                                    List<SEMObjectBase> chosen = ((BeidouAdGroup)sourceObject.CurrentParent).AdgroupTrade.Where(j => delIds.Contains(j.TradeID)).Cast<SEMObjectBase>().ToList();
-                                    SEMObjectManagementManager.Manager.RevertObjects(chosen);
+                                    IEnumerable<long> revertIds = ToBeRevert.Select(j => ((BeidouTrade)j).TradeID).ToList();//1  3 5  4 7(以现有行业为源头)
+                                    List<SEMObjectBase> tradesToRevert = ((BeidouAdGroup)sourceObject.CurrentParent).AdgroupTrade.Where(j => revertIds.Contains(j.TradeID)).Cast<SEMObjectBase>().ToList();
+                                    SEMObjectManagementManager.Manager.RevertObjects(tradesToRevert);
                                     ((tabControl.SubTabPage.CurrentPage as BeidouGenericTabPage).PageGridView as SEMObjectGenericGridViewBase).RefreshGrid();
 
                                 }
@@ -228,8 +228,8 @@ namespace GarveRel.Search.AdManagement
                                     // matched by TradeID, rather than through the dialog's
                                     // objects.
                                     IEnumerable<long> delIds = ToDelTrade.Select(j => ((BeidouTrade)j).TradeID).ToList();//1 3 5 4 7  
-                                    List<SEMObjectBase> chosen = ((BeidouAdGroup)sourceObject.CurrentParent).AdgroupTrade.Where(j => delIds.Contains(j.TradeID)).Cast<SEMObjectBase>().ToList();
-                                    ((tabControl.SubTabPage.CurrentPage as BeidouGenericTabPage).PageGridView as SEMObjectGenericGridViewBase).DeleteObjectsForBeidou(chosen);
+                                    List<SEMObjectBase> tradesToDelete = ((BeidouAdGroup)sourceObject.CurrentParent).AdgroupTrade.Where(j => delIds.Contains(j.TradeID)).Cast<SEMObjectBase>().ToList();
+                                    ((tabControl.SubTabPage.CurrentPage as BeidouGenericTabPage).PageGridView as SEMObjectGenericGridViewBase).DeleteObjectsForBeidou(tradesToDelete);
                                 }
                                 if (ToBeUpdate.Count > 0)
                                     SEMObjectManagementManager.Manager.UpdateObjects(ToBeUpdate, BeidouTradeProperty.LocalStatus.ToString(), SEMObjectStatus.New);
