@@ -109,11 +109,11 @@ namespace GarveRel.Search.AdManagement
         /// <summary>
         /// Takes the account set by Upload, so Upload must be called first.
         /// </summary>
-        public void SetTaskPara(IEnumerable<SEMCampaignBase> workCampiangs, IEnumerable<SEMAdGroupBase> WorkAdGroups)
+        public void SetTaskPara(IEnumerable<SEMCampaignBase> workCampaigns, IEnumerable<SEMAdGroupBase> workAdGroups)
         {
             this.CurrentAccount = uploadTask.WorkAccount;
-            uploadTask.WorkCampaings = workCampiangs;
-            uploadTask.WorkAdGroups = WorkAdGroups;
+            uploadTask.WorkCampaings = workCampaigns;
+            uploadTask.WorkAdGroups = workAdGroups;
         }
 
         private void onlineManager_ProgressChanged(object sender, SEMManagementProgressEventArgs e)
@@ -225,19 +225,19 @@ namespace GarveRel.Search.AdManagement
                         ExceptionHandler.LogError(error);
                         foreach (var obj in error.FailedObjectMessages)
                         {
-                            SEMObjectBase _sem = obj.Key;
+                            SEMObjectBase failedObject = obj.Key;
                             // Objects already marked Invalid get no message and no failure count.
                             // They still add to the completion count below, because that uses
                             // ErrorObjects.
-                            if (_sem.LocalStatus == SEMObjectStatus.Unknown)
+                            if (failedObject.LocalStatus == SEMObjectStatus.Unknown)
                             {
                                 continue;
                             }
                             var errorMsg = obj.Value;
-                            string[] msgs = errorMsg.Split(new string[] { "\r\n" }, StringSplitOptions.None);
-                            foreach (var m in msgs)
+                            string[] lines = errorMsg.Split(new string[] { "\r\n" }, StringSplitOptions.None);
+                            foreach (var line in lines)
                             {
-                                string errormessage = m;
+                                string errormessage = line;
                                 if (errormessage != null)
                                 {
                                     if (errormessage.Contains("_code"))
@@ -342,7 +342,7 @@ namespace GarveRel.Search.AdManagement
 
                         // Read before the cache is cleaned, so the account on screen can be
                         // compared with the one just uploaded.
-                        SEMAccountBase cur = SEMObjectManagementManager.Manager.CurrentAccount;
+                        SEMAccountBase shownAccount = SEMObjectManagementManager.Manager.CurrentAccount;
                         if (CurrentAccount != null)
                         {
                             SEMObjectManagementManager.Manager.CleanCache(CurrentAccount);
@@ -350,7 +350,7 @@ namespace GarveRel.Search.AdManagement
 
                         // Descendants are reloaded and validated only when the uploaded account is
                         // the one currently shown.
-                        if (cur != null && CurrentAccount != null && CurrentAccount.ID == cur.ID)
+                        if (shownAccount != null && CurrentAccount != null && CurrentAccount.ID == shownAccount.ID)
                         {
                             SEMObjectManagementManager.Manager.ReloadAccountDescendants();
                             ValidateObjects();
@@ -469,17 +469,17 @@ namespace GarveRel.Search.AdManagement
                     this.UploadInfo.FailedExcludeWords += 1;
                     break;
                 case SEMObjectType.Interest:
-                    BeidouInterest inter = semObject as BeidouInterest;
+                    BeidouInterest interest = semObject as BeidouInterest;
                     // An interest that has child interests is not counted itself; only a leaf
                     // interest adds one failure.
-                    if (inter.Interest != null && inter.Interest.Children != null && inter.Interest.Children.Count > 0) { }
+                    if (interest.Interest != null && interest.Interest.Children != null && interest.Interest.Children.Count > 0) { }
                     else
                         this.UploadInfo.FailedInterests += 1;
                     break;
                 case SEMObjectType.ExcludeInterest:
-                    BeidouExcludeInterest einter = semObject as BeidouExcludeInterest;
+                    BeidouExcludeInterest excludeInterest = semObject as BeidouExcludeInterest;
                     // Same rule for excluded interests.
-                    if (einter.Interest != null && einter.Interest.Children != null && einter.Interest.Children.Count > 0) { }
+                    if (excludeInterest.Interest != null && excludeInterest.Interest.Children != null && excludeInterest.Interest.Children.Count > 0) { }
                     else
                         this.UploadInfo.FailedExcludeInterests += 1;
                     break;
