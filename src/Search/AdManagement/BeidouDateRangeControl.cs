@@ -85,13 +85,13 @@ namespace GarveRel.Search.AdManagement
         private void InitBeidouCommonDateRange()
         {
             BeidouCommonDateRangeUtils.InitDateRange();
-            DateTime[] dtArr;
-            if (BeidouCommonDateRangeUtils.TryGetDateRange(BeidouCommonDateRange.Recent30, objectDetailType, out dtArr))
+            DateTime[] dates;
+            if (BeidouCommonDateRangeUtils.TryGetDateRange(BeidouCommonDateRange.Recent30, objectDetailType, out dates))
             {
                 // Both pickers share the Recent30 bounds for this object type. If the lookup
                 // fails, the designer bounds stay.
-                dateTimePickerBegin.MinDate = dateTimePickerEnd.MinDate = dtArr[0];
-                dateTimePickerBegin.MaxDate = dateTimePickerEnd.MaxDate = dtArr[1];
+                dateTimePickerBegin.MinDate = dateTimePickerEnd.MinDate = dates[0];
+                dateTimePickerBegin.MaxDate = dateTimePickerEnd.MaxDate = dates[1];
             }
         }
 
@@ -215,15 +215,15 @@ namespace GarveRel.Search.AdManagement
         {
             // The popup is closed before subscribers are notified.
             PopupMenuTool.RemovePopup(this);
-            var lnk = sender as Control;
-            BeidouCommonDateRange dateRange = (BeidouCommonDateRange)lnk.Tag;
+            var link = sender as Control;
+            BeidouCommonDateRange dateRange = (BeidouCommonDateRange)link.Tag;
 
-            DateTime[] dtArr;
-            // Raised only when the range resolves and someone subscribes; dtArr[0] is the begin
-            // and dtArr[1] the end.
-            if (BeidouCommonDateRangeUtils.TryGetDateRange(dateRange, objectDetailType, out dtArr) && DateRangeChoosed != null)
+            DateTime[] dates;
+            // Raised only when the range resolves and someone subscribes; dates[0] is the begin
+            // and dates[1] the end.
+            if (BeidouCommonDateRangeUtils.TryGetDateRange(dateRange, objectDetailType, out dates) && DateRangeChoosed != null)
             {
-                DateRangeChoosed(objectDetailType, dateRange, dtArr[0], dtArr[1]);
+                DateRangeChoosed(objectDetailType, dateRange, dates[0], dates[1]);
             }
         }
 

@@ -52,13 +52,13 @@ namespace GarveRel.Search.AdManagement
             // This runs before any range lookup, both here and in InitControl's ContainsDateRange
             // checks.
             CommonDateRangeUtils.InitDateRange();
-            DateTime[] dtRes;
-            if (CommonDateRangeUtils.TryGetDateRange(CommonDateRange.MaxDateRange, out dtRes))
+            DateTime[] dates;
+            if (CommonDateRangeUtils.TryGetDateRange(CommonDateRange.MaxDateRange, out dates))
             {
                 // Both pickers are limited to the All range. If that lookup fails, they keep the
                 // DateTimePicker default bounds.
-                this.dateTimePickerBegin.MinDate = this.dateTimePickerEnd.MinDate = dtRes[0];
-                this.dateTimePickerBegin.MaxDate = this.dateTimePickerEnd.MaxDate = dtRes[1];
+                this.dateTimePickerBegin.MinDate = this.dateTimePickerEnd.MinDate = dates[0];
+                this.dateTimePickerBegin.MaxDate = this.dateTimePickerEnd.MaxDate = dates[1];
             }
         }
 
@@ -100,7 +100,7 @@ namespace GarveRel.Search.AdManagement
         /// </summary>
         public void SetCommonDateRange(CommonDateRange commonDateRange, DateTime dtBegin, DateTime dtEnd)
         {
-            LinkLabel[] LinkLabels = { this.linkLabelYesterday, this.linkLabelLast7Days, this.linkLabelLastWeek, this.linkLabelThisMonth, this.linkLabelLastMonth };
+            LinkLabel[] linkLabels = { this.linkLabelYesterday, this.linkLabelLast7Days, this.linkLabelLastWeek, this.linkLabelThisMonth, this.linkLabelLastMonth };
             if (commonDateRange == CommonDateRange.NullDateRange)
             {
                 this.linkLabelHideReport.Enabled = false;
@@ -111,19 +111,19 @@ namespace GarveRel.Search.AdManagement
             }
             else
             {
-                foreach (LinkLabel ll in LinkLabels)
+                foreach (LinkLabel link in linkLabels)
                 {
-                    if (commonDateRange == (CommonDateRange)ll.Tag)
+                    if (commonDateRange == (CommonDateRange)link.Tag)
                     {
-                        Point ptOld = ll.Location;
-                        Size szOld = ll.Size;
-                        ll.LinkColor = System.Drawing.Color.Black;
-                        ll.Font = new Font(ll.Font, FontStyle.Bold);
-                        Size szNew = ll.Size;
+                        Point ptOld = link.Location;
+                        Size szOld = link.Size;
+                        link.LinkColor = System.Drawing.Color.Black;
+                        link.Font = new Font(link.Font, FontStyle.Bold);
+                        Size szNew = link.Size;
                         // A bold font can resize the label, so this shifts it by half the size
                         // change to keep it centred. For example, a width going from 60 to 66
                         // moves X left by 3.
-                        ll.Location = new Point(ptOld.X + (szOld.Width - szNew.Width) / 2, ptOld.Y + (szOld.Height - szNew.Height) / 2);
+                        link.Location = new Point(ptOld.X + (szOld.Width - szNew.Width) / 2, ptOld.Y + (szOld.Height - szNew.Height) / 2);
                     }
                 }
             }
@@ -134,14 +134,14 @@ namespace GarveRel.Search.AdManagement
             // The popup is closed before subscribers are notified.
             PopupMenuTool.RemovePopup(this);
             Control control = sender as Control;
-            CommonDateRange cdr = (CommonDateRange)control.Tag;
-            DateTime[] dtRes;
+            CommonDateRange dateRange = (CommonDateRange)control.Tag;
+            DateTime[] dates;
             // If the lookup fails, no event is raised, but the click is still traced below.
-            if (CommonDateRangeUtils.TryGetDateRange(cdr, out dtRes))
+            if (CommonDateRangeUtils.TryGetDateRange(dateRange, out dates))
             {
                 if (this.DateRangeChoosed != null)
                 {
-                    this.DateRangeChoosed(cdr, dtRes[0], dtRes[1]);
+                    this.DateRangeChoosed(dateRange, dates[0], dates[1]);
                 }
             }
 
