@@ -408,9 +408,9 @@ namespace GarveRel.Search.AdManagement
         {
             if (_currentSelectedTab == _tabAccountOptimization && _aoPanel != null)
             {
-                CancelEventArgs cee = new CancelEventArgs();
-                _aoPanel.OnLeave(cee);
-                if (cee.Cancel)
+                CancelEventArgs leaveArgs = new CancelEventArgs();
+                _aoPanel.OnLeave(leaveArgs);
+                if (leaveArgs.Cancel)
                 {
                     return true;
                 }
@@ -430,10 +430,10 @@ namespace GarveRel.Search.AdManagement
         {
             if (sender != null && !ignoreEvent)
             {
-                EditorTab cc = sender as EditorTab;
-                if (cc != null && cc != _currentSelectedTab)
+                EditorTab selectedTab = sender as EditorTab;
+                if (selectedTab != null && selectedTab != _currentSelectedTab)
                 {
-                    _currentSelectedTab = cc;
+                    _currentSelectedTab = selectedTab;
                     ActivateCurrentControl();
                 }
             }
@@ -502,14 +502,14 @@ namespace GarveRel.Search.AdManagement
         /// Returns true even when it does nothing, such as with no current account or a declined
         /// account confirmation, so the command always counts as handled.
         /// </summary>
-        bool EnterPackage(AOPackageType pt)
+        bool EnterPackage(AOPackageType packageType)
         {
             SEMAccountBase currentAccount = SEMObjectManagementManager.Manager.CurrentAccount;
             if (currentAccount == null)
             {
                 return true;
             }
-            if (GarveRel.SEMObjectManagement.AO.AORefreshManager.Instance.NeedRefreshAO(currentAccount, pt))
+            if (GarveRel.SEMObjectManagement.AO.AORefreshManager.Instance.NeedRefreshAO(currentAccount, packageType))
             {
                 // A package download requires account confirmation first; if it is declined, the
                 // view and filter are left unchanged.
@@ -517,10 +517,10 @@ namespace GarveRel.Search.AdManagement
                 {
                     return true;
                 }
-                GarveRel.SEMObjectManagement.AO.AODownloadManager.Instance.DownloadAOPackage(currentAccount, pt);
+                GarveRel.SEMObjectManagement.AO.AODownloadManager.Instance.DownloadAOPackage(currentAccount, packageType);
             }
             var filter = new AOFilter();
-            filter.PackageType = pt;
+            filter.PackageType = packageType;
             filter.Parent = currentAccount;
             // The filter and view mode are set before SelectAOTab so the AO panel sees them when
             // it activates.
@@ -558,17 +558,17 @@ namespace GarveRel.Search.AdManagement
         {
             if (_aoPanel == null)
             {
-                Action a = () =>
+                Action createPanel = () =>
                 {
                     _aoPanel = new AOMainPanel();
                 };
                 if (InvokeRequired)
                 {
-                    Invoke(a);
+                    Invoke(createPanel);
                 }
                 else
                 {
-                    a();
+                    createPanel();
                 }
             }
             Action addTab = () =>
@@ -623,7 +623,7 @@ namespace GarveRel.Search.AdManagement
                 return;
             }
 
-            Action a = () =>
+            Action refresh = () =>
             {
                 if (_currentSelectedTab == _tabAccountOptimization)
                 {
@@ -646,11 +646,11 @@ namespace GarveRel.Search.AdManagement
             };
             if (InvokeRequired)
             {
-                Invoke(a);
+                Invoke(refresh);
             }
             else
             {
-                a();
+                refresh();
             }
         }
         #endregion
