@@ -1003,10 +1003,10 @@ namespace GarveRel.Search.AdManagement
         private void PreventDashboardTabPageBlack()
         {
             if (this.editorPane == null || this.editorPane.CurrentPage == null) return;
-            DashboardTabPage dtbp = this.editorPane.CurrentPage as DashboardTabPage;
-            if (dtbp != null)
+            DashboardTabPage dashboardPage = this.editorPane.CurrentPage as DashboardTabPage;
+            if (dashboardPage != null)
             {
-                dtbp.PreventDashboardTabPageBlack();
+                dashboardPage.PreventDashboardTabPageBlack();
             }
         }
 
@@ -1400,19 +1400,19 @@ namespace GarveRel.Search.AdManagement
 
             SageContextMenuStrip myContextMenu = new SageContextMenuStrip();
             myContextMenu.StyleName = "ContextMenu";
-            ToolStripMenuItem aMenu;
-            aMenu = new Shared.TraceControl.TraceToolStripMenuItem("QuickEditor->item", SR.Tray_Editor_Home);
-            aMenu.Name = "Home";
-            aMenu.Click += (a, b) => System.Diagnostics.Process.Start(URLNews);
-            myContextMenu.Items.Add(aMenu);
+            ToolStripMenuItem menuItem;
+            menuItem = new Shared.TraceControl.TraceToolStripMenuItem("QuickEditor->item", SR.Tray_Editor_Home);
+            menuItem.Name = "Home";
+            menuItem.Click += (a, b) => System.Diagnostics.Process.Start(URLNews);
+            myContextMenu.Items.Add(menuItem);
 
-            aMenu = new Shared.TraceControl.TraceToolStripMenuItem("QuickEditor->item", SR.Tray_Editor_Support);
-            aMenu.Name = "Support"; aMenu.Click += toolStripMenuItemSupport_Click;
-            myContextMenu.Items.Add(aMenu);
+            menuItem = new Shared.TraceControl.TraceToolStripMenuItem("QuickEditor->item", SR.Tray_Editor_Support);
+            menuItem.Name = "Support"; menuItem.Click += toolStripMenuItemSupport_Click;
+            myContextMenu.Items.Add(menuItem);
 
-            aMenu = new Shared.TraceControl.TraceToolStripMenuItem("QuickEditor->item", SR.Tray_Editor_Setting);
-            aMenu.Name = "Setting"; aMenu.Image = SEMObjectDesignUtils.DicContextMenuImages[ContextMenuImage.Configuration];
-            aMenu.Click += (a, b) =>
+            menuItem = new Shared.TraceControl.TraceToolStripMenuItem("QuickEditor->item", SR.Tray_Editor_Setting);
+            menuItem.Name = "Setting"; menuItem.Image = SEMObjectDesignUtils.DicContextMenuImages[ContextMenuImage.Configuration];
+            menuItem.Click += (a, b) =>
             {
                 // 设置
                 NotifyIcon_ShowMain();
@@ -1425,18 +1425,18 @@ namespace GarveRel.Search.AdManagement
                     tempSettingDialog.ShowDialog();
                 } 
             };
-            myContextMenu.Items.Add(aMenu);
+            myContextMenu.Items.Add(menuItem);
 
             myContextMenu.Items.Add(new ToolStripSeparator());
 
-            aMenu = new Shared.TraceControl.TraceToolStripMenuItem("QuickEditor->item", SR.Tray_Editor_ShowMain);
-            aMenu.Name = "MainPanel";
-            aMenu.Click += (a, b) => NotifyIcon_ShowMain();
-            myContextMenu.Items.Add(aMenu);
+            menuItem = new Shared.TraceControl.TraceToolStripMenuItem("QuickEditor->item", SR.Tray_Editor_ShowMain);
+            menuItem.Name = "MainPanel";
+            menuItem.Click += (a, b) => NotifyIcon_ShowMain();
+            myContextMenu.Items.Add(menuItem);
 
-            aMenu = new Shared.TraceControl.TraceToolStripMenuItem("QuickEditor->item", SR.Tray_Editor_OpenOrSwitchAccount);
-            aMenu.Name = "OpenAccount"; aMenu.Image = SEMObjectDesignUtils.DicContextMenuImages[ContextMenuImage.OpenAccount];
-            aMenu.Click += (a, b) =>
+            menuItem = new Shared.TraceControl.TraceToolStripMenuItem("QuickEditor->item", SR.Tray_Editor_OpenOrSwitchAccount);
+            menuItem.Name = "OpenAccount"; menuItem.Image = SEMObjectDesignUtils.DicContextMenuImages[ContextMenuImage.OpenAccount];
+            menuItem.Click += (a, b) =>
             {
                 NotifyIcon_ShowMain();
                 if (HasOtherDialogShowing()) return;
@@ -1444,18 +1444,18 @@ namespace GarveRel.Search.AdManagement
                 // without the add-new-account preset.
                 OpenAccount(null, null);
             };
-            myContextMenu.Items.Add(aMenu);
+            myContextMenu.Items.Add(menuItem);
 
-            aMenu = new Shared.TraceControl.TraceToolStripMenuItem("QuickEditor->item", SR.Tray_Editor_Exit);
-            aMenu.Name = "Exit"; aMenu.Image = SEMObjectDesignUtils.DicContextMenuImages[ContextMenuImage.Exit];
-            aMenu.Click += (a, b) =>
+            menuItem = new Shared.TraceControl.TraceToolStripMenuItem("QuickEditor->item", SR.Tray_Editor_Exit);
+            menuItem.Name = "Exit"; menuItem.Image = SEMObjectDesignUtils.DicContextMenuImages[ContextMenuImage.Exit];
+            menuItem.Click += (a, b) =>
              {
                  // Exit from the tray is ignored while another dialog is open; otherwise it
                  // bypasses the minimize-to-tray prompt.
                  if (HasOtherDialogShowing()) return;
                  exitApp = true; Close();
              };
-            myContextMenu.Items.Add(aMenu);
+            myContextMenu.Items.Add(menuItem);
             notifyIcon.ContextMenuStrip = myContextMenu;            
             PerformanceDetectionUtils.Mark("托盘notifyIcon上下文菜单添加");
             // This must come after the ContextMenuStrip assignment, because UpdateNotifyIconInfo

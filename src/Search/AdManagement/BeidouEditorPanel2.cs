@@ -43,7 +43,7 @@ namespace GarveRel.Search.AdManagement
             // BEIDOU_ADVANCED_URL_COMMAND has its own Begin handler but reuses
             // End_AdvancedAppendText, so the URL and append-text commands finish the same way.
             // Changing that End handler changes both.
-            CommandHandlerInfo[] handListEx = new CommandHandlerInfo[]{
+            CommandHandlerInfo[] handlers = new CommandHandlerInfo[]{
                 new CommandHandlerInfo(SEMObjectDesignUtils.BEIDOU_ADVANCED_REPLACE_TEXT_COMMAND                ,Begin_AdvancedReplaceText,End_AdvancedReplaceText),
 				new CommandHandlerInfo(SEMObjectDesignUtils.BEIDOU_ADVANCED_APPEND_TEXT_COMMAND                 ,Begin_AdvancedAppendText ,End_AdvancedAppendText),
 				new CommandHandlerInfo(SEMObjectDesignUtils.BEIDOU_ADVANCED_URL_COMMAND                         ,Begin_AdvancedURL        ,End_AdvancedAppendText),
@@ -120,7 +120,7 @@ namespace GarveRel.Search.AdManagement
             // The handlers must be registered on commandHandlers before the names below are added,
             // since both calls go to the same collection within this one method. This method has
             // to run after commandHandlers exists, or the call throws on a null reference.
-            commandHandlers.AddHandlers(handListEx);
+            commandHandlers.AddHandlers(handlers);
 
             // Display names are kept in a separate array from the handlers, and the two lists do
             // not match one for one. BEIDOU_ADD_CTWORD_COMMAND and BEIDOU_BATCH_CTWORD_COMMAND get
