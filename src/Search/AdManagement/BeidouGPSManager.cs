@@ -75,7 +75,7 @@ namespace GarveRel.Search.AdManagement
         #endregion
 
         private static BeidouGPSManager s_instance = null;
-        private static object objInst = new Object();
+        private static object instanceLock = new Object();
 
         public static BeidouGPSManager Manager
         {
@@ -84,7 +84,7 @@ namespace GarveRel.Search.AdManagement
                 // Double-checked lock so that only one instance is made. The constructor stays
                 // public, though, so other instances can still be created.
                 if (s_instance == null)
-                    lock (objInst)
+                    lock (instanceLock)
                         if (s_instance == null)
                         {
                             s_instance = new BeidouGPSManager();

@@ -36,7 +36,7 @@ namespace GarveRel.Search.AdManagement
                 // creating two instances.
                 if (s_instance == null)
                 {
-                    lock (objInst)
+                    lock (instanceLock)
                     {
                         if (s_instance == null)
                             s_instance = new EditorGPSManager();
@@ -47,7 +47,7 @@ namespace GarveRel.Search.AdManagement
         }
 
         private static EditorGPSManager s_instance = null;
-        private static object objInst = new object();
+        private static object instanceLock = new object();
         #endregion
 
         #region 图标Key

@@ -108,11 +108,11 @@ namespace GarveRel.Search.AdManagement
                     colorStr = news.Color;
                 }
             }
-            ColorConverter cc = new ColorConverter();
+            ColorConverter colorConverter = new ColorConverter();
             Color color = Color.Black;
             try
             {
-                color = (Color)cc.ConvertFromString(colorStr);
+                color = (Color)colorConverter.ConvertFromString(colorStr);
             }
             catch
             {

@@ -41,13 +41,13 @@ namespace GarveRel.Search.AdManagement
 
         public void ShowRecords()
         {
-            StringBuilder strb = new StringBuilder();
-            foreach (KeyValuePair<string, TimeSpan> p in s_records)
+            StringBuilder report = new StringBuilder();
+            foreach (KeyValuePair<string, TimeSpan> record in s_records)
             {
                 // One line per mark in insertion order, elapsed time in seconds.
-                strb.Append("]" + p.Key + "\t" + p.Value.TotalSeconds.ToString() + "(s)\n");
+                report.Append("]" + record.Key + "\t" + record.Value.TotalSeconds.ToString() + "(s)\n");
             }
-            MessageBox.Show(strb.ToString());
+            MessageBox.Show(report.ToString());
         }
     }
 }

@@ -65,14 +65,14 @@ namespace GarveRel.Search.AdManagement
             SEMObjectBase result = null;
             List<SEMObjectBase> usersList = SEMObjectManagementManager.Manager.GetAllUsers(type).ToList();
             IEnumerable<SEMObjectBase> accounts;
-            foreach (var u in usersList)
+            foreach (var user in usersList)
             {
-                accounts = u.Children;
-                foreach (var act in accounts)
+                accounts = user.Children;
+                foreach (var account in accounts)
                 {
-                    if (act.ID == id)
+                    if (account.ID == id)
                     {
-                        result = act;
+                        result = account;
                         break;
                     }
                 }

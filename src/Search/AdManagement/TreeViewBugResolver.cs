@@ -22,10 +22,10 @@ namespace GarveRel.Search.AdManagement
 
         private static void useNewTreeNodeToFixBug(TreeView treeView)
         {
-            TreeNode xTreeNode = new TreeNode();
-            xTreeNode.Nodes.Add(new TreeNode());
-            treeView.Nodes.Add(xTreeNode);
-            xTreeNode.Expand();
+            TreeNode dummyNode = new TreeNode();
+            dummyNode.Nodes.Add(new TreeNode());
+            treeView.Nodes.Add(dummyNode);
+            dummyNode.Expand();
             // Removes the last node, which is the dummy just added, so the user's nodes stay the
             // same.
             treeView.Nodes.RemoveAt(treeView.Nodes.Count - 1);
