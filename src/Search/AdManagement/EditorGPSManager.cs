@@ -267,13 +267,13 @@ namespace GarveRel.Search.AdManagement
             Image img_search_template_0 = theme.GetPixel16Image("GPS_Search_Level_0.png");
             Image img_search_template_1 = theme.GetPixel16Image("GPS_Search_Level_1.png"); 
             //错误图片
-            Image img_error_1 = theme.GetPixel16Image("Error_16.png");
-            Image img_error_2 = theme.GetPixel16Image("Download_Error_16.png"); 
-            Image img_error_3 = theme.GetPixel16Image("Upload_Error_16.png"); 
+            Image img_error_validation = theme.GetPixel16Image("Error_16.png");
+            Image img_error_download = theme.GetPixel16Image("Download_Error_16.png"); 
+            Image img_error_upload = theme.GetPixel16Image("Upload_Error_16.png"); 
             //本地编辑图片
-            Image img_edit_1 = theme.GetPixel16Image("New_16.png"); 
-            Image img_edit_2 = theme.GetPixel16Image("Changed_16.png"); 
-            Image img_edit_3 = theme.GetPixel16Image("Delete_16.png"); 
+            Image img_new = theme.GetPixel16Image("New_16.png"); 
+            Image img_changed = theme.GetPixel16Image("Changed_16.png"); 
+            Image img_delete = theme.GetPixel16Image("Delete_16.png"); 
 
 
             _imageList = new ImageList();
@@ -285,13 +285,13 @@ namespace GarveRel.Search.AdManagement
             _imageList.Images.Add(IMG_ADVANCED_SEARCH_TAMPLATE_LEVEL_0, img_search_template_0);
             _imageList.Images.Add(IMG_ADVANCED_SEARCH_TAMPLATE_LEVEL_1, img_search_template_1);
 
-            _imageList.Images.Add(IMG_ERROR_VALIDATION, img_error_1);
-            _imageList.Images.Add(IMG_ERROR_DOWNLOAD, img_error_2);
-            _imageList.Images.Add(IMG_ERROR_UPLOAD, img_error_3);
+            _imageList.Images.Add(IMG_ERROR_VALIDATION, img_error_validation);
+            _imageList.Images.Add(IMG_ERROR_DOWNLOAD, img_error_download);
+            _imageList.Images.Add(IMG_ERROR_UPLOAD, img_error_upload);
 
-            _imageList.Images.Add(IMG_EDITING_NEW, img_edit_1);
-            _imageList.Images.Add(IMG_EDITING_CHANGE, img_edit_2);
-            _imageList.Images.Add(IMG_EDITING_DELETE, img_edit_3);
+            _imageList.Images.Add(IMG_EDITING_NEW, img_new);
+            _imageList.Images.Add(IMG_EDITING_CHANGE, img_changed);
+            _imageList.Images.Add(IMG_EDITING_DELETE, img_delete);
 
             //搜索项菜单图片
             _img_search_add = theme.GetPixel16Image("GPS_Search_Item_Add.png");
@@ -650,17 +650,17 @@ namespace GarveRel.Search.AdManagement
         {
             // Templates appear in the dictionary's key enumeration order; each node gets the
             // template menu so Edit and Delete work on it.
-            Dictionary<FilterNameObject, IEnumerable<ConditionObject>> dic = FilterHelper.CustomFilter.GetNamedFilter();
-            foreach (FilterNameObject m in dic.Keys)
+            Dictionary<FilterNameObject, IEnumerable<ConditionObject>> filters = FilterHelper.CustomFilter.GetNamedFilter();
+            foreach (FilterNameObject filterName in filters.Keys)
             {
-                TreeNode node_item = CreateSearchItemTreeNode();
+                TreeNode itemNode = CreateSearchItemTreeNode();
 
-                node_item.Text = m.FilterName;
+                itemNode.Text = filterName.FilterName;
              
-                node_item.ContextMenuStrip = _menu_Search_Items;
+                itemNode.ContextMenuStrip = _menu_Search_Items;
 
          
-                node.Nodes.Add(node_item);
+                node.Nodes.Add(itemNode);
             }
         }
 
@@ -1291,47 +1291,47 @@ namespace GarveRel.Search.AdManagement
             List<ConditionObject> conditions = new List<ConditionObject>();
 
             //添加条件
-            List<object> obj = new List<object>();
+            List<object> qualityValues = new List<object>();
             if (node == _nodeStar_1)
             {
                 // The first three stars use the PC quality field with their own value lists, for
                 // example two values for 2 stars; the mobile stars use the separate mobile field
                 // with one value each.
-                obj.Add(11);
-                obj.Add(12);
-                obj.Add(13);
+                qualityValues.Add(11);
+                qualityValues.Add(12);
+                qualityValues.Add(13);
 
                 ConditionObject condition = new ConditionObject()
                 {
                     ValueObjectType = PhoenixConditionObject.Quality.ValueObject.ValueType,
                     PropertyName = PhoenixConditionObject.Quality.FieldObject.Value,
                     Operator = FilterComparer.Equal,
-                    Value = obj
+                    Value = qualityValues
                 };
                 conditions.Add(condition);
             }
             else if (node == _nodeStar_2)
             {
-                obj.Add(21);
-                obj.Add(22);
+                qualityValues.Add(21);
+                qualityValues.Add(22);
                 ConditionObject condition = new ConditionObject()
                 {
                     ValueObjectType = PhoenixConditionObject.Quality.ValueObject.ValueType,
                     PropertyName = PhoenixConditionObject.Quality.FieldObject.Value,
                     Operator = FilterComparer.Equal,
-                    Value = obj
+                    Value = qualityValues
                 };
                 conditions.Add(condition);
             }
             else if (node == _nodeStar_3)
             {
-                obj.Add(3);
+                qualityValues.Add(3);
                 ConditionObject condition = new ConditionObject()
                 {
                     ValueObjectType = PhoenixConditionObject.Quality.ValueObject.ValueType,
                     PropertyName = PhoenixConditionObject.Quality.FieldObject.Value,
                     Operator = FilterComparer.Equal,
-                    Value = obj
+                    Value = qualityValues
                 };
                 conditions.Add(condition);
             }
@@ -1339,15 +1339,15 @@ namespace GarveRel.Search.AdManagement
             {
                 if (node == _nodeMobileStar_1)
                 {
-                    obj.Add(1);
+                    qualityValues.Add(1);
                 }
                 else if (node == _nodeMobileStar_2)
                 {
-                    obj.Add(2);
+                    qualityValues.Add(2);
                 }
                 else
                 {
-                    obj.Add(3);
+                    qualityValues.Add(3);
                 }
 
                 ConditionObject condition = new ConditionObject()
@@ -1355,7 +1355,7 @@ namespace GarveRel.Search.AdManagement
                     ValueObjectType = PhoenixConditionObject.MobileQuality.ValueObject.ValueType,
                     PropertyName = PhoenixConditionObject.MobileQuality.FieldObject.Value,
                     Operator = FilterComparer.Equal,
-                    Value = obj
+                    Value = qualityValues
                 };
                 conditions.Add(condition);
             }
