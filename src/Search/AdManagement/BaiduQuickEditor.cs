@@ -286,13 +286,13 @@ namespace GarveRel.Search.AdManagement
 
         private void SetEditorTitle()
         {
-            String tempEditorTitle = SR.QuickEditorTitleTemplate(Shared.Versions.DisplayVersionNumber);
+            String editorTitle = SR.QuickEditorTitleTemplate(Shared.Versions.DisplayVersionNumber);
             // 设置大编标题
             if (SEMObjectManagementManager.Manager.CurrentAccount != null)
             {
-                tempEditorTitle = string.Format("{0} - ", SEMObjectManagementManager.Manager.CurrentAccount.Name) + tempEditorTitle;
+                editorTitle = string.Format("{0} - ", SEMObjectManagementManager.Manager.CurrentAccount.Name) + editorTitle;
             }
-            this.Text = tempEditorTitle;
+            this.Text = editorTitle;
         }
         /// <summary>
         /// 创建主编码
@@ -337,10 +337,10 @@ namespace GarveRel.Search.AdManagement
                 // The cast assumes the Phoenix panel, which holds whenever IsPhoenixEditor is
                 // true.
                 Point position = (mainFormPanel as PhoenixMainTabPanel).CollectAOPanelLocation();
-                Point outside = this.Location;
+                Point formLocation = this.Location;
                 // Screen position is the form location plus the panel offset plus 8 pixels. With
                 // the form at (100,50) and the panel at (20,30), the result is (128,88).
-                return new Point(outside.X + position.X + 8, this.Location.Y + position.Y + 8);
+                return new Point(formLocation.X + position.X + 8, this.Location.Y + position.Y + 8);
             }
             // For the other platform there is no AO panel, so the origin is returned.
             return new Point(0, 0);
@@ -1419,10 +1419,10 @@ namespace GarveRel.Search.AdManagement
                 // The main window is shown first, so the settings dialog opens over a visible
                 // editor; nothing opens if another dialog is already up.
                 if (HasOtherDialogShowing()) return;
-                using (SettingDialog tempSettingDialog = new SettingDialog())
+                using (SettingDialog settingDialog = new SettingDialog())
                 {
-                    tempSettingDialog.SetTrayPanel();
-                    tempSettingDialog.ShowDialog();
+                    settingDialog.SetTrayPanel();
+                    settingDialog.ShowDialog();
                 } 
             };
             myContextMenu.Items.Add(menuItem);
@@ -1698,11 +1698,11 @@ namespace GarveRel.Search.AdManagement
                                 ktLoginUser.Children.AddRange
                                     (PhoenixManagementObjects.PhoenixOnlineService.OnlineService.GetChildObjects(account, ktLoginUser, SEMObjectDetailType.PhoenixAdGroup));
                             }
-                            catch (Exception se)
+                            catch (Exception ex)
                             {
                                 // A failed account is recorded and the loop goes on; only the last
                                 // exception is kept.
-                                KTObjectManagementManager.Manager.LoadUserAccountListException = se;
+                                KTObjectManagementManager.Manager.LoadUserAccountListException = ex;
                             }
                         }
                         KTObjectManagementManager.Manager.IsCurrentUserLoadCompleted = true;
@@ -2043,11 +2043,11 @@ namespace GarveRel.Search.AdManagement
             {
                 if (!CustomerSettingHelper.QuickEditorSettings.QuickEditorForm.NeverNotified)
                 {
-                    using (TrayDialog tempTrayDialog = new TrayDialog())
+                    using (TrayDialog trayDialog = new TrayDialog())
                     {
-                        tempTrayDialog.ShowDialog(this);
+                        trayDialog.ShowDialog(this);
                         // Cancelling the tray notice dialog aborts the close.
-                        if (tempTrayDialog.DialogResult == DialogResult.Cancel)
+                        if (trayDialog.DialogResult == DialogResult.Cancel)
                         {
                             e.Cancel = true;
                             return;
