@@ -607,9 +607,9 @@ namespace GarveRel.Search.AdManagement
             // before the loop.
             if (semObjs != null && semObjs.Count() > 0)
             {
-                foreach (SEMObjectBase seminfo in semObjs)
+                foreach (SEMObjectBase semObject in semObjs)
                 {
-                    middlePanel.RefreshNavigateLink(seminfo);
+                    middlePanel.RefreshNavigateLink(semObject);
                 }
             }
         }

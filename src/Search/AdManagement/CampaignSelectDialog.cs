@@ -429,12 +429,12 @@ namespace GarveRel.Search.AdManagement
             return false;
         }
 
-        private void ChangeTextColumnStyle(Color forceColor)
+        private void ChangeTextColumnStyle(Color foreColor)
         {
-            Column2.DefaultCellStyle.SelectionForeColor = forceColor;
+            Column2.DefaultCellStyle.SelectionForeColor = foreColor;
             foreach (DataGridViewRow row in dgvCampaigns.Rows)
             {
-                row.Cells[1].Style.ForeColor = forceColor;
+                row.Cells[1].Style.ForeColor = foreColor;
             }
         }
 
@@ -576,14 +576,14 @@ namespace GarveRel.Search.AdManagement
                 // With server campaigns listed, the local copy with the same ID replaces the
                 // server object through the ref parameter, so the row's Tag becomes the local
                 // object. A campaign that exists only on the server counts as allowed.
-                var load = SEMObjectManagementManager.Manager.GetObject(camp.ID, SEMObjectDetailType.PhoenixCampaign);
-                if (load == null)
+                var loadedCampaign = SEMObjectManagementManager.Manager.GetObject(camp.ID, SEMObjectDetailType.PhoenixCampaign);
+                if (loadedCampaign == null)
                 {
                     return true;
                 }
                 else
                 {
-                    camp = load;
+                    camp = loadedCampaign;
                 }
             }
             // The cast assumes every grid item is a SEMCampaignBase; any other child type would

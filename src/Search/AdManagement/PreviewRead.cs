@@ -491,10 +491,10 @@ namespace GarveRel.Search.AdManagement
             {
                 this.panelBrowsing.Controls.Add(controls[i]);
 
-                ImportPreview tmpControl = controls[i];
+                ImportPreview section = controls[i];
                 // The lambda reads controls.Count when it runs, not when it is attached. The list
                 // is not changed after this loop, so every section sees the same count.
-                tmpControl.GetMaxControlHeight += () =>
+                section.GetMaxControlHeight += () =>
                 {
                     // Caps each section's expanded height. 447 is this control's designed height
                     // and 123 is panelTop's height, so the space is smaller while panelTop shows.
@@ -508,7 +508,7 @@ namespace GarveRel.Search.AdManagement
 
                 // Accordion behaviour: expanding one section collapses all the others. It also
                 // records which section is open, so later layout changes can reapply its detail.
-                tmpControl.OnShowDetail += (control) =>
+                section.OnShowDetail += (control) =>
                 {
                     this.currentCollapsedPreview = control;
 
