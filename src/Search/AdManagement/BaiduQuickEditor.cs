@@ -1694,7 +1694,7 @@ namespace GarveRel.Search.AdManagement
                             {
                                 (ktLoginUser as SEMUserBase).Target = accountItem.username;
                                 PhoenixAccount account = new PhoenixAccount(accountItem.userid);
-                                (account as SEMObjectBase).Name = accountItem.username;
+                                account.Name = accountItem.username;
                                 ktLoginUser.Children.AddRange
                                     (PhoenixManagementObjects.PhoenixOnlineService.OnlineService.GetChildObjects(account, ktLoginUser, SEMObjectDetailType.PhoenixAdGroup));
                             }

@@ -274,14 +274,14 @@ namespace GarveRel.Search.AdManagement
             // OnDownloadFinished instead.
             if (
                 ((downloadAccount != null) && (SEMObjectManagementManager.Manager.CurrentAccount != null) &&
-                    (((downloadAccount as SEMObjectBase).ID) != (SEMObjectManagementManager.Manager.CurrentAccount.ID)))
+                    (downloadAccount.ID != (SEMObjectManagementManager.Manager.CurrentAccount.ID)))
                     ||
                     ((downloadAccount != null) && (SEMObjectManagementManager.Manager.CurrentAccount == null))
                 )
             {
                 if (isSameAccount)
                 {
-                    SEMObjectManagementManager.Manager.CleanCache(downloadAccount as SEMObjectBase);
+                    SEMObjectManagementManager.Manager.CleanCache(downloadAccount);
                 }
             }
 

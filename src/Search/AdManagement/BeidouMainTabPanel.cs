@@ -287,7 +287,7 @@ namespace GarveRel.Search.AdManagement
                 // Exclusion settings need an open account with at least one campaign that has
                 // children.
                 command.Enabled = SEMObjectManagementManager.Manager.CurrentAccount != null &&
-                    ((SEMObjectBase)SEMObjectManagementManager.Manager.CurrentAccount).Children.Where(cam => cam.Children.Count() > 0).Count() > 0;
+                    SEMObjectManagementManager.Manager.CurrentAccount.Children.Where(cam => cam.Children.Count() > 0).Count() > 0;
                 return true;
             }
             if (SEMObjectDesignUtils.EDITORSETTIONG_COMMAND == command.CommandID)

@@ -30,7 +30,7 @@ namespace GarveRel.Search.AdManagement
             SyncStatus syncStatus;
             if (ServerSycnUtils.IsSyncing(out currentAccount, out syncStatus))
             {
-                lblMessage.Text = SR.ServerSyncingMessage2(((SEMObjectBase)currentAccount).Name, ServerSycnUtils.ToText(syncStatus));
+                lblMessage.Text = SR.ServerSyncingMessage2(currentAccount.Name, ServerSycnUtils.ToText(syncStatus));
             }
             else
             {

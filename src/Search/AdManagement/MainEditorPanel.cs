@@ -577,7 +577,7 @@ namespace GarveRel.Search.AdManagement
                             ktLoginUser.Target = account.username;
                             PhoenixAccount phAccount = new PhoenixAccount(account.userid);
                             phAccount.Name = account.username;
-                            ktLoginUser.Children.AddRange(PhoenixOnlineService.OnlineService.GetChildObjects(phAccount as SEMAccountBase, ktLoginUser, SEMObjectDetailType.PhoenixCampaign));
+                            ktLoginUser.Children.AddRange(PhoenixOnlineService.OnlineService.GetChildObjects(phAccount, ktLoginUser, SEMObjectDetailType.PhoenixCampaign));
                         }
                         catch (Exception ex)
                         {
