@@ -21,7 +21,7 @@ namespace GarveRel.Search.AdManagement
         /// Guards against re-entry: set while this panel itself changes the view mode, so the
         /// switch event and Activate do not re-run the show logic mid-change.
         /// </summary>
-        private bool ignoreEvnet = false;
+        private bool ignoreEvent = false;
 
         private AOEditUserControl editCtrl = null;
         private AOMainUserControl viewCtrl = null;
@@ -48,7 +48,7 @@ namespace GarveRel.Search.AdManagement
 
         public void Activate()
         {
-            if (!this.ignoreEvnet)
+            if (!this.ignoreEvent)
             {
                 this.ShowCorrectControl();
             }
@@ -138,10 +138,10 @@ namespace GarveRel.Search.AdManagement
             // The flag must wrap the mode assignment, because setting CurrentViewMode may raise
             // ViewModeSwitched before the handler is wanted; the overview starts visible and the
             // edit page hidden.
-            this.ignoreEvnet = true;
+            this.ignoreEvent = true;
             this.editCtrl.Visible = false;
             AOSourceObject.Instance.CurrentViewMode = AOViewMode.Filter;
-            this.ignoreEvnet = false;
+            this.ignoreEvent = false;
 
         }
 
@@ -184,11 +184,11 @@ namespace GarveRel.Search.AdManagement
         /// </summary>
         private void OnViewModeSwitched(object sender, AOViewModeArgs e)
         {
-            if (this.ignoreEvnet) return;
-            this.ignoreEvnet = true;
+            if (this.ignoreEvent) return;
+            this.ignoreEvent = true;
             AOSourceObject.Instance.SetAOCurrentTab();
             ShowCorrectControl();
-            this.ignoreEvnet = false;
+            this.ignoreEvent = false;
             return;
         }
 

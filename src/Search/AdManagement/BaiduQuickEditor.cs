@@ -1214,8 +1214,8 @@ namespace GarveRel.Search.AdManagement
             }
         }
 
-        public static bool EnableUpdate { get { return enalbeUpdate; } set { enalbeUpdate = value; } }
-        private static bool enalbeUpdate = true;
+        public static bool EnableUpdate { get { return enableUpdate; } set { enableUpdate = value; } }
+        private static bool enableUpdate = true;
         private bool CheckAutoUpdatePrequisition()
         {
             // Updating is allowed only while no server sync runs, EnableUpdate is set, and the

@@ -11,7 +11,7 @@ namespace GarveRel.Search.AdManagement
         private int totalCampaigns;
         private int finishedCampaigns;
         private int failedCampaigns;
-        private int totaleAdGroups;
+        private int totalAdGroups;
         private int finishedAdGroups;
         private int failedAdGroups;
         private int finishedQTs;
@@ -38,7 +38,7 @@ namespace GarveRel.Search.AdManagement
             totalCampaigns = 0;
             finishedCampaigns = 0;
             failedCampaigns = 0;
-            totaleAdGroups = 0;
+            totalAdGroups = 0;
             finishedAdGroups = 0;
             failedAdGroups = 0;
             finishedQTs = 0;
@@ -61,7 +61,7 @@ namespace GarveRel.Search.AdManagement
             totalCampaigns = 0;
             finishedCampaigns = 0;
             failedCampaigns = 0;
-            totaleAdGroups = 0;
+            totalAdGroups = 0;
             finishedAdGroups = 0;
             failedAdGroups = 0;
             finishedQTs = 0;
@@ -119,8 +119,8 @@ namespace GarveRel.Search.AdManagement
         /// </summary>
         public int TotalAdGroups
         {
-            get { return totaleAdGroups; }
-            set { totaleAdGroups = value; }
+            get { return totalAdGroups; }
+            set { totalAdGroups = value; }
         }
 
         /// <summary>

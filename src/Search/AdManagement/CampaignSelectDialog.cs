@@ -24,8 +24,8 @@ namespace GarveRel.Search.AdManagement
         /// <summary>服务器上的计划列表</summary>
         private List<SEMObjectBase> serverCampaigns;
 
-        /// <summary>如果 isLoaclSource = true 那么我们只会改变grid选中的值而不会改变grid的数据源,优化大数据量情况下加载多个计划会出现假死的情况</summary>
-        private bool isLoaclSource = false;
+        /// <summary>如果 isLocalSource = true 那么我们只会改变grid选中的值而不会改变grid的数据源,优化大数据量情况下加载多个计划会出现假死的情况</summary>
+        private bool isLocalSource = false;
 
         /// <summary>
         /// 是否下载最近更新项
@@ -324,11 +324,11 @@ namespace GarveRel.Search.AdManagement
             //如果选择所有计划则直接从当前账户取值
             if (rbAllCampaigns.Checked)
             {
-                // The local list loads only once. isLoaclSource then stays true, so switching
+                // The local list loads only once. isLocalSource then stays true, so switching
                 // between "all" and "selected" changes only the check state and not the rows.
-                if (!isLoaclSource)
+                if (!isLocalSource)
                 {
-                    isLoaclSource = true;
+                    isLocalSource = true;
                     InitGridView(SEMObjectManagementManager.Manager.CurrentAccount.Children.ToList());
                 }
                 // Only grey the names when "all" is a valid choice; otherwise the per-row greying
@@ -343,7 +343,7 @@ namespace GarveRel.Search.AdManagement
             {
                 // Switching to server campaigns replaces the rows, so the next local selection has
                 // to reload the account's children.
-                isLoaclSource = false;
+                isLocalSource = false;
                 EnsureServerCampaigns();
                 // A failed server load leaves serverCampaigns null. Fall back to the option that
                 // is still allowed, which fires this handler again.
@@ -369,7 +369,7 @@ namespace GarveRel.Search.AdManagement
                 {
                     ChangeTextColumnStyle(Color.Black);
                 }
-                if (!isLoaclSource)
+                if (!isLocalSource)
                 {
                     InitGridView(SEMObjectManagementManager.Manager.CurrentAccount.Children.ToList());
                 }
@@ -404,7 +404,7 @@ namespace GarveRel.Search.AdManagement
         private void UpdateRadioButtonState()
         {
             //主要不在当前账户数据未加载的情况下更新最新的计划状态(不更改数据源的情况下)
-            if (isLoaclSource && !rbRecentCampaigns.Checked)
+            if (isLocalSource && !rbRecentCampaigns.Checked)
             {
                 // EditedFormattedValue includes the edit not yet committed, so a click is seen
                 // before the value is stored.

@@ -12,7 +12,7 @@ namespace GarveRel.Search.AdManagement
         private int totalCampaigns;
         private int finishedCampaigns;
         private int failedCampaigns;
-        private int totaleAdGroups;
+        private int totalAdGroups;
         private int finishedAdGroups;
         private int failedAdGroups;
         private int finishedKeywords;
@@ -60,7 +60,7 @@ namespace GarveRel.Search.AdManagement
             this.totalCampaigns = 0;
             this.finishedCampaigns = 0;
             this.failedCampaigns = 0;
-            this.totaleAdGroups = 0;
+            this.totalAdGroups = 0;
             this.finishedAdGroups = 0;
             this.failedAdGroups = 0;
             this.finishedKeywords = 0;
@@ -112,8 +112,8 @@ namespace GarveRel.Search.AdManagement
         /// </summary>
         public int TotalAdGroups
         {
-            get { return totaleAdGroups; }
-            set { totaleAdGroups = value; }
+            get { return totalAdGroups; }
+            set { totalAdGroups = value; }
         }
 
         /// <summary>

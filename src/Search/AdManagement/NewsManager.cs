@@ -116,11 +116,11 @@ namespace GarveRel.Search.AdManagement
                      }
 
                      //从服务端获取新闻
-                     List<long> lastestNewIDList = new List<long>();
+                     List<long> latestNewsIDs = new List<long>();
                      // The local list goes to the service along with an output list. IDs the
-                     // service puts in lastestNewIDList are left untouched locally in the loop
+                     // service puts in latestNewsIDs are left untouched locally in the loop
                      // below.
-                     List<PhoenixNews> serverNewsList = OnlineService.GetLastestNews(null, clientNewsList, lastestNewIDList)?.ToList();
+                     List<PhoenixNews> serverNewsList = OnlineService.GetLastestNews(null, clientNewsList, latestNewsIDs)?.ToList();
                      if (serverNewsList != null)
                      {
                          foreach (PhoenixNews news in serverNewsList) //清理链接两边的空格
@@ -134,7 +134,7 @@ namespace GarveRel.Search.AdManagement
                          //处理本地缓存中新闻和服务端获取新闻的重复数据
                          foreach (PhoenixNews clientNews in clientNewsList)
                          {
-                             if (lastestNewIDList != null && lastestNewIDList.Contains(clientNews.ID))
+                             if (latestNewsIDs != null && latestNewsIDs.Contains(clientNews.ID))
                                  continue;
 
                              // IDs are treated as unique. Every server entry with this ID is

@@ -12,7 +12,7 @@ namespace GarveRel.Search.AdManagement
     /// </summary>
     public class RollInToolStripLabel : ToolStripLabel
     {
-        private string _roolInLabelText;
+        private string _rollInLabelText;
         private Queue<string> _rollInTextQueue;
 
         private System.ComponentModel.IContainer components;
@@ -35,19 +35,19 @@ namespace GarveRel.Search.AdManagement
 
         public void SetRollInLabelText(string labelText)
         {
-            _roolInLabelText = labelText;
+            _rollInLabelText = labelText;
         }
 
         public void StartRollIn()
         {
-            if (string.IsNullOrEmpty(_roolInLabelText))
+            if (string.IsNullOrEmpty(_rollInLabelText))
             {
                 return;
             }
 
             // Clearing first makes every hover replay the roll-in from an empty label.
             Text = string.Empty;
-            _rollInTextQueue = RollInTextSpliter.Split(_roolInLabelText);
+            _rollInTextQueue = RollInTextSpliter.Split(_rollInLabelText);
             // Stop before Start so a roll-in already running restarts its interval instead of
             // overlapping.
             timerRollIn.Stop();
