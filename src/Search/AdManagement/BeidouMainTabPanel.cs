@@ -181,16 +181,16 @@ namespace GarveRel.Search.AdManagement
             _switchButton.Margin = new Padding(0);
             _topRightToolStrip.Padding = new Padding(0, 0, 0, 1);
             _topRightToolStrip.Margin = new Padding(0);
-            this._topRightToolStrip.Items.Add(CreateTopRightToolStripSeparete(new Padding(1, 0, 1, 0)));
+            this._topRightToolStrip.Items.Add(CreateTopRightToolStripSeparator(new Padding(1, 0, 1, 0)));
             this._topRightToolStrip.Items.Add(_newsHost);
-            this._topRightToolStrip.Items.Add(CreateTopRightToolStripSeparete(new Padding(3, 0, 3, 0)));
+            this._topRightToolStrip.Items.Add(CreateTopRightToolStripSeparator(new Padding(3, 0, 3, 0)));
             this._topRightToolStrip.Items.Add(_switchButton);
             this.Controls.Add(_topRightToolStrip);
             // Moving the strip to index 0 keeps it in front of the docked tab control, which would
             // otherwise draw over it.
             this.Controls.SetChildIndex(_topRightToolStrip, 0);
         }
-        private EditorToolStripSeparator CreateTopRightToolStripSeparete(Padding margin)
+        private EditorToolStripSeparator CreateTopRightToolStripSeparator(Padding margin)
         {
             return new EditorToolStripSeparator { DashStyle = DashStyle.Dot, Margin = margin, CustomSeparatorPadding = true, CustomPadding = new Padding(0, 0, 0, 0) };
         }

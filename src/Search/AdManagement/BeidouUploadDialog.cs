@@ -104,7 +104,7 @@ namespace GarveRel.Search.AdManagement
             uploadInfo = BeidouUploadManager.Manager.UploadInfo;
         }
 
-        private void InitValidateionView()
+        private void InitValidationView()
         {
             uploadUtils = new BeidouUploadObjectUtils();
             uploadUtils.FindChanges += uploadUtils_FindChanges;
@@ -878,7 +878,7 @@ namespace GarveRel.Search.AdManagement
                     }
                     else
                     {
-                        InitValidateionView();
+                        InitValidationView();
                     }
 
                 };

@@ -684,13 +684,13 @@ namespace GarveRel.Search.AdManagement
                     SEMObjectManagementManager.Manager.ResetObjectState(semObject, SEMObjectStates.UploadError);
                 if (!this.ignoreEvent)
                 {
-                    this.AddVaidateSuccessObjects(semObject);
+                    this.AddValidateSuccessObjects(semObject);
                     this.ValidateSuccess(semObject);
                 }
             }
         }
 
-        private void AddVaidateSuccessObjects(SEMObjectBase semObject)
+        private void AddValidateSuccessObjects(SEMObjectBase semObject)
         {
             if (!this.ValidateSuccessObjects.Contains(semObject))
             {

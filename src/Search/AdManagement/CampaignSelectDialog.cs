@@ -236,7 +236,7 @@ namespace GarveRel.Search.AdManagement
                 // Only a plain download asks before replacing local data; a recent update proceeds
                 // without asking.
                 if (!isGetRecentUpdate
-                    && !ComfirmDownload(SR.Download_Replace))
+                    && !ConfirmDownload(SR.Download_Replace))
                 {
                     return;
                 }
@@ -272,7 +272,7 @@ namespace GarveRel.Search.AdManagement
                     return;
                 }
                 if (!isGetRecentUpdate
-                    && !ComfirmDownload(SR.Download_Replace_Selected))
+                    && !ConfirmDownload(SR.Download_Replace_Selected))
                 {
                     return;
                 }
@@ -547,7 +547,7 @@ namespace GarveRel.Search.AdManagement
             }
         }
 
-        private bool ComfirmDownload(string message)
+        private bool ConfirmDownload(string message)
         {
             // Upload never asks; only download mode shows the Yes/No prompt.
             return !isDownloadMode || SageMessageBox.Show(this, message, SR.TitleQuesion, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes;

@@ -83,13 +83,13 @@ namespace GarveRel.Search.AdManagement
             DownloadManager.Manager.NeedDownloadDashboard = false;
 
             //初始化进度条
-            InitalizeProgressBar();
+            InitializeProgressBar();
         }
 
         /// <summary>
         /// 初始化进度条
         /// </summary>
-        private void InitalizeProgressBar()
+        private void InitializeProgressBar()
         {
             // The last stored progress is replayed only when it has a positive maximum. The sender
             // is a placeholder because the handler ignores it.
@@ -112,7 +112,7 @@ namespace GarveRel.Search.AdManagement
         private void downloadManager_ProgressChanged(object sender, ProgressChangedArgs e)
         {
             // After the dialog has closed, the values are still written into the shared
-            // downloadInfo. A new dialog then resumes from them in InitalizeProgressBar. No label
+            // downloadInfo. A new dialog then resumes from them in InitializeProgressBar. No label
             // or grid work is done here.
             if (isClosed)//处理窗体关闭的情况，优先处理（job批量下载会出现窗体关闭但是仍在处理界面的情况）
             {
@@ -419,7 +419,7 @@ namespace GarveRel.Search.AdManagement
             // While cancelling, the whole form is disabled so no second cancel or close can start.
             case OnlineManagerStatus.CancelPending://下载正在被取消
                 SetCancelButtonEnabled(false);
-                DisibleForm();
+                DisableForm();
                 RefreshLblCurrentInfo(null);
                 break;
             case OnlineManagerStatus.Waiting:
@@ -608,11 +608,11 @@ namespace GarveRel.Search.AdManagement
             }
         }
 
-        private void DisibleForm()
+        private void DisableForm()
         {
             if (InvokeRequired)
             {
-                BeginInvoke(new Action(DisibleForm));
+                BeginInvoke(new Action(DisableForm));
             }
             else
             {

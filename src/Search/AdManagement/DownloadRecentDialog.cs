@@ -91,7 +91,7 @@ namespace GarveRel.Search.AdManagement
                 // 处理事件
                 RefreshThreadStart();
             }            
-            InitalizeProgressBar();
+            InitializeProgressBar();
         }
 
         void InitializeOnlineEvents(object sender, EventArgs e)
@@ -109,7 +109,7 @@ namespace GarveRel.Search.AdManagement
         /// <summary>
         /// 初始化进度条
         /// </summary>
-        private void InitalizeProgressBar()
+        private void InitializeProgressBar()
         {
             // Stored progress is replayed only when a maximum is known. A maximum of 0 means
             // nothing has been recorded yet.
@@ -255,7 +255,7 @@ namespace GarveRel.Search.AdManagement
                 case OnlineManagerStatus.CancelPending:
                     {
                         SetCancelButtonEnabled(false);
-                        DisibleForm();
+                        DisableForm();
                         RefreshLblCurrentInfo(null);
                         break;
                     }
@@ -291,7 +291,7 @@ namespace GarveRel.Search.AdManagement
         private void downloadManager_ProgressChanged(object sender, ProgressChangedArgs e)
         {
             // After the dialog has closed, progress is still stored in the shared downloadInfo, so
-            // a dialog opened later can resume from it through InitalizeProgressBar.
+            // a dialog opened later can resume from it through InitializeProgressBar.
             if (isClosed)
             {
                 downloadProgress.Maximum = e.MaximumProgress;
@@ -627,11 +627,11 @@ namespace GarveRel.Search.AdManagement
             }
         }
 
-        private void DisibleForm()
+        private void DisableForm()
         {
             if (this.InvokeRequired)
             {   //否                               
-                BeginInvoke(new Action(DisibleForm));
+                BeginInvoke(new Action(DisableForm));
             }
             else
             {

@@ -147,9 +147,9 @@ namespace GarveRel.Search.AdManagement
             this._topRightToolStrip.Padding = new Padding(0, 0, 0, 1);
             this._topRightToolStrip.Margin = new Padding(0, 0, 0, 0);
             this._topRightToolStrip.Items.Add(_feedbackLabel);
-            this._topRightToolStrip.Items.Add(CreateTopRightToolStripSeparete(new Padding(1, 0, 1, 0)));
+            this._topRightToolStrip.Items.Add(CreateTopRightToolStripSeparator(new Padding(1, 0, 1, 0)));
             this._topRightToolStrip.Items.Add(this._newsHost);
-            this._topRightToolStrip.Items.Add(CreateTopRightToolStripSeparete(new Padding(3, 0, 3, 0)));
+            this._topRightToolStrip.Items.Add(CreateTopRightToolStripSeparator(new Padding(3, 0, 3, 0)));
             this._topRightToolStrip.Items.Add(_switchButton);
             // Index 0 puts the strip on top of the docked tab control in the z-order. Without it,
             // the tab control would cover the strip.
@@ -170,7 +170,7 @@ namespace GarveRel.Search.AdManagement
             SetFeedbackLabelText();
         }
 
-        private EditorToolStripSeparator CreateTopRightToolStripSeparete(Padding margin)
+        private EditorToolStripSeparator CreateTopRightToolStripSeparator(Padding margin)
         {
             return new EditorToolStripSeparator() { DashStyle = System.Drawing.Drawing2D.DashStyle.Dot, Margin = margin, CustomSeparatorPadding = true, CustomPadding = new Padding(0, 0, 0, 0) };
         }

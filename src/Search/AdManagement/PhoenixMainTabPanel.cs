@@ -276,9 +276,9 @@ namespace GarveRel.Search.AdManagement
             _topRightToolStrip.Padding = new System.Windows.Forms.Padding(0, 0, 0, 1);
             _topRightToolStrip.Margin = new Padding(0);
 
-            _topRightToolStrip.Items.Add(CreateTopRightToolStripSeparete(new Padding(1, 0, 1, 0)));
+            _topRightToolStrip.Items.Add(CreateTopRightToolStripSeparator(new Padding(1, 0, 1, 0)));
             _topRightToolStrip.Items.Add(_newsHost);
-            _topRightToolStrip.Items.Add(CreateTopRightToolStripSeparete(new Padding(3, 0, 3, 0)));
+            _topRightToolStrip.Items.Add(CreateTopRightToolStripSeparator(new Padding(3, 0, 3, 0)));
             _topRightToolStrip.Items.Add(_switchButton);
 
             Controls.Add(_topRightToolStrip);
@@ -287,7 +287,7 @@ namespace GarveRel.Search.AdManagement
             Controls.SetChildIndex(_topRightToolStrip, 0);
         }
 
-        private EditorToolStripSeparator CreateTopRightToolStripSeparete(Padding margin)
+        private EditorToolStripSeparator CreateTopRightToolStripSeparator(Padding margin)
         {
             return new EditorToolStripSeparator()
             {
