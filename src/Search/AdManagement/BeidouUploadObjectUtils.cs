@@ -353,7 +353,7 @@ namespace GarveRel.Search.AdManagement
                     if (adgroup == null || SEMObjectStatus.Deleted == adgroup.LocalStatus) continue;
                     SEMObjectCollection<BeidouExcludeSite> adgsite = (adgroup as BeidouAdGroup).AdgroupExcludeSite;
                     if (adgsite == null || 0 == adgsite.Count) continue;
-                    List<SEMObjectBase> sites = adgsite.Where(ad => SEMObjectStatus.Deleted != ad.LocalStatus).Cast<SEMObjectBase>().ToList();
+                    List<SEMObjectBase> sites = adgsite.Where(site => SEMObjectStatus.Deleted != site.LocalStatus).Cast<SEMObjectBase>().ToList();
                     this.uploadExcludeSiteChanges.AddRange(sites);
                     // FindChanges has no null check, so this throws if no handler is attached. The
                     // same holds for ValidateError and ValidateSuccess.
@@ -378,7 +378,7 @@ namespace GarveRel.Search.AdManagement
                         || (adgroup as BeidouAdGroup).CampDevice != DeviceType.PC) continue;
                     SEMObjectCollection<BeidouSite> adgsite = (adgroup as BeidouAdGroup).AdgroupSite;
                     if (adgsite == null || 0 == adgsite.Count) continue;
-                    List<SEMObjectBase> sites = adgsite.Where(ad => SEMObjectStatus.Deleted != ad.LocalStatus).Cast<SEMObjectBase>().ToList();
+                    List<SEMObjectBase> sites = adgsite.Where(site => SEMObjectStatus.Deleted != site.LocalStatus).Cast<SEMObjectBase>().ToList();
                     this.uploadSiteChanges.AddRange(sites);
 
                     this.FindChanges(sites.Count);
@@ -403,7 +403,7 @@ namespace GarveRel.Search.AdManagement
                     SEMObjectCollection<BeidouTrade> adgtrade = (adgroup as BeidouAdGroup).AdgroupTrade;
                     if (adgtrade == null || 0 == adgtrade.Count) continue;
                     List<BeidouTrade> tradeList = BeidouUtility.getAvailbleTradeForCount(adgtrade.ToList());
-                    List<SEMObjectBase> trades = tradeList.Where(ad => SEMObjectStatus.Deleted != ad.LocalStatus).Cast<SEMObjectBase>().ToList();
+                    List<SEMObjectBase> trades = tradeList.Where(trade => SEMObjectStatus.Deleted != trade.LocalStatus).Cast<SEMObjectBase>().ToList();
                     this.uploadTradeChanges.AddRange(trades);
                     this.FindChanges(trades.Count);
                 }
@@ -427,7 +427,7 @@ namespace GarveRel.Search.AdManagement
                     SEMObjectCollection<BeidouInterest> adgInterest = (adgroup as BeidouAdGroup).AdgroupInterest;
                     if (adgInterest == null || 0 == adgInterest.Count) continue;
                     var availableInterests = BeidouUtility.getAvailbleInterest(adgInterest.Cast<SEMObjectBase>().ToList());
-                    var interestList = availableInterests.Where(ad => SEMObjectStatus.Deleted != ad.LocalStatus).ToList();
+                    var interestList = availableInterests.Where(interest => SEMObjectStatus.Deleted != interest.LocalStatus).ToList();
                     this.uploadInterestChanges.AddRange(interestList);
                     this.FindChanges(interestList.Count);
                 }
@@ -448,7 +448,7 @@ namespace GarveRel.Search.AdManagement
                     SEMObjectCollection<BeidouExcludeInterest> adgExcludeInterest = (adgroup as BeidouAdGroup).AdgroupExcludeInterest;
                     if (adgExcludeInterest == null || 0 == adgExcludeInterest.Count) continue;
                     var availableExInterests = BeidouUtility.getAvailbleInterest(adgExcludeInterest.Cast<SEMObjectBase>().ToList());
-                    var exInterestList = availableExInterests.Where(ad => SEMObjectStatus.Deleted != ad.LocalStatus).ToList();
+                    var exInterestList = availableExInterests.Where(interest => SEMObjectStatus.Deleted != interest.LocalStatus).ToList();
                     this.uploadExcludeInterestChanges.AddRange(exInterestList);
                     this.FindChanges(exInterestList.Count);
                 }
@@ -470,7 +470,7 @@ namespace GarveRel.Search.AdManagement
                     if ((adgroup as BeidouAdGroup).AdGroupTargetType != AdgroupTargetInfoType.Query) continue;
                     SEMObjectCollection<BeidouGroupTargetBase> adgQTTarget = (adgroup as BeidouAdGroup).AdGroupQTTarget;
                     if (adgQTTarget == null || 0 == adgQTTarget.Count) continue;
-                    List<SEMObjectBase> qts = adgQTTarget.Where(ad => SEMObjectStatus.Deleted != ad.LocalStatus).Cast<SEMObjectBase>().ToList();
+                    List<SEMObjectBase> qts = adgQTTarget.Where(target => SEMObjectStatus.Deleted != target.LocalStatus).Cast<SEMObjectBase>().ToList();
                     this.uploadQTChanges.AddRange(qts);
                     this.FindChanges(qts.Count);
                 }
@@ -490,7 +490,7 @@ namespace GarveRel.Search.AdManagement
                     if (adgroup == null || SEMObjectStatus.Deleted == adgroup.LocalStatus) continue;
                     SEMObjectCollection<BeidouGroupTargetBase> adgrpWordTarget = (adgroup as BeidouAdGroup).AdGroupExWordTarget;
                     if (adgrpWordTarget == null || 0 == adgrpWordTarget.Count) continue;
-                    List<SEMObjectBase> qts = adgrpWordTarget.Where(ad => SEMObjectStatus.Deleted != ad.LocalStatus).Cast<SEMObjectBase>().ToList();
+                    List<SEMObjectBase> qts = adgrpWordTarget.Where(target => SEMObjectStatus.Deleted != target.LocalStatus).Cast<SEMObjectBase>().ToList();
                     this.uploadExcludeQTChanges.AddRange(qts);
                     this.FindChanges(qts.Count);
                 }
@@ -510,7 +510,7 @@ namespace GarveRel.Search.AdManagement
                     if (adgroup == null || SEMObjectStatus.Deleted == adgroup.LocalStatus) continue;
                     SEMObjectCollection<BeidouGroupTargetBase> adgroupExcludeIP = (adgroup as BeidouAdGroup).AdGroupExcludeIp;
                     if (adgroupExcludeIP == null || 0 == adgroupExcludeIP.Count) continue;
-                    var excludeIPs = adgroupExcludeIP.Where(ad => SEMObjectStatus.Deleted != ad.LocalStatus).Cast<SEMObjectBase>().ToList();
+                    var excludeIPs = adgroupExcludeIP.Where(ip => SEMObjectStatus.Deleted != ip.LocalStatus).Cast<SEMObjectBase>().ToList();
                     this.uploadExcludeIpChanges.AddRange(excludeIPs);
                     this.FindChanges(excludeIPs.Count);
                 }
@@ -530,7 +530,7 @@ namespace GarveRel.Search.AdManagement
                     if (adgroup == null || SEMObjectStatus.Deleted == adgroup.LocalStatus) continue;
                     SEMObjectCollection<BeidouExcludePeople> adgroupExcludePeople = (adgroup as BeidouAdGroup).AdgroupExcludePeople;
                     if (adgroupExcludePeople == null || 0 == adgroupExcludePeople.Count) continue;
-                    var excludePeoples = adgroupExcludePeople.Where(ad => SEMObjectStatus.Deleted != ad.LocalStatus).Cast<SEMObjectBase>().ToList();
+                    var excludePeoples = adgroupExcludePeople.Where(person => SEMObjectStatus.Deleted != person.LocalStatus).Cast<SEMObjectBase>().ToList();
                     this.uploadExcludePeopleChanges.AddRange(excludePeoples);
                     this.FindChanges(excludePeoples.Count);
                 }
@@ -573,7 +573,7 @@ namespace GarveRel.Search.AdManagement
                     if (adgroup == null || SEMObjectStatus.Deleted == adgroup.LocalStatus) continue;
                     SEMObjectCollection<BeidouImageCreative> adgrpImageCreatives = (adgroup as BeidouAdGroup).ImageCreatives;
                     if (adgrpImageCreatives == null || 0 == adgrpImageCreatives.Count) continue;
-                    var imageAds = adgrpImageCreatives.Where(keyword => SEMObjectStatus.Deleted != keyword.LocalStatus).Cast<SEMObjectBase>().ToList();
+                    var imageAds = adgrpImageCreatives.Where(creative => SEMObjectStatus.Deleted != creative.LocalStatus).Cast<SEMObjectBase>().ToList();
                     this.uploadImageAdChanges.AddRange(imageAds);
                     this.FindChanges(imageAds.Count);
                 }
