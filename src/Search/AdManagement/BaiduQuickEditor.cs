@@ -1679,7 +1679,7 @@ namespace GarveRel.Search.AdManagement
             if (SecurityManager.SecurityManager.KTConfirmUser())
             {
                 PhoenixUser userInfo = SecurityManager.SecurityManager.editorUser as PhoenixUser;
-                IEnumerable<AccountList> AccountsList = SecurityManager.SecurityManager.PhoenixAccountsList;
+                IEnumerable<AccountList> accountsList = SecurityManager.SecurityManager.PhoenixAccountsList;
                 PhoenixUser ktLoginUser = new PhoenixUser();
                 // The editor user is copied so the keyword-library loading fills its own user
                 // object, not the editor's.
@@ -1688,7 +1688,7 @@ namespace GarveRel.Search.AdManagement
                     {
                         KTObjectManagementManager.Manager.IsCurrentUserLoadCompleted = false;
                         KTObjectManagementManager.Manager.LoadUserAccountListException = null;
-                        foreach (AccountList accountItem in AccountsList)
+                        foreach (AccountList accountItem in accountsList)
                         {
                             try
                             {

@@ -172,16 +172,16 @@ namespace GarveRel.Search.AdManagement
             dateTimePickerEnd.Value = (dtEnd < dateTimePickerEnd.MinDate ? dateTimePickerEnd.MinDate : dtEnd);
         }
 
-        public void SetBeidouCommonDateRange(BeidouCommonDateRange BeidouCommonDateRange, DateTime dtBegin, DateTime dtEnd)
+        public void SetBeidouCommonDateRange(BeidouCommonDateRange dateRange, DateTime dtBegin, DateTime dtEnd)
         {
             LinkLabel[] links = { linkLabelYesterday, linkLabelLast7Days, linkLabelLastWeek, linkLabelThisMonth, linkLabelLastMonth, linkLabelRecentUse };
             // None leaves the pickers as they are. Custom sets them without highlighting any
             // preset.
-            if (BeidouCommonDateRange == BeidouCommonDateRange.None)
+            if (dateRange == BeidouCommonDateRange.None)
             {
                 return;
             }
-            else if (BeidouCommonDateRange == BeidouCommonDateRange.Custom)
+            else if (dateRange == BeidouCommonDateRange.Custom)
             {
                 SetCustomDateRange(dtBegin, dtEnd);
                 return;
@@ -193,7 +193,7 @@ namespace GarveRel.Search.AdManagement
             {
                 // Every link gets its Tag in InitControl, so the cast holds. Only the matching
                 // link turns bold.
-                if (BeidouCommonDateRange == (BeidouCommonDateRange)link.Tag)
+                if (dateRange == (BeidouCommonDateRange)link.Tag)
                 {
                     pt = link.Location;
                     sizeOld = link.Size;

@@ -446,8 +446,8 @@ namespace GarveRel.Search.AdManagement
             SEMObjectManagementManager.Manager.ValidateInMemoryObjects((IList<SEMObjectBase>)account.Children, null, false);
 
             // BudgetType objects are validated separately from the account's direct children.
-            var BudgetType = SEMObjectManagementManager.Manager.GetChildObjects(account, SEMObjectDetailType.BudgetType, null);
-            SEMObjectManagementManager.Manager.ValidateInMemoryObjects(BudgetType, null, false);
+            var budgetTypes = SEMObjectManagementManager.Manager.GetChildObjects(account, SEMObjectDetailType.BudgetType, null);
+            SEMObjectManagementManager.Manager.ValidateInMemoryObjects(budgetTypes, null, false);
         }
 
         #endregion

@@ -593,16 +593,16 @@ namespace GarveRel.Search.AdManagement
             }
         }
 
-        protected bool Beidou_BulkAddSEMObject(SEMObjectType ObjectType, SEMObjectDetailType detailType)
+        protected bool Beidou_BulkAddSEMObject(SEMObjectType objectType, SEMObjectDetailType detailType)
         {
-            return Beidou_BulkProcessSEMObject(ObjectType, detailType, DestinationType.Import);
+            return Beidou_BulkProcessSEMObject(objectType, detailType, DestinationType.Import);
         }
 
-        protected bool Beidou_BulkProcessSEMObject(SEMObjectType ObjectType, SEMObjectDetailType detailType, DestinationType destinationType)
+        protected bool Beidou_BulkProcessSEMObject(SEMObjectType objectType, SEMObjectDetailType detailType, DestinationType destinationType)
         {
             //将当前节点的上级（非服务层一级）类型传递给向导
 
-            TitleObject titleObject = new TitleObject() { Account = SEMObjectManagementManager.Manager.CurrentAccount, DestParent = QuickEditorSourceObject.Instance.CurrentParent, ObjectType = ObjectType, DetailType = detailType };
+            TitleObject titleObject = new TitleObject() { Account = SEMObjectManagementManager.Manager.CurrentAccount, DestParent = QuickEditorSourceObject.Instance.CurrentParent, ObjectType = objectType, DetailType = detailType };
             using (BeidouImportWizard wizard = new BeidouImportWizard(titleObject, destinationType))
             {
                 // The callback lets the wizard move the tree selection while it is open.
@@ -610,7 +610,7 @@ namespace GarveRel.Search.AdManagement
                 if (DialogResult.OK == wizard.ShowDialog())
                 {
                     //导向完成后，跳到需要的页面
-                    editorPane.SwitchCurrentPage(ObjectType);
+                    editorPane.SwitchCurrentPage(objectType);
                     editorPane.SetParent();
                 }
 

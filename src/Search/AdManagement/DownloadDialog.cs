@@ -172,12 +172,12 @@ namespace GarveRel.Search.AdManagement
 
         #region 下载Report Gridview控制
 
-        public void SetGridViewVisible(bool IsVisible)
+        public void SetGridViewVisible(bool isVisible)
         {
             if (infoGridView.InvokeRequired)
             {
                 // The call is posted to the grid's thread. The height change happens there.
-                infoGridView.BeginInvoke(new Action<bool>(SetGridViewVisible), IsVisible);
+                infoGridView.BeginInvoke(new Action<bool>(SetGridViewVisible), isVisible);
             }
             else
             {
@@ -185,7 +185,7 @@ namespace GarveRel.Search.AdManagement
                 // For example, 300 + 120 gives 420 when shown and 300 − 120 gives 180 when hidden,
                 // so calls must alternate to keep the size stable.
                 int heightAlter = 0;//区域高度变化值
-                if (IsVisible)
+                if (isVisible)
                 {
                     heightAlter = infoGridView.Height;
                 }
@@ -202,7 +202,7 @@ namespace GarveRel.Search.AdManagement
 
                 this.Height = newHeight;
 
-                infoGridView.Visible = IsVisible;
+                infoGridView.Visible = isVisible;
             }
 
         }

@@ -553,7 +553,7 @@ namespace GarveRel.Search.AdManagement
             if (SecurityManager.SecurityManager.KTConfirmUser())
             {
                 var user = SecurityManager.SecurityManager.editorUser as PhoenixUser;
-                var AccountsList = SecurityManager.SecurityManager.PhoenixAccountsList;
+                var accountsList = SecurityManager.SecurityManager.PhoenixAccountsList;
                 // The session user is copied without its children so the background load fills a
                 // separate object and never adds campaigns to editorUser itself.
                 var ktLoginUser = new PhoenixUser();
@@ -570,7 +570,7 @@ namespace GarveRel.Search.AdManagement
                     // opening of the library left behind.
                     KTObjectManagementManager.Manager.IsCurrentUserLoadCompleted = false;
                     KTObjectManagementManager.Manager.LoadUserAccountListException = null;
-                    foreach (AccountList account in AccountsList)
+                    foreach (AccountList account in accountsList)
                     {
                         try
                         {

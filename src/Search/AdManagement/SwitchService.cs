@@ -144,12 +144,12 @@ namespace GarveRel.Search.AdManagement
                                         beidouUser.LocalStatus = SEMObjectStatus.Original;
                                         beidouUser.IsTokenUser = isTokenUser;
                                         beidouUser.Target = LoginManager.Manager.CurrentPhoenixAccount.Name;
-                                        var accountTemp = new BeidouAccount(LoginManager.Manager.CurrentPhoenixAccount.ID);
-                                        accountTemp.Name = LoginManager.Manager.CurrentPhoenixAccount.Name;
-                                        accountTemp.LocalStatus = SEMObjectStatus.Original;
-                                        BeidouOnlineService.OnlineService.GetChildObjects(accountTemp, beidouUser, SEMObjectDetailType.BeidouAccount);
+                                        var newAccount = new BeidouAccount(LoginManager.Manager.CurrentPhoenixAccount.ID);
+                                        newAccount.Name = LoginManager.Manager.CurrentPhoenixAccount.Name;
+                                        newAccount.LocalStatus = SEMObjectStatus.Original;
+                                        BeidouOnlineService.OnlineService.GetChildObjects(newAccount, beidouUser, SEMObjectDetailType.BeidouAccount);
 
-                                        SEMObjectManagementManager.Manager.CreateUsers(beidouUser, new List<SEMObjectBase>() { accountTemp });
+                                        SEMObjectManagementManager.Manager.CreateUsers(beidouUser, new List<SEMObjectBase>() { newAccount });
 
                                         // Refreshing the account list is done only in this
                                         // direction; the Beidou-to-Phoenix import does not call
@@ -186,8 +186,8 @@ namespace GarveRel.Search.AdManagement
                     {
                         int[] userRoles = null;
                         bool isTokenUser = false;
-                        IEnumerable<com.phoenix.v2.AccountList> WMAccountsList;
-                        IEnumerable<com.phoenix.v2.AccountList> AccountsList = null;
+                        IEnumerable<com.phoenix.v2.AccountList> wmAccountsList;
+                        IEnumerable<com.phoenix.v2.AccountList> managedAccounts = null;
                         AutoResetEvent autoEventLoadUsers = new AutoResetEvent(false);
 
                         // Unlike the other branch, only the account download runs in the
@@ -202,7 +202,7 @@ namespace GarveRel.Search.AdManagement
                             TaskRunnerInstance.BeginNewLevelProgressTask();
 
                             TaskRunnerInstance.EndProgressTask(TaskRunnerInstance.AddProgressTask(0.1));
-                            AccountsList = LoginManager.GetManagedAccounts(LoginManager.Manager.CurrentBeidouUser, ref isTokenUser, out userRoles, out WMAccountsList, false);
+                            managedAccounts = LoginManager.GetManagedAccounts(LoginManager.Manager.CurrentBeidouUser, ref isTokenUser, out userRoles, out wmAccountsList, false);
 
                             TaskRunnerInstance.EndNewLevelProgressTask();
                             TaskRunnerInstance.EndAllProgressTasks();
@@ -217,9 +217,9 @@ namespace GarveRel.Search.AdManagement
                         // userRoles is assigned only inside the background action; reading it here
                         // is valid only because WaitOne above ensures that action has finished. It
                         // stays null when the download failed.
-                        if (userRoles != null && userRoles.Length > 0 && AccountsList != null)
+                        if (userRoles != null && userRoles.Length > 0 && managedAccounts != null)
                         {
-                            if (AccountsList.Any(x => x.userid == LoginManager.Manager.CurrentBeidouAccount.ID)
+                            if (managedAccounts.Any(x => x.userid == LoginManager.Manager.CurrentBeidouAccount.ID)
                                && DialogResult.Yes == SageMessageBox.Show(SR.Question_Add_Phoenix(LoginManager.Manager.CurrentBeidouAccount.Name),
                                SR.Question_Caption, MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk))
                             {
@@ -232,12 +232,12 @@ namespace GarveRel.Search.AdManagement
                                     phoenixUser.SessionID = LoginManager.Manager.CurrentBeidouUser.SessionID;
                                     phoenixUser.UcID = LoginManager.Manager.CurrentBeidouUser.UcID;
                                     phoenixUser.Target = LoginManager.Manager.CurrentBeidouAccount.Name;
-                                    var accountTemp = new PhoenixAccount(LoginManager.Manager.CurrentBeidouAccount.ID);
-                                    accountTemp.Name = LoginManager.Manager.CurrentBeidouAccount.Name;
-                                    accountTemp.LocalStatus = SEMObjectStatus.Original;
-                                    PhoenixOnlineService.OnlineService.GetChildObjects(accountTemp, phoenixUser, SEMObjectDetailType.PhoenixAccount);
+                                    var newAccount = new PhoenixAccount(LoginManager.Manager.CurrentBeidouAccount.ID);
+                                    newAccount.Name = LoginManager.Manager.CurrentBeidouAccount.Name;
+                                    newAccount.LocalStatus = SEMObjectStatus.Original;
+                                    PhoenixOnlineService.OnlineService.GetChildObjects(newAccount, phoenixUser, SEMObjectDetailType.PhoenixAccount);
 
-                                    SEMObjectManagementManager.Manager.CreateUsers(phoenixUser, new List<SEMObjectBase>() { accountTemp });
+                                    SEMObjectManagementManager.Manager.CreateUsers(phoenixUser, new List<SEMObjectBase>() { newAccount });
                                 }
                             }
                         }
