@@ -412,7 +412,7 @@ namespace GarveRel.Search.AdManagement
                 // The common database copy runs on the task runner; news is refreshed when it
                 // completes.
                 CheckCommonDB();
-                this.InitializeNofifyIcon();
+                this.InitializeNotifyIcon();
                 TheLoadingForm.SetTargetProgressValue(95, 3);
                 // 开始加载用户数据
                 TheLoadingForm.SetLoadingInfoText(SR.Loading_Info_InitUserData);
@@ -1309,7 +1309,7 @@ namespace GarveRel.Search.AdManagement
         #endregion
 
         #region 托盘 菜单
-        private void InitializeNofifyIcon()
+        private void InitializeNotifyIcon()
         {
             notifyIcon.Visible = true;
             // The tray icon is a 16×16 copy of the form icon.

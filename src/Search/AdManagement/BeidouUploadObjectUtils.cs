@@ -227,7 +227,7 @@ namespace GarveRel.Search.AdManagement
         }
         private bool ValidateChangedAdGroups(SEMObjectBase account)
         {
-            var validateitems = new List<SEMObjectBase>();
+            var itemsToValidate = new List<SEMObjectBase>();
             foreach (SEMObjectBase item in this.uploadAdGroupChanges)
             {
                 if (this.isCanceled)
@@ -255,14 +255,14 @@ namespace GarveRel.Search.AdManagement
                     }
                     else
                     {
-                        validateitems.Add(item);
+                        itemsToValidate.Add(item);
                     }
                 }
             }
-            if (0 < validateitems.Count)
+            if (0 < itemsToValidate.Count)
             {
-                this.ValidateUploadingObjects(validateitems);
-                AddHasValidateObjects(validateitems);
+                this.ValidateUploadingObjects(itemsToValidate);
+                AddHasValidateObjects(itemsToValidate);
             }
             return true;
         }
@@ -272,7 +272,7 @@ namespace GarveRel.Search.AdManagement
         /// </summary>
         private bool ValidateChangedCampaigns(SEMObjectBase account)
         {
-            var validateitems = new List<SEMObjectBase>();
+            var itemsToValidate = new List<SEMObjectBase>();
             foreach (SEMObjectBase item in this.uploadCampaignChanges)
             {
                 if (this.isCanceled)
@@ -284,20 +284,20 @@ namespace GarveRel.Search.AdManagement
                 }
                 else
                 {
-                    validateitems.Add(item);
+                    itemsToValidate.Add(item);
                 }
             }
-            if (0 < validateitems.Count)
+            if (0 < itemsToValidate.Count)
             {
-                this.ValidateUploadingCampain(validateitems);
-                AddHasValidateObjects(validateitems);
+                this.ValidateUploadingCampaigns(itemsToValidate);
+                AddHasValidateObjects(itemsToValidate);
             }
             return true;
         }
 
         private bool ValidateChangedGroupChildren(SEMObjectBase account, List<SEMObjectBase> uploadList)
         {
-            var validateitems = new List<SEMObjectBase>();
+            var itemsToValidate = new List<SEMObjectBase>();
             foreach (SEMObjectBase item in uploadList)
             {
                 if (this.isCanceled)
@@ -325,15 +325,15 @@ namespace GarveRel.Search.AdManagement
                         }
                         else
                         {
-                            validateitems.Add(item);
+                            itemsToValidate.Add(item);
                         }
                     }
                 }
             }
-            if (0 < validateitems.Count)
+            if (0 < itemsToValidate.Count)
             {
-                this.ValidateUploadingObjects(validateitems);
-                this.AddHasValidateObjects(validateitems);
+                this.ValidateUploadingObjects(itemsToValidate);
+                this.AddHasValidateObjects(itemsToValidate);
             }
             return true;
         }
@@ -842,7 +842,7 @@ namespace GarveRel.Search.AdManagement
         /// 验证推广计划的对象, 会将对象的验证结果返回到对象里(如果有验证不过则会里面附有验证的错误信息) 如IsValid为True 则表明对象没有语法或语义错误.
         /// </summary>
         /// <param name="semObjs">Object list need be validate,include SEMAccountBase,SEMCampaignBase...</param>
-        private IEnumerable<SEMObjectBase> ValidateUploadingCampain(IEnumerable<SEMObjectBase> semObjs)
+        private IEnumerable<SEMObjectBase> ValidateUploadingCampaigns(IEnumerable<SEMObjectBase> semObjs)
         {
             IList<SEMObjectBase> validateSuccessObjects = new List<SEMObjectBase>();
             using (SEMObjectDuplicateHelperManager duplicateHelper = new SEMObjectDuplicateHelperManager(semObjs))
