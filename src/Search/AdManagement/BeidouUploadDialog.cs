@@ -260,7 +260,7 @@ namespace GarveRel.Search.AdManagement
             validationCompleteCount++;
             // The view update is wrapped so it can be sent to the UI thread. These callbacks come
             // from validation running on the background worker.
-            Action validateSuccessAction = new Action(() =>
+            Action refreshErrorView = new Action(() =>
             {
                 RefreshValidateProgressStatus(validationCompleteCount, uploadInfo.TotalCount);
                 RefreshValidateErrorView();
@@ -278,11 +278,11 @@ namespace GarveRel.Search.AdManagement
                     // before it validates further.
                     if (base.InvokeRequired)
                     {
-                        base.Invoke(validateSuccessAction);
+                        base.Invoke(refreshErrorView);
                     }
                     else
                     {
-                        validateSuccessAction();
+                        refreshErrorView();
                     }
                 }
             }
@@ -290,11 +290,11 @@ namespace GarveRel.Search.AdManagement
             {
                 if (base.InvokeRequired)
                 {
-                    base.Invoke(validateSuccessAction);
+                    base.Invoke(refreshErrorView);
                 }
                 else
                 {
-                    validateSuccessAction();
+                    refreshErrorView();
                 }
             }
         }
