@@ -472,32 +472,32 @@ namespace GarveRel.Search.AdManagement
             {
                 if (e.Error is SEMObjectOnlineServiceException)
                 {
-                    string[] messageArray = e.Error.Message.Split(new string[] { "\r\n" }, StringSplitOptions.None);
+                    string[] messageLines = e.Error.Message.Split(new string[] { "\r\n" }, StringSplitOptions.None);
                     // When the message holds exactly one CRLF-separated line per error object,
                     // lines are paired with objects by position. Otherwise the whole message is
                     // used for every object.
-                    if (messageArray.Length == e.ErrorObjects.Count())
+                    if (messageLines.Length == e.ErrorObjects.Count())
                     {
-                        int count = 0;
+                        int lineIndex = 0;
                         foreach (SEMObjectBase obj in e.ErrorObjects)
                         {
-                            if (messageArray[count] != null)
+                            if (messageLines[lineIndex] != null)
                             {
                                 // This keeps the text after the five-character "_code" marker,
                                 // then drops "_content". For example, "err_code1001_contentBad"
                                 // becomes "1001Bad" before it is looked up in the error engine.
-                                if (messageArray[count].Contains("_code"))
+                                if (messageLines[lineIndex].Contains("_code"))
                                 {
-                                    int index = messageArray[count].IndexOf("_code");
-                                    messageArray[count] = messageArray[count].Substring(index + 5);
+                                    int index = messageLines[lineIndex].IndexOf("_code");
+                                    messageLines[lineIndex] = messageLines[lineIndex].Substring(index + 5);
                                 }
-                                if (messageArray[count].Contains("_content"))
+                                if (messageLines[lineIndex].Contains("_content"))
                                 {
-                                    messageArray[count] = messageArray[count].Replace("_content", string.Empty);
+                                    messageLines[lineIndex] = messageLines[lineIndex].Replace("_content", string.Empty);
                                 }
                             }
-                            this.AddErrorMessage(SR.Download_ObjectErrorMessage(obj.ObjectType.GetObjectTypeText(), obj.Name, PhoenixUploadErrorEngine.Instance.GetErrorMessage(messageArray[count])));
-                            count++;
+                            this.AddErrorMessage(SR.Download_ObjectErrorMessage(obj.ObjectType.GetObjectTypeText(), obj.Name, PhoenixUploadErrorEngine.Instance.GetErrorMessage(messageLines[lineIndex])));
+                            lineIndex++;
                         }
                     }
                     else
