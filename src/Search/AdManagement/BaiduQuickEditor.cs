@@ -1692,7 +1692,7 @@ namespace GarveRel.Search.AdManagement
                         {
                             try
                             {
-                                (ktLoginUser as SEMUserBase).Target = accountItem.username;
+                                ktLoginUser.Target = accountItem.username;
                                 PhoenixAccount account = new PhoenixAccount(accountItem.userid);
                                 account.Name = accountItem.username;
                                 ktLoginUser.Children.AddRange

@@ -69,8 +69,8 @@ namespace GarveRel.Search.AdManagement
             {
                 status = SyncStatus.PerformanceDownload;
                 account = ReportDownloadManager.IsPhoenixReportDownloading()
-                    ? ReportDownloadManager.GetReportWorker(SearchEngineType.Phoenix).Account as SEMAccountBase
-                    : DashboardManager.Instance.CurrentAccount as SEMAccountBase;
+                    ? ReportDownloadManager.GetReportWorker(SearchEngineType.Phoenix).Account
+                    : DashboardManager.Instance.CurrentAccount;
                 return true;
             }
 
