@@ -402,35 +402,35 @@ namespace GarveRel.Search.AdManagement
             InitErrorNodes(_nodeLocalErrors);
             InitEditingNodes(_nodeLocalEditingStatus);
 
-            foreach (TreeNode temp in _nodesRecommendTemplate)
+            foreach (TreeNode child in _nodesRecommendTemplate)
             {
-                node.Nodes.Add(temp);
+                node.Nodes.Add(child);
             }
         }
         private void InitEditingNodes(TreeNode node)
         {
-            foreach (TreeNode temp in _nodesEditing)
+            foreach (TreeNode child in _nodesEditing)
             {
-                node.Nodes.Add(temp);
+                node.Nodes.Add(child);
             }
         }
         private void InitErrorNodes(TreeNode node)
         {
-            foreach (TreeNode temp in _nodesLocalErrors)
+            foreach (TreeNode child in _nodesLocalErrors)
             {
-                node.Nodes.Add(temp);
+                node.Nodes.Add(child);
             }
         }
         private void InitAdvancedSearchTemplateNodes(TreeNode node)
         {
             System.Collections.Generic.Dictionary<FilterNameObject, System.Collections.Generic.IEnumerable<ConditionObject>> filters = BeidouFilterHelper.CustomFilter.GetNamedFilter();
-            TreeNode tempNode;
+            TreeNode itemNode;
             foreach (FilterNameObject filterName in filters.Keys)
             {
-                tempNode = CreateSearchItemTreeNode();
-                tempNode.Text = filterName.FilterName;
-                tempNode.ContextMenuStrip = _menu_Search_Items;
-                node.Nodes.Add(tempNode);
+                itemNode = CreateSearchItemTreeNode();
+                itemNode.Text = filterName.FilterName;
+                itemNode.ContextMenuStrip = _menu_Search_Items;
+                node.Nodes.Add(itemNode);
             }
         }
         public void SelectNodeForAdvanced(String nodeName)
