@@ -156,8 +156,8 @@ namespace GarveRel.Search.AdManagement
             {
                 // When the dialog is closed, only the 98/100 state is recorded for a later dialog.
                 // The report refresh is skipped.
-                ProgressChangedArgs p = new ProgressChangedArgs(98, 100, e.Message);
-                downloadManager_ProgressChanged(sender, p);
+                ProgressChangedArgs args = new ProgressChangedArgs(98, 100, e.Message);
+                downloadManager_ProgressChanged(sender, args);
                 return;//如果窗体已经关闭了就直接返回，不再执行相应的界面层处理
             }
 
@@ -650,18 +650,18 @@ namespace GarveRel.Search.AdManagement
         /// </summary>
         private List<SEMCampaignBase> GetWorkList(SEMObjectBase semObj)
         {
-            List<SEMCampaignBase> retList = new List<SEMCampaignBase>();
+            List<SEMCampaignBase> workList = new List<SEMCampaignBase>();
 
             if (semObj is SEMCampaignBase)
             {
-                retList.Add((SEMCampaignBase) (semObj));
+                workList.Add((SEMCampaignBase) (semObj));
             }
             else
             {
-                retList = null;
+                workList = null;
             }
 
-            return retList;
+            return workList;
         }
 
         private void RefreshLblCurrentInfo(string message)
@@ -922,10 +922,10 @@ namespace GarveRel.Search.AdManagement
 
         private void btnOpenOtherAccount_Click(object sender, EventArgs e)
         {
-            using (var accMgrdlg = new AccountManagementDialog())
+            using (var accountDialog = new AccountManagementDialog())
             {
-                accMgrdlg.AccountDeleted += new EventHandler<CurrentAccountEventArg>(PerformanceBase.DeletedAccount);
-                var dr = accMgrdlg.ShowDialog();
+                accountDialog.AccountDeleted += new EventHandler<CurrentAccountEventArg>(PerformanceBase.DeletedAccount);
+                var dr = accountDialog.ShowDialog();
                 if (dr == DialogResult.OK)
                 {
                     // A switch is counted only when both accounts exist and their IDs differ.
@@ -949,19 +949,19 @@ namespace GarveRel.Search.AdManagement
 
         private void btnExportError_Click(object sender, EventArgs e)
         {
-            using (SaveFileDialog sfdlg = new SaveFileDialog())
+            using (SaveFileDialog saveDialog = new SaveFileDialog())
             {
-                sfdlg.Filter = SR.Text_Document + "(*.txt)|*.txt";
-                sfdlg.FileName = string.Empty;
-                if (sfdlg.ShowDialog() == DialogResult.OK)
+                saveDialog.Filter = SR.Text_Document + "(*.txt)|*.txt";
+                saveDialog.FileName = string.Empty;
+                if (saveDialog.ShowDialog() == DialogResult.OK)
                 {
                     // WriteAllLines replaces the file. When the task result has errors, the second
                     // write replaces the downloadInfo errors written first.
-                    File.WriteAllLines(sfdlg.FileName, downloadInfo.ErrorMessages.ToArray(), Encoding.UTF8);
+                    File.WriteAllLines(saveDialog.FileName, downloadInfo.ErrorMessages.ToArray(), Encoding.UTF8);
                     if (GarveRel.SEMObjectManagement.DownloadTaskManager.Instance.TaskResult.ErrorMessages.Count >
                         0)
                     {
-                        File.WriteAllLines(sfdlg.FileName, DownloadTaskManager.Instance.TaskResult.ErrorMessages.ToArray(), Encoding.UTF8);
+                        File.WriteAllLines(saveDialog.FileName, DownloadTaskManager.Instance.TaskResult.ErrorMessages.ToArray(), Encoding.UTF8);
                     }
                     SageMessageBox.Show(SR.Upload_ErrorInfoExportSuccess, SR.MessageBox_Caption_Information,
                                         MessageBoxButtons.OK, MessageBoxIcon.Information);
