@@ -1600,49 +1600,49 @@ namespace GarveRel.Search.AdManagement
 
         public void ResetDashBoard()
         {
-            DashboardTabPage dtp = this.editorPane.CurrentPage as DashboardTabPage;
-            if (dtp == null)
+            DashboardTabPage dashboardPage = this.editorPane.CurrentPage as DashboardTabPage;
+            if (dashboardPage == null)
             {
                 foreach (SEMObjectTabPageBase page in this.editorPane.CurrentPages)
                 {
-                    dtp = page as DashboardTabPage;
-                    if (dtp != null)
+                    dashboardPage = page as DashboardTabPage;
+                    if (dashboardPage != null)
                     {
                         break;
                     }
                 }
             }
-            if (dtp == null)
+            if (dashboardPage == null)
             {
                 LogUtil.Warn("function ResetDashboard in QuickEditor:DashboardTabPage 不存在！！");
             }
             else
             {
-                dtp.ResetUI();
+                dashboardPage.ResetUI();
             }
         }
 
         public void InitDashBoard()
         {
-            DashboardTabPage dtp = this.editorPane.CurrentPage as DashboardTabPage;
-            if (dtp == null)
+            DashboardTabPage dashboardPage = this.editorPane.CurrentPage as DashboardTabPage;
+            if (dashboardPage == null)
             {
                 foreach (SEMObjectTabPageBase page in this.editorPane.CurrentPages)
                 {
-                    dtp = page as DashboardTabPage;
-                    if (dtp != null)
+                    dashboardPage = page as DashboardTabPage;
+                    if (dashboardPage != null)
                     {
                         break;
                     }
                 }
             }
-            if (dtp == null)
+            if (dashboardPage == null)
             {
                 LogUtil.Error("function ResetDashboard in QuickEditor:DashboardTabPage 不存在！！");
             }
             else
             {
-                dtp.InitUI();
+                dashboardPage.InitUI();
             }
         }
         #region WndProc

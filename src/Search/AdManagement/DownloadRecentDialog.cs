@@ -743,14 +743,14 @@ namespace GarveRel.Search.AdManagement
 
         private void btnExportError_Click(object sender, EventArgs e)
         {
-            using (SaveFileDialog saveFileDialog1 = new SaveFileDialog())
+            using (SaveFileDialog saveDialog = new SaveFileDialog())
             {
-                saveFileDialog1.Filter = SR.Text_Document + "(*.txt)|*.txt";
-                saveFileDialog1.FileName = string.Empty;
-                if (saveFileDialog1.ShowDialog() == DialogResult.OK)
+                saveDialog.Filter = SR.Text_Document + "(*.txt)|*.txt";
+                saveDialog.FileName = string.Empty;
+                if (saveDialog.ShowDialog() == DialogResult.OK)
                 {
                     // Writes one error message per line, in UTF-8.
-                    File.WriteAllLines(saveFileDialog1.FileName, DownloadRecentManager.Instance.TaskResult.ErrorMessages.ToArray(), Encoding.UTF8);
+                    File.WriteAllLines(saveDialog.FileName, DownloadRecentManager.Instance.TaskResult.ErrorMessages.ToArray(), Encoding.UTF8);
                     SageMessageBox.Show(SR.Upload_ErrorInfoExportSuccess, SR.MessageBox_Caption_Information, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }                
             }
