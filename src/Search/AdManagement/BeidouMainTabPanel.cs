@@ -373,21 +373,21 @@ namespace GarveRel.Search.AdManagement
             {
                 return;
             }
-            SEMObjectDetailType type = this.managerPanel.EditorPanel.CurrentPage.PageDetailType;
-            SEMObjectType st = SEMObjectType.TitleFile;
-            if (type == SEMObjectDetailType.BeidouExecutionUnit)
+            SEMObjectDetailType detailType = this.managerPanel.EditorPanel.CurrentPage.PageDetailType;
+            SEMObjectType excludePageType = SEMObjectType.TitleFile;
+            if (detailType == SEMObjectDetailType.BeidouExecutionUnit)
             {
-                st = SEMObjectType.RegionPkgs;
+                excludePageType = SEMObjectType.RegionPkgs;
             }
-            else if (type == SEMObjectDetailType.BeidouDevice)
+            else if (detailType == SEMObjectDetailType.BeidouDevice)
             {
-                st = SEMObjectType.Device;
+                excludePageType = SEMObjectType.Device;
             }
             // The page is switched only when it differs, so selecting the tab again does not
             // rebuild a page already shown.
-            if (excludePanel.EditorPanel.CurrentPage.PageType != st)
+            if (excludePanel.EditorPanel.CurrentPage.PageType != excludePageType)
             {
-                excludePanel.EditorPanel.SwitchCurrentPage(st);
+                excludePanel.EditorPanel.SwitchCurrentPage(excludePageType);
             }
         }
 

@@ -143,7 +143,7 @@ namespace GarveRel.Search.AdManagement
         /// Maps each bound node to the search it runs when selected or clicked again; saved
         /// template nodes are kept out of it.
         /// </summary>
-        private Dictionary<TreeNode,Action< TreeNode>> _dicEventBind = new Dictionary<TreeNode, Action<TreeNode>>();
+        private Dictionary<TreeNode,Action< TreeNode>> _nodeSearchHandlers = new Dictionary<TreeNode, Action<TreeNode>>();
 
         /// <summary>
         /// Used only to rebuild the top filter name after a culture change.
@@ -719,13 +719,13 @@ namespace GarveRel.Search.AdManagement
 
                 DoAdvanceSearch(node);
             }
-            else if (_dicEventBind.ContainsKey(node))
+            else if (_nodeSearchHandlers.ContainsKey(node))
             {
                 // Remembered so that a culture change can rebuild the top filter name from this
                 // node's new text.
                 _currentSelectedRecommendItem = node;
 
-                _dicEventBind[node].Invoke(node);
+                _nodeSearchHandlers[node].Invoke(node);
 
                 #region 推荐高级搜索模板埋点
                 // FullPath joins the displayed Text of each node with the tree's PathSeparator, so
@@ -889,42 +889,42 @@ namespace GarveRel.Search.AdManagement
         {
             // Cleared first because Add throws on a duplicate key, which would happen when
             // InitNodes runs a second time.
-            _dicEventBind.Clear();
+            _nodeSearchHandlers.Clear();
 
             //质量度
             foreach (var item in _nodesQuality)
             {
-                _dicEventBind.Add(item, DoRecommendQualitySearch);
+                _nodeSearchHandlers.Add(item, DoRecommendQualitySearch);
             }
 
             //状态
             foreach (var item in _nodesStatus)
             {
-                _dicEventBind.Add(item, DoRecommendStatusSearch);
+                _nodeSearchHandlers.Add(item, DoRecommendStatusSearch);
             }
 
             //有错误的物料
-            _dicEventBind.Add(_nodeLocalErrors, DoRecommendErrorsSearch);
+            _nodeSearchHandlers.Add(_nodeLocalErrors, DoRecommendErrorsSearch);
             foreach (var item in _nodesLocalErrors)
             {
-                _dicEventBind.Add(item, DoRecommendErrorsSearch);
+                _nodeSearchHandlers.Add(item, DoRecommendErrorsSearch);
             }
 
             //本地编辑状态
-            _dicEventBind.Add(_nodeLocalEditingStatus, DoRecommendLocalStatusSearch);
+            _nodeSearchHandlers.Add(_nodeLocalEditingStatus, DoRecommendLocalStatusSearch);
             foreach (var item in _nodesEditing)
             {
-                _dicEventBind.Add(item, DoRecommendLocalStatusSearch);
+                _nodeSearchHandlers.Add(item, DoRecommendLocalStatusSearch);
             }
 
             //重复关键词
-            _dicEventBind.Add(_nodeDuplicateKeywords, DoRecommendKeywordSearch);
+            _nodeSearchHandlers.Add(_nodeDuplicateKeywords, DoRecommendKeywordSearch);
 
             //不含通配符的创意
-            _dicEventBind.Add(_nodeCreativesWithoutWildcards, DoRecommendCreativeSearch);
+            _nodeSearchHandlers.Add(_nodeCreativesWithoutWildcards, DoRecommendCreativeSearch);
 
             //高级搜索  
-            _dicEventBind.Add(_nodeAdvancedSearchTemplate, DoAdvancedSearchTemplate);
+            _nodeSearchHandlers.Add(_nodeAdvancedSearchTemplate, DoAdvancedSearchTemplate);
 
  
         }
