@@ -183,23 +183,23 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR
             // shown.
             if ((specificGroup != null) && (0 < specificGroup.Length))
             {
-                foreach (string str in specificGroup)
+                foreach (string groupName in specificGroup)
                 {
-                    string str2;
-                    bool flag;
-                    string str3;
+                    string groupText;
+                    bool showTooltip;
+                    string tooltipText;
                     // Null or empty names return false and are skipped without taking space.
-                    if (this.TryGetGroupTextAndTooltip(str, out str2, out flag, out str3))
+                    if (this.TryGetGroupTextAndTooltip(groupName, out groupText, out showTooltip, out tooltipText))
                     {
-                        ColorLabel control = new ColorLabel(str2);
-                        control.Tag = str;
+                        ColorLabel control = new ColorLabel(groupText);
+                        control.Tag = groupName;
                         control.Location = new Point(x, 10);
                         control.Label_Click += new EventHandler(this.ColorLabel_Click);
-                        if (flag)
+                        if (showTooltip)
                         {
                             ToolTip tool = new ToolTip();
-                            tool.SetToolTip(control, str3);
-                            control.SetTooltips(str3);
+                            tool.SetToolTip(control, tooltipText);
+                            control.SetTooltips(tooltipText);
                         }
                         this.pnlGroup.Controls.Add(control);
                         // Each label advances x by its width plus the 8 px gap.
@@ -566,12 +566,12 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR
             }
             else if (sender is ColorLabel)
             {
-                foreach (Control control2 in this.pnlGroup.Controls)
+                foreach (Control groupControl in this.pnlGroup.Controls)
                 {
                     // Re-enables the other group labels. The sender's own state is left untouched.
-                    if ((control2 is ColorLabel) && (((ColorLabel) control2) != ((ColorLabel) sender)))
+                    if ((groupControl is ColorLabel) && (((ColorLabel) groupControl) != ((ColorLabel) sender)))
                     {
-                        (control2 as ColorLabel).Enabled = true;
+                        (groupControl as ColorLabel).Enabled = true;
                     }
                 }
                 this.llAll.Enabled = true;
