@@ -57,7 +57,7 @@ namespace GarveRel.SEMObjectManagement
             if (adgroup != null && objectDetailType == SEMObjectDetailType.BeidouTrade)
             {
                 var tradeList = new List<SEMObjectBase>();
-                BeidouAdGroup g = null;
+                BeidouAdGroup sourceAdGroup = null;
                 if (!isCopyTool)
                 {
                     // Duplicates are removed with the type-specific comparer. A single item cannot
@@ -68,21 +68,21 @@ namespace GarveRel.SEMObjectManagement
                     }
                     foreach (var semObject in semObjects)
                     {
-                        var t = semObject;
-                        g = t.Parent as BeidouAdGroup;
-                        if (g != null)
+                        var sourceObject = semObject;
+                        sourceAdGroup = sourceObject.Parent as BeidouAdGroup;
+                        if (sourceAdGroup != null)
                         {
 
                             // A deleted source trade brings all of its child trades, deleted ones
                             // included. A live trade brings only its child trades that are not
                             // deleted.
-                            if (t.LocalStatus == SEMObjectStatus.Deleted)
+                            if (sourceObject.LocalStatus == SEMObjectStatus.Deleted)
                             {
-                                tradeList.AddRange(g.AdgroupTrade.Where(j => j.ParentCategoryID == (t as BeidouTrade).TradeID).Cast<SEMObjectBase>());
+                                tradeList.AddRange(sourceAdGroup.AdgroupTrade.Where(j => j.ParentCategoryID == (sourceObject as BeidouTrade).TradeID).Cast<SEMObjectBase>());
                             }
                             else
                             {
-                                tradeList.AddRange(g.AdgroupTrade.Where(j => j.ParentCategoryID == (t as BeidouTrade).TradeID && j.LocalStatus != SEMObjectStatus.Deleted).Cast<SEMObjectBase>());
+                                tradeList.AddRange(sourceAdGroup.AdgroupTrade.Where(j => j.ParentCategoryID == (sourceObject as BeidouTrade).TradeID && j.LocalStatus != SEMObjectStatus.Deleted).Cast<SEMObjectBase>());
                             }
                         }
                     }
@@ -96,19 +96,19 @@ namespace GarveRel.SEMObjectManagement
                 {
                     semObjects = semObjects.Where(x => !BeidouTradeEngine.Instance.IsMobileOnlyTrade((x as BeidouTrade).TradeID)).ToList();
                 }
-                List<SEMObjectBase> exceptList1;
-                List<SEMObjectBase> modifyList1;
+                List<SEMObjectBase> objectsToRevert;
+                List<SEMObjectBase> objectsToMarkModified;
                 // This step may produce objects to revert and objects to mark Modified. Both are
                 // applied before the id filter below, so that filter sees the group's state after
                 // the merge.
-                BeidouUtility.CopyTradeAndIntrst(adgroup, semObjects.ToList(), out exceptList1, out modifyList1);
-                if (exceptList1.Count > 0)
+                BeidouUtility.CopyTradeAndIntrst(adgroup, semObjects.ToList(), out objectsToRevert, out objectsToMarkModified);
+                if (objectsToRevert.Count > 0)
                 {
-                    _uniqueInstance.RevertObjects(exceptList1);
+                    _uniqueInstance.RevertObjects(objectsToRevert);
                 }
-                if (modifyList1.Count > 0)
+                if (objectsToMarkModified.Count > 0)
                 {
-                    _uniqueInstance.UpdateObjects(modifyList1, "LocalStatus", SEMObjectStatus.Modified);
+                    _uniqueInstance.UpdateObjects(objectsToMarkModified, "LocalStatus", SEMObjectStatus.Modified);
                 }
                 // Trade ids are read after the merge, so anything the merge restored in the group
                 // is not copied a second time.
@@ -124,8 +124,8 @@ namespace GarveRel.SEMObjectManagement
             }
             else if (adgroup != null && objectDetailType == SEMObjectDetailType.BeidouInterest)
             {
-                var list1 = new List<SEMObjectBase>();
-                BeidouAdGroup g = null;
+                var childInterests = new List<SEMObjectBase>();
+                BeidouAdGroup sourceAdGroup = null;
                 if (!isCopyTool)
                 {
                     if (semObjects.Count() > 1)
@@ -134,34 +134,34 @@ namespace GarveRel.SEMObjectManagement
                     }
                     foreach (var semObject in semObjects)
                     {
-                        var t = semObject;
-                        g = t.Parent as BeidouAdGroup;
-                        if (g != null)
+                        var sourceObject = semObject;
+                        sourceAdGroup = sourceObject.Parent as BeidouAdGroup;
+                        if (sourceAdGroup != null)
                         {
-                            if (t.LocalStatus == SEMObjectStatus.Deleted)
+                            if (sourceObject.LocalStatus == SEMObjectStatus.Deleted)
                             {
                                 // Same parent-plus-children expansion as for trades, keyed on
                                 // ParentInterestID.
-                                list1.AddRange(g.AdgroupInterest.Where(j => j.ParentInterestID == (t as BeidouInterest).InterestID).Cast<SEMObjectBase>());
+                                childInterests.AddRange(sourceAdGroup.AdgroupInterest.Where(j => j.ParentInterestID == (sourceObject as BeidouInterest).InterestID).Cast<SEMObjectBase>());
                             }
                             else
                             {
-                                list1.AddRange(g.AdgroupInterest.Where(j => j.ParentInterestID == (t as BeidouInterest).InterestID && j.LocalStatus != SEMObjectStatus.Deleted).Cast<SEMObjectBase>());
+                                childInterests.AddRange(sourceAdGroup.AdgroupInterest.Where(j => j.ParentInterestID == (sourceObject as BeidouInterest).InterestID && j.LocalStatus != SEMObjectStatus.Deleted).Cast<SEMObjectBase>());
                             }
                         }
                     }
-                    semObjects = semObjects.Union(list1);
+                    semObjects = semObjects.Union(childInterests);
                 }
-                List<SEMObjectBase> exceptList1;
-                List<SEMObjectBase> modifyList1;
-                BeidouUtility.CopyTradeAndIntrst(adgroup, semObjects.ToList(), out exceptList1, out modifyList1);
-                if (exceptList1.Count > 0)
+                List<SEMObjectBase> objectsToRevert;
+                List<SEMObjectBase> objectsToMarkModified;
+                BeidouUtility.CopyTradeAndIntrst(adgroup, semObjects.ToList(), out objectsToRevert, out objectsToMarkModified);
+                if (objectsToRevert.Count > 0)
                 {
-                    _uniqueInstance.RevertObjects(exceptList1);
+                    _uniqueInstance.RevertObjects(objectsToRevert);
                 }
-                if (modifyList1.Count > 0)
+                if (objectsToMarkModified.Count > 0)
                 {
-                    _uniqueInstance.UpdateObjects(modifyList1, "LocalStatus", SEMObjectStatus.Modified);
+                    _uniqueInstance.UpdateObjects(objectsToMarkModified, "LocalStatus", SEMObjectStatus.Modified);
                 }
                 var ids = adgroup.AdgroupInterest.Where(j => j.LocalStatus != SEMObjectStatus.Deleted).Select(j => j.InterestID).ToList();
                 // Child exclude interests block copying the same interest id as a targeted
@@ -184,8 +184,8 @@ namespace GarveRel.SEMObjectManagement
             }
             else if (adgroup != null && objectDetailType == SEMObjectDetailType.BeidouExcludeInterest)
             {
-                var list1 = new List<SEMObjectBase>();
-                BeidouAdGroup g = null;
+                var childExcludeInterests = new List<SEMObjectBase>();
+                BeidouAdGroup sourceAdGroup = null;
                 if (!isCopyTool)
                 {
                     if (semObjects.Count() > 1)
@@ -194,35 +194,35 @@ namespace GarveRel.SEMObjectManagement
                     }
                     foreach (var semObject in semObjects)
                     {
-                        var t = semObject;
-                        g = t.Parent as BeidouAdGroup;
-                        if (g != null)
+                        var sourceObject = semObject;
+                        sourceAdGroup = sourceObject.Parent as BeidouAdGroup;
+                        if (sourceAdGroup != null)
                         {
 
-                            if (t.LocalStatus == SEMObjectStatus.Deleted)
+                            if (sourceObject.LocalStatus == SEMObjectStatus.Deleted)
                             {
                                 // Exclude interests use the same parent-plus-children expansion,
                                 // over AdgroupExcludeInterest.
-                                list1.AddRange(g.AdgroupExcludeInterest.Where(j => j.ParentInterestID == (t as BeidouExcludeInterest).InterestID).Cast<SEMObjectBase>());
+                                childExcludeInterests.AddRange(sourceAdGroup.AdgroupExcludeInterest.Where(j => j.ParentInterestID == (sourceObject as BeidouExcludeInterest).InterestID).Cast<SEMObjectBase>());
                             }
                             else
                             {
-                                list1.AddRange(g.AdgroupExcludeInterest.Where(j => j.ParentInterestID == (t as BeidouExcludeInterest).InterestID && j.LocalStatus != SEMObjectStatus.Deleted).Cast<SEMObjectBase>());
+                                childExcludeInterests.AddRange(sourceAdGroup.AdgroupExcludeInterest.Where(j => j.ParentInterestID == (sourceObject as BeidouExcludeInterest).InterestID && j.LocalStatus != SEMObjectStatus.Deleted).Cast<SEMObjectBase>());
                             }
                         }
                     }
-                    semObjects = semObjects.Union(list1);
+                    semObjects = semObjects.Union(childExcludeInterests);
                 }
-                List<SEMObjectBase> exceptList1;
-                List<SEMObjectBase> modifyList1;
-                BeidouUtility.CopyTradeAndIntrst(adgroup, semObjects.ToList(), out exceptList1, out modifyList1);
-                if (exceptList1.Count > 0)
+                List<SEMObjectBase> objectsToRevert;
+                List<SEMObjectBase> objectsToMarkModified;
+                BeidouUtility.CopyTradeAndIntrst(adgroup, semObjects.ToList(), out objectsToRevert, out objectsToMarkModified);
+                if (objectsToRevert.Count > 0)
                 {
-                    _uniqueInstance.RevertObjects(exceptList1);
+                    _uniqueInstance.RevertObjects(objectsToRevert);
                 }
-                if (modifyList1.Count > 0)
+                if (objectsToMarkModified.Count > 0)
                 {
-                    _uniqueInstance.UpdateObjects(modifyList1, "LocalStatus", SEMObjectStatus.Modified);
+                    _uniqueInstance.UpdateObjects(objectsToMarkModified, "LocalStatus", SEMObjectStatus.Modified);
                 }
                 // This mirrors the interest branch with the collections swapped. An interest
                 // already targeted (child, native, or leaf top-level) cannot also be copied as an
@@ -354,7 +354,7 @@ namespace GarveRel.SEMObjectManagement
             using (new ChangedMapDisabler())
             {
                 // 需要拷贝的SEMObjects对象集合，需要将其转换成toSEMObject对应的类型。
-                DateTime optime1 = DateTime.Now;
+                DateTime copyStartTime = DateTime.Now;
                 //新方法引入       
                 var sacCopyMgr = this.GetService<ISEMObjectConversion>();
                 // Without a conversion service nothing can be copied, so a missing one is treated
@@ -370,13 +370,13 @@ namespace GarveRel.SEMObjectManagement
                 TaskRunner.TaskRunnerInstance.BeginNewLevelProgressTask();
 
                 var taskEnd = TaskRunner.TaskRunnerInstance.AddProgressTask(0.1);
-                DateTime optime2 = DateTime.Now;
+                DateTime convertStartTime = DateTime.Now;
                 IEnumerable<SEMObjectBase> newSEMObjects = null;
                 // The objects are converted to the target's child detail type. Deep conversion is
                 // used unless shallow copy was requested.
                 newSEMObjects = sacCopyMgr.ConvertTo(semObjects, toSEMObject,
                     toSEMObject.ChildObjectDetailType, !isShallowCopy);
-                LogUtil.Debug("ConvertTo(ms):" + (DateTime.Now - optime2).TotalMilliseconds);
+                LogUtil.Debug("ConvertTo(ms):" + (DateTime.Now - convertStartTime).TotalMilliseconds);
                 TaskRunner.TaskRunnerInstance.EndProgressTask(taskEnd);
 
                 taskEnd = TaskRunner.TaskRunnerInstance.AddProgressTask(0.6);
@@ -393,18 +393,18 @@ namespace GarveRel.SEMObjectManagement
                 // disturb the weighting set up here.
                 using (new ProgressTaskDisabler())
                 {
-                    DateTime optime5 = DateTime.Now;
+                    DateTime validateCopyStartTime = DateTime.Now;
                     // newSEMObjects can be null or empty at this point, and it is still passed to
                     // validation.
                     ValidateCopiedObjects(newSEMObjects, !isShallowCopy);
-                    LogUtil.Debug("validateCopy(ms):" + (DateTime.Now - optime5).TotalMilliseconds);
+                    LogUtil.Debug("validateCopy(ms):" + (DateTime.Now - validateCopyStartTime).TotalMilliseconds);
                 }
                 TaskRunner.TaskRunnerInstance.EndProgressTask(taskEnd);
 
                 taskEnd = TaskRunner.TaskRunnerInstance.AddProgressTask(0.1);
                 using (new ProgressTaskDisabler())
                 {
-                    DateTime optime6 = DateTime.Now;
+                    DateTime validateRelatedStartTime = DateTime.Now;
                     ValidateRelatedObjects(newSEMObjects);
                     // The in-memory parent check only runs when the first object belongs to the
                     // Phoenix search engine.
@@ -413,13 +413,13 @@ namespace GarveRel.SEMObjectManagement
                     {
                         ValidateInMemoryParentObjects(newSEMObjects.ToList());
                     }
-                    LogUtil.Debug("validateRelated(ms):" + (DateTime.Now - optime6).TotalMilliseconds);
+                    LogUtil.Debug("validateRelated(ms):" + (DateTime.Now - validateRelatedStartTime).TotalMilliseconds);
                 }
                 TaskRunner.TaskRunnerInstance.EndProgressTask(taskEnd);
 
                 TaskRunner.TaskRunnerInstance.EndNewLevelProgressTask();
 
-                LogUtil.Debug("total copy(ms):" + (DateTime.Now - optime1).TotalMilliseconds);
+                LogUtil.Debug("total copy(ms):" + (DateTime.Now - copyStartTime).TotalMilliseconds);
 
                 // The converted objects are returned. This can be null if the converter returned
                 // null.
