@@ -250,7 +250,7 @@ namespace GarveRel.SEMObjectManagement
             }
 
             Add addService = DataServiceFactroy.CreateDataService(CurrentAccount, serviceProvider).Add;
-            foreach (List<SEMObjectBase> semObjs1 in dicChildrenSEMObjs.Values)
+            foreach (List<SEMObjectBase> sameTypeChildren in dicChildrenSEMObjs.Values)
             {
                 #region 批量保存
 
@@ -263,7 +263,7 @@ namespace GarveRel.SEMObjectManagement
                     // When a cancel is pending, the method returns without ending the progress
                     // levels it opened; children already given a parent stay attached but unsaved.
                     if (hasCancel && (TaskRunner.TaskRunnerInstance.IsCancelPending)) return;
-                    foreach (SEMObjectBase semObj in semObjs1)
+                    foreach (SEMObjectBase semObj in sameTypeChildren)
                     {
                         dbObjList.Add(semObj);
                         totalCount++;
@@ -286,7 +286,7 @@ namespace GarveRel.SEMObjectManagement
                 catch
                 {
                     // Remove from parent. The Generated ul has assigned and notified to UL list
-                    var objsHasAdded = semObjs1.ToList();
+                    var objsHasAdded = sameTypeChildren.ToList();
                     for (int i = 0; i < objsHasAdded.Count; ++i)
                     {
                         var parent = objsHasAdded[i].Parent;
@@ -314,14 +314,14 @@ namespace GarveRel.SEMObjectManagement
             ProgressTask detailProgressTask = TaskRunner.TaskRunnerInstance.AddProgressTask(0.5);
             TaskRunner.TaskRunnerInstance.BeginNewLevelProgressTask();
 
-            foreach (List<SEMObjectBase> semObjs1 in dicChildrenSEMObjs.Values)
+            foreach (List<SEMObjectBase> sameTypeChildren in dicChildrenSEMObjs.Values)
             {
                 ProgressTask bulkChildrenProgressTask = TaskRunner.TaskRunnerInstance.AddProgressTask(
                     1.0 / dicChildrenSEMObjs.Count);
 
-                if (!semObjs1.FirstOrDefault().IsLeafObject)
+                if (!sameTypeChildren.FirstOrDefault().IsLeafObject)
                 {
-                    CreateAllChildren(semObjs1, hasCancel);
+                    CreateAllChildren(sameTypeChildren, hasCancel);
                 }
 
                 TaskRunner.TaskRunnerInstance.EndProgressTask(bulkChildrenProgressTask);
