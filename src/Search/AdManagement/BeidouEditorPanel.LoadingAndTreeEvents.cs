@@ -550,7 +550,7 @@ namespace GarveRel.Search.AdManagement
 
         #region
 
-        private void beidou_editorPane_SelectedTabPageChanged(SEMObjectType arg1, SEMObjectDetailType arg2)
+        private void beidou_editorPane_SelectedTabPageChanged(SEMObjectType pageObjectType, SEMObjectDetailType pageDetailType)
         {
             if (sourceObject.CurrentParent != null)
             {
@@ -558,7 +558,7 @@ namespace GarveRel.Search.AdManagement
                 // changed, so the resulting FilterItemChanged does not re-filter the grid.
                 ignoreEvent = true;
                 navigateSearchFilterPanel.ResetQuickSearchText();
-                navigateSearchFilterPanel.SetCurrentObjectType(arg1, arg2);
+                navigateSearchFilterPanel.SetCurrentObjectType(pageObjectType, pageDetailType);
                 ignoreEvent = false;
 
                 BeidouSourceObject.Instance.CheckPerfModeChanged(sourceObject.CurrentParent, editorPane.CurrentPage.PageDetailType);
@@ -575,14 +575,14 @@ namespace GarveRel.Search.AdManagement
             }
         }
 
-        private void beidou_subEditorPane_SelectedTabPageChanged(SEMObjectType arg1, SEMObjectDetailType arg2)
+        private void beidou_subEditorPane_SelectedTabPageChanged(SEMObjectType pageObjectType, SEMObjectDetailType pageDetailType)
         {
             if (sourceObject.CurrentParent != null)
             {
                 // Same order as the main tab handler, but here the object type is set before the
                 // quick search text is reset.
                 ignoreEvent = true;
-                navigateSearchFilterPanel.SetCurrentObjectType(arg1, arg2);
+                navigateSearchFilterPanel.SetCurrentObjectType(pageObjectType, pageDetailType);
                 navigateSearchFilterPanel.ResetQuickSearchText();
                 ignoreEvent = false;
 

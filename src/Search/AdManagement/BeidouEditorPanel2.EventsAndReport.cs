@@ -162,7 +162,7 @@ namespace GarveRel.Search.AdManagement
             }
         }
 
-        private void beidou_editorPane_SelectedTabPageChanged(SEMObjectType arg1, SEMObjectDetailType arg2)
+        private void beidou_editorPane_SelectedTabPageChanged(SEMObjectType pageObjectType, SEMObjectDetailType pageDetailType)
         {
             if (sourceObject.CurrentParent != null)
             {
@@ -180,7 +180,7 @@ namespace GarveRel.Search.AdManagement
             }
         }
 
-        private void beidou_subEditorPane_SelectedTabPageChanged(SEMObjectType arg1, SEMObjectDetailType arg2)
+        private void beidou_subEditorPane_SelectedTabPageChanged(SEMObjectType pageObjectType, SEMObjectDetailType pageDetailType)
         {
             if (sourceObject.CurrentParent != null)
             {

@@ -389,17 +389,17 @@ namespace GarveRel.Search.AdManagement
             }
         }
 
-        private void editorPane_SelectedTabPageChanged(SEMObjectType arg1, SEMObjectDetailType arg2)
+        private void editorPane_SelectedTabPageChanged(SEMObjectType pageObjectType, SEMObjectDetailType pageDetailType)
         {
             // With no parent selected there is nothing to load into the new tab.
             if (sourceObject.CurrentParent == null)
                 return;
-            PerformanceManagement.Instance.CurrentSEMObjectType = arg1;
-            PerformanceManagement.Instance.CurrentSEMObjectDetailType = arg2;
+            PerformanceManagement.Instance.CurrentSEMObjectType = pageObjectType;
+            PerformanceManagement.Instance.CurrentSEMObjectDetailType = pageDetailType;
             this.CheckShowDuplicateKeyword();
             this.editorPane.CurrentPage.ActiveControl();
-            this.UpdateViewReportVisible(arg1);
-            if (arg2 != SEMObjectDetailType.ActionLogType)
+            this.UpdateViewReportVisible(pageObjectType);
+            if (pageDetailType != SEMObjectDetailType.ActionLogType)
                 return;
             // The condition-filter float form does not apply to the action log, so it is removed
             // there.
