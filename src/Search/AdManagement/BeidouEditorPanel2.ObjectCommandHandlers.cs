@@ -166,8 +166,8 @@ namespace GarveRel.Search.AdManagement
 							BeidouGenericTabPage beidouGenericTabPage = (editorPane.CurrentPage as BeidouMultiSubTabPage).SubTabPage.CurrentPage as BeidouGenericTabPage;
 							if (sourceObject.CurrentParent != null)
 							{
-								BeidouAdGroup beidouAdGroup2 = sourceObject.CurrentParent as BeidouAdGroup;
-								List<string> urls = (from i in beidouAdGroup2.AdgroupExcludeSite.Where((BeidouExcludeSite j) => j.LocalStatus != SEMObjectStatus.Deleted).Select((BeidouExcludeSite j) => j.URL).Intersect<string>(from BeidouSite i in singletonInstance.CopiedObjects.SEMObjects
+								BeidouAdGroup targetAdGroup = sourceObject.CurrentParent as BeidouAdGroup;
+								List<string> urls = (from i in targetAdGroup.AdgroupExcludeSite.Where((BeidouExcludeSite j) => j.LocalStatus != SEMObjectStatus.Deleted).Select((BeidouExcludeSite j) => j.URL).Intersect<string>(from BeidouSite i in singletonInstance.CopiedObjects.SEMObjects
 												select i.URL)
 								select i).ToList<string>();
 								if (urls != null && urls.Count > 0)
@@ -175,16 +175,15 @@ namespace GarveRel.Search.AdManagement
 									HellForm hellForm = new HellForm(urls);
 									if (hellForm.ShowDialog() == DialogResult.OK)
 									{
-										BeidouAdGroup beidouAdGroup3 = beidouAdGroup2;
-										List<SEMObjectBase> list = null;
-										if (beidouGenericTabPage != null && beidouAdGroup3 != null)
+										List<SEMObjectBase> sitesToDelete = null;
+										if (beidouGenericTabPage != null && targetAdGroup != null)
 										{
-											list = (from SEMObjectBase i in
-												(from j in beidouAdGroup3.AdgroupExcludeSite
+											sitesToDelete = (from SEMObjectBase i in
+												(from j in targetAdGroup.AdgroupExcludeSite
 												where urls.Contains(j.URL) && j.LocalStatus != SEMObjectStatus.Deleted
 												select j)
 											select i).ToList<SEMObjectBase>();
-											SEMObjectManagementManager.Manager.UpdateObjects(list, "LocalStatus", SEMObjectStatus.Deleted);
+											SEMObjectManagementManager.Manager.UpdateObjects(sitesToDelete, "LocalStatus", SEMObjectStatus.Deleted);
 											beidouGenericTabPage.PageGridView.Refresh();
 										}
 									}
@@ -198,8 +197,8 @@ namespace GarveRel.Search.AdManagement
 								BeidouGenericTabPage beidouGenericTabPage = editorPane.CurrentPage as BeidouGenericTabPage;
 								if (sourceObject.CurrentParent != null)
 								{
-									BeidouAdGroup beidouAdGroup2 = sourceObject.CurrentParent as BeidouAdGroup;
-									List<string> names = (from i in beidouAdGroup2.AdGroupExWordTarget.Where((BeidouGroupTargetBase j) => j.LocalStatus != SEMObjectStatus.Deleted).Select((BeidouGroupTargetBase j) => j.Name).Intersect<string>(from i in singletonInstance.CopiedObjects.SEMObjects
+									BeidouAdGroup targetAdGroup = sourceObject.CurrentParent as BeidouAdGroup;
+									List<string> names = (from i in targetAdGroup.AdGroupExWordTarget.Where((BeidouGroupTargetBase j) => j.LocalStatus != SEMObjectStatus.Deleted).Select((BeidouGroupTargetBase j) => j.Name).Intersect<string>(from i in singletonInstance.CopiedObjects.SEMObjects
 												select i.Name)
 									select i).ToList<string>();
 									if (names != null && names.Count > 0)
@@ -207,16 +206,15 @@ namespace GarveRel.Search.AdManagement
 										HellForm hellForm = new HellForm(names, true);
 										if (hellForm.ShowDialog() == DialogResult.OK)
 										{
-											BeidouAdGroup beidouAdGroup4 = beidouAdGroup2;
-											List<SEMObjectBase> list = null;
-											if (beidouGenericTabPage != null && beidouAdGroup4 != null)
+											List<SEMObjectBase> excludeWordsToDelete = null;
+											if (beidouGenericTabPage != null && targetAdGroup != null)
 											{
-												list = (from SEMObjectBase i in
-													(from j in beidouAdGroup4.AdGroupExWordTarget
+												excludeWordsToDelete = (from SEMObjectBase i in
+													(from j in targetAdGroup.AdGroupExWordTarget
 													where names.Contains(j.Name) && j.LocalStatus != SEMObjectStatus.Deleted
 													select j)
 												select i).ToList<SEMObjectBase>();
-												SEMObjectManagementManager.Manager.UpdateObjects(list, "LocalStatus", SEMObjectStatus.Deleted);
+												SEMObjectManagementManager.Manager.UpdateObjects(excludeWordsToDelete, "LocalStatus", SEMObjectStatus.Deleted);
 												beidouGenericTabPage.PageGridView.Refresh();
 											}
 										}
@@ -422,11 +420,11 @@ namespace GarveRel.Search.AdManagement
 				SEMObjectType targetChildrenType = e.FromObject.ObjectType;
 				SEMObjectType targetPageType = e.FromObject.ObjectType;
 				bool exchange = false;
-				Action method = delegate ()
+				Action exchangeParent = delegate ()
 				{
 					exchange = Beidou_ExchangParent(targetChildrenType, targetPageType);
 				};
-				Invoke(method);
+				Invoke(exchangeParent);
 				if (!exchange)
 				{
 					return;
@@ -439,11 +437,11 @@ namespace GarveRel.Search.AdManagement
 				}, false);
 				TaskRunnerInstance.ReportProgress(this, 70, 100);
 				SEMObjectManagementManager.Manager.UpdateObject(e.FromObject, "LocalStatus", SEMObjectStatus.Deleted);
-				Action method2 = delegate ()
+				Action selectNewParentNode = delegate ()
 				{
 					beidouTreePanel.AdObjTree.SelectTreeNode(sourceObject.CurrentParent);
 				};
-				Invoke(method2);
+				Invoke(selectNewParentNode);
 				TaskRunnerInstance.ReportProgress(this, 100, 100);
 			};
 			TaskRunnerInstance.RunAction(action, false, true, true);
