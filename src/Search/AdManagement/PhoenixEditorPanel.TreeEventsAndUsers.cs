@@ -40,10 +40,10 @@ namespace GarveRel.Search.AdManagement
             // The menu is rebuilt from scratch, for example after a culture change, so the items
             // are cleared first.
             this.ribbonBar.PluginMenu.Items.Clear();
-            ToolStripMenuItem toolStripMenuItem1 = new ToolStripMenuItem(SR.PluginManagement, SEMObjectDesignUtils.DicContextMenuImages[ContextMenuImage.ManagePlugin]);
-            toolStripMenuItem1.AccessibleName = "PluginManagement";
-            toolStripMenuItem1.Click += (EventHandler)((sender, e) => new PluginManagementForm().ShowDialog());
-            this.ribbonBar.PluginMenu.Items.Add((ToolStripItem)toolStripMenuItem1);
+            ToolStripMenuItem managePluginsItem = new ToolStripMenuItem(SR.PluginManagement, SEMObjectDesignUtils.DicContextMenuImages[ContextMenuImage.ManagePlugin]);
+            managePluginsItem.AccessibleName = "PluginManagement";
+            managePluginsItem.Click += (EventHandler)((sender, e) => new PluginManagementForm().ShowDialog());
+            this.ribbonBar.PluginMenu.Items.Add((ToolStripItem)managePluginsItem);
             // These editor-manager hooks are attached each time the menu is rebuilt.
             EditorManager.Instance.CheckUserPassword += new Func<bool>(AccountConfirmManagement.CheckCurrentUserPassword);
             EditorManager.Instance.OnGetSelectedObjects += new EditorManager.GetSelectedObjectsHandler(() => this.editorPane.CurrentPage.PageGridView.SelectedObject);
@@ -51,27 +51,27 @@ namespace GarveRel.Search.AdManagement
             {
                 foreach (PluginDecorator localPlugin in PluginManager.Instance.LocalPlugins)
                 {
-                    ToolStripMenuItem toolStripMenuItem2 = (ToolStripMenuItem)new RButtonIgnorToolStripMenuItem(((PluginBase)localPlugin).Name, localPlugin.Icon);
+                    ToolStripMenuItem pluginItem = (ToolStripMenuItem)new RButtonIgnorToolStripMenuItem(((PluginBase)localPlugin).Name, localPlugin.Icon);
                     List<Operation> operations = ((PluginBase)localPlugin).GetOperations();
                     if (operations != null)
                     {
                         foreach (Operation operation in operations)
                         {
-                            ToolStripMenuItem toolStripMenuItem3 = new ToolStripMenuItem(operation.Name);
-                            toolStripMenuItem3.Tag = (object)operation;
+                            ToolStripMenuItem operationItem = new ToolStripMenuItem(operation.Name);
+                            operationItem.Tag = (object)operation;
                             // Operations that are not in the Normal state are shown but disabled.
-                            toolStripMenuItem3.Enabled = operation.CurrentState == PluginOperationState.Normal;
-                            toolStripMenuItem3.Click += (EventHandler)((sender, e) =>
+                            operationItem.Enabled = operation.CurrentState == PluginOperationState.Normal;
+                            operationItem.Click += (EventHandler)((sender, e) =>
                             {
                                 // The operation is read back from Tag instead of the loop
                                 // variable, so each item runs its own operation.
-                                Operation operation2 = (sender as ToolStripMenuItem).Tag as Operation;
-                                operation2.Operate();
+                                Operation clickedOperation = (sender as ToolStripMenuItem).Tag as Operation;
+                                clickedOperation.Operate();
                             });
-                            toolStripMenuItem2.DropDownItems.Add((ToolStripItem)toolStripMenuItem3);
+                            pluginItem.DropDownItems.Add((ToolStripItem)operationItem);
                         }
                     }
-                    this.ribbonBar.PluginMenu.Items.Add((ToolStripItem)toolStripMenuItem2);
+                    this.ribbonBar.PluginMenu.Items.Add((ToolStripItem)pluginItem);
                 }
             }
             if (PluginManager.Instance.RemotePlugins != null)
@@ -85,19 +85,19 @@ namespace GarveRel.Search.AdManagement
                     // Online plugins with no icon get the generic online-plugin image, scaled to
                     // 16x16.
                     Image image = pluginDecorator.Icon == null ? (Image)new Bitmap((Image)SEMObjectDesignUtils.DicContextMenuImages[ContextMenuImage.OnlinePlugin], 16, 16) : pluginDecorator.Icon;
-                    ToolStripMenuItem toolStripMenuItem2 = (ToolStripMenuItem)new RButtonIgnorToolStripMenuItem(((PluginBase)pluginDecorator).Name, image);
-                    toolStripMenuItem2.AccessibleName = ((PluginBase)pluginDecorator).Name;
-                    toolStripMenuItem2.ToolTipText = pluginDecorator.Description;
+                    ToolStripMenuItem pluginItem = (ToolStripMenuItem)new RButtonIgnorToolStripMenuItem(((PluginBase)pluginDecorator).Name, image);
+                    pluginItem.AccessibleName = ((PluginBase)pluginDecorator).Name;
+                    pluginItem.ToolTipText = pluginDecorator.Description;
                     List<Operation> operations = ((PluginBase)pluginDecorator).GetOperations();
                     if (operations != null)
                     {
                         foreach (Operation operation in operations)
                         {
-                            ToolStripMenuItem toolStripMenuItem3 = new ToolStripMenuItem(operation.Name);
-                            toolStripMenuItem3.AccessibleName = operation.Name;
-                            toolStripMenuItem3.Tag = (object)operation;
-                            toolStripMenuItem3.Enabled = operation.CurrentState == PluginOperationState.Normal;
-                            toolStripMenuItem3.Click += (EventHandler)((sender, e) =>
+                            ToolStripMenuItem operationItem = new ToolStripMenuItem(operation.Name);
+                            operationItem.AccessibleName = operation.Name;
+                            operationItem.Tag = (object)operation;
+                            operationItem.Enabled = operation.CurrentState == PluginOperationState.Normal;
+                            operationItem.Click += (EventHandler)((sender, e) =>
                             {
                                 // Clicks on this one named operation are traced before it runs.
                                 if ((sender as ToolStripMenuItem).AccessibleName.Equals("问答营销"))
@@ -108,8 +108,8 @@ namespace GarveRel.Search.AdManagement
                                     // so a throwing plugin does not leave the panel thinking a
                                     // dialog is open.
                                     this.hasPluginDialogShowing = true;
-                                    Operation operation2 = (sender as ToolStripMenuItem).Tag as Operation;
-                                    operation2.Operate();
+                                    Operation clickedOperation = (sender as ToolStripMenuItem).Tag as Operation;
+                                    clickedOperation.Operate();
                                     // Online plugins may change data, so the trees and grid are
                                     // reloaded after the operation.
                                     RefreshUI();
@@ -122,10 +122,10 @@ namespace GarveRel.Search.AdManagement
                                     ExceptionHandler.HandleError(operation.Name + "发生错误", ex);
                                 }
                             });
-                            toolStripMenuItem2.DropDownItems.Add((ToolStripItem)toolStripMenuItem3);
+                            pluginItem.DropDownItems.Add((ToolStripItem)operationItem);
                         }
                     }
-                    this.ribbonBar.PluginMenu.Items.Add((ToolStripItem)toolStripMenuItem2);
+                    this.ribbonBar.PluginMenu.Items.Add((ToolStripItem)pluginItem);
                 }
             }
         }
