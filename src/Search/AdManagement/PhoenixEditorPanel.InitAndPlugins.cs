@@ -459,8 +459,8 @@ namespace GarveRel.Search.AdManagement
             // ignored.
             if (e is UnhandledExceptionEventArgs)
             {
-                UnhandledExceptionEventArgs e1 = e as UnhandledExceptionEventArgs;
-                ExceptionHandler.HandleError((Exception)e1.ExceptionObject);
+                UnhandledExceptionEventArgs exceptionArgs = e as UnhandledExceptionEventArgs;
+                ExceptionHandler.HandleError((Exception)exceptionArgs.ExceptionObject);
             }
         }
 
@@ -483,21 +483,21 @@ namespace GarveRel.Search.AdManagement
                 // Each top-level plugin item is enabled only if at least one of its operations is
                 // in the Normal state; sub-items without an Operation tag keep their state and do
                 // not count.
-                ToolStripMenuItem first = items[i] as ToolStripMenuItem;
-                ToolStripItemCollection items1 = first.DropDownItems;
+                ToolStripMenuItem pluginItem = items[i] as ToolStripMenuItem;
+                ToolStripItemCollection operationItems = pluginItem.DropDownItems;
 
-                for (int j = 0; j < items1.Count; j++)
+                for (int j = 0; j < operationItems.Count; j++)
                 {
-                    ToolStripMenuItem second = items1[j] as ToolStripMenuItem;
-                    Operation operation = second.Tag as Operation;
+                    ToolStripMenuItem operationItem = operationItems[j] as ToolStripMenuItem;
+                    Operation operation = operationItem.Tag as Operation;
                     if (operation != null)
                     {
-                        second.Enabled = (PluginOperationState.Normal == operation.CurrentState);
-                        enabled |= second.Enabled;
+                        operationItem.Enabled = (PluginOperationState.Normal == operation.CurrentState);
+                        enabled |= operationItem.Enabled;
                     }
                 }
 
-                first.Enabled = enabled;
+                pluginItem.Enabled = enabled;
             }
         }
 
@@ -506,10 +506,7 @@ namespace GarveRel.Search.AdManagement
         /// </summary>
         private int comparerPluginDecorator(PluginDecorator p1, PluginDecorator p2)
         {
-            string n1 = p1.Name;
-            string n2 = p2.Name;
-            int ret = string.Compare(n1, n2);
-            return ret;
+            return string.Compare(p1.Name, p2.Name);
         }
 
         #endregion Plugin
