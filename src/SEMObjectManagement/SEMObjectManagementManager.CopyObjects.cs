@@ -172,11 +172,11 @@ namespace GarveRel.SEMObjectManagement
                 ids.AddRange(adgroup.AdgroupExcludeInterest.Where(j => j.LocalStatus != SEMObjectStatus.Deleted && (j.InterestType == BeidouInterestType.Single || (j.Interest.Children == null && j.ParentInterestID == null))).Select(j => j.InterestID));
                 semObjects = semObjects.Where(j => j is BeidouInterest && !ids.Contains((j as BeidouInterest).InterestID)).ToList();
                 // 过滤重复：行为兴趣不可以放在剔除兴趣下面；自然人不可以放在剔除兴趣下面。竞价拷贝可以添加这个，而商业版不能添加。
-                var list = semObjects.ToList();
-                // This mutates the list in place, which is why the sequence is materialized first
+                var interestsToCopy = semObjects.ToList();
+                // This mutates the interestsToCopy in place, which is why the sequence is materialized first
                 // and then assigned back.
-                BeidouUtility.DelRepeatAccordingReverse(adgroup, list);
-                semObjects = list;
+                BeidouUtility.DelRepeatAccordingReverse(adgroup, interestsToCopy);
+                semObjects = interestsToCopy;
                 if (semObjects.Count() <= 0)
                 {
                     return null;
@@ -232,9 +232,9 @@ namespace GarveRel.SEMObjectManagement
                 ids.AddRange(adgroup.AdgroupInterest.Where(j => j.LocalStatus != SEMObjectStatus.Deleted && (j.InterestType == BeidouInterestType.Single || (j.Interest.Children == null && j.ParentInterestID == null))).Select(j => j.InterestID));
                 semObjects = semObjects.Where(j => j is BeidouExcludeInterest && !ids.Contains((j as BeidouExcludeInterest).InterestID)).ToList();
                 // 过滤重复：行为兴趣不可以放在剔除兴趣下面；自然人不可以放在剔除兴趣下面。竞价拷贝可以添加这个，而商业版不能添加。
-                var list = semObjects.ToList();
-                BeidouUtility.DelRepeatAccordingReverse(adgroup, list);
-                semObjects = list;
+                var excludeInterestsToCopy = semObjects.ToList();
+                BeidouUtility.DelRepeatAccordingReverse(adgroup, excludeInterestsToCopy);
+                semObjects = excludeInterestsToCopy;
                 if (semObjects.Count() <= 0)
                 {
                     return null;
