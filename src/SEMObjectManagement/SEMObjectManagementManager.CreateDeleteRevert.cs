@@ -427,8 +427,7 @@ namespace GarveRel.SEMObjectManagement
                 var childs = children.ToList();
                 for (int i = 0; i < childs.Count; ++i)
                 {
-                    var p = parent;
-                    lock (p)
+                    lock (parent)
                     {
                         if (parent.HasChild(childs[i])) childs[i].RemoveFromParent();
                     }
@@ -528,8 +527,7 @@ namespace GarveRel.SEMObjectManagement
                 var childs = children.ToList();
                 for (int i = 0; i < childs.Count; ++i)
                 {
-                    var p = parent;
-                    lock (p)
+                    lock (parent)
                     {
                         if (parent.HasChild(childs[i])) childs[i].RemoveFromParent();
                     }
