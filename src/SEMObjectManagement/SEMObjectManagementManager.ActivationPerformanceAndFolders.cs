@@ -423,19 +423,19 @@ namespace GarveRel.SEMObjectManagement
                 perfType, statRange, statRangeIDs);
 
             List<ReportDateRange> ranges = new List<ReportDateRange>();
-            SEMObjectBase obj;
+            SEMObjectBase adGroup;
             foreach (long id in statRangeIDs)
             {
                 // Every ID is looked up as a Beidou ad group whatever objectType is. IDs with no
                 // object are skipped.
-                obj = Manager.GetObject(id, SEMObjectDetailType.BeidouAdGroup);
-                if (obj != null)
+                adGroup = Manager.GetObject(id, SEMObjectDetailType.BeidouAdGroup);
+                if (adGroup != null)
                 {
                     // At campaign level both the keyword and the ad data of each ad group are
                     // checked, and their ranges are unioned.
                     if (objectType != SEMObjectDetailType.BeidouCampaign)
                     {
-                        List<PerfCheckContent> check = ReportFacade.Facade.CheckDownloadData(obj, objectType, startDate, endDate);
+                        List<PerfCheckContent> check = ReportFacade.Facade.CheckDownloadData(adGroup, objectType, startDate, endDate);
                         if (check != null)
                         {
                             foreach (PerfCheckContent ck in check)
@@ -446,7 +446,7 @@ namespace GarveRel.SEMObjectManagement
                     }
                     else
                     {
-                        List<PerfCheckContent> check = ReportFacade.Facade.CheckDownloadData(obj, SEMObjectDetailType.BeidouQTWord, startDate, endDate);
+                        List<PerfCheckContent> check = ReportFacade.Facade.CheckDownloadData(adGroup, SEMObjectDetailType.BeidouQTWord, startDate, endDate);
                         if (check != null)
                         {
                             foreach (PerfCheckContent ck in check)
@@ -454,7 +454,7 @@ namespace GarveRel.SEMObjectManagement
                                 ranges.Add(new ReportDateRange(ck.StartDate, ck.EndDate));
                             }
                         }
-                        check = ReportFacade.Facade.CheckDownloadData(obj, SEMObjectDetailType.BeidouAd, startDate, endDate);
+                        check = ReportFacade.Facade.CheckDownloadData(adGroup, SEMObjectDetailType.BeidouAd, startDate, endDate);
                         if (check != null)
                         {
                             foreach (PerfCheckContent ck in check)
@@ -538,18 +538,18 @@ namespace GarveRel.SEMObjectManagement
 
         public IEnumerable<SEMObjectPerfBase> GetBeidouPerformanceFromDB(SEMObjectPerformanceType type, DateTime start, DateTime end)
         {
-            List<SEMObjectPerfBase> res = new List<SEMObjectPerfBase>();
+            List<SEMObjectPerfBase> performances = new List<SEMObjectPerfBase>();
 
             // The query returns rows through this callback, possibly in several batches, so they
             // are collected into one list.
-            Action<List<SEMObjectPerfBase>> act = (List<SEMObjectPerfBase> objs) =>
+            Action<List<SEMObjectPerfBase>> collectRows = (List<SEMObjectPerfBase> rows) =>
             {
-                res.AddRange(objs);
+                performances.AddRange(rows);
             };
 
-            DataServiceFactroy.CreateDataService(CurrentAccount, this.serviceProvider).Query.QueryReportDataFromDB_Beidou(type, start, end, null, null, act);
+            DataServiceFactroy.CreateDataService(CurrentAccount, this.serviceProvider).Query.QueryReportDataFromDB_Beidou(type, start, end, null, null, collectRows);
 
-            return res;
+            return performances;
         }
 
         /// <summary>
