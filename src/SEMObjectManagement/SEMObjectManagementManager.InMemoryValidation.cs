@@ -35,8 +35,8 @@ namespace GarveRel.SEMObjectManagement
             // All four summary bits are cleared and written back first. The later passes OR bits
             // into the current LocalState, so a flag whose children no longer qualify stays
             // cleared. Without this step a stale UIChildrenChecked would never go away.
-            IEnumerable<SEMObjectStates> temp = Enumerable.Select<SEMObjectBase, SEMObjectStates>(groups, j => (SEMObjectStates)((long)j.LocalState & ~(long)(SEMObjectStates.UIChildrenChecked | SEMObjectStates.UIChildrenUnChecked | SEMObjectStates.UIMSChildrenChecked | SEMObjectStates.UIMSChildrenUnChecked)));
-            _uniqueInstance.UpdateObjects(groups, "LocalState", temp);
+            IEnumerable<SEMObjectStates> newStates = Enumerable.Select<SEMObjectBase, SEMObjectStates>(groups, j => (SEMObjectStates)((long)j.LocalState & ~(long)(SEMObjectStates.UIChildrenChecked | SEMObjectStates.UIChildrenUnChecked | SEMObjectStates.UIMSChildrenChecked | SEMObjectStates.UIMSChildrenUnChecked)));
+            _uniqueInstance.UpdateObjects(groups, "LocalState", newStates);
 
 
             IEnumerable<SEMObjectBase> newSetCheckStateItems = null;
@@ -67,8 +67,8 @@ namespace GarveRel.SEMObjectManagement
             {
                 // This Select runs lazily, so it reads LocalState after the clearing update above
                 // and ORs UIChildrenChecked into the cleared value.
-                temp = Enumerable.Select<SEMObjectBase, SEMObjectStates>(newSetCheckStateItems, j => (SEMObjectStates)((long)j.LocalState | (long)SEMObjectStates.UIChildrenChecked));
-                _uniqueInstance.UpdateObjects(newSetCheckStateItems, "LocalState", temp);
+                newStates = Enumerable.Select<SEMObjectBase, SEMObjectStates>(newSetCheckStateItems, j => (SEMObjectStates)((long)j.LocalState | (long)SEMObjectStates.UIChildrenChecked));
+                _uniqueInstance.UpdateObjects(newSetCheckStateItems, "LocalState", newStates);
             }
 
             IEnumerable<SEMObjectBase> oldSetCheckStateItems = null;
@@ -94,8 +94,8 @@ namespace GarveRel.SEMObjectManagement
             // children are mixed. The passes are independent and do not exclude each other.
             if (Enumerable.Count<SEMObjectBase>((oldSetCheckStateItems)) > 0)
             {
-                temp = Enumerable.Select<SEMObjectBase, SEMObjectStates>(oldSetCheckStateItems, j => (SEMObjectStates)((long)j.LocalState | (long)SEMObjectStates.UIChildrenUnChecked));
-                _uniqueInstance.UpdateObjects(oldSetCheckStateItems, "LocalState", temp);
+                newStates = Enumerable.Select<SEMObjectBase, SEMObjectStates>(oldSetCheckStateItems, j => (SEMObjectStates)((long)j.LocalState | (long)SEMObjectStates.UIChildrenUnChecked));
+                _uniqueInstance.UpdateObjects(oldSetCheckStateItems, "LocalState", newStates);
             }
 
             IEnumerable<SEMObjectBase> newSetMsCheckStateItems = null;
@@ -119,8 +119,8 @@ namespace GarveRel.SEMObjectManagement
 
             if (Enumerable.Count<SEMObjectBase>((newSetMsCheckStateItems)) > 0)
             {
-                temp = Enumerable.Select<SEMObjectBase, SEMObjectStates>(newSetMsCheckStateItems, j => (SEMObjectStates)((long)j.LocalState | (long)SEMObjectStates.UIMSChildrenChecked));
-                _uniqueInstance.UpdateObjects(newSetMsCheckStateItems, "LocalState", temp);
+                newStates = Enumerable.Select<SEMObjectBase, SEMObjectStates>(newSetMsCheckStateItems, j => (SEMObjectStates)((long)j.LocalState | (long)SEMObjectStates.UIMSChildrenChecked));
+                _uniqueInstance.UpdateObjects(newSetMsCheckStateItems, "LocalState", newStates);
             }
 
             IEnumerable<SEMObjectBase> oldSetMsCheckStateItems = null;
@@ -144,8 +144,8 @@ namespace GarveRel.SEMObjectManagement
 
             if (Enumerable.Count<SEMObjectBase>((oldSetMsCheckStateItems)) > 0)
             {
-                temp = Enumerable.Select<SEMObjectBase, SEMObjectStates>(oldSetMsCheckStateItems, j => (SEMObjectStates)((long)j.LocalState | (long)SEMObjectStates.UIMSChildrenUnChecked));
-                _uniqueInstance.UpdateObjects(oldSetMsCheckStateItems, "LocalState", temp);
+                newStates = Enumerable.Select<SEMObjectBase, SEMObjectStates>(oldSetMsCheckStateItems, j => (SEMObjectStates)((long)j.LocalState | (long)SEMObjectStates.UIMSChildrenUnChecked));
+                _uniqueInstance.UpdateObjects(oldSetMsCheckStateItems, "LocalState", newStates);
             }
 
             // This recursion runs only after all four passes have been written. The parents then
