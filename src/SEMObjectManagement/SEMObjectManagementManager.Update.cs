@@ -30,11 +30,11 @@ namespace GarveRel.SEMObjectManagement
             // The empty filter text with -1 as the count loads every child of this type under the
             // parent, and the ids are matched in memory; with many children this scans them all.
             SEMObjectFilter filter = new SEMObjectFilter("", objectType);
-            var temp = this.GetObjects(parent, 0, -1, filter);
+            var allChildren = this.GetObjects(parent, 0, -1, filter);
             // Ids that don't exist are simply absent from the result; duplicate ids don't
             // duplicate objects, and the total equals the matched count.
-            var q = temp.Result.Where(r => ids.Contains(r.ID));
-            SEMObjectCommandResult<SEMObjectBase> result = new SEMObjectCommandResult<SEMObjectBase>(q.Count(), q);
+            var matchedObjects = allChildren.Result.Where(r => ids.Contains(r.ID));
+            SEMObjectCommandResult<SEMObjectBase> result = new SEMObjectCommandResult<SEMObjectBase>(matchedObjects.Count(), matchedObjects);
             CommandResultWrapper<SEMObjectBase> resultWrapper = new CommandResultWrapper<SEMObjectBase>(result, SEMObjectServicesContainer.GeneralServiceContainer);
             return new SEMObjectResultChunk<SEMObjectBase>(result.TotalCount, result.ResultCount, resultWrapper.Result.ToArray(), resultWrapper);
         }
