@@ -26,7 +26,7 @@ namespace GarveRel.SEMObjectManagement
             // Only the first object's type picks the branch, so a mixed list is handled as if it
             // were all of that type.
             SEMObjectType type = semObjs.First().ObjectType;
-            List<SEMObjectBase> tempList = new List<SEMObjectBase>();
+            List<SEMObjectBase> sameKindChildren = new List<SEMObjectBase>();
 
             
 			switch(type)
@@ -36,27 +36,27 @@ namespace GarveRel.SEMObjectManagement
 		            // Campaigns are validated first, then their direct children as one batch, so
 		            // sibling checks see every child at once.
 		            this.ValidateInMemoryObjects(semObjs.ToList(), null, false);
-                    var allKeyWords = new List<SEMObjectBase>();
-                    foreach (var ad in semObjs)
+                    var allAdGroups = new List<SEMObjectBase>();
+                    foreach (var campaign in semObjs)
                     {
-                        allKeyWords.AddRange(ad.Children);
+                        allAdGroups.AddRange(campaign.Children);
                     }
-                    this.ValidateInMemoryObjects(allKeyWords.ToList(), null, false);
+                    this.ValidateInMemoryObjects(allAdGroups.ToList(), null, false);
                     // The first ad group's TotalChildrenCount sets how many child collections are
                     // walked; each ad group must expose at least that many, or ElementAt throws.
-                    var itemCount = allKeyWords.Count > 0 ? (allKeyWords.First() as BeidouAdGroup).TotalChildrenCount : 0;
+                    var itemCount = allAdGroups.Count > 0 ? (allAdGroups.First() as BeidouAdGroup).TotalChildrenCount : 0;
                     for (int i = 0; i < itemCount; i++)
                     {
-                        // tempList is reused for each collection index, so it is cleared before
+                        // sameKindChildren is reused for each collection index, so it is cleared before
                         // gathering that index across all ad groups.
-                        tempList.Clear();
-                        foreach (var ad in allKeyWords)
+                        sameKindChildren.Clear();
+                        foreach (var adGroup in allAdGroups)
                         {
                             // Collection i from every ad group is merged, so one kind of nested
                             // item is validated together across groups.
-                            tempList.AddRange(ad.GetAllChildrenCollections().ElementAt(i));
+                            sameKindChildren.AddRange(adGroup.GetAllChildrenCollections().ElementAt(i));
                         }
-                        this.ValidateInMemoryObjects(tempList, null, false);
+                        this.ValidateInMemoryObjects(sameKindChildren, null, false);
                     }
 
 		            break;
@@ -67,12 +67,12 @@ namespace GarveRel.SEMObjectManagement
 		            var itemCount = semObjs.Count > 0? (semObjs.First() as BeidouAdGroup).TotalChildrenCount:0;
                     for (int i = 0; i < itemCount; i++)
                     {
-                        tempList.Clear();
-                        foreach (var ad in semObjs)
+                        sameKindChildren.Clear();
+                        foreach (var adGroup in semObjs)
                         {
-                            tempList.AddRange(ad.GetAllChildrenCollections().ElementAt(i));
+                            sameKindChildren.AddRange(adGroup.GetAllChildrenCollections().ElementAt(i));
                         }
-		                this.ValidateInMemoryObjects(tempList, null, false);
+		                this.ValidateInMemoryObjects(sameKindChildren, null, false);
                     }
 
 		            break;
