@@ -119,17 +119,17 @@ namespace GarveRel.SEMObjectManagement
         /// </summary>
         public void DeleteMonitorsForObjects(IEnumerable<SEMObjectBase> semObjects)
         {
-            List<SEMObjectBase> list = semObjects == null ? new List<SEMObjectBase>() : semObjects.Where(o => o != null).ToList();
-            if (list.Count == 0)
+            List<SEMObjectBase> nonNullObjects = semObjects == null ? new List<SEMObjectBase>() : semObjects.Where(o => o != null).ToList();
+            if (nonNullObjects.Count == 0)
             {
                 return;
             }
-            SEMAccountBase account = list[0].GetParentByParentType(SEMObjectType.Account) as SEMAccountBase ?? this.currentAccount;
+            SEMAccountBase account = nonNullObjects[0].GetParentByParentType(SEMObjectType.Account) as SEMAccountBase ?? this.currentAccount;
             if (account == null)
             {
                 return;
             }
-            DataServiceFactroy.CreateDataService(account, serviceProvider).Delete.DeleteMonitors(list);
+            DataServiceFactroy.CreateDataService(account, serviceProvider).Delete.DeleteMonitors(nonNullObjects);
         }
         #endregion
     }
