@@ -273,12 +273,12 @@ namespace GarveRel.SEMObjectManagement
                         // Current is read after the sequence has ended.
                         enumerator.MoveNext();
 
-                        List<SEMObjectValidationResult> list = new List<SEMObjectValidationResult>();
-                        list.Add(enumerator.Current);
+                        List<SEMObjectValidationResult> objectErrors = new List<SEMObjectValidationResult>();
+                        objectErrors.Add(enumerator.Current);
                         // Dictionary.Add throws on a duplicate key. Two entries in semObjects that
                         // yield equal SEMObjectKey values would abort the batch before anything is
                         // stored.
-                        dicErrors.Add(new SEMObjectKey(x), list);
+                        dicErrors.Add(new SEMObjectKey(x), objectErrors);
                     }
                 }
                 else
