@@ -714,10 +714,10 @@ namespace GarveRel.Search.AdManagement
 			// isBeidouAdd is raised only for the duration of the add, so code reached through the
 			// two-argument overload can tell an add started here from other adds. Both type
 			// arguments are the same, so the object is created at the requested level.
-			Boolean flag = this.Beidou_AddSEMObject(targetChildrenType, targetChildrenType);
+			Boolean added = this.Beidou_AddSEMObject(targetChildrenType, targetChildrenType);
 			this.isBeidouAdd = false;
 
-			return flag;
+			return added;
 		}
 		#endregion
 	}
