@@ -255,10 +255,10 @@ namespace GarveRel.Search.AdManagement
 			{
 				return true;
 			}
-			string text;
-			if (!ServerSycnUtils.AllowableSync(SyncStatus.Download, out text))
+			string message;
+			if (!ServerSycnUtils.AllowableSync(SyncStatus.Download, out message))
 			{
-				SageMessageBox.Show(text, SR.MessageBox_Caption_Information, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+				SageMessageBox.Show(message, SR.MessageBox_Caption_Information, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 				return true;
 			}
 			bool isOverwrite = false;
@@ -331,13 +331,13 @@ namespace GarveRel.Search.AdManagement
 			{
 				return true;
 			}
-			string text;
-			if (!ServerSycnUtils.AllowableSync(SyncStatus.Upload, out text))
+			string message;
+			if (!ServerSycnUtils.AllowableSync(SyncStatus.Upload, out message))
 			{
-				SageMessageBox.Show(text, SR.MessageBox_Caption_Information, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+				SageMessageBox.Show(message, SR.MessageBox_Caption_Information, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 				return true;
 			}
-			bool flag = false;
+			bool isPublishComplete = false;
 			using (CampaignSelectDialog campaignSelectDialog = new CampaignSelectDialog(false, false))
 			{
 				if (campaignSelectDialog.ShowDialog(this) != DialogResult.OK)
@@ -348,10 +348,10 @@ namespace GarveRel.Search.AdManagement
 				{
 					BeidouUploadManager.Manager.Upload(SEMObjectManagementManager.Manager.CurrentAccount, campaignSelectDialog.Campaigns);
 					beidouUploadDialog.ShowDialog();
-					flag = beidouUploadDialog.IsPublishComplete;
+					isPublishComplete = beidouUploadDialog.IsPublishComplete;
 				}
 			}
-			if (flag)
+			if (isPublishComplete)
 			{
 				sourceObject.CurrentParent = SEMObjectManagementManager.Manager.CurrentAccount;
 				beidouTreePanel.AdObjTree.LoadRootNode(true);
@@ -460,12 +460,12 @@ namespace GarveRel.Search.AdManagement
 					{
 						List<string> urls = (from j in beidouGenericTabPage.PageGridView.SelectedObject.SEMObjects.Cast<BeidouSite>()
 											 select j.URL).ToList<string>();
-						List<SEMObjectBase> list = (from SEMObjectBase j in
+						List<SEMObjectBase> excludedSitesToDelete = (from SEMObjectBase j in
 														from j in beidouAdGroup.AdgroupExcludeSite
 														where urls.Contains(j.URL)
 														select j
 													select j).ToList<SEMObjectBase>();
-						SEMObjectManagementManager.Manager.UpdateObjects(list, "LocalStatus", SEMObjectStatus.Deleted);
+						SEMObjectManagementManager.Manager.UpdateObjects(excludedSitesToDelete, "LocalStatus", SEMObjectStatus.Deleted);
 						beidouGenericTabPage.PageGridView.Refresh();
 						return true;
 					}
