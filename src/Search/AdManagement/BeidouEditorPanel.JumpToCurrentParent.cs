@@ -31,57 +31,57 @@ namespace GarveRel.Search.AdManagement
         {
             if (targetPageType == SEMObjectType.BeidouKeyword)
             {
-                var res = true;
-                string text = null;
+                var canAdd = true;
+                string messagePrefix = null;
                 switch (sourceObject.CurrentParentType)
                 {
                     case SEMObjectType.Account:
                         // An account passes if at least one of its campaigns holds an ad group
                         // with Partial target range. An account with no campaigns, or only
                         // campaigns with no ad groups, fails.
-                        res = sourceObject.CurrentParent.Children.Where((cam) =>
+                        canAdd = sourceObject.CurrentParent.Children.Where((cam) =>
                         {
                             return cam.Children.Where((adgroup) =>
                             {
                                 return (adgroup as BeidouAdGroup).TargetRangeType == AdgroupTargetRangeType.Custom;
                             }).Count() > 0;
                         }).Count() > 0;
-                        text = "账户下没有";
+                        messagePrefix = "账户下没有";
                         break;
                     case SEMObjectType.Campaign:
-                        res = sourceObject.CurrentParent.Children.Where((adgroup) =>
+                        canAdd = sourceObject.CurrentParent.Children.Where((adgroup) =>
                         {
                             return (adgroup as BeidouAdGroup).TargetRangeType == AdgroupTargetRangeType.Custom;
                         }).Count() > 0;
-                        text = "推广计划下没有";
+                        messagePrefix = "推广计划下没有";
                         break;
                     case SEMObjectType.AdGroup:
-                        // For an ad group the check runs on that group alone, and text stays null.
+                        // For an ad group the check runs on that group alone, and messagePrefix stays null.
                         // The message then starts with the bare phrase and has no account or
                         // campaign prefix.
-                        res = (sourceObject.CurrentParent as BeidouAdGroup).TargetRangeType == AdgroupTargetRangeType.Custom;
+                        canAdd = (sourceObject.CurrentParent as BeidouAdGroup).TargetRangeType == AdgroupTargetRangeType.Custom;
                         break;
                     default:
                         break;
                 }
 
-                if (!res)
+                if (!canAdd)
                 {
-                    // text ends in a negative ("has no"), so the message reads as "there is no ad
+                    // messagePrefix ends in a negative ("has no"), so the message reads as "there is no ad
                     // group whose network is the whole network", which is the reverse of the
                     // Partial condition tested above. Keep the wording in step with the predicate.
-                    SageMessageBox.Show(text + "投放网络为全网的推广组，无法设置" + SEMObjectUtils.GetObjectTypeText(targetPageType) + "。", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    SageMessageBox.Show(messagePrefix + "投放网络为全网的推广组，无法设置" + SEMObjectUtils.GetObjectTypeText(targetPageType) + "。", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     return false;
                 }
             }
             else if (targetPageType == SEMObjectType.QTWord)
             {
-                var res = true;
-                string text = null;
+                var canAdd = true;
+                string messagePrefix = null;
                 switch (sourceObject.CurrentParentType)
                 {
                     case SEMObjectType.Account:
-                        res = sourceObject.CurrentParent.Children.Where((cam) =>
+                        canAdd = sourceObject.CurrentParent.Children.Where((cam) =>
                         {
                             return cam.Children.Where((adgroup) =>
                             {
@@ -92,39 +92,39 @@ namespace GarveRel.Search.AdManagement
                                     !((adgroup as BeidouAdGroup).DisplayType == AdgroupDisplayTypes.Spot);
                             }).Count() > 0;
                         }).Count() > 0;
-                        text = "账户下没有";
+                        messagePrefix = "账户下没有";
                         break;
                     case SEMObjectType.Campaign:
-                        res = sourceObject.CurrentParent.Children.Where((adgroup) =>
+                        canAdd = sourceObject.CurrentParent.Children.Where((adgroup) =>
                         {
                             return (adgroup as BeidouAdGroup).TargetRangeType == AdgroupTargetRangeType.Custom &&
                                     !((adgroup as BeidouAdGroup).DisplayType == AdgroupDisplayTypes.Spot);
                         }).Count() > 0;
-                        text = "推广计划下没有";
+                        messagePrefix = "推广计划下没有";
                         break;
                     case SEMObjectType.AdGroup:
                         var adgroup = sourceObject.CurrentParent as BeidouAdGroup;
-                        res = adgroup.TargetRangeType == AdgroupTargetRangeType.Custom
+                        canAdd = adgroup.TargetRangeType == AdgroupTargetRangeType.Custom
                             && !(adgroup.DisplayType == AdgroupDisplayTypes.Spot);
                         break;
                     default:
                         break;
                 }
 
-                if (!res)
+                if (!canAdd)
                 {
-                    SageMessageBox.Show(text + "投放网络为全网或展现类型为贴片的推广组，无法设置" + SEMObjectUtils.GetObjectTypeText(targetPageType) + "。", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    SageMessageBox.Show(messagePrefix + "投放网络为全网或展现类型为贴片的推广组，无法设置" + SEMObjectUtils.GetObjectTypeText(targetPageType) + "。", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     return false;
                 }
             }
             else if (targetPageType == SEMObjectType.BD_TopicKeywordPage)
             {
-                var res = true;
-                string text = null;
+                var canAdd = true;
+                string messagePrefix = null;
                 switch (sourceObject.CurrentParentType)
                 {
                     case SEMObjectType.Account:
-                        res = sourceObject.CurrentParent.Children.Where((cam) =>
+                        canAdd = sourceObject.CurrentParent.Children.Where((cam) =>
                         {
                             return cam.Children.Where((adgroup) =>
                             {
@@ -133,36 +133,36 @@ namespace GarveRel.Search.AdManagement
                                 return (adgroup as BeidouAdGroup).AdGroupTargetType == AdgroupTargetInfoType.Special;
                             }).Count() > 0;
                         }).Count() > 0;
-                        text = "账户下";
+                        messagePrefix = "账户下";
                         break;
                     case SEMObjectType.Campaign:
-                        res = sourceObject.CurrentParent.Children.Where((adgroup) =>
+                        canAdd = sourceObject.CurrentParent.Children.Where((adgroup) =>
                         {
                             return (adgroup as BeidouAdGroup).AdGroupTargetType == AdgroupTargetInfoType.Special;
                         }).Count() > 0;
-                        text = "推广计划下";
+                        messagePrefix = "推广计划下";
                         break;
                     case SEMObjectType.AdGroup:
-                        res = (sourceObject.CurrentParent as BeidouAdGroup).AdGroupTargetType == AdgroupTargetInfoType.Special;
+                        canAdd = (sourceObject.CurrentParent as BeidouAdGroup).AdGroupTargetType == AdgroupTargetInfoType.Special;
                         break;
                     default:
                         break;
                 }
 
-                if (!res)
+                if (!canAdd)
                 {
-                    SageMessageBox.Show(text + "没有行为是关注指定关键词的推广组，无法添加关键词。", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    SageMessageBox.Show(messagePrefix + "没有行为是关注指定关键词的推广组，无法添加关键词。", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     return false;
                 }
             }
             else if (targetPageType == SEMObjectType.ImageAd)
             {
-                var res = true;
-                string text = null;
+                var canAdd = true;
+                string messagePrefix = null;
                 switch (sourceObject.CurrentParentType)
                 {
                     case SEMObjectType.Account:
-                        res = sourceObject.CurrentParent.Children.Where((cam) =>
+                        canAdd = sourceObject.CurrentParent.Children.Where((cam) =>
                         {
                             return cam.Children.Where((adgroup) =>
                             {
@@ -172,38 +172,38 @@ namespace GarveRel.Search.AdManagement
                                 return (adgroup as BeidouAdGroup).DisplayType != AdgroupDisplayTypes.Mobile;
                             }).Count() > 0;
                         }).Count() > 0;
-                        text = "账户下";
+                        messagePrefix = "账户下";
                         break;
                     case SEMObjectType.Campaign:
-                        res = sourceObject.CurrentParent.Children.Where((adgroup) =>
+                        canAdd = sourceObject.CurrentParent.Children.Where((adgroup) =>
                         {
                             return (adgroup as BeidouAdGroup).DisplayType != AdgroupDisplayTypes.Mobile;
                         }).Count() > 0;
-                        text = "推广计划下";
+                        messagePrefix = "推广计划下";
                         break;
                     case SEMObjectType.AdGroup:
-                        res = (sourceObject.CurrentParent as BeidouAdGroup).DisplayType != AdgroupDisplayTypes.Mobile;
+                        canAdd = (sourceObject.CurrentParent as BeidouAdGroup).DisplayType != AdgroupDisplayTypes.Mobile;
                         break;
                     default:
                         break;
                 }
 
-                if (!res)
+                if (!canAdd)
                 {
                     // The message only says there is no ad group. It shows the same way when ad
                     // groups exist but all are Mobile.
-                    SageMessageBox.Show(text + "没有推广组，无法添加图片创意。", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    SageMessageBox.Show(messagePrefix + "没有推广组，无法添加图片创意。", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     return false;
                 }
             }
             else if (targetPageType == SEMObjectType.WordAd)
             {
-                var res = true;
-                string text = null;
+                var canAdd = true;
+                string messagePrefix = null;
                 switch (sourceObject.CurrentParentType)
                 {
                     case SEMObjectType.Account:
-                        res = sourceObject.CurrentParent.Children.Where((cam) =>
+                        canAdd = sourceObject.CurrentParent.Children.Where((cam) =>
                         {
                             return cam.Children.Where((adgroup) =>
                             {
@@ -213,66 +213,66 @@ namespace GarveRel.Search.AdManagement
                                 return (short)((int)(adgroup as BeidouAdGroup).DisplayType & 1) == 1;
                             }).Count() > 0;
                         }).Count() > 0;
-                        text = "账户下";
+                        messagePrefix = "账户下";
                         break;
                     case SEMObjectType.Campaign:
-                        res = sourceObject.CurrentParent.Children.Where((adgroup) =>
+                        canAdd = sourceObject.CurrentParent.Children.Where((adgroup) =>
                         {
                             return (short)((int)(adgroup as BeidouAdGroup).DisplayType & 1) == 1;
                         }).Count() > 0;
-                        text = "推广计划下";
+                        messagePrefix = "推广计划下";
                         break;
                     case SEMObjectType.AdGroup:
-                        res = (short)((int)(sourceObject.CurrentParent as BeidouAdGroup).DisplayType & 1) == 1;
+                        canAdd = (short)((int)(sourceObject.CurrentParent as BeidouAdGroup).DisplayType & 1) == 1;
                         break;
                     default:
                         break;
                 }
 
-                if (!res)
+                if (!canAdd)
                 {
-                    SageMessageBox.Show(text + "没有展现类型为固定的推广组，无法添加文字创意。", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    SageMessageBox.Show(messagePrefix + "没有展现类型为固定的推广组，无法添加文字创意。", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     return false;
                 }
             }
             else if (targetPageType == SEMObjectType.SiteDel
                 || targetPageType == SEMObjectType.QtWordDel)
             {
-                var res = true;
-                string text = null;
-                // There is no ad-group case here. With an ad group as parent, res stays true, so
+                var canAdd = true;
+                string messagePrefix = null;
+                // There is no ad-group case here. With an ad group as parent, canAdd stays true, so
                 // filter sites and excluded keywords are always allowed.
                 switch (sourceObject.CurrentParentType)
                 {
                     case SEMObjectType.Account:
-                        res = sourceObject.CurrentParent.Children.Where((cam) =>
+                        canAdd = sourceObject.CurrentParent.Children.Where((cam) =>
                         {
                             // Any ad group at all is enough for filter sites and excluded
                             // keywords; none of its properties are checked.
                             return cam.Children.Count() > 0;
                         }).Count() > 0;
-                        text = "账户下";
+                        messagePrefix = "账户下";
                         break;
                     case SEMObjectType.Campaign:
-                        res = sourceObject.CurrentParent.Children.Count() > 0;
-                        text = "推广计划下";
+                        canAdd = sourceObject.CurrentParent.Children.Count() > 0;
+                        messagePrefix = "推广计划下";
                         break;
                     default:
                         break;
                 }
 
-                if (!res)
+                if (!canAdd)
                 {
                     // Both page types share one existence check and differ only in the message
                     // text. If a new page type is added to the condition above, it must also get a
                     // message here, or it returns false with nothing shown.
                     if (targetPageType == SEMObjectType.SiteDel)
                     {
-                        SageMessageBox.Show(text + "没有推广组，无法添加过滤网站。", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        SageMessageBox.Show(messagePrefix + "没有推广组，无法添加过滤网站。", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     }
                     else if (targetPageType == SEMObjectType.QtWordDel)
                     {
-                        SageMessageBox.Show(text + "没有推广组，无法添加排除关键词。", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        SageMessageBox.Show(messagePrefix + "没有推广组，无法添加排除关键词。", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     }
                     return false;
                 }
