@@ -183,10 +183,10 @@ namespace GarveRel.Search.AdManagement
             TreeView treeView = sender as TreeView;
             if (treeView == null || 0 >= treeView.Nodes.Count)
                 return;
-            TreeNode n = treeView.Nodes[0];
+            TreeNode rootNode = treeView.Nodes[0];
             // Clicking the placeholder "no account" node opens the account dialog. Any other root
             // node is ignored.
-            if (!n.Text.Equals(SR.AccountView_NoAccount))
+            if (!rootNode.Text.Equals(SR.AccountView_NoAccount))
                 return;
             DoOpenAccount();
         }
@@ -216,8 +216,8 @@ namespace GarveRel.Search.AdManagement
                     TreeView treeView = sender as TreeView;
                     if (treeView == null || 0 >= treeView.Nodes.Count)
                         return;
-                    TreeNode n = treeView.Nodes[0];
-                    if (!n.Text.Equals(SR.AccountView_NoAccount))
+                    TreeNode rootNode = treeView.Nodes[0];
+                    if (!rootNode.Text.Equals(SR.AccountView_NoAccount))
                         break;
                     this.DoOpenAccount();
                     break;
@@ -617,9 +617,9 @@ namespace GarveRel.Search.AdManagement
             LoadingManager.Manager.SetDBUpdateFail(new Action(this.DBUpdateFail));
         }
 
-        private void AsynGetAllUsers(object obj)
+        private void AsynGetAllUsers(object user)
         {
-            SEMObjectManagementManager.Manager.GetAllUsers((SEMObjectBase)obj);
+            SEMObjectManagementManager.Manager.GetAllUsers((SEMObjectBase)user);
         }
     }
 }
