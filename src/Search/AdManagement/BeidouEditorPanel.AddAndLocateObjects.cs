@@ -29,7 +29,7 @@ namespace GarveRel.Search.AdManagement
     {
         private bool Beidou_AddSEMObject(SEMObjectType targetChildrenType, SEMObjectType targetPageType)
         {
-            WaitCursor w = new WaitCursor(this);
+            WaitCursor waitCursor = new WaitCursor(this);
             try
             {
                 //Set default value.
@@ -188,9 +188,9 @@ namespace GarveRel.Search.AdManagement
             {
                 // The wait cursor is disposed on every path, including the early returns and
                 // exceptions that ParentLockedException does not cover.
-                if (w != null)
+                if (waitCursor != null)
                 {
-                    w.Dispose();
+                    waitCursor.Dispose();
                 }
             }
             return true;
