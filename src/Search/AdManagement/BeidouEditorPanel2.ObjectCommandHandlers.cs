@@ -59,15 +59,15 @@ namespace GarveRel.Search.AdManagement
 
 		private bool Begin_GoBeidouAdMaker(MenuCommand command)
 		{
-			string text = "http://admaker.example";
+			string adMakerUrl = "http://admaker.example";
 			try
 			{
-				Process.Start(text);
+				Process.Start(adMakerUrl);
 			}
 			catch (Exception ex)
 			{
 				ExceptionHandler.LogError(ex);
-				SageMessageBox.Show(this, SR.Browser_Error(text), SR.MessageBox_Caption_Error, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				SageMessageBox.Show(this, SR.Browser_Error(adMakerUrl), SR.MessageBox_Caption_Error, MessageBoxButtons.OK, MessageBoxIcon.Hand);
 			}
 			return true;
 		}
