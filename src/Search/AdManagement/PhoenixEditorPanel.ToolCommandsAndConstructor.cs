@@ -191,18 +191,18 @@ namespace GarveRel.Search.AdManagement
                         // A finished score is offered to the user first. Accepting loads the
                         // results. Declining drops them through FinishTask and falls through to
                         // the build wizard below.
-                        DialogResult r = SageMessageBox.Show(SR.EOS_Schama_Ready, SR.MessageBox_Caption_Question, MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
-                        if (r == DialogResult.OK)
+                        DialogResult dialogResult = SageMessageBox.Show(SR.EOS_Schama_Ready, SR.MessageBox_Caption_Question, MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
+                        if (dialogResult == DialogResult.OK)
                         {//获取账户
                             using (LoadingForm dialog = new LoadingForm(FetchOperationType.Schema))
                             {
                                 dialog.SchemaStatus = EosSchemaStatus.Ready;
-                                r = dialog.ShowDialog();
+                                dialogResult = dialog.ShowDialog();
                                 // The task is closed and the tree refreshed only when loading
                                 // succeeded and campaigns exist. If the user cancels the loading
                                 // dialog, the task stays Finished and is offered again on the next
                                 // click.
-                                if (r == DialogResult.OK && EosQueyController.Controller.Campaigns != null)
+                                if (dialogResult == DialogResult.OK && EosQueyController.Controller.Campaigns != null)
                                 {
                                     EosDataManager.Instance.FinishTask(SEMObjectManagementManager.Manager.CurrentAccount);
                                     //刷新节点
@@ -304,8 +304,8 @@ namespace GarveRel.Search.AdManagement
                 // 提示需要继续建创意
                 if (hasAds)
                 {
-                    Point p = this.EditorPanel.GetAdControlTabLocation();
-                    FloatFormManager.Instance.OpenNewFloatForm(FloatFormType.NotifyFloatForm, p, SR.EOS_ADS_HINT, MainWindowEventUtils.MainWindow);
+                    Point adTabLocation = this.EditorPanel.GetAdControlTabLocation();
+                    FloatFormManager.Instance.OpenNewFloatForm(FloatFormType.NotifyFloatForm, adTabLocation, SR.EOS_ADS_HINT, MainWindowEventUtils.MainWindow);
                 }
             }
         }
