@@ -264,29 +264,29 @@ namespace GarveRel.SEMObjectManagement
         /// </summary>
         public int GetCurrentPhoenixCampsFromDB(out List<BeidouFCBase> camps, out string errorMessage)
         {
-            List<PhoenixCampaign> campsTemp = null;
-            List<PhoenixAdGroup> groupsTemp = null;
+            List<PhoenixCampaign> phoenixCamps = null;
+            List<PhoenixAdGroup> phoenixGroups = null;
             camps = new List<BeidouFCBase>();
-            int retCode = this.GetCurrentPhoenixCampsAndGroupsFromDB(out campsTemp, out groupsTemp, out errorMessage);
+            int retCode = this.GetCurrentPhoenixCampsAndGroupsFromDB(out phoenixCamps, out phoenixGroups, out errorMessage);
             // A campaign with no groups never appears, because campaigns are reached only through
             // groups. If either list is empty, camps stays empty but retCode still passes through.
-            if (retCode == 0 && campsTemp.Count > 0 && groupsTemp.Count > 0)
+            if (retCode == 0 && phoenixCamps.Count > 0 && phoenixGroups.Count > 0)
             {
-                foreach (var gg in groupsTemp.GroupBy(g => g.ParentID))
+                foreach (var campaignGroups in phoenixGroups.GroupBy(g => g.ParentID))
                 {
-                    var camp = campsTemp.Where(cam => cam.ID == gg.Key).FirstOrDefault();
+                    var camp = phoenixCamps.Where(cam => cam.ID == campaignGroups.Key).FirstOrDefault();
                     if(camp != null && camp.LocalStatus != SEMObjectStatus.DELETE)
                     {
-                        BeidouFCCampaign fc = new BeidouFCCampaign(camp.ID, camp.Name);
-                        foreach (var gGroup in gg.Cast<SEMObjectBase>())
+                        BeidouFCCampaign fcCampaign = new BeidouFCCampaign(camp.ID, camp.Name);
+                        foreach (var adGroup in campaignGroups.Cast<SEMObjectBase>())
                         {
-                            if(gGroup.LocalStatus != SEMObjectStatus.DELETE)
+                            if(adGroup.LocalStatus != SEMObjectStatus.DELETE)
                             {
-                                BeidouFCUnit fcuint = new BeidouFCUnit(gGroup.ID, gGroup.Name);
-                                fc.Children.Add(fcuint);
+                                BeidouFCUnit fcUnit = new BeidouFCUnit(adGroup.ID, adGroup.Name);
+                                fcCampaign.Children.Add(fcUnit);
                             }
                         }
-                        camps.Add(fc);
+                        camps.Add(fcCampaign);
                     }
                 }
             }
