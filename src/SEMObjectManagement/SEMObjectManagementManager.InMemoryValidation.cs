@@ -277,8 +277,8 @@ namespace GarveRel.SEMObjectManagement
             }
                                     
             IEnumerable<IEnumerable<SEMObjectBase>> chindrenCollection = null;
-            Dictionary<SEMObjectStates, List<SEMObjectBase>> dic_temp_set_state = null, dic_temp_reset_state = null;
-            List<SEMObjectBase> list_temp_set_state = null, list_temp_reset_state = null;
+            Dictionary<SEMObjectStates, List<SEMObjectBase>> childSetStates = null, childResetStates = null;
+            List<SEMObjectBase> mergedSetList = null, mergedResetList = null;
 
             // Children are validated first, and their results are merged into the same
             // dictionaries. Entries with the same key from different levels end up in one list.
@@ -305,24 +305,24 @@ namespace GarveRel.SEMObjectManagement
                                 // Nested calls pass null for GetChild. A custom child selector
                                 // therefore applies only to the top-level objects, and deeper
                                 // levels use GetAllChildrenCollections.
-                                ValidateInMemoryObjects(items.ToList(), propertyNames, includeChild, null, out dic_temp_set_state, out dic_temp_reset_state);
-                                foreach (KeyValuePair<SEMObjectStates, List<SEMObjectBase>> item in dic_temp_set_state)
+                                ValidateInMemoryObjects(items.ToList(), propertyNames, includeChild, null, out childSetStates, out childResetStates);
+                                foreach (KeyValuePair<SEMObjectStates, List<SEMObjectBase>> item in childSetStates)
                                 {
-                                    if (!lookup_set_state.TryGetValue(item.Key, out list_temp_set_state))
+                                    if (!lookup_set_state.TryGetValue(item.Key, out mergedSetList))
                                     {
-                                        list_temp_set_state = new List<SEMObjectBase>();
-                                        lookup_set_state.Add(item.Key, list_temp_set_state);
+                                        mergedSetList = new List<SEMObjectBase>();
+                                        lookup_set_state.Add(item.Key, mergedSetList);
                                     }
-                                    list_temp_set_state.AddRange(item.Value);
+                                    mergedSetList.AddRange(item.Value);
                                 }
-                                foreach (KeyValuePair<SEMObjectStates, List<SEMObjectBase>> item in dic_temp_reset_state)
+                                foreach (KeyValuePair<SEMObjectStates, List<SEMObjectBase>> item in childResetStates)
                                 {
-                                    if (!lookup_reset_state.TryGetValue(item.Key, out list_temp_reset_state))
+                                    if (!lookup_reset_state.TryGetValue(item.Key, out mergedResetList))
                                     {
-                                        list_temp_reset_state = new List<SEMObjectBase>();
-                                        lookup_reset_state.Add(item.Key, list_temp_reset_state);
+                                        mergedResetList = new List<SEMObjectBase>();
+                                        lookup_reset_state.Add(item.Key, mergedResetList);
                                     }
-                                    list_temp_reset_state.AddRange(item.Value);
+                                    mergedResetList.AddRange(item.Value);
                                 }
                             }
                         }
