@@ -579,9 +579,9 @@ namespace GarveRel.Search.AdManagement
                 return;
             }
 
-            var trps = BeidouPerformanceUtils.CreateBeidouDateRangeControl(this.editorPane.CurrentPage.PageGridView.ObjectDetailType);
+            var dateRangeControl = BeidouPerformanceUtils.CreateBeidouDateRangeControl(this.editorPane.CurrentPage.PageGridView.ObjectDetailType);
             GarveRel.Search.Presentation.EditorControl.PopupMenuTool.CreatePopup(
-                    trps, _editorViewReportButton,
+                    dateRangeControl, _editorViewReportButton,
                     PopupLocation.BottomLeft, PopupAlignment.TopLeft, Color.FromArgb(0xff, 0x7e, 0xae, 0xd5));
         }
 
