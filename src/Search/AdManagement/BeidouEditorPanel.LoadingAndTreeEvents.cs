@@ -136,8 +136,8 @@ namespace GarveRel.Search.AdManagement
         private void Beidou_LoadUserList(bool isSwitch)
         { 
             //加载时选中功能
-            var cm = ConfigService.GetConfigService<IFileConfig>();
-            var currentUserSetting = cm.GetUserConfig<CurrentAccountSection>();
+            var fileConfig = ConfigService.GetConfigService<IFileConfig>();
+            var currentUserSetting = fileConfig.GetUserConfig<CurrentAccountSection>();
             IEnumerable<SEMObjectBase> enumUsers = new List<SEMObjectBase>();
             if (LoadingManager.Manager.IsLoading)
             {
