@@ -382,7 +382,7 @@ namespace GarveRel.SEMObjectManagement
                 startDate, endDate,
                 perfType, statRange, statRangeIDs);
 
-            List<PerfCheckContent> check;
+            List<PerfCheckContent> rangesToDownload;
             if (needDownload)
             {
                 TimeSpan timeSpan = (endDate - startDate);
@@ -398,10 +398,10 @@ namespace GarveRel.SEMObjectManagement
             else
             {
                 // Only the ranges CheckDownloadData reports for the parent and type are queued.
-                check = ReportFacade.Facade.CheckDownloadData(parent, currentType, startDate, endDate);
-                foreach (PerfCheckContent ck in check)
+                rangesToDownload = ReportFacade.Facade.CheckDownloadData(parent, currentType, startDate, endDate);
+                foreach (PerfCheckContent rangeToDownload in rangesToDownload)
                 {
-                    condition.AppendDateRange(ck.StartDate, ck.EndDate);
+                    condition.AppendDateRange(rangeToDownload.StartDate, rangeToDownload.EndDate);
                 }
             }
             return condition;
@@ -435,31 +435,31 @@ namespace GarveRel.SEMObjectManagement
                     // checked, and their ranges are unioned.
                     if (objectType != SEMObjectDetailType.BeidouCampaign)
                     {
-                        List<PerfCheckContent> check = ReportFacade.Facade.CheckDownloadData(adGroup, objectType, startDate, endDate);
-                        if (check != null)
+                        List<PerfCheckContent> rangesToDownload = ReportFacade.Facade.CheckDownloadData(adGroup, objectType, startDate, endDate);
+                        if (rangesToDownload != null)
                         {
-                            foreach (PerfCheckContent ck in check)
+                            foreach (PerfCheckContent rangeToDownload in rangesToDownload)
                             {
-                                ranges.Add(new ReportDateRange(ck.StartDate, ck.EndDate));
+                                ranges.Add(new ReportDateRange(rangeToDownload.StartDate, rangeToDownload.EndDate));
                             }
                         }
                     }
                     else
                     {
-                        List<PerfCheckContent> check = ReportFacade.Facade.CheckDownloadData(adGroup, SEMObjectDetailType.BeidouQTWord, startDate, endDate);
-                        if (check != null)
+                        List<PerfCheckContent> rangesToDownload = ReportFacade.Facade.CheckDownloadData(adGroup, SEMObjectDetailType.BeidouQTWord, startDate, endDate);
+                        if (rangesToDownload != null)
                         {
-                            foreach (PerfCheckContent ck in check)
+                            foreach (PerfCheckContent rangeToDownload in rangesToDownload)
                             {
-                                ranges.Add(new ReportDateRange(ck.StartDate, ck.EndDate));
+                                ranges.Add(new ReportDateRange(rangeToDownload.StartDate, rangeToDownload.EndDate));
                             }
                         }
-                        check = ReportFacade.Facade.CheckDownloadData(adGroup, SEMObjectDetailType.BeidouAd, startDate, endDate);
-                        if (check != null)
+                        rangesToDownload = ReportFacade.Facade.CheckDownloadData(adGroup, SEMObjectDetailType.BeidouAd, startDate, endDate);
+                        if (rangesToDownload != null)
                         {
-                            foreach (PerfCheckContent ck in check)
+                            foreach (PerfCheckContent rangeToDownload in rangesToDownload)
                             {
-                                ranges.Add(new ReportDateRange(ck.StartDate, ck.EndDate));
+                                ranges.Add(new ReportDateRange(rangeToDownload.StartDate, rangeToDownload.EndDate));
                             }
                         }
                     }
