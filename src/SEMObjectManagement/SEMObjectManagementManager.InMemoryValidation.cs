@@ -356,9 +356,9 @@ namespace GarveRel.SEMObjectManagement
 
                         if (propertyNames != null)
                         {
-                            foreach (string p in propertyNames)
+                            foreach (string propertyName in propertyNames)
                             {
-                                if (IsDupConditionProp(p))
+                                if (IsDupConditionProp(propertyName))
                                 {
                                     isChangedDupConditionProperties = true;
                                     break;
