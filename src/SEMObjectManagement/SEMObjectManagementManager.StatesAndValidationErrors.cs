@@ -267,7 +267,7 @@ namespace GarveRel.SEMObjectManagement
 
                 if (isPairMode)
                 {
-                    foreach (SEMObjectBase x in semObjects)
+                    foreach (SEMObjectBase semObject in semObjects)
                     {
                         // The result of MoveNext is ignored. If errors is shorter than semObjects,
                         // Current is read after the sequence has ended.
@@ -278,16 +278,16 @@ namespace GarveRel.SEMObjectManagement
                         // Dictionary.Add throws on a duplicate key. Two entries in semObjects that
                         // yield equal SEMObjectKey values would abort the batch before anything is
                         // stored.
-                        dicErrors.Add(new SEMObjectKey(x), objectErrors);
+                        dicErrors.Add(new SEMObjectKey(semObject), objectErrors);
                     }
                 }
                 else
                 {
-                    foreach (SEMObjectBase x in semObjects)
+                    foreach (SEMObjectBase semObject in semObjects)
                     {
                         // In shared mode every object gets the same errors sequence instance. Each
                         // entry is not a separate copy.
-                        dicErrors.Add(new SEMObjectKey(x), errors);
+                        dicErrors.Add(new SEMObjectKey(semObject), errors);
                     }
                 }
 
@@ -318,12 +318,12 @@ namespace GarveRel.SEMObjectManagement
 
                 IEnumerator<IEnumerable<SEMObjectValidationResult>> enumerator = errors.GetEnumerator();
 
-                foreach (SEMObjectBase x in semObjects)
+                foreach (SEMObjectBase semObject in semObjects)
                 {
                     // Same pairing rule as the single-error overload: the i-th error list belongs
                     // to the i-th object, and a shorter errors sequence is not detected.
                     enumerator.MoveNext();
-                    dicErrors.Add(new SEMObjectKey(x), enumerator.Current);
+                    dicErrors.Add(new SEMObjectKey(semObject), enumerator.Current);
                 }
 
                 SEMAccountBase account = semObjects.First().GetParentByParentType(SEMObjectType.Account)
@@ -374,12 +374,12 @@ namespace GarveRel.SEMObjectManagement
             IList<SEMObjectStates> objectStates =
                 new List<SEMObjectStates>(semObjs.Count());
 
-            foreach (SEMObjectBase x in semObjs)
+            foreach (SEMObjectBase semObject in semObjs)
             {
                 // Per-object masking that mirrors ResetObjectState. The list order matches
                 // semObjs, and UpdateObjects depends on that order to pair each value with its
                 // object.
-                objectStates.Add((SEMObjectStates)(long)(x.LocalState & ~state));
+                objectStates.Add((SEMObjectStates)(long)(semObject.LocalState & ~state));
             }
 
             UpdateObjects(semObjs, "LocalState", objectStates);
