@@ -470,9 +470,9 @@ namespace GarveRel.Search.AdManagement
                 return sum;
             }
 
-            foreach (PhoenixFolder p in folders)
+            foreach (PhoenixFolder folder in folders)
             {
-                sum += p.MonitorCount;
+                sum += folder.MonitorCount;
             }
 
             return sum;
