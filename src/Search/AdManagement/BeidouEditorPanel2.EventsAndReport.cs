@@ -288,11 +288,11 @@ namespace GarveRel.Search.AdManagement
                 toolStripButtonBeidouDownload,
                 toolStripButtonBeidouUpload
             };
-            foreach (var ts in toolStripButtons)
+            foreach (var button in toolStripButtons)
             {
                 // The left margin of 15 spaces the download and upload buttons apart on the
                 // ribbon.
-                ts.Margin = new Padding(15, 4, 0, 4);
+                button.Margin = new Padding(15, 4, 0, 4);
             }
         }
 
