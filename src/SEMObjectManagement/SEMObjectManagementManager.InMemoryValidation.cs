@@ -276,7 +276,7 @@ namespace GarveRel.SEMObjectManagement
                 return;
             }
                                     
-            IEnumerable<IEnumerable<SEMObjectBase>> chindrenCollection = null;
+            IEnumerable<IEnumerable<SEMObjectBase>> childrenCollections = null;
             Dictionary<SEMObjectStates, List<SEMObjectBase>> childSetStates = null, childResetStates = null;
             List<SEMObjectBase> mergedSetList = null, mergedResetList = null;
 
@@ -284,21 +284,21 @@ namespace GarveRel.SEMObjectManagement
             // dictionaries. Entries with the same key from different levels end up in one list.
             if (includeChild)
             {
-                foreach (SEMObjectBase childObject in semObjs)
+                foreach (SEMObjectBase parentObject in semObjs)
                 {
-                    chindrenCollection = null;
+                    childrenCollections = null;
                     if (GetChild != null)
                     {
-                        chindrenCollection = GetChild(childObject);
+                        childrenCollections = GetChild(parentObject);
                     }
                     else
                     {
-                        chindrenCollection = childObject.GetAllChildrenCollections();
+                        childrenCollections = parentObject.GetAllChildrenCollections();
                     }
-                    if (chindrenCollection != null && 0 < chindrenCollection.Count())
+                    if (childrenCollections != null && 0 < childrenCollections.Count())
                     {
 
-                        foreach (IEnumerable<SEMObjectBase> items in chindrenCollection)
+                        foreach (IEnumerable<SEMObjectBase> items in childrenCollections)
                         {
                             if (items != null && 0 < items.Count())
                             {
