@@ -193,7 +193,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR
                     {
                         ColorLabel control = new ColorLabel(groupText);
                         control.Tag = groupName;
-                        control.Location = new Point(x, 10);
+                        control.Location = new Point(x, Y);
                         control.Label_Click += new EventHandler(this.ColorLabel_Click);
                         if (showTooltip)
                         {
@@ -203,7 +203,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR
                         }
                         this.pnlGroup.Controls.Add(control);
                         // Each label advances x by its width plus the 8 px gap.
-                        x += control.Size.Width + 8;
+                        x += control.Size.Width + Seperate;
                     }
                 }
             }
@@ -230,16 +230,16 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR
             this.llAll.Location = new Point(x, 11);
             this.llAll.Click += new EventHandler(this.llAll_Click);
             this.pnlGroup.Controls.Add(this.llAll);
-            return ((x + this.llAll.Size.Width) + 8);
+            return ((x + this.llAll.Size.Width) + Seperate);
         }
 
         private int Init_llOther(int x)
         {
             this.llOther = new ColorLabel(SR.KR_RESULT_OTHER_GROUP_TEXT);
-            this.llOther.Location = new Point(x, 10);
+            this.llOther.Location = new Point(x, Y);
             this.llOther.Label_Click += new EventHandler(this.llOther_Click);
             this.pnlGroup.Controls.Add(this.llOther);
-            return ((x + this.llOther.Size.Width) + 8);
+            return ((x + this.llOther.Size.Width) + Seperate);
         }
 
         private int Init_llUserFilter(int x)
@@ -247,10 +247,10 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR
             this.llUserFilter = new ColorLabel(SR.KR_RESULT_Custom_GROUP_TEXT);
             // Must be a bool. Several handlers cast it with (bool) and would throw on null.
             this.llUserFilter.Tag = false;
-            this.llUserFilter.Location = new Point(x, 10);
+            this.llUserFilter.Location = new Point(x, Y);
             this.llUserFilter.Label_Click += new EventHandler(this.llUserFilter_Click);
             this.pnlGroup.Controls.Add(this.llUserFilter);
-            return ((x + this.llUserFilter.Size.Width) + 8);
+            return ((x + this.llUserFilter.Size.Width) + Seperate);
         }
 
         private void InitializeComponent()
@@ -531,7 +531,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.KR
             }
             // Names longer than 8 by the GB2312 measure become the first 6 plus "..." and keep the
             // full name as a tooltip. A name of length 10 shows its first 6 units plus "...".
-            if (StringUtil.GetStringLength_GB2312(groupStr) > 8)
+            if (StringUtil.GetStringLength_GB2312(groupStr) > GROUP_TEXT_MAX_LENGTH_IN_BYTE)
             {
                 groupText = StringUtil.GetString_GB2312(groupStr, 6) + "...";
                 showTooltip = true;
