@@ -215,33 +215,33 @@ namespace GarveRel.Beidou.Entity
         {
             result = null;
             BeidouAdGroup adGroup = semComponent as BeidouAdGroup;
-            IEnumerable<SEMObjectValidationResult> iresult;
+            IEnumerable<SEMObjectValidationResult> propertyResults;
             // The capacity of 10 is only an initial size; the list grows as errors and warnings
             // are added.
-            List<SEMObjectValidationResult> fresult = new List<SEMObjectValidationResult>(10);
+            List<SEMObjectValidationResult> allResults = new List<SEMObjectValidationResult>(10);
             // A locally deleted group skips every check and always passes.
             if (adGroup.LocalStatus == SEMObjectStatus.Deleted)
             {
                 return true;
             }
             //名称
-            if (!TryValidate(adGroup, "Name", adGroup.Name, out iresult))
+            if (!TryValidate(adGroup, "Name", adGroup.Name, out propertyResults))
             {
-                fresult.AddRange(iresult);
+                allResults.AddRange(propertyResults);
             }
             //price
-            if (!TryValidate(adGroup, "Price", adGroup.Price, out iresult))
+            if (!TryValidate(adGroup, "Price", adGroup.Price, out propertyResults))
             {
-                fresult.AddRange(iresult);
+                allResults.AddRange(propertyResults);
             }
             //创意展现方式至少选择1种
             if (adGroup.DisplayType == AdgroupDisplayTypes.None)
             {
-                fresult.Add(new SEMObjectValidationError(NO_DISPLAY, semComponent, null));
+                allResults.Add(new SEMObjectValidationError(NO_DISPLAY, semComponent, null));
             }
             else if (((adGroup.Children == null || adGroup.Children.Count == 0) && (adGroup.ImageCreatives == null || adGroup.ImageCreatives.Count == 0)) || ((adGroup.DisplayType & AdgroupDisplayTypes.Text) != AdgroupDisplayTypes.Text && (adGroup.ImageCreatives == null || adGroup.ImageCreatives.Count == 0)))
             {
-                fresult.Add(new SEMObjectValidationWarning(NO_CREATIVE, semComponent, null));
+                allResults.Add(new SEMObjectValidationWarning(NO_CREATIVE, semComponent, null));
             }
             // 验证创意数量是否合法
             else
@@ -253,11 +253,11 @@ namespace GarveRel.Beidou.Entity
                     + adGroup.ImageCreatives.Count(item => { return !item.IsServerDeleted && (item.LocalStatus & SEMObjectStatus.Deleted) != SEMObjectStatus.Deleted; });
                 if (adCount > MaxAdCount)
                 {
-                    fresult.Add(new SEMObjectValidationError(SR.AdGroupAdCountError, semComponent, null));
+                    allResults.Add(new SEMObjectValidationError(SR.AdGroupAdCountError, semComponent, null));
                 }
                 else if (adCount == 0)
                 {
-                    fresult.Add(new SEMObjectValidationWarning(NO_CREATIVE, semComponent, null));
+                    allResults.Add(new SEMObjectValidationWarning(NO_CREATIVE, semComponent, null));
                 }
             }
 
@@ -269,7 +269,7 @@ namespace GarveRel.Beidou.Entity
                 // this warning rather than an error.
                 if (qtCount == 0)
                 {
-                    fresult.Add(new SEMObjectValidationWarning(NO_QUERY_VALID, semComponent, null));
+                    allResults.Add(new SEMObjectValidationWarning(NO_QUERY_VALID, semComponent, null));
                 }
                 else if (qtCount > MaxQT)
                 {
@@ -278,7 +278,7 @@ namespace GarveRel.Beidou.Entity
                     // without a message.
                     if (adGroup.AdGroupQTTarget.Any(x => (x.LocalStatus & SEMObjectStatus.New) == SEMObjectStatus.New))
                     {
-                        fresult.Add(new SEMObjectValidationError(TOO_MUCH_QT, semComponent, null));
+                        allResults.Add(new SEMObjectValidationError(TOO_MUCH_QT, semComponent, null));
                     }
                 }
             }
@@ -289,7 +289,7 @@ namespace GarveRel.Beidou.Entity
                 if (adGroup.AdGroupRT == null || adGroup.AdGroupRT.Count == 0)
                 {
                     // 选择点击过搜索推广推广的受众，但未做任何设置，该推广组将无法正常投放。请添加推广计划或单元
-                    fresult.Add(new SEMObjectValidationError(NO_RT, semComponent, null));
+                    allResults.Add(new SEMObjectValidationError(NO_RT, semComponent, null));
                 }
             }
             else if (adGroup.AdGroupTargetType == AdgroupTargetInfoType.Visiting)
@@ -299,7 +299,7 @@ namespace GarveRel.Beidou.Entity
                 if (adGroup.AdGroupPeople == null || adGroup.AdGroupPeople.Count == 0)
                 {
                     // 您选择投放到访过特定网页的受众，但该推广组下未添加任何人群，推广组无法正常投放。请添加人群。
-                    fresult.Add(new SEMObjectValidationError(NO_VT, semComponent, null));
+                    allResults.Add(new SEMObjectValidationError(NO_VT, semComponent, null));
                 }
             }
 
@@ -316,7 +316,7 @@ namespace GarveRel.Beidou.Entity
                     )
                     )
                 {
-                    fresult.Add(new SEMObjectValidationError(NO_RANGE, semComponent, null));
+                    allResults.Add(new SEMObjectValidationError(NO_RANGE, semComponent, null));
                 }
                 //自选行业中，必须选择至少一个有效网站或行业
                 else
@@ -327,12 +327,12 @@ namespace GarveRel.Beidou.Entity
                     var tradeCount = adGroup.AdgroupTrade.Count(item => { return !item.IsServerDeleted && (item.LocalStatus & SEMObjectStatus.Deleted) != SEMObjectStatus.Deleted; });
                     if (siteCount + tradeCount == 0)
                     {
-                        fresult.Add(new SEMObjectValidationError(NO_RANGE_VALID, semComponent, null));
+                        allResults.Add(new SEMObjectValidationError(NO_RANGE_VALID, semComponent, null));
                     }
                         //推广组选择投放网址大于3000
                     else if (siteCount > MaxSite && adGroup.CampDevice == DeviceType.All)
                     {
-                        fresult.Add(new SEMObjectValidationError(TOO_MUCH_SITE, semComponent, null));
+                        allResults.Add(new SEMObjectValidationError(TOO_MUCH_SITE, semComponent, null));
                     }
                 }
             }
@@ -343,7 +343,7 @@ namespace GarveRel.Beidou.Entity
             // range is not Self.
             if (excludeSiteCount > MaxExcludeSite)
             {
-                fresult.Add(new SEMObjectValidationError(TOO_MUCH_EXCLUDE_SITE, semComponent, null));
+                allResults.Add(new SEMObjectValidationError(TOO_MUCH_EXCLUDE_SITE, semComponent, null));
             }
 
             if (adGroup.AdGroupExWordTarget != null)
@@ -352,7 +352,7 @@ namespace GarveRel.Beidou.Entity
                 var excludeWordCount = adGroup.AdGroupExWordTarget.Count(item => { return !item.IsServerDeleted && (item.LocalStatus & SEMObjectStatus.Deleted) != SEMObjectStatus.Deleted; });
                 if (excludeWordCount > MaxExcludeQt)
                 {
-                    fresult.Add(new SEMObjectValidationError(TOO_MUCH_EXCLUDEQT, semComponent, null));
+                    allResults.Add(new SEMObjectValidationError(TOO_MUCH_EXCLUDEQT, semComponent, null));
                 }
             }
             // Excluded IPs, keywords and people are checked only when their collection exists; a
@@ -363,7 +363,7 @@ namespace GarveRel.Beidou.Entity
                 var excludeIpCount = adGroup.AdGroupExcludeIp.Count(item => { return !item.IsServerDeleted && (item.LocalStatus & SEMObjectStatus.Deleted) != SEMObjectStatus.Deleted; });
                 if (excludeIpCount > MaxExcludeIp)
                 {
-                    fresult.Add(new SEMObjectValidationError(T00_MUCH_EXCLUDE_IP, semComponent, null));
+                    allResults.Add(new SEMObjectValidationError(T00_MUCH_EXCLUDE_IP, semComponent, null));
                 }
             }
             if (adGroup.AdgroupExcludePeople != null)
@@ -372,7 +372,7 @@ namespace GarveRel.Beidou.Entity
                 var excludeIpCount = adGroup.AdgroupExcludePeople.Count(item => { return !item.IsServerDeleted && (item.LocalStatus & SEMObjectStatus.Deleted) != SEMObjectStatus.Deleted; });
                 if (excludeIpCount > MaxExcludePeople)
                 {
-                    fresult.Add(new SEMObjectValidationError(T00_MUCH_EXCLUDE_PEOPLE, semComponent, null));
+                    allResults.Add(new SEMObjectValidationError(T00_MUCH_EXCLUDE_PEOPLE, semComponent, null));
                 }
             }
             //开启兴趣时需要添加兴趣
@@ -381,7 +381,7 @@ namespace GarveRel.Beidou.Entity
                 if (adGroup.AdgroupInterest == null || adGroup.AdgroupInterest.Count == 0)
                 {
                     //当开启兴趣，未添加兴趣时，提示
-                    fresult.Add(new SEMObjectValidationError(NO_INTEREST, semComponent, null));
+                    allResults.Add(new SEMObjectValidationError(NO_INTEREST, semComponent, null));
                 }
             }
             //当开启兴趣，添加了兴趣，需要验证兴趣是否可用
@@ -390,14 +390,14 @@ namespace GarveRel.Beidou.Entity
             // already reported above, and that is why Count != 0 is required here.
             if (adGroup.AdGroupInterestType == AdgroupInterestInfoType.Custom && adGroup.AdgroupInterest.Count != 0 && interests == 0)
             {
-                fresult.Add(new SEMObjectValidationError(NO_INTEREST_VALID, semComponent, null));
+                allResults.Add(new SEMObjectValidationError(NO_INTEREST_VALID, semComponent, null));
             }
             // Warnings and errors are collected together, so a group with only warnings still
             // returns false with the list. It returns true with a null result only when nothing
             // was added.
-            if (fresult.Count > 0)
+            if (allResults.Count > 0)
             {
-                result = fresult;
+                result = allResults;
                 return false;
             }
             return true;
