@@ -207,18 +207,18 @@ namespace GarveRel.SEMObjectManagement
             IDictionary<SEMObjectType, List<SEMObjectBase>> dicChildrenSEMObjs = new Dictionary<SEMObjectType, List<SEMObjectBase>>();
             ProgressTask dbProgressTask = TaskRunner.TaskRunnerInstance.AddProgressTask(0.5);
 
-            IEnumerable<IEnumerable<SEMObjectBase>> algres;
+            IEnumerable<IEnumerable<SEMObjectBase>> childCollections;
             List<SEMObjectBase> children;
             List<SEMObjectBase> dicChildren;
 
             foreach (SEMObjectBase semObj in semObjs)
             {
-                algres = semObj.GetAllChildrenCollections();
-                if (null == algres) continue;
+                childCollections = semObj.GetAllChildrenCollections();
+                if (null == childCollections) continue;
 
-                foreach (IEnumerable<SEMObjectBase> froup in algres)
+                foreach (IEnumerable<SEMObjectBase> childCollection in childCollections)
                 {
-                    children = froup.ToList();
+                    children = childCollection.ToList();
 
                     if (children == null || 0 >= children.Count) continue;
 
