@@ -228,12 +228,12 @@ namespace GarveRel.SEMObjectManagement
                 // covers objects of one type.
                 group_to_detail_type = from obj in list_to_delete group obj by obj.ObjectDetailType into g select g;
 
-                foreach (IGrouping<SEMObjectDetailType, SEMObjectBase> mgs in group_to_detail_type)
+                foreach (IGrouping<SEMObjectDetailType, SEMObjectBase> detailTypeGroup in group_to_detail_type)
                 {
                     // The key is the complete LocalState value to write. SetParentState then
                     // carries the change up to the parents.
-                    this.UpdateObjects(null, mgs.AsEnumerable(), "LocalState", semobj_set_state.Key, 0.0, false);
-                    this.SetParentState(mgs.AsEnumerable(), semobj_set_state.Key);
+                    this.UpdateObjects(null, detailTypeGroup.AsEnumerable(), "LocalState", semobj_set_state.Key, 0.0, false);
+                    this.SetParentState(detailTypeGroup.AsEnumerable(), semobj_set_state.Key);
                 }
             }
 
@@ -244,11 +244,11 @@ namespace GarveRel.SEMObjectManagement
                 list_to_reset = semobj_set_state.Value;
                 group_to_detail_type = from obj in list_to_reset group obj by obj.ObjectDetailType into g select g;
 
-                foreach (IGrouping<SEMObjectDetailType, SEMObjectBase> mgs in group_to_detail_type)
+                foreach (IGrouping<SEMObjectDetailType, SEMObjectBase> detailTypeGroup in group_to_detail_type)
                 {
                     // Each reset key is a single flag, which is cleared on every object in the
                     // group.
-                    this.ResetBatchObjectsState(mgs.AsEnumerable(), semobj_set_state.Key);
+                    this.ResetBatchObjectsState(detailTypeGroup.AsEnumerable(), semobj_set_state.Key);
                 }
             }
         }
