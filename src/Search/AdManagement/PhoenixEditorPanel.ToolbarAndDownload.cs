@@ -505,8 +505,8 @@ namespace GarveRel.Search.AdManagement
             // True only when the last download was in the current month or the month before. A
             // December download checked in January gives checkYear 1 and checkMonth -11, which
             // counts as recent; any older date, or a future one, returns false.
-            bool bCheckFlag = (checkYear == 1 && checkMonth <= -11) || (checkYear == 0 && checkMonth >= 0 && checkMonth <= 1);
-            if (bCheckFlag)
+            bool isRecentDownload = (checkYear == 1 && checkMonth <= -11) || (checkYear == 0 && checkMonth >= 0 && checkMonth <= 1);
+            if (isRecentDownload)
             {
                 return true;
             }
