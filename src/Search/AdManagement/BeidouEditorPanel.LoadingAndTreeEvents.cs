@@ -320,11 +320,11 @@ namespace GarveRel.Search.AdManagement
             // thread and returns, so the control work below runs only there.
             if (this.InvokeRequired)
             {
-                MethodInvoker del = delegate()
+                MethodInvoker rerunOnUiThread = delegate()
                 {
                     OnSEMObjectTreeNodeChanged(semObject);
                 };
-                this.Invoke(del);
+                this.Invoke(rerunOnUiThread);
                 return;
             }
 
@@ -522,9 +522,9 @@ namespace GarveRel.Search.AdManagement
             if (semObjs != null && semObjs.Count() > 0)
             {
                 //重置时间导航栏的下拉列表
-                foreach (SEMObjectBase semobj in semObjs)
+                foreach (SEMObjectBase renamedObject in semObjs)
                 {
-                    navigateSearchFilterPanel.RefreshNavigateLink(semobj);
+                    navigateSearchFilterPanel.RefreshNavigateLink(renamedObject);
                 }
             }
         }
@@ -712,11 +712,11 @@ namespace GarveRel.Search.AdManagement
         {
             ToolStripButton[] arrButtons = new ToolStripButton[] {toolStripButtonBeidouDownload,
                                                                  toolStripButtonBeidouUpload};
-            foreach (ToolStripButton btn in arrButtons)
+            foreach (ToolStripButton button in arrButtons)
             {
                 // The download and upload buttons get a 15-pixel left gap; the top-level menus
                 // below get 8.
-                btn.Margin = new Padding(15, 4, 0, 4);
+                button.Margin = new Padding(15, 4, 0, 4);
             }
 
             ToolStripMenuItem[] arrItems = new ToolStripMenuItem[] {
