@@ -55,11 +55,11 @@ namespace GarveRel.Search.AdManagement
             if (!AccountConfirmManagement.ConfirmAccount())
                 return true;
 
-            using (EstimateTool etForm = new EstimateTool())
+            using (EstimateTool estimateToolForm = new EstimateTool())
             {
                
-                etForm.OnAddKeywords += new Action<SEMObjects.SEMObjectBase>(estimateToolDialog_OnAddKeywords); 
-                etForm.ShowDialog();
+                estimateToolForm.OnAddKeywords += new Action<SEMObjects.SEMObjectBase>(estimateToolDialog_OnAddKeywords); 
+                estimateToolForm.ShowDialog();
             }
 
             return true;
@@ -235,13 +235,13 @@ namespace GarveRel.Search.AdManagement
             }
 
             //提交任务
-            using (QuickAccountBuildWizard qDialog = new QuickAccountBuildWizard())
+            using (QuickAccountBuildWizard wizard = new QuickAccountBuildWizard())
             {
-                if (DialogResult.OK == qDialog.ShowDialog())
+                if (DialogResult.OK == wizard.ShowDialog())
                 {
                     // RefreshEOSSchema walks EosQueyController.Controller.Campaigns without a null
                     // check, so this guard requires a non-empty list before calling it.
-                    if (DialogResult.OK == qDialog.DialogResult
+                    if (DialogResult.OK == wizard.DialogResult
                         && EosQueyController.Controller.Campaigns != null
                         && EosQueyController.Controller.Campaigns.Count > 0)
                     {
@@ -270,14 +270,14 @@ namespace GarveRel.Search.AdManagement
                 foreach (SEMObjectBase adGroup in newCampaign.Children)
                 {
                     dataObject.Add(adGroup);
-                    PhoenixAdGroup pAdGroup = adGroup as PhoenixAdGroup;
-                    if (null != pAdGroup)
+                    PhoenixAdGroup phoenixAdGroup = adGroup as PhoenixAdGroup;
+                    if (null != phoenixAdGroup)
                     {
-                        dataObject.AddRange(pAdGroup.Keywords.Cast<SEMObjectBase>());
+                        dataObject.AddRange(phoenixAdGroup.Keywords.Cast<SEMObjectBase>());
 
-                        if (0 < pAdGroup.Ads.Count)
+                        if (0 < phoenixAdGroup.Ads.Count)
                         {
-                            dataObject.AddRange(pAdGroup.Ads.Cast<SEMObjectBase>());
+                            dataObject.AddRange(phoenixAdGroup.Ads.Cast<SEMObjectBase>());
                             // hasAds is set only when some ad group actually received ads. It
                             // decides whether the hint about continuing with creatives is shown.
                             hasAds = true;
@@ -548,27 +548,27 @@ namespace GarveRel.Search.AdManagement
                 SEMAccountBase account = SEMObjectManagementManager.Manager.CurrentAccount;
                 //获取推荐词数据
                 string trade = "礼品";
-                string categroy = "鲜花礼品类";
+                string category = "鲜花礼品类";
                 string product = "鲜花礼品";
                 long id = 10;
-                EosBizInfo biz = new EosBizInfo(trade, categroy, product, id);
+                EosBizInfo bizInfo = new EosBizInfo(trade, category, product, id);
 
-                List<EosBizInfo> bizs = new List<EosBizInfo>() { biz };
+                List<EosBizInfo> bizInfos = new List<EosBizInfo>() { bizInfo };
                 List<int> infoId = new List<int>() { 9999999 };
                 long sortId = (long)IndustryRecmdResType16.IND_RECM_SAME_PER;
                 long regionId = 400000;
 
                 int resType = (int)EosRecmWordType.ALL;
-                EosRecmWordRequest getRecmWord = new EosRecmWordRequest(bizs, infoId, sortId, regionId, resType, null);
+                EosRecmWordRequest getRecmWord = new EosRecmWordRequest(bizInfos, infoId, sortId, regionId, resType, null);
                 EosRecmWordResult result = PhoenixOnlineService.OnlineService.GetRecmWord(account, getRecmWord);
 
                 resType = (int)EosRecmWordType.Second;
-                getRecmWord = new EosRecmWordRequest(bizs, infoId, sortId, regionId, resType, null);
+                getRecmWord = new EosRecmWordRequest(bizInfos, infoId, sortId, regionId, resType, null);
                 result = PhoenixOnlineService.OnlineService.GetRecmWord(account, getRecmWord);
 
                 sortId = (long)IndustryRecmdResType29.KEYWORD_RECM_SAME_PER;
                 regionId = -1;
-                getRecmWord = new EosRecmWordRequest(bizs, infoId, sortId, regionId, resType, null);
+                getRecmWord = new EosRecmWordRequest(bizInfos, infoId, sortId, regionId, resType, null);
                 result = PhoenixOnlineService.OnlineService.GetRecmWord(account, getRecmWord);
 
                 //获取更详细的推荐词
@@ -585,7 +585,7 @@ namespace GarveRel.Search.AdManagement
                 //获取推荐词
                 for (int i = 0; i < 5; ++i)
                 {
-                    getRecmWord = new EosRecmWordRequest(bizs, infoId, sortId, regionId, resType, null);
+                    getRecmWord = new EosRecmWordRequest(bizInfos, infoId, sortId, regionId, resType, null);
                     result = PhoenixOnlineService.OnlineService.GetRecmWord(account, getRecmWord);
                 }
 
@@ -593,7 +593,7 @@ namespace GarveRel.Search.AdManagement
                 EosValidateCodeRequest type = new EosValidateCodeRequest(account.AccountId, (int)EosValidateCodeType.DEFAULT);
                 EosValidationCodeResult getType = PhoenixOnlineService.OnlineService.GetValidationCode(account, type);
 
-                getRecmWord = new EosRecmWordRequest(bizs, infoId, sortId, regionId, resType, "abcd", getType.ValidationCode.Token, null);
+                getRecmWord = new EosRecmWordRequest(bizInfos, infoId, sortId, regionId, resType, "abcd", getType.ValidationCode.Token, null);
                 result = PhoenixOnlineService.OnlineService.GetRecmWord(account, getRecmWord);
 
             }
