@@ -221,8 +221,8 @@ namespace GarveRel.PhoenixManagementObjects.Design
                 this.ChangedClipboard();
             }
 
-            string status = PhoenixObjectUtils.GetMatarilStatusText(targetObj);
-            // GetMatarilStatusText returns empty when the statuses differ, so the label falls back
+            string status = PhoenixObjectUtils.GetMaterialStatusText(targetObj);
+            // GetMaterialStatusText returns empty when the statuses differ, so the label falls back
             // to the multi-selected text.
             this.lblAdgroupNameValue.Text = string.IsNullOrEmpty(status) ? SR.Editor_MultiSelected_Value : status;
 
@@ -287,7 +287,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
                 this.ChangedClipboard();
             }
 
-            string status = PhoenixObjectUtils.GetMatarilStatusText(targetObj);
+            string status = PhoenixObjectUtils.GetMaterialStatusText(targetObj);
             this.lblAdgroupNameValue.Text = string.IsNullOrEmpty(status) ? SR.Editor_MultiSelected_Value : status;
 
             ignoreEvent = false;

@@ -147,7 +147,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
             this.cbPaused.Text = string.IsNullOrEmpty(paused) ? null : paused;
             this.cbShowProb.Text = GetCommonShowProb(targetObj);
 
-            string status = PhoenixObjectUtils.GetMatarilStatusText(targetObj);
+            string status = PhoenixObjectUtils.GetMaterialStatusText(targetObj);
             this.lblStatusValue.Text = string.IsNullOrEmpty(status) ? SR.Editor_MultiSelected_Value : status;
 
             bool locked = targetObj.SEMObjects.Find(SEMObjectDesignUtils.IsLocked) != null;

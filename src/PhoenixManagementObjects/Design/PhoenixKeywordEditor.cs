@@ -394,7 +394,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
             labelText = PhoenixObjectUtils.GetKeywordType(item);
             cbMatchType.Text = String.IsNullOrEmpty(labelText) ? null : labelText;
 
-            labelText = PhoenixObjectUtils.GetMatarilStatusText(item);
+            labelText = PhoenixObjectUtils.GetMaterialStatusText(item);
             string statusText = String.IsNullOrEmpty(labelText) ? SR.Editor_MultiSelected_Value : labelText;
             SetStatusTextValue(statusText);
 

@@ -375,7 +375,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
 			// Any one locked object in the selection disables editing for all of them.
 			this.Enabled = !this.SelectedObject.SEMObjects.Any(o => o.IsLocked());
 
-			string matarilStatus = PhoenixObjectUtils.GetMatarilStatusText(this.SelectedObject);
+			string matarilStatus = PhoenixObjectUtils.GetMaterialStatusText(this.SelectedObject);
 			// An empty status means the objects differ, so the multi-value text is shown instead.
 			this.labelStatus.Text = string.IsNullOrEmpty(matarilStatus) ? SR.Editor_MultiSelected_Value : matarilStatus;
 			string paused = PhoenixObjectUtils.GetPaused(this.SelectedObject);

@@ -376,7 +376,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
         private void MultiModeSetControlValue()
         {
             SelectedObject selectedObject = this.SelectedObject;
-            string statusText = PhoenixObjectUtils.GetMatarilStatusText(selectedObject);
+            string statusText = PhoenixObjectUtils.GetMaterialStatusText(selectedObject);
             // An empty status means the selected ads disagree, so the multi-value placeholder is
             // shown instead.
             string text = string.IsNullOrEmpty(statusText) ? SR.Editor_MultiSelected_Value : statusText;

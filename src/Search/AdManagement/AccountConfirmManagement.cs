@@ -252,7 +252,7 @@ namespace GarveRel.Search.AdManagement
         /// <summary>
         /// 确认凤巢账号
         /// </summary>
-        public static bool ConfirmUser2(PhoenixUser user)
+        public static bool ConfirmPhoenixUser(PhoenixUser user)
         {
             Thread.CurrentThread.CurrentCulture = Thread.CurrentThread.CurrentUICulture = CultureChanger.CurrentCultureInfo;
 

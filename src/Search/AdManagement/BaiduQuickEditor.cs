@@ -528,7 +528,7 @@ namespace GarveRel.Search.AdManagement
                         // comparison is skipped, so no warning appears.
                         if (long.TryParse(space, out freespace) && freespace < 1024 * 1024 * 1024)
                         {
-                            SageMessageBox.Show2(this, SR.DISK_WARNING(driveLetter), SR.MessageBox_Caption_Warning, MessageBoxButtons.OK, MessageBoxIcon.Warning, SR.DISK_OK);
+                            SageMessageBox.ShowWithFirstButtonText(this, SR.DISK_WARNING(driveLetter), SR.MessageBox_Caption_Warning, MessageBoxButtons.OK, MessageBoxIcon.Warning, SR.DISK_OK);
                         }
                         // Only the first disk whose DeviceID matches is checked.
                         break;

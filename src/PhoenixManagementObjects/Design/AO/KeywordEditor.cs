@@ -197,7 +197,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
             }
             else
             {
-                this.lblStateValue.Text = PhoenixObjectUtils.GetMatarilStatusText(source);
+                this.lblStateValue.Text = PhoenixObjectUtils.GetMaterialStatusText(source);
             }
 
             if (isCurrentValid)
@@ -247,7 +247,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
             }
             else
             {
-                this.lblStateValue.Text = PhoenixObjectUtils.GetMatarilStatusText(source);
+                this.lblStateValue.Text = PhoenixObjectUtils.GetMaterialStatusText(source);
             }
 
             if (isCurrentValid)
@@ -319,7 +319,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
             }
             else
             {
-                this.lblStateValue.Text = PhoenixObjectUtils.GetMatarilStatusText(source);
+                this.lblStateValue.Text = PhoenixObjectUtils.GetMaterialStatusText(source);
             }
             if (isCurrentValid)
             {

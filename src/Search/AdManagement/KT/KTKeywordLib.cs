@@ -174,7 +174,7 @@ namespace GarveRel.Search.AdManagement.KT
             ImportTaskResult.Instance.RefreshKT = RefreshUI;
             SyncCheckUtil.CanSync = AllowSync;
             SyncCheckUtil.IsAccountSynced = ServerSycnUtils.IsSyncedAccount;
-            SyncCheckUtil.VerifyPassword = AccountConfirmManagement.ConfirmUser2;
+            SyncCheckUtil.VerifyPassword = AccountConfirmManagement.ConfirmPhoenixUser;
             SyncCheckUtil.CheckUserPassword = AccountConfirmManagement.CheckKTUserPassword;
             KTMessageMediator.CategoryChildrenChanged = OnCategoryChanged;
             SafeDialogService.showDialog = ShowDialog;

@@ -240,7 +240,7 @@ namespace GarveRel.Search.Presentation.Controls
         /// <summary>
         /// Show with the first button's text given (e.g. a plain "I know" in place of "OK").
         /// </summary>
-        public static DialogResult Show2(IWin32Window owner, string text, string caption, MessageBoxButtons buttons,
+        public static DialogResult ShowWithFirstButtonText(IWin32Window owner, string text, string caption, MessageBoxButtons buttons,
             MessageBoxIcon icon, string button1Text)
         {
             using (SageMessageBox box = new SageMessageBox(text, caption, buttons, icon, MessageBoxDefaultButton.Button1))
