@@ -282,8 +282,8 @@ namespace GarveRel.SEMObjectManagement.Beidou
         /// <summary>
         /// 下载广告工具预览图完成
         /// </summary>
-        /// <param name="arg2"></param>
-        void DownloadDefaultImageCompleted(AsyncCompletedEventArgs arg2)
+        /// <param name="e"></param>
+        void DownloadDefaultImageCompleted(AsyncCompletedEventArgs e)
         {
 
         }

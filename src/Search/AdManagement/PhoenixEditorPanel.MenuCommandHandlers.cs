@@ -699,10 +699,10 @@ namespace GarveRel.Search.AdManagement
             }
             else
             {
-                SEMObjectGenericNoControlEditorBase pageType = editorPane.CurrentPage.PageEditor as SEMObjectGenericNoControlEditorBase;
-                if (pageType != null)
+                SEMObjectGenericNoControlEditorBase pageEditor = editorPane.CurrentPage.PageEditor as SEMObjectGenericNoControlEditorBase;
+                if (pageEditor != null)
                 {
-                    pageType.ShowAdvancedBid();
+                    pageEditor.ShowAdvancedBid();
                 }
             }
             return true;

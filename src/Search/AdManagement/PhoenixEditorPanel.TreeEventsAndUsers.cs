@@ -589,8 +589,8 @@ namespace GarveRel.Search.AdManagement
                 long? accountId = userConfig.AllMappings[0].AccountID;
                 if (accountId.HasValue)
                 {
-                    long? nullable = userConfig.AllMappings[0].UserID;
-                    if (nullable.HasValue)
+                    long? userId = userConfig.AllMappings[0].UserID;
+                    if (userId.HasValue)
                         semObjects = SEMObjectManagementManager.Manager.GetLastUser(userConfig.AllMappings[0].AccountID.Value, userConfig.AllMappings[0].UserID.Value);
                 }
             }
