@@ -295,9 +295,9 @@ namespace GarveRel.Beidou.Design.TabPages.InterestTabPages
             string subInterestNames = null;
             // A parent of any other type yields no ad group, so no sub-interests are listed for
             // it.
-            SEMObjectBase parent = interest.Parent is BeidouAdGroup ? interest.Parent : null;
+            SEMObjectBase interestParent = interest.Parent is BeidouAdGroup ? interest.Parent : null;
 
-            BeidouAdGroup adgroup = parent is BeidouAdGroup ? (BeidouAdGroup)parent : null;
+            BeidouAdGroup adgroup = interestParent is BeidouAdGroup ? (BeidouAdGroup)interestParent : null;
 
             bool first = true;
 
