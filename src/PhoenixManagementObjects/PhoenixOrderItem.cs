@@ -762,25 +762,13 @@ namespace GarveRel.PhoenixManagementObjects
 
             orderItem.HasChangedChild = (bool)reader["HasChangedChild"];
             // AccountId is read only when the row has that column.
-            if (HasColumn(reader, "AccountId"))
+            if (PhoenixUtility.HasColumn(reader, "AccountId"))
             {
                 orderItem.AccountId = long.Parse(reader["AccountId"].ToString());
             }
 
 
             return orderItem;
-        }
-
-        private static bool HasColumn(IDataReader reader, string columnName)
-        {
-            for (int i = 0; i < reader.FieldCount; i++)
-            {
-                if (string.Equals(reader.GetName(i), columnName, StringComparison.OrdinalIgnoreCase))
-                {
-                    return true;
-                }
-            }
-            return false;
         }
 
         /// <summary>

@@ -223,24 +223,12 @@ namespace GarveRel.PhoenixManagementObjects
             user.HasChangedChild = (bool)reader["HasChangedChild"];
             // Checks for the column before reading so rows without an account column can still be
             // converted.
-            if(HasColumn(reader, "AccountId"))
+            if(PhoenixUtility.HasColumn(reader, "AccountId"))
             {
                 user.AccountId = long.Parse(reader["AccountId"].ToString());
             }
             user.UserRoles = XmlEncodingUtility.GetObjectFromXml<int[]>(reader["UserRoles"] as string);
             return user;
-        }
-
-        private static bool HasColumn(IDataRecord reader, string columnName)
-        {
-            for(int i = 0; i < reader.FieldCount; i++)
-            {
-                if(string.Equals(reader.GetName(i), columnName, StringComparison.OrdinalIgnoreCase))
-                {
-                    return true;
-                }
-            }
-            return false;
         }
 
         public static PhoenixUser ConvertReaderToPhoenixUser(IDataReader reader, bool hasPerformanceData)

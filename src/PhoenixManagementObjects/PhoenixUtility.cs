@@ -50,6 +50,22 @@ namespace GarveRel.PhoenixManagementObjects
         public static readonly Encoding PhoenixEncoding = Encoding.GetEncoding("GB2312");
 
         /// <summary>
+        /// True when the row has a column of that name, ignoring case. GetOrdinal throws for a
+        /// missing column instead of returning -1, so rows without optional columns check here.
+        /// </summary>
+        internal static bool HasColumn(System.Data.IDataRecord record, string columnName)
+        {
+            for (int i = 0; i < record.FieldCount; i++)
+            {
+                if (string.Equals(record.GetName(i), columnName, StringComparison.OrdinalIgnoreCase))
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        /// <summary>
         /// Unwraps keyword wildcards to their default text, then strips any remaining braces; e.g.
         /// "Buy {kw:roses} now" gives "Buy roses now". Throws on null.
         /// </summary>

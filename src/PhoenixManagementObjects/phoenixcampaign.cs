@@ -586,7 +586,7 @@ namespace GarveRel.PhoenixManagementObjects
             plan.ServerStatus = (SEMObjectServerStatus)reader["ServerStatus"];
             plan.HasChangedChild = (bool)(reader["HasChangedChild"]);
             // AccountId is read only when the row has that column.
-            if (Enumerable.Range(0, reader.FieldCount).Any(i => string.Equals(reader.GetName(i), "AccountId", StringComparison.OrdinalIgnoreCase)))
+            if (PhoenixUtility.HasColumn(reader, "AccountId"))
                 plan.AccountId = long.Parse(reader["AccountId"].ToString());
             plan.BudgetOfflineTime = XmlEncodingUtility.GetObjectFromXml<PhoenixBudgetOfflineTime[]>(reader["BudgetOfflineTime"] as string);
             plan.ExactNegativeWord = XmlEncodingUtility.GetStringArray(reader["ExactNegativeWord"] as string);
