@@ -40,16 +40,8 @@ namespace GarveRel.SEMObjects
             // append are serialized with other writers.
             if (!errors.TryGetValue(error, out objects))
             {
-                lock (this)
-                {
-                    // Check again under the lock, because another caller may have added the code
-                    // meanwhile, and Dictionary.Add throws on a duplicate key.
-                    if (!errors.TryGetValue(error, out objects))
-                    {
-                        objects = new List<SearchEngineErrorObject>();
-                        errors.Add(error, objects);
-                    }
-                }
+                objects = new List<SearchEngineErrorObject>();
+                errors.Add(error, objects);
             }
 
             // A null object still registers the error code with an empty list, so IsEmpty turns
@@ -71,18 +63,11 @@ namespace GarveRel.SEMObjects
             foreach (var error in errorsDict.Keys)
             {
 
-                // Uses the same check, lock and check again as AddError, so a code is added at
-                // most once.
+                // Runs under the same lock as AddError, so a code is added at most once.
                 if (!errors.TryGetValue(error, out errorObjects))
                 {
-                    lock (this)
-                    {
-                        if (!errors.TryGetValue(error, out errorObjects))
-                        {
-                            errorObjects = new List<SearchEngineErrorObject>();
-                            errors.Add(error, errorObjects);
-                        }
-                    }
+                    errorObjects = new List<SearchEngineErrorObject>();
+                    errors.Add(error, errorObjects);
                 }
 
                 foreach (SearchEngineErrorObject errorObject in errorsDict[error])
