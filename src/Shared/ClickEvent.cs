@@ -220,11 +220,7 @@ namespace GarveRel.Shared
                                 TraceUtils.GetInstance().TraceCommand(commandID);
                                 TraceUtils.GetInstance().TraceClickActionMain(menuKey);
 
-                                // 2145 is passed through the same mapping so it can be compared to
-                                // menuKey; both keys share the window and owner bits, so only the
-                                // low command byte decides the match.
-                                int itemKey = GetMenuKey(mainForm, sender, 2145);
-                                if (commandID == 2145 && menuKey == itemKey)//替换菜单项
+                                if (commandID == 2145)//替换菜单项
                                 {
                                     TraceUtils.GetInstance().TraceAODetail(401);
                                 }
