@@ -76,7 +76,7 @@ namespace GarveRel.SEMObjectManagement
                 // 获取父物件
                 var parent = sO.Parent;
                 // An object with no parent has no siblings to compare with and is reported as
-                // invalid, again with a null result.
+                // invalid, with a null result.
                 if (parent == null)
                 {
                     return false;

@@ -173,7 +173,7 @@ namespace GarveRel.SEMObjectManagement
                 semObjects = semObjects.Where(j => j is BeidouInterest && !ids.Contains((j as BeidouInterest).InterestID)).ToList();
                 // 过滤重复：行为兴趣不可以放在剔除兴趣下面；自然人不可以放在剔除兴趣下面。竞价拷贝可以添加这个，而商业版不能添加。
                 var interestsToCopy = semObjects.ToList();
-                // This mutates the interestsToCopy in place, which is why the sequence is materialized first
+                // This mutates the list in place, which is why the sequence is materialized first
                 // and then assigned back.
                 BeidouUtility.DelRepeatAccordingReverse(adgroup, interestsToCopy);
                 semObjects = interestsToCopy;

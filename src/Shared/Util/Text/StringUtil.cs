@@ -51,7 +51,7 @@ namespace GarveRel.Shared.Util.Text
                         //说明这是一个半边汉字
                         //重新计算一下长度
                         int changeLength = 1;
-                        // Counts the run of such bytes ending at the cut.
+                        // Counts the run of double-byte bytes (161 to 254) ending at the cut.
                         for (; changeLength <= maxByteLength
                                 && (161 <= tempBytes[maxByteLength - changeLength] 
                                 && 254 >= tempBytes[maxByteLength - changeLength]); changeLength++) ;
