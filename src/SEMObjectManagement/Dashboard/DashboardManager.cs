@@ -273,12 +273,8 @@ namespace GarveRel.SEMObjectManagement.Dashboard
             para.Path = Path.Combine(LocationInstance.PathTemp, "Report_" + DateTime.Now.ToString("yyyyMMddHHmmss.fff"));
 
             CreateFileDirectory(para.Path);
-            this.reportDirectoryPath = para.Path;
             return true;
         }
-
-        string reportDirectoryPath;
-
 
         private void CreateFileDirectory(string path)
         {
