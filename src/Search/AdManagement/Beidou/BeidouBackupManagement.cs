@@ -1252,28 +1252,13 @@ namespace GarveRel.Search.AdManagement.Beidou
 
         }
 
-        private int threadCount;
         /// <summary>
-        /// Each call raises threadCount before copying and lowers it when done, so a non-zero
-        /// value means a copy is still running. A missing source file is skipped silently.
+        /// Copies on the calling thread, so the file exists when this returns. A missing source
+        /// file is skipped silently.
         /// </summary>
         private void CopyImage(string orgPath, string destPath)
         {
-            Interlocked.Increment(ref threadCount);
-            WaitCallback copy = delegate(object paths)
-            {
-                var org = (paths as string[])[0];
-                var dest = (paths as string[])[1];
-                try
-                {
-                    if (File.Exists(org)) File.Copy(org, dest);
-                }
-                finally
-                {
-                    Interlocked.Decrement(ref threadCount);
-                }
-            };
-            copy(new string[] { orgPath ,destPath});
+            if (File.Exists(orgPath)) File.Copy(orgPath, destPath);
         }
         /// <summary>
         /// Copies one creative image out of the extraction folder into the current account's image
