@@ -30,9 +30,9 @@ namespace GarveRel.Search.AdManagement.KeywordsAssemble
                 HashSet<string> priceWords;
 
                 // 基本词的所有内容。
-                priceWords = isSimply ? existentWords : AssembleModelsManager.Instance.PriceWordsModel.BaseWords;
+                priceWords = existentWords;
 
-                // Words already in priceWords (the given existent words in the simply view, else the price model's BaseWords) are left out of the appended text.
+                // Words already in the given existent words are left out of the appended text.
                 if (ContentTextProcessor.QueryNeededTextWhenAddingMultiWords(importedWords, priceWords, rawText, out needAppendedText))
                 {
                     return true;
