@@ -338,7 +338,7 @@ namespace GarveRel.Tests
         [Fact]
         public void APagesRowReadBeforeItsCountIsTheStoredObject()
         {
-            PhoenixAccount account = StoreAndOpen(8809);
+            PhoenixAccount account = StoreAndOpen(8811);
             var page = new SEMObjectVirtualCollection<SEMObjectBase>(account, new SEMObjectFilter(string.Empty, SEMObjectDetailType.PhoenixCampaign));
             Assert.Equal("plan", page[0].Name);
             DataServiceFactroy.CreateDataService(account, null).Business.Unload(false);
