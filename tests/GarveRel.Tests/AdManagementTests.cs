@@ -438,12 +438,11 @@ namespace GarveRel.Tests
             using (var dialog = new GarveRel.Search.AdManagement.SecurityManager.VerificationCodeDialog("png", png, fetch,
                 code => GarveRel.Search.AdManagement.SecurityManager.LoginState.WrongAuthCode))
             {
-                Func<string, Control> field = name => (Control)dialog.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog);
-                field("AuthCodeText").Text = "abcd";
+                FormReading.Field<Control>(dialog, "AuthCodeText").Text = "abcd";
 
                 dialog.GetType().GetMethod("VerifyButton_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dialog, new object[] { null, EventArgs.Empty });
 
-                Assert.Equal("server unreachable", field("ErrorMessageLabel").Text);
+                Assert.Equal("server unreachable", FormReading.Field<Control>(dialog, "ErrorMessageLabel").Text);
                 Assert.Equal(DialogResult.None, dialog.DialogResult);
             }
         }
