@@ -49,6 +49,18 @@ namespace GarveRel.Tests
             Assert.Equal(new[] { "1000" }, PhoenixUtility.ConvertCode2ApiValue(new[] { "1000" }));
         }
 
+        // The Beidou region list's type column gives each region its level.
+        [Theory]
+        [InlineData("1", GarveRel.Beidou.GeoTarget.GeoType.Area)]
+        [InlineData("2", GarveRel.Beidou.GeoTarget.GeoType.Province)]
+        [InlineData("3", GarveRel.Beidou.GeoTarget.GeoType.City)]
+        public void BeidouGeoTargetingsList_TypeColumnGivesTheLevel(string type, GarveRel.Beidou.GeoTarget.GeoType level)
+        {
+            var engine = GarveRel.Beidou.GeoTarget.GeoTargetEngine.Instance;
+            var read = typeof(GarveRel.Beidou.GeoTarget.GeoTargetEngine).GetMethod("GetGeoTypeByStr", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            Assert.Equal(level, read.Invoke(engine, new object[] { type }));
+        }
+
         // The quick account build offers the home regions (c0's areas) and the ones abroad (c1) as
         // groups of regions.
         [Fact]

@@ -217,7 +217,8 @@ namespace GarveRel.Beidou.GeoTarget
             switch (typeStr)
             {
                 case "1": return GeoType.Area;
-                // Only "1" maps to Area; every other type string becomes Country.
+                case "2": return GeoType.Province;
+                case "3": return GeoType.City;
                 default: return GeoType.Country;
             }
         }
