@@ -138,6 +138,18 @@ namespace GarveRel.Tests
                 .Select(o => GarveRel.SEMObjectManagement.Report.PhoenixReportService.GetSEMObjectReport(o, reports)?.Clicks));
         }
 
+        // The keyword report's longest range starts later than the account's; asking for it first
+        // leaves the account's range as it was.
+        [Fact]
+        public void BeidouKeywordMaxDateRangeLeavesTheAccountsRange()
+        {
+            DateTime[] keyword, account;
+            BeidouCommonDateRangeUtils.TryGetDateRange(BeidouCommonDateRange.MaxDateRange, SEMObjectDetailType.BeidouQTWord, out keyword);
+            BeidouCommonDateRangeUtils.TryGetDateRange(BeidouCommonDateRange.MaxDateRange, SEMObjectDetailType.BeidouAccount, out account);
+            Assert.Equal(BeidouPerformanceConstants.BeidouKeywordMinimumStartDate, keyword[0]);
+            Assert.Equal(BeidouPerformanceConstants.MinimumStartDate, account[0]);
+        }
+
         [Fact]
         public void ThePhoenixViewsPerformanceDownloadsArePhoenixReportWorks()
         {

@@ -126,7 +126,7 @@ namespace GarveRel.Beidou.Performance
         }
 
         /// <summary>
-        /// 判断是否能获取DateRange,不区分关键词性能模块，如果是关键词性能模块，最大的DateRange前请调用TryGetDateRange（）预先获取最小值
+        /// 判断是否能获取DateRange,不区分关键词性能模块，关键词性能模块的最大DateRange请调用带perfType的TryGetDateRange（）
         /// </summary>
         /// <param name="beidouCommonDateRange"></param>
         /// <param name="dateRange"></param>
@@ -141,8 +141,8 @@ namespace GarveRel.Beidou.Performance
             return false;
         }
         /// <summary>
-        /// Returns the stored array itself, not a copy. For keyword MaxDateRange it writes the
-        /// keyword start date into that shared array, so later account lookups see it too.
+        /// Returns the stored array itself, not a copy. For keyword MaxDateRange it returns a new
+        /// array starting at the keyword start date, so the stored range is left as it was.
         /// </summary>
         private static DateTime[] GetDateRange(BeidouCommonDateRange beidouCommonDateRange, SEMObjectPerformanceType perfType)
         {
@@ -151,7 +151,7 @@ namespace GarveRel.Beidou.Performance
                 DateTime[] dateRange = _BeidouCommonDateRange[beidouCommonDateRange];
                 if (beidouCommonDateRange == BeidouCommonDateRange.MaxDateRange && SEMObjectPerformanceType.PerfBeidouKeyword == perfType)
                 {
-                    dateRange[0] = BeidouPerformanceConstants.BeidouKeywordMinimumStartDate;
+                    dateRange = new DateTime[] { BeidouPerformanceConstants.BeidouKeywordMinimumStartDate, dateRange[1] };
                 }
                 return dateRange;
             }
