@@ -145,6 +145,15 @@ namespace GarveRel.Tests
             Assert.Contains("src=\"img.png\"", html);
         }
 
+        // The preview page keeps the template's page end after the creative.
+        [Fact]
+        public void BeidouAdTemplate_KeepsThePageEnd()
+        {
+            Type type = typeof(BeidouAdToPreviewBase).Assembly.GetType("GarveRel.Beidou.Design.BaseControl.BeidouObjectToPreview.BeidouAdToPreview");
+            BeidouAdToPreviewBase preview = (BeidouAdToPreviewBase)Activator.CreateInstance(type, true);
+            Assert.EndsWith("</html>", preview.GetBeidouObjectHTML("T", "img.png", "D1", "D2", "show.example", "http://link.example/").TrimEnd());
+        }
+
         [Fact]
         public void BeidouPreviewTemplates_HoldTheirPlaceholders()
         {

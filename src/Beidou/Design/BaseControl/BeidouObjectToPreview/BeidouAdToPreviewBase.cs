@@ -125,9 +125,8 @@ namespace GarveRel.Beidou.Design.BaseControl.BeidouObjectToPreview
             this.valueSections = new Dictionary<string, string>(BeidouAdToPreviewBase.SecCount);
             valueSections.Add(SecHeader, this.templateSections[SecHeader]);
             valueSections.Add(SecCurTable, string.Empty);
-            // The rest section starts empty and is never filled here, so the template's trailing
-            // part is not output.
-            valueSections.Add(SecRest, string.Empty);
+            // The rest section is the template's trailing part, output as it is.
+            valueSections.Add(SecRest, this.templateSections[SecRest]);
         }
 
         protected virtual void EnsurePropertyValues(string[] propertyValues)
