@@ -49,7 +49,7 @@ namespace GarveRel.Tests
             Assert.Equal(new[] { "1000" }, PhoenixUtility.ConvertCode2ApiValue(new[] { "1000" }));
         }
 
-        // The Beidou region list's type column gives each region its level.
+        // The Beidou region list's type column gives each region its level, and a saved line keeps it.
         [Theory]
         [InlineData("1", GarveRel.Beidou.GeoTarget.GeoType.Area)]
         [InlineData("2", GarveRel.Beidou.GeoTarget.GeoType.Province)]
@@ -59,6 +59,7 @@ namespace GarveRel.Tests
             var engine = GarveRel.Beidou.GeoTarget.GeoTargetEngine.Instance;
             var read = typeof(GarveRel.Beidou.GeoTarget.GeoTargetEngine).GetMethod("GetGeoTypeByStr", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
             Assert.Equal(level, read.Invoke(engine, new object[] { type }));
+            Assert.StartsWith(type + "\t", engine.GetLine(new GarveRel.Beidou.GeoTarget.GeoTarget(5, level, 2, "x")));
         }
 
         // The quick account build offers the home regions (c0's areas) and the ones abroad (c1) as

@@ -320,10 +320,10 @@ namespace GarveRel.Beidou.GeoTarget
         /// <returns></returns>
         public string GetLine(GeoTarget interest)
         {
-            // Type column is always written as 1, so reloading turns every saved entry into Area.
+            // Type column is the region's level as its GeoType number, as the loader reads it.
             // A null parent code is written as an empty field, which the loader reads back as
             // top-level.
-            return string.Format("{0}\t{1}\t{2}\t{3}", 1, interest.Code, interest.Text,interest.ParentCode);
+            return string.Format("{0}\t{1}\t{2}\t{3}", (int)interest.GeoType, interest.Code, interest.Text,interest.ParentCode);
         }
         #endregion
     }
