@@ -318,6 +318,21 @@ namespace GarveRel.Tests
             }
         }
 
+        // The site editor's URL box stays editable for a site changed in this session, as for an unchanged one.
+        [Fact]
+        public void SiteEditorKeepsTheUrlOfAChangedSiteEditable()
+        {
+            var site = new GarveRel.Beidou.Entity.BeidouSite { URL = "www.example.com", LocalStatus = SEMObjectStatus.Changed };
+            using (var form = new Form())
+            using (var editor = new GarveRel.Beidou.Design.TabPages.GroupMarketPages.SiteTabPage.SiteEditor(null, new QuickEditorSourceObject { CurrentViewMode = SEMViewMode.Beidou }))
+            {
+                form.Controls.Add(editor);
+                form.Show();
+                editor.RefreshControl(new SelectedObject(null, new System.Collections.Generic.List<SEMObjectBase> { site }));
+                Assert.False(((TextBox)editor.Controls.Find("txtSite", true).Single()).ReadOnly);
+            }
+        }
+
         private static System.Collections.Generic.IEnumerable<SEMObjectInputTypePropertyEditor> Boxes(Control parent)
         {
             foreach (Control c in parent.Controls)

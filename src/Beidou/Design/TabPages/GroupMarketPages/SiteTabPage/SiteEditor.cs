@@ -386,9 +386,10 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.SiteTabPage
 
             foreach (SEMObjectBase site in (this.selectObject as SelectedObject).SEMObjects)
             {
-                // A single selected site that is new, changed or deleted makes the box read-only
-                // for the whole selection; only when every site is Nochange can the URL be edited.
-                if (site.LocalStatus != SEMObjectStatus.Original)
+                // A single selected site that is new or deleted makes the box read-only for the
+                // whole selection; the URL can be edited only when every site is unchanged or
+                // changed.
+                if (site.LocalStatus != SEMObjectStatus.Original && site.LocalStatus != SEMObjectStatus.Changed)
                 {
                     this.txtSite.ReadOnly = true;
                     return;
