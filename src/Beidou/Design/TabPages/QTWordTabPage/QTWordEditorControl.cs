@@ -139,7 +139,7 @@ namespace GarveRel.Beidou.Design.TabPages.QTWordTabPage
             }
             else
             {
-                // The name box is editable only for a word whose LocalStatus is Acquired. Any
+                // The name box is editable only for a word whose LocalStatus is New. Any
                 // other status leaves it read-only.
                 this.SetControlStatus(true, qtWord.LocalStatus != SEMObjectStatus.New, true);
                 this.SetLabelStatus(true);
