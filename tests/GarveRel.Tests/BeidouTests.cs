@@ -93,5 +93,12 @@ namespace GarveRel.Tests
             Assert.Contains(result, r => r.PropertyName == "LinkUrl" && r.Message.StartsWith("请输入"));
             Assert.Contains(result, r => r.PropertyName == "ShowUrl" && r.Message.StartsWith("请输入"));
         }
+
+        // Two formats of one size are one key.
+        [Fact]
+        public void FormatsOfOneSizeAreOneKey()
+        {
+            Assert.Single(new HashSet<Format> { new Format(300, 250), new Format(300, 250) });
+        }
     }
 }

@@ -530,7 +530,7 @@ namespace GarveRel.Beidou.Entity
         /// <returns></returns>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return (width << 16) ^ height;
         }
 
     }
