@@ -100,5 +100,20 @@ namespace GarveRel.Tests
         {
             Assert.Single(new HashSet<Format> { new Format(300, 250), new Format(300, 250) });
         }
+
+        // A copy of a deleted or paused object keeps the stored status, so restored or unpaused it
+        // reads valid.
+        [Fact]
+        public void ACopyReadsValidOnceRestoredOrUnpaused()
+        {
+            var campaign = (BeidouCampaign)new BeidouCampaign { ID = 10, Name = "c", LocalStatus = SEMObjectStatus.Deleted }.Clone();
+            var group = (BeidouAdGroup)new BeidouAdGroup { ID = 100, Name = "g", LocalStatus = SEMObjectStatus.Deleted }.Clone();
+            var creative = (BeidouCreative)new BeidouWordCreative { ID = 1, Title = "t", Pause = true }.Clone();
+            creative.Pause = false;
+
+            Assert.Equal((int)BeidouCampaignStatus.Valid, campaign.Status);
+            Assert.Equal((int)BeidouAdGroupStatus.Valid, group.Status);
+            Assert.Equal((int)BeidouCreativeStatus.Valid, creative.Status);
+        }
     }
 }

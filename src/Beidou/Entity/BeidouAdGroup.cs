@@ -453,8 +453,8 @@ namespace GarveRel.Beidou.Entity
                 }
 
                 // Otherwise the stored status is returned as it is. The setter writes to bstatus
-                // directly, so a derived status such as CampaignPaused that is copied in through
-                // CopyTo is kept as the stored value.
+                // directly, so a derived status such as CampaignPaused set through it is kept as
+                // the stored value.
                 return (int)bstatus;
             }
             set
@@ -1501,9 +1501,9 @@ namespace GarveRel.Beidou.Entity
                 bAdGroup.Price = Price;
                 bAdGroup.Name = Name;
                 bAdGroup.Pause = Pause;
-                // Status is read through the derived getter, so the target stores a computed value
-                // such as CampaignPaused, not the raw stored status.
-                bAdGroup.Status = Status;
+                // The raw stored status is copied, not a computed value such as CampaignPaused
+                // from the derived getter.
+                bAdGroup.Status = (int)bstatus;
 
                 bAdGroup.RegionTarget = SEMObjectUtils.CloneIntArray(RegionTarget);
                 bAdGroup.ExcludeIp = SEMObjectUtils.CloneStringArray(ExcludeIp);
@@ -1542,7 +1542,7 @@ namespace GarveRel.Beidou.Entity
                 bAdGroup.Price = Price;
                 bAdGroup.Name = Name;
                 bAdGroup.Pause = Pause;
-                bAdGroup.Status = Status;
+                bAdGroup.Status = (int)bstatus;
 
                 bAdGroup.RegionTarget = SEMObjectUtils.CloneIntArray(RegionTarget);
                 bAdGroup.ExcludeIp = SEMObjectUtils.CloneStringArray(ExcludeIp);

@@ -457,9 +457,9 @@ namespace GarveRel.Beidou.Entity
                     // reference.
                     campaign.Schedule = this.Schedule;
                 }
-                // Status copies the derived reading, so a paused source stores Pause in the
-                // target's raw status.
-                campaign.Status = this.Status;
+                // Status copies the stored server status, not the derived reading, so the copy
+                // reads paused or deleted only by its own Pause and LocalStatus.
+                campaign.Status = (int)this.bstatus;
                 campaign.MobilePriceRatio = this.RealMobilePriceRatio;
                 campaign.Device = this.Device;
                 campaign.MobileDevice = this.MobileDevice;
@@ -508,7 +508,7 @@ namespace GarveRel.Beidou.Entity
                     campaign.Schedule = ls.ToArray();
                 }
 
-                campaign.Status = this.Status;
+                campaign.Status = (int)this.bstatus;
                 campaign.MobilePriceRatio = this.RealMobilePriceRatio;
                 campaign.Device = this.Device;
                 campaign.MobileDevice = this.MobileDevice;

@@ -846,9 +846,8 @@ namespace GarveRel.Beidou.Entity
                 creative.ShowUrl = this.ShowUrl;
                 creative.Title = this.Title;
                 creative.Pause = this.Pause;
-                // Status is copied from the derived getter, so the target stores the effective
-                // status, not the raw server value.
-                creative.Status = this.Status;
+                // The raw server status is copied, not the effective status of the derived getter.
+                creative.Status = (int)this.bstatus;
                 creative.AdType = this.AdType;
                 creative.ImageURI = this.ImageURI;
                 creative.ImageOnlineURL = this.ImageOnlineURL;
@@ -880,7 +879,7 @@ namespace GarveRel.Beidou.Entity
                 creative.ShowUrl = this.ShowUrl;
                 creative.Title = this.Title;
                 creative.Pause = this.Pause;
-                creative.Status = this.Status;
+                creative.Status = (int)this.bstatus;
                 creative.MobileLinkUrl = this.MobileLinkUrl;
                 creative.MobileShowUrl = this.MobileShowUrl;
                 creative.UrlParameter = this.UrlParameter;
