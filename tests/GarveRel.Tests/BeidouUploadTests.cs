@@ -3,7 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
 using GarveRel.Beidou.Entity;
+using GarveRel.Search.AdManagement;
 using GarveRel.SEMObjectManagement;
 using GarveRel.SEMObjectManagement.Beidou;
 using GarveRel.SEMObjectManagement.Beidou.KR;
@@ -22,6 +25,38 @@ namespace GarveRel.Tests
             return Enumerable.Range(0, count)
                 .Select(i => (SEMObjectBase)new BeidouWordCreative { ID = i + 1, LocalStatus = status })
                 .ToList();
+        }
+
+        // The upload dialog's check reports an item that passes from its background worker; the
+        // passed counts are written into the grid on the window's thread, as the errors are.
+        [Fact]
+        public void UploadDialogCountsAPassedItemOnTheWindowsThread()
+        {
+            BeidouUploadInfo info = BeidouUploadManager.Manager.UploadInfo;
+            info.Reset();
+            using (var dialog = new BeidouUploadDialog())
+            {
+                IntPtr handle = dialog.Handle;
+                dialog.GetType().GetMethod("InitValidationGridView", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, null);
+                info.TotalCount = 1;
+                var threads = new List<int>();
+                FormReading.Field<DataGridView>(dialog, "dgvChanges").CellValueChanged += (s, e) => threads.Add(Thread.CurrentThread.ManagedThreadId);
+                MethodInfo passed = dialog.GetType().GetMethod("uploadUtils_ValidateSuccess", BindingFlags.NonPublic | BindingFlags.Instance);
+                var worker = new Thread(() => { try { passed.Invoke(dialog, new object[] { new BeidouCampaign { Name = "c" } }); } catch (TargetInvocationException) { } });
+                try
+                {
+                    worker.Start();
+                    while (!worker.Join(10)) Application.DoEvents();
+
+                    Assert.Equal(1, info.ValidateSuccessCampaigns);
+                    Assert.NotEmpty(threads);
+                    Assert.All(threads, id => Assert.Equal(Thread.CurrentThread.ManagedThreadId, id));
+                }
+                finally
+                {
+                    info.Reset();
+                }
+            }
         }
 
         // Under load the online manager hands each group's changed children to the combine

@@ -188,6 +188,13 @@ namespace GarveRel.Search.AdManagement
             uploadInfo.TotalPublishCount++;
 
             validationCompleteCount++;
+            // As on error, the view update is sent to the UI thread, since these callbacks come
+            // from validation running on the background worker.
+            Action refreshSuccessView = new Action(() =>
+            {
+                RefreshValidateProgressStatus(validationCompleteCount, uploadInfo.TotalCount);
+                RefreshValidateSuccessView();
+            });
             if (uploadInfo.TotalCount > 100)
             {
                 // Above 100 items the grid is redrawn only every interval-th result, so redraws
@@ -197,14 +204,26 @@ namespace GarveRel.Search.AdManagement
                 var interval = uploadInfo.TotalCount / 100 + 1;
                 if (validationCompleteCount % interval == 0)
                 {
-                    RefreshValidateProgressStatus(validationCompleteCount, uploadInfo.TotalCount);
-                    RefreshValidateSuccessView();
+                    if (base.InvokeRequired)
+                    {
+                        base.Invoke(refreshSuccessView);
+                    }
+                    else
+                    {
+                        refreshSuccessView();
+                    }
                 }
             }
             else
             {
-                RefreshValidateProgressStatus(validationCompleteCount, uploadInfo.TotalCount);
-                RefreshValidateSuccessView();
+                if (base.InvokeRequired)
+                {
+                    base.Invoke(refreshSuccessView);
+                }
+                else
+                {
+                    refreshSuccessView();
+                }
             }
         }
 
