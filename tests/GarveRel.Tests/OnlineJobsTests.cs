@@ -330,6 +330,33 @@ namespace GarveRel.Tests
             Assert.False(ServerSycnUtils.IsSyncedAccount(account));
         }
 
+        // A full download that fails after another account was opened from its dialog: the dashboard
+        // download that was to follow it does not start.
+        [Fact]
+        public void AFullDownloadThatFailsStartsNoDashboardDownload()
+        {
+            PhoenixAccount account = new PhoenixAccount(new PhoenixUser("nobody", "nobody-pass"), 9998);
+            DownloadManager manager = DownloadManager.Manager;
+            Action<SEMAccountBase> dashboard = manager.DownloadDashboard;
+            var started = new List<SEMAccountBase>();
+            manager.Reset();
+            manager.NeedDownloadDashboard = manager.IsChangedAccount = manager.CanDownloadDashboard = true;
+            manager.DownloadDashboard = started.Add;
+            try
+            {
+                manager.Download(account, null, true, false);
+                for (int i = 0; i < 120 && manager.CurrentAccount != null; i++) Thread.Sleep(500);
+
+                Assert.Null(manager.CurrentAccount);
+                Assert.Empty(started);
+            }
+            finally
+            {
+                manager.DownloadDashboard = dashboard;
+                manager.NeedDownloadDashboard = manager.IsChangedAccount = false;
+            }
+        }
+
         [Fact]
         public void AKeywordReportIsMadeAndReadIntoTheStoreAsTheReportWorkStoresIt()
         {

@@ -222,6 +222,12 @@ namespace GarveRel.Search.AdManagement
                         {
                             SEMObjectManagementManager.Manager.UpdateObjectsAndBaks(CurrentAccount as SEMAccountBase, new[] { CurrentAccount }, "LastDownloadDate", DownloadTaskManager.Instance.downloadTime);
                         }
+                        // Any collected error in a task download blocks the dashboard download;
+                        // cleared before OnDownloadFinished, which starts that download.
+                        if (DownloadTaskManager.Instance.TaskResult.ErrorMessages.Count > 0)
+                        {
+                            this.CanDownloadDashboard = false;
+                        }
                     }
                     end = DateTime.Now;
                     // Elapsed milliseconds; for example, a start at 10:00:00.000 and an end at
@@ -253,9 +259,6 @@ namespace GarveRel.Search.AdManagement
                         
                         if (DownloadTaskManager.Instance.TaskResult.ErrorMessages.Count > 0)
                         {
-                            // Any collected error in a task download blocks the dashboard
-                            // download.
-                            this.CanDownloadDashboard = false;
                             DownloadTaskManager.Instance.OnProcessChanged(new ProgressChangedArgs(100, 100, SR.DownloadError_All));
                         }                           
                         else
@@ -279,6 +282,8 @@ namespace GarveRel.Search.AdManagement
                     // Known before the account reloads (which waits for the window thread), so
                     // that a download dialog loading meanwhile, too late for this event, closes.
                     downloadInfo.HasFinished = true;
+                    // Cleared before OnDownloadFinished, which starts the dashboard download.
+                    this.CanDownloadDashboard = false;
                     OnDownloadFinished(new SEMManagementProgressEventArgs(downloadTask.WorkAccount, string.Empty));
                     lock (PhoenixOnlineService.AccountChangedList)
                     {
@@ -286,7 +291,6 @@ namespace GarveRel.Search.AdManagement
                     }
                     CurrentAccount = null;
                     isChangeCacheAccountFlag = true;
-                    this.CanDownloadDashboard = false;
                     break;
                 // Nothing changed on the server, so the local clock is recorded as the last
                 // download date.
