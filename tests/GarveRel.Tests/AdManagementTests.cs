@@ -462,5 +462,39 @@ namespace GarveRel.Tests
                 Assert.NotNull(tree.FindObjectTreeNode(campaign, true));
             }
         }
+
+        // The first sync tip of the Beidou tree grows once the account being opened has loaded;
+        // until then the window's thread stays free (it may be the one that loads the account).
+        [Fact]
+        public void BeidouTreeWaitsForTheAccountLoadingBeforeGrowingTheSyncTipOffTheWindowsThread()
+        {
+            PropertyInfo loaded = typeof(GarveRel.Search.AdManagement.AccountManagement.AccountManagementUtils).GetProperty("IsLoadAccountCompleted");
+            object before = loaded.GetValue(null);
+            loaded.SetValue(null, false);
+            try
+            {
+                using (var panel = new BeidouTreePanel(false))
+                using (var tip = new ProgressTipCtrl { Height = 25 })
+                using (new System.Threading.Timer(_ => loaded.SetValue(null, true), null, 3000, Timeout.Infinite))
+                {
+                    IntPtr handle = panel.Handle;
+                    typeof(BeidouTreePanel).GetField("progressTip", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(panel, tip);
+                    MethodInfo open = typeof(BeidouTreePanel).GetMethod("OpenThreadHandler", BindingFlags.NonPublic | BindingFlags.Instance);
+                    new Thread(() => open.Invoke(panel, null)) { IsBackground = true }.Start();
+                    Thread.Sleep(300);
+                    bool? answeredWhileLoading = null;
+                    panel.BeginInvoke(new Action(() => answeredWhileLoading = !(bool)loaded.GetValue(null)));
+                    var watch = System.Diagnostics.Stopwatch.StartNew();
+                    while ((answeredWhileLoading == null || tip.Height < 50) && watch.ElapsedMilliseconds < 10000) Application.DoEvents();
+
+                    Assert.True(answeredWhileLoading);
+                    Assert.Equal(50, tip.Height);
+                }
+            }
+            finally
+            {
+                loaded.SetValue(null, before);
+            }
+        }
     }
 }

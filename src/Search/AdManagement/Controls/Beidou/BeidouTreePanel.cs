@@ -287,8 +287,8 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
                 if (isProgressFirstOpen)
                 {
                     progressTip.Size = new System.Drawing.Size(150, 25);
-                    // The thread exists only to hand the grow animation back to the UI thread
-                    // through BeginInvoke.
+                    // The thread waits for account loading, then hands the grow animation back to
+                    // the UI thread through BeginInvoke.
                     Thread t = new Thread(OpenThreadHandler);
                     t.IsBackground = true;
                     t.Start();
@@ -377,23 +377,23 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
         }
 
         /// <summary>
-        /// Runs on a background thread but posts the animation to the UI thread, so the tip's
-        /// Height is only changed there.
+        /// Runs on a background thread, where it waits for account loading, and then posts the
+        /// animation to the UI thread, so the tip's Height is only changed there.
         /// </summary>
         private void OpenThreadHandler()
         {
+            // Waits on this thread until account loading reports completion, then pauses one more
+            // second before growing the tip.
+            while (!AccountManagementUtils.IsLoadAccountCompleted)
+            {
+                Thread.Sleep(100);
+            }
+            Thread.Sleep(1000);
             Action openAction = () =>
             {
-                // Waits until account loading reports completion, then pauses one more second
-                // before growing the tip.
-                while (!AccountManagementUtils.IsLoadAccountCompleted)
-                {
-                    Thread.Sleep(100);
-                }
-                Thread.Sleep(1000);
                 // Grows the tip from 25 to 50 in steps of 5, which is 5 steps about 50 ms apart.
-                // DoEvents lets the panel repaint between steps.
-                while (progressTip.Height < 50)
+                // DoEvents lets the panel repaint between steps. A tip closed meanwhile is left.
+                while (progressTip != null && progressTip.Height < 50)
                 {
                     progressTip.Height += 5;
                     Application.DoEvents();
