@@ -125,6 +125,39 @@ namespace GarveRel.Tests
             }
         }
 
+        // An add-words idea with more recommended words than it holds offers the "more words" link
+        // once its last word is on screen: at once when all its words fit, after scrolling when not.
+        [Theory]
+        [InlineData(1)]
+        [InlineData(40)]
+        public void AnIdeaWithMoreRecommendedWordsThanShownOffersMoreWordsAtItsEnd(int words)
+        {
+            AOIdeaBase hot = new AOKeywordIdea { ID = 501, IdeaShowStrategy = AODisplayStrategyFactory.Instance.GetStrategy(SEMObjectDetailType.PhoenixKeyword) };
+            for (int i = 0; i < words; i++)
+            {
+                AOIdeaItemBase word = new AOKeywordIdeaItem(i) { Target = new PhoenixOrderItem { Keyword = "roses" + i } };
+                word.AddEntry("showword", "roses" + i);
+                hot.DataItems.Add(word);
+            }
+            hot.Properties["totalnum"] = words.ToString();
+            hot.Properties["totalrecmnum"] = "50";
+            using (Form form = new Form { ClientSize = new System.Drawing.Size(600, 400) })
+            {
+                AOIdeaItemObjectsPanel panel = new AOIdeaItemObjectsPanel { Dock = DockStyle.Fill };
+                form.Controls.Add(panel);
+                form.Show();
+                panel.SetDataSource(hot);
+                MoreWordsCtrl more = FormReading.Field<MoreWordsCtrl>(panel, "moreWordsCtrl");
+                Assert.Equal(words == 1, more.Visible);
+
+                // As the user scrolls the grid to its end.
+                DataGridView grid = panel.GridView.GridView;
+                grid.FirstDisplayedScrollingRowIndex = words - 1;
+                typeof(DataGridView).GetMethod("OnScroll", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new ScrollEventArgs(ScrollEventType.EndScroll, words - 1) });
+                Assert.True(more.Visible);
+            }
+        }
+
         // An idea of the summary opens its detail page (the quality idea has no other way to be applied).
         [Fact]
         public void ASummaryIdeaOpensItsDetail()

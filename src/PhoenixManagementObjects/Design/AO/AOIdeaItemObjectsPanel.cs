@@ -56,6 +56,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
             this.idea = idea;
             editPanel.RefreshPanel(this.idea);
             gridView.SetDataSource(idea);
+            InitMoreWordShowing();
         }
 
         public AOGridView GridView { get { return gridView; } }
