@@ -81,5 +81,38 @@ namespace GarveRel.Tests
                 Directory.Delete(dir, true);
             }
         }
+
+        // Folders added through the folder grid go to the account's folders, not among its campaigns.
+        [Fact]
+        public void FoldersAddedOnTheFolderPageAreTheAccountsFolders()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "fo-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            PhoenixUser user = new PhoenixUser("folder-tests", "pass");
+            var account = new PhoenixAccount(user, 7701);
+            ConnectionManager.AddDBFullName(user, DatabaseType.Account, Path.Combine(dir, "FC_7701.s3db"));
+            DataService store = DataServiceFactroy.CreateDataService(account, SEMObjectServicesContainer.GeneralServiceContainer);
+            store.Add.InsertDB(new SEMObjectBase[] { account, new PhoenixCampaign { ID = 7711, ParentID = 7701, Name = "Bags" } });
+            try
+            {
+                store.Business.Load();
+                var source = new QuickEditorSourceObject { CurrentParent = account };
+                using (var grid = new PhoenixFolderGridView(source))
+                {
+                    grid.ShowSEMObjects(source);
+                    PhoenixFolder folder = PhoenixObjectUtils.CreateFolder();
+                    grid.NewSEMObjectRange(account, new System.Collections.Generic.List<SEMObjectBase> { folder });
+
+                    Assert.Same(folder, account.Folders.Single());
+                    Assert.Equal("Bags", account.Campaigns.Single().Name);
+                }
+            }
+            finally
+            {
+                store.Business.Unload(false);
+                ConnectionManager.RemoveDBFullName(user, DatabaseType.Account);
+                Directory.Delete(dir, true);
+            }
+        }
     }
 }

@@ -262,7 +262,7 @@ namespace GarveRel.PhoenixManagementObjects.Design
         protected override void AddSEMObjectRange(SEMObjectBase parent, IList<SEMObjectBase> defaultSemObject)
         {
             PhoenixAccount account = parent as PhoenixAccount;
-            account.Campaigns.AddRange(defaultSemObject);
+            account.Folders.AddRange(defaultSemObject);
         }
 
         protected override void BuildMenuItem()
