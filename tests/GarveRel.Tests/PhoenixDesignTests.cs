@@ -71,5 +71,16 @@ namespace GarveRel.Tests
                 Assert.Same(first, control.SelectedTab);
             }
         }
+
+        // The server status colour: unpublished and failed (conflicting) entities do not look published.
+        [Theory]
+        [InlineData(GarveRel.SEMObjects.SEMObjectServerStatus.Nothing, "Publish")]
+        [InlineData(GarveRel.SEMObjects.SEMObjectServerStatus.Unpublish, "Unpublish")]
+        [InlineData(GarveRel.SEMObjects.SEMObjectServerStatus.Failed, "Conflict")]
+        public void TheServerStatusColourTellsUnpublishedAndConflictingEntitiesApart(GarveRel.SEMObjects.SEMObjectServerStatus status, string colour)
+        {
+            System.Type colours = typeof(KRGTabControl).Assembly.GetType("GarveRel.PhoenixManagementObjects.Design.ServerStatusColorDefinition");
+            Assert.Equal(colours.GetField(colour).GetValue(null), colours.GetMethod("GetColor").Invoke(null, new object[] { status }));
+        }
     }
 }

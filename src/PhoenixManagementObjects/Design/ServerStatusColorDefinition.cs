@@ -30,11 +30,14 @@ namespace GarveRel.PhoenixManagementObjects.Design
         /// </summary>
         public static Color GetColor(SEMObjectServerStatus status)
         {
-            // Every status returns Publish, so Unpublish and Conflict are never returned by this
-            // method; callers see the published colour for any value, including ones added to the
-            // enum later.
+            // An unpublished entity gets Unpublish and a failed one (in conflict with the server,
+            // as the grids colour it) Conflict; every other status returns Publish.
             switch (status)
             {
+                case SEMObjectServerStatus.Unpublish:
+                    return Unpublish;
+                case SEMObjectServerStatus.Failed:
+                    return Conflict;
                 case SEMObjectServerStatus.Nothing:
                 default:
                     return Publish;
