@@ -288,6 +288,24 @@ namespace GarveRel.Tests
             Assert.Null(held().Budget);
         }
 
+        // An activation that the server refuses for one object (it answers that one with no id)
+        // hands back the other as active and lays the refusal to the refused one.
+        [Theory]
+        [InlineData(SEMObjectDetailType.PhoenixKeyword, 10301)]
+        public void AnActivationRefusedForOneObjectActivatesTheOtherAndBlamesTheRefusedOne(SEMObjectDetailType type, long known)
+        {
+            PhoenixAccount account = Alice();
+            SEMObjectBase[] objects = new[] { known, 99999 }.Select(id => type == SEMObjectDetailType.PhoenixAd
+                ? (SEMObjectBase)new PhoenixAd(new com.phoenix.v2.CreativeType { creativeId = id, status = 54 })
+                : new PhoenixOrderItem(new com.phoenix.v2.KeywordType { keywordId = id, status = 45 })).ToArray();
+            Dictionary<SEMObjectBase, string> failed;
+
+            IEnumerable<SEMObjectBase> active = PhoenixOnlineService.OnlineService.ActiveObjects(objects, account, account.ParentUser, out failed);
+
+            Assert.Equal(new[] { objects[0] }, active);
+            Assert.Equal(new[] { objects[1] }, failed.Keys);
+        }
+
         [Fact]
         public void TheLatestChangesAreListedFromTheTimeAskedFor()
         {

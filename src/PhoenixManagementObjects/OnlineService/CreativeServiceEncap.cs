@@ -447,8 +447,9 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
             {
                 foreach (CreativeType type in retCreativeTypes)
                 {
-                    // Maps each returned creative to its source object by id; an id not in objIds
-                    // gives index -1 and throws.
+                    // Maps each returned creative to its source object by id; a refused creative
+                    // comes back with an id not in objIds (0) and is left out.
+                    if (!objIds.Contains(type.creativeId)) continue;
                     SEMObjectBase item = objList[objIds.IndexOf(type.creativeId)];
                     ((CreativeType)item.NativeObject).status = int.Parse(PhoenixManagementObjects.MaterialStatus.MaterialStatusEngine.ConvertAdStatusApiValue2Code(type.status.ToString()));
                     retObjList.Add(item);

@@ -363,7 +363,8 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
                 {
                     // Each returned keyword is matched back to its input by id. Its API status
                     // value is converted to the internal code and written onto the input's native
-                    // object.
+                    // object. A refused keyword comes back with an id not sent (0) and is left out.
+                    if (!keywordIds.Contains(kt.keywordId)) continue;
                     SEMObjectBase inputKeyword = objList[keywordIds.IndexOf(kt.keywordId)];
                     ((com.phoenix.v2.KeywordType)inputKeyword.NativeObject).status = int.Parse(GarveRel.PhoenixManagementObjects.MaterialStatus.MaterialStatusEngine.ConvertKeywordStatusApiValue2Code(kt.status.ToString()));
                     results.Add(inputKeyword);
