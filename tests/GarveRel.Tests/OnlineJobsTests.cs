@@ -291,6 +291,7 @@ namespace GarveRel.Tests
         // An activation that the server refuses for one object (it answers that one with no id)
         // hands back the other as active and lays the refusal to the refused one.
         [Theory]
+        [InlineData(SEMObjectDetailType.PhoenixAd, 10401)]
         [InlineData(SEMObjectDetailType.PhoenixKeyword, 10301)]
         public void AnActivationRefusedForOneObjectActivatesTheOtherAndBlamesTheRefusedOne(SEMObjectDetailType type, long known)
         {

@@ -436,11 +436,9 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
                     retCreativeTypes.AddRange(retTypes);
                 }
 
-                startIndex = endIndex;
-
-                // Called with startIndex already moved to the next batch's start, unlike the other
-                // methods, which pass the current batch start.
                 ErrorUtil.CollectErrorMessage(service.ResHeaderValue, failedObjects, errorMessage, objList, startIndex);
+
+                startIndex = endIndex;
             }
 
             if (retCreativeTypes != null)
