@@ -185,6 +185,46 @@ namespace GarveRel.Tests
             }
         }
 
+        // While a latest update is under way, the changed objects under a campaign or an ad group
+        // come from the server by the change list, each with the status the list gives it; one
+        // changed under another parent stays out.
+        [Theory]
+        [InlineData(SEMObjectDetailType.PhoenixAdGroup, 10201, 10202)]
+        public void DuringTheLatestUpdateTheChangedObjectsOfAParentComeFromTheServerWithTheirStatus(SEMObjectDetailType type, long changed, long elsewhere)
+        {
+            PhoenixOnlineService online = PhoenixOnlineService.OnlineService;
+            SEMObjectBase parent = online.GetChildObjects(account, account, SEMObjectDetailType.PhoenixCampaign).Single(c => c.ID == 10101);
+            if (type != SEMObjectDetailType.PhoenixAdGroup)
+                parent = online.GetChildObjects(account, parent, SEMObjectDetailType.PhoenixAdGroup).Single();
+            ChangedItemsForAccount changes = Changes();
+            Dictionary<long, SEMObjectServerStatus> items = type == SEMObjectDetailType.PhoenixAdGroup ? changes.AdgroupItems
+                : type == SEMObjectDetailType.PhoenixKeyword ? changes.KeywordItems : type == SEMObjectDetailType.PhoenixAd ? changes.AdItems : changes.SublinkAdItems;
+            items.Add(changed, SEMObjectServerStatus.Modified);
+            items.Add(elsewhere, SEMObjectServerStatus.New);
+            JArray sublinks = OnlineJobsTests.Server.Store.Items(OnlineJobsTests.Server.Store.FindUser("alice"), AdServer.Store.PSublink);
+            JObject[] added = { Sublink(10501, 10201), Sublink(10502, 10202) };
+            foreach (JObject sublink in added) sublinks.Add(sublink);
+            PhoenixOnlineService.AccountChangedList.Add(account.ID, changes);
+            try
+            {
+                SEMObjectBase child = online.GetChildObjects(account, parent, type).Single();
+
+                Assert.Equal(changed, child.ID);
+                Assert.Equal(SEMObjectServerStatus.Modified, child.ServerStatus);
+            }
+            finally
+            {
+                PhoenixOnlineService.AccountChangedList.Remove(account.ID);
+                foreach (JObject sublink in added) sublink.Remove();
+            }
+        }
+
+        private static JObject Sublink(long id, long adgroupId)
+        {
+            return new JObject(new JProperty("sublinkId", id), new JProperty("adgroupId", adgroupId), new JProperty("pause", false), new JProperty("status", 0),
+                new JProperty("sublinkInfos", new JArray(new JObject(new JProperty("description", "Sale"), new JProperty("destinationUrl", "http://alice-shop.example/sale")))));
+        }
+
         // Only new or changed objects need the server's files; deletions are known already, so with
         // nothing else changed no request is sent and every kind of object gets no file.
         [Theory]

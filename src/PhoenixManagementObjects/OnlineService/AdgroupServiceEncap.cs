@@ -369,8 +369,9 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
         #endregion
 
         /// <summary>
-        /// Fetches ad groups by id in batches. When changedItems is given, ids is not read and
-        /// idsList stays empty, so the result is always empty.
+        /// Fetches ad groups by id in batches. When changedItems is given and ids is null, the ad
+        /// groups that the change set marks new or modified are fetched; only those of parent are
+        /// kept.
         /// </summary>
         public IEnumerable<SEMObjectBase> GetObjectsByIds(ChangedItemsForAccount changedItems, SEMObjectBase parent, IEnumerable<long> ids)
         {
@@ -382,6 +383,10 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
             if (changedItems == null)
             {
                 idsList = new List<long>(ids);
+            }
+            else
+            {
+                idsList = new List<long>(ids ?? changedItems.AdgroupItems.Where(x => x.Value == SEMObjectServerStatus.New || x.Value == SEMObjectServerStatus.Modified).Select(x => x.Key));
             }
 
             // addedOnServerSemObjects is never set to true, so this return depends only on whether
@@ -421,7 +426,7 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
                 ErrorUtil.CheckResHeaderAndThrow(failedObjects, service.ResHeaderValue);
 
                 // 转化队列
-                totalRetAdGroups.AddRange((CommonUtil.ConvertAdGroups(parent, resAdGroups).Cast<SEMObjectBase>()).ToList());
+                totalRetAdGroups.AddRange((CommonUtil.ConvertAdGroups(parent, resAdGroups == null ? null : resAdGroups.Where(x => x.campaignId == parent.ID).ToArray()).Cast<SEMObjectBase>()).ToList());
 
                 startIdx = end + 1;
             }
