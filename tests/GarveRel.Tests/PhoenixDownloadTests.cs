@@ -190,6 +190,7 @@ namespace GarveRel.Tests
         // changed under another parent stays out.
         [Theory]
         [InlineData(SEMObjectDetailType.PhoenixAdGroup, 10201, 10202)]
+        [InlineData(SEMObjectDetailType.PhoenixKeyword, 10302, 10303)]
         public void DuringTheLatestUpdateTheChangedObjectsOfAParentComeFromTheServerWithTheirStatus(SEMObjectDetailType type, long changed, long elsewhere)
         {
             PhoenixOnlineService online = PhoenixOnlineService.OnlineService;

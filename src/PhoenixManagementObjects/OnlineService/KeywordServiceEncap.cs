@@ -469,11 +469,15 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
             bool descendantOnlyFailed = false;
             List<SEMObjectBase> descendantFailedObjects = new List<SEMObjectBase>();
 
-            // The ids are used only when changedItems is null. When change information is given,
-            // the list stays empty and an empty array is returned.
+            // When change information is given and ids is null, the keywords that it marks new or
+            // updated are requested; only those of parent are kept below.
             if (changedItems == null)
             {
                 idsList = new List<long>(ids);
+            }
+            else
+            {
+                idsList = new List<long>(ids ?? changedItems.KeywordItems.Where(x => x.Value == SEMObjectServerStatus.New || x.Value == SEMObjectServerStatus.Modified).Select(x => x.Key));
             }
 
             if (!descendantOnlyFailed)
@@ -540,7 +544,7 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
                 }
                 ErrorUtil.CheckResHeaderAndThrow(failedObjects, service.ResHeaderValue);
                 #endregion
-                results.AddRange(CommonUtil.ConvertKeywords(parent, keywords, keywordsTemps).Cast<SEMObjectBase>());
+                results.AddRange(CommonUtil.ConvertKeywords(parent, keywords == null ? null : keywords.Where(x => x.adgroupId == parent.ID).ToArray(), keywordsTemps).Cast<SEMObjectBase>());
                 startIdx = endIdx + 1;
             }
             if (changedItems != null)
