@@ -376,11 +376,15 @@ public IEnumerable<SEMObjectBase> GetObjectsByIds(ChangedItemsForAccount changed
     var idsList = new List<long>();
     var hasSearchAll = false;
     var idx = 0;
-    // IDs are taken only when changedItems is null. Otherwise idsList stays empty and the method
-    // returns an empty array.
+    // When changedItems is given and ids is null, the sublinks that it marks new or updated are
+    // taken; only those of parent are kept below.
     if (changedItems == null)
     {
         idsList = new List<long>(ids);
+    }
+    else
+    {
+        idsList = new List<long>(ids ?? changedItems.SublinkAdItems.Where(x => x.Value == SEMObjectServerStatus.New || x.Value == SEMObjectServerStatus.Modified).Select(x => x.Key));
     }
     if (hasSearchAll == false && idsList.Count() == 0)
     {
@@ -436,7 +440,7 @@ public IEnumerable<SEMObjectBase> GetObjectsByIds(ChangedItemsForAccount changed
 
         // ConvertSublinkAds combines each published sublink with its temporary counterpart under
         // the given parent.
-        objList.AddRange(CommonUtil.ConvertSublinkAds(parent, sublinks, sublinksTemp).Cast<SEMObjectBase>());
+        objList.AddRange(CommonUtil.ConvertSublinkAds(parent, sublinks == null ? null : sublinks.Where(x => x.adgroupId == parent.ID).ToArray(), sublinksTemp).Cast<SEMObjectBase>());
         // end is inclusive, so the next batch starts one past it.
         idx = end + 1;
     }
@@ -446,7 +450,7 @@ public IEnumerable<SEMObjectBase> GetObjectsByIds(ChangedItemsForAccount changed
         SEMObjectServerStatus serverStatus = SEMObjectServerStatus.Nothing;
         foreach (var obj in objList)
         {
-            if (changedItems.AdItems.TryGetValue(obj.ID, out serverStatus))
+            if (changedItems.SublinkAdItems.TryGetValue(obj.ID, out serverStatus))
             {
                 obj.ServerStatus = serverStatus;
             }
