@@ -191,6 +191,7 @@ namespace GarveRel.Tests
         [Theory]
         [InlineData(SEMObjectDetailType.PhoenixAdGroup, 10201, 10202)]
         [InlineData(SEMObjectDetailType.PhoenixKeyword, 10302, 10303)]
+        [InlineData(SEMObjectDetailType.PhoenixAd, 10401, 10402)]
         [InlineData(SEMObjectDetailType.PhoenixSublinkAd, 10501, 10502)]
         public void DuringTheLatestUpdateTheChangedObjectsOfAParentComeFromTheServerWithTheirStatus(SEMObjectDetailType type, long changed, long elsewhere)
         {

@@ -129,9 +129,9 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
             }
             else
             {
-                // An empty id list with a non-null change set makes GetObjectsByIds return an
-                // empty array.
-                return GetObjectsByIds(changedItems, parent, new long[0]);
+                // A null id list with a non-null change set makes GetObjectsByIds fetch the
+                // changed creatives of this ad group.
+                return GetObjectsByIds(changedItems, parent, null);
             }
         }
 
@@ -522,8 +522,8 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
         }
 
         /// <summary>
-        /// Ids are used only when changedItems is null; with a change set idsList stays empty and
-        /// an empty array comes back.
+        /// With a change set and null ids, the creatives that the change set marks new or modified
+        /// are fetched; only those of parent are kept.
         /// </summary>
         public IEnumerable<SEMObjectBase> GetObjectsByIds(ChangedItemsForAccount changedItems, SEMObjectBase parent, IEnumerable<long> ids)
         {
@@ -534,6 +534,10 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
             if (changedItems == null)
             {
                 idsList = new List<long>(ids);
+            }
+            else
+            {
+                idsList = new List<long>(ids ?? changedItems.AdItems.Where(x => x.Value == SEMObjectServerStatus.New || x.Value == SEMObjectServerStatus.Modified).Select(x => x.Key));
             }
 
             if (!addDeleteObjects && idsList.Count() == 0)
@@ -613,7 +617,7 @@ namespace GarveRel.PhoenixManagementObjects.OnlineService
 
                 // Live and draft creatives from the same batch are merged together into one set of
                 // ads.
-                retAdList.AddRange(CommonUtil.ConvertAds(parent, activeAdsList, tempAdsList).Cast<SEMObjectBase>());
+                retAdList.AddRange(CommonUtil.ConvertAds(parent, activeAdsList == null ? null : activeAdsList.Where(x => x.adgroupId == parent.ID).ToArray(), tempAdsList).Cast<SEMObjectBase>());
 
                 index = end + 1;
             }
