@@ -471,6 +471,10 @@ namespace GarveRel.Tests
             PropertyInfo loaded = typeof(GarveRel.Search.AdManagement.AccountManagement.AccountManagementUtils).GetProperty("IsLoadAccountCompleted");
             object before = loaded.GetValue(null);
             loaded.SetValue(null, false);
+            // The panel asks for the dialog service, which makes one where the main window has not
+            // added its own; it is taken away again, as the window test's main window adds it.
+            var services = (Dictionary<Type, IPresentationService>)typeof(PresentationServiceContainer).GetField("services", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            bool hadDialogs = services.ContainsKey(typeof(DialogService));
             try
             {
                 using (var panel = new BeidouTreePanel(false))
@@ -494,6 +498,8 @@ namespace GarveRel.Tests
             finally
             {
                 loaded.SetValue(null, before);
+                if (!hadDialogs)
+                    services.Remove(typeof(DialogService));
             }
         }
     }
