@@ -376,6 +376,33 @@ namespace GarveRel.Tests
             }
         }
 
+        // The dialog of an earlier download, closed, still hears the end of the next full download;
+        // it leaves its bar alone, so the download goes on to its end.
+        [Fact]
+        public void AClosedDownloadDialogLetsTheNextDownloadEnd()
+        {
+            using (var dialog = new DownloadDialog())
+            {
+                // Loaded (its handlers attached) and closed after its download had finished.
+                IntPtr handle = dialog.Handle;
+                DownloadManager.Manager.DownloadInfo.HasFinished = true;
+                typeof(DownloadDialog).GetMethod("InitializeOnlineEvents", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, null);
+                typeof(DownloadDialog).GetMethod("DownloadDialog_FormClosing", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(dialog, new object[] { dialog, new FormClosingEventArgs(CloseReason.UserClosing, false) });
+                dialog.Dispose();
+
+                Exception failure = null;
+                var worker = new Thread(() =>
+                {
+                    try { DownloadTaskManager.Instance.OnProcessEnded(new ProgressEndedArgs(DownloadTaskManager.Instance.TaskResult, string.Empty)); }
+                    catch (Exception e) { failure = e; }
+                });
+                worker.Start();
+                while (!worker.Join(10)) Application.DoEvents();
+                Assert.Null(failure);
+            }
+        }
+
         [Fact]
         public void AKeywordReportIsMadeAndReadIntoTheStoreAsTheReportWorkStoresIt()
         {

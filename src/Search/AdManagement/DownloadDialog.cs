@@ -727,6 +727,12 @@ namespace GarveRel.Search.AdManagement
         /// <param name="maximum"></param>
         private void SetProgressBar(int current, int maximum)
         {
+            // A closed dialog still hears the end of a download; its bar is left alone.
+            if (isClosed)
+            {
+                return;
+            }
+
             Action progressAction = () =>
             {
                 downloadProgress.Maximum = maximum;
