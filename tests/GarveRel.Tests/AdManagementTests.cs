@@ -464,7 +464,8 @@ namespace GarveRel.Tests
         }
 
         // The first sync tip of the Beidou tree grows once the account being opened has loaded;
-        // until then the window's thread stays free (it may be the one that loads the account).
+        // until then the window's thread stays free (it may be the one that loads the account, or
+        // close the tree).
         [Fact]
         public void BeidouTreeWaitsForTheAccountLoadingBeforeGrowingTheSyncTipOffTheWindowsThread()
         {
@@ -494,6 +495,22 @@ namespace GarveRel.Tests
                     Assert.True(answeredWhileLoading);
                     Assert.Equal(50, tip.Height);
                 }
+
+                // A tree closed during the wait: the wait ends, with no window left to grow a tip in.
+                loaded.SetValue(null, false);
+                var closed = new BeidouTreePanel(false);
+                IntPtr closedHandle = closed.Handle;
+                Exception failure = null;
+                var waiting = new Thread(() =>
+                {
+                    try { typeof(BeidouTreePanel).GetMethod("OpenThreadHandler", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(closed, null); }
+                    catch (TargetInvocationException e) { failure = e.InnerException; }
+                });
+                waiting.Start();
+                closed.Dispose();
+                loaded.SetValue(null, true);
+                Assert.True(waiting.Join(5000));
+                Assert.Null(failure);
             }
             finally
             {

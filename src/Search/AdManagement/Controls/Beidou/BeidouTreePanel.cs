@@ -401,10 +401,14 @@ namespace GarveRel.Search.AdManagement.Controls.Beidou
                 }
             };
             // Always true when called from the thread started in InitProgressTip. The direct call
-            // covers a call made on the UI thread.
+            // covers a call made on the UI thread. A panel closed during the wait has no window
+            // left to grow the tip in.
             if (InvokeRequired)
             {
-                BeginInvoke(openAction);
+                if (IsHandleCreated)
+                {
+                    BeginInvoke(openAction);
+                }
                 return;
             }
             openAction();
