@@ -321,7 +321,7 @@ namespace GarveRel.PhoenixManagementObjects
 		[System.Xml.Serialization.XmlIgnore]
 		public bool IsActive
 		{
-			get { return Status != MaterialStatusEngine.Instance.DicAdApiVaule2Code["54"]; }
+			get { lock (MaterialStatusEngine.Instance) return Status != MaterialStatusEngine.Instance.DicAdApiVaule2Code["54"]; }
 		}
 
 

@@ -443,7 +443,7 @@ namespace GarveRel.PhoenixManagementObjects
             // A monitor counts as active unless its status equals the code that the status
             // dictionary maps from the pending-activation key. A missing key makes the lookup
             // throw.
-            get { return Status != MaterialStatus.MaterialStatusEngine.Instance.DicKeywordStatusApiVaule2Code["待激活"]; }
+            get { lock (MaterialStatus.MaterialStatusEngine.Instance) return Status != MaterialStatus.MaterialStatusEngine.Instance.DicKeywordStatusApiVaule2Code["待激活"]; }
         }
 
         [XmlIgnore]

@@ -546,7 +546,9 @@ namespace GarveRel.PhoenixManagementObjects
             {
                 // The code for deleted keywords is found through its API value "45". If that key
                 // is missing from the dictionary, the lookup throws instead of returning false.
-                string deletedCode = MaterialStatusEngine.Instance.DicKeywordStatusApiVaule2Code["45"];
+                string deletedCode;
+                lock (MaterialStatusEngine.Instance)
+                    deletedCode = MaterialStatusEngine.Instance.DicKeywordStatusApiVaule2Code["45"];
                 return Status != deletedCode;
             }
         }

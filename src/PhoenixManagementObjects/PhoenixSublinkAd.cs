@@ -413,7 +413,7 @@ namespace GarveRel.PhoenixManagementObjects
         {
             // Compares the numeric status string with one entry of the status code table. Any
             // other status, including -1, counts as active.
-            get { return this.Status != MaterialStatus.MaterialStatusEngine.Instance.DicAdApiVaule2Code["54"]; }
+            get { lock (MaterialStatus.MaterialStatusEngine.Instance) return this.Status != MaterialStatus.MaterialStatusEngine.Instance.DicAdApiVaule2Code["54"]; }
         }
 
         [XmlIgnore]

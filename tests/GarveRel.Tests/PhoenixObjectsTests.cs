@@ -209,6 +209,26 @@ namespace GarveRel.Tests
             Assert.Equal("status error", MaterialStatusEngine.GetAdGroupStatusText("no such code"));
         }
 
+        // A culture change reloads the status tables; a lookup on another thread meanwhile still
+        // finds its status.
+        [Fact]
+        public void MaterialStatus_LookupDuringACultureReloadFindsTheStatus()
+        {
+            MaterialStatusEngine engine = MaterialStatusEngine.Instance;
+            var loadedFor = typeof(MaterialStatusEngine).GetField("curCultureInfo", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            Task reloads = Task.Run(() =>
+            {
+                for (int i = 0; i < 300; i++)
+                {
+                    loadedFor.SetValue(engine, new System.Globalization.CultureInfo("fr-FR"));
+                    engine.CultureChangedHandler(null, null);
+                }
+            });
+            while (!reloads.IsCompleted)
+                Assert.Equal("有效", MaterialStatusEngine.GetKeywordStatusText("0"));
+            reloads.Wait();
+        }
+
         [Fact]
         public void DeviceUtils_PcUrlNeededWhenAnyCampaignShowsOnPc()
         {

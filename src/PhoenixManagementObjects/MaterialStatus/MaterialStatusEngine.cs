@@ -73,8 +73,8 @@ namespace GarveRel.PhoenixManagementObjects.MaterialStatus
         {
             if (!isLoading)
             {
-                // Locks on the instance itself, so outside code locking the same object would
-                // block loading.
+                // Locks on the instance itself, which every reader of the tables locks too, so
+                // no lookup sees a table half filled.
                 lock (this)
                 {
                     isLoading = true;
@@ -319,40 +319,44 @@ namespace GarveRel.PhoenixManagementObjects.MaterialStatus
         public static string GetCampaignStatusCode(string campaignStatus)
         {
             string campaignStatusCode;
-            if (campaignStatus != null && Instance.DicCampaignText2Code.TryGetValue(campaignStatus, out campaignStatusCode))
-                return campaignStatusCode;
-            else
-                return "-1";
+            lock (Instance)
+                if (campaignStatus != null && Instance.DicCampaignText2Code.TryGetValue(campaignStatus, out campaignStatusCode))
+                    return campaignStatusCode;
+                else
+                    return "-1";
         }
 
         public static string GetCampaignStatusText(string campaignCode)
         {
             string campaignStatus;
-            if (campaignCode != null && Instance.DicCampaignCode2Text.TryGetValue(campaignCode, out campaignStatus))
-            {
-                return campaignStatus;
-            }
-            else
-                return "status error";
+            lock (Instance)
+                if (campaignCode != null && Instance.DicCampaignCode2Text.TryGetValue(campaignCode, out campaignStatus))
+                {
+                    return campaignStatus;
+                }
+                else
+                    return "status error";
         }
 
         public static string ConvertCampaignStatusApiValue2Code(string campaignApiValue)
         {
             string campaignCode;
-            if (campaignApiValue != null && Instance.DicCampaignApiVaule2Code.TryGetValue(campaignApiValue, out campaignCode))
-            {
-                return campaignCode;
-            }
-            else
-                return "status error";
+            lock (Instance)
+                if (campaignApiValue != null && Instance.DicCampaignApiVaule2Code.TryGetValue(campaignApiValue, out campaignCode))
+                {
+                    return campaignCode;
+                }
+                else
+                    return "status error";
         }
         public static string GetAdGroupStatusCode(string adGroupStatus)
         {
             string adGroupStatusCode;
-            if (adGroupStatus != null && Instance.DicAdGroupText2Code.TryGetValue(adGroupStatus, out adGroupStatusCode))
-                return adGroupStatusCode;
-            else
-                return "-1";
+            lock (Instance)
+                if (adGroupStatus != null && Instance.DicAdGroupText2Code.TryGetValue(adGroupStatus, out adGroupStatusCode))
+                    return adGroupStatusCode;
+                else
+                    return "-1";
         }
 
         /// <summary>
@@ -361,42 +365,46 @@ namespace GarveRel.PhoenixManagementObjects.MaterialStatus
         public static string GetAdGroupStatusText(string adGroupStatus)
         {
             string adGroupStatusCode;
-            if (adGroupStatus != null && Instance.DicAdGroupCode2Text.TryGetValue(adGroupStatus, out adGroupStatusCode))
-            {
-                return adGroupStatusCode;
-            }
-            else
-                return "status error";
+            lock (Instance)
+                if (adGroupStatus != null && Instance.DicAdGroupCode2Text.TryGetValue(adGroupStatus, out adGroupStatusCode))
+                {
+                    return adGroupStatusCode;
+                }
+                else
+                    return "status error";
         }
 
         public static string ConvertAdGroupStatusApiValue2Code(string adGroupApiValue)
         {
             string adGroupCode;
-            if (adGroupApiValue != null && Instance.DicAdGroupApiVaule2Code.TryGetValue(adGroupApiValue, out adGroupCode))
-            {
-                return adGroupCode;
-            }
-            else
-                return "status error";
+            lock (Instance)
+                if (adGroupApiValue != null && Instance.DicAdGroupApiVaule2Code.TryGetValue(adGroupApiValue, out adGroupCode))
+                {
+                    return adGroupCode;
+                }
+                else
+                    return "status error";
         }
 
         public static string GetAdStatusText(string adStatusCode)
         {
             string adStatus;
-            if (adStatusCode != null && Instance.DicAdCode2Text.TryGetValue(adStatusCode, out adStatus))
-            {
-                return adStatus;
-            }
-            else
-                return "status error";
+            lock (Instance)
+                if (adStatusCode != null && Instance.DicAdCode2Text.TryGetValue(adStatusCode, out adStatus))
+                {
+                    return adStatus;
+                }
+                else
+                    return "status error";
         }
         public static string GetAdStatusCode(string adStatus)
         {
             string adStatusCode;
-            if (adStatus != null && Instance.DicAdText2Code.TryGetValue(adStatus, out adStatusCode))
-                return adStatusCode;
-            else
-                return "-1";
+            lock (Instance)
+                if (adStatus != null && Instance.DicAdText2Code.TryGetValue(adStatus, out adStatusCode))
+                    return adStatusCode;
+                else
+                    return "-1";
         }
 
         /// <summary>
@@ -405,74 +413,81 @@ namespace GarveRel.PhoenixManagementObjects.MaterialStatus
         public static string GetSublinkAdStatusText(string sublinkAdStatusCode)
         {
             string sublinkAdStatus;
-            if (!string.IsNullOrEmpty(sublinkAdStatusCode) && Instance.DicSublinkAdCode2Text.TryGetValue(sublinkAdStatusCode, out sublinkAdStatus))
-            {
-                return sublinkAdStatus;
-            }
-            else
-                return "status error";
+            lock (Instance)
+                if (!string.IsNullOrEmpty(sublinkAdStatusCode) && Instance.DicSublinkAdCode2Text.TryGetValue(sublinkAdStatusCode, out sublinkAdStatus))
+                {
+                    return sublinkAdStatus;
+                }
+                else
+                    return "status error";
         }
 
         public static string GetSublinkAdStatusCode(string sublinkAdStatus)
         {
             string sublinkAdStatusCode;
-            if (!string.IsNullOrEmpty(sublinkAdStatus) && Instance.DicSublinkAdText2Code.TryGetValue(sublinkAdStatus, out sublinkAdStatusCode))
-                return sublinkAdStatusCode;
-            else
-                return "-1";
+            lock (Instance)
+                if (!string.IsNullOrEmpty(sublinkAdStatus) && Instance.DicSublinkAdText2Code.TryGetValue(sublinkAdStatus, out sublinkAdStatusCode))
+                    return sublinkAdStatusCode;
+                else
+                    return "-1";
         }
 
         public static string ConvertSublinkAdStatusApiValue2Code(string sublinkAdApiValue)
         {
             string sublinkAdCode;
-            if (sublinkAdApiValue != null && Instance.DicSublinkAdApiVaule2Code.TryGetValue(sublinkAdApiValue, out sublinkAdCode))
-            {
-                return sublinkAdCode;
-            }
-            else
-                return "status error";
+            lock (Instance)
+                if (sublinkAdApiValue != null && Instance.DicSublinkAdApiVaule2Code.TryGetValue(sublinkAdApiValue, out sublinkAdCode))
+                {
+                    return sublinkAdCode;
+                }
+                else
+                    return "status error";
         }
 
         public static string ConvertAdStatusApiValue2Code(string adApiValue)
         {
             string adCode;
-            if (adApiValue != null && Instance.DicAdApiVaule2Code.TryGetValue(adApiValue, out adCode))
-            {
-                return adCode;
-            }
-            else
-                return "status error";
+            lock (Instance)
+                if (adApiValue != null && Instance.DicAdApiVaule2Code.TryGetValue(adApiValue, out adCode))
+                {
+                    return adCode;
+                }
+                else
+                    return "status error";
         }
 
         public static string GetKeywordStatusText(string keywordStatusCode)
         {
             string keywordStatus;
-            if (keywordStatusCode != null && Instance.DicKeywordStatusCode2Text.TryGetValue(keywordStatusCode, out keywordStatus))
-            {
-                return keywordStatus;
-            }
-            else
-                return "status error";
+            lock (Instance)
+                if (keywordStatusCode != null && Instance.DicKeywordStatusCode2Text.TryGetValue(keywordStatusCode, out keywordStatus))
+                {
+                    return keywordStatus;
+                }
+                else
+                    return "status error";
         }
 
         public static string GetKeywordStatusCode(string keywordStatus)
         {
             string keywordStatusCode;
-            if (keywordStatus != null && Instance.DicKeywordStatusText2Code.TryGetValue(keywordStatus, out keywordStatusCode))
-                return keywordStatusCode;
-            else
-                return "-1";
+            lock (Instance)
+                if (keywordStatus != null && Instance.DicKeywordStatusText2Code.TryGetValue(keywordStatus, out keywordStatusCode))
+                    return keywordStatusCode;
+                else
+                    return "-1";
         }
 
         public static string ConvertKeywordStatusApiValue2Code(string keywordApiValue)
         {
             string keywordCode;
-            if (keywordApiValue != null && Instance.DicKeywordStatusApiVaule2Code.TryGetValue(keywordApiValue, out keywordCode))
-            {
-                return keywordCode;
-            }
-            else
-                return "status error";
+            lock (Instance)
+                if (keywordApiValue != null && Instance.DicKeywordStatusApiVaule2Code.TryGetValue(keywordApiValue, out keywordCode))
+                {
+                    return keywordCode;
+                }
+                else
+                    return "status error";
         }
 
         #endregion

@@ -72,11 +72,14 @@ namespace GarveRel.PhoenixManagementObjects.Design.FilterObjects
             };
 
             MaterialStatusEngine engine = MaterialStatusEngine.Instance;
-            this.CampaignStatus = FromCodes(engine.DicCampaignCode2Text);
-            this.AdGroupStatus = FromCodes(engine.DicAdGroupCode2Text);
-            this.KeywordStatus = FromCodes(engine.DicKeywordStatusCode2Text);
-            this.AdStatus = FromCodes(engine.DicAdCode2Text);
-            this.SublinkAdStatus = FromCodes(engine.DicSublinkAdCode2Text);
+            lock (engine)
+            {
+                this.CampaignStatus = FromCodes(engine.DicCampaignCode2Text);
+                this.AdGroupStatus = FromCodes(engine.DicAdGroupCode2Text);
+                this.KeywordStatus = FromCodes(engine.DicKeywordStatusCode2Text);
+                this.AdStatus = FromCodes(engine.DicAdCode2Text);
+                this.SublinkAdStatus = FromCodes(engine.DicSublinkAdCode2Text);
+            }
 
             this.ShowProbType = new List<ObjectBase>
             {
