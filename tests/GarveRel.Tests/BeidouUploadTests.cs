@@ -140,6 +140,24 @@ namespace GarveRel.Tests
             }
         }
 
+        // A known account's cache folder is read under the lock that adds new ones, so no read
+        // meets an add under way (another account's folder being added).
+        [Fact]
+        public void AKnownCacheFolderIsReadUnderTheLockThatAddsFolders()
+        {
+            var account = new BeidouAccount(new BeidouUser("cache-user", "pass"), 8302);
+            string dir = CacheDirectoryManager.GetCacheDirectory(account), read = null;
+            var reader = new Thread(() => read = CacheDirectoryManager.GetCacheDirectory(account));
+            lock (typeof(CacheDirectoryManager).GetField("syncObj", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null))
+            {
+                reader.Start();
+                Assert.False(reader.Join(200));
+            }
+            reader.Join();
+
+            Assert.Equal(dir, read);
+        }
+
         // A trade read back from the store has its TradeID but no catalog Trade; the upload's
         // count of a self-chosen group's trades takes it as a top-level trade.
         [Fact]

@@ -14,8 +14,8 @@ namespace GarveRel.SEMObjectManagement.Beidou
     public class CacheDirectoryManager
     {
         /// <summary>
-        /// Maps account ID to its cache folder. Reads happen outside the lock, so entries are only
-        /// ever added, never removed or replaced.
+        /// Maps account ID to its cache folder. Entries are only ever added, never removed or
+        /// replaced, and it is read and written under syncObj.
         /// </summary>
         private static Dictionary<long, string> s_cacheDirs = new Dictionary<long, string> { };
         private static object syncObj = new object();
@@ -28,24 +28,20 @@ namespace GarveRel.SEMObjectManagement.Beidou
         public static string GetCacheDirectory(SEMAccountBase account)
         {
             string dir = "";
-            // Double-checked lookup: the first read skips the lock once the folder is known, and
-            // the second read under the lock stops two threads from both calling Add for the same
-            // ID, which would throw.
-            if (!s_cacheDirs.TryGetValue(account.ID, out dir) || string.IsNullOrEmpty(dir))
+            // The lookup and the Add run under one lock, so no read meets an Add in progress and
+            // two threads never both call Add for the same ID, which would throw.
+            lock (syncObj)
             {
-                lock (syncObj)
+                if (!s_cacheDirs.TryGetValue(account.ID, out dir) || string.IsNullOrEmpty(dir))
                 {
-                    if (!s_cacheDirs.TryGetValue(account.ID, out dir) || string.IsNullOrEmpty(dir))
+                    // Each account gets a subfolder named by its numeric ID, for example
+                    // account 1234 gives "<BeidouAdMakerPath>\1234".
+                    dir = Path.Combine(FileCacheLocation.BeidouAdMakerPath, account.ID.ToString());
+                    if (!Directory.Exists(dir))
                     {
-                        // Each account gets a subfolder named by its numeric ID, for example
-                        // account 1234 gives "<BeidouAdMakerPath>\1234".
-                        dir = Path.Combine(FileCacheLocation.BeidouAdMakerPath, account.ID.ToString());
-                        if (!Directory.Exists(dir))
-                        {
-                            Directory.CreateDirectory(dir);
-                        }
-                        s_cacheDirs.Add(account.ID, dir);
+                        Directory.CreateDirectory(dir);
                     }
+                    s_cacheDirs.Add(account.ID, dir);
                 }
             }
             return dir;
