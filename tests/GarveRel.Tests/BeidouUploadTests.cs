@@ -11,6 +11,7 @@ using GarveRel.SEMObjectManagement;
 using GarveRel.SEMObjectManagement.Beidou;
 using GarveRel.SEMObjectManagement.Beidou.KR;
 using GarveRel.SEMObjects;
+using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace GarveRel.Tests
@@ -137,6 +138,37 @@ namespace GarveRel.Tests
             {
                 upload.CurrentAccount = null;
                 upload.UploadInfo.Reset();
+            }
+        }
+
+        // With retry on, a campaign task whose deletes all fail still adds its new campaign; the
+        // failures come back afterwards, for the retry.
+        [Fact]
+        public void ACampaignTaskWhoseDeletesAllFailStillAddsItsNewCampaign()
+        {
+            new OnlineJobsTests();
+            var account = new BeidouAccount(new BeidouUser("alice", "alice-pass-1"), 7001);
+            string name = "Run " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            var task = new WorkTask { Parent = account, TaskType = SEMObjectDetailType.BeidouCampaign, Task = new List<SEMObjectBase> {
+                new BeidouCampaign { ID = 29999, Name = "Gone", Budget = 50, LocalStatus = SEMObjectStatus.Deleted, Parent = account },
+                new BeidouCampaign { ID = -1, Name = name, Budget = 50, LocalStatus = SEMObjectStatus.New, Parent = account } } };
+            var manager = BeidouSEMOnlineManager.UploadManager;
+            PropertyInfo current = typeof(SEMOnlineManagerBase).GetProperty("CurrentAccount", BindingFlags.NonPublic | BindingFlags.Instance);
+            object opened = current.GetValue(manager);
+            JArray campaigns = OnlineJobsTests.Server.Store.Items(OnlineJobsTests.Server.Store.FindUser("alice"), AdServer.Store.BCampaign);
+            current.SetValue(manager, account);
+            try
+            {
+                MethodInfo upload = typeof(BeidouSEMOnlineManager).GetMethod("UploadCampaign", BindingFlags.NonPublic | BindingFlags.Instance);
+                var failed = Assert.Throws<TargetInvocationException>(() => upload.Invoke(manager, new object[] { task }));
+
+                Assert.Equal(new long[] { 29999 }, ((SEMObjectOnlineServiceException)failed.InnerException).FailedObjectMessages.Keys.Select(c => c.ID));
+                Assert.Contains(campaigns, c => (string)c["campaignName"] == name);
+            }
+            finally
+            {
+                current.SetValue(manager, opened);
+                foreach (JToken added in campaigns.Where(c => (string)c["campaignName"] == name).ToList()) added.Remove();
             }
         }
 

@@ -1203,7 +1203,8 @@ namespace GarveRel.SEMObjectManagement.Beidou
         #region Campaign
         /// <summary>
         /// Order is delete, then change, then add. Each step's UploadErrorException is reported and
-        /// the next step still runs. Only a clean run clears the account's invalid state.
+        /// the next step still runs, as it does after a step's service error under retry. Only a
+        /// clean run clears the account's invalid state.
         /// </summary>
         private void UploadCampaign(WorkTask workItem)
         {
@@ -1211,6 +1212,7 @@ namespace GarveRel.SEMObjectManagement.Beidou
             if (!IsCancelPending() && TestOnlineService())
             {
                 bool hasErr = false;
+                SEMObjectOnlineServiceException failObjs = null;
 
                 if (workItem.Task != null && 0 < workItem.Task.Count)
                 {
@@ -1225,6 +1227,20 @@ namespace GarveRel.SEMObjectManagement.Beidou
                         HandleError(account, ex);
                         hasErr = true;
                     }
+                    catch (SEMObjectOnlineServiceException ex)
+                    {
+                        if (failObjs == null)
+                        {
+                            failObjs = ex;
+                        }
+                        else
+                        {
+                            foreach (var item in ex.FailedObjectMessages)
+                            {
+                                failObjs.FailedObjectMessages.Add(item.Key, item.Value);
+                            }
+                        }
+                    }
                     try
                     {
                         UploadChangedObjects(workItem, workItem.Parent, workItem.Task);
@@ -1235,6 +1251,20 @@ namespace GarveRel.SEMObjectManagement.Beidou
                     {
                         HandleError(account, ex);
                         hasErr = true;
+                    }
+                    catch (SEMObjectOnlineServiceException ex)
+                    {
+                        if (failObjs == null)
+                        {
+                            failObjs = ex;
+                        }
+                        else
+                        {
+                            foreach (var item in ex.FailedObjectMessages)
+                            {
+                                failObjs.FailedObjectMessages.Add(item.Key, item.Value);
+                            }
+                        }
                     }
                     try
                     {
@@ -1248,9 +1278,30 @@ namespace GarveRel.SEMObjectManagement.Beidou
                         HandleError(account, ex);
                         hasErr = true;
                     }
+                    catch (SEMObjectOnlineServiceException ex)
+                    {
+                        if (failObjs == null)
+                        {
+                            failObjs = ex;
+                        }
+                        else
+                        {
+                            foreach (var item in ex.FailedObjectMessages)
+                            {
+                                failObjs.FailedObjectMessages.Add(item.Key, item.Value);
+                            }
+                        }
+                    }
+                    // With retry on, a step's service error reaches here instead of being
+                    // reported; the three steps' failures are merged into one exception, so one
+                    // retry round covers them all.
+                    if (failObjs != null)
+                    {
+                        throw failObjs;
+                    }
                 }
                 // The account's invalid mark is cleared only if all three steps ended without an
-                // UploadErrorException.
+                // error.
                 if (!hasErr)
                 {
                     lock (SEMObjectManagementManager.Manager)
