@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using GarveRel.DataAccess;
 using GarveRel.LocationManagement;
 using GarveRel.PhoenixManagementObjects;
@@ -66,6 +67,26 @@ namespace GarveRel.Tests
                 SQLiteConnectionPoolManager.CloseConnection(ConnectionManager.GetConnectionString(file));
                 File.Delete(file);
             }
+        }
+
+        // Two threads asking at once for the categories of a user not loaded yet get the same
+        // tree, also the one that waited while the other made it.
+        [Fact]
+        public void TwoThreadsAskingForANewUsersCategoriesGetTheSameTree()
+        {
+            KTObjectManagementManager manager = KTObjectManagementManager.Manager;
+            PhoenixUser user = new PhoenixUser(DateTime.Now.Ticks);
+            ALLKTCategory waited = null, made;
+            Thread other = new Thread(() => waited = manager.GetCategoriesForUser(user));
+            lock (typeof(KTObjectManagementManager))
+            {
+                other.Start();
+                for (int i = 0; i < 500 && (other.ThreadState & ThreadState.WaitSleepJoin) == 0; i++) Thread.Sleep(10);
+                made = manager.GetCategoriesForUser(user);
+            }
+            other.Join();
+
+            Assert.Same(made, waited);
         }
 
         [Fact]

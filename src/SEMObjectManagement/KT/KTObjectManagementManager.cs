@@ -87,23 +87,19 @@ namespace GarveRel.SEMObjectManagement.KT
 
         /// <summary>
         /// Returns the cached tree for the user's ID, creating and storing an empty one on first
-        /// request, so repeated calls for one ID yield the same instance. The lookup outside the
-        /// lock is re-checked inside it; when another thread added the entry in between, the method
-        /// returns the null left by the first lookup.
+        /// request, so repeated calls for one ID yield the same instance. The lookup and the Add
+        /// run under the table's lock.
         /// </summary>
         public ALLKTCategory GetCategoriesForUser(SEMUserBase user)
         {
             ALLKTCategory cats;
-            if (!userCategoryTable.TryGetValue(user.ID, out cats))
+            lock (typeof (KTObjectManagementManager))
             {
-                lock (typeof (KTObjectManagementManager))
+                if (!userCategoryTable.TryGetValue(user.ID, out cats))
                 {
-                    if (!userCategoryTable.ContainsKey(user.ID))
-                    {
-                        cats = new ALLKTCategory();
-                        cats.ID = user.ID;
-                        userCategoryTable.Add(user.ID, cats);
-                    }
+                    cats = new ALLKTCategory();
+                    cats.ID = user.ID;
+                    userCategoryTable.Add(user.ID, cats);
                 }
             }
 
