@@ -133,8 +133,7 @@ namespace GarveRel.SEMObjectManagement
         /// <param name="propertyValues"></param>
         public void UpdateObjectsWithOutStatus(IEnumerable<SEMObjectBase> semObjects, string propertyName, System.Collections.IEnumerable propertyValues)
         {
-            // Only null is guarded; an empty sequence makes First() throw.
-            if (semObjects == null)
+            if (semObjects == null || semObjects.Count() == 0)
                 return;
 
             SEMAccountBase account = null;

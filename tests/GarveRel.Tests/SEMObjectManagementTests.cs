@@ -22,6 +22,14 @@ namespace GarveRel.Tests
             return campaign;
         }
 
+        // Setting a property of no objects without their status does nothing, as the other
+        // updates of many objects do.
+        [Fact]
+        public void UpdatingNoObjectsWithoutTheirStatusDoesNothing()
+        {
+            SEMObjectManagementManager.Manager.UpdateObjectsWithOutStatus(new SEMObjectBase[0], "Status", new int[0]);
+        }
+
         // The object list's column filter: each line of a value is its own condition, joined by the
         // chosen operator onto a seed that matches all (And) or nothing (Or).
         [Theory]
