@@ -333,6 +333,30 @@ namespace GarveRel.Tests
             }
         }
 
+        // A site row whose ad group is not loaded shows its address, and selecting it offers no removal from the excluded sites.
+        [Fact]
+        public void SiteGridShowsTheUrlOfASiteWithoutItsAdGroup()
+        {
+            using (var form = new Form())
+            using (var grid = new OneSiteGridView(new GarveRel.Beidou.Entity.BeidouSite { URL = "www.example.com" }))
+            {
+                form.Controls.Add(grid);
+                form.Show();
+                grid.ShowSEMObjects(null);
+                Assert.Equal("www.example.com", grid.GridView.Rows[0].Cells["URL"].Value);
+                Assert.Equal("<0.00>", grid.GridView.Rows[0].Cells["Price"].Value);
+                grid.GridView.Rows[0].Selected = true;
+                Assert.False(grid.CanDelFromExclude());
+            }
+        }
+
+        private class OneSiteGridView : GarveRel.Beidou.Design.TabPages.GroupMarketPages.SiteTabPage.SiteGridView
+        {
+            private readonly SEMObjectBase site;
+            public OneSiteGridView(SEMObjectBase site) { this.site = site; }
+            protected override void LoadCollection(string orderBy) { SEMObjectCollection = new SEMObjectVirtualCollection<SEMObjectBase>(site); }
+        }
+
         private static System.Collections.Generic.IEnumerable<SEMObjectInputTypePropertyEditor> Boxes(Control parent)
         {
             foreach (Control c in parent.Controls)

@@ -503,8 +503,8 @@ namespace GarveRel.Beidou.Design
 
             isHeritance = true;
 
-            // The cast result is used without a null check further down, so a site whose Parent is
-            // not an ad group fails once it reaches an inherited step.
+            // A site whose Parent is not an ad group has no trade, and its inherited price shows
+            // as "0.00".
             BeidouAdGroup adgroup = site.Parent as BeidouAdGroup;
 
             if (site.Trade != null)
@@ -536,7 +536,7 @@ namespace GarveRel.Beidou.Design
 
             tipMsg = "使用推广组出价";
             // A null ad group price shows as "0.00" instead of an empty cell.
-            return adgroup.Price == null ? "0.00" : GetPrice(adgroup.Price.Value);
+            return adgroup == null || adgroup.Price == null ? "0.00" : GetPrice(adgroup.Price.Value);
         }
         #endregion
 

@@ -264,9 +264,9 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.SiteTabPage
             }
             if (beidouSite != null && Enum.IsDefined(typeof(BeidouSiteProperty), GridView.Columns[e.ColumnIndex].Name))
             {
-                // Assumes the site's parent is an ad group; the cast result is used without a null
-                // check.
-                List<String> siteFilterSet = (beidouSite.Parent as BeidouAdGroup).AdgroupExcludeSite.Where(j => !(j.LocalStatus == SEMObjectStatus.Deleted)).Select(z => z.URL).ToList();
+                // A site whose parent is not an ad group has no excluded sites to mark.
+                BeidouAdGroup adGroup = beidouSite.Parent as BeidouAdGroup;
+                List<String> siteFilterSet = adGroup == null ? new List<String>() : adGroup.AdgroupExcludeSite.Where(j => !(j.LocalStatus == SEMObjectStatus.Deleted)).Select(z => z.URL).ToList();
                 BeidouSiteProperty beidouSiteProperty = (BeidouSiteProperty)Enum.Parse(typeof(BeidouSiteProperty), GridView.Columns[e.ColumnIndex].Name);
                 string toolTip;
                 bool isLessThanHighlimit = false;
@@ -456,8 +456,8 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.SiteTabPage
             foreach (SEMObjectBase site in selectedObject.SEMObjects)
             {
                 // Becomes true as soon as one selected site is on the list; when the first object
-                // has no ad group parent, siteFilterSet stays null.
-                if (site is BeidouSite && siteFilterSet.Contains((site as BeidouSite).URL))
+                // has no ad group parent, there is no list and the result is false.
+                if (site is BeidouSite && siteFilterSet != null && siteFilterSet.Contains((site as BeidouSite).URL))
                 {
                     return true;
                 }
