@@ -83,8 +83,11 @@ namespace GarveRel.PhoenixManagementObjects
 
             //上周
             int iDays = Convert.ToInt32(dtToday.DayOfWeek);
-            // Unlike the parameterless version, Sunday stays 0 here, so on a Sunday last week ends
-            // today.
+            // As in the parameterless version, Sunday counts as 7, so weeks run Monday to Sunday.
+            if (iDays == 0)
+            {
+                iDays = 7;
+            }
             DateTime dtLastWeekEnd = dtToday.AddDays(-iDays); ;
             DateTime dtLastWeekBegin = dtLastWeekEnd.AddDays(-6);
             // Last week's end is clipped to lastDay; if lastDay falls before the week's start,

@@ -150,6 +150,23 @@ namespace GarveRel.Tests
             Assert.Equal(BeidouPerformanceConstants.MinimumStartDate, account[0]);
         }
 
+        // Around a last day of data, last week is the Monday-to-Sunday week before this one, on a Sunday too.
+        [Fact]
+        public void LastWeekAroundALastDayIsTheWeekBeforeThisOne()
+        {
+            DateTime today = DateTime.Today;
+            DateTime lastSunday = today.AddDays(today.DayOfWeek == DayOfWeek.Sunday ? -7 : -(int)today.DayOfWeek);
+            CommonDateRangeUtils.InitDateRange(today.AddDays(-1));
+            try
+            {
+                Assert.Equal(new[] { lastSunday.AddDays(-6), lastSunday }, CommonDateRangeUtils.GetDateRange(CommonDateRange.LastWeek));
+            }
+            finally
+            {
+                CommonDateRangeUtils.InitDateRange();
+            }
+        }
+
         [Fact]
         public void ThePhoenixViewsPerformanceDownloadsArePhoenixReportWorks()
         {
