@@ -498,10 +498,8 @@ namespace GarveRel.PhoenixManagementObjects
                     (sender, e) => { this.OnSEMObjectCollectionBatchChanging(sublinkAds, e); });
                 sublinkAds.CollectionBatchChanged += new CollectionBatchChangeEventHandler(
                     (sender, e) => { this.OnSEMObjectCollectionBatchChanged(sublinkAds, e); });
+                this.sublinkAds.ElementType = SEMObjectDetailType.PhoenixSublinkAd;
             }
-
-            // Runs outside the null check, so it throws if sublinkAds has been set to null.
-            this.sublinkAds.ElementType = SEMObjectDetailType.PhoenixSublinkAd;
         }
 
         /// <summary>

@@ -178,6 +178,15 @@ namespace GarveRel.Tests
             Assert.Null(edited.BudgetOfflineTime);
         }
 
+        // Setting an ad group's sublink ads to null clears them, as it does its keywords.
+        [Fact]
+        public void AdGroup_SublinkAdsSetToNullAreCleared()
+        {
+            var adGroup = new PhoenixAdGroup(2);
+            adGroup.SublinkAds = null;
+            Assert.Empty(adGroup.SublinkAds);
+        }
+
         [Fact]
         public void ChangedItems_OnlyNewAndModifiedNeedServerData()
         {
