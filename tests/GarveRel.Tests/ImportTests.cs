@@ -158,6 +158,82 @@ namespace GarveRel.Tests
             }
         }
 
+        // An ad group already in the account goes back to the refused rows under its campaign
+        // column, each cell under its own header and the message in the reason column.
+        [Fact]
+        public void BeidouAdGroupFoundInTheAccountIsRefusedUnderItsCampaign()
+        {
+            var manager = new BeidouReadAdGroupManager(new ExParameter()) { TemplateParameter = new TemplateParameter { IncludeParent = true } };
+            manager.CreateNeedColumns();
+            manager.ReadObject.UnRecognizedTable = manager.BuildUnRecognized(new List<int> { 0 }, new object[1, 7], 0);
+            var account = new BeidouAccount(new BeidouUser("import-user", "pass"), 8951) { Name = "account" };
+            var campaign = new BeidouCampaign { ID = 1, Name = "plan", Parent = account };
+            manager.ReadObject.DuplicateInAccount.Add(new BeidouAdGroup { ID = 2, Name = "unit", Pause = true, Price = 0.5, Parent = campaign });
+
+            manager.RevertIgnoredObject("in the account");
+
+            System.Data.DataRow row = manager.ReadObject.UnRecognizedTable.Rows[1];
+            Assert.Equal(new object[] { "plan", "unit", BeidouObjectUtils.GetPaused(true) }, row.ItemArray.Take(3));
+            Assert.Equal("in the account", row[row.Table.Columns.Count - 1]);
+        }
+
+        // An image creative row read under a campaign (a checked campaign node, not an ad group)
+        // is refused, not a failure of the whole scan.
+        [Fact]
+        public void BeidouImageCreativeRowUnderACampaignIsRefused()
+        {
+            var manager = new BeidouReadImageAdManager(new ExParameter()) { TemplateParameter = new TemplateParameter() };
+            manager.CreateNeedColumns();
+            manager.InitTemplateMapping();
+            ValidationResult result;
+            manager.BeidouConvert(new BeidouCampaign { ID = 1, Name = "plan" }, new object[,] { { Path.Combine(dir, "none.jpg"), "http://a.example", "a.example" } }, 0, 0, out result);
+
+            Assert.False(result.Success);
+            Assert.Single(manager.ReadObject.BeidouIgnoreObjects);
+        }
+
+        // A template with a saved destination opens the destination page on that ad group.
+        [Fact]
+        public void ImportDestinationStartsAtTheTemplatesSavedAdGroup()
+        {
+            var account = new BeidouAccount(new BeidouUser("import-user", "pass"), 8952) { Name = "account" };
+            var campaign = new BeidouCampaign { ID = 1, Name = "plan" };
+            var saved = new BeidouAdGroup { ID = 3, Name = "b unit" };
+            account.Children.Add(campaign);
+            campaign.Children.Add(new BeidouAdGroup { ID = 2, Name = "a unit" });
+            campaign.Children.Add(saved);
+            var template = new TemplateParameter { ObjectType = SEMObjectType.OrderItem, DestParent = saved };
+            using (var destination = new ImportDestination())
+            {
+                typeof(ImportDestination).GetMethod("Initialize", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(destination, new object[] { template, null, DestinationType.Import, new SEMObjectBase[] { account } });
+
+                Assert.Same(saved, template.DestParent);
+            }
+        }
+
+        // Deleting image creatives by sheet queues only the stored creative whose image a row names.
+        [Fact]
+        public void BeidouImageCreativeDeleteQueuesOnlyTheNamedImage()
+        {
+            ReadExcelEngine.GetTemplate(new TemplateParameter { DetailType = SEMObjectDetailType.BeidouImageAd, ObjectType = SEMObjectType.Ad });
+            try
+            {
+                var group = new BeidouAdGroup { ID = 2, Name = "unit", Parent = new BeidouCampaign { ID = 1, Name = "plan" } };
+                var named = new BeidouImageCreative { ID = 3, ImageURI = "a.jpg", Parent = group };
+                var other = new BeidouImageCreative { ID = 4, ImageURI = "b.jpg", Parent = group };
+                var row = new BeidouImageCreative { UploadImgPath = named.ImageFullName, Parent = group };
+
+                ReadExcelEngine.BuildDeletedObjects(new SEMObjectBase[] { row }, new SEMObjectBase[] { named, other });
+
+                Assert.Equal(new SEMObjectBase[] { named }, ReadExcelEngine.ImportManager.ReadObject.DeleteObjects);
+            }
+            finally
+            {
+                ReadExcelEngine.ImportManager = null;
+            }
+        }
+
         private static T Find<T>(Control parent) where T : Control
         {
             foreach (Control child in parent.Controls)

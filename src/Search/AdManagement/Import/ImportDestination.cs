@@ -125,7 +125,7 @@ namespace GarveRel.Search.AdManagement.Import
             // and falls back to the account. Later calls always start at the account.
             parentSelect.InitialParents(isInitial ? TemplateParameter.DestParent ?? account : account, objectType, destinationType);
             isInitial = false;
-            // With nothing to pick, republish so that DestParent reflects the empty selection.
+            // With nothing to pick, publish so that DestParent reflects the empty selection.
             if (!parentSelect.HaveObject())
             {
                 SetTemplateParameter();
@@ -134,13 +134,12 @@ namespace GarveRel.Search.AdManagement.Import
 
         private void InitAccountControl(SEMObjectBase account)
         {
-            // This runs while account is still null from Initialize, so the settings are first
-            // published with a null account. They are republished once the account is set, but
-            // only if the parent select is empty or parents are included.
-            SetTemplateParameter();
             this.account = account;
 
+            // The parent select is seeded from the template's saved destination first, so the
+            // settings are published only after it, with the account and the selected parent.
             InitializeParentSelect(this.account, TemplateParameter.ObjectType);
+            SetTemplateParameter();
 
             if (includeParent)
             {

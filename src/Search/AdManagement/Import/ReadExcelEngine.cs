@@ -1989,11 +1989,10 @@ namespace GarveRel.Search.AdManagement.Import
                 Dictionary<string, SEMObjectBase> importKeyword2Dictionary = new Dictionary<string, SEMObjectBase>(importList.Count());
                 foreach (SEMObjectBase cached in importList)
                 {
-                    currentKey = duplicateManager.ComparableString(cached);
-                    // Image creatives are never added to the filter, so duplicatborf keeps
-                    // whatever value the previous item set.
-                    if (cached.ObjectDetailType != SEMObjectDetailType.BeidouImageAd && cached.ObjectDetailType != SEMObjectDetailType.BeidouImageAd)
-                        duplicatborf = importSet.Add(currentKey);
+                    // Sheet rows take the input key, as in BuildImportObjects: an image creative's
+                    // row names its image by the local path.
+                    currentKey = duplicateManager.ComparableStringForInput(cached);
+                    duplicatborf = importSet.Add(currentKey);
                     if (duplicatborf)
                     {
                         importKeyword2Dictionary.Add(currentKey, cached);
@@ -2008,13 +2007,8 @@ namespace GarveRel.Search.AdManagement.Import
                 //check old list existed in import data and delete it
                 foreach (SEMObjectBase cached in comparableList)
                 {
-                    // For image creatives neither currentKey nor duplicatborf is recomputed, so
-                    // the previous object's values are reused.
-                    if (cached.ObjectDetailType != SEMObjectDetailType.BeidouImageAd && cached.ObjectDetailType != SEMObjectDetailType.BeidouImageAd)
-                    {
-                        currentKey = duplicateManager.ComparableString(cached);
-                        duplicatborf = importSet.Existed(currentKey);
-                    }
+                    currentKey = duplicateManager.ComparableString(cached);
+                    duplicatborf = importSet.Existed(currentKey);
                     if (cached.LocalStatus != SEMObjectStatus.Deleted && cached.ServerStatus != SEMObjectServerStatus.Deleted)
                     {
                         if (duplicatborf)

@@ -344,22 +344,19 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard.Manager
                     DataRow row = base.ReadObject.UnRecognizedTable.NewRow();
                     if (base.TemplateParameter.IncludeParent)
                     {
-                        // This assumes each duplicate has a parent with a parent of its own when
-                        // parents are included. It writes the grandparent name, then the parent
-                        // name.
-                        row[lastIndex++] = aeBeidou.Parent.Parent.Name;
+                        // The only parent column of an ad group is its campaign.
                         row[lastIndex++] = aeBeidou.Parent.Name;
                     }
                     row[lastIndex++] = aeBeidou.Name;
 
                     // Cells are written by position, so this order must match the table's column
                     // order.
-                    row[lastIndex++] = aeBeidou.TargetRangeType;
+                    row[lastIndex++] = BeidouObjectUtils.GetPaused(aeBeidou.Pause);
                     row[lastIndex++] = aeBeidou.DisplayType;
+                    row[lastIndex++] = aeBeidou.TargetRangeType;
                     row[lastIndex++] = aeBeidou.AdGroupTargetType;
 
                     row[lastIndex++] = aeBeidou.Price;
-                    row[lastIndex++] = BeidouObjectUtils.GetPaused(aeBeidou.Pause);
                     // The last cell written holds the message as the reason.
                     row[lastIndex] = message;
 

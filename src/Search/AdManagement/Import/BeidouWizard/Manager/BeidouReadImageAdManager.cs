@@ -272,7 +272,8 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard.Manager
             }
             // Desktop click and show links are applied only when the campaign device is not
             // Mobile; for mobile-only campaigns they stay empty even if the sheet filled them.
-            if ((destParent as BeidouAdGroup).CampDevice != DeviceType.OnlyM)
+            BeidouAdGroup parentGroup = destParent as BeidouAdGroup;
+            if (parentGroup == null || parentGroup.CampDevice != DeviceType.OnlyM)
             {
                 imageAd.LinkUrl = linkurl;
                 imageAd.ShowUrl = showurl;
