@@ -258,18 +258,33 @@ namespace GarveRel.Search.AdManagement.Estimate
 
         /// <summary>
         /// The merge runs through the task runner, and the UI thread blocks on the event until
-        /// MergeKeywords returns.
+        /// MergeKeywords returns or throws; a failure is thrown again here.
         /// </summary>
         private void btnMerge_Click(object sender, EventArgs e)
         {
             AutoResetEvent resetEvent = new AutoResetEvent(false);
+            Exception failure = null;
             GarveRel.Shared.TaskRunner.TaskRunnerInstance.RunAction(delegate
             {
-                GarveRel.Shared.TaskRunner.TaskRunnerInstance.ReportMessage(null, GarveRel.Search.AdManagement.SR.MergeKeywordMessage);
-                this.MergeKeywords(EstimateKeywordManagement.Instance.AllEstimateKeywords.Where<SEMObjectBase>(keyword => (keyword.LocalStatus == SEMObjectStatus.Changed)));
-                resetEvent.Set();
+                try
+                {
+                    GarveRel.Shared.TaskRunner.TaskRunnerInstance.ReportMessage(null, GarveRel.Search.AdManagement.SR.MergeKeywordMessage);
+                    this.MergeKeywords(EstimateKeywordManagement.Instance.AllEstimateKeywords.Where<SEMObjectBase>(keyword => (keyword.LocalStatus == SEMObjectStatus.Changed)));
+                }
+                catch (Exception ex)
+                {
+                    failure = ex;
+                }
+                finally
+                {
+                    resetEvent.Set();
+                }
             }, false, true, true);
             resetEvent.WaitOne();
+            if (failure != null)
+            {
+                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(failure).Throw();
+            }
             // Merged keywords have been removed from the store, so the row count is taken again
             // before rebinding.
             this.PageGridView.TotalCount = EstimateKeywordManagement.Instance.EstimateKeywordsView.Count<SEMObjectBase>();
