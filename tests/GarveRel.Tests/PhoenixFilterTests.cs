@@ -124,6 +124,24 @@ namespace GarveRel.Tests
             }
         }
 
+        // A saved condition on a bid ratio loads into the row's editor and reads back the same.
+        [Fact]
+        public void ASavedBidRatioConditionLoadsIntoItsRow()
+        {
+            var bidRatio = new PhoenixConditionObject(PhoenixFieldObject.CampaignMobilePriceRatio, PhoenixAttributeObject.CampaignMobilePriceRatio, new PhoenixValueObject(ValueObjectType.AdgroupModifyBidRatio));
+            var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            using (var row = new AvatarFilterConditionControl())
+            {
+                row.ControlBeenModified += () => { };
+                typeof(AvatarFilterConditionControl).GetField("_conditionObject", flags).SetValue(row, bidRatio);
+                typeof(AvatarFilterConditionControl).GetMethod("InitValueControl", flags).Invoke(row, null);
+
+                typeof(AvatarFilterConditionControl).GetMethod("SetValue", flags).Invoke(row, new object[] { 1.5 });
+
+                Assert.Equal(1.5, row.GetElements().Single().Value);
+            }
+        }
+
         [Theory]
         // The template tree's nodes as the user clicks them: editing status new, any local error, a validation error.
         [InlineData("GPS Editing New", "1")]

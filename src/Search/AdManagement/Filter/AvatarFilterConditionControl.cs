@@ -385,11 +385,11 @@ namespace GarveRel.Search.AdManagement.Filter
                 case ValueObjectType.Cost:
                 case ValueObjectType.AvgCPC:
                 case ValueObjectType.AvgCPM:
+                case ValueObjectType.AdgroupModifyBidRatio:
                     (_currentControl as FilterConditionValueCurrencyControl).Value = ToDouble(obj, 2);
                     break;
                 case ValueObjectType.DefaultCpcPercent:
                 case ValueObjectType.CTR:
-                case ValueObjectType.AdgroupModifyBidRatio:
                     (_currentControl as FilterConditionValuePercentControl).Value = ToDouble(obj, 4);
                     break;
                 case ValueObjectType.RealPriceCpcFlux:
@@ -480,9 +480,7 @@ namespace GarveRel.Search.AdManagement.Filter
                     case ValueObjectType.Cost:
                     case ValueObjectType.AvgCPC:
                     case ValueObjectType.AvgCPM:
-                    // AdgroupModifyBidRatio is built as a currency editor here, but SetValue
-                    // treats it as a percent editor. Loading a saved value for it depends on that
-                    // cast.
+                    // AdgroupModifyBidRatio is edited, loaded and read back as a currency value.
                     case ValueObjectType.AdgroupModifyBidRatio:
                         FilterConditionValueCurrencyControl cur;
                         if (_dicControls.ContainsKey((ValueObjectType)_currentType))
