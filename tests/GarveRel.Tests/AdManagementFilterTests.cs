@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
+using GarveRel.Beidou.Entity;
 using GarveRel.Beidou.Design.FilterObjects;
 using GarveRel.PhoenixManagementObjects;
 using GarveRel.Search.AdManagement.Filter;
@@ -65,6 +68,38 @@ namespace GarveRel.Tests
             Assert.Equal(count, fields.Count);
             Assert.Contains(BeidouConditionObject.AdGroupName, fields);
             Assert.Contains(BeidouConditionObject.CampaignName, fields);
+        }
+
+        // A Beidou condition with two editing statuses ticked (their names, as the check boxes give
+        // them) keeps the words in either of them, as a column filter and as a saved filter picked
+        // from the filter menu; not equal to both keeps the rest.
+        [Theory]
+        [InlineData(FilterComparer.Equal, "1,2")]
+        [InlineData(FilterComparer.NotEqual, "3")]
+        public void ABeidouConditionOnTwoStatusesKeepsEitherOfThem(FilterComparer comparer, string expected)
+        {
+            var words = new[]
+            {
+                new BeidouQTWord { ID = 1, LocalStatus = SEMObjectStatus.New },
+                new BeidouQTWord { ID = 2, LocalStatus = SEMObjectStatus.Changed },
+                new BeidouQTWord { ID = 3, LocalStatus = SEMObjectStatus.Original }
+            };
+            var condition = new Search.AdManagement.Filter.Beidou.ConditionObject { ValueObjectType = ValueObjectType.EditingStatus, PropertyName = "LocalStatus", Operator = comparer, Value = new List<object> { SEMObjectStatus.New.ToString(), SEMObjectStatus.Changed.ToString() } };
+            var column = new ColumnFilterService { CurrentType = SEMObjectType.QTWord };
+            column.Set(new Search.AdManagement.Filter.Beidou.Filter(new[] { condition }, 0, SEMObjectType.QTWord));
+            var expression = new FilterExpression(FilterLogicalOperator.And);
+            column.GetExpression(SEMObjectType.QTWord, ref expression);
+            var menu = (NavigateSearchFilterPanel)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(NavigateSearchFilterPanel));
+            GC.SuppressFinalize(menu);
+            var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            typeof(NavigateSearchFilterPanel).GetField("currentType", flags).SetValue(menu, SEMObjectType.QTWord);
+            var picked = (FilterExpression)typeof(NavigateSearchFilterPanel).GetMethod("BeidouAnalyzeCondition", flags).Invoke(menu, new object[] { condition });
+
+            foreach (FilterExpression filter in new[] { expression, picked })
+            {
+                Func<SEMObjectBase, bool> shown = filter.BuildPredictExpression(SEMObjectType.QTWord).Compile();
+                Assert.Equal(expected, string.Join(",", words.Where(shown).Select(w => w.ID)));
+            }
         }
 
         // In the Beidou advanced filter a separator chosen away from the current property is not

@@ -909,10 +909,10 @@ namespace GarveRel.Search.AdManagement.Filter
             // flag in GetBeidouAvailableElement.
             this.isAnyText = false;
             FilterExpression rFilterExpression;
-            // Equals and NotEquals elements are ANDed, and every other operator ORs its elements.
-            // For example, LocalState OfcontainLatin with three values gives three elements joined
-            // by Or.
-            if (condition.Operator == FilterComparer.Equal || condition.Operator == FilterComparer.NotEqual)
+            // Negated comparisons AND their elements (none of the values), every other operator
+            // ORs them (any of them). For example, LocalState OfcontainLatin with three values
+            // gives three elements joined by Or.
+            if (condition.Operator == FilterComparer.NotEqual || condition.Operator == FilterComparer.NotLike)
             {
                 rFilterExpression = new FilterExpression(FilterLogicalOperator.And);
             }

@@ -112,21 +112,21 @@ namespace GarveRel.Search.AdManagement.Filter.Beidou
 
         /// <summary>
         /// Each condition becomes its own sub-expression appended to fExpression, which is also
-        /// returned. Like and NotLike join their elements with Or, so a match in any text field is
-        /// enough. Other operators join with And.
+        /// returned. Negated comparisons join their elements with And (none of the values or text
+        /// fields), all others with Or (any of them).
         /// </summary>
         public virtual FilterExpression GetExpression(SEMObjectType type, ref FilterExpression fExpression)
         {
             foreach (var condition in GetAllConditonObject(type))
             {
                 FilterExpression expression = null;
-                if (condition.Operator == FilterComparer.MiddleLike || condition.Operator == FilterComparer.NotLike)
+                if (condition.Operator == FilterComparer.NotEqual || condition.Operator == FilterComparer.NotLike)
                 {
-                    expression = new FilterExpression(FilterLogicalOperator.Or);
+                    expression = new FilterExpression(FilterLogicalOperator.And);
                 }
                 else
                 {
-                    expression = new FilterExpression(FilterLogicalOperator.And);
+                    expression = new FilterExpression(FilterLogicalOperator.Or);
                 }
 
                 GetFilterElements(condition).ForEach(expression.AddFilterElement);
