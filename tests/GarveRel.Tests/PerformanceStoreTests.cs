@@ -6,7 +6,10 @@ using GarveRel.Beidou;
 using GarveRel.Beidou.Performance;
 using GarveRel.DataAccess;
 using GarveRel.PhoenixManagementObjects;
+using GarveRel.Search.AdManagement.Export;
+using GarveRel.Search.AdManagement.Performance;
 using GarveRel.SEMObjectManagement;
+using GarveRel.SEMObjectManagement.Report.PerfOrder;
 using GarveRel.SEMObjects;
 using Xunit;
 
@@ -164,6 +167,38 @@ namespace GarveRel.Tests
             finally
             {
                 CommonDateRangeUtils.InitDateRange();
+            }
+        }
+
+        // The Beidou export of two fully checked campaigns, neither with its report stored, looks for what
+        // to download for the units of both.
+        [Fact]
+        public void ExportOfTwoCheckedBeidouCampaignsChecksTheDataOfBoth()
+        {
+            var account = new GarveRel.Beidou.Entity.BeidouAccount(95) { Name = "account" };
+            ConnectionManager.AddDBFullName(null, DatabaseType.Account, Path.Combine(dir, "BD_95.s3db"));
+            var campaigns = new[] { 1701L, 1702L }.Select(id => new GarveRel.Beidou.Entity.BeidouCampaign { ID = id, Name = "plan" + id, Parent = account }).ToList();
+            var groups = campaigns.Select(c => new GarveRel.Beidou.Entity.BeidouAdGroup { ID = c.ID + 1000, Name = "unit", Parent = c }).ToList();
+            campaigns.ForEach(c => c.Children.AddRange(groups.Where(g => g.ParentID == c.ID).ToArray()));
+            DataServiceFactroy.CreateDataService(account, null).Add.InsertDB(new SEMObjectBase[] { account }.Concat(campaigns).Concat(groups).ToArray());
+            var checkedCampaigns = campaigns.Select(c => new SEMObjectCheckTypePair<SEMObjectBase, CheckType>(c, CheckType.Checked)).ToList();
+            SEMAccountBase opened = SEMObjectManagementManager.Manager.CurrentAccount;
+            SEMObjectManagementManager.Manager.SetCurrentAccountWithoutEventFire(account);
+            DataPerfOrderManager.Manager.Init();
+            try
+            {
+                var day = new DateTime(2026, 11, 7);
+                // An account of no user is not confirmed, so the export ends once the download is found needed.
+                Assert.False((bool)typeof(DownloadWithExportDialog).Assembly.GetType("GarveRel.Search.AdManagement.Performance.BeidouPerformanceUtils")
+                    .GetMethod("EnsurePerformanceExistAndExport").Invoke(null, new object[] { checkedCampaigns, SEMObjectDetailType.BeidouAdGroup,
+                    day, day, ExportOptions.AccountPerformance, Path.Combine(dir, "export.csv") }));
+                Assert.Contains(DataPerfOrderKey.CreateKey(2702, SEMObjectPerformanceType.PerfBeidouAdGroup),
+                    FormReading.Field<Dictionary<DataPerfOrderKey, DataPerfOrder>>(DataPerfOrderManager.Manager, "orders").Keys);
+            }
+            finally
+            {
+                DataPerfOrderManager.Manager.Init();
+                SEMObjectManagementManager.Manager.SetCurrentAccountWithoutEventFire(opened);
             }
         }
 

@@ -166,6 +166,37 @@ namespace GarveRel.Tests
             Assert.Equal(1, clicks);
         }
 
+        private class HoveredSplitButton : RibbonSplitButtonLarge
+        {
+            public Bitmap PaintHovering(int index)
+            {
+                MouseHoverIndex = index;
+                var bitmap = new Bitmap(Width, Height);
+                using (Graphics g = Graphics.FromImage(bitmap))
+                {
+                    g.Clear(Color.Black);
+                    OnPaint(new PaintEventArgs(g, ClientRectangle));
+                }
+                return bitmap;
+            }
+        }
+
+        // The large split button's button is its icon band (top, index 1) and its menu the label and
+        // triangle band (below, index 2): the band hovered is the one lit.
+        [Fact]
+        public void LargeSplitButtonLightsTheBandHovered()
+        {
+            using (var button = new HoveredSplitButton())
+            using (Bitmap overButton = button.PaintHovering(1))
+            using (Bitmap overMenu = button.PaintHovering(2))
+            {
+                Assert.True(overButton.GetPixel(10, 18).R > 0);
+                Assert.Equal(0, overButton.GetPixel(10, 60).R);
+                Assert.True(overMenu.GetPixel(10, 60).R > 0);
+                Assert.Equal(0, overMenu.GetPixel(10, 18).R);
+            }
+        }
+
         [Fact]
         public void ColorSuiteWritesOnlySetColoursAndReadsThemBack()
         {

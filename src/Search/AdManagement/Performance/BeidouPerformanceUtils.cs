@@ -311,13 +311,13 @@ namespace GarveRel.Search.AdManagement.Performance
             foreach (SEMObjectCheckTypePair<SEMObjectBase, CheckType> semobjectTuple in selectParents)
             {
                 // A fully checked campaign takes all its non-deleted units and its own performance
-                // IDs, then ends the loop, so later pairs in selectParents are not processed.
+                // IDs, then goes on to the next pair in selectParents.
                 if (semobjectTuple.CheckType == CheckType.Checked && semobjectTuple.SEMObject.ObjectDetailType == SEMObjectDetailType.BeidouCampaign)
                 {
                     parentIDs.AddRange(semobjectTuple.SEMObject.Children.Where(x => x.LocalStatus != SEMObjectStatus.Deleted).Select(x => x.ID));
                     //是计划实体,并且选中了所有子节点,这种情况应该直接是拿计划ID,而不是下层的计划下的单元ID和关键词ID
                     objectIDs.AddRange(BeidouUtility.GetPerfOrderIDs(semobjectTuple.SEMObject as SEMAccountBase, SEMObjectDetailType.BeidouCampaign, semobjectTuple.SEMObject.ID, (int)objectType == (int)SEMObjectDetailType.BeidouAdGroup));
-                    break;
+                    continue;
                 }
                 // Half-checked or deleted entries add nothing; their checked children are expected
                 // as separate pairs.

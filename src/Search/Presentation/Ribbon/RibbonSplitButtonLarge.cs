@@ -70,13 +70,13 @@ namespace GarveRel.Search.Presentation.Ribbon
             #region <2>绘制当前鼠标停在的区域
             if (MouseHoverIndex == 1)
             {
-                Rectangle rectButton = new Rectangle(0, _iMiddle, this.Width, this.Height - _iMiddle);
-                RibbonPaintUtils.PaintSubtransparentWhiteBottomRoundRect(e.Graphics, rectButton);
+                Rectangle rectButton = new Rectangle(0, 0, this.Width, _iMiddle);
+                RibbonPaintUtils.PaintSubtransparentWhiteTopRoundRect(e.Graphics, rectButton);
             }
             else if ((MouseHoverIndex == 2 || IsMenuShowing))
             {
-                Rectangle rectMenu = new Rectangle(0, 0, this.Width, _iMiddle);
-                RibbonPaintUtils.PaintSubtransparentWhiteTopRoundRect(e.Graphics, rectMenu);
+                Rectangle rectMenu = new Rectangle(0, _iMiddle, this.Width, this.Height - _iMiddle);
+                RibbonPaintUtils.PaintSubtransparentWhiteBottomRoundRect(e.Graphics, rectMenu);
             }
             #endregion
 
@@ -95,15 +95,15 @@ namespace GarveRel.Search.Presentation.Ribbon
             // Control.MousePosition is in screen coordinates, so it is converted before testing it
             // against client rectangles.
             Point clientPoint = this.PointToClient(Control.MousePosition);
-            Rectangle rectMenu = new Rectangle(0, 0, this.Width, _iMiddle);
-            Rectangle rectButton = new Rectangle(0, _iMiddle, this.Width, this.Height - _iMiddle);
+            Rectangle rectButton = new Rectangle(0, 0, this.Width, _iMiddle);
+            Rectangle rectMenu = new Rectangle(0, _iMiddle, this.Width, this.Height - _iMiddle);
             // The two bands share no pixels. A point outside the client area, for example during a
             // drag, gives 0.
-            if (rectMenu.Contains(clientPoint))
+            if (rectButton.Contains(clientPoint))
             {
                 return 1;
             }
-            else if (rectButton.Contains(clientPoint))
+            else if (rectMenu.Contains(clientPoint))
             {
                 return 2;
             }
