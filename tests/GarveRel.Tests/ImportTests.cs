@@ -177,6 +177,22 @@ namespace GarveRel.Tests
             Assert.Equal("in the account", row[row.Table.Columns.Count - 1]);
         }
 
+        // An image creative already in the account goes back to the refused rows with its image
+        // and links under their own headers and the message in the reason column.
+        [Fact]
+        public void BeidouImageCreativeFoundInTheAccountIsRefusedUnderItsColumns()
+        {
+            var manager = new BeidouReadImageAdManager(new ExParameter()) { TemplateParameter = new TemplateParameter { IncludeParent = true } };
+            manager.CreateNeedColumns();
+            manager.ReadObject.UnRecognizedTable = manager.BuildUnRecognized(new List<int> { 0 }, new object[1, 5], 0);
+            var group = new BeidouAdGroup { ID = 2, Name = "unit", Parent = new BeidouCampaign { ID = 1, Name = "plan" } };
+            manager.ReadObject.DuplicateInAccount.Add(new BeidouImageCreative { UploadImgPath = "a.jpg", LinkUrl = "http://a.example", ShowUrl = "a.example", Parent = group });
+
+            manager.RevertIgnoredObject("in the account");
+
+            Assert.Equal(new object[] { "plan", "unit", "a.jpg", "http://a.example", "a.example", "in the account" }, manager.ReadObject.UnRecognizedTable.Rows[1].ItemArray);
+        }
+
         // An image creative row read under a campaign (a checked campaign node, not an ad group)
         // is refused, not a failure of the whole scan.
         [Fact]

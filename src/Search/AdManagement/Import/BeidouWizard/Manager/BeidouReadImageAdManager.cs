@@ -353,8 +353,8 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard.Manager
                 return;
             }
 
-            // Column order must match the table: parent names (if included), title, descriptions,
-            // show URL, link URL, pause, then the message in the last cell.
+            // Column order must match the table: parent names (if included), the image path, each
+            // link column of the template in its order, then the message in the last cell.
             foreach (var ignoreObj in ReadObject.DuplicateInAccount)
             {
                 var item = ignoreObj as BeidouImageCreative;
@@ -367,12 +367,11 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard.Manager
                         newRow[columnIndex++] = item.Parent.Parent.Name;
                         newRow[columnIndex++] = item.Parent.Name;
                     }
-                    newRow[columnIndex++] = item.Title;
-                    newRow[columnIndex++] = item.Description1;
-                    newRow[columnIndex++] = item.Description2;
-                    newRow[columnIndex++] = item.ShowUrl;
-                    newRow[columnIndex++] = item.LinkUrl;
-                    newRow[columnIndex++] = BeidouObjectUtils.GetPaused(item.Pause);
+                    newRow[columnIndex++] = item.UploadImgPath;
+                    foreach (string property in (TemplateParameter.IncludeParent ? NeedColumns : NeedColumnExcludeParent).Values.Skip(columnIndex))
+                    {
+                        newRow[columnIndex++] = typeof(BeidouImageCreative).GetProperty(property).GetValue(item, null);
+                    }
                     newRow[columnIndex] = message;
                     ReadObject.UnRecognizedTable.Rows.Add(newRow);
                 }
