@@ -409,7 +409,7 @@ namespace GarveRel.SEMObjectManagement
 
         /// <summary>
         /// Gathers the missing ranges of every listed ad group and queues one range that covers
-        /// them all. Gaps between ranges are therefore downloaded again.
+        /// them all (none when nothing is missing). Gaps between ranges are therefore downloaded again.
         /// </summary>
         public ReportWorkerCondition GetBeidouWorkerCondition(
             DateTime startDate, DateTime endDate,
@@ -466,9 +466,12 @@ namespace GarveRel.SEMObjectManagement
                 }
             }
             // Collapses all collected ranges into one range from the earliest begin to the latest
-            // end.
+            // end; range is null when none was collected, and the condition then gets no range.
             ReportDateRange range = DateRangeSet.CreateDateRangeSet(ranges).AllInOneRrange();
-            condition.AppendDateRange(range.Begin, range.End);
+            if (range != null)
+            {
+                condition.AppendDateRange(range.Begin, range.End);
+            }
 
             return condition;
         }

@@ -171,15 +171,18 @@ namespace GarveRel.Tests
         }
 
         // The Beidou export of two fully checked campaigns, neither with its report stored, looks for what
-        // to download for the units of both.
-        [Fact]
-        public void ExportOfTwoCheckedBeidouCampaignsChecksTheDataOfBoth()
+        // to download for the units of both, in the unit report and in the keyword report (of new units).
+        [Theory]
+        [InlineData(SEMObjectDetailType.BeidouAdGroup, 95)]
+        [InlineData(SEMObjectDetailType.BeidouQTWord, 97)]
+        public void ExportOfTwoCheckedBeidouCampaignsChecksTheDataOfBoth(SEMObjectDetailType report, long accountId)
         {
-            var account = new GarveRel.Beidou.Entity.BeidouAccount(95) { Name = "account" };
-            ConnectionManager.AddDBFullName(null, DatabaseType.Account, Path.Combine(dir, "BD_95.s3db"));
+            var account = new GarveRel.Beidou.Entity.BeidouAccount(accountId) { Name = "account" };
+            ConnectionManager.AddDBFullName(null, DatabaseType.Account, Path.Combine(dir, "BD_" + accountId + ".s3db"));
             var campaigns = new[] { 1701L, 1702L }.Select(id => new GarveRel.Beidou.Entity.BeidouCampaign { ID = id, Name = "plan" + id, Parent = account }).ToList();
-            var groups = campaigns.Select(c => new GarveRel.Beidou.Entity.BeidouAdGroup { ID = c.ID + 1000, Name = "unit", Parent = c }).ToList();
+            var groups = campaigns.Select(c => new GarveRel.Beidou.Entity.BeidouAdGroup { ID = c.ID + 1000, Name = "unit", Parent = c, LocalStatus = SEMObjectStatus.New }).ToList();
             campaigns.ForEach(c => c.Children.AddRange(groups.Where(g => g.ParentID == c.ID).ToArray()));
+            account.Children.AddRange(campaigns.ToArray());
             DataServiceFactroy.CreateDataService(account, null).Add.InsertDB(new SEMObjectBase[] { account }.Concat(campaigns).Concat(groups).ToArray());
             var checkedCampaigns = campaigns.Select(c => new SEMObjectCheckTypePair<SEMObjectBase, CheckType>(c, CheckType.Checked)).ToList();
             SEMAccountBase opened = SEMObjectManagementManager.Manager.CurrentAccount;
@@ -190,10 +193,37 @@ namespace GarveRel.Tests
                 var day = new DateTime(2026, 11, 7);
                 // An account of no user is not confirmed, so the export ends once the download is found needed.
                 Assert.False((bool)typeof(DownloadWithExportDialog).Assembly.GetType("GarveRel.Search.AdManagement.Performance.BeidouPerformanceUtils")
-                    .GetMethod("EnsurePerformanceExistAndExport").Invoke(null, new object[] { checkedCampaigns, SEMObjectDetailType.BeidouAdGroup,
+                    .GetMethod("EnsurePerformanceExistAndExport").Invoke(null, new object[] { checkedCampaigns, report,
                     day, day, ExportOptions.AccountPerformance, Path.Combine(dir, "export.csv") }));
-                Assert.Contains(DataPerfOrderKey.CreateKey(2702, SEMObjectPerformanceType.PerfBeidouAdGroup),
+                Assert.Contains(DataPerfOrderKey.CreateKey(2702, SEMObjectPerformanceTypeUtils.GetCorrespondingPerformanceType(report)),
                     FormReading.Field<Dictionary<DataPerfOrderKey, DataPerfOrder>>(DataPerfOrderManager.Manager, "orders").Keys);
+            }
+            finally
+            {
+                DataPerfOrderManager.Manager.Init();
+                SEMObjectManagementManager.Manager.SetCurrentAccountWithoutEventFire(opened);
+            }
+        }
+
+        // A fully checked campaign with no units has its own report missing but no unit's range to download;
+        // the export goes on to the download all the same.
+        [Fact]
+        public void ExportOfACheckedBeidouCampaignWithoutUnitsGoesOn()
+        {
+            var account = new GarveRel.Beidou.Entity.BeidouAccount(96) { Name = "account" };
+            ConnectionManager.AddDBFullName(null, DatabaseType.Account, Path.Combine(dir, "BD_96.s3db"));
+            var campaign = new GarveRel.Beidou.Entity.BeidouCampaign { ID = 1801, Name = "plan", Parent = account };
+            DataServiceFactroy.CreateDataService(account, null).Add.InsertDB(new SEMObjectBase[] { account, campaign });
+            SEMAccountBase opened = SEMObjectManagementManager.Manager.CurrentAccount;
+            SEMObjectManagementManager.Manager.SetCurrentAccountWithoutEventFire(account);
+            DataPerfOrderManager.Manager.Init();
+            try
+            {
+                var day = new DateTime(2026, 11, 7);
+                // As above, the unconfirmed account ends the export once the download is found needed.
+                Assert.False((bool)typeof(DownloadWithExportDialog).Assembly.GetType("GarveRel.Search.AdManagement.Performance.BeidouPerformanceUtils")
+                    .GetMethod("EnsurePerformanceExistAndExport").Invoke(null, new object[] { new[] { new SEMObjectCheckTypePair<SEMObjectBase, CheckType>(campaign, CheckType.Checked) },
+                    SEMObjectDetailType.BeidouAdGroup, day, day, ExportOptions.AccountPerformance, Path.Combine(dir, "export.csv") }));
             }
             finally
             {

@@ -316,7 +316,7 @@ namespace GarveRel.Search.AdManagement.Performance
                 {
                     parentIDs.AddRange(semobjectTuple.SEMObject.Children.Where(x => x.LocalStatus != SEMObjectStatus.Deleted).Select(x => x.ID));
                     //是计划实体,并且选中了所有子节点,这种情况应该直接是拿计划ID,而不是下层的计划下的单元ID和关键词ID
-                    objectIDs.AddRange(BeidouUtility.GetPerfOrderIDs(semobjectTuple.SEMObject as SEMAccountBase, SEMObjectDetailType.BeidouCampaign, semobjectTuple.SEMObject.ID, (int)objectType == (int)SEMObjectDetailType.BeidouAdGroup));
+                    objectIDs.AddRange(BeidouUtility.GetPerfOrderIDs(SEMObjectManagementManager.Manager.CurrentAccount, SEMObjectDetailType.BeidouCampaign, semobjectTuple.SEMObject.ID, (int)objectType == (int)SEMObjectDetailType.BeidouAdGroup));
                     continue;
                 }
                 // Half-checked or deleted entries add nothing; their checked children are expected
