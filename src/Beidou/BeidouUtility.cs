@@ -826,9 +826,9 @@ namespace GarveRel.Beidou
                 if (copyObjs[k].Count <= 0)
                 {
                     if (k is BeidouInterest)
-                        count = (k as BeidouInterest).InterestType == BeidouInterestType.Composition || (k as BeidouInterest).Interest.Children == null ? 0 : (k as BeidouInterest).Interest.Children.Count;
+                        count = (k as BeidouInterest).InterestType == BeidouInterestType.Composition || (k as BeidouInterest).Interest == null || (k as BeidouInterest).Interest.Children == null ? 0 : (k as BeidouInterest).Interest.Children.Count;
                     else
-                        count = (k as BeidouExcludeInterest).InterestType == BeidouInterestType.Composition || (k as BeidouExcludeInterest).Interest.Children == null ? 0 : (k as BeidouExcludeInterest).Interest.Children.Count;
+                        count = (k as BeidouExcludeInterest).InterestType == BeidouInterestType.Composition || (k as BeidouExcludeInterest).Interest == null || (k as BeidouExcludeInterest).Interest.Children == null ? 0 : (k as BeidouExcludeInterest).Interest.Children.Count;
                     if (count != 0)
                     {
                         rm.Add(k);

@@ -115,5 +115,21 @@ namespace GarveRel.Tests
             Assert.Equal((int)BeidouAdGroupStatus.Valid, group.Status);
             Assert.Equal((int)BeidouCreativeStatus.Valid, creative.Status);
         }
+
+        // Interests read from the store carry their ID and type but no catalogue interest: copied
+        // into a group, such an interest (or exclusion) without children in the copy is kept.
+        [Fact]
+        public void CopiedInterestsWithoutACatalogueInterestAreKept()
+        {
+            var group = new BeidouAdGroup { ID = 100 };
+            var interests = new List<SEMObjectBase> { new BeidouInterest { InterestID = 7, InterestType = BeidouInterestType.Single } };
+            var exclusions = new List<SEMObjectBase> { new BeidouExcludeInterest { InterestID = 8, InterestType = BeidouInterestType.Single } };
+
+            GarveRel.Beidou.BeidouUtility.DelRepeatAccordingReverse(group, interests);
+            GarveRel.Beidou.BeidouUtility.DelRepeatAccordingReverse(group, exclusions);
+
+            Assert.Single(interests);
+            Assert.Single(exclusions);
+        }
     }
 }
