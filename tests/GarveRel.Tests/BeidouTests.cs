@@ -131,5 +131,27 @@ namespace GarveRel.Tests
             Assert.Single(interests);
             Assert.Single(exclusions);
         }
+
+        // Performance shown for a campaign's ad groups stays on for that campaign after one of its
+        // ad groups' pages was looked at, and for its other ad groups.
+        [Fact]
+        public void PerformanceModeKeepsTheChosenParentAfterADescendantIsSelected()
+        {
+            var campaign = new BeidouCampaign { ID = 10 };
+            var group = new BeidouAdGroup { ID = 100, Parent = campaign };
+            var sibling = new BeidouAdGroup { ID = 101, Parent = campaign };
+            var source = GarveRel.Beidou.Manager.BeidouSourceObject.Instance;
+            source.OpenBeidouPerfMode(campaign, SEMObjectDetailType.BeidouQTWord, System.DateTime.Today.AddDays(-7), System.DateTime.Today);
+            try
+            {
+                Assert.True(source.NeedBeidouPerfMode(group, SEMObjectDetailType.BeidouQTWord));
+                Assert.True(source.NeedBeidouPerfMode(sibling, SEMObjectDetailType.BeidouQTWord));
+                Assert.True(source.NeedBeidouPerfMode(campaign, SEMObjectDetailType.BeidouQTWord));
+            }
+            finally
+            {
+                source.CloseBeidouPerfMode();
+            }
+        }
     }
 }

@@ -115,9 +115,6 @@ namespace GarveRel.Beidou.Manager
                 {
                     if (perfParent != null && (currentParent.IsDescendantOf(perfParent) || currentParent.ID == perfParent.ID))
                     {
-                        // A match narrows the stored parent to the current selection, so later
-                        // checks accept only this object or its descendants.
-                        perfParent = currentParent;
                         perfType = currentType;
                         isBeidouPerfMode = true;
                     }
