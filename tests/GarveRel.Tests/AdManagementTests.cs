@@ -463,6 +463,22 @@ namespace GarveRel.Tests
             }
         }
 
+        // A backup record reads back with a '!' (its field separator) in the ad group's name and in
+        // a word ad's title and description.
+        [Fact]
+        public void BeidouBackupRecordsReadBackWithTheSeparatorInTheirTexts()
+        {
+            var backup = GarveRel.Search.AdManagement.Beidou.BeidouBackupManagement.Manager;
+            var group = new BeidouAdGroup { ID = 100, ParentID = 10, Name = "Sale! Shoes", Price = 0.5 };
+            var ad = new BeidouWordCreative { Title = "Hot!", Description1 = "Buy now!", Description2 = "Free delivery", LinkUrl = "http://a.example/#!x", ShowUrl = "a.example", Parent = group };
+
+            var readGroup = (BeidouAdGroup)backup.GetObjectFromString(backup.GetObjectSaveString(group), SEMObjectDetailType.BeidouAdGroup);
+            var readAd = (BeidouWordCreative)backup.GetObjectFromString(backup.GetObjectSaveString(ad), SEMObjectDetailType.BeidouWordAd);
+
+            Assert.Equal("Sale! Shoes", readGroup.Name);
+            Assert.Equal(new[] { "Hot!", "Buy now!", "Free delivery", "http://a.example/#!x" }, new[] { readAd.Title, readAd.Description1, readAd.Description2, readAd.LinkUrl });
+        }
+
         // The first sync tip of the Beidou tree grows once the account being opened has loaded;
         // until then the window's thread stays free (it may be the one that loads the account, or
         // close the tree).

@@ -39,10 +39,12 @@ namespace GarveRel.Search.AdManagement.Beidou
         
 
         /// <summary>
-        /// The field separator for every record. It must not occur inside values, or the field
-        /// counts checked on import no longer match.
+        /// The field separator for every record. A '!' inside a value is written as
+        /// EscapedSpitCharacter (EscapeSpit) and read back as '!' (GetObjectFromString), so the
+        /// field counts checked on import still match.
         /// </summary>
         private char SpitCharacter = '!';
+        private char EscapedSpitCharacter = '\u0001';
 
         public string CampaignTag = "campaign";
         public string AdgroupTag = "adgroup";
@@ -87,9 +89,8 @@ namespace GarveRel.Search.AdManagement.Beidou
                 return null;
             }
             SEMObjectBase result = null;
-            // Fields are split on '!'. A name or URL containing '!' changes the field count, so
-            // the record is rejected by the length checks below.
-            string[] targets = str.Split(SpitCharacter);
+            // Fields are split on '!', then each value gets back the '!' that export escaped.
+            string[] targets = str.Split(SpitCharacter).Select(x => x.Replace(EscapedSpitCharacter, SpitCharacter)).ToArray();
 
             switch (type)
             {
@@ -503,6 +504,14 @@ namespace GarveRel.Search.AdManagement.Beidou
 
 
         /// <summary>
+        /// A text value as written into a record: each '!' becomes EscapedSpitCharacter.
+        /// </summary>
+        private string EscapeSpit(string value)
+        {
+            return value == null ? null : value.Replace(SpitCharacter, EscapedSpitCharacter);
+        }
+
+        /// <summary>
         /// Writes one record line per object, matching the field order its Process method reads.
         /// Unknown types return null, which WriteLine writes as an empty line.
         /// </summary>
@@ -515,7 +524,7 @@ namespace GarveRel.Search.AdManagement.Beidou
                 BeidouCampaign _campaign = obj as BeidouCampaign;
                 // Campaign layout: name, budget, pause, schedule XML, a fixed -1, start ticks, end
                 // ticks, device, mobile price ratio, mobile device, mobile OS. That is 11 fields.
-                _sb.Append(_campaign.Name).Append(SpitCharacter)
+                _sb.Append(EscapeSpit(_campaign.Name)).Append(SpitCharacter)
                     .Append(_campaign.Budget).Append(SpitCharacter)
                     .Append(_campaign.Pause).Append(SpitCharacter)
                     .Append(_campaign.Schedule == null ? null : XmlEncodingUtility.GetDBXml(_campaign.Schedule).Replace("'", "")).Append(SpitCharacter)
@@ -535,7 +544,7 @@ namespace GarveRel.Search.AdManagement.Beidou
                 BeidouAdGroup _adgroup = obj as BeidouAdGroup;
                 _sb.Append(_adgroup.Price).Append("!")
                     .Append(_adgroup.Pause).Append("!")
-                    .Append(_adgroup.Name).Append("!")
+                    .Append(EscapeSpit(_adgroup.Name)).Append("!")
                     .Append(_adgroup.ParentID).Append("!")
                     .Append((int)_adgroup.DisplayType).Append("!")
                     .Append(XmlEncodingUtility.GetDBXml(_adgroup.AdGroupExcludeIp.Select(x => x.Name).ToArray()).Replace("'", "")).Append("!")
@@ -552,13 +561,13 @@ namespace GarveRel.Search.AdManagement.Beidou
             else if(obj is BeidouExcludeSite)
             {
                 BeidouExcludeSite _excludeSite = obj as BeidouExcludeSite;
-                _sb.Append(_excludeSite.URL);
+                _sb.Append(EscapeSpit(_excludeSite.URL));
                 Result = _sb.ToString().Replace(Environment.NewLine, "");
             }
             else if(obj is BeidouSite)
             {
                 BeidouSite _beidouSite = obj as BeidouSite;
-                _sb.Append(_beidouSite.URL).Append("!").Append(_beidouSite.Price);
+                _sb.Append(EscapeSpit(_beidouSite.URL)).Append("!").Append(_beidouSite.Price);
                 Result = _sb.ToString().Replace(Environment.NewLine, "");
             }
             else if(obj is BeidouTrade)
@@ -569,12 +578,12 @@ namespace GarveRel.Search.AdManagement.Beidou
             }else if(obj is BeidouQTWord)
             {
                 BeidouQTWord _beidouQTWord = obj as BeidouQTWord;
-                _sb.Append(_beidouQTWord.Name).Append("!").Append((int)_beidouQTWord.MatchModel);
+                _sb.Append(EscapeSpit(_beidouQTWord.Name)).Append("!").Append((int)_beidouQTWord.MatchModel);
                 Result = _sb.ToString().Replace(Environment.NewLine, "");
             }else if(obj is BeidouExcludeWord)
             {
                 BeidouExcludeWord _beidouExcludeQT = obj as BeidouExcludeWord;
-                _sb.Append(_beidouExcludeQT.Name);
+                _sb.Append(EscapeSpit(_beidouExcludeQT.Name));
                 Result = _sb.ToString().Replace(Environment.NewLine, "");
             }else if(obj is BeidouRTRelation)
             {
@@ -582,14 +591,14 @@ namespace GarveRel.Search.AdManagement.Beidou
                 _sb.Append(_beidouRt.RelationType).Append("!")
                     .Append(_beidouRt.FcPlanID).Append("!")
                     .Append(_beidouRt.FcUnitID).Append("!")
-                    .Append(_beidouRt.FcPlanName).Append("!")
-                    .Append(_beidouRt.FcUnitName);
+                    .Append(EscapeSpit(_beidouRt.FcPlanName)).Append("!")
+                    .Append(EscapeSpit(_beidouRt.FcUnitName));
                 Result = _sb.ToString().Replace(Environment.NewLine, "");
             }else if(obj is BeidouPeople)
             {
                 BeidouPeople _beidouVt = obj as BeidouPeople;
                 _sb.Append(_beidouVt.PeopleID).Append("!")
-                    .Append(_beidouVt.Name).Append("!")
+                    .Append(EscapeSpit(_beidouVt.Name)).Append("!")
                     .Append(_beidouVt.AliveDays).Append("!")
                     .Append(_beidouVt.CookieNum).Append("!")
                     .Append(0);
@@ -598,7 +607,7 @@ namespace GarveRel.Search.AdManagement.Beidou
             {
                 BeidouExcludePeople _beidouVt = obj as BeidouExcludePeople;
                 _sb.Append(_beidouVt.PeopleID).Append("!")
-                    .Append(_beidouVt.Name).Append("!")
+                    .Append(EscapeSpit(_beidouVt.Name)).Append("!")
                     .Append(_beidouVt.AliveDays).Append("!")
                     .Append(_beidouVt.CookieNum).Append("!")
                     .Append(1);
@@ -607,24 +616,24 @@ namespace GarveRel.Search.AdManagement.Beidou
             {
                 BeidouExcludeInterest _beidouExcludeIntrst = obj as BeidouExcludeInterest;
                 _sb.Append(_beidouExcludeIntrst.InterestID).Append("!")
-                    .Append(_beidouExcludeIntrst.Name).Append("!")
+                    .Append(EscapeSpit(_beidouExcludeIntrst.Name)).Append("!")
                     .Append((int)_beidouExcludeIntrst.InterestType);
                 Result = _sb.ToString().Replace(Environment.NewLine, "");
             }else if(obj is BeidouInterest)
             {
                 BeidouInterest _beidouIntrst = obj as BeidouInterest;
                 _sb.Append(_beidouIntrst.InterestID).Append("!")
-                    .Append(_beidouIntrst.Name).Append("!")
+                    .Append(EscapeSpit(_beidouIntrst.Name)).Append("!")
                     .Append((int)_beidouIntrst.InterestType);
                 Result = _sb.ToString().Replace(Environment.NewLine, "");
             }else if(obj is BeidouWordCreative)
             {
                 BeidouWordCreative _beidouWordAd = obj as BeidouWordCreative;
                 _sb.Append((int)_beidouWordAd.AdType).Append(SpitCharacter)
-                    .Append(_beidouWordAd.Description1).Append(SpitCharacter)
-                    .Append(_beidouWordAd.Description2).Append(SpitCharacter)
-                    .Append(_beidouWordAd.LinkUrl).Append(SpitCharacter)
-                    .Append(_beidouWordAd.ImageOnlineURL).Append(SpitCharacter);
+                    .Append(EscapeSpit(_beidouWordAd.Description1)).Append(SpitCharacter)
+                    .Append(EscapeSpit(_beidouWordAd.Description2)).Append(SpitCharacter)
+                    .Append(EscapeSpit(_beidouWordAd.LinkUrl)).Append(SpitCharacter)
+                    .Append(EscapeSpit(_beidouWordAd.ImageOnlineURL)).Append(SpitCharacter);
                 // The file name is written and the image queued for the zip only when the image
                 // exists locally and has no online URL. Otherwise the field is left empty, so
                 // import copies nothing.
@@ -632,41 +641,41 @@ namespace GarveRel.Search.AdManagement.Beidou
                     _sb.Append("").Append(SpitCharacter);
                 else
                 {
-                    _sb.Append(Path.GetFileName(_beidouWordAd.ImageURI)).Append(SpitCharacter);
+                    _sb.Append(EscapeSpit(Path.GetFileName(_beidouWordAd.ImageURI))).Append(SpitCharacter);
                     // The same image used by several ads is queued once per ad.
                     imgFileDirs.Add(Path.Combine(LocationInstance.PathBeidouImage, _beidouWordAd.ImageURI));
                 }
                 _sb.Append(_beidouWordAd.Pause).Append(SpitCharacter)
-                    .Append(_beidouWordAd.ShowUrl).Append(SpitCharacter)
-                    .Append(_beidouWordAd.Title).Append(SpitCharacter)
+                    .Append(EscapeSpit(_beidouWordAd.ShowUrl)).Append(SpitCharacter)
+                    .Append(EscapeSpit(_beidouWordAd.Title)).Append(SpitCharacter)
                     .Append(_beidouWordAd.ParentID).Append(SpitCharacter)
                     .Append(_beidouWordAd.Parent.ParentID).Append(SpitCharacter)
-                    .Append(_beidouWordAd.MobileLinkUrl).Append(SpitCharacter)
-                    .Append(_beidouWordAd.MobileShowUrl);
+                    .Append(EscapeSpit(_beidouWordAd.MobileLinkUrl)).Append(SpitCharacter)
+                    .Append(EscapeSpit(_beidouWordAd.MobileShowUrl));
                 Result = _sb.ToString().Replace(Environment.NewLine, "");
             }else if(obj is BeidouImageCreative)
             {
                 BeidouImageCreative _beidouImageAd = obj as BeidouImageCreative;
                 _sb.Append((int)_beidouImageAd.AdType).Append(SpitCharacter)
-                    .Append(_beidouImageAd.ImageOnlineURL).Append(SpitCharacter);
+                    .Append(EscapeSpit(_beidouImageAd.ImageOnlineURL)).Append(SpitCharacter);
                 if (!string.IsNullOrEmpty(_beidouImageAd.ImageOnlineURL) || string.IsNullOrEmpty(_beidouImageAd.ImageURI))
                     _sb.Append("").Append(SpitCharacter);
                 else
                 {
-                    _sb.Append(Path.GetFileName(_beidouImageAd.ImageURI)).Append(SpitCharacter);
+                    _sb.Append(EscapeSpit(Path.GetFileName(_beidouImageAd.ImageURI))).Append(SpitCharacter);
                     imgFileDirs.Add(Path.Combine(LocationInstance.PathBeidouImage, _beidouImageAd.ImageURI));
                 }
-                _sb.Append(_beidouImageAd.LinkUrl).Append(SpitCharacter)
-                    .Append(_beidouImageAd.ShowUrl).Append(SpitCharacter)
+                _sb.Append(EscapeSpit(_beidouImageAd.LinkUrl)).Append(SpitCharacter)
+                    .Append(EscapeSpit(_beidouImageAd.ShowUrl)).Append(SpitCharacter)
                     .Append(_beidouImageAd.Width).Append(SpitCharacter)
                     .Append(_beidouImageAd.Height).Append(SpitCharacter)
                     .Append(_beidouImageAd.Pause).Append(SpitCharacter)
-                    .Append(_beidouImageAd.Title).Append(SpitCharacter)
+                    .Append(EscapeSpit(_beidouImageAd.Title)).Append(SpitCharacter)
                     .Append(_beidouImageAd.ParentID).Append(SpitCharacter)
                     .Append(_beidouImageAd.Parent.ParentID).Append(SpitCharacter)
-                    .Append(_beidouImageAd.MobileLinkUrl).Append(SpitCharacter)
-                    .Append(_beidouImageAd.MobileShowUrl).Append(SpitCharacter)
-                    .Append(_beidouImageAd.UrlParameter);
+                    .Append(EscapeSpit(_beidouImageAd.MobileLinkUrl)).Append(SpitCharacter)
+                    .Append(EscapeSpit(_beidouImageAd.MobileShowUrl)).Append(SpitCharacter)
+                    .Append(EscapeSpit(_beidouImageAd.UrlParameter));
                 Result = _sb.ToString().Replace(Environment.NewLine, "");
             }
             return Result;
