@@ -338,7 +338,7 @@ namespace GarveRel.Tests
         public void SiteGridShowsTheUrlOfASiteWithoutItsAdGroup()
         {
             using (var form = new Form())
-            using (var grid = new OneSiteGridView(new GarveRel.Beidou.Entity.BeidouSite { URL = "www.example.com" }))
+            using (var grid = new SitesGridView(new GarveRel.Beidou.Entity.BeidouSite { URL = "www.example.com" }))
             {
                 form.Controls.Add(grid);
                 form.Show();
@@ -350,11 +350,35 @@ namespace GarveRel.Tests
             }
         }
 
-        private class OneSiteGridView : GarveRel.Beidou.Design.TabPages.GroupMarketPages.SiteTabPage.SiteGridView
+        // A refresh that brings a new site onto the row a published site had leaves the new
+        // site's address editable.
+        [Fact]
+        public void SiteGridKeepsTheUrlOfANewSiteEditableOnAPublishedSitesRow()
         {
-            private readonly SEMObjectBase site;
-            public OneSiteGridView(SEMObjectBase site) { this.site = site; }
-            protected override void LoadCollection(string orderBy) { SEMObjectCollection = new SEMObjectVirtualCollection<SEMObjectBase>(site); }
+            using (var form = new Form())
+            using (var grid = new SitesGridView(
+                new GarveRel.Beidou.Entity.BeidouSite { URL = "www.a.com", LocalStatus = SEMObjectStatus.Original },
+                new GarveRel.Beidou.Entity.BeidouSite { URL = "www.b.com", LocalStatus = SEMObjectStatus.New }))
+            {
+                form.Controls.Add(grid);
+                form.Show();
+                grid.ShowSEMObjects(null);
+                Assert.Equal("www.a.com", grid.GridView.Rows[0].Cells["URL"].Value);
+                Assert.True(grid.GridView.Rows[0].Cells["URL"].ReadOnly);
+
+                grid.Sites.Reverse();
+                grid.RefreshGrid();
+
+                Assert.Equal("www.b.com", grid.GridView.Rows[0].Cells["URL"].Value);
+                Assert.False(grid.GridView.Rows[0].Cells["URL"].ReadOnly);
+            }
+        }
+
+        private class SitesGridView : GarveRel.Beidou.Design.TabPages.GroupMarketPages.SiteTabPage.SiteGridView
+        {
+            public readonly System.Collections.Generic.List<SEMObjectBase> Sites;
+            public SitesGridView(params SEMObjectBase[] sites) { Sites = sites.ToList(); }
+            protected override void LoadCollection(string orderBy) { SEMObjectCollection = new SEMObjectVirtualCollection<SEMObjectBase>(Sites.ToArray()); }
         }
 
         private static System.Collections.Generic.IEnumerable<SEMObjectInputTypePropertyEditor> Boxes(Control parent)

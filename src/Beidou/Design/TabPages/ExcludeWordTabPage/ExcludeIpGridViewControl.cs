@@ -131,11 +131,11 @@ namespace GarveRel.Beidou.Design.TabPages.ExcludeWordTabPage
                     case BeidouExcludeIpProperty.Name:
                         e.Value = ExcludeIp.Name;
                         var currentCell = dataGridView.Rows[e.RowIndex].Cells[e.ColumnIndex];
-                        // Once an IP is no longer New, its address cell is locked. It is never
-                        // unlocked here.
-                        if (ExcludeIp.LocalStatus != SEMObjectStatus.New && !currentCell.ReadOnly)
+                        // Only a New IP keeps its address cell editable; the row may hold another
+                        // IP after a sort or refresh, so the cell follows the IP shown now.
+                        if (currentCell.ReadOnly != (ExcludeIp.LocalStatus != SEMObjectStatus.New))
                         {
-                            currentCell.ReadOnly = true;   
+                            currentCell.ReadOnly = ExcludeIp.LocalStatus != SEMObjectStatus.New;   
                         }
                         break;
                     case BeidouExcludeIpProperty.CampaignName:

@@ -159,12 +159,12 @@ namespace GarveRel.Beidou.Design.TabPages.ExcludeWordTabPage
                         e.Value = semObj.Name;
                         DataGridViewCell cell =
                             dataGridView.Rows[e.RowIndex].Cells[e.ColumnIndex];
-                        // Only New objects keep an editable name; once an object has another
-                        // status the cell is locked and never unlocked here.
-                        if (semObj.LocalStatus != SEMObjects.SEMObjectStatus.New
-                            && !cell.ReadOnly)
+                        // Only New objects keep an editable name; the row may hold another
+                        // object after a sort or refresh, so the cell follows the object shown.
+                        if (cell.ReadOnly
+                            != (semObj.LocalStatus != SEMObjects.SEMObjectStatus.New))
                         {
-                            cell.ReadOnly = true;
+                            cell.ReadOnly = semObj.LocalStatus != SEMObjects.SEMObjectStatus.New;
                         }
 
                         break;

@@ -199,11 +199,11 @@ namespace GarveRel.Beidou.Design.TabPages.ExcludeWordTabPage
                         e.Value = word.Name;
                         cell = this.dataGridView.Rows[e.RowIndex].Cells[e.ColumnIndex];
 
-                        // Only words that are still new keep an editable name; once a word is
-                        // saved, its name cell is locked.
-                        if (word.LocalStatus != SEMObjectStatus.New && !cell.ReadOnly)
+                        // Only words that are still new keep an editable name; the row may hold
+                        // another word after a sort or refresh, so the cell follows the word shown.
+                        if (cell.ReadOnly != (word.LocalStatus != SEMObjectStatus.New))
                         {
-                            cell.ReadOnly = true;
+                            cell.ReadOnly = word.LocalStatus != SEMObjectStatus.New;
                         }
 
                         break;

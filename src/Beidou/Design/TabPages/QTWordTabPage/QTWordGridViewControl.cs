@@ -241,11 +241,11 @@ namespace GarveRel.Beidou.Design.TabPages.QTWordTabPage
                                 e.Value = QTWordTmp.Name;
                             }
                             DataGridViewCell cell = dataGridView.Rows[e.RowIndex].Cells[e.ColumnIndex];
-                            // Only keywords still in New status keep an editable name; once a cell
-                            // is read-only it is left that way, and a row that later becomes New
-                            // again is not unlocked here.
-                            if (QTWordTmp.LocalStatus != SEMObjectStatus.New && !cell.ReadOnly)
-                                cell.ReadOnly = true;
+                            // Only keywords still in New status keep an editable name; the row may
+                            // hold another keyword after a sort or refresh, so the cell follows the
+                            // keyword shown now.
+                            if (cell.ReadOnly != (QTWordTmp.LocalStatus != SEMObjectStatus.New))
+                                cell.ReadOnly = QTWordTmp.LocalStatus != SEMObjectStatus.New;
                             break;
                         }
                     case BeidouQTWordProperty.AdgroupName:

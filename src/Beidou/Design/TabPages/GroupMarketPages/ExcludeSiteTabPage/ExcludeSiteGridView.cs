@@ -190,11 +190,11 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.ExcludeSiteTabPage
                     case BeidouExcludeSiteProperty.ExcludeSiteURL:
                         e.Value = excludeSite.URL;
                         DataGridViewCell cell = this.dataGridView.Rows[e.RowIndex].Cells[e.ColumnIndex];
-                        // Only sites added locally stay editable; once a site is loaded or saved,
-                        // its URL cell is locked on every repaint.
-                        if (excludeSite.LocalStatus != SEMObjectStatus.New && !cell.ReadOnly)
+                        // Only sites added locally stay editable; the row may hold another site
+                        // after a sort or refresh, so the URL cell follows the site shown now.
+                        if (cell.ReadOnly != (excludeSite.LocalStatus != SEMObjectStatus.New))
                         {
-                            cell.ReadOnly = true;
+                            cell.ReadOnly = excludeSite.LocalStatus != SEMObjectStatus.New;
                         }
                         return;
 

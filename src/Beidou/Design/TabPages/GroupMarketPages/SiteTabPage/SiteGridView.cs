@@ -305,12 +305,12 @@ namespace GarveRel.Beidou.Design.TabPages.GroupMarketPages.SiteTabPage
                             e.Value = beidouSite.URL;
                         }
                         DataGridViewCell siteUrlCell = dataGridView.Rows[e.RowIndex].Cells[e.ColumnIndex];
-                        // Only sites whose status is New keep an editable address cell; once a
-                        // row is seen in another status the cell is made read-only and is never
-                        // set back here.
-                        if (beidouSite.LocalStatus != SEMObjectStatus.New && siteUrlCell.ReadOnly == false)
+                        // Only sites whose status is New keep an editable address cell; the row
+                        // may hold another site after a sort or refresh, so the cell follows the
+                        // site shown now.
+                        if (siteUrlCell.ReadOnly != (beidouSite.LocalStatus != SEMObjectStatus.New))
                         {
-                            siteUrlCell.ReadOnly = true;
+                            siteUrlCell.ReadOnly = beidouSite.LocalStatus != SEMObjectStatus.New;
                         }
                         break;
                     case BeidouSiteProperty.CampaignName:
