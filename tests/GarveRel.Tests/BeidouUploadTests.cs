@@ -60,6 +60,62 @@ namespace GarveRel.Tests
             }
         }
 
+        // Above 100 items the check redraws its counts only every few results (250 items: every
+        // third), but each error it reports is listed in the error grid.
+        [Fact]
+        public void UploadDialogListsEveryErrorOfALargeCheck()
+        {
+            InCheckingDialog((dialog, info) =>
+            {
+                DataGridView errors = FormReading.Field<DataGridView>(dialog, "dgvValidationError");
+                int countRows = errors.Rows.Count;
+                info.TotalCount = 250;
+                MethodInfo failed = dialog.GetType().GetMethod("uploadUtils_ValidateError", BindingFlags.NonPublic | BindingFlags.Instance);
+                failed.Invoke(dialog, new object[] { new BeidouCampaign { Name = "c1" }, "budget too low" });
+                failed.Invoke(dialog, new object[] { new BeidouCampaign { Name = "c2" }, "name too long" });
+
+                Assert.Equal(countRows + 2, errors.Rows.Count);
+            });
+        }
+
+        // A check that throws on its worker ends with its error as the title and offers nothing
+        // for publishing, though one campaign had passed.
+        [Fact]
+        public void UploadDialogOffersNoPublishingAfterACheckThatThrew()
+        {
+            InCheckingDialog((dialog, info) =>
+            {
+                info.TotalCount = 2;
+                info.ValidateSuccessCampaigns = 1;
+                dialog.GetType().GetMethod("ValidateUploadObjectsCompleted", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(dialog, new object[] { null, new System.ComponentModel.RunWorkerCompletedEventArgs(null, new InvalidOperationException("check failed"), false) });
+
+                Assert.Equal("check failed", FormReading.Field<Label>(dialog, "lblCurrentInfo").Text);
+                Assert.False(FormReading.Field<Control>(dialog, "btnPublish").Enabled);
+            });
+        }
+
+        // Runs a step of the upload dialog's check with its count rows built, then clears the
+        // shared upload counts.
+        private static void InCheckingDialog(Action<BeidouUploadDialog, BeidouUploadInfo> step)
+        {
+            BeidouUploadInfo info = BeidouUploadManager.Manager.UploadInfo;
+            info.Reset();
+            using (var dialog = new BeidouUploadDialog())
+            {
+                IntPtr handle = dialog.Handle;
+                dialog.GetType().GetMethod("InitValidationGridView", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, null);
+                try
+                {
+                    step(dialog, info);
+                }
+                finally
+                {
+                    info.Reset();
+                }
+            }
+        }
+
         // Under load the online manager hands each group's changed children to the combine
         // manager, which holds them until a batch is full (20 word ads) and then gives the whole
         // batch back, new ones to add and changed ones to update.

@@ -288,8 +288,8 @@ namespace GarveRel.Search.AdManagement
             if (uploadInfo.TotalCount > 100)
             {
                 // Same throttle as on success, e.g. 1000 items give 11, so only every 11th result
-                // updates the view. An error message is added to the grid only when its result
-                // lands on the throttle. Results in between are still counted in the totals.
+                // updates the counts and the bar. Every error still adds its message to the grid,
+                // and results in between are still counted in the totals.
                 var interval = uploadInfo.TotalCount / 100 + 1;
                 if (validationCompleteCount % interval == 0)
                 {
@@ -303,6 +303,14 @@ namespace GarveRel.Search.AdManagement
                     {
                         refreshErrorView();
                     }
+                }
+                else if (base.InvokeRequired)
+                {
+                    base.Invoke(new Action(() => AddValidateErrorMessage(semObject, errorMessage)));
+                }
+                else
+                {
+                    AddValidateErrorMessage(semObject, errorMessage);
                 }
             }
             else
@@ -555,12 +563,21 @@ namespace GarveRel.Search.AdManagement
             }
             RefreshValidateSuccessView();
             RefreshValidateErrorView();
-            RefreshTitleMessage(SR.Upload_CheckComplete);
+            // A check that threw did not complete: its error takes the title, the bar stays where
+            // the check stopped and nothing is offered for publishing.
+            RefreshTitleMessage(e.Error == null ? SR.Upload_CheckComplete : e.Error.Message);
             RefreshCancelButtonText();
-            SetValidateButtonStatus();
-            // Whatever the counts are, the bar is forced to full once validation has ended. This
-            // includes results skipped by the refresh throttle.
-            RefreshValidateProgressStatus(validateProgress.Maximum, validateProgress.Maximum);
+            if (e.Error == null)
+            {
+                SetValidateButtonStatus();
+                // Whatever the counts are, the bar is forced to full once validation has ended.
+                // This includes results skipped by the refresh throttle.
+                RefreshValidateProgressStatus(validateProgress.Maximum, validateProgress.Maximum);
+            }
+            else
+            {
+                this.btnPublish.Enabled = false;
+            }
             isValidateComplete = true;
 
             // A cancel asked for during validation only stops the utilities. The form closes here,
