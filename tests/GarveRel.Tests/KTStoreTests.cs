@@ -1,10 +1,12 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using GarveRel.DataAccess;
 using GarveRel.LocationManagement;
 using GarveRel.PhoenixManagementObjects;
+using GarveRel.PhoenixManagementObjects.Design.KT.Keyword;
 using GarveRel.PhoenixManagementObjects.KT;
 using GarveRel.SEMObjectManagement;
 using GarveRel.SEMObjectManagement.KT;
@@ -158,6 +160,63 @@ namespace GarveRel.Tests
             store.KTKeywordService.ClearHistoryKeywordAttrDetails(7);
             Assert.Equal(0L, store.KTKeywordService.GetTotalUpdatedKeywordAttrCount(7));
             Assert.Equal(5L, store.KTKeywordService.GetTotalUpdatedKeywordAttrCount(8));
+        }
+
+        // Refreshing the ranking and traffic of a first-level category's keywords asks the
+        // stand-in for no more keywords than the user's quota of 50000 leaves: 2 of its 3 here.
+        [Fact]
+        public void RefreshOfAFirstLevelCategoryTakesNoMoreKeywordsThanTheQuotaLeaves()
+        {
+            new OnlineJobsTests();
+            PhoenixUser user = new PhoenixUser("alice", "alice-pass-1");
+            user.Children.Add(new PhoenixAccount(user, 7001));
+            string file = LocationUtils.GetKTDBFullName(user.ID.ToString());
+            SEMUserBase before = KTObjectManagementManager.Manager.CurrentUser;
+            Exception error = null;
+            try
+            {
+                KTObjectManagementManager.Manager.CurrentUser = user;
+                DALDataService own = new DALDataService(KTDataService.GetKTDBFullName(user));
+                KTCategory shoes = new KTCategory { Name = "shoes" };
+                own.KTCategoryService.Insert(new SEMCategoryBase[] { shoes });
+                KTSecondCategory running = new KTSecondCategory { Name = "running", ParentID = shoes.ID };
+                own.KTCategoryService.Insert(new SEMCategoryBase[] { running });
+                own.KTKeywordService.CreateKeywords(running, new[] { "trail shoes", "road shoes", "running shoes" }.Select(k => new KTLocalKeyword { Keyword = k }).ToList());
+                SEMCategoryBase category = own.KTCategoryService.GetAllCategories(true).Single();
+
+                Thread ui = new Thread(() =>
+                {
+                    try
+                    {
+                        using (KeywordsManagementCtrl control = new KeywordsManagementCtrl())
+                        {
+                            own.KTKeywordService.InsertKeywordAttrUpdateDetails(user.ID, DateTime.Now, 49998);
+                            control.SetKeywordCollection(category, new SEMKTObjectCollection<SEMLocalKeywordBase>());
+                            typeof(KeywordsManagementCtrl).GetMethod("DoRefresh", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { 49998L });
+                        }
+                    }
+                    catch (Exception e)
+                    {
+                        error = e;
+                    }
+                });
+                ui.SetApartmentState(ApartmentState.STA);
+                ui.IsBackground = true;
+                ui.Start();
+
+                Assert.True(ui.Join(TimeSpan.FromSeconds(60)), "the refresh did not end");
+                Assert.Null(error);
+                Assert.Equal(50000L, own.KTKeywordService.GetTotalUpdatedKeywordAttrCount(user.ID));
+            }
+            finally
+            {
+                if (before != null)
+                {
+                    KTObjectManagementManager.Manager.CurrentUser = before;
+                }
+                SQLiteConnectionPoolManager.CloseConnection(ConnectionManager.GetConnectionString(file));
+                File.Delete(file);
+            }
         }
 
         [Theory]

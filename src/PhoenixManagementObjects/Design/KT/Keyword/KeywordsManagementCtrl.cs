@@ -270,9 +270,8 @@ namespace GarveRel.PhoenixManagementObjects.Design.KT.Keyword
                     Thread.CurrentThread.CurrentUICulture = Thread.CurrentThread.CurrentCulture = CultureChanger.CurrentCultureInfo;
                     waitHandle.WaitOne();
                     // Only the first quota keywords are queried when the list exceeds the
-                    // remaining quota. A first-level category bypasses the cap and sends the whole
-                    // list.
-                    if (needUpdatedKeywords.Count > quotes && category.ObjectDetailType != SEMObjectDetailType.KTCategory)
+                    // remaining quota, whatever the category's level.
+                    if (needUpdatedKeywords.Count > quotes)
                     {
                         KeywordAttrService.Instance.GetKeywordAttributes(needUpdatedKeywords.Take(quotes));
                     }
