@@ -280,6 +280,17 @@ namespace GarveRel.Tests
             Assert.Same(dropped, deleted.Single());
         }
 
+        // The AO tree takes a removal of no objects as nothing to do (no parents to refresh).
+        [Fact]
+        public void TheTreeRemovesAnEmptySetOfObjectsWithoutFault()
+        {
+            using (AOObjectTree tree = new AOObjectTree())
+            {
+                typeof(AOObjectTree).GetMethod("RemoveNodes", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(tree, new object[] { new SEMObjectBase[0] });
+            }
+        }
+
         private class CommandRecorder : Control, ICommandHandler
         {
             public readonly List<CommandID> Invoked = new List<CommandID>();

@@ -230,9 +230,9 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
         protected virtual void UpdateNodes(IEnumerable<SEMObjectBase> adObjects)
         {
             // Only the first element decides whether the batch is handled. If it is not a campaign
-            // or ad group, the whole batch is skipped, even when later elements would qualify. An
-            // empty batch returns at once.
-            if (adObjects.Count() == 0 || !IsEffectiveSEMObject(adObjects.FirstOrDefault()))
+            // or ad group, the whole batch is skipped, even when later elements would qualify. A
+            // null or empty batch returns at once.
+            if (adObjects == null || adObjects.Count() == 0 || !IsEffectiveSEMObject(adObjects.FirstOrDefault()))
                 return;
 
             // Distinct() keeps an object that appears more than once in the batch from being
@@ -380,7 +380,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
             // Parents are collected before any node is removed, while every object's Parent link
             // can still be read. After the removals they are refreshed so their text and state
             // image match the reduced set of children. The list stays null when the input is
-            // empty.
+            // empty, and UpdateNodes then returns at once.
             List<SEMObjectBase> updateParents = null;
             foreach (SEMObjectBase adObject in adObjects)
             {
