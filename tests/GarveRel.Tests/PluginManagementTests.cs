@@ -2,9 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using GarveRel.LocationManagement;
 using GarveRel.PluginInterface;
 using GarveRel.PluginManagement;
+using GarveRel.Search.AdManagement.Plugin.controls;
 using Xunit;
 
 namespace GarveRel.Tests
@@ -125,6 +127,22 @@ namespace GarveRel.Tests
             finally
             {
                 File.Delete(broken);
+            }
+        }
+
+        // The plug-in list shows the elements of the list last given to it, also when that list is empty.
+        [Fact]
+        public void PluginListShowsNoElementsOnceGivenAnEmptyList()
+        {
+            using (PluginListCtrl list = new PluginListCtrl())
+            {
+                Control panel = list.Controls.Find("pluginElemContainerPanel", false).Single();
+                list.PluginList = new List<PluginElementCtrl> { new PluginElementCtrl() };
+                Assert.Single(panel.Controls);
+
+                list.PluginList = new List<PluginElementCtrl>();
+
+                Assert.Empty(panel.Controls);
             }
         }
 

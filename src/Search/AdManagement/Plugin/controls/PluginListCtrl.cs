@@ -48,13 +48,13 @@ namespace GarveRel.Search.AdManagement.Plugin.controls
         #region LoadList
         private void LoadList()
         {
-            // An empty list returns before Clear, so controls already in the panel stay in place.
+            // The panel is cleared first, so an empty list leaves no controls of an earlier one.
+            pluginElemContainerPanel.Controls.Clear();
+
             if (pluginList.Count <= 0)
             {
                 return;
             }            
-
-            pluginElemContainerPanel.Controls.Clear();
 
             for (int i = 0; i < pluginList.Count; i++)
             {
