@@ -288,6 +288,37 @@ namespace GarveRel.Tests
             Assert.Equal(valid, TraceUtils.GetInstance().isValidProductId(id));
         }
     
+        // Switching to an engine whose counters this trace has not sent before hands its pending
+        // duration to the worker, which sends it and frees the duration for the next send.
+        [Fact]
+        public void FirstSwitchToAnEngineSendsItsDuration()
+        {
+            // A trace of its own; the engines' counters are shared, so their flags are put back.
+            TraceUtils traces = (TraceUtils)Activator.CreateInstance(typeof(TraceUtils), true);
+            DurationInfo phoenix = DurationInfo.CreateInstance(true);
+            var flags = new object[] { phoenix, DurationInfo.CreateInstance(false), CommandSequence.CreateInstance(true), CommandSequence.CreateInstance(false) }
+                .SelectMany(o => o.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance).Where(f => f.FieldType == typeof(bool)).Select(f => Tuple.Create(o, f, f.GetValue(o))))
+                .ToList();
+            traces.Start();
+            try
+            {
+                traces.SwitchTraceUtils(true);
+
+                bool freed = false;
+                for (int i = 0; i < 500 && !(freed = phoenix.TryLock()); i++)
+                {
+                    Thread.Sleep(20);
+                }
+                Assert.True(freed, "the duration was never sent");
+                phoenix.Release();
+            }
+            finally
+            {
+                traces.Stop();
+                flags.ForEach(k => k.Item2.SetValue(k.Item1, k.Item3));
+            }
+        }
+
         [Fact]
         public void InitMessageIDGetsOneMessageIdPerNotification()
         {

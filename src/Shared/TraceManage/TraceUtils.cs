@@ -394,11 +394,6 @@ namespace GarveRel.Shared.TraceManage
             this._commandSequence.TraceEvent += this.TraceNotify;
             this._clickMangement.ClickEvent -= fastAddCampaign.TraceFromClick;
             this._clickMangement.ClickEvent += fastAddCampaign.TraceFromClick;
-            // Pending clicks and duration are pushed right after the switch. This relies on the
-            // new instances being registered below, because TraceNotify looks them up in
-            // traceHandlers.
-            TraceClickManualSubmit();
-            TraceDuration();
 
             // A check is needed because Dictionary.Add throws on a duplicate key, and a switch
             // back to an earlier engine may return an already-registered instance.
@@ -416,6 +411,11 @@ namespace GarveRel.Shared.TraceManage
             {
                 this.traceHandlers.Add(_clickMangement, this.ClickManagementHandler);
             }
+
+            // Pending clicks and duration are pushed right after the switch, once the new
+            // instances are registered above, because TraceNotify looks them up in traceHandlers.
+            TraceClickManualSubmit();
+            TraceDuration();
         }
 
         public void Start()
