@@ -169,7 +169,7 @@ namespace GarveRel.SEMObjectManagement
                 ids.AddRange(adgroup.AdgroupExcludeInterest.Where(j => j.LocalStatus != SEMObjectStatus.Deleted && j.ParentInterestID != null).Select(j => j.InterestID));
                 // Native exclude interests, and top-level exclude interests with no children, also
                 // block the same id.
-                ids.AddRange(adgroup.AdgroupExcludeInterest.Where(j => j.LocalStatus != SEMObjectStatus.Deleted && (j.InterestType == BeidouInterestType.Single || (j.Interest.Children == null && j.ParentInterestID == null))).Select(j => j.InterestID));
+                ids.AddRange(adgroup.AdgroupExcludeInterest.Where(j => j.LocalStatus != SEMObjectStatus.Deleted && (j.InterestType == BeidouInterestType.Single || (j.Interest?.Children == null && j.ParentInterestID == null))).Select(j => j.InterestID));
                 semObjects = semObjects.Where(j => j is BeidouInterest && !ids.Contains((j as BeidouInterest).InterestID)).ToList();
                 // 过滤重复：行为兴趣不可以放在剔除兴趣下面；自然人不可以放在剔除兴趣下面。竞价拷贝可以添加这个，而商业版不能添加。
                 var interestsToCopy = semObjects.ToList();
@@ -229,7 +229,7 @@ namespace GarveRel.SEMObjectManagement
                 // exclusion.
                 var ids = adgroup.AdgroupExcludeInterest.Where(j => j.LocalStatus != SEMObjectStatus.Deleted).Select(j => j.InterestID).ToList();
                 ids.AddRange(adgroup.AdgroupInterest.Where(j => j.LocalStatus != SEMObjectStatus.Deleted && j.ParentInterestID != null).Select(j => j.InterestID));
-                ids.AddRange(adgroup.AdgroupInterest.Where(j => j.LocalStatus != SEMObjectStatus.Deleted && (j.InterestType == BeidouInterestType.Single || (j.Interest.Children == null && j.ParentInterestID == null))).Select(j => j.InterestID));
+                ids.AddRange(adgroup.AdgroupInterest.Where(j => j.LocalStatus != SEMObjectStatus.Deleted && (j.InterestType == BeidouInterestType.Single || (j.Interest?.Children == null && j.ParentInterestID == null))).Select(j => j.InterestID));
                 semObjects = semObjects.Where(j => j is BeidouExcludeInterest && !ids.Contains((j as BeidouExcludeInterest).InterestID)).ToList();
                 // 过滤重复：行为兴趣不可以放在剔除兴趣下面；自然人不可以放在剔除兴趣下面。竞价拷贝可以添加这个，而商业版不能添加。
                 var excludeInterestsToCopy = semObjects.ToList();

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using GarveRel.Beidou.Entity;
 using GarveRel.PhoenixManagementObjects;
 using GarveRel.SEMObjectManagement;
 using GarveRel.SEMObjectManagement.Dashboard.PerfOrder;
@@ -28,6 +29,20 @@ namespace GarveRel.Tests
         public void UpdatingNoObjectsWithoutTheirStatusDoesNothing()
         {
             SEMObjectManagementManager.Manager.UpdateObjectsWithOutStatus(new SEMObjectBase[0], "Status", new int[0]);
+        }
+
+        // Pasting interests or exclusions into a group holding composition ones as read from the
+        // store (no catalogue interest): one the group already excludes or targets is left out.
+        [Fact]
+        public void PastingInterestsBesideStoredCompositionsLeavesOutTheBlockedOnes()
+        {
+            var group = new BeidouAdGroup { ID = 100 };
+            group.AdgroupInterest.Add(new BeidouInterest { InterestID = 7, InterestType = BeidouInterestType.Composition });
+            group.AdgroupExcludeInterest.Add(new BeidouExcludeInterest { InterestID = 8, InterestType = BeidouInterestType.Composition });
+            var manager = SEMObjectManagementManager.Manager;
+
+            Assert.Null(manager.CopyObjects(group, null, SEMObjectDetailType.BeidouInterest, new[] { new BeidouInterest { InterestID = 8, InterestType = BeidouInterestType.Composition } }, false, false));
+            Assert.Null(manager.CopyObjects(group, null, SEMObjectDetailType.BeidouExcludeInterest, new[] { new BeidouExcludeInterest { InterestID = 7, InterestType = BeidouInterestType.Composition } }, false, false));
         }
 
         // The object list's column filter: each line of a value is its own condition, joined by the
