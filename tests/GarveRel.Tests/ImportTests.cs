@@ -250,6 +250,33 @@ namespace GarveRel.Tests
             }
         }
 
+        // An image creative found in the account takes every link the sheet gave it.
+        [Fact]
+        public void BeidouImageCreativeUpdateTakesTheReadLinks()
+        {
+            int showType = ReadExcelEngine.BeidouShowType;
+            ReadExcelEngine.BeidouShowType = 1;    // default and mobile links
+            try
+            {
+                var manager = new BeidouReadImageAdManager(new ExParameter()) { TemplateParameter = new TemplateParameter() };
+                manager.CreateNeedColumns();
+                manager.InitTemplateMapping();
+                ValidationResult result;
+                var read = (BeidouImageCreative)manager.BeidouConvert(new BeidouCampaign { ID = 1, Name = "plan" },
+                    new object[,] { { "a.jpg", "http://a.example", "a.example", "http://m.example", "m.example" } }, 0, 0, out result);
+                var stored = new BeidouImageCreative { ID = 3, LinkUrl = "http://old.example", ShowUrl = "old.example" };
+
+                manager.Update(stored, read);
+
+                Assert.Equal(new[] { "http://a.example", "a.example", "http://m.example", "m.example" },
+                    new[] { stored.LinkUrl, stored.ShowUrl, stored.MobileLinkUrl, stored.MobileShowUrl });
+            }
+            finally
+            {
+                ReadExcelEngine.BeidouShowType = showType;
+            }
+        }
+
         private static T Find<T>(Control parent) where T : Control
         {
             foreach (Control child in parent.Controls)

@@ -326,20 +326,46 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard.Manager
             BeidouImageCreative oldEntity = (BeidouImageCreative)oldObj;
             BeidouImageCreative newEntity = (BeidouImageCreative)newObj;
 
-            if (InputFlags[BeidouImageCreativeProperty.Title.ToString()])
+            if (WasRead(BeidouImageCreativeProperty.Title))
             {
                 oldEntity.Title = newEntity.Title;
             }
-            if (InputFlags[BeidouImageCreativeProperty.LinkUrl.ToString()])
+            if (WasRead(BeidouImageCreativeProperty.LinkUrl))
             {
                 oldEntity.LinkUrl = newEntity.LinkUrl;
             }
-            if (InputFlags[BeidouImageCreativeProperty.Status.ToString()])
+            if (WasRead(BeidouImageCreativeProperty.ShowUrl))
+            {
+                oldEntity.ShowUrl = newEntity.ShowUrl;
+            }
+            if (WasRead(BeidouImageCreativeProperty.MobileLinkUrl))
+            {
+                oldEntity.MobileLinkUrl = newEntity.MobileLinkUrl;
+            }
+            if (WasRead(BeidouImageCreativeProperty.MobileShowUrl))
+            {
+                oldEntity.MobileShowUrl = newEntity.MobileShowUrl;
+            }
+            if (WasRead(BeidouImageCreativeProperty.Pause))
+            {
+                oldEntity.Pause = newEntity.Pause;
+            }
+            if (WasRead(BeidouImageCreativeProperty.Status))
             {
                 oldEntity.Status = newEntity.Status;
             }
 
             oldEntity.LocalState = newEntity.LocalState;
+        }
+
+        /// <summary>
+        /// Whether this import read the property's column; a property the template has no column
+        /// for was not read.
+        /// </summary>
+        private bool WasRead(BeidouImageCreativeProperty property)
+        {
+            bool read;
+            return InputFlags.TryGetValue(property.ToString(), out read) && read;
         }
 
         public override void RevertIgnoredObject(string message)
