@@ -277,6 +277,58 @@ namespace GarveRel.Tests
             }
         }
 
+        /// <summary>
+        /// The first made object whose key is none of the keys, but which a Bloom filter sized for
+        /// size keys and holding them reports as added (a false positive).
+        /// </summary>
+        private static T FalsePositive<T>(IEnumerable<string> keys, int size, Func<int, T> make, Func<T, string> keyOf)
+        {
+            var filter = new BloomFilter2(size);
+            foreach (string key in keys)
+            {
+                filter.Add(key);
+            }
+            for (int i = 0; ; i++)
+            {
+                T made = make(i);
+                if (filter.Existed(keyOf(made)) && !keys.Contains(keyOf(made)))
+                {
+                    return made;
+                }
+            }
+        }
+
+        // The import's comparison with the stored ad groups takes a Bloom filter hit for a match
+        // only when it really is one: a new row is new, a stored ad group is not queued as a
+        // repeat of another, and a changed row is an update.
+        [Fact]
+        public void ImportComparisonTakesNoBloomFilterFalsePositiveForAMatch()
+        {
+            ReadExcelEngine.GetTemplate(new TemplateParameter { DetailType = SEMObjectDetailType.BeidouAdGroup, ObjectType = SEMObjectType.AdGroup });
+            try
+            {
+                var keys = new BeidouDuplicateAdGroupManager();
+                var campaign = new BeidouCampaign { ID = 1, Name = "plan" };
+                List<SEMObjectBase> stored = Enumerable.Range(0, 50).Select(i => (SEMObjectBase)new BeidouAdGroup { Name = "unit " + i, Price = 1, Parent = campaign }).ToList();
+                stored.Add(FalsePositive(stored.Select(keys.ComparableString), 51, i => new BeidouAdGroup { Name = "other " + i, Price = 1, Parent = campaign }, keys.ComparableString));
+                var repeatRow = new BeidouAdGroup { Name = stored[50].Name, Price = 1, Parent = campaign };
+                BeidouAdGroup newRow = FalsePositive(stored.Select(keys.ComparableString), 51, i => new BeidouAdGroup { Name = "new " + i, Parent = campaign }, keys.ComparableString);
+                BeidouAdGroup changedRow = FalsePositive(stored.Select(keys.UpdatebleString), 51, i => new BeidouAdGroup { Name = "unit 0", Price = 2 + i / 100.0, Parent = campaign }, keys.UpdatebleString);
+
+                ReadExcelEngine.BuildImportObjects(new SEMObjectBase[] { newRow, repeatRow, changedRow }, stored);
+
+                ReadObject read = ReadExcelEngine.ImportManager.ReadObject;
+                Assert.Equal(new SEMObjectBase[] { newRow }, read.NewObjects[campaign]);
+                Assert.Equal(new SEMObjectBase[] { repeatRow }, read.DuplicateInAccount);
+                Assert.Equal(new SEMObjectBase[] { changedRow }, read.UpdateObjects.Select(update => update.NewObject));
+                Assert.DoesNotContain(stored[50], read.DeleteObjects);
+            }
+            finally
+            {
+                ReadExcelEngine.ImportManager = null;
+            }
+        }
+
         private static T Find<T>(Control parent) where T : Control
         {
             foreach (Control child in parent.Controls)

@@ -1830,8 +1830,9 @@ namespace GarveRel.Search.AdManagement.Import
                 foreach (SEMObjectBase cached in comparableList)
                 {
                     // A repeated stored object is not indexed. It is queued for deletion later, so
-                    // only the first copy can be matched.
-                    if (!comparableSet.Add(duplicateManager.ComparableString(cached)))
+                    // only the first copy can be matched. A filter hit whose key is not indexed is
+                    // a false positive, not a repeat.
+                    if (!comparableSet.Add(duplicateManager.ComparableString(cached)) && comparableDictionary.ContainsKey(duplicateManager.ComparableString(cached)))
                     {
                         duplicatReomovation.Add(cached);
                     }
@@ -1849,9 +1850,8 @@ namespace GarveRel.Search.AdManagement.Import
                     // matches stored keys even for image creatives.
                     importResult.Add(duplicateManager.ComparableString(semObj));
                     // A Bloom filter miss is certain, so such rows are new. A hit may be a false
-                    // positive, in which case the dictionary lookup below throws
-                    // KeyNotFoundException.
-                    if (!comparableSet.Existed(currentID))
+                    // positive, so a row whose key is not indexed is new as well.
+                    if (!comparableSet.Existed(currentID) || !comparableDictionary.ContainsKey(currentID))
                     {
                         lock (lockme)
                         {
@@ -1880,7 +1880,10 @@ namespace GarveRel.Search.AdManagement.Import
                     bool isOldBeidou = (importList.First().ObjectDetailType == SEMObjectDetailType.BeidouImageAd ||
                                         importList.First().ObjectDetailType == SEMObjectDetailType.BeidouImageAd);
                     //check duplicate updatable keywords
-                    bool existedString = !importSet.Existed(isOldBeidou ? duplicateManager.UpdatebleStringForInput(semObj) : duplicateManager.UpdatebleString(semObj));
+                    string updatableKey = isOldBeidou ? duplicateManager.UpdatebleStringForInput(semObj) : duplicateManager.UpdatebleString(semObj);
+                    // A filter hit on a key other than the stored object's own is a false positive,
+                    // so the row is an update.
+                    bool existedString = !importSet.Existed(updatableKey) || updatableKey != duplicateManager.UpdatebleString(cacheSembase);
                     if (existedString)
                     {
                         lock (lockme)
