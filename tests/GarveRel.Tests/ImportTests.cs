@@ -329,6 +329,35 @@ namespace GarveRel.Tests
             }
         }
 
+        // Deleting by sheet queues exactly the stored keywords the rows name (each stored copy),
+        // though a Bloom filter of the rows' keys takes another stored keyword, or a row, for one
+        // already named.
+        [Fact]
+        public void DeleteBySheetTakesNoBloomFilterFalsePositiveForARow()
+        {
+            ReadExcelEngine.GetTemplate(new TemplateParameter { DetailType = SEMObjectDetailType.BeidouQTWord, ObjectType = SEMObjectType.OrderItem });
+            try
+            {
+                var keys = new BeidouDuplicateQTWordManager();
+                var group = new BeidouAdGroup { ID = 2, Name = "unit", Parent = new BeidouCampaign { ID = 1, Name = "plan" } };
+                List<SEMObjectBase> rows = Enumerable.Range(0, 50).Select(i => (SEMObjectBase)new BeidouQTWord { Name = "word " + i, Parent = group }).ToList();
+                rows.Add(FalsePositive(rows.Select(keys.ComparableString), 51, i => new BeidouQTWord { Name = "other " + i, Parent = group }, keys.ComparableString));
+                List<SEMObjectBase> stored = rows.Select(row => (SEMObjectBase)new BeidouQTWord { Name = row.Name, Parent = group }).ToList();
+                stored.Add(new BeidouQTWord { Name = "WORD 0", Parent = group });    // a second stored copy of a named keyword
+                BeidouQTWord unnamed = FalsePositive(rows.Select(keys.ComparableString), 51, i => new BeidouQTWord { Name = "stored " + i, Parent = group }, keys.ComparableString);
+
+                ReadExcelEngine.BuildDeletedObjects(rows, stored.Concat(new[] { unnamed }).ToList());
+
+                ReadObject read = ReadExcelEngine.ImportManager.ReadObject;
+                Assert.Equal(stored, read.DeleteObjects);
+                Assert.Empty(read.DuplicateInAccount);
+            }
+            finally
+            {
+                ReadExcelEngine.ImportManager = null;
+            }
+        }
+
         private static T Find<T>(Control parent) where T : Control
         {
             foreach (Control child in parent.Controls)

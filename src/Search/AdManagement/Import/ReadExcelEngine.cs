@@ -1995,7 +1995,8 @@ namespace GarveRel.Search.AdManagement.Import
                     // Sheet rows take the input key, as in BuildImportObjects: an image creative's
                     // row names its image by the local path.
                     currentKey = duplicateManager.ComparableStringForInput(cached);
-                    duplicatborf = importSet.Add(currentKey);
+                    // A filter hit whose key no earlier row has is a false positive, not a repeat.
+                    duplicatborf = importSet.Add(currentKey) || !importKeyword2Dictionary.ContainsKey(currentKey);
                     if (duplicatborf)
                     {
                         importKeyword2Dictionary.Add(currentKey, cached);
@@ -2011,22 +2012,21 @@ namespace GarveRel.Search.AdManagement.Import
                 foreach (SEMObjectBase cached in comparableList)
                 {
                     currentKey = duplicateManager.ComparableString(cached);
-                    duplicatborf = importSet.Existed(currentKey);
+                    // Only a key some row has matches; a filter hit may be a false positive.
+                    duplicatborf = importSet.Existed(currentKey) && importKeyword2Dictionary.ContainsKey(currentKey);
                     if (cached.LocalStatus != SEMObjectStatus.Deleted && cached.ServerStatus != SEMObjectServerStatus.Deleted)
                     {
                         if (duplicatborf)
                         {
                             ImportManager.ReadObject.DeleteObjects.Add(cached);
-                            // delete old map
-                            if (importKeyword2Dictionary.ContainsKey(currentKey))
-                            {
-                                importKeyword2Dictionary.Remove(currentKey);
-                            }
+                            // The row has found its stored object; its key stays, so that a second
+                            // stored copy is deleted as well.
+                            importKeyword2Dictionary[currentKey] = null;
                         }
                     }
                 }
                 //剩下的导入物料在账户中没有对应物料
-                ImportManager.ReadObject.DuplicateInAccount.AddRange(importKeyword2Dictionary.Values);
+                ImportManager.ReadObject.DuplicateInAccount.AddRange(importKeyword2Dictionary.Values.Where(row => row != null));
             }
             finally
             {
