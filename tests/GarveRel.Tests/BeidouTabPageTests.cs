@@ -374,11 +374,35 @@ namespace GarveRel.Tests
             }
         }
 
+        // An exclusion read from the store has no catalogue interest: its row on the ad group's
+        // exclusion page shows its name and a dash for its sub-interests.
+        [Fact]
+        public void ExclusionGridShowsAnExclusionWithoutACatalogueInterest()
+        {
+            var group = new GarveRel.Beidou.Entity.BeidouAdGroup { ID = 100 };
+            using (var form = new Form())
+            using (var grid = new ExclusionsGridView(new GarveRel.Beidou.Entity.BeidouExcludeInterest(group) { InterestID = 7, Name = "Sports" }))
+            {
+                form.Controls.Add(grid);
+                form.Show();
+                grid.ShowSEMObjects(null);
+                Assert.Equal("Sports", grid.GridView.Rows[0].Cells["ParentInterestName"].Value);
+                Assert.Equal("-", grid.GridView.Rows[0].Cells["Name"].Value);
+            }
+        }
+
         private class SitesGridView : GarveRel.Beidou.Design.TabPages.GroupMarketPages.SiteTabPage.SiteGridView
         {
             public readonly System.Collections.Generic.List<SEMObjectBase> Sites;
             public SitesGridView(params SEMObjectBase[] sites) { Sites = sites.ToList(); }
             protected override void LoadCollection(string orderBy) { SEMObjectCollection = new SEMObjectVirtualCollection<SEMObjectBase>(Sites.ToArray()); }
+        }
+
+        private class ExclusionsGridView : GarveRel.Beidou.Design.TabPages.InterestTabPages.InterestDelGridView
+        {
+            private readonly SEMObjectBase[] exclusions;
+            public ExclusionsGridView(params SEMObjectBase[] exclusions) { this.exclusions = exclusions; }
+            protected override void LoadCollection(string orderBy) { SEMObjectCollection = new SEMObjectVirtualCollection<SEMObjectBase>(exclusions); }
         }
 
         private static System.Collections.Generic.IEnumerable<SEMObjectInputTypePropertyEditor> Boxes(Control parent)

@@ -180,10 +180,10 @@ namespace GarveRel.Beidou.Design.TabPages.InterestTabPages
                 // Counts live (not Deleted) exclusions in the same ad group whose ParentInterestID
                 // is this row's InterestID, i.e. sub-interests currently excluded beneath it.
                 int currentresult = collection.Where(_ => _.LocalStatus != SEMObjectStatus.Deleted && _.ParentInterestID == beidouExcludeInterest.InterestID).Count();
-                // Total sub-interests available: zero for Composition interests or when Children is
-                // null; otherwise the child count. With 3 of 5 children still excluded the cell
-                // reads "3/5".
-                int originalresult = beidouExcludeInterest.InterestType == BeidouInterestType.Composition ? 0 : (beidouExcludeInterest.Interest.Children == null ? 0 : beidouExcludeInterest.Interest.Children.Count);
+                // Total sub-interests available: zero for Composition interests or when Interest or
+                // its Children is null; otherwise the child count. With 3 of 5 children still
+                // excluded the cell reads "3/5".
+                int originalresult = beidouExcludeInterest.InterestType == BeidouInterestType.Composition ? 0 : (beidouExcludeInterest.Interest == null || beidouExcludeInterest.Interest.Children == null ? 0 : beidouExcludeInterest.Interest.Children.Count);
 
                 switch (property)
                 {
