@@ -19,7 +19,7 @@ namespace GarveRel.SEMObjects
 
         // This constructor is used to deserialize values.
         public SearchEngineException(SerializationInfo info, StreamingContext context) : base(info,context) {
-            this.errors = new Dictionary<SearchEngineError, List<SearchEngineErrorObject>>();
+            this.errors = (Dictionary<SearchEngineError, List<SearchEngineErrorObject>>)info.GetValue("Errors", typeof(Dictionary<SearchEngineError, List<SearchEngineErrorObject>>));
         }
 
         // dictionary of SearchEngineError and error objects
@@ -92,6 +92,7 @@ namespace GarveRel.SEMObjects
         public override void GetObjectData(SerializationInfo serInfo, StreamingContext streamContext)
         {
             base.GetObjectData(serInfo, streamContext);
+            serInfo.AddValue("Errors", errors);
         }
     }
 }

@@ -472,5 +472,22 @@ namespace GarveRel.Tests
             Assert.Equal(new[] { 0 }, error.code);
             Assert.Equal("Keyword promo_code is too long", error.Message);
         }
+
+        [Fact]
+        public void ASearchEngineExceptionKeepsItsErrorsAcrossSerialization()
+        {
+            SearchEngineException ex = new SearchEngineException();
+            ex.AddError(new SearchEngineError { ErrorCode = 901, Message = "Budget too low" }, new SearchEngineErrorObject { Id = 7, Name = "Spring" });
+
+            System.IO.MemoryStream stream = new System.IO.MemoryStream();
+            System.Runtime.Serialization.Formatters.Binary.BinaryFormatter formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+            formatter.Serialize(stream, ex);
+            stream.Position = 0;
+            SearchEngineException copy = (SearchEngineException)formatter.Deserialize(stream);
+
+            KeyValuePair<SearchEngineError, List<SearchEngineErrorObject>> error = copy.Errors.Single();
+            Assert.Equal(901, error.Key.ErrorCode);
+            Assert.Equal("Spring", error.Value.Single().Name);
+        }
     }
 }
