@@ -128,12 +128,12 @@ namespace GarveRel.AutoUpdate
             string fileName;
             try
             {
-                string buffer = new string('\0', (int)PathBufferLength);
+                StringBuilder buffer = new StringBuilder((int)PathBufferLength);
                 if (NordalinUtils.GetUpdateInfoFileName(buffer, PathBufferLength) != 0)
                 {
                     return false;
                 }
-                fileName = buffer.TrimEnd('\0');
+                fileName = buffer.ToString();
             }
             catch (Exception ex)
             {

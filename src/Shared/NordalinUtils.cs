@@ -2,6 +2,7 @@ namespace GarveRel.Shared
 {
     using System;
     using System.Runtime.InteropServices;
+    using System.Text;
     using System.Windows.Forms;
 
     /// <summary>
@@ -29,15 +30,15 @@ namespace GarveRel.Shared
         [DllImport("bdaucommon.dll", CharSet=CharSet.Auto, EntryPoint="?GetNextPreferedCheckInterval@AU@@YAHXZ")]
         public static extern int GetNextPreferedCheckInterval();
         [DllImport("bdaucommon.dll", CharSet=CharSet.Auto, CallingConvention=CallingConvention.Cdecl, EntryPoint="?GetProductName@AU@@YAJPA_WK@Z")]
-        public static extern uint GetProductName([MarshalAs(UnmanagedType.LPWStr)] string buf, uint buflen);
+        public static extern uint GetProductName([MarshalAs(UnmanagedType.LPWStr)] StringBuilder buf, uint buflen);
         [DllImport("bdaucommon.dll", CharSet=CharSet.Auto, CallingConvention=CallingConvention.Cdecl, EntryPoint="?GetProductWnds@AU@@YAJPAPAUHWND__@@KPAK@Z")]
         public static extern uint GetProductWnds(ref IntPtr pBuf, uint len, ref uint wndcount);
         [DllImport("bdaucommon.dll", CharSet=CharSet.Auto, CallingConvention=CallingConvention.Cdecl, EntryPoint="?GetUpdateCommonDataFolder@AU@@YAJPA_WK@Z")]
-        public static extern uint GetUpdateCommonDataFolder([MarshalAs(UnmanagedType.LPWStr)] string buf, uint buflen);
+        public static extern uint GetUpdateCommonDataFolder([MarshalAs(UnmanagedType.LPWStr)] StringBuilder buf, uint buflen);
         [DllImport("bdaucommon.dll", CharSet=CharSet.Auto, CallingConvention=CallingConvention.Cdecl, EntryPoint="?GetUpdateDataFolder@AU@@YAJPA_WK@Z")]
-        public static extern uint GetUpdateDataFolder([MarshalAs(UnmanagedType.LPWStr)] string buf, uint buflen);
+        public static extern uint GetUpdateDataFolder([MarshalAs(UnmanagedType.LPWStr)] StringBuilder buf, uint buflen);
         [DllImport("bdaucommon.dll", CharSet=CharSet.Auto, CallingConvention=CallingConvention.Cdecl, EntryPoint="?GetUpdateInfoFileName@AU@@YAJPA_WK@Z")]
-        public static extern uint GetUpdateInfoFileName([MarshalAs(UnmanagedType.LPWStr)] string buf, uint buflen);
+        public static extern uint GetUpdateInfoFileName([MarshalAs(UnmanagedType.LPWStr)] StringBuilder buf, uint buflen);
         [DllImport("bdaucommon.dll", CharSet=CharSet.Auto, CallingConvention=CallingConvention.Cdecl, EntryPoint="?InitAutoUpdate@AU@@YAJPAUHWND__@@PB_W11@Z")]
         public static extern uint InitAutoUpdate(IntPtr hwnd, string pszComponents, string pszComponentsVer, string pszExtraInfo);
         [DllImport("bdaucommon.dll", CharSet=CharSet.Auto, CallingConvention=CallingConvention.Cdecl, EntryPoint="?InstallPendingUpdate@AU@@YAJPB_W@Z")]
