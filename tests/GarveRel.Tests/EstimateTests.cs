@@ -110,6 +110,29 @@ namespace GarveRel.Tests
             }
         }
 
+        // Each estimate dialog forwards the store's changes to the account while it is open; once
+        // disposed it no longer listens (every dialog opened in a session stayed on the store).
+        [Fact]
+        public void ADisposedEstimateDialogNoLongerListensToTheStore()
+        {
+            var store = EstimateKeywordManagement.Instance;
+            FieldInfo listeners = typeof(EstimateKeywordManagement).GetField("UpdateSEMObject", BindingFlags.NonPublic | BindingFlags.Instance);
+            object before = listeners.GetValue(store);
+            try
+            {
+                var keyword = new PhoenixOrderItem { ID = 3001, ParentID = 2001, Keyword = "flowers", Price = 0.8 };
+                keyword.Parent = new PhoenixAdGroup { ID = 2001, ParentID = 1001, Name = "unit", MaxPrice = 1.5 };
+                new BatchEstimate(new GarveRel.SEMObjects.Design.SelectedObject(keyword.Parent, new List<SEMObjectBase> { keyword }), new GarveRel.SEMObjects.Design.QuickEditorSourceObject()).Dispose();
+
+                Assert.Equal(before, listeners.GetValue(store));
+            }
+            finally
+            {
+                listeners.SetValue(store, before);
+                store.Clear();
+            }
+        }
+
         // The estimate tool opens on all regions: the region code looked up by its "all
         // locations" text in the region list.
         [Fact]

@@ -426,6 +426,10 @@ namespace GarveRel.Search.AdManagement.Estimate
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                EstimateKeywordManagement.Instance.UpdateSEMObject -= new Action<GarveRel.SEMObjects.SEMObjectBase, string, object>(this.Instance_UpdateSEMObject);
+            }
             if (disposing && (this.components != null))
             {
                 this.components.Dispose();
