@@ -1,7 +1,12 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using GarveRel.PhoenixManagementObjects;
+using GarveRel.PhoenixManagementObjects.Design.KR;
+using GarveRel.Search.Presentation;
+using GarveRel.Search.Presentation.Controls;
 using GarveRel.Search.AdManagement.SearchTermReport;
 using GarveRel.SEMObjectManagement;
 using GarveRel.SEMObjects;
@@ -100,5 +105,77 @@ namespace GarveRel.Tests
             }
         }
 
+        // Negative words saved to all ad groups of a campaign whose update fails (the account's
+        // store has become a file that is not a database) show no success message, as a failed
+        // save to one target shows none. The save runs as in the program, on a thread whose
+        // control owns the progress dialog; this thread closes any message box and keeps its text.
+        [Fact]
+        public void AFailedSaveOfNegativeWordsToAllAdGroupsShowsNoSuccess()
+        {
+            string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "st-negative-" + System.Guid.NewGuid().ToString("N"));
+            System.IO.Directory.CreateDirectory(dir);
+            PhoenixAccount account = DataAccessTests.StoreAndOpen(dir, 8921);
+            SEMObjectBase campaign = account.Children.Single();
+            Assert.Single(campaign.Children);
+            var allAdGroups = new PhoenixAdGroup { Name = (string)typeof(SearchTermReportForm).Assembly.GetType("GarveRel.Search.AdManagement.SR").GetProperty("ST_PARENT_ALL_ADGROUP", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null) };
+            STController.DestroySTController();
+            STController.Controller.NegativeWords.Add("cheap");
+            STController.Controller.ValidNegativeWords[89212] = new List<string> { "cheap" };
+            FieldInfo posting = typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.Static | BindingFlags.NonPublic);
+            var services = (Dictionary<System.Type, IPresentationService>)typeof(PresentationServiceContainer).GetField("services", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            object earlier = posting.GetValue(null);
+            IPresentationService earlierDialogs;
+            services.TryGetValue(typeof(DialogService), out earlierDialogs);
+            System.Exception failure = null;
+            SEMObjectManagementManager.Manager.SetCurrentAccountWithoutEventFire(account);
+            var save = new Thread(() =>
+            {
+                var anchor = new Control();
+                anchor.CreateControl();
+                posting.SetValue(null, anchor);
+                services[typeof(DialogService)] = new DialogService(anchor.Handle);
+                try
+                {
+                    using (var form = new SearchTermReportForm(account))
+                    {
+                        System.IO.File.WriteAllText(System.IO.Path.Combine(dir, "FC_8921.s3db"), "not a database, not a database, not a database, not a database");
+                        typeof(SearchTermReportForm).GetMethod("SaveSelectedNegativeword", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { campaign, allAdGroups, false, NewObjectType.None });
+                    }
+                }
+                catch (System.Exception e)
+                {
+                    failure = e;
+                }
+                posting.SetValue(null, earlier);
+                services.Remove(typeof(DialogService));
+                if (earlierDialogs != null)
+                    services.Add(typeof(DialogService), earlierDialogs);
+            }) { IsBackground = true };
+            save.SetApartmentState(ApartmentState.STA);
+            save.Start();
+            string shown = null;
+            try
+            {
+                for (int i = 0; i < 300 && !save.Join(100); i++)
+                {
+                    var box = Application.OpenForms.OfType<SageMessageBox>().FirstOrDefault(f => f.Visible);
+                    if (box != null && shown == null)
+                    {
+                        shown = FormReading.Descendants(box).OfType<Label>().First().Text;
+                        box.BeginInvoke(new System.Action(box.Close));
+                    }
+                }
+                Assert.False(save.IsAlive, "the save still waits");
+                Assert.True(failure == null, "" + failure);
+                Assert.Null(shown);
+            }
+            finally
+            {
+                SEMObjectManagementManager.Manager.SetCurrentAccountWithoutEventFire(null);
+                STController.DestroySTController();
+                GarveRel.DataAccess.DataServiceFactroy.CreateDataService(account, null).Business.Unload(false);
+                System.IO.Directory.Delete(dir, true);
+            }
+        }
     }
 }

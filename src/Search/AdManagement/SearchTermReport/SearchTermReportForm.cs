@@ -430,9 +430,12 @@ namespace GarveRel.Search.AdManagement.SearchTermReport
                 }
             }, false, true, true);
 
-            // With an "all" selection, the message shows the word count and the number of targets
-            // (groups, or account campaigns), whatever successKeywordsNum holds. Only a
-            // single-target save checks for success.
+            // A failed save shows no message, for any target. With an "all" selection, the message
+            // shows the word count and the number of targets (groups, or account campaigns).
+            if (successKeywordsNum < 0)
+            {
+                return;
+            }
             if (adgroup.Name == SR.ST_PARENT_ALL_ADGROUP)
             {
                 if (isExactNegative)
