@@ -96,6 +96,16 @@ namespace GarveRel.SEMObjects.Design
         /// </summary>
         protected Dictionary<string, bool> InputFlags { get; private set; }
 
+        /// <summary>
+        /// Whether this import read the property's column; a property the template has no column
+        /// for was not read.
+        /// </summary>
+        protected bool WasRead(Enum property)
+        {
+            bool read;
+            return InputFlags.TryGetValue(property.ToString(), out read) && read;
+        }
+
         /// <summary>Ad groups already under each campaign of the destination, by campaign name.</summary>
         protected Dictionary<string, Dictionary<string, SEMObjectBase>> DictExistParent { get; private set; }
 

@@ -358,16 +358,6 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard.Manager
             oldEntity.LocalState = newEntity.LocalState;
         }
 
-        /// <summary>
-        /// Whether this import read the property's column; a property the template has no column
-        /// for was not read.
-        /// </summary>
-        private bool WasRead(BeidouImageCreativeProperty property)
-        {
-            bool read;
-            return InputFlags.TryGetValue(property.ToString(), out read) && read;
-        }
-
         public override void RevertIgnoredObject(string message)
         {
             // Does nothing unless the table exists, has rows, and has room for every needed column

@@ -337,12 +337,6 @@ namespace GarveRel.Search.AdManagement.Import.BeidouWizard.Manager
             return new string[] { "标题" };
         }
 
-        private bool WasRead(BeidouWordCreativeProperty property)
-        {
-            bool read;
-            return InputFlags.TryGetValue(property.ToString(), out read) && read;
-        }
-
         private static string GetColumnText(BeidouWordCreative item, BeidouWordCreativeProperty property)
         {
             switch (property)
