@@ -358,6 +358,55 @@ namespace GarveRel.Tests
             }
         }
 
+        // A sheet without data is refused as unrecognised, with no rows, and the scan ends.
+        [Fact]
+        public void ASheetWithoutDataIsRefusedWithNoRows()
+        {
+            try
+            {
+                ReadExcelEngine.PreScan(new SheetParameter(), new TemplateParameter { DetailType = SEMObjectDetailType.BeidouAdGroup, ObjectType = SEMObjectType.AdGroup });
+
+                Assert.Equal(0, ReadExcelEngine.ImportManager.ReadObject.UnRecognizedTable.Rows.Count);
+            }
+            finally
+            {
+                ReadExcelEngine.ImportManager = null;
+            }
+        }
+
+        // Keyword rows under an ad group the account lacks, in a campaign it has or lacks, create
+        // those first, the ad group stored unpaused and with a maximum price of 0 where the sheet
+        // gives neither.
+        [Fact]
+        public void AKeywordRowUnderAnAdGroupTheAccountLacksCreatesItWithThePauseAndPriceDefaults()
+        {
+            PhoenixAccount account = DataAccessTests.StoreAndOpen(dir, 8906);
+            SEMObjectBase campaign = account.Children.Single();
+            SEMObjectManagementManager.Manager.CurrentUser = new PhoenixUser("wizard-user", string.Empty);
+            SEMObjectManagementManager.Manager.SetCurrentAccountWithoutEventFire(account);
+            ReadExcelEngine.GetTemplate(new TemplateParameter { DetailType = SEMObjectDetailType.PhoenixKeyword, ObjectType = SEMObjectType.OrderItem, DestParent = account });
+            try
+            {
+                ReadObject read = ReadExcelEngine.ImportManager.ReadObject;
+                read.New = true;
+                read.NewObjects.Add(new PhoenixAdGroup { Name = "new unit", Parent = campaign, ParentID = campaign.ID }, new List<SEMObjectBase> { new PhoenixOrderItem { Keyword = "new shoes", Price = 1 } });
+                read.NewObjects.Add(new PhoenixAdGroup { Name = "other unit", Parent = new PhoenixCampaign { Name = "new plan", Parent = account } }, new List<SEMObjectBase> { new PhoenixOrderItem { Keyword = "other shoes", Price = 1 } });
+
+                ReadExcelEngine.CreateParents(ReadExcelEngine.ImportManager);
+
+                var stored = (PhoenixAdGroup)DataServiceFactroy.CreateDataService(account, null).Store.LoadByParent(SEMObjectDetailType.PhoenixAdGroup, campaign.ID).Single(g => g.Name == "new unit");
+                Assert.Equal(new object[] { false, 0.0 }, new object[] { stored.Pause, stored.MaxPrice });
+                Assert.Equal(new[] { "new plan/other unit", "plan/new unit" }, read.NewObjects.Keys.Select(g => g.Parent.Name + "/" + g.Name).OrderBy(n => n));
+            }
+            finally
+            {
+                ReadExcelEngine.ImportManager = null;
+                SEMObjectManagementManager.Manager.SetCurrentAccountWithoutEventFire(null);
+                SEMObjectManagementManager.Manager.CurrentUser = null;
+                DataServiceFactroy.CreateDataService(account, null).Business.Unload(false);
+            }
+        }
+
         private static T Find<T>(Control parent) where T : Control
         {
             foreach (Control child in parent.Controls)

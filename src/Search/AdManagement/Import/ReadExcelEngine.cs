@@ -280,10 +280,10 @@ namespace GarveRel.Search.AdManagement.Import
             }
             OnReadProcessChanged(ImportProcess.PreScanStart, 0, 0);
             // When the sheet fails validation, every row is marked unidentifiable and returned as
-            // unrecognised. SheetData is dereferenced here, so a null sheet throws on this path.
+            // unrecognised; a sheet without data has no rows.
             if (!ValidateSheet(sheetPara, true))
             {
-                int rowCount = sheetPara.SheetData.GetLength(0);
+                int rowCount = sheetPara.SheetData == null ? 0 : sheetPara.SheetData.GetLength(0);
                 List<int> errors = new List<int>(rowCount);
                 string invalidReason = SR.Import_Cannot_Identify;
                 for (int currentRowIndex = 0; currentRowIndex < rowCount; currentRowIndex++)
@@ -832,11 +832,9 @@ namespace GarveRel.Search.AdManagement.Import
                         }
 
                         key.Parent = nameCacheOfAdgroup[key.Parent.Name];
-                        // The dictionary entry is removed through a clone that carries the old
-                        // parent and then re-added under the key with its new parent. Removal
-                        // therefore depends on the key comparer treating the clone as equal to the
-                        // stored key.
-                        importObject.NewObjects.Remove(newKey);
+                        // The dictionary compares keys by reference, so the entry is removed
+                        // through the key itself and then re-added under the key with its new parent.
+                        importObject.NewObjects.Remove(key);
                         importObject.NewObjects.Add(key, semobjectList);
                         importManager.NewAdGroups.Add(key);
                     }
@@ -862,8 +860,9 @@ namespace GarveRel.Search.AdManagement.Import
                     semObjectArray[j] = importObject.NewObjects[objk];
                     SEMObjectBase newkey = objk.Clone();
                     newkey.Parent = objk.Parent;
-                    importObject.NewObjects.Remove(newkey);
+                    importObject.NewObjects.Remove(objk);
 
+                    SetNullPropertyDefaultValue(objk);
                     campaignBatch.Add(campaignKeys[j]);
 
                     if (campaignBatch.Count >= defaultBatchNum)
@@ -908,9 +907,6 @@ namespace GarveRel.Search.AdManagement.Import
                     if (UserCancel == true)
                         return;
                     key = campaignKeys[i];
-                    // Defaults are applied to the original key before it is replaced by the cached
-                    // instance, so the stored instance only gets them if it is the same object.
-                    SetNullPropertyDefaultValue(key);
                     key = nameCacheOfAdgroup[key.Parent.Name][key.Name];
                     importObject.NewObjects.Add(key, semObjectArray[i]);
                     if (key.ObjectType == SEMObjectType.Campaign)
