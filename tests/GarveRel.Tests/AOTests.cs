@@ -291,6 +291,27 @@ namespace GarveRel.Tests
             }
         }
 
+        // An ad group is found under its own campaign where another campaign has one of the same name.
+        [Fact]
+        public void TheTreeFindsAnAdGroupUnderItsOwnCampaign()
+        {
+            var first = new PhoenixCampaign { ID = 1, Name = "plan" };
+            var second = new PhoenixCampaign { ID = 2, Name = "other plan" };
+            var group = new PhoenixAdGroup { ID = 3, Name = "unit", Parent = first };
+            using (AOObjectTree tree = new AOObjectTree())
+            {
+                TreeNodeCollection nodes = ((TreeView)typeof(AOObjectTree).GetField("treeViewObject", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(tree)).Nodes;
+                foreach (PhoenixCampaign campaign in new[] { first, second })
+                {
+                    TreeNode campaignNode = nodes.Add(campaign.Name);
+                    campaignNode.Tag = campaign;
+                    campaignNode.Nodes.Add(new TreeNode("unit") { Tag = campaign == first ? group : new PhoenixAdGroup { ID = 4, Name = "unit", Parent = second } });
+                }
+
+                Assert.Same(group, tree.FindAdObjectTreeNode(group, true).Tag);
+            }
+        }
+
         private class CommandRecorder : Control, ICommandHandler
         {
             public readonly List<CommandID> Invoked = new List<CommandID>();

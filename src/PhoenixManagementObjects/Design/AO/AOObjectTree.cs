@@ -839,7 +839,7 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
 
         /// <summary>
         /// Matching here is by Name, not by ID. Campaigns are looked up only among the top-level
-        /// nodes, and ad groups only one level below them. Any other detail type returns null.
+        /// nodes, and ad groups only one level below them, under their campaign's node. Any other detail type returns null.
         /// </summary>
         public TreeNode FindAdObjectTreeNode(SEMObjectBase adObject, bool deepFind)
         {
@@ -864,9 +864,8 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
                         {
                             foreach (TreeNode treeNodeOfLevel2 in treeNodeOflevel1.Nodes)
                             {
-                                // This break leaves only the inner loop. A name match under a
-                                // later top-level node therefore replaces an earlier one.
-                                if ((treeNodeOfLevel2.Tag as SEMObjectBase).Name == adObject.Name)
+                                // Ad group names repeat across campaigns, so the campaign's name must match too.
+                                if ((treeNodeOfLevel2.Tag as SEMObjectBase).Name == adObject.Name && (treeNodeOflevel1.Tag as SEMObjectBase).Name == adObject.Parent.Name)
                                 {
                                     newAdObjTreeNode = treeNodeOfLevel2;
                                     break;
