@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Linq;
 using System.Net;
 using System.Reflection;
@@ -11,6 +12,7 @@ using GarveRel.SEMObjectManagement;
 using GarveRel.SEMObjectManagement.Beidou;
 using GarveRel.SEMObjectManagement.Beidou.KR;
 using GarveRel.SEMObjects;
+using GarveRel.Shared.ConfigManage;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -165,6 +167,35 @@ namespace GarveRel.Tests
             Assert.Equal(8, remain.Count);
             Assert.Contains(remain, l => l.Select(o => o.ID).OrderBy(id => id).SequenceEqual(new long[] { 1, 2 }));
             manager.Reset();
+        }
+
+        // Where the user's settings file has no online section (one written by an older version),
+        // the upload manager still takes tasks: its thread and error limits are not 0.
+        [Fact]
+        public void TheUploadManagerTakesTasksWhereTheOnlineSettingsCannotBeRead()
+        {
+            FieldInfo configuration = typeof(ConfigService).GetField("configuration", BindingFlags.NonPublic | BindingFlags.Instance);
+            FieldInfo[] managers = new[] { "instance", "uploadInstance", "maxThreadCount" }.Select(name => typeof(BeidouSEMOnlineManager).GetField(name, BindingFlags.NonPublic | BindingFlags.Static)).ToArray();
+            object keptConfiguration = configuration.GetValue(ConfigService.Instance);
+            object[] keptManagers = managers.Select(field => field.GetValue(null)).ToArray();
+            string file = System.IO.Path.GetTempFileName();
+            System.IO.File.WriteAllText(file, "<?xml version=\"1.0\"?><configuration></configuration>");
+            try
+            {
+                configuration.SetValue(ConfigService.Instance, ConfigurationManager.OpenMappedExeConfiguration(new ExeConfigurationFileMap { ExeConfigFilename = file }, ConfigurationUserLevel.None));
+                managers[2].SetValue(null, 0);    // as the class is first loaded
+                typeof(BeidouSEMOnlineManager).TypeInitializer.Invoke(null, null);
+
+                Assert.NotEqual(0, BeidouSEMOnlineManager.UploadManager.MaximumWorkerThreads);
+                Assert.NotEqual(0, BeidouSEMOnlineManager.UploadManager.MaximumErrors);
+            }
+            finally
+            {
+                configuration.SetValue(ConfigService.Instance, keptConfiguration);
+                typeof(BeidouSEMOnlineManager).TypeInitializer.Invoke(null, null);
+                for (int i = 0; i < managers.Length; i++) managers[i].SetValue(null, keptManagers[i]);
+                System.IO.File.Delete(file);
+            }
         }
 
         // A publish batch that fails with an error other than the service's (the connection drops)

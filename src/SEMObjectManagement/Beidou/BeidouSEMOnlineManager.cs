@@ -93,11 +93,11 @@ namespace GarveRel.SEMObjectManagement.Beidou
         #region Singleton
         private static object syncObject;
         private static object combineSyncObject;
-        private static int maxThreadCount;
+        private static int maxThreadCount = 5;
 
         /// <summary>
         /// Both limits come from the user config section. If reading it throws, maxThreadCount
-        /// stays 0.
+        /// keeps the value the program's configuration file ships (5).
         /// </summary>
         static BeidouSEMOnlineManager()
         {
