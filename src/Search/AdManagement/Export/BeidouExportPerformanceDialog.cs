@@ -194,7 +194,7 @@ namespace GarveRel.Search.AdManagement.Export
             bool hasCampaignChecked = false;
 
             // A campaign report is only offered when an account or campaign node is fully checked
-            // (CheckType.All). Partial checks or checks on groups alone do not count.
+            // (CheckType.Checked). Partial checks or checks on groups alone do not count.
             foreach (var tupple in tupples)
             if (tupple.CheckType == CheckType.Checked && (tupple.SEMObject.ObjectDetailType == SEMObjectDetailType.BeidouAccount || tupple.SEMObject.ObjectDetailType == SEMObjectDetailType.BeidouCampaign))
             {
