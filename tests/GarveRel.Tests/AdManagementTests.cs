@@ -479,6 +479,58 @@ namespace GarveRel.Tests
             Assert.Equal(new[] { "Hot!", "Buy now!", "Free delivery", "http://a.example/#!x" }, new[] { readAd.Title, readAd.Description1, readAd.Description2, readAd.LinkUrl });
         }
 
+        // A backup with images holds two image ads of two ad groups whose images have the same file
+        // name: after the import each ad has its own image, not the other group's.
+        [Fact]
+        public void BeidouBackupKeepsSameNamedImagesOfTwoAdGroupsApart()
+        {
+            var backup = GarveRel.Search.AdManagement.Beidou.BeidouBackupManagement.Manager;
+            BindingFlags own = BindingFlags.NonPublic | BindingFlags.Instance;
+            var queue = (Dictionary<string, string>)backup.GetType().GetField("imgFileDirs", own).GetValue(backup);
+            string extract = (string)backup.GetType().GetField("BeidouBackupExtractPath", own).GetValue(backup);
+            string zip = Path.GetTempFileName();
+            SEMAccountBase opened = SEMObjectManagementManager.Manager.CurrentAccount;
+            var ads = new List<BeidouImageCreative>();
+            foreach (long group in new long[] { 100, 200 })
+            {
+                string uri = Path.Combine("8103", "10", group.ToString(), "a.png");
+                Directory.CreateDirectory(Path.Combine(LocationInstance.PathBeidouImage, "8103", "10", group.ToString()));
+                File.WriteAllText(Path.Combine(LocationInstance.PathBeidouImage, uri), "image of " + group);
+                ads.Add(new BeidouImageCreative { ImageURI = uri, Title = "ad", LinkUrl = "http://a.example", ShowUrl = "a.example", Parent = new BeidouAdGroup { ID = group, ParentID = 10 } });
+            }
+            SEMObjectManagementManager.Manager.SetCurrentAccountWithoutEventFire(new BeidouAccount(new BeidouUser("backup-user", "pass"), 8104));
+            try
+            {
+                // Export: the records, and the images they queue stored in the zip as Export stores them.
+                queue.Clear();
+                string[] records = ads.Select(backup.GetObjectSaveString).ToArray();
+                GarveRel.Shared.ZipStorer writer = GarveRel.Shared.ZipStorer.Create(zip, string.Empty);
+                foreach (KeyValuePair<string, string> queued in queue)
+                    writer.AddFile(GarveRel.Shared.ZipStorer.Compression.Deflate, queued.Value, queued.Key, string.Empty);
+                writer.Close();
+                // Import: the entries extracted under their paths, the records read, their images copied.
+                backup.GetType().GetMethod("DirectoryPreProcess", own).Invoke(backup, new object[] { false });
+                GarveRel.Shared.ZipStorer reader = GarveRel.Shared.ZipStorer.Open(zip, FileAccess.Read);
+                foreach (var entry in reader.ReadCentralDir())
+                    reader.ExtractFile(entry, Path.Combine(extract, entry.FilenameInZip));
+                reader.Close();
+                MethodInfo image = backup.GetType().GetMethod("GetImageURI", own);
+                string[] images = records.Select(r => (BeidouImageCreative)backup.GetObjectFromString(r, SEMObjectDetailType.BeidouImageAd))
+                    .Select(ad => (string)image.Invoke(backup, new object[] { null, ad.ImageURI, 0d }))
+                    .Select(uri => uri == null ? null : File.ReadAllText(Path.Combine(LocationInstance.PathBeidouImage, uri))).ToArray();
+
+                Assert.Equal(new[] { "image of 100", "image of 200" }, images);
+            }
+            finally
+            {
+                queue.Clear();
+                SEMObjectManagementManager.Manager.SetCurrentAccountWithoutEventFire(opened);
+                foreach (string folder in new[] { Path.Combine(LocationInstance.PathBeidouImage, "8103"), Path.Combine(LocationInstance.PathBeidouImage, "8104"), extract })
+                    if (Directory.Exists(folder)) Directory.Delete(folder, true);
+                File.Delete(zip);
+            }
+        }
+
         // The first sync tip of the Beidou tree grows once the account being opened has loaded;
         // until then the window's thread stays free (it may be the one that loads the account, or
         // close the tree).

@@ -68,7 +68,7 @@ namespace GarveRel.Search.AdManagement.Beidou
         private string BeidouBackupExtractPath = string.Empty;
         private string elemSplit = "_";
 
-        private List<string> imgFileDirs = new List<string>();
+        private Dictionary<string, string> imgFileDirs = new Dictionary<string, string>();
 
         private BeidouBackupManagement()
         {
@@ -642,8 +642,10 @@ namespace GarveRel.Search.AdManagement.Beidou
                 else
                 {
                     _sb.Append(EscapeSpit(Path.GetFileName(_beidouWordAd.ImageURI))).Append(SpitCharacter);
-                    // The same image used by several ads is queued once per ad.
-                    imgFileDirs.Add(Path.Combine(LocationInstance.PathBeidouImage, _beidouWordAd.ImageURI));
+                    // Queued under the path the import rebuilds from this record (campaign ID, ad
+                    // group ID, file name), so images of the same name in other ad groups stay apart.
+                    // The same image used by several ads of one ad group is queued once.
+                    imgFileDirs[Path.Combine(Path.Combine(_beidouWordAd.Parent.ParentID.ToString(), _beidouWordAd.ParentID.ToString()), Path.GetFileName(_beidouWordAd.ImageURI))] = Path.Combine(LocationInstance.PathBeidouImage, _beidouWordAd.ImageURI);
                 }
                 _sb.Append(_beidouWordAd.Pause).Append(SpitCharacter)
                     .Append(EscapeSpit(_beidouWordAd.ShowUrl)).Append(SpitCharacter)
@@ -663,7 +665,7 @@ namespace GarveRel.Search.AdManagement.Beidou
                 else
                 {
                     _sb.Append(EscapeSpit(Path.GetFileName(_beidouImageAd.ImageURI))).Append(SpitCharacter);
-                    imgFileDirs.Add(Path.Combine(LocationInstance.PathBeidouImage, _beidouImageAd.ImageURI));
+                    imgFileDirs[Path.Combine(Path.Combine(_beidouImageAd.Parent.ParentID.ToString(), _beidouImageAd.ParentID.ToString()), Path.GetFileName(_beidouImageAd.ImageURI))] = Path.Combine(LocationInstance.PathBeidouImage, _beidouImageAd.ImageURI);
                 }
                 _sb.Append(EscapeSpit(_beidouImageAd.LinkUrl)).Append(SpitCharacter)
                     .Append(EscapeSpit(_beidouImageAd.ShowUrl)).Append(SpitCharacter)
@@ -721,12 +723,12 @@ namespace GarveRel.Search.AdManagement.Beidou
                             foreach (ZipStorer.ZipFileEntry entry in entries)
                             {
                                 progress_Decompress = TaskRunner.TaskRunnerInstance.AddProgressTask(progress_div);
-                                // Only the file name of each entry is used, so everything lands
-                                // flat in the extraction folder and any folders inside the zip are
-                                // dropped.
-                                filePath_Extrac = Path.GetFileName(entry.FilenameInZip);
-                                filePath_Extrac = Path.Combine(BeidouBackupExtractPath, filePath_Extrac);
-                                zipStorer.ExtractFile(entry, filePath_Extrac);
+                                // Each entry lands under its own relative path in the extraction
+                                // folder (images under campaign ID\ad group ID\file name). An entry
+                                // whose path would leave that folder is skipped.
+                                filePath_Extrac = Path.Combine(BeidouBackupExtractPath, entry.FilenameInZip);
+                                if (IsWithinFolder(filePath_Extrac, BeidouBackupExtractPath))
+                                    zipStorer.ExtractFile(entry, filePath_Extrac);
                                 TaskRunner.TaskRunnerInstance.EndProgressTask(progress_Decompress);
                             }
                             zipStorer.Close();
@@ -1147,12 +1149,12 @@ namespace GarveRel.Search.AdManagement.Beidou
                                     return;
                                 }
                                 progress = TaskRunner.TaskRunnerInstance.AddProgressTask(img_analyze_progress);
-                                if (File.Exists(dr))
+                                if (File.Exists(dr.Value))
                                 {
-                                    // Images are stored by file name only, which is the name
-                                    // GetImageURI looks for after extraction. Queued files that no
-                                    // longer exist are skipped.
-                                    zipstorer.AddFile(ZipStorer.Compression.Deflate, dr, Path.GetFileName(dr), string.Empty);
+                                    // Images are stored under the relative path the import rebuilds
+                                    // from their record, where GetImageURI looks for them after
+                                    // extraction. Queued files that no longer exist are skipped.
+                                    zipstorer.AddFile(ZipStorer.Compression.Deflate, dr.Value, dr.Key, string.Empty);
                                 }
                                 TaskRunner.TaskRunnerInstance.EndProgressTask(progress);
                             }
@@ -1283,13 +1285,15 @@ namespace GarveRel.Search.AdManagement.Beidou
                 return null;
             }
 
-            // The folder part of the stored path is kept and placed under the account folder. Only
-            // the bare file name is looked up in the extraction folder, because zip entries are
-            // extracted flat by file name.
+            // The folder part of the stored path is kept and placed under the account folder. The
+            // file is looked up at the stored path in the extraction folder, and by its bare name
+            // where it is not there (backups written before stored images flat by file name).
             string orgFileDir = Path.GetDirectoryName(fileName);
+            string orgFile = Path.Combine(BeidouBackupExtractPath, fileName);
             fileName = Path.GetFileName(fileName);
 
-            string orgFile = Path.Combine(BeidouBackupExtractPath, fileName);
+            if (!File.Exists(orgFile))
+                orgFile = Path.Combine(BeidouBackupExtractPath, fileName);
             if (!File.Exists(orgFile))
             {
                 return null;
