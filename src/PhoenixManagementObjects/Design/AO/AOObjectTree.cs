@@ -839,7 +839,8 @@ namespace GarveRel.PhoenixManagementObjects.Design.AO
 
         /// <summary>
         /// Matching here is by Name, not by ID. Campaigns are looked up only among the top-level
-        /// nodes, and ad groups only one level below them, under their campaign's node. Any other detail type returns null.
+        /// nodes, and ad groups only one level below them, under their campaign's node. Any other
+        /// detail type returns null.
         /// </summary>
         public TreeNode FindAdObjectTreeNode(SEMObjectBase adObject, bool deepFind)
         {

@@ -820,10 +820,7 @@ namespace GarveRel.Search.AdManagement.Import
                         if (UserCancel == true)
                             return;
 
-                        SEMObjectBase oldParent = key.Parent;//暂存 其父亲
                         List<SEMObjectBase> semobjectList = importObject.NewObjects[key];
-                        SEMObjectBase newKey = key.Clone();
-                        newKey.Parent = oldParent;
                         if (!existedName.Contains(key.Parent.Name))
                         {
                             // The resolved parent is added to NewCampaigns only once per name.
@@ -858,8 +855,6 @@ namespace GarveRel.Search.AdManagement.Import
 
                     SEMObjectBase objk = campaignKeys[j];
                     semObjectArray[j] = importObject.NewObjects[objk];
-                    SEMObjectBase newkey = objk.Clone();
-                    newkey.Parent = objk.Parent;
                     importObject.NewObjects.Remove(objk);
 
                     SetNullPropertyDefaultValue(objk);
